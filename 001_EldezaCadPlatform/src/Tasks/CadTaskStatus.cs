@@ -1,0 +1,11 @@
+namespace Eldeza.CadPlatform.Tasks
+{
+    /// <summary>
+    /// Reports whether a CAD task succeeded or failed.
+    /// </summary>
+    internal enum CadTaskStatus
+    {
+        Success,
+        Failed
+    }
+}

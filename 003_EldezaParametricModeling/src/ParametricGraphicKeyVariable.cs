@@ -1,0 +1,6 @@
+namespace Eldeza.ParametricModeling;
+
+/// <summary>
+/// Equality compares both Name and Value, so they must both match.
+/// </summary>
+internal record struct ParametricGraphicKeyVariable(string Name, string Value);

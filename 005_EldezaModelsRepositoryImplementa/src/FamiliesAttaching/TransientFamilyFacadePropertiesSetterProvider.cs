@@ -1,0 +1,29 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
+using Eldeza.ModelsRepository.Services;
+using Prisarix.Common.CodeConventions.Attributes;
+
+namespace Eldeza.ModelsRepository.Implementation.FamiliesAttaching;
+
+/// <summary>
+/// Gives each pending-changes storage its own delayed setter for TFacade. All setters share one
+/// field id provider.
+/// </summary>
+[NeedDiagnosticLogging(DeepParameterInspection = true)]
+internal sealed class TransientFamilyFacadePropertiesSetterProvider<TFacade> : ITransientFamilyFacadePropertiesSetterProvider
+    where TFacade : class, IPredefinedFamilyFacade, ISingleFamilyFacade
+{
+    private readonly IConcurrentFamilyFacadeFieldIdProvider _familyFacadeFieldIdProvider;
+
+    public TransientFamilyFacadePropertiesSetterProvider(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider)
+    {
+        _familyFacadeFieldIdProvider = familyFacadeFieldIdProvider;
+    }
+
+    public ITransientFamilyFacadePropertiesSetter ProvideSetterForFamily(ITransientFamilyPendingChangesStorage storage)
+    {
+        // A new setter is created on every call. It holds only the provider and the given storage,
+        // so it writes into that storage alone.
+        return new TransientFamilyFacadeDelayedPropertiesSetter<TFacade>(_familyFacadeFieldIdProvider, storage);
+    }
+}

@@ -1,0 +1,25 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+
+
+namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
+
+/// <summary>
+/// Holds the family creators keyed by FacadeId, read from the provider once per application
+/// lifetime scope.
+/// </summary>
+[Eldeza.Core.Container.Attributes.InstancePerMatchingLifetimeScopeAttribute(
+    typeof (Eldeza.Core.Container.LifetimeScopes.IApplicationLifetimeTag))]
+internal sealed class ConcurrentFamilyFacadesCreator : IConcurrentFamilyFacadesCreator
+{
+    public ConcurrentFamilyFacadesCreator(IConcurrentFamilyFacadeCreatorsProvider familyFacadeCreatorsProvider)
+    {
+        Guard.ThrowIf.Argument.IsNull(familyFacadeCreatorsProvider, nameof(familyFacadeCreatorsProvider));
+
+        _predefinedFamiliesCreators = familyFacadeCreatorsProvider.FamilyFacadeCreators;
+    }
+
+    private readonly ConstantDictionary<FamilyFacadeId, IFamilyFacadeCreator<IFamilyFacadeBase>>
+        _predefinedFamiliesCreators;
+}

@@ -1,0 +1,20 @@
+using Eldeza.Container;
+using Eldeza.Core.Container.Attributes;
+
+namespace Eldeza.Core.Container.Implementation;
+
+/// <summary>
+/// Named-family counterpart of the isolated resolve-reactor registrator.
+/// </summary>
+[CustomRegistrator]
+internal sealed class ResolveReactorNamedLifetimeRegistrator
+    : ResolveReactorRegistratorBase
+    , ICustomRegistrator<INamedLifetimeTag>
+{
+    public IReadOnlyList<IRegistration<INamedLifetimeTag>> GetRegistrations(IEldezaTypesProvider typesProvider)
+    {
+        Guard.ThrowIf.Argument.IsNull(typesProvider);
+
+        return GetRegistrations<INamedLifetimeTag>(typesProvider);
+    }
+}

@@ -1,0 +1,18 @@
+#nullable enable
+
+using Prisarix.Collections.WriteProtected.Constant.Set;
+
+namespace Eldeza.ModelsRepository.BasicData.Documentation;
+
+public sealed class DocumentationSetContent
+{
+  private readonly ConstantSet<DocumentationSubtype> _subtypes;
+
+
+  public DocumentationSetContent( ConstantSet<DocumentationSubtype> subtypes )
+  {
+    // A default-initialised set is rejected here, so the field is always a valid set.
+    Guard.ThrowIf.Argument.IsStructNotInitialized( subtypes.IsValid );
+    _subtypes = subtypes;
+  }
+}

@@ -1,0 +1,55 @@
+using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
+using static Eldeza.ModelsRepository.PredefinedFamilies.Enums.PropertyEditMode;
+using static Eldeza.ModelsRepository.PredefinedFamilies.LockState;
+
+namespace Eldeza.ModelsRepository.BasicData.Documentation
+{
+    /// <summary>
+    /// Interface for working with the <c>DocumentationSet</c> family - "Working documentation".
+    /// </summary>
+    [PredefinedFamily("B638B65F-183D-480F-A7CE-13A107CCE2CD", nameof(DocumentationSet))]
+    [NecessarilyFamily]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FacadeComparer(typeof(DocumentationSetEqualityComparer))]
+    public interface IDocumentationSet : INonModelProduct, ISingleFamilyFacade
+    {
+        /// <summary>
+        /// Mark
+        /// </summary>
+        [FamilyProperty(
+            name: nameof(Mark),
+            property: nameof(FamilyElementPresentationTexts.Mark),
+            family: "MainDocumentationSet",
+            editMode: TitleMainReadOnly | Editable,
+            lockState: LockState.Document
+        )]
+        string Mark { get; }
+
+        /// <summary>
+        /// Identification number
+        /// </summary>
+        [FamilyProperty(
+            name: nameof(Designation),
+            property: nameof(FamilyElementPresentationTexts.Designation),
+            family: "MainDocumentationSet",
+            editMode: TitleMainReadOnly | Editable,
+            lockState: LockState.Document
+        )]
+        string Designation { get; }
+
+        /// <summary>
+        /// The number of the last sheet of this set
+        /// </summary>
+        [FamilyProperty(
+            name: nameof(SheetCount),
+            property: nameof(FamilyElementPresentationTexts.SheetCount),
+            family: "MainDocumentationSet",
+            editMode: TitleReadOnly | ValueReadOnlyOutOfTransaction,
+            lockState: LockState.Document
+        )]
+        int SheetCount { get; }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.BasicData.Tables;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Common.ValueObjects.Common;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+
+namespace Eldeza.ModelsRepository.BasicData.Documentation
+{
+	/// <summary>
+	/// Shared members for tables placed inside a stamp; it has no PredefinedFamily attribute
+	/// itself, so only derived interfaces such as ITableReferenceInStamp are families.
+	/// </summary>
+	public interface ITableInStamp: IMultipleFamilyFacade, IViewDocumentFamily
+	{
+		/// <summary>
+		/// Stored as a RepositoryObjectId though exposed as FamilyId; it names the stamp that holds
+		/// the table.
+		/// </summary>
+		[FamilyProperty(PropertyName = "TableInStampStampId",
+						FriendlyCodeName = "StampName",
+						MonolithTypeName = "TableInStamp")]
+		[PropertySerializedType(typeof(RepositoryObjectId))]
+		FamilyId StampId { get; }
+
+		/// <summary>
+		/// Offsets place the table relative to its stamp.
+		/// </summary>
+		[FamilyProperty(PropertyName = "TableInStampOffsetX",
+						FriendlyCodeName = "TableOffsetX",
+						MonolithTypeName = "TableInStamp",
+						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		Distance OffsetX { get; }
+
+		[FamilyProperty(PropertyName = "TableInStampOffsetY",
+						FriendlyCodeName = "TableOffsetY",
+						MonolithTypeName = "TableInStamp",
+						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		Distance OffsetY { get; }
+
+		[FamilyProperty(PropertyName = "TableInStampBottomGap",
+						FriendlyCodeName = "TableBottomGap",
+						MonolithTypeName = "TableInStamp",
+						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		Distance BottomGap { get; }
+
+		/// <summary>
+		/// How table pages are laid out when the table is split into parts; PagesGap is the spacing
+		/// between them.
+		/// </summary>
+		[FamilyProperty(PropertyName = "TableInStampPagesFlow",
+						FriendlyCodeName = "PagesFlow",
+						MonolithTypeName = "TableInStamp",
+						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		TablePagesFlow PagesFlow { get; }
+
+		[FamilyProperty(PropertyName = "TableInStampPagesGap",
+						FriendlyCodeName = "PagesGap",
+						MonolithTypeName = "TableInStamp",
+						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		Distance PagesGap { get; }
+
+
+		/// <summary>
+		/// Number of parts the table was split into; no EditMode is given, unlike the layout values
+		/// above.
+		/// </summary>
+		[FamilyProperty(PropertyName = "TableInStampPartCount",
+						FriendlyCodeName = "TablePartCount",
+						MonolithTypeName = "TableInStamp")]
+		Int32 PartCount { get; }
+
+		/// <summary>
+		/// Set when the table does not fit in its stamp frame; matches the TableOverflowingStamp
+		/// violation.
+		/// </summary>
+		[FamilyProperty(PropertyName = "TableInStampOverflowsFrame",
+						FriendlyCodeName = "TableOverflowsFrame",
+						MonolithTypeName = "TableInStamp")]
+		Boolean OverflowsFrame { get; }
+	}
+}

@@ -1,0 +1,30 @@
+#nullable enable
+
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+
+/// <summary>
+/// Marks a field with family facade types that a template using it requires.
+/// </summary>
+[AttributeUsage( AttributeTargets.Field )]
+public sealed class ObligatoryFamilyFacadesAttribute : Attribute
+{
+  private readonly Type[] _familyFacadeTypes;
+
+
+  /// <summary>
+  /// The array is kept as passed, not copied; a null array throws, an empty one means nothing is
+  /// required.
+  /// </summary>
+  public ObligatoryFamilyFacadesAttribute( [DisallowNull] params Type[] familyFacadeTypes )
+  {
+    Guard.ThrowIf.Argument.IsNull( familyFacadeTypes );
+    _familyFacadeTypes = familyFacadeTypes;
+  }
+
+
+  public ReadOnlyList<Type> FamilyFacadeTypes => _familyFacadeTypes;
+}

@@ -1,0 +1,38 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.BasicData
+{
+    /// <summary>
+    /// Фасад для доступа к данным точки подключения.
+    /// </summary>
+    public interface IConnectionPoint
+    {
+        /// <summary>
+        /// Получает профиль точки подключения.
+        /// </summary>
+        [FamilyProperty("Profile", "ConnectionPointProfile", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        PipeProfileType Profile { get; }
+
+        /// <summary>
+        /// Получает ширину точки подключения.
+        /// </summary>
+        [FamilyProperty("Width", "ConnectionPointHeight", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        Length Width { get; }
+
+        /// <summary>
+        /// Получает высоту точки подключения.
+        /// </summary>
+        [FamilyProperty("Height", "ConnectionPointWidth", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        Length Height { get; }
+
+        /// <summary>
+        /// Получает кол-во слотов для выравнивания.
+        /// </summary>
+        [FamilyProperty("AlignmentSlotCount", "AlignmentSlotCount", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            null, LockState.LockedForModification, "ConnectionPointSlotClarification")]
+        uint AlignmentSlotCount { get; }
+    }
+}

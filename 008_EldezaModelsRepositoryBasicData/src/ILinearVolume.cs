@@ -1,0 +1,72 @@
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.BasicData
+{
+    /// <summary>
+    /// Фасад для доступа к данным проекций линейного объема.
+    /// </summary>
+    [FacadeComparer(typeof(LinearVolumeEqualityComparer))]
+    [PredefinedFamily("{371447F7-F63B-47EB-85DF-D586F9EBC5EE}", "LinearVolume")]
+    public interface ILinearVolume:
+        ISpaceDrawable,
+        ISingleFamilyFacade
+    {
+        /// <summary>
+        /// Получает длину.
+        /// </summary>
+        [FamilyProperty("Length", "Length", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        Length Length { get; }
+
+        /// <summary>
+        /// Получает значения длины, к которой надо растянуть линейный объем.
+        /// </summary>
+        [FamilyProperty("TargetLength", "TargetLength", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        Distance TargetLength { get; }
+
+        /// <summary>
+        /// Получает признак того, что линейный объем помещен в последний элемент.
+        /// </summary>
+        [FamilyProperty("IsLastElement", "IsLastElement", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        bool IsLastElement { get; }
+
+        /// <summary>
+        /// Получает профиль входа.
+        /// </summary>
+        [FamilyProperty("InProfile", "InProfile", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        PipeProfileType InProfile { get; }
+
+        /// <summary>
+        /// Получает ширину входа.
+        /// </summary>
+        [FamilyProperty("InWidth", "Height", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        Length InWidth { get; }
+
+        /// <summary>
+        /// Получает высоту входа.
+        /// </summary>
+        [FamilyProperty("InHeight", "Width", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        Length InHeight { get; }
+
+        /// <summary>
+        /// Получает профиль выхода.
+        /// </summary>
+        [FamilyProperty("OutProfile", "OutProfile", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        PipeProfileType OutProfile { get; }
+
+        /// <summary>
+        /// Получает ширину выхода.
+        /// </summary>
+        [FamilyProperty("OutWidth", "Height", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        Length OutWidth { get; }
+
+        /// <summary>
+        /// Получает высоту выхода.
+        /// </summary>
+        [FamilyProperty("OutHeight", "Width", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        Length OutHeight { get; }
+    }
+}

@@ -1,0 +1,51 @@
+using Prisarix.Common.ValueObjects.Common;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.BasicData.HelperInterfaces;
+using Eldeza.ModelsRepository.BasicData.Properties;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Represents the 3D view parameters within a workspace.
+/// </summary>
+[FacadeComparer(typeof(SpaceDwgViewParametersEqualityComparer))]
+[PredefinedFamily("{6DD4B813-0EE2-4EA0-BBAC-DFB46A9BE55D}",       "SpaceDwgViewParameters")]
+public interface ISpaceDwgViewParameters : IViewDocumentFamily, ISingleFamilyFacade
+{
+    /// <summary>
+    /// The only view parameter shown in the property palette.
+    /// </summary>
+    [FamilyProperty(nameof(ViewParameters.ShowProjection), nameof(ViewParameters.ShowProjection), nameof(ViewParameters), PropertyEditMode.ShowInPropertyPalette, LockState.Enabled)]
+    bool ShowProjection { get; }
+
+    /// <summary>
+    /// The property name uses "Storey" while the display key uses "Level"; both strings must stay
+    /// stable.
+    /// </summary>
+    [FamilyProperty(nameof(ViewParameters.CircleStoreyRadius), nameof(ViewParameters.LevelCircleRadius), nameof(ViewParameters), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    Length CircleLevelRadius { get; }
+
+    /// <summary>
+    /// The same storey and level naming split applies to the label height.
+    /// </summary>
+    [FamilyProperty(nameof(ViewParameters.LabelStoreyHeight), nameof(ViewParameters.LevelLabelHeight), nameof(ViewParameters), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    Length LabelLevelHeight { get; }
+
+    /// <summary>
+    /// Leader lengths come from a separate parameter group, not from view parameters.
+    /// </summary>
+    [FamilyProperty(nameof(LeaderParameters.LeaderArrowLength), nameof(LeaderParameters.LeaderArrowLength), nameof(LeaderParameters), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    Length LeaderArrowLength { get; }
+
+    [FamilyProperty(nameof(LeaderParameters.LeaderExtensionLineElementLength), nameof(LeaderParameters.LeaderExtensionLineElementLength), nameof(LeaderParameters), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    Length LeaderExtensionLineElementLength { get; }
+
+    /// <summary>
+    /// Hidden from the palette and locked enabled, like the other view settings.
+    /// </summary>
+    [FamilyProperty(nameof(Highlighting.ElementHighlightingMode), nameof(Highlighting.ElementHighlightingMode), nameof(Highlighting), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    ElementHighlightingMode ElementHighlightingMode { get; }
+}

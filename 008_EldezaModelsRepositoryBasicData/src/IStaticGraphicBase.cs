@@ -1,0 +1,33 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Eldeza.CommonValueObjects;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.BasicData.Properties;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Shared by the plain and compressible static graphic families, so changes here affect both.
+/// </summary>
+public interface IStaticGraphicBase : IGraphic
+{
+    [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    Color Color { get; }
+
+    /// <summary>
+    /// Cutting properties are locked disabled here but enabled in the older space mesh.
+    /// </summary>
+    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    Vector3 CutDirection { get; }
+
+    /// <summary>
+    /// Uses the "CutFrom" display key rather than the property name.
+    /// </summary>
+    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    Meter CutStart { get; }
+
+    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    Distance CutLength { get; }
+}

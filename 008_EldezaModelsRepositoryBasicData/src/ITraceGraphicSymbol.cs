@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using Prisarix.Common.ValueObjects.Common;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.BasicData.Common.Enums;
+using Eldeza.ModelsRepository.BasicData.Properties;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Registered under its own family identifier, separate from the base graphic symbol, and compared
+/// with a trace-specific comparer.
+/// </summary>
+[PredefinedFamily("{F7B2D926-318E-45B2-9B34-DC83AC5D108C}", "GraphicSymbol")]
+[FacadeComparer(typeof(TraceGraphicSymbolEqualityComparer))]
+public interface ITraceGraphicSymbol : IGraphicSymbol
+{
+    /// <summary>
+    /// Hidden and locked disabled, so the line type is not edited through the palette.
+    /// </summary>
+    [FamilyProperty(nameof(GraphicSymbol.LineType), nameof(GraphicSymbol.LineType), nameof(GraphicSymbol), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    LineType LineType { get; }
+    /// <summary>
+    /// Offsets are kept as an ordered list; hidden and locked disabled like the line type.
+    /// </summary>
+    [FamilyProperty(nameof(GraphicSymbol.OffsetPoints), nameof(GraphicSymbol.OffsetPoints), nameof(GraphicSymbol), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    IReadOnlyList<Position3D> OffsetPoints { get; }
+}

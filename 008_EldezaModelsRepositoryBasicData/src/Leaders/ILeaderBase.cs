@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Text.Json.Serialization;
+
+namespace Eldeza.ModelsRepository.BasicData.Leaders
+{
+    using BasicData.Leaders.Enums;
+    using DataProvider;
+    using Eldeza.CommonValueObjects;
+    using ModelsRepository.PredefinedFamilies;
+    using ModelsRepository.PredefinedFamilies.Enums;
+    using System.Text.Json.Nodes;
+    using Prisarix.Common.InternationalSystemOfUnits;
+    using Prisarix.Common.ValueObjects.Common;
+
+    /// <summary>
+    /// Семейство, содержащее общую информацию для условных обозначений и надписей
+    /// </summary>   
+    public interface ILeaderBase 
+        : IDrawable, IViewDocumentFamily
+    {
+        #region Видимые свойства
+
+        /// <summary>
+        /// 2.1 Высота рамки надписи
+        /// </summary>
+        [FamilyProperty("LeaderTextHeight", "TextHeight", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        Length TextHeight { get; }
+
+        /// <summary>
+        /// 2.2 Отступы вокруг текста
+        /// </summary>
+        [FamilyProperty("LeaderIndentAroundText", "IndentAroundText", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        Distance IndentAroundText { get; }
+
+        /// <summary>
+        /// 2.3 Имеется рамка
+        /// </summary>
+        [FamilyProperty("LeaderHasFrame", "HasFrame", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        Boolean HasFrame { get; }
+
+        /// <summary>
+        /// 2.4 Имеется фон
+        /// </summary>
+        [FamilyProperty(nameof(HideBackground), "HideBackground", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        Wipeout HideBackground { get; }
+
+        /// <summary>
+        /// 2.5 Имеется выносная линия
+        /// </summary>
+        [FamilyProperty("LeaderHasExtensionLine", "HasExtensionLine", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        Boolean HasExtensionLine { get; }
+
+        /// <summary>
+        /// 2.5 Тип выносной линии
+        /// </summary>
+        [FamilyProperty("LeaderExtensionLineType", "ExtensionLineType", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        LeaderExtensionLineType ExtensionLineType { get; }
+
+        /// <summary>
+        /// 2.6 Сторона выравнивания выносной линии
+        /// </summary>
+        [FamilyProperty("LeaderDisplayMode", "DisplayMode", "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        LeaderDisplayMode DisplayMode { get; }
+
+        /// <summary>
+        /// 2.7 Тип привязки условного обозначения/надписи к данным проекта
+        /// </summary>
+        [FamilyProperty(nameof(PositionBindingKind), "LeaderPositionBindingKind", "Leader", PropertyEditMode.Readonly | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        LeaderPositionBindingKind PositionBindingKind { get; }
+
+        /// <summary>
+        /// 2.8 Начало полки условного обозначения
+        /// </summary>
+        [FamilyProperty("LeaderPosition", "LeaderPosition", "Leader", PropertyEditMode.None, null, LockState.Locked)]
+        Position2D Position { get; }
+
+        /// <summary>
+        /// Has no summary number, unlike its neighbours. It is not editable from the property grid
+        /// (edit mode None) and is locked. It is paired with Position as the other anchor of the
+        /// extension line.
+        /// </summary>
+        [FamilyProperty("LeaderExtensionLinePosition", "ExtensionLinePosition", "Leader", PropertyEditMode.None, null, LockState.Locked)]
+        Position2D ExtensionLinePosition { get; }
+
+        /// <summary>
+        /// 2.9 Высота положения условного обозначения или надписи в проекте
+        /// </summary>
+        [FamilyProperty("LeaderPositionHeight", "LeaderPositionHeight", "Leader", PropertyEditMode.None, null, LockState.Locked)]
+        Meter PositionHeight { get; }
+
+        #endregion
+
+
+        #region Свойства только для чтения
+
+        /// <summary>
+        /// Идентификатор экземпляра изделия «Подшивка», к которому привязано условное обозначение или надпись,
+        /// если таковы условия процесса оформления документации
+        /// </summary>
+        [PropertySerializedType(typeof(InstanceId))]
+        [FamilyProperty(nameof(IdOfBoundProductInstance), nameof(IdOfBoundProductInstance), "Leader", PropertyEditMode.None, null, LockState.Locked)]
+        ProductInstanceId IdOfBoundProductInstance { get; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+
+namespace Eldeza.ModelsRepository.BasicData.Levels
+{
+    /// <summary>
+    /// A storey combines drawing boundaries, product filtering and auxiliary graphics; label and
+    /// name are locked for edit.
+    /// </summary>
+    [PredefinedFamily("{DB5DA313-FCB2-4E69-8E89-B895C4A8963E}", "Level")]
+    [FacadeComparer(typeof(LevelEqualityComparer))]
+    public interface ILevel : ILevelBoundary, IProductFilter, IAuxiliaryGraphics
+    {
+        /// <summary>
+        /// Обозначение
+        /// </summary>
+        [FamilyProperty("Label", "LevelNumber", "Level", PropertyEditMode.ReadWrite, LockState.LockedForEdit)]
+        string? Label { get; }
+        /// <summary>
+        /// Имя уровня
+        /// </summary>
+        [FamilyProperty("StoreyName", "LevelName", "Level", PropertyEditMode.ReadWrite, LockState.LockedForEdit)]
+        string? LevelName { get; }
+    }
+}

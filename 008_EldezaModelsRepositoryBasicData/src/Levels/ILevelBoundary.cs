@@ -1,0 +1,34 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.BasicData.Levels
+{
+    /// <summary>
+    /// Four locked offsets tie the level's axes to the underlay, separately for the back plane and
+    /// the working area on X and Y.
+    /// </summary>
+    public interface ILevelBoundary : IDrawable, ISingleFamilyFacade
+    {
+        /// <summary>
+        /// Смещение оси координат X от заднего плана подложки до оси координат уровня.
+        /// </summary>
+        [FamilyProperty("BackX", "AxisXBack", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        Length BackX { get; }
+        /// <summary>
+        /// Смещение оси координат X от рабочей области подложки до оси координат уровня.
+        /// </summary>
+        [FamilyProperty("AheadX", "AxisXAhead", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        Length AheadX { get; }
+        /// <summary>
+        /// Смещение оси координат Y от заднего плана подложки до оси координат уровня.
+        /// </summary>
+        [FamilyProperty("BackY", "AxisYBack", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        Length BackY { get; }
+        /// <summary>
+        /// Смещение оси координат Y от рабочей области подложки до оси координат уровня.
+        /// </summary>
+        [FamilyProperty("AheadY", "AxisYAhead", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        Length AheadY { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ModelsRepository.Objects
+{
+    public static class ReadOnlyRepositoryObjectExtensions
+    {
+        /// <summary>
+        /// Throws on a null object. The id is resolved through the object's reflection data on
+        /// every call.
+        /// </summary>
+        public static DataTypeId GetDataTypeId(this IReadOnlyRepositoryObject repositoryObject)
+        {
+            Guard.ThrowIf.Argument.IsNull(repositoryObject, nameof(repositoryObject));
+
+            return repositoryObject.GetObjectReflection().DataDescriptor.DataTypeId;
+        }
+    }
+}

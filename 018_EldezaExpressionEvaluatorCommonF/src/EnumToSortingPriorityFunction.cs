@@ -1,0 +1,17 @@
+using Prisarix.Common.CodeConventions.Attributes;
+
+namespace Eldeza.ExpressionEvaluator.CommonFunctions;
+
+public sealed partial class EnumToSortingPriorityFunction<TEnum>
+	: ICustomFunction<TEnum, int> where TEnum : struct, Enum {
+	/// <summary>
+	/// The value order is fetched once on construction and reused for every evaluation.
+	/// </summary>
+	public EnumToSortingPriorityFunction() {
+		_priorities = EnumValuesOrderProvider.GetOrder<TEnum>();
+	}
+
+	public string Name => "ToSortingPriority";
+
+	public string Description => Resources.Strings.ToSortingPriorityDescription;
+}

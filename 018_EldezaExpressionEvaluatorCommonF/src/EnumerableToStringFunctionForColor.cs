@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Eldeza.Geometry;
+using Eldeza.Geometry.Primitives;
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.ConstructionObjectDocument;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Eldeza.CommonValueObjects;
+using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Common.ValueObjects.Common.Units;
+using Prisarix.Common.ValueObjects.Building;
+using System.CodeDom.Compiler;
+
+namespace Eldeza.ExpressionEvaluator.CommonFunctions;
+
+[CustomFunction]
+[GeneratedCode("SourceGenerator", "unknown")]
+public sealed class EnumerableToStringFunctionForColor : ICustomFunction<IReadOnlyList<Color>, string, string>
+{
+	private readonly ToStringFunctionForColor _toStringFunction;
+
+	public EnumerableToStringFunctionForColor()
+	{
+		_toStringFunction = new();
+	} 
+
+	/// <summary>
+	/// Gets the function name.
+	/// </summary>
+	public string Name => "ToString";
+
+	/// <summary>
+	/// Gets the function description.
+	/// </summary>
+	public string Description => Strings.CollectionToStringFunction(
+			((IDocumentableFunction)_toStringFunction).Description.Replace(Strings.ToStringDescription,string.Empty));
+
+
+	public string Evaluate(ExpressionEvaluationContext evaluationContext, IReadOnlyList<Color> collection, string separator)
+	{
+		ThrowIf.Argument.IsNull(separator);
+		ThrowIf.Argument.IsNull(collection);
+		ThrowIf.Argument.IsNull(evaluationContext);
+		var stringBuilder = new StringBuilder();
+
+		foreach (var element in collection)
+		{
+			if (stringBuilder.Length != 0)
+			{
+				stringBuilder.Append(separator);
+			}
+
+			stringBuilder.Append(_toStringFunction.Evaluate(evaluationContext, element));
+		}
+		return stringBuilder.ToString();
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Eldeza.ExpressionEvaluator;
+using Prisarix.Common.Guard;
+using Prisarix.Common.ValueObjects.Electricity;
+
+namespace Eldeza.ExpressionEvaluator.CommonFunctions
+{
+    /// <summary>
+    /// A custom function that converts IReadOnlyList<Power> to string.
+    /// </summary>
+    [CustomFunctionAttribute]
+    [System.CodeDom.Compiler.GeneratedCode("SourceGenerator", "unknown")]
+    public sealed class EnumerableToStringFunctionForPower : ICustomFunction<System.Collections.Generic.IReadOnlyList<Power>, string,string,string>
+    {
+        private readonly ToStringFunctionForPower _toStringFunction;
+
+        /// <summary>
+        /// Initializes a new instance of the function.
+        /// </summary>
+        public EnumerableToStringFunctionForPower()
+        {
+            _toStringFunction = new ToStringFunctionForPower();
+        }
+
+        ///<inheritdoc/>
+        public string Name => "ToString";
+
+        ///<inheritdoc/>
+        public string Description => Resources.Strings.CollectionToStringFunction(((IDocumentableFunction)_toStringFunction).Description.Replace(Resources.Strings.ToStringDescription,string.Empty));
+
+        /// <summary>
+        /// Converts a IReadOnlyList<Power> to string.
+        /// </summary>
+        /// <param name="evaluationContext">The evaluation context.</param>
+        /// <param name="collection">The value to convert.</param>
+        /// <param name="separator">The separator to use between values.</param>
+        /// <param name="arg0">the format string.</param>
+        /// <returns>The string.</returns>
+        public string Evaluate(ExpressionEvaluationContext evaluationContext, System.Collections.Generic.IReadOnlyList<Power> collection, string separator, string arg0)
+        {
+            Guard.ThrowIf.Argument.IsNull<string>(separator,"separator");
+            Guard.ThrowIf.Argument.IsNull<System.Collections.Generic.IReadOnlyList<Power>>(collection,"collection");
+            Guard.ThrowIf.Argument.IsNull<ExpressionEvaluationContext>(evaluationContext,"evaluationContext");
+            Guard.ThrowIf.Argument.IsNull<string>(arg0,"arg0");
+
+            var sb = new StringBuilder();
+            foreach(var value in collection)
+            {
+                if (sb.Length> 0)
+                {
+                    sb.Append(separator);
+                }
+                sb.Append(_toStringFunction.Evaluate(evaluationContext, value, arg0));
+            }
+            return sb.ToString();
+        }
+    }
+}

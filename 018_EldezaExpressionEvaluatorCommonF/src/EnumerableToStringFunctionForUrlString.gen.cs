@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Eldeza.ExpressionEvaluator;
+using Prisarix.Common.Guard;
+using Eldeza.CommonValueObjects;
+
+namespace Eldeza.ExpressionEvaluator.CommonFunctions
+{
+    /// <summary>
+    /// A custom function that converts IReadOnlyList<UrlString> to string.
+    /// </summary>
+    [CustomFunctionAttribute]
+    [System.CodeDom.Compiler.GeneratedCode("SourceGenerator", "unknown")]
+    public sealed class EnumerableToStringFunctionForUrlString : ICustomFunction<System.Collections.Generic.IReadOnlyList<UrlString>, string,string>
+    {
+        private readonly ToStringFunctionForUrlString _toStringFunction;
+
+        /// <summary>
+        /// Initializes a new instance of the function.
+        /// </summary>
+        public EnumerableToStringFunctionForUrlString()
+        {
+            _toStringFunction = new ToStringFunctionForUrlString();
+        }
+
+        ///<inheritdoc/>
+        public string Name => "ToString";
+
+        ///<inheritdoc/>
+        public string Description => Resources.Strings.CollectionToStringFunction(((IDocumentableFunction)_toStringFunction).Description.Replace(Resources.Strings.ToStringDescription,string.Empty));
+
+        /// <summary>
+        /// Converts a IReadOnlyList<UrlString> to string.
+        /// </summary>
+        /// <param name="evaluationContext">The evaluation context.</param>
+        /// <param name="collection">The value to convert.</param>
+        /// <param name="separator">The separator to use between values.</param>
+        /// <returns>The string.</returns>
+        public string Evaluate(ExpressionEvaluationContext evaluationContext, System.Collections.Generic.IReadOnlyList<UrlString> collection, string separator)
+        {
+            Guard.ThrowIf.Argument.IsNull<string>(separator,"separator");
+            Guard.ThrowIf.Argument.IsNull<System.Collections.Generic.IReadOnlyList<UrlString>>(collection,"collection");
+            Guard.ThrowIf.Argument.IsNull<ExpressionEvaluationContext>(evaluationContext,"evaluationContext");
+
+            var sb = new StringBuilder();
+            foreach(var value in collection)
+            {
+                if (sb.Length> 0)
+                {
+                    sb.Append(separator);
+                }
+                sb.Append(_toStringFunction.Evaluate(evaluationContext, value));
+            }
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Eldeza.ExpressionEvaluator;
+using Prisarix.Common.Guard;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ExpressionEvaluator.CommonFunctions
+{
+    /// <summary>
+    /// A custom function that converts IReadOnlyList<Vector3> to string.
+    /// </summary>
+    [CustomFunctionAttribute]
+    [System.CodeDom.Compiler.GeneratedCode("SourceGenerator", "unknown")]
+    public sealed class EnumerableToStringFunctionForVector3 : ICustomFunction<System.Collections.Generic.IReadOnlyList<Vector3>, string,string>
+    {
+        private readonly ToStringFunctionForVector3 _toStringFunction;
+
+        /// <summary>
+        /// Initializes a new instance of the function.
+        /// </summary>
+        public EnumerableToStringFunctionForVector3()
+        {
+            _toStringFunction = new ToStringFunctionForVector3();
+        }
+
+        ///<inheritdoc/>
+        public string Name => "ToString";
+
+        ///<inheritdoc/>
+        public string Description => Resources.Strings.CollectionToStringFunction(((IDocumentableFunction)_toStringFunction).Description.Replace(Resources.Strings.ToStringDescription,string.Empty));
+
+        /// <summary>
+        /// Converts a IReadOnlyList<Vector3> to string.
+        /// </summary>
+        /// <param name="evaluationContext">The evaluation context.</param>
+        /// <param name="collection">The value to convert.</param>
+        /// <param name="separator">The separator to use between values.</param>
+        /// <returns>The string.</returns>
+        public string Evaluate(ExpressionEvaluationContext evaluationContext, System.Collections.Generic.IReadOnlyList<Vector3> collection, string separator)
+        {
+            Guard.ThrowIf.Argument.IsNull<string>(separator,"separator");
+            Guard.ThrowIf.Argument.IsNull<System.Collections.Generic.IReadOnlyList<Vector3>>(collection,"collection");
+            Guard.ThrowIf.Argument.IsNull<ExpressionEvaluationContext>(evaluationContext,"evaluationContext");
+
+            var sb = new StringBuilder();
+            foreach(var value in collection)
+            {
+                if (sb.Length> 0)
+                {
+                    sb.Append(separator);
+                }
+                sb.Append(_toStringFunction.Evaluate(evaluationContext, value));
+            }
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Eldeza.Core.Container
+{
+    /// <summary>
+    /// The activation check returns whether activation happened.
+    /// </summary>
+    public interface IActivate
+    {
+        bool Activated();
+    }
+}

@@ -1,0 +1,17 @@
+using Eldeza.Collaboration.Core.Conflicts.FamilyExclusivityViolation;
+using Eldeza.Collaboration.Merge.Data.Conflicts.Helpers;
+using Eldeza.Localization;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation.View;
+
+/// <summary>
+/// Each side created a different family for one view. Only identifiers are carried, no operations.
+/// </summary>
+public sealed record ViewLocalVsOtherFamilyCreateCreateConflict(
+    MergeConflictId ConflictId,
+    ViewId ViewId,
+    RepositoryObjectId LocalFamilyId,
+    RepositoryObjectId OtherFamilyId)
+    : IViewFamilyExclusivityViolationConflict;

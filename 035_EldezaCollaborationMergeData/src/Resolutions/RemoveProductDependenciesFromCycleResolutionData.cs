@@ -1,0 +1,12 @@
+using Eldeza.Collaboration.Merge.Data.Conflicts;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+
+namespace Eldeza.Collaboration.Merge.Data.Resolutions;
+
+/// <summary>
+/// Vyřešení cyklické závislosti odebráním závislostí mezi produkty.
+/// </summary>
+/// <param name="EdgesToRemove">Závislosti k odebrání.</param>
+public sealed record RemoveProductDependenciesFromCycleResolutionData(
+    ConstantSet<ProductCyclicDependency.ProductDependency> EdgesToRemove)
+    : IMergeConflictResolutionData;

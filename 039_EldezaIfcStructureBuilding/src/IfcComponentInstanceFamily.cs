@@ -1,0 +1,44 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Families;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+
+namespace Eldeza.IfcStructureBuilding;
+
+/// <summary>
+/// A component family as seen by one instance, together with the values the instance supplies for
+/// unlocked properties.
+/// </summary>
+public sealed class IfcComponentInstanceFamily
+{
+    #region Backing fields
+
+    private readonly IfcComponentFamily _componentFamily;
+    private readonly ConstantDictionary<DataValueFieldId, object> _ownValues;
+
+    #endregion
+
+    internal IfcComponentInstanceFamily (IfcComponentFamily componentFamily, ConstantDictionary<DataValueFieldId, object> ownValues)
+    {
+        Guard.ThrowIf.Argument.IsNull (componentFamily)
+            .ThrowIf.Argument.IsStructNotInitialized (ownValues.IsValid);
+
+        _componentFamily = componentFamily;
+        _ownValues = ownValues;
+    }
+
+    /// <inheritdoc cref="IFamilyDescription.FacadeId"/>
+    public FamilyFacadeId FacadeId => _componentFamily.FacadeId;
+
+    public IEnumerable<IfcProperty> Properties => GetProperties ();
+
+    /// <summary>
+    /// Yields the component's properties unchanged, so the instance's own values do not appear
+    /// here.
+    /// </summary>
+    private IEnumerable<IfcProperty> GetProperties ()
+    {
+        foreach (IfcProperty property in _componentFamily.Properties) {
+            yield return property;
+        }
+    }
+}

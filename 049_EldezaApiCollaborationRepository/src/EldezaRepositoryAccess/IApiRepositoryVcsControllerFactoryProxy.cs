@@ -1,0 +1,11 @@
+using Eldeza.ModelsRepository;
+
+namespace Eldeza.Api.CollaborationRepository.EldezaRepositoryAccess;
+
+/// <summary>
+/// Creates the version-control controller for an open repository.
+/// </summary>
+internal interface IApiRepositoryVcsControllerFactoryProxy
+{
+    IApiRepositoryVcsController Create(IConcurrentRepository repository);
+}

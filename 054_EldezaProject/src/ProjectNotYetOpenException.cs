@@ -1,0 +1,13 @@
+namespace Eldeza.Project
+{
+    /// <summary>
+    /// Thrown by CloseAsync when no project is open.
+    /// </summary>
+    [Serializable]
+    public sealed class ProjectNotYetOpenException : Exception
+    {
+        public ProjectNotYetOpenException()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace Eldeza.Infrastructure.Implementation.FeedbackBugSending.AddFeedback
+{
+    [Serializable]
+    [DesignerCategory("code")]
+    [XmlType(AnonymousType = true, Namespace = "http://schemas.xmlsoap.org/soap/envelope/")]
+    [XmlRoot(Namespace = "http://schemas.xmlsoap.org/soap/envelope/", IsNullable = false)]
+    public class Envelope
+    {
+        /// <summary>
+        /// Maps the SOAP Body element. It stays null when the response has no Body in the SOAP
+        /// namespace.
+        /// </summary>
+        public EnvelopeBody Body { get; set; }
+    }
+}

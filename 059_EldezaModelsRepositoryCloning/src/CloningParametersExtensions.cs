@@ -1,0 +1,36 @@
+using Eldeza.Cloning.Data;
+
+namespace Eldeza.ModelsRepository.Cloning;
+
+public static class CloningParametersExtensions
+{
+    #region Static members
+
+    /// <summary>
+    /// The getter and the setter share this key. Renaming it hides maps already stored under the
+    /// old name.
+    /// </summary>
+    private const string Key = "ReimportStrategyMap";
+
+    public static ReimportStrategyMap GetReimportStrategyMap(this CloningParameters cloningParameters)
+    {
+        Guard.ThrowIf.Argument.IsNull(cloningParameters, nameof(cloningParameters));
+
+        // When no map is stored, this returns ReimportStrategyMap.Empty rather than null.
+        return cloningParameters.TryGetParameter(Key, out ReimportStrategyMap? map) ? map : ReimportStrategyMap.Empty;
+    }
+
+    public static CloningParameters WithReimportStrategyMap(this CloningParameters cloningParameters,
+                                                            ReimportStrategyMap reimportStrategyMap)
+    {
+        Guard.ThrowIf.Argument.IsNull(cloningParameters, nameof(cloningParameters));
+        Guard.ThrowIf.Argument.IsNull(reimportStrategyMap, nameof(reimportStrategyMap));
+
+        // Changes the given parameters in place and returns that same instance, so calls can be
+        // chained.
+        cloningParameters.SetParameter(Key, reimportStrategyMap);
+        return cloningParameters;
+    }
+
+    #endregion
+}

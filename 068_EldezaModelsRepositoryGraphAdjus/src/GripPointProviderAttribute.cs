@@ -1,0 +1,11 @@
+using System;
+
+namespace Eldeza.ModelsRepository.Graph.Adjusting;
+
+/// <summary>
+/// Marked family provider as grip point provider
+/// </summary>
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class GripPointProviderAttribute : Attribute
+{
+}

@@ -1,0 +1,8 @@
+using Eldeza.Interceptors;
+
+namespace Eldeza.CadConnectionPoints.Commands;
+
+[InterceptorProxyClass]
+public sealed partial class CallLoggerForConnectionPointProductProvider
+{
+}

@@ -1,0 +1,12 @@
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.BIM.ValueObjects;
+
+namespace Eldeza.ModelsRepository.DataProvider.EvaluableFields;
+
+/// <summary>
+/// Fields this value depends on; they have to be evaluated before it.
+/// </summary>
+public interface IValueWithDependencies
+{
+    ConstantList<InstanceFieldId> Dependencies { get; }
+}

@@ -1,0 +1,13 @@
+namespace Eldeza.ModelsRepository.DataProvider;
+
+/// <summary>
+/// Horizontal placement of text within a table cell.
+/// </summary>
+public enum TableHorizontalAlignment
+{
+    Left,
+
+    Center,
+
+    Right
+}

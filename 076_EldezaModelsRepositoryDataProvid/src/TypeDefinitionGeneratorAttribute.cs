@@ -1,0 +1,20 @@
+using System;
+using Eldeza.Core.Container;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Functional.TypeExtentions;
+using Eldeza.Container;
+using Eldeza.Container.Registration;
+using Prisarix.Common.CodeConventions.Attributes;
+
+namespace Eldeza.ModelsRepository.DataProvider;
+
+/// <summary>
+/// Marks a class for TypeDefinitionGeneratorRegistrator; not inherited, so subclasses need their
+/// own attribute.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+[ReflectionCollectedContract("EldezaApi")]
+public sealed class TypeDefinitionGeneratorAttribute :  Attribute
+{
+}

@@ -1,0 +1,12 @@
+namespace Eldeza.AssociativityObjects.Services
+{
+    /// <summary>
+    /// Marks whether a stretching trace entry opens or closes a stretch.
+    /// </summary>
+    internal enum StretchingTraceKind
+    {
+        Begin,
+
+        End
+    }
+}

@@ -1,0 +1,13 @@
+using Prisarix.Common.BIM.ValueObjects;
+using Prisarix.Common.BIM.ValueObjects.Common;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.MeshGeometry.TriangulatedMeshToolkit;
+
+public interface IConcurrentTriangulatedMeshToPlaneProjectorFactory
+{
+    /// <summary>
+    /// Returns a projector; logged calls go through the proxy decorator.
+    /// </summary>
+    ITriangulatedMeshToPlaneProjector Create();
+}

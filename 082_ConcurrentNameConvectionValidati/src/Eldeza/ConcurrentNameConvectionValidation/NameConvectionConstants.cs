@@ -1,0 +1,10 @@
+namespace Eldeza.ConcurrentNameConvectionValidation;
+
+internal static class NameConvectionConstants
+{
+    /// <summary>
+    /// Checked with ordinal StartsWith, so the case must match exactly.
+    /// </summary>
+    internal const string ClassPrefix = "Concurrent";
+    internal const string InterfacePrefix = "IConcurrent";
+}

@@ -1,0 +1,11 @@
+using Eldeza.ModelsRepository.Objects;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ServerUtils.Cloning;
+
+/// <summary>
+/// Pairs a source object with the matrix applied to its clone.
+/// </summary>
+internal sealed record CloneSourceWithTransformation(
+    IReadOnlyRepositoryObject RepositoryObject, 
+    TransformationMatrix TransformBy);

@@ -1,0 +1,49 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using Prisarix.Common.Logging;
+
+namespace Eldeza.ServerUtils.CloningPreprocessing.AdditionalSources;
+
+[DebuggerStepThrough()]
+[Interceptors.InterceptorProxyClassAttribute()]
+internal sealed class CallLoggerForConcurrentAdditionalCloneDataForProductInstanceWithLinkedViewFamiliesProvider : Eldeza.ServerUtils.CloningPreprocessing.AdditionalSources.IConcurrentAdditionalCloneDataForProductInstanceProvider
+{
+    private readonly Eldeza.ServerUtils.CloningPreprocessing.AdditionalSources.IConcurrentAdditionalCloneDataForProductInstanceProvider __item0;
+    private readonly Prisarix.Common.Logging.ILogger _logger;
+    internal CallLoggerForConcurrentAdditionalCloneDataForProductInstanceWithLinkedViewFamiliesProvider(Eldeza.ServerUtils.CloningPreprocessing.AdditionalSources.IConcurrentAdditionalCloneDataForProductInstanceProvider __value, Prisarix.Common.Logging.ILogger logger)
+    {
+        Guard.ThrowIf.Argument.IsNull(__value, nameof(__value));
+        Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
+        this._logger = logger;
+        this.__item0 = __value;
+    }
+    public AdditionalCloneData Provide(Eldeza.ModelsRepository.Products.IReadOnlyProductInstance productInstance, Eldeza.ServerUtils.CloningPreprocessing.ViewsCloningContext viewsCloningContext, Eldeza.ModelsRepository.Connection.IRepositoryReadAccess connection)
+    {
+        var methodName = "Eldeza.ServerUtils.CloningPreprocessing.AdditionalSources.ConcurrentAdditionalCloneDataForProductInstanceWithLinkedViewFamiliesProvider.Provide";
+        var argumentsAsString = new StringBuilder();
+        argumentsAsString.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProductInstance productInstance = {productInstance} ");
+        argumentsAsString.Append($"Eldeza.ServerUtils.CloningPreprocessing.ViewsCloningContext viewsCloningContext = {viewsCloningContext} ");
+        argumentsAsString.Append($"Eldeza.ModelsRepository.Connection.IRepositoryReadAccess connection = {connection} ");
+        this._logger.Debug("{MethodName} is called {Arguments}", methodName, argumentsAsString.ToString());
+        var sw = System.Diagnostics.Stopwatch.StartNew();
+        try
+        {
+            var returnValue = __item0.Provide(productInstance, viewsCloningContext, connection);
+            sw.Stop();
+            this._logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, returnValue, sw.ElapsedMilliseconds);
+            return returnValue;
+        }
+        catch (System.Exception ex)
+        {
+            this._logger.Warning("{MethodName} throws {@Exception}", methodName, ex);
+            throw;
+        }
+    }
+}
+
+
+#nullable disable

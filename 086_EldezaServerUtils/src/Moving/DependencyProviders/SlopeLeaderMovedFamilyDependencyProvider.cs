@@ -1,0 +1,22 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.SpaceModel;
+
+namespace Eldeza.ServerUtils.Moving.DependencyProviders
+{
+    /// <summary>
+    /// Dependency provider for slope leader families; the behaviour lives in the generic leader
+    /// base class.
+    /// </summary>
+    [InstancePerRequest(typeof(IProjectLifetimeTag))]
+    internal sealed class SlopeLeaderMovedFamilyDependencyProvider : LeaderMovedFamilyDependencyProvider<ISlopeLeader>
+    {
+        public SlopeLeaderMovedFamilyDependencyProvider(IConcurrentProductInstanceTransformationProvider instanceTransformationProvider)
+            : base(instanceTransformationProvider)
+        {
+            // Runs after the base constructor has already received the argument.
+            Guard.ThrowIf.Argument.IsNull(instanceTransformationProvider, nameof(instanceTransformationProvider));
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.Connection;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
+namespace Eldeza.ServerUtils.Moving;
+
+/// <summary>
+/// Интерфейс перемещателя ручек пространственного объекта.
+/// </summary>
+public interface IConcurrentProductInstanceSpaceObjectGripsMover
+{
+	/// <summary>
+	/// Извещение о перемещении ручек пространственного объекта.
+	/// </summary>
+	/// <param name="repositoryAccess"> Доступ к хранилищу данных. </param>
+	/// <param name="instanceId"> Идентификатор трансформируемого объекта </param>
+	/// <param name="viewId"> Вид, который хранит трансформируемый объект. </param>
+	/// <param name="grips"> Ручки сдвигаемого объекта </param>
+	/// <param name="transform">Матрица трансформации. </param>
+	void GripMoved(RepositoryWriteAccess repositoryAccess, ProductInstanceId instanceId, ViewId viewId, ConstantList<InstanceGrip> grips, TransformationMatrix transform);
+}

@@ -1,0 +1,38 @@
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+using Prisarix.Common.CodeConventions.Attributes;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.VentilationData
+{
+    //имя вывести в свойстве GUID - GUID наследника общей абстракции
+    //можно задать свое имя
+    // Ид -> имя семейства в dll
+    [PredefinedFamily("{86B2D1DE-8BD9-4C55-83F9-B695B7479406}", Name = "VentilationDiffuser")]
+    //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
+    [FacadeComparer(typeof(DiffuserVentilationEquipmentEqualityComparer))]
+    [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
+    public interface IDiffuserVentilationEquipment : IVentilationEquipmentForCalculations
+    {
+        /// <summary>
+        /// Длина
+        /// </summary>
+        [FamilyProperty(Title = "Length", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        Distance Length { get; }
+
+        /// <summary>
+        /// Эквивалентный диаметр первого торца
+        /// </summary>
+        [FamilyProperty(Title = "FirstEndEquivalentDiameter", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        Length FirstEndEquivalentDiameter { get; }
+
+        /// <summary>
+        /// Эквивалентный диаметр второго торца
+        /// </summary>
+        [FamilyProperty(Title = "SecondEndEquivalentDiameter", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        Length SecondEndEquivalentDiameter { get; }
+    }
+}

@@ -1,0 +1,26 @@
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Common.CodeConventions.Attributes;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.VentilationData
+{
+    //имя вывести в свойстве GUID - GUID наследника общей абстракции
+    // Ид -> имя семейства в dll
+    [PredefinedFamily("57130BBC-78E5-4886-B566-E3D111BB6609", Name = "VentilationPlug")]
+    //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
+    [FacadeComparer(typeof(PlugVentilationEquipmentEqualityComparer))]
+    [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
+    public interface IPlugVentilationEquipment : IVentilationEquipmentForCalculations
+
+{
+        /// <summary>
+        /// Эквивалентный диаметр
+        /// </summary>
+        [FamilyProperty(Title="EquivalentDiameter", Group="VentilationPlug", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.EditableOrSource)]
+        Length EquivalentDiameter{ get; }
+    }
+}

@@ -1,0 +1,13 @@
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using Eldeza.TemplateConfigurationTreeView.Converters;
+
+namespace Eldeza.IfcMapping.Visualization.Converters
+{
+    /// <summary>
+    /// Shows or hides a tree element by whether it is a class translation rule item.
+    /// </summary>
+    internal sealed class ClassTranslationRuleItemToVisibilityConverter :
+        TemplateConfigurationTreeItemToVisibilityConverter<IIfcMappingProfileClassTranslationRuleTreeItem>
+    {
+    }
+}

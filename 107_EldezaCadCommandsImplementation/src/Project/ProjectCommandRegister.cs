@@ -1,0 +1,97 @@
+using Eldeza.CadCommands.Implementation.Exceptions;
+using Eldeza.CadPlatform;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Infrastructure.Model.Exceptions;
+using Prisarix.CadInterop;
+using Prisarix.CadInterop.Commands;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Scaffolding;
+namespace Eldeza.CadCommands.Implementation.Project;
+
+/// <summary>
+/// One instance per project scope; disposing the scope removes every command this instance added.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ProjectCommandRegister : Disposable
+{
+    private readonly IConcurrentCadCommandMapper _commandMapper;
+    private readonly IConcurrentExceptionLogger _exceptionLogger;
+    private readonly IConcurrentCadEnvironmentFactory _cadEnvironmentFactory;
+    private readonly HashSet<ModalCadCommand> _registeredCommands = new(
+        new ModalCadCommandEqualityComparer());
+
+    public ProjectCommandRegister(
+        IConcurrentCadCommandMapper commandMapper,
+        IConcurrentExceptionLogger exceptionLogger,
+        IReadOnlyCollection<IConcurrentProjectCadCommandProvider> projectCommandProviders,
+        IConcurrentCadEnvironmentFactory cadEnvironmentFactory)
+    {
+        Guard.ThrowIf.Argument.IsNull(commandMapper);
+        Guard.ThrowIf.Argument.IsNull(exceptionLogger);
+        Guard.ThrowIf.Argument.IsNull(projectCommandProviders);
+        Guard.ThrowIf.Argument.IsNull(cadEnvironmentFactory);
+        _commandMapper = commandMapper;
+        _exceptionLogger = exceptionLogger;
+        _cadEnvironmentFactory = cadEnvironmentFactory;
+        MapCommands(projectCommandProviders);
+    }
+
+    /// <summary>
+    /// Each provider becomes one host command whose body adapts the host call to the project
+    /// command.
+    /// </summary>
+    private void MapCommands(
+        IReadOnlyCollection<IConcurrentProjectCadCommandProvider> projectCommandProviders)
+    {
+        foreach (var projectCommandProvider in projectCommandProviders)
+        {
+            var commandDescription = projectCommandProvider.CommandDescription;
+            var projectCommand = projectCommandProvider.ProjectCommand;
+            var group = commandDescription.Group;
+            var name = commandDescription.Name;
+            var description = commandDescription.Description;
+            var commandType = commandDescription.ModalCadCommandType;
+            var modalCommand = new ModalCadCommand(group, name, description, commandType,
+                (CadEnvironment environment, CadDocumentCookie document) =>
+                {
+                    // This is thrown outside the try, so a null document reaches the host instead
+                    // of the exception logger.
+                    Guard.ThrowIf.Argument.IsNull(document);
+                    try
+                    {
+                        using var cadCommandEnvironmentProvider = new CadCommandEnvironmentProvider(
+                            _cadEnvironmentFactory.Create(environment));
+                        // The host callback is synchronous, so the task is waited on here, and the
+                        // environment provider lives until it completes.
+                        projectCommand.InvokeAsync(cadCommandEnvironmentProvider, document)
+                            .GetAwaiter().GetResult();
+                    }
+                    catch (Exception error)
+                    {
+                        // Every failure in the command body is logged and swallowed, so the host
+                        // never sees an exception from it.
+                        _exceptionLogger.Post(error);
+                    }
+                });
+            // The command is handed to the mapper before the duplicate check, so a duplicate group
+            // and name has already reached the mapper when the exception is thrown.
+            _commandMapper.AddCommand(modalCommand);
+            if (!_registeredCommands.Add(modalCommand))
+            {
+                throw new CommandAlreadyRegisteredException($"{group}.{name}");
+            }
+        }
+    }
+
+    /// <summary>
+    /// Removes only the commands recorded in the set; a duplicate that threw was never recorded.
+    /// </summary>
+    protected override void FreeUnmanagedResources()
+    {
+        foreach (var command in _registeredCommands)
+        {
+            _commandMapper.RemoveCommand(command);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Eldeza.ConnectionTree;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.HVAC.Calculations;
+using Eldeza.ModelsRepository.VentilationData;
+using JetBrains.Annotations;
+using Prisarix.Common.Guard;
+
+namespace Eldeza.Ventilation.PressureLossCalculators;
+
+/// <summary>
+/// Linear equipment takes its loss from a resistance coefficient supplied by the injected
+/// calculator; the base class does the calculation and the failure handling.
+/// </summary>
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+internal sealed class LinearVentilationEquipmentPressureLossCalculator : PressureLossCalculatorWithResistanceCoefficientCalculator<ILinearVentilationEquipment>
+{
+    public LinearVentilationEquipmentPressureLossCalculator([UsedImplicitly] IResistanceCoefficientCalculator<ILinearVentilationEquipment>
+                                                                resistanceCoefficientCalculator) : base(resistanceCoefficientCalculator)
+    {
+        Argument.IsNull(resistanceCoefficientCalculator);
+    }
+}

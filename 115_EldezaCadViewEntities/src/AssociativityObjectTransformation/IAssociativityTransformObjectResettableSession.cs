@@ -1,0 +1,8 @@
+using Prisarix.CadInterop.Services;
+
+namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
+
+public interface IAssociativityTransformObjectResettableSession : IAssociativityTransformObjectSession
+{
+	void ResetFakeObjects(OpenCadObjectService openService);
+}

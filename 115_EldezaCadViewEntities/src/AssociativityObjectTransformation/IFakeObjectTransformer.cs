@@ -1,0 +1,6 @@
+namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
+
+internal interface IFakeObjectTransformer
+{
+	TransformedCadObjects TransformObjects(TransformedCadObjects transformedObjects);
+}

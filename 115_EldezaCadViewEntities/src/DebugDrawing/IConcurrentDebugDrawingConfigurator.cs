@@ -1,0 +1,8 @@
+namespace Eldeza.CadViewEntities.DebugDrawing;
+
+public interface IConcurrentDebugDrawingConfigurator
+{
+	NormalDrawingSettings NormalDrawingSettings { get; set; }
+	bool ShowBoundingBoxes { get; set; }
+	bool DebugDrawingRequested { get; }
+}

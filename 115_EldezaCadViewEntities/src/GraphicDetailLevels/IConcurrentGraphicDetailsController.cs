@@ -1,0 +1,6 @@
+namespace Eldeza.CadViewEntities.GraphicDetailLevels;
+
+public interface IConcurrentGraphicDetailsController
+{
+	void Update(ViewportGeometry geometry);
+}

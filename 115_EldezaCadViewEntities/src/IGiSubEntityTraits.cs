@@ -1,0 +1,6 @@
+namespace Eldeza.CadViewEntities;
+
+public interface IGiSubEntityTraits
+{
+	public GiSubEntityTraitsCookie NewTraits();
+}

@@ -1,0 +1,6 @@
+namespace Eldeza.CadViewEntities;
+
+public interface IViewRepresentationWithBoundInstance : IViewRepresentation
+{
+	BoundProductInstanceId GetBoundProductInstanceId();
+}

@@ -1,0 +1,21 @@
+using Eldeza.LayersSettings.DataModel;
+using Eldeza.LayersSettings.DataModel.LayerSettings;
+using Prisarix.Common.Collections.Enumerators.Abstraction;
+
+namespace Eldeza.CadViewEntities.Layers
+{
+    /// <summary>
+    /// Each value's attribute names the settings interface that configures that layer.
+    /// </summary>
+    public enum Layer
+    {
+        [Layer(typeof(IConcurrentElementLayerSettings))]
+        Element,
+
+        [Layer(typeof(IConcurrentGraphicSymbolLayerSettings))]
+        GraphicSymbol,
+
+        [Layer(typeof(IConcurrentLeaderLayerSettings))]
+        Leader
+    }
+}

@@ -1,0 +1,22 @@
+using Prisarix.Common.Guard;
+using Prisarix.CadInterop.Objects.CustomObjects;
+using Prisarix.CadInterop.Objects.Primitives;
+using Eldeza.CadPlatform.CadObjectInheritors;
+
+namespace Eldeza.CadViewEntities;
+
+public readonly ref struct SelectionSetObjectIdsProvider
+{
+    private readonly GraphicController _graphicController;
+    private readonly IEntityDatabaseProvider _databaseProvider;
+
+    /// <summary>
+    /// graphicController is not checked for null; only the database provider is required.
+    /// </summary>
+    internal SelectionSetObjectIdsProvider(GraphicController graphicController, IEntityDatabaseProvider databaseProvider)
+    {
+        Guard.ThrowIf.Argument.IsNull(databaseProvider);
+        _graphicController = graphicController;
+        _databaseProvider = databaseProvider;
+    }
+}

@@ -1,0 +1,11 @@
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.Collaboration.VCS;
+using Prisarix.Common.CodeConventions.Attributes;
+using Prisarix.Common.Scaffolding;
+
+namespace Eldeza.ModelsRepository.CollaborationDataProvider.Commits;
+
+/// <summary>
+/// Left and Right each hold one of the two commit histories that lead from the shared ancestor.
+/// </summary>
+internal readonly record struct CommitPathsFromCommonAncestor(ConstantList<Commit> Left, ConstantList<Commit> Right);

@@ -1,0 +1,44 @@
+using Prisarix.Data;
+
+using Prisarix.Reflection;
+using Prisarix.Studio.Reflection;
+using Prisarix.Studio.Tree;
+
+using static Prisarix.PipingDB.Localization.PipingDBLocalizationDictionary;
+
+namespace Prisarix.WS.Model
+{
+    /// <summary>
+    /// Тип трубы по умолчанию "PlumbingPipeTypeDefault" - канализационные трубы
+    /// </summary>
+    [ItemSerializable]
+    public class SewerPipeKindDefault : Item, IDbIdProvider
+    {
+        /// <summary>
+        /// PipeSort is the key in WsPipeKindConverter.SwDictionary, so it must be non-null and
+        /// unique among the sewer defaults.
+        /// </summary>
+        [DataFieldPrimitive(Text = ТипТрубы, Main = true)]
+        [Property(Text = ТипТрубы, ReadOnly = false)]
+        [ItemPropertySerializable]
+        public string PipeSort { get; set; }
+
+
+        /// <summary>
+        /// Not marked serializable; WsPipeKindConverter.SetSwPipeKind relinks it by matching
+        /// PipeKindName against the kind's Name.
+        /// </summary>
+        [DataFieldParent(Text = ВидТрубы)]
+        [Property(Text = ВидТрубы, ReadOnly = false)]
+        public virtual SewerPipeKind PipeKind { get; set; }
+
+
+        [ItemPropertySerializable]
+        public string PipeKindName { get; set; }
+
+
+        public override string ToString() => PipeSort;
+
+        public int DbId { get; set; }
+    }
+}

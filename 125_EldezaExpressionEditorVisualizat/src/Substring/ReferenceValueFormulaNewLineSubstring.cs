@@ -1,0 +1,7 @@
+namespace Eldeza.ExpressionEditor.Visualization.Substring;
+
+/// <inheritdoc cref="IReferenceValueFormulaSubstring" />
+internal sealed class ReferenceValueFormulaNewLineSubstring
+    : NewLineExpressionSubstring<ReferenceValueFormulaBuilder>, IReferenceValueFormulaSubstring
+{
+}

@@ -1,0 +1,17 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
+namespace Eldeza.ConnectionTree;
+
+/// <summary>
+/// Экземпляр любого элемента.
+/// </summary>
+/// <typeparam name="T">Фасад Семейства.</typeparam>
+/// <param name="Element">Фасад, соответствующего Семейства.</param>
+/// <param name="Id">Идентификатор элемента.</param>
+/// <param name="Transformation">Матрица преобразования элемента.</param>
+public readonly record struct InstanceForConnectionTreeBuilding<T>(
+    T Element,
+    ProductInstanceId Id,
+    TransformationMatrix Transformation)
+    where T : class, IPredefinedFamilyFacade;

@@ -1,0 +1,35 @@
+namespace Eldeza.ConnectionTree;
+
+/// <summary>
+/// Методы расширения для <see cref="Position3D" />.
+/// </summary>
+internal static class Position3DExtensions
+{
+    public static Voxel GetVoxel(this Position3D position)
+    {
+        var xNumber = GetCoordinateNumber(position.X);
+        var yNumber = GetCoordinateNumber(position.Y);
+        var zNumber = GetCoordinateNumber(position.Z);
+        return new Voxel(xNumber, yNumber, zNumber);
+    }
+
+    private static long GetCoordinateNumber(Meter coordinate)
+    {
+        // A coordinate is divided into whole multiples of Meter.Epsilon and truncated toward zero,
+        // so -0.5 and 0.5 cell both map to 0, making cell 0 twice as wide.
+        var number = Math.Truncate(coordinate / Meter.Epsilon);
+
+        // Out-of-range values are clamped so the cast to long does not overflow.
+        if (number > long.MaxValue)
+        {
+            return long.MaxValue;
+        }
+
+        if (number < long.MinValue)
+        {
+            return long.MinValue;
+        }
+
+        return (long)number;
+    }
+}

@@ -1,0 +1,13 @@
+using Eldeza.CadCommands;
+
+using static Eldeza.CadBuilding.Commands.Resources.Strings;
+
+namespace Eldeza.CadBuilding.Commands
+{
+#if AUTOCAD
+	public sealed class AddBuildingCommandDescriptionProvider : ICommandDescriptionProvider
+	{
+		public string Description => AddBuilding;
+	}
+#endif
+}

@@ -1,0 +1,12 @@
+namespace Eldeza.Pipeline;
+
+public interface IDependenciesEvaluator
+{
+    /// <summary>
+    /// Reads a dependent block's output for one input.
+    /// </summary>
+    TOutput GetData<TInput, TOutput>(IDependency<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
+
+    (TOutput, bool) GetData<TInput, TOutput>(
+            IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
+}

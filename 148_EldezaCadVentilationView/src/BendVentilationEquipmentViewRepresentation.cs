@@ -1,0 +1,53 @@
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.VentilationData;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.CadVentilationView
+{
+    /// <summary>
+    /// Duct bend drawn as one circular arc through three points. The middle point fixes the
+    /// curvature and the arc's side.
+    /// </summary>
+    internal sealed class BendVentilationEquipmentViewRepresentation : VentilationEquipmentForCalculationsViewRepresentation<IDuctBendVentilationEquipment>
+    {
+        #region Fields
+        /// <summary>
+        /// Every point starts at Position3D.Zero, so an arc drawn before any assignment would pass
+        /// three coinciding points.
+        /// </summary>
+        private Position3D _firstPoint = Position3D.Zero;
+        private Position3D _secondPoint = Position3D.Zero;
+        private Position3D _centerPoint = Position3D.Zero;
+        private Position3D _middlePoint = Position3D.Zero;
+        #endregion
+
+        #region Constructors
+        internal BendVentilationEquipmentViewRepresentation(IConcurrentEventPublisher eventPublisher, IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<IDuctBendVentilationEquipment>> dataCache, IDataCacheEntry<ISpaceDwgViewData> dwgViewData) 
+            : base(eventPublisher, dataCache, dwgViewData)
+        {
+            Guard.ThrowIf.Argument.IsNull(dwgViewData, nameof(dwgViewData));
+            Guard.ThrowIf.Argument.IsNull(dataCache, nameof(dataCache));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+        }
+        #endregion
+
+        #region Overrides
+        /// <summary>
+        /// The middle point is passed second because CircularArc takes start, a point on the arc,
+        /// then end.
+        /// </summary>
+        protected override bool WorldDrawInner(IGiWorldDraw worldDraw, IDuctBendVentilationEquipment equipment)
+        {
+            Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
+            worldDraw.Geometry().CircularArc(_firstPoint, _middlePoint, _secondPoint);
+            // Returning true reports the geometry as fully drawn in world draw.
+            return true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,55 @@
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.VentilationData;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.CadVentilationView
+{
+    /// <summary>
+    /// Cross fitting drawn as one straight trunk line plus two branch lines. Each branch starts at
+    /// the intersection point.
+    /// </summary>
+    internal sealed class CrossVentilationEquipmentViewRepresentation : VentilationEquipmentForCalculationsViewRepresentation<ICrossVentilationEquipment>
+    {
+        #region Fields
+        /// <summary>
+        /// All five points start at Position3D.Zero until they are assigned.
+        /// </summary>
+        private Position3D _firstTrunkPoint = Position3D.Zero;
+        private Position3D _secondTrunkPoint = Position3D.Zero;
+        private Position3D _firstBranchPoint = Position3D.Zero;
+        private Position3D _secondBranchPoint = Position3D.Zero;
+        private Position3D _intersectionPoint = Position3D.Zero;
+        #endregion
+
+        #region Constructors
+        internal CrossVentilationEquipmentViewRepresentation(IConcurrentEventPublisher eventPublisher, IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<ICrossVentilationEquipment>> dataCache, IDataCacheEntry<ISpaceDwgViewData> dwgViewData) 
+            : base(eventPublisher, dataCache, dwgViewData)
+        {
+            Guard.ThrowIf.Argument.IsNull(dwgViewData, nameof(dwgViewData));
+            Guard.ThrowIf.Argument.IsNull(dataCache, nameof(dataCache));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+        }
+        #endregion
+
+        #region Overrides
+        /// <summary>
+        /// Draws three separate lines rather than one polyline. The branches do not need to be
+        /// collinear with each other or with the trunk.
+        /// </summary>
+        protected override bool WorldDrawInner(IGiWorldDraw worldDraw, ICrossVentilationEquipment equipment)
+        {
+            Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
+            // Vector3.ZAxis is the normal passed with each line, the same one used for every line
+            // drawn here.
+            worldDraw.Geometry().Line(_firstTrunkPoint, _secondTrunkPoint, Vector3.ZAxis);
+            worldDraw.Geometry().Line(_intersectionPoint, _firstBranchPoint, Vector3.ZAxis);
+            worldDraw.Geometry().Line(_intersectionPoint, _secondBranchPoint, Vector3.ZAxis);
+            return true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,76 @@
+#nullable enable
+using Eldeza.CadPlatform.Services;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.CadViewEntities.ValueObjects;
+using Eldeza.Core.Container.DependencyInjection;
+using Eldeza.Mesh;
+using Eldeza.ModelsRepository.Common;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.VentilationData;
+using Eldeza.ModelsRepository.VentilationData.DataCache;
+using Eldeza.ModelsRepository.VentilationData.DataCache.ProductViews;
+using Prisarix.CadInterop;
+using Prisarix.Common.Extensions;
+using Prisarix.Common.Guard;
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Eldeza.CadVentilationView;
+
+/// <summary>
+/// Создатель графического представления линейного вентиляционного оборудования
+/// </summary>
+[DependencyRegistration(typeof(IViewRepresentationCreator))]
+[ExcludeFromCodeCoverage]
+internal class LinearVentilationEquipmentViewRepresentationCreator : IViewRepresentationCreator
+{
+    #region IViewRepresentationCreator members
+
+    /// <summary>
+    /// Создает графическое представление видового экрана
+    /// </summary>
+    /// <param name="objectData">Данные объекта</param>
+    /// <param name="viewData">Данные видового экрана</param>
+    /// <param name="parentProductInstanceData">Данные родительского экземпляра изделия</param>
+    /// <param name="representationFactory">Фабрика создания представлений</param>
+    /// <param name="creationContext">Контекст создания представления</param>
+    /// <returns>Графическое представление видового экрана</returns>
+    IViewRepresentation IViewRepresentationCreator.CreateViewRepresentation(
+        IDataCacheEntry<IDrawableObjectData> objectData,
+        IDataCacheEntry<IDwgViewData> viewData,
+        IDataCacheEntry<IProductInstanceData>? parentProductInstanceData,
+        IConcurrentRepresentationFactory representationFactory,
+        RepresentationCreationContext creationContext)
+    {
+        // The guards come first, so the factory only runs once every argument has passed. This
+        // includes the parent product instance, which the method requires even though its
+        // parameter type is nullable. Keeping this order means a rejected call leaves no
+        // representation behind.
+        Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
+        Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
+        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
+        Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
+        Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
+
+        // Linear equipment gets the same kind of view, BodyViewRepresentation, as the other
+        // ventilation kinds. The inputs here only pass the checks, so the factory alone determines
+        // what the view contains. The instance it builds is returned exactly as created.
+        var bodyViewRepresentation = representationFactory.CreateViewRepresentation(typeof(BodyViewRepresentation));
+
+        return bodyViewRepresentation;
+    }
+
+    /// <summary>
+    /// Тип графического документа, в котором создаётся данное графическое представление видового экрана
+    /// </summary>
+    Type IViewRepresentationCreator.DocumentType => typeof(DwgDocument);
+
+    /// <summary>
+    /// Кэшируемый тип данных
+    /// </summary>
+    Type IViewRepresentationCreator.DataType => typeof(ILinearVentilationEquipmentData);
+
+    #endregion
+}

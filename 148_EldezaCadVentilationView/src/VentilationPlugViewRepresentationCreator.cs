@@ -1,0 +1,40 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.VentilationData;
+
+namespace Eldeza.CadVentilationView;
+
+/// <summary>
+/// Creates plug representations; registered per request under the application lifetime tag. All
+/// plugs from one creator share its sphere tessellator.
+/// </summary>
+[InstancePerRequest(typeof(IApplicationLifetimeTag))]
+internal sealed class VentilationPlugViewRepresentationCreator :
+    VentilationEquipmentWithOnePointViewRepresentationCreator<IPlugVentilationEquipment>
+{
+    private readonly IConcurrentEventPublisher _eventPublisher;
+
+    public VentilationPlugViewRepresentationCreator(IConcurrentEventPublisher eventPublisher, IConcurrentSphereTessellatorFactory sphereTessellatorFactory) : base(sphereTessellatorFactory)
+    {
+        // sphereTessellatorFactory is already checked and used by the base constructor, which runs
+        // first.
+        Guard.ThrowIf.Argument.IsNull(eventPublisher);
+        Guard.ThrowIf.Argument.IsNull(sphereTessellatorFactory);
+
+        _eventPublisher = eventPublisher;
+    }
+
+    protected override IViewRepresentation CreateViewRepresentation(IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<IPlugVentilationEquipment>> objectData, IDataCacheEntry<ISpaceDwgViewData> viewData, IDataCacheEntry<IProductInstanceData> parentProductInstanceData, IConcurrentRepresentationFactory representationFactory, RepresentationCreationContext creationContext)
+    {
+        Guard.ThrowIf.Argument.IsNull(viewData);
+        Guard.ThrowIf.Argument.IsNull(objectData);
+
+        // Passes the shared tessellator rather than making one per plug.
+        return new VentilationPlugViewRepresentation(_eventPublisher, objectData, viewData, SphereTessellator);
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace Eldeza.WPF.Controls;
+
+public partial class TreeViewItemResourceDictionary : ResourceDictionary
+{ }

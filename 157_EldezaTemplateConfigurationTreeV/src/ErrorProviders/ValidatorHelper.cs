@@ -1,0 +1,20 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.TemplateConfigurationTreeView.Items.ErrorProviders;
+
+internal static class ValidatorHelper
+{
+    /// <summary>
+    /// Level 0 of a specific ancestor means the item itself, so it counts the same as
+    /// MustBePlacedOnMySelf. A null item throws.
+    /// </summary>
+    internal static bool IsSelfLocation(TemplateConfigurationFamilyFilterItem familyFilterItem)
+    {
+        Guard.ThrowIf.Argument.IsNull(familyFilterItem);
+
+        return familyFilterItem.FamilyLocation == FamilyLocation.MustBePlacedOnMySelf ||
+               familyFilterItem != null &&
+               familyFilterItem.FamilyLocation == FamilyLocation.HasSpecificAncestor &&
+               familyFilterItem.FamilyLocationLevel == 0;
+    }
+}

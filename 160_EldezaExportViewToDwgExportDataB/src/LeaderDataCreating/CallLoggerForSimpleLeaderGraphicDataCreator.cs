@@ -1,0 +1,8 @@
+using Eldeza.Interceptors;
+
+namespace Eldeza.ExportViewToDwg.ExportDataBuilding.LeaderDataCreating;
+
+[InterceptorProxyClass(typeof(ILeaderDataCreator), typeof(InterceptorLoggingCustomizer))]
+internal sealed partial class CallLoggerForSimpleLeaderGraphicDataCreator
+{
+}

@@ -1,0 +1,35 @@
+using Eldeza.ClientUI.CommonControls.Resources;
+using Eldeza.ContextMenu;
+using Eldeza.IfcMapping.Visualization.Resources;
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using System.Drawing;
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
+{
+    /// <summary>
+    /// Дескриптор команды "Добавить фильтр по экземплярам" контекстного меню в дереве XML-профиля настроек IFC-сопоставлений
+    /// </summary>
+    public sealed class IfcMappingProfileAddInstanceFilterContextMenuCommandDescriptor
+        : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
+    {
+        /// <summary>
+        /// ИД команды
+        /// </summary>
+        public string Id => "IfcMappingProfileAddInstanceFilterContextMenuCommand";
+
+        /// <summary>
+        /// Наименование команды
+        /// </summary>
+        public string Name => Strings.AddInstanceFilter;
+
+        /// <summary>
+        /// Иконка команды
+        /// </summary>
+        public Bitmap Icon => Images.Filter;
+
+        /// <summary>
+        /// Место команды в контекстном меню
+        /// </summary>
+        public ILocation Location { get; } = new RootLocation();
+    }
+}

@@ -1,0 +1,36 @@
+using Eldeza.ClientUI.CommonControls.Resources;
+using Eldeza.ContextMenu;
+using Eldeza.IfcMapping.Visualization.Resources;
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using System.Drawing;
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
+{
+    /// <summary>
+    /// Дескриптор команды "Скопировать фильтр по семействам" контекстного меню в дереве XML-профиля 
+    /// настроек IFC-сопоставлений
+    /// </summary>
+    internal sealed class IfcMappingProfileCopyFamilyFilterContextMenuCommandDescriptor
+        : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
+    {
+        /// <summary>
+        /// ИД команды
+        /// </summary>
+        public string Id => "IfcMappingProfileCopyFamilyFilterContextMenuCommand";
+
+        /// <summary>
+        /// Наименование команды
+        /// </summary>
+        public string Name => Strings.CopyFamilyFilter;
+
+        /// <summary>
+        /// Иконка команды
+        /// </summary>
+        public Bitmap Icon => Images.Copy;
+
+        /// <summary>
+        /// Место команды в контекстном меню
+        /// </summary>
+        public ILocation Location { get; } = new RootLocation();
+    }
+}

@@ -1,0 +1,26 @@
+using Eldeza.ContextMenu;
+using System.Drawing;
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using Icons = Eldeza.ClientUI.CommonControls.Resources.Images;
+using Strings = Eldeza.IfcMapping.Visualization.Resources.Strings;
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
+{
+    internal sealed class IfcMappingProfileCopyPropertyTranslationRuleContextMenuCommandDescriptor
+        : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
+    {
+        /// <summary>
+        /// The Id is derived from a type name, so renaming that type alters the command Id.
+        /// </summary>
+        public string Id => nameof(IfcMappingProfileCopyPropertyTranslationRuleContextMenuCommand);
+
+        public string Name => Strings.CopyPropertyTranslationRule;
+
+        public Bitmap Icon => Icons.Copy;
+
+        /// <summary>
+        /// Placed at the root of the menu.
+        /// </summary>
+        public ILocation Location { get; } = new RootLocation();
+    }
+}

@@ -1,0 +1,26 @@
+using Eldeza.ContextMenu;
+using System.Drawing;
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using Icons = Eldeza.ClientUI.CommonControls.Resources.Images;
+using Strings = Eldeza.IfcMapping.Visualization.Resources.Strings;
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
+{
+    public sealed class IfcMappingProfileRemoveClassTranslationRuleContextMenuCommandDescriptor 
+        : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
+    {
+        /// <summary>
+        /// Id derived from a type name, so renaming that type changes the menu Id.
+        /// </summary>
+        public string Id => nameof (IfcMappingProfileRemoveClassTranslationRuleContextMenuCommand);
+
+        public string Name => Strings.RemoveClassTranslationRule;
+
+        public Bitmap Icon => Icons.Cross16;
+
+        /// <summary>
+        /// Placed at the menu root next to the other remove commands.
+        /// </summary>
+        public ILocation Location { get; } = new RootLocation();
+    }
+}

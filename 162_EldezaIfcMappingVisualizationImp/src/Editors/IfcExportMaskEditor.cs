@@ -1,0 +1,73 @@
+using System;
+using Prisarix.Common.Guard;
+using System.Windows.Data;
+using Eldeza.Xceed.Wpf.Toolkit.TextBlockWithButton.Implementation;
+using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation;
+using Eldeza.Xceed.Wpf.Toolkit.Primitives;
+using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Export;
+using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors;
+
+
+#nullable enable
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
+{
+    /// <summary>
+    /// Property-grid editor for export masks; the grid gets the control's text field, and the value
+    /// flows through the control's Mask property rather than through the editor.
+    /// </summary>
+    internal sealed class IfcExportMaskEditor : TypeEditor<TextBlockWithButton>
+    {
+        private readonly IfcExportMaskControl _control;
+        private readonly IfcExportMaskToStringConverter _converter;
+
+        public IfcExportMaskEditor(IIfcExportMaskProvider provider)
+        {
+            Guard.ThrowIf.Argument.IsNull<IIfcExportMaskProvider>(provider, "provider");
+            _converter = new IfcExportMaskToStringConverter();
+            _control = new IfcExportMaskControl(provider, _converter);
+        }
+
+        /// <summary>
+        /// The same text field instance is returned on every call, so one editor serves only one
+        /// property item.
+        /// </summary>
+        protected override TextBlockWithButton? CreateEditor()
+        {
+            return _control.TextBlockWithButton;
+        }
+
+        protected override void ResolveValueBinding(PropertyItem propertyItem, Type propertyType, PropertyGridEditorResolver propertyGridEditorResolver)
+        {
+            Guard.ThrowIf.Argument.IsNull<PropertyItem>(propertyItem, "propertyItem");
+            Binding binding = new("Value")
+            {
+                Source = propertyItem,
+                Mode = BindingMode.TwoWay,
+                UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged
+            };
+            // The binding targets the control, not the text field, so a change of the item's Value
+            // reaches the text through OnMaskChanged.
+            BindingOperations.SetBinding(_control, IfcExportMaskControl.MaskProperty, binding);
+        }
+
+        protected override void SetControlProperties(PropertyItem propertyItem)
+        {
+            Guard.ThrowIf.Argument.IsNull<PropertyItem>(propertyItem, "propertyItem");
+            SetEditorWatermarkBinding(InputBase.WatermarkProperty, propertyItem);
+        }
+
+        protected override IValueConverter CreateTooltipConverter()
+        {
+            return _converter;
+        }
+
+        /// <summary>
+        /// Left empty on purpose: the value is bound in ResolveValueBinding, so no dependency
+        /// property of the editor control carries it.
+        /// </summary>
+        protected override void SetValueDependencyProperty()
+        {
+        }
+    }
+}

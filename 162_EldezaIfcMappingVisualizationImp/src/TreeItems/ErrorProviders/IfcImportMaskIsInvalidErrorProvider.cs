@@ -1,0 +1,39 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.IfcMapping.Visualization.TreeItems;
+using Prisarix.Common.Guard;
+
+namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems.ErrorProviders;
+
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+internal sealed class IfcImportMaskIsInvalidErrorProvider :
+    IIfcMappingProfileTreeItemErrorProvider
+{
+    private readonly IConcurrentIfcImportMaskValidator _validator;
+
+    public IfcImportMaskIsInvalidErrorProvider(IConcurrentIfcImportMaskValidator validator)
+    {
+        Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+        _validator = validator;
+    }
+
+    public bool DoesTreeItemHaveError(IIfcMappingProfileTreeItem treeItem,
+                                      out string                 error)
+    {
+        Guard.ThrowIf.Argument.IsNull(treeItem, nameof(treeItem));
+
+        // Properties with mapping turned off are not checked, so their mask may hold any value.
+        if (treeItem is not IfcMappingProfilePropertyTranslationRuleTreeItem
+                typedTranslationRuleItem ||
+            !typedTranslationRuleItem.IsMappingEnabled)
+        {
+            error = string.Empty;
+            return false;
+        }
+
+        IfcImportMaskEditorContext context = typedTranslationRuleItem.CreateImportMaskEditorContext();
+        // Only the mask and its result type reach the validator, not the whole context as in the
+        // export check.
+        return _validator.TryGetError(context.Mask, context.ResultType, out error);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Eldeza.CadViewDocuments;
+
+[AttributeUsage(AttributeTargets.Class)]
+internal sealed class AxisRepresentationAttribute : Attribute
+{
+}

@@ -1,0 +1,20 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.Mesh;
+
+namespace Eldeza.CadViewDocuments.BoundingBoxProviders;
+
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+internal sealed class StaticGraphicCompressibleBoundingBoxProvider : BoundingBoxProviderForDrawableFamilyDataDefinedByFacade<IStaticGraphicCompressible>
+{
+    protected override bool TryGetBoundingBox(IStaticGraphicCompressible facade , out ValueObjects.Common.BoundingBox3D boundingBox)
+    {
+        Guard.ThrowIf.Argument.IsNull(facade , nameof(facade));
+        // Boxes the already decompressed mesh, limited by the cutting parameters, and then applies
+        // the facade transformation.
+        var box = facade.CompressedMesh.Mesh.BoundingBoxForCutMesh(facade.GetMeshCuttingParameters());
+        boundingBox = box.TransformBy(facade.Transformation);
+        return true;
+    }
+}

@@ -1,0 +1,30 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.Interceptors;
+using Eldeza.Editor.Basic.Events.Griping;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.Logging;
+using Prisarix.Common.StructLinq;
+
+namespace Eldeza.CadViewDocuments.EventCollectors
+{
+    [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+    internal sealed class ConcurrentObjectGripMoveEventCollector : ConcurrentEventCollectorBase<GripSpaceObjectMovedEventArgs, GripObjectMoveCommand>
+    {
+        public ConcurrentObjectGripMoveEventCollector(IConcurrentRepositoryCommandsClient commandsClient) : base(commandsClient)
+        {
+            Guard.ThrowIf.Argument.IsNull(commandsClient);
+        }
+
+        protected override GripObjectMoveCommand CreateCommand(ReadOnlyList<EventMessage<GripSpaceObjectMovedEventArgs>> messages)
+        {
+            Guard.ThrowIf.Argument.IsStructNotInitialized(messages.IsValid);
+            return new GripObjectMoveCommand(messages.ToConstantList(m => m.EventArgs));
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using Eldeza.Container;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.CadViewEntities;
+
+namespace Eldeza.CadViewDocuments
+{
+  /// <summary>
+  /// Builds sphere representations for space views, giving each one a new tessellator.
+  /// </summary>
+  [InstancePerRequest(typeof(IApplicationLifetimeTag))]
+  internal sealed class VolumeSphereViewRepresentationCreator
+    : RepresentationCreator<ISpaceDwgViewData, IDrawableFamilyDataDefinedByFacade<ISpaceSphere>>
+  {
+    /// <summary>
+    /// Mesh resolution passed to the tessellator factory; raising either value adds faces to every
+    /// sphere drawn.
+    /// </summary>
+    private const int HorizontalLines = 20;
+    private const int VerticalLines = 20;
+
+    public VolumeSphereViewRepresentationCreator(
+      IConcurrentEventPublisher eventPublisher,
+      ILifetime lifetime,
+      IFactory<int, int, ISphereTessellator> sphereTessellatorFactory)
+    {
+      Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+      Guard.ThrowIf.Argument.IsNull(lifetime, nameof(lifetime));
+      Guard.ThrowIf.Argument.IsNull(sphereTessellatorFactory, nameof(sphereTessellatorFactory));
+
+      _eventPublisher = eventPublisher;
+      _lifetime = lifetime;
+      _sphereTessellatorFactory = sphereTessellatorFactory;
+    }
+
+    protected override IViewRepresentation CreateViewRepresentation(
+      IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<ISpaceSphere>> objectData,
+      IDataCacheEntry<ISpaceDwgViewData> viewData,
+      IDataCacheEntry<IProductInstanceData>? parentProductInstanceData,
+      IConcurrentRepresentationFactory representationFactory,
+      RepresentationCreationContext creationContext)
+    {
+      Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
+      Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
+
+      return new VolumeSphereViewRepresentation(
+        _eventPublisher,
+        objectData,
+        viewData,
+        _sphereTessellatorFactory.Create(_lifetime, HorizontalLines, VerticalLines));
+    }
+
+    private readonly IConcurrentEventPublisher _eventPublisher;
+    private readonly ILifetime _lifetime;
+    private readonly IFactory<int, int,  ISphereTessellator> _sphereTessellatorFactory;
+  }
+}

@@ -1,0 +1,11 @@
+global using Eldeza.CadInterop ;
+global using Eldeza.LogMessageFormatting;
+global using Prisarix.Common.Extensions;
+global using Prisarix.Common.StructLinq;
+global using System;
+global using System.Collections;
+global using System.Collections.Generic;
+global using System.Diagnostics;
+global using System.Diagnostics.CodeAnalysis;
+global using System.Linq;
+global using System.Threading.Tasks;

@@ -1,0 +1,11 @@
+namespace Eldeza.CadCommands.ExecutionValidator;
+
+/// <summary>
+/// Negation of an OrEmpty check, so unloaded products fail.
+/// </summary>
+public sealed class NonTemplateProjectDocumentCommandExecutionValidatorCondition
+    : IProjectDocumentCommandExecutionValidatorCondition
+{
+    public bool CanExecute(ProjectDocumentCommandCanExecuteParameters parameters)
+        => !parameters.ProductDataEntry.IsEntryOfTemplateProductOrEmpty();
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Eldeza.ContextMenu;
+
+/// <summary>
+/// Marker attribute; carries no data.
+/// </summary>
+[MeansNoConcurrentPrefixValidate]
+public sealed class NoConcurrentPrefixValidateAttribute:Attribute
+{
+}

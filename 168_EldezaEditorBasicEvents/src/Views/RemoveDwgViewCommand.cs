@@ -1,0 +1,24 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.Editor.Basic.Events.Resources;
+
+namespace Eldeza.Editor.Basic.Events.Views
+{
+    /// <summary>
+    /// Asks for a DWG view to be removed.
+    /// </summary>
+    public sealed class RemoveDwgViewCommand : IRepositoryCommand<EmptyOutput>
+    {
+        public RemoveDwgViewCommand(ViewId viewId)
+        {
+            ViewId = viewId;
+        }
+
+        public ViewId ViewId
+        {
+            get;
+        }
+
+        public string Name => Strings.RemoveDwgViewCommand;
+    }
+}

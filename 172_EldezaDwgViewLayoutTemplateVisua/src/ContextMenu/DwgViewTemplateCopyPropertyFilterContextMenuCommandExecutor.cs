@@ -1,0 +1,44 @@
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems;
+using Eldeza.ContextMenu;
+
+namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.ContextMenu;
+
+/// <summary>
+/// The attribute pairs this executor with its descriptor and registers it in the project lifetime
+/// scope.
+/// </summary>
+[ContextMenuCommand(typeof(DwgViewTemplateCopyPropertyFilterContextMenuCommandDescriptor), typeof(IProjectLifetimeTag))]
+internal sealed class
+    DwgViewTemplateCopyPropertyFilterContextMenuCommandExecutor : DwgViewTemplateContextMenuCommandExecutor<
+        PropertyFilterTreeItem>
+{
+    private readonly IConcurrentDwgViewTemplateTreeItemClipboard _clipboard;
+
+    public DwgViewTemplateCopyPropertyFilterContextMenuCommandExecutor(IConcurrentDwgViewTemplateTreeItemClipboard clipboard)
+    {
+        Guard.ThrowIf.Argument.IsNull(clipboard);
+
+        _clipboard = clipboard;
+    }
+
+    /// <summary>
+    /// The menu entry is enabled only when the clipboard accepts this property filter item.
+    /// </summary>
+    protected override bool CanExecuteInner(PropertyFilterTreeItem item)
+    {
+        Guard.ThrowIf.Argument.IsNull(item);
+
+        return _clipboard.CanCopy(item);
+    }
+
+    /// <summary>
+    /// Copying places the item in the shared clipboard that the paste commands read from.
+    /// </summary>
+    protected override void ExecuteInner(PropertyFilterTreeItem item)
+    {
+        Guard.ThrowIf.Argument.IsNull(item);
+
+        _clipboard.Copy(item);
+    }
+}

@@ -1,0 +1,24 @@
+using System.Drawing;
+using Eldeza.ClientUI.CommonControls.Resources;
+using Eldeza.ContextMenu;
+using Eldeza.DwgViewLayoutTemplate.Visualization.Resources;
+using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
+
+namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.ContextMenu;
+    
+/// <summary>
+/// Describes the menu entry only; the executor that names this type in its attribute does the work.
+/// </summary>
+internal sealed class DwgViewTemplatePasteFamilyFilterContextMenuCommandDescriptor : IContextMenuCommandDescriptor<IDwgViewTemplateTreeItem>
+{
+    /// <summary>
+    /// The id must stay unique among the tree's menu entries and should not be renamed.
+    /// </summary>
+    public string Id => "DwgViewTemplatePasteFamilyFilterContextMenuCommand";
+
+    public string Name => Strings.PasteFamilyFilter;
+
+    public Bitmap Icon => Images.Paste;
+    
+    public ILocation Location { get; } = new RootLocation();
+}

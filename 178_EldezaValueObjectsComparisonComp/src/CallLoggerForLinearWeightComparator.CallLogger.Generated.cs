@@ -1,0 +1,146 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ValueObjectsComparison.Comparators;
+using MathsHelper.Units.Mass;
+using MathsHelper.Units.Prefixes;
+using Prisarix.Common.Logging;
+using System;
+using System.Diagnostics;
+using System.Text;
+
+#nullable enable
+namespace Eldeza.ValueObjectsComparison.Comparators
+{
+    /// <summary>
+    /// Logs calls to the methods and properties of <see cref = "LinearWeightComparator" />.
+    /// </summary>
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
+    internal sealed class CallLoggerForLinearWeightComparator : global::Eldeza.ValueObjectsComparison.Comparators.IValueObjectComparator
+    {
+        /// <summary>
+        /// the object of <see cref = "LinearWeightComparator" /> to which the method calls are delegated and for which the calls are logged.
+        /// </summary>
+        private readonly global::Eldeza.ValueObjectsComparison.Comparators.IValueObjectComparator _;
+        /// <summary>
+        /// The logger to log the method calls
+        /// </summary>
+        private readonly ILogger _logger;
+        /// <summary>
+        /// Initializes a new instance of <see cref = "CallLoggerForLinearWeightComparator" />.
+        /// </summary>
+        /// <param name="value">the object of <see cref = "LinearWeightComparator" /> to which the method calls are delegated and for which the calls are logged.</param>
+        /// <param name="logger">The logger to log the method calls.</param>
+        internal CallLoggerForLinearWeightComparator(global::Eldeza.ValueObjectsComparison.Comparators.IValueObjectComparator value, ILogger logger)
+        {
+            // Both null checks run before any field is assigned, so a half-built wrapper is never
+            // left behind.
+            global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull(value);
+            global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull(logger);
+            // The wrapped comparator is typed only as IValueObjectComparator, so any
+            // implementation can be passed in, not just the one named in the summary.
+            _ = value;
+            _logger = logger;
+        }
+        /// <summary>
+        /// Logs the call to the method <see cref = "LinearWeightComparator.IsConditionTrue(Eldeza.ModelsRepository.DataProvider.ComparisonOperator,object,object)" />.
+        /// </summary>
+        public bool IsConditionTrue(global::Eldeza.ModelsRepository.DataProvider.ComparisonOperator comparisonOperator, object leftOperand, object rightOperand)
+        {
+            // The logged name is that of the wrapped comparator's method, not this wrapper's, so
+            // log entries read as if the comparator logged them itself.
+            var nameOfMethod = @"Eldeza.ValueObjectsComparison.Comparators.LinearWeightComparator.IsConditionTrue";
+            var arguments = new StringBuilder();
+            // Operands are formatted with their own ToString, so the log shows only what the value
+            // objects choose to print. A null operand shows as empty text.
+            arguments.Append($@"Eldeza.ModelsRepository.DataProvider.ComparisonOperator comparisonOperator = {comparisonOperator} ");
+            arguments.Append($@"object leftOperand = {leftOperand} ");
+            arguments.Append($@"object rightOperand = {rightOperand} ");
+            // The arguments are formatted before the call, even when debug logging is off.
+            _logger.Debug(@"{MethodName} is called {Arguments}", nameOfMethod, arguments.ToString());
+            // The stopwatch starts after the entry log, so its time covers only the wrapped call
+            // and the exit log.
+            var stopWatch = System.Diagnostics.Stopwatch.StartNew();
+            try
+            {
+                // The stopwatch stops and the result is logged only on success. A throwing call
+                // logs a warning with no elapsed time.
+                var returnValue = _.IsConditionTrue(comparisonOperator, leftOperand, rightOperand);
+                stopWatch.Stop();
+                _logger.Debug(@"{MethodName} returns {ReturnValue} for {ElapsedTime} ms", nameOfMethod, returnValue, stopWatch.ElapsedMilliseconds);
+                return returnValue;
+            }
+            catch (System.Exception exception)
+            {
+                // The exception is logged with the @ capture operator, so it is logged as a
+                // structured object rather than as plain text.
+                _logger.Warning(@"{MethodName} throws {@Exception}", nameOfMethod, exception);
+                // A bare throw keeps the original stack trace, so callers see the same exception
+                // as if there were no wrapper.
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Logs the call to the getter of the property <see cref = "LinearWeightComparator.SupportedType" />.
+        /// </summary>
+        /// <returns>the value of the <see cref = "LinearWeightComparator.SupportedType" />.</returns>
+        public System.Type SupportedType
+        {
+            // The property reads go through the same log-and-time path as the method, with an
+            // empty argument list.
+            get
+            {
+                var nameOfMethod = @"Eldeza.ValueObjectsComparison.Comparators.LinearWeightComparator.get_SupportedType";
+                var arguments = new StringBuilder();
+                _logger.Debug(@"{MethodName} is called {Arguments}", nameOfMethod, arguments.ToString());
+                var stopWatch = System.Diagnostics.Stopwatch.StartNew();
+                try
+                {
+                    // The result is passed back as is, so the wrapper's SupportedType always
+                    // matches the wrapped comparator's.
+                    var returnValue = _.SupportedType;
+                    stopWatch.Stop();
+                    _logger.Debug(@"{MethodName} returns {ReturnValue} for {ElapsedTime} ms", nameOfMethod, returnValue, stopWatch.ElapsedMilliseconds);
+                    return returnValue;
+                }
+                catch (System.Exception exception)
+                {
+                    _logger.Warning(@"{MethodName} throws {@Exception}", nameOfMethod, exception);
+                    throw;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Logs the call to the getter of the property <see cref = "LinearWeightComparator.SupportedOperators" />.
+        /// </summary>
+        /// <returns>the value of the <see cref = "LinearWeightComparator.SupportedOperators" />.</returns>
+        public global::Prisarix.Collections.WriteProtected.Constant.List.ConstantList<Eldeza.ModelsRepository.DataProvider.ComparisonOperator> SupportedOperators
+        {
+            // Each read of this property writes two debug entries, so callers that read it often
+            // in a loop add log volume.
+            get
+            {
+                var nameOfMethod = @"Eldeza.ValueObjectsComparison.Comparators.LinearWeightComparator.get_SupportedOperators";
+                var arguments = new StringBuilder();
+                _logger.Debug(@"{MethodName} is called {Arguments}", nameOfMethod, arguments.ToString());
+                var stopWatch = System.Diagnostics.Stopwatch.StartNew();
+                try
+                {
+                    // The wrapper returns the list without copying it, so callers get the same
+                    // list object as the wrapped comparator gives.
+                    var returnValue = _.SupportedOperators;
+                    stopWatch.Stop();
+                    _logger.Debug(@"{MethodName} returns {ReturnValue} for {ElapsedTime} ms", nameOfMethod, returnValue, stopWatch.ElapsedMilliseconds);
+                    return returnValue;
+                }
+                catch (System.Exception exception)
+                {
+                    _logger.Warning(@"{MethodName} throws {@Exception}", nameOfMethod, exception);
+                    throw;
+                }
+            }
+        }
+
+    }//CallLoggerForLinearWeightComparator
+}//Eldeza.ValueObjectsComparison.Comparators

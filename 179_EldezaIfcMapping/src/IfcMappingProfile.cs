@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Extensions;
+
+namespace Eldeza.IfcMapping;
+
+/// <summary>
+/// Immutable set of class translation rules. The original order is kept for enumeration, and the
+/// rules are also grouped by IFC object class for value comparison.
+/// </summary>
+public sealed class IfcMappingProfile : IIfcMappingProfile, IEquatable<IfcMappingProfile>
+{
+    private readonly ConstantList<IIfcMappingClassTranslationRule> _orderedClassTranslationRules;
+    private readonly ConstantDictionary<IfcObjectClass, IIfcMappingClassTranslationRule> _classTranslationRulesByIfcClass;
+    private readonly ConstantSet<IfcObjectClass> _ifcClassWithMultipleTranslationRules;
+
+    public IfcMappingProfile(ConstantList<IIfcMappingClassTranslationRule> classTranslationRules)
+    {
+        Guard.ThrowIf.Argument.IsStructNotInitialized(classTranslationRules.IsValid, nameof(classTranslationRules));
+
+        _orderedClassTranslationRules = classTranslationRules;
+        // Classes that have exactly one rule go into the lookup dictionary. Classes that have
+        // several rules are only recorded in a set, so they never reach the dictionary.
+        GroupClassTranslationRules(classTranslationRules, out _classTranslationRulesByIfcClass, out _ifcClassWithMultipleTranslationRules);
+    }
+
+    public ConstantList<IIfcMappingClassTranslationRule> GetOrderedClassTranslationRules()
+    {
+        return _orderedClassTranslationRules;
+    }
+
+    /// <summary>
+    /// Equality uses only the single-rule dictionary. Two profiles that differ only in rule order,
+    /// or in classes that have several rules, therefore compare equal.
+    /// </summary>
+    public bool Equals(IfcMappingProfile? other)
+    {
+        return other is not null && _classTranslationRulesByIfcClass.ContentEqual(other._classTranslationRulesByIfcClass);
+    }
+
+    public override bool Equals(object? obj)
+    {
+        return ReferenceEquals(this, obj) || (obj is IfcMappingProfile other && Equals(other));
+    }
+
+    /// <summary>
+    /// Must stay consistent with Equals, so it hashes the same dictionary content and nothing else.
+    /// </summary>
+    public override int GetHashCode()
+    {
+        return _classTranslationRulesByIfcClass.GetContentHashCode();
+    }
+
+    private static void GroupClassTranslationRules(ConstantList<IIfcMappingClassTranslationRule> classTranslationRules, out ConstantDictionary<IfcObjectClass, IIfcMappingClassTranslationRule> classTranslationRulesByIfcClass, out ConstantSet<IfcObjectClass> ifcClassWithMultipleTranslationRules)
+    {
+        var classTranslationRulesByIfcClassBuilder = ConstantDictionary.CreateBuilder<IfcObjectClass, IIfcMappingClassTranslationRule>();
+        var ifcClassWithMultipleTranslationRulesBuilder = ConstantSet.CreateBuilder<IfcObjectClass>();
+
+        // Grouping by class, e.g. rules for A, B, A give a group A of two and a group B of one. B
+        // goes to the dictionary and A goes to the multiple-rule set.
+        foreach (var ifcClassGroup in classTranslationRules.AsReadOnly().GroupBy(rule => rule.IfcObjectClass))
+        {
+            // An empty group cannot arise from GroupBy, so the else branch always means two or
+            // more rules.
+            if (ifcClassGroup.TryGetSingle(out var rule))
+                classTranslationRulesByIfcClassBuilder.Add(ifcClassGroup.Key, rule);
+            else
+                ifcClassWithMultipleTranslationRulesBuilder.Add(ifcClassGroup.Key);
+        }
+
+        classTranslationRulesByIfcClass = classTranslationRulesByIfcClassBuilder.MoveToConstant();
+        ifcClassWithMultipleTranslationRules = ifcClassWithMultipleTranslationRulesBuilder.MoveToConstant();
+    }
+}

@@ -1,0 +1,20 @@
+using Eldeza.CadViewEntities;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.CadExportToDwg.Commands.ExportInfrastructure;
+
+namespace Eldeza.CadExportToDwg.Commands.WorldDraw;
+
+/// <summary>
+/// Calls are routed through CallLoggerForExportToDwgWorldDrawFactory, which logs the arguments, the
+/// result and the elapsed time.
+/// </summary>
+[Interceptor(typeof(CallLoggerForExportToDwgWorldDrawFactory))]
+internal interface IExportToDwgWorldDrawFactory
+{
+	/// <summary>
+	/// Builds a world draw for the instance tree under topInstanceId and sends problems to
+	/// reportCollector.
+	/// </summary>
+	IGiWorldDraw Create(InstanceId topInstanceId, IExportToDwgReportCollector reportCollector);
+}

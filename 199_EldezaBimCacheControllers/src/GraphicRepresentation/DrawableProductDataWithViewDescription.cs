@@ -1,0 +1,14 @@
+#pragma warning disable MA0016
+
+namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
+
+/// <summary>
+/// Bundles the product instances, their top-level instances and drawable families with the view
+/// they are drawn in.
+/// </summary>
+internal readonly record struct DrawableProductDataWithViewDescription(
+	IReadOnlyCollection<IAnyProductInstanceDescription> ProductInstanceDescriptions,
+	IReadOnlyCollection<IAnyProductInstanceDescription> TopProductInstanceDescriptions,
+	IReadOnlyList<Presence<IDrawable>> ProductDrawableFamilies,
+	IViewWithDrawableFamiliesAndBlanketObjectsDescription ViewDescription
+);

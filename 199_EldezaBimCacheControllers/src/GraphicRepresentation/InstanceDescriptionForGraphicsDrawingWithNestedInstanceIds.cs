@@ -1,0 +1,9 @@
+#pragma warning disable MA0016
+
+namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
+
+/// <summary>
+/// Pairs a drawing description with the ids of its nested instances; the sequence is not
+/// materialised here.
+/// </summary>
+public record struct InstanceDescriptionForGraphicsDrawingWithNestedInstanceIds(IInstanceDescriptionForGraphicsDrawing InstanceDescription, IEnumerable<ProductInstanceId> NestedInstanceIds);

@@ -1,0 +1,14 @@
+namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
+
+[InstancePerRequest(typeof (IProjectLifetimeTag))]
+internal sealed class MultilineLeaderDrawableFamilyDataBuilder : LeaderDrawableFamilyDataBuilderBase<IMultilineLeader>
+{
+	/// <summary>
+	/// Created per request within the project lifetime scope; the base constructor also guards the
+	/// cache access.
+	/// </summary>
+	public MultilineLeaderDrawableFamilyDataBuilder(IConcurrentCacheAccess<ILeaderGraphicData<IMultilineLeader>> graphicDataCacheAccess) : base(graphicDataCacheAccess)
+	{
+		Guard.ThrowIf.Argument.IsNull(graphicDataCacheAccess!);
+	}
+}

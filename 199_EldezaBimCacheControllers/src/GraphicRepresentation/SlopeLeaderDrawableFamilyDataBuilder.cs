@@ -1,0 +1,14 @@
+namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
+
+[InstancePerRequest(typeof (IProjectLifetimeTag))]
+internal sealed class SlopeLeaderDrawableFamilyDataBuilder : LeaderDrawableFamilyDataBuilderBase<ISlopeLeader>
+{
+	/// <summary>
+	/// Created per request within the project lifetime scope; the base constructor also guards the
+	/// cache access.
+	/// </summary>
+	public SlopeLeaderDrawableFamilyDataBuilder(IConcurrentCacheAccess<ILeaderGraphicData<ISlopeLeader>> graphicDataCacheAccess) : base(graphicDataCacheAccess)
+	{
+		Guard.ThrowIf.Argument.IsNull(graphicDataCacheAccess!);
+	}
+}

@@ -1,0 +1,22 @@
+using Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.EventBroker;
+using Eldeza.Interceptors;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+
+namespace Eldeza.CadConstructions.CadViewDocuments;
+
+[InstancePerRequest(typeof(IApplicationLifetimeTag))]
+[InterceptorCreationStyleProxy]
+internal sealed class BuildingMarkerViewRepresentationCreator : ConstructionMarkerViewRepresentationCreator<INewBuilding>
+{
+	public BuildingMarkerViewRepresentationCreator(
+		IConcurrentEventPublisher eventPublisher,
+		IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
+	: base(eventPublisher, scalingMatrixCalculator)
+	{
+		Argument.IsNull(eventPublisher);
+		Argument.IsNull(scalingMatrixCalculator);
+	}
+}

@@ -1,0 +1,20 @@
+using Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.EventBroker;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+
+namespace Eldeza.CadConstructions.CadViewDocuments;
+
+[InstancePerRequest(typeof(IApplicationLifetimeTag))]
+internal sealed class BuildingSectionMarkerViewRepresentationCreator : ConstructionMarkerViewRepresentationCreator<INewBuildingSection>
+{
+	public BuildingSectionMarkerViewRepresentationCreator(
+		IConcurrentEventPublisher eventPublisher,
+		IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
+	: base(eventPublisher, scalingMatrixCalculator)
+	{
+		Argument.IsNull(eventPublisher);
+		Argument.IsNull(scalingMatrixCalculator);
+	}
+}

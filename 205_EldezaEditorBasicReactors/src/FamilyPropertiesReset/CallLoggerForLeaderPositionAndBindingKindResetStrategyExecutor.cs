@@ -1,0 +1,78 @@
+using Eldeza.Interceptors;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Common.Logging;
+using System.Diagnostics;
+using System.Text;
+
+namespace Eldeza.Editor.Basic.Reactors.FamilyPropertiesReset;
+
+/// <summary>
+/// Logging proxy for the leader reset of position and binding kind; it only logs and passes the
+/// call on to the wrapped executor.
+/// </summary>
+[InterceptorProxyClass, DebuggerStepThrough]
+internal sealed class CallLoggerForLeaderPositionAndBindingKindResetStrategyExecutor : IFamilyPropertiesResetStrategyExecutor<ILeaderBase>
+{
+	private readonly IFamilyPropertiesResetStrategyExecutor<ILeaderBase> __item0;
+	private readonly ILogger _logger;
+
+	internal CallLoggerForLeaderPositionAndBindingKindResetStrategyExecutor(IFamilyPropertiesResetStrategyExecutor<ILeaderBase> __value, ILogger logger)
+	{
+		Guard.ThrowIf.Argument.IsNull(__value);
+		Guard.ThrowIf.Argument.IsNull(logger);
+		_logger = logger;
+		__item0 = __value;
+	}
+
+	public void ResetProperties(PredefinedFamily<ILeaderBase> family)
+	{
+		const string methodName = "Eldeza.Editor.Basic.Reactors.FamilyPropertiesReset.LeaderPositionAndBindingKindResetStrategyExecutor.ResetProperties";
+		var stringBuilder = new StringBuilder();
+		stringBuilder.Append($"Eldeza.ModelsRepository.PredefinedFamilies.PredefinedFamily<Eldeza.ModelsRepository.BasicData.Leaders.ILeaderBase> family = {family} ");
+		_logger.Debug("{MethodName} is called {Arguments}", methodName, stringBuilder.ToString());
+		var stopwatch = Stopwatch.StartNew();
+		try
+		{
+			// Timing covers only the wrapped call; the argument formatting above it is not
+			// included.
+			__item0.ResetProperties(family);
+			stopwatch.Stop();
+			_logger.Debug("{MethodName} returns for {ElapsedTime} ms", methodName, stopwatch.ElapsedMilliseconds);
+		}
+		catch (Exception e)
+		{
+			_logger.Warning("{MethodName} throws {@Exception}", methodName, e);
+			// A bare rethrow keeps the original stack trace after the warning is logged.
+			throw;
+		}
+	}
+
+	/// <summary>
+	/// Each read is logged, so strategy lookups that query this property add a debug entry per
+	/// executor.
+	/// </summary>
+	public Type ResetStrategyType
+	{
+		get
+		{
+			const string methodName = "Eldeza.Editor.Basic.Reactors.FamilyPropertiesReset.LeaderPositionAndBindingKindResetStrategyExecutor.get_ResetStrategyType";
+			var stringBuilder = new StringBuilder();
+			// The argument text is always empty here because a getter takes no arguments.
+			_logger.Debug("{MethodName} is called {Arguments}", methodName, stringBuilder.ToString());
+			var stopwatch = Stopwatch.StartNew();
+			try
+			{
+				var __returnValue = __item0.ResetStrategyType;
+				stopwatch.Stop();
+				_logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, __returnValue, stopwatch.ElapsedMilliseconds);
+				return __returnValue;
+			}
+			catch (Exception e)
+			{
+				_logger.Warning("{MethodName} throws {@Exception}", methodName, e);
+				throw;
+			}
+		}
+	}
+}

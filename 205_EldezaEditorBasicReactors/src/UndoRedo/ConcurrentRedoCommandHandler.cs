@@ -1,0 +1,82 @@
+using System.Diagnostics.CodeAnalysis;
+using Eldeza.Editor.Basic.Events.UndoRedo;
+using Eldeza.Editor.Basic.Reactors.Resources;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.RepositoryCommands.Handlers.Communication.CallLogging;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.Common.Guard;
+
+namespace Eldeza.Editor.Basic.Reactors.UndoRedo;
+
+#region Command handler
+
+/// <summary>
+/// Performs a redo that fails if there is nothing to redo.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+[CallLoggingRepositoryCommandHandler]
+sealed class ConcurrentRedoCommandHandler
+	: IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<EmptyOutput>, RepositoryRedoCommand>
+{
+	#region Fields
+
+	private readonly IConcurrentRepository _concurrentRepository;
+
+	#endregion
+
+	#region Constructors
+
+	/// <summary>
+	/// Initializes a new instance of the <see cref="ConcurrentRedoCommandHandler"/> class.
+	/// </summary>
+	public ConcurrentRedoCommandHandler(IConcurrentRepository concurrentRepository)
+	{
+		Throw.IfNull(concurrentRepository);
+
+		_concurrentRepository = concurrentRepository;
+	}
+
+	#endregion
+
+	#region Methods
+
+	/// <summary>
+	/// Perform redo if possible.
+	/// </summary>
+	public bool TryHandle(RepositoryRedoCommand input, out IFallibleCommandOutput<EmptyOutput> output)
+	{
+		// Starts as success and is only replaced inside the callback, so an empty redo stack
+		// yields a failed output while the transaction itself may still report success.
+		var outputResult = FallibleCommandOutput.Success();
+
+		var success = _concurrentRepository
+			.TryExecuteUndoRedoTransaction(
+				connection =>
+				{
+					// CanRedo is checked inside the transaction so the test and the Redo see the
+					// same repository state.
+					if (connection.CanRedo)
+					{
+						connection.Redo();
+					}
+					else
+					{
+						outputResult = FallibleCommandOutput.Fail(Strings.NothingToRedo);
+					}
+				});
+
+		output = outputResult;
+
+		// This flag reports whether the transaction ran; whether anything was redone is carried by
+		// output.
+		return success;
+	}
+
+	#endregion
+}
+
+#endregion

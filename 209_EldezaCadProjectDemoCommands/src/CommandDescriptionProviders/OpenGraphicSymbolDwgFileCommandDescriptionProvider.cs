@@ -1,0 +1,10 @@
+using Eldeza.CadCommands;
+using Eldeza.CadCommands.Attributes;
+
+namespace Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
+
+/// <summary>
+/// Provides command description for <see cref="OpenGraphicSymbolDwgFileCadCommand"/>.
+/// </summary>
+internal sealed class OpenGraphicSymbolDwgFileCommandDescriptionProvider : SingleProductSelectionSetCommandDescriptionProvider
+{ }

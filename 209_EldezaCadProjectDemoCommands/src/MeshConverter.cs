@@ -1,0 +1,42 @@
+using Eldeza.Mesh;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
+using Primitives = Prisarix.CadInterop.Objects.Primitives;
+
+namespace Eldeza.CadProjectDemo.Commands;
+
+/// <summary>
+/// Provides method converting mesh from nexus to <see cref="Mesh.Mesh"/>.
+/// </summary>
+public static class MeshConverter
+{
+    /// <summary>
+    /// Converts <see cref="Primitives.Mesh"/> to <see cref="Mesh.Mesh"/>.
+    /// </summary>
+    /// <param name="mesh">The nexus mesh.</param>
+    /// <returns>A <see cref="TransformedShellEntity"/> instance.</returns>
+    public static TransformedShellEntity Convert(Primitives.Mesh mesh)
+    {
+        // Stored coordinates are in millimeters and become meters, so a vertex at X = 1500 ends up
+        // at 1.5 m.
+        Guard.ThrowIf.Argument.IsNull(mesh);
+
+        // The shell is placed with the identity matrix, so its vertices are taken as already in
+        // their final position.
+        return new TransformedShellEntity(new ShellEntity(ToMesh(mesh), ToColor(mesh.Color, mesh.Transparency)),
+            TransformationMatrix.Identity);
+    }
+
+    private static Mesh.Mesh ToMesh(Primitives.Mesh mesh) =>
+        new(mesh.Vertices.Select(v => new Position3D(ValueObjectsAccess.Meter.FromMillimeter(v.X),
+            ValueObjectsAccess.Meter.FromMillimeter(v.Y), ValueObjectsAccess.Meter.FromMillimeter(v.Z))).ToList(),
+            mesh.Faces);
+
+    /// <summary>
+    /// Alpha comes from the mesh transparency, not the color, and the last flag is true only for
+    /// ACI color mode.
+    /// </summary>
+    private static CommonValueObjects.Color ToColor(Primitives.Color color, Primitives.Transparency meshTransparency) =>
+        CommonValueObjects.Color.FromSRgb(color.Red, color.Green, color.Blue, meshTransparency.Alpha,
+            color.ColorMode == Primitives.ColorMode.ByAci);
+}

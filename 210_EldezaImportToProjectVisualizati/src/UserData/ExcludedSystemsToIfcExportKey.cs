@@ -1,0 +1,21 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ImportToProject.Visualization.UserData
+{
+	using Prisarix.Common.Guard;
+
+	/// <summary>
+	/// Identifies the stored excluded-systems selection of one model.
+	/// </summary>
+	internal sealed class ExcludedSystemsToIfcExportKey
+	{
+		/// <summary>
+		/// The prefix keeps this key apart from other per-model user-data keys.
+		/// </summary>
+		private const string Prefix = nameof(ExcludedSystemsToIfcExport) + "_";
+
+		public ExcludedSystemsToIfcExportKey(ModelId modelId) => _modelId = modelId;
+
+		private readonly ModelId _modelId;
+	}
+}

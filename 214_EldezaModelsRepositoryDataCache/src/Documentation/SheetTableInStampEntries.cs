@@ -1,0 +1,10 @@
+using Eldeza.ModelsRepository.BasicData.Documentation;
+
+namespace Eldeza.ModelsRepository.DataCache.Documentation;
+
+/// <summary>
+/// Tables placed in the stamp of a single sheet.
+/// </summary>
+public sealed record SheetTableInStampEntries(
+    ViewId SheetId,
+    ConstantList<IDataCacheEntry<ITableInStampData<ITableInStamp>>> Tables);

@@ -1,0 +1,36 @@
+namespace Eldeza.CommonValueObjects.Editors.Resolvers;
+
+using global::Eldeza.Xceed.Toolkit.PropertyGrid.Editors.DefaultEditors;
+using global::Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation;
+using global::Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Attributes;
+using global::Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors;
+using global::Eldeza.PropertyPage.Interfaces;
+using Prisarix.Common.Guard;
+using Prisarix.Common.ValueObjects.Electricity;
+using System;
+
+/// <summary>
+/// Voltage gets a spin editor; read-only mode reuses the same control with editing switched off.
+/// </summary>
+[EditorResolver]
+internal sealed class VoltageEditorResolver : IEditorResolver
+{
+	public bool IsSupport(Type type)
+	{
+		ThrowIf.Argument
+				.IsNull(type, nameof(type));
+
+		// Exact type match, so types derived from Voltage are not claimed.
+		return type == typeof(Voltage);
+	}
+
+	public ITypeEditor ResolveEditor(Type type, IPropertyDescription propertyDescription)
+	{
+		return new VoltageUpDownEditor();
+	}
+
+	public ITypeEditor ResolveReadOnlyEditor(Type type, IPropertyDescription propertyDescription)
+	{
+		return new VoltageUpDownEditor { IsReadOnly = true };
+	}
+}

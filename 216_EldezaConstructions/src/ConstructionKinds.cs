@@ -1,0 +1,52 @@
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.Products;
+
+namespace Eldeza.Constructions;
+
+/// <summary>
+/// Extracts own (excluding parents) <see cref="ConstructionKind">construction kinds</see> of construction products.
+/// </summary>
+public static class ConstructionKinds
+{
+    // Every kind with the construction family that identifies it.
+    private static readonly ConstantList<KindFamily> KindFamilies = ConstantList.Create
+    (
+        KindFamily.Of<INewLevel>(ConstructionKind.Level),
+        KindFamily.Of<INewBuilding>(ConstructionKind.Building),
+        KindFamily.Of<ICustomConstruction>(ConstructionKind.Other),
+        KindFamily.Of<INewSite>(ConstructionKind.Site),
+        KindFamily.Of<INewBuildingSection>(ConstructionKind.BuildingSection)
+    );
+
+    private sealed class KindFamily
+    {
+        private KindFamily(
+            ConstructionKind kind,
+            Type familyType,
+            Func<IReadOnlyProduct, bool> isFamilyOf)
+        {
+            Kind = kind;
+            FamilyType = familyType;
+            IsFamilyOf = isFamilyOf;
+        }
+
+        internal ConstructionKind Kind { get; }
+        internal Type FamilyType { get; }
+        internal Func<IReadOnlyProduct, bool> IsFamilyOf { get; }
+
+        /// <summary>
+        /// The predicate is a closure over the generic type, so lookups do not need reflection on
+        /// FamilyType.
+        /// </summary>
+        internal static KindFamily Of<TConstruction>(
+            ConstructionKind kind)
+            where TConstruction : class,
+            IConstruction =>
+            new(
+                kind,
+                typeof(TConstruction),
+                product => product.ContainsPredefinedFamilies<TConstruction>()
+            );
+    }
+}

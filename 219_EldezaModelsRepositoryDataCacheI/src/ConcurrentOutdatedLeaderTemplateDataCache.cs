@@ -1,0 +1,21 @@
+using Eldeza.EventBroker;
+using System;
+
+namespace Eldeza.ModelsRepository.DataCache.Implementation;
+
+/// <summary>
+/// Реализация кэша данных устаревшего шаблона выноски
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentOutdatedLeaderTemplateDataCache : ConcurrentDataCache<IOutdatedLeaderTemplateData> {
+    /// <summary>
+    /// Инициализирует новый экземпляр <see cref="ConcurrentOutdatedLeaderTemplateDataCache"/>
+    /// </summary>
+    /// <param name="eventPublisher"><see cref="IConcurrentEventPublisher"/></param>
+    /// <exception cref="ArgumentNullException"></exception>
+    public ConcurrentOutdatedLeaderTemplateDataCache(IConcurrentEventPublisher eventPublisher) : base(eventPublisher) {
+        // No IsDataSame override exists here, so the base comparison applies.
+        Guard.ThrowIf.Argument.IsNull(eventPublisher);
+    }
+
+}

@@ -1,0 +1,27 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.DataCache.Events;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.DataCache.Implementation;
+
+/// <summary>
+/// Конкурентный кэш данных о продуктах с опцией точек подключения.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentProductsWithConnectionPointOptionDataCache : ConcurrentDataCache<IProductsWithConnectionPointOptionData>
+{
+    /// <summary>
+    /// Конструктор с внедрением зависимости.
+    /// </summary>
+    /// <param name="eventPublisher">Издатель событий обновления данных.</param>
+    public ConcurrentProductsWithConnectionPointOptionDataCache(IConcurrentEventPublisher eventPublisher)
+        : base(eventPublisher)
+    {
+        // The base constructor has already run with the publisher when this check executes; change
+        // detection falls back to the base class comparison.
+        Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+    }
+}

@@ -1,0 +1,68 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.DataCacheControllers;
+using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
+using Eldeza.DescriptionRouters;
+using Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.ModelsRepository.DataCache.Implementation.Nodes;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Mutable.List;
+
+namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCacheControllers;
+
+/// <summary>
+/// One instance per project lifetime scope, so each project gets its own family caches and
+/// notifier.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcurrentRepositoryDescriptionRouterSubscriber, IConcurrentFamilyCacheAccessComposition
+{
+    /// <summary>
+    /// Keyed by each cache's DataId; two caches with the same DataId make the dictionary build fail
+    /// in the constructor.
+    /// </summary>
+    private readonly ConstantDictionary<Type, IConcurrentFamilyFacadeCacheInternal> _dataCaches;
+    private readonly IConcurrentPredefinedFamilyFacadeCacheController _facadeCacheController;
+    private readonly DescriptionNotifier<FamilyId> _notifier = new();
+
+    public ConcurrentPredefinedFamilyCacheControllerWrapper(
+        IConcurrentPredefinedFamilyFacadeCacheController facadeCacheController,
+        IReadOnlyCollection<IConcurrentFamilyFacadeCacheInternal> dataCaches)
+    {
+        Guard.ThrowIf.Argument.IsNull(facadeCacheController);
+        Guard.ThrowIf.Argument.IsNull(dataCaches);
+        _facadeCacheController = facadeCacheController;
+        // Routed ids are later mapped to a cache through FamilyDefinitionId.ToType(), so each
+        // DataId must match the type that lookup produces.
+        _dataCaches = dataCaches.ToConstantDictionary(cache => cache.DataId);
+        foreach (var (_, cache) in _dataCaches)
+            cache.RegisterDataCacheEntryRequested(args =>
+            {
+                var id = new FamilyId(args.Id);
+                cache.EnsureCacheEntryCreated(id);
+                _notifier.OnPredicateChanged(id);
+            });
+    }
+
+    public SubscriberPriority Priority => _facadeCacheController.Priority;
+
+    public void Subscribe(IRepositoryDescriptionRouterWithNoneData router)
+    {
+        Guard.ThrowIf.Argument.IsNull(router);
+        // An id passes only while some cache holds an entry for it; the notifier makes the router
+        // re-test ids after entries are created on request.
+        var routerWrapper = ConfigureRouterWrapper(router).Where(id => _dataCaches.Values.Any(dataCache => dataCache.ContainsDataEntry(id.AsUntyped())), _notifier);
+        // Picks the cache by the id's family definition type; the lookup throws if no cache has
+        // that key.
+        routerWrapper.Do((id, cache) => _dataCaches[id.FamilyDefinitionId.ToType()].LoadDataEntryIfNotPresentYet(id.AsUntyped(), cache));
+        routerWrapper.OnDataStopSatisfying(id => _dataCaches[id.FamilyDefinitionId.ToType()].UnloadDataEntryIfPresent(id.AsUntyped()));
+    }
+
+    private IDescriptionRouterWrapper<IPredefinedFamilyFacade, FamilyId> ConfigureRouterWrapper(IRepositoryDescriptionRouterWithNoneData router)
+    {
+        return new FamilyDescriptionRouterWrapper<IPredefinedFamilyFacade>(_facadeCacheController.ConfigureRouters(router));
+    }
+}

@@ -1,0 +1,22 @@
+namespace Eldeza.CadTableView;
+
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentDocumentationRegisterBlockPreparerFactory : IConcurrentDocumentationRegisterBlockPreparerFactory
+{
+    private readonly IConcurrentDocumentationRegisterRenderStructureComposer _registerComposer;
+    private readonly IConcurrentPlacedTablePagesFillerFactory _fillerFactory;
+    private readonly ConstantDictionary<Type, IDocumentationRegisterFillInputReader> _inputReaders;
+
+    public ConcurrentDocumentationRegisterBlockPreparerFactory(IConcurrentDocumentationRegisterRenderStructureComposer registerComposer, IConcurrentPlacedTablePagesFillerFactory fillerFactory, IEnumerable<IDocumentationRegisterFillInputReader> inputReaders)
+    {
+        Guard.ThrowIf.Argument.IsNull(registerComposer);
+        Guard.ThrowIf.Argument.IsNull(fillerFactory);
+        Guard.ThrowIf.Argument.IsNull(inputReaders);
+
+        _registerComposer = registerComposer;
+        _fillerFactory = fillerFactory;
+        // ToConstantDictionary is keyed by TemplatesType, so at most one input reader serves each
+        // templates type; two readers sharing a type are not merged.
+        _inputReaders = inputReaders.ToConstantDictionary(reader => reader.TemplatesType);
+    }
+}

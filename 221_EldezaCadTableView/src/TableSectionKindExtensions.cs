@@ -1,0 +1,41 @@
+#region
+
+using System;
+using Eldeza.ModelsRepository.BasicData.Tables;
+using Prisarix.CadInterop.Objects.Primitives.Table;
+
+#endregion
+
+namespace Eldeza.CadTableView;
+
+/// <summary>
+/// Provides conversion methods for table section kinds.
+/// </summary>
+internal static class TableSectionKindExtensions
+{
+    extension(TableSectionKind kind)
+    {
+        /// <summary>
+        /// Converts the table section kind to the corresponding CAD library section type.
+        /// </summary>
+        /// <returns>The corresponding CAD library section type.</returns>
+        public McTableSectionType ToCadSectionType()
+        {
+            // The mapping is one to one. A kind with no case here, such as one added later or an
+            // undefined cast value, throws instead of falling back to a default section.
+            return kind switch
+            {
+                TableSectionKind.Header => McTableSectionType.Header,
+                TableSectionKind.HeaderFirstRow => McTableSectionType.HeaderFirstRow,
+                TableSectionKind.HeaderRepeat => McTableSectionType.HeaderRepeat,
+                TableSectionKind.HeaderAfterBreak => McTableSectionType.HeaderAfterBreak,
+                TableSectionKind.Body => McTableSectionType.Body,
+                TableSectionKind.BodyFirstRow => McTableSectionType.BodyFirstRow,
+                TableSectionKind.Footer => McTableSectionType.Footer,
+                TableSectionKind.FooterByBreak => McTableSectionType.FooterByBreak,
+                TableSectionKind.FooterLastRow => McTableSectionType.FooterLastRow,
+                _ => throw new ArgumentOutOfRangeException(nameof(kind), kind, null)
+            };
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.Primitives.Table;
+
+namespace Eldeza.CadTableView;
+
+internal static class TableVerticalFitExtensions
+{
+    /// <summary>
+    /// Every listed fit maps to the CAD value of the same name; any other value throws.
+    /// </summary>
+    public static McTableVerticalFit ToCadFit(this TableVerticalFit fit)
+    {
+        return fit switch
+        {
+            TableVerticalFit.Free => McTableVerticalFit.Free,
+            TableVerticalFit.Fixed => McTableVerticalFit.Fixed,
+            TableVerticalFit.FitTillMin => McTableVerticalFit.FitTillMin,
+            TableVerticalFit.FitTillMax => McTableVerticalFit.FitTillMax,
+            _ => throw new ArgumentOutOfRangeException(nameof(fit), fit, null)
+        };
+    }
+}

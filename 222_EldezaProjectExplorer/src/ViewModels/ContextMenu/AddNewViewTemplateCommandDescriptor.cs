@@ -1,0 +1,22 @@
+using Eldeza.ContextMenu;
+using Eldeza.ProjectExplorer.Resources;
+
+namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
+
+/// <summary>
+/// Describes the root-level entry for creating a view template.
+/// </summary>
+public sealed class AddNewViewTemplateCommandDescriptor : ProjectExplorerTreeItemContextMenuCommandDescriptor
+{
+    /// <summary>
+    /// The stored menu ordering keys on this id.
+    /// </summary>
+    public override string Id
+        => "AddNewViewTemplateCommand";
+
+    public override ILocation Location { get; } = new RootLocation();
+
+    public override string Name { get; } = Eldeza.Editor.Basic.Events.Resources.Strings.CreateViewTemplate;
+
+    public override System.Drawing.Bitmap Icon { get; } = Images.AddNewViewTemplate;
+}
