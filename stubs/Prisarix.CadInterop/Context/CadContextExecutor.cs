@@ -1,0 +1,80 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's context executor (an in-memory queue run by the host).
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+
+namespace Prisarix.CadInterop.Context
+{
+    /// <summary>
+    /// Sent actions wait in a queue until the host runs them (RunPending); executed actions run at
+    /// once on the calling thread. Each run gets a fresh environment and ends in one of the three
+    /// events.
+    /// </summary>
+    public sealed class CadContextExecutor : ICadContextExecutor
+    {
+        private readonly CadApplication _application;
+        private readonly ConcurrentQueue<CadEnvironmentAction> _pending = new();
+
+        public CadContextExecutor(CadApplication application)
+        {
+            _application = application ?? throw new ArgumentNullException(nameof(application));
+        }
+
+        public event Action<ActionDoneEventArgs>? ActionDone;
+
+        public event Action<ActionFailedEventArgs>? ActionFailed;
+
+        public event Action<ActionCancelledEventArgs>? ActionCancelled;
+
+        public int PendingCount => _pending.Count;
+
+        public void Send(CadEnvironmentAction action)
+        {
+            ArgumentNullException.ThrowIfNull(action);
+            _pending.Enqueue(action);
+        }
+
+        public void Execute(CadEnvironmentAction action, CancellationToken cancellationToken)
+        {
+            ArgumentNullException.ThrowIfNull(action);
+            if (cancellationToken.IsCancellationRequested)
+            {
+                ActionCancelled?.Invoke(new ActionCancelledEventArgs(action));
+                return;
+            }
+
+            Run(action);
+        }
+
+        /// <summary>
+        /// The host's idle loop: runs the actions queued so far, including ones resent while
+        /// running, and returns how many ran.
+        /// </summary>
+        public int RunPending()
+        {
+            var count = 0;
+            while (_pending.TryDequeue(out var action))
+            {
+                Run(action);
+                count++;
+            }
+
+            return count;
+        }
+
+        private void Run(CadEnvironmentAction action)
+        {
+            try
+            {
+                action(_application.CreateEnvironment());
+            }
+            catch (Exception exception)
+            {
+                ActionFailed?.Invoke(new ActionFailedEventArgs(action, exception));
+                return;
+            }
+
+            ActionDone?.Invoke(new ActionDoneEventArgs(action));
+        }
+    }
+}

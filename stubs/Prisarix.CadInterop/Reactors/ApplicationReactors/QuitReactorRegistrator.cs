@@ -1,0 +1,10 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's quit reactor registrator.
+namespace Prisarix.CadInterop.Reactors.ApplicationReactors
+{
+    /// <summary>
+    /// Attaches reactors told when the host quits. No member of it is called on the plug-in's start path, so the stand-in holds none.
+    /// </summary>
+    public sealed class QuitReactorRegistrator
+    {
+    }
+}
