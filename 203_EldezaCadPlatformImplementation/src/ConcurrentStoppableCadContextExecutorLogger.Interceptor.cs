@@ -10,12 +10,12 @@ namespace Eldeza.CadPlatform.Implementation {
 	[DebuggerStepThrough]
 	[Eldeza.Interceptors.InterceptorProxyClass]
 #pragma warning disable CA1712 // Do not prefix enum values with type name
-	internal sealed class CallLoggerForConcurrentStoppableCadContextExecutor : global::Eldeza.CadPlatform.IConcurrentStoppableCadContextExecutor, global::Eldeza.CadPlatform.IConcurrentCadContextExecutor {
+	internal sealed class CallLoggerForConcurrentStoppableCadContextExecutor : global::Eldeza.CadPlatform.Implementation.IConcurrentStoppableCadContextExecutor, global::Eldeza.CadPlatform.IConcurrentCadContextExecutor {
 #pragma warning restore CA1712 // Do not prefix enum values with type name
 		#region Constructors and fields
 		readonly global::Eldeza.CadPlatform.IConcurrentCadContextExecutor __item0;
 
-		readonly global::Eldeza.CadPlatform.IConcurrentStoppableCadContextExecutor __item1;
+		readonly global::Eldeza.CadPlatform.Implementation.IConcurrentStoppableCadContextExecutor __item1;
 
 		readonly ILogger _logger;
 
@@ -31,7 +31,7 @@ namespace Eldeza.CadPlatform.Implementation {
 			// One object is cast to both interfaces; if it lacks either one, the cast throws
 			// InvalidCastException here, not on a later call.
 			__item0 = (global::Eldeza.CadPlatform.IConcurrentCadContextExecutor) __value;
-			__item1 = (global::Eldeza.CadPlatform.IConcurrentStoppableCadContextExecutor) __value;
+			__item1 = (global::Eldeza.CadPlatform.Implementation.IConcurrentStoppableCadContextExecutor) __value;
 		}
 		#endregion
 
