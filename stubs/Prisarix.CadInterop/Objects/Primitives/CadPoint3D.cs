@@ -1,0 +1,8 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a point in drawing coordinates.
+namespace Prisarix.CadInterop.Objects.Primitives
+{
+    /// <summary>
+    /// A point in the drawing's world coordinates.
+    /// </summary>
+    public readonly record struct CadPoint3D(double X, double Y, double Z);
+}
