@@ -5,7 +5,7 @@ namespace Eldeza.CadPlatform.Tasks
     /// </summary>
     internal enum CadTaskStatus
     {
-        Success,
+        SuccessfullyFinished,
         Failed
     }
 }
