@@ -27,5 +27,18 @@ public abstract partial class ThrowIf
             if (!condition)
                 throw new InvalidOperationException("Invariant failed: " + message);
         }
+
+        /// <summary>
+        /// Бросает <see cref="InvalidOperationException"/>, если условие <paramref name="condition"/>
+        /// не выполнено; сообщение составляется по шаблону <see cref="string.Format(string, object?[])"/>.
+        /// </summary>
+        public static void Failed(
+            [DoesNotReturnIf(false)] bool condition,
+            string format,
+            params object?[] args)
+        {
+            if (!condition)
+                throw new InvalidOperationException("Invariant failed: " + string.Format(format, args));
+        }
     }
 }

@@ -1,12 +1,18 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
 namespace Eldeza.Guard;
 
 /// <summary>
-/// То же, что <see cref="global::Prisarix.Common.Guard.ThrowHelper"/>, под именем
-/// <c>Guard.ThrowHelper</c> для кода в пространствах имён Eldeza.
+/// Бросание исключений из отдельного метода (<c>Guard.ThrowHelper...</c>): вызывающий метод
+/// остаётся коротким, а анализ null-состояний знает, что после вызова управление не возвращается.
 /// </summary>
-public abstract class ThrowHelper : global::Prisarix.Common.Guard.ThrowHelper
+public static class ThrowHelper
 {
-    private ThrowHelper()
-    {
-    }
+    /// <summary>
+    /// Всегда бросает <see cref="InvalidOperationException"/> с данным сообщением.
+    /// </summary>
+    [DoesNotReturn]
+    public static void ThrowInvalidOperationException(string message) =>
+        throw new InvalidOperationException(message);
 }
