@@ -1,0 +1,39 @@
+// Stand-in for Xbim.Ifc4.GeometricConstraintResource (Xbim toolkit, not served): the entity classes the IFC helper (213)
+// calls, with their STEP attribute positions (ISO 10303-21 records of the IFC schema).
+
+using System;
+using Xbim.Common;
+using Xbim.Common.Metadata;
+using Xbim.Ifc4.Interfaces;
+using Xbim.Ifc4.MeasureResource;
+using Xbim.Ifc4.UtilityResource;
+using Xbim.Ifc4.Kernel;
+using Xbim.Ifc4.ProductExtension;
+using Xbim.Ifc4.SharedBldgElements;
+using Xbim.Ifc4.SharedBldgServiceElements;
+using Xbim.Ifc4.HvacDomain;
+using Xbim.Ifc4.GeometryResource;
+using Xbim.Ifc4.GeometricModelResource;
+using Xbim.Ifc4.ProfileResource;
+using Xbim.Ifc4.RepresentationResource;
+using Xbim.Ifc4.PresentationAppearanceResource;
+using Xbim.Ifc4.PresentationOrganizationResource;
+using Xbim.Ifc4.PropertyResource;
+
+namespace Xbim.Ifc4.GeometricConstraintResource
+{
+    [ExpressArity(0)]
+    public abstract partial class IfcObjectPlacement : PersistEntity, IIfcObjectPlacement
+    {
+    }
+
+    [ExpressArity(2)]
+    public partial class IfcLocalPlacement : IfcObjectPlacement, IIfcLocalPlacement
+    {
+        [EntityAttribute(1)]
+        public IIfcObjectPlacement? PlacementRelTo { get; set; }
+
+        [EntityAttribute(2)]
+        public IIfcAxis2Placement RelativePlacement { get; set; } = null!;
+    }
+}
