@@ -170,15 +170,15 @@ namespace Eldeza.IfcImport.ExternalProcess
 
             switch (importResult.ImportIfcDataExtractResult)
             {
-                case IfcDataExtractResult.UnsupportedFormat:
+                case IfcDataExtractResult.Unsupported:
                     _logger.Error("IFC operation failed: unsupported format");
                     var unsupportedFormatException = new IfcOperationException(Strings.UnsupportedIfcFormatMessage);
                     throw unsupportedFormatException;
 
-                case IfcDataExtractResult.Success:
+                case IfcDataExtractResult.Done:
                     return importResult.Data;
 
-                case IfcDataExtractResult.Error:
+                case IfcDataExtractResult.Exception:
                     var importResultException = importResult.Exception;
                     // An Error reply must carry its exception; without one this throws instead of
                     // showing a message.

@@ -25,6 +25,18 @@ public sealed class PropertyDataTransferObject
     }
 
     /// <summary>
+    /// A property read from an IFC file, with the IFC type name of its value and whether the
+    /// value could not be recognized (and was replaced by the converter's default).
+    /// </summary>
+    public PropertyDataTransferObject(string name, object dtoValue, DtoTypeDefinitionId dtoTypeDefinitionId,
+        string? ifcDataTypeName, bool isValueUnrecognized)
+        : this(name, dtoValue, dtoTypeDefinitionId)
+    {
+        IfcDataTypeName = ifcDataTypeName;
+        IsValueUnrecognized = isValueUnrecognized;
+    }
+
+    /// <summary>
     /// Gets the name of the property.
     /// </summary>
     public string Name { get; }
@@ -38,4 +50,14 @@ public sealed class PropertyDataTransferObject
     /// Gets the OEM supported type definition.
     /// </summary>
     public DtoTypeDefinitionId DtoTypeDefinitionId { get; }
+
+    /// <summary>
+    /// Gets the IFC type name of the value (for example IfcLabel); null when unknown.
+    /// </summary>
+    public string? IfcDataTypeName { get; }
+
+    /// <summary>
+    /// Gets whether the IFC value could not be recognized.
+    /// </summary>
+    public bool IsValueUnrecognized { get; }
 }

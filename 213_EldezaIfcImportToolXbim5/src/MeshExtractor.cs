@@ -1,5 +1,4 @@
 using Eldeza.CommonValueObjects;
-using Eldeza.GraphicPrimitives;
 using Eldeza.GraphicPrimitives.DTO;
 using Prisarix.Extensions;
 using System;

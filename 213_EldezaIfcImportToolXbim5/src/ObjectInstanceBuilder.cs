@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Eldeza.GraphicPrimitives;
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.ModelsRepository.DataProvider;
@@ -57,7 +56,7 @@ namespace Eldeza.IfcImportTool.Xbim5
             var level = GetLevel(ifcObject);
             var building = GetBuilding(ifcObject);
 
-            return new ObjectInstanceDataTransferObject(objectClass, properties, shells, typeObject, location, new StringIfcGuid(ifcObject.GlobalId), ifcObject.Name?.ToString() ?? string.Empty, level, building: building);
+            return new ObjectInstanceDataTransferObject(objectClass, properties, shells, typeObject, location, new StringIfcGuid(ifcObject.GlobalId), ifcObject.Name?.ToString() ?? string.Empty, level, room: null, system: null, building: building);
         }
 
         private IReadOnlyList<PropertySetDataTransferObject> GetPropertiesInPropertySets(IIfcObject ifcObject)

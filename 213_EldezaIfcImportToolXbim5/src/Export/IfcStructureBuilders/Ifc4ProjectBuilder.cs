@@ -73,7 +73,7 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.IfcStructureBuilders
 			ThrowIf.Argument.IsNull(valueConverters, nameof(valueConverters));
 			ThrowIf.Argument.IsNull(propertyConverter, nameof(propertyConverter));
 			// Throws DowngradeException unless the model can be written with the IFC4 schema.
-			IfcModelSchemaGuard.ThrowIfNotWritableAs(model, XbimSchemaVersion.Ifc4x1);
+			IfcModelSchemaGuard.ThrowIfNotWritableAs(model, XbimSchemaVersion.Ifc4);
 
 			Model = model;
 			_valueConverters = valueConverters;
