@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using Prisarix.Common.Guard;
+
+namespace Prisarix.Extensions;
+
+/// <summary>
+/// Вспомогательные операции над словарями.
+/// </summary>
+public static class DictionaryExtensions
+{
+    /// <summary>
+    /// Возвращает значение по ключу; если его нет, создаёт его через <paramref name="valueFactory"/>,
+    /// добавляет в словарь и возвращает.
+    /// </summary>
+    public static TValue GetOrAdd<TKey, TValue>(
+        this IDictionary<TKey, TValue> dictionary,
+        TKey key,
+        Func<TValue> valueFactory)
+    {
+        ThrowIf.Argument.IsNull(dictionary, nameof(dictionary));
+        ThrowIf.Argument.IsNull(valueFactory, nameof(valueFactory));
+
+        if (!dictionary.TryGetValue(key, out var value))
+        {
+            value = valueFactory();
+            dictionary.Add(key, value);
+        }
+
+        return value;
+    }
+}
