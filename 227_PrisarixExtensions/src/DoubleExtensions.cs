@@ -44,6 +44,18 @@ public static class DoubleExtensions
         value >= other - epsilon;
 
     /// <summary>
+    /// Равно ли число нулю с точностью до <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool IsZero(this double value, double epsilon = DefaultEpsilon) =>
+        Math.Abs(value) <= epsilon;
+
+    /// <summary>
+    /// Отрицательно ли число или равно нулю с точностью до <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool NegativeOrZero(this double value, double epsilon = DefaultEpsilon) =>
+        value <= epsilon;
+
+    /// <summary>
     /// Лежит ли число на отрезке [<paramref name="min"/>; <paramref name="max"/>] (границы включены).
     /// </summary>
     public static bool InInterval(this double value, double min, double max) =>
