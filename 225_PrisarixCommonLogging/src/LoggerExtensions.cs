@@ -1,8 +1,9 @@
 namespace Prisarix.Common.Logging;
 
 /// <summary>
-/// Запись в <see cref="ILogger"/> с заданным уровнем важности: <c>logger.Debug(...)</c> вместо
-/// <c>logger.Log(LogEventLevel.Debug, ...)</c>.
+/// Запись в <see cref="ILogger"/> с заданным уровнем важности в форме статического вызова
+/// (<c>LoggerExtensions.Debug(logger, ...)</c>, <c>using static</c>) или метода расширения;
+/// передаёт запись одноимённому методу журнала.
 /// </summary>
 public static class LoggerExtensions
 {
@@ -10,179 +11,179 @@ public static class LoggerExtensions
     /// Записывает сообщение уровня подробной трассировки (<see cref="LogEventLevel.Verbose"/>).
     /// </summary>
     public static void Verbose(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Verbose, message);
+        logger.Verbose(message);
 
     /// <summary>
     /// Записывает сообщение уровня подробной трассировки (<see cref="LogEventLevel.Verbose"/>).
     /// </summary>
-    public static void Verbose<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Verbose, format, parameter);
+    public static void Verbose<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Verbose(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня подробной трассировки (<see cref="LogEventLevel.Verbose"/>).
     /// </summary>
-    public static void Verbose<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Verbose, format, parameter1, parameter2);
+    public static void Verbose<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Verbose(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня подробной трассировки (<see cref="LogEventLevel.Verbose"/>).
     /// </summary>
-    public static void Verbose<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Verbose, format, parameter1, parameter2, parameter3);
+    public static void Verbose<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Verbose(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня подробной трассировки (<see cref="LogEventLevel.Verbose"/>).
     /// </summary>
-    public static void Verbose(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Verbose, format, parameters);
+    public static void Verbose(this ILogger logger, string format, params object[] args) =>
+        logger.Verbose(format, args);
 
     /// <summary>
     /// Записывает сообщение уровня отладки (<see cref="LogEventLevel.Debug"/>).
     /// </summary>
     public static void Debug(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Debug, message);
+        logger.Debug(message);
 
     /// <summary>
     /// Записывает сообщение уровня отладки (<see cref="LogEventLevel.Debug"/>).
     /// </summary>
-    public static void Debug<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Debug, format, parameter);
+    public static void Debug<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Debug(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня отладки (<see cref="LogEventLevel.Debug"/>).
     /// </summary>
-    public static void Debug<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Debug, format, parameter1, parameter2);
+    public static void Debug<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Debug(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня отладки (<see cref="LogEventLevel.Debug"/>).
     /// </summary>
-    public static void Debug<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Debug, format, parameter1, parameter2, parameter3);
+    public static void Debug<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Debug(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня отладки (<see cref="LogEventLevel.Debug"/>).
     /// </summary>
-    public static void Debug(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Debug, format, parameters);
+    public static void Debug(this ILogger logger, string format, params object[] args) =>
+        logger.Debug(format, args);
 
     /// <summary>
     /// Записывает сообщение уровня обычных сведений (<see cref="LogEventLevel.Information"/>).
     /// </summary>
     public static void Information(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Information, message);
+        logger.Information(message);
 
     /// <summary>
     /// Записывает сообщение уровня обычных сведений (<see cref="LogEventLevel.Information"/>).
     /// </summary>
-    public static void Information<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Information, format, parameter);
+    public static void Information<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Information(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня обычных сведений (<see cref="LogEventLevel.Information"/>).
     /// </summary>
-    public static void Information<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Information, format, parameter1, parameter2);
+    public static void Information<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Information(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня обычных сведений (<see cref="LogEventLevel.Information"/>).
     /// </summary>
-    public static void Information<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Information, format, parameter1, parameter2, parameter3);
+    public static void Information<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Information(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня обычных сведений (<see cref="LogEventLevel.Information"/>).
     /// </summary>
-    public static void Information(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Information, format, parameters);
+    public static void Information(this ILogger logger, string format, params object[] args) =>
+        logger.Information(format, args);
 
     /// <summary>
     /// Записывает сообщение уровня предупреждения (<see cref="LogEventLevel.Warning"/>).
     /// </summary>
     public static void Warning(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Warning, message);
+        logger.Warning(message);
 
     /// <summary>
     /// Записывает сообщение уровня предупреждения (<see cref="LogEventLevel.Warning"/>).
     /// </summary>
-    public static void Warning<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Warning, format, parameter);
+    public static void Warning<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Warning(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня предупреждения (<see cref="LogEventLevel.Warning"/>).
     /// </summary>
-    public static void Warning<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Warning, format, parameter1, parameter2);
+    public static void Warning<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Warning(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня предупреждения (<see cref="LogEventLevel.Warning"/>).
     /// </summary>
-    public static void Warning<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Warning, format, parameter1, parameter2, parameter3);
+    public static void Warning<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Warning(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня предупреждения (<see cref="LogEventLevel.Warning"/>).
     /// </summary>
-    public static void Warning(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Warning, format, parameters);
+    public static void Warning(this ILogger logger, string format, params object[] args) =>
+        logger.Warning(format, args);
 
     /// <summary>
     /// Записывает сообщение уровня ошибки (<see cref="LogEventLevel.Error"/>).
     /// </summary>
     public static void Error(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Error, message);
+        logger.Error(message);
 
     /// <summary>
     /// Записывает сообщение уровня ошибки (<see cref="LogEventLevel.Error"/>).
     /// </summary>
-    public static void Error<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Error, format, parameter);
+    public static void Error<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Error(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня ошибки (<see cref="LogEventLevel.Error"/>).
     /// </summary>
-    public static void Error<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Error, format, parameter1, parameter2);
+    public static void Error<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Error(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня ошибки (<see cref="LogEventLevel.Error"/>).
     /// </summary>
-    public static void Error<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Error, format, parameter1, parameter2, parameter3);
+    public static void Error<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Error(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня ошибки (<see cref="LogEventLevel.Error"/>).
     /// </summary>
-    public static void Error(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Error, format, parameters);
+    public static void Error(this ILogger logger, string format, params object[] args) =>
+        logger.Error(format, args);
 
     /// <summary>
     /// Записывает сообщение уровня неустранимой ошибки (<see cref="LogEventLevel.Fatal"/>).
     /// </summary>
     public static void Fatal(this ILogger logger, string message) =>
-        logger.Log(LogEventLevel.Fatal, message);
+        logger.Fatal(message);
 
     /// <summary>
     /// Записывает сообщение уровня неустранимой ошибки (<see cref="LogEventLevel.Fatal"/>).
     /// </summary>
-    public static void Fatal<T>(this ILogger logger, string format, T parameter) =>
-        logger.Log(LogEventLevel.Fatal, format, parameter);
+    public static void Fatal<T0>(this ILogger logger, string format, T0 arg0) =>
+        logger.Fatal(format, arg0);
 
     /// <summary>
     /// Записывает сообщение уровня неустранимой ошибки (<see cref="LogEventLevel.Fatal"/>).
     /// </summary>
-    public static void Fatal<T1, T2>(this ILogger logger, string format, T1 parameter1, T2 parameter2) =>
-        logger.Log(LogEventLevel.Fatal, format, parameter1, parameter2);
+    public static void Fatal<T0, T1>(this ILogger logger, string format, T0 arg0, T1 arg1) =>
+        logger.Fatal(format, arg0, arg1);
 
     /// <summary>
     /// Записывает сообщение уровня неустранимой ошибки (<see cref="LogEventLevel.Fatal"/>).
     /// </summary>
-    public static void Fatal<T1, T2, T3>(this ILogger logger, string format, T1 parameter1, T2 parameter2, T3 parameter3) =>
-        logger.Log(LogEventLevel.Fatal, format, parameter1, parameter2, parameter3);
+    public static void Fatal<T0, T1, T2>(this ILogger logger, string format, T0 arg0, T1 arg1, T2 arg2) =>
+        logger.Fatal(format, arg0, arg1, arg2);
 
     /// <summary>
     /// Записывает сообщение уровня неустранимой ошибки (<see cref="LogEventLevel.Fatal"/>).
     /// </summary>
-    public static void Fatal(this ILogger logger, string format, params object[] parameters) =>
-        logger.Log(LogEventLevel.Fatal, format, parameters);
+    public static void Fatal(this ILogger logger, string format, params object[] args) =>
+        logger.Fatal(format, args);
 }
