@@ -1,3 +1,5 @@
+using System.Linq;
+using System;
 using System.Reflection;
 using Prisarix.Collections.WriteProtected.Constant.List;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Eldeza.Container;
 using Microsoft.Extensions.DependencyInjection;
-using Prisarix.Collections.WriteProtected.Abstract.List;
 
 namespace Eldeza.Collaboration.Server
 {

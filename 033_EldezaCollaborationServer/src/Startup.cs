@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Eldeza.AssembliesLoader;
 using Eldeza.Collaboration.Server.Formatters;
-using Eldeza.Collaboration.Serialization.VCS.Implementation;
 using Eldeza.Collaboration.ServerDataProvider;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Implementation;
@@ -89,7 +88,7 @@ namespace Eldeza.Collaboration.Server
             services.AddOpenApiDocument(
                 s =>
                 {
-                    s.SchemaType = SchemaType.Swagger2;
+                    s.SchemaSettings.SchemaType = SchemaType.Swagger2;
                 });
         }
 
@@ -122,7 +121,7 @@ namespace Eldeza.Collaboration.Server
 
 
             app.UseOpenApi();
-            app.UseSwaggerUi3();
+            app.UseSwaggerUi();
 
             app.UseRouting();
             app.UseHttpsRedirection();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization;

@@ -1,3 +1,6 @@
+using System.Linq;
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -1,3 +1,4 @@
+using System;
 using Eldeza.ModelsRepository.DataProvider.Fields;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization;
 

@@ -1,3 +1,5 @@
+using System;
+
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 
 [Serializable]

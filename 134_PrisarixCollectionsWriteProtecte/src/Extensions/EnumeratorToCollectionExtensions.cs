@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.Set;

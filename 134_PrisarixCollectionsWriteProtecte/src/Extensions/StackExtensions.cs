@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 
 namespace Prisarix.Collections.WriteProtected.Extensions;

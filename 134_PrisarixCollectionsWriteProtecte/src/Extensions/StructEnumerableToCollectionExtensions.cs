@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Prisarix.StructLinq;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.Constant.List;

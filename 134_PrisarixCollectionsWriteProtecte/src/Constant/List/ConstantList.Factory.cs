@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.CodeDom.Compiler;
 
 namespace Prisarix.Collections.WriteProtected.Constant.List;

@@ -1,3 +1,7 @@
+using System.Linq;
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Prisarix.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected.Helpers;
@@ -6,6 +10,7 @@ using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
 using Prisarix.StructLinq;
 using Prisarix.StructLinq.Enumerators;
+using ThrowHelper = Prisarix.Collections.WriteProtected.Helpers.ThrowHelper;
 
 namespace Prisarix.Collections.WriteProtected.Constant.List;
 

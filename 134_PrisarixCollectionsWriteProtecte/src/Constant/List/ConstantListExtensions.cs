@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Collections.Immutable;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Guard;
 using Prisarix.Collections.Enumerators;

@@ -10,7 +10,7 @@ public static class ReadOnlyDictionaryStatic
     /// <summary>
     /// Wraps without copying; later edits to the dictionary are visible through the result.
     /// </summary>
-    public static ReadOnlyDictionary<TKey, TValue> ToReadOnly<TKey, TValue>(this Dictionary<TKey, TValue> dict)
+    public static ReadOnlyDictionary<TKey, TValue> ToReadOnly<TKey, TValue>(this System.Collections.Generic.Dictionary<TKey, TValue> dict)
     {
         Guard.ThrowIf.Argument.IsNull(dict);
         return new ReadOnlyDictionary<TKey, TValue>(dict);

@@ -1,0 +1,9 @@
+namespace Eldeza.Collaboration.Serialization
+{
+  /// <summary>
+  /// Сериализатор веток
+  /// </summary>
+  public interface IBranchesSerializer
+  {
+  }
+}

@@ -1,0 +1,17 @@
+using System.IO;
+
+namespace Eldeza.DataStream
+{
+    /// <summary>
+    /// Создаёт двоичные потоки данных; потокобезопасна
+    /// </summary>
+    public interface IConcurrentBinaryDataStreamFactory
+    {
+        /// <summary>
+        /// Создаёт двоичный поток данных поверх потока байтов
+        /// </summary>
+        /// <param name="stream">поток байтов</param>
+        /// <returns>поток данных</returns>
+        IDataStream CreateDataStream(Stream stream);
+    }
+}

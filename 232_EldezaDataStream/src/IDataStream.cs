@@ -1,0 +1,20 @@
+using System;
+
+namespace Eldeza.DataStream
+{
+    /// <summary>
+    /// Поток данных, в который сериализуются и из которого десериализуются значения
+    /// </summary>
+    public interface IDataStream : IDisposable
+    {
+        /// <summary>
+        /// Текущая позиция в потоке, байт
+        /// </summary>
+        long Position { get; }
+
+        /// <summary>
+        /// Длина потока, байт
+        /// </summary>
+        long Length { get; }
+    }
+}
