@@ -1,3 +1,4 @@
+#nullable enable
 namespace Eldeza.HVAC.ValueObjects.Resources;
 
 using System;
