@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using System;
+using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Xbim.Common;
 
@@ -46,4 +47,38 @@ internal abstract class ToIfcValueConvertersSchema<TIfcValue> : ValueConvertersS
     public ConstantDictionary<Type, Type> DefaultIfcTypeByValueType { get; }
 
     public ConstantDictionary<Type, ConstantList<Type>> IfcTypesByValueType { get; }
+
+    /// <summary>
+    /// The default converter for values of this runtime type.
+    /// </summary>
+    public bool TryGetConverter(Type valueType, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(valueType);
+
+        if (_convertersByValueType.TryGetValue(valueType, out var converters))
+        {
+            converter = converters.Default;
+            return true;
+        }
+
+        converter = null;
+        return false;
+    }
+
+    /// <summary>
+    /// The converter for values of this runtime type to the IFC type of this name.
+    /// </summary>
+    public bool TryGetConverter(Type valueType, string ifcTypeName, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(valueType);
+        Guard.ThrowIf.Argument.IsNull(ifcTypeName);
+
+        if (_convertersByValueType.TryGetValue(valueType, out var converters))
+        {
+            return converters.TryGetConverter(ifcTypeName, out converter);
+        }
+
+        converter = null;
+        return false;
+    }
 }

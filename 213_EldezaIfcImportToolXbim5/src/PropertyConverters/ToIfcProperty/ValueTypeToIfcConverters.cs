@@ -3,6 +3,7 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Reflection;
 using Xbim.Common;
@@ -32,6 +33,16 @@ internal sealed class ValueTypeToIfcConverters<TIfcValue> where TIfcValue : IExp
     public IToIfcValueConverter<TIfcValue> Default { get; }
 
     public ConstantList<Type> IfcTypes { get; }
+
+    /// <summary>
+    /// The converter whose IFC type has this name (Type.Name, without a namespace).
+    /// </summary>
+    public bool TryGetConverter(string ifcTypeName, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(ifcTypeName);
+
+        return _convertersByIfcTypeName.TryGetValue(ifcTypeName, out converter);
+    }
 
     private static IToIfcValueConverter<TIfcValue> SelectDefault(ConstantList<IToIfcValueConverter<TIfcValue>> converters)
     {

@@ -1,34 +1,13 @@
-// Stand-in for Xbim.ModelGeometry.Scene colours and textures (Xbim toolkit, not served): the
+// Stand-in for Xbim.ModelGeometry.Scene colour maps and textures (Xbim toolkit, not served): the
 // colours a surface style gives, channels 0..1.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Xbim.Common.Geometry;
 using Xbim.Ifc4.Interfaces;
 
 namespace Xbim.ModelGeometry.Scene
 {
-    public sealed class XbimColour
-    {
-        public XbimColour(string name, float red, float green, float blue, float alpha)
-        {
-            Name = name;
-            Red = red;
-            Green = green;
-            Blue = blue;
-            Alpha = alpha;
-        }
-
-        public string Name { get; }
-
-        public float Red { get; }
-
-        public float Green { get; }
-
-        public float Blue { get; }
-
-        public float Alpha { get; }
-    }
-
     /// <summary>Colours by name, in the order they were added.</summary>
     public sealed class XbimColourMap : IEnumerable<XbimColour>
     {

@@ -1,0 +1,42 @@
+using JetBrains.Annotations;
+
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Расстояние (длина со знаком).
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct Distance : IEquatable<Distance>
+{
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Distance Default = new(Meter.Zero);
+
+    private Distance(Meter meter)
+    {
+        Meter = meter;
+    }
+
+    public Meter Meter { get; }
+
+    /// <summary>
+    /// Создаёт значение; допустимо любое конечное значение единицы.
+    /// </summary>
+    public static bool TryCreate(Meter value, out Distance result)
+    {
+        result = new Distance(value);
+        return true;
+    }
+
+    public bool Equals(Distance other) => Meter.Equals(other.Meter);
+
+    public override bool Equals(object? obj) => obj is Distance other && Equals(other);
+
+    public override int GetHashCode() => Meter.GetHashCode();
+
+    public override string ToString() => Meter.ToString();
+}

@@ -1,0 +1,48 @@
+using JetBrains.Annotations;
+
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Длина: неотрицательное расстояние.
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct Length : IEquatable<Length>
+{
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Length Default = new(Meter.Zero);
+
+    private Length(Meter meter)
+    {
+        Meter = meter;
+    }
+
+    public Meter Meter { get; }
+
+    /// <summary>
+    /// Создаёт значение; false, если значение вне допустимого диапазона.
+    /// </summary>
+    public static bool TryCreate(Meter value, out Length result)
+    {
+        if (value.Value >= 0)
+        {
+            result = new Length(value);
+            return true;
+        }
+
+        result = Default;
+        return false;
+    }
+
+    public bool Equals(Length other) => Meter.Equals(other.Meter);
+
+    public override bool Equals(object? obj) => obj is Length other && Equals(other);
+
+    public override int GetHashCode() => Meter.GetHashCode();
+
+    public override string ToString() => Meter.ToString();
+}

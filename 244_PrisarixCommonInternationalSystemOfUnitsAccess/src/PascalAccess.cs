@@ -1,0 +1,12 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.InternationalSystemOfUnits.Access;
+
+/// <summary>
+/// Pressures as numbers.
+/// </summary>
+[PublicAPI]
+public sealed class PascalAccess
+{
+    public double ValueInPascal(Pascal pascal) => pascal.Value;
+}

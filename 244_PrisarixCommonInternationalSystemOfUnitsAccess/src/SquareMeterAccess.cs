@@ -1,0 +1,12 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.InternationalSystemOfUnits.Access;
+
+/// <summary>
+/// Areas as numbers.
+/// </summary>
+[PublicAPI]
+public sealed class SquareMeterAccess
+{
+    public double ValueInSquareMeter(SquareMeter squareMeter) => squareMeter.Value;
+}
