@@ -90,7 +90,7 @@ public sealed class Color : IEquatable<Color>
     /// <param name="b">Blue.</param>
     /// <param name="a">Alpha.</param>
     /// <param name="isByLayer">Is by layer.</param>
-    public static Color FromSRgb(byte r, byte g, byte b, byte a, bool isByLayer) => new Color(r, g, b, a, isByLayer);
+    public static Color FromSRgb(byte r, byte g, byte b, byte a, bool isByLayer = false) => new Color(r, g, b, a, isByLayer);
     
     /// <summary>
     /// Creates color from sRgb float value component (0.0-1.0).

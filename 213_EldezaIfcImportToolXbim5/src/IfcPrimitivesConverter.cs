@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.RenderAppearanceModel;
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
 using Prisarix.Extensions;
