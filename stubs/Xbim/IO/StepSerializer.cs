@@ -208,12 +208,14 @@ namespace Xbim.IO.Step21
                     text.Append(b ? ".T." : ".F.");
                     break;
                 case double d:
+                    // A STEP real always has a decimal point: 3 is written 3. and 1E-05 is 1.E-05.
                     string number = d.ToString("R", CultureInfo.InvariantCulture);
-                    text.Append(number);
-                    if (number.IndexOfAny(new[] { '.', 'E', 'e' }) < 0)
+                    int exponent = number.IndexOf('E');
+                    if (number.IndexOf('.') < 0)
                     {
-                        text.Append('.');
+                        number = exponent < 0 ? number + "." : number.Insert(exponent, ".");
                     }
+                    text.Append(number);
                     break;
                 default:
                     text.Append(System.Convert.ToString(value, CultureInfo.InvariantCulture));
