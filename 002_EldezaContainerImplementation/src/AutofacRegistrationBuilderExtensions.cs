@@ -1,3 +1,4 @@
+using Autofac;
 using Autofac.Builder;
 using Eldeza.Interceptors.Wrappers;
 

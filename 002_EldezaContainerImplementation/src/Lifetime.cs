@@ -10,7 +10,7 @@ namespace Eldeza.Container.Implementation;
 /// reverse order of addition.
 /// </summary>
 internal abstract class Lifetime
-    : ConcurrentDisposable, INestedLifetime
+    : ConcurrentDisposable, INestedLifetime, ILifetimeImplementation
 {
     protected Lifetime(ILifetimeImplementation parent, ILifetimeFactory lifetimeFactory)
     {

@@ -21,4 +21,13 @@ internal sealed class RegistrationsProvider : IRegistrationsProvider
 		_registrationMap = registrations.GroupBy(r => r.LifetimeTag)
 			.ToConstantDictionary(r => r.Key, r => r.ToConstantList());
 	}
+
+	public ConstantList<IRegistration> GetRegistrations<TLifetimeTag>()
+		where TLifetimeTag : ILifetimeTag
+	{
+		// A tag nobody registered for has no key, and its lifetimes get no extra registrations.
+		return _registrationMap.TryGetValue(typeof(TLifetimeTag), out var registrations)
+			? registrations
+			: ConstantList<IRegistration>.Empty;
+	}
 }

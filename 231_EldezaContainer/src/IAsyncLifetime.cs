@@ -33,6 +33,16 @@ namespace Eldeza.Container
         /// <summary>
         ///     Действие, выполняемое перед освобождением области
         /// </summary>
+        /// <summary>
+        ///     Действие, выполняемое перед освобождением
+        /// </summary>
+        void AddBeforeDisposeAction(Action action);
+
+        /// <summary>
+        ///     Действие, выполняемое при освобождении
+        /// </summary>
+        void AddDisposeAction(Action action);
+
         void AddBeforeDisposeAction(Func<Task> func);
 
         /// <summary>

@@ -13,6 +13,11 @@ namespace Eldeza.Container
         Type ComponentType { get; }
 
         /// <summary>
+        ///     Метка жизненного цикла, в области которого регистрация действует
+        /// </summary>
+        Type LifetimeTag { get; }
+
+        /// <summary>
         ///     Записывает регистрацию через фабрику построителей
         /// </summary>
         /// <param name="registrationBuilderFactory">фабрика построителей регистраций</param>

@@ -1,0 +1,27 @@
+using System;
+
+namespace Eldeza.Container.Registration
+{
+    /// <summary>
+    ///     Новый экземпляр на каждый запрос в жизненном цикле с меткой TLifetimeTag
+    /// </summary>
+    public sealed class PerRequestRegistration<TLifetimeTag> : IRegistration<TLifetimeTag>
+        where TLifetimeTag : ILifetimeTag
+    {
+        public PerRequestRegistration(Type componentType)
+        {
+            Guard.ThrowIf.Argument.IsNull(componentType, nameof(componentType));
+            ComponentType = componentType;
+        }
+
+        public Type ComponentType { get; }
+
+        public Type LifetimeTag => typeof(TLifetimeTag);
+
+        public IRegistrationBuilder Register(IRegistrationBuilderFactory registrationBuilderFactory)
+        {
+            Guard.ThrowIf.Argument.IsNull(registrationBuilderFactory, nameof(registrationBuilderFactory));
+            return registrationBuilderFactory.RegisterType(ComponentType).AsImplementedInterfaces();
+        }
+    }
+}
