@@ -70,7 +70,7 @@ namespace Eldeza.Core.Container.Implementation.RegistrationValidation
         {
             var type = parameterInfo.ParameterType;
 
-            var dependencyType = DependencyType.Plain;
+            var dependencyType = DependencyType.Single;
 
             // Unwraps nesting in any order until neither a collection nor a delegate remains; a
             // parameter of Func<IEnumerable<Func<IFoo>>> ends as IFoo.
@@ -87,7 +87,7 @@ namespace Eldeza.Core.Container.Implementation.RegistrationValidation
 
                     // Once any collection layer is met the kind stays It, even if delegates are
                     // peeled off afterwards.
-                    dependencyType = DependencyType.It;
+                    dependencyType = DependencyType.Multiple;
                     type = type.GetCollectionSubType();
                 }
 
