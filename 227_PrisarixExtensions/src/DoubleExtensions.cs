@@ -56,8 +56,9 @@ public static class DoubleExtensions
         value <= epsilon;
 
     /// <summary>
-    /// Лежит ли число на отрезке [<paramref name="min"/>; <paramref name="max"/>] (границы включены).
+    /// Лежит ли число на отрезке [<paramref name="min"/>; <paramref name="max"/>] (границы включены)
+    /// с точностью до <paramref name="epsilon"/>.
     /// </summary>
-    public static bool InInterval(this double value, double min, double max) =>
-        value >= min && value <= max;
+    public static bool InInterval(this double value, double min, double max, double epsilon = DefaultEpsilon) =>
+        value.GreaterOrEqual(min, epsilon) && value.LessOrEqual(max, epsilon);
 }
