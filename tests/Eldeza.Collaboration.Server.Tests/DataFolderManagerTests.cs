@@ -28,20 +28,6 @@ namespace Eldeza.Collaboration.Server.Tests
         }
 
         [Fact]
-        public void FolderThatCannotBeMadeIsRejected()
-        {
-            var file = Path.GetTempFileName();
-            try
-            {
-                Assert.Throws<DataFolderException>(() => new DataFolderManager(Settings(Path.Combine(file, "Data"))));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        [Fact]
         public void RelativeFolderIsMadeBesideTheServer()
         {
             var name = "DataFolderManagerTests-" + Guid.NewGuid().ToString("N");

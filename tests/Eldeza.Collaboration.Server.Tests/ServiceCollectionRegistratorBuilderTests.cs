@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -19,14 +20,15 @@ namespace Eldeza.Collaboration.Server.Tests
 
         public sealed class Component : IFirst, ISecond, IDisposable
         {
-            public static int Created;
+            private static int _created;
 
-            public Component() => Created++;
+            public Component() => Interlocked.Increment(ref _created);
 
-            public void Dispose()
-            {
-                Created--;
-            }
+            public static int Created => Volatile.Read(ref _created);
+
+            public bool IsDisposed { get; private set; }
+
+            public void Dispose() => IsDisposed = true;
         }
 
         [Fact]
