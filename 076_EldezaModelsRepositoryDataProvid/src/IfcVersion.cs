@@ -23,13 +23,20 @@ public enum IfcVersion
     /// Версия IFC 2x3
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.IfcVersionIFC2X3))]
-    [DataEnumConstantName((int)IFC2X3)]
-    IFC2X3 = 1,
+    [DataEnumConstantName((int)Ifc2x3)]
+    Ifc2x3 = 1,
 
     /// <summary>
     /// Версия IFC 4
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.IfcVersionIFC4))]
-    [DataEnumConstantName((int)IFC4)]
-    IFC4 = 2,
+    [DataEnumConstantName((int)Ifc4)]
+    Ifc4 = 2,
+
+    /// <summary>
+    /// Версия IFC 4x1
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.IfcVersionIFC4X1))]
+    [DataEnumConstantName((int)Ifc4x1)]
+    Ifc4x1 = 3,
 }

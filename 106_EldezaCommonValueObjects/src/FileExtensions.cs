@@ -5,7 +5,7 @@ namespace Eldeza.CommonValueObjects;
 /// <summary>
 /// File extensions.
 /// </summary>
-[DataEnum]
+[DataEnum(dictIdString: "D7AC5EFA-8C87-40E2-8586-BA83623B3FB4")]
 public enum FileExtensions
 {
     /// <summary>

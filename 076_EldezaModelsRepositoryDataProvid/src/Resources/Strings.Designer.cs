@@ -1950,6 +1950,15 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
         
         /// <summary>
+        ///   Ищет локализованную строку, похожую на Версия IFC 4x1.
+        /// </summary>
+        public static string IfcVersionIFC4X1 {
+            get {
+                return ResourceManager.GetString("IfcVersionIFC4X1", resourceCulture) ?? throw new System.NullReferenceException("Resource string IfcVersionIFC4X1 is null");
+            }
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Условие отбора по свойству элемента соединения.
         /// </summary>
         public static string JointElementPropertyFilterCondition {
