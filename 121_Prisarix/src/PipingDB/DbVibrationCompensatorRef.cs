@@ -1,7 +1,6 @@
 using Prisarix.CAE.Model.BoM;
 using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Data;
-using Prisarix.Data.Container;
 using Prisarix.PipingDB.Localization;
 using Prisarix.PipingDB.Valves;
 

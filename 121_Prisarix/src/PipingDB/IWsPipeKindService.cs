@@ -1,6 +1,4 @@
 using Prisarix.PipingDB.CalcData;
-using Prisarix.Studio.Controls;
-using Prisarix.Studio.Main;
 using Prisarix.WS.Model;
 
 namespace Prisarix.PipingDB

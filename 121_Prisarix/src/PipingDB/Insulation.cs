@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Prisarix.CAE.Db.DbDevice;
 using Prisarix.CAE.Model.BoM.Spec;
-using Prisarix.Controls.UI.PropertyPage.Editors;
 using Prisarix.Data;
 using Prisarix.Extensions;
 using Prisarix.Kit.Reflection;
@@ -10,8 +9,6 @@ using Prisarix.Reflection;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Platform;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.PlatformIfaces;
-using Prisarix.Reflection.Filters;
 using Prisarix.Wpf.PropertyGrid.Editors;
 
 // ReSharper disable CheckNamespace

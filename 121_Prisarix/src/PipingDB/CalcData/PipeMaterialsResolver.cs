@@ -3,7 +3,6 @@ namespace Prisarix.PipingDB.CalcData;
 using System.Collections.Generic;
 using System.Linq;
 using Prisarix.Studio;
-using Prisarix.Studio.Utils;
 
 /// <summary>
 /// Определение материалов труб.

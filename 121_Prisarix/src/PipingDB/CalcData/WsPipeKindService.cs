@@ -2,9 +2,7 @@ namespace Prisarix.PipingDB.CalcData;
 
 using System;
 using System.Collections.Generic;
-using Prisarix.ModuleBase;
 using Prisarix.Studio.Reflection.ItemSerializer;
-using Prisarix.Studio.Utils;
 using Prisarix.Utils;
 using Prisarix.WS.Model;
 using OS;

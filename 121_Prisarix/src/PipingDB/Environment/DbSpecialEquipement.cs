@@ -6,7 +6,6 @@ using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Common.Extensions;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;
-using Prisarix.Studio.Model;
 using Prisarix.WS.DbObjects;
 using PlatformLocalizationDictionary = Prisarix.Platform.Localization.PlatformLocalizationDictionary;
 namespace Prisarix.PipingDB.Environment;

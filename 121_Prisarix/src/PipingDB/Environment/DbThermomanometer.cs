@@ -1,6 +1,5 @@
 namespace Prisarix.PipingDB.Environment;
 
-using Prisarix.CAE.Db.DbDevice.Piping;
 using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;

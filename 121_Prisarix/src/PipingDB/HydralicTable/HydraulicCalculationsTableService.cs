@@ -11,7 +11,6 @@ using Prisarix.PipingDB.HydralicTable.HelpClasses;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Reflection;
 using Prisarix.Studio;
-using Prisarix.Studio.Core;
 using Prisarix.Utils;
 using Prisarix.WS.DbObjects;
 using OS;

@@ -1,7 +1,5 @@
 using Prisarix.Data;
 using Prisarix.Graphic;
-using Prisarix.Graphic.Data.EditableProperties;
-using Prisarix.PipingDB.Data.EditableProperties;
 using Prisarix.PipingDB.Localization;
 
 // ReSharper disable once CheckNamespace

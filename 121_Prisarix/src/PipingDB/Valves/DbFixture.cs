@@ -8,7 +8,6 @@ using Prisarix.PipingDB.IFaces;
 using Prisarix.PipingDB.Localization;
 using Prisarix.PipingDB.Valves.PropertyVisible;
 using Prisarix.Reflection;
-using Prisarix.Studio.DocCore;
 using Prisarix.WS.DbObjects;
 using static Prisarix.PipingDB.Valves.PropertyVisible.PropertyVisible;
 

@@ -1,5 +1,4 @@
 using System;
-using Prisarix.CAE.Db.Services;
 using Prisarix.CAE.Model.BoM;
 using Prisarix.Graphic.Db;
 using Prisarix.WS.DbObjects;

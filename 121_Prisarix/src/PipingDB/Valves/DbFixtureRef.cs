@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Prisarix.CAE.Db.DbObjects;
 using Prisarix.CAE.Model.BoM;
 using Prisarix.CAE.Model.BoM.Spec;
-using Prisarix.CAE.Model.Environment.Context;
 using Prisarix.CAE.Model.Markers;
 using Prisarix.Data;
 using Prisarix.Platform;

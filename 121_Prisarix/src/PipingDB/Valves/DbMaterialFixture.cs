@@ -1,7 +1,7 @@
 using Prisarix.PipingDB.CalcData;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Reflection;
-using Prisarix.WS.DbObjects.DbPipe;
+using static Prisarix.WS.DbObjects.DbPipe;
 
 namespace Prisarix.PipingDB.Valves;
 

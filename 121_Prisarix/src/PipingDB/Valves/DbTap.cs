@@ -1,5 +1,3 @@
-using Prisarix.CAE.Model.BoM.Data;
-using Prisarix.CAE.Model.Config;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Platform;

@@ -1,8 +1,6 @@
 using Prisarix.CAE.Db.DbObjects;
-using Prisarix.CAE.Db.Services;
 using Prisarix.CAE.Model.BoM;
 using Prisarix.CAE.Model.BoM.Spec;
-using Prisarix.CAE.Model.Environment.Context;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Platform;

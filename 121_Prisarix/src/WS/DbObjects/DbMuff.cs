@@ -36,7 +36,7 @@ namespace Prisarix.WS.DbObjects
         /// Diameter2.
         /// </summary>
         [PropertyOrder(200)]
-        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.УсловныйПроход_Мм, Category = Studio.Localization.PlatformLocalizationDictionary.Главное, Visible = false)]
+        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.УсловныйПроход_Мм, Category = PlatformLocalizationDictionary.Главное, Visible = false)]
         public double Diameter { get; set; }
 
         /// <summary>
@@ -76,14 +76,14 @@ namespace Prisarix.WS.DbObjects
         /// after both ends at 460.
         /// </summary>
         [PropertyOrder(460)]
-        [DataFieldPrimitive(Text = Studio.Localization.PlatformLocalizationDictionary.Длина_Мм, Category = PipingDBLocalizationDictionary.ТехническиеГабариты)]
+        [DataFieldPrimitive(Text = PlatformLocalizationDictionary.Длина_Мм, Category = PipingDBLocalizationDictionary.ТехническиеГабариты)]
         public override double LengthDb { get; set; }
 
         /// <summary>
         /// MuffType shares order 200 with Diameter, so the two sit together in the main group.
         /// </summary>
         [PropertyOrder(200)]
-        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.ТипКонструкции, Category = Studio.Localization.PlatformLocalizationDictionary.Главное)]
+        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.ТипКонструкции, Category = PlatformLocalizationDictionary.Главное)]
         public MuffType MuffType { get; set; }
 
         /// <summary>

@@ -3,7 +3,6 @@ using Prisarix.Data;
 using Prisarix.Data.Localization;
 using Prisarix.PipingDB.Localization;
 using Prisarix.PipingDB.Valves;
-using Prisarix.Platform.Model;
 using PlatformLocalizationDictionary = Prisarix.Platform.Localization.PlatformLocalizationDictionary;
 
 namespace Prisarix.WS.DbObjects;

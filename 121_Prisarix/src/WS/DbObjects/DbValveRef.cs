@@ -2,7 +2,6 @@ using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;
 using Prisarix.PipingDB.Valves;
-using Prisarix.Platform.Model;
 using PlatformLocalizationDictionary = Prisarix.Platform.Localization.PlatformLocalizationDictionary;
 
 namespace Prisarix.WS.DbObjects;

@@ -12,7 +12,7 @@ namespace Prisarix.WS.DbObjects
     [CAE.Model.BoM.Spec.SpecTable(Text = PipingDBLocalizationDictionary.Фланец, Category = PipingDBLocalizationDictionary.ДеталиТрубопроводов)]
     public sealed class FlangeRef : Prisarix.PipingDB.Valves.DbFixtureRef
     {
-        [CAE.Model.BoM.Spec.SpecField(Text = Prisarix.PlatformLocalizationDictionary.Наименование)]
+        [CAE.Model.BoM.Spec.SpecField(Text = PlatformLocalizationDictionary.Наименование)]
         public Flange Db => DbRef as Flange;
 
         /// <summary>
@@ -69,14 +69,14 @@ namespace Prisarix.WS.DbObjects
         /// double, not integer.
         /// </summary>
         [PropertyOrder(200)]
-        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.Кол_воОтверстий, Category = Prisarix.Studio.Localization.PlatformLocalizationDictionary.Главное)]
+        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.Кол_воОтверстий, Category = PlatformLocalizationDictionary.Главное)]
         public double NumberOfHoles { get; set; }
 
         /// <summary>
         /// PN is the nominal pressure, expressed in kgf/cm² as its label states.
         /// </summary>
         [PropertyOrder(210)]
-        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.УсловноеДавление_Кгс_см2, Category = Prisarix.Studio.Localization.PlatformLocalizationDictionary.Главное)]
+        [DataFieldPrimitive(Text = PipingDBLocalizationDictionary.УсловноеДавление_Кгс_см2, Category = PlatformLocalizationDictionary.Главное)]
         public double PN { get; set; }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Prisarix.Data;
-using Prisarix.Platform.Model;
 using Prisarix.Extensions;
 using Prisarix.Reflection;
 using Guard = Prisarix.Common.Guard.Guard;

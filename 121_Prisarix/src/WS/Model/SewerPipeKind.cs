@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Prisarix.Acad;
 using Prisarix.Data;
 using Prisarix.Extensions;
 using Prisarix.Reflection;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Prisarix.Acad;
 using Prisarix.Data;
 using Prisarix.Reflection;
 using Prisarix.Studio;

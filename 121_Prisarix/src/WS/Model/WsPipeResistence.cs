@@ -1,6 +1,5 @@
 using System;
 
-using Prisarix.Acad;
 using Prisarix.Data;
 using Prisarix.Extensions;
 using Prisarix.Reflection;

@@ -1,6 +1,5 @@
 using Prisarix.Kit.Reflection;
 using Prisarix.Data.Forms.CustomControlServices;
-using Prisarix.Data.Forms.CustomControlServices.ContextMenu;
 
 namespace Prisarix.PipingDB.Fittings.Joints
 {

@@ -1,15 +1,10 @@
 using System.Collections.Generic;
-using Prisarix.CAE.Db.DbMaterialSet;
 using Prisarix.Studio.Reflection;
 using Prisarix.CAE.Db;
 using Prisarix.Studio.Tree;
 using Prisarix.DbUtils.Attributes;
-using Prisarix.CAE.Model.UtilityTypes;
 using Prisarix.DbUtils;
-using Prisarix.Studio.DataBase;
 using System.ComponentModel;
-using Prisarix.Heating.Core.Utils;
-using Prisarix.Heating.Nets.Utils.Extension;
 using Prisarix.Data;
 using Prisarix.Platform.Localization;
 using Prisarix.Kit.Reflection;

@@ -1,7 +1,6 @@
 using Prisarix.WS.DbObjects;
 using Prisarix.Data;
 using Prisarix.Studio.Tree;
-using Prisarix.Data.DatabaseDesigner.Design.Enum;
 using Prisarix.Platform.Localization;
 using Prisarix.Kit.Reflection;
 using Prisarix.PipingDB.PropertyVisible;

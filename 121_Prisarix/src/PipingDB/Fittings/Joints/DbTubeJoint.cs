@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
-using Prisarix.Kit.CustomControls;
-using Prisarix.Kit.Parts.Controls;
 using Prisarix.Kit.Reflection;
 using Prisarix.PipingDB.Localization;
-using Prisarix.PipingDB.PropertyVisible.PropertyVisible;
+using static Prisarix.PipingDB.PropertyVisible.PropertyVisible;
 using Prisarix.Reflection;
 using Prisarix.Studio.Reflection;
 using Prisarix.Studio.Tree;
@@ -15,6 +13,7 @@ using Prisarix.Utils;
 using Prisarix.WS.DbObjects;
 using PlatformLocalizationDictionary = Prisarix.Platform.Localization.PlatformLocalizationDictionary;
 namespace Prisarix.PipingDB.Fittings.Joints;
+using PropertyVisible = Prisarix.PipingDB.PropertyVisible.PropertyVisible;
 [ItemSerializable]
 [DataType(Text = PipingDBLocalizationDictionary.УзлыСоединения, Category = PipingDBLocalizationDictionary.Устройства_Трубы_Фитинги)]
 public sealed class DbTubeJoint : DbTubeBaseJoint, IDbFittingTubeJoint, IDbTubeJoint

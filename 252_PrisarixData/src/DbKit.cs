@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Prisarix.Studio.Tree;
+
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Запись базы о комплекте: дерево элементов комплекта (<see cref="DbKitItem"/>),
+    /// сохраняемое вместе с записью.
+    /// </summary>
+    public abstract class DbKit : DbObject
+    {
+        /// <summary>
+        /// Создаёт комплект без элементов.
+        /// </summary>
+        protected DbKit()
+        {
+            this.Children = new ItemCollection(this);
+        }
+
+        /// <summary>
+        /// Элементы верхнего уровня комплекта
+        /// </summary>
+        public ItemCollection Children { get; }
+
+        /// <summary>
+        /// Отображаемый текст комплекта
+        /// </summary>
+        public override string Text { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Источник данных, из которого прочитан комплект
+        /// </summary>
+        public IDataSource? DataSource { get; set; }
+
+        /// <summary>
+        /// Идёт ли сейчас чтение или запись комплекта в базу
+        /// </summary>
+        public bool IsDbSerialization { get; set; }
+
+        /// <summary>
+        /// Число изменений структуры комплекта
+        /// </summary>
+        public int StructureVersion { get; private set; }
+
+        /// <summary>
+        /// Структура комплекта изменилась
+        /// </summary>
+        public event EventHandler? StructureChanged;
+
+        /// <summary>
+        /// Изображения записи в дереве базы
+        /// </summary>
+        public virtual IEnumerable<Enum> Images => Array.Empty<Enum>();
+
+        /// <summary>
+        /// Элементы верхнего уровня заданного типа.
+        /// </summary>
+        public List<T> GetChildren<T>() where T : class => this.Children.OfType<T>().ToList();
+
+        /// <summary>
+        /// Первый элемент верхнего уровня заданного типа или null.
+        /// </summary>
+        public T? GetChild<T>() where T : class => this.Children.OfType<T>().FirstOrDefault();
+
+        /// <summary>
+        /// Сообщает об изменении структуры комплекта.
+        /// </summary>
+        public void OnStructureChanged()
+        {
+            this.StructureVersion++;
+            this.StructureChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Присваивает полю категории новое значение; при изменении сообщает об изменении структуры.
+        /// </summary>
+        protected void SetCategoryChangedValue(ref string field, string value)
+        {
+            if (string.Equals(field, value, StringComparison.Ordinal))
+            {
+                return;
+            }
+            field = value;
+            this.OnStructureChanged();
+        }
+    }
+}

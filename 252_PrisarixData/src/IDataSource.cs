@@ -1,0 +1,28 @@
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Источник данных (база): таблицы типов данных и версия ветки базы.
+    /// </summary>
+    public interface IDataSource
+    {
+        /// <summary>
+        /// Таблицы типов данных базы
+        /// </summary>
+        IDataTypedSourceCollection DataTypedSources { get; }
+
+        /// <summary>
+        /// Версия ветки базы; конвертеры по ней решают, нужна ли им конвертация
+        /// </summary>
+        int BranchVersion { get; }
+
+        /// <summary>
+        /// Начинает пакетное изменение таблиц.
+        /// </summary>
+        void BeginUpdateTypedSources();
+
+        /// <summary>
+        /// Завершает пакетное изменение таблиц.
+        /// </summary>
+        void EndUpdateTypedSources();
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Таблицы типов данных источника, доступные по типу записи.
+    /// </summary>
+    public interface IDataTypedSourceCollection : IEnumerable<IDataTypedSource>
+    {
+        /// <summary>
+        /// Таблица записей заданного типа
+        /// </summary>
+        IDataTypedSource this[Type dataType] { get; }
+    }
+}

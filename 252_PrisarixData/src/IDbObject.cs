@@ -1,0 +1,18 @@
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Запись базы данных: объект типа данных с именем.
+    /// </summary>
+    public interface IDbObject
+    {
+        /// <summary>
+        /// Наименование записи
+        /// </summary>
+        string DbName { get; set; }
+
+        /// <summary>
+        /// Запоминает пустую запись своего типа, на которую указывают ссылки без записи.
+        /// </summary>
+        void SetEmptyObject(IDbObject emptyObject);
+    }
+}

@@ -1,0 +1,30 @@
+using Prisarix.PipingDB.CalcData;
+
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Запись базы о трубе.
+    /// </summary>
+    public interface IDbPipe
+    {
+        /// <summary>
+        /// Короткое имя трубы
+        /// </summary>
+        string ShortName { get; set; }
+
+        /// <summary>
+        /// Материал трубы
+        /// </summary>
+        WsPipeMaterial PipeMaterial { get; }
+
+        /// <summary>
+        /// Вид трубы (водопровод, канализация, ...)
+        /// </summary>
+        WsPipeType PipeType { get; }
+
+        /// <summary>
+        /// Есть ли у трубы изоляция
+        /// </summary>
+        bool HasInsulation { get; }
+    }
+}

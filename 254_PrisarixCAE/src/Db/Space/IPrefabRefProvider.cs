@@ -1,0 +1,13 @@
+namespace Prisarix.CAE.Db.Space
+{
+    /// <summary>
+    /// Запись базы, ссылающаяся на сборочную единицу.
+    /// </summary>
+    public interface IPrefabRefProvider
+    {
+        /// <summary>
+        /// Сборочная единица записи
+        /// </summary>
+        DbPrefabModelKit? DbPrefabRef { get; set; }
+    }
+}
