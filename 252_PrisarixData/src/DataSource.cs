@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// База данных в памяти: по таблице на каждый тип данных (класс с <see cref="DataTypeAttribute"/>).
+    /// Запись хранит значения своих полей по именам; объект записи собирается из них и сохраняется
+    /// обратно методом SaveObject. Файл базы читает и пишет <see cref="DataSourceFile"/>.
+    /// </summary>
+    public sealed class DataSource : IDataSource
+    {
+        /// <summary>
+        /// Создаёт пустую базу с таблицами заданных типов данных.
+        /// </summary>
+        public DataSource(IEnumerable<Type> dataTypes, int branchVersion)
+        {
+            ArgumentNullException.ThrowIfNull(dataTypes);
+            this._tables = new DataTypedSourceCollection(dataTypes.Select(t => new DataTypedSource(this, t)));
+            this.BranchVersion = branchVersion;
+        }
+
+        /// <inheritdoc />
+        public IDataTypedSourceCollection DataTypedSources => this._tables;
+
+        /// <inheritdoc />
+        public int BranchVersion { get; set; }
+
+        /// <summary>
+        /// Идёт ли пакетное изменение таблиц
+        /// </summary>
+        public bool IsUpdating => this._updateLevel > 0;
+
+        /// <summary>
+        /// Пакетное изменение таблиц завершено
+        /// </summary>
+        public event EventHandler? Updated;
+
+        /// <inheritdoc />
+        public void BeginUpdateTypedSources()
+        {
+            this._updateLevel++;
+        }
+
+        /// <inheritdoc />
+        public void EndUpdateTypedSources()
+        {
+            if (this._updateLevel == 0)
+            {
+                throw new InvalidOperationException("Завершение изменения таблиц без его начала.");
+            }
+            this._updateLevel--;
+            if (this._updateLevel == 0)
+            {
+                this.Updated?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Выполняет конвертеры таблиц (<see cref="DbConverterAttribute"/> на типах данных) в порядке
+        /// их уровня приоритета.
+        /// </summary>
+        public void RunConverters()
+        {
+            var converters = new List<(IDbConverter Converter, IDataTypedSource Table)>();
+            foreach (IDataTypedSource table in this._tables)
+            {
+                foreach (DbConverterAttribute attribute in table.DataType.GetCustomAttributes<DbConverterAttribute>())
+                {
+                    var converter = (IDbConverter)Activator.CreateInstance(attribute.ConverterType)!;
+                    converters.Add((converter, table));
+                }
+            }
+            foreach ((IDbConverter converter, IDataTypedSource table) in converters.OrderBy(c => c.Converter.PriorityLevel))
+            {
+                converter.Convert(table);
+            }
+        }
+
+        /// <summary>
+        /// Находит запись по имени таблицы и идентификатору или null.
+        /// </summary>
+        public IDataObject? Find(string tableName, int id)
+        {
+            return this._tables.FirstOrDefault(t => t.Name == tableName)?.DataObjects.FirstOrDefault(o => o.Id == id);
+        }
+
+        private readonly DataTypedSourceCollection _tables;
+        private int _updateLevel;
+    }
+}
