@@ -28,6 +28,19 @@ namespace Prisarix.Data
         public virtual string Category { get; set; } = string.Empty;
 
         /// <summary>
+        /// Путь записи в дереве базы изменился
+        /// </summary>
+        public event System.EventHandler? CategoryChanged;
+
+        /// <summary>
+        /// Сообщает об изменении пути записи в дереве базы.
+        /// </summary>
+        protected void OnCategoryChanged()
+        {
+            this.CategoryChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>
         /// Сортамент записи
         /// </summary>
         public virtual string Sort { get; set; } = string.Empty;

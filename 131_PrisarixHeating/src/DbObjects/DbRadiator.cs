@@ -20,7 +20,7 @@ using Prisarix.Graphic.Interfaces;
 
 using Prisarix.Heating.DB.DbObjects;
 
-using Prisarix.Heating.DB.DbObjects.PropertyVisible.PropertyVisible;
+using static Prisarix.Heating.DB.DbObjects.PropertyVisible.PropertyVisible;
 
 using Prisarix.Heating.DB.Localization;
 

@@ -1,4 +1,3 @@
-using Prisarix.CAE.Db.Attributes;
 
 using Prisarix.CAE.Db.DbDevice;
 
@@ -18,7 +17,7 @@ using Prisarix.Graphic.Interfaces;
 
 using Prisarix.Heating.DB.DbObjects;
 
-using Prisarix.Heating.DB.DbObjects.PropertyVisible.PropertyVisible;
+using static Prisarix.Heating.DB.DbObjects.PropertyVisible.PropertyVisible;
 
 using Prisarix.Heating.DB.Localization;
 

@@ -2,8 +2,6 @@ using System;
 using Prisarix.Graphic.Db;
 using Prisarix.CAE.Db.DbDevice;
 using Prisarix.CAE.Db.DbObjects;
-using Prisarix.Utils.Collections.NamedObjects;
-using Prisarix.Utils.Point3d;
 using Prisarix.WS.DbObjects;
 
 namespace Prisarix.PipingDB.WS

@@ -1,7 +1,5 @@
 using Prisarix.Data;
 using Prisarix.Kit;
-using Prisarix.Utils.Placements;
-using Prisarix.UI.Design;
 using Prisarix.CAE.Db;
 using Prisarix.CAE.Db.DbObjects;
 using Prisarix.CAE.Model.BoM;

@@ -1,6 +1,5 @@
 using Prisarix.Data;
 using Prisarix.Kit;
-using Prisarix.UI.Design;
 using Prisarix.CAE.Db.DbObjects;
 using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Graphic.Db;

@@ -1,7 +1,5 @@
-using Prisarix.Graphic.Model.Primitives;
 using Prisarix.Kit.Reflection;
 using Prisarix.WS.DbObjects;
-using static Prisarix.PipingDB.WS.DefaultSymbol.StandartSprinkler;
 
 namespace Prisarix.PipingDB.WS
 {

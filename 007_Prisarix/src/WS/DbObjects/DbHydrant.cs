@@ -1,18 +1,12 @@
 using Prisarix.Data;
 using Prisarix.Kit;
-using Prisarix.Utils.Placements;
-using Prisarix.UI.Design;
 using Prisarix.CAE.Db.DbObjects;
-using Prisarix.CAE.Db.Import;
 using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.CAE.Model.Markers;
-using Prisarix.UI.WinForms.PropertyWindow;
 using Prisarix.PipingDB.Localization;
 using Prisarix.Reflection;
-using Prisarix.WS.DbObjects.Extensions;
 using Prisarix.PipingDB.WS.Localization;
 using Prisarix.WS.DbObjects;
-using Prisarix.UI;
 
 namespace Prisarix.WS.DbObjects
 {

@@ -33,7 +33,24 @@ namespace Prisarix.CAE.Db.DbDevice
         /// <summary>
         /// Графика устройства, выбранная в базе
         /// </summary>
-        public IDbGraphic? DbGraphicRef { get; set; }
+        public IDbGraphic? DbGraphicRef
+        {
+            get => this._dbGraphicRef;
+            set
+            {
+                if (ReferenceEquals(this._dbGraphicRef, value))
+                {
+                    return;
+                }
+                this._dbGraphicRef = value;
+                this.OnDbGraphicRefChanged();
+            }
+        }
+
+        /// <summary>
+        /// Графика устройства изменилась
+        /// </summary>
+        public event EventHandler? DbGraphicRefChanged;
 
         /// <summary>
         /// Трёхмерное представление устройства; по умолчанию — выбранная графика
@@ -44,5 +61,18 @@ namespace Prisarix.CAE.Db.DbDevice
         /// Изображения записи в дереве базы
         /// </summary>
         public virtual IEnumerable<Enum> Images => Array.Empty<Enum>();
+
+        /// <summary>
+        /// Вызывается при смене графики устройства.
+        /// </summary>
+        protected virtual void OnDbGraphicRefChanged()
+        {
+            this.DbGraphicRefChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Выбранная графика
+        /// </summary>
+        private IDbGraphic? _dbGraphicRef;
     }
 }
