@@ -35,9 +35,9 @@ namespace Prisarix.Data
         public IDataSource? DataSource { get; set; }
 
         /// <summary>
-        /// Идёт ли сейчас чтение или запись комплекта в базу
+        /// Комплект, которому принадлежат элементы верхнего уровня, — сам этот комплект
         /// </summary>
-        public bool IsDbSerialization { get; set; }
+        public DbKit Kit => this;
 
         /// <summary>
         /// Число изменений структуры комплекта
@@ -71,19 +71,6 @@ namespace Prisarix.Data
         {
             this.StructureVersion++;
             this.StructureChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        /// <summary>
-        /// Присваивает полю категории новое значение; при изменении сообщает об изменении структуры.
-        /// </summary>
-        protected void SetCategoryChangedValue(ref string field, string value)
-        {
-            if (string.Equals(field, value, StringComparison.Ordinal))
-            {
-                return;
-            }
-            field = value;
-            this.OnStructureChanged();
         }
     }
 }

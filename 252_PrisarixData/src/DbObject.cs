@@ -11,7 +11,37 @@ namespace Prisarix.Data
         public int DbId { get; set; }
 
         /// <inheritdoc />
+        [DataFieldPrimitive(Name = "Name", Text = Platform.Localization.PlatformLocalizationDictionary.Наименование, Main = true)]
         public virtual string DbName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Категория записи, заданная в базе
+        /// </summary>
+        [DataFieldPrimitive(Name = "DbCategory", Text = Platform.Localization.PlatformLocalizationDictionary.Категория)]
+        public string DbCategory { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Идёт ли сейчас чтение или запись записи в базу
+        /// </summary>
+        public bool IsDbSerialization { get; set; }
+
+        /// <summary>
+        /// Значение свойства записи изменилось
+        /// </summary>
+        public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
+
+        /// <summary>
+        /// Путь записи в дереве базы вот-вот изменится
+        /// </summary>
+        public event System.EventHandler? CategoryChanging;
+
+        /// <summary>
+        /// Сообщает об изменении значения свойства записи.
+        /// </summary>
+        public void InvokePropertyChanged(string propertyName)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>
         /// Отображаемый текст записи; по умолчанию — наименование
@@ -31,6 +61,29 @@ namespace Prisarix.Data
         /// Путь записи в дереве базы изменился
         /// </summary>
         public event System.EventHandler? CategoryChanged;
+
+        /// <summary>
+        /// Сообщает, что путь записи в дереве базы вот-вот изменится.
+        /// </summary>
+        protected void OnCategoryChanging()
+        {
+            this.CategoryChanging?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Присваивает полю, от которого зависит путь записи в дереве, новое значение; при изменении
+        /// сообщает о предстоящем и состоявшемся изменении пути.
+        /// </summary>
+        protected void SetCategoryChangedValue<T>(ref T field, T value)
+        {
+            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return;
+            }
+            this.OnCategoryChanging();
+            field = value;
+            this.OnCategoryChanged();
+        }
 
         /// <summary>
         /// Сообщает об изменении пути записи в дереве базы.

@@ -11,6 +11,11 @@ namespace Prisarix.Data
         string DbName { get; set; }
 
         /// <summary>
+        /// Идентификатор записи в базе данных
+        /// </summary>
+        int DbId { get; }
+
+        /// <summary>
         /// Запоминает пустую запись своего типа, на которую указывают ссылки без записи.
         /// </summary>
         void SetEmptyObject(IDbObject emptyObject);

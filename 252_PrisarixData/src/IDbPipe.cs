@@ -13,6 +13,11 @@ namespace Prisarix.Data
         string ShortName { get; set; }
 
         /// <summary>
+        /// Условный диаметр трубы, мм
+        /// </summary>
+        double Diameter { get; }
+
+        /// <summary>
         /// Материал трубы
         /// </summary>
         WsPipeMaterial PipeMaterial { get; }

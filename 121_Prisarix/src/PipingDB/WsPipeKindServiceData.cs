@@ -150,7 +150,7 @@ namespace Prisarix.PipingDB
       /// </summary>
       public object Load(string folder)
       {
-        return Data = ItemSerializer.Serializer.Load(PathCombiner.Combine(folder, FileName)) as T;
+        return Data = Serializer.Load(PathCombiner.Combine(folder, FileName)) as T;
       }
 
 

@@ -20,6 +20,23 @@ namespace Prisarix.Studio.Tree
         /// </summary>
         public object? Parent { get; internal set; }
 
+        /// <summary>
+        /// Ближайший предок заданного типа (элемент или владелец коллекции) или null.
+        /// </summary>
+        public T? GetParent<T>() where T : class
+        {
+            object? parent = this.Parent;
+            while (parent is not null)
+            {
+                if (parent is T found)
+                {
+                    return found;
+                }
+                parent = (parent as Item)?.Parent;
+            }
+            return null;
+        }
+
         /// <inheritdoc />
         public override string ToString() => this.Text;
     }

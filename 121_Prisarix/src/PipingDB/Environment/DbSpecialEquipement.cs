@@ -3,7 +3,6 @@ using Prisarix.CAE.Db;
 using Prisarix.CAE.Db.DbObjects;
 using Prisarix.CAE.Model.BoM;
 using Prisarix.CAE.Model.BoM.Spec;
-using Prisarix.Common.Extensions;
 using Prisarix.Data;
 using Prisarix.PipingDB.Localization;
 using Prisarix.WS.DbObjects;

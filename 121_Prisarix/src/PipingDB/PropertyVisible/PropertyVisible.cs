@@ -3,7 +3,7 @@ namespace Prisarix.PipingDB.PropertyVisible
     using Kit.Reflection;
     using PipingDB.CalcData;
     using PipingDB.Fittings.Joints;
-    using WS.DbObjects;
+    using Prisarix.WS.DbObjects;
 
     /// <summary>
     /// Класс атрибутов.

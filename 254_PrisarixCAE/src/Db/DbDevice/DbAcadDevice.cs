@@ -28,7 +28,14 @@ namespace Prisarix.CAE.Db.DbDevice
         /// <summary>
         /// Короткое имя устройства (обозначение на чертеже)
         /// </summary>
+        [DataFieldPrimitive(Name = "ShortName", Text = Platform.Localization.PlatformLocalizationDictionary.Обозначение)]
         public virtual string ShortName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Код устройства (артикул)
+        /// </summary>
+        [DataFieldPrimitive(Name = "Code", Text = Platform.Localization.PlatformLocalizationDictionary.Код)]
+        public string Code { get; set; } = string.Empty;
 
         /// <summary>
         /// Графика устройства, выбранная в базе

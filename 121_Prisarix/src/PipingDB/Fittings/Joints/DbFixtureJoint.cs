@@ -109,7 +109,7 @@ namespace Prisarix.PipingDB.Fittings.Joints
 		{
 			switch (connectionMethodType)
 			{
-				case ConnectionMethodType.Еnlargement:
+				case ConnectionMethodType.Passage:
 					return 2;
 				case ConnectionMethodType.DeadEnd:
 					return 1;
@@ -216,8 +216,8 @@ namespace Prisarix.PipingDB.Fittings.Joints
 		/// </summary>
 		public DbFixture Fixture
 		{
-			get { return PipeScheme.Fittings.JointCreator.PipeFixtureTypeHelper.GetFixture(this, JointType); }
-			set { PipeScheme.Fittings.JointCreator.PipeFixtureTypeHelper.SetFixture(this, JointType, value); }
+			get { return PipeFixtureTypeHelper.GetFixture(this, JointType); }
+			set { PipeFixtureTypeHelper.SetFixture(this, JointType, value); }
 		}
 
 		/// <summary>

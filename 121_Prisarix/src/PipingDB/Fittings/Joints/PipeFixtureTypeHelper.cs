@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Prisarix.Common.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Data;
 using Prisarix.PipingDB.Environment;

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+
+namespace Prisarix.Extensions
+{
+    /// <summary>
+    /// Сравнивает числа с точностью: числа, отличающиеся меньше чем на точность, равны.
+    /// </summary>
+    public sealed class DoubleEpsilonComparer : IComparer<double>
+    {
+        /// <summary>
+        /// Создаёт сравнение с точностью по умолчанию.
+        /// </summary>
+        public DoubleEpsilonComparer() : this(PrisarixLibraryDoubleExtensions.Epsilon)
+        {
+        }
+
+        /// <summary>
+        /// Создаёт сравнение с заданной точностью.
+        /// </summary>
+        public DoubleEpsilonComparer(double epsilon)
+        {
+            this._epsilon = epsilon;
+        }
+
+        /// <inheritdoc />
+        public int Compare(double x, double y) => Math.Abs(x - y) < this._epsilon ? 0 : x.CompareTo(y);
+
+        private readonly double _epsilon;
+    }
+}
