@@ -77,6 +77,14 @@ namespace Prisarix.Data
         private object Materialize()
         {
             object obj = this._table.CreateInstance();
+            if (obj is DbKit kit)
+            {
+                kit.DataSource = this._table.DataSource;
+            }
+            if (obj is DbObject record)
+            {
+                record.IsDbSerialization = true;
+            }
             foreach (DataField field in this._table.Fields)
             {
                 if (!this._values.TryGetValue(field.Name, out object? value))
@@ -95,9 +103,9 @@ namespace Prisarix.Data
             {
                 idProvider.DbId = this.Id;
             }
-            if (obj is DbKit kit)
+            if (obj is DbObject read)
             {
-                kit.DataSource = this._table.DataSource;
+                read.IsDbSerialization = false;
             }
             return obj;
         }

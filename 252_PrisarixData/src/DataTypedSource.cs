@@ -56,7 +56,8 @@ namespace Prisarix.Data
             {
                 kit.DataSource = this._dataSource;
             }
-            (obj as DbObject)?.OnCreateInDb();
+            // Запись может заполнить значения новой записи своим открытым методом OnCreateInDb().
+            this.DataType.GetMethod("OnCreateInDb", BindingFlags.Instance | BindingFlags.Public, Type.EmptyTypes)?.Invoke(obj, null);
             this._rows.Add(row);
             row.SaveObject(obj);
             return row;

@@ -55,6 +55,23 @@ namespace Prisarix.Data
         public virtual IEnumerable<Enum> Images => Array.Empty<Enum>();
 
         /// <summary>
+        /// Вызывается при создании новой записи в базе: пустое наименование комплекта получает подпись типа данных.
+        /// </summary>
+        public virtual void OnCreateInDb()
+        {
+            if (string.IsNullOrEmpty(this.DbName))
+            {
+                DataTypeAttribute? dataType = (DataTypeAttribute?)System.Attribute.GetCustomAttribute(this.GetType(), typeof(DataTypeAttribute));
+                this.DbName = dataType?.Text switch
+                {
+                    System.Enum key => Platform.Localization.LocalizationManager.Localize(key),
+                    string text => text,
+                    _ => this.GetType().Name
+                };
+            }
+        }
+
+        /// <summary>
         /// Элементы верхнего уровня заданного типа.
         /// </summary>
         public List<T> GetChildren<T>() where T : class => this.Children.OfType<T>().ToList();

@@ -99,23 +99,6 @@ namespace Prisarix.Data
         public virtual string Sort { get; set; } = string.Empty;
 
         /// <summary>
-        /// Вызывается при создании новой записи в базе: пустое наименование получает подпись типа данных.
-        /// </summary>
-        public virtual void OnCreateInDb()
-        {
-            if (string.IsNullOrEmpty(this.DbName))
-            {
-                DataTypeAttribute? dataType = (DataTypeAttribute?)System.Attribute.GetCustomAttribute(this.GetType(), typeof(DataTypeAttribute));
-                this.DbName = dataType?.Text switch
-                {
-                    System.Enum key => Platform.Localization.LocalizationManager.Localize(key),
-                    string text => text,
-                    _ => this.GetType().Name
-                };
-            }
-        }
-
-        /// <summary>
         /// Запоминает пустую запись типа этой записи, на которую указывают ссылки без записи.
         /// </summary>
         public virtual void SetEmptyObject(IDbObject emptyObject)
