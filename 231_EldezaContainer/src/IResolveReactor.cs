@@ -3,18 +3,24 @@ using System;
 namespace Eldeza.Container
 {
     /// <summary>
-    ///     Реакция на разрешение компонентов некоторого типа: вызывается перед созданием экземпляра и
-    ///     после него
+    ///     Реакция на разрешение компонентов типа <typeparamref name="TComponent"/> из контейнера
     /// </summary>
-    public interface IResolveReactor
+    /// <typeparam name="TComponent">тип компонента</typeparam>
+    public interface IResolveReactor<in TComponent>
     {
         /// <summary>
-        ///     Реагирует ли на компоненты этого типа
+        ///     Вызывается перед созданием компонента
         /// </summary>
-        bool ReactsTo(Type componentType);
-
+        /// <param name="context">контекст создания</param>
+        /// <param name="componentType">тип создаваемого компонента</param>
         void OnPreparing(IComponentContext context, Type componentType);
 
-        void OnResolving(IComponentContext context, ILifetime lifetime, object instance);
+        /// <summary>
+        ///     Вызывается для созданного компонента, до его выдачи
+        /// </summary>
+        /// <param name="context">контекст создания</param>
+        /// <param name="lifetime">область жизни, в которой создан компонент</param>
+        /// <param name="instance">компонент</param>
+        void OnResolving(IComponentContext context, ILifetime lifetime, TComponent instance);
     }
 }

@@ -3,24 +3,16 @@ using System;
 namespace Eldeza.Container
 {
     /// <summary>
-    ///     Реакция на разрешение компонентов, приводимых к TService
+    ///     Основа реакции на разрешение компонентов типа <typeparamref name="TComponent"/>;
+    ///     наследник регистрируется атрибутом ResolveReactor
     /// </summary>
-    public abstract class ResolveReactor<TService> : IResolveReactor
+    /// <typeparam name="TComponent">тип компонента</typeparam>
+    public abstract class ResolveReactor<TComponent> : IResolveReactor<TComponent>
     {
-        public bool ReactsTo(Type componentType)
-        {
-            Guard.ThrowIf.Argument.IsNull(componentType, nameof(componentType));
-            return typeof(TService).IsAssignableFrom(componentType);
-        }
-
+        /// <inheritdoc />
         public abstract void OnPreparing(IComponentContext context, Type componentType);
 
-        public abstract void OnResolving(IComponentContext context, ILifetime lifetime, TService instance);
-
-        void IResolveReactor.OnResolving(IComponentContext context, ILifetime lifetime, object instance)
-        {
-            Guard.ThrowIf.Argument.IsNull(instance, nameof(instance));
-            OnResolving(context, lifetime, (TService)instance);
-        }
+        /// <inheritdoc />
+        public abstract void OnResolving(IComponentContext context, ILifetime lifetime, TComponent instance);
     }
 }

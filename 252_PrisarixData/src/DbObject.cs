@@ -1,0 +1,126 @@
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Базовый класс записи базы данных: наименование, категория в дереве базы и сортамент.
+    /// </summary>
+    public abstract class DbObject : IDbObject, IDbIdProvider
+    {
+        /// <summary>
+        /// Идентификатор записи в базе данных
+        /// </summary>
+        public int DbId { get; set; }
+
+        /// <inheritdoc />
+        [DataFieldPrimitive(Name = "Name", Text = Platform.Localization.PlatformLocalizationDictionary.Наименование, Main = true)]
+        public virtual string DbName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Категория записи, заданная в базе
+        /// </summary>
+        [DataFieldPrimitive(Name = "DbCategory", Text = Platform.Localization.PlatformLocalizationDictionary.Категория)]
+        public string DbCategory { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Идёт ли сейчас чтение или запись записи в базу
+        /// </summary>
+        public bool IsDbSerialization { get; set; }
+
+        /// <summary>
+        /// Значение свойства записи изменилось
+        /// </summary>
+        public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged;
+
+        /// <summary>
+        /// Путь записи в дереве базы вот-вот изменится
+        /// </summary>
+        public event System.EventHandler? CategoryChanging;
+
+        /// <summary>
+        /// Сообщает об изменении значения свойства записи.
+        /// </summary>
+        public void InvokePropertyChanged(string propertyName)
+        {
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>
+        /// Отображаемый текст записи; по умолчанию — наименование
+        /// </summary>
+        public virtual string Text
+        {
+            get => this.DbName;
+            set => this.DbName = value;
+        }
+
+        /// <summary>
+        /// Путь записи в дереве базы (уровни разделяются обратной косой чертой)
+        /// </summary>
+        public virtual string Category { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Путь записи в дереве базы изменился
+        /// </summary>
+        public event System.EventHandler? CategoryChanged;
+
+        /// <summary>
+        /// Сообщает, что путь записи в дереве базы вот-вот изменится.
+        /// </summary>
+        protected void OnCategoryChanging()
+        {
+            this.CategoryChanging?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Присваивает полю, от которого зависит путь записи в дереве, новое значение; при изменении
+        /// сообщает о предстоящем и состоявшемся изменении пути.
+        /// </summary>
+        protected void SetCategoryChangedValue<T>(ref T field, T value)
+        {
+            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return;
+            }
+            this.OnCategoryChanging();
+            field = value;
+            this.OnCategoryChanged();
+        }
+
+        /// <summary>
+        /// Сообщает об изменении пути записи в дереве базы.
+        /// </summary>
+        protected void OnCategoryChanged()
+        {
+            this.CategoryChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Сортамент записи
+        /// </summary>
+        public virtual string Sort { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Запоминает пустую запись типа этой записи, на которую указывают ссылки без записи.
+        /// </summary>
+        public virtual void SetEmptyObject(IDbObject emptyObject)
+        {
+            System.ArgumentNullException.ThrowIfNull(emptyObject);
+            EmptyObjects[this.GetType()] = emptyObject;
+        }
+
+        /// <summary>
+        /// Пустая запись заданного типа или null, если она не задана.
+        /// </summary>
+        public static IDbObject? GetEmptyObject(System.Type dbType)
+        {
+            return EmptyObjects.TryGetValue(dbType, out IDbObject? emptyObject) ? emptyObject : null;
+        }
+
+        /// <summary>
+        /// Пустые записи по типам записей
+        /// </summary>
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<System.Type, IDbObject> EmptyObjects = new();
+
+        /// <inheritdoc />
+        public override string ToString() => this.DbName;
+    }
+}
