@@ -7,6 +7,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// вызывается через отражение или сгенерированным кодом), чтобы его не считали неиспользуемым.
 /// </summary>
 [AttributeUsage(AttributeTargets.All, Inherited = false)]
-public sealed class UsedImplicitlyAttribute : Attribute
-{
-}
+public sealed class UsedImplicitlyAttribute : Attribute;
