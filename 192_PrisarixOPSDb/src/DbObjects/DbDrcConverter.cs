@@ -1,5 +1,4 @@
 using Prisarix.Data;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.Interfaces;
 

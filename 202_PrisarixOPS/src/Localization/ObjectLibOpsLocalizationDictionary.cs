@@ -2101,5 +2101,766 @@ namespace Prisarix.OPS.Localization
 
 		[DefaultLocalizeValue("Маршрутизаторы")]
 		Routers,
+
+		// Ключи, которыми пользуются библиотеки 192 и 201 (добавлены в конец, номера прежних не меняются)
+		[DefaultLocalizeValue("Address count")]
+		AddressCount,
+
+		[DefaultLocalizeValue("Annunciator has kz")]
+		AnnunciatorHasKz,
+
+		[DefaultLocalizeValue("Any")]
+		Any,
+
+		[DefaultLocalizeValue("Back valve")]
+		BackValve,
+
+		[DefaultLocalizeValue("Barrier")]
+		Barrier,
+
+		[DefaultLocalizeValue("Battery count")]
+		BatteryCount,
+
+		[DefaultLocalizeValue("Calculatingparameters")]
+		CALCULATINGPARAMETERS,
+
+		[DefaultLocalizeValue("Category otherproperties")]
+		CATEGORY_OTHERPROPERTIES,
+
+		[DefaultLocalizeValue("Category1 object lib opsdata kits")]
+		Category1_ObjectLibOPSDataKits,
+
+		[DefaultLocalizeValue("Category dwg db")]
+		CategoryDwgDb,
+
+		[DefaultLocalizeValue("Dbfirelinearsensor")]
+		DBFIRELINEARSENSOR,
+
+		[DefaultLocalizeValue("Dbfirepointsensor")]
+		DBFIREPOINTSENSOR,
+
+		[DefaultLocalizeValue("Dbobekt")]
+		DBOBEKT,
+
+		[DefaultLocalizeValue("Dbobektguard")]
+		DBOBEKTGUARD,
+
+		[DefaultLocalizeValue("Database object")]
+		DatabaseObject,
+
+		[DefaultLocalizeValue("Db all range")]
+		DbAllRange,
+
+		[DefaultLocalizeValue("Db ops storage battery")]
+		DbOpsStorageBattery,
+
+		[DefaultLocalizeValue("Db ops storage battery capacity")]
+		DbOpsStorageBatteryCapacity,
+
+		[DefaultLocalizeValue("Db ops storage battery rated output current")]
+		DbOpsStorageBatteryRatedOutputCurrent,
+
+		[DefaultLocalizeValue("Db sca type name")]
+		DbScaTypeName,
+
+		[DefaultLocalizeValue("Dev annunciator address type")]
+		DevAnnunciatorAddressType,
+
+		[DefaultLocalizeValue("Dev battery")]
+		DevBattery,
+
+		[DefaultLocalizeValue("Dev sca type button")]
+		DevScaTypeButton,
+
+		[DefaultLocalizeValue("Dev sca type entrance")]
+		DevScaTypeEntrance,
+
+		[DefaultLocalizeValue("Dev sca type exit")]
+		DevScaTypeExit,
+
+		[DefaultLocalizeValue("Dev short circuit protection")]
+		DevShortCircuitProtection,
+
+		[DefaultLocalizeValue("Dev sound amplifier")]
+		DevSoundAmplifier,
+
+		[DefaultLocalizeValue("Dev system control access")]
+		DevSystemControlAccess,
+
+		[DefaultLocalizeValue("Device characteristics")]
+		DeviceCharacteristics,
+
+		[DefaultLocalizeValue("Device type kits")]
+		DeviceTypeKits,
+
+		[DefaultLocalizeValue("Device types")]
+		DeviceTypes,
+
+		[DefaultLocalizeValue("Devices")]
+		Devices,
+
+		[DefaultLocalizeValue("Door closer")]
+		DoorCloser,
+
+		[DefaultLocalizeValue("Drive")]
+		Drive,
+
+		[DefaultLocalizeValue("Duty current")]
+		DutyCurrent,
+
+		[DefaultLocalizeValue("Electric lock")]
+		ElectricLock,
+
+		[DefaultLocalizeValue("Electrical parameters")]
+		ElectricalParameters,
+
+		[DefaultLocalizeValue("Exec dev description")]
+		ExecDevDescription,
+
+		[DefaultLocalizeValue("Exec dev type")]
+		ExecDevType,
+
+		[DefaultLocalizeValue("Exec other dev type")]
+		ExecOtherDevType,
+
+		[DefaultLocalizeValue("Firesenseortype")]
+		FIRESENSEORTYPE,
+
+		[DefaultLocalizeValue("Firesensoralarmbutton")]
+		FIRESENSORALARMBUTTON,
+
+		[DefaultLocalizeValue("Firesensordistantbutton")]
+		FIRESENSORDISTANTBUTTON,
+
+		[DefaultLocalizeValue("Firesensorgas")]
+		FIRESENSORGAS,
+
+		[DefaultLocalizeValue("Firesensorsmoke")]
+		FIRESENSORSMOKE,
+
+		[DefaultLocalizeValue("Firesensorthermal")]
+		FIRESENSORTHERMAL,
+
+		[DefaultLocalizeValue("Firesensor has base")]
+		FIRESENSOR_HAS_BASE,
+
+		[DefaultLocalizeValue("Fire")]
+		Fire,
+
+		[DefaultLocalizeValue("Fire current")]
+		FireCurrent,
+
+		[DefaultLocalizeValue("Fire sensor short description")]
+		FireSensorShortDescription,
+
+		[DefaultLocalizeValue("Firestop valve")]
+		FirestopValve,
+
+		[DefaultLocalizeValue("First level valve")]
+		FirstLevelValve,
+
+		[DefaultLocalizeValue("Guardannunciatoralarmfoot")]
+		GUARDANNUNCIATORALARMFOOT,
+
+		[DefaultLocalizeValue("Guardannunciatoralarmhand")]
+		GUARDANNUNCIATORALARMHAND,
+
+		[DefaultLocalizeValue("Guardannunciatorcapacitive")]
+		GUARDANNUNCIATORCAPACITIVE,
+
+		[DefaultLocalizeValue("Guardannunciatorcombined")]
+		GUARDANNUNCIATORCOMBINED,
+
+		[DefaultLocalizeValue("Guardannunciatorcontrolledvariable")]
+		GUARDANNUNCIATORCONTROLLEDVARIABLE,
+
+		[DefaultLocalizeValue("Guardannunciatordistanceaction")]
+		GUARDANNUNCIATORDISTANCEACTION,
+
+		[DefaultLocalizeValue("Guardannunciatordistanceactiondescription")]
+		GUARDANNUNCIATORDISTANCEACTIONDESCRIPTION,
+
+		[DefaultLocalizeValue("Guardannunciatorelectrocontact")]
+		GUARDANNUNCIATORELECTROCONTACT,
+
+		[DefaultLocalizeValue("Guardannunciatorendway")]
+		GUARDANNUNCIATORENDWAY,
+
+		[DefaultLocalizeValue("Guardannunciatorflame")]
+		GUARDANNUNCIATORFLAME,
+
+		[DefaultLocalizeValue("Guardannunciatorkick")]
+		GUARDANNUNCIATORKICK,
+
+		[DefaultLocalizeValue("Guardannunciatormagnet")]
+		GUARDANNUNCIATORMAGNET,
+
+		[DefaultLocalizeValue("Guardannunciatorohmic")]
+		GUARDANNUNCIATOROHMIC,
+
+		[DefaultLocalizeValue("Guardannunciatoroptoelectronicactiveoneblock")]
+		GUARDANNUNCIATOROPTOELECTRONICACTIVEONEBLOCK,
+
+		[DefaultLocalizeValue("Guardannunciatoroptoelectronicactivetwoblock")]
+		GUARDANNUNCIATOROPTOELECTRONICACTIVETWOBLOCK,
+
+		[DefaultLocalizeValue("Guardannunciatoroptoelectronicpassivelinear")]
+		GUARDANNUNCIATOROPTOELECTRONICPASSIVELINEAR,
+
+		[DefaultLocalizeValue("Guardannunciatoroptoelectronicpassivesuperficial")]
+		GUARDANNUNCIATOROPTOELECTRONICPASSIVESUPERFICIAL,
+
+		[DefaultLocalizeValue("Guardannunciatoroptoelectronicpassivevolumetric")]
+		GUARDANNUNCIATOROPTOELECTRONICPASSIVEVOLUMETRIC,
+
+		[DefaultLocalizeValue("Guardannunciatorpiezoelectric")]
+		GUARDANNUNCIATORPIEZOELECTRIC,
+
+		[DefaultLocalizeValue("Guardannunciatorradiooneblock")]
+		GUARDANNUNCIATORRADIOONEBLOCK,
+
+		[DefaultLocalizeValue("Guardannunciatorradiotwoblock")]
+		GUARDANNUNCIATORRADIOTWOBLOCK,
+
+		[DefaultLocalizeValue("Guardannunciatorsound")]
+		GUARDANNUNCIATORSOUND,
+
+		[DefaultLocalizeValue("Guardannunciatorstandalonemode")]
+		GUARDANNUNCIATORSTANDALONEMODE,
+
+		[DefaultLocalizeValue("Guardannunciatorultrasonic")]
+		GUARDANNUNCIATORULTRASONIC,
+
+		[DefaultLocalizeValue("Has kz isolation device")]
+		HasKzIsolationDevice,
+
+		[DefaultLocalizeValue("Id category items")]
+		ID_CATEGORY_ITEMS,
+
+		[DefaultLocalizeValue("Id component camera")]
+		ID_COMPONENT_CAMERA,
+
+		[DefaultLocalizeValue("Id obj camera accessories")]
+		ID_OBJ_CAMERA_ACCESSORIES,
+
+		[DefaultLocalizeValue("Id prop camera type")]
+		ID_PROP_CAMERA_TYPE,
+
+		[DefaultLocalizeValue("Id prop resolution")]
+		ID_PROP_RESOLUTION,
+
+		[DefaultLocalizeValue("Id prop videonorms matrix parameters")]
+		ID_PROP_VIDEONORMS_MATRIX_PARAMETERS,
+
+		[DefaultLocalizeValue("Id videos objectivelens")]
+		ID_VIDEOS_OBJECTIVELENS,
+
+		[DefaultLocalizeValue("IMAXConsumed")]
+		IMAXConsumed,
+
+		[DefaultLocalizeValue("Is battery supply")]
+		IsBatterySupply,
+
+		[DefaultLocalizeValue("K12")]
+		K12,
+
+		[DefaultLocalizeValue("K12 description")]
+		K12Description,
+
+		[DefaultLocalizeValue("K24")]
+		K24,
+
+		[DefaultLocalizeValue("K24 description")]
+		K24Description,
+
+		[DefaultLocalizeValue("Lift sinking device ur short")]
+		LiftSinkingDeviceUrShort,
+
+		[DefaultLocalizeValue("Max duty current of annunciator")]
+		MaxDutyCurrentOfAnnunciator,
+
+		[DefaultLocalizeValue("Max duty current of annunciator description")]
+		MaxDutyCurrentOfAnnunciatorDescription,
+
+		[DefaultLocalizeValue("Max fire current of annunciator")]
+		MaxFireCurrentOfAnnunciator,
+
+		[DefaultLocalizeValue("Max fire current of annunciator description")]
+		MaxFireCurrentOfAnnunciatorDescription,
+
+		[DefaultLocalizeValue("Nid max focal distanie")]
+		NID_MAX_FOCAL_DISTANIE,
+
+		[DefaultLocalizeValue("Nid min focal distance")]
+		NID_MIN_FOCAL_DISTANCE,
+
+		[DefaultLocalizeValue("Network exec dev parameters")]
+		NetworkExecDevParameters,
+
+		[DefaultLocalizeValue("Opsguardannunciator")]
+		OPSGUARDANNUNCIATOR,
+
+		[DefaultLocalizeValue("Opsguardannunciatoraddresstype")]
+		OPSGUARDANNUNCIATORADDRESSTYPE,
+
+		[DefaultLocalizeValue("Operation type")]
+		OperationType,
+
+		[DefaultLocalizeValue("Ops common device")]
+		OpsCommonDevice,
+
+		[DefaultLocalizeValue("Ops control device")]
+		OpsControlDevice,
+
+		[DefaultLocalizeValue("Ops device type")]
+		OpsDeviceType,
+
+		[DefaultLocalizeValue("Ops exec dev")]
+		OpsExecDev,
+
+		[DefaultLocalizeValue("Ops fire alarm")]
+		OpsFireAlarm,
+
+		[DefaultLocalizeValue("Ops fire alarm sensors")]
+		OpsFireAlarmSensors,
+
+		[DefaultLocalizeValue("Ops guard alarm")]
+		OpsGuardAlarm,
+
+		[DefaultLocalizeValue("Ops interface type")]
+		OpsInterfaceType,
+
+		[DefaultLocalizeValue("Ops interface type name")]
+		OpsInterfaceTypeName,
+
+		[DefaultLocalizeValue("Ops objects")]
+		OpsObjects,
+
+		[DefaultLocalizeValue("Ops power supply")]
+		OpsPowerSupply,
+
+		[DefaultLocalizeValue("Ops sound alarm")]
+		OpsSoundAlarm,
+
+		[DefaultLocalizeValue("Ops video device")]
+		OpsVideoDevice,
+
+		[DefaultLocalizeValue("Other")]
+		Other,
+
+		[DefaultLocalizeValue("Other sca type")]
+		OtherScaType,
+
+		[DefaultLocalizeValue("Oповеститель")]
+		Oповеститель,
+
+		[DefaultLocalizeValue("PMAXConsumed")]
+		PMAXConsumed,
+
+		[DefaultLocalizeValue("PWMName property")]
+		PWMNameProperty,
+
+		[DefaultLocalizeValue("Property name has kz isolation device")]
+		PropertyName_HasKzIsolationDevice,
+
+		[DefaultLocalizeValue("Sca")]
+		SCA,
+
+		[DefaultLocalizeValue("Scs device")]
+		ScsDevice,
+
+		[DefaultLocalizeValue("Security")]
+		Security,
+
+		[DefaultLocalizeValue("Signal")]
+		Signal,
+
+		[DefaultLocalizeValue("String104")]
+		String104,
+
+		[DefaultLocalizeValue("String105")]
+		String105,
+
+		[DefaultLocalizeValue("String106")]
+		String106,
+
+		[DefaultLocalizeValue("String107")]
+		String107,
+
+		[DefaultLocalizeValue("String108")]
+		String108,
+
+		[DefaultLocalizeValue("String109")]
+		String109,
+
+		[DefaultLocalizeValue("String110")]
+		String110,
+
+		[DefaultLocalizeValue("String111")]
+		String111,
+
+		[DefaultLocalizeValue("String112")]
+		String112,
+
+		[DefaultLocalizeValue("String113")]
+		String113,
+
+		[DefaultLocalizeValue("String114")]
+		String114,
+
+		[DefaultLocalizeValue("String119")]
+		String119,
+
+		[DefaultLocalizeValue("String124")]
+		String124,
+
+		[DefaultLocalizeValue("String125")]
+		String125,
+
+		[DefaultLocalizeValue("String129")]
+		String129,
+
+		[DefaultLocalizeValue("String242")]
+		String242,
+
+		[DefaultLocalizeValue("String243")]
+		String243,
+
+		[DefaultLocalizeValue("String244")]
+		String244,
+
+		[DefaultLocalizeValue("String245")]
+		String245,
+
+		[DefaultLocalizeValue("String246")]
+		String246,
+
+		[DefaultLocalizeValue("String45")]
+		String45,
+
+		[DefaultLocalizeValue("String46")]
+		String46,
+
+		[DefaultLocalizeValue("String47")]
+		String47,
+
+		[DefaultLocalizeValue("String522")]
+		String522,
+
+		[DefaultLocalizeValue("String534")]
+		String534,
+
+		[DefaultLocalizeValue("String535")]
+		String535,
+
+		[DefaultLocalizeValue("String536")]
+		String536,
+
+		[DefaultLocalizeValue("String537")]
+		String537,
+
+		[DefaultLocalizeValue("String556")]
+		String556,
+
+		[DefaultLocalizeValue("String598")]
+		String598,
+
+		[DefaultLocalizeValue("String599")]
+		String599,
+
+		[DefaultLocalizeValue("String75")]
+		String75,
+
+		[DefaultLocalizeValue("String76")]
+		String76,
+
+		[DefaultLocalizeValue("Supply duty current of annunciator")]
+		SupplyDutyCurrentOfAnnunciator,
+
+		[DefaultLocalizeValue("System type")]
+		SystemType,
+
+		[DefaultLocalizeValue("Technic")]
+		Technic,
+
+		[DefaultLocalizeValue("Text123 db ops control and operation device base")]
+		Text123_DbOpsControlAndOperationDeviceBase,
+
+		[DefaultLocalizeValue("Text124 property name db control and operation device type exception")]
+		Text124_PropertyNameDbControlAndOperationDeviceTypeException,
+
+		[DefaultLocalizeValue("Text125 property name db other controller type")]
+		Text125_PropertyNameDbOtherControllerType,
+
+		[DefaultLocalizeValue("Text126 db operation module")]
+		Text126_DbOperationModule,
+
+		[DefaultLocalizeValue("Text127 db starting unit")]
+		Text127_DbStartingUnit,
+
+		[DefaultLocalizeValue("Text128 db address")]
+		Text128_DbAddress,
+
+		[DefaultLocalizeValue("Text129 db other module type")]
+		Text129_DbOtherModuleType,
+
+		[DefaultLocalizeValue("Text258 db sks controller type")]
+		Text258_DbSksControllerType,
+
+		[DefaultLocalizeValue("Text32 db ops box type name")]
+		Text32_DbOpsBoxTypeName,
+
+		[DefaultLocalizeValue("Text38 db ops box contact count")]
+		Text38_DbOpsBoxContactCount,
+
+		[DefaultLocalizeValue("Text39 db opsbox contact count description")]
+		Text39_DbOPSBoxContactCountDescription,
+
+		[DefaultLocalizeValue("Text40 db termination sums opsdevice type name")]
+		Text40_DbTerminationSumsOPSDeviceTypeName,
+
+		[DefaultLocalizeValue("Text41 db objects ops commutation device")]
+		Text41_DbObjectsOpsCommutationDevice,
+
+		[DefaultLocalizeValue("Text42 property name used address count")]
+		Text42_PropertyNameUsedAddressCount,
+
+		[DefaultLocalizeValue("Text43 db collective koroba")]
+		Text43_DbCollectiveKoroba,
+
+		[DefaultLocalizeValue("Text44 db collective szdk")]
+		Text44_DbCollectiveSzdk,
+
+		[DefaultLocalizeValue("Text46 property cat current consumption")]
+		Text46_PropertyCatCurrentConsumption,
+
+		[DefaultLocalizeValue("Text59 property name dew current")]
+		Text59_PropertyNameDewCurrent,
+
+		[DefaultLocalizeValue("Text60 property name fire current")]
+		Text60_PropertyNameFireCurrent,
+
+		[DefaultLocalizeValue("Text61 property name train supply")]
+		Text61_PropertyNameTrainSupply,
+
+		[DefaultLocalizeValue("Text schemes")]
+		TextSchemes,
+
+		[DefaultLocalizeValue("Train supply")]
+		TrainSupply,
+
+		[DefaultLocalizeValue("Turnstile")]
+		Turnstile,
+
+		[DefaultLocalizeValue("UBLess")]
+		UBLess,
+
+		[DefaultLocalizeValue("UBLess for220")]
+		UBLessFor220,
+
+		[DefaultLocalizeValue("UBMore")]
+		UBMore,
+
+		[DefaultLocalizeValue("UBMore for220")]
+		UBMoreFor220,
+
+		[DefaultLocalizeValue("Used address count")]
+		UsedAddressCount,
+
+		[DefaultLocalizeValue("Voltagerange220loweravaialbe")]
+		VOLTAGERANGE220LOWERAVAIALBE,
+
+		[DefaultLocalizeValue("Voltagerange220upperavaialbe")]
+		VOLTAGERANGE220UPPERAVAIALBE,
+
+		[DefaultLocalizeValue("Voltage200 range upper")]
+		Voltage200RangeUpper,
+
+		[DefaultLocalizeValue("Voltage220 range lower")]
+		Voltage220RangeLower,
+
+		[DefaultLocalizeValue("Voltage range lower")]
+		VoltageRangeLower,
+
+		[DefaultLocalizeValue("Voltage range upper")]
+		VoltageRangeUpper,
+
+		[DefaultLocalizeValue("Water or gas supply device short")]
+		WaterOrGasSupplyDeviceShort,
+
+		[DefaultLocalizeValue("БД")]
+		БД,
+
+		[DefaultLocalizeValue("Верхнее gpasп")]
+		ВерхнееGpasп,
+
+		[DefaultLocalizeValue("Выходной ток")]
+		ВыходнойТок,
+
+		[DefaultLocalizeValue("Голос")]
+		Голос,
+
+		[DefaultLocalizeValue("Емкость ак б")]
+		ЕмкостьАкБ,
+
+		[DefaultLocalizeValue("Занимаемых адресов")]
+		ЗанимаемыхАдресов,
+
+		[DefaultLocalizeValue("Запросы")]
+		Запросы,
+
+		[DefaultLocalizeValue("Звук")]
+		Звук,
+
+		[DefaultLocalizeValue("Изолятора КЗ")]
+		ИзолятораКЗ,
+
+		[DefaultLocalizeValue("Используемое количество адресов")]
+		ИспользуемоеКоличествоАдресов,
+
+		[DefaultLocalizeValue("Количество")]
+		Количество,
+
+		[DefaultLocalizeValue("Максимальный выходной ток")]
+		МаксимальныйВыходнойТок,
+
+		[DefaultLocalizeValue("Максимальный выходной ток при пожаре")]
+		МаксимальныйВыходнойТокПриПожаре,
+
+		[DefaultLocalizeValue("Минимальное потребление")]
+		МинимальноеПотребление,
+
+		[DefaultLocalizeValue("Нижнее gpasп")]
+		НижнееGpasп,
+
+		[DefaultLocalizeValue("Нормируемый совместно уровнем звука")]
+		НормируемыйСовместноУровнемЗвука,
+
+		[DefaultLocalizeValue("Пользовательский тип панели")]
+		ПользовательскийТипПанели,
+
+		[DefaultLocalizeValue("Прерывание цепи")]
+		ПрерываниеЦепи,
+
+		[DefaultLocalizeValue("СУчетом включенного реле пожара")]
+		СУчетомВключенногоРелеПожара,
+
+		[DefaultLocalizeValue("СУчетом подключенных нагрузок ибатарей")]
+		СУчетомПодключенныхНагрузокИБатарей,
+
+		[DefaultLocalizeValue("Свет")]
+		Свет,
+
+		[DefaultLocalizeValue("Система после подключения")]
+		СистемаПослеПодключения,
+
+		[DefaultLocalizeValue("Тип")]
+		Тип,
+
+		[DefaultLocalizeValue("Тип крепления")]
+		ТипКрепления,
+
+		[DefaultLocalizeValue("Углы направленности")]
+		УглыНаправленности,
+
+		[DefaultLocalizeValue("Углы направленности описание")]
+		УглыНаправленностиОписание,
+
+		[DefaultLocalizeValue("Уровень звука")]
+		УровеньЗвука,
+
+		[DefaultLocalizeValue("Уровень звука2000")]
+		УровеньЗвука2000,
+
+		[DefaultLocalizeValue("Уровень звука4000")]
+		УровеньЗвука4000,
+
+		[DefaultLocalizeValue("Уровень звука500")]
+		УровеньЗвука500,
+
+		[DefaultLocalizeValue("Устройства")]
+		Устройства,
+
+		// Ключи, которыми пользуются файлы 192 под именем OpsLocalizationDictionary
+		[DefaultLocalizeValue("Access control")]
+		AccessControl,
+
+		[DefaultLocalizeValue("Address reamer")]
+		AddressReamer,
+
+		[DefaultLocalizeValue("Commutation block")]
+		CommutationBlock,
+
+		[DefaultLocalizeValue("Control and indication devices")]
+		ControlAndIndicationDevices,
+
+		[DefaultLocalizeValue("Dashboard")]
+		Dashboard,
+
+		[DefaultLocalizeValue("Db controller type")]
+		DbControllerType,
+
+		[DefaultLocalizeValue("Db controller type decryption device")]
+		DbControllerTypeDecryptionDevice,
+
+		[DefaultLocalizeValue("Db controller type encryption device")]
+		DbControllerTypeEncryptionDevice,
+
+		[DefaultLocalizeValue("Db controller type sound amplifier")]
+		DbControllerTypeSoundAmplifier,
+
+		[DefaultLocalizeValue("Db other controller type")]
+		DbOtherControllerType,
+
+		[DefaultLocalizeValue("Electrical property")]
+		ElectricalProperty,
+
+		[DefaultLocalizeValue("Exucutive device")]
+		ExucutiveDevice,
+
+		[DefaultLocalizeValue("Implementing mechanisms text")]
+		ImplementingMechanisms_Text,
+
+		[DefaultLocalizeValue("Indicator panel")]
+		IndicatorPanel,
+
+		[DefaultLocalizeValue("Interface slave count")]
+		InterfaceSlaveCount,
+
+		[DefaultLocalizeValue("Interface slave count description")]
+		InterfaceSlaveCount_Description,
+
+		[DefaultLocalizeValue("Max interface cable length")]
+		MaxInterfaceCableLength,
+
+		[DefaultLocalizeValue("Max interface cable length description")]
+		MaxInterfaceCableLength_Description,
+
+		[DefaultLocalizeValue("Max pc cable length")]
+		MaxPcCableLength,
+
+		[DefaultLocalizeValue("Max pc cable length description")]
+		MaxPcCableLength_Description,
+
+		[DefaultLocalizeValue("Max printer cable length")]
+		MaxPrinterCableLength,
+
+		[DefaultLocalizeValue("Max printer cable length description")]
+		MaxPrinterCableLength_Description,
+
+		[DefaultLocalizeValue("Ops controllers")]
+		OpsControllers,
+
+		[DefaultLocalizeValue("Train of address analogous")]
+		TrainOfAddressAnalogous,
+
+		[DefaultLocalizeValue("Train of alarm")]
+		TrainOfAlarm,
+
+		[DefaultLocalizeValue("Transducer interfaces")]
+		TransducerInterfaces,
+
+		[DefaultLocalizeValue("Video recorder")]
+		VideoRecorder
 	}
 }

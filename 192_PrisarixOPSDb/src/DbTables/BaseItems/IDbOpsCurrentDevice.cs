@@ -1,6 +1,6 @@
 using Prisarix.Data;
 using Prisarix.Kit.Reflection;
-using Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Localization;
 using Prisarix.Reflection;
 namespace Prisarix.OPS.Db.DbTables.BaseItems;

@@ -1,10 +1,7 @@
-using Prisarix.CAE.Db.DbUnits;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit.Reflection;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbBoxArrangement;
-using Prisarix.OPS.Db.DbTables.DbLoopElements;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;

@@ -1,15 +1,11 @@
-using Prisarix.Controls.UI.StandardControls;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit.Reflection;
-using Prisarix.Kit.Services.SelectDialogService;
 using Prisarix.OPS;
 using Prisarix.OPS.Db.DbTables.DbAnnunciators;
-using Prisarix.OPS.Db.DbTables.DbAnnunciators.PropertyVisible.PropertyVisible;
-using Prisarix.OPS.Db.Wiew.DbTables.DbGraphics;
+using static Prisarix.OPS.Db.DbTables.DbAnnunciators.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Localization;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.View.MainMenu.MainMenuBuild;
 using Prisarix.Reflection;
 using Prisarix.Studio.Reflection;
 using System.Windows.Forms;

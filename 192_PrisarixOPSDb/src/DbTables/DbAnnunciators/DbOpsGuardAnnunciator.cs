@@ -1,18 +1,14 @@
-using Prisarix.Controls.UI.StandardControls;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit.Reflection;
-using Prisarix.Kit.Services.SelectDialogService;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS;
 using Prisarix.OPS.Db.DbTables.DbAnnunciators;
-using Prisarix.OPS.Db.DbTables.DbAnnunciators.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.DbAnnunciators.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;
-using Prisarix.OPS.Db.Wiew.DbTables.DbGraphics;
 using Prisarix.OPS.Localization;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.View.MainMenu.MainMenuBuild;
 using Prisarix.Reflection;
 using Prisarix.Studio;
 using Prisarix.Studio.Reflection;
@@ -22,7 +18,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Prisarix.OPS.Db.DbTables;
-using Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
 
 namespace Prisarix.OPS.Db.DbTables.DbAnnunciators;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Prisarix.CAE.Db.OpsLinks;
 using Prisarix.Data;
 using Prisarix.OPS.Db.DbObjects;
 using Prisarix.OPS.Db.DbTables.BaseItems;
@@ -9,7 +8,6 @@ using Prisarix.OPS.Db.DbTables.TrainDevices;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.Platform;
-using Prisarix.Platform.Reflection;
 using Prisarix.Reflection;
 using Prisarix.Studio;
 using Prisarix.Studio.Reflection;

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit.Reflection;
-using Prisarix.Localization;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
-using Prisarix.OPS.Db.DbTables.DbLinks;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbLinksOperations;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbSimpleLinks;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbSupplyScheme;
+using static Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
-using Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.OPS.Localization;
@@ -21,7 +15,6 @@ using Prisarix.OPS.OpsImages;
 using Prisarix.Platform.Localization;
 using Prisarix.Reflection;
 using Prisarix.Studio;
-using Prisarix.Studio.DataBase.Model.IndexModel;
 using Prisarix.Studio.Reflection;
 
 namespace Prisarix.OPS.Db.DbTables.DbDevices

@@ -1,10 +1,6 @@
 using Prisarix.Data;
 using Prisarix.OPS.Db.DbTables.DbDevices;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbLinksOperations;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbSimpleLinks;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks;
 using Prisarix.OPS.Db.Enums;
-using Prisarix.OPS.Db.DbTables.DbLinks.DbLinks.DbSupplyScheme;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.Reflection;
 

@@ -4,7 +4,7 @@ using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Graphic.Db;
 using Prisarix.Kit.Reflection;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;

@@ -1,9 +1,8 @@
 using Prisarix.Data;
-using Prisarix.Data.DbObjects;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit.Reflection;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
+using static Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.DbTables.TrainDevices;
 using Prisarix.OPS.Db.Interfaces;

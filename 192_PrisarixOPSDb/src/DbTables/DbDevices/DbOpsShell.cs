@@ -1,4 +1,3 @@
-using Prisarix.Data.DbObjects;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.Reflection;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Prisarix.Data;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbBoxArrangement;
-using Prisarix.OPS.Db.DbTables.DbLoopElements;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.OPS.Localization;

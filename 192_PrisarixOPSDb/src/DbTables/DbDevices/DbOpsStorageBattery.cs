@@ -1,4 +1,3 @@
-using Prisarix.CAE.Db.DbUnits;
 using Prisarix.Data;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS.Localization;

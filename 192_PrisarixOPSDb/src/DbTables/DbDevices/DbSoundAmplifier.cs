@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Prisarix.Data;
 using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.ObjectLib.WireCommon.Db;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Panels;
 using Prisarix.OPS.Db.DbTables.TrainDevices;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.OPS.Localization;

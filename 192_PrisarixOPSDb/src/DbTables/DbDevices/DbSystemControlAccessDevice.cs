@@ -3,9 +3,7 @@ using Prisarix.Data.Forms.CustomControlServices;
 using Prisarix.Kit;
 using Prisarix.Kit.Reflection;
 using Prisarix.OPS.Db.DbTables.DbDevices.PropertyVisible;
-using Prisarix.OPS.Db.DbTables.DbLoopElements;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
-using Prisarix.OPS.Db.DbTables.DbPasses;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;
 using Prisarix.OPS.Localization;
@@ -14,7 +12,6 @@ using Prisarix.Studio.Reflection;
 using System.Linq;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS.Db.DbTables.BaseItems;
-using Prisarix.OPS.Db.DbTables.DbBoxArrangement;
 using Prisarix.Platform.Localization;
 using Prisarix.Reflection;
 

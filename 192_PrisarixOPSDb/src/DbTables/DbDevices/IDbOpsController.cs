@@ -1,4 +1,3 @@
-using Prisarix.Data.Database_kits;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.Reflection;
 namespace Prisarix.OPS.Db.DbTables.DbDevices;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Prisarix.CAE.Model.BoM.Spec;
 using Prisarix.Data;
-using Prisarix.Data.Database_kits;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;

@@ -1,8 +1,6 @@
-using Prisarix.CAE.Tree.Reflection;
 using Prisarix.Data;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.Localization.UI;
 using Prisarix.Studio.Reflection;
 using Prisarix.Studio.Tree;
 

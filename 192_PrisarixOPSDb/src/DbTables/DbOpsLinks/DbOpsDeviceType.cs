@@ -1,17 +1,11 @@
-using Prisarix.CAE.Db.DatabaseProxyComponent;
-using Prisarix.CAE.Tree.Reflection;
-using Prisarix.Controls.UI;
 using Prisarix.Data;
 using Prisarix.Data.SpecExtraEquipmentEditor;
 using Prisarix.Data.UI;
 using Prisarix.Graphic;
-using Prisarix.Kit.Extensions.Prisarix.Data;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Localization;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.Localization.UI;
 using Prisarix.Reflection;
-using Prisarix.Studio.DataBase.Data;
 using Prisarix.Studio.Reflection;
 using Prisarix.Utils;
 using System.ComponentModel;

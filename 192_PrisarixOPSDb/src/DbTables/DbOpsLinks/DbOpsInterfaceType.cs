@@ -1,10 +1,8 @@
-using Prisarix.Controls.UI;
 using Prisarix.Data;
 using Prisarix.Data.SpecExtraEquipmentEditor;
 using Prisarix.Data.UI;
 using Prisarix.Graphic;
 using Prisarix.OPS.Localization;
-using Prisarix.Platform.Localization.UI;
 using Prisarix.Reflection;
 using Prisarix.Studio.Reflection;
 using System.ComponentModel;

@@ -1,6 +1,4 @@
 using Prisarix.Kit.Reflection;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Panels;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Panels.PropertyVisible;
 
 namespace Prisarix.OPS.Db.DbTables.PropertyVisible
 {

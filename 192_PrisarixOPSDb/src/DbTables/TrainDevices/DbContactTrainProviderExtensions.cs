@@ -1,4 +1,3 @@
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using System;
 using System.Collections.Generic;
 using System.Linq;

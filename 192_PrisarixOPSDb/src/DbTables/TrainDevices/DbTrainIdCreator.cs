@@ -1,5 +1,4 @@
 using Prisarix.Data;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.Reflection;
 
 namespace Prisarix.OPS.Db.DbTables.TrainDevices

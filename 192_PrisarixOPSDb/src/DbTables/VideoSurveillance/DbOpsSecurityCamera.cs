@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Prisarix.CAE.Localization;
-using Prisarix.CAE.Model.DecompositionService;
 using Prisarix.Data;
-using Prisarix.Graphic.Data.UI;
 using Prisarix.Kit.Reflection;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.DbTables.DbDevices;
-using Prisarix.OPS.Db.DbTables.DbOpsFittings;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.DbTables.VideoSurveillance.PropertyVisible;
 using Prisarix.OPS.Db.Enums;

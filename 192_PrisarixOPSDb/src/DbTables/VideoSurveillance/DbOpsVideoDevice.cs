@@ -4,7 +4,6 @@ using Prisarix.Kit.Reflection;
 using Prisarix.ObjectLib.WireCommon.Db.Localization;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
-using Prisarix.OPS.Db.DbTables.SCS;
 using static Prisarix.OPS.Db.DbTables.VideoSurveillance.PropertyVisible.PropertyVisible;
 using Prisarix.OPS.Db.Enums;
 using Prisarix.OPS.Db.Interfaces;

@@ -1,6 +1,4 @@
 using Prisarix.Data;
-using Prisarix.ModuleBase;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.DbTables.TrainDevices;
 using Prisarix.Studio.Tree;
