@@ -39,7 +39,6 @@ namespace Eldeza.EventBroker
 
 namespace Eldeza.EventBroker
 {
-    [DebuggerStepThrough]
     partial class CallLoggerForConcurrentEventBroker
     {
         /// <summary>
@@ -120,7 +119,6 @@ namespace Eldeza.EventBroker
 
 namespace Eldeza.EventBroker
 {
-    [DebuggerStepThrough]
     partial class CallLoggerForConcurrentEventBroker
     {
         /// <summary>
@@ -153,7 +151,6 @@ namespace Eldeza.EventBroker
 
 namespace Eldeza.EventBroker
 {
-    [DebuggerStepThrough]
     partial class CallLoggerForConcurrentEventBroker
     {
         /// <summary>
@@ -188,7 +185,6 @@ namespace Eldeza.EventBroker
 
 namespace Eldeza.EventBroker
 {
-    [DebuggerStepThrough]
     partial class CallLoggerForConcurrentEventBroker
     {
         /// <summary>

@@ -34,7 +34,6 @@ namespace Eldeza.EventBroker
 
 namespace Eldeza.EventBroker
 {
-    [DebuggerStepThrough]
     partial class CallLoggerForConcurrentEventSubscriptionPreparer
     {
         public IReadOnlyList<Eldeza.EventBroker.ISubscriberPreparation> Prepare(Type componentType)

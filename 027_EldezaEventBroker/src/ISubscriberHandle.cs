@@ -1,0 +1,8 @@
+namespace Eldeza.EventBroker;
+
+/// <summary>
+/// The broker's place for one subscriber.
+/// </summary>
+public interface ISubscriberHandle
+{
+}
