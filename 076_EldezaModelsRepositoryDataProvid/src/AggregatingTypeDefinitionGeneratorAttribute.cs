@@ -1,3 +1,5 @@
+using Prisarix.Common.CodeConventions.Attributes;
+
 namespace Eldeza.ModelsRepository.DataProvider
 {
     /// <summary>

@@ -2,9 +2,7 @@ using System;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Functional.TypeExtentions;
 using Eldeza.Container;
-using Eldeza.Container.Registration;
 using Prisarix.Common.CodeConventions.Attributes;
 
 namespace Eldeza.ModelsRepository.DataProvider;

@@ -1,9 +1,7 @@
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
-using Eldeza.IfcImport.Primitives.ProjectStructure;
 using Eldeza.IfcImportTool.Xbim5.Export.MeshBuilders;
 using Eldeza.IfcImportTool.Xbim5.PropertyConverters.ToIfcProperty;
-using Eldeza.IfcImportTool.Xbim5.Properties;
 using Prisarix.Common.Guard;
 using System;
 using System.ComponentModel;
