@@ -60,6 +60,40 @@ namespace Eldeza.ModelsRepository.DataProvider
 			_typeDefinitionDictionary = TypeDefinitions.ToConstantDictionary(x => x.ValueType);
 		}
 
+		/// <summary>
+		/// Определение типа данных по его идентификатору; неизвестный идентификатор — ошибка.
+		/// </summary>
+		public ITypeDefinition GetTypeDefinition(TypeDefinitionId typeDefinitionId)
+		{
+			Argument.IsNull(typeDefinitionId, nameof(typeDefinitionId));
+
+			return _typeDefinitionIdDictionary.TryGetValue(typeDefinitionId, out var typeDefinition)
+				? typeDefinition
+				: throw new KeyNotFoundException($"Type definition {typeDefinitionId} is not in the schema.");
+		}
+
+		/// <summary>
+		/// Определение типа данных по типу значения; неизвестный тип — ошибка.
+		/// </summary>
+		public ITypeDefinition GetTypeDefinition(Type type)
+		{
+			Argument.IsNull(type, nameof(type));
+
+			return _typeDefinitionDictionary.TryGetValue(type, out var typeDefinition)
+				? typeDefinition
+				: throw new KeyNotFoundException($"Type definition of {type} is not in the schema.");
+		}
+
+		/// <summary>
+		/// Определение типа данных по типу значения, если оно есть в схеме.
+		/// </summary>
+		public bool TryGetTypeDefinition(Type type, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out ITypeDefinition typeDefinition)
+		{
+			Argument.IsNull(type, nameof(type));
+
+			return _typeDefinitionDictionary.TryGetValue(type, out typeDefinition);
+		}
+
 		private static ConstantList<ITypeDefinition> GenerateTypeDefinitions(
 			ReadOnlyList<ITypeDefinition> typeDefinitions,
 			ReadOnlyList<IAggregatingTypeDefinitionGenerator> aggregatingTypeDefinitionsGenerators,

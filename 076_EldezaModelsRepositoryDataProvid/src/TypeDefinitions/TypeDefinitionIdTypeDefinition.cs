@@ -2,6 +2,7 @@ using System;
 using Eldeza.ModelsRepository.DataProvider.Fields;
 using Eldeza.ModelsRepository.DataProvider.Resources;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters;
+using JetBrains.Annotations;
 using Prisarix.Common.CodeConventions.Attributes;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypeDefinitions

@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
-using Eldeza.ModelsRepository.DataProvider.EvaluableFields.ArrayValues;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -22,6 +22,9 @@ namespace Xbim.Ifc4.DateTimeResource
 
         public static implicit operator IfcDate(string value) => new(value);
 
+        /// <summary>The date part as yyyy-MM-dd.</summary>
+        public static implicit operator IfcDate(DateTime value) => new(value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+
         public static implicit operator string(IfcDate value) => value._value;
 
         public override string ToString() => _value ?? string.Empty;
@@ -39,6 +42,9 @@ namespace Xbim.Ifc4.DateTimeResource
         public object? Value => _value;
 
         public static implicit operator IfcDateTime(string value) => new(value);
+
+        /// <summary>The date and time as yyyy-MM-ddTHH:mm:ss.</summary>
+        public static implicit operator IfcDateTime(DateTime value) => new(value.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
 
         public static implicit operator string(IfcDateTime value) => value._value;
 

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Xbim.Common;
 
@@ -51,7 +50,7 @@ internal abstract class ToIfcValueConvertersSchema<TIfcValue> : ValueConvertersS
     /// <summary>
     /// The default converter for values of this runtime type.
     /// </summary>
-    public bool TryGetConverter(Type valueType, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    public bool TryGetConverter(Type valueType, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
     {
         Guard.ThrowIf.Argument.IsNull(valueType);
 
@@ -68,7 +67,7 @@ internal abstract class ToIfcValueConvertersSchema<TIfcValue> : ValueConvertersS
     /// <summary>
     /// The converter for values of this runtime type to the IFC type of this name.
     /// </summary>
-    public bool TryGetConverter(Type valueType, string ifcTypeName, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    public bool TryGetConverter(Type valueType, string ifcTypeName, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
     {
         Guard.ThrowIf.Argument.IsNull(valueType);
         Guard.ThrowIf.Argument.IsNull(ifcTypeName);

@@ -3,7 +3,6 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Reflection;
 using Xbim.Common;
@@ -37,7 +36,7 @@ internal sealed class ValueTypeToIfcConverters<TIfcValue> where TIfcValue : IExp
     /// <summary>
     /// The converter whose IFC type has this name (Type.Name, without a namespace).
     /// </summary>
-    public bool TryGetConverter(string ifcTypeName, [MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    public bool TryGetConverter(string ifcTypeName, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
     {
         Guard.ThrowIf.Argument.IsNull(ifcTypeName);
 

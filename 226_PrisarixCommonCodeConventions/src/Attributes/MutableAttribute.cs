@@ -1,0 +1,11 @@
+using System;
+
+namespace Prisarix.Common.CodeConventions.Attributes;
+
+/// <summary>
+/// Помечает тип, состояние экземпляров которого меняется после создания.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, Inherited = false)]
+public sealed class MutableAttribute : Attribute
+{
+}
