@@ -7,7 +7,7 @@ using Eldeza.CadPlatform.Services;
 namespace Eldeza.CadPlatform;
 
 /// <inheritdoc cref="Prisarix.CadInterop.CadEnvironment" />
-[UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
+[JetBrains.Annotations.UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
 [StructShouldBeCheckedBeforeUse(nameof(IsInitialized))]
 public readonly ref struct CadEnvironment
 {

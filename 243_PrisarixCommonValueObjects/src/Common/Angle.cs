@@ -1,0 +1,31 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Угол в радианах.
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct Angle : IEquatable<Angle>
+{
+    /// <summary>
+    /// Нулевой угол.
+    /// </summary>
+    public static readonly Angle Zero = new(0.0);
+
+    public Angle(double radians)
+    {
+        Radians = radians;
+    }
+
+    public double Radians { get; }
+
+    public bool Equals(Angle other) => Radians.Equals(other.Radians);
+
+    public override bool Equals(object? obj) => obj is Angle other && Equals(other);
+
+    public override int GetHashCode() => Radians.GetHashCode();
+
+    public override string ToString() => $"{Radians} rad";
+}
