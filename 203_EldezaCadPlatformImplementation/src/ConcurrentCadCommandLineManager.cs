@@ -1,6 +1,5 @@
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
-using Prisarix.CadInterop.Services.Primitives;
 using Eldeza.AsyncEx;
 
 #pragma warning disable CA1063

@@ -1,3 +1,7 @@
+using Eldeza.CadPlatform.Jiging;
+using Eldeza.CadPlatform.Palettes;
+using Eldeza.CadPlatform.Services;
+
 namespace Eldeza.CadPlatform.Implementation;
 
 /// <summary>
