@@ -16,7 +16,7 @@ namespace Eldeza.Container.Implementation
         {
             Guard.ThrowIf.Argument.IsNull(builder, nameof(builder));
 
-            builder.ConfigurePipeline(p => p.Use(Autofac.Core.Resolving.Pipeline.PipelinePhase.Sharing, Autofac.Core.Resolving.Pipeline.MiddlewareInsertionMode.StartOfPhase, (context, action) =>
+            builder.ConfigurePipeline(p => p.Use(Autofac.Core.Resolving.Pipeline.PipelinePhase.Activation, Autofac.Core.Resolving.Pipeline.MiddlewareInsertionMode.StartOfPhase, (context, action) =>
             {
                 // The rest of the pipeline runs first, so an instance exists before any wrapping.
                 action(context);

@@ -164,6 +164,10 @@ internal sealed class LifetimeFactory : ILifetimeFactory
 		ConstantList<IRegistration> additionalRegistrations,
 		Action<ContainerBuilder> registerLifetimeAction)
 	{
+		// Autofac would activate the auto-activate components as soon as the scope begins, before a
+		// lifetime wraps it; LifetimeInitializer activates them once the lifetime exists.
+		builder.Properties["__ContainerBuildOptions"] = Autofac.Builder.ContainerBuildOptions.IgnoreStartableComponents;
+
 		// With nothing to add, the lifetime self-registrations are skipped too, so the child scope
 		// resolves them from its parent.
 		if (predefinedByTagRegistrations.IsEmpty && additionalRegistrations.IsEmpty)

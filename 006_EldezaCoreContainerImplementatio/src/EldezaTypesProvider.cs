@@ -29,6 +29,9 @@ public sealed class EldezaTypesProvider
         Guard.ThrowIf.Variable.IsNull(name);
 
         // Case-insensitive prefix match, so "eldeza.x" counts and "Eldeza" alone does not.
-        return name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase);
+        // The build joins the WPF parts of the plug-in into the one assembly named "Eldeza", so it
+        // counts too.
+        return name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase)
+               || string.Equals(name, "Eldeza", StringComparison.OrdinalIgnoreCase);
     }
 }

@@ -13,12 +13,15 @@ namespace Eldeza.CadLoader
     {
         private readonly IntPtr _cadEnvironmentPtr;
 
-        public unsafe DllMainCadEnvironmentProvider(CadEnvironment cadEnvironment)
+        public unsafe DllMainCadEnvironmentProvider(in CadEnvironment cadEnvironment)
         {
             Guard.ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, nameof(cadEnvironment));
-            // Holds the address of the by-value parameter, so the pointer is valid only while this
-            // constructor runs.
-            _cadEnvironmentPtr = (IntPtr)(&cadEnvironment);
+            // Holds the address of the caller's environment (taken by reference), so the pointer is
+            // valid while the caller's frame runs.
+            fixed (CadEnvironment* environment = &cadEnvironment)
+            {
+                _cadEnvironmentPtr = (IntPtr)environment;
+            }
         }
 
         public unsafe CadEnvironment CadEnvironment

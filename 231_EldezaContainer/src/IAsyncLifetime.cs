@@ -7,7 +7,7 @@ namespace Eldeza.Container
     /// <summary>
     ///     Область жизни контейнера с асинхронным освобождением
     /// </summary>
-    public interface IAsyncLifetime
+    public interface IAsyncLifetime : ILifetime
     {
         /// <summary>
         ///     Создаёт вложенную область жизни
@@ -33,16 +33,6 @@ namespace Eldeza.Container
         /// <summary>
         ///     Действие, выполняемое перед освобождением области
         /// </summary>
-        /// <summary>
-        ///     Действие, выполняемое перед освобождением
-        /// </summary>
-        void AddBeforeDisposeAction(Action action);
-
-        /// <summary>
-        ///     Действие, выполняемое при освобождении
-        /// </summary>
-        void AddDisposeAction(Action action);
-
         void AddBeforeDisposeAction(Func<Task> func);
 
         /// <summary>
