@@ -47,7 +47,13 @@ public abstract class DataTransferThroughPipe
             return false;
         }
 
-        pipeStream.WaitForPipeDrain();
+        // Draining is a Windows pipe operation; on Unix the pipe is a socket whose written data
+        // stays readable after the writer closes.
+        if (OperatingSystem.IsWindows())
+        {
+            pipeStream.WaitForPipeDrain();
+        }
+
         return true;
     }
 
