@@ -11,4 +11,6 @@ public sealed class MeterAccess
     public double ValueInMeter(Meter meter) => meter.Value;
 
     public double ValueInMillimeter(Meter meter) => meter.Value * 1000d;
+
+    public Meter FromMeter(double value) => new(value);
 }
