@@ -3,24 +3,18 @@ using System;
 namespace Eldeza.Container
 {
     /// <summary>
-    ///     Реакция на разрешение компонентов типа <typeparamref name="TComponent"/> из контейнера
+    ///     Реакция на разрешение компонентов некоторого типа: вызывается перед созданием экземпляра и
+    ///     после него
     /// </summary>
-    /// <typeparam name="TComponent">тип компонента</typeparam>
-    public interface IResolveReactor<in TComponent>
+    public interface IResolveReactor
     {
         /// <summary>
-        ///     Вызывается перед созданием компонента
+        ///     Реагирует ли на компоненты этого типа
         /// </summary>
-        /// <param name="context">контекст создания</param>
-        /// <param name="componentType">тип создаваемого компонента</param>
+        bool ReactsTo(Type componentType);
+
         void OnPreparing(IComponentContext context, Type componentType);
 
-        /// <summary>
-        ///     Вызывается для созданного компонента, до его выдачи
-        /// </summary>
-        /// <param name="context">контекст создания</param>
-        /// <param name="lifetime">область жизни, в которой создан компонент</param>
-        /// <param name="instance">компонент</param>
-        void OnResolving(IComponentContext context, ILifetime lifetime, TComponent instance);
+        void OnResolving(IComponentContext context, ILifetime lifetime, object instance);
     }
 }

@@ -3,16 +3,24 @@ using System;
 namespace Eldeza.Container
 {
     /// <summary>
-    ///     Основа реакции на разрешение компонентов типа <typeparamref name="TComponent"/>;
-    ///     наследник регистрируется атрибутом ResolveReactor
+    ///     Реакция на разрешение компонентов, приводимых к TService
     /// </summary>
-    /// <typeparam name="TComponent">тип компонента</typeparam>
-    public abstract class ResolveReactor<TComponent> : IResolveReactor<TComponent>
+    public abstract class ResolveReactor<TService> : IResolveReactor
     {
-        /// <inheritdoc />
+        public bool ReactsTo(Type componentType)
+        {
+            Guard.ThrowIf.Argument.IsNull(componentType, nameof(componentType));
+            return typeof(TService).IsAssignableFrom(componentType);
+        }
+
         public abstract void OnPreparing(IComponentContext context, Type componentType);
 
-        /// <inheritdoc />
-        public abstract void OnResolving(IComponentContext context, ILifetime lifetime, TComponent instance);
+        public abstract void OnResolving(IComponentContext context, ILifetime lifetime, TService instance);
+
+        void IResolveReactor.OnResolving(IComponentContext context, ILifetime lifetime, object instance)
+        {
+            Guard.ThrowIf.Argument.IsNull(instance, nameof(instance));
+            OnResolving(context, lifetime, (TService)instance);
+        }
     }
 }
