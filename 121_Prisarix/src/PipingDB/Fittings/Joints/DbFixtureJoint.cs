@@ -3,19 +3,13 @@ using Prisarix.WS.DbObjects;
 using Prisarix.Kit.Reflection;
 using Prisarix.PipingDB.PropertyVisible;
 using Prisarix.PipingDB.Valves;
-using Prisarix.PipingDB.Kit;
 using Prisarix.Studio.Reflection;
 using Prisarix.PipingDB.Environment;
 using Prisarix.PipingDB.Localization;
-using Prisarix.CAE.Db.DbMaterialSet;
-using Prisarix.Heating.Core.Utils;
 using Prisarix.Graphic.Db;
 using Prisarix.Data.Forms.CustomControlServices;
-using Prisarix.Data.Forms.CustomControlServices.ContextMenu;
-using Prisarix.PipingDB.HydraulicCalc;
 using Prisarix.Studio.Tree;
 using Prisarix.PipingDB.CalcData;
-using Prisarix.Studio.DataBase;
 using System.ComponentModel;
 using Prisarix.Utils;
 using Prisarix.Reflection;
@@ -115,7 +109,7 @@ namespace Prisarix.PipingDB.Fittings.Joints
 		{
 			switch (connectionMethodType)
 			{
-				case ConnectionMethodType.Еnlargement:
+				case ConnectionMethodType.Passage:
 					return 2;
 				case ConnectionMethodType.DeadEnd:
 					return 1;
@@ -222,8 +216,8 @@ namespace Prisarix.PipingDB.Fittings.Joints
 		/// </summary>
 		public DbFixture Fixture
 		{
-			get { return PipeScheme.Fittings.JointCreator.PipeFixtureTypeHelper.GetFixture(this, JointType); }
-			set { PipeScheme.Fittings.JointCreator.PipeFixtureTypeHelper.SetFixture(this, JointType, value); }
+			get { return PipeFixtureTypeHelper.GetFixture(this, JointType); }
+			set { PipeFixtureTypeHelper.SetFixture(this, JointType, value); }
 		}
 
 		/// <summary>
