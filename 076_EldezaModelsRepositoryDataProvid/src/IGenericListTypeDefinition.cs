@@ -4,6 +4,4 @@ namespace Eldeza.ModelsRepository.DataProvider;
 /// Определение типа данных «список значений типа <typeparamref name="T" />» (значение — IReadOnlyList&lt;T&gt;).
 /// </summary>
 /// <typeparam name="T">Тип элемента списка.</typeparam>
-public interface IGenericListTypeDefinition<T> : ITypeDefinition
-{
-}
+public interface IGenericListTypeDefinition<T> : ITypeDefinition;

@@ -5,7 +5,5 @@ namespace Eldeza.Core.Container.LifetimeScopes
     /// <summary>
     /// Метка жизненного цикла проекта: одна область на каждый открытый проект.
     /// </summary>
-    public interface IProjectLifetimeTag : INamedLifetimeTag
-    {
-    }
+    public interface IProjectLifetimeTag : INamedLifetimeTag;
 }

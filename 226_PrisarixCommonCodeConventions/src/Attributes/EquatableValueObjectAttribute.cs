@@ -6,6 +6,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// Помечает тип, экземпляры которого сравниваются по значению, а не по ссылке.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, Inherited = false)]
-public sealed class EquatableValueObjectAttribute : Attribute
-{
-}
+public sealed class EquatableValueObjectAttribute : Attribute;

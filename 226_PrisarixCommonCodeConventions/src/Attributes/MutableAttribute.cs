@@ -6,6 +6,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// Помечает тип, состояние экземпляров которого меняется после создания.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, Inherited = false)]
-public sealed class MutableAttribute : Attribute
-{
-}
+public sealed class MutableAttribute : Attribute;

@@ -7,6 +7,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// (например, «нет значения»), в отличие от структур, требующих проверки перед использованием.
 /// </summary>
 [AttributeUsage(AttributeTargets.Struct, Inherited = false)]
-public sealed class NonCanonicalStructureAttribute : Attribute
-{
-}
+public sealed class NonCanonicalStructureAttribute : Attribute;

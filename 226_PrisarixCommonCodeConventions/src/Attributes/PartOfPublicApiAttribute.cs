@@ -7,6 +7,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// пользователями API.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface | AttributeTargets.Enum, Inherited = false)]
-public sealed class PartOfPublicApiAttribute : Attribute
-{
-}
+public sealed class PartOfPublicApiAttribute : Attribute;

@@ -6,6 +6,4 @@ namespace Prisarix.Common.CodeConventions.Attributes;
 /// Помечает класс, от которого нельзя наследоваться (даже если он не запечатан).
 /// </summary>
 [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-public sealed class ProhibitInheritanceAttribute : Attribute
-{
-}
+public sealed class ProhibitInheritanceAttribute : Attribute;

@@ -17,9 +17,7 @@ namespace Xbim.Common
     }
 
     /// <summary>An entity class that a model can create with New.</summary>
-    public interface IInstantiableEntity : IPersistEntity
-    {
-    }
+    public interface IInstantiableEntity : IPersistEntity;
 
     /// <summary>A value of an EXPRESS defined type (IfcLabel, IfcLengthMeasure, ...).</summary>
     public interface IExpressValueType
@@ -28,9 +26,7 @@ namespace Xbim.Common
     }
 
     /// <summary>A member of an EXPRESS select type.</summary>
-    public interface IExpressSelectType
-    {
-    }
+    public interface IExpressSelectType;
 
     /// <summary>
     /// Base of every entity class: the model and label are given when the model's instance
@@ -68,10 +64,6 @@ namespace Xbim.Common
     /// <summary>List-backed attribute list.</summary>
     public sealed class ItemSet<T> : List<T>, IItemSet<T>, IItemSetInternal
     {
-        public ItemSet()
-        {
-        }
-
         public T GetAt(int index)
         {
             if (index == Count)

@@ -20,9 +20,7 @@ using Xbim.Ifc2x3.PropertyResource;
 namespace Xbim.Ifc2x3.GeometricConstraintResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcObjectPlacement : PersistEntity
-    {
-    }
+    public abstract partial class IfcObjectPlacement : PersistEntity;
 
     [ExpressArity(2)]
     public partial class IfcLocalPlacement : IfcObjectPlacement

@@ -20,9 +20,7 @@ using Xbim.Ifc2x3.PropertyResource;
 namespace Xbim.Ifc2x3.GeometricModelResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcSolidModel : IfcGeometricRepresentationItem
-    {
-    }
+    public abstract partial class IfcSolidModel : IfcGeometricRepresentationItem;
 
     [ExpressArity(1)]
     public abstract partial class IfcManifoldSolidBrep : IfcSolidModel
@@ -32,7 +30,5 @@ namespace Xbim.Ifc2x3.GeometricModelResource
     }
 
     [ExpressArity(1)]
-    public partial class IfcFacetedBrep : IfcManifoldSolidBrep
-    {
-    }
+    public partial class IfcFacetedBrep : IfcManifoldSolidBrep;
 }

@@ -20,14 +20,10 @@ using Xbim.Ifc2x3.PropertyResource;
 namespace Xbim.Ifc2x3.GeometryResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcRepresentationItem : PersistEntity, IfcLayeredItem
-    {
-    }
+    public abstract partial class IfcRepresentationItem : PersistEntity, IfcLayeredItem;
 
     [ExpressArity(0)]
-    public abstract partial class IfcGeometricRepresentationItem : IfcRepresentationItem
-    {
-    }
+    public abstract partial class IfcGeometricRepresentationItem : IfcRepresentationItem;
 
     [ExpressArity(1)]
     public partial class IfcCartesianPoint : IfcGeometricRepresentationItem

@@ -33,9 +33,7 @@ namespace Xbim.Ifc2x3.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcObjectDefinition : IfcRoot
-    {
-    }
+    public abstract partial class IfcObjectDefinition : IfcRoot;
 
     [ExpressArity(5)]
     public abstract partial class IfcObject : IfcObjectDefinition
@@ -71,9 +69,7 @@ namespace Xbim.Ifc2x3.Kernel
     }
 
     [ExpressArity(5)]
-    public partial class IfcGroup : IfcObject
-    {
-    }
+    public partial class IfcGroup : IfcObject;
 
     [ExpressArity(6)]
     public partial class IfcTypeObject : IfcObjectDefinition
@@ -96,9 +92,7 @@ namespace Xbim.Ifc2x3.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcRelationship : IfcRoot
-    {
-    }
+    public abstract partial class IfcRelationship : IfcRoot;
 
     [ExpressArity(6)]
     public partial class IfcRelAggregates : IfcRelationship
@@ -141,9 +135,7 @@ namespace Xbim.Ifc2x3.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcPropertySetDefinition : IfcRoot
-    {
-    }
+    public abstract partial class IfcPropertySetDefinition : IfcRoot;
 
     [ExpressArity(5)]
     public partial class IfcPropertySet : IfcPropertySetDefinition

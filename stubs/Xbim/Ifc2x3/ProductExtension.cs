@@ -27,9 +27,7 @@ namespace Xbim.Ifc2x3.ProductExtension
     }
 
     [ExpressArity(8)]
-    public abstract partial class IfcBuildingElement : IfcElement
-    {
-    }
+    public abstract partial class IfcBuildingElement : IfcElement;
 
     [ExpressArity(9)]
     public partial class IfcBuildingElementProxy : IfcBuildingElement
@@ -49,14 +47,10 @@ namespace Xbim.Ifc2x3.ProductExtension
     }
 
     [ExpressArity(14)]
-    public partial class IfcSite : IfcSpatialStructureElement
-    {
-    }
+    public partial class IfcSite : IfcSpatialStructureElement;
 
     [ExpressArity(12)]
-    public partial class IfcBuilding : IfcSpatialStructureElement
-    {
-    }
+    public partial class IfcBuilding : IfcSpatialStructureElement;
 
     [ExpressArity(10)]
     public partial class IfcBuildingStorey : IfcSpatialStructureElement
@@ -86,9 +80,7 @@ namespace Xbim.Ifc2x3.ProductExtension
     }
 
     [ExpressArity(5)]
-    public partial class IfcSystem : IfcGroup
-    {
-    }
+    public partial class IfcSystem : IfcGroup;
 
     [ExpressArity(9)]
     public abstract partial class IfcElementType : IfcTypeProduct
@@ -98,12 +90,8 @@ namespace Xbim.Ifc2x3.ProductExtension
     }
 
     [ExpressArity(9)]
-    public abstract partial class IfcBuildingElementType : IfcElementType
-    {
-    }
+    public abstract partial class IfcBuildingElementType : IfcElementType;
 
     [ExpressArity(10)]
-    public partial class IfcBuildingElementProxyType : IfcBuildingElementType
-    {
-    }
+    public partial class IfcBuildingElementProxyType : IfcBuildingElementType;
 }

@@ -30,9 +30,7 @@ namespace Xbim.Ifc2x3.PropertyResource
     }
 
     [ExpressArity(2)]
-    public abstract partial class IfcSimpleProperty : IfcProperty
-    {
-    }
+    public abstract partial class IfcSimpleProperty : IfcProperty;
 
     [ExpressArity(4)]
     public partial class IfcPropertySingleValue : IfcSimpleProperty

@@ -62,14 +62,10 @@ namespace Xbim.Ifc2x3.RepresentationResource
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcShapeModel : IfcRepresentation
-    {
-    }
+    public abstract partial class IfcShapeModel : IfcRepresentation;
 
     [ExpressArity(4)]
-    public partial class IfcShapeRepresentation : IfcShapeModel
-    {
-    }
+    public partial class IfcShapeRepresentation : IfcShapeModel;
 
     [ExpressArity(3)]
     public abstract partial class IfcProductRepresentation : PersistEntity
@@ -85,7 +81,5 @@ namespace Xbim.Ifc2x3.RepresentationResource
     }
 
     [ExpressArity(3)]
-    public partial class IfcProductDefinitionShape : IfcProductRepresentation
-    {
-    }
+    public partial class IfcProductDefinitionShape : IfcProductRepresentation;
 }

@@ -4,25 +4,15 @@ using Xbim.Common;
 
 namespace Xbim.Ifc2x3.MeasureResource
 {
-    public interface IfcValue : IExpressValueType, IExpressSelectType
-    {
-    }
+    public interface IfcValue : IExpressValueType, IExpressSelectType;
 
-    public interface IfcSimpleValue : IfcValue
-    {
-    }
+    public interface IfcSimpleValue : IfcValue;
 
-    public interface IfcMeasureValue : IfcValue
-    {
-    }
+    public interface IfcMeasureValue : IfcValue;
 
-    public interface IfcDerivedMeasureValue : IfcValue
-    {
-    }
+    public interface IfcDerivedMeasureValue : IfcValue;
 
-    public interface IfcUnit : IExpressSelectType
-    {
-    }
+    public interface IfcUnit : IExpressSelectType;
 
     public enum IfcUnitEnum
     {
@@ -49,34 +39,24 @@ namespace Xbim.Ifc2x3.MeasureResource
 
 namespace Xbim.Ifc2x3.GeometryResource
 {
-    public interface IfcAxis2Placement : IExpressSelectType
-    {
-    }
+    public interface IfcAxis2Placement : IExpressSelectType;
 }
 
 namespace Xbim.Ifc2x3.PresentationOrganizationResource
 {
-    public interface IfcLayeredItem : IExpressSelectType
-    {
-    }
+    public interface IfcLayeredItem : IExpressSelectType;
 }
 
 namespace Xbim.Ifc2x3.PresentationResource
 {
-    public interface IfcColourOrFactor : IExpressSelectType
-    {
-    }
+    public interface IfcColourOrFactor : IExpressSelectType;
 }
 
 namespace Xbim.Ifc2x3.PresentationAppearanceResource
 {
-    public interface IfcSurfaceStyleElementSelect : IExpressSelectType
-    {
-    }
+    public interface IfcSurfaceStyleElementSelect : IExpressSelectType;
 
-    public interface IfcPresentationStyleSelect : IExpressSelectType
-    {
-    }
+    public interface IfcPresentationStyleSelect : IExpressSelectType;
 
     public enum IfcSurfaceSide
     {

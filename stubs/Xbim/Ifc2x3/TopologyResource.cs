@@ -20,9 +20,7 @@ using Xbim.Ifc2x3.PropertyResource;
 namespace Xbim.Ifc2x3.TopologyResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcTopologicalRepresentationItem : IfcRepresentationItem
-    {
-    }
+    public abstract partial class IfcTopologicalRepresentationItem : IfcRepresentationItem;
 
     [ExpressArity(1)]
     public partial class IfcConnectedFaceSet : IfcTopologicalRepresentationItem
@@ -32,9 +30,7 @@ namespace Xbim.Ifc2x3.TopologyResource
     }
 
     [ExpressArity(1)]
-    public partial class IfcClosedShell : IfcConnectedFaceSet
-    {
-    }
+    public partial class IfcClosedShell : IfcConnectedFaceSet;
 
     [ExpressArity(1)]
     public partial class IfcFace : IfcTopologicalRepresentationItem
@@ -54,14 +50,10 @@ namespace Xbim.Ifc2x3.TopologyResource
     }
 
     [ExpressArity(2)]
-    public partial class IfcFaceOuterBound : IfcFaceBound
-    {
-    }
+    public partial class IfcFaceOuterBound : IfcFaceBound;
 
     [ExpressArity(0)]
-    public abstract partial class IfcLoop : IfcTopologicalRepresentationItem
-    {
-    }
+    public abstract partial class IfcLoop : IfcTopologicalRepresentationItem;
 
     [ExpressArity(1)]
     public partial class IfcPolyLoop : IfcLoop

@@ -23,9 +23,7 @@ using Xbim.Ifc4.PropertyResource;
 namespace Xbim.Ifc4.GeometricConstraintResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcObjectPlacement : PersistEntity, IIfcObjectPlacement
-    {
-    }
+    public abstract partial class IfcObjectPlacement : PersistEntity, IIfcObjectPlacement;
 
     [ExpressArity(2)]
     public partial class IfcLocalPlacement : IfcObjectPlacement, IIfcLocalPlacement

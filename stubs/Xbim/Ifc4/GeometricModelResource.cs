@@ -23,9 +23,7 @@ using Xbim.Ifc4.PropertyResource;
 namespace Xbim.Ifc4.GeometricModelResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcTessellatedItem : IfcGeometricRepresentationItem, IIfcTessellatedItem
-    {
-    }
+    public abstract partial class IfcTessellatedItem : IfcGeometricRepresentationItem, IIfcTessellatedItem;
 
     [ExpressArity(1)]
     public abstract partial class IfcTessellatedFaceSet : IfcTessellatedItem, IIfcTessellatedFaceSet
@@ -45,9 +43,7 @@ namespace Xbim.Ifc4.GeometricModelResource
     }
 
     [ExpressArity(0)]
-    public abstract partial class IfcCartesianPointList : IfcGeometricRepresentationItem, IIfcCartesianPointList
-    {
-    }
+    public abstract partial class IfcCartesianPointList : IfcGeometricRepresentationItem, IIfcCartesianPointList;
 
     [ExpressArity(1)]
     public partial class IfcCartesianPointList3D : IfcCartesianPointList, IIfcCartesianPointList3D
@@ -57,9 +53,7 @@ namespace Xbim.Ifc4.GeometricModelResource
     }
 
     [ExpressArity(0)]
-    public abstract partial class IfcSolidModel : IfcGeometricRepresentationItem, IIfcSolidModel
-    {
-    }
+    public abstract partial class IfcSolidModel : IfcGeometricRepresentationItem, IIfcSolidModel;
 
     [ExpressArity(2)]
     public abstract partial class IfcSweptAreaSolid : IfcSolidModel, IIfcSweptAreaSolid

@@ -23,14 +23,10 @@ using Xbim.Ifc4.PropertyResource;
 namespace Xbim.Ifc4.GeometryResource
 {
     [ExpressArity(0)]
-    public abstract partial class IfcRepresentationItem : PersistEntity, IIfcRepresentationItem
-    {
-    }
+    public abstract partial class IfcRepresentationItem : PersistEntity, IIfcRepresentationItem;
 
     [ExpressArity(0)]
-    public abstract partial class IfcGeometricRepresentationItem : IfcRepresentationItem, IIfcGeometricRepresentationItem
-    {
-    }
+    public abstract partial class IfcGeometricRepresentationItem : IfcRepresentationItem, IIfcGeometricRepresentationItem;
 
     [ExpressArity(1)]
     public partial class IfcCartesianPoint : IfcGeometricRepresentationItem, IIfcCartesianPoint

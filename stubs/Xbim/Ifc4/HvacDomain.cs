@@ -23,7 +23,5 @@ using Xbim.Ifc4.PropertyResource;
 namespace Xbim.Ifc4.HvacDomain
 {
     [ExpressArity(9)]
-    public partial class IfcDuctSegment : IfcFlowSegment, IIfcDuctSegment
-    {
-    }
+    public partial class IfcDuctSegment : IfcFlowSegment, IIfcDuctSegment;
 }

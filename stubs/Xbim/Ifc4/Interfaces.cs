@@ -17,9 +17,7 @@ namespace Xbim.Ifc4.Interfaces
         IfcText? Description { get; }
     }
 
-    public partial interface IIfcObjectDefinition : IIfcRoot
-    {
-    }
+    public partial interface IIfcObjectDefinition : IIfcRoot;
 
     public partial interface IIfcObject : IIfcObjectDefinition
     {
@@ -41,13 +39,9 @@ namespace Xbim.Ifc4.Interfaces
         IIfcUnitAssignment? UnitsInContext { get; }
     }
 
-    public partial interface IIfcProject : IIfcContext
-    {
-    }
+    public partial interface IIfcProject : IIfcContext;
 
-    public partial interface IIfcGroup : IIfcObject
-    {
-    }
+    public partial interface IIfcGroup : IIfcObject;
 
     public partial interface IIfcTypeObject : IIfcObjectDefinition
     {
@@ -61,9 +55,7 @@ namespace Xbim.Ifc4.Interfaces
         IfcLabel? Tag { get; }
     }
 
-    public partial interface IIfcRelationship : IIfcRoot
-    {
-    }
+    public partial interface IIfcRelationship : IIfcRoot;
 
     public partial interface IIfcRelAggregates : IIfcRelationship
     {
@@ -89,9 +81,7 @@ namespace Xbim.Ifc4.Interfaces
         IIfcTypeObject RelatingType { get; }
     }
 
-    public partial interface IIfcPropertySetDefinition : IIfcRoot, IIfcPropertySetDefinitionSelect
-    {
-    }
+    public partial interface IIfcPropertySetDefinition : IIfcRoot, IIfcPropertySetDefinitionSelect;
 
     public partial interface IIfcPropertySet : IIfcPropertySetDefinition
     {
@@ -108,21 +98,13 @@ namespace Xbim.Ifc4.Interfaces
         IfcIdentifier? Tag { get; }
     }
 
-    public partial interface IIfcBuildingElement : IIfcElement
-    {
-    }
+    public partial interface IIfcBuildingElement : IIfcElement;
 
-    public partial interface IIfcFeatureElement : IIfcElement
-    {
-    }
+    public partial interface IIfcFeatureElement : IIfcElement;
 
-    public partial interface IIfcFeatureElementSubtraction : IIfcFeatureElement
-    {
-    }
+    public partial interface IIfcFeatureElementSubtraction : IIfcFeatureElement;
 
-    public partial interface IIfcOpeningElement : IIfcFeatureElementSubtraction
-    {
-    }
+    public partial interface IIfcOpeningElement : IIfcFeatureElementSubtraction;
 
     public partial interface IIfcRelVoidsElement : IIfcRelationship
     {
@@ -146,13 +128,9 @@ namespace Xbim.Ifc4.Interfaces
         IfcElementCompositionEnum? CompositionType { get; }
     }
 
-    public partial interface IIfcSite : IIfcSpatialStructureElement
-    {
-    }
+    public partial interface IIfcSite : IIfcSpatialStructureElement;
 
-    public partial interface IIfcBuilding : IIfcSpatialStructureElement
-    {
-    }
+    public partial interface IIfcBuilding : IIfcSpatialStructureElement;
 
     public partial interface IIfcBuildingStorey : IIfcSpatialStructureElement
     {
@@ -171,47 +149,31 @@ namespace Xbim.Ifc4.Interfaces
         IIfcSpatialElement RelatingStructure { get; }
     }
 
-    public partial interface IIfcSystem : IIfcGroup
-    {
-    }
+    public partial interface IIfcSystem : IIfcGroup;
 
     public partial interface IIfcElementType : IIfcTypeProduct
     {
         IfcLabel? ElementType { get; }
     }
 
-    public partial interface IIfcBuildingElementProxy : IIfcBuildingElement
-    {
-    }
+    public partial interface IIfcBuildingElementProxy : IIfcBuildingElement;
 
-    public partial interface IIfcBuildingElementProxyType : IIfcElementType
-    {
-    }
+    public partial interface IIfcBuildingElementProxyType : IIfcElementType;
 
     public partial interface IIfcDistributionSystem : IIfcSystem
     {
         IfcLabel? LongName { get; }
     }
 
-    public partial interface IIfcDistributionElement : IIfcElement
-    {
-    }
+    public partial interface IIfcDistributionElement : IIfcElement;
 
-    public partial interface IIfcDistributionFlowElement : IIfcDistributionElement
-    {
-    }
+    public partial interface IIfcDistributionFlowElement : IIfcDistributionElement;
 
-    public partial interface IIfcFlowSegment : IIfcDistributionFlowElement
-    {
-    }
+    public partial interface IIfcFlowSegment : IIfcDistributionFlowElement;
 
-    public partial interface IIfcDuctSegment : IIfcFlowSegment
-    {
-    }
+    public partial interface IIfcDuctSegment : IIfcFlowSegment;
 
-    public partial interface IIfcObjectPlacement : IPersistEntity
-    {
-    }
+    public partial interface IIfcObjectPlacement : IPersistEntity;
 
     public partial interface IIfcLocalPlacement : IIfcObjectPlacement
     {
@@ -219,13 +181,9 @@ namespace Xbim.Ifc4.Interfaces
         IIfcAxis2Placement RelativePlacement { get; }
     }
 
-    public partial interface IIfcRepresentationItem : IPersistEntity, IIfcLayeredItem
-    {
-    }
+    public partial interface IIfcRepresentationItem : IPersistEntity, IIfcLayeredItem;
 
-    public partial interface IIfcGeometricRepresentationItem : IIfcRepresentationItem
-    {
-    }
+    public partial interface IIfcGeometricRepresentationItem : IIfcRepresentationItem;
 
     public partial interface IIfcCartesianPoint : IIfcGeometricRepresentationItem
     {
@@ -278,9 +236,7 @@ namespace Xbim.Ifc4.Interfaces
         IIfcRepresentation MappedRepresentation { get; }
     }
 
-    public partial interface IIfcTessellatedItem : IIfcGeometricRepresentationItem
-    {
-    }
+    public partial interface IIfcTessellatedItem : IIfcGeometricRepresentationItem;
 
     public partial interface IIfcTessellatedFaceSet : IIfcTessellatedItem
     {
@@ -293,18 +249,14 @@ namespace Xbim.Ifc4.Interfaces
         IItemSet<IItemSet<IfcPositiveInteger>> CoordIndex { get; }
     }
 
-    public partial interface IIfcCartesianPointList : IIfcGeometricRepresentationItem
-    {
-    }
+    public partial interface IIfcCartesianPointList : IIfcGeometricRepresentationItem;
 
     public partial interface IIfcCartesianPointList3D : IIfcCartesianPointList
     {
         IItemSet<IItemSet<IfcLengthMeasure>> CoordList { get; }
     }
 
-    public partial interface IIfcSolidModel : IIfcGeometricRepresentationItem
-    {
-    }
+    public partial interface IIfcSolidModel : IIfcGeometricRepresentationItem;
 
     public partial interface IIfcSweptAreaSolid : IIfcSolidModel
     {
@@ -357,13 +309,9 @@ namespace Xbim.Ifc4.Interfaces
         IItemSet<IIfcRepresentationItem> Items { get; }
     }
 
-    public partial interface IIfcShapeModel : IIfcRepresentation
-    {
-    }
+    public partial interface IIfcShapeModel : IIfcRepresentation;
 
-    public partial interface IIfcShapeRepresentation : IIfcShapeModel
-    {
-    }
+    public partial interface IIfcShapeRepresentation : IIfcShapeModel;
 
     public partial interface IIfcProductRepresentation : IPersistEntity
     {
@@ -372,9 +320,7 @@ namespace Xbim.Ifc4.Interfaces
         IItemSet<IIfcRepresentation> Representations { get; }
     }
 
-    public partial interface IIfcProductDefinitionShape : IIfcProductRepresentation
-    {
-    }
+    public partial interface IIfcProductDefinitionShape : IIfcProductRepresentation;
 
     public partial interface IIfcPresentationStyle : IPersistEntity, IIfcStyleAssignmentSelect
     {
@@ -449,9 +395,7 @@ namespace Xbim.Ifc4.Interfaces
         IfcText? Description { get; }
     }
 
-    public partial interface IIfcSimpleProperty : IIfcProperty
-    {
-    }
+    public partial interface IIfcSimpleProperty : IIfcProperty;
 
     public partial interface IIfcPropertySingleValue : IIfcSimpleProperty
     {

@@ -5,45 +5,25 @@ using Xbim.Common;
 
 namespace Xbim.Ifc4.Interfaces
 {
-    public interface IIfcValue : IExpressValueType, IExpressSelectType
-    {
-    }
+    public interface IIfcValue : IExpressValueType, IExpressSelectType;
 
-    public interface IIfcSimpleValue : IIfcValue
-    {
-    }
+    public interface IIfcSimpleValue : IIfcValue;
 
-    public interface IIfcMeasureValue : IIfcValue
-    {
-    }
+    public interface IIfcMeasureValue : IIfcValue;
 
-    public interface IIfcDerivedMeasureValue : IIfcValue
-    {
-    }
+    public interface IIfcDerivedMeasureValue : IIfcValue;
 
-    public interface IIfcUnit : IExpressSelectType
-    {
-    }
+    public interface IIfcUnit : IExpressSelectType;
 
-    public interface IIfcColourOrFactor : IExpressSelectType
-    {
-    }
+    public interface IIfcColourOrFactor : IExpressSelectType;
 
-    public interface IIfcSurfaceStyleElementSelect : IExpressSelectType
-    {
-    }
+    public interface IIfcSurfaceStyleElementSelect : IExpressSelectType;
 
-    public interface IIfcStyleAssignmentSelect : IExpressSelectType
-    {
-    }
+    public interface IIfcStyleAssignmentSelect : IExpressSelectType;
 
-    public interface IIfcLayeredItem : IExpressSelectType
-    {
-    }
+    public interface IIfcLayeredItem : IExpressSelectType;
 
-    public interface IIfcAxis2Placement : IExpressSelectType
-    {
-    }
+    public interface IIfcAxis2Placement : IExpressSelectType;
 
     /// <summary>One property set definition, or a set of them.</summary>
     public interface IIfcPropertySetDefinitionSelect : IExpressSelectType

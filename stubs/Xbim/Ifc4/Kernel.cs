@@ -36,9 +36,7 @@ namespace Xbim.Ifc4.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcObjectDefinition : IfcRoot, IIfcObjectDefinition
-    {
-    }
+    public abstract partial class IfcObjectDefinition : IfcRoot, IIfcObjectDefinition;
 
     [ExpressArity(5)]
     public abstract partial class IfcObject : IfcObjectDefinition, IIfcObject
@@ -77,14 +75,10 @@ namespace Xbim.Ifc4.Kernel
     }
 
     [ExpressArity(9)]
-    public partial class IfcProject : IfcContext, IIfcProject
-    {
-    }
+    public partial class IfcProject : IfcContext, IIfcProject;
 
     [ExpressArity(5)]
-    public partial class IfcGroup : IfcObject, IIfcGroup
-    {
-    }
+    public partial class IfcGroup : IfcObject, IIfcGroup;
 
     [ExpressArity(6)]
     public partial class IfcTypeObject : IfcObjectDefinition, IIfcTypeObject
@@ -107,9 +101,7 @@ namespace Xbim.Ifc4.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcRelationship : IfcRoot, IIfcRelationship
-    {
-    }
+    public abstract partial class IfcRelationship : IfcRoot, IIfcRelationship;
 
     [ExpressArity(6)]
     public partial class IfcRelAggregates : IfcRelationship, IIfcRelAggregates
@@ -152,9 +144,7 @@ namespace Xbim.Ifc4.Kernel
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcPropertySetDefinition : IfcRoot, IIfcPropertySetDefinition
-    {
-    }
+    public abstract partial class IfcPropertySetDefinition : IfcRoot, IIfcPropertySetDefinition;
 
     [ExpressArity(5)]
     public partial class IfcPropertySet : IfcPropertySetDefinition, IIfcPropertySet

@@ -8,21 +8,13 @@ using Xbim.Ifc4.Interfaces;
 
 namespace Xbim.Ifc4.MeasureResource
 {
-    public interface IfcValue : IIfcValue
-    {
-    }
+    public interface IfcValue : IIfcValue;
 
-    public interface IfcSimpleValue : IfcValue, IIfcSimpleValue
-    {
-    }
+    public interface IfcSimpleValue : IfcValue, IIfcSimpleValue;
 
-    public interface IfcMeasureValue : IfcValue, IIfcMeasureValue
-    {
-    }
+    public interface IfcMeasureValue : IfcValue, IIfcMeasureValue;
 
-    public interface IfcDerivedMeasureValue : IfcValue, IIfcDerivedMeasureValue
-    {
-    }
+    public interface IfcDerivedMeasureValue : IfcValue, IIfcDerivedMeasureValue;
 
     public partial class IfcUnitAssignment : IModelUnits
     {

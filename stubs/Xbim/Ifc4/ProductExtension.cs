@@ -30,9 +30,7 @@ namespace Xbim.Ifc4.ProductExtension
     }
 
     [ExpressArity(8)]
-    public abstract partial class IfcBuildingElement : IfcElement, IIfcBuildingElement
-    {
-    }
+    public abstract partial class IfcBuildingElement : IfcElement, IIfcBuildingElement;
 
     [ExpressArity(8)]
     public abstract partial class IfcSpatialElement : IfcProduct, IIfcSpatialElement
@@ -49,14 +47,10 @@ namespace Xbim.Ifc4.ProductExtension
     }
 
     [ExpressArity(14)]
-    public partial class IfcSite : IfcSpatialStructureElement, IIfcSite
-    {
-    }
+    public partial class IfcSite : IfcSpatialStructureElement, IIfcSite;
 
     [ExpressArity(12)]
-    public partial class IfcBuilding : IfcSpatialStructureElement, IIfcBuilding
-    {
-    }
+    public partial class IfcBuilding : IfcSpatialStructureElement, IIfcBuilding;
 
     [ExpressArity(10)]
     public partial class IfcBuildingStorey : IfcSpatialStructureElement, IIfcBuildingStorey
@@ -86,9 +80,7 @@ namespace Xbim.Ifc4.ProductExtension
     }
 
     [ExpressArity(5)]
-    public partial class IfcSystem : IfcGroup, IIfcSystem
-    {
-    }
+    public partial class IfcSystem : IfcGroup, IIfcSystem;
 
     [ExpressArity(9)]
     public abstract partial class IfcElementType : IfcTypeProduct, IIfcElementType

@@ -33,9 +33,7 @@ namespace Xbim.Ifc4.PropertyResource
     }
 
     [ExpressArity(2)]
-    public abstract partial class IfcSimpleProperty : IfcProperty, IIfcSimpleProperty
-    {
-    }
+    public abstract partial class IfcSimpleProperty : IfcProperty, IIfcSimpleProperty;
 
     [ExpressArity(4)]
     public partial class IfcPropertySingleValue : IfcSimpleProperty, IIfcPropertySingleValue

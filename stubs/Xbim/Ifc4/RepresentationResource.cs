@@ -65,14 +65,10 @@ namespace Xbim.Ifc4.RepresentationResource
     }
 
     [ExpressArity(4)]
-    public abstract partial class IfcShapeModel : IfcRepresentation, IIfcShapeModel
-    {
-    }
+    public abstract partial class IfcShapeModel : IfcRepresentation, IIfcShapeModel;
 
     [ExpressArity(4)]
-    public partial class IfcShapeRepresentation : IfcShapeModel, IIfcShapeRepresentation
-    {
-    }
+    public partial class IfcShapeRepresentation : IfcShapeModel, IIfcShapeRepresentation;
 
     [ExpressArity(3)]
     public abstract partial class IfcProductRepresentation : PersistEntity, IIfcProductRepresentation
@@ -88,7 +84,5 @@ namespace Xbim.Ifc4.RepresentationResource
     }
 
     [ExpressArity(3)]
-    public partial class IfcProductDefinitionShape : IfcProductRepresentation, IIfcProductDefinitionShape
-    {
-    }
+    public partial class IfcProductDefinitionShape : IfcProductRepresentation, IIfcProductDefinitionShape;
 }

@@ -23,12 +23,8 @@ using Xbim.Ifc4.PropertyResource;
 namespace Xbim.Ifc4.SharedBldgElements
 {
     [ExpressArity(9)]
-    public partial class IfcBuildingElementProxy : IfcBuildingElement, IIfcBuildingElementProxy
-    {
-    }
+    public partial class IfcBuildingElementProxy : IfcBuildingElement, IIfcBuildingElementProxy;
 
     [ExpressArity(10)]
-    public partial class IfcBuildingElementProxyType : IfcElementType, IIfcBuildingElementProxyType
-    {
-    }
+    public partial class IfcBuildingElementProxyType : IfcElementType, IIfcBuildingElementProxyType;
 }

@@ -30,17 +30,11 @@ namespace Xbim.Ifc4.SharedBldgServiceElements
     }
 
     [ExpressArity(8)]
-    public partial class IfcDistributionElement : IfcElement, IIfcDistributionElement
-    {
-    }
+    public partial class IfcDistributionElement : IfcElement, IIfcDistributionElement;
 
     [ExpressArity(8)]
-    public partial class IfcDistributionFlowElement : IfcDistributionElement, IIfcDistributionFlowElement
-    {
-    }
+    public partial class IfcDistributionFlowElement : IfcDistributionElement, IIfcDistributionFlowElement;
 
     [ExpressArity(8)]
-    public partial class IfcFlowSegment : IfcDistributionFlowElement, IIfcFlowSegment
-    {
-    }
+    public partial class IfcFlowSegment : IfcDistributionFlowElement, IIfcFlowSegment;
 }

@@ -3,6 +3,4 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.IfcStructureBuilders;
 /// <summary>
 /// Builds a space (room).
 /// </summary>
-internal interface IIfcSpaceBuilder : IIfcProductBuilder
-{
-}
+internal interface IIfcSpaceBuilder : IIfcProductBuilder;
