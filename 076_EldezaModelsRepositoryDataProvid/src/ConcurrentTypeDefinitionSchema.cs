@@ -68,7 +68,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 			Argument.IsNull(typeDefinitionId, nameof(typeDefinitionId));
 
 			return _typeDefinitionIdDictionary.TryGetValue(typeDefinitionId, out var typeDefinition)
-				? typeDefinition
+				? typeDefinition!
 				: throw new KeyNotFoundException($"Type definition {typeDefinitionId} is not in the schema.");
 		}
 
@@ -80,7 +80,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 			Argument.IsNull(type, nameof(type));
 
 			return _typeDefinitionDictionary.TryGetValue(type, out var typeDefinition)
-				? typeDefinition
+				? typeDefinition!
 				: throw new KeyNotFoundException($"Type definition of {type} is not in the schema.");
 		}
 

@@ -9,6 +9,6 @@ public sealed partial class FilePath
     private static bool IsExtensionValid(string providedExtension, FileExtensions extensions)
     {
         return ExtensionsCollections.TryGetValue(extensions, out var allowed)
-               && allowed.Contains(providedExtension, StringComparer.OrdinalIgnoreCase);
+               && allowed!.Contains(providedExtension, StringComparer.OrdinalIgnoreCase);
     }
 }
