@@ -6,6 +6,4 @@ namespace Eldeza.Container.Implementation;
 /// While open, components are resolved in the lifetime it names; disposing it goes back to the
 /// previous one.
 /// </summary>
-internal interface IResolvingLifetimeCorrectionScope : IDisposable
-{
-}
+internal interface IResolvingLifetimeCorrectionScope : IDisposable;

@@ -4,7 +4,5 @@ namespace Eldeza.Core.Container
     /// Activates the fixture TFixture when Activated returns true; registrations that require it
     /// (IRequire&lt;TFixture&gt;) are kept only then.
     /// </summary>
-    public interface IActivate<TFixture> : IActivate
-    {
-    }
+    public interface IActivate<TFixture> : IActivate;
 }

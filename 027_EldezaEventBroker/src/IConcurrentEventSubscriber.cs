@@ -3,6 +3,4 @@ namespace Eldeza.EventBroker;
 /// <summary>
 /// Any event subscriber; resolving one from the container subscribes it to the broker.
 /// </summary>
-public interface IConcurrentEventSubscriber
-{
-}
+public interface IConcurrentEventSubscriber;

@@ -4,6 +4,4 @@ namespace Eldeza.EventBroker;
 /// Marker of a publish strategy: how published messages are grouped and when they are handed to a
 /// subscriber. A subscriber names the marker interface of the strategy it wants.
 /// </summary>
-public interface IPublishStrategy
-{
-}
+public interface IPublishStrategy;

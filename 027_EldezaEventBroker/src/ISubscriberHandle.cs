@@ -3,6 +3,4 @@ namespace Eldeza.EventBroker;
 /// <summary>
 /// The broker's place for one subscriber.
 /// </summary>
-public interface ISubscriberHandle
-{
-}
+public interface ISubscriberHandle;

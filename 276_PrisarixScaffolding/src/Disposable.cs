@@ -3,7 +3,5 @@ namespace Prisarix.Scaffolding
     /// <summary>
     /// The usual base of a disposable object: the BaseDisposable pattern as it is.
     /// </summary>
-    public abstract class Disposable : BaseDisposable
-    {
-    }
+    public abstract class Disposable : BaseDisposable;
 }

@@ -6,7 +6,5 @@ namespace Eldeza.Core.Container.LifetimeScopes
     /// Метка короткого жизненного цикла одного вызова DllMain (инициализация и деинициализация
     /// реакторов приложения); создаётся внутри цикла приложения.
     /// </summary>
-    public interface IDllMainLifetimeTag : INamedLifetimeTag
-    {
-    }
+    public interface IDllMainLifetimeTag : INamedLifetimeTag;
 }

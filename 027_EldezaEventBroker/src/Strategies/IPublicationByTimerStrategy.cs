@@ -3,6 +3,4 @@ namespace Eldeza.EventBroker.Strategies;
 /// <summary>
 /// Messages are collected and handed over on each tick of a timer.
 /// </summary>
-public interface IPublicationByTimerStrategy : IPublishStrategy
-{
-}
+public interface IPublicationByTimerStrategy : IPublishStrategy;

@@ -3,6 +3,4 @@ namespace Eldeza.EventBroker.Strategies;
 /// <summary>
 /// The subscriber is called on the UI (CAD main) thread.
 /// </summary>
-public interface IUIThreadRaiseExecutorStrategy : IRaiseExecutorStrategy
-{
-}
+public interface IUIThreadRaiseExecutorStrategy : IRaiseExecutorStrategy;

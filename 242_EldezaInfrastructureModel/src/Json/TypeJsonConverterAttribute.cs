@@ -6,6 +6,4 @@ namespace Eldeza.Infrastructure.Model.Json;
 /// Marks a JSON converter that every serializer of the product uses.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-public sealed class TypeJsonConverterAttribute : Attribute
-{
-}
+public sealed class TypeJsonConverterAttribute : Attribute;

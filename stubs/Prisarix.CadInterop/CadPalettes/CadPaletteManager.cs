@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.CadPalettes
     /// <summary>
     /// Creates and shows palette sets. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class CadPaletteManager
-    {
-    }
+    public sealed class CadPaletteManager;
 }

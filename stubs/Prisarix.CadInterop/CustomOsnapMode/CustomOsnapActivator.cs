@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.CustomOsnapMode
     /// <summary>
     /// Turns custom object snap modes on and off. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class CustomOsnapActivator
-    {
-    }
+    public sealed class CustomOsnapActivator;
 }

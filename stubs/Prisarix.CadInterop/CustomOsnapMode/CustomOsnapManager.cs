@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.CustomOsnapMode
     /// <summary>
     /// Registers custom object snap modes. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class CustomOsnapManager
-    {
-    }
+    public sealed class CustomOsnapManager;
 }

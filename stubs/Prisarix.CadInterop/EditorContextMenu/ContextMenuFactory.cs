@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.EditorContextMenu
     /// <summary>
     /// Builds context menus. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class ContextMenuFactory
-    {
-    }
+    public sealed class ContextMenuFactory;
 }

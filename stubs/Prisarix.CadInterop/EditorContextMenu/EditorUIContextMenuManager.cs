@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.EditorContextMenu
     /// <summary>
     /// Registers editor context menus. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class EditorUIContextMenuManager
-    {
-    }
+    public sealed class EditorUIContextMenuManager;
 }

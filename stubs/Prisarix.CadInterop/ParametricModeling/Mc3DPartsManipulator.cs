@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.ParametricModeling
     /// <summary>
     /// Works with parametric 3D parts. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class Mc3DPartsManipulator
-    {
-    }
+    public sealed class Mc3DPartsManipulator;
 }

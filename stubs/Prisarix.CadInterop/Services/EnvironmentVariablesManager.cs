@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.Services
     /// <summary>
     /// Reads and writes host system variables. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class EnvironmentVariablesManager
-    {
-    }
+    public sealed class EnvironmentVariablesManager;
 }

@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.Services
     /// <summary>
     /// Attaches mouse click reactors. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class MouseClickReactorRegistrator
-    {
-    }
+    public sealed class MouseClickReactorRegistrator;
 }

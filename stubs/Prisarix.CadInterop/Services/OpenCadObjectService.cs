@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.Services
     /// <summary>
     /// Opens database objects for reading or writing. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class OpenCadObjectService
-    {
-    }
+    public sealed class OpenCadObjectService;
 }

@@ -4,7 +4,5 @@ namespace Prisarix.CadInterop.Reactors.ApplicationReactors
     /// <summary>
     /// Attaches editor reactors. No member of it is called on the plug-in's start path, so the stand-in holds none.
     /// </summary>
-    public sealed class EditorReactorRegistrator
-    {
-    }
+    public sealed class EditorReactorRegistrator;
 }
