@@ -19,6 +19,12 @@ namespace Eldeza.CadPlatform.Information
         EvviVel = 2,
 
         [CadProcessName("bricscad")]
-        BricsCad = 4
+        BricsCad = 4,
+
+        /// <summary>
+        /// AutoCAD Map 3D runs as the AutoCAD process, so the process name does not tell it apart and
+        /// GetPlatform reports AutoCad for it.
+        /// </summary>
+        AutocadMap = 8
     }
 }

@@ -9,7 +9,7 @@ namespace Eldeza.Infrastructure.Model.Exceptions;
 /// </summary>
 [PublicAPI]
 [Serializable]
-public sealed class AdditionalInformation
+public sealed partial class AdditionalInformation
 {
     public AdditionalInformation(bool isCanceled, IEnumerable<InformationField> information)
     {
