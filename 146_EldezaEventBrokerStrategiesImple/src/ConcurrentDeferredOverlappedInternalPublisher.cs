@@ -1,7 +1,6 @@
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Diagnostics;
 using Eldeza.Infrastructure.Model.Exceptions;
-using Prisarix.Common.Collections;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.EventBroker.Strategies.Implementation;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Eldeza.AsyncEx.Disposables;
 using Eldeza.Infrastructure.Model.Exceptions;
 using Eldeza.Utils;
 

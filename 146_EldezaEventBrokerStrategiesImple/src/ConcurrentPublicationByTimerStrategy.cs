@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Eldeza.Infrastructure.Model.Exceptions;
 using Prisarix;
 using Prisarix.Extensions;
