@@ -465,5 +465,15 @@ namespace Prisarix.PipingDB.Localization
         [DefaultLocalizeValue("Температура срабатывания колбы")] ТемператураСрабатыванияКолбы,
         [DefaultLocalizeValue("Тип оросителя")] ТипОросителя,
         [DefaultLocalizeValue("Число")] Число,
+
+        // Ключи, которыми пользуются библиотеки 007, 192 и 201
+        [DefaultLocalizeValue("График интенсивности орошения {0}")]
+        ГрафикИнтенсивностиОрошения_Name,
+
+        [DefaultLocalizeValue("Давление")]
+        Давление,
+
+        [DefaultLocalizeValue("Интенсивность")]
+        Интенсивность
     }
 }
