@@ -8,29 +8,52 @@ namespace Prisarix.Data
     /// <summary>
     /// Элемент дерева комплекта (<see cref="DbKit"/>).
     /// </summary>
-    public class DbKitItem : ItemComposite
+    public class DbKitItem : DbObject
     {
         /// <summary>
-        /// Комплект, которому принадлежит элемент, или null, если элемент ещё не добавлен в комплект
+        /// Комплект, которому принадлежит элемент (для комплекта — он сам), или null, если элемент
+        /// ещё не добавлен в комплект
         /// </summary>
         public DbKit? Kit
         {
             get
             {
-                object? parent = this.Parent;
-                while (parent is Item item)
+                for (object? node = this; node is not null; node = (node as Item)?.Parent)
                 {
-                    parent = item.Parent;
+                    if (node is DbKit kit)
+                    {
+                        return kit;
+                    }
                 }
-                return parent as DbKit;
+                return null;
             }
         }
 
         /// <summary>
-        /// Источник данных комплекта элемента
+        /// Источник данных, из которого прочитан комплект элемента
         /// </summary>
-        public IDataSource DataSource =>
-            this.Kit?.DataSource ?? throw new InvalidOperationException("Элемент не входит в комплект, прочитанный из базы.");
+        public IDataSource DataSource
+        {
+            get => this.FindDataSource() ?? throw new InvalidOperationException("Элемент не входит в комплект, прочитанный из базы.");
+            set => this._dataSource = value;
+        }
+
+        /// <summary>
+        /// Источник данных комплекта элемента или null, если комплект не прочитан из базы.
+        /// </summary>
+        public IDataSource? FindDataSource()
+        {
+            if (this._dataSource is not null)
+            {
+                return this._dataSource;
+            }
+            DbKit? kit = this.Kit;
+            if (kit is not null && !ReferenceEquals(kit, this))
+            {
+                return kit.FindDataSource();
+            }
+            return (this.Parent as DbKitItem)?.FindDataSource();
+        }
 
         /// <summary>
         /// Изображения элемента в дереве
@@ -50,12 +73,20 @@ namespace Prisarix.Data
             var items = new List<ContextMenuCommandItem>();
             if (!isReadOnly && this.Parent is not null)
             {
-                items.Add(new ContextMenuCommandItem("_delete", Platform.Localization.PlatformLocalizationDictionary.Удалить.GetLocalizedString(), null, null)
+                items.Add(new ContextMenuCommandItem("_delete", PlatformLocalizationDictionary.Удалить.GetLocalizedString(), null, null)
                 {
-                    ClickDelegate = (_, _) => this.RemoveFromParent()
+                    ClickDelegate = this.RemoveClick
                 });
             }
             return items;
+        }
+
+        /// <summary>
+        /// Удаляет элемент из родителя по команде меню.
+        /// </summary>
+        protected virtual void RemoveClick(MenuItemClickEventArgs eventArgs)
+        {
+            this.RemoveFromParent();
         }
 
         /// <summary>
@@ -63,17 +94,14 @@ namespace Prisarix.Data
         /// </summary>
         public void RemoveFromParent()
         {
-            DbKit? kit = this.Kit;
-            switch (this.Parent)
-            {
-                case ItemComposite composite:
-                    composite.Children.Remove(this);
-                    break;
-                case DbKit owner:
-                    owner.Children.Remove(this);
-                    break;
-            }
+            DbKit? kit = (this.Parent as DbKitItem)?.Kit;
+            (this.Parent as ItemComposite)?.Children.Remove(this);
             kit?.OnStructureChanged();
         }
+
+        /// <summary>
+        /// Источник данных, заданный элементу
+        /// </summary>
+        private IDataSource? _dataSource;
     }
 }

@@ -2,8 +2,9 @@ namespace Prisarix.Data
 {
     /// <summary>
     /// Базовый класс записи базы данных: наименование, категория в дереве базы и сортамент.
+    /// Запись — элемент дерева базы (комплект и его элементы — её дочерние элементы).
     /// </summary>
-    public abstract class DbObject : IDbObject, IDbIdProvider
+    public abstract class DbObject : Studio.Tree.ItemComposite, IDbObject, IDbIdProvider
     {
         /// <summary>
         /// Идентификатор записи в базе данных
@@ -46,7 +47,7 @@ namespace Prisarix.Data
         /// <summary>
         /// Отображаемый текст записи; по умолчанию — наименование
         /// </summary>
-        public virtual string Text
+        public override string Text
         {
             get => this.DbName;
             set => this.DbName = value;

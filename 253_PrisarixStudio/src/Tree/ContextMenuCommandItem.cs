@@ -51,16 +51,16 @@ namespace Prisarix.Studio.Tree
         /// <summary>
         /// Действие при выборе пункта
         /// </summary>
-        public EventHandler? ClickDelegate { get; set; }
+        public Action<MenuItemClickEventArgs>? ClickDelegate { get; set; }
 
         /// <summary>
         /// Выполняет действие пункта, если пункт доступен.
         /// </summary>
-        public void Click(object? sender)
+        public void Click(MenuItemClickEventArgs eventArgs)
         {
             if (this.Enabled)
             {
-                this.ClickDelegate?.Invoke(sender, EventArgs.Empty);
+                this.ClickDelegate?.Invoke(eventArgs);
             }
         }
     }

@@ -15,9 +15,12 @@ namespace Prisarix.CAE.Db
         public string UtilityTypeId { get; set; } = string.Empty;
 
         /// <summary>
-        /// Идентификатор записи; -1 — запись не выбрана
+        /// Создаёт элемент без выбранной записи (идентификатор -1).
         /// </summary>
-        public int DbId { get; set; } = -1;
+        protected DbUtilityUnit()
+        {
+            this.DbId = -1;
+        }
 
         /// <summary>
         /// Выбранная запись
@@ -41,7 +44,7 @@ namespace Prisarix.CAE.Db
         /// </summary>
         protected void LoadDataObj()
         {
-            if (this._dataObj is not null || this.DbId < 0 || this.Kit?.DataSource is not { } dataSource)
+            if (this._dataObj is not null || this.DbId < 0 || this.FindDataSource() is not { } dataSource)
             {
                 return;
             }
