@@ -80,6 +80,18 @@ namespace Prisarix.Data
         public bool AllowFilter { get; set; }
 
         /// <summary>
+        /// САПР, для которой поле имеет смысл; null — для любой
+        /// </summary>
+        public CadPlatform CadPlatform { get => this._cadPlatform ?? default; set => this._cadPlatform = value; }
+
+        /// <summary>
+        /// Задана ли САПР поля
+        /// </summary>
+        public bool HasCadPlatform => this._cadPlatform.HasValue;
+
+        private CadPlatform? _cadPlatform;
+
+        /// <summary>
         /// Приложения, в которых доступен элемент
         /// </summary>
         public ApplicationTypeEnum[]? Application { get; set; }

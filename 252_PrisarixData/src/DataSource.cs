@@ -59,6 +59,25 @@ namespace Prisarix.Data
         }
 
         /// <summary>
+        /// Окно выбора записи пользователем: получает записи таблиц, из которых можно выбрать, и
+        /// возвращает выбранную запись или null. Без окна (нет пользователя) выбор не делается.
+        /// </summary>
+        public Func<IReadOnlyList<IDataObject>, IDataObject?>? UserSelectHandler { get; set; }
+
+        /// <inheritdoc />
+        public IDataObject? UserSelect(params Type[] dataTypes)
+        {
+            ArgumentNullException.ThrowIfNull(dataTypes);
+            List<IDataObject> candidates = dataTypes.SelectMany(t => this._tables[t].DataObjects).ToList();
+            IDataObject? chosen = this.UserSelectHandler?.Invoke(candidates);
+            if (chosen is not null && !candidates.Contains(chosen))
+            {
+                throw new InvalidOperationException("Выбрана запись не из предложенных таблиц.");
+            }
+            return chosen;
+        }
+
+        /// <summary>
         /// Выполняет конвертеры таблиц (<see cref="DbConverterAttribute"/> на типах данных) в порядке
         /// их уровня приоритета.
         /// </summary>

@@ -10,7 +10,13 @@ namespace Prisarix.Data
         /// Данные изображения
         /// </summary>
         [DataFieldPrimitive(Name = "Image")]
-        public byte[] Image { get; set; } = System.Array.Empty<byte>();
+        public byte[] ImageData { get; set; } = System.Array.Empty<byte>();
+
+        /// <summary>
+        /// Изображение записи или null, если данных нет
+        /// </summary>
+        public Kit.ImageContainer.IImageSource? Image =>
+            this.ImageData.Length == 0 ? null : new Kit.ImageContainer.ImageSource(this.ImageData);
 
         /// <inheritdoc />
         public override void SetEmptyObject(IDbObject emptyObject)

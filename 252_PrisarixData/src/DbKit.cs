@@ -6,7 +6,7 @@ namespace Prisarix.Data
     /// Запись базы о комплекте: дерево элементов комплекта (<see cref="DbKitItem"/>), сохраняемое
     /// вместе с записью. Комплект сам является элементом дерева и может входить в другой комплект.
     /// </summary>
-    public abstract class DbKit : DbKitItem
+    public abstract class DbKit : DbKitItem, IDbKit
     {
         /// <summary>
         /// Отображаемый текст комплекта

@@ -82,6 +82,73 @@ namespace Prisarix.Data
         }
 
         /// <summary>
+        /// Добавляет в меню пункт копирования элемента (если комплект можно менять).
+        /// </summary>
+        protected void AddCopyMenuItem(bool isReadOnly, List<ContextMenuCommandItem> menuItems, PlatformLocalizationDictionary text)
+        {
+            ArgumentNullException.ThrowIfNull(menuItems);
+            if (!isReadOnly)
+            {
+                menuItems.Add(new ContextMenuCommandItem("_copy", text.GetLocalizedString(), null, null)
+                {
+                    ClickDelegate = this.CopyMenuItemClick
+                });
+            }
+        }
+
+        /// <summary>
+        /// Добавляет копию элемента в его родителя по команде меню и выделяет её в дереве.
+        /// </summary>
+        protected virtual void CopyMenuItemClick(MenuItemClickEventArgs eventArgs)
+        {
+            ArgumentNullException.ThrowIfNull(eventArgs);
+            if (this.Parent is not ItemComposite parent || this.CreateCopy() is not { } copy)
+            {
+                return;
+            }
+            parent.Children.Add(copy);
+            (parent as DbKitItem)?.Kit?.OnStructureChanged();
+            if (eventArgs.TreeControl is not null)
+            {
+                eventArgs.TreeControl.SelectedItem = copy;
+            }
+        }
+
+        /// <summary>
+        /// Копия элемента: новый элемент того же типа со значениями открытых свойств и копиями дочерних элементов.
+        /// </summary>
+        protected virtual DbKitItem? CreateCopy()
+        {
+            if (Activator.CreateInstance(this.GetType()) is not DbKitItem copy)
+            {
+                return null;
+            }
+            foreach (System.Reflection.PropertyInfo property in this.GetType().GetProperties())
+            {
+                if (property.CanRead && property.CanWrite && property.GetSetMethod() is not null && property.GetIndexParameters().Length == 0)
+                {
+                    property.SetValue(copy, property.GetValue(this));
+                }
+            }
+            foreach (Item child in this.Children)
+            {
+                if (child is DbKitItem kitItem && kitItem.CreateCopy() is { } childCopy)
+                {
+                    copy.Children.Add(childCopy);
+                }
+            }
+            return copy;
+        }
+
+        /// <summary>
+        /// Сообщает об изменении отображаемого текста элемента.
+        /// </summary>
+        protected void OnTextChanged()
+        {
+            this.InvokePropertyChanged(nameof(this.Text));
+        }
+
+        /// <summary>
         /// Удаляет элемент из родителя по команде меню.
         /// </summary>
         protected virtual void RemoveClick(MenuItemClickEventArgs eventArgs)

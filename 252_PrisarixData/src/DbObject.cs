@@ -34,7 +34,7 @@ namespace Prisarix.Data
         /// <summary>
         /// Путь записи в дереве базы вот-вот изменится
         /// </summary>
-        public event System.EventHandler? CategoryChanging;
+        public event System.ComponentModel.CancelEventHandler? CategoryChanging;
 
         /// <summary>
         /// Сообщает об изменении значения свойства записи.
@@ -64,16 +64,19 @@ namespace Prisarix.Data
         public event System.EventHandler? CategoryChanged;
 
         /// <summary>
-        /// Сообщает, что путь записи в дереве базы вот-вот изменится.
+        /// Сообщает, что путь записи в дереве базы вот-вот изменится; возвращает, разрешено ли изменение
+        /// (подписчик может его отменить).
         /// </summary>
-        protected void OnCategoryChanging()
+        protected bool OnCategoryChanging()
         {
-            this.CategoryChanging?.Invoke(this, System.EventArgs.Empty);
+            var args = new System.ComponentModel.CancelEventArgs();
+            this.CategoryChanging?.Invoke(this, args);
+            return !args.Cancel;
         }
 
         /// <summary>
         /// Присваивает полю, от которого зависит путь записи в дереве, новое значение; при изменении
-        /// сообщает о предстоящем и состоявшемся изменении пути.
+        /// сообщает о предстоящем и состоявшемся изменении пути; отменённое изменение не выполняется.
         /// </summary>
         protected void SetCategoryChangedValue<T>(ref T field, T value)
         {
@@ -81,7 +84,10 @@ namespace Prisarix.Data
             {
                 return;
             }
-            this.OnCategoryChanging();
+            if (!this.OnCategoryChanging())
+            {
+                return;
+            }
             field = value;
             this.OnCategoryChanged();
         }

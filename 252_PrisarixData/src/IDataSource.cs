@@ -24,5 +24,10 @@ namespace Prisarix.Data
         /// Завершает пакетное изменение таблиц.
         /// </summary>
         void EndUpdateTypedSources();
+
+        /// <summary>
+        /// Предлагает пользователю выбрать запись одной из таблиц заданных типов; null — пользователь отказался.
+        /// </summary>
+        IDataObject? UserSelect(params System.Type[] dataTypes);
     }
 }

@@ -11,8 +11,16 @@ namespace Prisarix.Utils
         public abstract void Initialize();
 
         /// <summary>
+        /// Активирован ли компонент
+        /// </summary>
+        public bool IsActive { get; private set; }
+
+        /// <summary>
         /// Активирует компонент после инициализации всех компонентов.
         /// </summary>
-        public abstract void Activate();
+        public virtual void Activate()
+        {
+            this.IsActive = true;
+        }
     }
 }

@@ -2861,6 +2861,85 @@ namespace Prisarix.OPS.Localization
 		TransducerInterfaces,
 
 		[DefaultLocalizeValue("Video recorder")]
-		VideoRecorder
+		VideoRecorder,
+
+		// Ключи, которые связь OPS (192) берёт через using static
+		[DefaultLocalizeValue("Адресные оповещатели")]
+		DbCategoryAno,
+
+		[DefaultLocalizeValue("Шина")]
+		DbCategoryBus,
+
+		[DefaultLocalizeValue("Канал")]
+		DbCategoryChannel,
+
+		[DefaultLocalizeValue("Основные")]
+		DbCategoryMain,
+
+		[DefaultLocalizeValue("Порт")]
+		DbCategoryPort,
+
+		[DefaultLocalizeValue("Диапазон адресов устройств")]
+		DbCategoryRangeAddressDev,
+
+		[DefaultLocalizeValue("Диапазон адресов оповещателей")]
+		DbCategoryRangeAnn,
+
+		[DefaultLocalizeValue("Назначение шины")]
+		LabelBusPurpose,
+
+		[DefaultLocalizeValue("Тип канала ввода-вывода")]
+		LabelIoChannelType,
+
+		[DefaultLocalizeValue("Тип сигнала")]
+		LabelIoSignalType,
+
+		[DefaultLocalizeValue("Способ подключения")]
+		LabelLinkSlotConnectType,
+
+		[DefaultLocalizeValue("Топология")]
+		LabelLinkSlotTopologyType,
+
+		[DefaultLocalizeValue("Тип слота")]
+		LabelLinkSlotType,
+
+		[DefaultLocalizeValue("Тип связи")]
+		LabelLinkType,
+
+		[DefaultLocalizeValue("Питание")]
+		LabelPowerLink,
+
+		[DefaultLocalizeValue("Начало диапазона")]
+		LabelRange,
+
+		[DefaultLocalizeValue("Конец диапазона")]
+		LabelRangeEnd,
+
+		[DefaultLocalizeValue("Сквозная адресация")]
+		LabelThroughAddressing,
+
+		[DefaultLocalizeValue("Нижняя граница напряжения, В")]
+		LabelVoltageRangeLower,
+
+		[DefaultLocalizeValue("Верхняя граница напряжения, В")]
+		LabelVoltageRangeUpper,
+
+		[DefaultLocalizeValue("Количество адресов")]
+		LocalizationConstAddressCount,
+
+		[DefaultLocalizeValue("Наименование")]
+		LocalizationConstMain,
+
+		[DefaultLocalizeValue("Тип")]
+		LocalizationConstType,
+
+		[DefaultLocalizeValue("Связи")]
+		ObjLinkCategory,
+
+		[DefaultLocalizeValue("Тип связи")]
+		ObjLinkName,
+
+		[DefaultLocalizeValue("Ток, мА")]
+		TextCurrent
 	}
 }

@@ -3,7 +3,7 @@ namespace Prisarix.Studio.Tree
     /// <summary>
     /// Элемент дерева: имя, отображаемый текст и родитель.
     /// </summary>
-    public class Item
+    public class Item : IItem
     {
         /// <summary>
         /// Имя элемента

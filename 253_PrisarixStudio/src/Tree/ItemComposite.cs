@@ -6,7 +6,7 @@ namespace Prisarix.Studio.Tree
     /// <summary>
     /// Элемент дерева с дочерними элементами.
     /// </summary>
-    public class ItemComposite : Item
+    public class ItemComposite : Item, IItemComposite
     {
         /// <summary>
         /// Создаёт элемент без дочерних элементов.

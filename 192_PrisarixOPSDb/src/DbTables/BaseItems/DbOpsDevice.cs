@@ -18,7 +18,7 @@ using Prisarix.Reflection;
 using Prisarix.Studio.Reflection;
 using Prisarix.Studio.Tree;
 using Prisarix.Utils;
-using PlatformLocalizationDictionary =Prisarix.Platform.PlatformLocalizationDictionary;
+using PlatformLocalizationDictionary =Prisarix.Platform.Localization.PlatformLocalizationDictionary;
 using MultilineEditor = Prisarix.Wpf.PropertyGrid.Editors.MultilineEditor;
 
 namespace Prisarix.OPS.Db.DbTables.BaseItems

@@ -1,0 +1,9 @@
+namespace Prisarix.OPS.Db.Interfaces
+{
+    /// <summary>
+    /// Адресное устройство линии.
+    /// </summary>
+    public interface IAddressDevice
+    {
+    }
+}

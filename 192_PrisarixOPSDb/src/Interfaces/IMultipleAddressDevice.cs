@@ -1,0 +1,9 @@
+namespace Prisarix.OPS.Db.Interfaces
+{
+    /// <summary>
+    /// Устройство, занимающее несколько адресов на линии.
+    /// </summary>
+    public interface IMultipleAddressDevice
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prisarix.OPS.Db.Interfaces
+{
+    /// <summary>
+    /// Запись об устройстве с габаритами.
+    /// </summary>
+    public interface IObjectWithDimensions
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prisarix.Data
+{
+    /// <summary>
+    /// Запись базы о комплекте.
+    /// </summary>
+    public interface IDbKit
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace Prisarix.Data.UI
+{
+    /// <summary>
+    /// Показывает в окне свойств ссылку на любую запись базы её наименованием.
+    /// </summary>
+    public sealed class DbIdConverter : TypeConverter
+    {
+        /// <inheritdoc />
+        public override bool CanConvertTo(ITypeDescriptorContext? context, Type? destinationType) =>
+            destinationType == typeof(string) || base.CanConvertTo(context, destinationType);
+
+        /// <inheritdoc />
+        public override object? ConvertTo(ITypeDescriptorContext? context, CultureInfo? culture, object? value, Type destinationType)
+        {
+            if (destinationType == typeof(string))
+            {
+                return value is IDbObject record ? record.DbName : string.Empty;
+            }
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+    }
+}

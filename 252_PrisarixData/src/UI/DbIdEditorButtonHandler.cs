@@ -1,0 +1,18 @@
+namespace Prisarix.Data.UI
+{
+    /// <summary>
+    /// Обработчик кнопки выбора записи у поля-ссылки: предлагает пользователю выбрать запись того
+    /// же типа из источника данных.
+    /// </summary>
+    public sealed class DbIdEditorButtonHandler
+    {
+        /// <summary>
+        /// Выбирает запись для поля-ссылки типа <paramref name="dataType"/>; null — пользователь отказался.
+        /// </summary>
+        public IDataObject? Choose(IDataSource dataSource, System.Type dataType)
+        {
+            System.ArgumentNullException.ThrowIfNull(dataSource);
+            return dataSource.UserSelect(dataType);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prisarix.Studio.Tree
+{
+    /// <summary>
+    /// Элемент дерева.
+    /// </summary>
+    public interface IItem
+    {
+    }
+}

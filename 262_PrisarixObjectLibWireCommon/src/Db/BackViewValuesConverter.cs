@@ -1,0 +1,15 @@
+namespace Prisarix.ObjectLib.WireCommon.Db
+{
+    /// <summary>
+    /// Имена видов обратной стороны из файла поля BackBlockFileName.
+    /// </summary>
+    public sealed class BackViewValuesConverter : DwgViewValuesConverter
+    {
+        /// <summary>
+        /// Создаёт конвертер.
+        /// </summary>
+        public BackViewValuesConverter() : base("BackBlockFileName")
+        {
+        }
+    }
+}
