@@ -77,6 +77,20 @@ namespace Prisarix.Data
             return chosen;
         }
 
+        /// <inheritdoc />
+        public IDataObject? UserSelect(Type dataType, Func<object, bool> filter, int selectedId)
+        {
+            ArgumentNullException.ThrowIfNull(filter);
+            List<IDataObject> candidates = this._tables[dataType].DataObjects.Where(o => filter(o.Object)).ToList();
+            List<IDataObject> ordered = candidates.Where(o => o.Id == selectedId).Concat(candidates.Where(o => o.Id != selectedId)).ToList();
+            IDataObject? chosen = this.UserSelectHandler?.Invoke(ordered);
+            if (chosen is not null && !candidates.Contains(chosen))
+            {
+                throw new InvalidOperationException("Выбрана запись не из предложенных.");
+            }
+            return chosen;
+        }
+
         /// <summary>
         /// Выполняет конвертеры таблиц (<see cref="DbConverterAttribute"/> на типах данных) в порядке
         /// их уровня приоритета.

@@ -71,14 +71,34 @@ namespace Prisarix.Data
         public virtual List<ContextMenuCommandItem> GetMenuItems(bool isReadOnly)
         {
             var items = new List<ContextMenuCommandItem>();
-            if (!isReadOnly && this.Parent is not null)
+            if (this.Parent is not null)
             {
-                items.Add(new ContextMenuCommandItem("_delete", PlatformLocalizationDictionary.Удалить.GetLocalizedString(), null, null)
+                this.AddRemoveMenuItem(isReadOnly, items, PlatformLocalizationDictionary.Удалить);
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// Добавляет в меню пункт удаления элемента (если комплект можно менять).
+        /// </summary>
+        protected void AddRemoveMenuItem(bool isReadOnly, List<ContextMenuCommandItem> menuItems, PlatformLocalizationDictionary text)
+        {
+            ArgumentNullException.ThrowIfNull(menuItems);
+            if (!isReadOnly)
+            {
+                menuItems.Add(new ContextMenuCommandItem("_delete", text.GetLocalizedString(), null, null)
                 {
                     ClickDelegate = this.RemoveClick
                 });
             }
-            return items;
+        }
+
+        /// <summary>
+        /// Сообщает об изменении изображений элемента.
+        /// </summary>
+        protected void OnImagesChanged()
+        {
+            this.InvokePropertyChanged(nameof(this.Images));
         }
 
         /// <summary>

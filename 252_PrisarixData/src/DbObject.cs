@@ -22,6 +22,11 @@ namespace Prisarix.Data
         public string DbCategory { get; set; } = string.Empty;
 
         /// <summary>
+        /// Группируется ли запись в дереве базы по пути <see cref="Category"/>
+        /// </summary>
+        public bool IsCategorized { get; set; }
+
+        /// <summary>
         /// Идёт ли сейчас чтение или запись записи в базу
         /// </summary>
         public bool IsDbSerialization { get; set; }
@@ -78,9 +83,15 @@ namespace Prisarix.Data
         /// Присваивает полю, от которого зависит путь записи в дереве, новое значение; при изменении
         /// сообщает о предстоящем и состоявшемся изменении пути; отменённое изменение не выполняется.
         /// </summary>
-        protected void SetCategoryChangedValue<T>(ref T field, T value)
+        protected void SetCategoryChangedValue<T>(ref T field, T value) => this.SetCategoryChangedValue(ref field, value, false);
+
+        /// <summary>
+        /// То же, что <see cref="SetCategoryChangedValue{T}(ref T, T)"/>; при <paramref name="force"/>
+        /// уведомления идут и при равном значении.
+        /// </summary>
+        protected void SetCategoryChangedValue<T>(ref T field, T value, bool force)
         {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            if (!force && System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
             {
                 return;
             }

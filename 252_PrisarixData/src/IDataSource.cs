@@ -29,5 +29,12 @@ namespace Prisarix.Data
         /// Предлагает пользователю выбрать запись одной из таблиц заданных типов; null — пользователь отказался.
         /// </summary>
         IDataObject? UserSelect(params System.Type[] dataTypes);
+
+        /// <summary>
+        /// Предлагает пользователю выбрать запись таблицы типа <paramref name="dataType"/> из тех, что
+        /// проходят <paramref name="filter"/>; <paramref name="selectedId"/> — запись, выделенная сначала
+        /// (-1 — никакая); null — пользователь отказался.
+        /// </summary>
+        IDataObject? UserSelect(System.Type dataType, System.Func<object, bool> filter, int selectedId);
     }
 }

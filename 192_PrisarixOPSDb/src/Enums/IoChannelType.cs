@@ -15,5 +15,6 @@ public enum IoChannelType
 {
   Digital,
   Analog,
-  Discrete
+  Discrete,
+  Channel
 }

@@ -11,7 +11,7 @@ namespace Prisarix.OPS.Db.Enums
         /// <summary>
         /// Канал ввода/вывода предлагается только в приложении IO.
         /// </summary>
-        public static bool IsOffered(OpsLinkTypeEnum kind, ApplicationTypeEnum application) =>
+        public static bool IsOffered(this OpsLinkTypeEnum kind, ApplicationTypeEnum application) =>
             kind != OpsLinkTypeEnum.IO_CHANNEL || application == ApplicationTypeEnum.IO;
     }
 }

@@ -5,5 +5,9 @@ namespace Prisarix.OPS.Db.Interfaces
     /// </summary>
     public interface IAddressDevice
     {
+        /// <summary>
+        /// Вид адресации устройства на линии
+        /// </summary>
+        Enums.OpsAddressAnnunciatorTypeEnum AddressType { get; set; }
     }
 }

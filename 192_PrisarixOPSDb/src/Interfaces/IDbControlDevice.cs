@@ -5,5 +5,9 @@ namespace Prisarix.OPS.Db.Interfaces
     /// </summary>
     public interface IDbControlDevice
     {
+        /// <summary>
+        /// Шлейфы (слоты подключения) прибора
+        /// </summary>
+        System.Collections.Generic.List<DbTables.DbOpsLinks.DbOpsLink> DbSlotSockets { get; }
     }
 }

@@ -5,5 +5,9 @@ namespace Prisarix.OPS.Db.Interfaces
     /// </summary>
     public interface IMultipleAddressDevice
     {
+        /// <summary>
+        /// Число адресов, которое устройство занимает на линии
+        /// </summary>
+        int UsedAddressCount { get; }
     }
 }

@@ -52,6 +52,12 @@ namespace Prisarix.OPS.OpsImages
         /// <summary>Значок «TECHNIC»</summary>
         TECHNIC,
         /// <summary>Значок «VideoSplitter»</summary>
-        VideoSplitter
+        VideoSplitter,
+        /// <summary>Значок оповещателя</summary>
+        AnnunciatorImage,
+        /// <summary>Значок зонного корпуса</summary>
+        ЗонныйПроектКорпус,
+        /// <summary>Значок источника питания</summary>
+        ИсточникПитания
     }
 }

@@ -2940,6 +2940,33 @@ namespace Prisarix.OPS.Localization
 		ObjLinkName,
 
 		[DefaultLocalizeValue("Ток, мА")]
-		TextCurrent
+		TextCurrent,
+
+		[DefaultLocalizeValue("Добавить тип подключаемого устройства")]
+		LabelLinkAddDeviceSocketType,
+
+		[DefaultLocalizeValue("Шины")]
+		LocalizationConstTrainBus,
+
+		[DefaultLocalizeValue("Интерфейсы")]
+		LocalizationConstTrainInterface,
+
+		[DefaultLocalizeValue("Порты")]
+		LocalizationConstDevicePort,
+
+		[DefaultLocalizeValue("Каналы")]
+		LocalizationChannels,
+
+		[DefaultLocalizeValue("Питание")]
+		LocalizationConstTrainPower,
+
+		[DefaultLocalizeValue("Вход")]
+		LabelElLinkInput,
+
+		[DefaultLocalizeValue("Выход")]
+		LabelElLinkOutput,
+
+		[DefaultLocalizeValue("Коммутация")]
+		LabelElLinkSwitch
 	}
 }

@@ -431,7 +431,7 @@ namespace Prisarix.OPS.Db.DbTables.DbDevices
         [DataFieldPrimitive(Text = WireCommonLocalizationDictionary.PoE_DevicePower, Category = ObjectLibOpsLocalizationDictionary.Запросы)]
         public double PoePower { get; set; }
 
-        public override IEnumerable<Enum> Images => new List<Enum> { OpsImages.ЗонныйПроектКорпус };
+        public override IEnumerable<Enum> Images => new List<Enum> { OpsImages.OpsImages.ЗонныйПроектКорпус };
     }
 
     /// <summary>

@@ -111,7 +111,7 @@ namespace Prisarix.OPS.Db.DbTables.DbDevices
         }
 
         public static IDbObject EmptyObjRef { get; private set; }
-        public override IEnumerable<Enum> Images => new List<Enum> { OpsImages.ИсточникПитания };
+        public override IEnumerable<Enum> Images => new List<Enum> { OpsImages.OpsImages.ИсточникПитания };
 
         /// <summary>
         /// When the type has no string value, only the base category is returned. When the base

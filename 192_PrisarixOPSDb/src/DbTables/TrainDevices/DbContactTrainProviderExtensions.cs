@@ -38,7 +38,7 @@ namespace Prisarix.OPS.Db.DbTables.TrainDevices
         /// Numbers count separately per link type, in the given order. For example, BUS, POWER, BUS
         /// gives 1, 1, 2.
         /// </summary>
-        public static void Renumber(IEnumerable<DbOpsTrainKitItem> trains)
+        public static void Renumber(this IEnumerable<DbOpsTrainKitItem> trains)
         {
             Guard.ThrowIf.Argument.IsNull(trains, nameof(trains));
 

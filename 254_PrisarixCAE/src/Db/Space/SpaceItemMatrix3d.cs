@@ -47,6 +47,41 @@ namespace Prisarix.CAE.Db.Space
         }
 
         /// <summary>
+        /// Текстовая форма матрицы (16 чисел через точку с запятой).
+        /// </summary>
+        public string ToStringData() => this.ToString();
+
+        /// <summary>
+        /// Заменяет элементы матрицы прочитанными из текстовой формы; пустая строка даёт единичную матрицу.
+        /// </summary>
+        public void SetFromString(string? text)
+        {
+            SpaceItemMatrix3d parsed = Parse(text);
+            Array.Copy(parsed._values, this._values, 16);
+        }
+
+        /// <summary>
+        /// Произведение матриц <paramref name="a"/>·<paramref name="b"/>.
+        /// </summary>
+        public static SpaceItemMatrix3d Multiply(ISpaceItemMatrix3d a, ISpaceItemMatrix3d b)
+        {
+            var result = new SpaceItemMatrix3d();
+            for (int row = 0; row < 4; row++)
+            {
+                for (int column = 0; column < 4; column++)
+                {
+                    double sum = 0;
+                    for (int k = 0; k < 4; k++)
+                    {
+                        sum += a[row, k] * b[k, column];
+                    }
+                    result._values[row * 4 + column] = sum;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Текстовая форма матрицы.
         /// </summary>
         public override string ToString() =>

@@ -1,3 +1,4 @@
+using Guard;
 namespace Prisarix.OPS.Db.DbTables.DbOpsLinks.PropertyVisible;
 
 /// <summary>
