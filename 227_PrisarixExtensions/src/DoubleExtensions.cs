@@ -44,8 +44,21 @@ public static class DoubleExtensions
         value >= other - epsilon;
 
     /// <summary>
-    /// Лежит ли число на отрезке [<paramref name="min"/>; <paramref name="max"/>] (границы включены).
+    /// Равно ли число нулю с точностью до <paramref name="epsilon"/>.
     /// </summary>
-    public static bool InInterval(this double value, double min, double max) =>
-        value >= min && value <= max;
+    public static bool IsZero(this double value, double epsilon = DefaultEpsilon) =>
+        Math.Abs(value) <= epsilon;
+
+    /// <summary>
+    /// Отрицательно ли число или равно нулю с точностью до <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool NegativeOrZero(this double value, double epsilon = DefaultEpsilon) =>
+        value <= epsilon;
+
+    /// <summary>
+    /// Лежит ли число на отрезке [<paramref name="min"/>; <paramref name="max"/>] (границы включены)
+    /// с точностью до <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool InInterval(this double value, double min, double max, double epsilon = DefaultEpsilon) =>
+        value.GreaterOrEqual(min, epsilon) && value.LessOrEqual(max, epsilon);
 }
