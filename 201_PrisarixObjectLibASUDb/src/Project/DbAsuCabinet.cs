@@ -1,5 +1,4 @@
 using Prisarix.OPS.Db.DbTables.DbDevices;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Boards;
 
 namespace Prisarix.ObjectLib.ASU.Db.Project;
 

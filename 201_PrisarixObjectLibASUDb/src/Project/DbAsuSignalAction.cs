@@ -1,20 +1,10 @@
 using Prisarix.CAE;
 using Prisarix.Common.Guard;
 using Prisarix.Data;
-using Prisarix.Kit.Data.Storage;
 using Prisarix.ObjectLib.ASU.Db.Catalog.Devices;
 using Prisarix.ObjectLib.ASU.Db.Localization;
-using Prisarix.ObjectLib.ASU.Model;
-using Prisarix.ObjectLib.WireCommon.Db.Catalog.Appliances;
 using Prisarix.OPS;
-using Prisarix.Platform.Data;
-using Prisarix.Platform.UI;
-using Prisarix.Platform.UI.Descriptions;
 using Prisarix.Studio;
-using Prisarix.Studio.Commands;
-using Prisarix.Studio.Common;
-using Prisarix.Studio.DataBase;
-using Prisarix.Studio.UI;
 using System.Xaml;
 
 namespace Prisarix.ObjectLib.ASU.Db.Project;

@@ -1,15 +1,7 @@
 using Prisarix.Common.Guard;
 using Prisarix.Data;
-using Prisarix.Kit.Data.Storage;
 using Prisarix.ObjectLib.ASU.Db.Localization;
-using Prisarix.ObjectLib.ASU.Model;
-using Prisarix.Platform.Data;
-using Prisarix.Platform.UI;
-using Prisarix.Platform.UI.Descriptions;
 using Prisarix.Studio;
-using Prisarix.Studio.Commands;
-using Prisarix.Studio.UI;
-using Prisarix.Studio.UI.Descriptions;
 using System.Xaml;
 
 namespace Prisarix.ObjectLib.ASU.Db.Project;

@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using Prisarix.Studio.WPF.TreeControl.ViewModel;
 using Prisarix.Studio.Tree;
 
 namespace Prisarix.ObjectLib.ASU.Db.Rows;

@@ -5,7 +5,6 @@ using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.Platform.Localization;
 using System.Collections.Immutable;
 using System;
-using Prisarix.Platform.PlatformIfaces;
 
 namespace Prisarix.ObjectLib.ASU.Db.SignalsEditor;
 

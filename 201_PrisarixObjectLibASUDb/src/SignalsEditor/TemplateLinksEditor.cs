@@ -17,7 +17,6 @@ using Prisarix.ObjectLib.ASU.Db.Wiring.Modules;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.UI.Commands;
 using Prisarix.Studio.Tree;
 
 #endregion

@@ -1,10 +1,7 @@
 #nullable enable
 
 using System.Windows.Threading;
-using Prisarix.ModuleBase;
 using Prisarix.ObjectLib.ASU.Db.Catalog.Templates;
-using Prisarix.Platform.FormExtension;
-using Prisarix.Platform.PlatformIfaces;
 using Prisarix.Utils;
 
 namespace Prisarix.ObjectLib.ASU.Db.SignalsEditor;

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using Prisarix.Data;
 using Prisarix.ObjectLib.ASU.Db.Localization;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.OPS.Db.DbTables.DbDevices;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;
 using Prisarix.OPS.Db.DbTables.TrainDevices;

@@ -1,8 +1,6 @@
 using Prisarix.Data;
 using Prisarix.Kit.Reflection;
-using Prisarix.ObjectLib.ASU.Db.IntegrationPlace;
 using Prisarix.ObjectLib.ASU.Db.Localization;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.OPS;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.DbTables.DbOpsLinks;

@@ -1,7 +1,6 @@
 using Prisarix.Data;
 using Prisarix.Data.Forms;
 using Prisarix.Kit.Reflection;
-using Prisarix.ObjectLib.ASU.Db.IntegrationPlace;
 using Prisarix.ObjectLib.ASU.Db.Localization;
 using Prisarix.OPS;
 using Prisarix.OPS.Db.DbTables.BaseItems;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 
 using Prisarix.CAE.Db;
-using Prisarix.Controls;
 using Prisarix.OPS.Db;
 using Prisarix.ObjectLib.ASU.Db.Catalog.Devices;
 using Prisarix.ObjectLib.ASU.Db.Kinds;

@@ -10,7 +10,6 @@ using Prisarix.ObjectLib.ASU.Db.Kinds;
 using Prisarix.OPS.Db.DbTables.TrainDevices;
 using Prisarix.Platform.Localization;
 using Prisarix.Reflection;
-using Prisarix.Studio.Model.Localization;
 using Prisarix.Studio.Reflection;
 using Prisarix.Studio.Tree;
 

@@ -5,7 +5,6 @@ using Prisarix.ObjectLib.ASU.Db.Signals;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Drop;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Modules;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
-using Prisarix.ObjectLib.WireCommon.Db.DbScs.Links;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.OPS.Db.DbTables.TrainDevices;
 

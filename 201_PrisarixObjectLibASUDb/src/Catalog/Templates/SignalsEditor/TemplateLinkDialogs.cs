@@ -5,7 +5,6 @@ using Prisarix.ObjectLib.ASU.Db.Localization;
 using Prisarix.ObjectLib.ASU.Db.Signals;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.PlatformIfaces;
 using System;
 using System.Collections.Immutable;
 

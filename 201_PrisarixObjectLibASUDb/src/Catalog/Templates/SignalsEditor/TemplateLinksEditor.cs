@@ -15,7 +15,6 @@ using Prisarix.ObjectLib.ASU.Db.Wiring.Modules;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
 using Prisarix.OPS.Db.DbTables.BaseItems;
 using Prisarix.Platform.Localization;
-using Prisarix.Platform.UI.Commands;
 using Prisarix.Studio.Tree;
 
 namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor

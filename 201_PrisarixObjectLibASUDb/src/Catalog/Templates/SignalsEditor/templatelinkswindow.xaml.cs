@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Markup;
 using Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor;
-using Prisarix.ObjectLib.ASU.Db.Dialog;
 using Prisarix.Studio.Tree;
-using Prisarix.Studio.WPF.TreeControl;
 
 namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor;
 

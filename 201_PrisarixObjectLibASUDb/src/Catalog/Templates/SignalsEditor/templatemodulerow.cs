@@ -4,7 +4,6 @@ using Prisarix.ObjectLib.ASU.Db.Wiring.Layout;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
 using Prisarix.Platform;
 using Prisarix.Studio.Tree;
-using Prisarix.Studio.WPF.TreeControl;
 using Prisarix.Utils;
 
 namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor;

@@ -2,7 +2,6 @@ using System.Collections.Immutable;
 using Prisarix.ObjectLib.ASU.Db.Rows;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
 using Prisarix.Studio.Tree;
-using Prisarix.Studio.WPF.TreeControl;
 using Prisarix.Utils;
 
 namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor;

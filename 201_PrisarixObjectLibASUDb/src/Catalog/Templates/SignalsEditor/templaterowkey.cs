@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using Prisarix.ObjectLib.ASU.Db.Dialog;
 using Prisarix.ObjectLib.ASU.Db.Rows;
 using Prisarix.ObjectLib.ASU.Db.Wiring.Ports;
 using Prisarix.Studio.Tree;
