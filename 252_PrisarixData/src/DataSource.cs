@@ -59,6 +59,39 @@ namespace Prisarix.Data
         }
 
         /// <summary>
+        /// Окно выбора записи пользователем: получает записи таблиц, из которых можно выбрать, и
+        /// возвращает выбранную запись или null. Без окна (нет пользователя) выбор не делается.
+        /// </summary>
+        public Func<IReadOnlyList<IDataObject>, IDataObject?>? UserSelectHandler { get; set; }
+
+        /// <inheritdoc />
+        public IDataObject? UserSelect(params Type[] dataTypes)
+        {
+            ArgumentNullException.ThrowIfNull(dataTypes);
+            List<IDataObject> candidates = dataTypes.SelectMany(t => this._tables[t].DataObjects).ToList();
+            IDataObject? chosen = this.UserSelectHandler?.Invoke(candidates);
+            if (chosen is not null && !candidates.Contains(chosen))
+            {
+                throw new InvalidOperationException("Выбрана запись не из предложенных таблиц.");
+            }
+            return chosen;
+        }
+
+        /// <inheritdoc />
+        public IDataObject? UserSelect(Type dataType, Func<object, bool> filter, int selectedId)
+        {
+            ArgumentNullException.ThrowIfNull(filter);
+            List<IDataObject> candidates = this._tables[dataType].DataObjects.Where(o => filter(o.Object)).ToList();
+            List<IDataObject> ordered = candidates.Where(o => o.Id == selectedId).Concat(candidates.Where(o => o.Id != selectedId)).ToList();
+            IDataObject? chosen = this.UserSelectHandler?.Invoke(ordered);
+            if (chosen is not null && !candidates.Contains(chosen))
+            {
+                throw new InvalidOperationException("Выбрана запись не из предложенных.");
+            }
+            return chosen;
+        }
+
+        /// <summary>
         /// Выполняет конвертеры таблиц (<see cref="DbConverterAttribute"/> на типах данных) в порядке
         /// их уровня приоритета.
         /// </summary>

@@ -2,8 +2,9 @@ namespace Prisarix.Data
 {
     /// <summary>
     /// Базовый класс записи базы данных: наименование, категория в дереве базы и сортамент.
+    /// Запись — элемент дерева базы (комплект и его элементы — её дочерние элементы).
     /// </summary>
-    public abstract class DbObject : IDbObject, IDbIdProvider
+    public abstract class DbObject : Studio.Tree.ItemComposite, IDbObject, IDbIdProvider
     {
         /// <summary>
         /// Идентификатор записи в базе данных
@@ -21,6 +22,11 @@ namespace Prisarix.Data
         public string DbCategory { get; set; } = string.Empty;
 
         /// <summary>
+        /// Группируется ли запись в дереве базы по пути <see cref="Category"/>
+        /// </summary>
+        public bool IsCategorized { get; set; }
+
+        /// <summary>
         /// Идёт ли сейчас чтение или запись записи в базу
         /// </summary>
         public bool IsDbSerialization { get; set; }
@@ -33,7 +39,7 @@ namespace Prisarix.Data
         /// <summary>
         /// Путь записи в дереве базы вот-вот изменится
         /// </summary>
-        public event System.EventHandler? CategoryChanging;
+        public event System.ComponentModel.CancelEventHandler? CategoryChanging;
 
         /// <summary>
         /// Сообщает об изменении значения свойства записи.
@@ -46,7 +52,7 @@ namespace Prisarix.Data
         /// <summary>
         /// Отображаемый текст записи; по умолчанию — наименование
         /// </summary>
-        public virtual string Text
+        public override string Text
         {
             get => this.DbName;
             set => this.DbName = value;
@@ -63,24 +69,36 @@ namespace Prisarix.Data
         public event System.EventHandler? CategoryChanged;
 
         /// <summary>
-        /// Сообщает, что путь записи в дереве базы вот-вот изменится.
+        /// Сообщает, что путь записи в дереве базы вот-вот изменится; возвращает, разрешено ли изменение
+        /// (подписчик может его отменить).
         /// </summary>
-        protected void OnCategoryChanging()
+        protected bool OnCategoryChanging()
         {
-            this.CategoryChanging?.Invoke(this, System.EventArgs.Empty);
+            var args = new System.ComponentModel.CancelEventArgs();
+            this.CategoryChanging?.Invoke(this, args);
+            return !args.Cancel;
         }
 
         /// <summary>
         /// Присваивает полю, от которого зависит путь записи в дереве, новое значение; при изменении
-        /// сообщает о предстоящем и состоявшемся изменении пути.
+        /// сообщает о предстоящем и состоявшемся изменении пути; отменённое изменение не выполняется.
         /// </summary>
-        protected void SetCategoryChangedValue<T>(ref T field, T value)
+        protected void SetCategoryChangedValue<T>(ref T field, T value) => this.SetCategoryChangedValue(ref field, value, false);
+
+        /// <summary>
+        /// То же, что <see cref="SetCategoryChangedValue{T}(ref T, T)"/>; при <paramref name="force"/>
+        /// уведомления идут и при равном значении.
+        /// </summary>
+        protected void SetCategoryChangedValue<T>(ref T field, T value, bool force)
         {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            if (!force && System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
             {
                 return;
             }
-            this.OnCategoryChanging();
+            if (!this.OnCategoryChanging())
+            {
+                return;
+            }
             field = value;
             this.OnCategoryChanged();
         }
