@@ -24,6 +24,8 @@ namespace Prisarix.Data
 
         public IDataTypedSource TypedSource => this._table;
 
+        public string Text => this.Object is IDbObject record ? record.Text : this.Object.ToString() ?? string.Empty;
+
         public object Object => this._object ??= this.Materialize();
 
         /// <summary>

@@ -60,6 +60,9 @@ namespace Prisarix.Data
         /// </summary>
         public virtual IEnumerable<Enum> Images => Array.Empty<Enum>();
 
+        /// <inheritdoc />
+        protected override IEnumerable<Enum> GetImages() => this.Images;
+
         /// <summary>
         /// Количество элемента в спецификации
         /// </summary>
@@ -163,7 +166,7 @@ namespace Prisarix.Data
         /// <summary>
         /// Сообщает об изменении отображаемого текста элемента.
         /// </summary>
-        protected void OnTextChanged()
+        protected virtual void OnTextChanged()
         {
             this.InvokePropertyChanged(nameof(this.Text));
         }

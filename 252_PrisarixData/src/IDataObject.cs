@@ -11,6 +11,11 @@ namespace Prisarix.Data
         int Id { get; }
 
         /// <summary>
+        /// Отображаемый текст записи
+        /// </summary>
+        string Text { get; }
+
+        /// <summary>
         /// Таблица, которой принадлежит запись
         /// </summary>
         IDataTypedSource TypedSource { get; }

@@ -11,6 +11,11 @@ namespace Prisarix.Data
         string DbName { get; set; }
 
         /// <summary>
+        /// Отображаемый текст записи
+        /// </summary>
+        string Text { get; }
+
+        /// <summary>
         /// Идентификатор записи в базе данных
         /// </summary>
         int DbId { get; }

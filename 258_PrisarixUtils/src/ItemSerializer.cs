@@ -51,7 +51,7 @@ namespace Prisarix.Utils
             }
             if (item is ItemComposite composite)
             {
-                foreach (Item child in composite.Children)
+                foreach (Item child in composite.Children.OfType<Item>())
                 {
                     element.AppendChild(this.Write(document, child));
                 }

@@ -1,4 +1,5 @@
 using Prisarix.OPS.Db.DbTables.DbDevices;
+using Prisarix.ObjectLib.WireCommon.Db.DbScs.Boards;
 
 namespace Prisarix.ObjectLib.ASU.Db.Project;
 

@@ -20,6 +20,19 @@ namespace Prisarix.Studio.Tree
         /// </summary>
         public object? Parent { get; internal set; }
 
+        /// <inheritdoc />
+        System.Collections.Generic.IEnumerable<System.Enum> IItem.Images => this.GetImages();
+
+        /// <summary>
+        /// Изображения элемента в дереве; по умолчанию — нет.
+        /// </summary>
+        protected virtual System.Collections.Generic.IEnumerable<System.Enum> GetImages() => System.Array.Empty<System.Enum>();
+
+        /// <summary>
+        /// Можно ли раскрыть элемент в дереве
+        /// </summary>
+        public virtual bool AllowExpand => false;
+
         /// <summary>
         /// Ближайший предок заданного типа (элемент или владелец коллекции) или null.
         /// </summary>

@@ -69,6 +69,9 @@ namespace Prisarix.CAE.Db.DbDevice
         /// </summary>
         public virtual IEnumerable<Enum> Images => Array.Empty<Enum>();
 
+        /// <inheritdoc />
+        protected override IEnumerable<Enum> GetImages() => this.Images;
+
         /// <summary>
         /// Вызывается при смене графики устройства.
         /// </summary>

@@ -1,3 +1,5 @@
+using Prisarix.CAE.Db.DbDevice;
+
 namespace Prisarix.CAE.Db.Space
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Prisarix.CAE.Db.DbDevice;
 using Prisarix.Data;
 using Prisarix.Graphic.Interfaces;
 

@@ -114,6 +114,12 @@ namespace Prisarix.ObjectLib.WireCommon.Db.Localization
         Потребление,
 
         [DefaultLocalizeValue("Шкаф коммутационный")]
-        ШкафКоммутационный
+        ШкафКоммутационный,
+
+        [DefaultLocalizeValue("Распределительная стойка")]
+        ScsShellDistr,
+
+        [DefaultLocalizeValue("Высота, юнитов")]
+        UnitCount
     }
 }

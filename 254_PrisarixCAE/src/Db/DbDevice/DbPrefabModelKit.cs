@@ -1,7 +1,8 @@
 using Prisarix.Data;
+using Prisarix.CAE.Db.Space;
 using Prisarix.Graphic.Interfaces;
 
-namespace Prisarix.CAE.Db.Space
+namespace Prisarix.CAE.Db.DbDevice
 {
     /// <summary>
     /// Запись базы о сборочной единице (префабе): общий 3D-вид и пространство сборки.

@@ -1,7 +1,7 @@
 using System;
 using Prisarix.DbUtils.Attributes;
 
-namespace Prisarix.DbUtils.Attributes
+namespace Prisarix.Data
 {
     /// <summary>
     /// Задаёт, как свойство объекта сохраняется вместе с записью базы.
