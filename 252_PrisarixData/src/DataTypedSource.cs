@@ -74,6 +74,8 @@ namespace Prisarix.Data
             return row;
         }
 
+        public IDataObject? GetDataObject(int id) => this._rows.FirstOrDefault(r => r.Id == id);
+
         public void RemoveSqlColumn(string columnName)
         {
             foreach (DataObject row in this._rows)

@@ -19,6 +19,8 @@ namespace Prisarix.Data
             this._tables.FirstOrDefault(t => t.DataType == dataType)
             ?? throw new KeyNotFoundException($"В базе нет таблицы типа {dataType.FullName}.");
 
+        public IDataTypedSource? this[string name] => this._tables.FirstOrDefault(t => t.Name == name);
+
         public IEnumerator<IDataTypedSource> GetEnumerator() => this._tables.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => this.GetEnumerator();

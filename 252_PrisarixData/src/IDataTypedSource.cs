@@ -28,6 +28,11 @@ namespace Prisarix.Data
         IDataObject AddNewDataObject();
 
         /// <summary>
+        /// Запись таблицы с заданным идентификатором или null.
+        /// </summary>
+        IDataObject? GetDataObject(int id);
+
+        /// <summary>
         /// Удаляет из всех записей таблицы столбец с заданным именем.
         /// </summary>
         void RemoveSqlColumn(string columnName);

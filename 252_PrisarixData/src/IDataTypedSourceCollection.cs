@@ -12,5 +12,10 @@ namespace Prisarix.Data
         /// Таблица записей заданного типа
         /// </summary>
         IDataTypedSource this[Type dataType] { get; }
+
+        /// <summary>
+        /// Таблица с заданным именем или null, если такой нет
+        /// </summary>
+        IDataTypedSource? this[string name] { get; }
     }
 }
