@@ -14,7 +14,7 @@ namespace Prisarix.Reflection
         /// </summary>
         public CategoryOrdersAttribute(params object[] categoryOrderPairs)
         {
-            ArgumentNullException.ThrowIfNull(categoryOrderPairs);
+            Guard.ThrowIf.Argument.IsNull(categoryOrderPairs, nameof(categoryOrderPairs));
             if (categoryOrderPairs.Length % 2 != 0)
             {
                 throw new ArgumentException("Категории и порядковые номера задаются парами.", nameof(categoryOrderPairs));

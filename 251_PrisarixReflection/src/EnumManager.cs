@@ -15,7 +15,7 @@ namespace Prisarix.Reflection
         /// </summary>
         public static string GetStringValue(this Enum value)
         {
-            ArgumentNullException.ThrowIfNull(value);
+            Guard.ThrowIf.Argument.IsNull(value, nameof(value));
             EnumAttribute? attribute = value.GetType().GetCustomAttribute<EnumAttribute>();
             object[] pairs = attribute?.Values ?? Array.Empty<object>();
             for (int i = 0; i + 1 < pairs.Length; i += 2)

@@ -7,15 +7,9 @@ namespace Prisarix.Reflection
     /// <summary>
     /// Показывает значения перечисления их подписями (<see cref="EnumManager"/>).
     /// </summary>
-    public class EnumTypeConverter : EnumConverter
+    /// <param name="type">Тип перечисления</param>
+    public class EnumTypeConverter(Type type) : EnumConverter(type)
     {
-        /// <summary>
-        /// Создаёт конвертер для типа перечисления.
-        /// </summary>
-        public EnumTypeConverter(Type type) : base(type)
-        {
-        }
-
         /// <inheritdoc />
         public override object? ConvertTo(ITypeDescriptorContext? context, CultureInfo? culture, object? value, Type destinationType)
         {

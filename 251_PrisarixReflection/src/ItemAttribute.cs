@@ -6,7 +6,5 @@ namespace Prisarix.Reflection
     /// Базовый атрибут описания элемента (класса или свойства) модели данных.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Interface, AllowMultiple = false, Inherited = true)]
-    public abstract class ItemAttribute : Attribute
-    {
-    }
+    public abstract class ItemAttribute : Attribute;
 }

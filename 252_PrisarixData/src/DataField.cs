@@ -40,7 +40,7 @@ namespace Prisarix.Data
         /// </summary>
         public static IReadOnlyList<DataField> Of(Type dataType)
         {
-            ArgumentNullException.ThrowIfNull(dataType);
+            Guard.ThrowIf.Argument.IsNull(dataType, nameof(dataType));
             var fields = new List<DataField>();
             foreach (PropertyInfo property in dataType.GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {

@@ -42,7 +42,7 @@ namespace Prisarix.Data
 
         public void SaveObject(object obj, bool notify)
         {
-            ArgumentNullException.ThrowIfNull(obj);
+            Guard.ThrowIf.Argument.IsNull(obj, nameof(obj));
             if (!this._table.DataType.IsInstanceOfType(obj))
             {
                 throw new ArgumentException($"Объект типа {obj.GetType()} не является записью таблицы {this._table.Name}.", nameof(obj));

@@ -1,24 +1,8 @@
-using System;
-
 namespace Prisarix.Data
 {
     /// <summary>
-    /// Имя поля сортировки в прежней версии базы данных, из которого читается значение при загрузке.
+    /// Имя поля сортамента в прежней версии базы данных, из которого читается значение при конвертации.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property)]
-    public sealed class DataOldDbSortFieldNameAttribute : Attribute
-    {
-        /// <summary>
-        /// Создаёт атрибут.
-        /// </summary>
-        public DataOldDbSortFieldNameAttribute(string name)
-        {
-            this.Name = name;
-        }
-
-        /// <summary>
-        /// Прежнее имя поля
-        /// </summary>
-        public string Name { get; }
-    }
+    /// <param name="name">Прежнее имя поля</param>
+    public sealed class DataOldDbSortFieldNameAttribute(string name) : DataOldFieldNameAttributeBase(name);
 }

@@ -17,7 +17,7 @@ namespace Prisarix.Data
         /// </summary>
         public DataSource(IEnumerable<Type> dataTypes, int branchVersion)
         {
-            ArgumentNullException.ThrowIfNull(dataTypes);
+            Guard.ThrowIf.Argument.IsNull(dataTypes, nameof(dataTypes));
             this._tables = new DataTypedSourceCollection(dataTypes.Select(t => new DataTypedSource(this, t)));
             this.BranchVersion = branchVersion;
         }
@@ -67,7 +67,7 @@ namespace Prisarix.Data
         /// <inheritdoc />
         public IDataObject? UserSelect(params Type[] dataTypes)
         {
-            ArgumentNullException.ThrowIfNull(dataTypes);
+            Guard.ThrowIf.Argument.IsNull(dataTypes, nameof(dataTypes));
             List<IDataObject> candidates = dataTypes.SelectMany(t => this._tables[t].DataObjects).ToList();
             IDataObject? chosen = this.UserSelectHandler?.Invoke(candidates);
             if (chosen is not null && !candidates.Contains(chosen))
@@ -80,7 +80,7 @@ namespace Prisarix.Data
         /// <inheritdoc />
         public IDataObject? UserSelect(Type dataType, Func<object, bool> filter, int selectedId)
         {
-            ArgumentNullException.ThrowIfNull(filter);
+            Guard.ThrowIf.Argument.IsNull(filter, nameof(filter));
             List<IDataObject> candidates = this._tables[dataType].DataObjects.Where(o => filter(o.Object)).ToList();
             List<IDataObject> ordered = candidates.Where(o => o.Id == selectedId).Concat(candidates.Where(o => o.Id != selectedId)).ToList();
             IDataObject? chosen = this.UserSelectHandler?.Invoke(ordered);

@@ -17,7 +17,7 @@ namespace Prisarix.Data
         /// </summary>
         public static void Save(DataSource dataSource, string path)
         {
-            ArgumentNullException.ThrowIfNull(dataSource);
+            Guard.ThrowIf.Argument.IsNull(dataSource, nameof(dataSource));
             var root = new XElement(RootElement, new XAttribute(BranchVersionAttribute, dataSource.BranchVersion));
             foreach (DataTypedSource table in dataSource.DataTypedSources.Cast<DataTypedSource>())
             {

@@ -13,7 +13,7 @@ namespace Prisarix.Data
     {
         public DataTypedSource(DataSource dataSource, Type dataType)
         {
-            ArgumentNullException.ThrowIfNull(dataType);
+            Guard.ThrowIf.Argument.IsNull(dataType, nameof(dataType));
             this._dataSource = dataSource;
             this.DataType = dataType;
             this.Name = dataType.GetCustomAttribute<DataTypeAttribute>()?.Name ?? dataType.Name;

@@ -86,7 +86,7 @@ namespace Prisarix.Data
         /// </summary>
         protected void AddRemoveMenuItem(bool isReadOnly, List<ContextMenuCommandItem> menuItems, PlatformLocalizationDictionary text)
         {
-            ArgumentNullException.ThrowIfNull(menuItems);
+            Guard.ThrowIf.Argument.IsNull(menuItems, nameof(menuItems));
             if (!isReadOnly)
             {
                 menuItems.Add(new ContextMenuCommandItem("_delete", text.GetLocalizedString(), null, null)
@@ -109,7 +109,7 @@ namespace Prisarix.Data
         /// </summary>
         protected void AddCopyMenuItem(bool isReadOnly, List<ContextMenuCommandItem> menuItems, PlatformLocalizationDictionary text)
         {
-            ArgumentNullException.ThrowIfNull(menuItems);
+            Guard.ThrowIf.Argument.IsNull(menuItems, nameof(menuItems));
             if (!isReadOnly)
             {
                 menuItems.Add(new ContextMenuCommandItem("_copy", text.GetLocalizedString(), null, null)
@@ -124,7 +124,7 @@ namespace Prisarix.Data
         /// </summary>
         protected virtual void CopyMenuItemClick(MenuItemClickEventArgs eventArgs)
         {
-            ArgumentNullException.ThrowIfNull(eventArgs);
+            Guard.ThrowIf.Argument.IsNull(eventArgs, nameof(eventArgs));
             if (this.Parent is not ItemComposite parent || this.CreateCopy() is not { } copy)
             {
                 return;

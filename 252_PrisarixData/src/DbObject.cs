@@ -121,7 +121,7 @@ namespace Prisarix.Data
         /// </summary>
         public virtual void SetEmptyObject(IDbObject emptyObject)
         {
-            System.ArgumentNullException.ThrowIfNull(emptyObject);
+            Guard.ThrowIf.Argument.IsNull(emptyObject, nameof(emptyObject));
             EmptyObjects[this.GetType()] = emptyObject;
         }
 

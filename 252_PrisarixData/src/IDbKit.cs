@@ -3,7 +3,5 @@ namespace Prisarix.Data
     /// <summary>
     /// Запись базы о комплекте.
     /// </summary>
-    public interface IDbKit
-    {
-    }
+    public interface IDbKit;
 }

@@ -13,7 +13,7 @@ namespace Prisarix.Studio
         /// </summary>
         public static void InsertionSort<T>(List<T> list) where T : IComparable
         {
-            ArgumentNullException.ThrowIfNull(list);
+            Guard.ThrowIf.Argument.IsNull(list, nameof(list));
             for (int i = 1; i < list.Count; i++)
             {
                 T current = list[i];

@@ -20,7 +20,7 @@ namespace Prisarix.Studio
         /// </summary>
         public XmlPropertySerializer(Func<PropertyInfo, bool> isSerialized)
         {
-            ArgumentNullException.ThrowIfNull(isSerialized);
+            Guard.ThrowIf.Argument.IsNull(isSerialized, nameof(isSerialized));
             this._isSerialized = isSerialized;
         }
 
@@ -29,7 +29,7 @@ namespace Prisarix.Studio
         /// </summary>
         public XElement Write(string name, object obj)
         {
-            ArgumentNullException.ThrowIfNull(obj);
+            Guard.ThrowIf.Argument.IsNull(obj, nameof(obj));
             var element = new XElement(name, new XAttribute(TypeAttribute, TypeName(obj.GetType())));
             this.WriteValue(element, obj);
             return element;
@@ -40,7 +40,7 @@ namespace Prisarix.Studio
         /// </summary>
         public object? Read(XElement element, Type? expectedType = null)
         {
-            ArgumentNullException.ThrowIfNull(element);
+            Guard.ThrowIf.Argument.IsNull(element, nameof(element));
             string? typeName = (string?)element.Attribute(TypeAttribute);
             Type type = typeName is null
                 ? expectedType ?? throw new InvalidOperationException($"Для элемента {element.Name} не указан тип.")

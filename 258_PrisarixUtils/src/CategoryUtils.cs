@@ -14,7 +14,7 @@ namespace Prisarix.Utils
         /// </summary>
         public static void SetCategoryChangedValue<T>(ref T field, T value, CategoryUtilsProviderBase owner, bool force)
         {
-            ArgumentNullException.ThrowIfNull(owner);
+            Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
             if (!force && EqualityComparer<T>.Default.Equals(field, value))
             {
                 return;

@@ -6,7 +6,5 @@ namespace Prisarix.Utils
     /// Помечает класс компонента платформы, который создаётся и регистрируется при запуске модуля.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public sealed class ComponentAttribute : Attribute
-    {
-    }
+    public sealed class ComponentAttribute : Attribute;
 }

@@ -13,7 +13,7 @@ namespace Prisarix.Utils
         /// </summary>
         public static void Register<T>(T service) where T : class
         {
-            ArgumentNullException.ThrowIfNull(service);
+            Guard.ThrowIf.Argument.IsNull(service, nameof(service));
             Services[typeof(T)] = service;
         }
 

@@ -20,7 +20,7 @@ namespace Prisarix.Utils
         /// </summary>
         public XmlDocument Save(object item)
         {
-            ArgumentNullException.ThrowIfNull(item);
+            Guard.ThrowIf.Argument.IsNull(item, nameof(item));
             var document = new XmlDocument();
             document.AppendChild(this.Write(document, item));
             return document;
@@ -31,8 +31,8 @@ namespace Prisarix.Utils
         /// </summary>
         public void Load(XmlDocument document, object target)
         {
-            ArgumentNullException.ThrowIfNull(document);
-            ArgumentNullException.ThrowIfNull(target);
+            Guard.ThrowIf.Argument.IsNull(document, nameof(document));
+            Guard.ThrowIf.Argument.IsNull(target, nameof(target));
             XmlElement root = document.DocumentElement ?? throw new FormatException("Документ не содержит элемента.");
             this.Read(root, target);
         }

@@ -15,7 +15,7 @@ namespace Prisarix.Utils
         /// </summary>
         public static string IntCollectionToRangeString(IEnumerable<int> values, IFormatProvider? provider)
         {
-            ArgumentNullException.ThrowIfNull(values);
+            Guard.ThrowIf.Argument.IsNull(values, nameof(values));
             provider ??= CultureInfo.InvariantCulture;
             int[] sorted = values.Distinct().OrderBy(v => v).ToArray();
             var parts = new List<string>();

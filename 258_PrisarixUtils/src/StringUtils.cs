@@ -14,7 +14,7 @@ namespace Prisarix.Utils
         /// </summary>
         public static string CombineCategory(params string?[] levels)
         {
-            ArgumentNullException.ThrowIfNull(levels);
+            Guard.ThrowIf.Argument.IsNull(levels, nameof(levels));
             return string.Join("\\", levels.Where(l => !string.IsNullOrEmpty(l)));
         }
     }

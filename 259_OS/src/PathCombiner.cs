@@ -14,7 +14,7 @@ namespace OS
         /// </summary>
         public static string Combine(params string[] parts)
         {
-            ArgumentNullException.ThrowIfNull(parts);
+            Guard.ThrowIf.Argument.IsNull(parts, nameof(parts));
             string[] normalized = parts
                 .Select(p => p.Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar))
                 .Select((p, i) => i == 0 ? p : p.TrimStart(Path.DirectorySeparatorChar))

@@ -9,16 +9,9 @@ namespace Prisarix.Extensions
     public sealed class DoubleEpsilonComparer : IComparer<double>
     {
         /// <summary>
-        /// Создаёт сравнение с точностью по умолчанию.
+        /// Создаёт сравнение с заданной точностью (по умолчанию — <see cref="PrisarixLibraryDoubleExtensions.Epsilon"/>).
         /// </summary>
-        public DoubleEpsilonComparer() : this(PrisarixLibraryDoubleExtensions.Epsilon)
-        {
-        }
-
-        /// <summary>
-        /// Создаёт сравнение с заданной точностью.
-        /// </summary>
-        public DoubleEpsilonComparer(double epsilon)
+        public DoubleEpsilonComparer(double epsilon = PrisarixLibraryDoubleExtensions.Epsilon)
         {
             this._epsilon = epsilon;
         }

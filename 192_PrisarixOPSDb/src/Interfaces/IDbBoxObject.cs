@@ -3,7 +3,5 @@ namespace Prisarix.OPS.Db.Interfaces
     /// <summary>
     /// Запись о коробке (шкафе).
     /// </summary>
-    public interface IDbBoxObject
-    {
-    }
+    public interface IDbBoxObject;
 }

@@ -3,7 +3,5 @@ namespace Prisarix.OPS.Db.Interfaces
     /// <summary>
     /// Запись с перечнем схем DWG.
     /// </summary>
-    public interface IDbDwgSchemaListObject
-    {
-    }
+    public interface IDbDwgSchemaListObject;
 }

@@ -3,7 +3,5 @@ namespace Prisarix.OPS.Db.Interfaces
     /// <summary>
     /// Запись об устройстве с габаритами.
     /// </summary>
-    public interface IObjectWithDimensions
-    {
-    }
+    public interface IObjectWithDimensions;
 }

@@ -3,7 +3,5 @@ namespace Prisarix.OPS.Db.Interfaces
     /// <summary>
     /// Устройство в корпусе (оболочке), для которого задаётся вид корпуса.
     /// </summary>
-    public interface IShellable
-    {
-    }
+    public interface IShellable;
 }

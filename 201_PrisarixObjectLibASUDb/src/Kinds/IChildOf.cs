@@ -4,6 +4,4 @@ namespace Prisarix.ObjectLib.ASU.Db.Kinds;
 /// Признак вида устройства, которое может входить в устройство вида <typeparamref name="TParent"/>.
 /// </summary>
 /// <typeparam name="TParent">Вид родительского устройства</typeparam>
-public interface IChildOf<TParent>
-{
-}
+public interface IChildOf<TParent>;

@@ -4,6 +4,4 @@ namespace Prisarix.ObjectLib.ASU.Db.Kinds;
 /// Признак вида устройства, которое может соединяться с устройством вида <typeparamref name="TOther"/>.
 /// </summary>
 /// <typeparam name="TOther">Вид другого устройства</typeparam>
-public interface ILinksWith<TOther>
-{
-}
+public interface ILinksWith<TOther>;

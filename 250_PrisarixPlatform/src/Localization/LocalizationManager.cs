@@ -21,7 +21,7 @@ namespace Prisarix.Platform.Localization
         /// </summary>
         public static string Localize(Enum key)
         {
-            ArgumentNullException.ThrowIfNull(key);
+            Guard.ThrowIf.Argument.IsNull(key, nameof(key));
             return Texts.GetOrAdd(key, static k => FindText(k));
         }
 

@@ -11,7 +11,7 @@ namespace Prisarix.Data.UI
         /// </summary>
         public IDataObject? Choose(IDataSource dataSource, System.Type dataType)
         {
-            System.ArgumentNullException.ThrowIfNull(dataSource);
+            Guard.ThrowIf.Argument.IsNull(dataSource, nameof(dataSource));
             return dataSource.UserSelect(dataType);
         }
     }

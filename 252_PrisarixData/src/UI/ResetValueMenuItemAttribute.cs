@@ -6,7 +6,5 @@ namespace Prisarix.Data.UI
     /// Добавляет к полю в окне свойств пункт меню «Сбросить значение» (к значению по умолчанию).
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public sealed class ResetValueMenuItemAttribute : Attribute
-    {
-    }
+    public sealed class ResetValueMenuItemAttribute : Attribute;
 }

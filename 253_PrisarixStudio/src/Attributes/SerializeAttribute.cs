@@ -6,7 +6,5 @@ namespace Prisarix.Studio.Attributes
     /// Помечает свойство, сохраняемое при сериализации.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
-    public sealed class SerializeAttribute : Attribute
-    {
-    }
+    public sealed class SerializeAttribute : Attribute;
 }

@@ -6,7 +6,5 @@ namespace Prisarix.Studio.Reflection
     /// Помечает свойство, сохраняемое сериализатором элементов.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
-    public sealed class ItemPropertySerializableAttribute : Attribute
-    {
-    }
+    public sealed class ItemPropertySerializableAttribute : Attribute;
 }

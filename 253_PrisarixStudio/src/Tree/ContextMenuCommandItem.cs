@@ -16,7 +16,7 @@ namespace Prisarix.Studio.Tree
         /// <param name="toolTip">Подсказка пункта</param>
         public ContextMenuCommandItem(string name, string text, Enum? image, string? toolTip)
         {
-            ArgumentNullException.ThrowIfNull(name);
+            Guard.ThrowIf.Argument.IsNull(name, nameof(name));
             this.Name = name;
             this.Text = text;
             this.Image = image;

@@ -16,7 +16,7 @@ namespace Prisarix.Studio.Tree
         /// </summary>
         public ItemCollection(object owner)
         {
-            ArgumentNullException.ThrowIfNull(owner);
+            Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
             this._owner = owner;
         }
 
@@ -60,7 +60,7 @@ namespace Prisarix.Studio.Tree
         /// <inheritdoc />
         protected override void InsertItem(int index, T item)
         {
-            ArgumentNullException.ThrowIfNull(item);
+            Guard.ThrowIf.Argument.IsNull(item, nameof(item));
             bool append = index == this.Count;
             item.Parent = this._owner;
             base.InsertItem(index, item);
@@ -77,7 +77,7 @@ namespace Prisarix.Studio.Tree
         /// <inheritdoc />
         protected override void SetItem(int index, T item)
         {
-            ArgumentNullException.ThrowIfNull(item);
+            Guard.ThrowIf.Argument.IsNull(item, nameof(item));
             this.OnChildBeforeRemove(this[index]);
             this[index].Parent = null;
             item.Parent = this._owner;

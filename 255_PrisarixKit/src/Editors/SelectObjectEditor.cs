@@ -13,7 +13,7 @@ namespace Prisarix.Kit.Editors
         /// </summary>
         public object? GetEditedObject(object owner)
         {
-            ArgumentNullException.ThrowIfNull(owner);
+            Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
             return new TSelector().Select(owner);
         }
     }

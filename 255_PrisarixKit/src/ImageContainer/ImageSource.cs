@@ -12,7 +12,7 @@ namespace Prisarix.Kit.ImageContainer
         /// </summary>
         public ImageSource(byte[] data)
         {
-            ArgumentNullException.ThrowIfNull(data);
+            Guard.ThrowIf.Argument.IsNull(data, nameof(data));
             this.Data = data;
         }
 

@@ -22,8 +22,8 @@ namespace Prisarix.Graphic.Db
         /// </summary>
         public T? FindBest(T source, IEnumerable<T> candidates)
         {
-            ArgumentNullException.ThrowIfNull(source);
-            ArgumentNullException.ThrowIfNull(candidates);
+            Guard.ThrowIf.Argument.IsNull(source, nameof(source));
+            Guard.ThrowIf.Argument.IsNull(candidates, nameof(candidates));
             this.SourceObject = source;
             List<T> suitable = candidates.Where(c => !ReferenceEquals(c, source) && this.Filter(c)).ToList();
             if (suitable.Count == 0)

@@ -16,7 +16,7 @@ namespace Prisarix.Graphic.Db
         /// </summary>
         public T? FindCompatible(T source, IEnumerable<T> candidates)
         {
-            ArgumentNullException.ThrowIfNull(candidates);
+            Guard.ThrowIf.Argument.IsNull(candidates, nameof(candidates));
             return candidates.FirstOrDefault(c => !ReferenceEquals(c, source) && this.IsCompatible(source, c));
         }
 

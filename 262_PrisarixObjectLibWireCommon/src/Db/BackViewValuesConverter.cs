@@ -3,13 +3,5 @@ namespace Prisarix.ObjectLib.WireCommon.Db
     /// <summary>
     /// Имена видов обратной стороны из файла поля BackBlockFileName.
     /// </summary>
-    public sealed class BackViewValuesConverter : DwgViewValuesConverter
-    {
-        /// <summary>
-        /// Создаёт конвертер.
-        /// </summary>
-        public BackViewValuesConverter() : base("BackBlockFileName")
-        {
-        }
-    }
+    public sealed class BackViewValuesConverter() : DwgViewValuesConverter("BackBlockFileName");
 }

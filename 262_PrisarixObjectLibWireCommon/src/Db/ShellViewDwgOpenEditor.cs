@@ -13,8 +13,8 @@ namespace Prisarix.ObjectLib.WireCommon.Db
         /// </summary>
         public string? Choose(string viewsFolder, string path)
         {
-            ArgumentNullException.ThrowIfNull(viewsFolder);
-            ArgumentNullException.ThrowIfNull(path);
+            Guard.ThrowIf.Argument.IsNull(viewsFolder, nameof(viewsFolder));
+            Guard.ThrowIf.Argument.IsNull(path, nameof(path));
             if (!string.Equals(Path.GetExtension(path), ".dwg", StringComparison.OrdinalIgnoreCase)
                 || !File.Exists(Path.Combine(viewsFolder, Path.GetFileName(path))))
             {

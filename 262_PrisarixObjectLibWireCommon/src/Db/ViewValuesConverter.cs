@@ -3,13 +3,5 @@ namespace Prisarix.ObjectLib.WireCommon.Db
     /// <summary>
     /// Имена видов лицевой стороны из файла поля BlockFileName.
     /// </summary>
-    public sealed class ViewValuesConverter : DwgViewValuesConverter
-    {
-        /// <summary>
-        /// Создаёт конвертер.
-        /// </summary>
-        public ViewValuesConverter() : base("BlockFileName")
-        {
-        }
-    }
+    public sealed class ViewValuesConverter() : DwgViewValuesConverter("BlockFileName");
 }

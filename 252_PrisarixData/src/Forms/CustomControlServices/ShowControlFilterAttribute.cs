@@ -6,7 +6,5 @@ namespace Prisarix.Data.Forms.CustomControlServices
     /// Помечает класс фильтра вывода записей в дереве базы.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ShowControlFilterAttribute : Attribute
-    {
-    }
+    public sealed class ShowControlFilterAttribute : Attribute;
 }

@@ -12,7 +12,7 @@ namespace Prisarix.Data.Forms.CustomControlServices
         /// </summary>
         protected ShowTreeControlFilter(Type dataType)
         {
-            ArgumentNullException.ThrowIfNull(dataType);
+            Guard.ThrowIf.Argument.IsNull(dataType, nameof(dataType));
             this.DataType = dataType;
         }
 

@@ -10,7 +10,7 @@ namespace Prisarix.Data.Forms.Design
         /// </summary>
         public IDataObject? Choose(IDataSource dataSource, System.Type dataType)
         {
-            System.ArgumentNullException.ThrowIfNull(dataSource);
+            Guard.ThrowIf.Argument.IsNull(dataSource, nameof(dataSource));
             return dataSource.UserSelect(dataType);
         }
     }

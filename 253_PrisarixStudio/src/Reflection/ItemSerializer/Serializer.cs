@@ -23,7 +23,7 @@ namespace Prisarix.Studio.Reflection.ItemSerializer
         /// </summary>
         public static void Save(object item, string path)
         {
-            System.ArgumentNullException.ThrowIfNull(item);
+            Guard.ThrowIf.Argument.IsNull(item, nameof(item));
             string name = item.GetType().GetCustomAttribute<ItemSerializableAttribute>()?.Name ?? item.GetType().Name;
             Xml.Write(name, item).Save(path);
         }

@@ -14,7 +14,7 @@ namespace Prisarix.CAE.Db.DatabaseProxyComponent
         /// </summary>
         public DataSourceProxyComponent(IDataSource dataSource)
         {
-            ArgumentNullException.ThrowIfNull(dataSource);
+            Guard.ThrowIf.Argument.IsNull(dataSource, nameof(dataSource));
             this._dataSource = dataSource;
         }
 
@@ -34,7 +34,7 @@ namespace Prisarix.CAE.Db.DatabaseProxyComponent
 
             public object Select<T>(Func<T, bool> predicate)
             {
-                ArgumentNullException.ThrowIfNull(predicate);
+                Guard.ThrowIf.Argument.IsNull(predicate, nameof(predicate));
                 return this._table.DataObjects.Select(o => o.Object).OfType<T>().Where(predicate).ToArray();
             }
 

@@ -3,7 +3,5 @@ namespace Prisarix.CAE.Db.DbDevice
     /// <summary>
     /// Запись базы об устройстве, входящем в строительную конструкцию.
     /// </summary>
-    public interface IDbConstructObject
-    {
-    }
+    public interface IDbConstructObject;
 }

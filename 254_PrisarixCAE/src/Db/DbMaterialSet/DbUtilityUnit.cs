@@ -69,7 +69,7 @@ namespace Prisarix.CAE.Db.DbMaterialSet
         /// </summary>
         protected virtual string GetTitleName(IDataObject dataObject)
         {
-            System.ArgumentNullException.ThrowIfNull(dataObject);
+            Guard.ThrowIf.Argument.IsNull(dataObject, nameof(dataObject));
             return dataObject.Text;
         }
 

@@ -13,7 +13,7 @@ namespace Prisarix.CAE.Db.DbMaterialSet
         /// </summary>
         public ViewItem(IItem shown)
         {
-            ArgumentNullException.ThrowIfNull(shown);
+            Guard.ThrowIf.Argument.IsNull(shown, nameof(shown));
             this.Shown = shown;
         }
 

@@ -28,7 +28,7 @@ namespace Prisarix.CAE.Db.DbObjects
         /// </summary>
         public void Resolve(IDataSource dataSource, System.Type dataType)
         {
-            System.ArgumentNullException.ThrowIfNull(dataSource);
+            Guard.ThrowIf.Argument.IsNull(dataSource, nameof(dataSource));
             int id = this.GetDbId();
             this._dbRef = null;
             foreach (IDataObject dataObject in dataSource.DataTypedSources[dataType].DataObjects)

@@ -13,7 +13,7 @@ namespace Prisarix.CAE.Db.Space
         /// </summary>
         public DbPanel19SpaceItem(object panel)
         {
-            ArgumentNullException.ThrowIfNull(panel);
+            Guard.ThrowIf.Argument.IsNull(panel, nameof(panel));
             this.Panel = panel;
         }
 

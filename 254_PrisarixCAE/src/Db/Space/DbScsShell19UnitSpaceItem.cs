@@ -12,7 +12,7 @@ namespace Prisarix.CAE.Db.Space
         /// </summary>
         public DbScsShell19UnitSpaceItem(SpaceItemMatrix3d mountingMatrix)
         {
-            ArgumentNullException.ThrowIfNull(mountingMatrix);
+            Guard.ThrowIf.Argument.IsNull(mountingMatrix, nameof(mountingMatrix));
             this._mountingMatrix = mountingMatrix;
         }
 

@@ -13,8 +13,8 @@ namespace Prisarix.CAE.Db.Space
         /// </summary>
         public DbWrapperSpace(object owner, List<IDbSpaceItem> items)
         {
-            ArgumentNullException.ThrowIfNull(owner);
-            ArgumentNullException.ThrowIfNull(items);
+            Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
+            Guard.ThrowIf.Argument.IsNull(items, nameof(items));
             this.Owner = owner;
             this.Items = items;
         }

@@ -41,7 +41,7 @@ namespace Prisarix.CAE.Db.Space
         /// </summary>
         public IDbSpace? GetSpace(IDbObject owner, DbPrefabModelKit? prefab)
         {
-            System.ArgumentNullException.ThrowIfNull(owner);
+            Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
             return prefab is null ? null : new PrefabSpace(this._localPrefabTransformation);
         }
 

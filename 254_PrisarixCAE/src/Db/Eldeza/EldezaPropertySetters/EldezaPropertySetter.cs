@@ -18,7 +18,7 @@ namespace Prisarix.CAE.Db.Eldeza.EldezaPropertySetters
         /// </summary>
         public void Apply(IDictionary<string, object?> productProperties, object? value)
         {
-            ArgumentNullException.ThrowIfNull(productProperties);
+            Guard.ThrowIf.Argument.IsNull(productProperties, nameof(productProperties));
             productProperties[this.PropertyName] = this.Convert(value);
         }
 

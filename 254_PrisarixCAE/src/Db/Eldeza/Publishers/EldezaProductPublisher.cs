@@ -18,7 +18,7 @@ namespace Prisarix.CAE.Db.Eldeza.Publishers
         /// </summary>
         public virtual IDictionary<string, object?> Publish(T record)
         {
-            ArgumentNullException.ThrowIfNull(record);
+            Guard.ThrowIf.Argument.IsNull(record, nameof(record));
             var properties = new Dictionary<string, object?>();
             foreach (PropertyInfo property in record.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
