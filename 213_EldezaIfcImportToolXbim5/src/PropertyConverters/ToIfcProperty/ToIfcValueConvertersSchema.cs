@@ -46,4 +46,38 @@ internal abstract class ToIfcValueConvertersSchema<TIfcValue> : ValueConvertersS
     public ConstantDictionary<Type, Type> DefaultIfcTypeByValueType { get; }
 
     public ConstantDictionary<Type, ConstantList<Type>> IfcTypesByValueType { get; }
+
+    /// <summary>
+    /// The default converter for values of this runtime type.
+    /// </summary>
+    public bool TryGetConverter(Type valueType, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(valueType);
+
+        if (_convertersByValueType.TryGetValue(valueType, out var converters))
+        {
+            converter = converters.Default;
+            return true;
+        }
+
+        converter = null;
+        return false;
+    }
+
+    /// <summary>
+    /// The converter for values of this runtime type to the IFC type of this name.
+    /// </summary>
+    public bool TryGetConverter(Type valueType, string ifcTypeName, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(valueType);
+        Guard.ThrowIf.Argument.IsNull(ifcTypeName);
+
+        if (_convertersByValueType.TryGetValue(valueType, out var converters))
+        {
+            return converters.TryGetConverter(ifcTypeName, out converter);
+        }
+
+        converter = null;
+        return false;
+    }
 }

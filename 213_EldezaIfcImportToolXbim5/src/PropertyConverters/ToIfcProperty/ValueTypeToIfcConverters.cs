@@ -33,6 +33,16 @@ internal sealed class ValueTypeToIfcConverters<TIfcValue> where TIfcValue : IExp
 
     public ConstantList<Type> IfcTypes { get; }
 
+    /// <summary>
+    /// The converter whose IFC type has this name (Type.Name, without a namespace).
+    /// </summary>
+    public bool TryGetConverter(string ifcTypeName, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IToIfcValueConverter<TIfcValue> converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(ifcTypeName);
+
+        return _convertersByIfcTypeName.TryGetValue(ifcTypeName, out converter);
+    }
+
     private static IToIfcValueConverter<TIfcValue> SelectDefault(ConstantList<IToIfcValueConverter<TIfcValue>> converters)
     {
         // A single converter is the default even without the IsDefault flag.

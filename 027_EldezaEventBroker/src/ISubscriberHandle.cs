@@ -1,0 +1,6 @@
+namespace Eldeza.EventBroker;
+
+/// <summary>
+/// The broker's place for one subscriber.
+/// </summary>
+public interface ISubscriberHandle;
