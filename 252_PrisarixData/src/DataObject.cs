@@ -57,6 +57,10 @@ namespace Prisarix.Data
                     _ => RowsOf(value as IList)
                 };
             }
+            if (obj is DbKit kit)
+            {
+                this._values[ChildrenKey] = this.ChildrenOf(kit);
+            }
             if (obj is IDbIdProvider idProvider)
             {
                 idProvider.DbId = this.Id;
@@ -105,12 +109,109 @@ namespace Prisarix.Data
             {
                 idProvider.DbId = this.Id;
             }
+            if (obj is DbKit readKit && this._values.TryGetValue(ChildrenKey, out object? children) && children is List<Dictionary<string, object?>> rows)
+            {
+                this.MaterializeChildren(readKit, rows);
+            }
             if (obj is DbObject read)
             {
                 read.IsDbSerialization = false;
             }
             return obj;
         }
+
+        /// <summary>
+        /// Элементы комплекта для хранения: тип, идентификатор, свойства с
+        /// <see cref="DatabaseSerializableAttribute"/> (простые — значением, ссылки на записи — строкой
+        /// «таблица:идентификатор» под именем с «@») и вложенные элементы.
+        /// </summary>
+        private List<Dictionary<string, object?>> ChildrenOf(Studio.Tree.ItemComposite parent)
+        {
+            var rows = new List<Dictionary<string, object?>>();
+            foreach (DbKitItem child in parent.Children.OfType<DbKitItem>())
+            {
+                var row = new Dictionary<string, object?>
+                {
+                    [TypeKey] = child.GetType().FullName + ", " + child.GetType().Assembly.GetName().Name,
+                    [DbIdKey] = child.DbId
+                };
+                foreach (PropertyInfo property in KitItemProperties(child.GetType()))
+                {
+                    object? value = property.GetValue(child);
+                    if (IsSimple(property.PropertyType))
+                    {
+                        row[property.Name] = value;
+                    }
+                    else if (value is IList records)
+                    {
+                        row[ReferenceListPrefix + property.Name] = string.Join(ReferenceSeparator, records.Cast<object>().Select(this.ReferenceOf));
+                    }
+                    else if (value is not null)
+                    {
+                        row[ReferencePrefix + property.Name] = this.ReferenceOf(value);
+                    }
+                }
+                if (child.Children.Count > 0)
+                {
+                    row[ChildrenKey] = this.ChildrenOf(child);
+                }
+                rows.Add(row);
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// Восстанавливает элементы комплекта, сохранённые <see cref="ChildrenOf"/>.
+        /// </summary>
+        private void MaterializeChildren(Studio.Tree.ItemComposite parent, List<Dictionary<string, object?>> rows)
+        {
+            parent.Children.Clear();
+            foreach (Dictionary<string, object?> row in rows)
+            {
+                Type type = Type.GetType((string)row[TypeKey]!, throwOnError: true)!;
+                var child = (DbKitItem)Activator.CreateInstance(type, nonPublic: true)!;
+                child.IsDbSerialization = true;
+                child.DbId = Convert.ToInt32(row[DbIdKey], System.Globalization.CultureInfo.InvariantCulture);
+                parent.Children.Add(child);
+                foreach (PropertyInfo property in KitItemProperties(type))
+                {
+                    if (IsSimple(property.PropertyType) && row.TryGetValue(property.Name, out object? value))
+                    {
+                        property.SetValue(child, DataTypedSource.ConvertValue(value, property.PropertyType));
+                    }
+                    else if (row.TryGetValue(ReferencePrefix + property.Name, out object? reference))
+                    {
+                        property.SetValue(child, this.ResolveReference(reference as string));
+                    }
+                    else if (row.TryGetValue(ReferenceListPrefix + property.Name, out object? references)
+                             && Activator.CreateInstance(property.PropertyType) is IList list)
+                    {
+                        foreach (string item in ((string?)references ?? string.Empty).Split(ReferenceSeparator, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            list.Add(this.ResolveReference(item));
+                        }
+                        property.SetValue(child, list);
+                    }
+                }
+                if (row.TryGetValue(ChildrenKey, out object? nested) && nested is List<Dictionary<string, object?>> nestedRows)
+                {
+                    this.MaterializeChildren(child, nestedRows);
+                }
+                child.IsDbSerialization = false;
+            }
+        }
+
+        private static IEnumerable<PropertyInfo> KitItemProperties(Type type) =>
+            type.GetProperties(BindingFlags.Instance | BindingFlags.Public)
+                .Where(p => p.CanRead && p.CanWrite && p.GetSetMethod() is not null && p.GetIndexParameters().Length == 0
+                            && p.GetCustomAttribute<DatabaseSerializableAttribute>() is not null);
+
+        private const string ChildrenKey = "__Children";
+        private const string TypeKey = "__Type";
+        private const string DbIdKey = "__DbId";
+        private const string ReferencePrefix = "@";
+        private const string ReferenceListPrefix = "@@";
+        private const string ReferenceSeparator = "|";
 
         private string? ReferenceOf(object? value)
         {

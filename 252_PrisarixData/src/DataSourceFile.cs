@@ -27,13 +27,7 @@ namespace Prisarix.Data
                 foreach (DataObject row in table.DataObjects.Cast<DataObject>())
                 {
                     var rowElement = new XElement(RowElement, new XAttribute(IdAttribute, row.Id));
-                    foreach (KeyValuePair<string, object?> value in row.Values.Where(v => v.Value is not null))
-                    {
-                        rowElement.Add(value.Value is List<Dictionary<string, object?>> rows
-                            ? new XElement(ListElement, new XAttribute(NameAttribute, value.Key),
-                                rows.Select(r => new XElement(ItemElement, r.Where(v => v.Value is not null).Select(v => WriteField(v.Key, v.Value!)))))
-                            : WriteField(value.Key, value.Value!));
-                    }
+                    WriteValues(rowElement, row.Values);
                     tableElement.Add(rowElement);
                 }
                 root.Add(tableElement);
@@ -58,22 +52,54 @@ namespace Prisarix.Data
                 }
                 foreach (XElement rowElement in tableElement.Elements(RowElement))
                 {
-                    var values = new Dictionary<string, object?>();
-                    foreach (XElement field in rowElement.Elements(FieldElement))
-                    {
-                        values[(string)field.Attribute(NameAttribute)!] = ReadField(field);
-                    }
-                    foreach (XElement list in rowElement.Elements(ListElement))
-                    {
-                        values[(string)list.Attribute(NameAttribute)!] = list.Elements(ItemElement)
-                            .Select(item => item.Elements(FieldElement).ToDictionary(f => (string)f.Attribute(NameAttribute)!, ReadField))
-                            .ToList();
-                    }
-                    table.AddLoaded((int)rowElement.Attribute(IdAttribute)!, values);
+                    table.AddLoaded((int)rowElement.Attribute(IdAttribute)!, ReadValues(rowElement));
                 }
                 table.NextId = Math.Max(table.NextId, (int?)tableElement.Attribute(NextIdAttribute) ?? 1);
             }
             return dataSource;
+        }
+
+        /// <summary>
+        /// Пишет значения полей в элемент: простые — элементами поля, списки строк — элементами
+        /// списка (строки списка пишутся так же, поэтому списки могут быть вложенными).
+        /// </summary>
+        private static void WriteValues(XElement element, IEnumerable<KeyValuePair<string, object?>> values)
+        {
+            foreach (KeyValuePair<string, object?> value in values.Where(v => v.Value is not null))
+            {
+                if (value.Value is List<Dictionary<string, object?>> rows)
+                {
+                    var list = new XElement(ListElement, new XAttribute(NameAttribute, value.Key));
+                    foreach (Dictionary<string, object?> row in rows)
+                    {
+                        var item = new XElement(ItemElement);
+                        WriteValues(item, row);
+                        list.Add(item);
+                    }
+                    element.Add(list);
+                }
+                else
+                {
+                    element.Add(WriteField(value.Key, value.Value!));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Читает значения полей, записанные <see cref="WriteValues"/>.
+        /// </summary>
+        private static Dictionary<string, object?> ReadValues(XElement element)
+        {
+            var values = new Dictionary<string, object?>();
+            foreach (XElement field in element.Elements(FieldElement))
+            {
+                values[(string)field.Attribute(NameAttribute)!] = ReadField(field);
+            }
+            foreach (XElement list in element.Elements(ListElement))
+            {
+                values[(string)list.Attribute(NameAttribute)!] = list.Elements(ItemElement).Select(ReadValues).ToList();
+            }
+            return values;
         }
 
         private static XElement WriteField(string name, object value)

@@ -35,6 +35,34 @@ namespace Prisarix.Tests
         }
 
         [Fact]
+        public void JointBranchesAreStoredAndReadBackWithTheJoint()
+        {
+            var types = new[] { typeof(DbTubeJoint), typeof(DbPipe) };
+            var db = new DataSource(types, 30);
+            IDataObject row = db.DataTypedSources[typeof(DbTubeJoint)].AddNewDataObject();
+            var joint = (DbTubeJoint)row.Object;
+            joint.JointType = PipeJointType.Cross;
+            joint.Branches.DbPipeBranches[0].GeomShift = 15;
+            row.SaveObject(joint);
+
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), $"joint-{Guid.NewGuid():N}.xml");
+            try
+            {
+                DataSourceFile.Save(db, path);
+                var loaded = (DbTubeJoint)DataSourceFile.Load(path, types).DataTypedSources[typeof(DbTubeJoint)].DataObjects.Single().Object;
+
+                Assert.Equal(PipeJointType.Cross, loaded.JointType);
+                Assert.Equal(4, loaded.Branches.DbPipeBranches.Count);
+                Assert.Equal(15, loaded.Branches.DbPipeBranches[0].GeomShift);
+                Assert.Equal("2-ой отвод", loaded.Branches.DbPipeBranches[3].BranchLabel);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void JointCategoryEndsWithTheJointTypeCaption()
         {
             Assert.Equal("Тройник", PipeJointType.Tee.GetStringValue());

@@ -75,6 +75,41 @@ namespace Prisarix.Tests
         }
 
         [Fact]
+        public void DeviceLinesAreStoredAndReadBackWithTheirLinks()
+        {
+            new OpsTrainKitItemResolver().Initialize();
+            var types = new[] { typeof(DbOpsController), typeof(DbOpsLink), typeof(DbOpsInterfaceType) };
+            var db = new DataSource(types, 1);
+            IDataObject linkRow = db.DataTypedSources[typeof(DbOpsLink)].AddNewDataObject();
+            var link = (DbOpsLink)linkRow.Object;
+            link.DbName = "Шина";
+            link.LinkType = OpsLinkTypeEnum.BUS;
+            linkRow.SaveObject(link);
+            IDataObject deviceRow = db.DataTypedSources[typeof(DbOpsController)].AddNewDataObject();
+            var device = (DbOpsController)deviceRow.Object;
+            device.AddTrain(link);
+            device.AddTrain(link);
+            deviceRow.SaveObject(device);
+
+            string path = Path.Combine(Path.GetTempPath(), $"opsdev-{Guid.NewGuid():N}.xml");
+            try
+            {
+                DataSourceFile.Save(db, path);
+                var loaded = (DbOpsController)DataSourceFile.Load(path, types)
+                    .DataTypedSources[typeof(DbOpsController)].DataObjects.Single().Object;
+                var trains = loaded.GetChildren<DbOpsTrainKitItem>();
+
+                Assert.Equal(2, trains.Count);
+                Assert.Equal(new[] { 1, 2 }, trains.Select(t => t.Number).ToArray());
+                Assert.All(trains, t => Assert.Equal("Шина", t.DbSlotSocket.DbName));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void AddressesSkipForbiddenOnesAndPrintAsRanges()
         {
             var range = OpsLinkRules.AddressRange(1, 4, new[] { 2, 3 });

@@ -5,7 +5,7 @@ namespace Prisarix.DbUtils.Attributes
     /// </summary>
     public enum DbSerializablePropertyType
     {
-        /// <summary>Свойство не помечено и не сохраняется</summary>
+        /// <summary>Вид не указан: определяется по типу свойства</summary>
         NotMarked,
         /// <summary>Простое значение</summary>
         Primitive,

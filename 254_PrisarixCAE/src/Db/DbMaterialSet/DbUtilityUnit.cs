@@ -21,6 +21,7 @@ namespace Prisarix.CAE.Db.DbMaterialSet
         /// <summary>
         /// Имя таблицы записи
         /// </summary>
+        [DatabaseSerializable(PropertyType = DbUtils.Attributes.DbSerializablePropertyType.Primitive)]
         public string UtilityTypeId { get; set; } = string.Empty;
 
         /// <summary>
