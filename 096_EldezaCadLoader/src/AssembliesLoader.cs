@@ -39,9 +39,9 @@ namespace Eldeza.CadLoader
                 {
                     fileName = Path.GetFileName(assemblyPath);
                     Guard.ThrowIf.Variable.IsNull(fileName);
-                    // Loading by file name relies on normal probing resolving it from the loader's
-                    // directory.
-                    Assembly.Load(fileName);
+                    // Loaded from its path: a file name is no assembly name, and the host's probing
+                    // does not look beside the loader.
+                    Assembly.LoadFrom(assemblyPath);
                 }
                 catch (BadImageFormatException) { /* not .net assembly */ }
                 catch (Exception ex)
