@@ -21,6 +21,7 @@ namespace Prisarix.CAE.Db.DbMaterialSet
         /// <summary>
         /// Имя таблицы записи
         /// </summary>
+        [DatabaseSerializable(PropertyType = DbUtils.Attributes.DbSerializablePropertyType.Primitive)]
         public string UtilityTypeId { get; set; } = string.Empty;
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace Prisarix.CAE.Db.DbMaterialSet
         /// </summary>
         protected virtual string GetTitleName(IDataObject dataObject)
         {
-            System.ArgumentNullException.ThrowIfNull(dataObject);
+            Guard.ThrowIf.Argument.IsNull(dataObject, nameof(dataObject));
             return dataObject.Text;
         }
 
