@@ -23,7 +23,11 @@ namespace Eldeza.Infrastructure.Implementation.FeedbackBugSending
     {
         private const string Url = "http://bugtracker.example/bugz/BimBugsAndFeedbackService.asmx";
 
-        private const string Host = "bugtracker.example";
+        /// <summary>
+        /// Environment variable with the service's address, read at each request; unset or empty,
+        /// the requests go to Url. The Host header follows the address.
+        /// </summary>
+        private const string UrlVariable = "BugzServiceUrl";
 
         private const string ContentType = "text/xml; charset=utf-8";
 
@@ -98,10 +102,10 @@ namespace Eldeza.Infrastructure.Implementation.FeedbackBugSending
 
         private static HttpWebRequest NewHttpWebRequest(byte[] requestBody)
         {
-            var request = (HttpWebRequest)WebRequest.Create(Url);
+            string url = System.Environment.GetEnvironmentVariable(UrlVariable);
+            var request = (HttpWebRequest)WebRequest.Create(string.IsNullOrEmpty(url) ? Url : url);
             request.Method = @"POST";
             request.ProtocolVersion = new Version(1, 1);
-            request.Host = Host;
             request.ContentType = ContentType;
             request.ContentLength = requestBody.Length;
             return request;
