@@ -6,7 +6,4 @@ namespace Prisarix.Common.Guard;
 /// </summary>
 public abstract class Argument : ThrowIf.Argument
 {
-    private Argument()
-    {
-    }
 }

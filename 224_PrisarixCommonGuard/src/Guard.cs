@@ -11,8 +11,5 @@ public static class Guard
     /// </summary>
     public abstract class ThrowIf : global::Prisarix.Common.Guard.ThrowIf
     {
-        private ThrowIf()
-        {
-        }
     }
 }

@@ -11,10 +11,6 @@ namespace Prisarix.Common.Guard;
 /// </summary>
 public abstract class Precondition : ThrowIf.Precondition
 {
-    private Precondition()
-    {
-    }
-
     /// <summary>
     /// Требует выполнения условия: бросает <see cref="InvalidOperationException"/>, если оно ложно.
     /// </summary>

@@ -15,10 +15,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Argument
     {
-        private protected Argument()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="ArgumentNullException"/>, если аргумент равен null; иначе возвращает его.
         /// </summary>

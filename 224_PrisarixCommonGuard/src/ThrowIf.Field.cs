@@ -12,10 +12,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Field
     {
-        private protected Field()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="InvalidOperationException"/>, если поле равно null; иначе возвращает его значение.
         /// </summary>

@@ -11,10 +11,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Invariant
     {
-        private protected Invariant()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="InvalidOperationException"/>, если условие <paramref name="condition"/> не выполнено.
         /// </summary>

@@ -11,10 +11,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Operation
     {
-        private protected Operation()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="InvalidOperationException"/>, если условие допустимости
         /// <paramref name="isValid"/> не выполнено.

@@ -11,10 +11,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Precondition
     {
-        private protected Precondition()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="InvalidOperationException"/>, если условие <paramref name="condition"/> не выполнено.
         /// </summary>

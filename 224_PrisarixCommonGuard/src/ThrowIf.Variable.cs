@@ -15,10 +15,6 @@ public abstract partial class ThrowIf
     /// </summary>
     public abstract class Variable
     {
-        private protected Variable()
-        {
-        }
-
         /// <summary>
         /// Бросает <see cref="InvalidOperationException"/>, если переменная равна null; иначе возвращает её.
         /// </summary>

@@ -11,7 +11,4 @@ namespace Prisarix.Common.Guard;
 /// </remarks>
 public abstract partial class ThrowIf
 {
-    private protected ThrowIf()
-    {
-    }
 }

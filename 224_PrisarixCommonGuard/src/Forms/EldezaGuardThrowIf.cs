@@ -13,9 +13,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Argument : global::Prisarix.Common.Guard.ThrowIf.Argument
     {
-        private Argument()
-        {
-        }
     }
 
     /// <summary>
@@ -23,9 +20,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Variable : global::Prisarix.Common.Guard.ThrowIf.Variable
     {
-        private Variable()
-        {
-        }
     }
 
     /// <summary>
@@ -33,9 +27,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Field : global::Prisarix.Common.Guard.ThrowIf.Field
     {
-        private Field()
-        {
-        }
     }
 
     /// <summary>
@@ -43,9 +34,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Precondition : global::Prisarix.Common.Guard.ThrowIf.Precondition
     {
-        private Precondition()
-        {
-        }
     }
 
     /// <summary>
@@ -53,9 +41,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Invariant : global::Prisarix.Common.Guard.ThrowIf.Invariant
     {
-        private Invariant()
-        {
-        }
     }
 
     /// <summary>
@@ -63,9 +48,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Postcondition : global::Prisarix.Common.Guard.ThrowIf.Postcondition
     {
-        private Postcondition()
-        {
-        }
     }
 
     /// <summary>
@@ -73,8 +55,5 @@ public static class ThrowIf
     /// </summary>
     public abstract class Operation : global::Prisarix.Common.Guard.ThrowIf.Operation
     {
-        private Operation()
-        {
-        }
     }
 }

@@ -15,10 +15,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Argument : global::Prisarix.Common.Guard.ThrowIf.Argument
     {
-        private Argument()
-        {
-        }
-
         /// <summary>
         /// То же, что <see cref="global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull{T}"/>;
         /// объявлено здесь, чтобы было доступно через <c>using static Guard.ThrowIf.Argument</c>.
@@ -34,9 +30,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Variable : global::Prisarix.Common.Guard.ThrowIf.Variable
     {
-        private Variable()
-        {
-        }
     }
 
     /// <summary>
@@ -44,9 +37,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Field : global::Prisarix.Common.Guard.ThrowIf.Field
     {
-        private Field()
-        {
-        }
     }
 
     /// <summary>
@@ -54,9 +44,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Precondition : global::Prisarix.Common.Guard.ThrowIf.Precondition
     {
-        private Precondition()
-        {
-        }
     }
 
     /// <summary>
@@ -64,9 +51,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Invariant : global::Prisarix.Common.Guard.ThrowIf.Invariant
     {
-        private Invariant()
-        {
-        }
     }
 
     /// <summary>
@@ -74,10 +58,6 @@ public static class ThrowIf
     /// </summary>
     public abstract class Postcondition : global::Prisarix.Common.Guard.ThrowIf.Postcondition
     {
-        private Postcondition()
-        {
-        }
-
         /// <summary>
         /// То же, что <see cref="global::Prisarix.Common.Guard.ThrowIf.Postcondition.Failed"/>;
         /// объявлено здесь, чтобы было доступно через <c>using static Guard.ThrowIf.Postcondition</c>.
@@ -93,8 +73,5 @@ public static class ThrowIf
     /// </summary>
     public abstract class Operation : global::Prisarix.Common.Guard.ThrowIf.Operation
     {
-        private Operation()
-        {
-        }
     }
 }

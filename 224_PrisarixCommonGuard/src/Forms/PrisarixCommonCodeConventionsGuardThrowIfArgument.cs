@@ -6,7 +6,4 @@ namespace Prisarix.Common.CodeConventions.Guard.ThrowIf;
 /// </summary>
 public abstract class Argument : global::Prisarix.Common.Guard.ThrowIf.Argument
 {
-    private Argument()
-    {
-    }
 }

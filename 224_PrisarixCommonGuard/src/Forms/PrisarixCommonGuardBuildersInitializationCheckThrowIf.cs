@@ -5,7 +5,4 @@ namespace Prisarix.Common.Guard.Builders.InitializationCheck;
 /// </summary>
 public abstract class ThrowIf : global::Prisarix.Common.Guard.ThrowIf
 {
-    private ThrowIf()
-    {
-    }
 }

@@ -5,7 +5,4 @@ namespace Prisarix.Guard;
 /// </summary>
 public abstract class ThrowIf : global::Prisarix.Common.Guard.ThrowIf
 {
-    private ThrowIf()
-    {
-    }
 }
