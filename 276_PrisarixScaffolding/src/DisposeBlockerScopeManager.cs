@@ -15,7 +15,7 @@ namespace Prisarix.Scaffolding
         private bool _disposed;
         private TaskCompletionSource? _allScopesCompleted;
 
-        public IDisposable BeginDisposeBlockerScopeOrThrow()
+        public DisposeBlockerScope BeginDisposeBlockerScopeOrThrow()
         {
             lock (_syncRoot)
             {
@@ -27,7 +27,7 @@ namespace Prisarix.Scaffolding
                 _openScopes++;
             }
 
-            return new Scope(this);
+            return new DisposeBlockerScope(this);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace Prisarix.Scaffolding
             }
         }
 
-        private void EndScope()
+        internal void EndScope()
         {
             TaskCompletionSource? completed = null;
             lock (_syncRoot)
@@ -86,21 +86,6 @@ namespace Prisarix.Scaffolding
             }
 
             completed?.TrySetResult();
-        }
-
-        private sealed class Scope : IDisposable
-        {
-            private DisposeBlockerScopeManager? _owner;
-
-            internal Scope(DisposeBlockerScopeManager owner)
-            {
-                _owner = owner;
-            }
-
-            public void Dispose()
-            {
-                Interlocked.Exchange(ref _owner, null)?.EndScope();
-            }
         }
     }
 }
