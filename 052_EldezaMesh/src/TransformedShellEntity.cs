@@ -1,0 +1,8 @@
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.Mesh;
+
+/// <summary>
+/// A coloured mesh placed in the model by a transformation.
+/// </summary>
+public sealed record TransformedShellEntity(ShellEntity Shell, TransformationMatrix Transformation);
