@@ -1,5 +1,4 @@
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.Common.BIM.ValueObjects;
 
 using Prisarix.Common.ValueObjects.Common;
 

@@ -194,6 +194,17 @@ namespace Prisarix.Common.InternationalSystemOfUnits
             internal const double Epsilon = 0.000001;
         }
 
+        internal static class Radians
+        {
+            internal const double MaxValue = Double.MaxValue;
+            internal const double MinValue = Double.MinValue;
+            internal const double Epsilon = 0.000001;
+            internal const double Pi = Math.PI;
+            internal const double PiDivTwo = Math.PI / 2.0;
+            internal const double PiDivFour = Math.PI / 4.0;
+            internal const double TwoPi = 2.0 * Math.PI;
+        }
+
         internal static class ScalarPerMeter
         {
             internal static readonly double MaxValue = Double.MaxValue;

@@ -19,4 +19,8 @@ public static class ValueObjectsAccess
     public static MeterPerSecondAccess MeterPerSecond { get; } = new();
 
     public static PascalAccess Pascal { get; } = new();
+
+    public static RadianAccess Radian { get; } = new();
+
+    public static ScalarPerMeterAccess ScalarPerMeter { get; } = new();
 }

@@ -16,7 +16,7 @@ internal sealed class JigWrapper : IJigWrapper
    /// Plain wrapper used as the inner layer. Projection correction is added on top by the
    /// decorator, not here.
    /// </summary>
-   public IJig<T> Wrap<T>(IJig<T> jig)
+   public Eldeza.CadPlatform.Jiging.IJig<T> Wrap<T>(Prisarix.CadInterop.Jiging.IJig<T> jig)
       where T : class, ICadDbEntity
    {
       Guard.ThrowIf.Argument.IsNull(jig);

@@ -1,5 +1,7 @@
 using JetBrains.Annotations;
 
+using Prisarix.Common.InternationalSystemOfUnits;
+
 namespace Prisarix.Common.ValueObjects.Common;
 
 /// <summary>
@@ -17,6 +19,14 @@ public readonly struct Angle : IEquatable<Angle>
     public Angle(double radians)
     {
         Radians = radians;
+    }
+
+    /// <summary>
+    /// Угол, заданный в единицах СИ.
+    /// </summary>
+    public Angle(Radian radian)
+        : this(radian.Value)
+    {
     }
 
     public double Radians { get; }

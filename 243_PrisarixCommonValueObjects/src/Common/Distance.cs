@@ -16,6 +16,11 @@ public readonly struct Distance : IEquatable<Distance>
     /// </summary>
     public static readonly Distance Default = new(Meter.Zero);
 
+    /// <summary>
+    /// Нулевое расстояние.
+    /// </summary>
+    public static readonly Distance Zero = new(Meter.Zero);
+
     private Distance(Meter meter)
     {
         Meter = meter;
@@ -31,6 +36,12 @@ public readonly struct Distance : IEquatable<Distance>
         result = new Distance(value);
         return true;
     }
+
+    /// <summary>
+    /// Создаёт значение или бросает <see cref="ArgumentOutOfRangeException"/>, если значение недопустимо.
+    /// </summary>
+    public static Distance CreateOrThrow(Meter value) =>
+        TryCreate(value, out var result) ? result : throw new ArgumentOutOfRangeException(nameof(value), value, null);
 
     public bool Equals(Distance other) => Meter.Equals(other.Meter);
 

@@ -1,0 +1,34 @@
+using JetBrains.Annotations;
+
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Вектор смещения в пространстве модели: три составляющие в метрах.
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct SpaceVector : IEquatable<SpaceVector>
+{
+    public SpaceVector(Meter x, Meter y, Meter z)
+    {
+        X = x;
+        Y = y;
+        Z = z;
+    }
+
+    public Meter X { get; }
+
+    public Meter Y { get; }
+
+    public Meter Z { get; }
+
+    public bool Equals(SpaceVector other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
+
+    public override bool Equals(object? obj) => obj is SpaceVector other && Equals(other);
+
+    public override int GetHashCode() => HashCode.Combine(X, Y, Z);
+
+    public override string ToString() => $"({X}; {Y}; {Z})";
+}

@@ -1,0 +1,32 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Безразмерный вектор в пространстве (направление, ось).
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct Vector3 : IEquatable<Vector3>
+{
+    public Vector3(double x, double y, double z)
+    {
+        X = x;
+        Y = y;
+        Z = z;
+    }
+
+    public double X { get; }
+
+    public double Y { get; }
+
+    public double Z { get; }
+
+    public bool Equals(Vector3 other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
+
+    public override bool Equals(object? obj) => obj is Vector3 other && Equals(other);
+
+    public override int GetHashCode() => HashCode.Combine(X, Y, Z);
+
+    public override string ToString() => $"({X}; {Y}; {Z})";
+}

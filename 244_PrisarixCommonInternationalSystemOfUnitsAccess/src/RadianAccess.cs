@@ -1,0 +1,12 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.InternationalSystemOfUnits.Access;
+
+/// <summary>
+/// Angles as numbers.
+/// </summary>
+[PublicAPI]
+public sealed class RadianAccess
+{
+    public Radian FromRadian(double value) => new(value);
+}

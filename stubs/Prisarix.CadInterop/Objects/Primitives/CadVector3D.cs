@@ -1,0 +1,8 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a vector in drawing coordinates.
+namespace Prisarix.CadInterop.Objects.Primitives
+{
+    /// <summary>
+    /// A vector in the drawing's world coordinates.
+    /// </summary>
+    public readonly record struct CadVector3D(double X, double Y, double Z);
+}

@@ -1,0 +1,8 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the extents of database objects.
+namespace Prisarix.CadInterop.Objects.Primitives
+{
+    /// <summary>
+    /// An axis-aligned box given by its greatest and least corners.
+    /// </summary>
+    public sealed record DbExtents(CadPoint3D Max, CadPoint3D Min);
+}
