@@ -49,10 +49,30 @@ internal static class ResolveReactorHelper
         });
     }
 
+    /// <summary>
+    /// Set while this thread resolves the reactor list: the reactors' own dependencies are created
+    /// then, and are not observed (looking the list up again for them would be circular).
+    /// </summary>
+    [ThreadStatic]
+    private static bool _resolvingReactors;
+
     private static IReadOnlyList<IResolveReactor> GetReactors(Autofac.IComponentContext context, Type componentType)
     {
-        return context.Resolve<IEnumerable<IResolveReactor>>()
-            .Where(reactor => reactor.ReactsTo(componentType))
-            .ToList();
+        if (_resolvingReactors)
+        {
+            return Array.Empty<IResolveReactor>();
+        }
+
+        _resolvingReactors = true;
+        try
+        {
+            return context.Resolve<IEnumerable<IResolveReactor>>()
+                .Where(reactor => reactor.ReactsTo(componentType))
+                .ToList();
+        }
+        finally
+        {
+            _resolvingReactors = false;
+        }
     }
 }
