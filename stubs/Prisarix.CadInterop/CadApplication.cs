@@ -86,6 +86,10 @@ namespace Prisarix.CadInterop
 
         public MouseClickReactorRegistrator MouseClickReactorRegistrator { get; } = new();
 
+        public Reactors.InputContextReactors.InputContextReactorRegister InputContextReactorRegister { get; } = new();
+
+        public Reactors.InputPointMonitoring.InputPointMonitorRegister InputPointMonitorRegister { get; } = new();
+
         /// <summary>
         /// Raised when code run by the host throws and nothing caught it.
         /// </summary>

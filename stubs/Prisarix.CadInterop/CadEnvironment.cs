@@ -83,6 +83,10 @@ namespace Prisarix.CadInterop
 
         public MouseClickReactorRegistrator MouseClickReactorRegistrator => Application.MouseClickReactorRegistrator;
 
+        public Reactors.InputContextReactors.InputContextReactorRegister InputContextReactorRegister => Application.InputContextReactorRegister;
+
+        public Reactors.InputPointMonitoring.InputPointMonitorRegister InputPointMonitorRegister => Application.InputPointMonitorRegister;
+
         /// <summary>
         /// Subscribes to the application's last-chance error handler.
         /// </summary>

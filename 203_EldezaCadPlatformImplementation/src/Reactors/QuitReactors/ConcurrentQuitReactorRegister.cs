@@ -1,6 +1,6 @@
 namespace Eldeza.CadPlatform.Implementation.Reactors.QuitReactors
 {
-    using ApplicationLifetimeReactors;
+    using Eldeza.CadPlatform.ApplicationLifetimeReactors;
     using Prisarix.CadInterop.Reactors.ApplicationReactors;
 
     /// <summary>

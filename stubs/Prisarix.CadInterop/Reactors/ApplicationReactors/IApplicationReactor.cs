@@ -1,13 +1,10 @@
-// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's own application reactor contract.
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the base of the host's reactor contracts.
 namespace Prisarix.CadInterop.Reactors.ApplicationReactors
 {
     /// <summary>
-    /// Told by the host, on its main thread, when the application starts and ends.
+    /// A reactor the host calls; each kind of reactor declares its own events.
     /// </summary>
     public interface IApplicationReactor
     {
-        void OnInitialize(CadEnvironment environment);
-
-        void OnDeinitialize(CadEnvironment environment);
     }
 }
