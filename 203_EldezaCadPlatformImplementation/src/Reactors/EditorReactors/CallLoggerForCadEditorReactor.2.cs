@@ -3,7 +3,6 @@ using Eldeza.Interceptors;
 using Prisarix.CadInterop;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Reactors.ApplicationReactors;
-using Prisarix.CadInterop.Reactors.EventArgs;
 using Prisarix.Common.Logging;
 using System;
 using System.Collections.Concurrent;

@@ -6,7 +6,6 @@ using Eldeza.Interceptors;
 using Prisarix.CadInterop;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Reactors.ApplicationReactors;
-using Prisarix.CadInterop.Reactors.EventArgs;
 using Prisarix.Common.Logging;
 
 namespace Eldeza.CadPlatform.Implementation.Reactors.EditorReactors
