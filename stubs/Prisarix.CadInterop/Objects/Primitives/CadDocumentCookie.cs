@@ -12,11 +12,17 @@ namespace Prisarix.CadInterop.Objects.Primitives
         {
             Name = name ?? throw new ArgumentNullException(nameof(name));
             DatabaseId = databaseId ?? throw new ArgumentNullException(nameof(databaseId));
+            Database = new CadDatabaseCookie(databaseId);
         }
 
         public string Name { get; }
 
         public CadDatabaseId DatabaseId { get; }
+
+        /// <summary>
+        /// The document's database.
+        /// </summary>
+        public CadDatabaseCookie Database { get; }
 
         public override string ToString() => Name;
     }
