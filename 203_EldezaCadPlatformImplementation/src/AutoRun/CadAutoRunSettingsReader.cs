@@ -1,4 +1,5 @@
 using System.IO;
+using Eldeza.CadPlatform.AutoRun;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Newtonsoft.Json;

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Eldeza.CadPlatform.AutoRun;
-using Eldeza.CadPlatform.Implementation.ExceptionHandlers;
 using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.DocumentReactors;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Prisarix.CadInterop.Exceptions;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Reactors.ApplicationReactors;
 

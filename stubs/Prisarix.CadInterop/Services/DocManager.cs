@@ -12,6 +12,7 @@ namespace Prisarix.CadInterop.Services
     public sealed class DocManager
     {
         private readonly List<CadDocumentCookie> _documents = new();
+        private readonly List<(CadDocumentCookie Document, string String)> _sentStrings = new();
         private readonly object _syncRoot = new();
 
         public IReadOnlyList<CadDocumentCookie> Documents
@@ -46,6 +47,33 @@ namespace Prisarix.CadInterop.Services
             }
 
             return document;
+        }
+
+        /// <summary>
+        /// Queues the string on the active document's command line, to run as typed.
+        /// </summary>
+        public void SendStringToExecute(string @string, bool activate, bool wrapUpInactiveDoc, bool echoString)
+        {
+            ArgumentNullException.ThrowIfNull(@string);
+            lock (_syncRoot)
+            {
+                var document = _documents.LastOrDefault() ?? throw new InvalidOperationException("No document is open.");
+                _sentStrings.Add((document, @string));
+            }
+        }
+
+        /// <summary>
+        /// The strings sent to documents' command lines, in the order they were sent.
+        /// </summary>
+        public IReadOnlyList<(CadDocumentCookie Document, string String)> SentStrings
+        {
+            get
+            {
+                lock (_syncRoot)
+                {
+                    return _sentStrings.ToList();
+                }
+            }
         }
 
         public bool Close(CadDocumentCookie document)
