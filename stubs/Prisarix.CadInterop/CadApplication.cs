@@ -90,6 +90,8 @@ namespace Prisarix.CadInterop
 
         public Reactors.InputPointMonitoring.InputPointMonitorRegister InputPointMonitorRegister { get; } = new();
 
+        public Reactors.SelectionSetReactor.SelectionSetReactorRegister SelectionSetReactorRegister { get; } = new();
+
         /// <summary>
         /// Raised when code run by the host throws and nothing caught it.
         /// </summary>

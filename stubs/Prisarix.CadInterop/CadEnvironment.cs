@@ -87,6 +87,8 @@ namespace Prisarix.CadInterop
 
         public Reactors.InputPointMonitoring.InputPointMonitorRegister InputPointMonitorRegister => Application.InputPointMonitorRegister;
 
+        public Reactors.SelectionSetReactor.SelectionSetReactorRegister SelectionSetReactorRegister => Application.SelectionSetReactorRegister;
+
         /// <summary>
         /// Subscribes to the application's last-chance error handler.
         /// </summary>

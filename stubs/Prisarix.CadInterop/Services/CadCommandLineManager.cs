@@ -61,7 +61,7 @@ namespace Prisarix.CadInterop.Services
             return true;
         }
 
-        public bool CanSendStringToExecute() => _docManager.ActiveDocument is not null;
+        public bool CanSendStringToExecute() => _docManager.ActiveDocument() is not null;
 
         public Task TryInterruptAsync(CadDatabaseId databaseId)
         {

@@ -26,14 +26,11 @@ namespace Prisarix.CadInterop.Services
             }
         }
 
-        public CadDocumentCookie? ActiveDocument
+        public CadDocumentCookie? ActiveDocument()
         {
-            get
+            lock (_syncRoot)
             {
-                lock (_syncRoot)
-                {
-                    return _documents.LastOrDefault();
-                }
+                return _documents.LastOrDefault();
             }
         }
 

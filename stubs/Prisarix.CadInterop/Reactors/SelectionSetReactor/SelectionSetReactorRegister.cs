@@ -1,0 +1,60 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's per-document selection set reactors.
+using System;
+using System.Collections.Generic;
+using Prisarix.CadInterop.Objects.Primitives;
+
+namespace Prisarix.CadInterop.Reactors.SelectionSetReactor
+{
+    /// <summary>
+    /// Holds, for each open document, the reactors told when its selection changes; a
+    /// reactor is held once per document.
+    /// </summary>
+    public sealed class SelectionSetReactorRegister
+    {
+        private readonly object _syncRoot = new();
+        private readonly Dictionary<CadDocumentCookie, List<ISelectionSetReactor>> _reactors = new();
+
+        public void AddReactor(CadDocumentCookie document, ISelectionSetReactor reactor)
+        {
+            ArgumentNullException.ThrowIfNull(document);
+            ArgumentNullException.ThrowIfNull(reactor);
+            lock (_syncRoot)
+            {
+                if (!_reactors.TryGetValue(document, out var reactors))
+                {
+                    reactors = new List<ISelectionSetReactor>();
+                    _reactors.Add(document, reactors);
+                }
+
+                if (reactors.Contains(reactor))
+                    throw new InvalidOperationException("The selection set reactor is added to the document already.");
+                reactors.Add(reactor);
+            }
+        }
+
+        public void RemoveReactor(CadDocumentCookie document, ISelectionSetReactor reactor)
+        {
+            ArgumentNullException.ThrowIfNull(document);
+            ArgumentNullException.ThrowIfNull(reactor);
+            lock (_syncRoot)
+            {
+                if (!_reactors.TryGetValue(document, out var reactors) || !reactors.Remove(reactor))
+                    throw new InvalidOperationException("The selection set reactor is not added to the document.");
+                if (reactors.Count == 0)
+                    _reactors.Remove(document);
+            }
+        }
+
+        /// <summary>
+        /// The reactors added to the document and not removed.
+        /// </summary>
+        public IReadOnlyList<ISelectionSetReactor> ReactorsOf(CadDocumentCookie document)
+        {
+            ArgumentNullException.ThrowIfNull(document);
+            lock (_syncRoot)
+            {
+                return _reactors.TryGetValue(document, out var reactors) ? reactors.ToArray() : Array.Empty<ISelectionSetReactor>();
+            }
+        }
+    }
+}
