@@ -83,6 +83,12 @@ namespace Prisarix.CadInterop
 
         public MouseClickReactorRegistrator MouseClickReactorRegistrator => Application.MouseClickReactorRegistrator;
 
+        public Reactors.InputContextReactors.InputContextReactorRegister InputContextReactorRegister => Application.InputContextReactorRegister;
+
+        public Reactors.InputPointMonitoring.InputPointMonitorRegister InputPointMonitorRegister => Application.InputPointMonitorRegister;
+
+        public Reactors.SelectionSetReactor.SelectionSetReactorRegister SelectionSetReactorRegister => Application.SelectionSetReactorRegister;
+
         /// <summary>
         /// Subscribes to the application's last-chance error handler.
         /// </summary>

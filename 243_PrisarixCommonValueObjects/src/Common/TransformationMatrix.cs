@@ -1,9 +1,13 @@
 using JetBrains.Annotations;
 
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+
 namespace Prisarix.Common.ValueObjects.Common;
 
 /// <summary>
-/// Размещение в пространстве модели: начало локальной системы координат (перенос) и её оси X, Y и Z.
+/// Неизменяемая матрица аффинного преобразования точек модели: перенос (начало локальной системы
+/// координат) и её оси X, Y и Z.
 /// </summary>
 [PublicAPI]
 [Serializable]
@@ -24,4 +28,19 @@ public sealed class TransformationMatrix
     public Vector3 YAxis { get; }
 
     public Vector3 ZAxis { get; }
+
+    /// <summary>
+    /// Переводит точку из системы координат матрицы: перенос плюс координаты точки вдоль осей.
+    /// </summary>
+    public Position3D Transform(in Position3D position)
+    {
+        var x = ValueObjectsAccess.Meter.ValueInMeter(position.X);
+        var y = ValueObjectsAccess.Meter.ValueInMeter(position.Y);
+        var z = ValueObjectsAccess.Meter.ValueInMeter(position.Z);
+
+        return new Position3D(
+            Translation.X + ValueObjectsAccess.Meter.FromMeter(x * XAxis.X + y * YAxis.X + z * ZAxis.X),
+            Translation.Y + ValueObjectsAccess.Meter.FromMeter(x * XAxis.Y + y * YAxis.Y + z * ZAxis.Y),
+            Translation.Z + ValueObjectsAccess.Meter.FromMeter(x * XAxis.Z + y * YAxis.Z + z * ZAxis.Z));
+    }
 }
