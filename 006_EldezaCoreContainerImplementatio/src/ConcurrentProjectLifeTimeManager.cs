@@ -1,11 +1,13 @@
 using Eldeza.AsyncEx;
 using Eldeza.Container;
+using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.Implementation.Resources;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
+using Eldeza.ModelsRepository.DataProvider.Exceptions;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.Core.Container.Implementation;

@@ -1,0 +1,73 @@
+namespace Eldeza.Core.Container.Implementation.Resources {
+    using System;
+    
+    
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public class Strings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Strings() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Eldeza.Core.Container.Implementation.Resources.Strings", typeof(Strings).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Версия проекта не поддерживается в данной версии программы.
+        /// </summary>
+        public static string TheProjectVersionIsNotSupportedInThisVersionOfTheProgram {
+            get {
+                string ret = ResourceManager.GetString("TheProjectVersionIsNotSupportedInThisVersionOfTheProgram", resourceCulture);
+                if (ret == null)
+                    throw new System.NullReferenceException($"Resource string TheProjectVersionIsNotSupportedInThisVersionOfTheProgram is null");
+                return ret;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Некорректный файл проекта.
+        /// </summary>
+        public static string IncorrectRepositoryFile {
+            get {
+                string ret = ResourceManager.GetString("IncorrectRepositoryFile", resourceCulture);
+                if (ret == null)
+                    throw new System.NullReferenceException($"Resource string IncorrectRepositoryFile is null");
+                return ret;
+            }
+        }
+    }
+}
