@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadLoader;
+using Eldeza.CadPlatform.Implementation;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core;
+using Eldeza.Core.Container;
+using Eldeza.Core.Container.Implementation;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Diagnostics;
+using Eldeza.Infrastructure.Implementation;
+using Eldeza.Infrastructure.Implementation.Exceptions;
+using Eldeza.Infrastructure.Implementation.FeedbackBugSending;
+using Eldeza.Infrastructure.Implementation.Notification;
+using Eldeza.Infrastructure.Implementation.UserData;
+using Eldeza.Infrastructure.Model.Exceptions;
+using Eldeza.Logging;
+using Eldeza.Logging.Configuration;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Project;
+using Prisarix.CadInterop;
+using Prisarix.CadInterop.Context;
+using Prisarix.CadInterop.Services;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.Logging;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// The root and application lifetimes as DllMain.Init builds them on the host stand-in, with
+/// the application reactors run; the services a test asks for come from a nested lifetime.
+/// </summary>
+internal sealed class StartedApplication : IDisposable
+{
+    private readonly IRootLifetimeManager _rootLifetimeManager;
+    private readonly IAsyncNestedLifetime _applicationLifetime;
+    private readonly INestedLifetime _servicesLifetime;
+
+    public StartedApplication(string dataFolder)
+    {
+        _ = typeof(ApplicationReactorInitializer).Assembly;
+        _ = typeof(RootLifetimeConfigurator).Assembly;
+
+        var initParameters = new InitParameters(1049, Host.CreateEnvironment(), Host.ContextExecutor, Host.CommandLineManager);
+        var loggerSettings = new ConfigurationSettings(Path.Combine(dataFolder, "loggerConfiguration.txt"), Path.Combine(dataFolder, "logs", "log.txt"));
+        var generalLogger = RootLogger.GetInstance(loggerSettings);
+        var typesProvider = new LoadableTypesProvider();
+        var jsonSerializerProvider = new ConcurrentJsonSerializerProvider(typesProvider);
+
+        var registrations = new List<IRegistration>
+        {
+            new RegistrationWithCustomDependencies<IApplicationLifetimeTag>(
+                typeof(ConcurrentCadContextExecutorImplementation),
+                new[] { new CustomDependency<ICadContextExecutor>(initParameters.DispatcherCadContextExecutor) },
+                isDefault: true),
+            new RegistrationWithCustomDependencies<IApplicationLifetimeTag>(
+                typeof(ConcurrentCadCommandLineManager),
+                new[] { new CustomDependency<ICadCommandLineManager>(initParameters.CadCommandLineManager) },
+                isDefault: true),
+            new InstanceRegistration<IApplicationLifetimeTag>(new CallingThreadDispatcherManager()),
+        };
+        registrations.AddRange(ExceptionLoggerInstances(dataFolder, generalLogger, jsonSerializerProvider).Select(i => new InstanceRegistration<IApplicationLifetimeTag>(i)));
+        registrations.Add(new InstanceRegistration<IApplicationLifetimeTag>(jsonSerializerProvider));
+
+        var builder = new RootLifetimeBuilder(generalLogger);
+        new RootLifetimeConfigurator(generalLogger).Configure(
+            typesProvider,
+            builder,
+            new RootLifetimeConfigurationParameters(registrations, RootLogger.GetAssemblyInterceptionException(loggerSettings), RootLogger.InterceptingEnabled(loggerSettings)));
+        _rootLifetimeManager = builder.Build();
+        _applicationLifetime = _rootLifetimeManager.RootLifetime.CreateAsyncLifetime<IApplicationLifetimeTag>().AsTask().GetAwaiter().GetResult();
+
+        using (var environmentProvider = new DllMainCadEnvironmentProvider(initParameters.CadEnvironment))
+        {
+            var initializer = ConstantList.Create<IRegistration>(
+                new InstanceRegistration<IDllMainLifetimeTag>(environmentProvider),
+                new SingletonRegistration<IDllMainLifetimeTag>(typeof(ApplicationReactorInitializer), isDefault: true));
+            using var _ = _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(initializer);
+        }
+
+        _servicesLifetime = _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IDllMainLifetimeTag>(Services),
+            new SingletonRegistration<IDllMainLifetimeTag>(typeof(ServicesCatcher), isDefault: true)));
+    }
+
+    public CadApplication Host { get; } = new();
+
+    public ApplicationServices Services { get; } = new();
+
+    public void Dispose()
+    {
+        _servicesLifetime.Dispose();
+        _applicationLifetime.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        _rootLifetimeManager.DisposeAsync().AsTask().GetAwaiter().GetResult();
+    }
+
+    private static object[] ExceptionLoggerInstances(string dataFolder, ILogger logger, ConcurrentJsonSerializerProvider jsonSerializerProvider)
+    {
+        var applicationInformation = new Eldeza.Application.ApplicationInformation(dataFolder);
+        var environmentInfoProvider = new EnvironmentInfoProvider(applicationInformation);
+        var notificationService = new ConcurrentNotificationService(new NotificationSubscriber());
+        var feedbackAndBugSenderService = new ConcurrentFeedbackAndBugSenderService(notificationService, logger, new BugzServiceWrapper());
+        var exceptionLogger = new ConcurrentExceptionLogger(
+            new ExceptionInformationBuilder(environmentInfoProvider, applicationInformation),
+            new AdditionalInformationCollector(new IAdditionalInformationCreator[] { new OutOfMemoryInformationCreator() }),
+            feedbackAndBugSenderService,
+            logger);
+        var userDataCache = new UserDataCache(applicationInformation, logger, jsonSerializerProvider.CreateJsonSerializer());
+        return new object[] { exceptionLogger, applicationInformation, environmentInfoProvider, notificationService, feedbackAndBugSenderService, userDataCache };
+    }
+}
+
+/// <summary>
+/// The application lifetime's project manager and its busy indicator, as the container hands
+/// them out.
+/// </summary>
+internal sealed class ApplicationServices : IApplicationServicesSink
+{
+    public IConcurrentProjectManager ProjectManager { get; private set; } = null!;
+
+    public IConcurrentProjectManagerBusyIndicator BusyIndicator { get; private set; } = null!;
+
+    public void Take(IConcurrentProjectManager projectManager, IConcurrentProjectManagerBusyIndicator busyIndicator)
+    {
+        ProjectManager = projectManager;
+        BusyIndicator = busyIndicator;
+    }
+}
+
+internal interface IApplicationServicesSink
+{
+    void Take(IConcurrentProjectManager projectManager, IConcurrentProjectManagerBusyIndicator busyIndicator);
+}
+
+internal sealed class ServicesCatcher
+{
+    public ServicesCatcher(IApplicationServicesSink sink, IConcurrentProjectManager projectManager, IConcurrentProjectManagerBusyIndicator busyIndicator)
+    {
+        sink.Take(projectManager, busyIndicator);
+    }
+}
+
+/// <summary>
+/// In place of Init's WPF dispatcher manager: the test's thread stands for the CAD main thread.
+/// </summary>
+internal sealed class CallingThreadDispatcherManager : IConcurrentUIDispatcherManager
+{
+    public void Invoke(Action action) => action();
+
+    public Task InvokeAsync(Action action)
+    {
+        action();
+        return Task.CompletedTask;
+    }
+
+    public Task InvokeAsync(Func<Task> action) => action();
+}
