@@ -1,4 +1,4 @@
-using Prisarix.Common.Attributes;
+using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace Eldeza.Utils
         /// so an object implementing both IFoo&lt;int&gt; and IFoo&lt;string&gt; gets two adapters.
         /// </summary>
         public static IEnumerable<TAdapter> BuildAdaptersWithSameGenericArgumentsAsObjectGenericInterface<T, TAdapter>(
-            [CannotBeNull] T @object, [CannotBeNull] Type objectGenericInterfaceType, [CannotBeNull] Type adapterGenericType, [CannotBeNull] params object[] adapterArgs)
+            [NotNull] T @object, [NotNull] Type objectGenericInterfaceType, [NotNull] Type adapterGenericType, [NotNull] params object[] adapterArgs)
         {
             // Because this method uses yield return, these checks run only when enumeration
             // starts, not at the call.
@@ -32,7 +32,7 @@ namespace Eldeza.Utils
         /// <summary>
         /// An empty dictionary passes; only the keys are checked.
         /// </summary>
-        public static void ThrowIfNotSealedTypesHandled<TAdapter>([CannotBeNull] IReadOnlyDictionary<Type, TAdapter> adapterByHandledType)
+        public static void ThrowIfNotSealedTypesHandled<TAdapter>([NotNull] IReadOnlyDictionary<Type, TAdapter> adapterByHandledType)
         {
             Argument.IsNull(adapterByHandledType, nameof(adapterByHandledType));
 
@@ -41,7 +41,7 @@ namespace Eldeza.Utils
             });
         }
 
-        private static IEnumerable<Type> GetImplementedGenericInterfaces<T>([CannotBeNull] T @object, [CannotBeNull] Type objectGenericInterfaceType)
+        private static IEnumerable<Type> GetImplementedGenericInterfaces<T>([NotNull] T @object, [NotNull] Type objectGenericInterfaceType)
         {
             var objectInterfaceTypes = @object.GetType().GetInterfaces();
             // The match uses the generic type definition, so objectGenericInterfaceType must be an
@@ -49,7 +49,7 @@ namespace Eldeza.Utils
             return objectInterfaceTypes.Where((x) => x.IsGenericType && x.GetGenericTypeDefinition() == objectGenericInterfaceType);
         }
 
-        private static TAdapter BuildAdapter<TAdapter>([CannotBeNull] Type objectInterfaceType, [CannotBeNull] Type adapterGenericType, [CannotBeNull] params object[] adapterArgs)
+        private static TAdapter BuildAdapter<TAdapter>([NotNull] Type objectInterfaceType, [NotNull] Type adapterGenericType, [NotNull] params object[] adapterArgs)
         {
             Variable.IsNull(objectInterfaceType, nameof(objectInterfaceType));
 

@@ -13,9 +13,15 @@ namespace Eldeza.Utils
         private const string UncPrefix = @"\\";
 
         /// <summary>
+        /// The longest path Windows opens without the extended-length prefix: MAX_PATH (260) less
+        /// the terminating null.
+        /// </summary>
+        private const uint MaxPathLength = 259;
+
+        /// <summary>
         /// A path is too long when it has more characters than <paramref name="maxLength"/>.
         /// </summary>
-        public static bool IsPathTooLong(string path, uint maxLength)
+        public static bool IsPathTooLong(string path, uint maxLength = MaxPathLength)
         {
             Guard.ThrowIf.Argument.IsNull(path, nameof(path));
 
@@ -40,6 +46,25 @@ namespace Eldeza.Utils
             }
 
             return Path.GetFullPath(path);
+        }
+
+        /// <summary>
+        /// Prefixes a full Windows path with the extended-length prefix (a UNC path gets the
+        /// extended UNC prefix), so that it may be longer than MAX_PATH. Where Windows paths are not
+        /// used, the path is returned as it is.
+        /// </summary>
+        public static string AppendExtendedPrefix(string path)
+        {
+            Guard.ThrowIf.Argument.IsNull(path, nameof(path));
+
+            if (!OperatingSystem.IsWindows())
+            {
+                return path;
+            }
+
+            return path.StartsWith(UncPrefix, StringComparison.Ordinal)
+                ? ExtendedUncPrefix + path.Substring(UncPrefix.Length)
+                : ExtendedPrefix + path;
         }
     }
 }

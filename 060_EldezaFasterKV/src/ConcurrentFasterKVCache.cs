@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.FasterKV.AdaptedFaster;
 using Eldeza.FasterKV.FasterHeapSizeTracking;
 using Eldeza.Utils;
 using FASTER.core;
@@ -54,22 +53,20 @@ internal sealed class ConcurrentFasterKVCache<TFasterKey, TFasterValue>
             preallocateFile: false,
             capacity: -1,
             deleteOnClose: false,
-            tryUseSegmented: false,
-            tryUseUnbuffered: true);
+            disableFileBuffering: true);
         _objectLogDevice = Devices.CreateLogDevice(
             Path.Combine(fasterDirectory, config.LogFileName + ".object.log"),
             recoverDevice: false,
             preallocateFile: false,
             capacity: -1,
             deleteOnClose: false,
-            tryUseSegmented: false,
-            tryUseUnbuffered: true);
+            disableFileBuffering: true);
 
         // Checkpoints go in the same directory as the logs, which lets TryRecoverLatest find them
         // on the next start.
         _checkpointManager = new DeviceLogCommitCheckpointManager(
             new LocalStorageNamedDeviceFactory(
-                unbuffered: false,
+                disableFileBuffering: false,
                 deleteOnClose: false,
                 preallocateFile: true),
             fasterDirectory);

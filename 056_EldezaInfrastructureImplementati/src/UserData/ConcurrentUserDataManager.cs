@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Infrastructure.Implementation.UserData;
@@ -5,6 +7,7 @@ namespace Eldeza.Infrastructure.Implementation.UserData;
 /// <summary>
 /// Объект, реализующий услуги потокобезопасного управления пользовательскими настройками.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
 public sealed class ConcurrentUserDataManager : Eldeza.Infrastructure.Model.UserData.IConcurrentUserDataManager
 {
     private readonly IUserDataCache _userDataCache;

@@ -4,7 +4,7 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.RegistrationValidation;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
+using Eldeza.EventBroker.Strategies;
 using Prisarix.Extensions;
 using Prisarix.Scaffolding;
 
