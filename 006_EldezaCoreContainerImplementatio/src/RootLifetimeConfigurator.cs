@@ -65,16 +65,20 @@ public sealed class RootLifetimeConfigurator
         // Caller-supplied registrations come first, before any discovered ones.
         registrations.AddRange(parameters.AdditionalRegistrations);
 
+        ValidateAssemblies(typesProvider);
+
         // Collected once and shared by both filtering passes below.
         var activeFixtures = ActiveFixtureCollector.Collect(typesProvider);
 
         var namedRegistrations = CustomRegistratorCollector.Collect<INamedLifetimeTag>(typesProvider);
         // Drops registrations whose required fixtures are not active.
         namedRegistrations = RegistrationFilter.Filter(activeFixtures, namedRegistrations);
+        ValidateRegistration<INamedLifetimeTag>(typesProvider, namedRegistrations);
         registrations.AddRange(namedRegistrations);
 
         var isolatedRegistrations = CustomRegistratorCollector.Collect<IIsolatedLifetimeTag>(typesProvider);
         isolatedRegistrations = RegistrationFilter.Filter(activeFixtures, isolatedRegistrations);
+        ValidateRegistration<IIsolatedLifetimeTag>(typesProvider, isolatedRegistrations);
         registrations.AddRange(isolatedRegistrations);
 
         return registrations;
