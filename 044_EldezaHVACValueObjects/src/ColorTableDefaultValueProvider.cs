@@ -32,7 +32,7 @@ public static class ColorTableDefaultValueProvider
         };
     }
 
-    private static readonly Color Yellow        = Color.FromScRgb(255,  242,   0, 255);
+    private static readonly Color Yellow        = Color.FromSRgb(255,  242,   0, 255);
     private static readonly Color SoftGreen     = Color.FromSRgb(193, 253, 131, 255);
     private static readonly Color VividCyan     = Color.FromSRgb(  1, 254,  65, 255);
     private static readonly Color StrongCyan    = Color.FromSRgb(  0, 205,  52, 255);

@@ -3,27 +3,36 @@ using Prisarix.Common.InternationalSystemOfUnits;
 namespace Prisarix.Common.ValueObjects.Common;
 
 /// <summary>
-/// Сравнение скоростей с допуском.
+/// Нулевая скорость, создание скорости и сравнение скоростей с допуском.
 /// </summary>
 public static class SpeedExtensions
 {
-    private static readonly Speed SpeedEpsilon = Speed.TryCreate(MeterPerSecond.Epsilon, out var epsilon) ? epsilon : Speed.Default;
-
     extension(Speed speed)
     {
         /// <summary>
-        /// Допуск сравнения скоростей (<see cref="MeterPerSecond.Epsilon"/>).
+        /// Допуск сравнения скоростей.
         /// </summary>
-        public static Speed Epsilon => SpeedEpsilon;
+        public static MeterPerSecond Epsilon => MeterPerSecond.Epsilon;
+
+        /// <summary>
+        /// Нулевая скорость.
+        /// </summary>
+        public static Speed Zero => Speed.Default;
+
+        /// <summary>
+        /// Создаёт значение или бросает <see cref="ArgumentOutOfRangeException"/>, если значение недопустимо.
+        /// </summary>
+        public static Speed CreateOrThrow(MeterPerSecond value) =>
+            Speed.TryCreate(value, out var result) ? result : throw new ArgumentOutOfRangeException(nameof(value), value, null);
 
         /// <summary>
         /// Больше ли скорость другой более чем на допуск.
         /// </summary>
-        public bool GreaterThan(Speed other, Speed epsilon) => speed.MeterPerSecond.GreaterThan(other.MeterPerSecond, epsilon.MeterPerSecond);
+        public bool GreaterThan(Speed other, MeterPerSecond epsilon) => speed.MeterPerSecond.GreaterThan(other.MeterPerSecond, epsilon);
 
         /// <summary>
         /// Меньше ли скорость другой более чем на допуск.
         /// </summary>
-        public bool LessThan(Speed other, Speed epsilon) => speed.MeterPerSecond.LessThan(other.MeterPerSecond, epsilon.MeterPerSecond);
+        public bool LessThan(Speed other, MeterPerSecond epsilon) => speed.MeterPerSecond.LessThan(other.MeterPerSecond, epsilon);
     }
 }
