@@ -1,0 +1,24 @@
+using Prisarix.Common.Guard;
+
+namespace Eldeza.PropertyPage.Interfaces;
+
+/// <summary>
+/// Starts the builders of property descriptions.
+/// </summary>
+public static class PropertyDescription
+{
+    /// <summary>
+    /// Descriptions of a value that an <see cref="IConcurrentValueProvider"/> holds.
+    /// </summary>
+    public static class ValueProvider
+    {
+        public static PropertyDescriptionBuilder<ValueProviderPropertyDescription> New(string displayName, IConcurrentValueProvider valueProvider)
+        {
+            Guard.ThrowIf.Argument.IsNull(displayName, nameof(displayName));
+            Guard.ThrowIf.Argument.IsNull(valueProvider, nameof(valueProvider));
+
+            return new PropertyDescriptionBuilder<ValueProviderPropertyDescription>(
+                initParameters => new ValueProviderPropertyDescription(displayName, initParameters, valueProvider));
+        }
+    }
+}
