@@ -1,5 +1,4 @@
 using Microsoft.Extensions.ObjectPool;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;

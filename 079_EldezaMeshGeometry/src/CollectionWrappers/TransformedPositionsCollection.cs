@@ -11,6 +11,23 @@ public sealed class TransformedPositionsCollection :
     Disposable,
     IReadOnlyList<Position3D>
 {
+    /// <summary>
+    /// Holds the positions moved by the transformation in an array rented from the shared pool,
+    /// which disposal returns.
+    /// </summary>
+    public TransformedPositionsCollection(IReadOnlyList<Position3D> positions, TransformationMatrix transformation)
+    {
+        ThrowIf.Argument.IsNull(positions, nameof(positions));
+        ThrowIf.Argument.IsNull(transformation, nameof(transformation));
+
+        Count = positions.Count;
+        _data = ArrayPool<Position3D>.Shared.Rent(Count);
+        for (int index = 0; index < Count; index++)
+        {
+            _data[index] = transformation.Transform(positions[index]);
+        }
+    }
+
     public IEnumerator<Position3D> GetEnumerator()
     {
         // The pooled array may be longer than Count, so enumeration is cut to Count; the indexer

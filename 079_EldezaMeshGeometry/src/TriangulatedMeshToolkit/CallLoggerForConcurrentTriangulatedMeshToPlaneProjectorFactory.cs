@@ -1,5 +1,3 @@
-using Prisarix.Common.BIM.ValueObjects;
-using Prisarix.Common.BIM.ValueObjects.Common;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;
 using Prisarix.Common.ValueObjects.Common;

@@ -1,6 +1,4 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
-using Prisarix.Common.BIM.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.MeshGeometry.TriangulatedMeshToolkit;

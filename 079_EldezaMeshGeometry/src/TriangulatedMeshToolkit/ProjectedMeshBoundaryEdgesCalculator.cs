@@ -1,4 +1,3 @@
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;

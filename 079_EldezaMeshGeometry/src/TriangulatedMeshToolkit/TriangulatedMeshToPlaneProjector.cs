@@ -1,5 +1,4 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 

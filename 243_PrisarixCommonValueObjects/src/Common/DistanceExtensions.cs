@@ -1,0 +1,27 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Точность сравнения и арифметика <see cref="Distance"/>.
+/// </summary>
+public static class DistanceExtensions
+{
+    extension(Distance)
+    {
+        /// <summary>
+        /// Точность сравнения расстояний: <see cref="Meter.Epsilon"/>.
+        /// </summary>
+        public static Distance Epsilon => Distance.CreateOrThrow(Meter.Epsilon);
+
+        public static SquareMeter operator *(Distance left, Distance right) => left.Meter * right.Meter;
+
+        public static Meter operator +(Meter left, Distance right) => left + right.Meter;
+    }
+
+    /// <summary>
+    /// Истина, если расстояния отличаются не больше чем на <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool Equals(this Distance distance, Distance other, Distance epsilon) =>
+        distance.Meter.Equals(other.Meter, epsilon.Meter);
+}

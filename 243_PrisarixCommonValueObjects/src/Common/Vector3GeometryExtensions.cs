@@ -1,0 +1,81 @@
+using Prisarix.Extensions;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Оси, длина, нормирование, скалярное и векторное произведения <see cref="Vector3"/>.
+/// </summary>
+public static class Vector3GeometryExtensions
+{
+    extension(Vector3)
+    {
+        /// <summary>
+        /// Нулевой вектор.
+        /// </summary>
+        public static Vector3 Zero => new(0, 0, 0);
+
+        /// <summary>
+        /// Единичный вектор оси X.
+        /// </summary>
+        public static Vector3 XAxis => new(1, 0, 0);
+
+        /// <summary>
+        /// Единичный вектор оси Y.
+        /// </summary>
+        public static Vector3 YAxis => new(0, 1, 0);
+
+        /// <summary>
+        /// Единичный вектор оси Z.
+        /// </summary>
+        public static Vector3 ZAxis => new(0, 0, 1);
+    }
+
+    public static double Length(this in Vector3 vector) =>
+        Math.Sqrt(vector.X * vector.X + vector.Y * vector.Y + vector.Z * vector.Z);
+
+    /// <summary>
+    /// Истина, если длина вектора не больше <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool IsZero(this in Vector3 vector, double epsilon = DoubleExtensions.DefaultEpsilon) =>
+        vector.Length() <= epsilon;
+
+    /// <summary>
+    /// Вектор той же длины 1 и того же направления; вектор не длиннее <paramref name="epsilon"/>
+    /// считается нулевым, и с ним поступают по <paramref name="zeroVectorStrategy"/>.
+    /// </summary>
+    public static Vector3 Normalize(
+        this in Vector3 vector,
+        ZeroVectorStrategy zeroVectorStrategy = ZeroVectorStrategy.Throw,
+        double epsilon = DoubleExtensions.DefaultEpsilon)
+    {
+        var length = vector.Length();
+        if (length <= epsilon)
+        {
+            return zeroVectorStrategy == ZeroVectorStrategy.DoNothing
+                ? vector
+                : throw new InvalidOperationException("A zero vector cannot be normalized.");
+        }
+
+        return new Vector3(vector.X / length, vector.Y / length, vector.Z / length);
+    }
+
+    public static double DotProduct(this in Vector3 left, in Vector3 right) =>
+        left.X * right.X + left.Y * right.Y + left.Z * right.Z;
+
+    /// <summary>
+    /// Векторное произведение по правилу правой руки: X × Y = Z.
+    /// </summary>
+    public static Vector3 CrossProduct(this in Vector3 left, in Vector3 right) =>
+        new(left.Y * right.Z - left.Z * right.Y,
+            left.Z * right.X - left.X * right.Z,
+            left.X * right.Y - left.Y * right.X);
+
+    /// <summary>
+    /// Косинус угла между векторами; 0, если один из них не длиннее <paramref name="epsilon"/>.
+    /// </summary>
+    public static double CosAngleTo(this in Vector3 vector, in Vector3 other, double epsilon = DoubleExtensions.DefaultEpsilon)
+    {
+        var lengths = vector.Length() * other.Length();
+        return vector.Length() <= epsilon || other.Length() <= epsilon ? 0 : vector.DotProduct(other) / lengths;
+    }
+}
