@@ -2,6 +2,7 @@ using Eldeza.MeshGeometry.CollectionWrappers;
 
 using Guard;
 
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.MeshGeometry;
@@ -11,6 +12,31 @@ namespace Eldeza.MeshGeometry;
 /// </summary>
 public sealed class ProjectingMeshTransformer
 {
+    /// <summary>
+    /// Mesh vertices get the transformation's rotation; polylines projected from them get its
+    /// translation without the part along the plane's normal, so they stay on the plane.
+    /// </summary>
+    /// <param name="transformation">The transformation of the mesh into the view.</param>
+    /// <param name="plane">The plane the projection lies on.</param>
+    public ProjectingMeshTransformer(TransformationMatrix transformation, Plane3D plane)
+    {
+        ThrowIf.Argument.IsNull(transformation, nameof(transformation));
+
+        PlaneRotation = new TransformationMatrix(Position3D.Zero, transformation.XAxis, transformation.YAxis, transformation.ZAxis);
+
+        var normal = plane.Normal.Normalize();
+        var translation = transformation.Translation.Subtract(Position3D.Zero);
+        var alongNormal = translation.DotProduct(normal);
+        _translationAndInPlaneRotation = new TransformationMatrix(
+            new Position3D(
+                ValueObjectsAccess.Meter.FromMeter(translation.X - alongNormal * normal.X),
+                ValueObjectsAccess.Meter.FromMeter(translation.Y - alongNormal * normal.Y),
+                ValueObjectsAccess.Meter.FromMeter(translation.Z - alongNormal * normal.Z)),
+            Vector3.XAxis,
+            Vector3.YAxis,
+            Vector3.ZAxis);
+    }
+
     /// <summary>
     /// Gets the transformation that rotates mesh vertices into the projection plane.
     /// </summary>

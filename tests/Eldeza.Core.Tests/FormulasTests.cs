@@ -36,4 +36,16 @@ public sealed class FormulasTests
         Assert.False(TriangleHelper.PointInTriangle(P(3, 3, 0), a, b, c));
         Assert.False(TriangleHelper.PointInTriangle(P(-1, 1, 0), a, b, c));
     }
+
+    [Fact]
+    public void CircleBy3PointsFinder_FindsTheCentreRadiusAndTurnOrFailsOnALine()
+    {
+        Assert.True(CircleBy3PointsFinder.TryFind(P(3, 2, 0), P(2, 3, 0), P(1, 2, 0), out var circle));
+        Assert.False(CircleBy3PointsFinder.TryFind(P(0, 0, 0), P(1, 1, 1), P(2, 2, 2), out _));
+
+        var matrix = circle.TransformationMatrix;
+        Assert.Equal(1, circle.Radius.Meter.ValueInMeter(), 9);
+        Assert.Equal(P(2, 2, 0), matrix.Translation);
+        Assert.Equal((new Vector3(1, 0, 0), new Vector3(0, 0, 1)), (matrix.XAxis(), matrix.ZAxis()));
+    }
 }

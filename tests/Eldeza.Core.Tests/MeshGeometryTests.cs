@@ -75,4 +75,17 @@ public sealed class MeshGeometryTests
         Assert.Equal(1, comparer.Compare(P(1, 2, 3), P(1, 2, 3.001)));
         Assert.Equal(1, comparer.Compare(P(1, 2, 3), "(1; 2; 3)"));
     }
+
+    [Fact]
+    public void ProjectingMeshTransformer_RotatesMeshVerticesAndMovesPolylinesWithinThePlane()
+    {
+        var view = new TransformationMatrix(P(1, 2, 3), new Vector3(0, 1, 0), new Vector3(-1, 0, 0), new Vector3(0, 0, 1));
+        var transformer = new ProjectingMeshTransformer(view, XyPlane);
+
+        using var vertices = transformer.TransformMeshVertices([P(1, 0, 5)]);
+        using var polyline = transformer.TransformPolyline(new Polyline3D([P(0, 1, 0)]));
+
+        Assert.Equal([P(0, 1, 5)], vertices);
+        Assert.Equal([P(1, 3, 0)], polyline);
+    }
 }
