@@ -20,8 +20,8 @@ public sealed class CircleBy3PointsFinder
         [NotNullWhen(true)] out CircleBy3PointsResult? result)
     {
         result = null;
-        var toFirst = ToVector(thirdPoint, firstPoint);
-        var toSecond = ToVector(thirdPoint, secondPoint);
+        var toFirst = SideHelper.ToVector(thirdPoint, firstPoint);
+        var toSecond = SideHelper.ToVector(thirdPoint, secondPoint);
         var normal = toFirst.CrossProduct(toSecond);
         var normalLengthSquared = normal.DotProduct(normal);
         if (normalLengthSquared <= CollinearityEpsilon)
@@ -40,18 +40,13 @@ public sealed class CircleBy3PointsFinder
             thirdPoint.Y + ValueObjectsAccess.Meter.FromMeter(numerator.Y * scale),
             thirdPoint.Z + ValueObjectsAccess.Meter.FromMeter(numerator.Z * scale));
 
-        var toStart = ToVector(center, firstPoint);
+        var toStart = SideHelper.ToVector(center, firstPoint);
         var xAxis = toStart.Normalize();
         var zAxis = normal.Normalize();
         Length.TryCreate(ValueObjectsAccess.Meter.FromMeter(toStart.Length()), out var radius);
         result = new CircleBy3PointsResult(radius, new TransformationMatrixStruct(center, xAxis, zAxis.CrossProduct(xAxis), zAxis));
         return true;
     }
-
-    private static Vector3 ToVector(in Position3D from, in Position3D to) =>
-        new(ValueObjectsAccess.Meter.ValueInMeter(to.X) - ValueObjectsAccess.Meter.ValueInMeter(from.X),
-            ValueObjectsAccess.Meter.ValueInMeter(to.Y) - ValueObjectsAccess.Meter.ValueInMeter(from.Y),
-            ValueObjectsAccess.Meter.ValueInMeter(to.Z) - ValueObjectsAccess.Meter.ValueInMeter(from.Z));
 
     /// <summary>
     /// Squared doubled triangle area (m⁴) at or below which the points count as lying on one line.

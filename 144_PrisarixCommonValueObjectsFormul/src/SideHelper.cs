@@ -24,6 +24,9 @@ public static class SideHelper
         return firstCross.DotProduct(secondCross) >= 0;
     }
 
-    private static Vector3 ToVector(in Position3D from, in Position3D to) =>
+    /// <summary>
+    /// The vector from one point to another, in metres.
+    /// </summary>
+    internal static Vector3 ToVector(in Position3D from, in Position3D to) =>
         new((to.X - from.X) / OneMeter, (to.Y - from.Y) / OneMeter, (to.Z - from.Z) / OneMeter);
 }

@@ -75,7 +75,8 @@ public static class Vector3GeometryExtensions
     /// </summary>
     public static double CosAngleTo(this in Vector3 vector, in Vector3 other, double epsilon = DoubleExtensions.DefaultEpsilon)
     {
-        var lengths = vector.Length() * other.Length();
-        return vector.Length() <= epsilon || other.Length() <= epsilon ? 0 : vector.DotProduct(other) / lengths;
+        var length = vector.Length();
+        var otherLength = other.Length();
+        return length <= epsilon || otherLength <= epsilon ? 0 : vector.DotProduct(other) / (length * otherLength);
     }
 }
