@@ -15,7 +15,7 @@ namespace Eldeza.DocumentTemplateSettings.Representation;
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
 public sealed class DocumentTemplateSettingsViewModel : IDocumentTemplateSettingsViewModel, ISettingsTreeBranchViewModel, INotifyPropertyChanged
 {
-	private const string TemplateExtension = "(*.dwt)|*.dwt";
+	private const string TemplateExtension = "*.dwt";
 
 	private readonly IConcurrentUserDataManager _dataManager;
 	private readonly IModalWindowService _modalWindowService;
@@ -107,7 +107,7 @@ public sealed class DocumentTemplateSettingsViewModel : IDocumentTemplateSetting
 		}
 		var openFileDialog = new VistaOpenFileDialog {
 			Multiselect = false,
-			Filter = Strings.TemplateFiles(TemplateExtension)
+			Filter = Strings.TemplateFiles(TemplateExtension) + "|" + TemplateExtension
 		};
 		
 		// A null dialog result, as well as false, counts as cancelled.
