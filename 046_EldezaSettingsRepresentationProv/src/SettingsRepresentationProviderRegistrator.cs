@@ -24,7 +24,7 @@ namespace Eldeza.Settings.RepresentationProviders
       return typesProvider.TypesWithAttribute<SettingsRepresentationProviderAttribute>()
                           .ThrowIfNotAssignableTo<IConcurrentSettingsRepresentationProvider>()
                           .Select(type => (IRegistration<IApplicationLifetimeTag>) new SingletonRegistration<IApplicationLifetimeTag>(type,
-                                                                                                                                      createImmediately: true))
+                                                                                                                                      isDefault: true))
                           .ToList();
     }
   }
