@@ -66,6 +66,7 @@ internal sealed class Pipeline : Disposable, IPipeline
             _scheduler = new ConcurrentPipelineScheduler(
                 _tactTracker is null ? null : new Action(_tactTracker.OnQueueDrained));
             _buildOrder = CreateBuildOrder();
+            SetOrdersForBlocks(_buildOrder);
 
         // The scheduler is paused while the initial build is queued, so no task starts before the
         // whole build order is enqueued.
@@ -114,7 +115,7 @@ internal sealed class Pipeline : Disposable, IPipeline
 
         /// <summary>
         /// Topological sort of the blocks with no dependencies, then stable grouping by priority:
-        /// High, then Medium, then Low, keeping topological order inside each group.
+        /// AboveNormal, then Normal, then BelowNormal, keeping topological order inside each group.
         /// </summary>
         private ConstantList<(IBlockController item, int index)> CreateBuildOrder()
         {
@@ -149,9 +150,9 @@ internal sealed class Pipeline : Disposable, IPipeline
 
             // Blocks with a priority other than these three values are left out of the build
             // order.
-            var firstList = unsortedBlocks.Where(b => b.Priority == BlockPriority.High);
-            var secondList = unsortedBlocks.Where(b => b.Priority == BlockPriority.Medium);
-            var thirdList = unsortedBlocks.Where(b => b.Priority == BlockPriority.Low);
+            var firstList = unsortedBlocks.Where(b => b.Priority == BlockPriority.AboveNormal);
+            var secondList = unsortedBlocks.Where(b => b.Priority == BlockPriority.Normal);
+            var thirdList = unsortedBlocks.Where(b => b.Priority == BlockPriority.BelowNormal);
 
             return firstList
                 .Concat(secondList)

@@ -2,6 +2,7 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Pipeline.Building;
+using IRegistration = Eldeza.Pipeline.Building.IRegistration;
 using Eldeza.Pipeline.Implementation.Building;
 
 namespace Eldeza.Pipeline.Implementation;

@@ -7,6 +7,6 @@ public interface IDependenciesEvaluator
     /// </summary>
     TOutput GetData<TInput, TOutput>(IDependency<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
 
-    (TOutput, bool) GetData<TInput, TOutput>(
+    (TOutput value, bool hasChanged) GetData<TInput, TOutput>(
             IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
 }

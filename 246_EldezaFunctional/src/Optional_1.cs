@@ -8,7 +8,7 @@ public readonly struct Optional<T> : IEquatable<Optional<T>>
 {
     private readonly T _value;
 
-    private Optional(T value)
+    public Optional(T value)
     {
         _value = value;
         HasValue = true;

@@ -6,13 +6,10 @@ using Eldeza.Pipeline.Diagnostics;
 namespace Eldeza.Pipeline.Implementation.Building
 {
     /// <summary>
-    /// Per-registration state: creates the block instance and its dependency edges and drives its
-    /// lifecycle with the pipeline controller.
+    /// Per-registration state: creates the block instance and its dependency edges.
     /// </summary>
     internal interface IRegistrationData
     {
-        IRegistration Registration { get; }
-
         /// <summary>
         /// Empty until the instance has been created.
         /// </summary>
@@ -26,17 +23,5 @@ namespace Eldeza.Pipeline.Implementation.Building
         DependencyData BuildDependency(RegistrationContext registrationContext, BlockPriority requiredPriority);
 
         DependencyData BuildTaggableDependency(RegistrationContext registrationContext, BlockPriority requiredPriority);
-        
-        void Setup(IPipelineController pipelineController);
-
-        void Start(IPipelineController pipelineController);
-
-        void Stop(IPipelineController pipelineController);
-
-        void Cancel(IPipelineController pipelineController);
-
-        void Release(IPipelineController pipelineController);
-
-        public IDiagnosticInfo[] GetExtraDiagnosticInfo();
     }
 }

@@ -7,6 +7,7 @@ using Prisarix.Extensions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Pipeline.Building;
+using IRegistration = Eldeza.Pipeline.Building.IRegistration;
 using Eldeza.Pipeline.Diagnostics;
 using Eldeza.Pipeline.Implementation.Diagnostics;
 
@@ -36,10 +37,10 @@ namespace Eldeza.Pipeline.Implementation.Building
             Guard.ThrowIf.Argument.IsNull(diagnosticsListeners, nameof(diagnosticsListeners));
 
             _pipelineControllerFactory = pipelineControllerFactory;
-            // Detailed counters exist only when the single selected listener asks for the TactTop
-            // level; otherwise no counting decorators are created.
+            // Detailed counters exist only when the single selected listener asks for the
+            // TactsAndWorkCounters level; otherwise no counting decorators are created.
             _diagnosticsListener = PipelineDiagnosticsListenerSelector.SelectSingleOrNull(diagnosticsListeners);
-            _workCounters = _diagnosticsListener is { Level: PipelineDiagnosticsLevel.TactTop } listener
+            _workCounters = _diagnosticsListener is { Level: PipelineDiagnosticsLevel.TactsAndWorkCounters } listener
                 ? new ConcurrentPipelineWorkCountersRegistry(listener.TactTopBlockCount)
                 : null;
             // The registration context gets the counters so blocks it instantiates can be wrapped

@@ -67,10 +67,10 @@ namespace Eldeza.Pipeline.Implementation.Building
             Debug.Assert(!_assignedPriorities.ContainsKey(block));
             // One above the highest dependency priority, or zero with none. Dependencies at 0 and
             // 2 give 3.
-            var newPriority = new BlockPriority(
+            var newPriority = (BlockPriority)(
                 dependenciesPriorities == null || dependenciesPriorities.Count == 0
                 ? 0
-                : dependenciesPriorities.Select(p => p.Value).Max() + 1);
+                : dependenciesPriorities.Select(p => (int)p).Max() + 1);
             
             _ = _assignedPriorities.TryAdd(block, newPriority);
             return newPriority;
@@ -95,9 +95,14 @@ namespace Eldeza.Pipeline.Implementation.Building
             // Locked because several threads may record instantiations at once.
             lock(_instantiationOrder)
                 _instantiationOrder.Add(data);
-            
-            _workCounters?.CountInstantiationsOnReachedLevel();
         }
+
+
+        /// <summary>
+        /// The work counters of a block being instantiated; none when the pipeline counts no work.
+        /// </summary>
+        public ConcurrentPipelineBlockWorkCounters? CreateBlockCounters(string blockName) =>
+            _workCounters?.CreateBlockCounters(blockName);
 
 
         private void ThrowIfRegistrationAlreadyExist(IRegistration registration)

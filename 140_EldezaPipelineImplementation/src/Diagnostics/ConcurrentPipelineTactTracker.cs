@@ -53,7 +53,7 @@ internal sealed class ConcurrentPipelineTactTracker
     }
 
     public void OnInvalidationStarted(long startedTimestamp, int changedBlockCount)
-        => StartTact(PipelineTactKind.OnInvalidation, startedTimestamp, Stopwatch.GetTimestamp(), changedBlockCount);
+        => StartTact(PipelineTactKind.Invalidation, startedTimestamp, Stopwatch.GetTimestamp(), changedBlockCount);
 
     /// <summary>The interruption — Execution ends (spec Part 4 §6).</summary>
     public void OnPaused(int queuedTaskCount)
@@ -68,7 +68,7 @@ internal sealed class ConcurrentPipelineTactTracker
         {
             // The previous tact's build is cut short at this tact's pause, and the tasks still
             // queued are reported as its remaining work.
-            ReportFinished(building, PipelineTactOutcome.Interrupted, tact.PausedTimestamp, queuedTaskCount);
+            ReportFinished(building, PipelineTactOutcome.Superseded, tact.PausedTimestamp, queuedTaskCount);
         }
     }
 
@@ -138,7 +138,7 @@ internal sealed class ConcurrentPipelineTactTracker
     public void OnQueueDrained()
     {
         // Once disposing has started, a late drain must not report a tact that disposing is
-        // already finishing as Cancelled.
+        // already finishing as Disposed.
         if (_pipelineDisposing)
         {
             return;
@@ -159,16 +159,16 @@ internal sealed class ConcurrentPipelineTactTracker
         }
     }
 
-    /// <summary>The pipeline is disposed — the tact whose changed part is being built ends Cancelled (spec Part 4 §13).</summary>
+    /// <summary>The pipeline is disposed — the tact whose changed part is being built ends Disposed (spec Part 4 §13).</summary>
     public void OnPipelineDisposing(int queuedTaskCount)
     {
         _pipelineDisposing = true;
 
-        // Taking the tact excludes a concurrent OnQueueDrained from finishing it as Completed.
+        // Taking the tact excludes a concurrent OnQueueDrained from finishing it as Drained.
         Tact? tact = TakeBuildingTact();
         if (tact is not null)
         {
-            ReportFinished(tact, PipelineTactOutcome.Cancelled, Stopwatch.GetTimestamp(), queuedTaskCount);
+            ReportFinished(tact, PipelineTactOutcome.Disposed, Stopwatch.GetTimestamp(), queuedTaskCount);
         }
 
         _listener.UnregisterPipeline(_pipelineId);
@@ -227,7 +227,7 @@ internal sealed class ConcurrentPipelineTactTracker
         // Drain is detected on a worker task that can outrun the controller's Resumed report: the Building part
         // never starts before the Invalidating part ended (spec Part 4 §11.1), so clamp at Resumed.
         long endOfBuilding = Math.Max(tact.DrainedTimestamp, tact.ResumedTimestamp);
-        ReportFinished(tact, PipelineTactOutcome.Completed, endOfBuilding, remainingTaskCount: 0);
+        ReportFinished(tact, PipelineTactOutcome.Drained, endOfBuilding, remainingTaskCount: 0);
     }
 
     private void ReportFinished(Tact tact, PipelineTactOutcome outcome, long timestamp, int remainingTaskCount)
