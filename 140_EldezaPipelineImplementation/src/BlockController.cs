@@ -241,7 +241,7 @@ internal sealed class BlockController<TInput, TOutput> : Disposable
         return GetDependencyController<TDependentInput, TDependentOutput>(dependency).GetData(input);
     }
 
-    (TDependentOutput value, bool hasChanged) IDependenciesEvaluator.GetData<TDependentInput, TDependentOutput>(IDependencyWithUpdatedState<IConcurrentCalculationBlock<TDependentInput, TDependentOutput>> dependency, TDependentInput input)
+    (TDependentOutput result, bool outputUpdated) IDependenciesEvaluator.GetData<TDependentInput, TDependentOutput>(IDependencyWithUpdatedState<IConcurrentCalculationBlock<TDependentInput, TDependentOutput>> dependency, TDependentInput input)
     {
         _ = Guard.ThrowIf.Argument.IsNull(dependency);
         _ = Guard.ThrowIf.Argument.IsNull(input);

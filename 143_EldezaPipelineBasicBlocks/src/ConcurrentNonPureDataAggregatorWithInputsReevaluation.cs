@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using Prisarix.Collections;
 
 namespace Eldeza.Pipeline.BasicBlocks;

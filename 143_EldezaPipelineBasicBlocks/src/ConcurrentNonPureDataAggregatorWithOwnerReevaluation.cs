@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using System.Collections.Concurrent;
 using System.Runtime.ExceptionServices;
 using Prisarix.Collections;

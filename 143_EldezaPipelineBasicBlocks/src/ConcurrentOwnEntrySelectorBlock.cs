@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using System.Collections.Concurrent;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
@@ -96,7 +97,7 @@ public sealed class ConcurrentOwnEntrySelectorBlock<TInput, TSelectedInput, TVal
         Guard.ThrowIf.Argument.IsNull(evaluator);
 
         var inputToOriginalBlock = SelectInput(input);
-        var data = evaluator.GetData(_originalBlockDependency, inputToOriginalBlock).Data;
+        var data = evaluator.GetData(_originalBlockDependency, inputToOriginalBlock).result;
         // TryAdd keeps existing data, so InvalidateInput remains the only place that replaces it.
         _lastSeenData.TryAdd(inputToOriginalBlock, data);
 

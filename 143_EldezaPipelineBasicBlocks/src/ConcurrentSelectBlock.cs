@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 namespace Eldeza.Pipeline.BasicBlocks;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using Eldeza.Pipeline.Building;
 using Eldeza.Functional;
+using Prisarix.Common.Guard;
 
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
@@ -213,6 +214,7 @@ public static class RegistrationExtensions
         Func<TInput, TSelectedInput>            selector,
         ICalculationBlockStorage calculationBlockStorage
     )
+        where TInput : IEquatable<TInput>
     {
         ThrowIf.Argument.IsNull(selector);
         ThrowIf.Argument.IsNull(registration);

@@ -7,6 +7,6 @@ public interface IDependenciesEvaluator
     /// </summary>
     TOutput GetData<TInput, TOutput>(IDependency<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
 
-    (TOutput value, bool hasChanged) GetData<TInput, TOutput>(
+    (TOutput result, bool outputUpdated) GetData<TInput, TOutput>(
             IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input);
 }

@@ -33,4 +33,8 @@ public readonly struct Optional<T> : IEquatable<Optional<T>>
     public override bool Equals(object? obj) => obj is Optional<T> other && Equals(other);
 
     public override int GetHashCode() => HasValue ? EqualityComparer<T>.Default.GetHashCode(_value!) : 0;
+
+    public static bool operator ==(Optional<T> left, Optional<T> right) => left.Equals(right);
+
+    public static bool operator !=(Optional<T> left, Optional<T> right) => !left.Equals(right);
 }
