@@ -323,6 +323,12 @@ internal sealed class ObservableFilteredListView<T>
 {
     private readonly List<Entry<T>> _list;
 
+    public ObservableFilteredListView(List<Entry<T>> list)
+    {
+        Guard.ThrowIf.Argument.IsNull(list);
+        _list = list;
+    }
+
     public Enumerator GetEnumerator()
     {
         return new Enumerator(_list);

@@ -1,3 +1,4 @@
+using Prisarix.Common.Extensions;
 using System;
 using System.Drawing;
 
