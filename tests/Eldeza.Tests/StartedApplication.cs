@@ -92,6 +92,11 @@ internal sealed class StartedApplication : IDisposable
 
     public ApplicationServices Services { get; } = new();
 
+    /// <summary>
+    /// A lifetime nested in the application lifetime, for what a test builds in it.
+    /// </summary>
+    public ILifetime Lifetime => _servicesLifetime;
+
     public void Dispose()
     {
         _servicesLifetime.Dispose();
