@@ -26,6 +26,7 @@ namespace Prisarix.CadInterop
             ProtectionManager = new ProtectionManager();
             ContextExecutor = new CadContextExecutor(this);
             CommandLineManager = new CadCommandLineManager(DocManager);
+            OpenCadObjectService = new OpenCadObjectService(this);
         }
 
         public DocManager DocManager { get; }
@@ -42,7 +43,7 @@ namespace Prisarix.CadInterop
 
         public InputManager InputManager { get; } = new();
 
-        public OpenCadObjectService OpenCadObjectService { get; } = new();
+        public OpenCadObjectService OpenCadObjectService { get; }
 
         public JigFactory JigFactory { get; } = new();
 

@@ -1,3 +1,6 @@
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.CadPlatform.Cookies;
 
 namespace Eldeza.CadPlatform.CadInteropServicesExtensions;

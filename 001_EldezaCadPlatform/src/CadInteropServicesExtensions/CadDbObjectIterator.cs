@@ -1,3 +1,7 @@
+using Prisarix.CadInterop.Objects;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
+
 namespace Eldeza.CadPlatform.CadInteropServicesExtensions;
 
 /// <summary>

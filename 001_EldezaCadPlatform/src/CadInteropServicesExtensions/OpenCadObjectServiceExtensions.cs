@@ -1,3 +1,6 @@
+using Prisarix.CadInterop.Objects;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.CadPlatform.Cookies;
 
@@ -10,7 +13,7 @@ public static class OpenCadObjectServiceExtensions
     /// disposed.
     /// </summary>
     public static CadObjectCookie<IDbBlockTable> OpenBlockTableOrThrow(
-        this OpenCadObjectService openService, CadDatabaseReadonlyCookie database, OpenMode openMode)
+        this OpenCadObjectService openService, CadDatabaseReadonlyCookie database, OpenMode openMode = OpenMode.ForRead)
     {
         Guard.ThrowIf.Argument.IsNull(database, nameof(database));
 
@@ -50,7 +53,7 @@ public static class OpenCadObjectServiceExtensions
         return lineTypeTable.ToCookie();
     }
     public static CadObjectCookie<IDbLayerTable> OpenLayerTableOrThrow(
-        this OpenCadObjectService openService, CadDatabaseReadonlyCookie database, OpenMode openMode)
+        this OpenCadObjectService openService, CadDatabaseReadonlyCookie database, OpenMode openMode = OpenMode.ForRead)
     {
         Guard.ThrowIf.Argument.IsNull(database, nameof(database));
 
@@ -78,7 +81,7 @@ public static class OpenCadObjectServiceExtensions
     /// already be open.
     /// </summary>
     public static CadObjectCookie<IDbBlockTableRecord> OpenModelSpaceOrThrow(
-        this OpenCadObjectService openService, IDbBlockTable blockTable, OpenMode openMode)
+        this OpenCadObjectService openService, IDbBlockTable blockTable, OpenMode openMode = OpenMode.ForRead)
     {
         Guard.ThrowIf.Argument.IsNull(blockTable, nameof(blockTable));
 

@@ -1,3 +1,5 @@
+using Prisarix.CadInterop.Objects;
+
 namespace Eldeza.CadPlatform.Cookies;
 
 public static class CadDbObjectExtensions

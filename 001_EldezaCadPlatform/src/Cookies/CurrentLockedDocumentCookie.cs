@@ -1,3 +1,5 @@
+using Prisarix.CadInterop.Services;
+
 namespace Eldeza.CadPlatform.Cookies;
 
 /// <summary>

@@ -1,11 +1,13 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): a database object opened to read.
+using Prisarix.CadInterop.Objects.Primitives;
+
 namespace Prisarix.CadInterop.Objects
 {
     /// <summary>
-    /// An object of a drawing database as the host hands it to reactors, to read only; the plug-in
-    /// code on the built path passes it on without reading it.
+    /// An object of a drawing database as the host hands it to reactors, to read only.
     /// </summary>
     public interface ICadDbObjectReadOnly
     {
+        ObjectId Id { get; }
     }
 }

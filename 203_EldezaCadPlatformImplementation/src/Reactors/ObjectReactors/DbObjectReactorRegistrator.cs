@@ -141,7 +141,7 @@ internal sealed class DbObjectReactorRegistrator : ICustomRegistrator<INamedLife
             Type reactorManagerTypeDefinition)
         where TObservedObject : class, ICadDbObjectReadOnly
         where TObservableObjectsProvider : class, IDbObjectReactorObservableObjectsProvider<TObservedObject>
-        where TLifetime : INamedLifetimeTag
+        where TLifetime : class, INamedLifetimeTag
     {
         foreach (var dbObjectReactorType in dbObjectReactorsTypes.ToReadOnly())
         {
@@ -156,14 +156,11 @@ internal sealed class DbObjectReactorRegistrator : ICustomRegistrator<INamedLife
 
         var dependency = new CustomDependency<TObservableObjectsProvider>(observableObjectsProvider);
 
-        // Registered under itself and its interfaces so it can be resolved as a concrete type and
-        // through the manager interfaces.
+        // Registered under its interfaces, so it is resolved through the manager interfaces.
         yield return new RegistrationWithCustomDependencies<TLifetime>(
-            type: reactorManagerTypeDefinition.MakeGenericType(typeof(TObservedObject),
+            componentType: reactorManagerTypeDefinition.MakeGenericType(typeof(TObservedObject),
                 typeof(TObservableObjectsProvider)),
-            customDependencies: [dependency],
-            registerSelf: true,
-            registerInterfaces: true);
+            dependencies: [dependency]);
     }
 
     private readonly record struct RegistrationParameters(

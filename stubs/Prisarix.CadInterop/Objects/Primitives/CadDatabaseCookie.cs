@@ -16,5 +16,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
         public CadDatabaseId Id { get; }
 
         public override string ToString() => Id.ToString();
+
+        /// <summary>
+        /// The same database, to read.
+        /// </summary>
+        public static implicit operator CadDatabaseReadonlyCookie(CadDatabaseCookie database) => new(database.Id);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the handle of an open document.
 using System;
+using System.Threading;
 
 namespace Prisarix.CadInterop.Objects.Primitives
 {
@@ -24,6 +25,27 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// </summary>
         public CadDatabaseCookie Database { get; }
 
+        /// <summary>
+        /// How many locks are held on the document.
+        /// </summary>
+        public int LockCount => _lockCount;
+
+        public void Lock(DocLockMode lockMode, string? globalCommandName, bool promptIfFails)
+        {
+            Interlocked.Increment(ref _lockCount);
+        }
+
+        public void Unlock()
+        {
+            if (Interlocked.Decrement(ref _lockCount) < 0)
+            {
+                Interlocked.Increment(ref _lockCount);
+                throw new InvalidOperationException("The document is not locked.");
+            }
+        }
+
         public override string ToString() => Name;
+
+        private int _lockCount;
     }
 }

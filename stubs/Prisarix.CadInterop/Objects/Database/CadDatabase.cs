@@ -1,0 +1,94 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a drawing database.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using Prisarix.CadInterop.Objects.Primitives;
+
+namespace Prisarix.CadInterop.Objects.Database
+{
+    /// <summary>
+    /// The objects of one drawing database, kept in memory by handle. A new database holds the
+    /// block table with its model space, the layer table with layer "0", the line type table
+    /// (ByBlock, ByLayer, Continuous), the text style table (Standard) and the named objects
+    /// dictionary. Databases are known by id for the life of the process.
+    /// </summary>
+    public sealed class CadDatabase
+    {
+        public const string ModelSpaceName = "*Model_Space";
+
+        private static readonly ConcurrentDictionary<CadDatabaseId, CadDatabase> Databases = new();
+
+        private readonly Dictionary<long, CadDbObject> _objects = new();
+        private readonly object _syncRoot = new();
+        private long _lastHandle;
+
+        private CadDatabase(CadDatabaseId id)
+        {
+            Id = id;
+            BlockTableId = Add(new DbBlockTable(), default);
+            LayerTableId = Add(new DbLayerTable(), default);
+            LineTypeTableId = Add(new DbLineTypeTable(), default);
+            TextStyleTableId = Add(new DbTextStyleTable(), default);
+            NamedObjectsDictionaryId = Add(new DbDictionary(), default);
+            Get<DbBlockTable>(BlockTableId).Add(new DbBlockTableRecord(ModelSpaceName));
+            Get<DbLayerTable>(LayerTableId).Add(new DbLayerTableRecord("0"));
+            var lineTypeTable = Get<DbLineTypeTable>(LineTypeTableId);
+            lineTypeTable.Add(new DbSymbolTableRecord("ByBlock"));
+            lineTypeTable.Add(new DbSymbolTableRecord("ByLayer"));
+            lineTypeTable.Add(new DbSymbolTableRecord("Continuous"));
+            Get<DbTextStyleTable>(TextStyleTableId).Add(new DbSymbolTableRecord("Standard"));
+        }
+
+        public CadDatabaseId Id { get; }
+
+        public ObjectId BlockTableId { get; }
+
+        public ObjectId LayerTableId { get; }
+
+        public ObjectId LineTypeTableId { get; }
+
+        public ObjectId TextStyleTableId { get; }
+
+        public ObjectId NamedObjectsDictionaryId { get; }
+
+        public static CadDatabase Of(CadDatabaseId id)
+        {
+            ArgumentNullException.ThrowIfNull(id);
+            return Databases.GetOrAdd(id, static databaseId => new CadDatabase(databaseId));
+        }
+
+        /// <summary>
+        /// Keeps the object under the next handle, owned by the given object.
+        /// </summary>
+        public ObjectId Add(CadDbObject dbObject, ObjectId ownerId)
+        {
+            ArgumentNullException.ThrowIfNull(dbObject);
+            lock (_syncRoot)
+            {
+                var id = new ObjectId(Id, ++_lastHandle);
+                dbObject.SetId(this, id, ownerId);
+                _objects.Add(id.Handle, dbObject);
+                return id;
+            }
+        }
+
+        public bool TryGet(ObjectId id, out CadDbObject? dbObject)
+        {
+            lock (_syncRoot)
+            {
+                dbObject = null;
+                return Id.Equals(id.DatabaseId) && _objects.TryGetValue(id.Handle, out dbObject);
+            }
+        }
+
+        /// <summary>
+        /// The object itself, without opening it.
+        /// </summary>
+        public T Get<T>(ObjectId id) where T : CadDbObject
+        {
+            return TryGet(id, out var dbObject) && dbObject is T result
+                ? result
+                : throw new KeyNotFoundException($"No {typeof(T).Name} has the id {id}.");
+        }
+    }
+}

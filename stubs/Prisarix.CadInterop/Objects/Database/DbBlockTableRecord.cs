@@ -1,0 +1,36 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a block of a drawing database.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Prisarix.CadInterop.Objects.Primitives;
+
+namespace Prisarix.CadInterop.Objects.Database
+{
+    /// <summary>
+    /// A block and the entities it owns, in the order they were appended.
+    /// </summary>
+    public sealed class DbBlockTableRecord : DbSymbolTableRecord, IDbBlockTableRecord
+    {
+        private readonly List<CadDbEntity> _entities = new();
+
+        public DbBlockTableRecord(string name) : base(name)
+        {
+        }
+
+        /// <summary>
+        /// Adds the entity to the block's database, owned by the block.
+        /// </summary>
+        public ObjectId AppendEntity(CadDbEntity entity)
+        {
+            ArgumentNullException.ThrowIfNull(entity);
+            var id = Database.Add(entity, Id);
+            _entities.Add(entity);
+            return id;
+        }
+
+        public IEnumerable<ObjectId> NewIterator(bool skipErased)
+        {
+            return _entities.Where(entity => !skipErased || !entity.IsErased).Select(entity => entity.Id).ToArray();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): an opened database object.
+namespace Prisarix.CadInterop.Objects
+{
+    /// <summary>
+    /// A database object opened through the open service; closing it ends that opening.
+    /// </summary>
+    public interface ICadDbObject : ICadDbObjectReadOnly
+    {
+        void Close();
+    }
+}
