@@ -92,6 +92,12 @@ internal sealed class StartedApplication : IDisposable
 
     public ApplicationServices Services { get; } = new();
 
+    /// <summary>
+    /// A lifetime nested in the application lifetime, with the given registrations added.
+    /// </summary>
+    public INestedLifetime CreateLifetime(ConstantList<IRegistration> registrations) =>
+        _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(registrations);
+
     public void Dispose()
     {
         _servicesLifetime.Dispose();
