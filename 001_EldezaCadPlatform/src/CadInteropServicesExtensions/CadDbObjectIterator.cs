@@ -27,6 +27,23 @@ public ref struct CadDbObjectIterator<TCadDbObject> where TCadDbObject : class, 
     public TCadDbObject Current { get; private set; }
 
     /// <summary>
+    /// Opens the object of the next id in the iterator's mode; an id that does not open as
+    /// TCadDbObject throws. The caller closes each object it gets.
+    /// </summary>
+    public bool MoveNext()
+    {
+        if (!_enumerator.MoveNext())
+        {
+            return false;
+        }
+
+        Guard.ThrowIf.Postcondition.Failed(_openService.TryOpen(_enumerator.Current, _openMode, out TCadDbObject? cadDbObject),
+            "objectIsOpened");
+        Current = cadDbObject;
+        return true;
+    }
+
+    /// <summary>
     /// Disposes only the id enumerator; objects handed out through Current are not closed here.
     /// </summary>
     public void Dispose()

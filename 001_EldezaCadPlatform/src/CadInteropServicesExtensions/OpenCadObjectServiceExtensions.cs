@@ -177,7 +177,7 @@ public static class OpenCadObjectServiceExtensions
     /// Entities are opened one by one as the iterator advances, in the mode given.
     /// </summary>
     public static CadDbObjectIterator<ICadDbEntity> OpenEntitiesOrThrow(
-        this OpenCadObjectService openService, IDbBlockTableRecord blockTableRecord, OpenMode openMode)
+        this OpenCadObjectService openService, IDbBlockTableRecord blockTableRecord, OpenMode openMode = OpenMode.ForRead)
     {
         Guard.ThrowIf.Argument.IsNull(blockTableRecord, nameof(blockTableRecord));
         return new CadDbObjectIterator<ICadDbEntity>(openService, blockTableRecord.NewIterator(true).GetEnumerator(), openMode);
