@@ -103,6 +103,22 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
         Assert.False(service.TryOpenObjectByName("Missing", dictionary.Object, OpenMode.ForRead, out IDbDictionary? _));
     }
 
+    [Fact]
+    public void Top_level_pick_reuses_only_a_preselection_without_subentities()
+    {
+        var selection = new SelectionSetManagerCookie();
+        var preselected = new ObjectId(CadDatabaseId.New(), 1);
+        var picked = new ObjectId(preselected.DatabaseId, 2);
+        selection.SetSelectionSet(new SelectionSet([new SelectionItem(preselected, [new FullSubentityPath([picked])])]));
+        selection.Answer(new SelectionSet([new SelectionItem(picked, [])]));
+
+        Assert.True(selection.TrySelectOneTopLevelEntityIfNotSelected("Pick", out var id));
+        Assert.Equal(picked, id);
+        selection.SetSelectionSet(new SelectionSet([new SelectionItem(preselected, [])]));
+        Assert.True(selection.TrySelectOneTopLevelEntityIfNotSelected("Pick", out id));
+        Assert.Equal(preselected, id);
+    }
+
     private static INestedLifetime Catch(StartedApplication application, PlatformServices services)
     {
         return application.CreateLifetime(ConstantList.Create<IRegistration>(

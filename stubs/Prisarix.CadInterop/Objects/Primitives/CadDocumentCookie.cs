@@ -26,6 +26,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
         public CadDatabaseCookie Database { get; }
 
         /// <summary>
+        /// The document's selection manager.
+        /// </summary>
+        public SelectionSetManagerCookie SelectionSetManager { get; } = new();
+
+        /// <summary>
         /// How many locks are held on the document.
         /// </summary>
         public int LockCount => _lockCount;

@@ -1,19 +1,25 @@
-// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a document's selection.
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a selection of objects.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Prisarix.CadInterop.Objects.Primitives
 {
     /// <summary>
-    /// The objects selected in a document.
+    /// The objects selected in a document, each with the subentity paths picked in it.
     /// </summary>
     public sealed class SelectionSet
     {
-        public SelectionSet(IReadOnlyList<ObjectId> objectIds)
+        public SelectionSet(IReadOnlyList<SelectionItem> items)
         {
-            ObjectIds = objectIds ?? throw new ArgumentNullException(nameof(objectIds));
+            Items = items ?? throw new ArgumentNullException(nameof(items));
         }
 
-        public IReadOnlyList<ObjectId> ObjectIds { get; }
+        public IReadOnlyList<SelectionItem> Items { get; }
+
+        /// <summary>
+        /// The ids of the selected objects.
+        /// </summary>
+        public SelectedObjectIdsCollection Ids => new(Items.Select(item => item.Id).ToArray());
     }
 }
