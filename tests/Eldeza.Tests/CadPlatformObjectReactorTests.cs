@@ -53,6 +53,31 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
     }
 
     [Fact]
+    public void Model_space_provider_follows_only_the_entities_of_model_space()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var services = new PlatformServices();
+        using var _ = Catch(application, services);
+        var database = CadDatabase.Of(application.Host.DocManager.Open("entities.dwg").DatabaseId);
+        var blockTable = database.Get<DbBlockTable>(database.BlockTableId);
+        var inModelSpace = new CadDbEntity();
+        database.Get<DbBlockTableRecord>(blockTable.SpaceRecordId()).AppendEntity(inModelSpace);
+        var block = new DbBlockTableRecord("Door");
+        blockTable.Add(block);
+        var inBlock = new CadDbEntity();
+        block.AppendEntity(inBlock);
+        var provider = new ObservableDbEntitiesInModelSpaceProvider<CadDbEntity>();
+        var environment = services.EnvironmentFactory.Create(application.Host.CreateEnvironment());
+        var cookie = new CadDatabaseReadonlyCookie(database.Id);
+        var followed = new List<ObjectId>();
+
+        provider.ForeachObjectAssumingSubscription(environment, cookie, (_, entity) => followed.Add(entity.Id));
+
+        Assert.Equal(new[] { inModelSpace.Id }, followed);
+        Assert.False(provider.IsObjectAssumingSubscription(environment, cookie, inBlock));
+    }
+
+    [Fact]
     public void Available_layer_names_list_the_layers_that_are_not_erased()
     {
         var host = new Prisarix.CadInterop.CadApplication();

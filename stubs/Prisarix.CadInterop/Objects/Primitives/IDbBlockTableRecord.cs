@@ -1,0 +1,14 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): a block of a drawing database.
+using System.Collections.Generic;
+using Prisarix.CadInterop.Objects;
+
+namespace Prisarix.CadInterop.Objects.Primitives
+{
+    /// <summary>
+    /// A block: the entities it owns.
+    /// </summary>
+    public interface IDbBlockTableRecord : ICadDbObject
+    {
+        IEnumerable<ObjectId> NewIterator(bool skipErased);
+    }
+}
