@@ -5,12 +5,14 @@ using System.IO;
 using System.Linq;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Implementation.Reactors.ObjectReactors;
 using Eldeza.CadPlatform.Reactors.ObjectReactors;
 using Eldeza.CadPlatform.Services;
 using Eldeza.Container;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -75,6 +77,28 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
 
         Assert.Equal(new[] { inModelSpace.Id }, followed);
         Assert.False(provider.IsObjectAssumingSubscription(environment, cookie, inBlock));
+    }
+
+    [Fact]
+    public void Entities_of_a_block_open_one_by_one_as_the_iterator_moves()
+    {
+        var host = new Prisarix.CadInterop.CadApplication();
+        var database = CadDatabase.Of(host.DocManager.Open("iterate.dwg").DatabaseId);
+        var modelSpace = database.Get<DbBlockTableRecord>(database.Get<DbBlockTable>(database.BlockTableId).SpaceRecordId());
+        var first = new CadDbEntity();
+        var second = new CadDbEntity();
+        modelSpace.AppendEntity(first);
+        modelSpace.AppendEntity(second);
+        var opened = new List<ICadDbEntity>();
+
+        using var entities = host.OpenCadObjectService.OpenEntitiesOrThrow(modelSpace);
+        foreach (var entity in entities)
+        {
+            using var cookie = entity.ToCookie();
+            opened.Add(entity);
+        }
+
+        Assert.Equal(new ICadDbEntity[] { first, second }, opened);
     }
 
     [Fact]
