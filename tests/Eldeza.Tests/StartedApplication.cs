@@ -97,6 +97,12 @@ internal sealed class StartedApplication : IDisposable
     /// </summary>
     public ILifetime Lifetime => _servicesLifetime;
 
+    /// <summary>
+    /// A lifetime nested in the application lifetime, with the given registrations added.
+    /// </summary>
+    public INestedLifetime CreateLifetime(ConstantList<IRegistration> registrations) =>
+        _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(registrations);
+
     public void Dispose()
     {
         _servicesLifetime.Dispose();
