@@ -6,7 +6,7 @@ namespace Eldeza.GraphicSymbol;
 /// <remarks>   
 /// SRS: Eldeza.GraphicSymbols-DataModel-GlobalFileCache-05   
 /// </remarks>   
-internal interface IModelGraphicSymbolsFoldersProvider
+internal interface IModelGraphicSymbolsFoldersProvider : IGraphicSymbolsFoldersProvider
 {
     /// <summary>   
     /// Путь к папке графических символов в модели    

@@ -6,7 +6,7 @@ namespace Eldeza.GraphicSymbol;
 /// <remarks>   
 /// SRS: Eldeza.GraphicSymbols-DataModel-GlobalFileCache-05   
 /// </remarks>   
-internal interface IProgramGraphicSymbolsFolderProvider
+internal interface IProgramGraphicSymbolsFolderProvider : IGraphicSymbolsFoldersProvider
 {
     /// <summary>   
     /// Путь к папке  графических символов в программе   
