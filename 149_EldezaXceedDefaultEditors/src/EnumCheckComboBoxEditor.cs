@@ -87,7 +87,7 @@ namespace Eldeza.Xceed.DefaultEditors
 		protected override IValueConverter CreateTooltipConverter()
 		{
 			Guard.ThrowIf.Field.IsNull(_listType);
-			var converterType = typeof(LocalizedEnumToStringConverter<>).MakeGenericType(_listType);
+			var converterType = typeof(EnumToStringConverter<>).MakeGenericType(_listType);
 			return (IValueConverter)Activator.CreateInstance(converterType, Delimiter);
 		}
 

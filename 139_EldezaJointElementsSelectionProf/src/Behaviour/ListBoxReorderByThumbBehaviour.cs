@@ -34,7 +34,7 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Behaviour
 
         public static readonly DependencyProperty IsDragHandleProperty
             = DependencyProperty.RegisterAttached(
-                nameof(IsDragHandle), typeof(bool), typeof(ListBoxReorderByThumbBehaviour),
+                "IsDragHandle", typeof(bool), typeof(ListBoxReorderByThumbBehaviour),
                 new UIPropertyMetadata(false));
 
         private ListBoxItem? _draggedItem;

@@ -1,0 +1,23 @@
+// Stands in for TextBlockEditor of the maker's copy of the Xceed WPF toolkit (Eldeza.Xceed, not served).
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
+{
+    /// <summary>
+    /// Shows the value as text, through the given converter if any.
+    /// </summary>
+    public class TextBlockEditor : TypeEditor<TextBlock>
+    {
+        private readonly IValueConverter? _converter;
+
+        public TextBlockEditor(IValueConverter? converter = null)
+        {
+            _converter = converter;
+        }
+
+        protected override void SetValueDependencyProperty() => SetValueProperty(TextBlock.TextProperty);
+
+        protected override IValueConverter? CreateValueConverter() => _converter;
+    }
+}

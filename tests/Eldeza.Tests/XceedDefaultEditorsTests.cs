@@ -1,0 +1,36 @@
+using System.Linq;
+using Eldeza.Xceed.DefaultEditors;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 149: the enum check combo box's items and the order of its checked texts (the parts that touch no WPF type).
+/// </summary>
+public sealed class XceedDefaultEditorsTests
+{
+    public enum Side
+    {
+        Left,
+        Top,
+        Right
+    }
+
+    [Fact]
+    public void CheckedTextsFollowTheMemberOrderAndUnknownTextsComeLast()
+    {
+        var texts = ConstantList.CreateBuilder<object>(new object[] { "Right", "Other", "Left" }).MoveToConstant();
+
+        Assert.Equal(new object[] { "Left", "Right", "Other" }, new EnumValueSorter<Side>().SortItems(texts).ToArray());
+    }
+
+    [Fact]
+    public void EachMemberBecomesOneItemShownByItsNameWithoutLocalization()
+    {
+        var items = EnumHelper.ToEnumValues<Side>();
+
+        Assert.Equal(new[] { Side.Left, Side.Top, Side.Right }, items.Select(i => i.Value));
+        Assert.Equal(new[] { "Left", "Top", "Right" }, items.Select(i => i.DisplayName));
+    }
+}
