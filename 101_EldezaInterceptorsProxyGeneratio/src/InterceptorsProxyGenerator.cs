@@ -1,6 +1,5 @@
 using Eldeza.Interceptors.Proxy.Generation.Emitters;
 using Eldeza.Interceptors.Proxy.Generation.Interceptors;
-using Eldeza.Interceptors.Proxy.Generation.Interceptors.Builder;
 using Eldeza.Interceptors.Proxy.Generation.Utils;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp.Syntax;

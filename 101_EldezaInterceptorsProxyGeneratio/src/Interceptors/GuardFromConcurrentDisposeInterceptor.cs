@@ -3,7 +3,11 @@ using Eldeza.Interceptors.Proxy.Generation.Emitters.Default;
 using Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispose;
 using Eldeza.Interceptors.Proxy.Generation.Emitters.InterfaceEmitters;
 
+using Microsoft.CodeAnalysis;
+
+using System;
 using System.Collections.Immutable;
+using System.Linq;
 using System.ComponentModel;
 
 namespace Eldeza.Interceptors.Proxy.Generation.Interceptors;
@@ -65,5 +69,29 @@ internal sealed class GuardFromConcurrentDisposeInterceptor : BaseInterceptor, I
             new GuardFromConcurrentDisposeProxyBodyEmitter()
         )
     {
+    }
+
+    /// <summary>
+    /// A "Concurrent*" class registered by attribute (as the call logger's) that derives from one
+    /// of the trigger types, other than the disposable bases themselves.
+    /// </summary>
+    public bool CanIntercept(INamedTypeSymbol classSymbol)
+    {
+        if (!classSymbol.Name.StartsWith(AcceptableNamePrefix, StringComparison.Ordinal)
+            || _prohibitedTypeNames.Contains(classSymbol.Name)
+            || !classSymbol.GetAttributes().Any(a => a.AttributeClass is { } type && GeneratorProperties.LoggingAttributes.Contains(type.Name)))
+        {
+            return false;
+        }
+
+        for (var baseType = classSymbol.BaseType; baseType is not null; baseType = baseType.BaseType)
+        {
+            if (_triggerTypeNames.Contains(baseType.Name))
+            {
+                return true;
+            }
+        }
+
+        return false;
     }
 }

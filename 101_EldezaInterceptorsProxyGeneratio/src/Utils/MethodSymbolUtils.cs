@@ -14,7 +14,7 @@ internal static class MethodSymbolUtils
     /// <param name="methodSymbol">Method symbol being tested.</param>
     /// <exception cref="ArgumentNullException">Thrown when
     /// methodSymbol is null.</exception>
-    public static bool IsAsync(IMethodSymbol methodSymbol)
+    public static bool IsAsync(this IMethodSymbol methodSymbol)
     {
         ThrowIf.Argument
             .IsNull(methodSymbol, nameof(methodSymbol));
@@ -54,7 +54,7 @@ internal static class MethodSymbolUtils
 	/// <returns>A string containing return value modifiers in case of ref, ref readonly
 	/// or empty string if there is none.</returns>
 	/// <exception cref="ArgumentNullException">Thrown when any parameter is null.</exception>
-	public static string GetReturnValueModifiers(IMethodSymbol methodSymbol)
+	public static string GetReturnValueModifiers(this IMethodSymbol methodSymbol)
 	{
 		ThrowIf.Argument.IsNull(methodSymbol, nameof(methodSymbol));
 		// ReturnsByRef and ReturnsByRefReadonly are checked separately, so a plain ref return
@@ -75,7 +75,7 @@ internal static class MethodSymbolUtils
     /// <summary>Generates a list of generics for
     /// methodSymbol in the syntax "&lt;T1, T2, T3&gt;"</summary>
     /// <param name="methodSymbol">Method symbol.</param>
-    public static string GetGenericParameters(IMethodSymbol methodSymbol)
+    public static string GetGenericParameters(this IMethodSymbol methodSymbol)
     {
         ThrowIf.Argument
             .IsNull(methodSymbol, nameof(methodSymbol));

@@ -15,7 +15,7 @@ internal static class NamedTypeSymbolUtils
     /// <param name="namedTypeSymbol">A named type symbol.</param>
     /// <returns>Name with &lt;Generic Arguments&gt;.</returns>
     /// <exception cref="ArgumentNullException">Thrown when namedTypeSymbol is null.</exception>
-    public static string GetNameWithGenericArguments(INamedTypeSymbol namedTypeSymbol)
+    public static string GetNameWithGenericArguments(this INamedTypeSymbol namedTypeSymbol)
     {
         ThrowIf.Argument
             .IsNull(namedTypeSymbol, nameof(namedTypeSymbol));
@@ -31,7 +31,7 @@ internal static class NamedTypeSymbolUtils
     /// Breadth-first walk over base types and interfaces; results are sorted and deduplicated by
     /// name with type arguments, so generic instances with different arguments stay distinct.
     /// </summary>
-    public static SortedSet<INamedTypeSymbol> GetAllInterfaces(INamedTypeSymbol classSymbol)
+    public static SortedSet<INamedTypeSymbol> GetAllInterfaces(this INamedTypeSymbol classSymbol)
     {
         ThrowIf.Argument
             .IsNull(classSymbol, nameof(classSymbol));
@@ -67,7 +67,7 @@ internal static class NamedTypeSymbolUtils
     }
 
     public static IEnumerable<T> GetInheritedInterfaceMembers<T>(
-        INamedTypeSymbol classSymbol,
+        this INamedTypeSymbol classSymbol,
         Func<T /* symbol */, bool /* condition */> condition)
         where T : ISymbol
     {

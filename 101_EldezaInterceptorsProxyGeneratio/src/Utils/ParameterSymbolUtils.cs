@@ -35,7 +35,7 @@ internal static class ParameterSymbolUtils
     /// <returns>The ref, in or out modifier of the specified parameter.</returns>
     /// <exception cref="ArgumentNullException">Thrown when any parameter is
     /// null.</exception>
-    public static string GetModifier(IParameterSymbol parameterSymbol)
+    public static string GetModifier(this IParameterSymbol parameterSymbol)
     {
         ThrowIf.Argument
             .IsNull(parameterSymbol, nameof(parameterSymbol));
@@ -69,7 +69,7 @@ internal static class ParameterSymbolUtils
 
     /// <summary>Append a "@" to the definition.</summary>
     /// <param name="parameterSymbol">Parameter symbol being analysed.</param>
-    public static string GeneratedName(IParameterSymbol parameterSymbol)
+    public static string GeneratedName(this IParameterSymbol parameterSymbol)
     {
         ThrowIf.Argument
             .IsNull(parameterSymbol, nameof(parameterSymbol));

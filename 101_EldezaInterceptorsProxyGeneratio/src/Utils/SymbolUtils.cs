@@ -14,7 +14,7 @@ internal static class SymbolUtils
     /// <param name="parent">Symbol where the <paramref name="symbols"/> will be used.</param>
     /// <returns>List of needed using directives.</returns>
     public static SortedSet<string> GetUsingDirectives(
-        IEnumerable<ISymbol> symbols,
+        this IEnumerable<ISymbol> symbols,
         ISymbol parent)
     {
         // SortedSet keeps directives unique and in ordinal order, giving stable output across
@@ -49,7 +49,7 @@ internal static class SymbolUtils
     /// <param name="defaultAccessibility">Value returned in case of Accessibility.NotApplicable.</param>
     /// <exception cref="ArgumentNullException">Thrown when any parameter is null.</exception>
     [Localizable(isLocalizable: false)]
-    public static string GetAccessModifier(ISymbol symbol, string defaultAccessibility)
+    public static string GetAccessModifier(this ISymbol symbol, string defaultAccessibility)
     {
         ThrowIf.Argument.IsNull(symbol, nameof(symbol));
         ThrowIf.Argument.IsNull(defaultAccessibility, nameof(defaultAccessibility));

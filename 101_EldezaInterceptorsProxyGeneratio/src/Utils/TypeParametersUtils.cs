@@ -13,7 +13,7 @@ namespace Eldeza.Interceptors.Proxy.Generation.Utils;
 [Localizable(isLocalizable: false)]
 internal static class TypeParametersUtils
 {
-    public static string GetConstraints(ImmutableArray<ITypeParameterSymbol> typeParameters)
+    public static string GetConstraints(this ImmutableArray<ITypeParameterSymbol> typeParameters)
     {
         var stringBuilder = new StringBuilder();
 

@@ -24,14 +24,14 @@ internal static partial class EmittersUtils
     private static readonly ImmutableArray<string> ValueTaskTypes =
         ImmutableArray.Create(typeof(System.Threading.Tasks.ValueTask<>).Name, nameof(System.Threading.Tasks.ValueTask));
 
-    public static string GetTargetFieldByIndex(int i)
+    public static string GetTargetFieldByIndex(this int i)
     {
         const string target = "__item";
 
         return $"{target}{i}";
     }
 
-    public static string GetHandlerName(IEventSymbol eventSymbol)
+    public static string GetHandlerName(this IEventSymbol eventSymbol)
     {
         ThrowIf.Argument.IsNull(eventSymbol);
 
@@ -59,7 +59,7 @@ internal static partial class EmittersUtils
         return "\"RefLike type without ToString() method\"";
     }
 
-    public static ITypeSymbol? GetReturnType(IMethodSymbol interfaceMethod, IMethodSymbol classMethod)
+    public static ITypeSymbol? GetReturnType(this IMethodSymbol interfaceMethod, IMethodSymbol classMethod)
     {
         if (interfaceMethod.ReturnsVoid)
         {
@@ -79,7 +79,7 @@ internal static partial class EmittersUtils
     }
 
     public static string GetProceedStatement(
-        IMethodSymbol interfaceMethod,
+        this IMethodSymbol interfaceMethod,
         IMethodSymbol classMethod,
         bool hasAwaitKeyword, string proceedFormat,
         ImmutableArray<IParameterSymbol> skipParameters)
@@ -116,7 +116,7 @@ internal static partial class EmittersUtils
         return $"{returnType} {returnTypeIdentifier} = {sAwait}{invocation}{configureAwait}";
     }
 
-    public static IEnumerable<(T, int)> GetSymbols<T>(INamedTypeSymbol classSymbol, ImmutableArray<INamedTypeSymbol> interfaces, Func<T, T, bool> isValid)
+    public static IEnumerable<(T, int)> GetSymbols<T>(this INamedTypeSymbol classSymbol, ImmutableArray<INamedTypeSymbol> interfaces, Func<T, T, bool> isValid)
         where T : ISymbol
     {
         // This set drops duplicates when two interfaces map to the same class member. Only the
@@ -143,7 +143,7 @@ internal static partial class EmittersUtils
         }
     }
 
-    public static IEnumerable<T> GetSymbols<T>(INamedTypeSymbol classSymbol, Func<T, INamedTypeSymbol, bool> isValid)
+    public static IEnumerable<T> GetSymbols<T>(this INamedTypeSymbol classSymbol, Func<T, INamedTypeSymbol, bool> isValid)
         where T : ISymbol
     {
         var targetSymbols = new HashSet<ISymbol>(SymbolEqualityComparer.Default);
@@ -166,7 +166,7 @@ internal static partial class EmittersUtils
         }
     }
 
-    public static string GetPropertyMethodModifier(IMethodSymbol method)
+    public static string GetPropertyMethodModifier(this IMethodSymbol method)
     {
         string modifier = SymbolUtils.GetAccessModifier(method, string.Empty);
         // An accessor with public access gets no modifier because it inherits the property's
@@ -179,28 +179,28 @@ internal static partial class EmittersUtils
         return modifier;
     }
 
-    public static string GetPropertyDeclarationText(IPropertySymbol propertySymbol)
+    public static string GetPropertyDeclarationText(this IPropertySymbol propertySymbol)
     {
         return propertySymbol.IsIndexer
             ? $"this[{ParameterSymbolUtils.ToString(propertySymbol.Parameters)}]"
             : propertySymbol.Name;
     }
 
-    public static string GetPropertyAccessText(IPropertySymbol propertySymbol)
+    public static string GetPropertyAccessText(this IPropertySymbol propertySymbol)
     {
         return propertySymbol.IsIndexer
             ? $"[{string.Join(",", propertySymbol.Parameters.Select(p => ParameterSymbolUtils.GeneratedName(p)))}]"
             : $".{propertySymbol.Name}";
     }
 
-    public static string GetExplicitEventName(IEventSymbol eventSymbol)
+    public static string GetExplicitEventName(this IEventSymbol eventSymbol)
     {
         string @namespace = eventSymbol.ContainingSymbol.ContainingNamespace.GetNamespaceOrAssemblyName().Replace('.', '_');
 
         return $"{@namespace}_{eventSymbol.ContainingSymbol.Name}_{eventSymbol.Name}";
     }
 
-    public static string GetTargetType(IEventSymbol eventSymbol)
+    public static string GetTargetType(this IEventSymbol eventSymbol)
     {
         string namePlaceholder = eventSymbol.Type.ToString();
 
@@ -214,7 +214,7 @@ internal static partial class EmittersUtils
         return namePlaceholder;
     }
 
-    public static IEnumerable<string> GetInvocationParameters(IMethodSymbol methodSymbol)
+    public static IEnumerable<string> GetInvocationParameters(this IMethodSymbol methodSymbol)
     {
         foreach (var p in methodSymbol.Parameters)
         {
@@ -232,17 +232,17 @@ internal static partial class EmittersUtils
         }
     }
 
-    public static INamedTypeSymbol? FindIDisposableInterface(INamedTypeSymbol classSymbol)
+    public static INamedTypeSymbol? FindIDisposableInterface(this INamedTypeSymbol classSymbol)
         => classSymbol.AllInterfaces.FirstOrDefault(i => i.SpecialType == SpecialType.System_IDisposable);
 
-    public static INamedTypeSymbol? FindIAsyncDisposableInterface(INamedTypeSymbol classSymbol)
+    public static INamedTypeSymbol? FindIAsyncDisposableInterface(this INamedTypeSymbol classSymbol)
         => classSymbol.AllInterfaces.FirstOrDefault(i => IsIAsyncDisposableInterface(i));
 
     /// <summary>
     /// IAsyncDisposable is matched by name and namespace because .NET Standard 2.0 has no
     /// SpecialType for it.
     /// </summary>
-    public static bool IsIAsyncDisposableInterface(INamedTypeSymbol iface) 
+    public static bool IsIAsyncDisposableInterface(this INamedTypeSymbol iface) 
         => iface.TypeKind == TypeKind.Interface
             && iface.Name == "IAsyncDisposable"
             && iface.ContainingNamespace?.ToDisplayString() == "System";

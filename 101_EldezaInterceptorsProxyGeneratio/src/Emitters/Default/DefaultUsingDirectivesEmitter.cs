@@ -1,0 +1,29 @@
+using Eldeza.Interceptors.Proxy.Generation.Utils;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp.Syntax;
+using System.Collections.Immutable;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+
+namespace Eldeza.Interceptors.Proxy.Generation.Emitters.Default;
+
+/// <summary>
+/// Writes the interceptor's using directives and the namespaces of the interfaces the class
+/// implements, each once and in order.
+/// </summary>
+[Localizable(false)]
+internal sealed class DefaultUsingDirectivesEmitter : IUsingDirectivesEmitter
+{
+    /// <inheritdoc />
+    public void EmitUsingDirectives(StringBuilder source, ClassDeclarationSyntax interceptableClass, SemanticModel semanticModel, ImmutableArray<string> usingDirectives)
+    {
+        var classSymbol = (INamedTypeSymbol)semanticModel.GetDeclaredSymbol(interceptableClass)!;
+        var namespaces = classSymbol.AllInterfaces.Cast<ISymbol>().GetUsingDirectives(classSymbol);
+        namespaces.UnionWith(usingDirectives);
+        foreach (var @namespace in namespaces)
+        {
+            source.AppendLine($"using {@namespace};");
+        }
+    }
+}
