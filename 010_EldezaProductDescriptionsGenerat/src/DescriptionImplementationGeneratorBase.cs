@@ -83,6 +83,12 @@ namespace Eldeza.ProductDescriptions.Generation
             // Drops the first character of the interface name, so IFooDescription becomes
             // FooDescription; this assumes an interface-style leading letter.
             string className = typeSymbol.Name.Substring(1);
+            // A committed implementation is the same type: it stays, and none is generated.
+            if (!typeSymbol.ContainingNamespace.GetTypeMembers(className).IsEmpty)
+            {
+                return;
+            }
+
             var hasErrors = false;
             var memberGenerators = new List<IDescriptionMemberGenerator>();
 
