@@ -11,7 +11,7 @@ namespace Eldeza.Generators.Tests;
 /// <summary>Runs a generator on one source, compiled against the runtime and Eldeza.Core.</summary>
 internal static class GeneratorRun
 {
-    public static (Compilation Output, GeneratorDriverRunResult Result) Run(ISourceGenerator generator, string source)
+    public static (Compilation Output, GeneratorDriverRunResult Result) Run(ISourceGenerator generator, string source, string assemblyName = "Sample")
     {
         // The generator assemblies hold their own copy of Guard, so only Eldeza.Core's is referenced.
         var references = ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")!)
@@ -19,7 +19,7 @@ internal static class GeneratorRun
             .Where(path => !Path.GetFileName(path).StartsWith("Eldeza.", StringComparison.Ordinal)
                            || Path.GetFileName(path) == "Eldeza.Core.dll")
             .Select(path => MetadataReference.CreateFromFile(path));
-        var compilation = CSharpCompilation.Create("Sample",
+        var compilation = CSharpCompilation.Create(assemblyName,
             new[] { CSharpSyntaxTree.ParseText(source, new CSharpParseOptions(LanguageVersion.Latest)) },
             references,
             new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, nullableContextOptions: NullableContextOptions.Enable));
