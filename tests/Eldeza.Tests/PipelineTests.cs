@@ -46,6 +46,34 @@ public sealed class PipelineTests : IDisposable
         Assert.Equal(new[] { 6 }, built[3]);
     }
 
+    [Fact]
+    public void A_selection_through_a_taggable_dependency_is_not_rerun_when_its_source_rebuilds_to_an_equal_value()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var builder = new Factory<IPipelineBuilder>().Create(application.Lifetime);
+        var source = new Source();
+        var sourceRegistration = builder.RegisterBlock<IConcurrentCalculationBlock<int, int>, int, int>(_ => source);
+        var selected = new ConcurrentQueue<int>();
+        var selection = builder.RegisterBlock<IConcurrentCalculationBlock<int, int>, int, int>(
+            context => new ConcurrentSelectBlock<int, int, int>(
+                context.DeclareTaggableDependency<IConcurrentCalculationBlock<int, int>, int, int>(sourceRegistration),
+                value => { selected.Enqueue(value); return value; }));
+        builder.RegisterNonPureBlock<ConcurrentTerminalBlock<int, int>, int, None>(
+            context => new ConcurrentTerminalBlock<int, int>(context.DeclareDependency<IConcurrentCalculationBlock<int, int>, int, int>(selection)),
+            new[] { 1, 2, 3 });
+        var controller = builder.Build(application.Lifetime);
+        Assert.True(controller.WaitIdle(Timeout));
+
+        source.Changed = new[] { 2 };
+        controller.NotifyExternalBlockChanged(new[] { sourceRegistration });
+        Assert.True(controller.WaitIdle(Timeout));
+        source.Values[2] = 20;
+        controller.NotifyExternalBlockChanged(new[] { sourceRegistration });
+        Assert.True(controller.WaitIdle(Timeout));
+
+        Assert.Equal(new[] { 1, 2, 3, 20 }, selected.Order());
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
