@@ -91,7 +91,6 @@ namespace Eldeza.Pipeline.Implementation.Building
             // before this block in the instantiation order.
             var dependenciesContext = new DependenciesContext(registrationContext, _priority);
             var block = _registrator(dependenciesContext);
-            Guard.ThrowIf.Variable.IsNull(block, nameof(block));
             registrationContext.RegisterInstantiation(this);
 
             var blockController = new BlockController<TInput, TOutput>(
