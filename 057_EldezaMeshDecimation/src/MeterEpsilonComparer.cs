@@ -20,6 +20,9 @@ internal sealed class MeterEpsilonComparer
 	{
 	}
 
+	/// <inheritdoc/>
+	public int Compare(Meter x, Meter y) => x.Equals(y, Meter.Epsilon) ? 0 : x < y ? -1 : 1;
+
 	/// <summary>
 	/// Gets the single instance of the <see cref="MeterEpsilonComparer"/> class.
 	/// </summary>

@@ -189,6 +189,12 @@ namespace Prisarix.Common.InternationalSystemOfUnits {
             return new Meter(Math.Abs(meter.Value));
         }
 
+        [Pure]
+        public static Meter Max(Meter left, Meter right) => left.Value > right.Value ? left : right;
+
+        [Pure]
+        public static Meter Min(Meter left, Meter right) => left.Value < right.Value ? left : right;
+
         #endregion
     }
 }

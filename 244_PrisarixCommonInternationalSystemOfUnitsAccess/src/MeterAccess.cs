@@ -13,4 +13,6 @@ public sealed class MeterAccess
     public double ValueInMillimeter(Meter meter) => meter.Value * 1000d;
 
     public Meter FromMeter(double value) => new(value);
+
+    public Meter FromMillimeter(double value) => new(value / 1000d);
 }

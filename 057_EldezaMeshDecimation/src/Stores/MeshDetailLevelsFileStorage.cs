@@ -7,6 +7,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Mesh;
 using Eldeza.MeshDecimation.Comparers;
+using Eldeza.MeshDecimation.Serializers;
 using Guard;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;

@@ -8,7 +8,7 @@ namespace Prisarix.Common.ValueObjects.Common;
 /// </summary>
 [PublicAPI]
 [Serializable]
-public readonly struct BoundingBox3D : IEquatable<BoundingBox3D>
+public readonly partial struct BoundingBox3D : IEquatable<BoundingBox3D>
 {
     /// <summary>
     /// Пустой габарит: не содержит ни одной точки.
