@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Reflection.Emit;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 
 namespace Eldeza.ExpressionEvaluator.Implementation;
@@ -26,6 +27,9 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
     private static readonly MethodInfo ValueIndexingOperator =
         typeof(IReadOnlyList<object>).GetMethod("get_Item") ??
         throw new InvalidOperationException("Cannot initialize ValueIndexingOperator");
+    private static readonly MethodInfo ParameterValueIndexingOperator =
+        typeof(ConstantList<object>).GetMethod("get_Item") ??
+        throw new InvalidOperationException("Cannot initialize ParameterValueIndexingOperator");
     private static readonly MethodInfo GenericConversionMethod;
 
     private readonly IConcurrentPropertyNameProvider _propertyNameProvider;
@@ -376,8 +380,11 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
         getterMethodGenerator.Emit(OpCodes.Ldarg_0);
         getterMethodGenerator.Emit(OpCodes.Ldfld, contextField);
         getterMethodGenerator.Emit(OpCodes.Callvirt, ParameterValuesAccessor);
+        // ParameterValues is a ConstantList struct: its indexer is called on a local copy.
+        getterMethodGenerator.Emit(OpCodes.Stloc, getterMethodGenerator.DeclareLocal(typeof(ConstantList<object>)));
+        getterMethodGenerator.Emit(OpCodes.Ldloca_S, (byte)0);
         getterMethodGenerator.Emit(OpCodes.Ldc_I4, valueNum);
-        getterMethodGenerator.Emit(OpCodes.Callvirt, ValueIndexingOperator);
+        getterMethodGenerator.Emit(OpCodes.Call, ParameterValueIndexingOperator);
         // A value type is unboxed from object, and a reference type gets a checked cast. A value
         // of the wrong type throws at read time.
         getterMethodGenerator.Emit(

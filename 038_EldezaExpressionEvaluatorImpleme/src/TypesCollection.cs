@@ -28,6 +28,12 @@ internal sealed partial class TypesCollection : IEquatable<TypesCollection>
     }
 
 
+    /// <summary>
+    /// Equal when both hold the same types in the same order.
+    /// </summary>
+    public bool Equals(TypesCollection? other) =>
+        other is not null && (ReferenceEquals(this, other) || (_hashCode == other._hashCode && _types.AsEnumerable().SequenceEqual(other._types.AsEnumerable())));
+
     public override bool Equals(object? obj) => ReferenceEquals(this, obj) || (obj is TypesCollection other && Equals(other));
 
     public override int GetHashCode() => _hashCode;

@@ -19,4 +19,15 @@ public sealed class ValueTypeConvertersCollection
         // both be kept.
         _converters = converters.ToConstantDictionary(c => (c.From, c.To));
     }
+
+    /// <summary>
+    /// Converts the value with the converter of the (TFrom, TTo) pair; a pair no converter serves
+    /// throws.
+    /// </summary>
+    public TTo Convert<TFrom, TTo>(ExpressionEvaluationContext evaluationContext, TFrom value)
+    {
+        Guard.ThrowIf.Argument.IsNull(evaluationContext, nameof(evaluationContext));
+
+        return ((IValueTypeConverter<TFrom, TTo>)_converters[(typeof(TFrom), typeof(TTo))]).Convert(evaluationContext, value);
+    }
 }
