@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Eldeza.Core.Container.RegistrationValidation;
 using Eldeza.ExpressionEvaluator;
 using Eldeza.ExpressionEvaluator.Implementation;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -71,6 +72,13 @@ public sealed class ExpressionEvaluatorTests
         Assert.Equal(new[] { "c", "a" }, cleaned.AsReadOnly());
     }
 
+    [Fact]
+    public void A_registered_custom_function_class_that_is_not_public_is_refused()
+    {
+        new CustomFunctionValidator().Validate(new Map(typeof(HalfFunction)));
+        Assert.Throws<InvalidOperationException>(() => new CustomFunctionValidator().Validate(new Map(typeof(HiddenFunction))));
+    }
+
     private static ExpressionEvaluationContext Context(params object[] values)
     {
         var parameters = new ExpressionParameters.Builder(values.Length);
@@ -88,11 +96,30 @@ public sealed class ExpressionEvaluatorTests
 
         public IReadOnlyList<IValueTypeConverter> Converters { get; } = Array.Empty<IValueTypeConverter>();
     }
+
+    [CustomFunction]
+    private sealed class HiddenFunction;
+
+    private sealed class Map(Type componentType) : IRegistrationMap, IRegistrationInfo
+    {
+        public IReadOnlyList<IRegistrationInfo> RegistrationInfos => [this];
+
+        public IReadOnlyDictionary<Type, IReadOnlyList<Type>> DerivedTypesMap => new Dictionary<Type, IReadOnlyList<Type>>();
+
+        public Type ComponentType => componentType;
+
+        public bool IsSingleInstance => false;
+
+        public IReadOnlyList<IDependency> Dependencies => [];
+
+        public bool TryGetRegistrationFor(Type type, out IRegistrationInfo registrationInfo) => throw new NotSupportedException();
+    }
 }
 
 /// <summary>
 /// A public custom function, as the generated state type calls it.
 /// </summary>
+[CustomFunction]
 public sealed class HalfFunction : ICustomFunction<double, double>
 {
     public string Name => "Half";
