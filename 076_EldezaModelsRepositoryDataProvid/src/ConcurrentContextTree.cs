@@ -548,7 +548,7 @@ public sealed class ConcurrentContextTree<TData> : ConcurrentContextTreeBase whe
 			// Exact match on the full id, generated part included.
 			return _nestedContexts.TryGetValue(id, out contextTreeNode);
 		}
-		public void PushDependentNodesToStack(RepositoryObjectId id, Stack<(IContextTreeNode contextTreeNode, int depth)> traverseStack, int depth)
+		public void PushDependentNodesToStack(RepositoryObjectId id, Stack<(IContextTreeNode Node, int Depth)> traverseStack, int depth)
 		{
 			ThrowIf.Argument.IsNull(id, nameof(id));
 			ThrowIf.Argument.IsNull(traverseStack, nameof(traverseStack));
@@ -564,7 +564,7 @@ public sealed class ConcurrentContextTree<TData> : ConcurrentContextTreeBase whe
 				traverseStack.Push((nestedNode, depth));
 		}
 
-		public void PushAllNestedNodesToStack(Stack<(IContextTreeNode contextTreeNode, int depth)> traverseStack, int depth)
+		public void PushAllNestedNodesToStack(Stack<(IContextTreeNode Node, int Depth)> traverseStack, int depth)
 		{
 			ThrowIf.Argument.IsNull(traverseStack, nameof(traverseStack));
 			if(_nestedContexts == null)

@@ -1,4 +1,3 @@
-using Prisarix.Common.BIM.ValueObjects;
 
 namespace Eldeza.ModelsRepository.DataProvider;
 

@@ -54,6 +54,11 @@ public readonly struct InstanceId : IEquatable<InstanceId>
     /// <value>Returns instance context identifier.</value>
     public InstanceContextId ContextId => _contextId ?? InstanceContextId.EmptyContextId;
 
+    /// <summary>
+    /// Returns true for the empty instance identifier.
+    /// </summary>
+    public bool IsEmpty() => Equals(Empty);
+
     /// <value>Returns top element encompassing this instance identifier.</value>
     public RepositoryObjectId TopObjectId => ContextId.IsEmpty() ? DataObjectId : ContextId.GetTopContextId();
 

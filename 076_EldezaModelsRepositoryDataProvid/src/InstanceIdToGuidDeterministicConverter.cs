@@ -40,6 +40,30 @@ internal static class InstanceIdToGuidDeterministicConverter
         }
     }
 
+    /// <summary>
+    /// Gives the same guid for the same product instance every time: a name-based (version 5)
+    /// guid from the SHA-1 hash of the instance's path, top context first, its own object last.
+    /// </summary>
+    public static Guid ConvertToGuid(in ProductInstanceId productInstanceId)
+    {
+        InstanceId instanceId = productInstanceId.AsUntyped();
+        ContextPath path = instanceId.ContextId.RootPathId;
+        var hashSources = new RepositoryObjectIdDeterministicHashSource[path.Length + 1];
+        int index = 0;
+
+        foreach (RepositoryObjectId id in path.Forward())
+        {
+            hashSources[index++] = ToHashSource(id);
+        }
+
+        hashSources[index] = ToHashSource(instanceId.DataObjectId);
+
+        Span<byte> hashBytes = stackalloc byte[SHA1HashByteSize];
+        CalculateHash(hashSources, hashBytes);
+
+        return CreateGuidFromHashBytes(hashBytes);
+    }
+
     private static RepositoryObjectIdDeterministicHashSource ToHashSource(RepositoryObjectId id)
     {
         return new RepositoryObjectIdDeterministicHashSource(id.ModelId.ToGuid(),

@@ -1,3 +1,9 @@
+using Eldeza.Container;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+
 namespace Eldeza.ModelsRepository.DataProvider;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.List.Enumerators;
 using Guard;
 
 namespace Eldeza.ModelsRepository.DataProvider;

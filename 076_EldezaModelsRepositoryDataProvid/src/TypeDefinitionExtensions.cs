@@ -1,4 +1,3 @@
-using Prisarix.Common.Extensions.Exceptions;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.DataProvider;

@@ -5,7 +5,6 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Functional.TypeExtentions;
 
 namespace Eldeza.ModelsRepository.DataProvider;
 

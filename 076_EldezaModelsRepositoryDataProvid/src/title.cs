@@ -13,17 +13,9 @@ using Eldeza.Core.Container;
 using Eldeza.Infrastructure.Model;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Proxying;
-using Eldeza.ModelsRepository.DataProvider.Proxying.DataSeriews;
-using Eldeza.ModelsRepository.DataProvider.VersionsTree;
-using Eldeza.ModelsRepository.Services;
 using Eldeza.Utils;
 using Microsoft.Extensions.ObjectPool;
-using Prisarix.Common.BIM.ValueObjects;
-using Prisarix.Common.Collections.Enumerators;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Scaffolding;
 using Prisarix.Common.StringFormatUtils;
 using NonBlocking;
 namespace Eldeza.ModelsRepository.DataProvider

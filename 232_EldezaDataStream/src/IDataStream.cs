@@ -5,7 +5,7 @@ namespace Eldeza.DataStream
     /// <summary>
     /// Поток данных, в который сериализуются и из которого десериализуются значения
     /// </summary>
-    public interface IDataStream : IDisposable
+    public interface IDataStream : IPrimitiveSerializer, IDisposable
     {
         /// <summary>
         /// Текущая позиция в потоке, байт

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using System.Runtime.CompilerServices;
 
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields.EqualityComparer;

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using System.Linq;
 
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -1,5 +1,4 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 
 namespace Eldeza.ModelsRepository.DataProvider.EvaluableFields;
 

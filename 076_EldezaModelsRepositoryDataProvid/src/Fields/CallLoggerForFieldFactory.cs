@@ -10,7 +10,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Interceptors;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq.Immutable;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Fields
     /// </summary>
     [Mutable]
     [EquatableValueObject]
-    public sealed class DataDictionaryField<TKey, TValue> : IWritableDataField<IReadOnlyDictionary<TKey, TValue>>
+    public sealed class DataDictionaryField<TKey, TValue> : IDataField<IReadOnlyDictionary<TKey, TValue>>
     {
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Fields
 	[ProhibitInheritance]
     [Mutable]
     [EquatableValueObject]
-    internal sealed class DataField<TValue> : IWritableDataField<TValue>
+    internal sealed class DataField<TValue> : IDataField<TValue>
     {
         /// <summary>
         /// Always holds a non-null value, because both the constructor and SetValue reject null.

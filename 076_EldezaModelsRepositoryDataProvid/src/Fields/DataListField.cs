@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Fields
     /// </summary>
     [Mutable]
     [EquatableValueObject]
-    public sealed class DataListField<TElement> : IWritableDataField<IReadOnlyList<TElement>>
+    public sealed class DataListField<TElement> : IDataField<IReadOnlyList<TElement>>
     {
         /// <summary>
         /// Starts as an empty immutable array, so reading the field before any set returns an empty

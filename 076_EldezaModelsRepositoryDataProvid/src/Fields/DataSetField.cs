@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Fields
     /// </summary>
     [Mutable]
     [EquatableValueObject]
-    public sealed class DataSetField<TElement> : IWritableDataField<IReadOnlySet<TElement>>
+    public sealed class DataSetField<TElement> : IDataField<IReadOnlySet<TElement>>
     {
 
         /// <summary>

@@ -3,7 +3,6 @@ using Eldeza.DataEnum;
 using Eldeza.ModelsRepository.DataProvider.Resources;
 using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters;
-using Eldeza.ModelsRepository.DataProvider.ValueObjects;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypeDefinitionGenerators;
 
@@ -24,6 +23,6 @@ internal sealed class SetTypeDefinitionGenerator : ITypeDefinitionGenerator
         // The cast throws if the item type's converter is not for TItem and TItemDto, so the type
         // arguments must match the given definition.
         var dtoConverter = new DtoSetConverter<TItem, TItemDto>((IDtoConverter<TItem, TItemDto>)typeDefinition.DtoConverter);
-        return new GenericSetTypeDefinition<TItem>(dtoConverter, _baseTypeDefinitionId.Combine(typeDefinition.TypeDefinitionId), Strings.SetOf(typeDefinition.LocalizedName), isReadOnly: false);
+        return new GenericSetTypeDefinition<TItem>(dtoConverter, _baseTypeDefinitionId.Combine(typeDefinition.TypeDefinitionId), Strings.SetOf(typeDefinition.LocalizedName), canUseInCustomFamilies: false);
     }
 }

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.CommonValueObjects;

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using Eldeza.ModelsRepository.DataProvider.Fields;
 using Eldeza.ModelsRepository.DataProvider.Resources;

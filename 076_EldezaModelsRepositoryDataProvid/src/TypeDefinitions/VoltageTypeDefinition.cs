@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using System.Collections.Generic;
 using System.Linq;
 
