@@ -3,6 +3,7 @@ using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
 using Eldeza.ModelsRepository.DataProvider.Fields;
 using Eldeza.ModelsRepository.DataProvider.Resources;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypeDefinitionGenerators

@@ -1,6 +1,7 @@
 using System;
 using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider.Resources;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypeDefinitionGenerators

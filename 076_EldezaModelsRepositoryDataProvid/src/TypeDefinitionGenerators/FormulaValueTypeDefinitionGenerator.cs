@@ -2,6 +2,7 @@ using System;
 using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
 using Eldeza.ModelsRepository.DataProvider.Resources;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters;
 using Prisarix.Collections.WriteProtected.Constant.List;
 

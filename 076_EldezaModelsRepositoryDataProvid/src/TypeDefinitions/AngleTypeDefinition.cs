@@ -32,6 +32,6 @@ internal sealed class AngleTypeDefinition : ITypeDefinition
 	public IDataField CreateField()
 	{
 		// New angle fields start at the default angle.
-		return new DataField<Angle>(Angle.Default);
+		return new DataField<Angle>(Angle.Zero);
 	}
 }

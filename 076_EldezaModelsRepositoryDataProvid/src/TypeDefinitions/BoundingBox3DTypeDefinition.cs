@@ -32,6 +32,6 @@ internal sealed class BoundingBox3DTypeDefinition : ITypeDefinition
 	public IDataField CreateField()
 	{
 		// The default box is degenerate, with both corners at the origin.
-		return new DataField<BoundingBox3D>(new BoundingBox3D(ref Position3D.Zero, ref Position3D.Zero));
+		return new DataField<BoundingBox3D>(new BoundingBox3D(in Position3D.Zero, in Position3D.Zero));
 	}
 }
