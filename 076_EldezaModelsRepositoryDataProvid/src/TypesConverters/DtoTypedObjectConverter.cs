@@ -1,3 +1,4 @@
+using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
