@@ -8,5 +8,7 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 [PublicAPI]
 public sealed class RadianAccess
 {
+    public double ValueInRadian(Radian radian) => radian.Value;
+
     public Radian FromRadian(double value) => new(value);
 }

@@ -24,6 +24,8 @@ public static class UnitConversionExtensions
 
     public static Pascal FromPascal(this double value) => new(value);
 
+    public static Ohm FromOhm(this double value) => new(value);
+
     public static double ValueInCelsius(this Kelvin kelvin) => kelvin.Value - CelsiusZeroInKelvin;
 
     public static double ValueInGram(this Kilogram kilogram) => kilogram.Value * 1000d;

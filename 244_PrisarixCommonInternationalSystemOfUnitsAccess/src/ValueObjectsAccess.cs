@@ -23,4 +23,26 @@ public static class ValueObjectsAccess
     public static RadianAccess Radian { get; } = new();
 
     public static ScalarPerMeterAccess ScalarPerMeter { get; } = new();
+
+    public static VoltAccess Volt { get; } = new();
+
+    public static AmpereAccess Ampere { get; } = new();
+
+    public static WattAccess Watt { get; } = new();
+
+    public static OhmPerMeterAccess OhmPerMeter { get; } = new();
+
+    public static LumenAccess Lumen { get; } = new();
+
+    public static CandelaPerSquareMeterAccess CandelaPerSquareMeter { get; } = new();
+
+    public static ConventionalUnitsAccess ConventionalUnits { get; } = new();
+
+    public static KilogramPerMeterAccess KilogramPerMeter { get; } = new();
+
+    public static SecondAccess Second { get; } = new();
+
+    public static MonthAccess Month { get; } = new();
+
+    public static KelvinAccess Kelvin { get; } = new();
 }

@@ -1,5 +1,4 @@
 using System;
-using Prisarix.Common.Extensions.Exceptions;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;

@@ -1,5 +1,4 @@
 using Eldeza.CommonValueObjects;
-using Prisarix.Common.ValueObjects.Temperature;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

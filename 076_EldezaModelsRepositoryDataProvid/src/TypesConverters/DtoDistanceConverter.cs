@@ -1,4 +1,4 @@
-using Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;

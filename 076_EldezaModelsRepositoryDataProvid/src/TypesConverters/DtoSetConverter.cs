@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Eldeza.ModelsRepository.DataProvider.DtoTypes;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;

@@ -1,4 +1,5 @@
 using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -1,3 +1,5 @@
+using Eldeza.CommonValueObjects;
+
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 
 internal sealed class DtoUrlStringConverter : DtoConverter<UrlString, string>

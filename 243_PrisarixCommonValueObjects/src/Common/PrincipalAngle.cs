@@ -1,0 +1,43 @@
+using JetBrains.Annotations;
+
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Главное значение угла: больше -π и не больше π.
+/// </summary>
+[PublicAPI]
+[Serializable]
+public readonly struct PrincipalAngle : IEquatable<PrincipalAngle>
+{
+    private PrincipalAngle(Radian radian)
+    {
+        Radian = radian;
+    }
+
+    public Radian Radian { get; }
+
+    /// <summary>
+    /// Создаёт значение; false, если угол вне (-π, π].
+    /// </summary>
+    public static bool TryCreate(Radian value, out PrincipalAngle result)
+    {
+        if (value.Value > -Radian.Pi.Value && value.Value <= Radian.Pi.Value)
+        {
+            result = new PrincipalAngle(value);
+            return true;
+        }
+
+        result = default;
+        return false;
+    }
+
+    public bool Equals(PrincipalAngle other) => Radian.Equals(other.Radian);
+
+    public override bool Equals(object? obj) => obj is PrincipalAngle other && Equals(other);
+
+    public override int GetHashCode() => Radian.GetHashCode();
+
+    public override string ToString() => Radian.ToString();
+}

@@ -1,0 +1,11 @@
+using JetBrains.Annotations;
+
+namespace Prisarix.Common.InternationalSystemOfUnits.Access;
+
+[PublicAPI]
+public sealed class KilogramPerMeterAccess
+{
+    public double ValueInKilogramPerMeter(KilogramPerMeter kilogramPerMeter) => kilogramPerMeter.Value;
+
+    public KilogramPerMeter FromKilogramPerMeter(double value) => new(value);
+}
