@@ -1,8 +1,3 @@
-using System.Collections.Immutable;
-using Eldeza.ModelsRepository.DataProvider.EvaluableFields.ArrayValues;
-using Eldeza.ModelsRepository.DataProvider.EvaluableFields.ArrayValues.ColorGroupValue;
-using Prisarix.Common.ValueObjects.Color;
-
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.DataProvider.DtoModel;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Extensions;

@@ -1,5 +1,4 @@
 using Eldeza.MeshCompression;
-using Eldeza.ModelsRepository.DataProvider.DtoModel;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Eldeza.ModelsRepository.DataProvider.DtoModel;
 
 #pragma warning disable 1591
 

@@ -1,6 +1,4 @@
-using Eldeza.ModelsRepository.DataProvider.DtoTypes;
 using Prisarix.Common.Guard;
-using Prisarix.Common.ValueObjects.RepositoryObjects;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -1,8 +1,6 @@
 using Eldeza.Core.Container;
-using Eldeza.ModelsRepository.DataProvider.DtoTypes;
 using Eldeza.Utils;
 using Prisarix.Common.Guard;
-using Prisarix.Common.ValueObjects.RepositoryObjects;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -1,6 +1,4 @@
 using System.Linq;
-using Eldeza.Mesh.ValueObjects.Surface;
-using Eldeza.ModelsRepository.DataProvider.DtoTypes;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;
 

@@ -1,5 +1,5 @@
 using Eldeza.CommonValueObjects;
-using Eldeza.ModelsRepository.DataProvider.Entities;
+using JetBrains.Annotations;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;

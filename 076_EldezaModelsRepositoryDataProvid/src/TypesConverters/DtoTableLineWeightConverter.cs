@@ -1,5 +1,4 @@
 using System;
-using Eldeza.ModelsRepository.DataProvider.Entities;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -1,10 +1,7 @@
-using Eldeza.ModelsRepository.DataProvider.Formula;
 using Prisarix.Collections.WriteProtected;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
-using static Prisarix.StructLinq.StructEnumerableExtensions;
-using static Prisarix.StructLinq.StructEnumerableToSystemCollectionExtensions;
 // ReSharper disable SuggestVarOrType_BuiltInTypes
 // ReSharper disable SuggestVarOrType_SimpleTypes
 
