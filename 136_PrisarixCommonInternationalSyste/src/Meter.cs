@@ -189,6 +189,20 @@ namespace Prisarix.Common.InternationalSystemOfUnits {
             return new Meter(Math.Abs(meter.Value));
         }
 
+        /// <summary>The larger of two lengths; when they are equal, right is returned.</summary>
+        [Pure]
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static Meter Max(Meter left, Meter right) {
+            return left.Value > right.Value ? left : right;
+        }
+
+        /// <summary>The smaller of two lengths; when they are equal, right is returned.</summary>
+        [Pure]
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static Meter Min(Meter left, Meter right) {
+            return left.Value < right.Value ? left : right;
+        }
+
         #endregion
     }
 }

@@ -1,3 +1,6 @@
+using Eldeza.Interceptors;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.Logging;
 using System.Diagnostics;
 using System.Text;
 using Eldeza.CadPlatform.CadObjectInheritors;

@@ -1,3 +1,6 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.CadInterop.Objects.Primitives;
 using Eldeza.CadPlatform.CadObjectInheritors;
 
 namespace Eldeza.CadPlatform.Drawing;

@@ -1,3 +1,10 @@
+using System.Runtime.CompilerServices;
+using Eldeza.Utils;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Extensions;
+
 namespace Eldeza.CadPlatform.Drawing;
 
 [SkipLocalsInit]

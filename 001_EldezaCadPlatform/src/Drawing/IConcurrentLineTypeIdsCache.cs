@@ -1,3 +1,5 @@
+using Prisarix.CadInterop.Objects.Primitives;
+
 namespace Eldeza.CadPlatform.Drawing;
 
 /// <summary>

@@ -72,7 +72,7 @@ internal sealed class ConcurrentLineTypeManager : IConcurrentLineTypeObjectIdPro
         ConstantList<AttributedEnumValue<LineType, LineTypeSourceAttribute>> attributedLineTypes)
     {
         return attributedLineTypes
-            .Where(value => value.Attribute.LineTypeSource == LineTypeSource.Database)
+            .Where(value => value.Attribute.LineTypeSource == LineTypeSource.Cad)
             .ToConstantDictionary(value => value.Value, value => CreatePredefinedLineTypeIdGetter(value.Attribute.Name));
     }
 
@@ -87,6 +87,35 @@ internal sealed class ConcurrentLineTypeManager : IConcurrentLineTypeObjectIdPro
         var methodInfo = typeof(CadDatabaseReadonlyCookie).GetMethod(databaseMethodName);
         Guard.ThrowIf.Variable.IsNull(methodInfo);
         return (PredefinedLineTypeIdGetter)methodInfo.CreateDelegate(typeof(PredefinedLineTypeIdGetter));
+    }
+
+    /// <summary>
+    /// Loads the file's line types into the drawing and keeps their ids; false when the line type
+    /// file is missing.
+    /// </summary>
+    public bool TryLoadLineTypes(CadDatabaseCookie database, OpenCadObjectService openObjectService)
+    {
+        Guard.ThrowIf.Argument.IsNull(database);
+        if (!File.Exists(_lineTypeFile)) return false;
+        foreach (var lineType in _lineTypesToLoadFromFile)
+        {
+            database.LoadLineTypeFile(lineType.LineTypeName, _lineTypeFile);
+        }
+
+        _loadedLineTypeIds[database.Id] = GetLoadedLineTypeIds(openObjectService, database);
+        return true;
+    }
+
+    /// <summary>
+    /// A loaded line type's id, else the database's own id of a predefined line type, else the
+    /// default id.
+    /// </summary>
+    public ObjectId GetLineTypeIdOrDefault(CadDatabaseCookie database, LineType lineType)
+    {
+        Guard.ThrowIf.Argument.IsNull(database);
+        if (_loadedLineTypeIds.TryGetValue(database.Id, out var lineTypeIds) &&
+            lineTypeIds.TryGetValue(lineType, out var lineTypeId)) return lineTypeId;
+        return _predefinedLineTypeIdGetters.TryGetValue(lineType, out var getter) ? getter(database) : default;
     }
 
     public void UnloadLineTypes(CadDatabaseId databaseId)

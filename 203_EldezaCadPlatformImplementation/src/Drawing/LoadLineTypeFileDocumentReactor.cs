@@ -44,7 +44,7 @@ internal sealed class LoadLineTypeFileDocumentReactor : IDocManagerReactor<IAppl
 		if (!_lineTypeLoader.TryLoadLineTypes(document.Database,
 				cadEnvironment.OpenCadObjectService))
 		{
-			_eventPublisher.PublishNotification(Strings.CouldNotLoadLineStylesIntoDocument(document.FileName),
+			_eventPublisher.PublishNotification(Strings.CouldNotLoadLineTypes,
 				NotificationLevel.Warning);
 		}
 	}

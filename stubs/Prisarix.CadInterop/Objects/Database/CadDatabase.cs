@@ -36,7 +36,7 @@ namespace Prisarix.CadInterop.Objects.Database
             lineTypeTable.Add(new DbSymbolTableRecord("ByBlock"));
             lineTypeTable.Add(new DbSymbolTableRecord("ByLayer"));
             lineTypeTable.Add(new DbSymbolTableRecord("Continuous"));
-            Get<DbTextStyleTable>(TextStyleTableId).Add(new DbSymbolTableRecord("Standard"));
+            CurrentTextStyleId = Get<DbTextStyleTable>(TextStyleTableId).Add(new DbSymbolTableRecord("Standard"));
         }
 
         public CadDatabaseId Id { get; }
@@ -50,6 +50,11 @@ namespace Prisarix.CadInterop.Objects.Database
         public ObjectId TextStyleTableId { get; }
 
         public ObjectId NamedObjectsDictionaryId { get; }
+
+        /// <summary>
+        /// The text style new texts take (the host's TEXTSTYLE); "Standard" in a new database.
+        /// </summary>
+        public ObjectId CurrentTextStyleId { get; }
 
         public static CadDatabase Of(CadDatabaseId id)
         {

@@ -24,6 +24,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         public bool IsErased { get; private set; }
 
+        internal CadApplication? Application => _application;
+
         public CadDatabase Database => _database ?? throw new InvalidOperationException("The object is not in a database.");
 
         internal void SetId(CadDatabase database, ObjectId id, ObjectId ownerId)

@@ -15,6 +15,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public CadDatabaseId Id { get; }
 
+        public void LoadLineTypeFile(string lineTypeName, string fileName) => Database.CadDatabase.Of(Id).Get<Database.DbLineTypeTable>(Database.CadDatabase.Of(Id).LineTypeTableId).Load(lineTypeName, fileName);
+
+        public ObjectId GetCurrentTextStyleId() => Database.CadDatabase.Of(Id).CurrentTextStyleId;
+
         public override string ToString() => Id.ToString();
 
         /// <summary>

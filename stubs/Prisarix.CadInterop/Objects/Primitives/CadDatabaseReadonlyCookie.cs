@@ -27,6 +27,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public ObjectId GetNamedObjectsDictionaryId() => CadDatabase.Of(Id).NamedObjectsDictionaryId;
 
+        public ObjectId GetLineTypeContinuousId() => CadDatabase.Of(Id).Get<DbLineTypeTable>(GetLineTypeTableId()).GetAt("Continuous", false);
+
         public override string ToString() => Id.ToString();
     }
 }

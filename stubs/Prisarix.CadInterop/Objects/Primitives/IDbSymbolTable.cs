@@ -16,5 +16,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
         bool Has(string name);
 
         ObjectId GetAt(string name, bool openErased);
+
+        ObjectId GetAt(string name) => GetAt(name, false);
     }
 }

@@ -1,0 +1,20 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the factory of new database records.
+using System;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects.Database;
+using Prisarix.CadInterop.Objects.Primitives;
+
+namespace Prisarix.CadInterop.Objects
+{
+    public static class CadPrimitivesFactory
+    {
+        /// <summary>
+        /// Makes the entry a new text style of the given name.
+        /// </summary>
+        public static SymbolTableEntry<IDbTextStyleTableRecord> CreateTextStyleTableRecord(SymbolTableEntry<IDbTextStyleTableRecord> entry, string name)
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            return entry.With(new DbTextStyleTableRecord(name));
+        }
+    }
+}
