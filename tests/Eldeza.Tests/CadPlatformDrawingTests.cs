@@ -35,6 +35,15 @@ public sealed class CadPlatformDrawingTests : IDisposable
     }
 
     [Fact]
+    public void Without_the_line_type_file_a_file_line_type_converts_to_the_default_id()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var (_, converters) = CreateDocument(application);
+
+        Assert.Equal(default, converters.LineTypes.Convert(converters, LineType.DashedLine));
+    }
+
+    [Fact]
     public void Created_document_gets_the_text_styles_with_their_fonts_and_the_converter_gives_their_ids()
     {
         using var application = new StartedApplication(_dataFolder);
@@ -43,8 +52,10 @@ public sealed class CadPlatformDrawingTests : IDisposable
         var id = converters.TextStyles.Convert(converters, TextStyle.Gost2304);
 
         var style = CadDatabase.Of(document.DatabaseId).Get<DbTextStyleTableRecord>(id);
+        var fonts = Path.Combine(new Eldeza.Application.ApplicationInformation(_dataFolder).LocalAppDataFolder, "common", "Fonts");
         Assert.Equal("GOST 2.304", style.Name);
-        Assert.Equal(Path.Combine(new Eldeza.Application.ApplicationInformation(_dataFolder).LocalAppDataFolder, "common", "Fonts", "cw_gost_2304.shx"), style.FileName);
+        Assert.Equal(Path.Combine(fonts, "cw_gost_2304.shx"), style.FileName);
+        Assert.Contains(fonts, application.Host.EnvironmentVariablesManager.SupportFileSearchPaths);
     }
 
     private static (CadDocumentCookie, DrawingConverters) CreateDocument(StartedApplication application)
