@@ -46,14 +46,14 @@ namespace Eldeza.CadGraphicSymbolObject
                 return;
             }
 
-            // One buffer is reused for every file and filled by reference on each successful
+            // One buffer is reused for every file and filled through the out argument on each successful
             // lookup.
             GraphicSymbolData data = default;
             string[] files = Directory.GetFiles(folder, GraphicSymbolConstants.DwgPattern);
 
             foreach (string path in files)
             {
-                if (_globalFileCache.TryProvide(path, ref data))
+                if (_globalFileCache.TryProvide(path, out data))
                 {
                     _cache.AddOrUpdate(data);
                 }

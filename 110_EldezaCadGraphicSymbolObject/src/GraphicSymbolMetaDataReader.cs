@@ -43,11 +43,11 @@ namespace Eldeza.CadGraphicSymbolObject
         {
             Guard.ThrowIf.Argument.IsNull(database);
 
-            using (CadObjectCookie<IDbDictionary> root = openCadObjectService.OpenDictionaryOrThrow(database, OpenMode.Read))
+            using (CadObjectCookie<IDbDictionary> root = openCadObjectService.OpenDictionaryOrThrow(database, OpenMode.ForRead))
             {
                 // A drawing without the metadata object is valid and yields empty description and
                 // category rather than failing.
-                if (!openCadObjectService.TryOpenObjectByName("GraphicSymbolMetaData", root.Object, OpenMode.Read, out GraphicSymbolObject metaData))
+                if (!openCadObjectService.TryOpenObjectByName("GraphicSymbolMetaData", root.Object, OpenMode.ForRead, out GraphicSymbolObject metaData))
                 {
                     return new GraphicSymbolMetaData(string.Empty, string.Empty);
                 }

@@ -24,7 +24,7 @@ namespace Eldeza.CadGraphicSymbolObject
             Guard.ThrowIf.Argument.IsNull(newMetaData);
 
             // The root dictionary is opened for write because a new entry may be added to it.
-            using (CadObjectCookie<IDbDictionary> root = openCadObjectService.OpenDictionaryOrThrow(document.Database, OpenMode.Write))
+            using (CadObjectCookie<IDbDictionary> root = openCadObjectService.OpenDictionaryOrThrow(document.Database, OpenMode.ForWrite))
             {
                 GraphicSymbolObject? metaData = null;
 
@@ -32,7 +32,7 @@ namespace Eldeza.CadGraphicSymbolObject
                 {
                     // The same dictionary key as the reader must be used, or written metadata will
                     // never be found.
-                    if (!openCadObjectService.TryOpenObjectByName("GraphicSymbolMetaData", root.Object, OpenMode.Write, out metaData))
+                    if (!openCadObjectService.TryOpenObjectByName("GraphicSymbolMetaData", root.Object, OpenMode.ForWrite, out metaData))
                     {
                         metaData = CadPrimitivesFactory
                             .CreateObject<GraphicSymbolObject>(root.Object.NewEntry<GraphicSymbolObject>("GraphicSymbolMetaData"))

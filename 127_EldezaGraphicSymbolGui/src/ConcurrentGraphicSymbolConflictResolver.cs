@@ -156,8 +156,8 @@ namespace Eldeza.GraphicSymbol.Gui
                 }
                 catch (IOException)
                 {
-                    _eventPublisher.Publish(typeof(object),
-                        new ShowNotificationEventArgs(Strings.UnableToReplaceFile, NotificationLevel.Info));
+                    _eventPublisher.PublishNotification(
+                        Strings.UnableToReplaceFile, NotificationLevel.Information);
 
                     return;
                 }

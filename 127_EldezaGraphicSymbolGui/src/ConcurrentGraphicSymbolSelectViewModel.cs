@@ -15,7 +15,6 @@ using Eldeza.GraphicSymbol.EventArgs;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using System.Threading.Tasks;
 using Eldeza.EventBroker.Strategies;
-using Eldeza.EventBroker.CadStrategies;
 using System;
 
 namespace Eldeza.GraphicSymbol.Gui;

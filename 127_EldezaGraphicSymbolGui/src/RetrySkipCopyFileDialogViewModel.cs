@@ -21,27 +21,27 @@ namespace Eldeza.GraphicSymbol.Gui
             FailedToCopyGraphicSymbols = failedToCopyGraphicSymbols;
             // Each command sets both flags, so the result reflects only the last button pressed.
             // At most one flag is ever true.
-            RetryCommand = new DelegateCommand(_ =>
+            RetryCommand = new RelayCommand(_ => true, _ =>
             {
                 // Retry clears both flags: the current symbol is copied again.
                 AreAllGraphicSymbolsNeedToSkip = false;
                 IsGraphicSymbolNeedToSkip = false;
             });
-            SkipCommand = new DelegateCommand(_ =>
+            SkipCommand = new RelayCommand(_ => true, _ =>
             {
                 // Skip marks only the current symbol. Skip all is cleared in case an earlier press
                 // set it.
                 AreAllGraphicSymbolsNeedToSkip = false;
                 IsGraphicSymbolNeedToSkip = true;
             });
-            SkipAllCommand = new DelegateCommand(_ =>
+            SkipAllCommand = new RelayCommand(_ => true, _ =>
             {
                 // Skip all leaves the per-symbol flag false; callers check
                 // AreAllGraphicSymbolsNeedToSkip to skip the rest.
                 AreAllGraphicSymbolsNeedToSkip = true;
                 IsGraphicSymbolNeedToSkip = false;
             });
-            CancelCommand = new DelegateCommand(_ =>
+            CancelCommand = new RelayCommand(_ => true, _ =>
             {
                 // Cancel leaves the flags in the same state as Retry, so a caller must tell them
                 // apart by some other means than these flags.

@@ -6,5 +6,9 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
     /// </summary>
     public abstract class CadDbEntityBase : CadDbObjectBase
     {
+        protected CadDbEntityBase(ICadContext context)
+            : base(context)
+        {
+        }
     }
 }

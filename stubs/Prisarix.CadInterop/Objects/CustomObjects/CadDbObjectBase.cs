@@ -5,7 +5,7 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
     /// A custom (plug-in defined) object kept in a drawing database; the host hands it to the
     /// deserialization reactors when it reads one from a file.
     /// </summary>
-    public abstract class CadDbObjectBase
+    public abstract partial class CadDbObjectBase
     {
     }
 }

@@ -24,6 +24,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         public bool IsErased { get; private set; }
 
+        internal CadApplication? Application => _application;
+
         public CadDatabase Database => _database ?? throw new InvalidOperationException("The object is not in a database.");
 
         internal void SetId(CadDatabase database, ObjectId id, ObjectId ownerId)
@@ -77,6 +79,10 @@ namespace Prisarix.CadInterop.Objects.Database
             IsErased = erasing;
             Notify(_application, (environment, reactor) => reactor.Erased(environment, this, erasing));
         }
+
+        public bool IsReadEnabled => _openCount > 0;
+
+        public bool IsWriteEnabled => _openForWrite;
 
         internal void AddReactor(ICadDbObjectReactor reactor) => _reactors.Add(reactor);
 
