@@ -12,7 +12,8 @@ namespace Prisarix.Common.StringFormatUtils
         /// Заменяет имена аргументов в строке формата их номерами, чтобы строку можно было отдать
         /// в string.Format: "Значение {itemName}" при { itemName: 0 } даёт "Значение {0}".
         /// Формат и выравнивание после имени ("{value:F2}", "{value,8}") сохраняются; двойные
-        /// фигурные скобки остаются как есть; имя, которого нет в словаре, - ошибка формата.
+        /// фигурные скобки остаются как есть; номер ("{0}") остаётся номером; имя, которого нет в
+        /// словаре, - ошибка формата.
         /// </summary>
         /// <param name="format">строка формата с именованными аргументами</param>
         /// <param name="argumentIndexes">номер каждого аргумента по имени</param>
@@ -48,7 +49,7 @@ namespace Prisarix.Common.StringFormatUtils
                 }
 
                 var name = format.Substring(i + 1, nameEnd - i - 1).Trim();
-                if (!argumentIndexes.TryGetValue(name, out var index))
+                if (!argumentIndexes.TryGetValue(name, out var index) && !int.TryParse(name, out index))
                 {
                     throw new System.FormatException($"Argument '{name}' of format \"{format}\" has no index");
                 }
