@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Eldeza.CadGraphicSymbolObject;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.AutoRun;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.Container;
 using Eldeza.Container.Registration;
@@ -121,6 +125,23 @@ public sealed class GraphicSymbolObjectTests : IDisposable
         symbol.Close();
     }
 
+    [Fact]
+    public void The_auto_runner_builds_the_program_symbols_cache_only_when_the_settings_ask_for_it()
+    {
+        var folders = _services.ProgramFolders;
+        Directory.CreateDirectory(folders.GraphicSymbolsFolder);
+        var path = Drawing(Path.Combine(folders.GraphicSymbolsFolder, "tee.dwg"), new GraphicSymbolMetaData("Tee", "Fittings"));
+        var metaDataFile = Path.Combine(folders.GetGraphicSymbolsCacheFolder(path), GraphicSymbolConstants.MetaDataFileName);
+        var runner = _services.AutoRunners.OfType<AutomaticGraphicSymbolCacheCreator>().Single();
+        var environment = _services.EnvironmentFactory.Create(_application.Host.CreateEnvironment());
+
+        runner.Run(environment, new CadAutoRunSettings());
+        Assert.False(File.Exists(metaDataFile));
+
+        runner.Run(environment, new CadAutoRunSettings { RunGraphicSymbolCacheGenerator = true });
+        Assert.Equal(new GraphicSymbolMetaData("Tee", "Fittings"), _services.CacheManager.LoadMetaData(metaDataFile));
+    }
+
     private string Drawing(string name, GraphicSymbolMetaData metaData)
     {
         var path = Path.Combine(_dataFolder, name);
@@ -160,25 +181,46 @@ internal sealed class SymbolServices : ISymbolServicesSink
 
     public IGraphicSymbolMetaDataCacheManager CacheManager { get; private set; } = null!;
 
-    public void Take(IGraphicSymbolMetaDataReader reader, IGraphicSymbolMetaDataWriter writer, IConcurrentGraphicSymbolCacheCreator creator, IGraphicSymbolMetaDataCacheManager cacheManager)
+    public IReadOnlyList<ICadAutoRunner> AutoRunners { get; private set; } = null!;
+
+    public IConcurrentCadEnvironmentFactory EnvironmentFactory { get; private set; } = null!;
+
+    public IProgramGraphicSymbolsFolderProvider ProgramFolders { get; private set; } = null!;
+
+    public void Take(SymbolServicesCatcher catcher)
     {
-        Reader = reader;
-        Writer = writer;
-        Creator = creator;
-        CacheManager = cacheManager;
+        (Reader, Writer, Creator, CacheManager) = (catcher.Reader, catcher.Writer, catcher.Creator, catcher.CacheManager);
+        (AutoRunners, EnvironmentFactory, ProgramFolders) = (catcher.AutoRunners, catcher.EnvironmentFactory, catcher.ProgramFolders);
     }
 }
 
 internal interface ISymbolServicesSink
 {
-    void Take(IGraphicSymbolMetaDataReader reader, IGraphicSymbolMetaDataWriter writer, IConcurrentGraphicSymbolCacheCreator creator, IGraphicSymbolMetaDataCacheManager cacheManager);
+    void Take(SymbolServicesCatcher catcher);
 }
 
 internal sealed class SymbolServicesCatcher
 {
     public SymbolServicesCatcher(ISymbolServicesSink sink, IGraphicSymbolMetaDataReader reader, IGraphicSymbolMetaDataWriter writer,
-        IConcurrentGraphicSymbolCacheCreator creator, IGraphicSymbolMetaDataCacheManager cacheManager)
+        IConcurrentGraphicSymbolCacheCreator creator, IGraphicSymbolMetaDataCacheManager cacheManager,
+        IReadOnlyList<ICadAutoRunner> autoRunners, IConcurrentCadEnvironmentFactory environmentFactory, IProgramGraphicSymbolsFolderProvider programFolders)
     {
-        sink.Take(reader, writer, creator, cacheManager);
+        (Reader, Writer, Creator, CacheManager) = (reader, writer, creator, cacheManager);
+        (AutoRunners, EnvironmentFactory, ProgramFolders) = (autoRunners, environmentFactory, programFolders);
+        sink.Take(this);
     }
+
+    public IGraphicSymbolMetaDataReader Reader { get; }
+
+    public IGraphicSymbolMetaDataWriter Writer { get; }
+
+    public IConcurrentGraphicSymbolCacheCreator Creator { get; }
+
+    public IGraphicSymbolMetaDataCacheManager CacheManager { get; }
+
+    public IReadOnlyList<ICadAutoRunner> AutoRunners { get; }
+
+    public IConcurrentCadEnvironmentFactory EnvironmentFactory { get; }
+
+    public IProgramGraphicSymbolsFolderProvider ProgramFolders { get; }
 }
