@@ -80,6 +80,10 @@ namespace Prisarix.CadInterop.Objects.Database
             Notify(_application, (environment, reactor) => reactor.Erased(environment, this, erasing));
         }
 
+        public bool IsReadEnabled => _openCount > 0;
+
+        public bool IsWriteEnabled => _openForWrite;
+
         internal void AddReactor(ICadDbObjectReactor reactor) => _reactors.Add(reactor);
 
         internal void RemoveReactor(ICadDbObjectReactor reactor) => _reactors.Remove(reactor);
