@@ -1,5 +1,7 @@
+using Prisarix.CadInterop.Collections;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Database;
+using Prisarix.CadInterop.Objects.Primitives;
 
 namespace Eldeza.CadPlatform;
 
@@ -16,5 +18,13 @@ public static partial class CadPrimitivesFactory
         Guard.ThrowIf.Argument.IsNull(entry, nameof(entry));
 
         return entry.Create();
+    }
+
+    /// <summary>
+    /// Makes the entry a new text style of the given name, by the host's factory.
+    /// </summary>
+    public static SymbolTableEntry<IDbTextStyleTableRecord> CreateTextStyleTableRecord(SymbolTableEntry<IDbTextStyleTableRecord> entry, string name)
+    {
+        return Prisarix.CadInterop.Objects.CadPrimitivesFactory.CreateTextStyleTableRecord(entry, name);
     }
 }
