@@ -9,7 +9,7 @@ using Text = System.Windows.Documents.Run;
 /// </summary>
 /// <param name="Text">The <see cref="Text"/> of this <see cref="FormattedTextPart"/>.</param>
 /// <param name="Format">The <see cref="TextFormat"/> of specified <paramref name="Text"/>.</param>
-public sealed record FormattedTextPart(string Text, TextFormat Format)
+public sealed record FormattedTextPart(string Text, TextFormat Format = TextFormat.None)
 {
     /// <summary>
     /// Converts this object to a WPF <see cref="Inline"/>.

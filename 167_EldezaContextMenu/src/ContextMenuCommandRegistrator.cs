@@ -55,13 +55,13 @@ internal sealed class ContextMenuCommandRegistrator : ICustomRegistrator<INamedL
         where TItem : class
         where TExecutor : IContextMenuCommandExecutor<TItem>
         where TDescriptor : class, IContextMenuCommandDescriptor<TItem>
-        where TLifetime : INamedLifetimeTag
+        where TLifetime : class, INamedLifetimeTag
     {
         var descriptor = Activator.CreateInstance<TDescriptor>();
         Guard.ThrowIf.Variable.IsNull(descriptor, nameof(descriptor));
         // The executor is registered per request; the command gets the single descriptor instance
         // created above as a fixed dependency.
         yield return new Container.Registration.AsSelfPerRequestRegistration<TLifetime>(typeof(TExecutor));
-        yield return new Container.Registration.RegistrationWithCustomDependencies<TLifetime>(typeof(ContextMenuCommand<TItem, TExecutor, TDescriptor>),new ICustomDependency[] { new CustomDependency<TDescriptor>(descriptor) }, false, false);
+        yield return new Container.Registration.RegistrationWithCustomDependencies<TLifetime>(typeof(ContextMenuCommand<TItem, TExecutor, TDescriptor>),new ICustomDependency[] { new Container.Registration.CustomDependency<TDescriptor>(descriptor) }, isDefault: false);
     }
 }

@@ -9,7 +9,7 @@ namespace Eldeza.WPF.Controls.Behaviors;
 /// <summary>
 /// On opening, re-evaluates each menu item's command so enabled states reflect current selection.
 /// </summary>
-public sealed class OpenContextMenuBehaviour : Behavior<ContextMenu>
+public sealed class OpenContextMenuBehaviour : Behavior<System.Windows.Controls.ContextMenu>
 {
     protected override void OnAttached()
     {
@@ -25,7 +25,7 @@ public sealed class OpenContextMenuBehaviour : Behavior<ContextMenu>
     {
         // Every item must be a non-null ContextMenuItemWithSubMenu; any other item type makes the
         // cast throw.
-        foreach(var item in ((ContextMenu)sender).Items)
+        foreach(var item in ((System.Windows.Controls.ContextMenu)sender).Items)
         {
             ThrowIf.Variable.IsNull(item);
 

@@ -45,8 +45,8 @@ public sealed class ColorConverter : IValueConverter
 			return default;
 		}
 
-		// FromSRgb takes alpha last, so the same colour becomes FromSRgb(255, 0, 0, 128). Linear
-		// conversion is switched off here.
-		return Color.FromSRgb(color.R, color.G, color.B, color.A, convertToLinear: false);
+		// FromSRgb takes alpha last, so the same colour becomes FromSRgb(255, 0, 0, 128). A colour
+		// picked on screen is never by layer.
+		return Color.FromSRgb(color.R, color.G, color.B, color.A, isByLayer: false);
 	}
 }

@@ -17,7 +17,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using Eldeza.Windows.Input.Extensions;
 using Eldeza.Windows.Input.TreeViewItem;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Guard;
 using Prisarix.Extensions;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;

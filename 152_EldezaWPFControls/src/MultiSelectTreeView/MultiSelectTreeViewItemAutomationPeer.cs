@@ -223,7 +223,7 @@ public sealed class MultiSelectTreeViewItemAutomationPeer : ItemsControlAutomati
 		var ownerTreeView = treeViewItem.GetParentTreeView() ?? throw new InvalidOperationException("Could not find parent tree view.");
 		_ = treeViewItem.DataContext ?? throw new InvalidOperationException("Tree view item has null DataContext.");
 		// The whole selection is replaced by this single item.
-		ownerTreeView.Reselect(treeViewItem.DataContext);
+		ownerTreeView.Reselect(new[] { treeViewItem.DataContext });
 		treeViewItem.BringIntoView();
 	}
 

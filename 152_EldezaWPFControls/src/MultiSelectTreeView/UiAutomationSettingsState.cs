@@ -3,8 +3,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Infrastructure.Model.Automation;
 using Eldeza.Interceptors;
 using Eldeza.Logging;
-using Eldeza.Logging.CallLogging;
-using Prisarix.Logging;
 
 namespace Eldeza.WPF.Controls.MultiSelectTreeView;
 
@@ -18,7 +16,6 @@ internal static class UiAutomationSettingsState
 
 [UsedImplicitly]
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
-[Logged]
 internal sealed class UiAutomationSettingsStateEnabler
 {
 	public UiAutomationSettingsStateEnabler(IConcurrentUIAutomationSettingsProvider uiAutomationSettingsProvider)
