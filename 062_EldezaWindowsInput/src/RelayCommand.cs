@@ -7,7 +7,7 @@ namespace Eldeza.Windows.Input;
 /// A command whose sole purpose is to relay its functionality to other
 /// objects by invoking delegates.
 /// </summary>
-public sealed class RelayCommand : ICommand
+public sealed class RelayCommand : ICommandInvalidatable
 {
     private readonly Predicate<object?> _canExecute;
     private readonly Action<object?> _execute;
@@ -45,4 +45,7 @@ public sealed class RelayCommand : ICommand
     {
         _execute(parameter);
     }
+
+    /// <inheritdoc/>
+    public void Invalidate() => CommandManager.InvalidateRequerySuggested();
 }

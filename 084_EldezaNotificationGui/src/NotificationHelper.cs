@@ -30,7 +30,7 @@ internal sealed class NotificationHelper : INotificationHelper
         var icon = notifyData.Icon switch
         {
             Infrastructure.Model.Notification.Icon.None => ToolTipIcon.None,
-            Infrastructure.Model.Notification.Icon.Info => ToolTipIcon.Info,
+            Infrastructure.Model.Notification.Icon.Information => ToolTipIcon.Info,
             Infrastructure.Model.Notification.Icon.Warning => ToolTipIcon.Warning,
             Infrastructure.Model.Notification.Icon.Error => ToolTipIcon.Error,
             _ => throw new ArgumentOutOfRangeException(nameof(notifyData.Icon))

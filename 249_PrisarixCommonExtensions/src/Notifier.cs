@@ -12,7 +12,7 @@ public abstract class Notifier : INotifyPropertyChanged
     /// <summary>
     /// Raises <see cref="PropertyChanged"/> for <paramref name="propertyName"/>.
     /// </summary>
-    protected void OnPropertyChanged(string propertyName)
+    protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
     {
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }

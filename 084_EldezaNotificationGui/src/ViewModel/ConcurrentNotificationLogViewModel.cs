@@ -6,7 +6,6 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification.Gui.Resources;
 using Eldeza.Windows.Input;
@@ -46,7 +45,7 @@ internal sealed class ConcurrentNotificationLogViewModel
       // Filter, sort and storage are built after LevelFilters exists, because PassesFilter reads
       // LevelFilters.
       _messages = new ObservableFilteredSortedListStorage<NotificationMessageViewModel>(PassesFilter,
-                                                                                        messageTypesCount: 4,
+                                                                                        capacity: 4,
                                                                                         new NotificationMessageComparer());
 
       foreach (NotificationLevelFilterViewModel filter in LevelFilters.ToReadOnly())

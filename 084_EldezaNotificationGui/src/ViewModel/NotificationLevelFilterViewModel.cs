@@ -1,5 +1,5 @@
 using Eldeza.Notification.Gui.Resources;
-using Eldeza.Windows.Input;
+using Prisarix.Common.Extensions;
 
 namespace Eldeza.Notification.Gui.ViewModel;
 
@@ -57,7 +57,7 @@ public sealed class NotificationLevelFilterViewModel : Notifier
       // for each enum value and an unlisted value throws.
       return level switch
       {
-         NotificationLevel.Info => Strings.NotificationLevelInfo,
+         NotificationLevel.Information => Strings.NotificationLevelInfo,
          NotificationLevel.Warning => Strings.NotificationLevelWarning,
          NotificationLevel.Error => Strings.NotificationLevelError,
          _ => throw new ArgumentOutOfRangeException(nameof(level), level, null)

@@ -1,5 +1,5 @@
 using System;
-using Eldeza.Windows.Input;
+using Prisarix.Common.Extensions;
 
 namespace Eldeza.Notification.Gui.ViewModel;
 

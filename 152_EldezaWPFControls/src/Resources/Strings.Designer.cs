@@ -1,3 +1,4 @@
+#nullable enable
 namespace Eldeza.WPF.Controls.Resources;
 
 /// <summary>

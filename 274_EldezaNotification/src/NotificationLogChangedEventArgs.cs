@@ -1,0 +1,11 @@
+using System;
+
+namespace Eldeza.Notification
+{
+    /// <summary>
+    /// The notification log's messages changed.
+    /// </summary>
+    public sealed class NotificationLogChangedEventArgs : EventArgs
+    {
+    }
+}
