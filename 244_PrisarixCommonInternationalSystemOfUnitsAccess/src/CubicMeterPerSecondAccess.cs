@@ -9,4 +9,6 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 public sealed class CubicMeterPerSecondAccess
 {
     public double ValueInCubicMeterPerSecond(CubicMeterPerSecond cubicMeterPerSecond) => cubicMeterPerSecond.Value;
+
+    public CubicMeterPerSecond FromCubicMeterPerSecond(double value) => new(value);
 }

@@ -9,4 +9,8 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 public sealed class KilogramAccess
 {
     public double ValueInGram(Kilogram kilogram) => kilogram.Value * 1000d;
+
+    public double ValueInKilogram(Kilogram kilogram) => kilogram.Value;
+
+    public Kilogram FromKilogram(double value) => new(value);
 }

@@ -9,4 +9,6 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 public sealed class PascalAccess
 {
     public double ValueInPascal(Pascal pascal) => pascal.Value;
+
+    public Pascal FromPascal(double value) => new(value);
 }

@@ -9,4 +9,6 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 public sealed class SquareMeterAccess
 {
     public double ValueInSquareMeter(SquareMeter squareMeter) => squareMeter.Value;
+
+    public SquareMeter FromSquareMeter(double value) => new(value);
 }

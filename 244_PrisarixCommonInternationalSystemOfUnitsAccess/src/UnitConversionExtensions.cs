@@ -26,6 +26,12 @@ public static class UnitConversionExtensions
 
     public static Ohm FromOhm(this double value) => new(value);
 
+    public static double ValueInMeterPerSecond(this MeterPerSecond meterPerSecond) => meterPerSecond.Value;
+
+    public static double ValueInPascal(this Pascal pascal) => pascal.Value;
+
+    public static double ValueInSquareMeter(this SquareMeter squareMeter) => squareMeter.Value;
+
     public static double ValueInCelsius(this Kelvin kelvin) => kelvin.Value - CelsiusZeroInKelvin;
 
     public static double ValueInGram(this Kilogram kilogram) => kilogram.Value * 1000d;

@@ -45,4 +45,10 @@ public static class ValueObjectsAccess
     public static MonthAccess Month { get; } = new();
 
     public static KelvinAccess Kelvin { get; } = new();
+
+    public static NonNegativeScalarAccess NonNegativeScalar { get; } = new();
+
+    public static PositiveScalarAccess PositiveScalar { get; } = new();
+
+    public static ZeroToOneScalarAccess ZeroToOneScalar { get; } = new();
 }

@@ -1,5 +1,6 @@
 using Eldeza.HVAC.ValueObjects;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

@@ -20,9 +20,9 @@ public sealed class DtoTransformationMatrix
         MatrixValues = new double[12];
 
         Position3D tetr = matrix.Translation;
-        Prisarix.Common.ValueObjects.Common.Vector3 xAxisVector3 = matrix.XAxis();
-        Prisarix.Common.ValueObjects.Common.Vector3 yAxisVector3 = matrix.YAxis();
-        Prisarix.Common.ValueObjects.Common.Vector3 zAxisVector3 = matrix.ZAxis();
+        Prisarix.Common.ValueObjects.Common.Vector3 xAxisVector3 = matrix.XAxis;
+        Prisarix.Common.ValueObjects.Common.Vector3 yAxisVector3 = matrix.YAxis;
+        Prisarix.Common.ValueObjects.Common.Vector3 zAxisVector3 = matrix.ZAxis;
 
         MatrixValues[0] = ValueObjectsAccess.Meter.ValueInMeter(tetr.X);
         MatrixValues[1] = ValueObjectsAccess.Meter.ValueInMeter(tetr.Y);

@@ -1,7 +1,9 @@
+using Eldeza.CommonValueObjects;
 using Prisarix.Collections.WriteProtected;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
+using static Prisarix.StructLinq.StructEnumerableToSystemCollectionExtensions;
 // ReSharper disable SuggestVarOrType_BuiltInTypes
 // ReSharper disable SuggestVarOrType_SimpleTypes
 

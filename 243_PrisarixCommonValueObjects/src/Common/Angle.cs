@@ -31,6 +31,8 @@ public readonly struct Angle : IEquatable<Angle>
 
     public double Radians { get; }
 
+    public Radian Radian => new(Radians);
+
     public bool Equals(Angle other) => Radians.Equals(other.Radians);
 
     public override bool Equals(object? obj) => obj is Angle other && Equals(other);
