@@ -47,4 +47,13 @@ public readonly struct TransformationMatrixStruct : IEquatable<TransformationMat
     public override bool Equals(object? obj) => obj is TransformationMatrixStruct other && Equals(other);
 
     public override int GetHashCode() => HashCode.Combine(Translation, _xAxis, _yAxis, _zAxis);
+
+    /// <summary>
+    /// Та же матрица в виде класса <see cref="TransformationMatrix"/> и обратно.
+    /// </summary>
+    public static implicit operator TransformationMatrix(TransformationMatrixStruct matrix) =>
+        new(matrix.Translation, matrix._xAxis, matrix._yAxis, matrix._zAxis);
+
+    public static implicit operator TransformationMatrixStruct(TransformationMatrix matrix) =>
+        new(matrix.Translation, matrix.XAxis, matrix.YAxis, matrix.ZAxis);
 }
