@@ -43,4 +43,10 @@ public sealed class ModelDataPersistenceTests
     {
         Assert.Throws<DtoWasNotInitException>(() => new DtoTypeDefinitionIdConverter().FromDto(new DtoTypeDefinitionId { Guids = null! }));
     }
+
+    [Fact]
+    public void A_stored_angle_outside_the_principal_range_is_refused_on_load()
+    {
+        Assert.Throws<InvalidOperationException>(() => new DtoPrincipalAngleConverter().FromDto(4.0));
+    }
 }
