@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct CalendarTimeInterval : IEquatable<CalendarTimeInterval>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly CalendarTimeInterval Default = new(Month.Zero);
+
     private CalendarTimeInterval(Month month)
     {
         Month = month;

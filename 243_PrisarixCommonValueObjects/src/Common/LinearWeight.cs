@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct LinearWeight : IEquatable<LinearWeight>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly LinearWeight Default = new(KilogramPerMeter.Zero);
+
     private LinearWeight(KilogramPerMeter kilogramPerMeter)
     {
         KilogramPerMeter = kilogramPerMeter;

@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct Money : IEquatable<Money>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Money Default = new(ConventionalUnits.Zero);
+
     private Money(ConventionalUnits conventionalUnits)
     {
         ConventionalUnits = conventionalUnits;

@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct PrincipalAngle : IEquatable<PrincipalAngle>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly PrincipalAngle Default = new(Radian.Zero);
+
     private PrincipalAngle(Radian radian)
     {
         Radian = radian;
@@ -29,7 +34,7 @@ public readonly struct PrincipalAngle : IEquatable<PrincipalAngle>
             return true;
         }
 
-        result = default;
+        result = Default;
         return false;
     }
 

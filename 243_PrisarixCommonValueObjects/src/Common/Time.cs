@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct Time : IEquatable<Time>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Time Default = new(Second.Zero);
+
     private Time(Second second)
     {
         Second = second;

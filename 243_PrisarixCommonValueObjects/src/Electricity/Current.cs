@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Electricity;
 [Serializable]
 public readonly struct Current : IEquatable<Current>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Current Default = new(Ampere.Zero);
+
     private Current(Ampere ampere)
     {
         Ampere = ampere;

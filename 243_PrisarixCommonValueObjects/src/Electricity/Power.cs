@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Electricity;
 [Serializable]
 public readonly struct Power : IEquatable<Power>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Power Default = new(Watt.Zero);
+
     private Power(Watt watt)
     {
         Watt = watt;

@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Electricity;
 [Serializable]
 public readonly struct Resistance : IEquatable<Resistance>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Resistance Default = new(new Ohm(0));
+
     private Resistance(Ohm ohm)
     {
         Ohm = ohm;

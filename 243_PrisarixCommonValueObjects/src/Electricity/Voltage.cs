@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Electricity;
 [Serializable]
 public readonly struct Voltage : IEquatable<Voltage>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Voltage Default = new(Volt.Zero);
+
     private Voltage(Volt volt)
     {
         Volt = volt;

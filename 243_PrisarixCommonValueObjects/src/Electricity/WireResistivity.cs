@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Electricity;
 [Serializable]
 public readonly struct WireResistivity : IEquatable<WireResistivity>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly WireResistivity Default = new(OhmPerMeter.Zero);
+
     private WireResistivity(OhmPerMeter ohmPerMeter)
     {
         OhmPerMeter = ohmPerMeter;

@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Lighting;
 [Serializable]
 public readonly struct Luminance : IEquatable<Luminance>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly Luminance Default = new(CandelaPerSquareMeter.Zero);
+
     private Luminance(CandelaPerSquareMeter candelaPerSquareMeter)
     {
         CandelaPerSquareMeter = candelaPerSquareMeter;

@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Lighting;
 [Serializable]
 public readonly struct LuminousFlux : IEquatable<LuminousFlux>
 {
+    /// <summary>
+    /// Значение по умолчанию: ноль.
+    /// </summary>
+    public static readonly LuminousFlux Default = new(Lumen.Zero);
+
     private LuminousFlux(Lumen lumen)
     {
         Lumen = lumen;
