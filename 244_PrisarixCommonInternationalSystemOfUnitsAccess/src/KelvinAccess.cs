@@ -8,4 +8,6 @@ public sealed class KelvinAccess
     public double ValueInKelvin(Kelvin kelvin) => kelvin.Value;
 
     public Kelvin FromKelvin(double value) => new(value);
+
+    public Kelvin FromCelsius(double value) => value.FromCelsius();
 }
