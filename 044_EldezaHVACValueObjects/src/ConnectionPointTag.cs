@@ -30,4 +30,8 @@ public enum ConnectionPointTag
     [DataEnumConstantName(3)]
     [LocalizeEnumMember(nameof(SecondBranchPoint))]
     SecondBranchPoint = 3,
+
+    [DataEnumConstantName(4)]
+    [LocalizeEnumMember(nameof(Undefined))]
+    Undefined = 4,
 }

@@ -91,4 +91,13 @@ public class Strings
             return ResourceManager.GetString("SecondBranchPoint", resourceCulture) ?? throw new NullReferenceException("Resource string SecondBranchPoint is null");
         }
     }
+
+    /// <summary>
+    ///   Ищет локализованную строку, похожую на Не задана.
+    /// </summary>
+    public static string Undefined {
+        get {
+            return ResourceManager.GetString("Undefined", resourceCulture) ?? throw new NullReferenceException("Resource string Undefined is null");
+        }
+    }
 }

@@ -1,9 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using JetBrains.Annotations;
-using Eldeza.ValueObjects;
 using Prisarix.Common.Guard;
-using Prisarix.Common.StructLinq;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 
 namespace Eldeza.ModelsRepository.DataProvider.TypesConverters;
 

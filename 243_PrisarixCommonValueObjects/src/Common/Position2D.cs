@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct Position2D : IEquatable<Position2D>
 {
+    /// <summary>
+    /// Начало координат.
+    /// </summary>
+    public static readonly Position2D Zero = new(Meter.Zero, Meter.Zero);
+
     public Position2D(Meter x, Meter y)
     {
         X = x;

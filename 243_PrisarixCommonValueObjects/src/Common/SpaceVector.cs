@@ -11,6 +11,11 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct SpaceVector : IEquatable<SpaceVector>
 {
+    /// <summary>
+    /// Нулевой вектор.
+    /// </summary>
+    public static readonly SpaceVector Zero = new(Meter.Zero, Meter.Zero, Meter.Zero);
+
     public SpaceVector(Meter x, Meter y, Meter z)
     {
         X = x;

@@ -13,6 +13,12 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public sealed class TransformationMatrix
 {
+    /// <summary>
+    /// Тождественное преобразование: без переноса, оси совпадают с мировыми.
+    /// </summary>
+    public static readonly TransformationMatrix Identity =
+        new(Position3D.Zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+
     public TransformationMatrix(in Position3D translation, in Vector3 xAxis, in Vector3 yAxis, in Vector3 zAxis)
     {
         Translation = translation;
