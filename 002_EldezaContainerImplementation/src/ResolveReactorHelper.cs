@@ -20,7 +20,8 @@ internal static class ResolveReactorHelper
         Guard.ThrowIf.Argument.IsNull(builder);
         Guard.ThrowIf.Argument.IsNull(componentType);
 
-        if (typeof(IResolveReactor).IsAssignableFrom(componentType))
+        // An instance handed in is not created by the scope, so reactors are not told of it.
+        if (typeof(IResolveReactor).IsAssignableFrom(componentType) || builder.ActivatorData is SimpleActivatorData)
         {
             return;
         }
