@@ -17,6 +17,10 @@ namespace Eldeza.JointElementsSelectionProfile.Data
         /// </summary>
         public JointElementConnectionFilterId(in FamilyId value) => _value = value;
 
+        public bool Equals(JointElementConnectionFilterId other) => _value.Equals(other._value);
+
+        public override int GetHashCode() => _value.GetHashCode();
+
         public override bool Equals(object? obj)
             => obj is JointElementConnectionFilterId other && Equals(other);
 

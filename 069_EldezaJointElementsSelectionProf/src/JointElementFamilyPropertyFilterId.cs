@@ -14,6 +14,10 @@ namespace Eldeza.JointElementsSelectionProfile.Data
 
         public JointElementFamilyPropertyFilterId(in FamilyId value) => _value = value;
 
+        public bool Equals(JointElementFamilyPropertyFilterId other) => _value.Equals(other._value);
+
+        public override int GetHashCode() => _value.GetHashCode();
+
         public override bool Equals(object? obj)
             => obj is JointElementFamilyPropertyFilterId other && Equals(other);
 

@@ -15,6 +15,10 @@ namespace Eldeza.JointElementsSelectionProfile.Data
 
         public JointElementMasterProductMatchingConditionId(in FamilyId value) => _value = value;
 
+        public bool Equals(JointElementMasterProductMatchingConditionId other) => _value.Equals(other._value);
+
+        public override int GetHashCode() => _value.GetHashCode();
+
         public override bool Equals(object? obj)
             => obj is JointElementMasterProductMatchingConditionId other && Equals(other);
 

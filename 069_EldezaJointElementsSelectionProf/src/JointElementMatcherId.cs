@@ -14,6 +14,10 @@ namespace Eldeza.JointElementsSelectionProfile.Data
 
         public JointElementMatcherId(in FamilyId value) => _value = value;
 
+        public bool Equals(JointElementMatcherId other) => _value.Equals(other._value);
+
+        public override int GetHashCode() => _value.GetHashCode();
+
         public override bool Equals(object? obj)
             => obj is JointElementMatcherId other && Equals(other);
 

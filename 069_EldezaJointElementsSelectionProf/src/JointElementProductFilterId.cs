@@ -9,12 +9,15 @@ public readonly partial struct JointElementProductFilterId : IEquatable<JointEle
 {
 	/// <summary>
 	/// Wraps a FamilyId. Equality and the == and != operators delegate to
-	/// Equals(JointElementProductFilterId), which is declared in the other part of this partial
-	/// struct.
+	/// Equals(JointElementProductFilterId), which compares the wrapped FamilyId.
 	/// </summary>
 	public JointElementProductFilterId(in FamilyId value) => _value = value;
 
 	
+	public bool Equals(JointElementProductFilterId other) => _value.Equals(other._value);
+
+	public override int GetHashCode() => _value.GetHashCode();
+
 	public override bool Equals(object? obj) => obj is JointElementProductFilterId other && Equals(other);
 
 	public static bool operator ==(JointElementProductFilterId left, JointElementProductFilterId right) => left.Equals(right);

@@ -8,11 +8,14 @@ namespace Eldeza.JointElementsSelectionProfile.Data;
 public readonly partial struct JointElementSelectionRuleId : IEquatable<JointElementSelectionRuleId>
 {
 	/// <summary>
-	/// Same shape as JointElementProductFilterId. The value equality itself lives in the other part
-	/// of this partial struct.
+	/// Same shape as JointElementProductFilterId: equality compares the wrapped FamilyId.
 	/// </summary>
 	public JointElementSelectionRuleId(in FamilyId value) => _value = value;
 
+
+	public bool Equals(JointElementSelectionRuleId other) => _value.Equals(other._value);
+
+	public override int GetHashCode() => _value.GetHashCode();
 
 	public override bool Equals(object? obj) => obj is JointElementSelectionRuleId other && Equals(other);
 		

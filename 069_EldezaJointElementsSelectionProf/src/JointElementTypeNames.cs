@@ -25,6 +25,13 @@ public sealed class JointElementTypeNames
 	public static readonly JointElementTypeNames Empty = new JointElementTypeNames(ConstantDictionary<SelectionProfileJointElementType, string>.Empty, String.Empty);
 	
 
+	/// <summary>
+	/// The name of the element type, or the unknown type name for a type without one.
+	/// </summary>
+	public string GetTypeName(SelectionProfileJointElementType elementType)
+		=> _namesByElementType.TryGetValue(elementType, out string? name) ? name : _unknownTypeName;
+	
+
 	private readonly ConstantDictionary<SelectionProfileJointElementType, string> _namesByElementType;
 	private readonly string _unknownTypeName;
 }

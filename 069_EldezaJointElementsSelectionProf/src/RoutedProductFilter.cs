@@ -51,6 +51,22 @@ public sealed partial class RoutedProductFilter : IRoutedProductFilter
 	}
 	
 	
+	/// <summary>
+	/// A product is allowed when every predicate of the chain passes it; the empty chain passes
+	/// every product.
+	/// </summary>
+	public bool IsProductAllowed(ProductId productId)
+	{
+		foreach (Predicate<ProductId> filter in _productFilters)
+		{
+			if (!filter(productId))
+				return false;
+		}
+
+		return true;
+	}
+
+
 	private static ConstantList<Predicate<ProductId>> AddFilter(
 		ConstantList<Predicate<ProductId>> productFilters, 
 		Predicate<ProductId> filter)

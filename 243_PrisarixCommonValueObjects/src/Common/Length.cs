@@ -38,6 +38,16 @@ public readonly struct Length : IEquatable<Length>
         return false;
     }
 
+    /// <summary>
+    /// Большая из двух длин.
+    /// </summary>
+    public static Length Max(Length first, Length second) => first.Meter >= second.Meter ? first : second;
+
+    /// <summary>
+    /// Меньшая из двух длин.
+    /// </summary>
+    public static Length Min(Length first, Length second) => first.Meter <= second.Meter ? first : second;
+
     public bool Equals(Length other) => Meter.Equals(other.Meter);
 
     public override bool Equals(object? obj) => obj is Length other && Equals(other);
