@@ -19,6 +19,11 @@ public sealed partial class SurfaceIncutPoints
     }
 
     /// <summary>
+    /// The number of points.
+    /// </summary>
+    public int Count => _points.Count;
+
+    /// <summary>
     /// Enumerates the points in their order.
     /// </summary>
     public ConstantList<IncutPoint>.Enumerator GetEnumerator() => _points.GetEnumerator();

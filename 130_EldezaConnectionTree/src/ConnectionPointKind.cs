@@ -1,6 +1,6 @@
-using HVAC = Eldeza.HVAC.ValueObjects;
-
 namespace Eldeza.ConnectionTree;
+
+using HVAC = Eldeza.HVAC.ValueObjects;
 
 /// <summary>
 /// Records whether a point came from equipment or a surface incut; only equipment points carry a

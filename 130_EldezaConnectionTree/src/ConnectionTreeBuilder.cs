@@ -22,7 +22,7 @@ namespace Eldeza.ConnectionTree;
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class ConnectionTreeBuilder<TElement, TRoot> : IConnectionTreeBuilder<TElement, TRoot>
     where TRoot : TElement
-    where TElement : class, BuildingParts.IPredefinedFamilyFacade
+    where TElement : class, Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyFacade
 {
     private readonly EE.IConcurrentEquipmentConnectionPointsProvider _connectionPointsProvider;
 

@@ -1,3 +1,6 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.ValueObjects.Common;
+
 namespace Eldeza.ConnectionTree;
 
 /// <summary>

@@ -1,5 +1,7 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ConnectionTree;
 

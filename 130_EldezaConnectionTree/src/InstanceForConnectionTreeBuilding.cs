@@ -1,5 +1,6 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ConnectionTree;
 

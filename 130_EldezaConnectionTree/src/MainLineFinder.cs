@@ -1,4 +1,11 @@
 using Eldeza.HVAC.ValueObjects;
+using System.Collections.Immutable;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EquipmentConnectionPoints;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Extensions;
 
 namespace Eldeza.ConnectionTree;
 

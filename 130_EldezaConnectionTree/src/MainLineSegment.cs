@@ -1,4 +1,6 @@
 using Eldeza.HVAC.ValueObjects;
+using System.Collections.Immutable;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ConnectionTree;
 

@@ -1,3 +1,6 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+
 namespace Eldeza.ConnectionTree;
 
 /// <summary>

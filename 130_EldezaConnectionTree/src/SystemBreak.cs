@@ -1,3 +1,5 @@
+using Prisarix.Common.ValueObjects.Common;
+
 namespace Eldeza.ConnectionTree;
 
 /// <summary>

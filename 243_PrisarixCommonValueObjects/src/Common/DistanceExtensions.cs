@@ -17,6 +17,8 @@ public static class DistanceExtensions
         public static SquareMeter operator *(Distance left, Distance right) => left.Meter * right.Meter;
 
         public static Meter operator +(Meter left, Distance right) => left + right.Meter;
+
+        public static Distance operator +(Distance left, Distance right) => Distance.CreateOrThrow(left.Meter + right.Meter);
     }
 
     /// <summary>
@@ -24,4 +26,10 @@ public static class DistanceExtensions
     /// </summary>
     public static bool Equals(this Distance distance, Distance other, Distance epsilon) =>
         distance.Meter.Equals(other.Meter, epsilon.Meter);
+
+    /// <summary>
+    /// Истина, если расстояние больше другого или отличается от него не больше чем на <paramref name="epsilon"/>.
+    /// </summary>
+    public static bool GreaterThanOrEqual(this Distance distance, Distance other, Distance epsilon) =>
+        distance.Meter.GreaterThanOrEqual(other.Meter, epsilon.Meter);
 }

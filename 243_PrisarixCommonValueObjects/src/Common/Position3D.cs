@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 
 namespace Prisarix.Common.ValueObjects.Common;
 
@@ -28,6 +29,17 @@ public readonly struct Position3D : IEquatable<Position3D>
     public Meter Y { get; }
 
     public Meter Z { get; }
+
+    /// <summary>
+    /// Расстояние до другой точки по прямой.
+    /// </summary>
+    public Distance DistanceTo(in Position3D other)
+    {
+        var dx = ValueObjectsAccess.Meter.ValueInMeter(X - other.X);
+        var dy = ValueObjectsAccess.Meter.ValueInMeter(Y - other.Y);
+        var dz = ValueObjectsAccess.Meter.ValueInMeter(Z - other.Z);
+        return Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(Math.Sqrt(dx * dx + dy * dy + dz * dz)));
+    }
 
     public bool Equals(Position3D other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
 

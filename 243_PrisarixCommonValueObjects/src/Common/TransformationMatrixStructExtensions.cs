@@ -15,4 +15,9 @@ public static class TransformationMatrixStructExtensions
         /// </summary>
         public static TransformationMatrixStruct Identity => IdentityMatrix;
     }
+
+    /// <summary>
+    /// Та же матрица в виде структуры.
+    /// </summary>
+    public static TransformationMatrixStruct AsStruct(this TransformationMatrix matrix) => matrix;
 }
