@@ -16,5 +16,5 @@ internal sealed class BoundingBox3DComparator : ValueObjectComparatorBase<Boundi
     /// Boxes are equal only when both corners match within Meter.Epsilon; a box is neither ordered
     /// nor contained here.
     /// </summary>
-    protected override bool EqualsTo(BoundingBox3D left, BoundingBox3D right) => left.Min.Equals(ref right.Min, Meter.Epsilon) && left.Max.Equals(ref right.Max, Meter.Epsilon);
+    protected override bool EqualsTo(BoundingBox3D left, BoundingBox3D right) => left.Min.Equals(right.Min, Meter.Epsilon) && left.Max.Equals(right.Max, Meter.Epsilon);
 }

@@ -1,7 +1,5 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ValueObjectsComparison.Comparators;
-using MathsHelper.Units.Mass;
-using MathsHelper.Units.Prefixes;
 using Prisarix.Common.Logging;
 using System;
 using System.Diagnostics;

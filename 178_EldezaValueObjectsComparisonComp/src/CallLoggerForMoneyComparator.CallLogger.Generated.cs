@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ValueObjectsComparison.Comparators;
-using Prisarix.Common.CommonValueObjects;
 using Prisarix.Common.Logging;
 using System;
 using System.Diagnostics;

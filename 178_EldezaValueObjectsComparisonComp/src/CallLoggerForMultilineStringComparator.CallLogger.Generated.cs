@@ -1,7 +1,6 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ValueObjectsComparison.Comparators;
 using Prisarix.Common.Logging;
-using Prisarix.Common.TextValueObjects;
 using System;
 using System.Diagnostics;
 using System.Text;

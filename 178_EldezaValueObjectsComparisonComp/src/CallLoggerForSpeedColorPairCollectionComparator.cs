@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Eldeza.Interceptors;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;

@@ -15,6 +15,6 @@ namespace Eldeza.ValueObjectsComparison.Comparators
 	[InstancePerRequest(typeof(IApplicationLifetimeTag))]
 	sealed class SpeedColorPairCollectionComparator : ValueObjectComparatorBase<IReadOnlyList<SpeedColorPair>>
 	{
-		public override	ConstantList<ComparisonOperator>	SupportedOperators	{	get;	}	= ConstantList.Create(ComparisonOperator.Any);
+		public override	ConstantList<ComparisonOperator>	SupportedOperators	{	get;	}	= ConstantList.Create(ComparisonOperator.NotSpecified);
 	}
 }

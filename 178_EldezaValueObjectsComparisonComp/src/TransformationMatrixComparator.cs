@@ -14,6 +14,6 @@ namespace Eldeza.ValueObjectsComparison.Comparators
 	[InstancePerRequest(typeof(IApplicationLifetimeTag))]
 	sealed class TransformationMatrixComparator : ValueObjectComparatorBase<TransformationMatrix>
 	{
-		public override	ConstantList<ComparisonOperator>	SupportedOperators	{	get;	}	= ConstantList.Create(ComparisonOperator.Any);
+		public override	ConstantList<ComparisonOperator>	SupportedOperators	{	get;	}	= ConstantList.Create(ComparisonOperator.NotSpecified);
 	}
 }

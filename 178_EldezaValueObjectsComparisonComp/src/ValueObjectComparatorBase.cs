@@ -47,7 +47,7 @@ namespace Eldeza.ValueObjectsComparison.Comparators
 
 			switch (comparisonOperator)
 			{
-				case ComparisonOperator.Any:
+				case ComparisonOperator.NotSpecified:
 				{
 					return	true;
 				}
@@ -100,7 +100,7 @@ namespace Eldeza.ValueObjectsComparison.Comparators
 					return	StartsWith(left, right);
 				}
 
-				case ComparisonOperator.NotStartsWith:
+				case ComparisonOperator.DoesNotStartWith:
 				{
 					return	!StartsWith(left, right);
 				}
@@ -110,7 +110,7 @@ namespace Eldeza.ValueObjectsComparison.Comparators
 					return	EndsWith(left, right);
 				}
 
-				case ComparisonOperator.NotEndsWith:
+				case ComparisonOperator.DoesNotEndWith:
 				{
 					return	!EndsWith(left, right);
 				}

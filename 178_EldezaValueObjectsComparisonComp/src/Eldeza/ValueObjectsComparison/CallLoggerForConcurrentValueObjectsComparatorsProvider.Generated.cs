@@ -5,8 +5,8 @@ using Prisarix.Common.Logging;
 using System.Text;
 using System.Diagnostics.CodeAnalysis;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.BIM.ValueObjects;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ValueObjectsComparison.Comparators;
 using Eldeza.ModelsRepository;
 using Prisarix.Collections.WriteProtected.Constant.List;
 

@@ -1,10 +1,12 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ValueObjectsComparison.Comparators;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 
 namespace Eldeza.ValueObjectsComparison;
 
@@ -40,5 +42,15 @@ internal sealed class ConcurrentValueObjectsComparatorsProvider : IConcurrentVal
         // After this the table is fixed for the lifetime of the application scope, so comparators
         // cannot be added later.
         _comparators = builder.MoveToConstant();
+    }
+
+    /// <summary>
+    /// The comparator registered or generated for exactly this type.
+    /// </summary>
+    public bool TryGetComparator(Type type, [MaybeNullWhen(false)] out IValueObjectComparator comparator)
+    {
+        Guard.ThrowIf.Argument.IsNull(type);
+
+        return _comparators.TryGetValue(type, out comparator);
     }
 }

@@ -9,12 +9,12 @@ internal static class SupportedOperatorsProvider
     {
         var builder = ConstantList.CreateBuilder<ComparisonOperator>();
 
-        // IgnoreValue is always first and present even when no group flag is set, so an empty flag
+        // NotSpecified is always first and present even when no group flag is set, so an empty flag
         // value still yields a one-element list.
-        builder.Add(ComparisonOperator.IgnoreValue);
+        builder.Add(ComparisonOperator.NotSpecified);
 
         // Operators are appended in table order, not flag order, so the resulting list order is
-        // stable; for Equatable plus Comparable the result is IgnoreValue, Equals, NotEquals, then
+        // stable; for Equatable plus Comparable the result is NotSpecified, Equal, NotEqual, then
         // the four ordering operators.
         foreach(var item in SupportedOperators)
         {
@@ -35,21 +35,21 @@ internal static class SupportedOperatorsProvider
     /// </summary>
     private static readonly ConstantList<(ComparisonOperatorsGroup, ConstantList<ComparisonOperator>)> SupportedOperators = ConstantList.Create
     (
-        (ComparisonOperatorsGroup.Equatable, ConstantList.Create(ComparisonOperator.Equals,
-                                                                 ComparisonOperator.NotEquals)
+        (ComparisonOperatorsGroup.Equatable, ConstantList.Create(ComparisonOperator.Equal,
+                                                                 ComparisonOperator.NotEqual)
         ),
-        (ComparisonOperatorsGroup.Comparable, ConstantList.Create(ComparisonOperator.GreaterThan,
-                                                                  ComparisonOperator.GreaterThanOrEquals,
-                                                                  ComparisonOperator.LessThan,
-                                                                  ComparisonOperator.LessThanOrEquals)
+        (ComparisonOperatorsGroup.Comparable, ConstantList.Create(ComparisonOperator.Greater,
+                                                                  ComparisonOperator.GreaterOrEqual,
+                                                                  ComparisonOperator.Less,
+                                                                  ComparisonOperator.LessOrEqual)
         ),
         (ComparisonOperatorsGroup.Containable, ConstantList.Create(ComparisonOperator.Contains,
                                                                    ComparisonOperator.NotContains)
         ),
-        (ComparisonOperatorsGroup.ExactPlaceContainable, ConstantList.Create(ComparisonOperator.FirstPlaceContains,
-                                                                             ComparisonOperator.FirstPlaceNotContains,
-                                                                             ComparisonOperator.LastPlaceContains,
-                                                                             ComparisonOperator.LastPlaceNotContains)
+        (ComparisonOperatorsGroup.ExactPlaceContainable, ConstantList.Create(ComparisonOperator.StartsWith,
+                                                                             ComparisonOperator.DoesNotStartWith,
+                                                                             ComparisonOperator.EndsWith,
+                                                                             ComparisonOperator.DoesNotEndWith)
         )
     );
 }

@@ -1,0 +1,15 @@
+namespace Prisarix.Common.ValueObjects.Common;
+
+/// <summary>
+/// Порядок <see cref="Distance"/> с допуском.
+/// </summary>
+public static class DistanceComparisonExtensions
+{
+    extension(Distance distance)
+    {
+        /// <summary>
+        /// Больше ли расстояние другого более чем на <paramref name="epsilon"/>.
+        /// </summary>
+        public bool GreaterThan(Distance other, Distance epsilon) => distance.Meter.GreaterThan(other.Meter, epsilon.Meter);
+    }
+}
