@@ -21,8 +21,8 @@ internal sealed class CallLoggerForConcurrentFunctionsViewModel : IConcurrentFun
 
     internal CallLoggerForConcurrentFunctionsViewModel(IConcurrentFunctionsViewModel __value, ILogger logger)
     {
-        Guard.ThrowIf.Argument.IsNull(variable: __value, variableName: nameof(__value));
-        Guard.ThrowIf.Argument.IsNull(variable: logger, variableName: nameof(logger));
+        Guard.ThrowIf.Argument.IsNull(__value, nameof(__value));
+        Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
         this._logger = logger;
 
         this.__item0 = __value;

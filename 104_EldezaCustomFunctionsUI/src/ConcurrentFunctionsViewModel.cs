@@ -5,7 +5,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ExpressionEvaluator;
 using Eldeza.ModelsRepository.DataProvider;
 
-using Prisarix.Common.Collections;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.CustomFunctions.UI;
