@@ -103,6 +103,11 @@ internal sealed class StartedApplication : IDisposable
     public INestedLifetime CreateLifetime(ConstantList<IRegistration> registrations) =>
         _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(registrations);
 
+    /// <summary>
+    /// The application lifetime, for project lifetimes a test makes in it as 006's project lifetime manager does.
+    /// </summary>
+    public IAsyncLifetime ApplicationLifetime => _applicationLifetime;
+
     public void Dispose()
     {
         _servicesLifetime.Dispose();
