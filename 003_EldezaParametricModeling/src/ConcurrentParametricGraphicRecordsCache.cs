@@ -3,8 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
-using Eldeza.ParametricModeling.AdaptedFaster;
-using Eldeza.ParametricModeling.FasterHeapSizeTracking;
+using Eldeza.FasterKV.FasterHeapSizeTracking;
 using Eldeza.Utils;
 
 using FASTER.core;
@@ -100,7 +99,7 @@ internal sealed class ConcurrentParametricGraphicRecordsCache : BaseDisposableAs
 	/// </summary>
 	public ConcurrentParametricGraphicRecordsCache (
 		IProjectLocation projectLocation,
-		IConcurrentFasterLogSizeManagerCreator<ParametricGraphicKey, ParametricGraphicValue> logSizeManagerCreator )
+		IConcurrentFasterLogSizeManagerCreator logSizeManagerCreator )
 	{
 		Guard.ThrowIf.Argument.IsNull (logSizeManagerCreator);
 		Guard.ThrowIf.Argument.IsNull (projectLocation);
@@ -132,7 +131,7 @@ internal sealed class ConcurrentParametricGraphicRecordsCache : BaseDisposableAs
 			true );
 
 		_checkpointManager = new DeviceLogCommitCheckpointManager (
-			new LocalStorageNamedDeviceFactory ( deleteOnClose: false, false, true, default ),
+			new LocalStorageNamedDeviceFactory ( deleteOnClose: false, disableFileBuffering: false, preallocateFile: true ),
 			folder,
 			false,
 			null );
@@ -155,7 +154,7 @@ internal sealed class ConcurrentParametricGraphicRecordsCache : BaseDisposableAs
 		_store = new FasterStorageWithSizeTracking<ParametricGraphicKey, ParametricGraphicValue> (
 			_config,
 			logSizeManagerCreator,
-			new SizeTracker ( HeapObjectsSizeLimit, HeapSizeLimitReachedEpsilon ) );
+			new ConcurrentHeapSizeTracker ( HeapObjectsSizeLimit, HeapSizeLimitReachedEpsilon ) );
 	}
 
 

@@ -1,4 +1,5 @@
-using Eldeza.ParametricModeling.FasterHeapSizeTracking;
+using Eldeza.FasterKV;
+using Eldeza.FasterKV.FasterHeapSizeTracking;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.ParametricModeling;
@@ -8,7 +9,7 @@ namespace Eldeza.ParametricModeling;
 /// This key ensures that the record is uniquely identifiable based on its byte representation
 /// and a collection of variables. Like two Expression trees of lambda functions that represent the same expression.
 /// </summary>
-internal sealed class ParametricGraphicKey : ISizeTrackable
+internal sealed class ParametricGraphicKey : IFasterKey
 {
     /// <summary>
     /// One shared instance is enough because the comparer holds no state; it fixes the ordinal
@@ -30,11 +31,11 @@ internal sealed class ParametricGraphicKey : ISizeTrackable
         Variables = ConvertVariablesToSortedList(variables);
         // Computed once in the constructor, so Bytes and Variables are assumed not to change
         // afterwards; the store's size accounting would drift otherwise.
-        SizeBytes = CalculateSize();
+        SizeInBytes = CalculateSize();
     }
 
     /// <inheritdoc />
-    public long SizeBytes { get; }
+    public long SizeInBytes { get; }
 
     /// <summary>
     /// Gets the byte representation of the parametric graphic.

@@ -23,7 +23,7 @@ internal sealed class ParametricGraphicKeyObjectSerializer : BinaryObjectSeriali
             variables.Add(key, value);
         }
 
-        // Going through the constructor re-sorts the variables and recomputes SizeBytes instead of
+        // Going through the constructor re-sorts the variables and recomputes SizeInBytes instead of
         // trusting the stored order.
         obj = new ParametricGraphicKey(bytes, variables);
     }

@@ -3,4 +3,4 @@ namespace Eldeza.ParametricModeling;
 /// <summary>
 /// Equality compares both Name and Value, so they must both match.
 /// </summary>
-internal record struct ParametricGraphicKeyVariable(string Name, string Value);
+public record struct ParametricGraphicKeyVariable(string Name, string Value);

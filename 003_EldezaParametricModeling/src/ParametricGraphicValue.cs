@@ -1,16 +1,18 @@
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ParametricModeling.FasterHeapSizeTracking;
+using Eldeza.FasterKV;
+using Eldeza.FasterKV.FasterHeapSizeTracking;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using System.Collections.Generic;
-using static Eldeza.ParametricModeling.FasterHeapSizeTracking.HeapSizeUpperBoundBuilder;
-using static Eldeza.ParametricModeling.FasterHeapSizeTracking.HeapSizeUpperBoundBuilderHelper;
+using static Eldeza.FasterKV.FasterHeapSizeTracking.HeapSizeUpperBoundBuilder;
+using static Eldeza.FasterKV.FasterHeapSizeTracking.HeapSizeUpperBoundBuilderHelper;
+using static Eldeza.ParametricModeling.PersistentCaches.ParametricGraphicHeapSizeUpperBoundBuilderHelper;
 
 namespace Eldeza.ParametricModeling;
 
-internal sealed record ParametricGraphicValue : ISizeTrackable
+internal sealed record ParametricGraphicValue : IFasterValue
 {
-    public long SizeBytes { get; }
+    public long SizeInBytes { get; }
 
     public IReadOnlyDictionary<string, ConnectionPointInfo> ConnectionPoints { get; }
 
@@ -26,7 +28,7 @@ internal sealed record ParametricGraphicValue : ISizeTrackable
         SurfaceArea = surfaceArea;
         // Must run after both properties are assigned, since the size is computed from them. It is
         // computed once here and never recomputed.
-        SizeBytes = CalculateSize();
+        SizeInBytes = CalculateSize();
     }
 
     private long CalculateSize()

@@ -104,9 +104,9 @@ internal sealed class ParametricGraphicValueObjectSerializer : BinaryObjectSeria
         WriteMeter(transformation.Translation.Y);
         WriteMeter(transformation.Translation.Z);
 
-        WriteVector3(transformation.XAxis());
-        WriteVector3(transformation.YAxis());
-        WriteVector3(transformation.ZAxis());
+        WriteVector3(transformation.XAxis);
+        WriteVector3(transformation.YAxis);
+        WriteVector3(transformation.ZAxis);
     }
 
     private void WriteMeter(Meter meter)

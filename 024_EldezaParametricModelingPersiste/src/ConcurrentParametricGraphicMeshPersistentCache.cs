@@ -92,23 +92,23 @@ internal sealed class ConcurrentParametricGraphicMeshPersistentCache
         // Mesh entries go under ParametricGraphic/ParametricGraphicMeshes in the project
         // directory. Changing the directory or log name orphans any data already on disk.
         return new FasterKVCacheConfig<ParametricGraphicFasterKey, ParametricGraphicMeshesFasterValue>(
-            directory: Path.Combine(projectLocation.Directory, "ParametricGraphic", SubDirectoryName),
-            logFileName: LogFileName,
-            bufferConfig: CreateBufferConfig(),
-            keySerializer: () => new ParametricGraphicFasterKeySerializer(keyCache),
-            valueSerializer: () => new ParametricGraphicMeshesFasterValueSerializer(),
-            keyEqualityComparer: new ParametricGraphicFasterKeyEqualityComparer()
+            LogFileDirectory: Path.Combine(projectLocation.Directory, "ParametricGraphic", SubDirectoryName),
+            LogFileName: LogFileName,
+            FasterBufferConfig: CreateBufferConfig(),
+            KeySerializerFactory: () => new ParametricGraphicFasterKeySerializer(keyCache),
+            ValueSerializerFactory: () => new ParametricGraphicMeshesFasterValueSerializer(),
+            KeyEqualityComparer: new ParametricGraphicFasterKeyEqualityComparer()
         );
     }
 
     private static FasterKVCacheBufferConfig CreateBufferConfig()
     {
-        // The in-memory budget is 128 MB, of which only 1 MB is mutable. This is twice the
+        // The heap budget is 128 MB, left only by more than 1 MB either way. This is twice the
         // properties cache's budget.
         return new FasterKVCacheBufferConfig(
-            indexSizeInBytes: 64 * 1024 * 1024  // 64 MB
-            , pageSizeInBytes: 4 * 1024  // 4 KB
-            , memorySizeInBytes: 128 * 1024 * 1024  // 128 MB
-            , mutableSizeInBytes: 1 * 1024 * 1024);  // 1 MB
+            FasterInternalBufferSize: 64 * 1024 * 1024  // 64 MB
+            , FasterInternalBufferPageSize: 4 * 1024  // 4 KB
+            , HeapObjectsSizeLimit: 128 * 1024 * 1024  // 128 MB
+            , HeapSizeLimitReachedEpsilon: 1 * 1024 * 1024);  // 1 MB
     }
 }

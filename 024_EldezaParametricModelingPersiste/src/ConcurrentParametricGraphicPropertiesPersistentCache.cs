@@ -100,23 +100,23 @@ internal sealed class ConcurrentParametricGraphicPropertiesPersistentCache
         // Both stores use the same key serializer and comparer, so keys are read and matched the
         // same way.
         return new FasterKVCacheConfig<ParametricGraphicFasterKey, ParametricGraphicPropertiesFasterValue>(
-            directory: Path.Combine(projectLocation.Directory, "ParametricGraphic", SubDirectoryName),
-            logFileName: LogFileName,
-            bufferConfig: CreateBufferConfig(),
-            keySerializer: () => new ParametricGraphicFasterKeySerializer(keyCache),
-            valueSerializer: () => new ParametricGraphicPropertiesFasterValueSerializer(),
-            keyEqualityComparer: new ParametricGraphicFasterKeyEqualityComparer()
+            LogFileDirectory: Path.Combine(projectLocation.Directory, "ParametricGraphic", SubDirectoryName),
+            LogFileName: LogFileName,
+            FasterBufferConfig: CreateBufferConfig(),
+            KeySerializerFactory: () => new ParametricGraphicFasterKeySerializer(keyCache),
+            ValueSerializerFactory: () => new ParametricGraphicPropertiesFasterValueSerializer(),
+            KeyEqualityComparer: new ParametricGraphicFasterKeyEqualityComparer()
         );
     }
 
     private static FasterKVCacheBufferConfig CreateBufferConfig()
     {
-        // Budget of 64 MB total memory with 512 KB mutable, half the mesh store's figures. A 64 MB
-        // index is used for both stores.
+        // Heap budget of 64 MB with 512 KB either way, half the mesh store's figures. A 64 MB
+        // buffer is used for both stores.
         return new FasterKVCacheBufferConfig(
-            indexSizeInBytes: 64 * 1024 * 1024  // 64 MB
-            , pageSizeInBytes: 4 * 1024  // 4 KB
-            , memorySizeInBytes: 64 * 1024 * 1024  // 64 MB
-            , mutableSizeInBytes: 512 * 1024); // 512 KB
+            FasterInternalBufferSize: 64 * 1024 * 1024  // 64 MB
+            , FasterInternalBufferPageSize: 4 * 1024  // 4 KB
+            , HeapObjectsSizeLimit: 64 * 1024 * 1024  // 64 MB
+            , HeapSizeLimitReachedEpsilon: 512 * 1024); // 512 KB
     }
 }

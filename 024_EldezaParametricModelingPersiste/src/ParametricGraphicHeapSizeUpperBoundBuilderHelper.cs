@@ -17,6 +17,20 @@ internal static class ParametricGraphicHeapSizeUpperBoundBuilderHelper
     /// </summary>
     private static readonly ConstantDictionary<Type, HeapSizeUpperBoundBuilder> SizeCache = InitSizeCache();
 
+    public static HeapSizeUpperBoundBuilder AreaSizeBuilder() => SizeCache[typeof(Area)];
+
+    public static HeapSizeUpperBoundBuilder ConnectionPointInfoSizeBuilder(ConnectionPointInfo connectionPoint)
+    {
+        Guard.ThrowIf.Argument.IsNull(connectionPoint);
+
+        return HeapSizeUpperBoundBuilder.ForReferenceType<ConnectionPointInfo>(
+            HeapSizeUpperBoundBuilderHelper.StringSizeBuilder(connectionPoint.Name),
+            SizeCache[typeof(TransformationMatrix)],
+            SizeCache[typeof(PipeProfileType)],
+            SizeCache[typeof(Length)],
+            SizeCache[typeof(Length)]);
+    }
+
     private static ConstantDictionary<Type, HeapSizeUpperBoundBuilder> InitSizeCache()
     {
         // The capacity of 4 matches the four entries added below.
@@ -30,15 +44,15 @@ internal static class ParametricGraphicHeapSizeUpperBoundBuilderHelper
 
     private static HeapSizeUpperBoundBuilder InitAreaSizeBuilder()
     {
-        // An Area is counted as an object that wraps an 8-byte SquareMeter.
-        return HeapSizeUpperBoundBuilder.ForReferenceType<Area>(HeapSizeUpperBoundBuilder.ForValueType<SquareMeter>(8));
+        // An Area is counted as a value that wraps an 8-byte SquareMeter.
+        return HeapSizeUpperBoundBuilder.ForValueType<Area>(HeapSizeUpperBoundBuilder.ForValueType<SquareMeter>(8));
     }
 
     private static HeapSizeUpperBoundBuilder InitTransformationMatrixSizeBuilder()
     {
         // For example, a 3x3 matrix of doubles is 72 bytes, and a position of three doubles is 24
         // bytes.
-        var matrix = HeapSizeUpperBoundBuilder.ForValueType<Matrix3>(9 * sizeof(double));
+        var matrix = HeapSizeUpperBoundBuilder.ForValueType<Vector3>(9 * sizeof(double));
         var position = HeapSizeUpperBoundBuilder.ForValueType<Position3D>(3 * sizeof(double));
         return HeapSizeUpperBoundBuilder.ForReferenceType<TransformationMatrix>(
             HeapSizeUpperBoundBuilder.ForValueType<TransformationMatrixStruct>(matrix, position));
@@ -52,7 +66,7 @@ internal static class ParametricGraphicHeapSizeUpperBoundBuilderHelper
 
     private static HeapSizeUpperBoundBuilder InitLengthSizeBuilder()
     {
-        // A Length is counted as an object that wraps an 8-byte Meter.
-        return HeapSizeUpperBoundBuilder.ForReferenceType<Length>(HeapSizeUpperBoundBuilder.ForValueType<Meter>(8));
+        // A Length is counted as a value that wraps an 8-byte Meter.
+        return HeapSizeUpperBoundBuilder.ForValueType<Length>(HeapSizeUpperBoundBuilder.ForValueType<Meter>(8));
     }
 }

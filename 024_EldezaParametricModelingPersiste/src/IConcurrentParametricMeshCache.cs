@@ -1,0 +1,14 @@
+using Eldeza.ParametricModeling.DataDefinition;
+
+namespace Eldeza.ParametricModeling.PersistentCaches;
+
+/// <summary>
+/// Keeps the meshes of restored parametric parts.
+/// </summary>
+public interface IConcurrentParametricMeshCache
+{
+    /// <summary>
+    /// Stores the meshes of the part's graphic.
+    /// </summary>
+    void SetMeshes(Guid partId, ParametricGraphicMeshes meshes);
+}
