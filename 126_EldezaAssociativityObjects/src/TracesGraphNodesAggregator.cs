@@ -1,4 +1,5 @@
 using Prisarix.Common.Guard;
+using Prisarix.Common.ValueObjects.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

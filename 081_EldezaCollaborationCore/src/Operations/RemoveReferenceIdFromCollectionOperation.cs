@@ -59,15 +59,15 @@ namespace Eldeza.Collaboration.Core.Operations
             resultBuilder.AppendRevert(referencedObjectRevert);
 
             var eventOnOperationApplied = new ReferenceCollectionFieldItemRemovedEventArgs(
-                collectionOwner: new InstanceId(CollectionOwnerId),
-                fieldId: CollectionFieldId,
-                referencedId: new InstanceId(ReferencedId));
+                toObjectId: new InstanceId(CollectionOwnerId),
+                toFieldId: CollectionFieldId,
+                referencedObjectId: new InstanceId(ReferencedId));
 
             // Reverting puts the item back, so the revert event is an add.
             var eventOnOperationReverted = new ReferenceCollectionFieldItemAddedEventArgs(
-                collectionOwner: new InstanceId(CollectionOwnerId),
-                fieldId: CollectionFieldId,
-                referencedId: new InstanceId(ReferencedId));
+                toObjectId: new InstanceId(CollectionOwnerId),
+                toFieldId: CollectionFieldId,
+                referencedObjectId: new InstanceId(ReferencedId));
 
             // The owner's data type is reported because the changed field belongs to the owner.
             return resultBuilder.Build(eventOnOperationApplied, eventOnOperationReverted, collectionOwner.DataTypeId);

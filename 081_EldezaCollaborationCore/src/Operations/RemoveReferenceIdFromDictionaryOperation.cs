@@ -62,16 +62,16 @@ namespace Eldeza.Collaboration.Core.Operations
             resultBuilder.AppendRevert(revert);
 
             var eventOnOperationApplied = new ReferenceDictionaryFieldItemChangedEventArgs(
-                ownerOfChangedFieldId: new InstanceId(DictionaryOwnerId),
+                dictionaryOwnerId: new InstanceId(DictionaryOwnerId),
                 fieldId: FieldId,
                 key: _key,
-                valueId: null);
+                referencedId: null);
 
             var eventOnOperationReverted = new ReferenceDictionaryFieldItemChangedEventArgs(
-                ownerOfChangedFieldId: new InstanceId(DictionaryOwnerId),
+                dictionaryOwnerId: new InstanceId(DictionaryOwnerId),
                 fieldId: FieldId,
                 key: _key,
-                valueId: new InstanceId(removedValue!));
+                referencedId: new InstanceId(removedValue!));
 
             return resultBuilder.Build(eventOnOperationApplied, eventOnOperationReverted, ownerObject.DataTypeId);
         }

@@ -71,17 +71,17 @@ namespace Eldeza.Collaboration.Core.Operations
             }
 
             var eventOnOperationApplied = new SingleReferenceFieldSetEventArgs(
-                ownerOfChangedFieldId: ObjectId,
-                fieldId: FieldId,
-                assignedValueId: ReferencedId,
-                oldValueId: oldValue);
+                toObjectId: ObjectId,
+                toFieldId: FieldId,
+                newValue: ReferencedId,
+                oldValue: oldValue);
 
             // Reverting restores oldValue, which may be null.
             var eventOnOperationReverted = new SingleReferenceFieldSetEventArgs(
-                ownerOfChangedFieldId: ObjectId,
-                fieldId: FieldId,
-                assignedValueId: oldValue,
-                oldValueId: ReferencedId);
+                toObjectId: ObjectId,
+                toFieldId: FieldId,
+                newValue: oldValue,
+                oldValue: ReferencedId);
 
             return resultBuilder.Build(eventOnOperationApplied, eventOnOperationReverted, instance.DataTypeId);
         }

@@ -68,16 +68,16 @@ namespace Eldeza.Collaboration.Core.Operations
             resultBuilder.AppendRevert(ownerObject.SetReferenceIdToDictionary(FieldId, _key, ReferencedId, out RepositoryObjectId? removedValue));
 
             var eventOnOperationApplied = new ReferenceDictionaryFieldItemChangedEventArgs(
-                ownerOfChangedFieldId: new InstanceId(DictionaryOwnerId),
+                dictionaryOwnerId: new InstanceId(DictionaryOwnerId),
                 fieldId: FieldId,
                 key: _key,
-                valueId: new InstanceId(ReferencedId));
+                referencedId: new InstanceId(ReferencedId));
 
             var eventOnOperationReverted = new ReferenceDictionaryFieldItemChangedEventArgs(
-                ownerOfChangedFieldId: new InstanceId(DictionaryOwnerId),
+                dictionaryOwnerId: new InstanceId(DictionaryOwnerId),
                 fieldId: FieldId,
                 key: _key,
-                valueId: removedValue != null ? new InstanceId(removedValue) : null);
+                referencedId: removedValue != null ? new InstanceId(removedValue) : null);
 
             return resultBuilder.Build(eventOnOperationApplied, eventOnOperationReverted, ownerObject.DataTypeId);
         }

@@ -42,18 +42,18 @@ namespace Eldeza.Collaboration.Core.Result
             return this;
         }
         
-        public OperationResult Build(EventArgs forwardEvent, EventArgs revertEvent, DataTypeId? affectedObjectTypeId = null)
+        public OperationResult Build(EventArgs eventOnOperationApplied, EventArgs eventOnOperationReverted, DataTypeId? dataTypeId = null)
         {
-            ThrowIf.Argument.IsNull(forwardEvent, nameof(forwardEvent));
-            ThrowIf.Argument.IsNull(revertEvent, nameof(revertEvent));
+            ThrowIf.Argument.IsNull(eventOnOperationApplied, nameof(eventOnOperationApplied));
+            ThrowIf.Argument.IsNull(eventOnOperationReverted, nameof(eventOnOperationReverted));
             ThrowIfBuilt();
             
             // Set before anything that can throw, so a failed build still blocks a second attempt.
             _resultBuilt = true;
             
-            var forwardEventDescription = new ChangeDescription(forwardEvent, affectedObjectTypeId);
+            var forwardEventDescription = new ChangeDescription(eventOnOperationApplied, dataTypeId);
 
-            var revertEventDescription = new ChangeDescription(revertEvent, affectedObjectTypeId);
+            var revertEventDescription = new ChangeDescription(eventOnOperationReverted, dataTypeId);
             // Creating the revert pushes a new token on the registry, so results must be built in
             // the order their undos will run in reverse.
             var revert = new OperationRevert(_operationRevertRegistry, _reverts.ToConstantList());

@@ -23,5 +23,16 @@ namespace Eldeza.Collaboration.Core.Result
             _revertRegistry = revertRegistry;
             _token = _revertRegistry.RegisterNextOperation();
         }
+
+        /// <summary>
+        /// Takes the operation off the registry, which refuses while a later operation is not
+        /// undone, then undoes its changes, the last change first.
+        /// </summary>
+        public void Revert()
+        {
+            _revertRegistry.DeregisterLastOperation(_token);
+            for (var i = _changeReverts.Count - 1; i >= 0; i--)
+                _changeReverts[i].Revert();
+        }
     }
 }
