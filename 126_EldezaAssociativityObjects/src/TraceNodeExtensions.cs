@@ -1,4 +1,5 @@
 using Prisarix.Common.Guard;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.AssociativityObjects
@@ -17,7 +18,7 @@ namespace Eldeza.AssociativityObjects
             Guard.ThrowIf.Argument.IsNull(trace, nameof(trace));
 
             var (begin, end) = (trace.BeginAxis, trace.EndAxis);
-            return new Vector3((end.X - begin.X).Value, (end.Y - begin.Y).Value, (end.Z - begin.Z).Value).Normalize();
+            return new Vector3((end.X - begin.X).ValueInMeter(), (end.Y - begin.Y).ValueInMeter(), (end.Z - begin.Z).ValueInMeter()).Normalize();
         }
     }
 }
