@@ -85,6 +85,18 @@ public sealed class CollaborationCoreTests
     }
 
     [Fact]
+    public void A_model_root_is_set_once_and_a_reverted_root_may_be_set_again()
+    {
+        var root = Apply(new SetRootObjectInModelOperation(_a));
+
+        Assert.Throws<InvalidOperationException>(() => Apply(new SetRootObjectInModelOperation(_b)));
+        Assert.Equal(_a.Id, _repository.RepositoryState.GetModel(_model).GetRootObject());
+        Revert(root);
+        Apply(new SetRootObjectInModelOperation(_b));
+        Assert.Equal(_b.Id, _repository.RepositoryState.GetModel(_model).GetRootObject());
+    }
+
+    [Fact]
     public void An_operation_that_changes_nothing_has_no_effect_and_nothing_to_revert()
     {
         Apply(new AddReferenceIdToCollectionOperation(_a, Parts, _b));
@@ -181,6 +193,7 @@ public sealed class CollaborationCoreTests
         Assert.True(comparer.Equals(new SetReferenceIdToDictionaryOperation<string>(_a, Ports, "in", _b), new RemoveReferenceIdFromDictionaryOperation<string>(_a, Ports, "in")));
         Assert.True(comparer.Equals(new SetReferenceIdOperation(_a, Next, _b), new SetReferenceIdOperation(_a, Next, null!)));
         Assert.True(comparer.Equals(new SetInstanceValueOperation<string>(Field(_a), "A"), new ClearInstanceValueOperation(Field(_a))));
+        Assert.True(comparer.Equals(new SetValueOperation<string>(_a, Name, "A"), new SetValueOperation<int>(_a, Name, 1)));
         Assert.False(new SetInstanceValueOperation<string>(Field(_a), "A").SameAs(new SetInstanceValueOperation<string>(Field(_a), "B")));
         Assert.True(comparer.Equals(newInstance, newInstance));
         Assert.False(comparer.Equals(newInstance, new NewInstanceOperation(_c, Duct)));
