@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Расход воздуха
         /// </summary>
-        [FamilyProperty(Title = "AirConsumption", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(AirConsumption), "AirConsumption", "Ventilation", PropertyEditMode.ReadOnly)]
         VolumetricFlow AirConsumption { get; }
 
         

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 namespace Eldeza.ModelsRepository.VentilationData
 {
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{CF77DAAE-E280-4F6C-9D1B-DDC589F21E4C}", Name = "AirDistributorEquipment")]
+    [PredefinedFamily("{CF77DAAE-E280-4F6C-9D1B-DDC589F21E4C}", "AirDistributorEquipment")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(AirDistributorEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,19 +20,19 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Потерь напора при подаче воздуха на входе в воздухораспределитель
         /// </summary>
-        [FamilyProperty(Title = "AirSupplyPressureLossGraph", Group = "AirDistributorEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(PressureLossOnVolumetricFlowDependenceInflow), "AirSupplyPressureLossGraph", "AirDistributorEquipment", PropertyEditMode.ReadOnly)]
         IReadOnlyList<VolumetricFlowPressurePair> PressureLossOnVolumetricFlowDependenceInflow { get; }
 
         /// <summary>
         /// Потери напора при выбросе воздуха на входе в воздухораспределитель
         /// </summary>
-        [FamilyProperty(Title = "AirRemovalPressureLossGraph", Group = "AirDistributorEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(PressureLossOnVolumetricFlowDependenceExhaust), "AirRemovalPressureLossGraph", "AirDistributorEquipment", PropertyEditMode.ReadOnly)]
         IReadOnlyList<VolumetricFlowPressurePair> PressureLossOnVolumetricFlowDependenceExhaust { get; }
 
         /// <summary>
         /// Эквивалентный диаметр
         /// </summary>
-        [FamilyProperty(Title = "EquivalentDiameter", Group = "AirDistributorEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.EditableOrSource)]
+        [FamilyProperty(nameof(EquivalentDiameter), "EquivalentDiameter", "AirDistributorEquipment", PropertyEditMode.Editable)]
         Length EquivalentDiameter { get; }
     }
 }

@@ -10,18 +10,18 @@ namespace Eldeza.ModelsRepository.VentilationData
 {
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{0D3656B0-1469-4529-8CFB-E1E9BB10B7E2}", Name = "CalculatedSpeed")]
+    [PredefinedFamily("{0D3656B0-1469-4529-8CFB-E1E9BB10B7E2}", "CalculatedSpeed")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(CalculatedSpeedEqualityComparer))]
     //доступ к семейству с ограничениями
-    [FamilyWithLimitedAccess(FamilyAccessibility.WritingOnlyForRepositoryDeveloper)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
     public interface ICalculatedSpeed : IVentilationCalculatedFamily, ISingleFamilyFacade
     {
         /// <summary>
         /// Расчетная скорость
         /// </summary>
-        [FamilyProperty(Title = "CalculatedSpeed", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(CalculatedSpeed), "CalculatedSpeed", "Ventilation", PropertyEditMode.ReadOnly)]
         Speed CalculatedSpeed { get; }
 
     }

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     //можно задать свое имя
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{97DAF32D-52AB-49A2-896F-C81D3446BB91}", Name = "CrossVentilationEquipment")]
+    [PredefinedFamily("{97DAF32D-52AB-49A2-896F-C81D3446BB91}", "CrossVentilationEquipment")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(CrossVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,27 +20,27 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Угол ответвления
         /// </summary>
-        [FamilyProperty(Title = "BranchAngle", Group = "CrossVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(BranchAngle), "BranchAngle", "CrossVentilationEquipment", PropertyEditMode.ReadOnly)]
         PrincipalAngle BranchAngle { get; }
                 
         /// <summary>
         /// Длина участка магистрали
         /// </summary>
-        [FamilyProperty(Title = "TrunkLength", Group = "CrossVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(TrunkLength), "TrunkLength", "CrossVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length TrunkLength { get; }
 
         /// <summary>
         /// Длина участка ответвления
         /// </summary>
-        [FamilyProperty(Title = "BranchLength", Group = "CrossVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(BranchLength), "BranchLength", "CrossVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length BranchLength { get; }
 
         /// <summary>
         /// Расстояние до пересечения
         /// </summary>
-        [FamilyProperty(Title = "DistanceToIntersection", Group = "CrossVentilationEquipment", 
-            DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly,
-            Clarification = "DistanceToIntersectionClarification")]
+        [FamilyProperty(nameof(DistanceToIntersection), "DistanceToIntersection", "CrossVentilationEquipment", 
+            PropertyEditMode.ReadOnly,
+            clarification: "DistanceToIntersectionClarification")]
         Distance DistanceToIntersection { get; }
     }
 }

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     //можно задать свое имя
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{86B2D1DE-8BD9-4C55-83F9-B695B7479406}", Name = "VentilationDiffuser")]
+    [PredefinedFamily("{86B2D1DE-8BD9-4C55-83F9-B695B7479406}", "VentilationDiffuser")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(DiffuserVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,19 +20,19 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Длина
         /// </summary>
-        [FamilyProperty(Title = "Length", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Length), "Length", "VentilationDiffuser", PropertyEditMode.ReadOnly)]
         Distance Length { get; }
 
         /// <summary>
         /// Эквивалентный диаметр первого торца
         /// </summary>
-        [FamilyProperty(Title = "FirstEndEquivalentDiameter", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(FirstEndEquivalentDiameter), "FirstEndEquivalentDiameter", "VentilationDiffuser", PropertyEditMode.ReadOnly)]
         Length FirstEndEquivalentDiameter { get; }
 
         /// <summary>
         /// Эквивалентный диаметр второго торца
         /// </summary>
-        [FamilyProperty(Title = "SecondEndEquivalentDiameter", Group = "VentilationDiffuser", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(SecondEndEquivalentDiameter), "SecondEndEquivalentDiameter", "VentilationDiffuser", PropertyEditMode.ReadOnly)]
         Length SecondEndEquivalentDiameter { get; }
     }
 }

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     //можно задать свое имя
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{999669D9-6077-428B-BA53-EAAA0C671F53}", Name = "Duck")]
+    [PredefinedFamily("{999669D9-6077-428B-BA53-EAAA0C671F53}", "Duck")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(DuckVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,31 +20,31 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Длина
         /// </summary>
-        [FamilyProperty(Title = "Length", Group = "Duck", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Length), "Length", "Duck", PropertyEditMode.ReadOnly)]
         Length Length { get; }
         
         /// <summary>
         /// Сдвиг
         /// </summary>
-        [FamilyProperty(Title = "Shift", Group = "Duck", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Shift), "Shift", "Duck", PropertyEditMode.ReadOnly)]
         Length Shift { get; }
 
         /// <summary>
         /// Угол отвода
         /// </summary>
-        [FamilyProperty(Title = "Angle", Group = "Duck", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Angle), "Angle", "Duck", PropertyEditMode.ReadOnly)]
         PrincipalAngle Angle { get; }
 
         /// <summary>
         /// Высота сечения воздуховода
         /// </summary>
-        [FamilyProperty(Title = "ProfileHeight", Group = "Duck", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(ProfileHeight), "ProfileHeight", "Duck", PropertyEditMode.ReadOnly)]
         Length ProfileHeight { get; }
 
         /// <summary>
         /// Ширина сечения воздуховода
         /// </summary>
-        [FamilyProperty(Title = "ProfileWidth", Group = "Duck", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(ProfileWidth), "ProfileWidth", "Duck", PropertyEditMode.ReadOnly)]
         Length ProfileWidth { get; }
     }
 }

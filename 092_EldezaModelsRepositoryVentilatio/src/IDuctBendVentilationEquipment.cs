@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.VentilationData
 {
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{323E5A9B-4E76-45BD-9A02-15C68B6E1ABC}", Name = "DuctBend")]
+    [PredefinedFamily("{323E5A9B-4E76-45BD-9A02-15C68B6E1ABC}", "DuctBend")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(DuctBendVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -19,25 +19,25 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Радиус закругления
         /// </summary>
-        [FamilyProperty(Title = "RoundingRadius", Group = "DuctBend", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(RoundingRadius), "RoundingRadius", "DuctBend", PropertyEditMode.ReadOnly)]
         Length RoundingRadius { get; }
 
         /// <summary>
         /// Угол отвода
         /// </summary>
-        [FamilyProperty(Title = "Angle", Group = "DuctBend", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Angle), "Angle", "DuctBend", PropertyEditMode.ReadOnly)]
         PrincipalAngle Angle { get; }
 
         /// <summary>
         /// Высота сечения воздуховода
         /// </summary>
-        [FamilyProperty(Title = "ProfileHeight", Group = "DuctBend", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(ProfileHeight), "ProfileHeight", "DuctBend", PropertyEditMode.ReadOnly)]
         Length ProfileHeight { get; }
 
         /// <summary>
         /// Ширина сечения воздуховода
         /// </summary>
-        [FamilyProperty(Title = "ProfileWidth", Group = "DuctBend", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(ProfileWidth), "ProfileWidth", "DuctBend", PropertyEditMode.ReadOnly)]
         Length ProfileWidth { get; }
     }
 }

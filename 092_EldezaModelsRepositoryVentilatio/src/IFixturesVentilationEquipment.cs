@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.VentilationData
 {
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{062EA363-9D92-49A4-9BF4-DAB0841A0B5E}", Name = "FixturesVentilationEquipment")]
+    [PredefinedFamily("{062EA363-9D92-49A4-9BF4-DAB0841A0B5E}", "FixturesVentilationEquipment")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(FixturesVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -21,13 +21,13 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Длина
         /// </summary>
-        [FamilyProperty(Title = "Length", Group = "FixturesVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Length), "Length", "FixturesVentilationEquipment", PropertyEditMode.ReadOnly)]
         Distance Length { get; }
         
         /// <summary>
         /// Потери напора на зависимости объемного расхода
         /// </summary>
-        [FamilyProperty(Title = "PressureLossGraph", Group = "FixturesVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(PressureLossOnVolumetricFlowDependence), "PressureLossGraph", "FixturesVentilationEquipment", PropertyEditMode.ReadOnly)]
         IReadOnlyList<VolumetricFlowPressurePair> PressureLossOnVolumetricFlowDependence { get; }
     }
 }

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     //можно задать свое имя
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{067ECD4F-2824-4107-8FC4-03BB29E29ECF}", Name = "LinearVentilationEquipment")]
+    [PredefinedFamily("{067ECD4F-2824-4107-8FC4-03BB29E29ECF}", "LinearVentilationEquipment")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(LinearVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,19 +20,19 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Эквивалентный диаметр
         /// </summary>
-        [FamilyProperty(Title = "EquivalentDiameter", Group = "LinearVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(EquivalentDiameter), "EquivalentDiameter", "LinearVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length EquivalentDiameter { get; }
 
         /// <summary>
         /// Абсолютная шероховатость
         /// </summary>
-        [FamilyProperty(Title = "AbsoluteRoughness", Group = "LinearVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(AbsoluteRoughness), "AbsoluteRoughness", "LinearVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length AbsoluteRoughness { get; }
 
         /// <summary>
         /// Длина участка 
         /// </summary>
-        [FamilyProperty(Title = "Length", Group = "LinearVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(Length), "Length", "LinearVentilationEquipment", PropertyEditMode.ReadOnly)]
         Distance Length { get; }
     }
 }

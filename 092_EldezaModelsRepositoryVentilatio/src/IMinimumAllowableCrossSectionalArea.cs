@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{5673DC57-57BF-4578-827F-AD0AC9DF94CA}", Name = "MinimumAllowableCrossSectionalArea")]
+    [PredefinedFamily("{5673DC57-57BF-4578-827F-AD0AC9DF94CA}", "MinimumAllowableCrossSectionalArea")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(MinimumAllowableCrossSectionalAreaEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Мин. дост. сечение
         /// </summary>
-        [FamilyProperty(Title = "MinimumAllowableCrossSectionalArea", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(MinimumAllowableCrossSectionalArea), "MinimumAllowableCrossSectionalArea", "Ventilation", PropertyEditMode.ReadOnly)]
         Area MinimumAllowableCrossSectionalArea { get; }
 
         

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.VentilationData
 {
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     // Ид -> имя семейства в dll
-    [PredefinedFamily("57130BBC-78E5-4886-B566-E3D111BB6609", Name = "VentilationPlug")]
+    [PredefinedFamily("57130BBC-78E5-4886-B566-E3D111BB6609", "VentilationPlug")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(PlugVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,7 +20,7 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Эквивалентный диаметр
         /// </summary>
-        [FamilyProperty(Title="EquivalentDiameter", Group="VentilationPlug", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.EditableOrSource)]
+        [FamilyProperty(nameof(EquivalentDiameter), "EquivalentDiameter", "VentilationPlug", PropertyEditMode.Editable)]
         Length EquivalentDiameter{ get; }
     }
 }

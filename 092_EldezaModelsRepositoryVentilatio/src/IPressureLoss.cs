@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{D3683782-9200-44CE-B11C-F2F970B44512}", Name = "PressureLoss")]
+    [PredefinedFamily("{D3683782-9200-44CE-B11C-F2F970B44512}", "PressureLoss")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(PressureLossEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Потери напора
         /// </summary>
-        [FamilyProperty(Title = "PressureLoss", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(PressureLoss), "PressureLoss", "Ventilation", PropertyEditMode.ReadOnly)]
         Pascal PressureLoss { get; }
 
         

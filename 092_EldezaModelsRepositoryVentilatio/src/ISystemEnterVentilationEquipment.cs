@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.VentilationData
 {
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{96355998-2F16-4361-9C4E-A267AE0B855D}", Name = "VentilationSystemEnter")]
+    [PredefinedFamily("{96355998-2F16-4361-9C4E-A267AE0B855D}", "VentilationSystemEnter")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(SystemEnterVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -22,31 +22,31 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Тип системы
         /// </summary>
-        [FamilyProperty("VentilationSystemType", Title = "SystemType", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly, LockState = LockState.Limited)]
+        [FamilyProperty("VentilationSystemType", "SystemType", "Ventilation", PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
         VentilationSystemType SystemType { get; }
 
         /// <summary>
         /// Максимальная скорость потока в системе
         /// </summary>
-        [FamilyProperty("VentilationSystemMaxSpeed", Title = "MaxAirSpeed", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly, LockState = LockState.Limited)]
+        [FamilyProperty("VentilationSystemMaxSpeed", "MaxAirSpeed", "Ventilation", PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
         Speed MaxSpeed { get; }
 
         /// <summary>
         /// Температура движущегося воздуха в системе
         /// </summary>
-        [FamilyProperty("VentilationSystemAirTemperature", Title = "AirTemperature", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly, LockState = LockState.Limited)]
+        [FamilyProperty("VentilationSystemAirTemperature", "AirTemperature", "Ventilation", PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
         Temperature AirTemperature { get; } 
 
         /// <summary>
         /// Эквивалентный диаметр
         /// </summary>
-        [FamilyProperty(Title = "EquivalentDiameter", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.EditableOrSource)]
+        [FamilyProperty(nameof(EquivalentDiameter), "EquivalentDiameter", "Ventilation", PropertyEditMode.Editable)]
         Length EquivalentDiameter { get; }
               
         /// <summary>
         /// Цвета различных диапазонов скоростей потока в системе
         /// </summary>
-        [FamilyProperty(Title = "ColorTable", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(ColorTable), "ColorTable", "Ventilation", PropertyEditMode.ReadOnly)]
         IReadOnlyList<SpeedColorPair> ColorTable { get; }
     }
 }

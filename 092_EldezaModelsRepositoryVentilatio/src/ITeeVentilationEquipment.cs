@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     //можно задать свое имя
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{E4BBED66-112A-4C55-B231-6F36448B3ECF}", Name = "TeeVentilationEquipment")]
+    [PredefinedFamily("{E4BBED66-112A-4C55-B231-6F36448B3ECF}", "TeeVentilationEquipment")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(TeeVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -20,27 +20,27 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Угол ответвления
         /// </summary>
-        [FamilyProperty(Title = "BranchAngle", Group = "TeeVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(BranchAngle), "BranchAngle", "TeeVentilationEquipment", PropertyEditMode.ReadOnly)]
         PrincipalAngle BranchAngle { get; }
 
         /// <summary>
         /// Длина участка магистрали
         /// </summary>
-        [FamilyProperty(Title = "TrunkLength", Group = "TeeVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(TrunkLength), "TrunkLength", "TeeVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length TrunkLength { get; }
 
         /// <summary>
         /// Длина участка ответвления
         /// </summary>
-        [FamilyProperty(Title = "BranchLength", Group = "TeeVentilationEquipment", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(BranchLength), "BranchLength", "TeeVentilationEquipment", PropertyEditMode.ReadOnly)]
         Length BranchLength { get; }
 
         /// <summary>
         /// Расстояние до пересечения
         /// </summary>
-        [FamilyProperty(Title = "DistanceToIntersection", Group = "TeeVentilationEquipment", 
-            DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly,
-            Clarification = "DistanceToIntersectionClarification")]
+        [FamilyProperty(nameof(DistanceToIntersection), "DistanceToIntersection", "TeeVentilationEquipment", 
+            PropertyEditMode.ReadOnly,
+            clarification: "DistanceToIntersectionClarification")]
         Distance DistanceToIntersection { get; }
 }
 }

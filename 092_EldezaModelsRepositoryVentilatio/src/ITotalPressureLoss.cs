@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //имя вывести в свойстве GUID - GUID наследника общей абстракции
     
     // Ид -> имя семейства в dll
-    [PredefinedFamily("{3A94045D-E587-4146-8138-B1F9F36BEB29}", Name = "TotalPressureLoss")]
+    [PredefinedFamily("{3A94045D-E587-4146-8138-B1F9F36BEB29}", "TotalPressureLoss")]
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(TotalPressureLossEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.VentilationData
         /// <summary>
         /// Общие потери напора в контуре
         /// </summary>
-        [FamilyProperty(Title = "TotalPressureLoss", Group = "Ventilation", DataCategory = DataCategory.Ventilation, EditMode = PropertyEditMode.ReadOnly)]
+        [FamilyProperty(nameof(TotalPressureLoss), "TotalPressureLoss", "Ventilation", PropertyEditMode.ReadOnly)]
         Pascal TotalPressureLoss { get; }
     }
 }
