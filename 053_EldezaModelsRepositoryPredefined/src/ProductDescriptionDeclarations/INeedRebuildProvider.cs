@@ -12,5 +12,5 @@ public interface INeedRebuildProvider
     /// <summary>
     /// Callers pass the set of typed families; it is read-only here.
     /// </summary>
-    bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId, Type)> typedFamilies);
+    bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies);
 }
