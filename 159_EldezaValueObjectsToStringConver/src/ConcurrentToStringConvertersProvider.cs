@@ -3,6 +3,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using System.Diagnostics.CodeAnalysis;
 
 namespace Eldeza.ValueObjectsToStringConverting.ToStringConverters;
 
@@ -38,5 +39,12 @@ internal sealed class ConcurrentToStringConvertersProvider : IConcurrentToString
         }
         // After this the lookup is fixed and is not changed by later work.
         _converters = dictionaryBuilder.MoveToConstant();
+    }
+
+    public bool TryGetConverter(Type type, [MaybeNullWhen(false)] out IToStringConverter converter)
+    {
+        Guard.ThrowIf.Argument.IsNull(type);
+
+        return _converters.TryGetValue(type, out converter);
     }
 }
