@@ -1,6 +1,7 @@
 using Eldeza.DataEnum;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData.Resources;
+using DataEnum = Eldeza.DataEnum.DataEnum;
 
 namespace Eldeza.ModelsRepository.BasicData.TableView
 {
