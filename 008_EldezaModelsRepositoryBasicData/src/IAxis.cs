@@ -21,25 +21,25 @@ public interface IAxis : IDrawable, ISingleFamilyFacade
 	/// <see href="">axisTraceSegmentInterpolation</see>
 	/// attribute.
 	/// </summary>
-	[FamilyProperty("TraceSegmentInterpolation", "TraceSegmentInterpolation", "Axis", PropertyEditMode.None)]
+	[FamilyProperty("TraceSegmentInterpolation", "TraceSegmentInterpolation", "Axis", PropertyEditMode.Hidden)]
 	TraceSegmentInterpolation TraceSegmentInterpolation { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisInterpolationPoints</see> attribute.
 	/// </summary>
-	[FamilyProperty("InterpolationPoints", "InterpolationPoints", "Axis", PropertyEditMode.None)]
+	[FamilyProperty("InterpolationPoints", "InterpolationPoints", "Axis", PropertyEditMode.Hidden)]
 	IReadOnlyList<Position3D> InterpolationPoints { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisBeginOffset</see> attribute.
 	/// </summary>
-	[FamilyProperty("BeginOffset", "BeginOffset", "Axis", PropertyEditMode.None)]
+	[FamilyProperty("BeginOffset", "BeginOffset", "Axis", PropertyEditMode.Hidden)]
 	Distance BeginOffset { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisEndOffset</see> attribute.
 	/// </summary>
-	[FamilyProperty("EndOffset", "EndOffset", "Axis", PropertyEditMode.None)]
+	[FamilyProperty("EndOffset", "EndOffset", "Axis", PropertyEditMode.Hidden)]
 	Distance EndOffset { get; }
 
 	#endregion

@@ -13,6 +13,6 @@ public interface IBlanketObject : IViewDocumentFamily
 	/// Represents the value of the <see href="">HiddenAssemblyUnit</see> attribute.
 	///</summary>
 	[PropertySerializedType(typeof(InstanceId))]
-	[FamilyProperty("HiddenModelObject", "HiddenObject", "HiddenObject", PropertyEditMode.Categorized)]
+	[FamilyProperty("HiddenModelObject", "HiddenObject", "HiddenObject", PropertyEditMode.Visible)]
 	ProductInstanceId HiddenObjectId { get; }
 }

@@ -17,13 +17,13 @@ public interface IBoundingBoxSpaceFilter : IViewDocumentFilter, IMultipleFamilyF
 	/// <summary>
 	/// Represents the value of the <see href="#sg_bounding_box">BoundingBox</see> attribute.
 	/// </summary>
-	[FamilyProperty("BoundingBox", "BoundingBox", "SpaceFilter", PropertyEditMode.None, null, LockState.ReadOnly)]
+	[FamilyProperty("BoundingBox", "BoundingBox", "SpaceFilter", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
 	BoundingBox3D BoundingBox { get; }
 
 	/// <summary>
 	/// Represents the value of the
 	/// <see href="#sg_bounding_box_transformation">TransformationMatrix</see> attribute.
 	/// </summary>
-	[FamilyProperty("Transformation", "CoordinatesAndOrientation", "SpaceFilter", PropertyEditMode.None, null, LockState.ReadOnly)]
+	[FamilyProperty("Transformation", "CoordinatesAndOrientation", "SpaceFilter", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
 	TransformationMatrix Transformation { get; }
 }

@@ -24,7 +24,7 @@ public interface IChecks : ISingleFamilyFacade
 	///<see href="#sg_disable_ventilation_break_check">
 	///attrCheckVentilationBreak</see>.
 	/// </summary>
-	[FamilyProperty("CheckVentilationSystemBreak", "CheckVentilationSystemBreak", "Checks", PropertyEditMode.None,
-		null, LockState.ReadOnly)]
+	[FamilyProperty("CheckVentilationSystemBreak", "CheckVentilationSystemBreak", "Checks", PropertyEditMode.Hidden,
+		null, LockState.AlwaysLock)]
 	bool CheckVentilationSystemBreak { get; }
 }

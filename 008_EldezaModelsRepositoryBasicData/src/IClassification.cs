@@ -19,13 +19,13 @@ public interface IClassification : IProductFilter, ISingleFamilyFacade
 	/// Represents the value of the
 	/// <see href="">classificationClassificationGuid</see> attribute.
 	/// </summary>
-	[FamilyProperty("Classification", "Classification", "Classification", PropertyEditMode.None, null, LockState.ReadOnly)]
+	[FamilyProperty("Classification", "Classification", "Classification", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
 	Classification Classification { get; }
 
 	/// <summary>
 	/// Represents the value of the
 	/// <see href="">classificationDisciplineGuid</see> attribute.
 	/// </summary>
-	[FamilyProperty("Discipline", "Discipline", "Classification", PropertyEditMode.None, null, LockState.ReadOnly)]
+	[FamilyProperty("Discipline", "Discipline", "Classification", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
 	Discipline Discipline { get; }
 }

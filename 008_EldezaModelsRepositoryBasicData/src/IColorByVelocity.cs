@@ -13,12 +13,12 @@ namespace Eldeza.ModelsRepository.BasicData;
 [PublicAPI]
 [FacadeComparer(typeof(ColorByVelocityEqualityComparer))]
 [PredefinedFamily("E24523E0-D94E-4C5F-90B2-D13F971A4594", "Color")]
-[FamilyWithLimitedAccess(FamilyAccessibility.UserFamilySearch)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface IColorByVelocity : ISingleFamilyFacade
 {
 	/// <summary>
 	/// The attribute with binary colour representation.
 	/// </summary>
-	[FamilyProperty("Color", "Color", "Color", PropertyEditMode.Categorized, null, LockState.ReadOnly)]
+	[FamilyProperty("Color", "Color", "Color", PropertyEditMode.Visible, null, LockState.AlwaysLock)]
 	Color Color { get; }
 }

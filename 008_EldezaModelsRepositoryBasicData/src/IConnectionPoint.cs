@@ -13,26 +13,26 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает профиль точки подключения.
         /// </summary>
-        [FamilyProperty("Profile", "ConnectionPointProfile", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("Profile", "ConnectionPointProfile", "ConnectionPoint", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         PipeProfileType Profile { get; }
 
         /// <summary>
         /// Получает ширину точки подключения.
         /// </summary>
-        [FamilyProperty("Width", "ConnectionPointHeight", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("Width", "ConnectionPointHeight", "ConnectionPoint", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length Width { get; }
 
         /// <summary>
         /// Получает высоту точки подключения.
         /// </summary>
-        [FamilyProperty("Height", "ConnectionPointWidth", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("Height", "ConnectionPointWidth", "ConnectionPoint", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length Height { get; }
 
         /// <summary>
         /// Получает кол-во слотов для выравнивания.
         /// </summary>
-        [FamilyProperty("AlignmentSlotCount", "AlignmentSlotCount", "ConnectionPoint", PropertyEditMode.VisibleReadOnlyEditableForCreate, 
-            null, LockState.LockedForModification, "ConnectionPointSlotClarification")]
+        [FamilyProperty("AlignmentSlotCount", "AlignmentSlotCount", "ConnectionPoint", PropertyEditMode.ReadOnly, 
+            null, LockState.AlwaysLock, "ConnectionPointSlotClarification")]
         uint AlignmentSlotCount { get; }
     }
 }

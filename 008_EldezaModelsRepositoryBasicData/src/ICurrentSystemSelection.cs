@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData
     /// Фасад для доступа к данным активной бизнес-системы в текущем документе.
     /// </summary>
     [PredefinedFamily("{C7870361-7590-443C-BD71-E5323BA63E43}", "CurrentSystem")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ProgramOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(CurrentSystemSelectionEqualityComparer))]
     public interface ICurrentSystemSelection:
         ISingleFamilyFacade,
@@ -20,9 +20,9 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает ID бизнес-системы.
         /// </summary>
-        [ReferencedObjectId(ReferencedObjectType.None)]
+        [ReferencedObjectId(ReferencedObjectType.Product)]
         [FamilyProperty("SystemProductId", "CurrentSystem", "System", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+            PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         RepositoryObjectId SystemId { get; }
     }
 }

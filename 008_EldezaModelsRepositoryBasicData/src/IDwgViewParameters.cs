@@ -17,19 +17,19 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает масштаб вида.
         /// </summary>
-        [FamilyProperty("ViewScale", "Scale", "ViewParameters", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("ViewScale", "Scale", "ViewParameters", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         double ViewScale { get; }
 
         /// <summary>
         /// Получает имя DWG файла, по которому сгенерирован вид.
         /// </summary>
-        [FamilyProperty("DwgFileName", "DwgFileName", "ViewParameters", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("DwgFileName", "DwgFileName", "ViewParameters", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         string DwgFileName { get; }
 
         /// <summary>
         /// Получает масштаб вида документа.
         /// </summary>
-        [FamilyProperty("DocumentScale_V2", "DocumentScale", "ViewParameters", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("DocumentScale_V2", "DocumentScale", "ViewParameters", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         PositiveScalar DocumentScale { get; }
     }
 }

@@ -19,19 +19,19 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает символ
         /// </summary>
-        [FamilyProperty("GraphicSymbol", "GraphicSymbol", "GraphicSymbol", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("GraphicSymbol", "GraphicSymbol", "GraphicSymbol", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         GraphicSymbolPath GraphicSymbol { get; }
 
         /// <summary>
         /// Получает признак того, что необходимо подгонять размер символа в соответствии с размерами виртуального прямоугольника в символе
         /// </summary>
-        [FamilyProperty("ResizeToFit", "ResizeToFit", "GraphicSymbol", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("ResizeToFit", "ResizeToFit", "GraphicSymbol", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         bool ResizeToFit { get; }
 
         /// <summary>
         /// Получает тип изменения размера символа
         /// </summary>
-        [FamilyProperty("ResizeMode", "ResizeMode", "GraphicSymbol", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("ResizeMode", "ResizeMode", "GraphicSymbol", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         GraphicSymbolResizeMode ResizeMode { get; }
     }
 }

@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{FCC70871-E268-4E30-B887-20B73219978F}", "GlobalTransformationMatrix")]
     [FacadeComparer(typeof(GlobalTransformationMatrixEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ProgramOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IGlobalTransformationMatrix:
         ISingleFamilyFacade
     {
         /// <summary>
         /// Получает матрицу трансформации.
         /// </summary>
-        [FamilyProperty("Transformation", "GlobalTransformationMatrix", "ModelGraphic", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.Editable)]
+        [FamilyProperty("Transformation", "GlobalTransformationMatrix", "ModelGraphic", PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         TransformationMatrix Transformation { get; }
     }
 }

@@ -25,9 +25,9 @@ namespace Eldeza.ModelsRepository.BasicData
             "HighlightedSystemsProductIds", 
             "HighlightedSystems", 
             "System", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            PropertyEditMode.ReadOnly, 
             null, 
-            LockState.LockedForValueCalculation
+            LockState.AlwaysLock
         )]
         IReadOnlyList<RepositoryObjectId> ExcludedFromHighlightingSystemsIds { get; }
     }

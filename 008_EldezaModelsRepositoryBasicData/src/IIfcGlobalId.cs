@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{B7E8A3F1-5D2C-4E9A-8F6B-1C3D5E7A9B0D}", "IfcGlobalId")]
     [FacadeComparer(typeof(IfcGlobalIdEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IIfcGlobalId:
         ISingleFamilyFacade
     {
         /// <summary>
         /// Получает глобальный идентификатор
         /// </summary>
-        [FamilyProperty("IfcGlobalId", "IfcGlobalId", "IfcCategory", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("IfcGlobalId", "IfcGlobalId", "IfcCategory", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         IfcGuid IfcGlobalId { get; }
     }
 }

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{3163331A-97A6-4069-AB92-9665C9C1D91B}", "IfcGraphics")]
     [FacadeComparer(typeof(IfcGraphicsEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IIfcGraphics:
         IDwgViewIsForbidden,
         IHiddenProduct,
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает индекс оболочки
         /// </summary>
-        [FamilyProperty("IfcShellIndex", "IfcShellIndex", "IfcCategory", PropertyEditMode.Editable, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("IfcShellIndex", "IfcShellIndex", "IfcCategory", PropertyEditMode.Editable, null, LockState.AlwaysLock)]
         int IfcShellIndex { get; }
     }
 }

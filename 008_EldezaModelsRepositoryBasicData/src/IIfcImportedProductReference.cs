@@ -10,21 +10,21 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{1F8D053D-36C5-4570-98DA-A00D6BC0584B}", "IfcImportedComponentReference")]
     [FacadeComparer(typeof(IfcComponentReferenceEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IIfcImportedProductReference :
         IMultipleFamilyFacade
     {
         /// <summary>
         /// GlobalId компонента из предыдущей модели
         /// </summary>
-        [FamilyProperty("ImportedComponentIfcGlobalId", "ImportedComponentIfcGlobalId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("ImportedComponentIfcGlobalId", "ImportedComponentIfcGlobalId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         IfcGuid ImportedComponentIfcGlobalId { get; }
 
         /// <summary>
         /// ID компонента из предыдущей модели
         /// </summary>
         [PropertySerializedType(typeof(RepositoryObjectId))]
-        [FamilyProperty("MatchingProductId", "ProductId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("MatchingProductId", "ProductId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         ProductId ProductId { get; }
     }
 }

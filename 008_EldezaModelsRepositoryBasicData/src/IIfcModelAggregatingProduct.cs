@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{0DFC7399-0415-4E12-8C63-04CD1ABD1556}", "IFCModelAggregatingProduct")]
     [FacadeComparer(typeof(IfcModelAggregatingProductEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IIfcModelAggregatingProduct :
         ISingleFamilyFacade
     {
         /// <summary>
         /// Получает идентификатор IFC-спецификации
         /// </summary>
-        [FamilyProperty("AggregatedIfcProjectId", "AggregatedIfcProjectId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("AggregatedIfcProjectId", "AggregatedIfcProjectId", "ImportedComponentProperties", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         ImportedIfcProjectId AggregatedIfcProjectId { get; }
     }
 }

@@ -21,9 +21,9 @@ namespace Eldeza.ModelsRepository.BasicData
             "CameraDirection", 
             "CameraDirection", 
             "ViewParameters", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            PropertyEditMode.ReadOnly, 
             null, 
-            LockState.LockedForValueCalculation
+            LockState.AlwaysLock
         )]
         ProjectionTransformationMatrix ProjectionTransformationMatrix { get; }
 
@@ -35,9 +35,9 @@ namespace Eldeza.ModelsRepository.BasicData
             "HideTraceInternals", 
             "HideAuxiliaryGraphics", 
             "ViewParameters", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            PropertyEditMode.ReadOnly, 
             null, 
-            LockState.LockedForValueCalculation, 
+            LockState.AlwaysLock, 
             "HideAuxiliaryGraphicsClarification"
         )]
         bool HideAuxiliaryGraphics { get; }

@@ -18,55 +18,55 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает длину.
         /// </summary>
-        [FamilyProperty("Length", "Length", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("Length", "Length", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length Length { get; }
 
         /// <summary>
         /// Получает значения длины, к которой надо растянуть линейный объем.
         /// </summary>
-        [FamilyProperty("TargetLength", "TargetLength", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("TargetLength", "TargetLength", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Distance TargetLength { get; }
 
         /// <summary>
         /// Получает признак того, что линейный объем помещен в последний элемент.
         /// </summary>
-        [FamilyProperty("IsLastElement", "IsLastElement", "Geometry", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForModification)]
+        [FamilyProperty("IsLastElement", "IsLastElement", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         bool IsLastElement { get; }
 
         /// <summary>
         /// Получает профиль входа.
         /// </summary>
-        [FamilyProperty("InProfile", "InProfile", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("InProfile", "InProfile", "InProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         PipeProfileType InProfile { get; }
 
         /// <summary>
         /// Получает ширину входа.
         /// </summary>
-        [FamilyProperty("InWidth", "Height", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("InWidth", "Height", "InProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length InWidth { get; }
 
         /// <summary>
         /// Получает высоту входа.
         /// </summary>
-        [FamilyProperty("InHeight", "Width", "InProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("InHeight", "Width", "InProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length InHeight { get; }
 
         /// <summary>
         /// Получает профиль выхода.
         /// </summary>
-        [FamilyProperty("OutProfile", "OutProfile", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("OutProfile", "OutProfile", "OutProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         PipeProfileType OutProfile { get; }
 
         /// <summary>
         /// Получает ширину выхода.
         /// </summary>
-        [FamilyProperty("OutWidth", "Height", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("OutWidth", "Height", "OutProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length OutWidth { get; }
 
         /// <summary>
         /// Получает высоту выхода.
         /// </summary>
-        [FamilyProperty("OutHeight", "Width", "OutProfile", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("OutHeight", "Width", "OutProfile", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Length OutHeight { get; }
     }
 }

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData
     /// </summary>
     [PredefinedFamily("{DBE9525E-2BE6-4B86-90FE-64C0E3D04C6F}", "ParametricGraphic")]
     [FacadeComparer(typeof(ParametricGraphicEqualityComparer))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ProgramOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [DisallowedCyclicDependenciesAtComponentLevelFamily]
     public interface IParametricGraphic:
         IGraphic,
@@ -20,19 +20,19 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает параметры контура сечения.
         /// </summary>
-        [FamilyProperty("Data", "Data", "ParametricGraphic", PropertyEditMode.Hidden, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("Data", "Data", "ParametricGraphic", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         byte[] Data { get; }
 
         /// <summary>
         /// Получает цвет графики.
         /// </summary>
-        [FamilyProperty("Color", "Color", "ParametricGraphic", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("Color", "Color", "ParametricGraphic", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Color Color { get; }
 
         /// <summary>
         /// Получает вычисленное состояние параметрической графики.
         /// </summary>
-        [FamilyProperty("ParametricGraphicState", "ParametricGraphicState", "ParametricGraphic", PropertyEditMode.Editable, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("ParametricGraphicState", "ParametricGraphicState", "ParametricGraphic", PropertyEditMode.Editable, null, LockState.AlwaysLock)]
         ParametricGraphicState ParametricGraphicState { get; }
     }
 }

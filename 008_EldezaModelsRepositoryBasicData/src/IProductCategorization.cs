@@ -15,13 +15,13 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает вид продукта.
         /// </summary>
-        [FamilyProperty("ProductKind", "ProductKind", "Categorization", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.Editable)]
+        [FamilyProperty("ProductKind", "ProductKind", "Categorization", PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         ProductKind ProductKind { get; }
 
         /// <summary>
         /// Получает каталог.
         /// </summary>
-        [FamilyProperty("Catalog", "Catalog", "Categorization", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.Editable, "ProductCategoryHierarchyCatalogClarification")]
+        [FamilyProperty("Catalog", "Catalog", "Categorization", PropertyEditMode.ReadOnly, null, LockState.LockDefault, "ProductCategoryHierarchyCatalogClarification")]
         string Catalog { get; }
     }
 }

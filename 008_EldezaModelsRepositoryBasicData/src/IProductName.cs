@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает наименование.
         /// </summary>
-        [FamilyProperty("Name", "ProductName", "ProductName", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("Name", "ProductName", "ProductName", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         string Name { get; }
     }
 }

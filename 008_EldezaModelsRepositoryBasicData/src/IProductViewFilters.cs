@@ -25,9 +25,9 @@ namespace Eldeza.ModelsRepository.BasicData
             "ExcludedClassifications", 
             "IncludedClassifications", 
             "ViewParameters", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            PropertyEditMode.ReadOnly, 
             null, 
-            LockState.LockedForValueCalculation)
+            LockState.AlwaysLock)
         ]
         IReadOnlyList<Classification> ExcludedClassifications { get; }
 
@@ -39,9 +39,9 @@ namespace Eldeza.ModelsRepository.BasicData
             "ExcludedDisciplines", 
             "IncludedDisciplines", 
             "ViewParameters", 
-            PropertyEditMode.VisibleReadOnlyEditableForCreate, 
+            PropertyEditMode.ReadOnly, 
             null, 
-            LockState.LockedForValueCalculation
+            LockState.AlwaysLock
         )]
         IReadOnlyList<Discipline> ExcludedDisciplines { get; }
     }

@@ -8,7 +8,7 @@ namespace Eldeza.ModelsRepository.BasicData
     /// Фасад для доступа к данным прототипа продукта.
     /// </summary>
     [PredefinedFamily("{114FADBE-0ECA-4CE3-A3E8-5F4C1D4F4265}", "Prototype")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ProgramOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(PrototypeEqualityComparer))]
     public interface IPrototype:
         ISingleFamilyFacade
@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает количество экземпляров прототипа продукта на активном виде.
         /// </summary>
-        [FamilyProperty("Count", "InstancesCount", "Prototype", PropertyEditMode.VisibleReadOnlyEditableForCreate, null, LockState.LockedForValueCalculation)]
+        [FamilyProperty("Count", "InstancesCount", "Prototype", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         uint InstancesCount
         {
             // Getter only; the stored "Count" value is locked for value calculation, so it is

@@ -13,6 +13,6 @@ public interface ISpaceDrawable : IDrawable
     /// <summary>
     /// Stored under the coordinates-and-orientation display key and locked enabled.
     /// </summary>
-    [FamilyProperty(nameof(GraphicElement.Transformation), nameof(CoordinatesAndOrientation), nameof(GraphicElement), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(GraphicElement.Transformation), nameof(CoordinatesAndOrientation), nameof(GraphicElement), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     TransformationMatrix Transformation { get; }
 }

@@ -19,6 +19,6 @@ public interface ISpaceGraphicModel : ISingleFamilyFacade
     /// Stored under the coordinates-and-orientation display key, hidden and locked disabled.
     /// </summary>
     [FamilyProperty(nameof(Graphic.ModelGraphic.Transformation), nameof(CoordinatesAndOrientation), nameof(ModelGraphic),
-                    PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+                    PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     TransformationMatrix Transformation { get; }
 }

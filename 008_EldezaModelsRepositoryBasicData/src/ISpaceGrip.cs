@@ -16,6 +16,6 @@ public interface ISpaceGrip : ISpaceDrawable, IMultipleFamilyFacade
     /// <summary>
     /// Hidden from the palette but locked enabled, unlike room properties.
     /// </summary>
-    [FamilyProperty(nameof(Grip.GripSize), nameof(Grip.GripSize), nameof(Grip), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Grip.GripSize), nameof(Grip.GripSize), nameof(Grip), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Length GripSize { get; }
 }

@@ -19,25 +19,25 @@ namespace Eldeza.ModelsRepository.BasicData;
 [PredefinedFamily("{768848EA-D505-40DF-80A4-CB758DD48A1A}", nameof(Graphics))]
 [Obsolete("Use IStaticGraphic instead")]
 [FacadeComparer(typeof(SpaceMeshEqualityComparer))]
-[FamilyWithLimitedAccess(FamilyAccessibility.WaterproofingArchitecture)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface ISpaceMesh : ISpaceDrawable, IMultipleFamilyFacade
 {
     /// <summary>
     /// Face entries are integers into the Vertices list, so the two must stay consistent.
     /// </summary>
-    [FamilyProperty(nameof(Graphics.Faces), nameof(Graphics.Faces), nameof(Graphics), PropertyEditMode.ShowInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Graphics.Faces), nameof(Graphics.Faces), nameof(Graphics), PropertyEditMode.Visible, lockState: LockState.LockDefault)]
     IReadOnlyList<int> Faces { get; }
-    [FamilyProperty(nameof(Graphics.Vertices), nameof(Graphics.Vertices), nameof(Graphics), PropertyEditMode.Read, LockState.Enabled)]
+    [FamilyProperty(nameof(Graphics.Vertices), nameof(Graphics.Vertices), nameof(Graphics), PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
     IReadOnlyList<Position3D> Vertices { get; }
-    [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Color Color { get; }
     /// <summary>
     /// Locked enabled, unlike the disabled cutting properties on the static graphic base.
     /// </summary>
-    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Vector3 CutDirection { get; }
-    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Meter CutStart { get; }
-    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Distance CutLength { get; }
 }

@@ -11,12 +11,12 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 [PredefinedFamily("{6AD8FC1B-4441-49EF-80E3-088150B23677}", nameof(Sphere))]
 [FacadeComparer(typeof(SpaceSphereEqualityComparer))]
-[FamilyWithLimitedAccess(FamilyAccessibility.WaterproofingArchitecture)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface ISpaceSphere : ISpaceDrawable, IMultipleFamilyFacade
 {
     /// <summary>
     /// Hidden from the palette and locked enabled.
     /// </summary>
-    [FamilyProperty(nameof(Sphere.Radius), nameof(Sphere.Radius), nameof(Sphere), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Sphere.Radius), nameof(Sphere.Radius), nameof(Sphere), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Length Radius { get; }
 }

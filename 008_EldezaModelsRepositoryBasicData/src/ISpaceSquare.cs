@@ -11,12 +11,12 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 [PredefinedFamily("{E1FEA4E6-81C8-486C-AFA1-481C6B077F3A}", nameof(Square))]
 [FacadeComparer(typeof(SpaceSquareEqualityComparer))]
-[FamilyWithLimitedAccess(FamilyAccessibility.WaterproofingArchitecture)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface ISpaceSquare : ISpaceDrawable, IMultipleFamilyFacade
 {
     /// <summary>
     /// Hidden from the palette and locked enabled.
     /// </summary>
-    [FamilyProperty(nameof(Square.SideLength), nameof(Square.SideLength), nameof(Square), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Square.SideLength), nameof(Square.SideLength), nameof(Square), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Length SideLength { get; }
 }

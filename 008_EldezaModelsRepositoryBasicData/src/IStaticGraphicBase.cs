@@ -13,21 +13,21 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 public interface IStaticGraphicBase : IGraphic
 {
-    [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Color Color { get; }
 
     /// <summary>
     /// Cutting properties are locked disabled here but enabled in the older space mesh.
     /// </summary>
-    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     Vector3 CutDirection { get; }
 
     /// <summary>
     /// Uses the "CutFrom" display key rather than the property name.
     /// </summary>
-    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     Meter CutStart { get; }
 
-    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     Distance CutLength { get; }
 }

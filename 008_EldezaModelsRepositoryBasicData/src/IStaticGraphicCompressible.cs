@@ -13,12 +13,12 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 [PredefinedFamily("{7D595986-F3CA-4B13-B65E-1122C709AE0F}", nameof(Graphics))]
 [FacadeComparer(typeof(StaticGraphicCompressibleEqualityComparer))]
-[FamilyWithLimitedAccess(FamilyAccessibility.Views)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface IStaticGraphicCompressible : IStaticGraphicBase
 {
     /// <summary>
     /// The mesh is read-only in the palette and stored compressed.
     /// </summary>
-    [FamilyProperty(nameof(Graphics.Mesh), nameof(Graphics.Mesh), nameof(Graphics), PropertyEditMode.Read, LockState.Enabled)]
+    [FamilyProperty(nameof(Graphics.Mesh), nameof(Graphics.Mesh), nameof(Graphics), PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
     CompressedMesh CompressedMesh { get; }
 }

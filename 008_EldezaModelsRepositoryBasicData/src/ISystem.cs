@@ -20,13 +20,13 @@ public interface ISystem : ISingleFamilyFacade
     /// Hidden from the property palette; the second argument is the localized display key, which
     /// differs from the property name.
     /// </summary>
-    [FamilyProperty("Name", "SystemName", "System", PropertyEditMode.HideInPropertyPalette)]
+    [FamilyProperty("Name", "SystemName", "System", PropertyEditMode.Hidden)]
     string? Name { get; }
 
     /// <summary>
     /// Hidden from the property palette; the display key is the generic "Color" rather than the
     /// property name.
     /// </summary>
-    [FamilyProperty("HighlightColor", "Color", "System", PropertyEditMode.HideInPropertyPalette)]
+    [FamilyProperty("HighlightColor", "Color", "System", PropertyEditMode.Hidden)]
     Color HighlightColor { get; }
 }

@@ -20,11 +20,11 @@ public interface ITraceGraphicSymbol : IGraphicSymbol
     /// <summary>
     /// Hidden and locked disabled, so the line type is not edited through the palette.
     /// </summary>
-    [FamilyProperty(nameof(GraphicSymbol.LineType), nameof(GraphicSymbol.LineType), nameof(GraphicSymbol), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    [FamilyProperty(nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     LineType LineType { get; }
     /// <summary>
     /// Offsets are kept as an ordered list; hidden and locked disabled like the line type.
     /// </summary>
-    [FamilyProperty(nameof(GraphicSymbol.OffsetPoints), nameof(GraphicSymbol.OffsetPoints), nameof(GraphicSymbol), PropertyEditMode.HideInPropertyPalette, LockState.Disabled)]
+    [FamilyProperty(nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
     IReadOnlyList<Position3D> OffsetPoints { get; }
 }

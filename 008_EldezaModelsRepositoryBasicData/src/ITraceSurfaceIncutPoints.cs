@@ -11,12 +11,12 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 [FacadeComparer(typeof(TraceSurfaceIncutPointsComparer))]
 [PredefinedFamily("3B1836D5-18DD-4235-AB29-713D9B57EA9F", nameof(TraceSurfaceIncutPoints))]
-[FamilyWithLimitedAccess(FamilyAccessibility.Views)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 public interface ITraceSurfaceIncutPoints : ISingleFamilyFacade
 {
     /// <summary>
     /// Shown read-only in the palette and locked enabled; the points are not edited there.
     /// </summary>
-    [FamilyProperty(nameof(TraceSurfaceIncutPoints), nameof(TraceSurfaceIncutPoints), nameof(TraceSurfaceIncutPoints), PropertyEditMode.Read, LockState.Enabled)]
+    [FamilyProperty(nameof(TraceSurfaceIncutPoints), nameof(TraceSurfaceIncutPoints), nameof(TraceSurfaceIncutPoints), PropertyEditMode.ReadOnly, lockState: LockState.LockDefault)]
     SurfaceIncutPoints Points { get; }
 }

@@ -16,13 +16,13 @@ public interface IViewPath : IViewDocumentFamily, ISingleFamilyFacade
     /// <summary>
     /// Property name "Name" maps to the ViewName member, shown with the "ViewName" display key.
     /// </summary>
-    [FamilyProperty("Name", "ViewName", nameof(ViewParameters), PropertyEditMode.HideInPropertyPalette)]
+    [FamilyProperty("Name", "ViewName", nameof(ViewParameters), PropertyEditMode.Hidden)]
     string ViewName { get; }
 
     /// <summary>
     /// Null when the view has no catalog; the panel type selects a dedicated hierarchy panel.
     /// </summary>
-    [FamilyProperty(nameof(ViewPath.Catalog), nameof(ViewPath.Catalog), nameof(ViewParameters), PropertyEditMode.HideInPropertyPalette,
-                    panelType: "ViewCategoryHierarchyCatalogClarification")]
+    [FamilyProperty(nameof(ViewPath.Catalog), nameof(ViewPath.Catalog), nameof(ViewParameters), PropertyEditMode.Hidden,
+                    clarification: "ViewCategoryHierarchyCatalogClarification")]
     string? Catalog { get; }
 }

@@ -18,6 +18,6 @@ public interface IVisibleSystemsSelection : ISingleFamilyFacade, IViewDocumentFi
     /// Lists the systems hidden from view, not the visible ones, despite the display key; an empty
     /// list hides none.
     /// </summary>
-    [FamilyProperty(nameof(ViewFilter.HiddenSystemProductIds), nameof(VisibleSystems), nameof(System), PropertyEditMode.HideInPropertyPalette, LockState.Enabled)]
+    [FamilyProperty(nameof(ViewFilter.HiddenSystemProductIds), nameof(VisibleSystems), nameof(System), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     IReadOnlyList<RepositoryObjectId> HiddenSystemIds { get; }
 }

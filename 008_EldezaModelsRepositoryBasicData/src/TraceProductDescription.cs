@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.DataProvider;
 namespace Eldeza.ModelsRepository.BasicData;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.CodeConventions.Attributes;
 
 namespace Eldeza.ModelsRepository.BasicData;

@@ -20,7 +20,7 @@ namespace Eldeza.ModelsRepository.BasicData.Building
             property: nameof(FamilyElementPresentationTexts.BuildingName),
             family: nameof(Building),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Plan
+            lockState: LockState.AlwaysLock
             )]
         public string BuildingName { get; }
     }

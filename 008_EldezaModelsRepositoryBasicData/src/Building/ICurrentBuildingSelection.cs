@@ -29,7 +29,7 @@ namespace Eldeza.ModelsRepository.BasicData.Building
             property: nameof(FamilyElementPresentationTexts.CurrentBuilding),
             family: nameof(Building),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.AlwaysLock
         )]
         public InstanceId BuildingId { get; }
     }

@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using System;
 using System.Text.Json.Serialization;
 
@@ -21,19 +22,19 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1 Текст условного обозначения или надписи
         /// </summary>
-        [FamilyProperty("MultilineLeaderText", nameof(Text), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("MultilineLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         MultilineString Text { get; }
 
         /// <summary>
         /// 2.2 Имеет полки в начале и конце
         /// </summary>
-        [FamilyProperty("MultilineLeaderHasLedges", nameof(HasLedges), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("MultilineLeaderHasLedges", nameof(HasLedges), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Boolean HasLedges { get; }
 
         /// <summary>
         /// 2.3 Точка привязки
         /// </summary>
-        [FamilyProperty("MultilineLeaderAttachmentPoint", nameof(AttachmentPoint), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("MultilineLeaderAttachmentPoint", nameof(AttachmentPoint), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         LeaderAttachmentPoint AttachmentPoint { get; }
     }
 }

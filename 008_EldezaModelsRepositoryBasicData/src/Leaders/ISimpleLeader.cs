@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using System;
 using System.Text.Json.Serialization;
 
@@ -22,31 +23,31 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1.1 Текст числителя
         /// </summary>
-        [FamilyProperty("LeaderNumeratorText", nameof(NumeratorText), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("LeaderNumeratorText", nameof(NumeratorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         String? NumeratorText { get; }
 
         /// <summary>
         /// 2.1.2 Текст знаменателя
         /// </summary>
-        [FamilyProperty("LeaderDenominatorText", nameof(DenominatorText), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("LeaderDenominatorText", nameof(DenominatorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         String? DenominatorText { get; }
 
         /// <summary>
         /// 2.2 Перед текстом
         /// </summary>
-        [FamilyProperty("LeaderFrontText", nameof(PrefixText), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("LeaderFrontText", nameof(PrefixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         String? PrefixText { get; }
 
         /// <summary>
         /// 2.3 После текста
         /// </summary>
-        [FamilyProperty("LeaderBackText", nameof(SuffixText), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("LeaderBackText", nameof(SuffixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         String? SuffixText { get; }
 
         /// <summary>
         /// 2.4 Имеется черта
         /// </summary>
-        [FamilyProperty("LeaderHasDividingLine", nameof(HasDividingLine), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("LeaderHasDividingLine", nameof(HasDividingLine), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Boolean HasDividingLine { get; }
     }
 }

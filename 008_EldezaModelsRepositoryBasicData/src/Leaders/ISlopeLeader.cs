@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1 Текст
         /// </summary>
-        [FamilyProperty("SlopeLeaderText", nameof(Text), "Leader", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow, null, LockState.Locked)]
+        [FamilyProperty("SlopeLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         String? Text { get; }
     }
 }

@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
     /// Привязка условного обозначения по шаблону к экземпляру изделия
     /// </summary>
     [PredefinedFamily("{7ED75F9A-C345-488C-98D1-A6D38FC5C926}", "LeaderByTemplate")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.DevelopersOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(TemplateLeaderReferenceEqualityComparer))]
     public interface ITemplateLeaderReference : IViewDocumentFamily
     {
@@ -22,7 +22,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// locked and not editable, so the chosen template leader cannot be changed in place.
         /// </summary>
         [PropertySerializedType(typeof(RepositoryObjectId))]
-        [FamilyProperty(nameof(TemplateLeaderId), "LeaderId", "Leader", PropertyEditMode.None, null, LockState.AlwaysLocked)]
+        [FamilyProperty(nameof(TemplateLeaderId), "LeaderId", "Leader", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         FamilyId TemplateLeaderId { get; }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// to one product instance for its whole life.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(ProductInstanceId), nameof(ProductInstanceId), "Leader", PropertyEditMode.None, null, LockState.AlwaysLocked)]
+        [FamilyProperty(nameof(ProductInstanceId), nameof(ProductInstanceId), "Leader", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         ProductInstanceId ProductInstanceId { get; }
     }
 }

@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
     /// data.
     /// </summary>
     [PredefinedFamily("{6127063C-3ECD-437E-873E-B04A17FF8502}", "AdditionalLevelParameters")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ReadOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [FacadeComparer(typeof(AdditionalLevelParametersEqualityComparer))]
     public interface IAdditionalLevelParameters : ISingleFamilyFacade
     {
         /// <summary>
         /// Отметка уровня.
         /// </summary>
-        [FamilyProperty("LevelElevationMark", "LevelElevationMark", "Level", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("LevelElevationMark", "LevelElevationMark", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         Meter LevelElevationMark { get; }
     }
 }

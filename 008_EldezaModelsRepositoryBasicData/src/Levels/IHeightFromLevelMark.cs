@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
     /// elevation; unlike the others it has no lock state.
     /// </summary>
     [PredefinedFamily("{680F609E-AA26-417F-92D2-551E21210568}", "HeightFromLevelMark")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ReadOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [FacadeComparer(typeof(HeightFromLevelMarkEqualityComparer))]
     public interface IHeightFromLevelMark : ISingleFamilyFacade
     {
         /// <summary>
         /// Высота расположения оборудования относительно отметки уровня.
         /// </summary>
-        [FamilyProperty("HeightFromLevelMark", "HeightFromLevelMark", "Level", PropertyEditMode.ReadWrite)]
+        [FamilyProperty("HeightFromLevelMark", "HeightFromLevelMark", "Level", PropertyEditMode.Editable)]
         Meter HeightFromLevelMark { get; }
     }
 }

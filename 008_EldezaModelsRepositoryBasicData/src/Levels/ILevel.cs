@@ -15,12 +15,12 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
         /// <summary>
         /// Обозначение
         /// </summary>
-        [FamilyProperty("Label", "LevelNumber", "Level", PropertyEditMode.ReadWrite, LockState.LockedForEdit)]
+        [FamilyProperty("Label", "LevelNumber", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         string? Label { get; }
         /// <summary>
         /// Имя уровня
         /// </summary>
-        [FamilyProperty("StoreyName", "LevelName", "Level", PropertyEditMode.ReadWrite, LockState.LockedForEdit)]
+        [FamilyProperty("StoreyName", "LevelName", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         string? LevelName { get; }
     }
 }

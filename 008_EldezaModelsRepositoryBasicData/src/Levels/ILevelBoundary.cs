@@ -13,22 +13,22 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
         /// <summary>
         /// Смещение оси координат X от заднего плана подложки до оси координат уровня.
         /// </summary>
-        [FamilyProperty("BackX", "AxisXBack", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("BackX", "AxisXBack", "DesignParameters", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         Length BackX { get; }
         /// <summary>
         /// Смещение оси координат X от рабочей области подложки до оси координат уровня.
         /// </summary>
-        [FamilyProperty("AheadX", "AxisXAhead", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("AheadX", "AxisXAhead", "DesignParameters", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         Length AheadX { get; }
         /// <summary>
         /// Смещение оси координат Y от заднего плана подложки до оси координат уровня.
         /// </summary>
-        [FamilyProperty("BackY", "AxisYBack", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("BackY", "AxisYBack", "DesignParameters", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         Length BackY { get; }
         /// <summary>
         /// Смещение оси координат Y от рабочей области подложки до оси координат уровня.
         /// </summary>
-        [FamilyProperty("AheadY", "AxisYAhead", "DesignParameters", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("AheadY", "AxisYAhead", "DesignParameters", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         Length AheadY { get; }
     }
 }

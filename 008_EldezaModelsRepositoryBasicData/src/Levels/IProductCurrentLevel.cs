@@ -10,15 +10,15 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
     /// storey.
     /// </summary>
     [PredefinedFamily("{4808982D-5854-4C4D-9A67-F837C66A8D11}", "CurrentLevel")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ReadOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [FacadeComparer(typeof(ProductCurrentLevelEqualityComparer))]
     public interface IProductCurrentLevel : ISingleFamilyFacade, IProductFilter
     {
         /// <summary>
         /// Id уровня.
         /// </summary>
-        [FamilyProperty("StoreyId", "CurrentLevel", "Level", PropertyEditMode.ReadWrite, LockState.Locked)]
-        [ReferencedObjectId(ReferencedObjectType.Storey)]
+        [FamilyProperty("StoreyId", "CurrentLevel", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
+        [ReferencedObjectId(ReferencedObjectType.Product)]
         InstanceId LevelId { get; }
     }
 }

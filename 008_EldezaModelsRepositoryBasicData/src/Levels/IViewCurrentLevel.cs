@@ -16,8 +16,8 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
         /// <summary>
         /// Id уровня.
         /// </summary>
-        [FamilyProperty("StoreyId", "CurrentLevel", "Level", PropertyEditMode.ReadWrite, LockState.Locked)]
-        [ReferencedObjectId(ReferencedObjectType.Storey)]
+        [FamilyProperty("StoreyId", "CurrentLevel", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
+        [ReferencedObjectId(ReferencedObjectType.Product)]
         InstanceId LevelId { get; }
     }
 }

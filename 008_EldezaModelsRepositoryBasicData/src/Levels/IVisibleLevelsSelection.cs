@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData.Levels
         /// <summary>
         /// Список Id уровней, которые необходимо скрыть на видовом фильтре.
         /// </summary>
-        [FamilyProperty("HiddenStoreyIds", "VisibleLevels", "Level", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("HiddenStoreyIds", "VisibleLevels", "Level", PropertyEditMode.Editable, lockState: LockState.AlwaysLock)]
         IReadOnlyList<InstanceId>? HiddenLevelIds { get; }
     }
 }

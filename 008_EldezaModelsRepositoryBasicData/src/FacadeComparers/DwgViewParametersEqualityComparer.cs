@@ -1,0 +1,23 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IDwgViewParameters"/> facades by their family and their property values.
+/// </summary>
+public static class DwgViewParametersEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IDwgViewParameters x, IDwgViewParameters y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.ViewScale, y.ViewScale) &&
+               Equals(x.DwgFileName, y.DwgFileName) &&
+               Equals(x.DocumentScale, y.DocumentScale);
+    }
+}

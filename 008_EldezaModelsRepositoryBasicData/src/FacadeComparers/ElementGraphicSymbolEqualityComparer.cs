@@ -1,0 +1,23 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IElementGraphicSymbol"/> facades by their family and their property values.
+/// </summary>
+public static class ElementGraphicSymbolEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IElementGraphicSymbol x, IElementGraphicSymbol y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.GraphicSymbol, y.GraphicSymbol) &&
+               Equals(x.ResizeToFit, y.ResizeToFit) &&
+               Equals(x.ResizeMode, y.ResizeMode);
+    }
+}

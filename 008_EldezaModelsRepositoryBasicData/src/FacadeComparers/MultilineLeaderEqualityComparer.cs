@@ -1,0 +1,23 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IMultilineLeader"/> facades by their family and their property values.
+/// </summary>
+public static class MultilineLeaderEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IMultilineLeader x, IMultilineLeader y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Text, y.Text) &&
+               Equals(x.HasLedges, y.HasLedges) &&
+               Equals(x.AttachmentPoint, y.AttachmentPoint);
+    }
+}

@@ -1,0 +1,8 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Facade of a drawn graphic symbol.
+/// </summary>
+public interface IGraphicSymbol : IDrawable;
