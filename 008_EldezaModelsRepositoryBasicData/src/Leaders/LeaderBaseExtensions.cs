@@ -17,7 +17,7 @@ public static class LeaderBaseExtensions
 
         // An empty bound product id yields None whatever PositionBindingKind holds, so the stored
         // kind counts only while a product is bound.
-        return !leader.IdOfBoundProductInstance.IsEmpty()
+        return leader.IdOfBoundProductInstance.IsValid
                    ? leader.PositionBindingKind
                    : LeaderPositionBindingKind.None;
     }
