@@ -1,21 +1,23 @@
 using System.Linq;
+using Prisarix.Common.Guard;
 
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IAirDistributorEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class AirDistributorEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IAirDistributorEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class AirDistributorEquipmentEqualityComparer
+    public static bool Equals(IAirDistributorEquipment x, IAirDistributorEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IAirDistributorEquipment x, IAirDistributorEquipment? y)
-        {
-            return y is not null
-                && x.PressureLossOnVolumetricFlowDependenceInflow.SequenceEqual(y.PressureLossOnVolumetricFlowDependenceInflow)
-                && x.PressureLossOnVolumetricFlowDependenceExhaust.SequenceEqual(y.PressureLossOnVolumetricFlowDependenceExhaust)
-                && x.EquivalentDiameter.Equals(y.EquivalentDiameter);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               x.PressureLossOnVolumetricFlowDependenceInflow.SequenceEqual(y.PressureLossOnVolumetricFlowDependenceInflow) &&
+               x.PressureLossOnVolumetricFlowDependenceExhaust.SequenceEqual(y.PressureLossOnVolumetricFlowDependenceExhaust) &&
+               Equals(x.EquivalentDiameter, y.EquivalentDiameter);
     }
 }

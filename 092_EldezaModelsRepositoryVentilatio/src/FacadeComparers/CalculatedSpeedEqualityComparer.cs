@@ -1,17 +1,20 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ICalculatedSpeed"/> facades by their family and their property values.
+/// </summary>
+public static class CalculatedSpeedEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ICalculatedSpeed"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class CalculatedSpeedEqualityComparer
+    public static bool Equals(ICalculatedSpeed x, ICalculatedSpeed y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ICalculatedSpeed x, ICalculatedSpeed? y)
-        {
-            return y is not null
-                && x.CalculatedSpeed.Equals(y.CalculatedSpeed);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.CalculatedSpeed, y.CalculatedSpeed);
     }
 }

@@ -1,20 +1,23 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ICrossVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class CrossVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ICrossVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class CrossVentilationEquipmentEqualityComparer
+    public static bool Equals(ICrossVentilationEquipment x, ICrossVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ICrossVentilationEquipment x, ICrossVentilationEquipment? y)
-        {
-            return y is not null
-                && x.BranchAngle.Equals(y.BranchAngle)
-                && x.TrunkLength.Equals(y.TrunkLength)
-                && x.BranchLength.Equals(y.BranchLength)
-                && x.DistanceToIntersection.Equals(y.DistanceToIntersection);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.BranchAngle, y.BranchAngle) &&
+               Equals(x.TrunkLength, y.TrunkLength) &&
+               Equals(x.BranchLength, y.BranchLength) &&
+               Equals(x.DistanceToIntersection, y.DistanceToIntersection);
     }
 }

@@ -1,19 +1,22 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IDiffuserVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class DiffuserVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IDiffuserVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class DiffuserVentilationEquipmentEqualityComparer
+    public static bool Equals(IDiffuserVentilationEquipment x, IDiffuserVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IDiffuserVentilationEquipment x, IDiffuserVentilationEquipment? y)
-        {
-            return y is not null
-                && x.Length.Equals(y.Length)
-                && x.FirstEndEquivalentDiameter.Equals(y.FirstEndEquivalentDiameter)
-                && x.SecondEndEquivalentDiameter.Equals(y.SecondEndEquivalentDiameter);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Length, y.Length) &&
+               Equals(x.FirstEndEquivalentDiameter, y.FirstEndEquivalentDiameter) &&
+               Equals(x.SecondEndEquivalentDiameter, y.SecondEndEquivalentDiameter);
     }
 }

@@ -1,21 +1,24 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IDuckVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class DuckVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IDuckVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class DuckVentilationEquipmentEqualityComparer
+    public static bool Equals(IDuckVentilationEquipment x, IDuckVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IDuckVentilationEquipment x, IDuckVentilationEquipment? y)
-        {
-            return y is not null
-                && x.Length.Equals(y.Length)
-                && x.Shift.Equals(y.Shift)
-                && x.Angle.Equals(y.Angle)
-                && x.ProfileHeight.Equals(y.ProfileHeight)
-                && x.ProfileWidth.Equals(y.ProfileWidth);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Length, y.Length) &&
+               Equals(x.Shift, y.Shift) &&
+               Equals(x.Angle, y.Angle) &&
+               Equals(x.ProfileHeight, y.ProfileHeight) &&
+               Equals(x.ProfileWidth, y.ProfileWidth);
     }
 }

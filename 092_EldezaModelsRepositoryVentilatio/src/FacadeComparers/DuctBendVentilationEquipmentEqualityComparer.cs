@@ -1,20 +1,23 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IDuctBendVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class DuctBendVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IDuctBendVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class DuctBendVentilationEquipmentEqualityComparer
+    public static bool Equals(IDuctBendVentilationEquipment x, IDuctBendVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IDuctBendVentilationEquipment x, IDuctBendVentilationEquipment? y)
-        {
-            return y is not null
-                && x.RoundingRadius.Equals(y.RoundingRadius)
-                && x.Angle.Equals(y.Angle)
-                && x.ProfileHeight.Equals(y.ProfileHeight)
-                && x.ProfileWidth.Equals(y.ProfileWidth);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.RoundingRadius, y.RoundingRadius) &&
+               Equals(x.Angle, y.Angle) &&
+               Equals(x.ProfileHeight, y.ProfileHeight) &&
+               Equals(x.ProfileWidth, y.ProfileWidth);
     }
 }

@@ -1,20 +1,22 @@
 using System.Linq;
+using Prisarix.Common.Guard;
 
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IFixturesVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class FixturesVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IFixturesVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class FixturesVentilationEquipmentEqualityComparer
+    public static bool Equals(IFixturesVentilationEquipment x, IFixturesVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IFixturesVentilationEquipment x, IFixturesVentilationEquipment? y)
-        {
-            return y is not null
-                && x.Length.Equals(y.Length)
-                && x.PressureLossOnVolumetricFlowDependence.SequenceEqual(y.PressureLossOnVolumetricFlowDependence);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Length, y.Length) &&
+               x.PressureLossOnVolumetricFlowDependence.SequenceEqual(y.PressureLossOnVolumetricFlowDependence);
     }
 }

@@ -1,19 +1,22 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ILinearVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class LinearVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ILinearVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class LinearVentilationEquipmentEqualityComparer
+    public static bool Equals(ILinearVentilationEquipment x, ILinearVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ILinearVentilationEquipment x, ILinearVentilationEquipment? y)
-        {
-            return y is not null
-                && x.EquivalentDiameter.Equals(y.EquivalentDiameter)
-                && x.AbsoluteRoughness.Equals(y.AbsoluteRoughness)
-                && x.Length.Equals(y.Length);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.EquivalentDiameter, y.EquivalentDiameter) &&
+               Equals(x.AbsoluteRoughness, y.AbsoluteRoughness) &&
+               Equals(x.Length, y.Length);
     }
 }

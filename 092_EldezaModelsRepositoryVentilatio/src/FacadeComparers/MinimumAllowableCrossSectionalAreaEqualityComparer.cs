@@ -1,17 +1,20 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IMinimumAllowableCrossSectionalArea"/> facades by their family and their property values.
+/// </summary>
+public static class MinimumAllowableCrossSectionalAreaEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IMinimumAllowableCrossSectionalArea"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class MinimumAllowableCrossSectionalAreaEqualityComparer
+    public static bool Equals(IMinimumAllowableCrossSectionalArea x, IMinimumAllowableCrossSectionalArea y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IMinimumAllowableCrossSectionalArea x, IMinimumAllowableCrossSectionalArea? y)
-        {
-            return y is not null
-                && x.MinimumAllowableCrossSectionalArea.Equals(y.MinimumAllowableCrossSectionalArea);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.MinimumAllowableCrossSectionalArea, y.MinimumAllowableCrossSectionalArea);
     }
 }

@@ -1,17 +1,20 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IPlugVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class PlugVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IPlugVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class PlugVentilationEquipmentEqualityComparer
+    public static bool Equals(IPlugVentilationEquipment x, IPlugVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IPlugVentilationEquipment x, IPlugVentilationEquipment? y)
-        {
-            return y is not null
-                && x.EquivalentDiameter.Equals(y.EquivalentDiameter);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.EquivalentDiameter, y.EquivalentDiameter);
     }
 }

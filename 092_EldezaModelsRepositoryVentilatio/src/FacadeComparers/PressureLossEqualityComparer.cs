@@ -1,17 +1,20 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IPressureLoss"/> facades by their family and their property values.
+/// </summary>
+public static class PressureLossEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="IPressureLoss"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class PressureLossEqualityComparer
+    public static bool Equals(IPressureLoss x, IPressureLoss y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(IPressureLoss x, IPressureLoss? y)
-        {
-            return y is not null
-                && x.PressureLoss.Equals(y.PressureLoss);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.PressureLoss, y.PressureLoss);
     }
 }

@@ -1,23 +1,25 @@
 using System.Linq;
+using Prisarix.Common.Guard;
 
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ISystemEnterVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class SystemEnterVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ISystemEnterVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class SystemEnterVentilationEquipmentEqualityComparer
+    public static bool Equals(ISystemEnterVentilationEquipment x, ISystemEnterVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ISystemEnterVentilationEquipment x, ISystemEnterVentilationEquipment? y)
-        {
-            return y is not null
-                && x.SystemType.Equals(y.SystemType)
-                && x.MaxSpeed.Equals(y.MaxSpeed)
-                && x.AirTemperature.Equals(y.AirTemperature)
-                && x.EquivalentDiameter.Equals(y.EquivalentDiameter)
-                && x.ColorTable.SequenceEqual(y.ColorTable);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.SystemType, y.SystemType) &&
+               Equals(x.MaxSpeed, y.MaxSpeed) &&
+               Equals(x.AirTemperature, y.AirTemperature) &&
+               Equals(x.EquivalentDiameter, y.EquivalentDiameter) &&
+               x.ColorTable.SequenceEqual(y.ColorTable);
     }
 }

@@ -1,19 +1,21 @@
 using System.Linq;
+using Prisarix.Common.Guard;
 
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ITaggedCrossSectionAreas"/> facades by their family and their property values.
+/// </summary>
+public static class TaggedCrossSectionAreasEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ITaggedCrossSectionAreas"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class TaggedCrossSectionAreasEqualityComparer
+    public static bool Equals(ITaggedCrossSectionAreas x, ITaggedCrossSectionAreas y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ITaggedCrossSectionAreas x, ITaggedCrossSectionAreas? y)
-        {
-            return y is not null
-                && x.TaggedCrossSectionAreas.SequenceEqual(y.TaggedCrossSectionAreas);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               x.TaggedCrossSectionAreas.SequenceEqual(y.TaggedCrossSectionAreas);
     }
 }

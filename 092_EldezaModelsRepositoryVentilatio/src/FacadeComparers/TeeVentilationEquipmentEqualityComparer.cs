@@ -1,20 +1,23 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ITeeVentilationEquipment"/> facades by their family and their property values.
+/// </summary>
+public static class TeeVentilationEquipmentEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ITeeVentilationEquipment"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class TeeVentilationEquipmentEqualityComparer
+    public static bool Equals(ITeeVentilationEquipment x, ITeeVentilationEquipment y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ITeeVentilationEquipment x, ITeeVentilationEquipment? y)
-        {
-            return y is not null
-                && x.BranchAngle.Equals(y.BranchAngle)
-                && x.TrunkLength.Equals(y.TrunkLength)
-                && x.BranchLength.Equals(y.BranchLength)
-                && x.DistanceToIntersection.Equals(y.DistanceToIntersection);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.BranchAngle, y.BranchAngle) &&
+               Equals(x.TrunkLength, y.TrunkLength) &&
+               Equals(x.BranchLength, y.BranchLength) &&
+               Equals(x.DistanceToIntersection, y.DistanceToIntersection);
     }
 }

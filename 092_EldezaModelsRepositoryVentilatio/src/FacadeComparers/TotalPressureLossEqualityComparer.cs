@@ -1,17 +1,20 @@
-namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers
+using Prisarix.Common.Guard;
+
+namespace Eldeza.ModelsRepository.VentilationData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="ITotalPressureLoss"/> facades by their family and their property values.
+/// </summary>
+public static class TotalPressureLossEqualityComparer
 {
     /// <summary>
-    /// Сравнение фасадов <see cref="ITotalPressureLoss"/> по значениям их свойств.
+    /// Tells whether the two facades are of one family and hold equal values.
     /// </summary>
-    public static class TotalPressureLossEqualityComparer
+    public static bool Equals(ITotalPressureLoss x, ITotalPressureLoss y)
     {
-        /// <summary>
-        /// Равны ли значения всех свойств двух фасадов.
-        /// </summary>
-        public static bool Equals(ITotalPressureLoss x, ITotalPressureLoss? y)
-        {
-            return y is not null
-                && x.TotalPressureLoss.Equals(y.TotalPressureLoss);
-        }
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.TotalPressureLoss, y.TotalPressureLoss);
     }
 }
