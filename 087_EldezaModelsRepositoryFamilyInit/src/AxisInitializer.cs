@@ -6,7 +6,7 @@ using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства осей.

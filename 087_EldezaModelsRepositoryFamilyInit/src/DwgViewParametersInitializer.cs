@@ -4,7 +4,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DefaultFamilyParameters;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.CodeConventions.Attributes;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства параметров вида чертежа.

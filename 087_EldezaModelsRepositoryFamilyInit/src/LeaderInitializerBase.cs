@@ -4,7 +4,7 @@ using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DefaultFamilyParameters;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства, определяющего свойства однострочных выносок.

@@ -3,7 +3,7 @@ namespace Eldeza.ModelsRepository.FamilyInitializers;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.CodeConventions.Attributes;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства уровней абсолютной отметки.

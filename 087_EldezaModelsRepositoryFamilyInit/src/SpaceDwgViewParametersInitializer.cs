@@ -5,7 +5,7 @@ using Eldeza.ModelsRepository.DefaultFamilyParameters;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.ValueObjects.Common;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства параметров конструируемого вида чертежа.

@@ -6,7 +6,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
-using static Guard;
+using Guard;
 
 /// <summary>
 /// Представляет инициализатор семейства элементов выносок.
