@@ -27,7 +27,7 @@ internal abstract class LeaderInitializerBase<T> : IPredefinedFamilyInitializer<
             .SetProperty(leader => leader.TextHeight, DefaultLeaderParameters.TextHeight)
             .SetProperty(leader => leader.IndentAroundText, DefaultLeaderParameters.IndentAroundText)
             .SetProperty(leader => leader.HasExtensionLine, true)
-            .SetProperty(leader => leader.PositionBindingKind, LeaderPositionBindingKind.NotBinded);
+            .SetProperty(leader => leader.PositionBindingKind, LeaderPositionBindingKind.None);
         
         // Runs after the shared defaults, so a derived initializer's settings come later in the
         // chain. Because the interface method is implemented explicitly, callers going through the
