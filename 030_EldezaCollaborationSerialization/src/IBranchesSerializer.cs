@@ -1,3 +1,6 @@
+using Eldeza.Collaboration.VCS;
+using Eldeza.DataStream;
+
 namespace Eldeza.Collaboration.Serialization
 {
   /// <summary>
@@ -5,5 +8,14 @@ namespace Eldeza.Collaboration.Serialization
   /// </summary>
   public interface IBranchesSerializer
   {
+    /// <summary>
+    /// Сериализует ветку в поток данных
+    /// </summary>
+    void Serialize(IDataStream dataStream, Branch branch);
+
+    /// <summary>
+    /// Десериализует ветку из потока данных
+    /// </summary>
+    Branch Deserialize(IDataStream dataStream);
   }
 }

@@ -16,5 +16,15 @@ namespace Eldeza.DataStream
         /// Длина потока, байт
         /// </summary>
         long Length { get; }
+
+        /// <summary>
+        /// Записывает значение типа, описанного в схеме типов
+        /// </summary>
+        void SerializeCustomType(Type type, object value);
+
+        /// <summary>
+        /// Читает значение типа, описанного в схеме типов
+        /// </summary>
+        object DeserializeCustomType(Type type);
     }
 }

@@ -13,6 +13,16 @@ namespace Eldeza.DataStream
         void SerializeBool(bool value);
 
         /// <summary>
+        /// Записывает байт
+        /// </summary>
+        void SerializeByte(byte value);
+
+        /// <summary>
+        /// Читает байт
+        /// </summary>
+        byte DeserializeByte();
+
+        /// <summary>
         /// Читает логическое значение
         /// </summary>
         bool DeserializeBool();

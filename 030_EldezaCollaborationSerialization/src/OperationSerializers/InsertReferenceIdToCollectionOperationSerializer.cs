@@ -13,7 +13,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class InsertReferenceIdToCollectionOperationSerializer : AtomicOperationSerializer<AddReferenceIdToCollectionOperation>
     {
-        public InsertReferenceIdToCollectionOperationSerializer() : base((byte)OperationId.InsertReferenceIdToCollection) { }
+        public InsertReferenceIdToCollectionOperationSerializer() : base((byte)Protocol.OperationId.InsertReferenceIdToCollection) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

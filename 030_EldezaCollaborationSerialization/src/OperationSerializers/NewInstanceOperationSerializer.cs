@@ -12,7 +12,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class NewInstanceOperationSerializer : AtomicOperationSerializer<NewInstanceOperation>
     {
-        public NewInstanceOperationSerializer() : base((byte)OperationId.NewInstance) { }
+        public NewInstanceOperationSerializer() : base((byte)Protocol.OperationId.NewInstance) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

@@ -13,7 +13,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class NewModelOperationSerializer : AtomicOperationSerializer<NewModelOperation>
     {
-        public NewModelOperationSerializer() : base((byte)OperationId.NewModel) { }
+        public NewModelOperationSerializer() : base((byte)Protocol.OperationId.NewModel) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

@@ -13,7 +13,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class RemoveReferenceIdFromCollectionOperationSerializer : AtomicOperationSerializer<RemoveReferenceIdFromCollectionOperation>
     {
-        public RemoveReferenceIdFromCollectionOperationSerializer() : base((byte)OperationId.RemoveReferenceIdFromCollection) { }
+        public RemoveReferenceIdFromCollectionOperationSerializer() : base((byte)Protocol.OperationId.RemoveReferenceIdFromCollection) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

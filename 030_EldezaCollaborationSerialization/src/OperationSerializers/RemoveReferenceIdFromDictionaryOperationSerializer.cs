@@ -39,7 +39,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
         /// </summary>
         private readonly ConcurrentDictionary<Type, IRemoveReferenceIdFromDictionaryOperationCreator> _creators = new();
 
-        public RemoveReferenceIdFromDictionaryOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)OperationId.RemoveReferenceIdFromDictionary)
+        public RemoveReferenceIdFromDictionaryOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)Protocol.OperationId.RemoveReferenceIdFromDictionary)
         {
             ThrowIf.Argument.IsNull(typeDefinitionSchema, nameof(typeDefinitionSchema));
             _typeDefinitionSchema = typeDefinitionSchema;

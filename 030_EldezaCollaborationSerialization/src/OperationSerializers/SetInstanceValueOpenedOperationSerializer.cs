@@ -12,7 +12,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class SetInstanceValueOpenedOperationSerializer : AtomicOperationSerializer<SetInstanceValueOpenedOperation>
     {
-        public SetInstanceValueOpenedOperationSerializer() : base((byte)OperationId.SetInstanceValueOpened) { }
+        public SetInstanceValueOpenedOperationSerializer() : base((byte)Protocol.OperationId.SetInstanceValueOpened) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

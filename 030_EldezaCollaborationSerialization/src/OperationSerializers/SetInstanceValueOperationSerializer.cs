@@ -36,7 +36,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
         /// </summary>
         private readonly ConcurrentDictionary<Type, ISetInstanceValueOperationCreator> _creators = new();
 
-        public SetInstanceValueOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)OperationId.SetInstanceValue)
+        public SetInstanceValueOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)Protocol.OperationId.SetInstanceValue)
         {
             ThrowIf.Argument.IsNull(typeDefinitionSchema, nameof(typeDefinitionSchema));
             _typeDefinitionSchema = typeDefinitionSchema;

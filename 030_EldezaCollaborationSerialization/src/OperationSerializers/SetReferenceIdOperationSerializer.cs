@@ -14,7 +14,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class SetReferenceIdOperationSerializer : AtomicOperationSerializer<SetReferenceIdOperation>
     {
-        public SetReferenceIdOperationSerializer() : base((byte)OperationId.SetReferenceId) { }
+        public SetReferenceIdOperationSerializer() : base((byte)Protocol.OperationId.SetReferenceId) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {

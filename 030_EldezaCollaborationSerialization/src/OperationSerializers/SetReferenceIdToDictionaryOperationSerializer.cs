@@ -42,7 +42,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
         /// </summary>
         private readonly ConcurrentDictionary<Type, ISetReferenceIdToDictionaryOperationCreator> _creators = new();
 
-        public SetReferenceIdToDictionaryOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)OperationId.SetReferenceIdToDictionary)
+        public SetReferenceIdToDictionaryOperationSerializer(IConcurrentTypeDefinitionSchema typeDefinitionSchema) : base((byte)Protocol.OperationId.SetReferenceIdToDictionary)
         {
             ThrowIf.Argument.IsNull(typeDefinitionSchema, nameof(typeDefinitionSchema));
             _typeDefinitionSchema = typeDefinitionSchema;

@@ -12,7 +12,7 @@ namespace Eldeza.Collaboration.Serialization.OperationSerializers
     [AtomicOperationSerializer]
     internal sealed class SetRootObjectInModelOperationSerializer : AtomicOperationSerializer<SetRootObjectInModelOperation>
     {
-        public SetRootObjectInModelOperationSerializer() : base((byte)OperationId.SetRootObjectInModel) { }
+        public SetRootObjectInModelOperationSerializer() : base((byte)Protocol.OperationId.SetRootObjectInModel) { }
 
         public override Operation DeserializeOperation(IDataStream dataStream)
         {
