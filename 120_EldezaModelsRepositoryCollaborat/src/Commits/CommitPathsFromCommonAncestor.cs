@@ -1,7 +1,6 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Collaboration.VCS;
 using Prisarix.Common.CodeConventions.Attributes;
-using Prisarix.Common.Scaffolding;
 
 namespace Eldeza.ModelsRepository.CollaborationDataProvider.Commits;
 

@@ -87,9 +87,9 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy
 
 				switch(transactionInfo.Mode)
 				{
-					case TransactionMode.Normal:
+					case TransactionMode.Default:
 						break;
-					case TransactionMode.AmendPrevious:
+					case TransactionMode.Overwrite:
 						// Runs before the new transaction is pushed, so the previous transaction
 						// is still on top of the stack.
 						TryOverwriteLastTransaction(commitResult.Transaction);
