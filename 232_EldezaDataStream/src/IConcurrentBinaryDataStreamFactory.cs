@@ -13,5 +13,10 @@ namespace Eldeza.DataStream
         /// <param name="stream">поток байтов</param>
         /// <returns>поток данных</returns>
         IDataStream CreateDataStream(Stream stream);
+
+        /// <summary>
+        /// Открывает поток данных файла, создавая файл, если его нет
+        /// </summary>
+        IDataStream CreateDataStream(string filePath, bool isReadOnly);
     }
 }

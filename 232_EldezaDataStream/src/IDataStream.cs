@@ -26,5 +26,20 @@ namespace Eldeza.DataStream
         /// Читает значение типа, описанного в схеме типов
         /// </summary>
         object DeserializeCustomType(Type type);
+
+        /// <summary>
+        /// Переходит в начало потока
+        /// </summary>
+        void SeekToBegin();
+
+        /// <summary>
+        /// Обрезает поток по текущей позиции
+        /// </summary>
+        void TrimLengthToCurrentPosition();
+
+        /// <summary>
+        /// Записывает накопленные данные в хранилище потока
+        /// </summary>
+        void Flush();
     }
 }

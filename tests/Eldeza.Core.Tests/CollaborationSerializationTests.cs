@@ -98,6 +98,9 @@ public sealed class CollaborationSerializationTests
         public Guid DeserializeGuid() => new(_reader.ReadBytes(16));
         public void SerializeCustomType(Type type, object value) => throw new NotSupportedException();
         public object DeserializeCustomType(Type type) => throw new NotSupportedException();
-        public void Dispose() => _writer.Flush();
+        public void SeekToBegin() => throw new NotSupportedException();
+        public void TrimLengthToCurrentPosition() => throw new NotSupportedException();
+        public void Flush() => _writer.Flush();
+        public void Dispose() => Flush();
     }
 }
