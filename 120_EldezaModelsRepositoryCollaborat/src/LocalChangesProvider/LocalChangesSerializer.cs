@@ -5,8 +5,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Prisarix.Common.CodeConventions.Attributes;
-using Prisarix.Common.Scaffolding;
-using Prisarix.Common.StructLinq;
 
 namespace Eldeza.ModelsRepository.CollaborationDataProvider.LocalChangesProvider;
 
