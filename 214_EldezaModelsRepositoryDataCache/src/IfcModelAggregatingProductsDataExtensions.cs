@@ -53,7 +53,7 @@ namespace Eldeza.ModelsRepository.DataCache
             ConstantList<IfcAggregatingProductData>.Builder products = ConstantList.CreateBuilder<IfcAggregatingProductData>();
             foreach (IfcAggregatingProductData aggregatingProduct in data.AggregatingProducts)
             {
-                if (aggregatingProduct.IfcProjectId == ifcProjectId)
+                if (aggregatingProduct.IfcProjectId.Equals(ifcProjectId))
                 {
                     products.Add(aggregatingProduct);
                 }

@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.DataCache.Resources;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Guard.Extensions;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.ListExtensions;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 
 namespace Eldeza.ModelsRepository.DataCache; 

@@ -1,6 +1,4 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.ListExtensions;
-using Prisarix.Collections.WriteProtected.Constant.ListExtensions.Enumerables;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Guard.Extensions;
 

@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.ListExtensions.Enumerables;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Guard.Extensions;
 

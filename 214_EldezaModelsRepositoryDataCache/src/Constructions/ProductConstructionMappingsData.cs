@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
 using Guard;
 using Prisarix.Collections.WriteProtected.Constant.Set;
-using static Prisarix.Common.Collections.Enumerators.EnumeratorFactory;
 
 namespace Eldeza.ModelsRepository.DataCache.Constructions;
 

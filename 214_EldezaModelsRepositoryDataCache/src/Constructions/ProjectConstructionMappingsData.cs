@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Guard;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.Guard.Builders.InitializationCheck;
-using static Prisarix.Common.Extensions.KeyValuePairEx;
 
 namespace Eldeza.ModelsRepository.DataCache.Constructions;
 

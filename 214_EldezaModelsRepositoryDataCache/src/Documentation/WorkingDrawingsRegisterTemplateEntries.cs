@@ -5,7 +5,6 @@ using Eldeza.ModelsRepository.BasicData.Tables;
 using Guard;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Extensions;
-using static Prisarix.Common.Collections.Enumerators.EnumeratorFactory;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 
