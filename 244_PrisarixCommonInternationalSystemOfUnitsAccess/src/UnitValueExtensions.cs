@@ -15,7 +15,7 @@ public static class UnitValueExtensions
 
     public static double ValueInDegree(this Radian radian) => radian.Value * 180d / Math.PI;
 
-    public static double ValueInMillimeter(this Meter meter) => meter.Value * 1000d;
+    public static double ValueInMillimeter(this Meter meter) => ValueObjectsAccess.Meter.ValueInMillimeter(meter);
 
     public static double ValueInKilogram(this Kilogram kilogram) => kilogram.Value;
 
