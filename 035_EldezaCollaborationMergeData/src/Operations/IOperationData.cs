@@ -1,5 +1,7 @@
 namespace Eldeza.Collaboration.Merge.Data.Operations;
 
+using Eldeza.Collaboration.Core.Operations;
+
 /// <summary>
 /// Данные операции.
 /// </summary>
@@ -9,4 +11,12 @@ public interface IOperationData
 	/// Необобщенный тип операции.
 	/// </summary>
 	public Type OperationNonGenericType { get; }
+}
+
+/// <summary>
+/// Данные операции заданного типа.
+/// </summary>
+public interface IOperationData<out TOperation> : IOperationData
+	where TOperation : Operation
+{
 }

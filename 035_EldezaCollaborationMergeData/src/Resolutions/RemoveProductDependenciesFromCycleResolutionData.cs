@@ -1,4 +1,4 @@
-using Eldeza.Collaboration.Merge.Data.Conflicts;
+using ProductCyclicDependency = Eldeza.Collaboration.Merge.Data.Conflicts.ProductCyclicDependency;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 
 namespace Eldeza.Collaboration.Merge.Data.Resolutions;

@@ -1,5 +1,5 @@
 using Eldeza.Collaboration.Merge.Data.Objects;
-using Prisarix.CodeConventions.Attributes;
+using System.Diagnostics.CodeAnalysis;
 using Prisarix.Guard;
 
 namespace Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation.Product;

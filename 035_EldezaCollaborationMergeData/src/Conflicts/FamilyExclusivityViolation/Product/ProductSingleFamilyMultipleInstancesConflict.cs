@@ -1,5 +1,5 @@
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.CodeConventions.Attributes;
+using System.Diagnostics.CodeAnalysis;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Guard;
 

@@ -1,5 +1,3 @@
-using Eldeza.Collaboration.Core.Conflicts.FamilyExclusivityViolation;
-using Eldeza.Collaboration.Merge.Data.Conflicts.Helpers;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;

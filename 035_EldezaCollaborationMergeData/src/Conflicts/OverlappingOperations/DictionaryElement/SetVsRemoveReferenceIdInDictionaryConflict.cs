@@ -1,6 +1,4 @@
-using Eldeza.Collaboration.Core.Conflicts.OverlappingOperations.DictionaryElement;
 using Eldeza.Collaboration.Core.Operations;
-using Eldeza.Collaboration.Merge.Data.Conflicts.Helpers;
 using Eldeza.Collaboration.Merge.Data.Operations;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData;
