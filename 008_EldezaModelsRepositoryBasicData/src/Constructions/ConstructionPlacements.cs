@@ -26,9 +26,9 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
             Guard.ThrowIf.Argument.IsNull(targetPlacement, nameof(targetPlacement));
 
             return placement.Translation.Equals(targetPlacement.Translation, Meter.Epsilon)
-                && placement.XAxis().Equals(targetPlacement.XAxis(), EpsilonForVector3)
-                && placement.YAxis().Equals(targetPlacement.YAxis(), EpsilonForVector3)
-                && placement.ZAxis().Equals(targetPlacement.ZAxis(), EpsilonForVector3);
+                && placement.XAxis.Equals(targetPlacement.XAxis, EpsilonForVector3)
+                && placement.YAxis.Equals(targetPlacement.YAxis, EpsilonForVector3)
+                && placement.ZAxis.Equals(targetPlacement.ZAxis, EpsilonForVector3);
         }
     }
 }

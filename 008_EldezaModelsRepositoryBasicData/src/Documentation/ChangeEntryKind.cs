@@ -1,7 +1,6 @@
 using Eldeza.DataEnum;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData.Resources;
-using DataEnumResources = Eldeza.DataEnum.Resources.Strings;
 
 namespace Eldeza.ModelsRepository.BasicData.Documentation
 {

@@ -1,7 +1,6 @@
 using Eldeza.DataEnum;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData.Resources;
-using DataEnum = Eldeza.DataEnum.DataEnum;
 
 namespace Eldeza.ModelsRepository.BasicData.TableView
 {

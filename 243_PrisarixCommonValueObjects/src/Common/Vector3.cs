@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using Prisarix.Extensions;
 
 namespace Prisarix.Common.ValueObjects.Common;
 
@@ -23,6 +24,12 @@ public readonly struct Vector3 : IEquatable<Vector3>
     public double Z { get; }
 
     public bool Equals(Vector3 other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
+
+    /// <summary>
+    /// Равенство покомпонентно с допуском <paramref name="epsilon"/>.
+    /// </summary>
+    public bool Equals(Vector3 other, double epsilon) =>
+        X.EqualsWithEpsilon(other.X, epsilon) && Y.EqualsWithEpsilon(other.Y, epsilon) && Z.EqualsWithEpsilon(other.Z, epsilon);
 
     public override bool Equals(object? obj) => obj is Vector3 other && Equals(other);
 
