@@ -1,6 +1,7 @@
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using static Eldeza.ModelsRepository.PredefinedFamilies.Enums.PropertyEditMode;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 
 namespace Eldeza.ModelsRepository.BasicData.Building
 {
@@ -16,10 +17,10 @@ namespace Eldeza.ModelsRepository.BasicData.Building
         /// looks the value up by family property name must use "Number", not the C# member name.
         /// </summary>
         [FamilyProperty(
-            name: "Number",
-            property: nameof(FamilyElementPresentationTexts.BuildingName),
-            family: nameof(Building),
-            editMode: TitleMainReadOnly | Editable,
+            "Number",
+            nameof(FamilyElementPresentationTexts.BuildingName),
+            nameof(Building),
+            editMode: Editable,
             lockState: LockState.AlwaysLock
             )]
         public string BuildingName { get; }

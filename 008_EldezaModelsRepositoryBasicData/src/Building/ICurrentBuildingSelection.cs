@@ -3,7 +3,7 @@ using static Eldeza.ModelsRepository.PredefinedFamilies.ReferencedObjectType;
 using static Eldeza.ModelsRepository.PredefinedFamilies.Enums.PropertyEditMode;
 using static Eldeza.ModelsRepository.PredefinedFamilies.LockState;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 
@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.BasicData.Building
     /// Interface for working with the <c>CurrentBuilding</c> family
     /// </summary>
     [PredefinedFamily("{7F599D23-A14E-46CD-8532-F8AD2E129D94}", "CurrentBuilding")]
-    [FamilyWithLimitedAccess(Independent)]
+    [FamilyWithLimitedAccess(NotAppendable)]
     [FacadeComparer(typeof(CurrentBuildingSelectionEqualityComparer))]
     public interface ICurrentBuildingSelection : ISingleFamilyFacade, IProductFilter
     {
@@ -23,12 +23,12 @@ namespace Eldeza.ModelsRepository.BasicData.Building
         /// is registered as CurrentBuilding, and its lock state is Document rather than the Plan
         /// used by IBuilding.
         /// </summary>
-        [ReferencedObjectId(ReferencedObjectType.Building)]
+        [ReferencedObjectId(ReferencedObjectType.Product)]
         [FamilyProperty(
-            name: nameof(BuildingId),
-            property: nameof(FamilyElementPresentationTexts.CurrentBuilding),
-            family: nameof(Building),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(BuildingId),
+            nameof(FamilyElementPresentationTexts.CurrentBuilding),
+            nameof(Building),
+            editMode: Editable,
             lockState: LockState.AlwaysLock
         )]
         public InstanceId BuildingId { get; }
