@@ -56,7 +56,7 @@ public static class ConnectionPointExtensions
         Guard.ThrowIf.Argument.IsNull(connection, nameof(connection));
         // Round alone is not enough: height and width must also agree within Length.Epsilon, so an
         // oval end counts as non-circular.
-        return connection.Profile == PipeProfileType.Round
+        return connection.Profile == PipeProfileType.Ellipse
             && connection.Height.Equals(connection.Width, Length.Epsilon);
     }
 

@@ -23,7 +23,7 @@ public sealed record ConnectionPointInstance(ConnectionPointParameters Parameter
     public TransformationMatrix Matrix => Parameters.Matrix;
 
     /// <summary> Gets the direction. </summary>
-    public Vector3 Direction => Matrix.ZAxis();
+    public Vector3 Direction => Matrix.ZAxis;
 
     /// <summary> Gets the position. </summary>
     public Position3D Position => Matrix.Translation;

@@ -45,7 +45,7 @@ public readonly struct ConnectionPointParameters : IConnectionPoint, IEquatable<
 
     public Position3D Position => Matrix.Translation;
 
-    public Vector3 Direction => Matrix.ZAxis();
+    public Vector3 Direction => Matrix.ZAxis;
 
     public PipeProfileType Profile { get; }
 
@@ -65,9 +65,9 @@ public readonly struct ConnectionPointParameters : IConnectionPoint, IEquatable<
     public ConnectionPointParameters RevertZDirectionAroundY()
     {
         var position = Matrix.Translation;
-        var negatedXAxis = -Matrix.XAxis();
-        var yAxis = Matrix.YAxis();
-        var negatedZAxis = -Matrix.ZAxis();
+        var negatedXAxis = -Matrix.XAxis;
+        var yAxis = Matrix.YAxis;
+        var negatedZAxis = -Matrix.ZAxis;
 
         var result = new TransformationMatrix(position, negatedXAxis, yAxis, negatedZAxis);
         return new ConnectionPointParameters(result, Profile, Width, Height, AlignmentSlotCount);
@@ -85,7 +85,7 @@ public readonly struct ConnectionPointParameters : IConnectionPoint, IEquatable<
 
     [Pure]
     public ConnectionPointParameters ChangeTranslation(in Position3D translation)
-        => new(new TransformationMatrix(translation, Matrix.XAxis(), Matrix.YAxis(), Matrix.ZAxis()), Profile, Width, Height, AlignmentSlotCount);
+        => new(new TransformationMatrix(translation, Matrix.XAxis, Matrix.YAxis, Matrix.ZAxis), Profile, Width, Height, AlignmentSlotCount);
 
     #region Производные от object
 

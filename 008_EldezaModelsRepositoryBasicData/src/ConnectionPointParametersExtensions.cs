@@ -28,7 +28,7 @@ public static class ConnectionPointParametersExtensions
             // with X and Z negated.
             matrix = referenceDirection.DotProduct(victimDirection) > 0d
                 ? reference.Matrix
-                : new TransformationMatrix(reference.Position, -reference.Matrix.XAxis(), reference.Matrix.YAxis(), -reference.Matrix.ZAxis());
+                : new TransformationMatrix(reference.Position, -reference.Matrix.XAxis, reference.Matrix.YAxis, -reference.Matrix.ZAxis);
         }
         else
         {
@@ -43,11 +43,11 @@ public static class ConnectionPointParametersExtensions
 
         // If the new Y is perpendicular to the old one, the section turned a quarter turn, so
         // width and height are swapped to keep the physical size.
-        var sideChange = matrix.YAxis().CosAngleTo(victim.Matrix.YAxis()).IsZero();
+        var sideChange = matrix.YAxis.CosAngleTo(victim.Matrix.YAxis).IsZero();
         // Only the orientation is taken from the computed matrix; the victim keeps its own
         // position.
         return new ConnectionPointParameters(
-            new TransformationMatrix(victim.Position, matrix.XAxis(), matrix.YAxis(), matrix.ZAxis()),
+            new TransformationMatrix(victim.Position, matrix.XAxis, matrix.YAxis, matrix.ZAxis),
             victim.Profile,
             sideChange ? victim.Height : victim.Width,
             sideChange ? victim.Width : victim.Height,
@@ -56,12 +56,12 @@ public static class ConnectionPointParametersExtensions
 
     private static TransformationMatrix AlignXyAxesForCodirectionalPlanes(TransformationMatrix victim, TransformationMatrix reference)
     {
-        var zAxis = victim.ZAxis();
+        var zAxis = victim.ZAxis;
         // Both Z axes must point the same way, since the rotation here is only about Z.
-        Guard.ThrowIf.Precondition.Failed(zAxis.IsCodirectional(reference.ZAxis()));
-        var yAxis = victim.YAxis();
-        var (yAngle, simpleDirectionVector) = GetNearestAngleToAxis(yAxis, reference.YAxis());
-        var (xAngle, reverseDirectionVector) = GetNearestAngleToAxis(yAxis, reference.XAxis());
+        Guard.ThrowIf.Precondition.Failed(zAxis.IsCodirectional(reference.ZAxis));
+        var yAxis = victim.YAxis;
+        var (yAngle, simpleDirectionVector) = GetNearestAngleToAxis(yAxis, reference.YAxis);
+        var (xAngle, reverseDirectionVector) = GetNearestAngleToAxis(yAxis, reference.XAxis);
         // If Y already lies on a reference axis, up to its sign, no extra turn is needed.
         if (xAngle.Equals(Angle.Zero, Angle.Epsilon) || yAngle.Equals(Angle.Zero, Angle.Epsilon))
             return victim;
@@ -85,6 +85,29 @@ public static class ConnectionPointParametersExtensions
         return simpleAngle.LessThan(reverseAngle, Angle.Epsilon)
             ? (simpleAngle, axis)
             : (reverseAngle, -axis);
+    }
+
+    /// <summary>
+    /// Point of the trace axis of the given kind on the connection's section: its centre for
+    /// <see cref="TraceAxisKind.MiddleCenter"/>, else the centre moved by half the width along X
+    /// (left is -X) and half the height along Y (top is +Y), as the kind's multipliers give.
+    /// </summary>
+    [Pure]
+    public static Position3D GetTraceAxisPosition(this ConnectionPointParameters connection, TraceAxisKind traceAxisKind)
+    {
+        Guard.ThrowIf.Argument.IsStructNotInitialized(connection.IsInitialized, nameof(connection));
+        if (traceAxisKind == TraceAxisKind.MiddleCenter)
+            return connection.Position;
+
+        var multiplier = TraceAxisMultipliers[traceAxisKind];
+        var xOffset = connection.Width.Meter * (multiplier.X / 2);
+        var yOffset = connection.Height.Meter * (multiplier.Y / 2);
+        var xAxis = connection.Matrix.XAxis;
+        var yAxis = connection.Matrix.YAxis;
+        return new Position3D(
+            connection.Position.X + xOffset * xAxis.X + yOffset * yAxis.X,
+            connection.Position.Y + xOffset * xAxis.Y + yOffset * yAxis.Y,
+            connection.Position.Z + xOffset * xAxis.Z + yOffset * yAxis.Z);
     }
 
     private static readonly ConstantDictionary<TraceAxisKind, Vector3> TraceAxisMultipliers = ConstantDictionary.Create<TraceAxisKind, Vector3>(

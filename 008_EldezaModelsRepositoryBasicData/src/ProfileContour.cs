@@ -124,7 +124,7 @@ public sealed partial class ProfileContour
                 var interpolationPoint = new Position3D(
                     Radian.Sin(pointAngle.Radian) * yRadius,
                     Radian.Cos(pointAngle.Radian) * xRadius,
-                    0);
+                    Meter.Zero);
                 contour.Add(interpolationPoint);
             }
             result.Add(contour);
@@ -143,10 +143,10 @@ public sealed partial class ProfileContour
         Meter xRadius = width / 2;
         Meter yRadius = height / 2;
 
-        Position3D bottomLeft = new(-yRadius, xRadius, 0);
-        Position3D topLeft = new(yRadius, xRadius, 0);
-        Position3D topRight = new(yRadius, -xRadius, 0);
-        Position3D bottomRight = new(-yRadius, -xRadius, 0);
+        Position3D bottomLeft = new(-yRadius, xRadius, Meter.Zero);
+        Position3D topLeft = new(yRadius, xRadius, Meter.Zero);
+        Position3D topRight = new(yRadius, -xRadius, Meter.Zero);
+        Position3D bottomRight = new(-yRadius, -xRadius, Meter.Zero);
         Meter halfHoleSize = holeSize / 2;
         // Integer division, so 4 gives 1 per side and 6 also gives 1.
         int segmentsPerSideCount = segmentsCount / 4;
@@ -174,8 +174,8 @@ public sealed partial class ProfileContour
         // top and bottom, so counts above four act as four.
         if (holesCount > 2)
         {
-            var hole2Begin = new Position3D(yRadius, halfHoleSize, 0);
-            var hole2End = new Position3D(yRadius, -halfHoleSize, 0);
+            var hole2Begin = new Position3D(yRadius, halfHoleSize, Meter.Zero);
+            var hole2End = new Position3D(yRadius, -halfHoleSize, Meter.Zero);
 
             AddHole(topLeft, hole2Begin, hole2End, topRight);
         }
@@ -186,8 +186,8 @@ public sealed partial class ProfileContour
 
         if (holesCount > 1)
         {
-            var hole1Begin = new Position3D(halfHoleSize, -xRadius, 0);
-            var hole1End = new Position3D(-halfHoleSize, -xRadius, 0);
+            var hole1Begin = new Position3D(halfHoleSize, -xRadius, Meter.Zero);
+            var hole1End = new Position3D(-halfHoleSize, -xRadius, Meter.Zero);
 
             AddHole(topRight, hole1Begin, hole1End, bottomRight);
         }
@@ -198,8 +198,8 @@ public sealed partial class ProfileContour
 
         if (holesCount > 3)
         {
-            var hole4Begin = new Position3D(-yRadius, -halfHoleSize, 0);
-            var hole4End = new Position3D(-yRadius, halfHoleSize, 0);
+            var hole4Begin = new Position3D(-yRadius, -halfHoleSize, Meter.Zero);
+            var hole4End = new Position3D(-yRadius, halfHoleSize, Meter.Zero);
 
             AddHole(bottomRight, hole4Begin, hole4End, bottomLeft);
         }
@@ -210,8 +210,8 @@ public sealed partial class ProfileContour
 
         if (holesCount > 0)
         {
-            var hole0Begin = new Position3D(-halfHoleSize, xRadius, 0);
-            var hole0End = new Position3D(halfHoleSize, xRadius, 0);
+            var hole0Begin = new Position3D(-halfHoleSize, xRadius, Meter.Zero);
+            var hole0End = new Position3D(halfHoleSize, xRadius, Meter.Zero);
 
             AddHole(bottomLeft, hole0Begin, hole0End, topLeft);
         }

@@ -46,6 +46,11 @@ public sealed class InstanceContextId : IEquatable<InstanceContextId>
     public RepositoryObjectId GetTopContextId() => RootPathId.First();
 
     /// <summary>
+    /// Returns the nearest (bottom) parent instance's object id.
+    /// </summary>
+    public RepositoryObjectId GetTailContextId() => RootPathId.Last();
+
+    /// <summary>
     /// Returns the context with the given context's path put above this one's.
     /// </summary>
     public InstanceContextId AppendToTop(InstanceContextId contextId)

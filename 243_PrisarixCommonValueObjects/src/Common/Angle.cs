@@ -16,6 +16,15 @@ public readonly struct Angle : IEquatable<Angle>
     /// </summary>
     public static readonly Angle Zero = new(0.0);
 
+    /// <summary>
+    /// Четверть пи (45°), половина пи (90°), пи (180°), полтора пи (270°) и два пи (360°).
+    /// </summary>
+    public static readonly Angle QuarterPi = new(Radian.QuarterPi);
+    public static readonly Angle HalfPi = new(Radian.HalfPi);
+    public static readonly Angle Pi = new(Radian.Pi);
+    public static readonly Angle PiAndHalf = new(Radian.PiAndHalf);
+    public static readonly Angle TwoPi = new(Radian.TwoPi);
+
     public Angle(double radians)
     {
         Radians = radians;
@@ -32,6 +41,23 @@ public readonly struct Angle : IEquatable<Angle>
     public double Radians { get; }
 
     public Radian Radian => new(Radians);
+
+    /// <summary>
+    /// Арксинус: угол от -пи/2 до пи/2, синус которого равен <paramref name="sine"/>.
+    /// </summary>
+    public static Angle Asin(double sine) => new(Radian.Asin(sine));
+
+    public static Angle operator +(Angle left, Angle right) => new(left.Radians + right.Radians);
+
+    public static Angle operator -(Angle left, Angle right) => new(left.Radians - right.Radians);
+
+    public static Angle operator -(Angle angle) => new(-angle.Radians);
+
+    public static Angle operator *(Angle angle, double scalar) => new(angle.Radians * scalar);
+
+    public static Angle operator *(double scalar, Angle angle) => new(scalar * angle.Radians);
+
+    public static Angle operator /(Angle angle, double scalar) => new(angle.Radians / scalar);
 
     public bool Equals(Angle other) => Radians.Equals(other.Radians);
 

@@ -19,6 +19,11 @@ public static class AngleComparisonExtensions
         /// Больше ли угол другого более чем на допуск.
         /// </summary>
         public bool GreaterThan(Angle other, Angle epsilon) => angle.Radians.Greater(other.Radians, epsilon.Radians);
+
+        /// <summary>
+        /// Меньше ли угол другого более чем на допуск.
+        /// </summary>
+        public bool LessThan(Angle other, Angle epsilon) => angle.Radians.Less(other.Radians, epsilon.Radians);
     }
 
     /// <summary>

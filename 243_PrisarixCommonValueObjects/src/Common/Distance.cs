@@ -43,6 +43,11 @@ public readonly struct Distance : IEquatable<Distance>
     public static Distance CreateOrThrow(Meter value) =>
         TryCreate(value, out var result) ? result : throw new ArgumentOutOfRangeException(nameof(value), value, null);
 
+    /// <summary>
+    /// Длина как расстояние: та же величина.
+    /// </summary>
+    public static explicit operator Distance(Length length) => new(length.Meter);
+
     public bool Equals(Distance other) => Meter.Equals(other.Meter);
 
     public override bool Equals(object? obj) => obj is Distance other && Equals(other);

@@ -1,3 +1,5 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+
 namespace Prisarix.Common.ValueObjects.Common;
 
 /// <summary>
@@ -11,5 +13,10 @@ public static class DistanceComparisonExtensions
         /// Больше ли расстояние другого более чем на <paramref name="epsilon"/>.
         /// </summary>
         public bool GreaterThan(Distance other, Distance epsilon) => distance.Meter.GreaterThan(other.Meter, epsilon.Meter);
+
+        /// <summary>
+        /// Меньше ли расстояние другого более чем на <see cref="Meter.Epsilon"/>.
+        /// </summary>
+        public bool LessThan(Distance other) => distance.Meter.LessThan(other.Meter, Meter.Epsilon);
     }
 }

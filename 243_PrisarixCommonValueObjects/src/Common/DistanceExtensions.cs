@@ -19,6 +19,13 @@ public static class DistanceExtensions
         public static Meter operator +(Meter left, Distance right) => left + right.Meter;
 
         public static Distance operator +(Distance left, Distance right) => Distance.CreateOrThrow(left.Meter + right.Meter);
+        public static Meter operator /(Distance distance, double divisor) => distance.Meter / divisor;
+        public static double operator /(Distance distance, Length length) => distance.Meter / length.Meter;
+
+        /// <summary>
+        /// Меньшее из двух расстояний.
+        /// </summary>
+        public static Distance Min(Distance first, Distance second) => first.Meter <= second.Meter ? first : second;
     }
 
     /// <summary>

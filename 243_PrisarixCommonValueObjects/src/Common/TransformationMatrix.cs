@@ -49,4 +49,49 @@ public sealed class TransformationMatrix
             Translation.Y + ValueObjectsAccess.Meter.FromMeter(x * XAxis.Y + y * YAxis.Y + z * ZAxis.Y),
             Translation.Z + ValueObjectsAccess.Meter.FromMeter(x * XAxis.Z + y * YAxis.Z + z * ZAxis.Z));
     }
+
+    /// <summary>
+    /// Композиция: сначала <paramref name="inner"/>, затем <paramref name="outer"/>, так что
+    /// (outer * inner).Transform(p) = outer.Transform(inner.Transform(p)).
+    /// </summary>
+    public static TransformationMatrix operator *(TransformationMatrix outer, TransformationMatrix inner) =>
+        new(outer.Transform(inner.Translation),
+            outer.TransformDirection(inner.XAxis),
+            outer.TransformDirection(inner.YAxis),
+            outer.TransformDirection(inner.ZAxis));
+
+    /// <summary>
+    /// Та же система координат (начало на месте), повёрнутая вокруг <paramref name="axis"/> на
+    /// <paramref name="angle"/>: её оси поворачиваются на -<paramref name="angle"/>, так что
+    /// координаты в ней неподвижных направлений поворачиваются на <paramref name="angle"/>.
+    /// </summary>
+    public TransformationMatrix RotateCoordinateSystem(in Vector3 axis, Angle angle)
+    {
+        var unitAxis = axis.Normalize();
+        var cos = Math.Cos(-angle.Radians);
+        var sin = Math.Sin(-angle.Radians);
+
+        return new TransformationMatrix(
+            Translation,
+            Rotate(XAxis, unitAxis, cos, sin),
+            Rotate(YAxis, unitAxis, cos, sin),
+            Rotate(ZAxis, unitAxis, cos, sin));
+    }
+
+    private Vector3 TransformDirection(in Vector3 direction) =>
+        new(direction.X * XAxis.X + direction.Y * YAxis.X + direction.Z * ZAxis.X,
+            direction.X * XAxis.Y + direction.Y * YAxis.Y + direction.Z * ZAxis.Y,
+            direction.X * XAxis.Z + direction.Y * YAxis.Z + direction.Z * ZAxis.Z);
+
+    // Rodrigues' rotation of the vector about the unit axis.
+    private static Vector3 Rotate(in Vector3 vector, in Vector3 unitAxis, double cos, double sin)
+    {
+        var cross = unitAxis.CrossProduct(vector);
+        var along = unitAxis.DotProduct(vector) * (1 - cos);
+
+        return new Vector3(
+            vector.X * cos + cross.X * sin + unitAxis.X * along,
+            vector.Y * cos + cross.Y * sin + unitAxis.Y * along,
+            vector.Z * cos + cross.Z * sin + unitAxis.Z * along);
+    }
 }

@@ -31,6 +31,11 @@ public readonly struct Vector3 : IEquatable<Vector3>
     public bool Equals(Vector3 other, double epsilon) =>
         X.EqualsWithEpsilon(other.X, epsilon) && Y.EqualsWithEpsilon(other.Y, epsilon) && Z.EqualsWithEpsilon(other.Z, epsilon);
 
+    /// <summary>
+    /// Вектор противоположного направления.
+    /// </summary>
+    public static Vector3 operator -(Vector3 vector) => new(-vector.X, -vector.Y, -vector.Z);
+
     public override bool Equals(object? obj) => obj is Vector3 other && Equals(other);
 
     public override int GetHashCode() => HashCode.Combine(X, Y, Z);

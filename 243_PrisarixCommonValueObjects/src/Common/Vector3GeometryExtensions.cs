@@ -79,4 +79,17 @@ public static class Vector3GeometryExtensions
         var otherLength = other.Length();
         return length <= epsilon || otherLength <= epsilon ? 0 : vector.DotProduct(other) / (length * otherLength);
     }
+
+    /// <summary>
+    /// Угол между векторами, от 0 до пи.
+    /// </summary>
+    public static Angle AngleTo(this in Vector3 vector, in Vector3 other) =>
+        new(Math.Atan2(vector.CrossProduct(other).Length(), vector.DotProduct(other)));
+
+    /// <summary>
+    /// Угол поворота от вектора к <paramref name="other"/> вокруг <paramref name="axis"/>, от -пи до пи:
+    /// против часовой стрелки, если смотреть с конца оси, положительный, по часовой — отрицательный.
+    /// </summary>
+    public static Angle AngleTo(this in Vector3 vector, in Vector3 other, in Vector3 axis) =>
+        new(Math.Atan2(vector.CrossProduct(other).DotProduct(axis.Normalize()), vector.DotProduct(other)));
 }
