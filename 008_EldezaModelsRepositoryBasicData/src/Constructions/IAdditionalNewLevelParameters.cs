@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
     /// Семейство дополнительные параметры нового уровня.
     /// </summary>
     [PredefinedFamily("{CD569457-F820-48FB-AD62-89D163CA69D1}", "AdditionalNewLevelParameters")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.InternalCompilable)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(AdditionalNewLevelParametersEqualityComparer))]
     public interface IAdditionalNewLevelParameters : ISingleFamilyFacade
     {
         /// <summary>
         /// Отметка создаваемого уровня.
         /// </summary>
-        [FamilyProperty(nameof(LevelElevationMark), "LevelElevationMark", "Level", PropertyEditMode.ViewOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(LevelElevationMark), "LevelElevationMark", "Level", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         Meter LevelElevationMark { get; }
     }
 }

@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
-using Eldeza.ModelsRepository.BasicData.Positions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
 using Prisarix.Common.CodeConventions.Attributes;
@@ -16,13 +15,13 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// <summary>
         /// Номер конструкции.
         /// </summary>
-        [FamilyProperty(nameof(Number), "ConstructionNumber", "Construction", PropertyEditMode.ViewOnly, null, LockState.Mutable)]
+        [FamilyProperty(nameof(Number), "ConstructionNumber", "Construction", PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         string Number { get; }
 
         /// <summary>
         /// Наименование конструкции.
         /// </summary>
-        [FamilyProperty(nameof(Name), "ConstructionName", "Construction", PropertyEditMode.ViewOnly, null, LockState.Mutable)]
+        [FamilyProperty(nameof(Name), "ConstructionName", "Construction", PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         string Name { get; }
     }
 }

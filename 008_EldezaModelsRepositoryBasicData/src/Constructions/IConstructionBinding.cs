@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
     /// Семейство привязки вложенной графики к конструкции.
     /// </summary>
     [PredefinedFamily("{395389FA-3FB4-41B6-8364-99636D09C11F}", "ConstructionBinding")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(ConstructionBindingEqualityComparer))]
     public interface IConstructionBinding : ISingleFamilyFacade
     {
@@ -18,7 +18,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// Конструкция привязки вложенной графики.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(ConstructionId), "Construction", "Construction", PropertyEditMode.ViewOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(ConstructionId), "Construction", "Construction", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         ProductInstanceId ConstructionId { get; }
     }
 }

@@ -10,14 +10,14 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
     /// Семейство отображения дополнительной информации о привязке вложенной графики к конструкции.
     /// </summary>
     [PredefinedFamily("{53BDC047-07D7-4E2D-886F-1C9AB61D3EF3}", "HeightFromLevel")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.InternalCompilable)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(ConstructionLevelHeightDisplayEqualityComparer))]
     public interface IConstructionLevelHeightDisplay : ISingleFamilyFacade
     {
         /// <summary>
         /// Отметка привязываемой графики относительно уровня конструкции.
         /// </summary>
-        [FamilyProperty(nameof(HeightFromLevel), "HeightFromLevel", "ConstructionBindingDisplay", PropertyEditMode.ViewOnly, null, LockState.NonSerializable)]
+        [FamilyProperty(nameof(HeightFromLevel), "HeightFromLevel", "ConstructionBindingDisplay", PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         Meter HeightFromLevel { get; }
     }
 }

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
     /// Семейство привязки по назначению вложенной графики к конструкциям хост-объекта.
     /// </summary>
     [PredefinedFamily("{C06D50A1-2863-498D-90F3-6713C598F2E8}", "ConstructionMapping")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Internal)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(ConstructionMappingEqualityComparer))]
     public interface IConstructionMapping : ISingleFamilyFacade
     {
@@ -18,7 +18,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// Конструкция хост-объекта, из которой перенесено назначение.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(HostConstructionId), "HostConstruction", "Construction", PropertyEditMode.ViewOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(HostConstructionId), "HostConstruction", "Construction", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         ProductInstanceId HostConstructionId { get; }
     }
 }

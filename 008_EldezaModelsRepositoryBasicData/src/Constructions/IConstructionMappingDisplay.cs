@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
-using Eldeza.ModelsRepository.BasicData.Positions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
@@ -11,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
     /// Семейство отображения привязки по назначению вложенной графики к конструкциям хост-объекта.
     /// </summary>
     [PredefinedFamily("{165557D9-CD76-40B3-B493-D3CF34B89062}", "ConstructionMappingDisplay")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.InternalCompilable)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     [FacadeComparer(typeof(ConstructionMappingDisplayEqualityComparer))]
     public interface IConstructionMappingDisplay : ISingleFamilyFacade,
                                                    IProductFilter
@@ -19,20 +18,20 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// <summary>
         /// Наименование конструкции хост-объекта.
         /// </summary>
-        [FamilyProperty(nameof(Name), "HostConstruction", "ConstructionMappingDisplay", PropertyEditMode.ReadOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(Name), "HostConstruction", "ConstructionMappingDisplay", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         string Name { get; }
 
         /// <summary>
         /// Конструкция хост-объекта, из которой перенесено назначение.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(ConstructionId), "Construction", "ConstructionMappingDisplay", PropertyEditMode.Hidden, null, LockState.Immutable)]
+        [FamilyProperty(nameof(ConstructionId), "Construction", "ConstructionMappingDisplay", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         ProductInstanceId ConstructionId { get; }
 
         /// <summary>
         /// Расположение конструкции хост-объекта.
         /// </summary>
-        [FamilyProperty(nameof(Path), "Location", "ConstructionMappingDisplay", PropertyEditMode.ReadOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(Path), "Location", "ConstructionMappingDisplay", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         string Path { get; }
     }
 }

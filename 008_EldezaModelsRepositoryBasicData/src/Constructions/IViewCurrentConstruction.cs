@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// Текущая конструкция.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(ConstructionId), "CurrentConstruction", "Construction", PropertyEditMode.ViewOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(ConstructionId), "CurrentConstruction", "Construction", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         ProductInstanceId ConstructionId { get; }
     }
 }

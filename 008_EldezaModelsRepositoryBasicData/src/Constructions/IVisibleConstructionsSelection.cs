@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// <summary>
         /// Идентификаторы скрытых конструкций.
         /// </summary>
-        [FamilyProperty(nameof(HiddenConstructionIds), "VisibleConstructions", "Construction", PropertyEditMode.ViewOnly, null, LockState.Immutable)]
+        [FamilyProperty(nameof(HiddenConstructionIds), "VisibleConstructions", "Construction", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
         IReadOnlyList<InstanceId> HiddenConstructionIds { get; }
     }
 }

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 /// </summary>
 [PredefinedFamily("90D43144-B925-4097-AF7F-2F0812243C85",
     "CurrentDwgViewTemplate")]
-[FamilyWithLimitedAccess(FamilyAccessibility.None)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 [FacadeComparer(typeof(CurrentDwgViewTemplateEqualityComparer))]
 public interface ICurrentDwgViewTemplate : IViewDocumentFamily, ISingleFamilyFacade
 {
@@ -24,9 +24,9 @@ public interface ICurrentDwgViewTemplate : IViewDocumentFamily, ISingleFamilyFac
         "TemplateProductId",
         "ViewTemplate",
         "ViewParameters",
-        PropertyEditMode.Ui2,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     ProductId TemplateProductId { get; }
 

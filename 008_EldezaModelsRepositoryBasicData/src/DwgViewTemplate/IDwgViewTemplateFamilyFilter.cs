@@ -20,7 +20,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 /// </summary>
 [PredefinedFamily("DE4D9948-2215-4310-9481-6C3901F1784C",
     "DwgViewTemplateFamilyFilter")]
-[FamilyWithLimitedAccess(FamilyAccessibility.None)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 [FacadeComparer(typeof(DwgViewTemplateFamilyFilterEqualityComparer))]
 public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily, IMultipleFamilyFacade
 {
@@ -32,9 +32,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("OwningInstanceFilterId",
         "FilterByInstanceId",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     InstanceId OwningInstanceFilterId { get; }
 
@@ -48,9 +48,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("SelectedFamilyFacadeId",
         "SelectedFamilyId",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     FamilyFacadeId SelectedFamilyFacadeId { get; }
 
@@ -67,9 +67,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("FamilyCondition",
         "ImposedCondition",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     FilterByFamilyCondition FamilyCondition { get; }
 
@@ -86,9 +86,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("FamilyLocation",
         "FamilyLocation",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     FamilyLocation FamilyLocation { get; }
 
@@ -103,9 +103,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("FamilyLocationLevel",
         "FamilyLocationLevel",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     uint FamilyLocationLevel { get; }
 
@@ -125,9 +125,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("AbsenceFamilyLocation",
         "AbsenceFamilyLocation",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     AbsenceFamilyLocation AbsenceFamilyLocation { get; }
 
@@ -141,9 +141,9 @@ public interface IDwgViewTemplateFamilyFilter : IDwgViewTemplateFilteringFamily,
     [FamilyProperty("SerialNumberInInstanceFilter",
         "SerialNumber",
         "DwgViewTemplateFamilyFilter",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     int SerialNumberInInstanceFilter { get; }
 

@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 /// Объект фильтрации по ссылаемому объекту, содержащий идентификатор параметра при применении фильтра. 
 /// </summary>
 [PredefinedFamily("205A8DFC-44C2-4061-8D24-AF6EF5C403E0", "DwgViewTemplateFilterByReferencedObject")]
-[FamilyWithLimitedAccess(FamilyAccessibility.None)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 [FacadeComparer(typeof(DwgViewTemplateFilterByReferencedObjectEqualityComparer))]
 public interface IDwgViewTemplateFilterByReferencedObject : IDwgViewTemplateFilteringFamily, IMultipleFamilyFacade
 {
@@ -23,9 +23,9 @@ public interface IDwgViewTemplateFilterByReferencedObject : IDwgViewTemplateFilt
         "PropertyFilterId",
         "FilterByPropertyId",
         "DwgViewTemplateFilterByReferencedObject",
-        PropertyEditMode.Default,
+        PropertyEditMode.Editable,
         null,
-        LockState.Unblock,
+        LockState.LockDefault,
         null)]
     FamilyId FilterByPropertyId { get; }
 

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// Графическая обстановка шаблона вида документации
     /// </summary>
     [PredefinedFamily("7BBAE2C5-B48F-4978-B738-D83C2FCD40DB", "DwgViewTemplateGraphicalLayout")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.DevelopersOnly), FacadeComparer(typeof(DwgViewTemplateGraphicalLayoutEqualityComparer))]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(DwgViewTemplateGraphicalLayoutEqualityComparer))]
     public interface IDwgViewTemplateGraphicalLayout : ITemplateProduct
     {
         /// <summary>

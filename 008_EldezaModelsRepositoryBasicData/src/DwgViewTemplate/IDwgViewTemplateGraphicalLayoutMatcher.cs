@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// Сопоставитель фильтра по графической обстановке
     /// </summary>
     [PredefinedFamily("78F1B4D1-1B8A-4C6E-B613-60F23E97C495", "DwgViewTemplateGraphicalLayoutMatcher")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.DevelopersOnly), FacadeComparer(typeof(DwgViewTemplateGraphicalLayoutMatcherEqualityComparer))]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(DwgViewTemplateGraphicalLayoutMatcherEqualityComparer))]
     public interface IDwgViewTemplateGraphicalLayoutMatcher : IDwgViewTemplateFilteringFamily
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// Фильтр экземпляров изделий по экземпляру графического примитива
     /// </summary>
     [PredefinedFamily("A4451444-9485-4848-9E37-8DF4D4314A69", "DwgViewTemplateInstanceFilter")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.DevelopersOnly), FacadeComparer(typeof(DwgViewTemplateInstanceFilterEqualityComparer))]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(DwgViewTemplateInstanceFilterEqualityComparer))]
     public interface IDwgViewTemplateInstanceFilter : IDwgViewTemplateFilteringFamily
     {
         /// <summary>

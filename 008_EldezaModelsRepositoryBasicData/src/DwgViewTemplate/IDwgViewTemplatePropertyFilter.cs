@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// Фильтр экземпляров изделий по набору свойств семейства изделий
     /// </summary>
     [PredefinedFamily("314BF5CE-DF66-4161-8039-3C72A3E0DAB7", "DwgViewTemplatePropertyFilter")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.DevelopersOnly), FacadeComparer(typeof(DwgViewTemplatePropertyFilterEqualityComparer))]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(DwgViewTemplatePropertyFilterEqualityComparer))]
     public interface IDwgViewTemplatePropertyFilter : IDwgViewTemplateFilteringFamily
     {
         /// <summary>
@@ -24,19 +24,19 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
         /// <summary>
         /// Список свойств, для которого целесообразно задать правила сопоставления
         /// </summary>
-        [FamilyProperty(nameof(PropertyId), "PropertyId", "DwgViewTemplatePropertyFilter", PropertyEditMode.ReadonlyForValue)]
+        [FamilyProperty(nameof(PropertyId), "PropertyId", "DwgViewTemplatePropertyFilter", PropertyEditMode.ReadOnly)]
         DataValueFieldId PropertyId { get; }
 
         /// <summary>
         /// Выражение для фильтра
         /// </summary>
-        [FamilyProperty(nameof(Expression), "Expression", "DwgViewTemplatePropertyFilter", PropertyEditMode.SingleLineText | PropertyEditMode.ReadonlyForRow)]
+        [FamilyProperty(nameof(Expression), "Expression", "DwgViewTemplatePropertyFilter", PropertyEditMode.ReadOnly)]
         string? Expression { get; }
 
         /// <summary>
         /// Условия фильтрации для фильтрации по свойствам
         /// </summary>
-        [FamilyProperty(nameof(PropertyFilterConditions), "PropertyFilterConditions", "DwgViewTemplatePropertyFilter", PropertyEditMode.ReadonlyForValue)]
+        [FamilyProperty(nameof(PropertyFilterConditions), "PropertyFilterConditions", "DwgViewTemplatePropertyFilter", PropertyEditMode.ReadOnly)]
         IReadOnlyList<PropertyFilterCondition> PropertyFilterConditions { get; }
     }
 }

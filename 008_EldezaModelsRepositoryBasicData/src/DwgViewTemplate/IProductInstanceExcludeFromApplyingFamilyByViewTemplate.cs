@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
         /// edited and is always locked, so it identifies the excluded instance for its whole life.
         /// </summary>
         [PropertySerializedType(typeof(InstanceId))]
-        [FamilyProperty(nameof(ProductInstanceId), nameof(ProductInstanceId), "ViewParameters", PropertyEditMode.None, null, LockState.AlwaysLocked)]
+        [FamilyProperty(nameof(ProductInstanceId), nameof(ProductInstanceId), "ViewParameters", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         ProductInstanceId ProductInstanceId { get; }
     }
 }

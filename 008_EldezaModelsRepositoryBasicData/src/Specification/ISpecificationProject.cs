@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.BasicData.Specification
     /// family-level access setting governs whether they can be written.
     /// </summary>
     [PredefinedFamily("{92B6380B-848A-43C2-847B-C953A8285FCB}", "SpecificationProject")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.ReadOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [FacadeComparer(typeof(SpecificationProjectEqualityComparer))]
     public interface ISpecificationProject : ISingleFamilyFacade
     {
@@ -17,10 +17,10 @@ namespace Eldeza.ModelsRepository.BasicData.Specification
         /// Decides whether the product appears in the specification; the comment travels with it
         /// under the same group.
         /// </summary>
-        [FamilyProperty("IncludeInSpecification", "IncludeInSpecification", "Specification", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("IncludeInSpecification", "IncludeInSpecification", "Specification", PropertyEditMode.Editable, null, LockState.AlwaysLock)]
         bool IncludeInSpecification { get; }
 
-        [FamilyProperty("Comment", "Comment", "Specification", PropertyEditMode.ReadWrite, LockState.Locked)]
+        [FamilyProperty("Comment", "Comment", "Specification", PropertyEditMode.Editable, null, LockState.AlwaysLock)]
         string? Comment { get; }
     }
 }

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.BasicData.Specification
         /// <summary>
         /// The enum value is persisted, so renumbering its members would change stored types.
         /// </summary>
-        [FamilyProperty("SpecificationType", "SpecificationType", "ViewParameters", default(PropertyEditMode), LockState.Locked)]
+        [FamilyProperty("SpecificationType", "SpecificationType", "ViewParameters", default(PropertyEditMode), null, LockState.AlwaysLock)]
         SpecificationType Type { get; }
     }
 }

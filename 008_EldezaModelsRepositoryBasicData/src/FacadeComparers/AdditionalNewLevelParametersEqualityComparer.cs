@@ -1,0 +1,21 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IAdditionalNewLevelParameters"/> facades by their family and their property values.
+/// </summary>
+public static class AdditionalNewLevelParametersEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IAdditionalNewLevelParameters x, IAdditionalNewLevelParameters y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.LevelElevationMark, y.LevelElevationMark);
+    }
+}

@@ -1,0 +1,21 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IConstructionMapping"/> facades by their family and their property values.
+/// </summary>
+public static class ConstructionMappingEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IConstructionMapping x, IConstructionMapping y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.HostConstructionId, y.HostConstructionId);
+    }
+}

@@ -1,0 +1,22 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IDwgViewTemplateInstanceFilter"/> facades by their family and their property values.
+/// </summary>
+public static class DwgViewTemplateInstanceFilterEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IDwgViewTemplateInstanceFilter x, IDwgViewTemplateInstanceFilter y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.GraphicalLayoutMatcherId, y.GraphicalLayoutMatcherId) &&
+               Equals(x.SerialNumberInGraphicalLayoutMatcher, y.SerialNumberInGraphicalLayoutMatcher);
+    }
+}
