@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.BasicData.TableView
     /// Read-only base family for a filter attached to a row group. Equality goes through
     /// TableViewFilterEqualityComparer.
     /// </summary>
-    [FamilyWithLimitedAccess(FamilyAccessibility.ReadOnly)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
     [FacadeComparer(typeof(TableViewFilterEqualityComparer))]
     [PredefinedFamily("E081F464-58C4-46BC-AA0D-D165EBC1F1FD", FamilyNames.TableViewFilter)]
     public interface ITableViewFilter : IPredefinedFamilyFacade, IMultipleFamilyFacade
@@ -17,13 +17,13 @@ namespace Eldeza.ModelsRepository.BasicData.TableView
         /// <summary>
         /// Hidden link to the owning group.
         /// </summary>
-        [FamilyProperty(nameof(GroupId), nameof(Resources.Strings.GroupId), family: FamilyNames.TableViewFilter, PropertyEditMode.Hidden)]
+        [FamilyProperty(nameof(GroupId), nameof(Resources.Strings.GroupId), categoryName: FamilyNames.TableViewFilter, PropertyEditMode.Hidden)]
         InstanceId GroupId { get; }
 
         /// <summary>
         /// Hidden position of the filter within its group.
         /// </summary>
-        [FamilyProperty(nameof(Index), nameof(Resources.Strings.Index), family: FamilyNames.TableViewFilter, PropertyEditMode.Hidden)]
+        [FamilyProperty(nameof(Index), nameof(Resources.Strings.Index), categoryName: FamilyNames.TableViewFilter, PropertyEditMode.Hidden)]
         int Index { get; }
     }
 }
