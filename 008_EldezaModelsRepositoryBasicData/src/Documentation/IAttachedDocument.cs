@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// Interface for working with the <c>AttachedDocument</c> family - "Attached document".
     /// </summary>
     [PredefinedFamily("0E2F75D6-999D-413A-B0F7-1143127898A5", nameof(AttachedDocument))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(AttachedDocumentEqualityComparer))]
     public interface IAttachedDocument: IStampedDocumentationSheetBase, ISingleFamilyFacade
     {
@@ -23,7 +23,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.AttachedDocumentTitle),
             family: nameof(AttachedDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
             )]
         string Title { get; }
 
@@ -35,7 +35,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: "DocumentTypeCode",
             family: nameof(AttachedDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
             )]
         string DocumentTypeCode { get; }
 
@@ -47,7 +47,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Designation),
             family: nameof(AttachedDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
             )]
         string Designation { get; }
 
@@ -59,7 +59,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Note),
             family: nameof(AttachedDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
             )]
         string Note { get; }
     }

@@ -9,13 +9,13 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation;
 /// </summary>
 [FacadeComparer(typeof(ContinuationStampEqualityComparer))]
 [PredefinedFamily("745BC2E1-F36C-456B-9320-814CC2744CDA", "StampName")]
-[FamilyWithLimitedAccess(FamilyAccessibility.DesignTime)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
 public interface IContinuationStamp : IStampBase, ISpaceDrawable, IDrawable, IPredefinedFamilyFacade, IFamilyFacadeBase, IMultipleFamilyFacade, IViewDocumentFamily
 {
 	/// <summary>
 	/// Unlike the main stamp, the form can only be set at creation and viewed, because Delete is
 	/// not among its edit modes.
 	/// </summary>
-	[FamilyProperty("ContinuationStampTitleBlockForm", "TitleBlockForm", "StampName", PropertyEditMode.Create | PropertyEditMode.View)]
+	[FamilyProperty("ContinuationStampTitleBlockForm", "TitleBlockForm", "StampName", PropertyEditMode.ReadOnly)]
 	ContinuationStampTitleBlockForm TitleBlockForm { get; }
 }

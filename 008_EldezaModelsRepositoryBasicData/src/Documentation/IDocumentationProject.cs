@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// </summary>
     [PredefinedFamily("1ED616C8-1D7B-4A3C-AA14-32857E7D2337", nameof(DocumentationProject))]
     [NecessarilyFamily]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationProjectEqualityComparer))]
     public interface IDocumentationProject : INonModelProduct, IHiddenProduct, IDwgViewIsForbidden, ISingleFamilyFacade
     {

@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// <summary>
         /// Идентификатор набора документации.
         /// </summary>
-        [FamilyProperty(nameof(DocumentationSetId), "DocumentationSet", "DocumentationRegister", PropertyEditMode.Hidden, null, LockState.Immutable)]
+        [FamilyProperty(nameof(DocumentationSetId), "DocumentationSet", "DocumentationRegister", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         RepositoryObjectId DocumentationSetId { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// <summary>
         /// Идентификатор набора документации.
         /// </summary>
-        [FamilyProperty("TableInStampDocumentationSetId", "DocumentationSet", "TableInStamp", PropertyEditMode.Hidden, null, LockState.Immutable)]
+        [FamilyProperty("TableInStampDocumentationSetId", "DocumentationSet", "TableInStamp", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
         RepositoryObjectId DocumentationSetId { get; }
     }
 }

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// </summary>
     [PredefinedFamily("B638B65F-183D-480F-A7CE-13A107CCE2CD", nameof(DocumentationSet))]
     [NecessarilyFamily]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationSetEqualityComparer))]
     public interface IDocumentationSet : INonModelProduct, ISingleFamilyFacade
     {
@@ -24,7 +24,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Mark),
             family: "MainDocumentationSet",
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Mark { get; }
 
@@ -36,7 +36,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Designation),
             family: "MainDocumentationSet",
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Designation { get; }
 
@@ -48,7 +48,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.SheetCount),
             family: "MainDocumentationSet",
             editMode: TitleReadOnly | ValueReadOnlyOutOfTransaction,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         int SheetCount { get; }
     }

@@ -26,7 +26,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.SheetCount),
             family: nameof(DocumentationSetCounters),
             editMode: TitleReadOnly | ValueReadOnlyOutOfTransaction,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         int SheetCount { get; }
 
@@ -38,7 +38,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.DocumentationSetAutoNumbers),
             family: nameof(DocumentationSetCounters),
             editMode: Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         IReadOnlyDictionary<InstanceId, string> AutoNumbers {
             // Each key is the InstanceId of an auto-numbering entity, matching AutoNumberKey on

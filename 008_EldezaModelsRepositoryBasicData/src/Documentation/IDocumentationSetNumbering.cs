@@ -11,14 +11,14 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// </summary>
     [FacadeComparer(typeof(DocumentationSetNumberingEqualityComparer))]
     [PredefinedFamily("{04EF2F3A-ED10-4366-854B-9A45B01E6115}", "MainSetNumbering")]
-    [FamilyWithLimitedAccess(FamilyAccessibility.System)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
     public interface IDocumentationSetNumbering : ISingleFamilyFacade
     {
         /// <summary>
         /// Keyed by instance id, so each sheet or document maps to its own number text; edit mode
         /// None keeps it out of manual editing, unlike the ReadOnly counts.
         /// </summary>
-        [FamilyProperty("MainSetSheetOrDocumentAutoNumbers", "MainSetSheetOrDocumentAutoNumbers", "MainSetNumbering", PropertyEditMode.None)]
+        [FamilyProperty("MainSetSheetOrDocumentAutoNumbers", "MainSetSheetOrDocumentAutoNumbers", "MainSetNumbering", PropertyEditMode.Hidden)]
         IReadOnlyDictionary<InstanceId, string> MainSetSheetOrDocumentAutoNumbers { get; }
 
         /// <summary>
@@ -28,16 +28,16 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("MainSetSheetOrDocumentCount", "MainSetSheetOrDocumentCount", "MainSetNumbering", PropertyEditMode.ReadOnly)]
         int MainSetSheetOrDocumentCount { get; }
 
-        [FamilyProperty("StampSheetNumbers", "StampSheetNumbers", "MainSetNumbering", PropertyEditMode.None)]
+        [FamilyProperty("StampSheetNumbers", "StampSheetNumbers", "MainSetNumbering", PropertyEditMode.Hidden)]
         IReadOnlyDictionary<InstanceId, string> StampSheetNumbers { get; }
 
-        [FamilyProperty("WholeSetPageNumbers", "WholeSetPageNumbers", "MainSetNumbering", PropertyEditMode.None)]
+        [FamilyProperty("WholeSetPageNumbers", "WholeSetPageNumbers", "MainSetNumbering", PropertyEditMode.Hidden)]
         IReadOnlyDictionary<InstanceId, string> WholeSetPageNumbers { get; }
 
         /// <summary>
         /// Counts are stored as strings per instance, not as ints like the set-wide totals.
         /// </summary>
-        [FamilyProperty("StampSheetCounts", "StampSheetCounts", "MainSetNumbering", PropertyEditMode.None)]
+        [FamilyProperty("StampSheetCounts", "StampSheetCounts", "MainSetNumbering", PropertyEditMode.Hidden)]
         IReadOnlyDictionary<InstanceId, string> StampSheetCounts { get; }
 
         /// <summary>

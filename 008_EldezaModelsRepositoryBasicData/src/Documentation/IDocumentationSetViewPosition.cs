@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// Interface for working with the <c>DocumentationSetViewPosition</c> family.
     /// </summary>
     [PredefinedFamily("{5335A506-81DA-4BAA-BB7D-8735A9FE11F2}", nameof(DocumentationSetViewPosition))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationSetViewPositionEqualityComparer))]
     public interface IDocumentationSetViewPosition: IViewDocumentFamily, ISingleFamilyFacade
     {

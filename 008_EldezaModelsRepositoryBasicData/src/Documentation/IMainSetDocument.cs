@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// Interface for working with the <c>MainSetDocument</c> family - the main title sheet in documentation set.
     /// </summary>
     [PredefinedFamily("7ABE44DC-F660-448F-99A7-C4256BE21E25", nameof(MainSetDocument))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(MainSetDocumentEqualityComparer))]
     public interface IMainSetDocument : IStampedDocumentationSheetBase, INumberedDocumentationSheetBase, ISingleFamilyFacade
     {
@@ -24,7 +24,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.DocumentTitle),
             family: nameof(MainSetDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Title { get; }
         
@@ -36,7 +36,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.DocumentNumber),
             family: nameof(MainSetDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Number { get; }
 
@@ -48,7 +48,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Designation),
             family: nameof(MainSetDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Designation { get; }
 
@@ -60,7 +60,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Note),
             family: nameof(MainSetDocument),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Note { get; }
     }

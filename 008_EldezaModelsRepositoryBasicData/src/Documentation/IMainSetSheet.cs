@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// Interface for working with the <c>MainSetSheet</c> family - "Main documentation set sheet".
     /// </summary>
     [PredefinedFamily("0B7418DE-6A51-407A-B16F-82ACBAAEFB78", nameof(MainSetSheet))]
-    [FamilyWithLimitedAccess(FamilyAccessibility.Document)]
+    [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(MainSetSheetEqualityComparer))]
     public interface IMainSetSheet : IStampedDocumentationSheetBase, INumberedDocumentationSheetBase, ISingleFamilyFacade
     {
@@ -23,7 +23,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.SheetTitle),
             family: nameof(MainSetSheet),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Title { get; }
         
@@ -35,7 +35,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.SheetNumber),
             family: nameof(MainSetSheet),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Number { get; }
 
@@ -47,7 +47,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.Note),
             family: nameof(MainSetSheet),
             editMode: TitleMainReadOnly | Editable,
-            lockState: LockState.Document
+            lockState: LockState.LockDefault
         )]
         string Note { get; }
     }

@@ -31,7 +31,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             property: nameof(FamilyElementPresentationTexts.ManualSheetNumber),
             family: nameof(SheetNumbering),
             editMode: Editable,
-            lockState: LockState.Document)]
+            lockState: LockState.LockDefault)]
         string ManualNumber { get; }
     }
 }

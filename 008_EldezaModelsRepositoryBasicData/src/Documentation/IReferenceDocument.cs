@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation;
 /// Подсемейство 'Справочный лист' семейства 'Документация' 
 /// </summary>
 [PredefinedFamily("4D415F68-F933-467C-A367-94E812ABBF8D", "ReferenceDocument")]
-[FamilyWithLimitedAccess(FamilyAccessibility.None)]
+[FamilyWithLimitedAccess(FamilyAccessibility.Hidden)]
 [FacadeComparer(typeof(ReferenceDocumentEqualityComparer))]
 public interface IReferenceDocument : IDocumentationSetView, ISingleFamilyFacade
 {
@@ -21,9 +21,9 @@ public interface IReferenceDocument : IDocumentationSetView, ISingleFamilyFacade
     [FamilyProperty("Title",
         "ReferenceDocumentTitle",
         "ReferenceDocument",
-        PropertyEditMode.Ui2,
+        PropertyEditMode.Editable,
         null,
-        LockState.Block,
+        LockState.AlwaysLock,
         null)]
     string Title { get; }
 
@@ -37,9 +37,9 @@ public interface IReferenceDocument : IDocumentationSetView, ISingleFamilyFacade
     [FamilyProperty("Designation",
         "Designation",
         "ReferenceDocument",
-        PropertyEditMode.Ui2,
+        PropertyEditMode.Editable,
         null,
-        LockState.Block,
+        LockState.AlwaysLock,
         null)]
     string Designation { get; }
     #endregion // Свойство 'Designation'
@@ -52,9 +52,9 @@ public interface IReferenceDocument : IDocumentationSetView, ISingleFamilyFacade
     [FamilyProperty("Note",
         "Note",
         "ReferenceDocument",
-        PropertyEditMode.Ui2,
+        PropertyEditMode.Editable,
         null,
-        LockState.Block,
+        LockState.AlwaysLock,
         null)]
     string Note { get; }
 
@@ -68,9 +68,9 @@ public interface IReferenceDocument : IDocumentationSetView, ISingleFamilyFacade
     [FamilyProperty("Link",
         "Link",
         "ReferenceDocument",
-        PropertyEditMode.Ui2,
+        PropertyEditMode.Editable,
         null,
-        LockState.Block,
+        LockState.AlwaysLock,
         null)]
     UrlString Link { get; }
 

@@ -16,9 +16,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant1WorkType",
 			"WorkType",
 			"ProjectParticipant1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant1WorkType
 		{
@@ -36,9 +36,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant1Surname",
 			"ParticipantSurname",
 			"ProjectParticipant1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant1Surname
 		{
@@ -54,9 +54,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant1Date",
 			"ParticipantDate",
 			"ProjectParticipant1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant1Date
 		{
@@ -72,9 +72,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant2WorkType",
 			"WorkType",
 			"ProjectParticipant2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant2WorkType
 		{
@@ -88,9 +88,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant2Surname",
 			"ParticipantSurname",
 			"ProjectParticipant2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant2Surname
 		{
@@ -104,9 +104,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant2Date",
 			"ParticipantDate",
 			"ProjectParticipant2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant2Date
 		{
@@ -120,9 +120,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3WorkType",
 			"WorkType",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant3WorkType
 		{
@@ -138,9 +138,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3Surname",
 			"ParticipantSurname",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant3Surname
 		{
@@ -154,9 +154,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3Date",
 			"ParticipantDate",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant3Date
 		{
@@ -170,9 +170,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4WorkType",
 			"WorkType",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant4WorkType
 		{
@@ -186,9 +186,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4Surname",
 			"ParticipantSurname",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant4Surname
 		{
@@ -202,9 +202,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4Date",
 			"ParticipantDate",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant4Date
 		{
@@ -218,9 +218,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5WorkType",
 			"WorkType",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant5WorkType
 		{
@@ -234,9 +234,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5Surname",
 			"ParticipantSurname",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant5Surname
 		{
@@ -250,9 +250,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5Date",
 			"ParticipantDate",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant5Date
 		{
@@ -266,9 +266,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6WorkType",
 			"WorkType",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant6WorkType
 		{
@@ -282,9 +282,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6Surname",
 			"ParticipantSurname",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant6Surname
 		{
@@ -298,9 +298,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6Date",
 			"ParticipantDate",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant6Date
 		{
@@ -314,9 +314,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change1Number",
 			"ChangeNumber",
 			"Change1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change1Number
 		{
@@ -331,9 +331,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change1SectionCount",
 			"ChangeSectionCount",
 			"Change1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change1SectionCount
 		{
@@ -349,9 +349,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change1EntryKind",
 			"ChangeEntryKind",
 			"Change1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		ChangeEntryKind Change1EntryKind
 		{
@@ -367,9 +367,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change1PermitDesignation",
 			"PermitDesignation",
 			"Change1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change1PermitDesignation
 		{
@@ -384,9 +384,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change1Date",
 			"ChangeDate",
 			"Change1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Change1Date
 		{
@@ -402,9 +402,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change2Number",
 			"ChangeNumber",
 			"Change2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change2Number
 		{
@@ -420,9 +420,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change2SectionCount",
 			"ChangeSectionCount",
 			"Change2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change2SectionCount
 		{
@@ -436,9 +436,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change2EntryKind",
 			"ChangeEntryKind",
 			"Change2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		ChangeEntryKind Change2EntryKind
 		{
@@ -452,9 +452,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change2PermitDesignation",
 			"PermitDesignation",
 			"Change2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change2PermitDesignation
 		{
@@ -468,9 +468,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change2Date",
 			"ChangeDate",
 			"Change2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Change2Date
 		{
@@ -484,9 +484,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change3Number",
 			"ChangeNumber",
 			"Change3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change3Number
 		{
@@ -501,9 +501,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change3SectionCount",
 			"ChangeSectionCount",
 			"Change3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change3SectionCount
 		{
@@ -517,9 +517,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change3EntryKind",
 			"ChangeEntryKind",
 			"Change3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		ChangeEntryKind Change3EntryKind
 		{
@@ -533,9 +533,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change3PermitDesignation",
 			"PermitDesignation",
 			"Change3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change3PermitDesignation
 		{
@@ -549,9 +549,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change3Date",
 			"ChangeDate",
 			"Change3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Change3Date
 		{
@@ -565,9 +565,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change4Number",
 			"ChangeNumber",
 			"Change4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change4Number
 		{
@@ -583,9 +583,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change4SectionCount",
 			"ChangeSectionCount",
 			"Change4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change4SectionCount
 		{
@@ -599,9 +599,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change4EntryKind",
 			"ChangeEntryKind",
 			"Change4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		ChangeEntryKind Change4EntryKind
 		{
@@ -615,9 +615,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change4PermitDesignation",
 			"PermitDesignation",
 			"Change4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Change4PermitDesignation
 		{
@@ -631,9 +631,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Change4Date",
 			"ChangeDate",
 			"Change4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Change4Date
 		{
@@ -647,9 +647,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver1Position",
 			"JobPosition",
 			"Approver1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver1Position
 		{
@@ -665,9 +665,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver1Surname",
 			"ApproverSurname",
 			"Approver1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver1Surname
 		{
@@ -683,9 +683,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver1Date",
 			"ApproverDate",
 			"Approver1",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver1Date
 		{
@@ -700,9 +700,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver2Position",
 			"JobPosition",
 			"Approver2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver2Position
 		{
@@ -718,9 +718,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver2Surname",
 			"ApproverSurname",
 			"Approver2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver2Surname
 		{
@@ -734,9 +734,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver2Date",
 			"ApproverDate",
 			"Approver2",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver2Date
 		{
@@ -750,9 +750,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver3Position",
 			"JobPosition",
 			"Approver3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver3Position
 		{
@@ -766,9 +766,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver3Surname",
 			"ApproverSurname",
 			"Approver3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver3Surname
 		{
@@ -782,9 +782,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver3Date",
 			"ApproverDate",
 			"Approver3",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver3Date
 		{
@@ -798,9 +798,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver4Position",
 			"JobPosition",
 			"Approver4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver4Position
 		{
@@ -814,9 +814,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver4Surname",
 			"ApproverSurname",
 			"Approver4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver4Surname
 		{
@@ -830,9 +830,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver4Date",
 			"ApproverDate",
 			"Approver4",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver4Date
 		{
@@ -846,9 +846,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver5Position",
 			"JobPosition",
 			"Approver5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver5Position
 		{
@@ -862,9 +862,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver5Surname",
 			"ApproverSurname",
 			"Approver5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver5Surname
 		{
@@ -878,9 +878,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver5Date",
 			"ApproverDate",
 			"Approver5",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver5Date
 		{
@@ -894,9 +894,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver6Position",
 			"JobPosition",
 			"Approver6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver6Position
 		{
@@ -910,9 +910,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver6Surname",
 			"ApproverSurname",
 			"Approver6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver6Surname
 		{
@@ -926,9 +926,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver6Date",
 			"ApproverDate",
 			"Approver6",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver6Date
 		{
@@ -942,9 +942,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver7Position",
 			"JobPosition",
 			"Approver7",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver7Position
 		{
@@ -958,9 +958,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver7Surname",
 			"ApproverSurname",
 			"Approver7",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver7Surname
 		{
@@ -974,9 +974,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver7Date",
 			"ApproverDate",
 			"Approver7",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver7Date
 		{
@@ -990,9 +990,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver8Position",
 			"JobPosition",
 			"Approver8",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver8Position
 		{
@@ -1006,9 +1006,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver8Surname",
 			"ApproverSurname",
 			"Approver8",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Approver8Surname
 		{
@@ -1022,9 +1022,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Approver8Date",
 			"ApproverDate",
 			"Approver8",
-			Enums.PropertyEditMode.CalculatedOverridden,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Approver8Date
 		{
@@ -1040,9 +1040,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3WorkTypeOverride",
 			"ManualWorkType",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant3WorkTypeOverride
 		{
@@ -1060,9 +1060,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3SurnameOverride",
 			"ManualParticipantSurname",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant3SurnameOverride
 		{
@@ -1078,9 +1078,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant3DateOverride",
 			"ManualParticipantDate",
 			"ProjectParticipant3",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant3DateOverride
 		{
@@ -1097,9 +1097,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4WorkTypeOverride",
 			"ManualWorkType",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant4WorkTypeOverride
 		{
@@ -1116,9 +1116,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4SurnameOverride",
 			"ManualParticipantSurname",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant4SurnameOverride
 		{
@@ -1134,9 +1134,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant4DateOverride",
 			"ManualParticipantDate",
 			"ProjectParticipant4",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant4DateOverride
 		{
@@ -1152,9 +1152,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5WorkTypeOverride",
 			"ManualWorkType",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant5WorkTypeOverride
 		{
@@ -1170,9 +1170,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5SurnameOverride",
 			"ManualParticipantSurname",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant5SurnameOverride
 		{
@@ -1187,9 +1187,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant5DateOverride",
 			"ManualParticipantDate",
 			"ProjectParticipant5",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant5DateOverride
 		{
@@ -1204,9 +1204,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6WorkTypeOverride",
 			"ManualWorkType",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant6WorkTypeOverride
 		{
@@ -1221,9 +1221,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6SurnameOverride",
 			"ManualParticipantSurname",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		string Participant6SurnameOverride
 		{
@@ -1238,9 +1238,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 			"Participant6DateOverride",
 			"ManualParticipantDate",
 			"ProjectParticipant6",
-			Enums.PropertyEditMode.Editabled,
+			Enums.PropertyEditMode.Editable,
 			null,
-			LockState.NoEdit,
+			LockState.AlwaysLock,
 			null)]
 		NullableWrapperOfStruct<MonthYearDate> Participant6DateOverride
 		{

@@ -202,77 +202,52 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// A stamp exposes read-only format and layout choices; only the page and sheet number
 	/// overrides are left editable from the menu.
 	/// </summary>
-	[PredefinedFamily(Id = "B199E2DD-7796-4BF8-8DE6-F7AE484DD351", FriendlyCodeName = "StampName")]
+	[PredefinedFamily("B199E2DD-7796-4BF8-8DE6-F7AE484DD351", "StampName")]
 	[FacadeComparer(typeof(StampEqualityComparer))]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface IStamp : ISpaceDrawable, IMultipleFamilyFacade, IViewDocumentFamily
 	{
 		/// <summary>
 		/// Margins with MenuEditOff shows the value in the margins panel but not in the menu
 		/// editor.
 		/// </summary>
-		[FamilyProperty(PropertyName = "StampFrameFormat",
-						FriendlyCodeName = "StampFrameFormat",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("StampFrameFormat", "StampFrameFormat", "StampName", PropertyEditMode.ReadOnly)]
 		StampFrameFormat FrameFormat { get; }
 
-		[FamilyProperty(PropertyName = "MainStampTitleBlockForm",
-						FriendlyCodeName = "TitleBlockForm",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("MainStampTitleBlockForm", "TitleBlockForm", "StampName", PropertyEditMode.ReadOnly)]
 		StampTitleBlockForm TitleBlockForm { get; }
 
-		[FamilyProperty(PropertyName = "InventoryStampPresence",
-						FriendlyCodeName = "InventoryStamp",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("InventoryStampPresence", "InventoryStamp", "StampName", PropertyEditMode.ReadOnly)]
 		InventoryStampPresence InventoryStamp { get; }
 
-		[FamilyProperty(PropertyName = "ApprovalStampCount",
-						FriendlyCodeName = "ApprovalStamp",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("ApprovalStampCount", "ApprovalStamp", "StampName", PropertyEditMode.ReadOnly)]
 		ApprovalStampCount ApprovalStamp { get; }
 
-		[FamilyProperty(PropertyName = "PageNumberingStampPresence",
-						FriendlyCodeName = "PageNumberingStamp",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("PageNumberingStampPresence", "PageNumberingStamp", "StampName", PropertyEditMode.ReadOnly)]
 		PageNumberingStampPresence PageNumberingStamp { get; }
 
 		/// <summary>
 		/// The computed page number across the whole set, kept as text.
 		/// </summary>
-		[FamilyProperty(PropertyName = "PageNumber",
-						FriendlyCodeName = "WholeSetPageNumber",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("PageNumber", "WholeSetPageNumber", "StampName", PropertyEditMode.ReadOnly)]
 		String PageNumber { get; }
 
 		/// <summary>
 		/// Manual page number; has no MenuEditOff, so it stays editable where PageNumber is not.
 		/// </summary>
-		[FamilyProperty(PropertyName = "PageNumberOverride",
-						FriendlyCodeName = "StampManualPageNumber",
-						MonolithTypeName = "StampName")]
+		[FamilyProperty("PageNumberOverride", "StampManualPageNumber", "StampName")]
 		String PageNumberOverride { get; }
 
 		/// <summary>
 		/// The computed sheet number within the sheet or document, kept as text.
 		/// </summary>
-		[FamilyProperty(PropertyName = "SheetNumber",
-						FriendlyCodeName = "SheetNumberWithinSheetOrDocument",
-						MonolithTypeName = "StampName",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("SheetNumber", "SheetNumberWithinSheetOrDocument", "StampName", PropertyEditMode.ReadOnly)]
 		String SheetNumber { get; }
 
 		/// <summary>
 		/// Manual sheet number, editable like PageNumberOverride.
 		/// </summary>
-		[FamilyProperty(PropertyName = "SheetNumberOverride",
-						FriendlyCodeName = "StampManualSheetNumber",
-						MonolithTypeName = "StampName")]
+		[FamilyProperty("SheetNumberOverride", "StampManualSheetNumber", "StampName")]
 		String SheetNumberOverride { get; }
 	}
 }

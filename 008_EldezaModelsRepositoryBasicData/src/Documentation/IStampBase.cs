@@ -9,18 +9,18 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation;
 /// </summary>
 public interface IStampBase : ISpaceDrawable, IDrawable, IPredefinedFamilyFacade, IFamilyFacadeBase, IMultipleFamilyFacade, IViewDocumentFamily
 {
-	[FamilyProperty("StampFrameFormat", "StampFrameFormat", "StampName", PropertyEditMode.View | PropertyEditMode.Create | PropertyEditMode.Delete)]
+	[FamilyProperty("StampFrameFormat", "StampFrameFormat", "StampName", PropertyEditMode.ReadOnly)]
 	StampFrameFormat FrameFormat { get; }
 
-	[FamilyProperty("InventoryStampPresence", "InventoryStamp", "StampName", PropertyEditMode.View | PropertyEditMode.Create | PropertyEditMode.Delete)]
+	[FamilyProperty("InventoryStampPresence", "InventoryStamp", "StampName", PropertyEditMode.ReadOnly)]
 	InventoryStampPresence InventoryStamp { get; }
 
-	[FamilyProperty("ApprovalStampCount", "ApprovalStamp", "StampName", PropertyEditMode.View | PropertyEditMode.Create | PropertyEditMode.Delete)]
+	[FamilyProperty("ApprovalStampCount", "ApprovalStamp", "StampName", PropertyEditMode.ReadOnly)]
 	ApprovalStampCount ApprovalStamp { get; }
 
 	/// <summary>
 	/// The edit modes are a flags combination, so their order here does not change the result.
 	/// </summary>
-	[FamilyProperty("PageNumberingStampPresence", "PageNumberingStamp", "StampName", PropertyEditMode.Delete | PropertyEditMode.Create | PropertyEditMode.View)]
+	[FamilyProperty("PageNumberingStampPresence", "PageNumberingStamp", "StampName", PropertyEditMode.ReadOnly)]
 	PageNumberingStampPresence PageNumberingStamp { get; }
 }

@@ -9,31 +9,25 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// <summary>
 	/// One entry links a stamp marker number to the data field whose value fills it.
 	/// </summary>
-	[PredefinedFamily(Id = "B8B078BF-3443-4CC3-86EA-6533C28A238A", FriendlyCodeName = "StampMarkerMapEntry")]
+	[PredefinedFamily("B8B078BF-3443-4CC3-86EA-6533C28A238A", "StampMarkerMapEntry")]
 	[FacadeComparer(typeof(StampMarkerMapEntryEqualityComparer))]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface IStampMarkerMapEntry : IMultipleFamilyFacade
 	{
 		/// <summary>
 		/// Matched against IStampTemplateMarkerCell.MarkerNumber to find the cell the value goes
 		/// into.
 		/// </summary>
-		[FamilyProperty(PropertyName = "MarkerNumber",
-						FriendlyCodeName = "StampMarkerNumber",
-						MonolithTypeName = "StampMarkerMapEntry")]
+		[FamilyProperty("MarkerNumber", "StampMarkerNumber", "StampMarkerMapEntry")]
 		Int32 MarkerNumber { get; }
 
 		/// <summary>
 		/// Says which source object the field is read from.
 		/// </summary>
-		[FamilyProperty(PropertyName = "Owner",
-						FriendlyCodeName = "StampMarkerSource",
-						MonolithTypeName = "StampMarkerMapEntry")]
+		[FamilyProperty("Owner", "StampMarkerSource", "StampMarkerMapEntry")]
 		StampMarkerOwner Owner { get; }
 
-		[FamilyProperty(PropertyName = "FieldId",
-						FriendlyCodeName = "StampMarkerFieldId",
-						MonolithTypeName = "StampMarkerMapEntry")]
+		[FamilyProperty("FieldId", "StampMarkerFieldId", "StampMarkerMapEntry")]
 		DataValueFieldId FieldId { get; }
 	}
 }

@@ -8,19 +8,16 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// <summary>
 	/// NecessarilyFamily marks this family as one the repository must have.
 	/// </summary>
-	[PredefinedFamily(Id = "90921453-6D79-477F-98F0-B5B0DF003306", FriendlyCodeName = "StampTemplate")]
+	[PredefinedFamily("90921453-6D79-477F-98F0-B5B0DF003306", "StampTemplate")]
 	[FacadeComparer(typeof(StampTemplateEqualityComparer))]
 	[NecessarilyFamily]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface IStampTemplate : ITemplateProduct
 	{
 		/// <summary>
 		/// The marker assignment used to fill this template's marked cells.
 		/// </summary>
-		[FamilyProperty(PropertyName = "MarkerMap",
-						FriendlyCodeName = "StampMarkerMap",
-						MonolithTypeName = "StampTemplate",
-						EditMode = PropertyEditMode.Margins)]
+		[FamilyProperty("MarkerMap", "StampMarkerMap", "StampTemplate", PropertyEditMode.Editable)]
 		StampMarkerAssignment MarkerMap { get; }
 	}
 }

@@ -10,46 +10,36 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// Places one marker in a table template cell, addressed by section, row within that section,
 	/// and column.
 	/// </summary>
-	[PredefinedFamily(Id = "A02E1F3C-8F17-48FB-8E69-B538B24B5E29", FriendlyCodeName = "StampTemplateMarkerCell")]
+	[PredefinedFamily("A02E1F3C-8F17-48FB-8E69-B538B24B5E29", "StampTemplateMarkerCell")]
 	[FacadeComparer(typeof(StampTemplateMarkerCellEqualityComparer))]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface IStampTemplateMarkerCell : IMultipleFamilyFacade
 	{
 		/// <summary>
 		/// Typed as FamilyId here but serialized as InstanceId, so the stored form is an instance
 		/// id.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TemplateId",
-						FriendlyCodeName = "TableTemplate",
-						MonolithTypeName = "StampTemplateMarkerCell")]
+		[FamilyProperty("TemplateId", "TableTemplate", "StampTemplateMarkerCell")]
 		[PropertySerializedType(typeof(InstanceId))]
 		FamilyId TemplateId { get; }
 
-		[FamilyProperty(PropertyName = "SectionIndex",
-						FriendlyCodeName = "SectionIndex",
-						MonolithTypeName = "StampTemplateMarkerCell")]
+		[FamilyProperty("SectionIndex", "SectionIndex", "StampTemplateMarkerCell")]
 		Int32 SectionIndex { get; }
 
 		/// <summary>
 		/// Counted inside the section given by SectionIndex, not across the whole table.
 		/// </summary>
-		[FamilyProperty(PropertyName = "RowIndexWithinSection",
-						FriendlyCodeName = "RowIndex",
-						MonolithTypeName = "StampTemplateMarkerCell")]
+		[FamilyProperty("RowIndexWithinSection", "RowIndex", "StampTemplateMarkerCell")]
 		Int32 RowIndexWithinSection { get; }
 
-		[FamilyProperty(PropertyName = "ColumnIndex",
-						FriendlyCodeName = "ColumnIndex",
-						MonolithTypeName = "StampTemplateMarkerCell")]
+		[FamilyProperty("ColumnIndex", "ColumnIndex", "StampTemplateMarkerCell")]
 		Int32 ColumnIndex { get; }
 
 		/// <summary>
 		/// The number shared with IStampMarkerMapEntry.MarkerNumber that joins a cell to its data
 		/// field.
 		/// </summary>
-		[FamilyProperty(PropertyName = "MarkerNumber",
-						FriendlyCodeName = "StampMarkerNumber",
-						MonolithTypeName = "StampTemplateMarkerCell")]
+		[FamilyProperty("MarkerNumber", "StampMarkerNumber", "StampTemplateMarkerCell")]
 		Int32 MarkerNumber { get; }
 	}
 }

@@ -17,9 +17,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant1WorkType",
             "WorkType",
             "ProjectParticipant1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant1WorkType { get; }
 
@@ -29,9 +29,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant1Surname",
             "Surname",
             "ProjectParticipant1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant1Surname { get; }
 
@@ -41,9 +41,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant1MonthYearDate",
             "Date",
             "ProjectParticipant1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant1Date { get; }
 
@@ -57,9 +57,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant2WorkType",
             "WorkType",
             "ProjectParticipant2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant2WorkType { get; }
 
@@ -69,9 +69,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant2Surname",
             "Surname",
             "ProjectParticipant2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant2Surname { get; }
 
@@ -81,9 +81,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant2MonthYearDate",
             "Date",
             "ProjectParticipant2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant2Date { get; }
 
@@ -97,9 +97,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant3WorkType",
             "WorkType",
             "ProjectParticipant3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant3WorkType { get; }
 
@@ -109,9 +109,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant3Surname",
             "Surname",
             "ProjectParticipant3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant3Surname { get; }
         
@@ -121,9 +121,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant3MonthYearDate",
             "Date",
             "ProjectParticipant3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant3Date { get; }
 
@@ -137,9 +137,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant4WorkType",
             "WorkType",
             "ProjectParticipant4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant4WorkType { get; }
 
@@ -149,9 +149,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant4Surname",
             "Surname",
             "ProjectParticipant4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant4Surname { get; }
         
@@ -161,9 +161,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant4MonthYearDate",
             "Date",
             "ProjectParticipant4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant4Date { get; }
 
@@ -177,9 +177,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant5WorkType",
             "WorkType",
             "ProjectParticipant5",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant5WorkType { get; }
 
@@ -189,9 +189,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant5Surname",
             "Surname",
             "ProjectParticipant5",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant5Surname { get; }
         
@@ -201,9 +201,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant5MonthYearDate",
             "Date",
             "ProjectParticipant5",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant5Date { get; }
 
@@ -217,9 +217,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant6WorkType",
             "WorkType",
             "ProjectParticipant6",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant6WorkType { get; }
 
@@ -229,9 +229,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant6Surname",
             "Surname",
             "ProjectParticipant6",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Participant6Surname { get; }
 
@@ -241,9 +241,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Participant6MonthYearDate",
             "Date",
             "ProjectParticipant6",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Participant6Date { get; }
 
@@ -257,9 +257,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change1Number",
             "ChangeNumber",
             "Change1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change1Number { get; }
 
@@ -269,9 +269,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change1SectionCount",
             "ChangeSectionCount",
             "Change1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change1SectionCount { get; }
 
@@ -281,9 +281,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change1EntryKind",
             "ChangeEntryKind",
             "Change1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         ChangeEntryKind Change1EntryKind { get; }
 
@@ -293,9 +293,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change1PermitDesignation",
             "PermitDesignation",
             "Change1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change1PermitDesignation { get; }
 
@@ -305,9 +305,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change1MonthYearDate",
             "Date",
             "Change1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Change1Date { get; }
 
@@ -321,9 +321,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change2Number",
             "ChangeNumber",
             "Change2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change2Number { get; }
 
@@ -333,9 +333,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change2SectionCount",
             "ChangeSectionCount",
             "Change2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change2SectionCount { get; }
 
@@ -345,9 +345,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change2EntryKind",
             "ChangeEntryKind",
             "Change2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         ChangeEntryKind Change2EntryKind { get; }
 
@@ -357,9 +357,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change2PermitDesignation",
             "PermitDesignation",
             "Change2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change2PermitDesignation { get; }
 
@@ -369,9 +369,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change2MonthYearDate",
             "Date",
             "Change2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Change2Date { get; }
 
@@ -385,9 +385,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change3Number",
             "ChangeNumber",
             "Change3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change3Number { get; }
 
@@ -397,9 +397,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change3SectionCount",
             "ChangeSectionCount",
             "Change3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change3SectionCount { get; }
 
@@ -409,9 +409,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change3EntryKind",
             "ChangeEntryKind",
             "Change3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         ChangeEntryKind Change3EntryKind { get; }
 
@@ -421,9 +421,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change3PermitDesignation",
             "PermitDesignation",
             "Change3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change3PermitDesignation { get; }
 
@@ -433,9 +433,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change3MonthYearDate",
            "Date",
            "Change3",
-           PropertyEditMode.Ui2,
+           PropertyEditMode.Editable,
            null,
-           LockState.Block,
+           LockState.AlwaysLock,
            null)]
         NullableWrapperOfStruct<MonthYearDate> Change3Date { get; }
 
@@ -449,9 +449,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change4Number",
             "ChangeNumber",
             "Change4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change4Number { get; }
 
@@ -461,9 +461,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change4SectionCount",
             "ChangeSectionCount",
             "Change4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change4SectionCount { get; }
 
@@ -473,9 +473,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change4EntryKind",
             "ChangeEntryKind",
             "Change4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         ChangeEntryKind Change4EntryKind { get; }
 
@@ -485,9 +485,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change4PermitDesignation",
             "PermitDesignation",
             "Change4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Change4PermitDesignation { get; }
 
@@ -497,9 +497,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Change4MonthYearDate",
            "Date",
            "Change4",
-           PropertyEditMode.Ui2,
+           PropertyEditMode.Editable,
            null,
-           LockState.Block,
+           LockState.AlwaysLock,
            null)]
         NullableWrapperOfStruct<MonthYearDate> Change4Date { get; }
 
@@ -513,9 +513,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver1Position",
             "JobPosition",
             "Approver1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver1Position { get; }
 
@@ -525,9 +525,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver1Surname",
             "Surname",
             "Approver1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver1Surname { get; }
 
@@ -537,9 +537,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver1MonthYearDate",
             "Date",
             "Approver1",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Approver1Date { get; }
 
@@ -553,9 +553,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver2Position",
             "JobPosition",
             "Approver2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver2Position { get; }
 
@@ -565,9 +565,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver2Surname",
             "Surname",
             "Approver2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver2Surname { get; }
 
@@ -577,9 +577,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver2MonthYearDate",
             "Date",
             "Approver2",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Approver2Date { get; }
 
@@ -593,9 +593,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver3Position",
             "JobPosition",
             "Approver3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver3Position { get; }
 
@@ -605,9 +605,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver3Surname",
             "Surname",
             "Approver3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver3Surname { get; }
 
@@ -617,9 +617,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver3MonthYearDate",
             "Date",
             "Approver3",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Approver3Date { get; }
 
@@ -633,9 +633,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver4Position",
             "JobPosition",
             "Approver4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver4Position { get; }
 
@@ -645,9 +645,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver4Surname",
             "Surname",
             "Approver4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         string Approver4Surname { get; }
 
@@ -657,9 +657,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         [FamilyProperty("Approver4MonthYearDate",
             "Date",
             "Approver4",
-            PropertyEditMode.Ui2,
+            PropertyEditMode.Editable,
             null,
-            LockState.Block,
+            LockState.AlwaysLock,
             null)]
         NullableWrapperOfStruct<MonthYearDate> Approver4Date { get; }
 

@@ -19,47 +19,30 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 		/// Stored as a RepositoryObjectId though exposed as FamilyId; it names the stamp that holds
 		/// the table.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampStampId",
-						FriendlyCodeName = "StampName",
-						MonolithTypeName = "TableInStamp")]
+		[FamilyProperty("TableInStampStampId", "StampName", "TableInStamp")]
 		[PropertySerializedType(typeof(RepositoryObjectId))]
 		FamilyId StampId { get; }
 
 		/// <summary>
 		/// Offsets place the table relative to its stamp.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampOffsetX",
-						FriendlyCodeName = "TableOffsetX",
-						MonolithTypeName = "TableInStamp",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("TableInStampOffsetX", "TableOffsetX", "TableInStamp", PropertyEditMode.ReadOnly)]
 		Distance OffsetX { get; }
 
-		[FamilyProperty(PropertyName = "TableInStampOffsetY",
-						FriendlyCodeName = "TableOffsetY",
-						MonolithTypeName = "TableInStamp",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("TableInStampOffsetY", "TableOffsetY", "TableInStamp", PropertyEditMode.ReadOnly)]
 		Distance OffsetY { get; }
 
-		[FamilyProperty(PropertyName = "TableInStampBottomGap",
-						FriendlyCodeName = "TableBottomGap",
-						MonolithTypeName = "TableInStamp",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("TableInStampBottomGap", "TableBottomGap", "TableInStamp", PropertyEditMode.ReadOnly)]
 		Distance BottomGap { get; }
 
 		/// <summary>
 		/// How table pages are laid out when the table is split into parts; PagesGap is the spacing
 		/// between them.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampPagesFlow",
-						FriendlyCodeName = "PagesFlow",
-						MonolithTypeName = "TableInStamp",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("TableInStampPagesFlow", "PagesFlow", "TableInStamp", PropertyEditMode.ReadOnly)]
 		TablePagesFlow PagesFlow { get; }
 
-		[FamilyProperty(PropertyName = "TableInStampPagesGap",
-						FriendlyCodeName = "PagesGap",
-						MonolithTypeName = "TableInStamp",
-						EditMode = (PropertyEditMode.Margins | PropertyEditMode.MenuEditOff))]
+		[FamilyProperty("TableInStampPagesGap", "PagesGap", "TableInStamp", PropertyEditMode.ReadOnly)]
 		Distance PagesGap { get; }
 
 
@@ -67,18 +50,14 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 		/// Number of parts the table was split into; no EditMode is given, unlike the layout values
 		/// above.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampPartCount",
-						FriendlyCodeName = "TablePartCount",
-						MonolithTypeName = "TableInStamp")]
+		[FamilyProperty("TableInStampPartCount", "TablePartCount", "TableInStamp")]
 		Int32 PartCount { get; }
 
 		/// <summary>
 		/// Set when the table does not fit in its stamp frame; matches the TableOverflowingStamp
 		/// violation.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampOverflowsFrame",
-						FriendlyCodeName = "TableOverflowsFrame",
-						MonolithTypeName = "TableInStamp")]
+		[FamilyProperty("TableInStampOverflowsFrame", "TableOverflowsFrame", "TableInStamp")]
 		Boolean OverflowsFrame { get; }
 	}
 }

@@ -9,18 +9,16 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// <summary>
 	/// Uses FriendlyCodeName TableInStamp, which makes this the family for tables in stamps.
 	/// </summary>
-	[PredefinedFamily(Id = "4E93DB5E-4BDF-4B15-8BE9-E7A4068AB8AB", FriendlyCodeName = "TableInStamp")]
+	[PredefinedFamily("4E93DB5E-4BDF-4B15-8BE9-E7A4068AB8AB", "TableInStamp")]
 	[FacadeComparer(typeof(TableReferenceInStampEqualityComparer))]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface ITableReferenceInStamp : ITableInStamp
 	{
 		/// <summary>
 		/// Typed as ViewId but serialized as RepositoryObjectId; points to the view the table is
 		/// taken from.
 		/// </summary>
-		[FamilyProperty(PropertyName = "TableInStampSourceViewObjectId",
-						FriendlyCodeName = "SourceViewId",
-						MonolithTypeName = "TableInStamp")]
+		[FamilyProperty("TableInStampSourceViewObjectId", "SourceViewId", "TableInStamp")]
 		[PropertySerializedType(typeof(RepositoryObjectId))]
 		ViewId SourceViewId { get; }
 	}

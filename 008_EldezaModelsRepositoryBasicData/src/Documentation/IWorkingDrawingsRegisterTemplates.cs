@@ -8,27 +8,21 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// <summary>
 	/// Single facade: one pair of register templates applies to the whole model.
 	/// </summary>
-	[PredefinedFamily(Id = "F98C36D4-860B-4877-8EB7-5B7493CCF1E9", FriendlyCodeName = "WorkingDrawingsRegisterTemplates")]
+	[PredefinedFamily("F98C36D4-860B-4877-8EB7-5B7493CCF1E9", "WorkingDrawingsRegisterTemplates")]
 	[FacadeComparer(typeof(WorkingDrawingsRegisterTemplatesEqualityComparer))]
-	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.PublicRead)]
+	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
 	public interface IWorkingDrawingsRegisterTemplates : ISingleFamilyFacade
 	{
 		/// <summary>
 		/// Template for the register part listing sheets.
 		/// </summary>
-		[FamilyProperty(PropertyName = "SheetsTemplateId",
-						FriendlyCodeName = "WorkingDrawingsRegisterSheetsTemplate",
-						MonolithTypeName = "DocumentationRegisterTemplates",
-						EditMode = PropertyEditMode.Margins)]
+		[FamilyProperty("SheetsTemplateId", "WorkingDrawingsRegisterSheetsTemplate", "DocumentationRegisterTemplates", PropertyEditMode.Editable)]
 		RepositoryObjectId SheetsTemplateId { get; }
 
 		/// <summary>
 		/// Template for the register part listing documents, set apart from the sheets template.
 		/// </summary>
-		[FamilyProperty(PropertyName = "DocumentsTemplateId",
-						FriendlyCodeName = "WorkingDrawingsRegisterDocumentsTemplate",
-						MonolithTypeName = "DocumentationRegisterTemplates",
-						EditMode = PropertyEditMode.Margins)]
+		[FamilyProperty("DocumentsTemplateId", "WorkingDrawingsRegisterDocumentsTemplate", "DocumentationRegisterTemplates", PropertyEditMode.Editable)]
 		RepositoryObjectId DocumentsTemplateId { get; }
 	}
 }

@@ -29,4 +29,9 @@ public static class StampTitleBlockFormExtensions
     /// changed by editing its attribute.
     /// </summary>
     private static readonly ConstantDictionary<StampTitleBlockForm, StampRole> RolesByForm = CreateRolesByForm();
+
+    /// <summary>
+    /// The role of the stamp with this title block form.
+    /// </summary>
+    public static StampRole GetRole(this StampTitleBlockForm form) => RolesByForm[form];
 }
