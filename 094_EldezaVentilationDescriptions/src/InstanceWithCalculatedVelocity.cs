@@ -4,12 +4,6 @@ using Eldeza.ModelsRepository.VentilationData;
 
 namespace Eldeza.Ventilation.Descriptions
 {
-	[ProductInstanceDescription]
-	public interface IInstanceWithCalculatedVelocity: IProductInstanceDescription
-	{
-		ICalculatedSpeed Speed{get;}
-	}
-
 	/// <summary>
 	/// Builds the instance view from a single calculated speed read from stored data; registered
 	/// once per type by the static constructor.

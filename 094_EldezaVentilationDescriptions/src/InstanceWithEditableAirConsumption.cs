@@ -4,12 +4,6 @@ using Eldeza.ModelsRepository.VentilationData;
 
 namespace Eldeza.Ventilation.Descriptions
 {
-	[ProductInstanceDescription]
-	public interface IInstanceWithEditableAirConsumption: IProductInstanceDescription
-	{
-		IEditableAirConsumption AirConsumption{get;}
-	}
-
 	/// <summary>
 	/// Builds the instance view from one editable air consumption entry taken from stored data.
 	/// </summary>

@@ -7,13 +7,6 @@ using System.Linq;
 
 namespace Eldeza.Ventilation.Descriptions
 {
-	[ProductInstanceDescription]
-	public interface IInstanceWithTransformedVentilationEquipment: IProductInstanceDescription
-	{
-		IReadOnlyList<IVentilationEquipmentForCalculations> VentilationEquipment{get;}
-		IGlobalTransformationMatrix TransformationMatrix{get;}
-	}
-
 	/// <summary>
 	/// Combines every ventilation equipment entry with the placement matrix of one instance.
 	/// </summary>

@@ -6,12 +6,6 @@ using System.Linq;
 
 namespace Eldeza.Ventilation.Descriptions
 {
-	[ProductInstanceDescription]
-	public interface IInstanceWithVentilationEquipment: IProductInstanceDescription
-	{
-		IReadOnlyList<IVentilationEquipmentForCalculations> VentilationEquipment{get;}
-	}
-
 	/// <summary>
 	/// Exposes every ventilation equipment entry of one instance, with no placement.
 	/// </summary>

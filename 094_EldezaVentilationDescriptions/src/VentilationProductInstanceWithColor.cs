@@ -6,12 +6,6 @@ using System.Linq;
 
 namespace Eldeza.Ventilation.Descriptions
 {
-	[ProductInstanceDescription]
-	public interface IVentilationProductInstanceWithColor: IProductInstanceDescription
-	{
-		IColorByVelocity Color{get;}
-	}
-
 	/// <summary>
 	/// Holds at most one velocity colour for an instance, even though the member is declared as a
 	/// list.

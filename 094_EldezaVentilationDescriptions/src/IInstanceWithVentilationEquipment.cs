@@ -1,0 +1,13 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
+using Eldeza.ModelsRepository.VentilationData;
+using System.Collections.Generic;
+
+namespace Eldeza.Ventilation.Descriptions
+{
+	[ProductInstanceDescription]
+	public interface IInstanceWithVentilationEquipment: IProductInstanceDescription
+	{
+		IReadOnlyList<IVentilationEquipmentForCalculations> VentilationEquipment{get;}
+	}
+}
