@@ -47,7 +47,7 @@ internal sealed class ConstructionFamilyFilter : IFamilyFilter
     // result NotSet.
     if (FilterProvider.TryGetFilter(instanceFilterFamilies, out IConstructionBindingDisplay? bindingLevel))
     {
-      if (!bindingLevel.ConstructionId.IsEmpty())
+      if (bindingLevel.ConstructionId.IsValid)
       {
         return IsHidden(bindingLevel.ConstructionId, hiddenLevels)
           ? FilteringByFamilyResult.Denied
@@ -67,7 +67,7 @@ internal sealed class ConstructionFamilyFilter : IFamilyFilter
   {
     if (FilterProvider.TryGetFilter(instanceFilterFamilies, out IConstructionMappingDisplay? mappingConstruction))
     {
-      if (!mappingConstruction.ConstructionId.IsEmpty())
+      if (mappingConstruction.ConstructionId.IsValid)
         return mappingConstruction.ConstructionId;
     }
 
