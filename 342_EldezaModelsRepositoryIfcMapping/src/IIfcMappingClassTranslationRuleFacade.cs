@@ -1,0 +1,8 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
+namespace Eldeza.ModelsRepository.IfcMapping;
+
+/// <summary>
+/// Facade of an IFC mapping profile's rule that translates a class.
+/// </summary>
+public interface IIfcMappingClassTranslationRuleFacade : IPredefinedFamilyFacade;

@@ -1,0 +1,8 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
+namespace Eldeza.ModelsRepository.IfcMapping;
+
+/// <summary>
+/// Facade of the part of an IFC mapping profile that serves one IFC schema version.
+/// </summary>
+public interface IIfcMappingSchemaVersionProfileFacade : IPredefinedFamilyFacade;
