@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 using System.Collections.Generic;
-using Eldeza.Bim.Descriptions.Implementations;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 
@@ -15,5 +14,5 @@ public interface INamedProductWithSpaceGraphicFamiliesDescription : IProductDesc
 {
     IProductName? Name { get; }
 
-    IReadOnlyList<Presence<ISpaceDrawable?>> DrawableFamilyPresences { get; }
+    IReadOnlyList<Presence<ISpaceDrawable>> DrawableFamilyPresences { get; }
 }
