@@ -11,12 +11,12 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
     /// Space drawing view that also sits on a documentation sheet, with a subtype and a position
     /// among the sheet's documents.
     /// </summary>
-    public sealed class DocumentationSheetViewData : SpaceDwgViewData, IDocumentationSheetViewData
+    public sealed class DocumentationSheetViewData : SpaceDwgViewData, IDocumentationSetViewData
     {
         public DocumentationSheetViewData(
             IViewPath path,
             CategoryHierarchy categoryHierarchy,
-            ProductId? productId,
+            ProductId productId,
             IReadOnlyList<IViewDocumentFilter> filteringFamilies,
             IDwgViewParameters? dwgViewParameters,
             ISpaceDwgViewParameters? spaceDwgViewParameters,

@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
         protected DwgViewData(
             IViewPath path,
             CategoryHierarchy categoryHierarchy,
-            ProductId? productId,
+            ProductId productId,
             IReadOnlyList<IViewDocumentFilter> filteringFamilies,
             IDwgViewParameters? viewParameters)
         {
@@ -41,7 +41,7 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
 
         public CategoryHierarchy CategoryHierarchy { get; }
 
-        public ProductId? ProductId { get; }
+        public ProductId ProductId { get; }
 
         public IReadOnlyList<IViewDocumentFilter> FilteringFamilies { get; }
 

@@ -10,7 +10,7 @@ public interface IDwgViewData : IProductOwnedViewData
     /// <summary>
     ///     Масштаб чертежа
     /// </summary>
-    PositiveScalar? DwgScale { get; }
+    PositiveScalar DwgScale { get; }
 
     /// <summary>
     ///     Имя файла представления
@@ -20,5 +20,5 @@ public interface IDwgViewData : IProductOwnedViewData
     /// <summary>
     ///     Масштаб документа
     /// </summary>
-    PositiveScalar? DocumentScale { get; }
+    PositiveScalar DocumentScale { get; }
 }

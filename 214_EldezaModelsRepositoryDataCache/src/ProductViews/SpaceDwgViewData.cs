@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
         public SpaceDwgViewData(
             IViewPath path,
             CategoryHierarchy categoryHierarchy,
-            ProductId? productId,
+            ProductId productId,
             IReadOnlyList<IViewDocumentFilter> filteringFamilies,
             IDwgViewParameters? dwgViewParameters,
             ISpaceDwgViewParameters? spaceDwgViewParameters,

@@ -16,6 +16,11 @@ public readonly struct Length : IEquatable<Length>
     /// </summary>
     public static readonly Length Default = new(Meter.Zero);
 
+    /// <summary>
+    /// Наименьшая допустимая длина: ноль.
+    /// </summary>
+    public static readonly Length MinValue = new(Meter.Zero);
+
     private Length(Meter meter)
     {
         Meter = meter;
@@ -47,6 +52,11 @@ public readonly struct Length : IEquatable<Length>
     /// Меньшая из двух длин.
     /// </summary>
     public static Length Min(Length first, Length second) => first.Meter <= second.Meter ? first : second;
+
+    /// <summary>
+    /// Доля длины (в метрах).
+    /// </summary>
+    public static Meter operator *(Length length, double scale) => length.Meter * scale;
 
     public bool Equals(Length other) => Meter.Equals(other.Meter);
 
