@@ -16,11 +16,11 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
         public ReferenceDocumentViewData(
             IViewPath path,
             CategoryHierarchy categoryHierarchy,
-            ProductId? productId,
+            ProductId productId,
             IReadOnlyList<IViewDocumentFilter> filteringFamilies,
             int position)
         {
-            // The product id may be null; every other reference argument is required.
+            // Every reference argument is required.
             Guard.ThrowIf.Argument.IsNull(path);
             Guard.ThrowIf.Argument.IsNull(categoryHierarchy);
             Guard.ThrowIf.Argument.IsNull(filteringFamilies);
@@ -36,7 +36,7 @@ namespace Eldeza.ModelsRepository.DataCache.ProductViews
 
         public CategoryHierarchy CategoryHierarchy { get; }
 
-        public ProductId? ProductId { get; }
+        public ProductId ProductId { get; }
 
         public IReadOnlyList<IViewDocumentFilter> FilteringFamilies { get; }
 
