@@ -1,4 +1,7 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 

@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 

@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
+using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 

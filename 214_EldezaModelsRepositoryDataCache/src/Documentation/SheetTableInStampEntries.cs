@@ -1,4 +1,6 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 

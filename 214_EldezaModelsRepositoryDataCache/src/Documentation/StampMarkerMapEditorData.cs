@@ -1,3 +1,6 @@
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 
 /// <summary>
