@@ -4,6 +4,8 @@ using System.Collections.Immutable;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
 namespace Eldeza.Core.Tests;
@@ -54,6 +56,19 @@ public sealed class DataCacheTests
 
         Assert.Equal(new ProductInstanceWithViewId(instance, view), new ProductInstanceWithViewId(instance, view));
         Assert.NotEqual(new ProductInstanceWithViewId(instance, view), new ProductInstanceWithViewId(instance, new ViewId(NewId())));
+    }
+
+    [Theory]
+    [InlineData(-0.1, 0)]
+    [InlineData(0.9, 0.25)]
+    [InlineData(1.0, 0.25)]
+    [InlineData(1.5, 0.5)]
+    [InlineData(3, 1)]
+    public void A_proportion_rounds_the_target_up_to_a_quarter_a_half_or_the_whole_of_4_m(double target, double expected)
+    {
+        Assert.True(Length.TryCreate(new Meter(4), out var length));
+
+        Assert.Equal(expected, ElementProportion.Create(Distance.CreateOrThrow(new Meter(target)), length).Value);
     }
 
     private sealed class IfcProducts(ConstantList<IfcAggregatingProductData> products) : IIfcModelAggregatingProductsData
