@@ -16,9 +16,9 @@ namespace Eldeza.TableView;
 public sealed class TableViewPostSummationMask : IEquatable<TableViewPostSummationMask>
 {
     /// <summary>
-    /// Default mask: the "{s0}" text, no counters, plain sum.
+    /// Default mask: the "{s0}" text, no counters, numeric sum.
     /// </summary>
-    public static readonly TableViewPostSummationMask Empty = new("{s0}", ConstantList<InstanceId>.Empty, SummationKind.Sum);
+    public static readonly TableViewPostSummationMask Empty = new("{s0}", ConstantList<InstanceId>.Empty, SummationKind.Numeric);
 
 
     public TableViewPostSummationMask(string mask,

@@ -1,0 +1,14 @@
+namespace Eldeza.DwgViewLayoutTemplate;
+
+public readonly partial struct DwgViewTemplateGraphicalLayoutMatcherId
+{
+    /// <summary>
+    /// Equal when both wrap the same FamilyId.
+    /// </summary>
+    public bool Equals(DwgViewTemplateGraphicalLayoutMatcherId other) => _value.Equals(other._value);
+
+    /// <summary>
+    /// Must stay consistent with the typed Equals, so that equal ids produce equal hashes.
+    /// </summary>
+    public override int GetHashCode() => _value.GetHashCode();
+}
