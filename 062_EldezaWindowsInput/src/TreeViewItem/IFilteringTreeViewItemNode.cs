@@ -5,5 +5,6 @@ namespace Eldeza.Windows.Input.TreeViewItem
     /// </summary>
     public interface IFilteringTreeViewItemNode<T> : ITreeListBoxItem
     {
+        IReadOnlyList<T> Children { get; }
     }
 }
