@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.Filtering;
-using Eldeza.ModelsRepository.DataProvider.TableCells;
 using Eldeza.ModelsRepository.IfcMapping;
 using Prisarix.Collections.WriteProtected.Constant.List;
 

@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.Filtering;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.TableCells;
 using Eldeza.ModelsRepository.IfcMapping;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -55,6 +55,15 @@ public sealed partial class IfcMappingClassTranslationRule : IIfcMappingClassTra
     _filters;
 
 
+  /// <summary>
+  /// Name is compared ordinally; the filters are compared in order.
+  /// </summary>
+  public bool Equals(IfcMappingClassTranslationRule? other) =>
+    other is not null && Id == other.Id && string.Equals(Name, other.Name, StringComparison.Ordinal) &&
+    SerialNumber == other.SerialNumber && IfcObjectClass.Equals(other.IfcObjectClass) &&
+    InstanceTranslationRule.Equals(other.InstanceTranslationRule) && _filters.SequenceEqual(other._filters);
+
+
   public override bool Equals(object? obj) =>
     ReferenceEquals(this, obj) || (obj is IfcMappingClassTranslationRule x && Equals(x));
 

@@ -48,6 +48,16 @@ public sealed partial class IfcMappingFamilyFilter : IEquatable<IfcMappingFamily
 
   public ConstantSet<IfcMappingPropertyFilter> IfcMappingPropertyFilters => _propertyFilters;
 
+  public IReadOnlyCollection<IPropertyFilter> PropertyFilters => _propertyFilters.AsReadOnly();
+
+
+  /// <summary>
+  /// Property filters compare as sets, with order ignored.
+  /// </summary>
+  public bool Equals(IfcMappingFamilyFilter? other) =>
+    other is not null && Id == other.Id && FacadeId.Equals(other.FacadeId) && Condition == other.Condition &&
+    AbsenceFamilyLocation == other.AbsenceFamilyLocation && FamilyLocation.Equals(other.FamilyLocation) &&
+    _propertyFilters.SetEquals(other._propertyFilters);
 
 
   public override bool Equals(object? obj) =>

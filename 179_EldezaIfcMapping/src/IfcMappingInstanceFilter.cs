@@ -32,6 +32,15 @@ public sealed partial class IfcMappingInstanceFilter : IEquatable<IfcMappingInst
 
   public ConstantList<IfcMappingFamilyFilter> OrderedFamilyFilters => _orderedFamilyFilters;
 
+  public IReadOnlyList<IFamilyFilter> FamilyFilters => _orderedFamilyFilters.AsReadOnly();
+
+
+  /// <summary>
+  /// Name is compared ordinally, the family filters in order.
+  /// </summary>
+  public bool Equals(IfcMappingInstanceFilter? other) =>
+    other is not null && Id == other.Id && string.Equals(Name, other.Name, StringComparison.Ordinal) &&
+    _orderedFamilyFilters.SequenceEqual(other._orderedFamilyFilters);
 
 
   public override bool Equals(object? obj) =>

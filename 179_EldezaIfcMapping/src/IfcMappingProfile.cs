@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using Eldeza.IfcMapping.Resources;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -32,6 +34,26 @@ public sealed class IfcMappingProfile : IIfcMappingProfile, IEquatable<IfcMappin
     public ConstantList<IIfcMappingClassTranslationRule> GetOrderedClassTranslationRules()
     {
         return _orderedClassTranslationRules;
+    }
+
+    /// <summary>
+    /// A class with several rules gives the duplicate error; a class the profile does not describe
+    /// gives an empty error.
+    /// </summary>
+    public bool TryGetClassTranslationRule(IfcObjectClass ifcObjectClass,
+        [MaybeNullWhen(false)] out IIfcMappingClassTranslationRule classTranslationRule,
+        [MaybeNullWhen(true)] out string error)
+    {
+        if (_classTranslationRulesByIfcClass.TryGetValue(ifcObjectClass, out classTranslationRule))
+        {
+            error = null;
+            return true;
+        }
+
+        error = _ifcClassWithMultipleTranslationRules.Contains(ifcObjectClass)
+            ? Strings.HasIfcClassTranslationRuleDuplicate(ifcObjectClass.Name)
+            : string.Empty;
+        return false;
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ namespace Eldeza.IfcMapping;
 /// filter expression.
 /// </summary>
 [ProvidesEmptyViaField(nameof(Empty))]
-public sealed class IfcMappingPropertyFilter : IEquatable<IfcMappingPropertyFilter>, IPropertyFilter
+public sealed class IfcMappingPropertyFilter : IEquatable<IfcMappingPropertyFilter>, IFilterExpression<PropertyFilterCondition>, IPropertyFilter
 {
     private readonly int _hash;
 
