@@ -45,7 +45,7 @@ public static partial class LineIntersectionHelper
 		// accepts both outcomes while the single-point variants reject coincidence.
 		var numberOfIntersectionPoints = GetNumberOfIntersectionPoints(first, firstDirection, second, secondDirection);
 		// Any other count, such as parallel or skew lines, yields false here.
-		return numberOfIntersectionPoints is NumberOfIntersectionPoints.One or NumberOfIntersectionPoints.Infinite;
+		return numberOfIntersectionPoints is NumberOfIntersectionPoints.One or NumberOfIntersectionPoints.Infinity;
 	}
 
 	/// <summary>
