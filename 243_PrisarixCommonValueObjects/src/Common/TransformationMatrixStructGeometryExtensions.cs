@@ -26,6 +26,18 @@ public static class TransformationMatrixStructGeometryExtensions
     }
 
     /// <summary>
+    /// Та же матрица с переносом <paramref name="translation"/>.
+    /// </summary>
+    public static TransformationMatrixStruct WithTranslation(this in TransformationMatrixStruct matrix, in Position3D translation) =>
+        new(translation, matrix.XAxis(), matrix.YAxis(), matrix.ZAxis());
+
+    /// <summary>
+    /// Та же матрица без переноса: только поворот осей.
+    /// </summary>
+    public static TransformationMatrixStruct WithoutTranslation(this in TransformationMatrixStruct matrix) =>
+        matrix.WithTranslation(Position3D.Zero);
+
+    /// <summary>
     /// Обратное преобразование; для вырожденной матрицы (оси в одной плоскости) бросает
     /// <see cref="InvalidOperationException"/>.
     /// </summary>

@@ -59,6 +59,11 @@ public static class Vector3GeometryExtensions
         return new Vector3(vector.X / length, vector.Y / length, vector.Z / length);
     }
 
+    /// <summary>
+    /// Вектор длины 1 того же направления; нулевой вектор возвращается как есть.
+    /// </summary>
+    public static Vector3 NormalizeIfNotZero(this in Vector3 vector) => vector.Normalize(ZeroVectorStrategy.DoNothing);
+
     public static double DotProduct(this in Vector3 left, in Vector3 right) =>
         left.X * right.X + left.Y * right.Y + left.Z * right.Z;
 
