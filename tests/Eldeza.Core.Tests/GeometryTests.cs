@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 128: where two rays meet; lines that meet in one point versus lines that coincide.
+/// 128: where two rays meet; lines that meet in one point versus lines that coincide; a matrix turned onto a normal.
 /// </summary>
 public sealed class GeometryTests
 {
@@ -27,6 +27,20 @@ public sealed class GeometryTests
         Assert.True(LineIntersectionHelper.AreLinesIntersectOrCoincide(At(0, 0), X, At(5, 0), new Vector3(-2, 0, 0)));
         Assert.False(LineIntersectionHelper.AreLinesIntersect(At(0, 0), X, At(5, 0), X));
         Assert.False(LineIntersectionHelper.AreLinesIntersectOrCoincide(At(0, 0), X, At(0, 1), X));
+    }
+
+    [Fact]
+    public void A_matrix_aligned_to_a_normal_turns_its_z_axis_onto_it_and_keeps_its_origin()
+    {
+        var matrix = new TransformationMatrixStruct(At(1, 2), X, Y, new Vector3(0, 0, 1));
+
+        var turned = matrix.GetNormalAlignedTransformation(X);
+        var reversed = matrix.GetNormalAlignedTransformation(new Vector3(0, 0, -1));
+
+        Assert.True(turned.ZAxis().Equals(X, 1e-9));
+        Assert.True(turned.XAxis().Equals(new Vector3(0, 0, -1), 1e-9));
+        Assert.Equal(At(1, 2), turned.Translation);
+        Assert.True(reversed.ZAxis().Equals(new Vector3(0, 0, -1), 1e-9));
     }
 
     private static Position3D At(double x, double y) =>

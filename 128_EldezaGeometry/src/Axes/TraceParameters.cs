@@ -111,6 +111,10 @@ public readonly partial struct TraceParameters : IEquatable<TraceParameters>
         return new TraceParameters(height, width, length, profile, in transformation);
     }
 
+    public bool Equals(TraceParameters other) =>
+        _length.Equals(other._length) && XSize.Equals(other.XSize) && YSize.Equals(other.YSize) && Profile == other.Profile &&
+        Transformation.Equals(other.Transformation);
+
     public override bool Equals(object obj) => obj is TraceParameters other && Equals(other);
 
     /// <summary>

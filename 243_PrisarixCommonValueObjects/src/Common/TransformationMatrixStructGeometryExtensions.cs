@@ -38,6 +38,13 @@ public static class TransformationMatrixStructGeometryExtensions
         matrix.WithTranslation(Position3D.Zero);
 
     /// <summary>
+    /// Та же система координат, повёрнутая вокруг <paramref name="axis"/> на <paramref name="angle"/>, как
+    /// <see cref="TransformationMatrix.RotateCoordinateSystem"/>.
+    /// </summary>
+    public static TransformationMatrixStruct RotateCoordinateSystem(this in TransformationMatrixStruct matrix, in Vector3 axis, Angle angle) =>
+        ((TransformationMatrix)matrix).RotateCoordinateSystem(axis, angle);
+
+    /// <summary>
     /// Обратное преобразование; для вырожденной матрицы (оси в одной плоскости) бросает
     /// <see cref="InvalidOperationException"/>.
     /// </summary>
