@@ -7,6 +7,8 @@ using Eldeza.DataStream;
 using Microsoft.AspNetCore.Mvc.Formatters;
 using Microsoft.Extensions.Primitives;
 using Eldeza.Collaboration.Serialization;
+using Eldeza.Collaboration.VCS;
+using Eldeza.Collaboration.VCS.Extensions;
 
 namespace Eldeza.Collaboration.Server.Formatters;
 
@@ -15,6 +17,32 @@ public sealed class DataStreamInputFormatter : InputFormatter
 	private readonly IConcurrentBinaryDataStreamFactory _dataStreamFactory;
     private readonly IReadOnlyDictionary<Type, Func<IDataStream, object>> _readers;
 	private readonly IReadOnlyDictionary<Type, Func<IDataStream, object>> _listReaders;
+
+	public DataStreamInputFormatter(IConcurrentBinaryDataStreamFactory dataStreamFactory, IBranchesSerializer branchesSerializer,
+		ICommitsSerializer commitsSerializer, ITransactionsSerializer transactionsSerializer)
+	{
+		Guard.ThrowIf.Argument.IsNull(dataStreamFactory);
+		Guard.ThrowIf.Argument.IsNull(branchesSerializer);
+		Guard.ThrowIf.Argument.IsNull(commitsSerializer);
+		Guard.ThrowIf.Argument.IsNull(transactionsSerializer);
+
+		_dataStreamFactory = dataStreamFactory;
+		_readers = new Dictionary<Type, Func<IDataStream, object>>
+		{
+			[typeof(Branch)] = branchesSerializer.Deserialize,
+			[typeof(Commit)] = commitsSerializer.Deserialize,
+			[typeof(Transaction)] = transactionsSerializer.Deserialize,
+			[typeof(TransactionId)] = stream => stream.DeserializeTransactionId(),
+		};
+		_listReaders = new Dictionary<Type, Func<IDataStream, object>>
+		{
+			[typeof(Branch)] = stream => DeserializeList(branchesSerializer.Deserialize, stream),
+			[typeof(Commit)] = stream => DeserializeList(commitsSerializer.Deserialize, stream),
+			[typeof(Transaction)] = stream => DeserializeList(transactionsSerializer.Deserialize, stream),
+			[typeof(TransactionId)] = stream => DeserializeList(VCSSerializerExtensions.DeserializeTransactionId, stream),
+		};
+		SupportedMediaTypes.Add("application/octet-stream");
+	}
 
 	protected override bool CanReadType(Type type)
 	{

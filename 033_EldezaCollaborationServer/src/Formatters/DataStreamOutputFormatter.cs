@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using Eldeza.Collaboration.Serialization;
+using Eldeza.Collaboration.VCS;
 using Eldeza.DataStream;
 using Microsoft.AspNetCore.Mvc.Formatters;
 
@@ -16,6 +18,25 @@ public sealed class DataStreamOutputFormatter : OutputFormatter
 {
 	private readonly IConcurrentBinaryDataStreamFactory _dataStreamFactory;
 	private readonly IReadOnlyDictionary<Type, Action<IDataStream, object>> _writers;
+
+	public DataStreamOutputFormatter(IConcurrentBinaryDataStreamFactory dataStreamFactory, IBranchesSerializer branchesSerializer,
+		ICommitsSerializer commitsSerializer, ITransactionsSerializer transactionsSerializer)
+	{
+		Guard.ThrowIf.Argument.IsNull(dataStreamFactory);
+		Guard.ThrowIf.Argument.IsNull(branchesSerializer);
+		Guard.ThrowIf.Argument.IsNull(commitsSerializer);
+		Guard.ThrowIf.Argument.IsNull(transactionsSerializer);
+
+		_dataStreamFactory = dataStreamFactory;
+		_writers = new Dictionary<Type, Action<IDataStream, object>>
+		{
+			[typeof(Branch)] = (stream, value) => branchesSerializer.Serialize(stream, (Branch)value),
+			[typeof(Commit)] = (stream, value) => commitsSerializer.Serialize(stream, (Commit)value),
+			[typeof(Transaction)] = (stream, value) => transactionsSerializer.Serialize(stream, (Transaction)value),
+			[typeof(long)] = (stream, value) => stream.SerializeLong((long)value),
+		};
+		SupportedMediaTypes.Add("application/octet-stream");
+	}
 
 	protected override bool CanWriteType(Type? type)
 	{
