@@ -6,6 +6,7 @@ using Eldeza.Collaboration.Serialization;
 using Eldeza.Collaboration.Serialization.OperationSerializers;
 using Eldeza.Collaboration.VCS;
 using Eldeza.DataStream;
+using Eldeza.DataStream.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Xunit;
@@ -68,39 +69,12 @@ public sealed class CollaborationSerializationTests
     private static byte[] Write(Action<IDataStream> write)
     {
         var memory = new MemoryStream();
-        using (var stream = new BinaryStream(memory))
+        using (var stream = Factory.CreateDataStream(memory))
             write(stream);
         return memory.ToArray();
     }
 
-    private static IDataStream Stream(byte[] bytes) => new BinaryStream(new MemoryStream(bytes));
+    private static IDataStream Stream(byte[] bytes) => Factory.CreateDataStream(new MemoryStream(bytes));
 
-    /// <summary>A plain binary data stream over a memory stream (the project's own data stream is not in the build).</summary>
-    private sealed class BinaryStream(MemoryStream memory) : IDataStream
-    {
-        private readonly BinaryWriter _writer = new(memory);
-        private readonly BinaryReader _reader = new(memory);
-        public long Position => memory.Position;
-        public long Length => memory.Length;
-        public void SerializeBool(bool value) => _writer.Write(value);
-        public bool DeserializeBool() => _reader.ReadBoolean();
-        public void SerializeByte(byte value) => _writer.Write(value);
-        public byte DeserializeByte() => _reader.ReadByte();
-        public void SerializeInt(int value) => _writer.Write(value);
-        public int DeserializeInt() => _reader.ReadInt32();
-        public void SerializeUInt(uint value) => _writer.Write(value);
-        public uint DeserializeUInt() => _reader.ReadUInt32();
-        public void SerializeLong(long value) => _writer.Write(value);
-        public long DeserializeLong() => _reader.ReadInt64();
-        public void SerializeString(string value) => _writer.Write(value);
-        public string DeserializeString() => _reader.ReadString();
-        public void SerializeGuid(Guid value) => _writer.Write(value.ToByteArray());
-        public Guid DeserializeGuid() => new(_reader.ReadBytes(16));
-        public void SerializeCustomType(Type type, object value) => throw new NotSupportedException();
-        public object DeserializeCustomType(Type type) => throw new NotSupportedException();
-        public void SeekToBegin() => throw new NotSupportedException();
-        public void TrimLengthToCurrentPosition() => throw new NotSupportedException();
-        public void Flush() => _writer.Flush();
-        public void Dispose() => Flush();
-    }
+    private static readonly ConcurrentBinaryDataStreamFactory Factory = new();
 }
