@@ -20,7 +20,7 @@ public static class Position3DExtensions
   {
     Guard.ThrowIf.Argument.IsNull(plane);
     Position3D pointOnPlane = plane.Translation;
-    Vector3 normal = plane.ZAxis();
+    Vector3 normal = plane.ZAxis;
     return PlaneGeometryHelper.GetDistanceFromPointToPlane(pointOnPlane, normal, target)
       .Equals(Meter.Zero, Meter.Epsilon);
   }

@@ -14,15 +14,15 @@ namespace Eldeza.Geometry.Axes
             TransformationMatrix from, TransformationMatrix to)
         {
             // Height is measured along the normal of the plane spanned by both Z axes.
-            var heightDirection = from.ZAxis().CrossProduct(to.ZAxis());
+            var heightDirection = from.ZAxis.CrossProduct(to.ZAxis);
             // When the Z axes are parallel, the cross product is zero, so the From Y axis is used
             // as the height direction.
             if (heightDirection.IsZero())
             {
-                heightDirection = from.YAxis();
+                heightDirection = from.YAxis;
             }
 
-            return (from.Translation.GetSignDistanceToPlane(heightDirection, to.Translation),
+            return (PlaneGeometryHelper.GetSignDistanceToPlane(from.Translation, heightDirection, to.Translation),
                 heightDirection.Normalize());
         }
     }
