@@ -15,8 +15,13 @@ public static class DistanceComparisonExtensions
         public bool GreaterThan(Distance other, Distance epsilon) => distance.Meter.GreaterThan(other.Meter, epsilon.Meter);
 
         /// <summary>
+        /// Меньше ли расстояние другого более чем на <paramref name="epsilon"/>.
+        /// </summary>
+        public bool LessThan(Distance other, Distance epsilon) => distance.Meter.LessThan(other.Meter, epsilon.Meter);
+
+        /// <summary>
         /// Меньше ли расстояние другого более чем на <see cref="Meter.Epsilon"/>.
         /// </summary>
-        public bool LessThan(Distance other) => distance.Meter.LessThan(other.Meter, Meter.Epsilon);
+        public bool LessThan(Distance other) => distance.LessThan(other, Distance.Epsilon);
     }
 }

@@ -1,0 +1,16 @@
+using NaturalSort.Extension;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Order of the names shown to the user: numbers inside names by their value ("Level 2" before
+/// "Level 10"), letters without regard to case.
+/// </summary>
+public sealed class DisplayNameComparer : IComparer<string?>
+{
+    private static readonly NaturalSortComparer NaturalComparer = new(StringComparison.OrdinalIgnoreCase);
+
+    public static DisplayNameComparer Instance { get; } = new();
+
+    public int Compare(string? x, string? y) => NaturalComparer.Compare(x, y);
+}
