@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
@@ -8,7 +9,8 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 008's subfolders: clip contour error messages, the top-grip rule, construction placement alignment.
+/// 008's subfolders: clip contour error messages, the top-grip rule, construction placement alignment,
+/// the stamp role of each title block form.
 /// </summary>
 public sealed class BasicDataDocumentationTests
 {
@@ -39,5 +41,13 @@ public sealed class BasicDataDocumentationTests
 
         Assert.True(ConstructionPlacements.AlignsWith(Turned(0.00001), TransformationMatrix.Identity));
         Assert.False(ConstructionPlacements.AlignsWith(Turned(0.01), TransformationMatrix.Identity));
+    }
+
+    [Fact]
+    public void Each_title_block_form_has_the_role_its_attribute_gives()
+    {
+        Assert.Equal(StampRole.Title, StampTitleBlockForm.Title.GetRole());
+        Assert.Equal(StampRole.Main, StampTitleBlockForm.Form5.GetRole());
+        Assert.Equal(StampRole.Continuation, StampTitleBlockForm.Form6.GetRole());
     }
 }
