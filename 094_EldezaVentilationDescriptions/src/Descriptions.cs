@@ -13,7 +13,7 @@ namespace Eldeza.Ventilation.Descriptions
 	public interface IProductWithChecks: IProductDescription
 	{
 		IProductName Name{get;}
-		IChecks Checks{get;}
+		IChecks? Checks{get;}
 	}
 
 	/// <summary>

@@ -8,6 +8,6 @@ namespace Eldeza.Ventilation.Descriptions
 	[ProductInstanceDescription]
 	public interface IVentilationProductInstanceWithColor: IProductInstanceDescription
 	{
-		IColorByVelocity Color{get;}
+		IColorByVelocity? Color{get;}
 	}
 }
