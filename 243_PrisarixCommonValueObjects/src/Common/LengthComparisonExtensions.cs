@@ -18,6 +18,11 @@ public static class LengthComparisonExtensions
         /// Больше ли значение другого более чем на допуск.
         /// </summary>
         public bool GreaterThan(Length other, Meter epsilon) => length.Meter.GreaterThan(other.Meter, epsilon);
+
+        /// <summary>
+        /// Меньше ли значение другого или отличается от него не больше чем на допуск.
+        /// </summary>
+        public bool LessThanOrEqual(Length other, Meter epsilon) => length.Meter.LessThanOrEqual(other.Meter, epsilon);
     }
 
     /// <summary>
