@@ -53,11 +53,6 @@ public readonly struct Length : IEquatable<Length>
     /// </summary>
     public static Length Min(Length first, Length second) => first.Meter <= second.Meter ? first : second;
 
-    /// <summary>
-    /// Доля длины (в метрах).
-    /// </summary>
-    public static Meter operator *(Length length, double scale) => length.Meter * scale;
-
     public bool Equals(Length other) => Meter.Equals(other.Meter);
 
     public override bool Equals(object? obj) => obj is Length other && Equals(other);
