@@ -1,7 +1,6 @@
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 using System.Collections.Generic;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ProductCategorization.Data;
 
 namespace Eldeza.Bim.Descriptions;
 
