@@ -1,4 +1,4 @@
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
 using static Eldeza.ModelsRepository.PredefinedFamilies.LockState;
@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>AttachedDocument</c> family - "Attached document".
     /// </summary>
-    [PredefinedFamily("0E2F75D6-999D-413A-B0F7-1143127898A5", nameof(AttachedDocument))]
+    [PredefinedFamily("0E2F75D6-999D-413A-B0F7-1143127898A5", nameof(FamilyElementPresentationTexts.AttachedDocument))]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(AttachedDocumentEqualityComparer))]
     public interface IAttachedDocument: IStampedDocumentationSheetBase, ISingleFamilyFacade
@@ -19,10 +19,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Title
         /// </summary>
         [FamilyProperty(
-            name: nameof(Title),
-            property: nameof(FamilyElementPresentationTexts.AttachedDocumentTitle),
-            family: nameof(AttachedDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Title),
+            nameof(FamilyElementPresentationTexts.AttachedDocumentTitle),
+            nameof(FamilyElementPresentationTexts.AttachedDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
             )]
         string Title { get; }
@@ -31,10 +31,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Document code
         /// </summary>
         [FamilyProperty(
-            name: nameof(DocumentTypeCode),
-            property: "DocumentTypeCode",
-            family: nameof(AttachedDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(DocumentTypeCode),
+            "DocumentTypeCode",
+            nameof(FamilyElementPresentationTexts.AttachedDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
             )]
         string DocumentTypeCode { get; }
@@ -43,10 +43,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Identification number
         /// </summary>
         [FamilyProperty(
-            name: nameof(Designation),
-            property: nameof(FamilyElementPresentationTexts.Designation),
-            family: nameof(AttachedDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Designation),
+            nameof(FamilyElementPresentationTexts.Designation),
+            nameof(FamilyElementPresentationTexts.AttachedDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
             )]
         string Designation { get; }
@@ -55,10 +55,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Note
         /// </summary>
         [FamilyProperty(
-            name: nameof(Note),
-            property: nameof(FamilyElementPresentationTexts.Note),
-            family: nameof(AttachedDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Note),
+            nameof(FamilyElementPresentationTexts.Note),
+            nameof(FamilyElementPresentationTexts.AttachedDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
             )]
         string Note { get; }

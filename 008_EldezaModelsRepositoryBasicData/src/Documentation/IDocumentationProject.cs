@@ -1,3 +1,4 @@
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
@@ -9,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>DocumentationProject</c> family - "Drafting project".
     /// </summary>
-    [PredefinedFamily("1ED616C8-1D7B-4A3C-AA14-32857E7D2337", nameof(DocumentationProject))]
+    [PredefinedFamily("1ED616C8-1D7B-4A3C-AA14-32857E7D2337", nameof(FamilyElementPresentationTexts.DocumentationProject))]
     [NecessarilyFamily]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationProjectEqualityComparer))]
@@ -19,10 +20,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Project code
         /// </summary>
         [FamilyProperty(
-            name: nameof(Code),
-            property: nameof(FamilyElementPresentationTexts.ProjectCode),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(Code),
+            nameof(FamilyElementPresentationTexts.ProjectCode),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string Code { get; }
         
@@ -30,10 +31,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Organization name
         /// </summary>
         [FamilyProperty(
-            name: nameof(EnterpriseName),
-            property: nameof(FamilyElementPresentationTexts.ProjectEnterpriseName),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(EnterpriseName),
+            nameof(FamilyElementPresentationTexts.ProjectEnterpriseName),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string EnterpriseName { get; }
         
@@ -41,10 +42,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Building name
         /// </summary>
         [FamilyProperty(
-            name: nameof(BuildingName),
-            property: nameof(FamilyElementPresentationTexts.ProjectBuildingName),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(BuildingName),
+            nameof(FamilyElementPresentationTexts.ProjectBuildingName),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string BuildingName { get; }
 
@@ -52,10 +53,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Part of the project
         /// </summary>
         [FamilyProperty(
-            name: nameof(Stage),
-            property: nameof(FamilyElementPresentationTexts.ProjectStage),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(Stage),
+            nameof(FamilyElementPresentationTexts.ProjectStage),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string Stage { get; }
 
@@ -63,10 +64,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Organization – the developer of the working documentation
         /// </summary>
         [FamilyProperty(
-            name: nameof(DeveloperOrganization),
-            property: nameof(FamilyElementPresentationTexts.ProjectDeveloperOrganization),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(DeveloperOrganization),
+            nameof(FamilyElementPresentationTexts.ProjectDeveloperOrganization),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string DeveloperOrganization { get; }
 
@@ -74,10 +75,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// The customer’s organization
         /// </summary>
         [FamilyProperty(
-            name: nameof(Customer),
-            property: nameof(FamilyElementPresentationTexts.ProjectCustomer),
-            family: nameof(DocumentationProject),
-            editMode: TitleMainReadOnly | Editable
+            nameof(Customer),
+            nameof(FamilyElementPresentationTexts.ProjectCustomer),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: Editable
         )]
         string Customer { get; }
     }

@@ -1,4 +1,4 @@
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>DocumentationSet</c> family - "Working documentation".
     /// </summary>
-    [PredefinedFamily("B638B65F-183D-480F-A7CE-13A107CCE2CD", nameof(DocumentationSet))]
+    [PredefinedFamily("B638B65F-183D-480F-A7CE-13A107CCE2CD", nameof(FamilyElementPresentationTexts.DocumentationSet))]
     [NecessarilyFamily]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationSetEqualityComparer))]
@@ -20,10 +20,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Mark
         /// </summary>
         [FamilyProperty(
-            name: nameof(Mark),
-            property: nameof(FamilyElementPresentationTexts.Mark),
-            family: "MainDocumentationSet",
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Mark),
+            nameof(FamilyElementPresentationTexts.Mark),
+            "MainDocumentationSet",
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Mark { get; }
@@ -32,10 +32,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Identification number
         /// </summary>
         [FamilyProperty(
-            name: nameof(Designation),
-            property: nameof(FamilyElementPresentationTexts.Designation),
-            family: "MainDocumentationSet",
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Designation),
+            nameof(FamilyElementPresentationTexts.Designation),
+            "MainDocumentationSet",
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Designation { get; }
@@ -44,10 +44,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// The number of the last sheet of this set
         /// </summary>
         [FamilyProperty(
-            name: nameof(SheetCount),
-            property: nameof(FamilyElementPresentationTexts.SheetCount),
-            family: "MainDocumentationSet",
-            editMode: TitleReadOnly | ValueReadOnlyOutOfTransaction,
+            nameof(SheetCount),
+            nameof(FamilyElementPresentationTexts.SheetCount),
+            "MainDocumentationSet",
+            editMode: ReadOnly,
             lockState: LockState.LockDefault
         )]
         int SheetCount { get; }

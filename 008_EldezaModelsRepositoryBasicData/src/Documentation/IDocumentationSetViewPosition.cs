@@ -1,6 +1,6 @@
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
 using static Eldeza.ModelsRepository.PredefinedFamilies.Enums.PropertyEditMode;
 using static Eldeza.ModelsRepository.PredefinedFamilies.LockState;
@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>DocumentationSetViewPosition</c> family.
     /// </summary>
-    [PredefinedFamily("{5335A506-81DA-4BAA-BB7D-8735A9FE11F2}", nameof(DocumentationSetViewPosition))]
+    [PredefinedFamily("{5335A506-81DA-4BAA-BB7D-8735A9FE11F2}", nameof(FamilyElementPresentationTexts.DocumentationSetViewPosition))]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(DocumentationSetViewPositionEqualityComparer))]
     public interface IDocumentationSetViewPosition: IViewDocumentFamily, ISingleFamilyFacade
@@ -19,9 +19,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Position of the sheet in the documentation set
         /// </summary>
         [FamilyProperty(
-            name: nameof(Position),
-            property: nameof(FamilyElementPresentationTexts.DocumentationSetViewPosition),
-            family: nameof(DocumentationSetViewPosition),
+            nameof(Position),
+            nameof(FamilyElementPresentationTexts.DocumentationSetViewPosition),
+            nameof(FamilyElementPresentationTexts.DocumentationSetViewPosition),
             editMode: Editable
             )]
         int Position { get;}

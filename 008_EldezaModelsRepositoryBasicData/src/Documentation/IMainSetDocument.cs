@@ -1,4 +1,4 @@
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>MainSetDocument</c> family - the main title sheet in documentation set.
     /// </summary>
-    [PredefinedFamily("7ABE44DC-F660-448F-99A7-C4256BE21E25", nameof(MainSetDocument))]
+    [PredefinedFamily("7ABE44DC-F660-448F-99A7-C4256BE21E25", nameof(FamilyElementPresentationTexts.MainSetDocument))]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(MainSetDocumentEqualityComparer))]
     public interface IMainSetDocument : IStampedDocumentationSheetBase, INumberedDocumentationSheetBase, ISingleFamilyFacade
@@ -20,10 +20,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Title
         /// </summary>
         [FamilyProperty(
-            name: nameof(Title),
-            property: nameof(FamilyElementPresentationTexts.DocumentTitle),
-            family: nameof(MainSetDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Title),
+            nameof(FamilyElementPresentationTexts.DocumentTitle),
+            nameof(FamilyElementPresentationTexts.MainSetDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Title { get; }
@@ -32,10 +32,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Document number
         /// </summary>
         [FamilyProperty(
-            name: nameof(Number),
-            property: nameof(FamilyElementPresentationTexts.DocumentNumber),
-            family: nameof(MainSetDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Number),
+            nameof(FamilyElementPresentationTexts.DocumentNumber),
+            nameof(FamilyElementPresentationTexts.MainSetDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Number { get; }
@@ -44,10 +44,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Identification number
         /// </summary>
         [FamilyProperty(
-            name: nameof(Designation),
-            property: nameof(FamilyElementPresentationTexts.Designation),
-            family: nameof(MainSetDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Designation),
+            nameof(FamilyElementPresentationTexts.Designation),
+            nameof(FamilyElementPresentationTexts.MainSetDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Designation { get; }
@@ -56,10 +56,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Note
         /// </summary>
         [FamilyProperty(
-            name: nameof(Note),
-            property: nameof(FamilyElementPresentationTexts.Note),
-            family: nameof(MainSetDocument),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Note),
+            nameof(FamilyElementPresentationTexts.Note),
+            nameof(FamilyElementPresentationTexts.MainSetDocument),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Note { get; }

@@ -1,4 +1,4 @@
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.BasicData.FacadeComparers;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
     /// <summary>
     /// Interface for working with the <c>MainSetSheet</c> family - "Main documentation set sheet".
     /// </summary>
-    [PredefinedFamily("0B7418DE-6A51-407A-B16F-82ACBAAEFB78", nameof(MainSetSheet))]
+    [PredefinedFamily("0B7418DE-6A51-407A-B16F-82ACBAAEFB78", nameof(FamilyElementPresentationTexts.MainSetSheet))]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(MainSetSheetEqualityComparer))]
     public interface IMainSetSheet : IStampedDocumentationSheetBase, INumberedDocumentationSheetBase, ISingleFamilyFacade
@@ -19,10 +19,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Title on sheet
         /// </summary>
         [FamilyProperty(
-            name: nameof(Title),
-            property: nameof(FamilyElementPresentationTexts.SheetTitle),
-            family: nameof(MainSetSheet),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Title),
+            nameof(FamilyElementPresentationTexts.SheetTitle),
+            nameof(FamilyElementPresentationTexts.MainSetSheet),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Title { get; }
@@ -31,10 +31,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Sheet number
         /// </summary>
         [FamilyProperty(
-            name: nameof(Number),
-            property: nameof(FamilyElementPresentationTexts.SheetNumber),
-            family: nameof(MainSetSheet),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Number),
+            nameof(FamilyElementPresentationTexts.SheetNumber),
+            nameof(FamilyElementPresentationTexts.MainSetSheet),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Number { get; }
@@ -43,10 +43,10 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Note
         /// </summary>
         [FamilyProperty(
-            name: nameof(Note),
-            property: nameof(FamilyElementPresentationTexts.Note),
-            family: nameof(MainSetSheet),
-            editMode: TitleMainReadOnly | Editable,
+            nameof(Note),
+            nameof(FamilyElementPresentationTexts.Note),
+            nameof(FamilyElementPresentationTexts.MainSetSheet),
+            editMode: Editable,
             lockState: LockState.LockDefault
         )]
         string Note { get; }

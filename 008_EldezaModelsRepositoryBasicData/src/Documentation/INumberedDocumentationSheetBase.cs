@@ -1,4 +1,4 @@
-using DefaultValueResources = Eldeza.ModelsRepository.BasicData.Resources.DefaultValueStrings;
+using FamilyElementPresentationTexts = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.DataProvider;
 using static Eldeza.ModelsRepository.PredefinedFamilies.FamilyAccessibility;
@@ -16,9 +16,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Sheet number key.
         /// </summary>
         [FamilyProperty(
-            name: nameof(AutoNumberKey),
-            property: nameof(FamilyElementPresentationTexts.AutoNumberKey),
-            family: nameof(SheetNumbering),
+            nameof(AutoNumberKey),
+            nameof(FamilyElementPresentationTexts.AutoNumberKey),
+            nameof(FamilyElementPresentationTexts.SheetNumbering),
             editMode: Editable
         )]
         InstanceId AutoNumberKey { get; }
@@ -27,9 +27,9 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
         /// Manually set sheet number
         /// </summary>
         [FamilyProperty(
-            name: nameof(ManualNumber),
-            property: nameof(FamilyElementPresentationTexts.ManualSheetNumber),
-            family: nameof(SheetNumbering),
+            nameof(ManualNumber),
+            nameof(FamilyElementPresentationTexts.ManualSheetNumber),
+            nameof(FamilyElementPresentationTexts.SheetNumbering),
             editMode: Editable,
             lockState: LockState.LockDefault)]
         string ManualNumber { get; }

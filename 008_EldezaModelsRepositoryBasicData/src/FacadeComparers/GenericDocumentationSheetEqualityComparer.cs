@@ -1,0 +1,21 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.Documentation;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IGenericDocumentationSheet"/> facades by their family and their property values.
+/// </summary>
+public static class GenericDocumentationSheetEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IGenericDocumentationSheet x, IGenericDocumentationSheet y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Designation, y.Designation);
+    }
+}

@@ -1,0 +1,23 @@
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.Documentation;
+
+namespace Eldeza.ModelsRepository.BasicData.FacadeComparers;
+
+/// <summary>
+/// Compares two <see cref="IMainSetSheet"/> facades by their family and their property values.
+/// </summary>
+public static class MainSetSheetEqualityComparer
+{
+    /// <summary>
+    /// Tells whether the two facades are of one family and hold equal values.
+    /// </summary>
+    public static bool Equals(IMainSetSheet x, IMainSetSheet y)
+    {
+        Guard.ThrowIf.Argument.IsNull(x, nameof(x));
+        Guard.ThrowIf.Argument.IsNull(y, nameof(y));
+        return x.FamilyId == y.FamilyId &&
+               Equals(x.Title, y.Title) &&
+               Equals(x.Number, y.Number) &&
+               Equals(x.Note, y.Note);
+    }
+}
