@@ -1,5 +1,6 @@
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 
 namespace Eldeza.ModelsRepository.BasicData.Documentation;
 
@@ -15,7 +16,7 @@ public static partial class StampPageOrder
     /// <summary>
     /// Stamp coordinates are compared in the same units as Meter, so the tolerance below is 105 mm.
     /// </summary>
-    private static readonly Meter MinFrameHeightA4 = Meter.FromMillimeter(210);
+    private static readonly Meter MinFrameHeightA4 = ValueObjectsAccess.Meter.FromMillimeter(210);
 
     /// <summary>
     /// Rows are anchored at their topmost page. For example, Y = 500, 420 and 390 mm: 420 joins the

@@ -23,5 +23,10 @@ public static class DistanceComparisonExtensions
         /// Меньше ли расстояние другого более чем на <see cref="Meter.Epsilon"/>.
         /// </summary>
         public bool LessThan(Distance other) => distance.LessThan(other, Distance.Epsilon);
+
+        /// <summary>
+        /// Меньше ли расстояние другого или отличается от него не больше чем на <paramref name="epsilon"/>.
+        /// </summary>
+        public bool LessThanOrEqual(Distance other, Distance epsilon) => distance.Meter.LessThanOrEqual(other.Meter, epsilon.Meter);
     }
 }
