@@ -2,6 +2,7 @@ using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Specification;
+using ElementProportion = Eldeza.ModelsRepository.DataCache.ElementProportion;
 
 namespace Eldeza.Editor.Basic.Events.Views
 {
