@@ -81,4 +81,5 @@ public sealed record TableCellStyle
     public bool? Wipeout { get => _wipeout; init => _wipeout = value; }
     public bool? PlaceBelow { get => _placeBelow; init => _placeBelow = value; }
     public bool? Enabled { get => _enabled; init => _enabled = value; }
+    public TableCellValueFormat? ValueFormat { get; init; }
 }

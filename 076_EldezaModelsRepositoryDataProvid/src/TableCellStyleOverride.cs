@@ -234,4 +234,6 @@ public sealed record TableCellStyleOverride
     ///     стиля действительны или <see langword="null" />.
     /// </returns>
     public bool? Enabled { get; init; }
+
+    public TableCellValueFormat? ValueFormat { get; init; }
 }

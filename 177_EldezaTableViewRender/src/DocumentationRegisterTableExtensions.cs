@@ -29,7 +29,7 @@ internal static class DocumentationRegisterTableExtensions
         {
             // Separators go only into repeating sections; other section kinds are kept as they
             // are.
-            sectionsBuilder.Add(section.Kind == TableSectionKind.Repeating
+            sectionsBuilder.Add(section.Kind == TableSectionKind.Data
                 ? WithSectionSeparators(section, table.SectionSeparators)
                 : section);
         }

@@ -27,7 +27,7 @@ internal static class DocumentationRegisterTemplateSplitter
             var section = template.Sections[sectionIndex];
             // Only placeholder-kind sections are split; every other section goes into the header
             // unchanged.
-            if (section.Kind is not TableSectionKind.SectionPlaceholder)
+            if (section.Kind is not TableSectionKind.Data)
             {
                 sections.Add(section);
                 continue;
@@ -72,8 +72,7 @@ internal static class DocumentationRegisterTemplateSplitter
             // Overrides for other rows are dropped; the kept ones move to row 0 because the new
             // section has one row.
             if (styleOverride.RowIndex != placeholderRowIndex) continue;
-            var rebased = styleOverride;
-            rebased.RowIndex = 0;
+            var rebased = styleOverride with { RowIndex = 0 };
             overrides.Add(rebased);
         }
 
@@ -84,9 +83,7 @@ internal static class DocumentationRegisterTemplateSplitter
             // 2..3 with the placeholder at 2 is dropped.
             if (mergedRegion.Top != placeholderRowIndex || mergedRegion.Bottom != placeholderRowIndex)
                 continue;
-            var rebased = mergedRegion;
-            rebased.Top = 0;
-            rebased.Bottom = 0;
+            var rebased = mergedRegion with { Top = 0, Bottom = 0 };
             mergedRegions.Add(rebased);
         }
 

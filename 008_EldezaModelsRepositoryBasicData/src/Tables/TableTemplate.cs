@@ -15,6 +15,7 @@ namespace Eldeza.ModelsRepository.BasicData.Tables;
 /// Maximum body height per page in <see cref="TablePageMode.MaximizeByHeight" />, or
 /// <see langword="null" /> for no explicit limit.
 /// </param>
+/// <param name="DecimalSeparators">Decimal separators used for the numbers in the cells.</param>
 /// <param name="Columns">Ordered columns; column index = position in this collection.</param>
 /// <param name="Sections">Ordered header sections; at least one required.</param>
 /// <param name="TextStyles">Named text styles available to cells.</param>
@@ -24,6 +25,7 @@ public sealed record TableTemplate(
     TablePageMode PageMode,
     int PageMaxRows,
     Distance? PageMaxHeight,
+    string DecimalSeparators,
     ConstantList<TableTemplateColumn> Columns,
     ConstantList<TableTemplateSection> Sections,
     ConstantList<TableTemplateTextStyle> TextStyles);
