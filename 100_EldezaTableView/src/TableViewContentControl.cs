@@ -5,6 +5,6 @@ namespace Eldeza.TableView;
 /// Settings for controlling table content: the group used as the standard, plus flags for filtering
 /// control elements by it and for duplication.
 /// </summary>
-public sealed record TableViewContentControl(TableViewGroup StandardGroup,
+public sealed record TableViewContentControl(TableViewGroup? StandardGroup,
                                              bool ControlElementsFilteringByStandard,
                                              bool ControlElementsDuplication);
