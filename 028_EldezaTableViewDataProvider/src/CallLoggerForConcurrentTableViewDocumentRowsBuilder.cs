@@ -31,7 +31,7 @@ namespace Eldeza.TableView.DataProvider
             this.___value = __value;
         }
 
-        public global::Eldeza.TableView.DataProvider.TableViewDocumentRows Build(
+        public global::Eldeza.TableView.TableViewDocumentRows Build(
             TableViewTreeStructure tableViewTreeStructure,
             CancellationToken cancellationToken)
         {
@@ -49,7 +49,7 @@ namespace Eldeza.TableView.DataProvider
 
             try
             {
-                global::Eldeza.TableView.DataProvider.TableViewDocumentRows result0 = this.___value.Build(tableViewTreeStructure, cancellationToken);
+                global::Eldeza.TableView.TableViewDocumentRows result0 = this.___value.Build(tableViewTreeStructure, cancellationToken);
                 stopwatch.Stop();
                 _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms",
                     methodName, result0, stopwatch.ElapsedMilliseconds);

@@ -6,7 +6,6 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.TableView.DataProvider.Data;
-using Eldeza.TableView.DataProvider.GroupOfInstances;
 using Eldeza.TableView.DataProvider.Tree;
 
 namespace Eldeza.TableView.DataProvider;
@@ -14,7 +13,7 @@ namespace Eldeza.TableView.DataProvider;
 /// <summary>
 /// Компаратор, учитывающий последовательность, в которой должны быть отсортированы значения колонки документа.
 /// </summary>
-internal sealed class ColumnValuesComparer : IColumnValuesComparer, IComparer<IGroupOfInstancesNodeWithInnerGroups> {
+internal sealed partial class ColumnValuesComparer : IColumnValuesComparer, IComparer<IGroupOfInstancesNodeWithInnerGroups> {
     private static readonly ColumnValueComparer ColumnValueComparer = new();
     /// <summary>
     /// Maps each column id to its position in the sorting order, so lower positions mean higher

@@ -24,13 +24,13 @@ internal sealed class ConcurrentTableViewDocumentRowsBuilder : IConcurrentTableV
         var profile = tableViewTreeStructure.TableViewProfile;
         var columnsInfo = profile.Columns;
 
-        // Only columns shown in AllColumns mode get a name and a position; other columns are left
+        // Only columns shown in the document get a name and a position; other columns are left
         // out of every row.
         var columnNamesBuilder = ConstantList.CreateBuilder<string>(columnsInfo.Count);
         var positionsByColumnFamilyIdBuilder = ConstantDictionary.CreateBuilder<InstanceId, int>(columnsInfo.Count);
         var columnCount = 0;
         foreach (var columnInfo in columnsInfo) {
-            if (columnInfo.DisplayMode == ColumnDisplayMode.AllColumns) {
+            if (columnInfo.DisplayMode == ColumnDisplayMode.DisplayInTableViewAndDocument) {
                 columnNamesBuilder.Add(columnInfo.Name);
                 // Positions are dense and follow profile order, e.g. visible columns A, C after a
                 // hidden B get positions 0 and 1.
@@ -46,12 +46,12 @@ internal sealed class ConcurrentTableViewDocumentRowsBuilder : IConcurrentTableV
         var rowsBuilder = ConstantList.CreateBuilder<TableViewDocumentRow>(0);
         TableViewTreeTraverser.TraverseRootPreOrdering(
             tableViewTreeStructure,
-            onGroup: group => {
+            nodeHandler: group => {
                 cancellationToken.ThrowIfCancellationRequested();
 
                 rowsBuilder.Add(TableViewDocumentRow.CreateDataRow(NewCells(group, positionsByColumnFamilyId, columnCount)));
             },
-            onLastInnerGroup: () => rowsBuilder.Add(separatorRow));
+            emptyRowHandler: () => rowsBuilder.Add(separatorRow));
 
         return new TableViewDocumentRows(columnNames, rowsBuilder.MoveToConstant());
     }

@@ -1,11 +1,20 @@
+using System;
 using System.Linq;
+using System.Threading;
+using Eldeza.CommonValueObjects;
+using Eldeza.ModelsRepository.BasicData.TableView;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Tables;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.TableView;
+using Eldeza.TableView.DataProvider;
+using Eldeza.TableView.DataProvider.Data;
+using Eldeza.TableView.DataProvider.Tree;
 using Eldeza.TableView.Render;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Xunit;
 
 namespace Eldeza.Core.Tests;
@@ -14,6 +23,32 @@ public sealed class TableViewRenderTests
 {
     private static readonly TableCellStyle Style = new("Standard", Distance.CreateOrThrow(new Meter(0.0025)),
         TableHorizontalAlignment.Left, TableVerticalAlignment.Top);
+
+    [Fact]
+    public void TableView_RowsFromGroupedModelData_AreCountedSortedAndRenderedIntoTheDataSection()
+    {
+        InstanceId profileId = NewId(), groupId = NewId(), mark = NewId(), hidden = NewId();
+        var reflection = new TableViewColumnReflection(NewId(), mark, JoinType.OutputTheValue, SortingType.Ascending, TableViewReflectionMask.Empty,
+            "", "", new TableViewPostSummationMask("", ConstantList<InstanceId>.Empty, SummationKind.Text));
+        var group = new TableViewGroup(groupId, "G", true, InitialValueSettingMethod.StartOver, 1, 0, 0, ConstantList.Create(reflection),
+            ConstantList<TableViewFilter>.Empty, ConstantList<TableViewGroup>.Empty, ConstantList.Create(mark));
+        var profile = new TableViewProfile("P", ConstantList.Create(Column(mark, "Mark", ColumnDisplayMode.DisplayInTableViewAndDocument),
+                Column(hidden, "Hidden", ColumnDisplayMode.DoNotDisplay)), ConstantList.Create(group), new TableViewContentControl(null, false, false),
+            false, 0, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty);
+        var tree = new TableViewTreeStructure(profile);
+        var node = new GroupedInstancesNode(new ColumnValuesComparer(group.ColumnsSortingOrder, group.Reflections), groupId, 0, 0);
+        tree.Root.AddInnerGroup(node);
+        foreach (var text in new[] { "B-{c.0}", "A-{c.0}" })
+            node.AddGroupOfInstances(new GroupOfInstancesNodeWithInnerGroups(InstancesCollection.Empty, ConstantList.Create(
+                new ColumnValueWithoutCounterValues(mark, text, ConstantList.Create(groupId)), new ColumnValueWithoutCounterValues(hidden, "x", ConstantList<InstanceId>.Empty))));
+        new CounterValuesToColumnValuesSetter(new CounterValueProvider(profileId, profile)).Set(tree);
+
+        var rows = new ConcurrentTableViewDocumentRowsBuilder().Build(tree, CancellationToken.None);
+        var structure = new ConcurrentTableRenderStructureComposer().Compose(new TableComposeInput(Template(Section(TableSectionKind.Data, 1)), rows));
+
+        Assert.Equal(new[] { "Mark" }, rows.ColumnNames.ToArray());
+        Assert.Equal(new[] { "A-1|", "B-2|" }, structure.Sections.Single().Rows.ToArray(r => string.Join("|", r.Cells.ToArray(c => c.Text))));
+    }
 
     [Fact]
     public void Compose_PutsDocumentRowsInPlaceOfTheDataPlaceholder_AndShiftsMergedRegionsBelow()
@@ -34,6 +69,11 @@ public sealed class TableViewRenderTests
             structure.Sections[1].Rows.ToArray(r => string.Join("|", r.Cells.ToArray(c => c.Text))));
         Assert.Equal(new TableRenderMergedRegion(0, 3, 1, 3), structure.Sections[1].MergedRegions.Single());
     }
+
+    private static ColumnInfo Column(InstanceId id, string name, ColumnDisplayMode mode) =>
+        new(id, name, ValueObjectsAccess.PositiveScalar.CreateOrThrow(1), mode);
+
+    private static InstanceId NewId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
 
     private static TableTemplateSection Section(TableSectionKind kind, int rowCount, params object[] parts) => new(kind,
         Enumerable.Repeat(new TableTemplateRow(Distance.CreateOrThrow(new Meter(0.008))), rowCount).ToConstantList(),

@@ -7,7 +7,7 @@ namespace Eldeza.TableView.DataProvider.Data;
 /// <summary>
 /// A column's mask and counter ids before counter values are substituted.
 /// </summary>
-internal readonly struct ColumnValueWithoutCounterValues
+internal readonly partial struct ColumnValueWithoutCounterValues
 {
     private readonly InstanceId _columnId;
     private readonly string _mask;
