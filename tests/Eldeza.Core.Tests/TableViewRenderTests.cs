@@ -30,11 +30,9 @@ public sealed class TableViewRenderTests
         InstanceId profileId = NewId(), groupId = NewId(), mark = NewId(), hidden = NewId();
         var reflection = new TableViewColumnReflection(NewId(), mark, JoinType.OutputTheValue, SortingType.Ascending, TableViewReflectionMask.Empty,
             "", "", new TableViewPostSummationMask("", ConstantList<InstanceId>.Empty, SummationKind.Text));
-        var group = new TableViewGroup(groupId, "G", true, InitialValueSettingMethod.StartOver, 1, 0, 0, ConstantList.Create(reflection),
-            ConstantList<TableViewFilter>.Empty, ConstantList<TableViewGroup>.Empty, ConstantList.Create(mark));
-        var profile = new TableViewProfile("P", ConstantList.Create(Column(mark, "Mark", ColumnDisplayMode.DisplayInTableViewAndDocument),
-                Column(hidden, "Hidden", ColumnDisplayMode.DoNotDisplay)), ConstantList.Create(group), new TableViewContentControl(null, false, false),
-            false, 0, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty);
+        var group = Group(groupId, InitialValueSettingMethod.StartOver, 1) with { Reflections = ConstantList.Create(reflection), ColumnsSortingOrder = ConstantList.Create(mark) };
+        var profile = Profile(group) with { Columns = ConstantList.Create(Column(mark, "Mark", ColumnDisplayMode.DisplayInTableViewAndDocument),
+            Column(hidden, "Hidden", ColumnDisplayMode.DoNotDisplay)) };
         var tree = new TableViewTreeStructure(profile);
         var node = new GroupedInstancesNode(new ColumnValuesComparer(group.ColumnsSortingOrder, group.Reflections), groupId, 0, 0);
         tree.Root.AddInnerGroup(node);
@@ -48,6 +46,19 @@ public sealed class TableViewRenderTests
 
         Assert.Equal(new[] { "Mark" }, rows.ColumnNames.ToArray());
         Assert.Equal(new[] { "A-1|", "B-2|" }, structure.Sections.Single().Rows.ToArray(r => string.Join("|", r.Cells.ToArray(c => c.Text))));
+    }
+
+    [Fact]
+    public void Counter_OfContinuingGroup_StartsAfterThePreviousGroupOfItsLevel()
+    {
+        InstanceId first = NewId(), second = NewId();
+        var provider = new CounterValueProvider(NewId(), Profile(Group(first, InitialValueSettingMethod.StartOver, 5), Group(second, InitialValueSettingMethod.ContinuePrevious, 5)));
+
+        provider.Start(first);
+        provider.IncrementCounter(first);
+        provider.Start(second);
+
+        Assert.Equal(7, provider.GetValue(second));
     }
 
     [Fact]
@@ -69,6 +80,12 @@ public sealed class TableViewRenderTests
             structure.Sections[1].Rows.ToArray(r => string.Join("|", r.Cells.ToArray(c => c.Text))));
         Assert.Equal(new TableRenderMergedRegion(0, 3, 1, 3), structure.Sections[1].MergedRegions.Single());
     }
+
+    private static TableViewGroup Group(InstanceId id, InitialValueSettingMethod method, int initialValue) => new(id, "G", true, method, initialValue, 0, 0,
+        ConstantList<TableViewColumnReflection>.Empty, ConstantList<TableViewFilter>.Empty, ConstantList<TableViewGroup>.Empty, ConstantList<InstanceId>.Empty);
+
+    private static TableViewProfile Profile(params TableViewGroup[] groups) => new("P", ConstantList<ColumnInfo>.Empty, groups.ToConstantList(),
+        new TableViewContentControl(null, false, false), false, 0, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty, FilePath.Empty);
 
     private static ColumnInfo Column(InstanceId id, string name, ColumnDisplayMode mode) =>
         new(id, name, ValueObjectsAccess.PositiveScalar.CreateOrThrow(1), mode);
