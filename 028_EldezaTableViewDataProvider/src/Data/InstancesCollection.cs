@@ -20,4 +20,8 @@ public sealed class InstancesCollection
     public static InstancesCollection Empty { get; } = new(ConstantDictionary<InstanceId, IInstanceWithEveryFamily>.Empty);
 
     public ConstantDictionary<InstanceId, IInstanceWithEveryFamily> Instances { get; }
+
+    public int Count => Instances.Count;
+
+    public Dictionary<InstanceId, IInstanceWithEveryFamily>.KeyCollection Keys => Instances.Keys;
 }
