@@ -14,8 +14,6 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Collections.WriteProtected.Mutable.List;
-using Prisarix.Collections.WriteProtected.Mutable.Dictionary;
 
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions
@@ -35,7 +33,7 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
             _logger = logger;
             _value = value;
         }
-        public Prisarix.Collections.WriteProtected.Constant.List.ConstantList<Eldeza.ExpressionEvaluator.CommonFunctions.ICustomFunction> CustomFunctions {
+        public Prisarix.Collections.WriteProtected.Constant.List.ConstantList<Eldeza.ExpressionEvaluator.ICustomFunction> CustomFunctions {
             get {
                 const string methodName = "Eldeza.ExpressionEvaluator.CommonFunctions.ConcurrentCustomFunctionsSchema.get_CustomFunctions";
                 var sb = new StringBuilder();

@@ -11,8 +11,6 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Collections.WriteProtected.Mutable.List;
-using Prisarix.Collections.WriteProtected.Mutable.Dictionary;
 
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions

@@ -10,6 +10,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions;
 public sealed partial class EnumCollectionToSortingPriorityFunction<TCollection, TEnum>
 	: ICustomFunction<TCollection, string> where TCollection : IReadOnlyCollection<TEnum>
 	where TEnum : struct, Enum {
+	private readonly ConstantList<TEnum> _enumValues;
+
 	/// <summary>
 	/// The enum values are read once per instance, in the order the runtime returns them. Both the
 	/// complement and the priority use that order.

@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Text;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Eldeza.ExpressionEvaluator.Functional;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Lighting;
 

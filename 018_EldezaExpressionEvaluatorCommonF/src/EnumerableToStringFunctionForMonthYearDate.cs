@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Eldeza.CommonValueObjects;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Eldeza.ExpressionEvaluator.Functional;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions
@@ -15,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForMonthYearDate: ICustomFunction<System.Collections.Generic.IReadOnlyList<Eldeza.CommonValueObjects.NullableWrapperOfStruct<Eldeza.CommonValueObjects.MonthYearDate>>, string, string>
     {
+        private readonly ToStringFunctionForMonthYearDate _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Text;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Eldeza.ExpressionEvaluator.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 

@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Eldeza.Geometry;
-using Eldeza.Geometry.Primitives;
 using Prisarix.Common.Guard;
-using Eldeza.ModelsRepository.BasicData.ConstructionObjectDocument;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Eldeza.CommonValueObjects;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Common.Units;
-using Prisarix.Common.ValueObjects.Building;
 using System.CodeDom.Compiler;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Eldeza.CommonValueObjects;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Eldeza.ExpressionEvaluator.Functional;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions

@@ -11,4 +11,7 @@ public sealed partial class MidPointFunction : ICustomFunction<Position3D, Posit
 	public string Name => "MidPoint";
 
 	public string Description => Resources.Strings.MidPointDescription;
+
+	public Position3D Evaluate(ExpressionEvaluationContext evaluationContext, Position3D first, Position3D second) =>
+		new((first.X + second.X) / 2, (first.Y + second.Y) / 2, (first.Z + second.Z) / 2);
 }

@@ -16,4 +16,13 @@ public sealed class MovePointAlongLineFunction :
     public string Name => "MovePointAlongLine";
 
     public string Description => Resources.Strings.MovePointAlongLineDescription;
+
+    /// <summary>
+    /// Moves the point by the distance along the direction; a zero direction throws.
+    /// </summary>
+    public Position3D Evaluate(ExpressionEvaluationContext evaluationContext, Position3D point, Vector3 direction, Distance distance)
+    {
+        Vector3 unit = direction.Normalize();
+        return new Position3D(point.X + distance.Meter * unit.X, point.Y + distance.Meter * unit.Y, point.Z + distance.Meter * unit.Z);
+    }
 }

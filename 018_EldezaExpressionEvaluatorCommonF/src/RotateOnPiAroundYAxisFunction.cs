@@ -1,5 +1,3 @@
-using Eldeza.Localization;
-using Eldeza.Localization.Resources;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.ValueObjects.Common;
 

@@ -1,7 +1,6 @@
 using Eldeza.ExpressionEvaluator;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Common.Units;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;

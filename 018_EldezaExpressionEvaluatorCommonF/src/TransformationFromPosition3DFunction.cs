@@ -1,7 +1,6 @@
 using Eldeza.ExpressionEvaluator;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Prisarix.Common.ValueObjects.Common.Units;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;
 

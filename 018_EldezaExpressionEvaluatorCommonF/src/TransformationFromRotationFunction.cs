@@ -1,6 +1,5 @@
 using Eldeza.ExpressionEvaluator;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Common.Units;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;

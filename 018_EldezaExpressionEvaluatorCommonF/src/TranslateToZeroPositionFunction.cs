@@ -2,7 +2,6 @@ using Eldeza.ExpressionEvaluator;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Common.Units;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Eldeza.Localization.Extensions;
 
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;

@@ -3,7 +3,6 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Resources;
-using Prisarix.Common.ValueObjects.Common.Units;
 
 namespace Eldeza.ExpressionEvaluator.CommonFunctions;
 

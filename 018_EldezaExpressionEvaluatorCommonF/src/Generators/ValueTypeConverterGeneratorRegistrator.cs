@@ -1,3 +1,4 @@
+using Eldeza.Container;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
