@@ -16,8 +16,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 104: the functions list's view model as a project lifetime of the started application hands it
-/// out; the custom functions schema (018, not in the build yet) is given by the test's project lifetime,
+/// 104: the functions list's view model (custom functions and 018's built-in ones) as a project lifetime of the started application hands it
+/// out; the custom functions schema is given by the test's project lifetime,
 /// made with the project's configuration as the project lifetime manager (006) makes it.
 /// </summary>
 public sealed class CustomFunctionsUiTests : IDisposable
@@ -39,7 +39,7 @@ public sealed class CustomFunctionsUiTests : IDisposable
 
         var functions = new Factory<IConcurrentFunctionsViewModel>().Create(project).Functions;
 
-        Assert.Equal(new[] { "Join", "Twice" }, functions.Select(f => f.Name));
+        Assert.Equal(new[] { "Join", "Max", "Min", "Pow", "Twice" }, functions.Select(f => f.Name));
         Assert.Equal($"{text}, {text}", functions[0].Parameters);
         Assert.Equal(text, functions[0].ReturnType);
     }
