@@ -8,6 +8,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions;
 public sealed partial class EnumCollectionToStringFunction<TCollection, TEnum>
 	: ICustomFunction<TCollection, string, string> where TCollection : IReadOnlyCollection<TEnum>
 	where TEnum : struct, Enum {
+	private readonly IReadOnlyList<TEnum> _enumValues;
+
 	/// <summary>
 	/// Enum values are cached per instance so that each evaluation keeps the same output order.
 	/// </summary>
