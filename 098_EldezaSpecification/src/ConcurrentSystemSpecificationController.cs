@@ -27,14 +27,14 @@ internal sealed class ConcurrentSystemSpecificationController : IConcurrentEvent
     }
 
     /// <summary>
-    /// Any change to the current system data only requests a refresh of the Analytical list; bursts
+    /// Any change to the current system data only requests a refresh of the lists by systems; bursts
     /// are coalesced by the 200 ms pause strategy and the handler may run on any thread.
     /// </summary>
     public Task OnRaise(EventPack<AnyLevelDataCacheChangedEventArgs> pack)
     {
         _eventPublisher.Publish(
             typeof(object),
-            new UpdateSpecificSpecificationEventArgs(ModelsRepository.BasicData.SpecificationType.Analytical));
+            new UpdateSpecificSpecificationEventArgs(ModelsRepository.BasicData.SpecificationType.BySystem));
         return Task.CompletedTask;
     }
 }

@@ -1,0 +1,36 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
+
+using static Guard.ThrowIf.Argument;
+
+namespace Eldeza.Specification.ChapterStrategy;
+
+/// <summary>
+/// Chapters of a list by equipment: one chapter per equipment type (the element's specification
+/// chapter); an element without data falls into the chapter with an empty name.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentEquipmentTypeChapterStrategy : IChapterStrategy
+{
+    private readonly IConcurrentDataCache<ISpecificationElementContent> _elementContentDataCache;
+
+    public ConcurrentEquipmentTypeChapterStrategy(IConcurrentDataCache<ISpecificationElementContent> elementContentDataCache)
+    {
+        IsNull(elementContentDataCache);
+        _elementContentDataCache = elementContentDataCache;
+    }
+
+    public SpecificationType SpecificationType => SpecificationType.ByEquipment;
+
+    public string GetId(InstanceId elementId) => GetChapter(elementId);
+
+    public string GetChapter(InstanceId elementId) =>
+        _elementContentDataCache.GetCacheEntryOrNull(elementId)?.GetData()?.SpecificationChapter.Value ?? string.Empty;
+
+    public bool Equals(InstanceId x, InstanceId y) => GetChapter(x) == GetChapter(y);
+
+    public int GetHashCode(InstanceId obj) => GetChapter(obj).GetHashCode();
+}
