@@ -12,12 +12,12 @@ namespace Eldeza.Specification.ChapterStrategy;
 /// Chapters of a list by systems: one chapter per system name of the element's current system;
 /// an element without a system falls into the chapter with an empty name.
 /// </summary>
-[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentSystemChapterStrategy : IChapterStrategy
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+internal sealed class SystemChapterStrategy : IChapterStrategy
 {
     private readonly IConcurrentDataCache<ICurrentSystemData> _currentSystemDataCache;
 
-    public ConcurrentSystemChapterStrategy(IConcurrentDataCache<ICurrentSystemData> currentSystemDataCache)
+    public SystemChapterStrategy(IConcurrentDataCache<ICurrentSystemData> currentSystemDataCache)
     {
         IsNull(currentSystemDataCache);
         _currentSystemDataCache = currentSystemDataCache;

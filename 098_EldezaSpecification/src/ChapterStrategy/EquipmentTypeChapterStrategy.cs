@@ -12,12 +12,12 @@ namespace Eldeza.Specification.ChapterStrategy;
 /// Chapters of a list by equipment: one chapter per equipment type (the element's specification
 /// chapter); an element without data falls into the chapter with an empty name.
 /// </summary>
-[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentEquipmentTypeChapterStrategy : IChapterStrategy
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+internal sealed class EquipmentTypeChapterStrategy : IChapterStrategy
 {
     private readonly IConcurrentDataCache<ISpecificationElementContent> _elementContentDataCache;
 
-    public ConcurrentEquipmentTypeChapterStrategy(IConcurrentDataCache<ISpecificationElementContent> elementContentDataCache)
+    public EquipmentTypeChapterStrategy(IConcurrentDataCache<ISpecificationElementContent> elementContentDataCache)
     {
         IsNull(elementContentDataCache);
         _elementContentDataCache = elementContentDataCache;
