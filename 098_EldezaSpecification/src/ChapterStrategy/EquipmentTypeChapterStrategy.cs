@@ -13,7 +13,7 @@ namespace Eldeza.Specification.ChapterStrategy;
 /// chapter); an element without data falls into the chapter with an empty name.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
-internal sealed class EquipmentTypeChapterStrategy : IChapterStrategy
+internal sealed class EquipmentTypeChapterStrategy : ChapterStrategyBase
 {
     private readonly IConcurrentDataCache<ISpecificationElementContent> _elementContentDataCache;
 
@@ -23,14 +23,8 @@ internal sealed class EquipmentTypeChapterStrategy : IChapterStrategy
         _elementContentDataCache = elementContentDataCache;
     }
 
-    public SpecificationType SpecificationType => SpecificationType.ByEquipment;
+    public override SpecificationType SpecificationType => SpecificationType.ByEquipment;
 
-    public string GetId(InstanceId elementId) => GetChapter(elementId);
-
-    public string GetChapter(InstanceId elementId) =>
+    public override string GetChapter(InstanceId elementId) =>
         _elementContentDataCache.GetCacheEntryOrNull(elementId)?.GetData()?.SpecificationChapter.Value ?? string.Empty;
-
-    public bool Equals(InstanceId x, InstanceId y) => GetChapter(x) == GetChapter(y);
-
-    public int GetHashCode(InstanceId obj) => GetChapter(obj).GetHashCode();
 }

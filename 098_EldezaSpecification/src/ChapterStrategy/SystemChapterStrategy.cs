@@ -13,7 +13,7 @@ namespace Eldeza.Specification.ChapterStrategy;
 /// an element without a system falls into the chapter with an empty name.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
-internal sealed class SystemChapterStrategy : IChapterStrategy
+internal sealed class SystemChapterStrategy : ChapterStrategyBase
 {
     private readonly IConcurrentDataCache<ICurrentSystemData> _currentSystemDataCache;
 
@@ -23,14 +23,8 @@ internal sealed class SystemChapterStrategy : IChapterStrategy
         _currentSystemDataCache = currentSystemDataCache;
     }
 
-    public SpecificationType SpecificationType => SpecificationType.BySystem;
+    public override SpecificationType SpecificationType => SpecificationType.BySystem;
 
-    public string GetId(InstanceId elementId) => GetChapter(elementId);
-
-    public string GetChapter(InstanceId elementId) =>
+    public override string GetChapter(InstanceId elementId) =>
         _currentSystemDataCache.GetCacheEntryOrNull(elementId)?.GetData()?.CurrentSystem.GetData()?.System.Name ?? string.Empty;
-
-    public bool Equals(InstanceId x, InstanceId y) => GetChapter(x) == GetChapter(y);
-
-    public int GetHashCode(InstanceId obj) => GetChapter(obj).GetHashCode();
 }
