@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Prisarix.Common.ValueObjects.Common;
 
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.BasicData.Extensions;
 using Eldeza.ModelsRepository.BasicData.Grips;
 
 namespace Eldeza.ModelsRepository.DataCache

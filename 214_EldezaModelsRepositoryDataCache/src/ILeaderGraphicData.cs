@@ -1,6 +1,5 @@
 using Prisarix.Common.ValueObjects.Common;
 
-using Eldeza.ModelsRepository.BasicData.Extensions;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 
 namespace Eldeza.ModelsRepository.DataCache

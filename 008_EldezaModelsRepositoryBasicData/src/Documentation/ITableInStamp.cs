@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	/// Shared members for tables placed inside a stamp; it has no PredefinedFamily attribute
 	/// itself, so only derived interfaces such as ITableReferenceInStamp are families.
 	/// </summary>
-	public interface ITableInStamp: IMultipleFamilyFacade, IViewDocumentFamily
+	public interface ITableInStamp: IMultipleFamilyFacade, IViewDocumentFamily, IDrawable
 	{
 		/// <summary>
 		/// Stored as a RepositoryObjectId though exposed as FamilyId; it names the stamp that holds
