@@ -17,7 +17,7 @@ public static class DocumentationSetViewFacadeExtensions
         Guard.ThrowIf.Argument.IsNull(mainSetSheet, nameof(mainSetSheet));
 
         return new SheetRegisterEntry(
-            Designation: mainSetSheet.Number,
+            Number: mainSetSheet.Number,
             Title: mainSetSheet.Title,
             Note: mainSetSheet.Note
         );
