@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;

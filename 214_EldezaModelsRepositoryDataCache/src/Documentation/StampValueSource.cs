@@ -1,5 +1,6 @@
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 
+using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 
 /// <summary>
