@@ -21,7 +21,7 @@ public static class ReadOnlyFamilyCompositionExtensions
     var result = new Dictionary<string, string>();
     foreach (var customFamily in familyComposition.Families.OfType<IReadOnlyCustomFamily>())
     {
-      if (customFamily.FamilyDescription.OptionType == CustomOptionType.ParametricGraphic)
+      if (customFamily.FamilyDescription.OptionType == CustomOptionType.FromParametricGraphic)
       {
         var firstProperty = customFamily.GetProperties().FirstOrDefault();
         if (firstProperty is not null)

@@ -24,7 +24,7 @@ public interface IRepositoryAccess : IRepositoryRollbackAccess, IRepositoryClean
     /// A new custom family description is an Enumeration unless another option type is given.
     /// </summary>
     ICustomFamilyDescription NewCustomFamilyDescription(
-        string familyName, CustomOptionType type = CustomOptionType.Enumeration);
+        string familyName, CustomOptionType type = CustomOptionType.FromUser);
     IProduct NewProduct();
     /// <summary>
     /// Lookups use Available by default, so deprecated products are skipped unless the caller asks

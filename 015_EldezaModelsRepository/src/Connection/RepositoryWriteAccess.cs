@@ -91,7 +91,7 @@ namespace Eldeza.ModelsRepository.Connection
         /// Creates a new root description with a fresh facade id from the write access. familyName
         /// must not be null, but an empty name is not rejected here.
         /// </summary>
-        public ICustomFamilyDescription NewCustomFamilyDescription(string familyName, CustomOptionType type = CustomOptionType.MultiChoice)
+        public ICustomFamilyDescription NewCustomFamilyDescription(string familyName, CustomOptionType type = CustomOptionType.FromUser)
         {
             Guard.ThrowIf.Argument.IsNull(familyName, nameof(familyName));
 

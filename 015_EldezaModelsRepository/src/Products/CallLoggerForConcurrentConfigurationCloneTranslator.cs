@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.CloneComparer;
 using Eldeza.ModelsRepository.Objects;
 using Prisarix.Common.Logging;

@@ -1,7 +1,7 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.CloneComparer;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
-using Eldeza.ModelsRepository.Systems;
 using Prisarix.Common.Logging;
 using System.Diagnostics;
 using System.Text;

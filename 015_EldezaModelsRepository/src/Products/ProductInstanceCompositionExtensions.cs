@@ -1,3 +1,5 @@
+using JetBrains.Annotations;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 

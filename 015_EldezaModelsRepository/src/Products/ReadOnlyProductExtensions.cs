@@ -1,7 +1,8 @@
+using JetBrains.Annotations;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Systems;
 
 namespace Eldeza.ModelsRepository.Products
 {

@@ -1,3 +1,6 @@
+using System.Diagnostics.CodeAnalysis;
+using Prisarix.Common.CodeConventions.Attributes;
+using PublicAPIAttribute = JetBrains.Annotations.PublicAPIAttribute;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.ObjectsProperties;

@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 namespace Eldeza.ModelsRepository.Products
 {
 	/// <summary>

@@ -1,0 +1,9 @@
+using System;
+
+namespace Prisarix.Common.CodeConventions.Attributes;
+
+/// <summary>
+/// Marks a registered service whose calls go through its generated interceptor proxy.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+public sealed class InterceptorProxyAttribute : Attribute;
