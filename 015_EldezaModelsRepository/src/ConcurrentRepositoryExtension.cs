@@ -8,7 +8,7 @@ namespace Eldeza.ModelsRepository;
 public static class ConcurrentRepositoryExtension
 {
   /// <summary>
-  /// Wraps the description in a TransactionInfo that always uses TransactionMode.Direct; callers
+  /// Wraps the description in a TransactionInfo that always uses TransactionMode.Default; callers
   /// cannot pick another mode here.
   /// </summary>
   public static bool TryExecuteTransaction(this IConcurrentRepository concurrentRepository,
@@ -17,12 +17,12 @@ public static class ConcurrentRepositoryExtension
   {
     Guard.ThrowIf.Argument.IsNull(transaction, nameof(transaction));
     Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
-    return concurrentRepository.TryExecuteTransaction(transaction, new TransactionInfo(description, TransactionMode.Direct));
+    return concurrentRepository.TryExecuteTransaction(transaction, new TransactionInfo(description, TransactionMode.Default));
   }
 
   /// <summary>
   /// Same as TryExecuteTransaction but hands out a VCS write connection. The mode is likewise
-  /// always Direct.
+  /// always Default.
   /// </summary>
   public static bool TryExecuteVCSWriteTransaction(this IConcurrentRepository concurrentRepository,
     Action<VCSWriteConnection> transaction,
@@ -30,6 +30,6 @@ public static class ConcurrentRepositoryExtension
   {
     Guard.ThrowIf.Argument.IsNull(transaction, nameof(transaction));
     Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
-    return concurrentRepository.TryExecuteVCSWriteTransaction(transaction, new TransactionInfo(description, TransactionMode.Direct));
+    return concurrentRepository.TryExecuteVCSWriteTransaction(transaction, new TransactionInfo(description, TransactionMode.Default));
   }
 }

@@ -137,7 +137,7 @@ namespace Eldeza.ModelsRepository.Connection
         /// exists but is not accessible, this returns false while product is still set.
         /// </summary>
         public bool TryGetProduct(ModelId modelId, [NotNullWhen(true)] out IProduct? product, ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Available)
-            => _connectionDataAccess.TryGetRootObject<IProduct>(modelId, out product) && product.IsObjectAccessible(objectAccessStrategy);
+            => _connectionDataAccess.TryGetRootObject<IProduct>(modelId, out product) && ((IDeprecatable)product).IsObjectAccessible(objectAccessStrategy);
 
         public bool TryGetProduct(ProductId productId, [NotNullWhen(true)] out IProduct? product, ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Available)
             => _connectionDataAccess.TryGetObject(productId.AsUntyped(), out product, objectAccessStrategy);

@@ -43,7 +43,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(product, nameof(product));
 
-            _familyOwnerKind = FamilyOwnerKind.ProductOwner;
+            _familyOwnerKind = FamilyOwnerKind.Product;
             _ownerAsProduct = product;
         }
 
@@ -56,7 +56,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(productInstance, nameof(productInstance));
 
-            _familyOwnerKind = FamilyOwnerKind.ProductInstanceOwner;
+            _familyOwnerKind = FamilyOwnerKind.ProductInstance;
             _ownerAsProductInstance = productInstance;
         }
 
@@ -69,7 +69,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(productView, nameof(productView));
 
-            _familyOwnerKind = FamilyOwnerKind.ViewOwner;
+            _familyOwnerKind = FamilyOwnerKind.View;
             _ownerAsProductView = productView;
         }
 
@@ -80,27 +80,27 @@ namespace Eldeza.ModelsRepository.Families
         /// </summary>
         public IProductView AsProductView()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ViewOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.View)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ViewOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.View);
             }
             return _ownerAsProductView;
         }
 
         public IProduct AsProduct()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ProductOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.Product)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.Product);
             }
             return _ownerAsProduct;
         }
 
         public IProductInstance AsProductInstance()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ProductInstanceOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.ProductInstance)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductInstanceOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductInstance);
             }
             return _ownerAsProductInstance;
         }
@@ -113,13 +113,13 @@ namespace Eldeza.ModelsRepository.Families
         {
             switch (_familyOwnerKind)
             {
-                case FamilyOwnerKind.ProductOwner:
+                case FamilyOwnerKind.Product:
                     return new OneOfReadOnlyFamilyOwners(_ownerAsProduct.AsReadOnly());
-                case FamilyOwnerKind.ProductInstanceOwner:
+                case FamilyOwnerKind.ProductInstance:
                     return new OneOfReadOnlyFamilyOwners(_ownerAsProductInstance.AsReadOnly());
-                case FamilyOwnerKind.ViewOwner:
+                case FamilyOwnerKind.View:
                     return new OneOfReadOnlyFamilyOwners(_ownerAsProductView.AsReadOnly());
-                case FamilyOwnerKind.NotAssigned:
+                case FamilyOwnerKind.None:
                     return default(OneOfReadOnlyFamilyOwners);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(_familyOwnerKind), _familyOwnerKind, null);
@@ -146,11 +146,11 @@ namespace Eldeza.ModelsRepository.Families
 
             switch (_familyOwnerKind)
             {
-                case FamilyOwnerKind.ProductOwner:
+                case FamilyOwnerKind.Product:
                     return productFunc(_ownerAsProduct);
-                case FamilyOwnerKind.ViewOwner:
+                case FamilyOwnerKind.View:
                     return viewFunc(_ownerAsProductView);
-                case FamilyOwnerKind.ProductInstanceOwner:
+                case FamilyOwnerKind.ProductInstance:
                     return productInstanceFunc(_ownerAsProductInstance);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(_familyOwnerKind), _familyOwnerKind, null);

@@ -41,7 +41,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(product, nameof(product));
 
-            _familyOwnerKind = FamilyOwnerKind.ProductOwner;
+            _familyOwnerKind = FamilyOwnerKind.Product;
             _ownerAsProduct = product;
         }
 
@@ -54,7 +54,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(productInstance, nameof(productInstance));
 
-            _familyOwnerKind = FamilyOwnerKind.ProductInstanceOwner;
+            _familyOwnerKind = FamilyOwnerKind.ProductInstance;
             _ownerAsProductInstance = productInstance;
         }
 
@@ -67,7 +67,7 @@ namespace Eldeza.ModelsRepository.Families
 
             Guard.ThrowIf.Argument.IsNull(productView, nameof(productView));
 
-            _familyOwnerKind = FamilyOwnerKind.ViewOwner;
+            _familyOwnerKind = FamilyOwnerKind.View;
             _ownerAsProductView = productView;
         }
 
@@ -78,27 +78,27 @@ namespace Eldeza.ModelsRepository.Families
         /// </summary>
         public IReadOnlyProductView AsProductView()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ViewOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.View)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ViewOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.View);
             }
             return _ownerAsProductView;
         }
 
         public IReadOnlyProduct AsProduct()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ProductOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.Product)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.Product);
             }
             return _ownerAsProduct;
         }
 
         public IReadOnlyProductInstance AsProductInstance()
         {
-            if (_familyOwnerKind != FamilyOwnerKind.ProductInstanceOwner)
+            if (_familyOwnerKind != FamilyOwnerKind.ProductInstance)
             {
-                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductInstanceOwner);
+                throw CreateUnexpectedOwnerKindException(_familyOwnerKind, FamilyOwnerKind.ProductInstance);
             }
             return _ownerAsProductInstance;
         }
@@ -118,11 +118,11 @@ namespace Eldeza.ModelsRepository.Families
 
             switch (_familyOwnerKind)
             {
-                case FamilyOwnerKind.ProductOwner:
+                case FamilyOwnerKind.Product:
                     return fromProductFunc(_ownerAsProduct);
-                case FamilyOwnerKind.ViewOwner:
+                case FamilyOwnerKind.View:
                     return fromViewFunc(_ownerAsProductView);
-                case FamilyOwnerKind.ProductInstanceOwner:
+                case FamilyOwnerKind.ProductInstance:
                     return fromProductInstanceFunc(_ownerAsProductInstance);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(_familyOwnerKind), _familyOwnerKind, null);

@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Data;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Decorators;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Objects;
 

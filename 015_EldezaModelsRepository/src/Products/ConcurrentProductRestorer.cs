@@ -52,7 +52,7 @@ internal sealed class ConcurrentProductRestorer : ConcurrentSpecificDeprecatable
   {
     // Loops because a product may carry more than one deprecated-marker family. The loop ends once
     // no such family is found.
-    while (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IDeprecatedObject>? deprecatedFamily))
+    while (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IDeprecatedObject> deprecatedFamily))
     {
       product.TryRemoveFamily(deprecatedFamily);
     }

@@ -17,12 +17,12 @@ namespace Eldeza.ModelsRepository.Products
 		{
 			Guard.ThrowIf.Argument.IsNull(product, nameof(product));
 			graphicBase = null;
-			if (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IStaticGraphicCompressible>? compressibleGraphic))
+			if (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IStaticGraphicCompressible> compressibleGraphic))
 			{
 				graphicBase = compressibleGraphic.AsPredefined<IStaticGraphicBase>();
 				return true;
 			}
-			if (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IStaticGraphic>? standardGraphic))
+			if (product.TryGetPredefinedFamily(out ProductPredefinedFamily<IStaticGraphic> standardGraphic))
 			{
 				graphicBase = standardGraphic.AsPredefined<IStaticGraphicBase>();
 				return true;
@@ -55,7 +55,7 @@ namespace Eldeza.ModelsRepository.Products
 		public static ProductPredefinedFamily<T> GetOrAddFamily<T>(this IProduct product) where T : class, IPredefinedFamilyFacade, ISingleFamilyFacade
 		{
 			Guard.ThrowIf.Argument.IsNull(product, nameof(product));
-			if (!product.TryGetPredefinedFamily(out ProductPredefinedFamily<T>? facadeFamily))
+			if (!product.TryGetPredefinedFamily(out ProductPredefinedFamily<T> facadeFamily))
 			{
 				// The add is attempted only when the family is absent, so a failure here means the
 				// store refused an addition it should accept.
@@ -73,7 +73,7 @@ namespace Eldeza.ModelsRepository.Products
 			Guard.ThrowIf.Argument.IsNull(product, nameof(product));
 			// Unlike GetOrAddFamily, an already present family is not reused; if the add fails,
 			// this throws InvalidOperationException.
-			if (!product.TryAddPredefinedFamily(out ProductPredefinedFamily<T>? facadeFamily))
+			if (!product.TryAddPredefinedFamily(out ProductPredefinedFamily<T> facadeFamily))
 			{
 				throw new InvalidOperationException($"Can't add absent single family");
 			}

@@ -16,12 +16,12 @@ namespace Eldeza.ModelsRepository.Products
 		{
 			Guard.ThrowIf.Argument.IsNull(productInstance, nameof(productInstance));
 			graphicBase = null;
-			if (productInstance.TryGetPredefinedFamily(out ProductInstancePredefinedFamily<IStaticGraphicCompressible>? compressibleGraphic))
+			if (productInstance.TryGetPredefinedFamily(out ProductInstancePredefinedFamily<IStaticGraphicCompressible> compressibleGraphic))
 			{
 				graphicBase = compressibleGraphic.AsPredefined<IStaticGraphicBase>();
 				return true;
 			}
-			if (productInstance.TryGetPredefinedFamily(out ProductInstancePredefinedFamily<IStaticGraphic>? standardGraphic))
+			if (productInstance.TryGetPredefinedFamily(out ProductInstancePredefinedFamily<IStaticGraphic> standardGraphic))
 			{
 				graphicBase = standardGraphic.AsPredefined<IStaticGraphicBase>();
 				return true;

@@ -1,3 +1,4 @@
+using Prisarix.Extensions;
 using JetBrains.Annotations;
 using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.BasicData;

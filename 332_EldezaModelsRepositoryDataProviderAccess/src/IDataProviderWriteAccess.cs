@@ -1,0 +1,58 @@
+using Eldeza.Collaboration.VCS;
+using Eldeza.Collaboration.VCS.Strip;
+using Eldeza.Core.Container.ProjectScope;
+
+namespace Eldeza.ModelsRepository.DataProviderAccess;
+
+/// <summary>
+/// Write access to the repository's data provider: changes, undo/redo and version control.
+/// </summary>
+public interface IDataProviderWriteAccess
+{
+    /// <summary>
+    /// Gives a new identifier for an object created in this access.
+    /// </summary>
+    Guid NewGuid();
+
+    void Undo();
+
+    void Redo();
+
+    /// <summary>
+    /// Drops the changes made in this access.
+    /// </summary>
+    void Rollback();
+
+    /// <summary>
+    /// Removes the objects no longer referenced.
+    /// </summary>
+    void Cleanup();
+
+    CommitId CreateCommit(string message);
+
+    CommitId CreateCommitInNewBranch(string message, string branchName);
+
+    CommitId AmendCurrentCommit(string message);
+
+    CommitId AmendCurrentCommitInNewBranch(string message, string branchName);
+
+    void Checkout(CommitId commitId);
+
+    /// <summary>
+    /// Strips the working copy back to the given commit; the result tells why it did not.
+    /// </summary>
+    StripResult TryStrip(CommitId commitId);
+
+    void SetNewServerConfiguration(ICollaborationProjectConfiguration configuration);
+
+    void RenameBranch(BranchId id, string newName);
+
+    Task PullAsync(CancellationToken cancellationToken);
+
+    Task PushAllAsync(CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Pushes the commits up to the given one only.
+    /// </summary>
+    Task PushToCommitAsync(CommitId commitToPush, CancellationToken cancellationToken);
+}
