@@ -91,7 +91,7 @@ namespace Eldeza.ModelsRepository.Connection
         /// Creates a new root description with a fresh facade id from the write access. familyName
         /// must not be null, but an empty name is not rejected here.
         /// </summary>
-        public ICustomFamilyDescription NewCustomFamilyDescription(string familyName, CustomOptionType type = CustomOptionType.MultiChoice)
+        public ICustomFamilyDescription NewCustomFamilyDescription(string familyName, CustomOptionType type = CustomOptionType.FromUser)
         {
             Guard.ThrowIf.Argument.IsNull(familyName, nameof(familyName));
 
@@ -137,7 +137,7 @@ namespace Eldeza.ModelsRepository.Connection
         /// exists but is not accessible, this returns false while product is still set.
         /// </summary>
         public bool TryGetProduct(ModelId modelId, [NotNullWhen(true)] out IProduct? product, ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Available)
-            => _connectionDataAccess.TryGetRootObject<IProduct>(modelId, out product) && product.IsObjectAccessible(objectAccessStrategy);
+            => _connectionDataAccess.TryGetRootObject<IProduct>(modelId, out product) && ((IDeprecatable)product).IsObjectAccessible(objectAccessStrategy);
 
         public bool TryGetProduct(ProductId productId, [NotNullWhen(true)] out IProduct? product, ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Available)
             => _connectionDataAccess.TryGetObject(productId.AsUntyped(), out product, objectAccessStrategy);

@@ -1,7 +1,9 @@
+using Prisarix.Extensions;
+using JetBrains.Annotations;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Systems;
 
 namespace Eldeza.ModelsRepository.Products
 {
