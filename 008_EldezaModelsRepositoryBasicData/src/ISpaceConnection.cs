@@ -1,0 +1,24 @@
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Prisarix.Common.ValueObjects.Common;
+
+namespace Eldeza.ModelsRepository.BasicData;
+
+/// <summary>
+/// Facade of an old-style connection point placed in space, with its own transformation and name.
+/// </summary>
+[PredefinedFamily("8c33ceba-60d8-42fd-b06b-e6b1bc699e53", "Connection")]
+public interface ISpaceConnection : IConnectionPoint, IPredefinedFamilyFacade
+{
+    /// <summary>
+    /// Coordinates and orientation of the connection.
+    /// </summary>
+    [FamilyProperty("Transformation", "CoordinatesAndOrientation", "ModelGraphic", PropertyEditMode.Hidden, null, LockState.AlwaysLock)]
+    TransformationMatrix Transformation { get; }
+
+    /// <summary>
+    /// Name of the connection.
+    /// </summary>
+    [FamilyProperty("Name", "Name", "Name", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+    string Name { get; }
+}
