@@ -26,6 +26,8 @@ internal sealed class ConcurrentPipelineScheduler : Disposable
 
     private Int32 _taskInQueueCount;
 
+    private readonly Object _taskInQueueCountLock = new();
+
     private Int64 _threadCount;
 
     private volatile Boolean _stopped;
@@ -59,10 +61,7 @@ internal sealed class ConcurrentPipelineScheduler : Disposable
         // round.
         if (_queue.TryAdd(item, priority, out var count))
         {
-            Interlocked.Increment(ref _taskInQueueCount);
-            // Reset after the increment so that a waiter never sees the pipeline finished while
-            // this task is still counted.
-            _pipelineFinishedEvent.Reset();
+            ChangeTasksInQueueCount(1);
         }
         else
         {
@@ -146,12 +145,34 @@ internal sealed class ConcurrentPipelineScheduler : Disposable
         }
     }
 
+    /// <summary>
+    /// Changes the count and the finished event together, so that a worker taking a task before its
+    /// enqueuer counted it, or setting the event between another enqueuer's count and reset, leaves
+    /// the event as the count says: set at zero, reset otherwise.
+    /// </summary>
+    private Boolean ChangeTasksInQueueCount(Int32 delta)
+    {
+        lock (_taskInQueueCountLock)
+        {
+            var count = _taskInQueueCount += delta;
+
+            if (count == 0)
+            {
+                _pipelineFinishedEvent.Set();
+            }
+            else
+            {
+                _pipelineFinishedEvent.Reset();
+            }
+
+            return count == 0;
+        }
+    }
+
     private void DecrementTasksInQueueCount(Int32 count = 1)
     {
-        if (Interlocked.Add(ref _taskInQueueCount, -count) == 0)
+        if (ChangeTasksInQueueCount(-count))
         {
-            _pipelineFinishedEvent.Set();
-
             // Stop can call this with a count of zero; the callback fires only when tasks were
             // actually removed.
             if (_onQueueDrained is not null && count > 0)
