@@ -14,7 +14,11 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// A pipeline built by the pipeline builder of the application lifetime built as Init builds it.
+/// Run alone: the pipeline's workers and invalidation waves run on the thread pool, which the other
+/// test classes' started applications keep busy.
 /// </summary>
+[Collection(nameof(PipelineTests))]
+[CollectionDefinition(nameof(PipelineTests), DisableParallelization = true)]
 public sealed class PipelineTests : IDisposable
 {
     private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(10);
