@@ -1,4 +1,4 @@
-using NaturalSort.Extension;
+using Prisarix.Common.StringFormatUtils;
 
 namespace Eldeza.ModelsRepository.BasicData;
 
@@ -8,9 +8,7 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// </summary>
 public sealed class DisplayNameComparer : IComparer<string?>
 {
-    private static readonly NaturalSortComparer NaturalComparer = new(StringComparison.OrdinalIgnoreCase);
-
     public static DisplayNameComparer Instance { get; } = new();
 
-    public int Compare(string? x, string? y) => NaturalComparer.Compare(x, y);
+    public int Compare(string? x, string? y) => StringWithNumbersComparerHelper.Compare(x, y, StringComparison.OrdinalIgnoreCase);
 }

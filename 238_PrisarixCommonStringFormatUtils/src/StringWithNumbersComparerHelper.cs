@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NaturalSort.Extension;
 
 namespace Prisarix.Common.StringFormatUtils
@@ -8,13 +9,16 @@ namespace Prisarix.Common.StringFormatUtils
     /// </summary>
     public static class StringWithNumbersComparerHelper
     {
+        private static readonly NaturalSortComparer[] Comparers =
+            Enum.GetValues<StringComparison>().Select(comparison => new NaturalSortComparer(comparison)).ToArray();
+
         /// <summary>
         /// Сравнивает строки, числа в которых сравниваются как числа, остальное — по
         /// <paramref name="comparison" />.
         /// </summary>
         public static int Compare(string? x, string? y, StringComparison comparison)
         {
-            return new NaturalSortComparer(comparison).Compare(x, y);
+            return Comparers[(int)comparison].Compare(x, y);
         }
     }
 }
