@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForCompressedMesh: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Eldeza.MeshCompression.CompressedMesh>, string, string>
     {
+        private readonly ToStringFunctionForCompressedMesh _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

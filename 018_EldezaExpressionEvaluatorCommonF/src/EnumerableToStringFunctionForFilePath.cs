@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForFilePath: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Eldeza.CommonValueObjects.FilePath>, string, string>
     {
+        private readonly ToStringFunctionForFilePath _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

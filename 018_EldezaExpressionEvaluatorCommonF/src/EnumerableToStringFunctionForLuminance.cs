@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForLuminance: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Prisarix.Common.ValueObjects.Lighting.Luminance>, string, string, string, string>
     {
+        private readonly ToStringFunctionForLuminance _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

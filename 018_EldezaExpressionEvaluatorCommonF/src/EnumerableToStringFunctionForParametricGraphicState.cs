@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForParametricGraphicState: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Eldeza.ModelsRepository.DataProvider.ParametricGraphicState>, string, string>
     {
+        private readonly ToStringFunctionForParametricGraphicState _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

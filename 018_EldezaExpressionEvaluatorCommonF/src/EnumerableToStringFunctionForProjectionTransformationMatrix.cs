@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForProjectionTransformationMatrix: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Eldeza.CommonValueObjects.ProjectionTransformationMatrix>, string, string, string, string>
     {
+        private readonly ToStringFunctionForProjectionTransformationMatrix _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

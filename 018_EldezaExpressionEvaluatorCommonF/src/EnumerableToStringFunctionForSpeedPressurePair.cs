@@ -14,6 +14,8 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [CustomFunction]
     public sealed partial class EnumerableToStringFunctionForSpeedPressurePair: ICustomFunction<System.Collections.Generic.IReadOnlyList<global::Eldeza.HVAC.ValueObjects.SpeedPressurePair>, string, string, string, string, string>
     {
+        private readonly ToStringFunctionForSpeedPressurePair _toStringFunction;
+
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(_toStringFunction.Description.Replace(Strings.ToStringDescription, string.Empty));

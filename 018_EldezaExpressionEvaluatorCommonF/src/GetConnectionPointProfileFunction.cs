@@ -18,7 +18,7 @@ public sealed class
 		// An unknown connection point name is reported as a circular profile, so a missing point
 		// and a real circular one look the same.
 		return !state.ConnectionPoints.TryGetValue(name, out var connectionPoint)
-			? PipeProfileType.Circular
+			? PipeProfileType.Ellipse
 			: connectionPoint.ProfileType;
 	}
 }

@@ -17,6 +17,6 @@ public sealed class GetZAxisFunction
 	public Vector3 Evaluate(ExpressionEvaluationContext evaluationContext, TransformationMatrix target) {
 		Guard.ThrowIf.Argument.IsNull(target);
 
-		return target.ZAxis();
+		return target.ZAxis;
 	}
 }

@@ -11,7 +11,7 @@ public sealed class NormalizeFunctionForSpaceVector :
 {
     /// <summary>
     /// Same formula name as the Vector3 overload. A zero-length vector throws, because
-    /// ZeroVectorStrategy.Exception is passed, so a formula cannot silently get a meaningless
+    /// ZeroVectorStrategy.Throw is passed, so a formula cannot silently get a meaningless
     /// direction.
     /// </summary>
     public string Name => "Normalize";
@@ -20,5 +20,5 @@ public sealed class NormalizeFunctionForSpaceVector :
 
     /// <inheritdoc />
     public Vector3 Evaluate(ExpressionEvaluationContext evaluationContext, SpaceVector target) =>
-        target.Normalize(ZeroVectorStrategy.Exception);
+        target.Normalize(ZeroVectorStrategy.Throw);
 }

@@ -18,5 +18,5 @@ public sealed class NormalizeFunctionForVector3: ICustomFunction<Vector3, Vector
 
     /// <inheritdoc />
     public Vector3 Evaluate(ExpressionEvaluationContext evaluationContext, Vector3 target) =>
-        target.Normalize(ZeroVectorStrategy.Exception);
+        target.Normalize(ZeroVectorStrategy.Throw);
 }

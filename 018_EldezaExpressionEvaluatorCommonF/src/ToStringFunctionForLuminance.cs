@@ -55,7 +55,7 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
         /// </summary>
         private readonly IReadOnlyDictionary<(string, string), Func<CandelaPerSquareMeter, double>> _luminanceFuncs = new Dictionary<(string, string), Func<CandelaPerSquareMeter, double>>()
         {
-            { ("c", "m2"), CandelaPerSquareMeter.ValueInCandelaPerSquareMeter }
+            { ("c", "m2"), Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.CandelaPerSquareMeter.ValueInCandelaPerSquareMeter }
         };
     }
 }

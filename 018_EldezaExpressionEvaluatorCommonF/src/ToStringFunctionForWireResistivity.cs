@@ -55,7 +55,7 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
         /// </summary>
         private readonly IReadOnlyDictionary<(string, string), Func<OhmPerMeter, double>> _wireResistivityFuncs = new Dictionary<(string, string), Func<OhmPerMeter, double>>()
         {
-            { ("ohm", "m"), OhmPerMeter.ValueInOhmPerMeter }
+            { ("ohm", "m"), Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.OhmPerMeter.ValueInOhmPerMeter }
         };
     }
 }

@@ -35,8 +35,8 @@ public sealed class TranslateToZeroPositionFunction : ICustomFunction<Transforma
 		// 0) becomes (0, 0, 0).
 		return new TransformationMatrix(
 			position,
-			value.XAxis(),
-			value.YAxis(),
-			value.ZAxis());
+			value.XAxis,
+			value.YAxis,
+			value.ZAxis);
 	}
 }

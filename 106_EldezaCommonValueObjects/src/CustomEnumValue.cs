@@ -9,6 +9,11 @@ namespace Eldeza.CommonValueObjects;
 public sealed class CustomEnumValue : IEquatable<CustomEnumValue>
 {
     /// <summary>
+    /// No item chosen: the empty text.
+    /// </summary>
+    public static readonly CustomEnumValue Empty = new(string.Empty);
+
+    /// <summary>
     /// The constructor.
     /// </summary>
     /// <param name="value">Text of the chosen item.</param>

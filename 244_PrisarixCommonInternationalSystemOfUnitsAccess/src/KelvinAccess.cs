@@ -10,4 +10,6 @@ public sealed class KelvinAccess
     public Kelvin FromKelvin(double value) => new(value);
 
     public Kelvin FromCelsius(double value) => value.FromCelsius();
+
+    public double ValueInCelsius(Kelvin kelvin) => kelvin.ValueInCelsius();
 }

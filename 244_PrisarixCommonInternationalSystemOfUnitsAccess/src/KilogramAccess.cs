@@ -13,4 +13,6 @@ public sealed class KilogramAccess
     public double ValueInKilogram(Kilogram kilogram) => kilogram.Value;
 
     public Kilogram FromKilogram(double value) => new(value);
+
+    public Kilogram FromGram(double value) => value.FromGram();
 }

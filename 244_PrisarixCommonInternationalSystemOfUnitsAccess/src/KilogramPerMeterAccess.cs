@@ -8,4 +8,6 @@ public sealed class KilogramPerMeterAccess
     public double ValueInKilogramPerMeter(KilogramPerMeter kilogramPerMeter) => kilogramPerMeter.Value;
 
     public KilogramPerMeter FromKilogramPerMeter(double value) => new(value);
+
+    public KilogramPerMeter FromGramPerMeter(double value) => new(value / 1000d);
 }

@@ -32,6 +32,8 @@ public static class ValueObjectsAccess
 
     public static OhmPerMeterAccess OhmPerMeter { get; } = new();
 
+    public static OhmAccess Ohm { get; } = new();
+
     public static LumenAccess Lumen { get; } = new();
 
     public static CandelaPerSquareMeterAccess CandelaPerSquareMeter { get; } = new();

@@ -25,6 +25,11 @@ public readonly struct Optional<T> : IEquatable<Optional<T>>
         ? _value
         : throw new InvalidOperationException($"{nameof(Optional<T>)}<{typeof(T).Name}> holds no value");
 
+    /// <summary>
+    /// The value held, or <paramref name="defaultValue"/> when there is none.
+    /// </summary>
+    public T ValueOrDefault(T defaultValue) => HasValue ? _value : defaultValue;
+
     public static implicit operator Optional<T>(T value) => new(value);
 
     public bool Equals(Optional<T> other) =>

@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using Eldeza.Container.Implementation;
 using Eldeza.ExpressionEvaluator;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -26,6 +29,21 @@ public sealed class CommonFunctionsTests : IDisposable
         Assert.Equal("BOR", result);
         Assert.True(evaluator.TryEvaluate("Pi()", context, typeof(double), out _));
         Assert.False(evaluator.TryEvaluate("ToUpper(Pi())", context, typeof(string), out _));
+    }
+
+    [Fact]
+    public void The_perimeter_of_a_round_profile_is_pi_times_its_diameter()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var evaluator = new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime);
+        var parameters = new ExpressionParameters.Builder(3);
+        parameters.Add(PipeProfileType.Ellipse, typeof(PipeProfileType));
+        parameters.Add(Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(0.2)), typeof(Length));
+        parameters.Add(Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(0.2)), typeof(Length));
+        var context = new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null);
+
+        Assert.True(evaluator.TryEvaluate("Perimeter({0}, {1}, {2})", context, typeof(Length), out var result));
+        Assert.Equal(Math.PI * 0.2, ValueObjectsAccess.Meter.ValueInMeter(((Length)result!).Meter), 9);
     }
 
     public void Dispose()

@@ -506,6 +506,17 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions.Resources {
             }
         }
         
+        public static string StageInWordsDescription {
+            get {
+                string value = ResourceManager.GetString("StageInWordsDescription", resourceCulture);
+                if (value is null)
+                {
+                    throw new System.NullReferenceException("Resource string StageInWordsDescription is null");
+                }
+                return value;
+            }
+        }
+        
         public static string StringFirstLetterToUpperDescription {
             get {
                 string value = ResourceManager.GetString("StringFirstLetterToUpperDescription", resourceCulture);

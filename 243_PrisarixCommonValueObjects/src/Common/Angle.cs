@@ -47,6 +47,22 @@ public readonly struct Angle : IEquatable<Angle>
     /// </summary>
     public static Angle Asin(double sine) => new(Radian.Asin(sine));
 
+    /// <summary>
+    /// Арккосинус (от 0 до пи) и арктангенс (от -пи/2 до пи/2).
+    /// </summary>
+    public static Angle Acos(double cosine) => new(Radian.Acos(cosine));
+
+    public static Angle Atan(double tangent) => new(Radian.Atan(tangent));
+
+    /// <summary>
+    /// Синус, косинус и тангенс угла.
+    /// </summary>
+    public static double Sin(Angle angle) => Radian.Sin(angle.Radian);
+
+    public static double Cos(Angle angle) => Radian.Cos(angle.Radian);
+
+    public static double Tan(Angle angle) => Radian.Tan(angle.Radian);
+
     public static Angle operator +(Angle left, Angle right) => new(left.Radians + right.Radians);
 
     public static Angle operator -(Angle left, Angle right) => new(left.Radians - right.Radians);

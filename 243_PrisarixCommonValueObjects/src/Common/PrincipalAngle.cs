@@ -38,6 +38,17 @@ public readonly struct PrincipalAngle : IEquatable<PrincipalAngle>
         return false;
     }
 
+    /// <summary>
+    /// Создаёт значение или бросает <see cref="ArgumentOutOfRangeException"/>, если угол вне (-π, π].
+    /// </summary>
+    public static PrincipalAngle CreateOrThrow(Radian value) =>
+        TryCreate(value, out var result) ? result : throw new ArgumentOutOfRangeException(nameof(value), value, null);
+
+    /// <summary>
+    /// Главное значение угла как угол: та же величина.
+    /// </summary>
+    public static implicit operator Angle(PrincipalAngle angle) => new(angle.Radian);
+
     public bool Equals(PrincipalAngle other) => Radian.Equals(other.Radian);
 
     public override bool Equals(object? obj) => obj is PrincipalAngle other && Equals(other);

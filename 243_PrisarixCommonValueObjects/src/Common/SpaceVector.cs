@@ -29,6 +29,12 @@ public readonly struct SpaceVector : IEquatable<SpaceVector>
 
     public Meter Z { get; }
 
+    /// <summary>
+    /// Единичный вектор направления; с нулевым вектором поступают по <paramref name="zeroVectorStrategy"/>.
+    /// </summary>
+    public Vector3 Normalize(ZeroVectorStrategy zeroVectorStrategy) =>
+        new Vector3(X.Value, Y.Value, Z.Value).Normalize(zeroVectorStrategy);
+
     public bool Equals(SpaceVector other) => X.Equals(other.X) && Y.Equals(other.Y) && Z.Equals(other.Z);
 
     public override bool Equals(object? obj) => obj is SpaceVector other && Equals(other);

@@ -78,6 +78,17 @@ public sealed class TransformationMatrix
             Rotate(ZAxis, unitAxis, cos, sin));
     }
 
+    /// <summary>
+    /// Обратное преобразование (см. <see cref="TransformationMatrixStructGeometryExtensions.Inverse"/>).
+    /// </summary>
+    public TransformationMatrix Inverse() => ((TransformationMatrixStruct)this).Inverse();
+
+    /// <summary>
+    /// Та же система координат, повёрнутая на 180° вокруг своей оси X: ось X на месте, оси Y и Z
+    /// обращены.
+    /// </summary>
+    public TransformationMatrix RevertZDirectionAroundX() => new(Translation, XAxis, -YAxis, -ZAxis);
+
     private Vector3 TransformDirection(in Vector3 direction) =>
         new(direction.X * XAxis.X + direction.Y * YAxis.X + direction.Z * ZAxis.X,
             direction.X * XAxis.Y + direction.Y * YAxis.Y + direction.Z * ZAxis.Y,

@@ -10,6 +10,13 @@ namespace Prisarix.Common.ValueObjects.Common;
 [Serializable]
 public readonly struct Vector3 : IEquatable<Vector3>
 {
+    /// <summary>
+    /// Единичные векторы осей X, Y и Z (поля: их передают по ссылке, <c>in</c>).
+    /// </summary>
+    public static readonly Vector3 XAxis = new(1, 0, 0);
+    public static readonly Vector3 YAxis = new(0, 1, 0);
+    public static readonly Vector3 ZAxis = new(0, 0, 1);
+
     public Vector3(double x, double y, double z)
     {
         X = x;

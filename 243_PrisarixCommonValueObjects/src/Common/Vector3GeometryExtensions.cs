@@ -13,21 +13,6 @@ public static class Vector3GeometryExtensions
         /// Нулевой вектор.
         /// </summary>
         public static Vector3 Zero => new(0, 0, 0);
-
-        /// <summary>
-        /// Единичный вектор оси X.
-        /// </summary>
-        public static Vector3 XAxis => new(1, 0, 0);
-
-        /// <summary>
-        /// Единичный вектор оси Y.
-        /// </summary>
-        public static Vector3 YAxis => new(0, 1, 0);
-
-        /// <summary>
-        /// Единичный вектор оси Z.
-        /// </summary>
-        public static Vector3 ZAxis => new(0, 0, 1);
     }
 
     public static double Length(this in Vector3 vector) =>
@@ -90,6 +75,13 @@ public static class Vector3GeometryExtensions
     /// </summary>
     public static Angle AngleTo(this in Vector3 vector, in Vector3 other) =>
         new(Math.Atan2(vector.CrossProduct(other).Length(), vector.DotProduct(other)));
+
+    /// <summary>
+    /// Угол между векторами, от 0 до пи, по косинусу <see cref="CosAngleTo"/> (прямой, если один из них не
+    /// длиннее <paramref name="epsilon"/>).
+    /// </summary>
+    public static Angle AngleTo(this in Vector3 vector, in Vector3 other, double epsilon) =>
+        Angle.Acos(Math.Clamp(vector.CosAngleTo(other, epsilon), -1d, 1d));
 
     /// <summary>
     /// Угол поворота от вектора к <paramref name="other"/> вокруг <paramref name="axis"/>, от -пи до пи:
