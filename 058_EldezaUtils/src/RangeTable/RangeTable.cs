@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Eldeza.Utils.RangeTable
 {
-    public sealed class RangeTable<TKey, TValue> where TKey : notnull
+    public sealed partial class RangeTable<TKey, TValue> where TKey : notnull
     {
         /// <summary>
         /// Parallel to _sortedValues: the key at each index belongs to the value at the same index,

@@ -29,7 +29,7 @@ internal sealed class AirDistributorEquipmentPressureLossCalculator : PressureLo
     {
         Argument.IsNull(parameters);
         Argument.IsNull(item);
-        IAirDistributorEquipment equipment = item.ConnectionTreeItem.FamilyFacade;
+        IAirDistributorEquipment equipment = (IAirDistributorEquipment)item.ConnectionTreeItem.FamilyFacade;
         // Exhaust and supply systems read different tables from the same equipment; any other
         // system type throws rather than picking one.
         IReadOnlyList<VolumetricFlowPressurePair> pressureLossOnVolumetricFlowDependence = parameters.SystemType switch

@@ -32,7 +32,7 @@ internal sealed class VentilationEquipmentPressureLossCalculator : PressureLossC
 
         // The loss is interpolated from the segment's air consumption; an unbuildable table or an
         // unanswerable flow gives false and zero.
-        return PressureLossCalculatorByVolumetricFlowPressureDependence.TryCalculatePressureLoss(item.ConnectionTreeItem.FamilyFacade
+        return PressureLossCalculatorByVolumetricFlowPressureDependence.TryCalculatePressureLoss(((IFixturesVentilationEquipment)item.ConnectionTreeItem.FamilyFacade)
                                                                                                       .PressureLossOnVolumetricFlowDependence,
                                                                                                  parameters.AirConsumption,
                                                                                                  out pressureLoss);

@@ -1,6 +1,6 @@
 using Eldeza.HVAC.Calculations;
 using Prisarix.Common.Guard;
-using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 

@@ -41,7 +41,7 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
             return false;
         }
 
-        if (systemType == VentilationSystemType.Exhaus)
+        if (systemType == VentilationSystemType.Exhaust)
         {
             return TryCalculateExhaust(branchAngle, startPointTagForWay, endPointTagForWay, neighborsParameters,
                 out resistanceCoefficient);
@@ -70,14 +70,14 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
 
         // Coming from the short way into a branch the turn is pi minus the branch angle; from the
         // long way it is the branch angle itself.
-        if (startPointTagForWay == ConnectionPointTag.ShortWay)
+        if (startPointTagForWay == ConnectionPointTag.TrunkEndPoint)
         {
             return TryCalculateInflow(Angle.Pi - branchAngle, startPointNeighborsParameters.Speed,
                 endPointNeighborsParameters.Speed,
                 out resistanceCoefficient);
         }
 
-        if (startPointTagForWay == ConnectionPointTag.LongWay)
+        if (startPointTagForWay == ConnectionPointTag.TrunkStartPoint)
         {
             return TryCalculateInflow(branchAngle, startPointNeighborsParameters.Speed,
                 endPointNeighborsParameters.Speed,
@@ -90,7 +90,7 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
 
     private static bool IsBranchTag(ConnectionPointTag tag)
     {
-        return tag is ConnectionPointTag.Branch0 or ConnectionPointTag.Branch1;
+        return tag is ConnectionPointTag.FirstBranchPoint or ConnectionPointTag.SecondBranchPoint;
     }
 
     /// <summary>
@@ -149,8 +149,8 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
             return false;
         }
 
-        var angle = (endPoint == ConnectionPointTag.ShortWay)
-            ? PrincipalAngle.Pi - branchAngle
+        var angle = (endPoint == ConnectionPointTag.TrunkEndPoint)
+            ? Angle.Pi - branchAngle
             : branchAngle;
         angle = (angle.GreaterThan(Angle.HalfPi, Angle.Epsilon)) ? Angle.HalfPi : angle;
         if (!TryCalculateBestMixingSpeed(neighborsParameters, endPoint, angle, out var prefSpeed))
@@ -207,14 +207,14 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
                 }
                 else
                 {
-                    relativeConsumption = endPoint == ConnectionPointTag.LongWay
+                    relativeConsumption = endPoint == ConnectionPointTag.TrunkStartPoint
                         ? Angle.Cos(branchAngle)
                         : Angle.Cos(Angle.Pi - branchAngle);
                 }
             }
             else if (IsBranchTag(endPoint))
             {
-                relativeConsumption = item.Key == ConnectionPointTag.ShortWay
+                relativeConsumption = item.Key == ConnectionPointTag.TrunkEndPoint
                     ? Angle.Cos(branchAngle)
                     : Angle.Cos(Angle.Pi - branchAngle);
             }

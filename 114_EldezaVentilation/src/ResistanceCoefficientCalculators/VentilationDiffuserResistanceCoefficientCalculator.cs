@@ -41,8 +41,8 @@ internal sealed class VentilationDiffuserResistanceCoefficientCalculator : Resis
         // The diameter at that entry end becomes the "first" diameter, so the two diameters below
         // are ordered along the airflow.
         ConnectionPointTag mainPointTag = parameters.SystemType == VentilationSystemType.Exhaust ? startPoint : endPoint;
-        var firstEndEquivalentDiameter = mainPointTag == ConnectionPointTag.First ? facade.FirstEndEquivalentDiameter : facade.SecondEndEquivalentDiameter;
-        var secondEndEquivalentDiameter = mainPointTag == ConnectionPointTag.First ? facade.SecondEndEquivalentDiameter : facade.FirstEndEquivalentDiameter;
+        var firstEndEquivalentDiameter = mainPointTag == ConnectionPointTag.TrunkStartPoint ? facade.FirstEndEquivalentDiameter : facade.SecondEndEquivalentDiameter;
+        var secondEndEquivalentDiameter = mainPointTag == ConnectionPointTag.TrunkStartPoint ? facade.SecondEndEquivalentDiameter : facade.FirstEndEquivalentDiameter;
         // If the outlet diameter is smaller than the inlet by more than the tolerance, the fitting
         // narrows and is rated as a confuser. Equal diameters within the tolerance fall through to
         // the diffuser branch.
