@@ -56,11 +56,11 @@ public sealed class VentilationTests
         var item = Item(Tee(), Tag.TrunkStartPoint, Tag.TrunkEndPoint);
         var neighbours = new Dictionary<Tag, NeighborElementParameters> { [Tag.TrunkStartPoint] = Neighbour(10, 0.2), [Tag.TrunkEndPoint] = Neighbour(5, 0.1) };
 
-        Assert.True(calculator.TryCalculate(item, Segment(VentilationSystemType.Injection), neighbours, out double coefficient));
+        Assert.True(calculator.TryCalculate(item, Segment(VentilationSystemType.Supply), neighbours, out double coefficient));
         Assert.Equal(0.25, coefficient, 6);
         neighbours.Remove(Tag.TrunkEndPoint);
         Assert.False(new TeeVentilationEquipmentPressureLossCalculator(calculator)
-            .TryCalculatePressureLoss(item, Segment(VentilationSystemType.Injection), neighbours, Warm, out Pascal loss));
+            .TryCalculatePressureLoss(item, Segment(VentilationSystemType.Supply), neighbours, Warm, out Pascal loss));
         Assert.Equal(Pascal.Zero, loss);
     }
 

@@ -30,8 +30,8 @@ internal abstract class SplitItemResistanceCoefficientCalculator<T> : Resistance
         var systemType = parameters.SystemType;
         // For supply the flow runs start to end; for any other system type the two points are
         // swapped so the path always follows the air.
-        var startPointTagForWay = (systemType == VentilationSystemType.Injection) ? startPointTag : endPointTag;
-        var endPointTagForWay = (systemType == VentilationSystemType.Injection) ? endPointTag : startPointTag;
+        var startPointTagForWay = (systemType == VentilationSystemType.Supply) ? startPointTag : endPointTag;
+        var endPointTagForWay = (systemType == VentilationSystemType.Supply) ? endPointTag : startPointTag;
         // Both neighbours on the path must have parameters, otherwise the coefficient is 0 and
         // failure is returned.
         if (!neighborsParameters.TryGetValue(startPointTagForWay, out var startPointNeighborsParameters) ||
