@@ -15,7 +15,7 @@ namespace Eldeza.Utils
         /// so an object implementing both IFoo&lt;int&gt; and IFoo&lt;string&gt; gets two adapters.
         /// </summary>
         public static IEnumerable<TAdapter> BuildAdaptersWithSameGenericArgumentsAsObjectGenericInterface<T, TAdapter>(
-            [NotNull] T @object, [NotNull] Type objectGenericInterfaceType, [NotNull] Type adapterGenericType, [NotNull] params object[] adapterArgs)
+            [NotNull] this T @object, [NotNull] Type objectGenericInterfaceType, [NotNull] Type adapterGenericType, [NotNull] params object[] adapterArgs)
         {
             // Because this method uses yield return, these checks run only when enumeration
             // starts, not at the call.
@@ -32,7 +32,7 @@ namespace Eldeza.Utils
         /// <summary>
         /// An empty dictionary passes; only the keys are checked.
         /// </summary>
-        public static void ThrowIfNotSealedTypesHandled<TAdapter>([NotNull] IReadOnlyDictionary<Type, TAdapter> adapterByHandledType)
+        public static void ThrowIfNotSealedTypesHandled<TAdapter>([NotNull] this IReadOnlyDictionary<Type, TAdapter> adapterByHandledType)
         {
             Argument.IsNull(adapterByHandledType, nameof(adapterByHandledType));
 

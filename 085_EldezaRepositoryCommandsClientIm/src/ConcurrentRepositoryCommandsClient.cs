@@ -139,7 +139,7 @@ namespace Eldeza.RepositoryCommands.Client.Implementation
 
         private void PrintError(string error)
         {
-            _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(error, NotificationLevel.Error));
+            _eventPublisher.PublishNotification(error, NotificationLevel.Error);
         }
 
         private void OnCommandException<TOutput>(IRepositoryCommand<TOutput> command, Exception exception)

@@ -40,8 +40,7 @@ namespace Eldeza.RepositoryCommands.Client.Implementation
             }
             catch (ValueCannotBeSetException exception)
             {
-                _eventPublisher.Publish(typeof(object),
-                    new ShowNotificationEventArgs(Strings.CommandWasCanceledForTheReason(command.Name, exception.Message), NotificationLevel.Error));
+                _eventPublisher.PublishNotification(Strings.CommandWasCanceledForTheReason(command.Name, exception.Message), NotificationLevel.Error);
             }
 
             // Reached when the handler declined or the command was cancelled; the caller sees it

@@ -1,3 +1,5 @@
+using System.Diagnostics.CodeAnalysis;
+
 namespace Eldeza.RepositoryCommands.Base;
 
 /// <summary>
@@ -5,4 +7,8 @@ namespace Eldeza.RepositoryCommands.Base;
 /// </summary>
 public interface IFallibleCommandOutput<TOutput>
 {
+    /// <summary>
+    /// True with the output when the command succeeded; the errors it reports either way.
+    /// </summary>
+    bool TryGetData([MaybeNullWhen(false)] out TOutput data, out IReadOnlyList<string> errors);
 }

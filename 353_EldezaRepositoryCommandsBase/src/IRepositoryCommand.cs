@@ -1,10 +1,10 @@
 namespace Eldeza.RepositoryCommands.Base;
 
 /// <summary>
-/// A command sent to the models repository; its handler answers with an output of type
-/// <typeparamref name="TOutput"/>.
+/// A command sent to the models repository, whatever its output; the command bus queues and
+/// dispatches commands by this type.
 /// </summary>
-public interface IRepositoryCommand<TOutput>
+public interface IRepositoryCommand
 {
     /// <summary>
     /// The command's name, shown to the user when it fails or is canceled.
