@@ -31,7 +31,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // must rely on the bool alone.
             return _repository.TryExecuteVCSWriteTransaction(
                 vcsWriteConnection => vcsWriteConnection.AmendCurrentCommit(input.CommitMessage),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHandlerAmendCurrentCommit);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.CommitAmendment);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // identically wherever that description is recorded.
             return _repository.TryExecuteVCSWriteTransaction(
                             vcsWriteConnection => vcsWriteConnection.AmendCurrentCommitInNewBranch(input.CommitMessage, input.NewBranchName),
-                            DataProvider.TransactionDescriptions.TransactionDescription.CommandHandlerAmendCurrentCommit);
+                            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.CommitAmendment);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // yields no data.
             return _repository.TryExecuteVCSWriteTransaction(
                 vcsWriteConnection => vcsWriteConnection.Checkout(input.CommitId),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderCheckout);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Checkout);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // whether it succeeds or not.
             return _repository.TryExecuteVCSWriteTransaction(
                 vcsWriteConnection => vcsWriteConnection.CreateCommit(input.CommitMessage),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderCreateCommit);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Commit);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // not told apart by it.
             return _repository.TryExecuteVCSWriteTransaction(
                             vcsWriteConnection => vcsWriteConnection.CreateCommitInNewBranch(input.CommitMessage, input.NewBranchName),
-                            DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderCreateCommit);
+                            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Commit);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
                 // CancellationToken.None.
                 bool result = _repository.TryExecuteVCSWriteTransaction(
                     connection => connection.Pull(CancellationToken.None),
-                    DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderVcs);
+                    ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Default);
 
                 // Output reports success even when the transaction returns false; the caller must
                 // check the returned bool too.

@@ -27,7 +27,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
         {
             var result = _repository.TryExecuteVCSWriteTransaction(
                 connection => connection.PushAll(CancellationToken.None),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderVcs);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Default);
 
             // Output is success regardless of the transaction flag; only the returned bool tells a
             // failed transaction apart.

@@ -31,7 +31,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             bool pushJustDone =
                 _repository.TryExecuteVCSWriteTransaction(
                     connection => connection.PushToCommit(input.CommitId, CancellationToken.None),
-                                        DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderVcs);
+                                        ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Default);
 
             // Success output is set unconditionally; the returned flag carries whether the push
             // transaction actually ran.

@@ -30,7 +30,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // detect a failed rename.
             _repository.TryExecuteVCSWriteTransaction(
                 vcsWriteConnection => vcsWriteConnection.RenameBranch(input.Id, input.NewName),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderRenameBranch);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.RenamingBranch);
             output = default;
             return true;
         }

@@ -32,7 +32,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
             // Returns the transaction's flag directly; output is always default.
             return _repository.TryExecuteVCSWriteTransaction(
                 connection => connection.SetNewConfiguration(input.Configuration),
-                DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderVcs);
+                ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Default);
         }
     }
 }

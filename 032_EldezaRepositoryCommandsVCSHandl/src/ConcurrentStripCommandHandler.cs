@@ -57,7 +57,7 @@ namespace Eldeza.RepositoryCommands.VCS.Handlers
                         // to how the transaction handles exceptions.
                         throw new ArgumentOutOfRangeException(nameof(stripResult));
                 }
-            }, DataProvider.TransactionDescriptions.TransactionDescription.CommandHanlderStrip);
+            }, ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.Strip);
 
             // Assigned after the transaction so any failure set inside the lambda is what the
             // caller sees.
