@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.EventBroker;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.Client.Implementation;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.RepositoryCommands.VCS;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 085's command bus in a project lifetime of the started application: the client queues a command,
+/// the server runs it on the handler the project registers for its type and the client gets the answer.
+/// The project's handler here is the test's: the first commit's ones (032) wait for 005's repository.
+/// </summary>
+public sealed class RepositoryCommandsClientTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_command_is_answered_by_the_handler_of_its_type()
+    {
+        var result = await Execute(new EchoCommand("ping"));
+
+        Assert.True(result.TryGetOutput(out var output));
+        Assert.Equal("ping!", output);
+    }
+
+    [Fact]
+    public async Task A_command_no_handler_takes_is_refused()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+
+        await Assert.ThrowsAsync<CommandNotSupportedException>(() => Client(project).ExecuteCommandAsync(new PullCommand()).WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
+    [Fact]
+    public async Task A_declined_command_is_not_executed_and_a_handler_failure_is_thrown_to_the_caller()
+    {
+        Assert.False((await Execute(new EchoCommand(""))).TryGetOutput(out _));
+
+        var failure = await Assert.ThrowsAsync<AggregateException>(() => Execute(new EchoCommand("throw")));
+        Assert.Equal("throw", Assert.IsType<InvalidOperationException>(failure.InnerException).Message);
+    }
+
+    [Fact]
+    public void Two_handlers_of_one_command_type_are_refused()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var publisher = new Factory<IConcurrentEventPublisher>().Create(application.Lifetime);
+
+        Assert.Throws<ArgumentException>(() => new ConcurrentCommandsHandler(publisher, [new EchoHandler(), new EchoHandler()]));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            Directory.Delete(_dataFolder, recursive: true);
+        }
+    }
+
+    private async Task<ICommandResult<string>> Execute(EchoCommand command)
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        return await Client(project).ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+    }
+
+    private static IConcurrentRepositoryCommandsClient Client(ILifetime project) => new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration),
+            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(new EchoHandler())));
+    }
+
+    public sealed class EchoCommand(string text) : IRepositoryCommand<string>
+    {
+        public string Text { get; } = text;
+
+        public string Name => "Echo";
+    }
+
+    /// <summary>
+    /// Answers the text with "!", declines an empty one and fails on "throw".
+    /// </summary>
+    private sealed class EchoHandler : IConcurrentRepositoryCommandHandler<string, EchoCommand>
+    {
+        public bool TryHandle(EchoCommand input, out string output)
+        {
+            output = input.Text + "!";
+            return input.Text == "throw" ? throw new InvalidOperationException(input.Text) : input.Text.Length > 0;
+        }
+    }
+}
