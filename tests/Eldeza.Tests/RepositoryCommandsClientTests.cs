@@ -7,6 +7,8 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.RepositoryCommands.Client.Implementation;
@@ -54,6 +56,19 @@ public sealed class RepositoryCommandsClientTests : IDisposable
     }
 
     [Fact]
+    public async Task A_declined_command_sent_without_waiting_is_told_to_the_user_as_not_executed()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var notifications = new Factory<NotificationCatcher>().Create(project);
+
+        Client(project).SendCommand(new EchoCommand(""));
+
+        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Error, "The command \"Echo\" was not executed."), (notification.Level, notification.Message));
+    }
+
+    [Fact]
     public void Two_handlers_of_one_command_type_are_refused()
     {
         using var application = new StartedApplication(_dataFolder);
@@ -86,7 +101,8 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
             new InstanceRegistration<IProjectLifetimeTag>(configuration),
             new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(new EchoHandler())));
+            new InstanceRegistration<IProjectLifetimeTag>(new EchoHandler()),
+            new AsSelfSingletonRegistration<IProjectLifetimeTag>(typeof(NotificationCatcher))));
     }
 
     public sealed class EchoCommand(string text) : IRepositoryCommand<string>
@@ -105,6 +121,21 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         {
             output = input.Text + "!";
             return input.Text == "throw" ? throw new InvalidOperationException(input.Text) : input.Text.Length > 0;
+        }
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
         }
     }
 }
