@@ -29,7 +29,7 @@ internal static class OldBuildingAndLevelFieldLists
             if (OldBuildingAndLevelNestedFieldIdRewriter.TryRewrite(
                 fieldReplacements,
                 nestedFieldId,
-                includeLevelsInValueFieldPath: false,
+                startsAtLevel: false,
                 out var rewrittenNestedFieldId,
                 out var notRewrittenField))
             {

@@ -18,7 +18,7 @@ public sealed partial class OldBuildingAndLevelFieldReplacements
     /// itself.
     /// </summary>
     private static readonly FamilyLocationInHierarchy ParentAnyLevel =
-        new(FamilyLocation.Parent, individualParentLevelIndex: 0);
+        new(FamilyLocation.ParentAnyLevel, 0);
 
     private readonly ConstantSet<FamilyFacadeId> _oldFamilies;
 
@@ -88,7 +88,7 @@ public sealed partial class OldBuildingAndLevelFieldReplacements
         BuildingNameAboveConstruction = new FamilyFieldIdInHierarchy(
             familyIds.NewBuilding,
             constructionName,
-            FamilyLocationInHierarchy.AnyLevel);
+            new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0));
     }
 
     /// <summary>
@@ -157,7 +157,7 @@ public sealed partial class OldBuildingAndLevelFieldReplacements
         Guard.ThrowIf.Argument.IsNull(buildingFacadeId, nameof(buildingFacadeId));
 
         return _oldBuilding.Equals(buildingFacadeId)
-            ? FamilyLocationInHierarchy.AnyLevel
+            ? new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0)
             : ParentAnyLevel;
     }
 

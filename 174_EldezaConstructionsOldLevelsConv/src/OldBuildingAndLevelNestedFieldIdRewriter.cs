@@ -59,7 +59,7 @@ public static class OldBuildingAndLevelNestedFieldIdRewriter
 
 		// Fields before the first old one need no change and are copied unchanged, so
 		// firstOldIndex 2 keeps fields 0 and 1 as they are.
-		var rewrittenFields = ListCopies.CopyFirst(originalFields, firstOldIndex);
+		var rewrittenFields = ListCopies.CopyFirst<FamilyFieldIdInHierarchy>(originalFields, firstOldIndex);
 
 		// If the nested id starts at the level, we consider the first level building reference as a level reference, otherwise an object reference.
 		var precedingBuildingReference = PrecedingBuildingReference.None;
@@ -173,8 +173,8 @@ public static class OldBuildingAndLevelNestedFieldIdRewriter
 		// not rewritable.
 		if (precedingBuildingReference != PrecedingBuildingReference.None) {
 			switch (location.Location) {
-				case FamilyLocation.SameBuildingLevel:
-				case FamilyLocation.SameBuilding:
+				case FamilyLocation.Self:
+				case FamilyLocation.AnyLevel:
 					break;
 				default:
 					rewrittenField = default;
@@ -224,7 +224,7 @@ public static class OldBuildingAndLevelNestedFieldIdRewriter
 			// Either way, the location after the object building is retained from the model family definition.
 			//
 			// For this reason, we use the 'any level' location here that works for any and keeps the model defined building reference location.
-			PrecedingBuildingReference.ObjectBuilding => FamilyLocationInHierarchy.AnyLevel,
+			PrecedingBuildingReference.ObjectBuilding => new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0),
 
 			_ => throw new InvalidEnumArgumentException(nameof(precedingBuildingReference), (int)precedingBuildingReference, typeof(PrecedingBuildingReference))
 		};

@@ -5,7 +5,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Guard;
 using Eldeza.ModelsRepository.DataProvider;
-using OldBuildingAndLevelFilters;
+using static Eldeza.Constructions.OldLevelsConversion.Filters.OldBuildingAndLevelFilters;
 
 namespace Eldeza.Constructions.OldLevelsConversion.Filters;
 
@@ -119,6 +119,36 @@ internal sealed class OldBuildingAndLevelFilterTree
             facadeByFamilyFilter,
             out _currentLevelObjectFilters);
     }
+
+    /// <summary>
+    /// Gets the property filters of a family filter in their original order (none when it has none).
+    /// </summary>
+    internal ConstantList<PropertyFilter> GetPropertyFilters(FamilyId familyFilterId) =>
+        _propertyFiltersByFamilyFilter.TryGetValue(familyFilterId, out var propertyFilters) ? propertyFilters : ConstantList<PropertyFilter>.Empty;
+
+    /// <summary>
+    /// Gets the family filters of an instance filter (or of a referenced object filter) in their serial order.
+    /// </summary>
+    internal ConstantList<FamilyFilter> GetFamilyFiltersInSerialOrder(FamilyId instanceFilterId) =>
+        _orderedFamilyFiltersByInstanceFilter.TryGetValue(instanceFilterId, out var familyFilters) ? familyFilters : ConstantList<FamilyFilter>.Empty;
+
+    /// <summary>
+    /// Gets value indicating whether a referenced object filter stands under the property filter.
+    /// </summary>
+    internal bool HasReferencedObjectFilter(FamilyId propertyFilterId) =>
+        _referencedObjectFilterByPropertyFilter.ContainsKey(propertyFilterId);
+
+    /// <summary>
+    /// Gets the referenced object filter under the property filter.
+    /// </summary>
+    internal bool TryGetReferencedObjectFilter(FamilyId propertyFilterId, out FamilyId referencedObjectFilterId) =>
+        _referencedObjectFilterByPropertyFilter.TryGetValue(propertyFilterId, out referencedObjectFilterId!);
+
+    /// <summary>
+    /// Gets value indicating whether the referenced object filter filters the objects' current level.
+    /// </summary>
+    internal bool IsCurrentLevelObjectFilter(FamilyId objectFilterId) =>
+        _currentLevelObjectFilters.Contains(objectFilterId);
 
     // 
     // Utilities

@@ -309,7 +309,7 @@ internal static class OldBuildingAndLevelFilters
             {
                 // Filters already at AnyLevel are left out, so nothing is rewritten without a
                 // change.
-                if (FamilyLocationInHierarchy.AnyLevel.Equals(filter.Location))
+                if (new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0).Equals(filter.Location))
                 {
                     continue;
                 }
@@ -318,7 +318,7 @@ internal static class OldBuildingAndLevelFilters
                     new OldBuildingAndLevelFiltersRewriting.PlacedFamilyFilter(
                         filter.Id,
                         filter.InstanceFilterId,
-                        FamilyLocationInHierarchy.AnyLevel,
+                        new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0),
                         filter.SerialNumberInInstanceFilter));
             }
         }
@@ -336,7 +336,7 @@ internal static class OldBuildingAndLevelFilters
             // The current-building filter qualifies only as an any-object search from the object,
             // with exactly one property filter that is the building reference, carries no value
             // conditions and has a referenced object filter.
-            if (currentBuildingFilter.Condition != FilterByFamilyCondition.AnyObject ||
+            if (currentBuildingFilter.Condition != FilterByFamilyCondition.Contains ||
                 !IsSearchedFromObject(currentBuildingFilter.Location) ||
                 propertyFilters.Count != 1)
             {
@@ -367,9 +367,9 @@ internal static class OldBuildingAndLevelFilters
         }
 
         /// <summary>
-        /// Only CurrentLevel and UpperLevels count as searching from the object.
+        /// Only Self and AnyLevel count as searching from the object.
         /// </summary>
-        private static bool IsSearchedFromObject(FamilyLocationInHierarchy location) => location.Location is FamilyLocation.CurrentLevel or FamilyLocation.UpperLevels;
+        private static bool IsSearchedFromObject(FamilyLocationInHierarchy location) => location.Location is FamilyLocation.Self or FamilyLocation.AnyLevel;
     }
 
     public readonly record struct PropertyFilter(FamilyId Id, FamilyId FamilyFilterId, DataValueFieldId PropertyId, bool HasValueConditions);
