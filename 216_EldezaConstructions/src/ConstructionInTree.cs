@@ -22,7 +22,7 @@ public readonly struct ConstructionInTree
         // Default-initialized ids are rejected here, so every ConstructionInTree holds valid ids,
         // a placement and a path.
         Guard.ThrowIf.Argument.IsStructNotInitialized(constructionId.IsValid);
-        Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty());
         Guard.ThrowIf.Argument.IsNull(placement);
         Guard.ThrowIf.Argument.IsNull(path);
 

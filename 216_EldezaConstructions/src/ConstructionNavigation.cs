@@ -163,7 +163,7 @@ public static class ConstructionNavigation
 
         // Only direct nested instances are searched, and an instance found by id still counts only
         // if its product carries the construction family.
-        if (constructionId.IsEmpty()
+        if (!constructionId.IsValid
             || !hostProduct.TryGetNestedInstance(constructionId, out construction)
             || !construction.Product.ContainsPredefinedFamilies<IConstruction>())
         {
@@ -249,7 +249,7 @@ public static class ConstructionNavigation
         construction = null;
         // The top-level instance in the id must be this root; otherwise the id belongs to another
         // tree.
-        if (constructionId.IsEmpty() || constructionId.GetTopInstanceId().DataObjectId != rootConstruction.Id.DataObjectId)
+        if (!constructionId.IsValid || constructionId.GetTopInstanceId().DataObjectId != rootConstruction.Id.DataObjectId)
         {
             return false;
         }
@@ -403,7 +403,7 @@ public static class ConstructionNavigation
     private static bool TryGetTopConstruction(this IReadOnlyProduct product, ProductInstanceId constructionId, [MaybeNullWhen(false)] out IReadOnlyProductInstance topConstruction)
     {
         topConstruction = null;
-        if (constructionId.IsEmpty())
+        if (!constructionId.IsValid)
         {
             return false;
         }

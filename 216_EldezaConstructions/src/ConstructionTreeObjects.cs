@@ -15,7 +15,7 @@ public static class ConstructionTreeObjects
     {
         ThrowIf.Argument.IsNull(instance);
         constructionId = instance.GetTransientFamilyEvenIfNotAttached<IConstructionBinding>().Facade().ConstructionId;
-        return !constructionId.IsEmpty();
+        return constructionId.IsValid;
     }
 
     public static bool IsBoundTo(IReadOnlyProductInstance instance, ProductInstanceId constructionId)

@@ -1,5 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using CodeConventions.Attributes;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
 using Eldeza.ModelsRepository.BasicData.Constructions;

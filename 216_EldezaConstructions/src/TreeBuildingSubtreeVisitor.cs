@@ -1,4 +1,4 @@
-using CodeConventions.Attributes;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.Products;
 

@@ -1,5 +1,5 @@
 using System;
-using CodeConventions.Attributes;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.Products;
@@ -24,7 +24,7 @@ namespace Eldeza.Constructions
             ProductId constructionProduct)
         {
             Guard.ThrowIf.Argument.IsNull(subtreeRoot);
-            Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid, nameof(constructionProduct));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty(), nameof(constructionProduct));
 
             // Collector is a mutable struct passed by ref, so the IDs added during traversal stay
             // in this local copy.
