@@ -20,4 +20,16 @@ public static class StructEnumerableExtensions
         return new StructEnumerable<TResult, SelectEnumerator<T, TResult, TEnumerator>>(
             new SelectEnumerator<T, TResult, TEnumerator>(enumerable.GetEnumerator(), selector));
     }
+
+    /// <summary>
+    /// Оставляет элементы последовательности, удовлетворяющие предикату
+    /// </summary>
+    public static StructEnumerable<T, WhereEnumerator<T, TEnumerator>> Where<T, TEnumerator>(
+        this StructEnumerable<T, TEnumerator> enumerable,
+        Predicate<T> predicate)
+        where TEnumerator : IEnumerator<T>
+    {
+        return new StructEnumerable<T, WhereEnumerator<T, TEnumerator>>(
+            new WhereEnumerator<T, TEnumerator>(enumerable.GetEnumerator(), predicate));
+    }
 }

@@ -43,6 +43,11 @@ public interface IDataProviderWriteAccess
     /// </summary>
     StripResult TryStrip(CommitId commitId);
 
+    /// <summary>
+    /// Merges the given commit into the current one and checks the merge commit out.
+    /// </summary>
+    TransactionsMergeResult Merge(CommitId commitId);
+
     void SetNewServerConfiguration(ICollaborationProjectConfiguration configuration);
 
     void RenameBranch(BranchId id, string newName);

@@ -1,4 +1,5 @@
 using Eldeza.Collaboration.Core.Operations;
+using Eldeza.Collaboration.Merge.Data.MergeMetadata;
 using Eldeza.Collaboration.VCS;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Prisarix.Collections.EqualitableCopyableNonReadOnly;
 using Prisarix.Collections.WriteProtected.Constant;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -26,12 +25,12 @@ internal sealed partial class MergeSessionMergedTransactionsConflictsState : IMe
 	/// Category iteration starts here and advances by one enum step per pass, so categories are
 	/// checked in their declared numeric order.
 	/// </summary>
-	private const MergeConflictsCategory FirstDetectorsOrder = MergeConflictsCategory.Strict;
+	private const MergeConflictsCategory FirstDetectorsOrder = MergeConflictsCategory.RemovedUsedProperty;
 	/// <summary>
 	/// Reaching this value means every category before it has been checked; it has no detector list
 	/// of its own.
 	/// </summary>
-	private const MergeConflictsCategory DetectorsOrderSentinel = MergeConflictsCategory.Unknown;
+	private const MergeConflictsCategory DetectorsOrderSentinel = MergeConflictsCategory.InvariantViolatedDueToPreviousResolutions;
 
 	private readonly MergeSessionConfiguration _sessionConfiguration;
 

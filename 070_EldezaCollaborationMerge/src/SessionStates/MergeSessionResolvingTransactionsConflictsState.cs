@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using Prisarix.Collections.EqualitableCopyableNonReadOnly;
 using Prisarix.Collections.WriteProtected.Constant;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -64,8 +63,8 @@ internal sealed class MergeSessionResolvingTransactionsConflictsState : IMergeSe
 		var topConflictsPack = _conflictPacks.Peek();
 		if (topConflictsPack.TryGetUnresolvedConflicts(readAccess, out var unresolvedConflicts))
 		{
-			// Resolving conflicts carry no category, so Unknown is reported for all of them.
-			conflicts = new MergeConflictsOfSameCategory(unresolvedConflicts, MergeConflictsCategory.Unknown);
+			// Resolving conflicts are all of the category of invariants violated by earlier resolutions.
+			conflicts = new MergeConflictsOfSameCategory(unresolvedConflicts, MergeConflictsCategory.InvariantViolatedDueToPreviousResolutions);
 			return true;
 		}
 
@@ -133,7 +132,7 @@ internal sealed class MergeSessionResolvingTransactionsConflictsState : IMergeSe
 		}
 
 		_conflictPacks.Push(conflictsPack);
-		newConflicts = new MergeConflictsOfSameCategory(unresolvedConflicts, MergeConflictsCategory.Unknown);
+		newConflicts = new MergeConflictsOfSameCategory(unresolvedConflicts, MergeConflictsCategory.InvariantViolatedDueToPreviousResolutions);
 		return true;
 
 	}
