@@ -47,7 +47,7 @@ namespace Eldeza.Collaboration.Merge.Preconditions.Resources
                 ["inBranch"] = 0,
                 ["violationDescription"] = 1
             };
-            return string.Format(format.ReplaceNamedArgumentsByDigits(namesToIndices), inBranch, violationDescription);
+            return string.Format(StringFormatUtils.ReplaceNamedArgumentsByDigits(format, namesToIndices), inBranch, violationDescription);
         }
         
         /// <summary>
@@ -97,7 +97,7 @@ namespace Eldeza.Collaboration.Merge.Preconditions.Resources
                 ["inDeprecatedBranch"] = 1,
                 ["inAvailableBranch"] = 2
             };
-            return string.Format(format.ReplaceNamedArgumentsByDigits(namesToIndices), productName, inDeprecatedBranch, inAvailableBranch);
+            return string.Format(StringFormatUtils.ReplaceNamedArgumentsByDigits(format, namesToIndices), productName, inDeprecatedBranch, inAvailableBranch);
         }
         
         /// <summary>

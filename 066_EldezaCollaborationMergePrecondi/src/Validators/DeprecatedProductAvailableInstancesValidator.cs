@@ -50,7 +50,7 @@ internal sealed class DeprecatedProductAvailableInstancesValidator : MergePrecon
         // walked at most once per commit.
         var traversedProducts = new HashSet<ModelId>();
 
-        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Raw)
+        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Any)
                      .ToReadOnly())
         {
             // If the root's own subtree has no deprecated product, its products stay in the set,
@@ -87,14 +87,14 @@ internal sealed class DeprecatedProductAvailableInstancesValidator : MergePrecon
                 if (prd.Deprecated)
                 {
                     detected = true;
-                    return PreOrderTraverseControlFlowStatement.BreakTraversing;
+                    return PreOrderTraverseControlFlowStatement.BreakTraverse;
                 }
 
                 // Add returns false for a product seen before, so that composition is not
                 // descended into again.
                 return !traversedProducts.Add(prd.ProductId)
-                    ? PreOrderTraverseControlFlowStatement.SkipComposition
-                    : PreOrderTraverseControlFlowStatement.ContinueTraversing;
+                    ? PreOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes
+                    : PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             });
 
         return detected;

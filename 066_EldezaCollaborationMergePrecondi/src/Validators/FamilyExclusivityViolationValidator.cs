@@ -73,7 +73,7 @@ internal sealed class FamilyExclusivityViolationValidator : MergePreconditionVal
         var deprecatedProductsWithViolation =
             isLocal ? _localDeprecatedProductsWithViolation : _otherDeprecatedProductsWithViolation;
 
-        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.DeprecationExtended)
+        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Any)
                      .ToReadOnly())
         {
             if (product.IsDeprecated())

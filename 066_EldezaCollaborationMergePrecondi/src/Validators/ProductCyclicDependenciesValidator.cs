@@ -50,7 +50,7 @@ internal sealed class ProductCyclicDependenciesValidator : MergePreconditionVali
         // linear time.
         var traversedProducts = new HashSet<ModelId>();
 
-        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Raw)
+        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Any)
                      .ToReadOnly())
         {
             // A product reached from an earlier root was already checked, so it does not start a
@@ -81,20 +81,20 @@ internal sealed class ProductCyclicDependenciesValidator : MergePreconditionVali
             {
                 // The cycle callback only sets the flag, so the traversal is stopped at the next
                 // visited composition.
-                if (detected) return PreOrderTraverseControlFlowStatement.BreakTraversing;
+                if (detected) return PreOrderTraverseControlFlowStatement.BreakTraverse;
 
                 var prd = composition.GetProduct();
 
                 // Deprecated products are pruned, so cycles that pass through one are not reported
                 // here.
                 if (prd.Deprecated)
-                    return PreOrderTraverseControlFlowStatement.SkipComposition;
+                    return PreOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes;
 
                 // Revisiting a product that is already in the set is not treated as a cycle here.
                 // Cycles are reported only through the traverser's cycle callback.
                 return !traversedProducts.Add(prd.ProductId)
-                    ? PreOrderTraverseControlFlowStatement.SkipComposition
-                    : PreOrderTraverseControlFlowStatement.ContinueTraversing;
+                    ? PreOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes
+                    : PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             }, (_, _) => { detected = true; });
 
         return detected;
