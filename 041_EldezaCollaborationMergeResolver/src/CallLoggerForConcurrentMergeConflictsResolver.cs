@@ -3,7 +3,6 @@ using Prisarix.Common.Logging;
 using System;
 using System.Diagnostics;
 using System.Text;
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.ModelsRepository.Connection;
 

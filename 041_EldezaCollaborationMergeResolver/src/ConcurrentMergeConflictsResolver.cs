@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -36,7 +35,7 @@ internal sealed class ConcurrentMergeConflictsResolver : IConcurrentMergeConflic
                             .Single())
                 .ToDictionary(adapter => adapter.ResolutionDataType);
 
-        _resolvers.ThrowIfNotSealedTypesHandled();
+        AdapterBuilder.ThrowIfNotSealedTypesHandled(_resolvers);
     }
 
     #region IConcurrentMergeConflictsResolver Members

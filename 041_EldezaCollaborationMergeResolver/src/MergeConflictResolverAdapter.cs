@@ -1,5 +1,4 @@
 using System;
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.ModelsRepository.Connection;
 

@@ -1,6 +1,7 @@
 using Eldeza.Collaboration.VCS;
 using Eldeza.Collaboration.VCS.Strip;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ModelsRepository.DataProviderAccess;
 
@@ -15,6 +16,27 @@ public interface IDataProviderWriteAccess
     Guid NewGuid();
 
     void Undo();
+
+    void SetValue<TValue>(RepositoryObjectId objectId, DataValueFieldId fieldId, TValue value);
+
+    void SetReferenceId(RepositoryObjectId objectId, DataReferenceFieldId fieldId, RepositoryObjectId? referencedId);
+
+    void AddReferenceIdToCollectionField(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId referencedId);
+
+    void RemoveReferenceIdFromCollectionField(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId referencedId);
+
+    void SetReferenceIdToDictionaryField<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId, TKey key, RepositoryObjectId referencedId);
+
+    void RemoveReferenceIdFromDictionaryField<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId, TKey key);
+
+    void SetInstanceValue<TValue>(InstanceFieldId fieldId, TValue value);
+
+    void ClearInstanceValue(InstanceFieldId fieldId);
+
+    /// <summary>
+    /// Opens or closes the instance field's value to changes.
+    /// </summary>
+    void SetInstanceValueOpened(InstanceFieldId fieldId, bool isOpen);
 
     void Redo();
 

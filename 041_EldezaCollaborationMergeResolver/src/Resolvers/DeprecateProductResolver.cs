@@ -1,4 +1,3 @@
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data.Resolutions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -36,7 +35,7 @@ internal sealed class DeprecateProductResolver : IMergeConflictResolver<Deprecat
                 .RepositoryAccess
                 .GetProduct(
                     productId,
-                    ObjectAccessStrategy.SharedRead);
+                    ObjectAccessStrategy.Available);
 
         // Deprecates the product together with its instances in one call.
         _productDeprecator.DeprecateWithInstances(product, repositoryAccess.RepositoryAccess);

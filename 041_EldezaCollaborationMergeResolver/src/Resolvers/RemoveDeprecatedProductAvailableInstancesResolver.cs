@@ -1,4 +1,3 @@
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data.Resolutions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;

@@ -1,4 +1,3 @@
-using Eldeza.Collaboration.Merge.Core;
 using Eldeza.Collaboration.Merge.Data.Resolutions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -27,21 +26,21 @@ internal sealed class
                     .RepositoryAccess
                     .GetProduct(
                         edge.DependentProduct,
-                        ObjectAccessStrategy.SharedRead);
+                        ObjectAccessStrategy.Available);
 
             var nestedProduct =
                 repositoryAccess
                     .RepositoryAccess
                     .GetProduct(
                         edge.NestedProduct,
-                        ObjectAccessStrategy.SharedRead);
+                        ObjectAccessStrategy.Available);
 
             // Removes every instance of the nested product held by the dependent product; if there
             // are none, the edge needs no change.
             foreach (
                 var instance in
                 dependentProduct
-                    .GetInstancesOfProduct(nestedProduct))
+                    .GetInstancesOfProduct(nestedProduct, false))
             {
                 dependentProduct.RemoveProductInstance(instance);
             }

@@ -32,10 +32,10 @@ internal sealed class RestoreProductResolver : IMergeConflictResolver<RestorePro
 
 		// Read only access is enough here because the restorer does the writing through its own
 		// cloning access.
-		IProduct product = repositoryAccess.RepositoryAccess.GetProduct(resolutionData.ProductId, ObjectAccessStrategy.ReadOnly);
+		IProduct product = repositoryAccess.RepositoryAccess.GetProduct(resolutionData.ProductId, ObjectAccessStrategy.Any);
 
-		// RestoreParentOnly restores the product itself and not what hangs below it, and the write
+		// OnlyCurrent restores the product itself and not what hangs below it, and the write
 		// goes through a cloning access.
-		_deprecatableRestorer.Restore(repositoryAccess.RepositoryAccess.GetCloningRepositoryAccess(), product, DeprecatableRestoringStrategy.RestoreParentOnly);
+		_deprecatableRestorer.Restore(repositoryAccess.RepositoryAccess.GetCloningRepositoryAccess(), product, DeprecatableRestoringStrategy.OnlyCurrent);
 	}
 }

@@ -21,7 +21,7 @@ internal static class FamilyRemover
             repositoryAccess
                 .GetProduct(
                     familyObjectId.ModelId,
-                    ObjectAccessStrategy.SharedRead);
+                    ObjectAccessStrategy.Available);
 
         compositionHolder.TryRemoveFamily(familyObjectId);
     }
@@ -42,7 +42,7 @@ internal static class FamilyRemover
             repositoryAccess
                 .GetProduct(
                     familyToKeep.ModelId,
-                    ObjectAccessStrategy.SharedRead);
+                    ObjectAccessStrategy.Available);
 
         foreach (var familyObjectId in allFamilies)
         {
