@@ -5,17 +5,19 @@ namespace Prisarix.Scaffolding
 {
     /// <summary>
     /// The dispose pattern: the first Dispose frees managed, then unmanaged resources; later calls do
-    /// nothing. Members of a disposed object call ThrowIfDisposed.
+    /// nothing. Members of a disposed object call ThrowIfDisposed; while its resources are freed
+    /// the object is not yet disposed, so the freeing may read its own members.
     /// </summary>
     public abstract class BaseDisposable : IDisposable
     {
+        private int _disposeStarted;
         private int _disposed;
 
         protected bool IsDisposed => Volatile.Read(ref _disposed) != 0;
 
         public void Dispose()
         {
-            if (Interlocked.Exchange(ref _disposed, 1) != 0)
+            if (Interlocked.Exchange(ref _disposeStarted, 1) != 0)
             {
                 return;
             }
@@ -27,6 +29,7 @@ namespace Prisarix.Scaffolding
             finally
             {
                 FreeUnmanagedResources();
+                Volatile.Write(ref _disposed, 1);
             }
 
             GC.SuppressFinalize(this);
