@@ -102,23 +102,23 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Implementation
         private static JointElementSelectionRuleSimplifiedForEditor CreateEmptyRule()
         {
             return new JointElementSelectionRuleSimplifiedForEditor(
-                Id: null,
-                MasterProductId: ProductId.Empty,
-                MinWidth: OptionalLength.NotSet,
-                MaxWidth: OptionalLength.NotSet,
-                MinHeight: OptionalLength.NotSet,
-                MaxHeight: OptionalLength.NotSet);
+                ruleId: null,
+                masterProductId: ProductId.Empty,
+                minWidth: OptionalLength.NotSet,
+                maxWidth: OptionalLength.NotSet,
+                minHeight: OptionalLength.NotSet,
+                maxHeight: OptionalLength.NotSet);
         }
         
         private static JointElementSelectionRuleSimplifiedForEditor CreateRuleWithoutId(JointElementSelectionRuleSimplifiedForEditor rule)
         {
             return new JointElementSelectionRuleSimplifiedForEditor(
-                Id: null,
-                MasterProductId: rule.MasterProductId,
-                MinWidth: rule.MinWidth,
-                MaxWidth: rule.MaxWidth,
-                MinHeight: rule.MinHeight,
-                MaxHeight: rule.MaxHeight);
+                ruleId: null,
+                masterProductId: rule.MasterProductId,
+                minWidth: rule.MinWidth,
+                maxWidth: rule.MaxWidth,
+                minHeight: rule.MinHeight,
+                maxHeight: rule.MaxHeight);
         }
     }
 }

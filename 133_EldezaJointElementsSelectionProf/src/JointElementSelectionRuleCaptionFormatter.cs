@@ -13,10 +13,10 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Implementation
     internal static class JointElementSelectionRuleCaptionFormatter
     {
         private static string HeightRestriction(string range) =>
-            Resources.Strings.WidthRestrictionInRuleCaption(range);
+            Resources.Strings.HeightRestrictionInRuleCaption(range);
 
         private static string WidthRestriction(string range) =>
-            Resources.Strings.HeightRestrictionInRuleCaption(range);
+            Resources.Strings.WidthRestrictionInRuleCaption(range);
 
         /// <summary>
         /// Series must not be null. Any of the four limits may be unset; a pair with neither end
@@ -44,11 +44,11 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Implementation
             var builder = TextFormatter.CreateBuilder();
             // With no limits the caption is just the series, with no trailing colon or spacing.
             if (restrictions.Count == 0)
-                builder.AppendText(series, TextFormat.Regular);
+                builder.AppendText(series, TextFormat.None);
             else
             {
                 // The colon and run of spaces separate the series from the italic limits list.
-                builder.AppendText(series + ":     ", TextFormat.Regular);
+                builder.AppendText(series + ":     ", TextFormat.None);
                 builder.AppendItalic(string.Join(", ", restrictions));
             }
 

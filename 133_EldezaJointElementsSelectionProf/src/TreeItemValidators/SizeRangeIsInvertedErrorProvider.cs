@@ -53,6 +53,6 @@ internal sealed class SizeRangeIsInvertedErrorProvider
          return false;
       }
 
-      return rangeFrom.Value.GreaterThan(rangeTo.Value, new LengthEpsilon(Meter.Zero));
+      return rangeFrom.Value.GreaterThan(rangeTo.Value, Meter.Zero);
    }
 }

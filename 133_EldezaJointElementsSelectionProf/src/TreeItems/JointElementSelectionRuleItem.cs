@@ -96,7 +96,7 @@ internal sealed class JointElementSelectionRuleItem
     [ReadOnlyInPropertyPage]
     public string DisplayedSeries => Series ?? Resources.Strings.SeriesIsMissing;
 
-    [NameFromResourceInPropertyPage(nameof(Resources.Strings.Width), typeof(Resources.Strings))]
+    [NameFromResourceInPropertyPage(nameof(Resources.Strings.Height), typeof(Resources.Strings))]
     [CategoryFromResourceInPropertyPage(
         nameof(Resources.Strings.JointElementUsageRestrictions),
         typeof(Resources.Strings))]
@@ -112,7 +112,7 @@ internal sealed class JointElementSelectionRuleItem
         }
     }
 
-    [NameFromResourceInPropertyPage(nameof(Resources.Strings.Height), typeof(Resources.Strings))]
+    [NameFromResourceInPropertyPage(nameof(Resources.Strings.Width), typeof(Resources.Strings))]
     [CategoryFromResourceInPropertyPage(
         nameof(Resources.Strings.JointElementUsageRestrictions),
         typeof(Resources.Strings))]

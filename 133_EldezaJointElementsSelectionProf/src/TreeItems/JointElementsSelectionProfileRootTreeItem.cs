@@ -25,7 +25,7 @@ internal sealed class JointElementsSelectionProfileRootTreeItem
         string profileName,
         string catalog,
         EditorJointElementsProductsCatalog productsCatalog)
-        : base(profileName)
+        : base(profileName, null)
     {
         // All three reference arguments are required. The id is a struct and is not checked.
         ThrowIf.Argument.IsNull(productsCatalog);

@@ -74,7 +74,7 @@ internal sealed class SpecificJointElementSelectionProfileTreeItem
 
         // Adding or removing a rule changes the counts. The rules themselves are checked through
         // CheckRulesForErrors.
-        if (changedPropertyName is nameof(Count))
+        if (changedPropertyName is nameof(Eldeza.Windows.Input.TreeViewItem.ITreeListBoxItem.Count))
         {
             UpdateRuleUsageCounter();
         }
