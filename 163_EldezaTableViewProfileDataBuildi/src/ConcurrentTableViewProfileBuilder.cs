@@ -82,7 +82,7 @@ internal sealed partial class ConcurrentTableViewProfileBuilder : IConcurrentTab
 
         // FirstOrDefault returns null when the profile names no content-control group or names one
         // absent from the groups, and then the content-control group is left default.
-        var contentControlGroup = input.Groups.FirstOrDefault(g => g.FamilyId == input.Profile.ContentControlGroup);
+        var contentControlGroup = input.Groups.FirstOrDefault(g => g.FamilyId.AsUntyped() == input.Profile.ContentControlGroup);
 
         // The content-control group is built without inner groups; it is passed an empty list
         // regardless of any groups that name it as parent.
@@ -183,7 +183,7 @@ internal sealed partial class ConcurrentTableViewProfileBuilder : IConcurrentTab
                 // Conditions follow the order of FiltersByPropertyConditionsIds, not storage
                 // order; an id with no matching stored condition is skipped silently rather than
                 // failing.
-                var filterByPropertyCondition = filtersByPropertyConditions.FirstOrDefault(c => c.Id == filterByPropertyConditionId);
+                var filterByPropertyCondition = filtersByPropertyConditions.FirstOrDefault(c => c.FamilyId.AsUntyped() == filterByPropertyConditionId);
                 if (filterByPropertyCondition is not null)
                 {
                     builder.Add(CreateFilterByPropertyCondition(filterByPropertyCondition));

@@ -14,7 +14,7 @@ namespace Eldeza.ModelsRepository.BasicData.TableView
     [PredefinedFamily("F0A69B92-5ED1-41AA-AD3B-675ADCDB9E70", "TableViewColumn")]
     [FamilyWithLimitedAccess(FamilyAccessibility.Appendable)]
     [FacadeComparer(typeof(TableViewColumnEqualityComparer))]
-    public interface ITableViewColumnInfo : IMultipleFamilyFacade
+    public interface ITableViewColumnInfo : IPredefinedFamilyFacade, IMultipleFamilyFacade
     {
         /// <summary>
         /// Ширина колонки. Для отображения в курсах.
