@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.CollectionsObjectPools;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.Product.Gui.Sorting;
@@ -207,7 +206,7 @@ internal abstract class ConcurrentProductItemStoreBase
         var contentItem = new ProductStructureItem(
             itemName,
             productInstanceId,
-            data?.Kind == ProductInstanceKind.Model,
+            data?.Kind == ProductInstanceKind.IfcModelAggregatingProduct,
             ItemComparer)
         {
             IsVisible = IsInstanceVisible(data)
@@ -258,7 +257,7 @@ internal abstract class ConcurrentProductItemStoreBase
         }
 
         item.Name = new FormattedText(productInstance.Name);
-        item.IsInstanceOfIfcModelAggregatingProduct = productInstance.Kind == ProductInstanceKind.Model;
+        item.IsInstanceOfIfcModelAggregatingProduct = productInstance.Kind == ProductInstanceKind.IfcModelAggregatingProduct;
         item.IsVisible = IsInstanceVisible(productInstance);
 
         SynchronizeItems(

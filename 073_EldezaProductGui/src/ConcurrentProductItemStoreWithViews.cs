@@ -5,7 +5,6 @@ using Eldeza.CollectionsObjectPools;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -68,7 +67,7 @@ namespace Eldeza.Product.Gui
             // Until the descriptor has data, the node shows the loading text; the invalidator
             // fills in the real name later.
             return new StructureItemWithInvalidator(new ProductStructureItem(productEntry.GetData()?.Name ?? Resources.Strings.Loading,
-                productEntry.Id.AsProductId(), ItemComparer),
+                new ProductId(productEntry.Id), ItemComparer),
                 item => UpdateProductItem(productEntry, productDataEntry, item));
         }
 
@@ -186,7 +185,7 @@ namespace Eldeza.Product.Gui
         {
             var viewData = entry.GetData();
             return new StructureItemWithInvalidator(new ProductStructureItem(
-                    viewData?.Path.ViewName ?? Resources.Strings.Loading, entry.Id.AsViewId(), comparer)
+                    viewData?.Path.ViewName ?? Resources.Strings.Loading, new ViewId(entry.Id), comparer)
                 {
                     Icon = viewData is null ? null : _viewIconProvider.GetIcon(viewData, _viewsCategory)
                 },

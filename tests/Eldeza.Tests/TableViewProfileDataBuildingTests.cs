@@ -80,17 +80,17 @@ public sealed class TableViewProfileDataBuildingTests : IDisposable
     /// </summary>
     public class Facade : DispatchProxy
     {
-        private Dictionary<string, object?> _values = new();
+        public Dictionary<string, object?> Values { get; private set; } = new();
 
         public static T Of<T>(params (string Name, object? Value)[] values)
         {
             var facade = Create<T, Facade>()!;
-            ((Facade)(object)facade)._values = values.ToDictionary(v => v.Name, v => v.Value);
+            ((Facade)(object)facade).Values = values.ToDictionary(v => v.Name, v => v.Value);
             return facade;
         }
 
         protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
-            _values.TryGetValue(targetMethod!.Name[4..], out var value) ? value
+            Values.TryGetValue(targetMethod!.Name.Replace("get_", ""), out var value) ? value
             : targetMethod.ReturnType.IsValueType ? Activator.CreateInstance(targetMethod.ReturnType) : null;
     }
 }
