@@ -19,6 +19,11 @@ public readonly struct IfcTypeInfo
     }
 
     /// <summary>
+    /// Тип не задан (пустое имя).
+    /// </summary>
+    public static IfcTypeInfo Empty { get; } = new(string.Empty);
+
+    /// <summary>
     /// Имя типа данных IFC; null, если тип не задан.
     /// </summary>
     public string? Name { get; }

@@ -46,7 +46,7 @@ public sealed class IfcClassEntry : IEquatable<IfcClassEntry>, INotifyPropertyCh
 
 	public event PropertyChangedEventHandler? PropertyChanged;
 
-	public bool Equals(IfcClassEntry? other) => other is not null && Class == other.Class && Info == other.Info;
+	public bool Equals(IfcClassEntry? other) => other is not null && Class.Equals(other.Class) && Info == other.Info;
 	public override bool Equals(object? obj) => ReferenceEquals(this, obj) || obj is IfcClassEntry other && Equals(other);
 	public override int GetHashCode() => HashCode.Combine(Class, Info);
 	public static bool operator ==(IfcClassEntry? left, IfcClassEntry? right) => Equals(left, right);

@@ -1,4 +1,5 @@
 using Eldeza.IfcMapping.Visualization.TreeItems;
+using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.IfcMapping.Visualization;

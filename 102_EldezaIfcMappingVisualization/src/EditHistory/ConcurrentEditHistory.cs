@@ -10,10 +10,10 @@ namespace Eldeza.IfcMapping.Visualization.EditHistory
     /// Undo and redo history guarded by one lock; an operation that throws while undoing or redoing
     /// wipes both stacks, then the exception is rethrown.
     /// </summary>
-    public sealed class ConcurrentEditHistory : IConcurrentEditHistory
+    public sealed partial class ConcurrentEditHistory : IConcurrentEditHistory
     {
         /// <summary>
-        /// Stored but not read by any member here, so the undo stack grows without bound.
+        /// The most edits kept to undo (read by Execute); none means no bound.
         /// </summary>
         private readonly Optional<int> _maxUndoStackSize;
         private readonly object _syncRoot = new object();

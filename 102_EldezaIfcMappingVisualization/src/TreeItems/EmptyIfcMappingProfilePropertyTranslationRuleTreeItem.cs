@@ -2,7 +2,6 @@ using System;
 using Eldeza.TemplateConfigurationTreeView;
 using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Enumerable;
 
 namespace Eldeza.IfcMapping.Visualization.TreeItems;
 
