@@ -32,6 +32,13 @@ public static class BuiltInCategories
     public static readonly CategoryName DwgViewTemplateGraphicalLayout = new(Strings.DwgViewTemplateGraphicalLayout);
     public static readonly CategoryName DocumentationProjects = new(Strings.DocumentationProjects);
     public static readonly CategoryName IfcMappingProfiles = new(Strings.IfcMappingProfiles);
+    public static readonly CategoryName Rooms = new(Strings.Rooms);
+    public static readonly CategoryName Constructions = new(Strings.Constructions);
+    public static readonly CategoryName BuildingConstructions = new(Strings.BuildingConstructions);
+    public static readonly CategoryName LevelConstructions = new(Strings.LevelConstructions);
+    public static readonly CategoryName CustomConstructions = new(Strings.CustomConstructions);
+    public static readonly CategoryName DocumentationRegisterTemplates = new(Strings.DocumentationRegisterTemplates);
+    public static readonly CategoryName StampTemplates = new(Strings.StampTemplates);
     /// <summary>
     /// Any hierarchy containing this category reports itself as hidden.
     /// </summary>

@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.BasicData.ProductCategorization;
 using Eldeza.ModelsRepository.BasicData.Resources;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;

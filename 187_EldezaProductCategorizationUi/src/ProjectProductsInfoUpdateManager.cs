@@ -78,11 +78,11 @@ public sealed class ProjectProductsInfoUpdateManager
             {
                 // An entry already in the collection is removed when it has become ignored, and
                 // otherwise has its name refreshed.
-                if (_collection.ProjectContainsItem(value.Id.DataObjectId.Id))
+                if (_collection.ProjectContainsItem(entry.Id.DataObjectId.Id))
                 {
-                    if (_ignoredProducts.Contains(value.Id.DataObjectId.ModelId))
+                    if (_ignoredProducts.Contains(entry.Id.DataObjectId.ModelId))
                     {
-                        RemoveProjectProduct(value.Id.DataObjectId);
+                        RemoveProjectProduct(entry.Id.DataObjectId);
                     }
                     else
                     {
@@ -93,7 +93,7 @@ public sealed class ProjectProductsInfoUpdateManager
                 {
                     // A new entry is added only when it is not ignored; ignored new entries are
                     // skipped.
-                    if (!_ignoredProducts.Contains(value.Id.DataObjectId.ModelId))
+                    if (!_ignoredProducts.Contains(entry.Id.DataObjectId.ModelId))
                     {
                         AddOrUpdateProjectProduct(entry);
                     }
@@ -121,7 +121,7 @@ public sealed class ProjectProductsInfoUpdateManager
         _collection.UpdateItem(newEntry.Id.DataObjectId.Id, newEntry.GetProductName());
     }
 
-    private void RemoveProjectProduct(ModelObjectId id)
+    private void RemoveProjectProduct(RepositoryObjectId id)
     {
         _collection.RemoveItem(id);
     }

@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.ProductCategorization;
 using Eldeza.ModelsRepository.BasicData.Resources;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;

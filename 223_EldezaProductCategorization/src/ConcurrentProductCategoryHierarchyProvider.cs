@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Bim.Descriptions;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
@@ -59,7 +60,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categorizationData">Данные категоризации изделия.</param>
 		/// <param name="nestedInstancesCount">Количество вложенных в изделие экземпляров.</param>
 		/// <returns>Иерархия категорий изделия.</returns>
-		public CategoryHierarchy GetProductHierarchy(IProductCategorizationData categorizationData, int nestedInstancesCount)
+		public CategoryHierarchy GetProductHierarchy(IProductDescriptionForCategorization categorizationData, int nestedInstancesCount)
 		{
 			ThrowIf.Argument.IsNull(categorizationData, nameof(categorizationData));
 			// A negative nested count is rejected here; zero is allowed and simply prevents the
@@ -152,7 +153,7 @@ namespace Eldeza.ProductCategorization
 		/// </summary>
 		/// <param name="categorizationData">Данные категоризации изделия.</param>
 		/// <returns>Иерархия категорий изделия.</returns>
-		private static CategoryHierarchy GetHiddenProductHierarchy(IProductCategorizationData categorizationData)
+		private static CategoryHierarchy GetHiddenProductHierarchy(IProductDescriptionForCategorization categorizationData)
 		{
 			// Capacity 2 fits the longest hidden hierarchy: Hidden plus at most one subcategory.
 			var categoriesBuilder = ConstantList.CreateBuilder<CategoryName>(2);
@@ -219,14 +220,14 @@ namespace Eldeza.ProductCategorization
 		/// <returns>Иерархия категорий изделия.</returns>
 		private CategoryHierarchy GetHierarchyBasedOnProductKind(
 			ProductKind productKind,
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			int nestedInstancesCount)
 		{
 			return productKind switch
 			{
 				ProductKind.Designed => GetHierarchyForDesignedComponent(categorizationData, nestedInstancesCount),
 				ProductKind.Cataloged => GetHierarchyForCatalogedComponent(categorizationData, nestedInstancesCount),
-				ProductKind.ImportedFromIfc => GetHierarchyForImportedFromIFCComponent(categorizationData,
+				ProductKind.Imported => GetHierarchyForImportedFromIFCComponent(categorizationData,
 					_disciplineConverter, _classificationConverter),
 				ProductKind.Graphic => GetHierarchyForGraphicComponent(categorizationData),
 				_ => throw new ArgumentOutOfRangeException(),
@@ -241,7 +242,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="nestedInstancesCount">Количество вложенных в изделие экземпляров.</param>
 		/// <returns>Иерархия категорий компонента.</returns>
 		private static CategoryHierarchy GetHierarchyForCatalogedComponent(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			int nestedInstancesCount)
 		{
 			var categoriesBuilder = ConstantList.CreateBuilder<CategoryName>(0);
@@ -278,7 +279,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="classificationConverter">Конвертер классификаций.</param>
 		/// <returns>Иерархия категорий компонента.</returns>
 		private static CategoryHierarchy GetHierarchyForImportedFromIFCComponent(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			IConcurrentLocalizeConverter<Discipline> disciplineConverter,
 			IConcurrentLocalizeConverter<Classification> classificationConverter)
 		{
@@ -319,7 +320,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="nestedInstancesCount">Количество вложенных в изделие экземпляров.</param>
 		/// <returns>Иерархия категорий компонента.</returns>
 		private static CategoryHierarchy GetHierarchyForDesignedComponent(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			int nestedInstancesCount)
 		{
 			var categoriesBuilder = ConstantList.CreateBuilder<CategoryName>(0);
@@ -345,7 +346,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categorizationData">Данные категоризации изделия.</param>
 		/// <returns>Иерархия категорий компонента.</returns>
 		private static CategoryHierarchy GetHierarchyForGraphicComponent(
-			IProductCategorizationData categorizationData)
+			IProductDescriptionForCategorization categorizationData)
 		{
 			var categoriesBuilder = ConstantList.CreateBuilder<CategoryName>(0);
 
@@ -374,7 +375,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForRoom(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			if (categorizationData.RoomPresence is null)
@@ -394,7 +395,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForSystem(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			if (categorizationData.SystemPresence is null)
@@ -414,7 +415,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForConnectionPoint(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			if (categorizationData.ConnectionPointPresence is null)
@@ -435,7 +436,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForRepeater(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			int nestedInstancesCount,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
@@ -456,7 +457,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForManufacturer(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			var manufacturerData = categorizationData.ProductManufacturer;
@@ -480,7 +481,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForSpecification(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			var specificationData = categorizationData.SpecificationCatalog;
@@ -504,7 +505,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categoriesBuilder">Список категорий.</param>
 		/// <returns>Истина, если категория определена, иначе ложь.</returns>
 		private static bool TrySetCategoryForSeries(
-			IProductCategorizationData categorizationData,
+			IProductDescriptionForCategorization categorizationData,
 			ConstantList<CategoryName>.Builder categoriesBuilder)
 		{
 			var productInformationData = categorizationData.ProductInformation;
@@ -526,7 +527,7 @@ namespace Eldeza.ProductCategorization
 		/// <param name="categorizationData">Данные категоризации изделия.</param>
 		/// <param name="nestedInstancesCount">Количество вложенных в изделие экземпляров.</param>
 		/// <returns>Истина, если изделие является репитером.</returns>
-		private static bool IsRepeater(IProductCategorizationData categorizationData, int nestedInstancesCount)
+		private static bool IsRepeater(IProductDescriptionForCategorization categorizationData, int nestedInstancesCount)
 		{
 			// A repeater must have a prototype, an axis, a space graphic model and
 			// repeat-along-axis parameters, and must contain exactly one nested instance; with

@@ -3,6 +3,8 @@ using System.Globalization;
 using System.Reflection;
 using System.Resources;
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using JetBrains.Annotations;
 
 namespace Eldeza.Localization;
@@ -14,7 +16,8 @@ namespace Eldeza.Localization;
 /// member name. Safe to use from several threads; names are cached per UI culture.
 /// </summary>
 [PublicAPI]
-public sealed class ConcurrentLocalizedEnumConverter<TEnum>
+[InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
+public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocalizeConverter<TEnum>
     where TEnum : struct, Enum
 {
     private static readonly ResourceManager? Resources = GetResourceManager();

@@ -5404,6 +5404,90 @@ namespace Eldeza.ModelsRepository.BasicData.Resources {
             }
         }
 
+        public static string Rooms
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("Rooms", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string Rooms is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string Constructions
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("Constructions", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string Constructions is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string BuildingConstructions
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("BuildingConstructions", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string BuildingConstructions is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string LevelConstructions
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("LevelConstructions", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string LevelConstructions is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string CustomConstructions
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("CustomConstructions", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string CustomConstructions is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string DocumentationRegisterTemplates
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("DocumentationRegisterTemplates", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string DocumentationRegisterTemplates is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string StampTemplates
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("StampTemplates", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string StampTemplates is null");
+                else
+                    return ret;
+            }
+        }
+
         public static string ClipContourTooFewVertices {
             get
             {
