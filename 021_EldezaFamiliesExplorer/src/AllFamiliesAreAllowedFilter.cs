@@ -1,3 +1,5 @@
+using Eldeza.ModelsRepository.DataProvider;
+
 namespace Eldeza.FamiliesExplorer;
 
 /// <summary>

@@ -1,9 +1,10 @@
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Guard;
 
 namespace Eldeza.FamiliesExplorer;
 
-public sealed class FamilyAllowabilityFilter : IFamilyAllowabilityFilter
+public sealed partial class FamilyAllowabilityFilter : IFamilyAllowabilityFilter
 {
     private readonly ConstantSet<FamilyFacadeId> _allowedFamilies;
 

@@ -1,3 +1,5 @@
+using Prisarix.Guard;
+
 namespace Eldeza.FamiliesExplorer;
 
 /// <summary>

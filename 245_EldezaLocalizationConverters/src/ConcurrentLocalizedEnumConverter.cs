@@ -17,7 +17,7 @@ namespace Eldeza.Localization;
 /// </summary>
 [PublicAPI]
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
-public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocalizeConverter<TEnum>
+public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocalizeConverter<TEnum>, IConcurrentLocalizedConverter
     where TEnum : struct, Enum
 {
     private static readonly ResourceManager? Resources = GetResourceManager();
@@ -29,6 +29,8 @@ public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocaliz
         CultureInfo culture = CultureInfo.CurrentUICulture;
         return _names.GetOrAdd((culture.Name, value), key => Localize(key.Value, culture));
     }
+
+    string IConcurrentLocalizedConverter.Convert(Enum value) => Convert((TEnum)value);
 
     private static string Localize(TEnum value, CultureInfo culture)
     {
