@@ -3,6 +3,8 @@ using System.Globalization;
 using System.Reflection;
 using System.Resources;
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using JetBrains.Annotations;
 
 namespace Eldeza.Localization;
@@ -14,7 +16,8 @@ namespace Eldeza.Localization;
 /// member name. Safe to use from several threads; names are cached per UI culture.
 /// </summary>
 [PublicAPI]
-public sealed class ConcurrentLocalizedEnumConverter<TEnum>
+[InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
+public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocalizeConverter<TEnum>, IConcurrentLocalizedConverter
     where TEnum : struct, Enum
 {
     private static readonly ResourceManager? Resources = GetResourceManager();
@@ -26,6 +29,8 @@ public sealed class ConcurrentLocalizedEnumConverter<TEnum>
         CultureInfo culture = CultureInfo.CurrentUICulture;
         return _names.GetOrAdd((culture.Name, value), key => Localize(key.Value, culture));
     }
+
+    string IConcurrentLocalizedConverter.Convert(Enum value) => Convert((TEnum)value);
 
     private static string Localize(TEnum value, CultureInfo culture)
     {
