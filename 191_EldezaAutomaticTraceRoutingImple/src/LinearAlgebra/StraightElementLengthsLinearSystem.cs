@@ -7,7 +7,7 @@ using MathNet.Numerics.LinearAlgebra.Double;
 
 namespace Eldeza.AutomaticTraceRouting.Implementation.LinearAlgebra
 {
-  internal readonly struct StraightElementLengthsLinearSystem
+  internal readonly partial struct StraightElementLengthsLinearSystem
   {
     public Matrix3xN ElementDirectionsByColumns { get; }
     public Vector3 TargetDisplacement { get; }
@@ -27,7 +27,7 @@ namespace Eldeza.AutomaticTraceRouting.Implementation.LinearAlgebra
       int matrixRank = matrix.ComputeRank();
       // The target is normalized so the 1e-05 rank tolerance applies to its direction, not its
       // magnitude.
-      Vector3 normalizedRightSideVector = rightSideVector.NormalizeIfNotZero();
+      Vector3 normalizedRightSideVector = Vector3Extensions.NormalizeIfNotZero(in rightSideVector);
       int extendedMatrixRank = matrix.AppendColumn(in normalizedRightSideVector).ComputeRank();
       if (matrixRank < extendedMatrixRank)
         return NumberOfLinearSystemSolutions.Zero;
