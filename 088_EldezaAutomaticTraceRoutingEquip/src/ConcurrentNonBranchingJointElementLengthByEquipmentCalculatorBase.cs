@@ -9,7 +9,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.AutomaticTraceRouting.Equipment;
 
 /// <summary>
-/// Measures equipment with a single run, taking the length between the First and Second connection
+/// Measures equipment with a single run, taking the length between the trunk start and end connection
 /// points.
 /// </summary>
 public abstract class ConcurrentNonBranchingJointElementLengthByEquipmentCalculatorBase<TEquipment> :
@@ -33,7 +33,7 @@ public abstract class ConcurrentNonBranchingJointElementLengthByEquipmentCalcula
 			.ThrowIf.Argument.IsNull(equipment);
 
 		// The cast throws if TEquipment is not also an IPredefinedFamilyFacade.
-		return _equipmentLengthsProvider.TryGetLength((IPredefinedFamilyFacade)equipment, ConnectionPointTag.First,
-			ConnectionPointTag.Second, out length);
+		return _equipmentLengthsProvider.TryGetLength((IPredefinedFamilyFacade)equipment, ConnectionPointTag.TrunkStartPoint,
+			ConnectionPointTag.TrunkEndPoint, out length);
 	}
 }

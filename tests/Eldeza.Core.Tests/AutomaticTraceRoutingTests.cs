@@ -34,3 +34,44 @@ public sealed class AutomaticTraceRoutingTests
         Assert.Equal(1.0, lengths[1], 6);
     }
 }
+
+/// <summary>
+/// 088: a joint element's side takes the tag of the equipment point it stands on.
+/// </summary>
+public sealed class AutomaticTraceRoutingEquipmentTests
+{
+    private sealed class Fitting : Eldeza.ModelsRepository.BasicData.IEquipment
+    {
+        public Eldeza.ModelsRepository.DataProvider.FamilyId FamilyId { get; } = new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid())));
+    }
+
+    private sealed class Points : Eldeza.EquipmentConnectionPoints.IConcurrentEquipmentConnectionPointsProvider
+    {
+        public bool TryGetPoints(Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation,
+            out System.Collections.Generic.List<Eldeza.EquipmentConnectionPoints.EquipmentConnectionPoint> points)
+        {
+            points = new() { new(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkStartPoint, At(0)), new(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkEndPoint, At(1)) };
+            return true;
+        }
+
+        public System.Collections.Generic.List<Eldeza.EquipmentConnectionPoints.EquipmentConnectionPoint> GetPointsOrThrow(
+            Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation) => throw new System.InvalidOperationException();
+    }
+
+    private static Position3D At(double x) => new(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(x),
+        Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0), Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0));
+
+    [Fact]
+    public void A_side_on_an_equipment_point_gets_its_tag_and_a_side_off_every_point_none()
+    {
+        var evaluator = new Eldeza.AutomaticTraceRouting.Equipment.ConcurrentJointElementConnectionPointTagEvaluator(new Points());
+        var size = Length.CreateOrThrow(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0.2));
+        Eldeza.ModelsRepository.BasicData.ConnectionPointParameters Point(double x) =>
+            new(new TransformationMatrix(At(x), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)), Eldeza.ModelsRepository.DataProvider.PipeProfileType.Ellipse, size, size, 0);
+        var joint = new Eldeza.Geometry.Axes.JointElement(new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid()))), Angle.Pi, Point(1), Point(2), Distance.Zero);
+
+        Assert.True(evaluator.TryGetTagForFromSide(new Fitting(), in joint, out var tag));
+        Assert.Equal(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkEndPoint, tag);
+        Assert.False(evaluator.TryGetTagForToSide(new Fitting(), in joint, out _));
+    }
+}
