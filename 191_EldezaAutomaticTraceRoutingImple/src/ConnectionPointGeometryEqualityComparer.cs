@@ -28,5 +28,5 @@ internal sealed class ConnectionPointGeometryEqualityComparer : IEqualityCompare
     }
 
     private static long Quantize(Length length)
-        => (long)Math.Round(length.Meter / Length.Epsilon.Value);
+        => (long)Math.Round(length.Meter / Length.Epsilon);
 }

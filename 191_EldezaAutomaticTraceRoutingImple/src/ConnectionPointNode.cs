@@ -4,7 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.AutomaticTraceRouting.Implementation;
 
-internal sealed class ConnectionPointNode
+internal sealed partial class ConnectionPointNode
 {
     public ConnectionPointNode(in ConnectionPointParameters connectionPoint)
     {

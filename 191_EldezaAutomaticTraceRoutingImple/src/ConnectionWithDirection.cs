@@ -4,14 +4,14 @@ using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.AutomaticTraceRouting.Implementation;
 
-internal readonly struct ConnectionWithDirection
+internal readonly partial struct ConnectionWithDirection
 {
     public ConnectionWithDirection(IConnectionPoint connectionPoint, in Vector3 direction)
     {
         Guard.ThrowIf.Argument.IsNull(connectionPoint);
 
         ConnectionPoint = connectionPoint;
-        NormalizedDirection = direction.Normalize(ZeroVectorStrategy.ReturnZero);
+        NormalizedDirection = direction.Normalize(ZeroVectorStrategy.DoNothing);
     }
 
     public IConnectionPoint ConnectionPoint { get; }

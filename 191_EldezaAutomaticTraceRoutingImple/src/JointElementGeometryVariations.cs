@@ -1,6 +1,4 @@
 using Eldeza.AutomaticTraceRouting.DataDefinition;
-using Eldeza.AutomaticTraceRouting.DataDefinition.Common;
-using Eldeza.AutomaticTraceRouting.Implementation.Common;
 using Eldeza.Geometry;
 using Eldeza.Geometry.Axes;
 using Eldeza.ModelsRepository.BasicData;

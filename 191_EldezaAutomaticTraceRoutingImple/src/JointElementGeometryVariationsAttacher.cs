@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.AutomaticTraceRouting.DataDefinition;
-using Eldeza.AutomaticTraceRouting.DataDefinition.Common;
-using Eldeza.AutomaticTraceRouting.Implementation.Common;
 using Eldeza.Geometry.Axes;
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;

@@ -63,7 +63,7 @@ internal readonly struct JointElementsSequence
         var totalJointElementsCount = countJointElementsFromStart + countJointElementsFromEnd;
         // At least one fitting is required, otherwise this throws. Callers with nothing to line up
         // use Empty.
-        Variable.IsZero(totalJointElementsCount, nameof(totalJointElementsCount));
+        Guard.ThrowIf.Variable.IsZero(totalJointElementsCount, nameof(totalJointElementsCount));
 
         var alignedJointElements = new ITerminalConnectionsFacingJointElement[(int)totalJointElementsCount];
         var attachmentConnections =
@@ -120,7 +120,7 @@ internal readonly struct JointElementsSequence
 
             // A chain shorter than the stated count throws here, rather than yielding a null node.
             currentNode = currentNode.PrecedingAttachment?.AttachmentNode;
-            Variable.IsNull(currentNode, nameof(currentNode));
+            Guard.ThrowIf.Variable.IsNull(currentNode, nameof(currentNode));
         }
 
         Invariant.Failed(currentNode.PrecedingAttachment is null, "Origin node was not reached");
@@ -142,7 +142,7 @@ internal readonly struct JointElementsSequence
             var typedJointElement = AlignPrecedingJointElement(currentNode, nodeOrigin);
 
             var attachmentNode = currentNode.PrecedingAttachment?.AttachmentNode;
-            Variable.IsNull(attachmentNode, nameof(attachmentNode));
+            Guard.ThrowIf.Variable.IsNull(attachmentNode, nameof(attachmentNode));
             yield return (attachmentNode, typedJointElement);
 
             currentNode = attachmentNode;
@@ -155,7 +155,7 @@ internal readonly struct JointElementsSequence
         ConnectionPointNodeOrigin nodeOrigin)
     {
         var precedingAttachment = node.PrecedingAttachment;
-        Variable.IsNull(precedingAttachment, nameof(precedingAttachment));
+        Guard.ThrowIf.Variable.IsNull(precedingAttachment, nameof(precedingAttachment));
 
         var typedJointElement = precedingAttachment.AttachedJointElement;
         var attachmentSideToPrecedingNode = precedingAttachment.AttachmentSide;

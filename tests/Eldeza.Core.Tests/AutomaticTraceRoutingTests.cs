@@ -75,3 +75,34 @@ public sealed class AutomaticTraceRoutingEquipmentTests
         Assert.False(evaluator.TryGetTagForToSide(new Fitting(), in joint, out _));
     }
 }
+
+/// <summary>
+/// 191: the joint elements a route can go on with from a connection: turned to it, once per allowed turn.
+/// </summary>
+public sealed class AutomaticTraceRoutingAttachmentTests
+{
+    private static Eldeza.ModelsRepository.BasicData.ConnectionPointParameters Round(double diameter, Vector3 x, Vector3 y, Vector3 z, double px = 0, double py = 0)
+    {
+        var meter = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter;
+        var size = Length.CreateOrThrow(meter.FromMeter(diameter));
+        return new(new TransformationMatrix(new Position3D(meter.FromMeter(px), meter.FromMeter(py), meter.FromMeter(0)), x, y, z),
+            Eldeza.ModelsRepository.DataProvider.PipeProfileType.Ellipse, size, size, 0);
+    }
+
+    [Fact]
+    public void An_elbow_goes_on_from_a_connection_of_its_size_turned_a_quarter_and_from_no_other()
+    {
+        var (x, y, z) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+        var elbow = new Eldeza.Geometry.Axes.JointElement(new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid()))), Angle.HalfPi,
+            Round(0.2, z, y, -x), Round(0.2, x, -z, y, 0.3, 0.3), Distance.Zero);
+        var attacher = new JointElementGeometryVariationsAttacher(ConstantList.Create(
+            new Eldeza.AutomaticTraceRouting.DataDefinition.TypedJointElement(Eldeza.Geometry.Axes.JointElementType.Elbow, elbow)));
+
+        var next = System.Linq.Enumerable.ToList(attacher.AttachViaFromSide(new ConnectionPointNode(Round(0.2, -z, y, x))));
+
+        Assert.Equal(16, next.Count);
+        Assert.All(next, node => Assert.Equal(0, node.NormalizedDirection.X, 9));
+        Assert.Contains(next, node => node.NormalizedDirection.Equals(y, 1e-9));
+        Assert.Empty(attacher.AttachViaFromSide(new ConnectionPointNode(Round(0.3, -z, y, x))));
+    }
+}

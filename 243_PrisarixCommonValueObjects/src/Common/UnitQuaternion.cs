@@ -20,7 +20,7 @@ public readonly struct UnitQuaternion
     /// <summary>
     /// The rotation of the matrix's axes; its translation is left out.
     /// </summary>
-    public static UnitQuaternion Create(TransformationMatrix matrix)
+    public static UnitQuaternion Create(in TransformationMatrix matrix)
     {
         Guard.ThrowIf.Argument.IsNull(matrix);
 
