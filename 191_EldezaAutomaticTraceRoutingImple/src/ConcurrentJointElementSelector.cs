@@ -1,12 +1,9 @@
 using System.Collections.Immutable;
-using Eldeza.AutomaticTraceRouting.Implementation.Abstractions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.PredefinedFamilies.Parameters;
 using Eldeza.TraceRouting.DataCache;
-using Eldeza.TraceRouting.DataCache.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Extensions;
@@ -39,8 +36,8 @@ internal sealed partial class ConcurrentJointElementSelector : IConcurrentJointE
     {
         // The local X axis follows the outgoing connection direction; a zero vector fails the
         // assertion.
-        var xAxis = jointElement.To.Direction.Normalize(ZeroVectorStrategy.Assert, epsilon: 1e-5);
-        var zAxis = ComputeJointElementPlaneNormal(jointElement).Normalize(ZeroVectorStrategy.Assert, epsilon: 1e-5);
+        var xAxis = jointElement.To.Direction.Normalize(ZeroVectorStrategy.Throw, epsilon: 1e-5);
+        var zAxis = ComputeJointElementPlaneNormal(jointElement).Normalize(ZeroVectorStrategy.Throw, epsilon: 1e-5);
         // The frame must be orthogonal, so a plane normal not perpendicular to the outgoing
         // direction stops here.
         Guard.ThrowIf.Precondition.Failed(xAxis.DotProduct(zAxis).IsZero(), "zAxis expected to be perpendicular to xAxis");

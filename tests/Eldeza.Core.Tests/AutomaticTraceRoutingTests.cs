@@ -105,4 +105,20 @@ public sealed class AutomaticTraceRoutingAttachmentTests
         Assert.Contains(next, node => node.NormalizedDirection.Equals(y, 1e-9));
         Assert.Empty(attacher.AttachViaFromSide(new ConnectionPointNode(Round(0.3, -z, y, x))));
     }
+
+    [Fact]
+    public void Elbows_that_differ_only_by_placement_are_selected_once()
+    {
+        var (x, y, z) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+        Eldeza.Geometry.Axes.JointElement Elbow(double toDiameter) => new(new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid()))),
+            Angle.HalfPi, Round(0.2, z, y, -x), Round(toDiameter, x, -z, y, 0.3, 0.3), Distance.Zero);
+        var elbow = Elbow(0.2);
+        var moved = elbow.Transform(new TransformationMatrix(Round(0.2, y, -x, z, 5, 7).Position, y, -x, z));
+        var reducingElbow = Elbow(0.3);
+
+        var selected = new ConcurrentJointElementSelector().SelectDistinctByGeometry(new[] { elbow, moved, reducingElbow });
+
+        Assert.Equal(2, selected.Count);
+        Assert.Equal(new[] { elbow, reducingElbow }, new[] { selected[0], selected[1] });
+    }
 }
