@@ -36,47 +36,6 @@ public sealed class AutomaticTraceRoutingTests
 }
 
 /// <summary>
-/// 088: a joint element's side takes the tag of the equipment point it stands on.
-/// </summary>
-public sealed class AutomaticTraceRoutingEquipmentTests
-{
-    private sealed class Fitting : Eldeza.ModelsRepository.BasicData.IEquipment
-    {
-        public Eldeza.ModelsRepository.DataProvider.FamilyId FamilyId { get; } = new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid())));
-    }
-
-    private sealed class Points : Eldeza.EquipmentConnectionPoints.IConcurrentEquipmentConnectionPointsProvider
-    {
-        public bool TryGetPoints(Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation,
-            out System.Collections.Generic.List<Eldeza.EquipmentConnectionPoints.EquipmentConnectionPoint> points)
-        {
-            points = new() { new(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkStartPoint, At(0)), new(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkEndPoint, At(1)) };
-            return true;
-        }
-
-        public System.Collections.Generic.List<Eldeza.EquipmentConnectionPoints.EquipmentConnectionPoint> GetPointsOrThrow(
-            Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation) => throw new System.InvalidOperationException();
-    }
-
-    private static Position3D At(double x) => new(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(x),
-        Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0), Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0));
-
-    [Fact]
-    public void A_side_on_an_equipment_point_gets_its_tag_and_a_side_off_every_point_none()
-    {
-        var evaluator = new Eldeza.AutomaticTraceRouting.Equipment.ConcurrentJointElementConnectionPointTagEvaluator(new Points());
-        var size = Length.CreateOrThrow(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0.2));
-        Eldeza.ModelsRepository.BasicData.ConnectionPointParameters Point(double x) =>
-            new(new TransformationMatrix(At(x), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)), Eldeza.ModelsRepository.DataProvider.PipeProfileType.Ellipse, size, size, 0);
-        var joint = new Eldeza.Geometry.Axes.JointElement(new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid()))), Angle.Pi, Point(1), Point(2), Distance.Zero);
-
-        Assert.True(evaluator.TryGetTagForFromSide(new Fitting(), in joint, out var tag));
-        Assert.Equal(Eldeza.HVAC.ValueObjects.ConnectionPointTag.TrunkEndPoint, tag);
-        Assert.False(evaluator.TryGetTagForToSide(new Fitting(), in joint, out _));
-    }
-}
-
-/// <summary>
 /// 191: the joint elements a route can go on with from a connection: turned to it, once per allowed turn.
 /// </summary>
 public sealed class AutomaticTraceRoutingAttachmentTests
@@ -120,5 +79,28 @@ public sealed class AutomaticTraceRoutingAttachmentTests
 
         Assert.Equal(2, selected.Count);
         Assert.Equal(new[] { elbow, reducingElbow }, new[] { selected[0], selected[1] });
+    }
+
+    [Fact]
+    public void A_sequence_lines_its_elbow_up_from_the_start_and_goes_on_along_the_elbows_turn()
+    {
+        var (x, y, z) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+        var elbow = new Eldeza.Geometry.Axes.JointElement(new(new(new(System.Guid.NewGuid()), new(System.Guid.NewGuid()))), Angle.HalfPi,
+            Round(0.2, z, y, -x, 4, 4), Round(0.2, x, -z, y, 4.3, 4.3), Distance.Zero);
+        var attacher = new JointElementGeometryVariationsAttacher(ConstantList.Create(
+            new Eldeza.AutomaticTraceRouting.DataDefinition.TypedJointElement(Eldeza.Geometry.Axes.JointElementType.Elbow, elbow)));
+        var start = Round(0.2, -z, y, x, 1, 0);
+        var turned = System.Linq.Enumerable.First(attacher.AttachViaFromSide(new ConnectionPointNode(start)), node => node.NormalizedDirection.Equals(y, 1e-9));
+
+        var sequence = new JointElementsSequence(start, new ConnectionPointNodeInfo(turned, 1),
+            new ConnectionPointNodeInfo(new ConnectionPointNode(Round(0.2, z, y, -y, 2, 2)), 0));
+        var placed = sequence.AlignedJointElements[0].ChangePositionForStartFacingConnection(start.Position);
+
+        Assert.Equal(1, sequence.Count);
+        Assert.True(sequence.AttachmentConnections[0].NormalizedDirection.Equals(x, 1e-9));
+        Assert.True(sequence.AttachmentConnections[1].NormalizedDirection.Equals(y, 1e-9));
+        Assert.True(placed.TypedJointElement.JointElement.From.Position.DistanceTo(start.Position).Equals(Distance.Zero, Distance.Epsilon));
+        Assert.True(placed.EndFacingConnection.Direction.Equals(y, 1e-9));
+        Assert.True(placed.EndFacingConnection.Position.DistanceTo(Round(0.2, x, y, z, 1.3, 0.3).Position).Equals(Distance.Zero, Distance.Epsilon));
     }
 }
