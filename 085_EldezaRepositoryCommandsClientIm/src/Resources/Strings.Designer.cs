@@ -1,3 +1,4 @@
+#nullable enable
 namespace Eldeza.RepositoryCommands.Client.Implementation.Resources {
     using System;
     using System.Collections.Generic;

@@ -1,3 +1,4 @@
+#nullable enable
 namespace Eldeza.RepositoryCommands.VCS.Resources {
     using System;
 
