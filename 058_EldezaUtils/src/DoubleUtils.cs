@@ -1,9 +1,10 @@
 using System;
+using System.Globalization;
 
 namespace Eldeza.Utils
 {
     /// <summary>
-    /// Rounding of computed values that are meant to be exact.
+    /// Rounding of computed values that are meant to be exact, and numbers read from text.
     /// </summary>
     public static class DoubleUtils
     {
@@ -12,5 +13,11 @@ namespace Eldeza.Utils
         /// </summary>
         public static double SnapToZeroIfSmall(this double value, double epsilon) =>
             Math.Abs(value) <= epsilon ? 0.0 : value;
+
+        /// <summary>
+        /// The number the text gives in the invariant culture ("1.5" is one and a half in any locale).
+        /// </summary>
+        public static double ParseWithInvariantCulture(string value) =>
+            double.Parse(value, CultureInfo.InvariantCulture);
     }
 }
