@@ -11,8 +11,6 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
     [GeneratedCode("SourceGenerator", "unknown")]
     public sealed partial class EnumerableToStringFunctionForYearDate : ICustomFunction<IReadOnlyList<NullableWrapperOfStruct<YearDate>>, string, string>
     {
-        private readonly ToStringFunctionForYearDate _toStringFunction;
-
         public string Name => "ToString";
 
         public string Description => Strings.CollectionToStringFunction(((IDocumentableFunction)_toStringFunction).Description.Replace(Strings.ToStringDescription, string.Empty));
