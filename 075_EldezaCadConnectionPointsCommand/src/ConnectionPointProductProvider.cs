@@ -11,6 +11,7 @@ using Eldeza.CadConnectionPoints.Commands.View;
 using System.Collections.Immutable;
 using Eldeza.CadConnectionPoints.Commands.Resources;
 using Eldeza.Core.Wpf;
+using Prisarix.Extensions;
 
 namespace Eldeza.CadConnectionPoints.Commands;
 

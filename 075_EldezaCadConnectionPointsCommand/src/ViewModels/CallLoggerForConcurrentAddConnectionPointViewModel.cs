@@ -18,7 +18,7 @@ public sealed class CallLoggerForConcurrentAddConnectionPointViewModel : System.
 	Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 		Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 		Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-		Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>,
+		Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>,
 	Eldeza.EventBroker.IConcurrentEventSubscriber
 {
 	private readonly Eldeza.CadConnectionPoints.Commands.ViewModels.IConcurrentAddConnectionPointViewModel __item0;
@@ -28,7 +28,7 @@ public sealed class CallLoggerForConcurrentAddConnectionPointViewModel : System.
 		Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 			Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 			Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-			Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+			Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
 		__item2;
 
 	private readonly System.ComponentModel.INotifyPropertyChanged __item3;
@@ -51,7 +51,7 @@ public sealed class CallLoggerForConcurrentAddConnectionPointViewModel : System.
 				Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 				Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 				Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-				Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>) __value;
+				Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>) __value;
 		__item3 = (System.ComponentModel.INotifyPropertyChanged) __value;
 		// Subscribes to the inner object's events for the proxy's lifetime and never unsubscribes,
 		// so the inner object keeps the proxy alive.

@@ -21,7 +21,7 @@ public sealed class CallLoggerForConcurrentImportConnectionPointsViewModel
 			Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 			Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 			Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-			Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>,
+			Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>,
 		Eldeza.EventBroker.IConcurrentEventSubscriber
 {
 	private readonly Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
@@ -30,7 +30,7 @@ public sealed class CallLoggerForConcurrentImportConnectionPointsViewModel
 			Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 			Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 			Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-			Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+			Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
 		__item1;
 
 	private readonly Eldeza.CadConnectionPoints.Commands.ViewModels.IConcurrentImportConnectionPointsViewModel __item2;
@@ -52,7 +52,7 @@ public sealed class CallLoggerForConcurrentImportConnectionPointsViewModel
 			Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.IProductsWithConnectionPointOptionData>,
 			Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs,
 			Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy,
-			Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>) __value;
+			Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>) __value;
 		__item2 = (Eldeza.CadConnectionPoints.Commands.ViewModels.IConcurrentImportConnectionPointsViewModel) __value;
 		__item3 = (System.ComponentModel.INotifyPropertyChanged) __value;
 		// The subscription lasts as long as the inner object. The proxy never detaches it.
