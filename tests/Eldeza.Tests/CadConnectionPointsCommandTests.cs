@@ -2,16 +2,27 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Collections.Generic;
+using Eldeza.CadCommands;
+using Eldeza.CadCommands.ExecutionValidator;
+using Eldeza.CadConnectionPoints.Commands;
 using Eldeza.CadConnectionPoints.Commands.ViewModels;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
+using Eldeza.Editor.Basic.Events.ConnectionPoint;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Notification;
 using Eldeza.ProductCategorization.Data;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Commands;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
@@ -23,7 +34,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 075's connection points command: the started application hands it to the host through 107's
 /// mapper. 107's project half (and 164's view documents it needs) is not in the build, so the host
-/// runs the mapper's "no project" placeholder in its place.
+/// runs the mapper's "no project" placeholder in its place; the command's own run is followed with
+/// the project document parameters 107 would hand it.
 /// </summary>
 public sealed class CadConnectionPointsCommandTests : IDisposable
 {
@@ -56,6 +68,28 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         Assert.Throws<InvalidOperationException>(() => new SketchToPointRowViewModel("Sketch1", new ProjectAndStandardProductCollection([], [], null)));
     }
 
+    [Fact]
+    public async Task The_command_asks_for_a_component_for_the_view_s_product_and_sends_only_a_chosen_one_for_conversion()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var environmentFactory = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime);
+        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("Drawing1.dwg"), viewId, new Entry<ISpaceDwgViewData>(), new Entry<IProductData>());
+        var chosen = new ModelId(Guid.NewGuid());
+        var client = new CommandsClient();
+        var productProvider = new ProductProvider();
+
+        foreach (var choice in new ModelId?[] { null, chosen })
+        {
+            productProvider.Choice = choice;
+            using var provider = new CadCommandEnvironmentProvider(environmentFactory.Create(application.Host.CreateEnvironment()));
+            await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters);
+        }
+
+        Assert.Equal(viewId.DataObjectId.ModelId, productProvider.Target);
+        Assert.Equal(chosen, Assert.IsType<ConvertConnectionPointsCommand>(Assert.Single(client.Sent)).ConnectionProductId);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -76,6 +110,51 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
             }
 
             return Task.CompletedTask;
+        }
+    }
+
+    private sealed class Entry<T> : IDataCacheEntry<T> where T : class
+    {
+        public InstanceId Id => default;
+
+        public Type DataIfaceId => typeof(T);
+
+        public T GetData() => null!;
+    }
+
+    private sealed class ProductProvider : IConnectionPointProductProvider
+    {
+        public ModelId? Choice { get; set; }
+
+        public ModelId Target { get; private set; }
+
+        public CadTask<ModelId?> TryGetConnectionPointProductIdAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId)
+        {
+            Target = targetProductId;
+            return CadTask.FromResult(Choice);
+        }
+
+        public CadTask<IReadOnlyDictionary<string, ModelId>> GetConnectionPointProductIdsForSketchesAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId, IReadOnlyList<string> sketchNames) =>
+            throw new InvalidOperationException();
+    }
+
+    private sealed class CommandsClient : IConcurrentRepositoryCommandsClient
+    {
+        public List<object> Sent { get; } = [];
+
+        public Task<ICommandResult<TOutput>> ExecuteCommandAsync<TOutput>(IRepositoryCommand<TOutput> command) => throw new InvalidOperationException();
+
+        public void SendCommand<TOutput>(IRepositoryCommand<TOutput> command) => Sent.Add(command);
+
+        public void SendCommand<TOutput>(IRepositoryCommand<IFallibleCommandOutput<TOutput>> command) => Sent.Add(command);
+    }
+
+    private sealed class Validator : IConcurrentModelProjectDocumentCommandExecutionValidator
+    {
+        public bool CanExecute(ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
+        {
+            errorString = "";
+            return true;
         }
     }
 }
