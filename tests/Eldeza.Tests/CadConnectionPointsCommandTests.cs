@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using Eldeza.CadCommands;
+using Eldeza.CadCommands.ExecutionValidator;
+using Eldeza.CadConnectionPoints.Commands;
+using Eldeza.CadConnectionPoints.Commands.ViewModels;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.Editor.Basic.Events.ConnectionPoint;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
+using Eldeza.ProductCategorization.Data;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.CadInterop.Commands;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+using CommandStrings = Eldeza.CadConnectionPoints.Commands.Resources.Strings;
+using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 075's connection points command: the started application hands it to the host through 107's
+/// mapper. 107's project half (and 164's view documents it needs) is not in the build, so the host
+/// runs the mapper's "no project" placeholder in its place; the command's own run is followed with
+/// the project document parameters 107 would hand it.
+/// </summary>
+public sealed class CadConnectionPointsCommandTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_started_application_hands_the_command_to_the_host_which_runs_it_with_no_project_as_refused()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var command = Assert.IsType<ModalCadCommand>(application.Host.CadCommandManager.Commands.Single(c => c.Name == "ELDEZA_CONVERT_CONNECTION_POINTS"));
+        Assert.Equal(("ELDEZA_COMMON", CommandStrings.ConvertConnectionPoints, ModalCadCommandType.ModalProhibited), (command.Group, command.Description, command.Type));
+
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_CONVERT_CONNECTION_POINTS", application.Host.CreateEnvironment(), application.Host.DocManager.Open("Drawing1.dwg"));
+
+        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Warning, MapperStrings.ProjectNotOpenWarning), (notification.Level, notification.Message));
+    }
+
+    [Fact]
+    public void A_sketch_row_starts_on_the_first_component_refuses_a_null_one_and_needs_one_to_choose_from()
+    {
+        var first = new CategorizedProduct(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())), "Project", "A");
+        var row = new SketchToPointRowViewModel("Sketch1", new ProjectAndStandardProductCollection([first], [], null));
+
+        Assert.Same(first, row.SelectedPoint);
+        Assert.Throws<ArgumentNullException>(() => row.SelectedPoint = null!);
+        Assert.Throws<InvalidOperationException>(() => new SketchToPointRowViewModel("Sketch1", new ProjectAndStandardProductCollection([], [], null)));
+    }
+
+    [Fact]
+    public async Task The_command_asks_for_a_component_for_the_view_s_product_and_sends_only_a_chosen_one_for_conversion()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var environmentFactory = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime);
+        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("Drawing1.dwg"), viewId, new Entry<ISpaceDwgViewData>(), new Entry<IProductData>());
+        var chosen = new ModelId(Guid.NewGuid());
+        var client = new CommandsClient();
+        var productProvider = new ProductProvider();
+
+        foreach (var choice in new ModelId?[] { null, chosen })
+        {
+            productProvider.Choice = choice;
+            using var provider = new CadCommandEnvironmentProvider(environmentFactory.Create(application.Host.CreateEnvironment()));
+            await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters);
+        }
+
+        Assert.Equal(viewId.DataObjectId.ModelId, productProvider.Target);
+        Assert.Equal(chosen, Assert.IsType<ConvertConnectionPointsCommand>(Assert.Single(client.Sent)).ConnectionProductId);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            Directory.Delete(_dataFolder, recursive: true);
+        }
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+
+    private sealed class Entry<T> : IDataCacheEntry<T> where T : class
+    {
+        public InstanceId Id => default;
+
+        public Type DataIfaceId => typeof(T);
+
+        public T GetData() => null!;
+    }
+
+    private sealed class ProductProvider : IConnectionPointProductProvider
+    {
+        public ModelId? Choice { get; set; }
+
+        public ModelId Target { get; private set; }
+
+        public CadTask<ModelId?> TryGetConnectionPointProductIdAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId)
+        {
+            Target = targetProductId;
+            return CadTask.FromResult(Choice);
+        }
+
+        public CadTask<IReadOnlyDictionary<string, ModelId>> GetConnectionPointProductIdsForSketchesAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId, IReadOnlyList<string> sketchNames) =>
+            throw new InvalidOperationException();
+    }
+
+    private sealed class CommandsClient : IConcurrentRepositoryCommandsClient
+    {
+        public List<object> Sent { get; } = [];
+
+        public Task<ICommandResult<TOutput>> ExecuteCommandAsync<TOutput>(IRepositoryCommand<TOutput> command) => throw new InvalidOperationException();
+
+        public void SendCommand<TOutput>(IRepositoryCommand<TOutput> command) => Sent.Add(command);
+
+        public void SendCommand<TOutput>(IRepositoryCommand<IFallibleCommandOutput<TOutput>> command) => Sent.Add(command);
+    }
+
+    private sealed class Validator : IConcurrentModelProjectDocumentCommandExecutionValidator
+    {
+        public bool CanExecute(ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
+        {
+            errorString = "";
+            return true;
+        }
+    }
+}
