@@ -1,7 +1,6 @@
 using Eldeza.Collaboration.VCS;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
 using System.ComponentModel;

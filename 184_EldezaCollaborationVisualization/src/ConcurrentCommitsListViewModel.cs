@@ -4,7 +4,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.RepositoryCommands.Base;

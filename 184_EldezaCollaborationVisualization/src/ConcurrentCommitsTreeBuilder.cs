@@ -178,7 +178,7 @@ internal sealed partial class ConcurrentCommitsTreeBuilder : IConcurrentCommitsT
             // position i + 1. Example: three commits get positions 1, 2 and 3.
             var linePositionsBuilder = ConstantDictionary.CreateBuilder<CommitId, int>(/* Commits + empty commit */ capacity: 1 + commits.Count);
 
-            linePositionsBuilder.Add(CommitId.EmptyId, position: 0);
+            linePositionsBuilder.Add(CommitId.EmptyId, 0);
             for (int i = 0; i < commits.Count; i++)
             {
                 var linePosition = i + 1; /* Shift position, since we have an empty commit, described above */
@@ -194,10 +194,10 @@ internal sealed partial class ConcurrentCommitsTreeBuilder : IConcurrentCommitsT
             StructEnumerable<CommitRepresentation, Prisarix.StructLinq.Enumerators.SelectEnumerator<Commit, CommitRepresentation, List<Commit>.Enumerator>> commitRepresentationEnumerable = _commitsCollection.LocalCommitsProvider.GetCommitsInNaturalOrder().Select(commit =>
             {
                 return _commitRepresentationCreator.Create(commit.Id,
-                                                           commit.ParentId,
+                                                           commit.BranchId,
                                                            commit.Message,
-                                                           commit.AuthorName,
-                                                           commit.Timestamp,
+                                                           _branches[commit.BranchId].BranchName,
+                                                           commit.TransactionsIds.Count,
                                                            commit.Id == activeCommitId,
                                                            GetRealCommitStatus(commit.Id),
                                                            _commitsCollection,

@@ -16,7 +16,6 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Extensions;
 using Eldeza.Editor.Basic.Events.UndoRedo;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 
 namespace Eldeza.Collaboration.Visualization;
 
