@@ -226,7 +226,7 @@ internal sealed class ConcurrentCommitsListViewModel : IConcurrentCommitsListVie
     /// A commit with the empty id cannot be pushed on its own.
     /// </summary>
     private bool CalculateCanPushSelectedCommit([NotNullWhen(true)] CommitRepresentation commit) =>
-        CanPushSelectedCommit = commit is not null && commit.CommitId != CommitId.EmptyId;
+        CanPushSelectedCommit = commit is not null && !commit.CommitId.Equals(CommitId.EmptyId);
 
     private Task MergeCommitAsync()
     {

@@ -43,7 +43,7 @@ public sealed class CollaborationVisualizationTests : IDisposable
         var builder = new Factory<ConstantList<Branch>, CommitsCollection, IConcurrentCommitsTreeBuilder>().Create(project,
             ConstantList.Create(_main, _feature), new CommitsCollection(ConstantList.Create(a, b, c, m), ConstantSet.Create(a.Id)));
 
-        var rows = builder.BuildRepresentations(c.Id, new NoMenu());
+        var rows = builder.BuildRepresentations(new CommitId(c.Id.Value), new NoMenu());
 
         Assert.Equal(new[] { m.Id, c.Id, b.Id, a.Id, CommitId.EmptyId }, rows.Select(r => r.CommitId));
         Assert.Equal(new[] { 0, 0, 1, 0, 0 }, rows.Select(r => r.CommitLinePosition));
