@@ -4,7 +4,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.RepositoryCommands.Base;
@@ -227,7 +226,7 @@ internal sealed class ConcurrentCommitsListViewModel : IConcurrentCommitsListVie
     /// A commit with the empty id cannot be pushed on its own.
     /// </summary>
     private bool CalculateCanPushSelectedCommit([NotNullWhen(true)] CommitRepresentation commit) =>
-        CanPushSelectedCommit = commit is not null && commit.CommitId != CommitId.EmptyId;
+        CanPushSelectedCommit = commit is not null && !commit.CommitId.Equals(CommitId.EmptyId);
 
     private Task MergeCommitAsync()
     {
