@@ -122,10 +122,10 @@ internal sealed class ConcurrentAutomaticTraceRoutesProvider : IConcurrentAutoma
         }
 
         // Start and end are relocated one after the other, never concurrently.
-        var adjustedStartConnection = await RelocateToNearestBoundaryIfStraightElementEndpointAsync(terminalConnections.StartConnection, preservedDistanceToBoundary)
+        var adjustedStartConnection = await RelocateToNearestBoundaryIfStraightElementEndpointAsync(terminalConnections.StartConnection, preservedDistanceToBoundary.Value)
             .ConfigureAwait(false);
 
-        var adjustedEndConnection = await RelocateToNearestBoundaryIfStraightElementEndpointAsync(terminalConnections.EndConnection, preservedDistanceToBoundary)
+        var adjustedEndConnection = await RelocateToNearestBoundaryIfStraightElementEndpointAsync(terminalConnections.EndConnection, preservedDistanceToBoundary.Value)
             .ConfigureAwait(false);
 
         return new AutomaticTraceRouteTerminalConnections(adjustedStartConnection, adjustedEndConnection);
