@@ -15,6 +15,25 @@ namespace Eldeza.ModelsRepository.SpaceModel;
 /// </summary>
 public interface IConcurrentConnectionPointInstanceFromRepositoryProvider : IConnectionPointInstanceFromRepositoryProvider
 {
+    /// <summary>
+    /// The instance's own connection point first, then those of its composition.
+    /// </summary>
+    IEnumerable<ConnectionPointInstance> GetConnectionPointsOfProductInstance(IRepositoryReadAccess readAccess, IReadOnlyProductInstance productInstance);
+
+    /// <summary>
+    /// The connection points of the instances the product composes.
+    /// </summary>
+    IEnumerable<ConnectionPointInstance> GetConnectionPointsOfProduct(IRepositoryReadAccess readAccess, IReadOnlyProduct product);
+
+    /// <summary>
+    /// The first connection point of the instance that the predicate accepts.
+    /// </summary>
+    bool TryGetConnectionPointOfProductInstanceByPredicate(IRepositoryReadAccess readAccess, IReadOnlyProductInstance productInstance, Func<ConnectionPointParameters, FamilyId, bool> predicate, out ConnectionPointInstance? connectionPoint);
+
+    /// <summary>
+    /// The first connection point of the product that the predicate accepts.
+    /// </summary>
+    bool TryGetConnectionPointOfProductByPredicate(IRepositoryReadAccess readAccess, IReadOnlyProduct product, Func<ConnectionPointParameters, FamilyId, bool> predicate, out ConnectionPointInstance? connectionPoint);
 }
 
 /// <summary>
@@ -106,7 +125,7 @@ public sealed class ConcurrentConnectionPointInstanceFromRepositoryProvider : IC
         Func<ConnectionPointParameters, FamilyId, bool> predicate)
     {
         // Only instances carrying the connection point family are visited; others yield nothing.
-        var instances = productInstanceComposition.GetInstancesOfFamily<ISpaceConnectionPoint>();
+        var instances = productInstanceComposition.GetInstancesOfFamily<ISpaceConnectionPoint>(true);
         foreach (var instance in instances)
         {
             var connectionPointInstance = GetConnectionPointOfInstance(readAccess, instance, predicate);

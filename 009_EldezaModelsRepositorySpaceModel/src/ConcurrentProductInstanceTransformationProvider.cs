@@ -46,7 +46,7 @@ public sealed class ConcurrentProductInstanceTransformationProvider : IConcurren
     {
         ThrowIf.Argument.IsNull(repositoryReadAccess, nameof(repositoryReadAccess));
         return AggregateResultToTopInstance(
-            new(productInstanceId.ContextId.RootPathId.Length + 1),
+            new List<FamilyId>(productInstanceId.ContextId.RootPathId.Length + 1),
             static (list, instance, transformer) =>
             {
                 // Family ids are added innermost first, matching the walk order.
@@ -61,7 +61,7 @@ public sealed class ConcurrentProductInstanceTransformationProvider : IConcurren
     {
         ThrowIf.Argument.IsNull(repositoryReadAccess, nameof(repositoryReadAccess));
         return AggregateResultToTopInstance(
-            new(productInstanceId.ContextId.RootPathId.Length + 1),
+            new List<InstanceFieldId>(productInstanceId.ContextId.RootPathId.Length + 1),
             static (list, instance, transformer) =>
             {
                 // Field ids are added innermost first, matching the walk order.

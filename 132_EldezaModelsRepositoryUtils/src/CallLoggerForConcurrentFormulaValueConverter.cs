@@ -5,6 +5,7 @@ using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Logging;
 
 namespace Eldeza.ModelsRepository.Utils;

@@ -1,5 +1,6 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
+using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.ModelsRepository.Utils;
 

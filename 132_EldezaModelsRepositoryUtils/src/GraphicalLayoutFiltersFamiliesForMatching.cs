@@ -1,3 +1,14 @@
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.Guard;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using System.Collections.ObjectModel;
+
 namespace Eldeza.ModelsRepository.Utils;
 
 /// <summary>
@@ -28,6 +39,12 @@ internal sealed class GraphicalLayoutFiltersFamiliesForMatching : IFamiliesForMa
             builder.AddRangeReadOnly( families );
 
         return builder.MoveToConstant();
+    }
+
+    public bool DoesMatchRequiredFamilies(ConstantSet<FamilyFacadeId> requiredFamilies)
+    {
+        Guard.ThrowIf.Argument.IsStructNotInitialized(requiredFamilies.IsValid);
+        return CollectMismatchIds(requiredFamilies).Count == 0;
     }
 
     public ConstantList<FamiliesMismatchInfo> GetFamilyMismatchesInfo(

@@ -1,3 +1,12 @@
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.Guard;
+using Prisarix.Extensions;
+using Eldeza.ModelsRepository.BasicData;
+
 namespace Eldeza.ModelsRepository.Utils;
 
 /// <summary>
