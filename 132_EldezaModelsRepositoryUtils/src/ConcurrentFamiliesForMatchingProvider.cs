@@ -91,7 +91,7 @@ namespace Eldeza.ModelsRepository.Utils {
 			var builderOfsingleFacadeIds = ConstantSet.CreateBuilder<FamilyFacadeId>();
 			foreach (var family in familyComposition.Families) {
 				var familyDescription = family.FamilyDescription;
-				if (familyDescription?.IsSingleFamily == true && familyDescription.Accessibility != FamilyAccessibility.HiddenFromUser) {
+				if (familyDescription?.IsSingleFamily == true && familyDescription.Accessibility != FamilyAccessibility.Hidden) {
 					builderOfsingleFacadeIds.Add(family.FamilyDescription.FacadeId);
 				}
 			}
