@@ -1,5 +1,6 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.IfcStructureBuilding;
@@ -69,7 +70,7 @@ internal static class FamilyResolver
             // The component's own value is passed in alongside the instance values, and a property
             // not locked may be resolved as unlocked.
             ComponentPropertyValue<object> value = instanceValues.ResolveComponentValue (FindValue (componentFamily, propertyFieldId),
-                property.LockState != LockState.Locked);
+                property.LockState != LockState.AlwaysLock);
 
             properties.Add (new (propertyFieldId, value.Value, value.IsUnlocked));
         }

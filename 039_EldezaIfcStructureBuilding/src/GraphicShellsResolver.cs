@@ -114,7 +114,7 @@ internal static class GraphicShellsResolver
 
     private static readonly IEqualityComparer<CompressedMesh> CompressedMeshComparer = new CompressedMeshByteEqualityComparer ();
     private static readonly IfcGraphicShellInfo EmptyGraphicShell =
-        new (MeshCompressor.ToCompressedMesh (Array.Empty<Position3D> (), Array.Empty<int> ()), new (), TransformationMatrix.Identity);
+        new (MeshCompressor.ToCompressedMesh (Mesh.Mesh.Empty), new (), TransformationMatrix.Identity);
 
     #endregion
 }

@@ -17,8 +17,8 @@ public sealed class IfcComponent
     public IfcComponent (IfcComponentId componentId, ConstantList<IfcComponentFamily> families, IfcGraphicShells graphicShells)
     {
         // The families list must be initialized and the shells must not be null.
-        Guard.ThrowIf.Argument.IsStructNotInitialized (families.IsValid)
-            .ThrowIf.Argument.IsNull (graphicShells);
+        Guard.ThrowIf.Argument.IsStructNotInitialized (families.IsValid);
+        Guard.ThrowIf.Argument.IsNull (graphicShells);
         _ifcComponentId = componentId;
         Families = families;
         GraphicShells = graphicShells;

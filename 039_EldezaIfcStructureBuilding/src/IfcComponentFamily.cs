@@ -14,8 +14,8 @@ public sealed class IfcComponentFamily
     {
         // The description must not be null and the property list must be initialized, though it
         // may be empty.
-        Guard.ThrowIf.Argument.IsNull (familyDescription)
-            .ThrowIf.Argument.IsStructNotInitialized (properties.IsValid);
+        Guard.ThrowIf.Argument.IsNull (familyDescription);
+        Guard.ThrowIf.Argument.IsStructNotInitialized (properties.IsValid);
 
         FamilyDescription = familyDescription;
         Properties = properties;

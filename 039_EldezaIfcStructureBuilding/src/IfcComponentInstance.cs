@@ -19,8 +19,8 @@ public sealed class IfcComponentInstance
     public IfcComponentInstance (IfcComponentInstanceId componentInstanceId, IfcComponentId componentId, ConstantList<IfcComponentInstanceFamily> families, IfcGraphicShells graphicShells)
     {
         // The families list must be initialized and the shells must not be null.
-        Guard.ThrowIf.Argument.IsStructNotInitialized (families.IsValid)
-            .ThrowIf.Argument.IsNull (graphicShells);
+        Guard.ThrowIf.Argument.IsStructNotInitialized (families.IsValid);
+        Guard.ThrowIf.Argument.IsNull (graphicShells);
         _ifcComponentInstanceId = componentInstanceId;
         _componentId = componentId;
         Families = families;

@@ -19,8 +19,8 @@ public sealed class IfcComponentInstanceFamily
 
     internal IfcComponentInstanceFamily (IfcComponentFamily componentFamily, ConstantDictionary<DataValueFieldId, object> ownValues)
     {
-        Guard.ThrowIf.Argument.IsNull (componentFamily)
-            .ThrowIf.Argument.IsStructNotInitialized (ownValues.IsValid);
+        Guard.ThrowIf.Argument.IsNull (componentFamily);
+        Guard.ThrowIf.Argument.IsStructNotInitialized (ownValues.IsValid);
 
         _componentFamily = componentFamily;
         _ownValues = ownValues;

@@ -24,4 +24,15 @@ public sealed class IfcGraphicShells
         
         _shells = shells;
     }
+
+    /// <summary>
+    /// Число графических оболочек
+    /// </summary>
+    public int Count => _shells.Count;
+
+    /// <summary>
+    /// Графическая оболочка по индексу
+    /// </summary>
+    /// <param name="index">Индекс оболочки</param>
+    public IfcGraphicShell this[int index] => _shells[index];
 }

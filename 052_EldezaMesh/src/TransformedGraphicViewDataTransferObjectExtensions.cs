@@ -37,10 +37,10 @@ public static class TransformedGraphicViewDataTransferObjectExtensions
         return new TransformedGraphicView(entities);
     }
 
-    private static TransformationMatrix ToTransformation(TransformationDataTransferObject transformation) =>
+    public static TransformationMatrix ToTransformation(this TransformationDataTransferObject transformation) =>
         new(ToPosition3D(transformation.Position), ToVector3(transformation.XAxis), ToVector3(transformation.YAxis), ToVector3(transformation.ZAxis));
 
-    private static Position3D ToPosition3D(Position3DDataTransferObject position) =>
+    internal static Position3D ToPosition3D(Position3DDataTransferObject position) =>
         new(FromMillimeter(position.X), FromMillimeter(position.Y), FromMillimeter(position.Z));
 
     private static Prisarix.Common.InternationalSystemOfUnits.Meter FromMillimeter(double millimeters) =>

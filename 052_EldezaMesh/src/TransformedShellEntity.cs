@@ -5,4 +5,4 @@ namespace Eldeza.Mesh;
 /// <summary>
 /// A coloured mesh placed in the model by a transformation.
 /// </summary>
-public sealed record TransformedShellEntity(ShellEntity Shell, TransformationMatrix Transformation);
+public sealed record TransformedShellEntity(ShellEntity Entity, TransformationMatrix Transformation);

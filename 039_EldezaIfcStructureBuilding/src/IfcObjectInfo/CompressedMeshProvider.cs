@@ -31,9 +31,7 @@ internal sealed class CompressedMeshProvider
             return compressedMesh;
         }
 
-        compressedMesh = MeshCompressor.ToCompressedMesh(
-            mesh.Vertices.ToReadOnly(),
-            ShellEntityFacesToTriangulatedFaces.CreateIndices(mesh.Faces).ToReadOnly());
+        compressedMesh = MeshCompressor.ToCompressedMesh(mesh);
         // Keyed by the mesh, so a later mesh that the comparer sees as equal reuses this result.
         _meshes[mesh] = compressedMesh;
 

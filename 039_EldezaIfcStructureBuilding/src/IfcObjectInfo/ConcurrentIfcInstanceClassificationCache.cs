@@ -21,50 +21,50 @@ internal sealed class ConcurrentIfcInstanceClassificationCache : IConcurrentIfcI
 
     /// <summary>
     /// Maps IFC entity type names to classifications by exact, case-sensitive match. StandardCase
-    /// and ElementedCase subtypes map like their base type, and IfcStair maps to Assembly while
-    /// IfcStairFlight maps to Stair.
+    /// and ElementedCase subtypes map like their base type, and IfcStair maps to Stair while
+    /// IfcStairFlight maps to StairFlight.
     /// </summary>
     [Localizable(false)]
     private static readonly IReadOnlyDictionary<string, Classification> ClassificationDictionary =
         new Dictionary<string, Classification>
         {
-            {"IfcDoor", Classification.Doors},
-            {"IfcDoorStandardCase", Classification.Doors},
-            {"IfcBeam", Classification.Beams},
-            {"IfcBeamStandardCase", Classification.Beams},
-            {"IfcFooting", Classification.Footings},
-            {"IfcRoof", Classification.Roofs},
-            {"IfcSlab", Classification.Slabs},
-            {"IfcSlabElementedCase", Classification.Slabs},
-            {"IfcSlabStandardCase", Classification.Slabs},
-            {"IfcStairFlight", Classification.Stair},
-            {"IfcStair", Classification.Assembly},
-            {"IfcWall", Classification.Walls},
-            {"IfcWallElementedCase", Classification.Walls},
-            {"IfcWallStandardCase", Classification.Walls},
-            {"IfcWindow", Classification.Windows},
-            {"IfcWindowStandardCase", Classification.Windows},
+            {"IfcDoor", Classification.Door},
+            {"IfcDoorStandardCase", Classification.Door},
+            {"IfcBeam", Classification.Beam},
+            {"IfcBeamStandardCase", Classification.Beam},
+            {"IfcFooting", Classification.Footing},
+            {"IfcRoof", Classification.Roof},
+            {"IfcSlab", Classification.Slab},
+            {"IfcSlabElementedCase", Classification.Slab},
+            {"IfcSlabStandardCase", Classification.Slab},
+            {"IfcStairFlight", Classification.StairFlight},
+            {"IfcStair", Classification.Stair},
+            {"IfcWall", Classification.Wall},
+            {"IfcWallElementedCase", Classification.Wall},
+            {"IfcWallStandardCase", Classification.Wall},
+            {"IfcWindow", Classification.Window},
+            {"IfcWindowStandardCase", Classification.Window},
             {"IfcBuilding", Classification.Building},
-            {"IfcBuildingStorey", Classification.Level},
-            {"IfcFurnishingElement", Classification.Furniture},
-            {"IfcFurniture", Classification.Furniture},
-            {"IfcSystemFurnitureElement", Classification.Furniture},
-            {"IfcOpeningElement", Classification.Openings},
-            {"IfcOpeningStandardCase", Classification.Openings},
-            {"IfcSpace", Classification.Rooms},
-            {"IfcRailing", Classification.Railings},
+            {"IfcBuildingStorey", Classification.BuildingStorey},
+            {"IfcFurnishingElement", Classification.Furnishing},
+            {"IfcFurniture", Classification.Furnishing},
+            {"IfcSystemFurnitureElement", Classification.Furnishing},
+            {"IfcOpeningElement", Classification.Opening},
+            {"IfcOpeningStandardCase", Classification.Opening},
+            {"IfcSpace", Classification.Space},
+            {"IfcRailing", Classification.Railing},
             {"IfcSite", Classification.Site},
-            {"IfcBuildingElementProxy", Classification.BuildingElementProxy},
-            {"IfcColumn", Classification.Columns},
+            {"IfcBuildingElementProxy", Classification.BuildingElement},
+            {"IfcColumn", Classification.Column},
         };
 
     /// <inheritdoc />
     public Classification GetClassificationOrDefault(string objectType)
     {
         Guard.ThrowIf.Argument.IsNull(objectType);
-        // Type names that are not listed, such as a misspelled or lowercase name, give Unknown
+        // Type names that are not listed, such as a misspelled or lowercase name, give Other
         // rather than throwing.
-        return ClassificationDictionary.GetValueOrDefault(objectType, Classification.Unknown);
+        return ClassificationDictionary.GetValueOrDefault(objectType, Classification.Other);
     }
 
     /// <inheritdoc />

@@ -1,11 +1,9 @@
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
-using Eldeza.IfcStructureBuilding.IfcObjectInfo.AttributeFamilyMapping;
 using Eldeza.IfcStructureBuilding.IfcObjectInfo.Families;
 using Eldeza.Mesh;
 using Eldeza.MeshCompression;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.PredefinedFamilies.BasicData;
 using Eldeza.ObjectsClassification;
 using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
@@ -115,7 +113,7 @@ internal sealed class IfcProjectInfoBuilder
 
 		public bool Equals(TypelessComponentKey other)
 		{
-			if (IfcObjectClass == other.IfcObjectClass && GraphicShellCount == other.GraphicShellCount)
+			if (IfcObjectClass.Equals(other.IfcObjectClass) && GraphicShellCount == other.GraphicShellCount)
 			{
 				return FacadeIds.SetEquals(other.FacadeIds);
 			}
