@@ -16,9 +16,15 @@ public static class LevelDtoExtensions
     {
         ThrowIf.Argument.IsNull(level);
 
+        if (!double.IsFinite(level.MinX) || !double.IsFinite(level.MinY) || !double.IsFinite(level.MaxX) || !double.IsFinite(level.MaxY)
+            || level.MinX > level.MaxX || level.MinY > level.MaxY)
+        {
+            boundary = default;
+            return false;
+        }
+
         boundary = new Boundary(FromMillimeter(level.MinX), FromMillimeter(level.MinY), FromMillimeter(level.MaxX), FromMillimeter(level.MaxY));
-        return double.IsFinite(level.MinX) && double.IsFinite(level.MinY) && double.IsFinite(level.MaxX) && double.IsFinite(level.MaxY)
-            && level.MinX <= level.MaxX && level.MinY <= level.MaxY;
+        return true;
     }
 
     private static Prisarix.Common.InternationalSystemOfUnits.Meter FromMillimeter(double millimeters) =>
