@@ -30,4 +30,39 @@ internal sealed class	ConcurrentIfcStandardDefinitionsProvider : IConcurrentIfcS
 		this._ifcStandardDefinitionsProviders =
 				ifcStandardDefinitionsProviders.ToConstantDictionary(provider => provider.SchemaVersion);
 	}
+
+	public	bool	TryGetIfcClasses (IfcVersion schemaVersion, out ConstantDictionary<IfcObjectClass, IfcClassInfo> classes)
+	{
+		if (!this._ifcStandardDefinitionsProviders.TryGetValue(schemaVersion, out IVersionSpecificIfcDefinitionsProvider? provider))
+		{
+			classes = default;
+			return false;
+		}
+
+		classes = provider.Classes;
+		return true;
+	}
+
+	public	bool	TryGetStandardIfcProperties (IfcVersion schemaVersion, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out StandardIfcProperties properties)
+	{
+		if (!this._ifcStandardDefinitionsProviders.TryGetValue(schemaVersion, out IVersionSpecificIfcDefinitionsProvider? provider))
+		{
+			properties = null;
+			return false;
+		}
+
+		properties = provider.StandardProperties;
+		return true;
+	}
+
+	public	bool	TryGetIfcTypeConstraint (IfcVersion schemaVersion, IfcPropertyInfo property, out IfcTypeInfo typeConstraint)
+	{
+		if (!this._ifcStandardDefinitionsProviders.TryGetValue(schemaVersion, out IVersionSpecificIfcDefinitionsProvider? provider))
+		{
+			typeConstraint = default;
+			return false;
+		}
+
+		return provider.PropertyTypeConstraints.TryGetValue(property, out typeConstraint);
+	}
 }

@@ -96,7 +96,7 @@ internal sealed partial class	ConcurrentIfcValueTypeCorrespondencesProvider : IC
 								ifcDataType
 							),
 							ifcDataType,
-							ifcDataType == ifcTypes.Default
+							ifcTypes.Default.Equals(ifcDataType)
 						)
 					);
 				}

@@ -12,7 +12,7 @@ namespace Eldeza.IfcMapping.StandardDefinitions;
 internal sealed class	Ifc2X3DefinitionsProvider : VersionSpecificIfcDefinitionsProvider
 {
 	public	Ifc2X3DefinitionsProvider (IConcurrentIfcStandardDefinitionsSchema standardDefinitionsSchema)
-		:	base(IfcVersion.Ifc2X3, standardDefinitionsSchema)
+		:	base(IfcVersion.Ifc2x3, standardDefinitionsSchema)
 	{
 		Guard.ThrowIf.Argument.IsNull(standardDefinitionsSchema);
 	}
