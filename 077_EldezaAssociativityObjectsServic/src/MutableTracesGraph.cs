@@ -1,4 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
+using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.AssociativityObjects.Services;
 

@@ -1,14 +1,12 @@
 namespace Eldeza.AssociativityObjects.Services.Traverser;
 
-using Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using CollectionsObjectPools;
-using ElementInterfaces;
 using Microsoft.Extensions.ObjectPool;
 using Prisarix.Common.ValueObjects.Common;
-using Scaffolding;
+using Prisarix.Scaffolding;
 
 using static Geometry.SpaceVectorExtensions;
-using static ListExtensions;
 
 internal sealed partial class TracesGraphTraverser
 {

@@ -51,6 +51,10 @@ public sealed partial class IfcModelConstructionProductTree
         return nodesBuilder.MoveToConstant();
     }
 
+    private IfcModelConstructionInfo GetConstruction(int number) => _constructions[number];
+
+    private ConstantList<Node> GetChildren(int number) => _childrenByNumber[number];
+
     /// <summary>
     /// Numbers parts in append order: the root is 0 and each child gets the next number, so a
     /// parent always has a lower number than its children.

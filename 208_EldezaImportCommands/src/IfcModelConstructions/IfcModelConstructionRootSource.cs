@@ -20,7 +20,7 @@ public sealed class IfcModelConstructionRootSource
 
     public static IfcModelConstructionRootSource Existing(ProductId rootProduct)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(rootProduct.IsValid, nameof(rootProduct));
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!rootProduct.IsEmpty(), nameof(rootProduct));
 
         return new(SourceKind.ExistingRoot, rootProduct);
     }
