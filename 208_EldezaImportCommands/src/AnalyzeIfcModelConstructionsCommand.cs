@@ -41,7 +41,7 @@ public sealed class AnalyzeIfcModelConstructionsCommand : IFallibleRepositoryCom
   public static AnalyzeIfcModelConstructionsCommand ForImport(ImportIfcModelInfo importIfcModelInfo, ProductId destinationProductId)
   {
     Guard.ThrowIf.Argument.IsNull(importIfcModelInfo);
-    Guard.ThrowIf.Argument.IsStructNotInitialized(destinationProductId.IsValid);
+    Guard.ThrowIf.Argument.IsStructNotInitialized(!destinationProductId.IsEmpty());
     // An import has no updated project, so the empty project id fills that slot.
     return new AnalyzeIfcModelConstructionsCommand(importIfcModelInfo, AnalysisPurpose.Import, destinationProductId, ImportedIfcProjectId.Empty);
   }

@@ -12,7 +12,7 @@ public sealed class IfcModelConstructionCandidate
 {
     public IfcModelConstructionCandidate(ProductId constructionProduct, string name, ConstantList<IfcModelConstructionInsertionTarget> insertionTargets, Optional<IfcModelConstructionAlignment> alignment)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid, nameof(constructionProduct));
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty(), nameof(constructionProduct));
         Guard.ThrowIf.Argument.IsNull(name, nameof(name));
         // The name may be empty but not null; the insertion-target list must be initialized yet
         // may hold no entries.

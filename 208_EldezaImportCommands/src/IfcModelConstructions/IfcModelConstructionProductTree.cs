@@ -28,6 +28,10 @@ public sealed partial class IfcModelConstructionProductTree
 
     public ConstantList<Node> Nodes => _nodes;
 
+    public Node Root => _nodes[0];
+
+    public Node GetNode(NodeNumber number) => _nodes[number.Value];
+
     public static Builder CreateBuilder(IfcModelConstructionInfo root)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(root.IsValid, nameof(root));
@@ -180,6 +184,16 @@ public sealed partial class IfcModelConstructionProductTree
         public bool Equals(Node other) => ReferenceEquals(_tree, other._tree) && _number == other._number;
         public override bool Equals(object obj) => (obj is Node node) && Equals(node);
         public override int GetHashCode() => HashCode.Combine(_tree, _number);
+
+        public bool TryGetParent(out Node parent)
+        {
+            ThrowIfNotValid();
+
+            int parentNumber = _tree._parentNumbers[_number];
+            parent = parentNumber == NoParent ? default : _tree._nodes[parentNumber];
+
+            return parentNumber != NoParent;
+        }
 
         internal bool IsNodeOf(IfcModelConstructionProductTree tree)
         {
