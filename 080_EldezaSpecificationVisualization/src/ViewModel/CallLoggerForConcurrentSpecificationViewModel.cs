@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Text;
 using System.Windows.Input;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
@@ -23,11 +22,11 @@ using Prisarix.Common.Logging;
 /// </summary>
 [DebuggerStepThrough]
 [InterceptorProxyClass]
-public sealed class CallLoggerForConcurrentSpecificationViewModel : IConcurrentSpecificationViewModelToBeDeleted, IConcurrentSpecificationViewModel, INotifyPropertyChanged, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.SpecificationContent>, Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, Eldeza.EventBroker.IConcurrentEventSubscriber<object, UpdateSpecificSpecificationEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+public sealed class CallLoggerForConcurrentSpecificationViewModel : IConcurrentSpecificationViewModelToBeDeleted, IConcurrentSpecificationViewModel, INotifyPropertyChanged, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.SpecificationContent>, Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, Eldeza.EventBroker.IConcurrentEventSubscriber<object, UpdateSpecificSpecificationEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
 {
     private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
-    private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>, global::Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item1;
-    private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, global::Eldeza.Specification.UpdateSpecificSpecificationEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item2;
+    private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>, global::Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item1;
+    private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, global::Eldeza.Specification.UpdateSpecificSpecificationEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item2;
     private readonly global::Eldeza.Specification.Visualization.ViewModel.IConcurrentSpecificationViewModel __item3;
     private readonly global::Eldeza.Specification.Visualization.ViewModel.IConcurrentSpecificationViewModelToBeDeleted __item4;
     private readonly global::System.ComponentModel.INotifyPropertyChanged __item5;
@@ -46,8 +45,8 @@ public sealed class CallLoggerForConcurrentSpecificationViewModel : IConcurrentS
         // All six fields hold the same object, each seen through a different interface. Each
         // forwarding member picks the field whose interface declares the member it forwards.
         __item0 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber) __value;
-        __item1 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>, global::Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>) __value;
-        __item2 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, global::Eldeza.Specification.UpdateSpecificSpecificationEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>) __value;
+        __item1 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>, global::Eldeza.ModelsRepository.DataCache.AnyLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>) __value;
+        __item2 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, global::Eldeza.Specification.UpdateSpecificSpecificationEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>) __value;
         __item3 = (global::Eldeza.Specification.Visualization.ViewModel.IConcurrentSpecificationViewModel) __value;
         __item4 = (global::Eldeza.Specification.Visualization.ViewModel.IConcurrentSpecificationViewModelToBeDeleted) __value;
         __item5 = (global::System.ComponentModel.INotifyPropertyChanged) __value;

@@ -21,7 +21,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.Editor.Basic.Events.Product;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.DataCache;
@@ -34,7 +33,7 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Extensions;
-using CadStrategies = Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy;
+using CadStrategies = Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy;
 using PublicationStrategies = Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy;
 using ReportGeneratingResult = Eldeza.ReportGenerator.ReportGeneratingResult;
 
@@ -125,17 +124,17 @@ namespace Eldeza.Specification.Visualization.ViewModel
             // ignore oldIndex. Top goes to offset, and bottom goes to maxIndex - offset, so with
             // maxIndex 9 and offset 2 the target is 7. Range checks are left to the strategy's
             // CanMove.
-            RowMovingStrategy moveUpStrategy = new RowMovingStrategy(isMovingUp: true,
+            RowMovingStrategy moveUpStrategy = new RowMovingStrategy(upDirection: true,
                 newIndexGetter: (oldIndex, _, _) => oldIndex - 1);
-            RowMovingStrategy moveDownStrategy = new RowMovingStrategy(isMovingUp: false,
+            RowMovingStrategy moveDownStrategy = new RowMovingStrategy(upDirection: false,
                 newIndexGetter: (oldIndex, _, _) => oldIndex + 1);
-            RowMovingStrategy moveUp10PositionsStrategy = new RowMovingStrategy(isMovingUp: true,
+            RowMovingStrategy moveUp10PositionsStrategy = new RowMovingStrategy(upDirection: true,
                 newIndexGetter: (oldIndex, _, _) => oldIndex - 10);
-            RowMovingStrategy moveDown10PositionsStrategy = new RowMovingStrategy(isMovingUp: false,
+            RowMovingStrategy moveDown10PositionsStrategy = new RowMovingStrategy(upDirection: false,
                 newIndexGetter: (oldIndex, _, _) => oldIndex + 10);
-            RowMovingStrategy moveToTheTopStrategy = new RowMovingStrategy(isMovingUp: true,
+            RowMovingStrategy moveToTheTopStrategy = new RowMovingStrategy(upDirection: true,
                 newIndexGetter: (_, _, offset) => offset);
-            RowMovingStrategy moveToTheBottomStrategy = new RowMovingStrategy(isMovingUp: false,
+            RowMovingStrategy moveToTheBottomStrategy = new RowMovingStrategy(upDirection: false,
                 newIndexGetter: (_, maxIndex, offset) => maxIndex - offset);
 
             MoveUpCommand = new RelayCommand(
@@ -316,7 +315,7 @@ namespace Eldeza.Specification.Visualization.ViewModel
         {
             // Only failures are shown to the user, as a localized text of the result value.
             // Success is silent.
-            if (result != ReportGeneratingResult.Success)
+            if (result != ReportGeneratingResult.Ok)
             {
                 _modalWindowService.ShowMessageBox(
                     messageBoxText: _enumConverter.Convert(result),
@@ -652,7 +651,7 @@ namespace Eldeza.Specification.Visualization.ViewModel
             // set.
             _selectionSetMap.Update(_specificationViewId.Value, selectionSet);
             _eventPublisher.Publish(typeof(object), 
-                new SelectionSetChangedEventArgs(selectionSet, eventResourceDescriptorProvider: this));
+                new SelectionSetChangedEventArgs(selectionSet, sender: this));
         }
 
         private void UpdateSelection(IReadOnlyList<DataRowView> rows)
@@ -717,7 +716,7 @@ namespace Eldeza.Specification.Visualization.ViewModel
                 List<DataRowView> rows = rowViews.OfType<DataRowView>().ToList();
 
                 return rowMovingStrategy.CanMove(
-                    rows: rows,
+                    dataRows: rows,
                     chapters: _chapters,
                     specificationOrder: _specificationOrder,
                     groups: _groups,
@@ -740,7 +739,7 @@ namespace Eldeza.Specification.Visualization.ViewModel
                 // changed locally; the view updates when the model's change event triggers a
                 // rebuild.
                 IReadOnlyDictionary<InstanceId, int> newOrder = rowMovingStrategy.Move(
-                    rows: rows,
+                    dataRows: rows,
                     chapters: _chapters,
                     specificationOrder: _specificationOrder,
                     groups: _groups,
