@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 namespace Eldeza.CustomOption.Editor.ViewModels;
 
 /// <inheritdoc />
-[InstancePerRequest(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerRequest(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 public sealed class PropertyCreatorViewModel : IPropertyCreatorViewModel
 {
     private ITypeDefinition? _selectedType;
