@@ -16,15 +16,12 @@ public static class TransformationMatrixFormatter
     {
         Guard.ThrowIf.Argument.IsNull(transformationMatrix);
 
-        // The axes are the rotation's columns, read as Rz·Ry·Rx: Y from the X axis's Z, then X and Z.
-        var xAxis = transformationMatrix.XAxis;
-        var xRotation = Math.Atan2(transformationMatrix.YAxis.Z, transformationMatrix.ZAxis.Z);
-        var yRotation = Math.Asin(Math.Clamp(-xAxis.Z, -1d, 1d));
-        var zRotation = Math.Atan2(xAxis.Y, xAxis.X);
+        // The rotation is read as Rz·Ry·Rx.
+        EulerAngles.Extract(transformationMatrix, out Angle xRotation, out Angle yRotation, out Angle zRotation);
         var translation = transformationMatrix.Translation;
         var position = Strings.Position3DCoordinates(Strings.Mm, Millimeters(translation.X), Millimeters(translation.Y), Millimeters(translation.Z));
 
-        return Strings.Transformation(position, Degrees(xRotation), Degrees(yRotation), Degrees(zRotation));
+        return Strings.Transformation(position, Degrees(xRotation.Radians), Degrees(yRotation.Radians), Degrees(zRotation.Radians));
     }
 
     private static string Millimeters(Meter meter) => string.Format(ValueObjectsFormatter.CommonFormat, meter.ValueInMillimeter());
