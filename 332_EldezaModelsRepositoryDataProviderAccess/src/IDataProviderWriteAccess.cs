@@ -2,6 +2,7 @@ using Eldeza.Collaboration.VCS;
 using Eldeza.Collaboration.VCS.Strip;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 
 namespace Eldeza.ModelsRepository.DataProviderAccess;
 
@@ -46,7 +47,7 @@ public interface IDataProviderWriteAccess
     void Rollback();
 
     /// <summary>
-    /// Removes the objects no longer referenced.
+    /// Releases what the access holds once the transaction's work is finished.
     /// </summary>
     void Cleanup();
 
@@ -82,4 +83,24 @@ public interface IDataProviderWriteAccess
     /// Pushes the commits up to the given one only.
     /// </summary>
     Task PushToCommitAsync(CommitId commitToPush, CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Ends the transaction: its changes become one undoable step and are published.
+    /// </summary>
+    void CommitTransaction(TransactionInfo transactionInfo);
+
+    /// <summary>
+    /// Creates a new model and returns its id.
+    /// </summary>
+    ModelId CreateModel();
+
+    void CreateModel(ModelId modelId);
+
+    void SetRootModelObjectId(ModelId modelId, RepositoryObjectId rootObjectId);
+
+    /// <summary>
+    /// Creates an object of the data type in the model: under the given source object's id when there is one, else
+    /// under a new id.
+    /// </summary>
+    RepositoryObjectId NewInstance(ModelId modelId, DataTypeId dataTypeId, RepositoryObjectId? sourceId);
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Threading.Tasks;
 using Eldeza.Collaboration.Core.Operations;
@@ -22,7 +23,11 @@ using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.DataProviderAccess.EventPublisher;
 using Eldeza.ModelsRepository.Merge;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.Set;
+using Eldeza.ModelsRepository.DataProvider.Fields;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -208,6 +213,45 @@ public sealed class CollaborationMergeTests : IDisposable
             failureReason = TransactionsMergeFailureReason.DirtyWorkingCopy;
             return branches.CanMerge;
         }
+
+        // The merge reads none of these.
+        public int RedoStackCount => throw new NotSupportedException();
+        public IEnumerable<RepositoryObjectId> GetModelsIds() => throw new NotSupportedException();
+        public bool IsModel(ModelId modelId) => throw new NotSupportedException();
+        public RepositoryObjectId GetRootModelId(ModelId modelId) => throw new NotSupportedException();
+        public bool IsObject(InstanceId instanceId) => throw new NotSupportedException();
+        public DataTypeId GetDataTypeId(InstanceId instanceId) => throw new NotSupportedException();
+        public IEnumerable<RepositoryObjectId> GetObjectsIdsOfDataTypes(ModelId modelId, ConstantSet<DataTypeId> dataTypeIds) => throw new NotSupportedException();
+        public T GetValue<T>(RepositoryObjectId objectId, DataValueFieldId fieldId) => throw new NotSupportedException();
+        public RepositoryObjectId? GetReferenceId(RepositoryObjectId objectId, DataReferenceFieldId fieldId) => throw new NotSupportedException();
+        public ReadOnlySet<RepositoryObjectId> GetReferenceIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
+        public bool ContainsInReferencesIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId itemId) => throw new NotSupportedException();
+        public int GetReferencesCount(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
+        public IEnumerable<RepositoryObjectId> GetReferenceIdsFromDictionary(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
+        public ReadOnlyDictionary<TKey, RepositoryObjectId> GetReferenceDictionaryIds<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
+        public bool TryGetDictionaryReferenceId<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId, TKey key, out RepositoryObjectId referencedId) => throw new NotSupportedException();
+        public int GetReferenceDictionaryIdsCount(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
+        public ReadOnlySet<RepositoryObjectId> GetBackwardReferenceIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
+        public ReadOnlySet<RepositoryObjectId> GetBackwardReferenceIds(RepositoryObjectId objectId, DataReferenceFieldId fieldId) => throw new NotSupportedException();
+        public bool TryGetReferenceIdFromCache<TKey>(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, TKey key, out RepositoryObjectId referencedId) => throw new NotSupportedException();
+        public void PutReferenceIdToCache<TKey>(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, TKey key, RepositoryObjectId referencedId) => throw new NotSupportedException();
+        public ReadOnlyDictionary<InstanceFieldId, IDataField> GetCurrentContextInstanceValues(RepositoryObjectId objectId) => throw new NotSupportedException();
+        public ReadOnlySet<InstanceFieldId> GetCurrentContextOpenedFields(RepositoryObjectId objectId) => throw new NotSupportedException();
+        public bool TryGetCurrentContextInstanceValue<T>(InstanceFieldId fieldId, [MaybeNullWhen(false)] out T value) => throw new NotSupportedException();
+        public bool IsInstanceValueOpened(InstanceFieldId fieldId) => throw new NotSupportedException();
+        public IEnumerable<FieldValue<T>> GetFieldsOfType<T>(ModelId modelId) => throw new NotSupportedException();
+        public T GetFieldDefaultValue<T>() => throw new NotSupportedException();
+        public ConstantList<Commit> GetCommits() => throw new NotSupportedException();
+        public Commit GetCommit(CommitId commitId) => throw new NotSupportedException();
+        public ConstantList<Branch> GetBranches() => throw new NotSupportedException();
+        public Branch GetBranch(BranchId branchId) => throw new NotSupportedException();
+        public ConstantList<Transaction> LocalUncommittedChanges() => throw new NotSupportedException();
+        public ReadOnlySet<CommitId> GetServerCommitIds() => throw new NotSupportedException();
+        public bool CanCommitToCurrentBranch() => throw new NotSupportedException();
+        public bool CanAmendCurrentCommit() => throw new NotSupportedException();
+        public bool CanAmendCurrentCommitInNewBranch() => throw new NotSupportedException();
+        public bool IsAttachedToServer() => throw new NotSupportedException();
+        public ICollaborationProjectConfiguration GetCurrentServerConfiguration() => throw new NotSupportedException();
     }
 
     private static T Proxy<T>(Func<string, object?> answer) => Proxy<T>((m, _) => answer(m));

@@ -2,7 +2,6 @@
 
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Core.State;
-using Eldeza.Collaboration.Serialization.Commands;
 using Eldeza.Collaboration.VCS;
 using Eldeza.Collaboration.VCS.Strip;
 using Eldeza.Collaboration.VCS.Utils.Commits;
@@ -18,12 +17,11 @@ using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.RepositoryEventPublisher;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.Guard;
 using Prisarix.Extensions;
 using Prisarix.StructLinq;
 using System.Collections;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
-using Eldeza.ModelsRepository.CollaborationDataProvider.Transactions;
-using Prisarix.StructLinq.Corrected;
 
 namespace Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy;
 
@@ -465,7 +463,7 @@ internal sealed class WorkingCopyController :IWorkingCopyController
 
         var transactions = commits
             .SelectMany<Commit, TransactionId>(commit => commit.TransactionsIds)
-            .ToConstantSet();
+            .ToHashSet();
 
         // Only branches that start at a stripped commit are removed; a branch with earlier commits
         // survives.
