@@ -4,7 +4,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization;
+using Eldeza.ModelsRepository.DataProvider.Serialization.Implementation;
 using Prisarix.Scaffolding;
 
 namespace Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider
@@ -24,18 +24,17 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider
 
         public TransactionsProjectDataProvider(IProjectConfiguration projectConfiguration,
             IConcurrentBinaryDataStreamFactory dataStreamFactory, ITransactionsSerializer serializer,
-            IConcurrentTypeDefinitionSchema typeDefinitionSchema, IConcurrentCustomTypeSerializerFactory customTypeSerializerFactory)
+            IConcurrentTypeDefinitionSchema typeDefinitionSchema)
         {
             Guard.ThrowIf.Argument.IsNull(projectConfiguration, nameof(projectConfiguration));
             Guard.ThrowIf.Argument.IsNull(dataStreamFactory, nameof(dataStreamFactory));
             Guard.ThrowIf.Argument.IsNull(serializer, nameof(serializer));
             Guard.ThrowIf.Argument.IsNull(typeDefinitionSchema, nameof(typeDefinitionSchema));
-            Guard.ThrowIf.Argument.IsNull(customTypeSerializerFactory, nameof(customTypeSerializerFactory));
 
             _serializer = serializer;
             _dataStream = new CustomTypesDataStream(
                 dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension, projectConfiguration.IsReadOnly),
-                customTypeSerializerFactory.Create(typeDefinitionSchema.TypeDefinitions.AsEnumerable()));
+                new ConcurrentCustomTypeSerializer(typeDefinitionSchema.TypeDefinitions.AsEnumerable()));
         }
 
         public Transaction GetTransaction(TransactionId transactionId)
