@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Eldeza.Collaboration.VCS;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Container.Implementation;
 using Eldeza.Container;
@@ -70,6 +71,35 @@ public sealed class CollaborationDataProviderTests : IDisposable
         using var reopened = Open(openExisting: true);
 
         Assert.Equal(1, reopened.Value.GetReadAccess().UndoStackCount);
+    }
+
+    [Fact]
+    public void A_commit_checked_out_again_brings_its_changes_back()
+    {
+        using var provider = Open(openExisting: false);
+        var (read, write) = (provider.Value.GetReadAccess(), provider.Value.GetWriteAccess());
+        var duct = NewDuct(write, "Committed");
+        write.CommitTransaction(Commit);
+        var commit = write.CreateCommitInNewBranch("First", "Main");
+
+        write.Checkout(CommitId.EmptyId);
+        Assert.False(read.IsModel(duct.ModelId));
+        write.Checkout(commit);
+
+        Assert.Equal("Committed", read.GetValue<string>(duct, Name));
+    }
+
+    [Fact]
+    public void A_folder_that_holds_no_project_is_refused_as_an_unreadable_project()
+    {
+        var exception = Record.Exception(() => Open(openExisting: true));
+
+        while (exception is not (null or CannotDeserializeException))
+        {
+            exception = exception.InnerException;
+        }
+
+        Assert.NotNull(exception);
     }
 
     public void Dispose()

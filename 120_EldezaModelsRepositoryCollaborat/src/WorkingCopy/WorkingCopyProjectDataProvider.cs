@@ -12,6 +12,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy
         IProjectDataProvider, IWorkingCopyProjectDataProvider
     {
         private readonly IDataStream _dataStream;
+        private readonly string _projectFilePath;
         private CommitId _currentCommitId;
 
         public WorkingCopyProjectDataProvider(IProjectConfiguration projectConfiguration,
@@ -20,7 +21,14 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy
             Guard.ThrowIf.Argument.IsNull(projectConfiguration, nameof(projectConfiguration));
             Guard.ThrowIf.Argument.IsNull(dataStreamFactory, nameof(dataStreamFactory));
 
-            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath,
+            // A new project's folder may not exist yet; its file is the first one the project opens.
+            if (!projectConfiguration.OpenExisting)
+            {
+                System.IO.Directory.CreateDirectory(projectConfiguration.ProjectLocation.Directory);
+            }
+
+            _projectFilePath = projectConfiguration.ProjectLocation.FullPath;
+            _dataStream = dataStreamFactory.CreateDataStream(_projectFilePath,
                 projectConfiguration.IsReadOnly);
             // Stays the empty marker until OpenExistingData reads the saved one or the setter
             // stores a new one.
@@ -57,7 +65,15 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            _currentCommitId = _dataStream.DeserializeCommitId();
+            try
+            {
+                _currentCommitId = _dataStream.DeserializeCommitId();
+            }
+            catch (System.IO.EndOfStreamException e)
+            {
+                // A file without the current commit is no project.
+                throw new CannotDeserializeException($"'{_projectFilePath}' holds no project", e);
+            }
         }
 
         public void InitializeBlankData()
