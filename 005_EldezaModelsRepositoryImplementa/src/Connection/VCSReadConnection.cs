@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Prisarix.Scaffolding;
-using Prisarix.Common.CodeConventions.Attributes.Api.PublicSurface;
 using Eldeza.Core.Container.ProjectScope;
 
 namespace Eldeza.ModelsRepository.Implementation.Connection;

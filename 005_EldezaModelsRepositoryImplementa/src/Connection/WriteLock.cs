@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataProviderAccess;
-using Prisarix.Common.CodeConventions.Attributes.Api.PublicSurface;
 using Prisarix.Scaffolding;
 using Prisarix.Common.Guard;
 
