@@ -29,6 +29,12 @@ namespace Eldeza.ModelsRepository.Implementation
             _constraintsByGraphicalLayouts = GetConstraints(schema);
         }
 
+        public ConstantList<FamilyFacadeId> GetObligatoryFacades(GraphicalLayoutKind graphicalLayoutKind) =>
+            _constraintsByGraphicalLayouts[graphicalLayoutKind].ObligatoryFacades;
+
+        public ConstantList<FamilyFacadeId> GetForbiddenFacades(GraphicalLayoutKind graphicalLayoutKind) =>
+            _constraintsByGraphicalLayouts[graphicalLayoutKind].ForbiddenFacades;
+
         private static ConstantDictionary<GraphicalLayoutKind, Constraints> GetConstraints(
             IConcurrentFamilyFacadeSchema schema)
         {
@@ -76,11 +82,11 @@ namespace Eldeza.ModelsRepository.Implementation
 
             // Attribute lookup does not search inherited attributes; a value without
             // ObligatoryFamilyFacadesAttribute yields an empty list, meaning nothing is required.
-            return (enumValueInfo
+            return enumValueInfo
                         .GetCustomAttributes(typeof(ObligatoryFamilyFacadesAttribute), false)
-                        .FirstOrDefault() as ObligatoryFamilyFacadesAttribute)
-                   ?.FamilyFacadeTypes
-                   ?? Array.Empty<Type>();
+                        .FirstOrDefault() is ObligatoryFamilyFacadesAttribute attribute
+                   ? attribute.FamilyFacadeTypes
+                   : Array.Empty<Type>();
         }
 
         private static ReadOnlyList<Type> GetForbiddenTypes(GraphicalLayoutKind graphicalLayoutKind)
@@ -92,11 +98,11 @@ namespace Eldeza.ModelsRepository.Implementation
 
             // A value without ForbiddenFamilyFacadesAttribute yields an empty list, meaning
             // nothing is forbidden.
-            return (enumValueInfo
+            return enumValueInfo
                         .GetCustomAttributes(typeof(ForbiddenFamilyFacadesAttribute), false)
-                        .FirstOrDefault() as ForbiddenFamilyFacadesAttribute)
-                   ?.FamilyFacadeTypes
-                   ?? Array.Empty<Type>();
+                        .FirstOrDefault() is ForbiddenFamilyFacadesAttribute attribute
+                   ? attribute.FamilyFacadeTypes
+                   : Array.Empty<Type>();
         }
 
         private readonly ConstantDictionary<GraphicalLayoutKind, Constraints> _constraintsByGraphicalLayouts;

@@ -155,9 +155,9 @@ internal sealed class ConcurrentRepository : BaseDisposable, IConcurrentReposito
     public bool TryExecuteUndoRedoTransaction(Action<AtomicUndoRedoConnection> atomicTransaction)
     {
         Guard.ThrowIf.Argument.IsNull(atomicTransaction);
-        // Undo/redo has no description of its own, so it always runs as an undefined single-mode
+        // Undo/redo has no description of its own, so it always runs as a default-mode
         // transaction.
-        using var connection = NewWriteRepositoryConnection(TransactionDescription.Undefined);
+        using var connection = NewWriteRepositoryConnection(TransactionDescription.Default);
         var undoRedoConnection = new AtomicUndoRedoConnection(
             connection.WriteAccess(),
             connection.ReadAccess());
@@ -169,7 +169,7 @@ internal sealed class ConcurrentRepository : BaseDisposable, IConcurrentReposito
         Guard.ThrowIf.Argument.IsNull(transaction);
         // As in TryExecuteTransaction, ownership passes to the read connection, so this connection
         // is not disposed directly.
-        var connection = NewWriteRepositoryConnection(TransactionDescription.Undefined);
+        var connection = NewWriteRepositoryConnection(TransactionDescription.Default);
         var queries = _connectionDataAccessProvider.NewConnectionQueries(connection, _dataProvider, true);
         using var readConnection = new RepositoryReadConnection(connection, queries);
         var transactionWriteConnection = new RepositoryWriteAccess(queries, readConnection);
@@ -192,11 +192,11 @@ internal sealed class ConcurrentRepository : BaseDisposable, IConcurrentReposito
     }
 
     /// <summary>
-    /// Overload for transactions without caller info; it always uses TransactionMode.Single.
+    /// Overload for transactions without caller info; it always uses TransactionMode.Default.
     /// </summary>
-    private IRepositoryConnection NewWriteRepositoryConnection(TransactionDescription transactionDescription = TransactionDescription.Undefined)
+    private IRepositoryConnection NewWriteRepositoryConnection(TransactionDescription transactionDescription = TransactionDescription.Default)
     {
-        return NewWriteRepositoryConnection(new TransactionInfo(transactionDescription, TransactionMode.Single));
+        return NewWriteRepositoryConnection(new TransactionInfo(transactionDescription, TransactionMode.Default));
     }
 
     /// <summary>

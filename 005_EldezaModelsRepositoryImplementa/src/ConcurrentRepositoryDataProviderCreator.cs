@@ -18,7 +18,7 @@ internal sealed class ConcurrentRepositoryDataProviderCreator : IConcurrentRepos
     private readonly IConcurrentBinaryDataStreamFactory _binaryDataStreamFactory;
     private readonly IConcurrentRepositoryDataSchema _dataSchema;
     private readonly IConcurrentTypeDefinitionSchema _typeDefinitionSchema;
-    private readonly Eldeza.CollaborationClient.IConcurrentHttpClientProvider _httpClientProvider;
+    private readonly Eldeza.CollaborationClient.Implementation.IConcurrentHttpClientProvider _httpClientProvider;
     private readonly IConcurrentGuidCreator _guidCreator;
 
     public ConcurrentRepositoryDataProviderCreator(
@@ -26,7 +26,7 @@ internal sealed class ConcurrentRepositoryDataProviderCreator : IConcurrentRepos
         IConcurrentBinaryDataStreamFactory binaryDataStreamFactory,
         IConcurrentRepositoryDataSchema dataSchema,
         IConcurrentTypeDefinitionSchema typeDefinitionSchema,
-        Eldeza.CollaborationClient.IConcurrentHttpClientProvider httpClientProvider,
+        Eldeza.CollaborationClient.Implementation.IConcurrentHttpClientProvider httpClientProvider,
         IConcurrentGuidCreator guidCreator)
     {
         Guard.ThrowIf.Argument.IsNull(httpClientProvider);

@@ -41,13 +41,13 @@ internal sealed class ConcurrentTemporaryRepositoryWithCommonDataProvider : Base
         _tempProjectDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         _dataProviderLifetimeWrapper = dataProviderCreator.Create(
             new ProjectLocation(_tempProjectDirectory, TempProjectName),
-            new ProjectConfiguration(openExisting: false, _tempProjectDirectory, TempProjectName, includeHistory: false, collaborationProjectConfiguration: null));
+            new ProjectConfiguration(openExisting: false, _tempProjectDirectory, TempProjectName, isReadOnly: false, collaborationProjectConfiguration: null));
         IRepositoryDataProvider dataProvider = _dataProviderLifetimeWrapper.Value;
-        TransactionInfo transactionInfo = new TransactionInfo(TransactionDescription.Undefined, TransactionMode.Single);
+        TransactionInfo transactionInfo = new TransactionInfo(TransactionDescription.Default, TransactionMode.Default);
         // This connection bypasses a connections manager, so the cleanup action does nothing; it
         // is disposed when the constructor ends.
         using var connection = new RepositoryConnection(repositoryLifeTime, dataProvider, ConnectionSpecifier.CreateWriteConnectionSpecifier(transactionInfo), cleanupAction: _ => { });
-        IRepositoryConnectionDataAccess queries = dataAccessProvider.NewConnectionQueries(connection, dataProvider, enableCaching: true);
+        IRepositoryConnectionDataAccess queries = dataAccessProvider.NewConnectionQueries(connection, dataProvider, cacheEnabled: true);
         // Initializers run in list order on one write connection; an empty list leaves the store
         // empty, and an exception from one stops construction.
         foreach (IRepositoryCommonDataInitializer initializer in initializers)

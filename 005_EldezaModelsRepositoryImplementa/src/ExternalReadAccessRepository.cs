@@ -31,7 +31,7 @@ internal sealed class ExternalReadAccessRepository : Disposable, IExternalReadAc
 
         // Always read-only, whatever the configuration says; the location comes from the
         // configuration's URL.
-        var projectConfiguration = new ProjectConfiguration(configuration.OpenExisting, configuration.Url, readOnly: true);
+        var projectConfiguration = new ProjectConfiguration(configuration.OpenExisting, configuration.Url, isReadOnly: true);
         // Like the project repository, this is built over the common-data store as a template.
         _dataProviderLifetimeWrapper = repositoryDataProviderCreator.Create(
             projectConfiguration.ProjectLocation,
@@ -50,7 +50,7 @@ internal sealed class ExternalReadAccessRepository : Disposable, IExternalReadAc
         // Uses an external connection instead of a connections manager, so disposal does not wait
         // for open read connections.
         var connection = new ExternalRepositoryConnection(_dataProvider);
-        var queries = _connectionDataAccessProvider.NewConnectionQueries(connection, _dataProvider, enableCaching: true);
+        var queries = _connectionDataAccessProvider.NewConnectionQueries(connection, _dataProvider, cacheEnabled: true);
         return new RepositoryReadConnection(connection, queries);
     }
 

@@ -20,7 +20,7 @@ internal enum UpgradeToWriteResult
 /// Connection contract shared by readers and transactions. UpgradeToWrite and TerminateConnection
 /// are used by transactions only.
 /// </summary>
-internal interface IRepositoryConnection : IRepositoryConnectionInterruptable
+internal interface IRepositoryConnection : IRepositoryConnectionInterruptable, IDisposable
 {
     Core.Container.ProjectScope.IProjectLocation ProjectLocation { get; }
 

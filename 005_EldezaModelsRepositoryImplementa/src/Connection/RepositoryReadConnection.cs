@@ -51,7 +51,7 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
     /// Builds a list eagerly, so the result stays usable after the connection is disposed. The
     /// default strategy also includes orphaned products.
     /// </summary>
-    public IReadOnlyList<IReadOnlyProduct> GetProducts( ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.OrphanedAccessible )
+    public IReadOnlyList<IReadOnlyProduct> GetProducts( ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any )
     {
         ThrowIfDisposed();
 
@@ -72,7 +72,7 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
         ModelId            modelId,
         [MaybeNullWhen(false)]
         out IReadOnlyProduct? product,
-        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.OrphanedAccessible )
+        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any )
     {
         ThrowIfDisposed();
 
@@ -80,14 +80,14 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
         // but is filtered out by the strategy still returns false, yet the out value is already
         // set.
         return ConnectionDataAccess.TryGetRootObject( modelId, out product ) &&
-               product.IsObjectAccessible( objectAccessStrategy );
+               ((IRepositoryObject)product).IsObjectAccessible( objectAccessStrategy );
     }
 
     public bool TryGetProduct(
         ProductId          productId,
         [MaybeNullWhen(false)]
         out IReadOnlyProduct? product,
-        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.OrphanedAccessible )
+        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any )
     {
         ThrowIfDisposed();
 
@@ -173,7 +173,7 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
         InstanceId            instanceId,
         [MaybeNullWhen(false)]
         out IReadOnlyProductInstanceComposition? productInstanceComposition,
-        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.OrphanedAccessible)
+        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any)
     {
         ThrowIfDisposed();
 
@@ -184,7 +184,7 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
         InstanceId instanceId,
         [MaybeNullWhen(false)]
         out IReadOnlyFamilyComposition? familyComposition,
-        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.OrphanedAccessible)
+        ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any)
     {
         ThrowIfDisposed();
 
@@ -209,7 +209,7 @@ internal class RepositoryReadConnection : Disposable, IRepositoryReadConnection
         ThrowIfDisposed();
 
         return ConnectionDataAccess.TryGetObject( objectId, out IReadOnlyRepositoryObject? obj ) &&
-               obj.IsObjectAccessible();
+               obj.IsObjectAccessible( ObjectAccessStrategy.Available );
     }
 
     public ITypeDefinition GetTypeDefinition( Type type )

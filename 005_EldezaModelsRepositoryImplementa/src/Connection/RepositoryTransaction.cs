@@ -61,7 +61,7 @@ internal sealed class RepositoryTransaction<TWriteAccess> : IRepositoryTransacti
             // A pending writer takes priority: this transaction gives up without trying to
             // upgrade.
             if( _connection.HasPendingWriters )
-                return RepositoryTransactionApplyStatus.WaitForLock;
+                return RepositoryTransactionApplyStatus.RepositoryIsBusy;
 
             if( _connection.RepositoryToBeClosed )
                 return RepositoryTransactionApplyStatus.Failed;
@@ -71,7 +71,7 @@ internal sealed class RepositoryTransaction<TWriteAccess> : IRepositoryTransacti
             switch( upgradeToWriteResult )
             {
                 case UpgradeToWriteResult.WaitForLock:
-                    return RepositoryTransactionApplyStatus.WaitForLock;
+                    return RepositoryTransactionApplyStatus.RepositoryIsBusy;
 
                 case UpgradeToWriteResult.Failed:
                     return RepositoryTransactionApplyStatus.Failed;

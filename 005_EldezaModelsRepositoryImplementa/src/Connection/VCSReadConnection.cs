@@ -1,6 +1,5 @@
 using Eldeza.Collaboration.VCS;
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Prisarix.Scaffolding;

@@ -4,7 +4,7 @@ using Prisarix.Common.Logging;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.CodeConventions.Attributes.DecorationAttributes;
 using Eldeza.EventBroker;
-using IConcurrentEventSubscriberRouterProvider = Eldeza.EventBroker.IConcurrentEventSubscriberRouterProvider;
+using IConcurrentEventSubscriberRouterProvider = Eldeza.ModelsRepository.Implementation.Events.IConcurrentEventSubscriberRouterProvider;
 
 namespace Eldeza.ModelsRepository.Implementation.Events
 {    

@@ -11,7 +11,8 @@ namespace Eldeza.ModelsRepository.Implementation.Events;
 /// </summary>
 internal sealed class ConcurrentEventRouter :
     ConcurrentDisposable,
-    IConcurrentEventRouterInternal
+    IConcurrentEventRouterInternal,
+    IConcurrentEventRouter
 {
     private readonly IConcurrentEventSubscriberRouterProvider _eventSubscriberRouterProvider;
     private readonly ConcurrentBag<IEventSubscription> _subscriptions = new();
@@ -67,5 +68,10 @@ internal sealed class ConcurrentEventRouter :
         // The returned strategy keeps a reference to this router. Its later calls are subject to
         // the same disposal checks.
         return new EventRouterStrategy<TPublishStrategy, TRaiseExecutorStrategy>(this);
+    }
+
+    protected override void FreeManagedResources()
+    {
+        _subscriptions.Clear();
     }
 }

@@ -94,7 +94,7 @@ internal sealed class ConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, T
 			}
 			// Called outside the lock so a slow action does not block Unsubscribe or other raises
 			// on this subscriber.
-			subscription.Action(eventPack);
+			subscription.Action.Invoke(eventPack);
 
 			lock (subscription)
 			{

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
-using Prisarix.Common.Collections.Enumerators;
 using Prisarix.Common.Guard;
 using Prisarix.Extensions;
 
@@ -26,7 +25,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 	/// enumeration time against the given read access.
 	/// </summary>
 	public IEnumerable<IReadOnlyProductInstance> GetTopLevelBackwardReferences(IReadOnlyProduct product, IRepositoryReadAccess readAccess,
-		ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.ConsiderSoftDeleted)
+		ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any)
 	{
 		Guard.ThrowIf.Argument.IsNull(readAccess);
 		Guard.ThrowIf.Argument.IsNull(product);
@@ -39,11 +38,11 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 		// value outside the enum also throws.
 		switch (objectAccessStrategy)
 		{
-			case ObjectAccessStrategy.ConsiderSoftDeleted:
+			case ObjectAccessStrategy.Any:
 				return productInstances;
-			case ObjectAccessStrategy.IgnoreSoftDeleted:
+			case ObjectAccessStrategy.Available:
 				return GetAvailableProductInstances(productInstances, readAccess);
-			case ObjectAccessStrategy.ConsiderOnlyDeprecated:
+			case ObjectAccessStrategy.Deprecated:
 				throw new ArgumentException("Cannot use the search for deprecated objects");
 			default:
 				throw new ArgumentOutOfRangeException(nameof(objectAccessStrategy), objectAccessStrategy, null);
@@ -62,7 +61,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 		foreach (IReadOnlyProductInstance instance in productInstances)
 		{
 			if (
-				readAccess.TryGetProduct(instance.Id.TopObjectId.ModelId, out IReadOnlyProduct? product, ObjectAccessStrategy.IgnoreSoftDeleted))
+				readAccess.TryGetProduct(instance.Id.TopObjectId.ModelId, out IReadOnlyProduct? product, ObjectAccessStrategy.Available))
 			{
 				if (product.ContainsProductInstance(instance))
 				{
@@ -78,7 +77,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 	/// direct instance itself. Enumeration is lazy, and each result is converted to a context id.
 	/// </summary>
 	public IEnumerable<InstanceContextId> GetAllContextsOfProduct(IReadOnlyProduct product, IRepositoryReadAccess access,
-		ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.ConsiderSoftDeleted)
+		ObjectAccessStrategy objectAccessStrategy = ObjectAccessStrategy.Any)
 	{
 		Guard.ThrowIf.Argument.IsNull(access);
 		Guard.ThrowIf.Argument.IsNull(product);
@@ -107,15 +106,15 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 	/// </summary>
 	private IEnumerable<ProductInstanceId> GetInstanceIdInAllContexts(ProductInstanceId productInstanceId,
 		IRepositoryReadAccess access,
-		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.ConsiderSoftDeleted)
+		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.Any)
 	{
 		Queue<ProductInstanceId> instanceIdsToProcess = new Queue<ProductInstanceId>();
 		instanceIdsToProcess.Enqueue(productInstanceId);
 
-		while (instanceIdsToProcess.TryDequeue(out ProductInstanceId? currentProductInstanceId))
+		while (instanceIdsToProcess.TryDequeue(out ProductInstanceId currentProductInstanceId))
 		{
 			access.TryGetProduct(currentProductInstanceId.TopObjectId.ModelId,
-				out IReadOnlyProduct? nextLevelProduct, ObjectAccessStrategy.IgnoreSoftDeleted);
+				out IReadOnlyProduct? nextLevelProduct, ObjectAccessStrategy.Available);
 
 			// Throws if the owning product of a queued id is soft-deleted or missing, unlike
 			// GetAvailableProductInstances, which skips it.
@@ -136,7 +135,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 	/// <inheritdoc />
 	public IReadOnlyCollection<ProductInstanceId> GetInstanceIdsInAllContexts(
 		IEnumerable<ProductInstanceId> instanceIds, IRepositoryReadAccess readAccess,
-		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.ConsiderSoftDeleted)
+		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.Any)
 	{
 		Guard.ThrowIf.Argument.IsNull(instanceIds);
 		Guard.ThrowIf.Argument.IsNull(readAccess);
@@ -165,7 +164,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 	/// <inheritdoc />
 	public IEnumerable<ProductInstanceId> GetTopLevelProductInstancesAffectedByFamily(FamilyId familyId,
 		IRepositoryReadAccess readAccess,
-		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.ConsiderSoftDeleted)
+		ObjectAccessStrategy accessStrategy = ObjectAccessStrategy.Any)
 	{
 		Guard.ThrowIf.Argument.IsNull(readAccess);
 		// It is an instance level family with a context, so its bottom product instance is the only one affected
@@ -174,7 +173,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 			return new[] { familyId.GetBottomInstanceId() };
 		}
 
-		if (!readAccess.TryGetProduct(familyId.ModelId, out IReadOnlyProduct? product, ObjectAccessStrategy.IgnoreSoftDeleted))
+		if (!readAccess.TryGetProduct(familyId.ModelId, out IReadOnlyProduct? product, ObjectAccessStrategy.Available))
 		{
 			// The product has been deleted, so no instances are affected.
 			return Array.Empty<ProductInstanceId>();
@@ -228,7 +227,7 @@ internal sealed class ConcurrentBackwardReferenceProvider : IConcurrentBackwardR
 			    && readAccess.TryGetProduct(
 				    currentModelId,
 				    out IReadOnlyProduct? product,
-				    ObjectAccessStrategy.IgnoreSoftDeleted))
+				    ObjectAccessStrategy.Available))
 			{
 				// Each instance of the current product receives the current ids as new context,
 				// giving one id per pair of instance and id.

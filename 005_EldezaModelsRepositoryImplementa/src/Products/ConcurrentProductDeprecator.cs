@@ -40,7 +40,7 @@ internal sealed class ConcurrentProductDeprecator : IConcurrentProductDeprecator
 		Guard.ThrowIf.Argument.IsNull(repositoryAccess);
 
 		IEnumerable<IReadOnlyProductInstance> productInstances = _backwardReferenceProvider
-			.GetTopLevelBackwardReferences(product, repositoryAccess, ObjectAccessStrategy.IgnoreSoftDeleted);
+			.GetTopLevelBackwardReferences(product, repositoryAccess, ObjectAccessStrategy.Available);
 
 		ConstantSet<ProductId>.Builder builder = ConstantSet.CreateBuilder<ProductId>();
 
@@ -50,7 +50,7 @@ internal sealed class ConcurrentProductDeprecator : IConcurrentProductDeprecator
 			// nested in a context reports its own holder.
 			ModelId modelId = productInstance.Id.DataObjectId.ModelId;
 			if (repositoryAccess.TryGetProduct(modelId,
-				    out IReadOnlyProduct? blockingProduct, ObjectAccessStrategy.IgnoreSoftDeleted))
+				    out IReadOnlyProduct? blockingProduct, ObjectAccessStrategy.Available))
 			{
 				builder.Add(blockingProduct.Id);
 			}
@@ -67,7 +67,7 @@ internal sealed class ConcurrentProductDeprecator : IConcurrentProductDeprecator
 
 		// Instances are removed first, and only then is the deprecated family added. The list is
 		// computed with the product still not deprecated, and the removal result is ignored.
-		_backwardReferenceProvider.GetTopLevelBackwardReferences(product.AsReadOnly(), repositoryAccess.ReadAccess, ObjectAccessStrategy.IgnoreSoftDeleted)
+		_backwardReferenceProvider.GetTopLevelBackwardReferences(product.AsReadOnly(), repositoryAccess.ReadAccess, ObjectAccessStrategy.Available)
 			.Select(i => i.Id)
 			.ForEach(id => repositoryAccess.TryRemoveAvailableProductInstance(id));
 		product.GetOrAddFamily<IDeprecatedObject>();

@@ -62,7 +62,7 @@ internal sealed class ProductCyclicDependenceChecker : IProductInsertionValidato
                     return PreOrderTraverseControlFlowStatement.BreakTraverse;
                 }
 
-                return PreOrderTraverseControlFlowStatement.NormalContinue;
+                return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             });
 
         // An empty new product never matches, so it is always accepted.

@@ -30,7 +30,7 @@ public sealed class ProductTraverser : IProductTraverser
 
                 var flowControllerResult = actionResult switch
                 {
-                    PreOrderTraverseControlFlowStatement.NormalContinue =>
+                    PreOrderTraverseControlFlowStatement.VisitNestedNodes =>
                         controlFlowStatement.SetAdditionalDataToCurrentAndVisitNestedNodes(additionalData),
                     PreOrderTraverseControlFlowStatement.BreakTraverse =>
                         controlFlowStatement.BreakTraverse(),
@@ -71,7 +71,7 @@ public sealed class ProductTraverser : IProductTraverser
 
             switch (actionResult.Statement)
             {
-                case PreOrderTraverseWithAdditionalDataControlFlowStatement.NormalContinue:
+                case PreOrderTraverseWithAdditionalDataControlFlowStatement.SetAdditionalDataToCurrentAndVisitNestedNodes:
                     Guard.ThrowIf.Variable.IsNull(actionResult.AdditionalData, nameof(actionResult.AdditionalData));
                     additionalData = actionResult.AdditionalData;
 
@@ -214,9 +214,9 @@ public sealed class ProductTraverser : IProductTraverser
 
                 switch (flowControllerResult.Statement)
                 {
-                    case PostOrderTraverseControlFlowStatement.NormalContinue:
+                    case PostOrderTraverseControlFlowStatement.VisitNestedNodes:
                         return builder.SetAdditionalDataToCurrentAndVisitNestedNodes(new EmptyAdditionalData());
-                    case PostOrderTraverseControlFlowStatement.TraverseResult:
+                    case PostOrderTraverseControlFlowStatement.AlreadyExistedDataForCurrentNode:
                         Guard.ThrowIf.Variable.IsNull(flowControllerResult.Data, nameof(flowControllerResult.Data));
                         return builder.AlreadyExistedDataForCurrentNode(flowControllerResult.Data);
                     case PostOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes:
@@ -259,7 +259,7 @@ public sealed class ProductTraverser : IProductTraverser
 
             switch (flowControllerResult.Statement)
             {
-                case PostOrderTraverseWithAdditionalDataControlFlowStatement.TraverseResult:
+                case PostOrderTraverseWithAdditionalDataControlFlowStatement.AlreadyExistedDataForCurrentNode:
                     Guard.ThrowIf.Variable.IsNull(flowControllerResult.Data, nameof(flowControllerResult.Data));
 
                     // A ready result at the root ends the whole walk at once. Otherwise the result
@@ -271,7 +271,7 @@ public sealed class ProductTraverser : IProductTraverser
 
                     current.ParentData.Add(flowControllerResult.Data);
                     continue;
-                case PostOrderTraverseWithAdditionalDataControlFlowStatement.NormalContinue:
+                case PostOrderTraverseWithAdditionalDataControlFlowStatement.SetAdditionalDataToCurrentAndVisitNestedNodes:
                     Guard.ThrowIf.Variable.IsNull(flowControllerResult.AdditionalData, nameof(flowControllerResult.AdditionalData));
                     current.AdditionalData = flowControllerResult.AdditionalData;
                     break;

@@ -1,0 +1,14 @@
+using Eldeza.ModelsRepository.Views;
+
+namespace Eldeza.ModelsRepository.Products;
+
+/// <summary>
+/// Step run after a product instance has been placed inside a product from a view.
+/// </summary>
+public interface IProductInsertionHook
+{
+    /// <summary>
+    /// Called with the instance just created and the view it was added from.
+    /// </summary>
+    void OnProductAdding(IProductInstance productInstance, IProductView productView);
+}
