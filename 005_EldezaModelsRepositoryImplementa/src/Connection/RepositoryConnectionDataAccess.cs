@@ -211,7 +211,7 @@ internal sealed class RepositoryConnectionDataAccess : IRepositoryConnectionData
             return descriptor;
         }
 
-        DataTypeId typeId = ReadAccess().GetDataTypeId(id);
+        DataTypeId typeId = ReadAccess().GetDataTypeId(new InstanceId(id));
         descriptor = DataSchema.GetData(typeId);
         AddDescriptorToCache(id, descriptor);
         return descriptor;
@@ -348,7 +348,7 @@ internal sealed class RepositoryConnectionDataAccess : IRepositoryConnectionData
         ConstantSet<DataTypeId> typeIds = DataSchema.GetDataIdsOfType(typeof(T));
         // Requires the id to exist in the model; unlike TryGetObject there is no IsObject check
         // first.
-        DataTypeId sourceTypeId = ReadAccess().GetDataTypeId(id);
+        DataTypeId sourceTypeId = ReadAccess().GetDataTypeId(new InstanceId(id));
         return typeIds.Contains(sourceTypeId);
     }
 }

@@ -67,7 +67,7 @@ internal sealed class InstancePropertyChangedEventsProvider : IAdditionalModelEv
 		return
 			_dependenciesMap.GetAllTransitiveDependencies(propertyChangedEventArgs.FieldId)
 				.Where(id => id.Equals(propertyChangedEventArgs.FieldId) is false && _readAccess.IsObject(id.FamilyId.AsUntyped()))
-				.Select(id => new ModelChangeDescription(new InstancePropertyChangedEventArgs(id), _dataSchema.GetData(_readAccess.GetDataTypeId(id.FamilyId.TopObjectId)).ImplType));
+				.Select(id => new ModelChangeDescription(new InstancePropertyChangedEventArgs(id), _dataSchema.GetData(_readAccess.GetDataTypeId(new InstanceId(id.FamilyId.TopObjectId))).ImplType));
 	}
 
 	#endregion
