@@ -30,8 +30,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 070's merge controller of a project lifetime of the started application, on a model whose name was
 /// set apart on two branches: the session (070), its conflicts packs (379), 041's resolver and
-/// 137's implicit resolution checker as the container builds them. The conflict detectors are 137's
-/// (a later band): a detector here reports the two branches' settings as one conflict.
+/// 137's detectors and implicit resolution checker as the container builds them.
 /// </summary>
 public sealed class CollaborationMergeTests : IDisposable
 {
@@ -52,7 +51,7 @@ public sealed class CollaborationMergeTests : IDisposable
         Assert.True(controller.TryFinishMerge(start.SessionId, branches.Access));
         Assert.Equal(new[] { $"Checkout {branches.Other}", $"Checkout {branches.Local}", $"Merge {branches.Other}", "b", "Merge" }, branches.Log);
         await Task.CompletedTask;
-    }, new Detector());
+    });
 
     [Fact]
     public Task A_rollback_undoes_the_resolutions_and_strips_the_merge_commit() => InProject(async (controller, branches) =>
@@ -65,7 +64,7 @@ public sealed class CollaborationMergeTests : IDisposable
 
         Assert.Equal(new[] { "b", "Undo", $"Checkout {branches.Local}", $"Strip {branches.MergeCommit}" }, branches.Log.SkipWhile(e => e != "b"));
         await Task.CompletedTask;
-    }, new Detector());
+    });
 
     [Fact]
     public Task An_undone_resolution_opens_its_conflict_again() => InProject(async (controller, branches) =>
@@ -81,7 +80,7 @@ public sealed class CollaborationMergeTests : IDisposable
         Assert.Equal(conflicts.Conflicts[0].ConflictId, again.Conflicts[0].ConflictId);
         controller.Rollback(start.SessionId, branches.Access);
         await Task.CompletedTask;
-    }, new Detector());
+    });
 
     [Fact]
     public Task A_working_copy_that_cannot_merge_is_refused_before_anything_changes() => InProject(async (controller, branches) =>
@@ -128,16 +127,6 @@ public sealed class CollaborationMergeTests : IDisposable
             Directory.Delete(_dataFolder, recursive: true);
         }
     }
-
-    private sealed class Detector : IConcurrentMergedTransactionsConflictDetector
-    {
-        public MergeConflictsCategory Order => MergeConflictsCategory.OverlappingOperations;
-
-        public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess) =>
-            new[] { new Conflict(new MergeConflictId(1)) };
-    }
-
-    private sealed record Conflict(MergeConflictId ConflictId) : IMergeConflict;
 
     private sealed class RefusingValidator : IMergePreconditionValidator
     {

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.ClosedPropertyModified;
@@ -10,6 +12,7 @@ using Prisarix.StructLinq;
 
 namespace Eldeza.Collaboration.Merge.Detectors.ClosedPropertyModified;
 
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class ConcurrentClosedPropertyModifiedDetector : IConcurrentMergedTransactionsConflictDetector<
     ClosedPropertyModifiedConflict>
 {

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.DeprecatedProductAvailableInstances;
@@ -13,6 +15,7 @@ using static Prisarix.Guard.ThrowIf.Argument;
 
 namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstances
 {
+  [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
   internal sealed class ConcurrentDeprecatedProductAvailableInstancesDetector
     : IConcurrentResolvingTransactionsConflictDetector<DeprecatedProductAvailableInstancesConflict>
   {
@@ -36,7 +39,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
       IsNull(readAccess, nameof(readAccess));
       IsStructNotInitialized(newResolvingTransactions.IsValid, nameof(newResolvingTransactions));
 
-      var availableInstancesByDeprecatedProduct = new Dictionary<ModelId, ConstantSet.Builder<RepositoryObjectId>>();
+      var availableInstancesByDeprecatedProduct = new Dictionary<ModelId, ConstantSet<RepositoryObjectId>.Builder>();
 
       FindDeprecatedInstancesInRestoredProducts(
         readAccess.RepositoryAccess,
@@ -50,11 +53,11 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
     /// Lazy: ids are generated only as the caller enumerates, and again on each enumeration.
     /// </summary>
     private IEnumerable<IMergeConflict> CreateConflicts(
-      IReadOnlyDictionary<ModelId, ConstantSet.Builder<RepositoryObjectId>> availableInstancesByDeprecatedProduct)
+      IReadOnlyDictionary<ModelId, ConstantSet<RepositoryObjectId>.Builder> availableInstancesByDeprecatedProduct)
     {
       // One conflict per retired type, each with a fresh id; an empty dictionary yields no
       // conflicts.
-      foreach ((ModelId productId, ConstantSet.Builder<RepositoryObjectId> availableInstances) in
+      foreach ((ModelId productId, ConstantSet<RepositoryObjectId>.Builder availableInstances) in
         availableInstancesByDeprecatedProduct)
       {
         var conflict = new DeprecatedProductAvailableInstancesConflict(
@@ -69,7 +72,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
     private static void FindDeprecatedInstancesInRestoredProducts(
       IRepositoryReadAccess readAccess,
       ReadOnlyList<Transaction> transactions,
-      Dictionary<ModelId, ConstantSet.Builder<RepositoryObjectId>> availableInstancesByDeprecatedProduct)
+      Dictionary<ModelId, ConstantSet<RepositoryObjectId>.Builder> availableInstancesByDeprecatedProduct)
     {
       // Each product is inspected once even when several operations across the transactions change
       // its availability, so an instance is never added twice through the same product.
@@ -97,10 +100,10 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
     private static void ProcessRestoredProduct(
       IRepositoryReadAccess readAccess,
       ModelId restoredProductId,
-      Dictionary<ModelId, ConstantSet.Builder<RepositoryObjectId>> availableInstancesByDeprecatedProduct)
+      Dictionary<ModelId, ConstantSet<RepositoryObjectId>.Builder> availableInstancesByDeprecatedProduct)
     {
       // A product that cannot be read is skipped and contributes no instances.
-      if (!readAccess.TryGetProduct(restoredProductId, out var product, ObjectAccessStrategy.ReadOnly))
+      if (!readAccess.TryGetProduct(restoredProductId, out var product, ObjectAccessStrategy.Any))
         return;
 
       foreach (var nestedInstance in product.NestedInstances)
@@ -116,7 +119,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
         // Instances are grouped by retired type across all restored products, so two restored
         // products holding instances of the same retired type yield one conflict with both
         // instances.
-        ConstantSet.Builder<RepositoryObjectId> availableInstances =
+        ConstantSet<RepositoryObjectId>.Builder availableInstances =
           availableInstancesByDeprecatedProduct.GetOrAdd(
             deprecatedProductId,
             () => ConstantSet.CreateBuilder<RepositoryObjectId>());
@@ -136,7 +139,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
       IRepositoryReadAccess repositoryReadAccess = readAccess.RepositoryAccess;
 
       // Если продукт удалён, считаем, что конфликт больше не детектируется.
-      if (!repositoryReadAccess.TryGetProduct(conflict.ProductId, out _, ObjectAccessStrategy.ReadOnly))
+      if (!repositoryReadAccess.TryGetProduct(conflict.ProductId, out _, ObjectAccessStrategy.Any))
         return true;
 
       // These are the instance ids recorded when the conflict was detected.
@@ -146,7 +149,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
       // none of the recorded instances remains in place does the check pass.
       foreach (RepositoryObjectId instanceId in availableInstances)
       {
-        if (repositoryReadAccess.TryGetProduct(instanceId.ModelId, out var product, ObjectAccessStrategy.ReadOnly) &&
+        if (repositoryReadAccess.TryGetProduct(instanceId.ModelId, out var product, ObjectAccessStrategy.Any) &&
           repositoryReadAccess.TryGetProductInstance(new ProductInstanceId(instanceId), out var productInstance) &&
           product.ContainsProductInstance(productInstance))
         {

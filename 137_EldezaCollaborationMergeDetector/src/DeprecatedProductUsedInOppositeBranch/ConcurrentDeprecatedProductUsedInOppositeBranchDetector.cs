@@ -38,7 +38,7 @@ internal sealed class ConcurrentDeprecatedProductUsedInOppositeBranchDetector : 
         _backwardReferenceProvider = backwardReferenceProvider;
     }
 
-    public MergeConflictsCategory Order => MergeConflictsCategory.StructureRestructured;
+    public MergeConflictsCategory Order => MergeConflictsCategory.DeprecatedUsedProduct;
 
     public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
     {
@@ -150,10 +150,10 @@ internal sealed class ConcurrentDeprecatedProductUsedInOppositeBranchDetector : 
         var instancesToProduct = new Dictionary<RepositoryObjectId, ModelId>();
         foreach (var (productId, _) in productIds)
         {
-            // The product is read with LockForRead and GetProduct rather than a Try call, so a
+            // The product is read with Any and GetProduct rather than a Try call, so a
             // deprecated product here is expected to still be readable in the repository.
-            var product = readAccess.GetProduct(productId, ObjectAccessStrategy.LockForRead);
-            var backwardReferences = _backwardReferenceProvider.GetTopLevelBackwardReferences(product, readAccess, ObjectAccessStrategy.LockForRead);
+            var product = readAccess.GetProduct(productId, ObjectAccessStrategy.Any);
+            var backwardReferences = _backwardReferenceProvider.GetTopLevelBackwardReferences(product, readAccess, ObjectAccessStrategy.Any);
             foreach (var reference in backwardReferences)
             {
                 instancesToProduct.Add(reference.Id.DataObjectId, productId);

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation;
@@ -6,7 +8,6 @@ using Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation.View;
 using Eldeza.Collaboration.Merge.Detectors.ImplicitResolutionChecker;
 using Eldeza.Collaboration.Merge.Detectors.Utilities;
 using Eldeza.Collaboration.Merge.Operations;
-using Eldeza.Collaboration.Merge.Operations.VCS;
 using Eldeza.Collaboration.VCS;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository;
@@ -32,6 +33,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 	/// and other operations and after resolving transactions restore families, products or views.
 	/// Also checks later whether each reported conflict has been resolved.
 	/// </summary>
+	[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 	internal sealed class ConcurrentFamilyExclusivityViolationDetector
 		: IConcurrentMergedTransactionsConflictDetector<IFamilyExclusivityViolationConflict>,
 		IConcurrentResolvingTransactionsConflictDetector<IFamilyExclusivityViolationConflict>,
@@ -54,7 +56,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 		/// <summary>
 		/// Runs in the family customization category of merge conflict detection.
 		/// </summary>
-		public MergeConflictsCategory Order => MergeConflictsCategory.FamilyCustomization;
+		public MergeConflictsCategory Order => MergeConflictsCategory.InvariantViolatedDueToMerge;
 
 		public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
 		{
@@ -171,7 +173,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 					var productId = addReferenceOperation.CollectionOwnerId.ModelId;
 					var referencedId = addReferenceOperation.ReferencedId;
 
-					var product = readAccess.GetProduct(productId, ObjectAccessStrategy.SubtreeManual);
+					var product = readAccess.GetProduct(productId, ObjectAccessStrategy.Available);
 					if(product.ContainsFamily(referencedId))
 					{
 						productFamilies.Add(referencedId);
@@ -383,7 +385,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 							_conflictIdGenerator.Generate(),
 							anotherFamilyId,
 							restoredFamilyId,
-							resolved: false);
+							RestoredUsedInLocal: false);
 
 						conflicts.Add(conflict);
 
@@ -399,7 +401,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 							_conflictIdGenerator.Generate(),
 							restoredFamilyId,
 							anotherFamilyId,
-							resolved: true);
+							RestoredUsedInLocal: true);
 
 						conflicts.Add(conflict);
 
@@ -463,7 +465,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 							viewId,
 							anotherId,
 							familyId,
-							resolved: false);
+							RestoredUsedInLocal: false);
 
 						conflicts.Add(conflict);
 
@@ -477,7 +479,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 							viewId,
 							familyId,
 							anotherId,
-							resolved: true);
+							RestoredUsedInLocal: true);
 
 						conflicts.Add(conflict);
 
@@ -538,7 +540,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 			{
 				// Products that are no longer available after the resolving transactions are
 				// ignored.
-				if(!readAccess.TryGetProduct(productId, out var restoredProduct, ObjectAccessStrategy.Manual))
+				if(!readAccess.TryGetProduct(productId, out var restoredProduct, ObjectAccessStrategy.Available))
 				{
 					continue;
 				}
@@ -726,7 +728,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 			}
 
 			var productId = familyId.ModelId;
-			if(!readAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.Manual))
+			if(!readAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.Available))
 			{
 				productFamilyIds = null;
 
@@ -791,7 +793,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.FamilyExclusivityViolation
 			ViewId viewId,
 			[MaybeNullWhen(false)] out IReadOnlyProductView view)
 		{
-			if(!readAccess.TryGetProduct(viewId.ModelId, out var product, ObjectAccessStrategy.Manual))
+			if(!readAccess.TryGetProduct(viewId.ModelId, out var product, ObjectAccessStrategy.Available))
 			{
 				view = null;
 				return false;

@@ -80,7 +80,7 @@ internal static class FamilyExclusivityChecker
     {
         // Uses the default access strategy, so an unavailable product yields false rather than an
         // exception.
-        return readAccess.TryGetProduct(productId, out product, ObjectAccessStrategy.Default);
+        return readAccess.TryGetProduct(productId, out product, ObjectAccessStrategy.Available);
     }
 
     /// <summary>

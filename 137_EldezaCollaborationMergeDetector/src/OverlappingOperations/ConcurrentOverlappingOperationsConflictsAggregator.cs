@@ -1,22 +1,26 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collab.Resources;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.OverlappingOperations;
 using Eldeza.Collaboration.Merge.Detectors.OverlappingOperations.OperationsMerging;
-using Eldeza.Collaboration.VCS.States;
+using Eldeza.Collaboration.Merge.Detectors.Utilities;
 using Eldeza.ModelsRepository.Connection;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.Collaboration.Merge.Detectors.OverlappingOperations;
 
 /// <summary>
 /// Агрегатор детекторов конфликтов между операциями двух транзакций.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class
 	ConcurrentOverlappingOperationsConflictsAggregator :
 	IConcurrentMergedTransactionsConflictDetector<IOverlappingOperationsConflict>
 {
 	/// <summary>
-	/// Keyed by the exact pair of runtime operation types, local first, so a detector for (A, B) is
-	/// not used for (B, A) or for subtypes.
+	/// Keyed by the pair of operation types (a generic operation under its non-generic base), local
+	/// first, so a detector for (A, B) is not used for (B, A).
 	/// </summary>
 	private readonly ConstantDictionary<OperationsTypes, IConcurrentOverlappingOperationsConflictDetector>
 		_detectorByOperationsTypes;
@@ -60,19 +64,19 @@ internal sealed class
 		// Merging happens once per detection pass, and the same result is given to every detector
 		// so they can consult the per-branch overlap maps.
 		var operationsMergeResult =
-			_operationsMerger.Merge(sessionConfiguration.LocalData.MergedOperationsToParentCommit);
+			_operationsMerger.Merge(sessionConfiguration.MergedOperations);
 
 		foreach (var operationsMergeConflict in operationsMergeResult.OperationsConflicts)
 		{
 			var operationsTypes = new OperationsTypes(
-				operationsMergeConflict.LocalOperation.Operation.GetType(),
-				operationsMergeConflict.OtherOperation.Operation.GetType());
+				operationsMergeConflict.LocalOperation.Operation.GetOperationType(),
+				operationsMergeConflict.OtherOperation.Operation.GetOperationType());
 			// Every overlapping pair must have a registered detector; a missing pair stops
 			// detection with an error rather than letting a conflict go unreported.
 			if (_detectorByOperationsTypes.TryGetValue(operationsTypes, out var detector) is false)
 			{
 				throw new InvalidOperationException(string.Format(
-					text: ExceptionMessages.NoOperationsConflictDetectorFoundForOperationsTypes,
+					format: ExceptionMessages.NoOperationsConflictDetectorFoundForOperationsTypes,
 					arg0: operationsTypes.LocalOperationType,
 					arg1: operationsTypes.OtherOperationType));
 			}

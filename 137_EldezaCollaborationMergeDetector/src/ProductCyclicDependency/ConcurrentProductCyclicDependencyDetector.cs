@@ -43,7 +43,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
         _cyclesFinder = cyclesFinder;
     }
 
-    public MergeConflictsCategory Order => MergeConflictsCategory.ProductCyclicDependency;
+    public MergeConflictsCategory Order => MergeConflictsCategory.InvariantViolatedDueToMerge;
 
     public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
     {
@@ -156,7 +156,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
 
         // Each elementary cycle becomes one conflict; the vertex list is not closed, so the first
         // product is not repeated at the end.
-        List<ElementaryCycleNotClosed<ModelId>> notClosedCycles = _cyclesFinder.Find(dependencyGraph);
+        List<ElementaryCycleNotClosed<ModelId>> notClosedCycles = _cyclesFinder.Find<ModelId>(dependencyGraph);
         foreach (ElementaryCycleNotClosed<ModelId> cycle in notClosedCycles)
         {
             ProductsCycleNotClosed cycleNotClosed = new(cycle.Vertices.ToConstantList(v => v.Id));
@@ -214,7 +214,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
                     // set is shared, a later traversal skips products expanded earlier.
                     if (!traversedProducts.Add(productId) || product.Deprecated)
                     {
-                        return PreOrderTraverseControlFlowStatement.Break;
+                        return PreOrderTraverseControlFlowStatement.BreakTraverse;
                     }
 
                     // The owning product is taken from the instance id, giving the
@@ -222,7 +222,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
                     ModelId parentProductId = instance.Id.DataObjectId.ModelId;
                     ProductDependency edge = new(parentProductId, productId);
                     traversedEdges.Add(edge);
-                    return PreOrderTraverseControlFlowStatement.Continue;
+                    return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
                 }
             ),
             new CycleHandler((parentProduct, nestedInstance) =>

@@ -2,6 +2,9 @@ using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Operations;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 
 namespace Eldeza.Collaboration.Merge.Detectors.OverlappingOperations.OperationsMerging;
 

@@ -1,4 +1,5 @@
 using Eldeza.Collaboration.Merge.Operations;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.Collaboration.Merge.Detectors.OverlappingOperations.OperationsMerging;
 
@@ -6,7 +7,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.OverlappingOperations.OperationsM
 /// Карта соответствия между операциями коммитов ветки
 /// и предыдущими операциями по перекрытию, то есть зарегистрированными ранее.
 /// </summary>
-internal readonly record struct OperationToPreviousOverlappingMap
+internal readonly partial record struct OperationToPreviousOverlappingMap
 {
 	/// <summary>
 	/// Maps an operation to the earlier overlapping operation in the same branch; the first

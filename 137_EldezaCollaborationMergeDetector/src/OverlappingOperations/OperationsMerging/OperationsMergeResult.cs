@@ -1,5 +1,6 @@
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Operations;
+using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.Collaboration.Merge.Detectors.OverlappingOperations.OperationsMerging;
 

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts;
@@ -15,6 +17,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ProductFamily
 /// Reports product families removed on one branch while operations on the other branch still use
 /// them, yielding one conflict per removed family whose conflicting operations survive filtering.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class ConcurrentRemovedUsedProductFamilyDetector : IConcurrentMergedTransactionsConflictDetector<RemovedUsedProductFamilyConflict>
 {
     private readonly IConcurrentMergeConflictIdGenerator _conflictIdGenerator;
@@ -32,7 +35,7 @@ internal sealed class ConcurrentRemovedUsedProductFamilyDetector : IConcurrentMe
         _operationDependenciesProvider = operationDependenciesProvider;
     }
 
-    public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedInstances;
+    public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedFamily;
 
     public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
     {

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +19,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ProductInstan
     /// <summary>
     /// Wykrywacz konfliktów przy usuwaniu w konkurujących transakcjach użytej instancji/produktu
     /// </summary>
+    [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
     internal sealed class ConcurrentRemovedUsedProductInstanceDetector :
       IConcurrentMergedTransactionsConflictDetector<RemovedUsedProductInstanceConflict>
     {
@@ -39,7 +42,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ProductInstan
         }
 
         /// <inheritdoc />
-        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedInstanceWithInstancesStilUsingInstance;
+        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedProductInstance;
 
         /// <inheritdoc />
         /// <exception cref="ArgumentNullException">

@@ -50,7 +50,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.Property
         }
 
         /// <inheritdoc />
-        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedPropertyWithInstancesStilUsingProperty;
+        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedProperty;
 
         /// <inheritdoc />
         /// <exception cref="ArgumentNullException">

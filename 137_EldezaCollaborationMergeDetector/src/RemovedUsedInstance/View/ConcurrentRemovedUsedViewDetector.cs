@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.RemovedUsedInstance.View;
@@ -19,6 +21,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.View
     /// directly or through one of the view's families, and reports one RemovedUsedViewConflict per
     /// such view.
     /// </summary>
+    [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
     internal sealed class ConcurrentRemovedUsedViewDetector : IConcurrentMergedTransactionsConflictDetector<RemovedUsedViewConflict>
     {
         private readonly IConcurrentMergeConflictIdGenerator _conflictIdGenerator;
@@ -32,7 +35,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.View
             _operationDependenciesProvider = operationDependenciesProvider;
         }
 
-        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedInstanceView;
+        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedView;
 
         public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
         {

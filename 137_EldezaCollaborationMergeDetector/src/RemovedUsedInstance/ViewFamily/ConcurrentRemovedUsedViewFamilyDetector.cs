@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.RemovedUsedInstance.ViewFamily;
@@ -16,6 +18,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ViewFamily
     /// Finds view families deleted on one branch that the other branch still used or modified, and
     /// reports one RemovedUsedViewFamilyConflict per such family.
     /// </summary>
+    [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
     internal sealed class ConcurrentRemovedUsedViewFamilyDetector : IConcurrentMergedTransactionsConflictDetector<RemovedUsedViewFamilyConflict>
     {
         private readonly IConcurrentMergeConflictIdGenerator _conflictIdGenerator;
@@ -29,7 +32,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ViewFamily
             _operationDependenciesProvider = operationDependenciesProvider;
         }
 
-        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedInstanceViewFamily;
+        public MergeConflictsCategory Order => MergeConflictsCategory.RemovedUsedFamily;
 
         public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
         {

@@ -102,7 +102,7 @@ internal sealed class ConcurrentJohnsonElementaryCyclesFinder : IConcurrentEleme
         private bool TryFindStronglyConnectedComponentToTraverse(out StronglyConnectedComponent<T> componentToTraverse,
             out HashSet<Vertex<T>> lonelyVertices)
         {
-            var components = _stronglyConnectedComponentsFinder.Find(_remainedGraph);
+            var components = _stronglyConnectedComponentsFinder.Find<T>(_remainedGraph);
 
             lonelyVertices = new HashSet<Vertex<T>>();
             // Starts as an empty component so that finding no multi-vertex component reads as

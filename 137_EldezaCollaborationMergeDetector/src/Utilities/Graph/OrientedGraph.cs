@@ -1,4 +1,5 @@
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
+using Prisarix.Common.CodeConventions.Attributes;
 
 namespace Eldeza.Collaboration.Merge.Detectors.Utilities.Graph;
 

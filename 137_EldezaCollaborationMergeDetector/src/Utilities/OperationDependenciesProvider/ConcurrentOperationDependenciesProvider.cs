@@ -14,7 +14,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.Utilities.OperationDependenciesPr
 /// One instance for the application lifetime, shared by every merge session.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
-internal sealed class ConcurrentOperationDependenciesProvider : IConcurrentOperationDependenciesProvider
+internal sealed partial class ConcurrentOperationDependenciesProvider : IConcurrentOperationDependenciesProvider
 {
     readonly ConstantDictionary<Type, IConcurrentSpecificOperationDependenciesProvider> _providers;
 

@@ -4,7 +4,7 @@ using Eldeza.Interceptors;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.CodeConventions.Attributes;
-using Prisarix.Common.Collections;
+using JetBrains.Annotations;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;
 using System;
