@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge;
 using Eldeza.Collaboration.Merge.Data;
+using Eldeza.Collaboration.Merge.Data.Conflicts.OverlappingOperations.Value;
 using Eldeza.Collaboration.Merge.Data.Resolutions;
 using Eldeza.Collaboration.VCS;
 using Eldeza.Collaboration.VCS.Strip;
@@ -44,6 +45,7 @@ public sealed class CollaborationMergeTests : IDisposable
         var start = controller.StartMerge(branches.Other, branches.Access);
         Assert.True(controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out var conflicts));
         Assert.Equal(MergeConflictsCategory.OverlappingOperations, conflicts.Category);
+        Assert.IsType<SetVsSetValueConflict>(conflicts.Conflicts[0]);
 
         controller.ResolveConflict(start.SessionId, conflicts.Conflicts[0].ConflictId, new SetValueResolutionData(Duct, Name, typeof(string), "b"), branches.Access);
 

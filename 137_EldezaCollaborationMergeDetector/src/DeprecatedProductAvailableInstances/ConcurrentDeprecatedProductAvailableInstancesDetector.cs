@@ -17,7 +17,8 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductAvailableInstanc
 {
   [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
   internal sealed class ConcurrentDeprecatedProductAvailableInstancesDetector
-    : IConcurrentResolvingTransactionsConflictDetector<DeprecatedProductAvailableInstancesConflict>
+    : IConcurrentResolvingTransactionsConflictDetector<DeprecatedProductAvailableInstancesConflict>,
+      IConcurrentInvariantRestorationChecker<DeprecatedProductAvailableInstancesConflict>
   {
     private readonly IConcurrentMergeConflictIdGenerator _conflictIdGenerator;
 
