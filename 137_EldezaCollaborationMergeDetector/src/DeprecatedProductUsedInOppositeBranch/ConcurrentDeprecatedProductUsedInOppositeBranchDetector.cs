@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
@@ -19,6 +21,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.DeprecatedProductUsedInOppositeBr
 /// Reports products made unavailable in one branch while the opposite branch still uses or modifies
 /// the product or its top-level instances.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class ConcurrentDeprecatedProductUsedInOppositeBranchDetector : IConcurrentMergedTransactionsConflictDetector<DeprecatedProductUsedInOppositeBranchConflict>
 {
     private readonly IConcurrentMergeConflictIdGenerator _conflictIdGenerator;

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.ProductCyclicDependency;
@@ -19,6 +21,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.ProductCyclicDependency;
 /// Detects cycles among nested products after a merge or after resolving transactions, and checks
 /// whether a reported cycle has since been broken.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class ConcurrentProductCyclicDependencyDetector :
     IConcurrentMergedTransactionsConflictDetector<ProductCyclicDependencyConflict>,
     IConcurrentResolvingTransactionsConflictDetector<ProductCyclicDependencyConflict>,
