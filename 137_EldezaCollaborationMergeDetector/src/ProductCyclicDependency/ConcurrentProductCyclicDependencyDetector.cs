@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.ProductCyclicDependency;
@@ -19,6 +21,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.ProductCyclicDependency;
 /// Detects cycles among nested products after a merge or after resolving transactions, and checks
 /// whether a reported cycle has since been broken.
 /// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 internal sealed class ConcurrentProductCyclicDependencyDetector :
     IConcurrentMergedTransactionsConflictDetector<ProductCyclicDependencyConflict>,
     IConcurrentResolvingTransactionsConflictDetector<ProductCyclicDependencyConflict>,
@@ -43,7 +46,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
         _cyclesFinder = cyclesFinder;
     }
 
-    public MergeConflictsCategory Order => MergeConflictsCategory.ProductCyclicDependency;
+    public MergeConflictsCategory Order => MergeConflictsCategory.InvariantViolatedDueToMerge;
 
     public IEnumerable<IMergeConflict> Detect(MergeSessionConfiguration sessionConfiguration, IMergeRepositoryReadAccess readAccess)
     {
@@ -156,7 +159,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
 
         // Each elementary cycle becomes one conflict; the vertex list is not closed, so the first
         // product is not repeated at the end.
-        List<ElementaryCycleNotClosed<ModelId>> notClosedCycles = _cyclesFinder.Find(dependencyGraph);
+        List<ElementaryCycleNotClosed<ModelId>> notClosedCycles = _cyclesFinder.Find<ModelId>(dependencyGraph);
         foreach (ElementaryCycleNotClosed<ModelId> cycle in notClosedCycles)
         {
             ProductsCycleNotClosed cycleNotClosed = new(cycle.Vertices.ToConstantList(v => v.Id));
@@ -214,7 +217,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
                     // set is shared, a later traversal skips products expanded earlier.
                     if (!traversedProducts.Add(productId) || product.Deprecated)
                     {
-                        return PreOrderTraverseControlFlowStatement.Break;
+                        return PreOrderTraverseControlFlowStatement.BreakTraverse;
                     }
 
                     // The owning product is taken from the instance id, giving the
@@ -222,7 +225,7 @@ internal sealed class ConcurrentProductCyclicDependencyDetector :
                     ModelId parentProductId = instance.Id.DataObjectId.ModelId;
                     ProductDependency edge = new(parentProductId, productId);
                     traversedEdges.Add(edge);
-                    return PreOrderTraverseControlFlowStatement.Continue;
+                    return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
                 }
             ),
             new CycleHandler((parentProduct, nestedInstance) =>
