@@ -38,7 +38,7 @@ internal sealed class ConcurrentLevelElevationMarkCalculator : IConcurrentReposi
         globalTransformationMatrix => string.Format("LevelElevationMark({0})", globalTransformationMatrix.Transformation);
     private readonly FamilyFieldId _levelElevationMarkFieldId;
     private readonly IConcurrentCustomPropertyInstanceValueSetterProvider _valueSetterProvider;
-    private readonly ITransientFamilyId _attachableInstanceId;
+    private readonly RepositoryObjectId _attachableInstanceId;
 
     public ConcurrentLevelElevationMarkCalculator(IConcurrentCustomPropertyInstanceValueSetterProvider valueSetterProvider, IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider, IConcurrentFamilyFacadeSchema familiesSchema)
     {

@@ -64,7 +64,7 @@ namespace Eldeza.Bim.Reactors
 			spaceModel.AsEditable<ISpaceGraphicModel>().SetProperty(s => s.Transformation, matrix =>
 			{
 				var translation = new Position3D(matrix.Translation.X, matrix.Translation.Y, newValue);
-				Vector3 xAxis = matrix.XAxis(), yAxis = matrix.YAxis(), zAxis = matrix.ZAxis();
+				Vector3 xAxis = matrix.XAxis, yAxis = matrix.YAxis, zAxis = matrix.ZAxis;
 				return new TransformationMatrix(ref translation, ref xAxis, ref yAxis, ref zAxis);
 			});
 		}

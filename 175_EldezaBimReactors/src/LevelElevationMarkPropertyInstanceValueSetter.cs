@@ -45,7 +45,7 @@ namespace Eldeza.Bim.Reactors
 				// The value is written as the absolute Z with no level offset, unlike the
 				// height-from-mark setter; X, Y and the axes are kept.
 				var translation = new Position3D(matrix.Translation.X, matrix.Translation.Y, (Meter)value);
-				Vector3 xAxis = matrix.XAxis(), yAxis = matrix.YAxis(), zAxis = matrix.ZAxis();
+				Vector3 xAxis = matrix.XAxis, yAxis = matrix.YAxis, zAxis = matrix.ZAxis;
 				return new TransformationMatrix(ref translation, ref xAxis, ref yAxis, ref zAxis);
 			});
 		}
