@@ -5,7 +5,6 @@ using Eldeza.EventBroker.Strategies;
 using Eldeza.EventBroker;
 using Eldeza.Pipeline.BimBlocks;
 using Eldeza.ModelsRepository.Events;
-using Eldeza.DescriptionRouters.Features;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.Bim.Descriptions;
 using System.Text;
@@ -20,7 +19,6 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation
     using Eldeza.Pipeline;
     using Eldeza.Functional;
     using Eldeza.ModelsRepository;
-    using Prisarix.Common.Collections.WriteProtected;
     using Prisarix.Common.Guard;
     using Eldeza.Bim;
     using Eldeza.Interceptors;

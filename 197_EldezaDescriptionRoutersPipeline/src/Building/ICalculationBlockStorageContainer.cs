@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Pipeline;
 using Eldeza.Pipeline.Building;
-using Prisarix.Common.Collections.Enumerators;
 
 namespace Eldeza.DescriptionRouters.PipelineImplementation.Building;
 

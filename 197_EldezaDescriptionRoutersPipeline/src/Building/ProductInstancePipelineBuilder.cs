@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
-using Eldeza.DescriptionRouters.PipelineImplementation.Implementation.Routers.InstanceRouting;
-using Eldeza.DescriptionRouters.PipelineImplementation.Implementation.Routers.InstanceRouting.ContentRouting;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.PredefinedFamilies.AdditionalAttachings;
 using Eldeza.ModelsRepository.PredefinedFamilies.FamiliesAttaching;
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 using Eldeza.Pipeline;
@@ -15,9 +12,7 @@ using Eldeza.Pipeline.BasicBlocks;
 using Eldeza.Pipeline.Building;
 using static Eldeza.Bim.RouterSelectors;
 using Eldeza.Pipeline.BimBlocks;
-using Eldeza.ModelsRepository.DataProvider.IncutPoints;
 using static Prisarix.Common.Guard.ThrowIf;
-using Eldeza.Pipeline.BasicBlocks.Building;
 
 namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
 {

@@ -18,6 +18,7 @@ using System.Linq;
 
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Container;
+using IRegistration = Eldeza.Pipeline.Building.IRegistration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Pipeline.BasicBlocks;

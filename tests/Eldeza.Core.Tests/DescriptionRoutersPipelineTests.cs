@@ -1,0 +1,78 @@
+using System;
+using System.Reflection;
+using Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.DescriptionRouters.PipelineImplementation;
+using Eldeza.DescriptionRouters.PipelineImplementation.Building;
+using Eldeza.Pipeline;
+using Eldeza.Pipeline.Building;
+using Xunit;
+
+namespace Eldeza.Core.Tests;
+
+/// <summary>
+/// 197's rules the description router pipeline rests on: prepared routers and externally invalidated blocks.
+/// </summary>
+public sealed class DescriptionRoutersPipelineTests
+{
+    [Fact]
+    public void A_prepared_router_comes_from_the_first_provider_that_makes_it_and_is_made_once()
+    {
+        var other = new Provider<string>("other");
+        var first = new Provider<Uri>(new Uri("urn:first"));
+        var second = new Provider<Uri>(new Uri("urn:second"));
+        var cache = new ConcurrentRouterProviderPreparedDataCache(new IRouterProvider[] { other, first, second });
+        var root = DispatchProxy.Create<IRepositoryDescriptionRouterWithNoneData, Answering>();
+
+        var router = cache.GetOrAdd<Provider<Uri>, Uri>(root);
+
+        Assert.Same(router, cache.GetOrAdd<Provider<Uri>, Uri>(root));
+        Assert.Equal(new Uri("urn:first"), router);
+        Assert.Equal((1, 0, 0), (first.Calls, second.Calls, other.Calls));
+        Assert.Same(root, first.Root);
+    }
+
+    [Fact]
+    public void A_changed_predicate_hands_its_block_to_the_controller_once()
+    {
+        var storage = new ExternallyInvalidatedRegistrationsStorage();
+        var notifier = new Notifier();
+        var block = DispatchProxy.Create<IRegistration<IConcurrentCalculationBlock<int, string>, int, string>, Answering>();
+        var signals = 0;
+        storage.OnRegistrationInvalidated += (_, _) => signals++;
+        storage.AddRegistration(block, notifier);
+
+        notifier.Change(7);
+
+        Assert.Equal(1, signals);
+        var taken = storage.GetAndClearChangedRegistrations();
+        Assert.Equal(1, taken.Count);
+        Assert.Same(block, taken[0]);
+        Assert.True(storage.GetAndClearChangedRegistrations().IsEmpty);
+    }
+
+    public sealed class Provider<TRouter>(TRouter router) : IRouterProvider<TRouter>
+    {
+        public int Calls { get; private set; }
+
+        public IRepositoryDescriptionRouterWithNoneData? Root { get; private set; }
+
+        public TRouter Provide(IRepositoryDescriptionRouterWithNoneData root)
+        {
+            Calls++;
+            Root = root;
+            return router;
+        }
+    }
+
+    private sealed class Notifier : IDescriptionNotifier<int>
+    {
+        public event EventHandler<int>? PredicateChanged;
+
+        public void Change(int id) => PredicateChanged?.Invoke(this, id);
+    }
+
+    public class Answering : DispatchProxy
+    {
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => throw new InvalidOperationException();
+    }
+}
