@@ -19,7 +19,7 @@ public static class SafeClipboard
     {
         text = null;
         return TryInvoke<object, string?>(
-                         _ => Clipboard.ContainsText() ? Clipboard.GetText() : null,
+                         _ => System.Windows.Clipboard.ContainsText() ? System.Windows.Clipboard.GetText() : null,
                          null, out text) &&
                      text is not null;
     }
@@ -28,17 +28,17 @@ public static class SafeClipboard
     {
         Guard.ThrowIf.Argument.IsNull(text);
         // A busy clipboard leaves the text unset with no signal to the caller.
-        TryInvoke<string>(Clipboard.SetText, text);
+        TryInvoke<string>(System.Windows.Clipboard.SetText, text);
     }
 
     public static bool ContainsImage()
     {
-        return TryInvoke<object, bool>(_ => Clipboard.ContainsImage(), null, out var result) && result;
+        return TryInvoke<object, bool>(_ => System.Windows.Clipboard.ContainsImage(), null, out var result) && result;
     }
 
     public static void TryClear()
     {
-        TryInvoke<object>(_ => Clipboard.Clear(), null);
+        TryInvoke<object>(_ => System.Windows.Clipboard.Clear(), null);
     }
 
     private static void TryInvoke<TArg>(Action<TArg> action, TArg arg)

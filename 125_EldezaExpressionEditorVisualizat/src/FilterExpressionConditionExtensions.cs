@@ -9,7 +9,7 @@ internal static class FilterExpressionConditionExtensions
 		Guard.ThrowIf.Argument.IsNull(condition, nameof(condition));
 		// && binds tighter than ||: an error is a missing operator, or a formula reference value
 		// whose formula is blank.
-		return condition.Operator == ComparisonOperator.NoOperator
+		return condition.Operator == ComparisonOperator.NotSpecified
 			|| condition.ReferenceValue.ReferenceValueType == ReferenceValueType.Formula
 			&& string.IsNullOrWhiteSpace(condition.ReferenceValue.FormulaValue.Formula);
 	}

@@ -40,11 +40,11 @@ namespace Eldeza.ExpressionEditor.Visualization
             _referenceValueFormula = referenceValueFormula;
 
             // The operator list is fixed at construction from the comparator for PropertyType.
-            // When no comparator exists, only ComparisonOperator.None is offered, so the type and
+            // When no comparator exists, only ComparisonOperator.NotSpecified is offered, so the type and
             // value rows stay hidden in the property page.
             SupportedComparisonOperators = comparatorsProvider.TryGetComparator(PropertyType, out var comparator)
-                                               ? new(comparator.SupportedOperators.ToList(o => (object)o))
-                                               : new([ComparisonOperator.None]);
+                                               ? new(comparator.SupportedOperators.ToList(o => (object)o), false)
+                                               : new([ComparisonOperator.NotSpecified], false);
         }
 
         /// <summary>
@@ -157,17 +157,17 @@ namespace Eldeza.ExpressionEditor.Visualization
         /// <summary>
         /// Флаг видимости <see cref="ReferenceValueType"/> в таблице свойств
         /// </summary>
-        public bool ReferenceValueTypeVisibility => ComparisonOperator != ComparisonOperator.None;
+        public bool ReferenceValueTypeVisibility => ComparisonOperator != ComparisonOperator.NotSpecified;
 
         /// <summary>
         /// Флаг видимости <see cref="ReferenceValue"/> в таблице свойств
         /// </summary>
-        public bool ReferenceValueVisibility => ComparisonOperator != ComparisonOperator.None && ReferenceValueType == ReferenceValueType.Value;
+        public bool ReferenceValueVisibility => ComparisonOperator != ComparisonOperator.NotSpecified && ReferenceValueType == ReferenceValueType.Constant;
 
         /// <summary>
         /// Флаг видимости <see cref="ReferenceValueFormula"/> в таблице свойств
         /// </summary>
-        public bool ReferenceValueFormulaVisibility => ComparisonOperator != ComparisonOperator.None && ReferenceValueType == ReferenceValueType.Formula;
+        public bool ReferenceValueFormulaVisibility => ComparisonOperator != ComparisonOperator.NotSpecified && ReferenceValueType == ReferenceValueType.Formula;
 
         /// <summary>
         /// Преобразовать в условие с варьируемой конфигурацией выбора по свойствам

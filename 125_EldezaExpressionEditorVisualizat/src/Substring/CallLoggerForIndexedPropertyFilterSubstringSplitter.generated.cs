@@ -16,7 +16,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring {
     [InterceptorProxyClass()]
     internal sealed class CallLoggerForIndexedPropertyFilterSubstringSplitter : Eldeza.ExpressionEditor.Visualization.Substring.IIndexedPropertyFilterSubstringSplitter {
         private readonly Eldeza.ExpressionEditor.Visualization.Substring.IIndexedPropertyFilterSubstringSplitter __item1;
-        private readonly Eldeza.ExpressionEditor.Visualization.Substring.IExpressionToSubstringSplitter<Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition>, Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.Substring.PropertyFilterExpressionReferenceBuilder<int>>> __item0;
+        private readonly Eldeza.ExpressionEditor.Visualization.Substring.IExpressionToSubstringSplitter<Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition>, Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.PropertyFilterExpressionReferenceBuilder<int>>> __item0;
         private readonly ILogger _logger;
 
         /// <summary>
@@ -27,11 +27,11 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring {
             Guard.ThrowIf.Argument.IsNull(__value);
             Guard.ThrowIf.Argument.IsNull(logger);
             _logger = logger;
-            this.__item0 = (Eldeza.ExpressionEditor.Visualization.Substring.IExpressionToSubstringSplitter<Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition>, Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.Substring.PropertyFilterExpressionReferenceBuilder<int>>>)__value;
+            this.__item0 = (Eldeza.ExpressionEditor.Visualization.Substring.IExpressionToSubstringSplitter<Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition>, Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.PropertyFilterExpressionReferenceBuilder<int>>>)__value;
             this.__item1 = (Eldeza.ExpressionEditor.Visualization.Substring.IIndexedPropertyFilterSubstringSplitter)__value;
         }
 
-        public System.Collections.Generic.IEnumerable<Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.Substring.PropertyFilterExpressionReferenceBuilder<int>>> ExpressionToSubstrings(Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition> expression) {
+        public System.Collections.Generic.IEnumerable<Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.PropertyFilterExpressionReferenceBuilder<int>>> ExpressionToSubstrings(Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition> expression) {
             string methodName = "Eldeza.ExpressionEditor.Visualization.Substring.IndexedPropertyFilterSubstringSplitter.ExpressionToSubstrings";
             System.Text.StringBuilder __paramStringBuilder = new System.Text.StringBuilder();
             __paramStringBuilder.Append($"Eldeza.ModelsRepository.DataProvider.IFilterExpression<Eldeza.ModelsRepository.DataProvider.PropertyFilterCondition> expression = {expression} ");
@@ -40,7 +40,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring {
             try {
                 // The result may be lazy. The time measured then covers only the creation of the
                 // sequence, and exceptions raised during enumeration are not logged here.
-                System.Collections.Generic.IEnumerable<Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.Substring.PropertyFilterExpressionReferenceBuilder<int>>> __returnValue = this.__item0.ExpressionToSubstrings(expression);
+                System.Collections.Generic.IEnumerable<Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstring<Eldeza.ExpressionEditor.Visualization.PropertyFilterExpressionReferenceBuilder<int>>> __returnValue = this.__item0.ExpressionToSubstrings(expression);
                 __stopwatch.Stop();
                 // Logs the sequence object itself, not its items.
                 _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, __returnValue, __stopwatch.ElapsedMilliseconds);

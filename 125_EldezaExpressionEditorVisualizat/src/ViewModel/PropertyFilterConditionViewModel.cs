@@ -2,7 +2,6 @@ using System;
 using System.Windows.Input;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.ExpressionEditor.Visualization.Properties;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.PropertyPage.CustomDescription.StaticObjectProperties.Statics;

@@ -114,7 +114,7 @@ internal sealed class PropertyFilterConditionsViewModel : IPropertyFilterConditi
             _comparatorsProvider,
             new ReferenceValueFormulaOfTreeItem(filterCondition.ReferenceValue.FormulaValue, _selectedTreeItem))
         {
-            RangeValidValues = new RangeValues(_propertyData.RangeValidValues)
+            RangeValidValues = new RangeValues(_propertyData.RangeValidValues, false)
         };
     }
 
@@ -128,7 +128,7 @@ internal sealed class PropertyFilterConditionsViewModel : IPropertyFilterConditi
             new ReferenceValue(ReferenceValueType.Constant,
                 new TypedObject(_propertyData.Type.CreateField().GetValue(), _propertyData.Type.ValueType),
                 ReferenceValueFormula.Empty),
-            ComparisonOperator.Equals));
+            ComparisonOperator.Equal));
         Conditions.Add(vm);
     }
 

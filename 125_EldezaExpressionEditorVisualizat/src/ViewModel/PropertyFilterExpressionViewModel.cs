@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.ExpressionEditor.Visualization.Properties;
 using Eldeza.ExpressionEditor.Visualization.Resources;
 using Eldeza.ExpressionEditor.Visualization.Substring;
 using Eldeza.ModelsRepository.DataProvider;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
-using Eldeza.ExpressionEditor.Visualization.Properties;
 using Eldeza.ExpressionEditor.Visualization.Resources;
 using Eldeza.ExpressionEditor.Visualization.Substring;
 using Eldeza.CommonValueObjects;

@@ -11,9 +11,9 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForIndexedNewLinePropertyFilterExpressionSubstringCreator :
-        global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstring>
+        global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedNewLinePropertyFilterExpressionSubstring>
     {
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstring Create(global::Eldeza.Functional.None condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedNewLinePropertyFilterExpressionSubstring Create(global::Eldeza.Functional.None condition)
         {
             // The logged name is the wrapped creator's method, not this wrapper's, so the log
             // entries read as calls to the real creator.
@@ -46,7 +46,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
         /// This logs in the same way as Create, but under the CreateWithError name and with the
         /// wrapped CreateWithError call.
         /// </summary>
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstring CreateWithError(global::Eldeza.Functional.None condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedNewLinePropertyFilterExpressionSubstring CreateWithError(global::Eldeza.Functional.None condition)
         {
             const string methodName = @"Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstringCreator.CreateWithError";
             var stringBuilder = new StringBuilder();
@@ -67,7 +67,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             }
         }
 
-        internal CallLoggerForIndexedNewLinePropertyFilterExpressionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForIndexedNewLinePropertyFilterExpressionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedNewLinePropertyFilterExpressionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
         {
             // Both dependencies are checked before either is stored, so a wrapper is never built
             // half-initialized.
@@ -77,7 +77,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             this.__item0 = @__value;
         }
 
-        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedNewLinePropertyFilterExpressionSubstring> __item0;
+        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.Functional.None, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedNewLinePropertyFilterExpressionSubstring> __item0;
 
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
     }

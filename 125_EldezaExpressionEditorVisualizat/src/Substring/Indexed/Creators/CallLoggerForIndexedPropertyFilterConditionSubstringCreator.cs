@@ -10,9 +10,9 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForIndexedPropertyFilterConditionSubstringCreator :
-        global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstring>
+        global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedPropertyFilterConditionSubstring>
     {
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstring Create(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedPropertyFilterConditionSubstring Create(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription condition)
         {
             const string methodName = @"Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstringCreator.Create";
             var stringBuilder = new StringBuilder();
@@ -41,7 +41,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
         /// This mirrors Create, but logs under the CreateWithError name and forwards to the wrapped
         /// CreateWithError.
         /// </summary>
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstring CreateWithError(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedPropertyFilterConditionSubstring CreateWithError(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription condition)
         {
             const string methodName = @"Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstringCreator.CreateWithError";
             var stringBuilder = new StringBuilder();
@@ -62,7 +62,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             }
         }
 
-        internal CallLoggerForIndexedPropertyFilterConditionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForIndexedPropertyFilterConditionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedPropertyFilterConditionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
         {
             // A null inner creator or a null logger fails here instead of on the first call.
             global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull(@__value, nameof(@__value));
@@ -71,7 +71,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             this.__item0 = @__value;
         }
 
-        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionSubstring> __item0;
+        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedPropertyFilterConditionDescription, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedPropertyFilterConditionSubstring> __item0;
 
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
     }

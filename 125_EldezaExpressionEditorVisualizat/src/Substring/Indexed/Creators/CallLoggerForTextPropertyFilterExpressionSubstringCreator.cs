@@ -9,9 +9,9 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForTextPropertyFilterExpressionSubstringCreator :
-        global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedTextPropertyFilterExpressionSubstring>
+        global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedTextPropertyFilterExpressionSubstring>
     {
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedTextPropertyFilterExpressionSubstring Create(string condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedTextPropertyFilterExpressionSubstring Create(string condition)
         {
             const string methodName = @"Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.TextPropertyFilterExpressionSubstringCreator.Create";
             var stringBuilder = new StringBuilder();
@@ -39,7 +39,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
         /// <summary>
         /// This is the same logging as Create, under the CreateWithError name.
         /// </summary>
-        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedTextPropertyFilterExpressionSubstring CreateWithError(string condition)
+        public global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedTextPropertyFilterExpressionSubstring CreateWithError(string condition)
         {
             const string methodName = @"Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.TextPropertyFilterExpressionSubstringCreator.CreateWithError";
             var stringBuilder = new StringBuilder();
@@ -60,7 +60,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             }
         }
 
-        internal CallLoggerForTextPropertyFilterExpressionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedTextPropertyFilterExpressionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForTextPropertyFilterExpressionSubstringCreator(global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedTextPropertyFilterExpressionSubstring> @__value, global::Prisarix.Common.Logging.ILogger logger)
         {
             // Construction fails on a null dependency, so both fields are always set afterwards.
             global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull(@__value, nameof(@__value));
@@ -69,7 +69,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators
             this.__item0 = @__value;
         }
 
-        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.Creators.IndexedTextPropertyFilterExpressionSubstring> __item0;
+        private readonly global::Eldeza.ExpressionEditor.Visualization.Substring.IExpressionSubstringCreator<string, global::Eldeza.ExpressionEditor.Visualization.Substring.Indexed.IndexedTextPropertyFilterExpressionSubstring> __item0;
 
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
     }

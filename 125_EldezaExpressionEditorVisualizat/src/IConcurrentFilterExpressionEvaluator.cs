@@ -1,0 +1,15 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ExpressionEditor.Visualization;
+
+/// <summary>
+/// Evaluates property filter expressions through the program's expression evaluator.
+/// </summary>
+public interface IConcurrentFilterExpressionEvaluator<TCondition, TId>
+    where TCondition : IFilterExpressionCondition
+{
+    /// <summary>
+    /// Whether the expression is well formed and yields a boolean.
+    /// </summary>
+    bool CanEvaluate(IFilterExpression<TCondition> expression);
+}
