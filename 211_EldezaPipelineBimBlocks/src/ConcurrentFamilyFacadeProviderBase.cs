@@ -149,6 +149,33 @@ namespace Eldeza.Pipeline.BimBlocks
             }
         }
 
+        /// <summary>
+        /// Reads the family's facade; the family is remembered for invalidation, a custom one also
+        /// under its description. A family the repository does not hold gives none.
+        /// </summary>
+        public Functional.Optional<IFamilyFacadeBase> BuildData(FamilyId input,
+            Functional.Optional<Functional.Optional<IFamilyFacadeBase>> currentResult, IDependenciesEvaluator evaluator)
+        {
+            Prisarix.Guard.ThrowIf.Argument.IsNull(input, nameof(input));
+
+            using var readConnection = _repository.ReadConnection(false);
+            if (!readConnection.TryGetFamily(input, out var family))
+                return Functional.Optional<IFamilyFacadeBase>.None;
+
+            _idSet.AddId(input);
+            if (family.FamilyDescription is IReadOnlyCustomFamilyDescription customFamily)
+            {
+                lock (_syncRoot)
+                {
+                    if (!_customFamilyIdsByDescriptionId.TryGetValue(customFamily.Id, out var customFamilyIds))
+                        _customFamilyIdsByDescriptionId[customFamily.Id] = customFamilyIds = new HashSet<FamilyId>();
+                    customFamilyIds.Add(input);
+                }
+            }
+
+            return new Functional.Optional<IFamilyFacadeBase>(family.As<IFamilyFacadeBase>());
+        }
+
         public void AskForPrefetch(FamilyId input, IPrefetcher evaluator)
         {
             //do nothing

@@ -17,8 +17,6 @@ using Eldeza.Pipeline.BasicBlocks;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider.Events;
 
-using Prisarix.Collections.WriteProtected.Collections;
-using Prisarix.Collections.WriteProtected.ReadOnly.Interfaces;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;

@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected;

@@ -1,13 +1,9 @@
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
-using Eldeza.BimDescriptions.BasicBlocks;
-using Eldeza.BimDescriptions.BimBlocks;
-using Eldeza.BimDescriptions.ValueObjects;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.Pipeline.BasicBlocks;
-using Eldeza.Pipeline.Location;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.Pipeline.BimBlocks;
@@ -67,7 +63,24 @@ public sealed class ConcurrentInstancesInsideProductProvider : IConcurrentInstan
             return traversedModels;
         }
 
-        public (TOutput Output, bool UpdatedInThisCycle) GetData<TInput, TOutput>(
+        /// <summary>
+        /// Reads through the wrapped evaluator and records the models whose nested instances are read.
+        /// </summary>
+        public TOutput GetData<TInput, TOutput>(
+                IDependency<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input)
+        {
+            Guard.ThrowIf.Argument.IsNull(dependency);
+            Guard.ThrowIf.Argument.IsNull(input);
+
+            if (ReferenceEquals(dependency, _nestedInstancesOfProductDependency) && input is ModelId model)
+            {
+                _traversedModels.Add(model);
+            }
+
+            return _evaluator.GetData(dependency, input);
+        }
+
+        public (TOutput, bool) GetData<TInput, TOutput>(
                 IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input)
         {
             Guard.ThrowIf.Argument.IsNull(dependency);

@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Pipeline.BimBlocks;

@@ -97,7 +97,7 @@ public sealed class ConcurrentProductDescriptionProvider<TDescription> :
         }
     }
 
-    protected override (FamiliesInElementDictionary Families, bool IsPersistent) GetFamilies(
+    protected override (FamiliesInElementDictionary, bool) GetFamilies(
         RepositoryObjectId element,
         IDependenciesEvaluator evaluator)
     {

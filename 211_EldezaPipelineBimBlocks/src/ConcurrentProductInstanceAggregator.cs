@@ -1,10 +1,6 @@
-using Eldeza.Bim.DataProvider;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Pipeline;
-using Eldeza.Pipeline.BasicBlocks.Calculations;
-using Eldeza.Pipeline.BimBlocks.Calculations.Aggregator;
-using Eldeza.Pipeline.Dependencies;
 
 namespace Eldeza.Pipeline.BimBlocks
 {

@@ -3,8 +3,6 @@ using Eldeza.Bim.Descriptions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.Pipeline;
-using Eldeza.Pipeline.BasicBlocks.Calculations;
-using Eldeza.Pipeline.Dependencies;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Extensions;
 
@@ -69,6 +67,18 @@ namespace Eldeza.Pipeline.BimBlocks
             var changedInputs = changedInputsProvider.GetChangedInputs(_attachedFamiliesDependency);
 
             invalidator.InvalidateOutputs(changedInputs);
+        }
+
+        /// <summary>
+        /// The families of facade <typeparamref name="TFacade"/> among those attached to the instance.
+        /// </summary>
+        public IReadOnlyCollection<FamilyId> BuildData(ProductInstanceId input,
+            Functional.Optional<IReadOnlyCollection<FamilyId>> currentResult,
+            IDependenciesEvaluator evaluator)
+        {
+            Guard.ThrowIf.Argument.IsNull(evaluator, nameof(evaluator));
+
+            return new MultipleFamilyIds(evaluator.GetData(_attachedFamiliesDependency, input), _facadeIds);
         }
 
         public void AskForPrefetch(ProductInstanceId input, IPrefetcher evaluator)

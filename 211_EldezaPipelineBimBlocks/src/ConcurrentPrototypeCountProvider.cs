@@ -5,7 +5,6 @@ using Eldeza.Functional;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.ComposedDataTypes;
 using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.Guard;

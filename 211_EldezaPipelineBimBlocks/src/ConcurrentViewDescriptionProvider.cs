@@ -150,7 +150,7 @@ public sealed class ConcurrentViewDescriptionProvider<TDescription> : Concurrent
     /// <summary>
     /// The identity flag from the view-families dependency is passed through unchanged.
     /// </summary>
-    protected override (FamiliesInElementDictionary inputToTranslate, bool identityChanged) GetFamilies(RepositoryObjectId element, IDependenciesEvaluator evaluator)
+    protected override (FamiliesInElementDictionary, bool) GetFamilies(RepositoryObjectId element, IDependenciesEvaluator evaluator)
     {
         Guard.ThrowIf.Argument.IsNull(element);
         Guard.ThrowIf.Argument.IsNull(evaluator);

@@ -1,3 +1,5 @@
+using Prisarix.Common.Guard;
+using Eldeza.Functional;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Events;

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using System.Collections;
 using System.Collections.Immutable;
 using Eldeza.ModelsRepository.DataProvider;

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;

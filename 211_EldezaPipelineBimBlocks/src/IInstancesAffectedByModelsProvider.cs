@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.TreeOfInstances;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Pipeline.BimBlocks;

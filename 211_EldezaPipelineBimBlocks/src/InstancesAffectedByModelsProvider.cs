@@ -4,7 +4,7 @@ using System.Collections.Immutable;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;
 using RepoObjectIdStack = System.Collections.Generic.Stack<Eldeza.ModelsRepository.DataProvider.RepositoryObjectId>;
 

@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.ContextPath;
 
 namespace Eldeza.Pipeline.BimBlocks
 {

@@ -7,7 +7,7 @@ using Eldeza.Pipeline.Building;
 using Eldeza.Pipeline.BasicBlocks;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies.FamiliesAttaching;
-using Prisarix.Common.Collections.WriteProtected;
+using Prisarix.Collections.WriteProtected;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Pipeline.BimBlocks;

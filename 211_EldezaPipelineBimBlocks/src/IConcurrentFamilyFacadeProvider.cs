@@ -1,0 +1,12 @@
+using Eldeza.Functional;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
+namespace Eldeza.Pipeline.BimBlocks;
+
+/// <summary>
+/// Gives the facade of a family, or none for a family that is gone.
+/// </summary>
+public interface IConcurrentFamilyFacadeProvider : IConcurrentCalculationBlock<FamilyId, Optional<IFamilyFacadeBase>>
+{
+}
