@@ -33,7 +33,7 @@ public sealed class ConcurrentAllFamiliesIdsOfProductProvider : ConcurrentFamili
 
         // Seeds the provider from the products already in the repository, including linked
         // families, before any change events arrive.
-        using var writeConnection = repository.ReadConnection(useLinkedFamilies: true);
+        using var writeConnection = repository.ReadConnection();
         foreach (IReadOnlyProduct product in writeConnection.GetProducts())
         {
             ModelId modelId = product.ProductId;

@@ -79,7 +79,7 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 				return FamiliesInElementDictionary.Empty;
 			}
 			value = optional.Value.ModelId;
-			_productByInstance.TryAdd(in element, value);
+			_productByInstance.TryAdd(element, value);
 			// Both maps are filled so that later product changes can reach this instance.
 			_instancesByProduct.GetOrAdd(value, (ModelId _) => new ConcurrentHashSet<ProductInstanceId>()).TryAdd(element);
 		}
@@ -88,14 +88,14 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 		FamiliesInElementDictionary.Builder builder = new FamiliesInElementDictionary.Builder(data.Count);
 		foreach (var (key, value2) in data)
 		{
-			builder.Add(in key, value2.WithContext(in context));
+			builder.Add(key, value2.WithContext(context));
 		}
 		foreach (var (key2, value3) in evaluator.GetData(_attachedFamiliesDependency, element))
 		{
 			// On a duplicate facade the product entry wins and the attached entry is dropped.
-			if (!builder.ContainsKey(in key2))
+			if (!builder.ContainsKey(key2))
 			{
-				builder.Add(in key2, value3.WithContext(in context));
+				builder.Add(key2, value3.WithContext(context));
 			}
 		}
 		return builder.Build();

@@ -200,7 +200,7 @@ public abstract class ConcurrentFamiliesProviderBase<TId> : Disposable, IConcurr
 		{
 			// The element to invalidate is the object that owns the changed reference field.
 			TId id = ToId(referenceCollectionFieldItemChangedEventArgs.ToObjectId);
-			invalidator.InvalidateOutput(in id);
+			invalidator.InvalidateOutput(id);
 			OnFamilyAddedOrRemoved(id, facadeId);
 		}
 	}

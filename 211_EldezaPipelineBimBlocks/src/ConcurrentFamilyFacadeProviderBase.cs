@@ -129,7 +129,7 @@ namespace Eldeza.Pipeline.BimBlocks
                                 }
 
                                 if (isHandleAble &&
-                                    _customFamilyIdsByDescriptionId.TryGetValue(family.Id, out var customFamilyIds))
+                                    _customFamilyIdsByDescriptionId.TryGetValue(((IReadOnlyCustomFamilyDescription)family).Id, out var customFamilyIds))
                                     foreach (var customFamilyId in customFamilyIds)
                                         idsAggregator.AggregateTopId(customFamilyId);
                             }

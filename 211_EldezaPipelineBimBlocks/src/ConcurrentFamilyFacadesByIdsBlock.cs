@@ -90,7 +90,7 @@ namespace Eldeza.Pipeline.BimBlocks
             Prisarix.Guard.ThrowIf.Argument.IsNull(evaluator, nameof(evaluator));
 
             //data
-            var data = evaluator.GetData<TInput, Functional.Optional<TData>>(_dataDependency, input).value;
+            var data = evaluator.GetData<TInput, Functional.Optional<TData>>(_dataDependency, input).result;
             // With no data, the input drops its subscriptions so later facade changes do not wake
             // it.
             if (!data.HasValue)
@@ -131,7 +131,7 @@ namespace Eldeza.Pipeline.BimBlocks
             var facades = new Dictionary<FamilyId, IFamilyFacadeBase>(familyIdsSet.Count);
             foreach (var familyId in familyIdsSet)
             {
-                var facadeData = evaluator.GetData<FamilyId, Functional.Optional<IFamilyFacadeBase>>(_facadeDependency, familyId).value;
+                var facadeData = evaluator.GetData<FamilyId, Functional.Optional<IFamilyFacadeBase>>(_facadeDependency, familyId).result;
                 // A family with no facade is left out of the map rather than failing; combine must
                 // cope with missing keys.
                 if (facadeData.HasValue)
@@ -159,7 +159,7 @@ namespace Eldeza.Pipeline.BimBlocks
                 return true;
 
             // A change in the input's own data forces a rebuild.
-            if (evaluator.GetData<TInput, Functional.Optional<TData>>(_dataDependency, input).updatedState)
+            if (evaluator.GetData<TInput, Functional.Optional<TData>>(_dataDependency, input).outputUpdated)
                 return true;
 
             HashSet<FamilyId>? familyIds;
@@ -178,7 +178,7 @@ namespace Eldeza.Pipeline.BimBlocks
             // set and never changes the stored one.
             foreach (var familyId in familyIds)
             {
-                if (evaluator.GetData<FamilyId, Functional.Optional<IFamilyFacadeBase>>(_facadeDependency, familyId).updatedState)
+                if (evaluator.GetData<FamilyId, Functional.Optional<IFamilyFacadeBase>>(_facadeDependency, familyId).outputUpdated)
                     return true;
             }
 

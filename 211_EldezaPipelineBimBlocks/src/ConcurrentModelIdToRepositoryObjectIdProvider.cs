@@ -45,7 +45,7 @@ namespace Eldeza.Pipeline.BimBlocks
         {
             using var readConnection = repository.ReadConnection(true);
             var allInstances = readConnection
-                .GetProducts(ObjectAccessStrategy.External)
+                .GetProducts()
                 .ToReadOnly();
             var result = new Dictionary<ModelId, RepositoryObjectId>(allInstances.Count);
             foreach (var instance in allInstances)

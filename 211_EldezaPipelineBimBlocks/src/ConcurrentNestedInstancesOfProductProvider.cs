@@ -98,7 +98,7 @@ public sealed class ConcurrentNestedInstancesOfProductProvider :
 
         // Создать снапшот изделий нужно сразу. Если создавать ленивую коллекцию, то при каждом сравнении для продуктов
         // будет выполняться полный запрос к данным в репозитории.
-        ReadOnlyList<IReadOnlyProduct> products = connection.GetProducts(ObjectAccessStrategy.UseCachedValuesIfPossible).ToReadOnly();
+        ReadOnlyList<IReadOnlyProduct> products = connection.GetProducts().ToReadOnly();
 
         // Добавлять элементы в коллекцию следует так, чтобы для каждого изделия существовал ключ в коллекции.
         // Если записей для определенного изделия нет, то необходимо создать пустой набор.

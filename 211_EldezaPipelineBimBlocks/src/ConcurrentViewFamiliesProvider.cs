@@ -1,3 +1,4 @@
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;

@@ -25,6 +25,17 @@ namespace Eldeza.Pipeline.BimBlocks
         public int NestedInstancesCount() => _instancesCount.Value;
 
         /// <summary>
+        /// The products whose instances are nested.
+        /// </summary>
+        public IEnumerable<ModelId> Products() => _instancesByProduct.Keys;
+
+        /// <summary>
+        /// Each product with its nested instances.
+        /// </summary>
+        public ConstantDictionary<ModelId, ConstantList<RepositoryObjectId>>.Enumerator GetEnumerator() =>
+            _instancesByProduct.GetEnumerator();
+
+        /// <summary>
         /// Sums list lengths across products; an empty dictionary gives 0.
         /// </summary>
         private static int EvaluateInstancesCount(ConstantDictionary<ModelId, ConstantList<RepositoryObjectId>> instancesByProduct)

@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 using System.Diagnostics.CodeAnalysis;

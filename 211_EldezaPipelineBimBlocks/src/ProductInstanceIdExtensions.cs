@@ -15,7 +15,7 @@ namespace Eldeza.Pipeline.BimBlocks
 
         private static bool Contains(this InstanceContextId instanceContextId, ModelId targetProduct)
         {
-            foreach (ObjectContextElementId element in instanceContextId.RootPathId.Backward())
+            foreach (RepositoryObjectId element in instanceContextId.RootPathId.Backward())
             {
                 if (element.ModelId.Equals(targetProduct))
                     return true;

@@ -370,7 +370,7 @@ internal sealed class SurfacesAndPointsInProduct {
 		var instanceGTransformation = globalInstanceWithConnectionDescription.GlobalTransformationMatrix.Transformation;
 		// The point's inward-facing direction is taken from the Z axis of its global
 		// transformation, and its position from the translation.
-		return new (instanceGTransformation.Translation, instanceGTransformation.ZAxis());
+		return new (instanceGTransformation.Translation, instanceGTransformation.ZAxis);
 	}
 	
 	private static bool ContainsPointOnSurfaceDirectedInward(LinearVolumeData linearVolumeData, ConnectionPointData connectionPointData)

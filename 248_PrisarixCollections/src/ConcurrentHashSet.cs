@@ -20,4 +20,11 @@ public sealed class ConcurrentHashSet<T> where T : notnull
     public bool TryRemove(T item) => _items.TryRemove(item, out _);
 
     public bool Contains(T item) => _items.ContainsKey(item);
+
+    public void Clear() => _items.Clear();
+
+    /// <summary>
+    /// Goes over the items as they stand while it goes; items added or removed meanwhile may or may not be seen.
+    /// </summary>
+    public IEnumerator<T> GetEnumerator() => _items.Keys.GetEnumerator();
 }

@@ -1,7 +1,19 @@
+using Eldeza.ModelsRepository.DataProvider;
+
 namespace Eldeza.Pipeline.BimBlocks;
 
 internal sealed partial class MultipleFamilyIds
 {
+    /// <summary>
+    /// True when both hold the same family ids, whichever facades they came from.
+    /// </summary>
+    public bool HasSameFamilyIdsWith(MultipleFamilyIds other)
+    {
+        Guard.ThrowIf.Argument.IsNull(other);
+
+        return Count == other.Count && new HashSet<FamilyId>(this).SetEquals(other);
+    }
+
     internal partial struct Enumerator
     {
         /// <summary>
