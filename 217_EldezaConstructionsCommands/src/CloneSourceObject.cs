@@ -57,7 +57,7 @@ namespace Eldeza.Constructions.Commands
             Guard.ThrowIf.Argument.IsStructNotInitialized(sourceNestedInstanceId.IsValid, nameof(sourceNestedInstanceId));
             Guard.ThrowIf.Argument.IsNull(nestedObjectName, nameof(nestedObjectName));
             // Rejects a nested identifier that does not lie inside the given source.
-            Guard.ThrowIf.Invariant.Failed(sourceNestedInstanceId.IsInnerOf(ref sourceId), "The nested instance must be nested in the source");
+            Guard.ThrowIf.Invariant.Failed(sourceNestedInstanceId.AsUntyped().IsInnerOf(sourceId.AsUntyped()), "The nested instance must be nested in the source");
             return new(sourceId, sourceNestedInstanceId, nestedObjectName);
         }
     }

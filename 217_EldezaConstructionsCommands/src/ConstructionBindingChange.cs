@@ -68,7 +68,7 @@ namespace Eldeza.Constructions.Commands
             // The out value is assigned even for an unbind, where it is Empty.
             constructionId = _constructionId;
             // Returns true only when the request binds objects to a construction.
-            return !constructionId.IsEmpty();
+            return constructionId.IsValid;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Eldeza.Constructions.Commands
         public ConstructionBindingGroup(ProductId constructionProduct, ConstructionPath sourceConstructionPath, TransformationMatrix sourcePlacement, ConstantList<CloneSourceObject> instances, bool keepsSourceBindingWhenNotFound)
         {
             // The construction product must be initialized.
-            Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid, nameof(constructionProduct));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty(), nameof(constructionProduct));
             // Path and placement must be non-null because they locate the source construction.
             Guard.ThrowIf.Argument.IsNull(sourceConstructionPath, nameof(sourceConstructionPath));
             Guard.ThrowIf.Argument.IsNull(sourcePlacement, nameof(sourcePlacement));

@@ -17,7 +17,7 @@ namespace Eldeza.Constructions.Commands
         {
             // Candidate construction and product must both be initialized.
             Guard.ThrowIf.Argument.IsStructNotInitialized(constructionId.IsValid, nameof(constructionId));
-            Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid, nameof(constructionProduct));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty(), nameof(constructionProduct));
             // Path and placement must be non-null.
             Guard.ThrowIf.Argument.IsNull(path, nameof(path));
             Guard.ThrowIf.Argument.IsNull(placement, nameof(placement));

@@ -28,7 +28,7 @@ public sealed class ConstructionMappingAnalysis
         // Names may be empty but never null. The tree-less path fills them with string.Empty.
         Guard.ThrowIf.Argument.IsNull(instanceName, nameof(instanceName));
         Guard.ThrowIf.Argument.IsNull(productName, nameof(productName));
-        Guard.ThrowIf.Argument.IsStructNotInitialized(product.IsValid, nameof(product));
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!product.IsEmpty(), nameof(product));
         Guard.ThrowIf.Argument.IsNull(rootConstructionProductName, nameof(rootConstructionProductName));
         Guard.ThrowIf.Argument.IsNull(rootConstructionPlacementInHost, nameof(rootConstructionPlacementInHost));
         Guard.ThrowIf.Argument.IsStructNotInitialized(mappingCandidates.IsValid, nameof(mappingCandidates));
@@ -153,5 +153,14 @@ public sealed class ConstructionMappingAnalysis
     {
         // The only path that sets _treeAbsence. The public constructor always leaves it None.
         return new(treeAbsence);
+    }
+
+    /// <summary>
+    /// True, with the reason, for the analysis of a construction without a tree.
+    /// </summary>
+    public bool TryGetTreeAbsence(out ConstructionTreeAbsence treeAbsence)
+    {
+        treeAbsence = _treeAbsence.ValueOrDefault(default);
+        return _treeAbsence.HasValue;
     }
 }

@@ -22,7 +22,7 @@ public sealed class ConstructionMappingResolution
         return new (ConstructionMappingResolutionKind.Resolved,
                     constructionId,
                     candidates: ConstantList<ConstructionCandidate>.Empty,
-                    destinationTreeAbsence: ConstructionTreeAbsence.NoRoot);
+                    destinationTreeAbsence: ConstructionTreeAbsence.NoRootConstruction);
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public sealed class ConstructionMappingResolution
     public static ConstructionMappingResolution NoCandidates { get; } = new(ConstructionMappingResolutionKind.NoCandidates,
                                                                             ProductInstanceId.Empty,
                                                                             candidates: ConstantList<ConstructionCandidate>.Empty,
-                                                                            destinationTreeAbsence: ConstructionTreeAbsence.NoRoot);
+                                                                            destinationTreeAbsence: ConstructionTreeAbsence.NoRootConstruction);
 
     /// <summary>
     /// Candidates among which the mapping is not decided.
@@ -45,7 +45,7 @@ public sealed class ConstructionMappingResolution
         return new (ConstructionMappingResolutionKind.Unresolved,
                     ProductInstanceId.Empty,
                     candidates,
-                    destinationTreeAbsence: ConstructionTreeAbsence.NoRoot);
+                    destinationTreeAbsence: ConstructionTreeAbsence.NoRootConstruction);
     }
 
     /// <summary>

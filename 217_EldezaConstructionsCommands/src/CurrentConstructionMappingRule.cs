@@ -19,7 +19,7 @@ public static class CurrentConstructionMappingRule
         Guard.ThrowIf.Argument.IsNull(candidates, nameof(candidates));
         // Without a current construction there is nothing to prefer, so the candidates are left to
         // the caller.
-        if (currentConstructionId.IsEmpty())
+        if (!currentConstructionId.IsValid)
         {
             return CurrentConstructionVerdict<TCandidate>.None;
         }
@@ -43,7 +43,7 @@ public static class CurrentConstructionMappingRule
 
             // Only the last inner candidate's index is kept. It is read only when the count shows
             // it is the single one.
-            if (candidate.ConstructionId.IsInnerOf(currentConstructionId))
+            if (candidate.ConstructionId.AsUntyped().IsInnerOf(currentConstructionId.AsUntyped()))
             {
                 innerCandidateIndex = index;
                 innerCandidateCount++;

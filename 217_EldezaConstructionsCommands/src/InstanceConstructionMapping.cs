@@ -34,7 +34,7 @@ public sealed class InstanceConstructionMapping
 		{
 			var targetInstanceId = target.SourceNestedInstanceId;
 			Guard.ThrowIf.Invariant.Failed(
-				targetInstanceId.IsInnerOf(ref instanceToMapId),
+				targetInstanceId.AsUntyped().IsInnerOf(instanceToMapId.AsUntyped()),
 				"The object to bind must be nested in the instance to map"
 			);
 		}
@@ -44,7 +44,7 @@ public sealed class InstanceConstructionMapping
 		foreach (var removalInstanceId in nestedBindingRemovals.SourceNestedInstanceIds)
 		{
 			Guard.ThrowIf.Invariant.Failed(
-				removalInstanceId.IsInnerOf(ref instanceToMapId),
+				removalInstanceId.AsUntyped().IsInnerOf(instanceToMapId.AsUntyped()),
 				"The object to unbind must be nested in the instance to map"
 			);
 		}

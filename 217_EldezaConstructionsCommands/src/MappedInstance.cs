@@ -24,7 +24,7 @@ public sealed class MappedInstance
 		// though it may be empty.
 		Guard.ThrowIf.Argument.IsStructNotInitialized(instanceId.IsValid);
 		Guard.ThrowIf.Argument.IsNull(instanceName);
-		Guard.ThrowIf.Argument.IsStructNotInitialized(product.IsValid);
+		Guard.ThrowIf.Argument.IsStructNotInitialized(!product.IsEmpty());
 		Guard.ThrowIf.Argument.IsStructNotInitialized(constructionId.IsValid);
 
 		InstanceId = instanceId;

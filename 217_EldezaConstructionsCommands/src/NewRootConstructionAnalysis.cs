@@ -79,7 +79,7 @@ public sealed class NewRootConstructionAnalysis
 			// Every reference or struct argument is checked; Kind is an enum and is taken
 			// unchecked.
 			Guard.ThrowIf.Argument.IsStructNotInitialized(place.IsValid);
-			Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+			Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 			Guard.ThrowIf.Argument.IsNull(nameInOwnerProduct);
 			Guard.ThrowIf.Argument.IsNull(path);
 			Guard.ThrowIf.Argument.IsNull(placementInNewRoot);

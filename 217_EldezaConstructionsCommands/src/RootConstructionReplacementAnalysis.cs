@@ -63,7 +63,7 @@ public sealed class RootConstructionReplacementAnalysis
             // kind and the four counts are stored as given, so a negative count is not rejected
             // here.
             Guard.ThrowIf.Argument.IsStructNotInitialized(id.IsValid, nameof(id));
-            Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid, nameof(productId));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty(), nameof(productId));
             Guard.ThrowIf.Argument.IsNull(productName, nameof(productName));
             Guard.ThrowIf.Argument.IsNull(nameInOwnerProduct, nameof(nameInOwnerProduct));
             Guard.ThrowIf.Argument.IsNull(path, nameof(path));

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.Constructions.Commands;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 217's construction commands go through the project's command bus (085) as the code sends them; their
+/// handlers (189) are not in, so the bus refuses them.
+/// </summary>
+public sealed class ConstructionsCommandsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_bind_to_construction_command_is_sent_through_the_bus_and_refused_without_its_handler()
+    {
+        Directory.CreateDirectory(_dataFolder);
+        using var application = new StartedApplication(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration),
+            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var construction = new ProductInstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var command = new BindObjectsToConstructionCommand(ConstantSet.Create<ProductInstanceId>(), construction);
+
+        Assert.Equal("Bind objects to construction", command.Name);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        await Assert.ThrowsAsync<CommandNotSupportedException>(() => client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            Directory.Delete(_dataFolder, recursive: true);
+        }
+    }
+}

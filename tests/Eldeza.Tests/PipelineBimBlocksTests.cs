@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Immutable;
+using System.IO;
+using System.Linq;
+using Eldeza.Container.Implementation;
+using Eldeza.Functional;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Pipeline;
+using Eldeza.Pipeline.BimBlocks;
+using Eldeza.Pipeline.Building;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 211's families-of-an-instance block in a pipeline of the application lifetime built as Init builds it,
+/// on the product, product families and attached families the pipeline hands it.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class PipelineBimBlocksTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public void An_instance_gets_its_products_families_and_its_attached_ones_the_product_winning_a_shared_facade()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var builder = new Factory<IPipelineBuilder>().Create(application.Lifetime);
+        var (shared, attachedOnly) = (new FamilyFacadeId(Guid.NewGuid()), new FamilyFacadeId(Guid.NewGuid()));
+        var (product, instance) = (NewId(), new ProductInstanceId(NewId()));
+        var (productFamily, attachedFamily, otherAttached) = (new FamilyId(NewId()), new FamilyId(NewId()), new FamilyId(NewId()));
+        var products = builder.RegisterBlock<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(
+            _ => new Table<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(_ => product));
+        var productFamilies = builder.RegisterBlock<IConcurrentAllFamiliesIdsOfProductProvider, ModelId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(
+            _ => new Table<IConcurrentAllFamiliesIdsOfProductProvider, ModelId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(_ => Families((shared, productFamily))));
+        var attached = builder.RegisterBlock<IConcurrentAllAttachedFamiliesIdsOfProductInstanceProvider, ProductInstanceId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(
+            _ => new Table<IConcurrentAllAttachedFamiliesIdsOfProductInstanceProvider, ProductInstanceId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(_ => Families((shared, attachedFamily), (attachedOnly, otherAttached))));
+        var families = builder.RegisterBlock<IConcurrentFamiliesForProductInstanceProvider, ProductInstanceId, FamiliesInElementDictionary>(context => new ConcurrentFamiliesForProductInstanceProvider(
+            context.DeclareDependency(productFamilies), context.DeclareDependency(attached), context.DeclareDependency(products), new ProductInstanceFamiliesChangesJournal()));
+        FamiliesInElementDictionary result = default;
+        builder.RegisterNonPureBlock<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>(context =>
+        {
+            var dependency = context.DeclareDependency(families);
+            return new Table<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>((input, evaluator) => { result = evaluator.GetData(dependency, input); return None.Value; });
+        }, new[] { instance });
+
+        Assert.True(builder.Build(application.Lifetime).WaitIdle(TimeSpan.FromSeconds(10)));
+
+        Assert.Equal(productFamily.DataObjectId, result[shared].Single().DataObjectId);
+        Assert.Equal(otherAttached.DataObjectId, result[attachedOnly].Single().DataObjectId);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            Directory.Delete(_dataFolder, recursive: true);
+        }
+    }
+
+    private static RepositoryObjectId NewId() => new(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()));
+
+    private static ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection> Families(params (FamilyFacadeId Facade, FamilyId Family)[] families) =>
+        families.ToImmutableDictionary(entry => entry.Facade, entry => new FamiliesImmutableCollection(ImmutableHashSet.Create(entry.Family)));
+
+    /// <summary>
+    /// Data the test gives for each input; it never changes.
+    /// </summary>
+    private sealed class Table<TBlock, TInput, TOutput>(Func<TInput, IDependenciesEvaluator, TOutput> build) : IConcurrentCalculationBlock<TInput, TOutput>
+    {
+        public Table(Func<TInput, TOutput> build) : this((input, _) => build(input))
+        {
+        }
+
+        public void InvalidateInput(IChangedInputsProvider changedInputsProvider, IDependenciesEvaluator evaluator, IOutputInvalidator<TInput> invalidator)
+        {
+        }
+
+        public TOutput BuildData(TInput input, Optional<TOutput> currentResult, IDependenciesEvaluator evaluator) => build(input, evaluator);
+
+        public void AskForPrefetch(TInput input, IPrefetcher prefetcher)
+        {
+        }
+    }
+}
