@@ -13,7 +13,6 @@ using Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies;
 using Eldeza.ModelsRepository.DataCache.Tables;
 using Eldeza.ModelsRepository.DataCache.VentilationErrors;
 using Eldeza.ModelsRepository.DataCache.ViewReferences.CyclicDependencies;
-using Eldeza.ModelsRepository.DataCache.ViewReferences.ViewFilters.ExtendedDataFilterProcessing;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 

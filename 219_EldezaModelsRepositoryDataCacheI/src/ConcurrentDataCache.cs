@@ -1,3 +1,4 @@
+using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation
@@ -67,7 +68,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
       var dataCacheEntry = _dataContainer.TryGetData(id);
       Guard.ThrowIf.Variable.IsNull(dataCacheEntry, nameof(dataCacheEntry));
       // An unchanged push returns the entry silently, without diagnostics or an event.
-      if(result == PushResult.NotChanged)
+      if(result == PushResult.NothingChanged)
       {
         return dataCacheEntry;
       }

@@ -8,7 +8,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// type.
     /// </summary>
     internal interface IConcurrentDataCacheInternal<TData>
-        : IConcurrentDataCacheWithCreation<TData>
+        : IConcurrentDataCacheWithCreation<TData>, IConcurrentSimpleDataCache
         where TData : class
     {
         void EnsureCacheEntryCreated(InstanceId id);

@@ -24,13 +24,13 @@ internal sealed class VCSData : IVCSData
                    bool canAmendCurrentCommitInNewBranch,
                    bool isAttachedToServer)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(serverCommitIds.IsValid)
-            .IsStructNotInitialized(commits.IsValid)
-            .IsStructNotInitialized(branches.IsValid)
-            .IsNull(configuration)
-            .IsNull(currentCommitId)
-            .IsNull(currentCommitMessage)
-            .IsNull(currentBranchName);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(serverCommitIds.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(commits.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(branches.IsValid);
+        Guard.ThrowIf.Argument.IsNull(configuration);
+        Guard.ThrowIf.Argument.IsNull(currentCommitId);
+        Guard.ThrowIf.Argument.IsNull(currentCommitMessage);
+        Guard.ThrowIf.Argument.IsNull(currentBranchName);
         CanCommitToCurrentBranch = canCommitToCurrentBranch;
         CanAmendCurrentCommit = canAmendCurrentCommit;
         CanAmendCurrentCommitInNewBranch = canAmendCurrentCommitInNewBranch;

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
 	[PredefinedFamily("B8B078BF-3443-4CC3-86EA-6533C28A238A", "StampMarkerMapEntry")]
 	[FacadeComparer(typeof(StampMarkerMapEntryEqualityComparer))]
 	[FamilyWithLimitedAccessAttribute(FamilyAccessibility.NotAppendable)]
-	public interface IStampMarkerMapEntry : IMultipleFamilyFacade
+	public interface IStampMarkerMapEntry : IPredefinedFamilyFacade, IMultipleFamilyFacade
 	{
 		/// <summary>
 		/// Matched against IStampTemplateMarkerCell.MarkerNumber to find the cell the value goes

@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.BasicData.Grips;
-using Eldeza.ModelsRepository.PredefinedFamilies.Documentation;
 
 namespace Eldeza.ModelsRepository.DataCache.Documentation;
 

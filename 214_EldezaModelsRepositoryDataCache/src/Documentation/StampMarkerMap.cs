@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.BasicData.Tables;
-using Eldeza.ModelsRepository.PredefinedFamilies.Documentation;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;

@@ -7,7 +7,6 @@ using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common;
 using Eldeza.ModelsRepository.DataCache.FamilyExclusivityViolation;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.StructLinq;
 
 /// <summary>
 /// Immutable holder of the project-wide map from composition or view id to the set of family

@@ -1,6 +1,5 @@
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
-using Eldeza.Core.Container.Layers;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache.OldFamilies;
