@@ -16,6 +16,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Extensions;
 using Eldeza.Editor.Basic.Events.UndoRedo;
 using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 
 namespace Eldeza.Collaboration.Visualization;
 
