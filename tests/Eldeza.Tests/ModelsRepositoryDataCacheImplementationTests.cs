@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Collaboration.VCS;
+using Eldeza.Collaboration.Visualization;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 214/219: the project's client repository hands 184's commits list the VCS data its caches hold.
+/// </summary>
+public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_commits_list_shows_the_cached_commits_and_offers_checkout_only_without_uncommitted_changes()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        var main = new Branch(new BranchId(), "main");
+        var commit = new Commit(new CommitId(), CommitId.EmptyId, main.Id, [], "first", null);
+        new Factory<IConcurrentDataCacheInternal<IVCSData>>().Create(project).PushData(repositoryId, new VCSData(ConstantList.Create(main),
+            ConstantList.Create(commit), ConstantSet.Create<CommitId>(), commit.Id, "first", new CollaborationProjectConfiguration(false, string.Empty, string.Empty),
+            "main", true, true, true, false));
+        var localChanges = new Factory<IConcurrentDataCacheInternal<IVCSLocalChangesData>>().Create(project);
+
+        var viewModel = new Factory<IConcurrentCommitsListViewModel>().Create(project);
+        viewModel.SelectedCommit = viewModel.Commits.First(row => row.CommitId.Equals(commit.Id));
+        Assert.True(viewModel.CanCheckout);
+
+        localChanges.PushData(repositoryId, new VCSLocalChangesData(ConstantList.Create(new Transaction([], new TransactionId(), TransactionDescription.Default)), false, true));
+        viewModel.SelectedCommit = viewModel.Commits.First(row => row.CommitId.Equals(commit.Id));
+        Assert.False(viewModel.CanCheckout);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            Directory.Delete(_dataFolder, recursive: true);
+        }
+    }
+}
