@@ -1,11 +1,12 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Text.RegularExpressions;
 using Eldeza.ExpressionEditor.Visualization.Substring;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ExpressionEditor.Visualization;
 
 /// <summary>
-/// Splits a filter expression into one piece per condition with newline pieces between them.
+/// Splits a filter expression's format string into text, newline and condition pieces.
 /// </summary>
 public abstract class FilterExpressionSubstringSplitterBase<TExpression, TCondition, TExpressionSubstring> :
 	IExpressionToSubstringSplitter<TExpression, TExpressionSubstring>
@@ -35,18 +36,32 @@ public abstract class FilterExpressionSubstringSplitterBase<TExpression, TCondit
 
 	public IEnumerable<TExpressionSubstring> ExpressionToSubstrings(TExpression expression)
 	{
-		// A newline goes after every condition but the last, even one the converter rejects, so a
-		// failed condition leaves an extra line break.
-		for (int i = 0; i < expression.Conditions.Count; i++)
+		// The format string's "{n}" placeholders become the pieces of the conditions they number;
+		// the text between them becomes text pieces, a line break in it a newline piece.
+		foreach (string part in Regex.Split(expression.FormatString, RegexPattern))
 		{
-			if (TryGetSubstring(expression, i, out var substring))
+			if (TryGetConditionSerialNumber(part, out int index) && index < expression.Conditions.Count)
 			{
-				yield return substring;
+				if (TryGetSubstring(expression, index, out var substring))
+				{
+					yield return substring;
+				}
+
+				continue;
 			}
 
-			if (i != expression.Conditions.Count - 1)
+			string[] lines = part.Split(Environment.NewLine);
+			for (int i = 0; i < lines.Length; i++)
 			{
-				yield return _newLineSubstringCreator.Create(Eldeza.Functional.None.Value);
+				if (i > 0)
+				{
+					yield return _newLineSubstringCreator.Create(Eldeza.Functional.None.Value);
+				}
+
+				if (lines[i].Length > 0)
+				{
+					yield return _textSubstringCreator.Create(lines[i]);
+				}
 			}
 		}
 	}
