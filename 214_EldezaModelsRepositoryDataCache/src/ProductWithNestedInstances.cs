@@ -23,5 +23,5 @@ public sealed class ProductWithNestedInstances : IProductWithNestedInstances, ID
 	/// <summary>
 	/// The product entry comes first, followed by the nested instance entries in list order.
 	/// </summary>
-	public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => NestedInstances.AsEnumerable().Prepend(_product);
+	public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => NestedInstances.AsEnumerable().Prepend<IDataCacheEntry<object>>(_product);
 }
