@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -11,6 +12,8 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataCache.OldFamilies;
+using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
@@ -19,7 +22,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 214/219: the project's client repository hands 184's commits list the VCS data its caches hold.
+/// 214/219: the project's client repository hands 184's commits list the VCS data its caches hold, and the
+/// rule it joins two caches' halves by.
 /// </summary>
 public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
 {
@@ -29,10 +33,7 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
     public async Task The_commits_list_shows_the_cached_commits_and_offers_checkout_only_without_uncommitted_changes()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        await using var project = await OpenProject(application);
         var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
         var main = new Branch(new BranchId(), "main");
         var commit = new Commit(new CommitId(), CommitId.EmptyId, main.Id, [], "first", null);
@@ -50,11 +51,36 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
         Assert.False(viewModel.CanCheckout);
     }
 
+    [Fact]
+    public async Task Products_with_old_families_are_reported_only_once_both_the_connection_point_and_the_mesh_halves_are_cached()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        var connectionPoints = new ProductsWithOldConnectionPointsData(ImmutableDictionary<RepositoryObjectId, ProductWithOldConnectionPoints>.Empty);
+        var meshes = new ProductsWithOldMeshesData(ImmutableDictionary<RepositoryObjectId, ProductWithOldMeshes>.Empty);
+
+        new Factory<IConcurrentDataCacheInternal<IProductsWithOldConnectionPointsData>>().Create(project).PushData(repositoryId, connectionPoints);
+        Assert.NotSame(connectionPoints, client.GetProductsWithOldFamilies().ProductsWithOldConnectionPointsData);
+
+        new Factory<IConcurrentDataCacheInternal<IProductsWithOldMeshesData>>().Create(project).PushData(repositoryId, meshes);
+        Assert.Equal(new ProductsWithOldFamilies(connectionPoints, meshes), client.GetProductsWithOldFamilies());
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
         {
             Directory.Delete(_dataFolder, recursive: true);
         }
+    }
+
+    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
     }
 }
