@@ -1,21 +1,28 @@
 using Eldeza.Collaboration.VCS;
+using Eldeza.Collaboration.VCS.Extensions;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.DataStream;
 using Eldeza.ModelsRepository.CollaborationDataProvider.BranchesProvider;
 using Eldeza.ModelsRepository.CollaborationDataProvider.Commits;
 using Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
+using Prisarix.Scaffolding;
 
 namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
 {
     /// <summary>
     /// Pulls from and pushes to the server of the project's collaboration configuration through the collaboration client;
-    /// a project without one is attached to no server and refuses both.
+    /// a project without one is attached to no server and refuses both. The ids of the commits the server holds are
+    /// kept in the file beside the project's one.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IDataProviderLifetimeTag))]
-    internal sealed class RemoteServerController : IRemoteServerController
+    internal sealed class RemoteServerController : Disposable, IProjectDataProvider, IRemoteServerController
     {
+        private const string FileExtension = ".server";
+
+        private readonly IDataStream _dataStream;
         private readonly ICollaborationVCSClient _client;
         private readonly IVCSController _vcsController;
         private readonly ICommitsProvider _commitsProvider;
@@ -24,11 +31,12 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
         private readonly HashSet<CommitId> _serverCommitIds = new();
         private ICollaborationProjectConfiguration? _configuration;
 
-        public RemoteServerController(IProjectConfiguration projectConfiguration, ICollaborationVCSClient client,
-            IVCSController vcsController, ICommitsProvider commitsProvider, IEditableBranchesProvider branchesProvider,
-            IEditableTransactionsProvider transactionsProvider)
+        public RemoteServerController(IProjectConfiguration projectConfiguration, IConcurrentBinaryDataStreamFactory dataStreamFactory,
+            ICollaborationVCSClient client, IVCSController vcsController, ICommitsProvider commitsProvider,
+            IEditableBranchesProvider branchesProvider, IEditableTransactionsProvider transactionsProvider)
         {
             Guard.ThrowIf.Argument.IsNull(projectConfiguration, nameof(projectConfiguration));
+            Guard.ThrowIf.Argument.IsNull(dataStreamFactory, nameof(dataStreamFactory));
             Guard.ThrowIf.Argument.IsNull(client, nameof(client));
             Guard.ThrowIf.Argument.IsNull(vcsController, nameof(vcsController));
             Guard.ThrowIf.Argument.IsNull(commitsProvider, nameof(commitsProvider));
@@ -41,6 +49,8 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _branchesProvider = branchesProvider;
             _transactionsProvider = transactionsProvider;
             _configuration = projectConfiguration.CollaborationProjectConfiguration;
+            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension,
+                projectConfiguration.IsReadOnly);
         }
 
         public bool AttachedToServer => _configuration != null;
@@ -55,6 +65,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _client.BaseUrl = configuration.ServerUrl;
             // Another server holds other commits: they are known again after the next pull.
             _serverCommitIds.Clear();
+            SaveServerCommitIds();
         }
 
         public ReadOnlySet<CommitId> GetServerCommitIds() => _serverCommitIds.ToHashSet();
@@ -78,6 +89,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _branchesProvider.PutBranches(branches);
             _vcsController.PutCommits(newCommits);
             _serverCommitIds.UnionWith(commits.Select(commit => commit.Id));
+            SaveServerCommitIds();
         }
 
         public Task PushAllAsync(CancellationToken cancellationToken) =>
@@ -123,6 +135,36 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             await _client.PostBranchesAsync(project, branches.ToList(), cancellationToken).ConfigureAwait(false);
             await _client.PostCommitsAsync(project, newCommits, cancellationToken).ConfigureAwait(false);
             _serverCommitIds.UnionWith(newCommits.Select(commit => commit.Id));
+            SaveServerCommitIds();
+        }
+
+        public void OpenExistingData()
+        {
+            ThrowIfDisposed();
+            while (_dataStream.Position != _dataStream.Length)
+            {
+                _serverCommitIds.Add(_dataStream.DeserializeCommitId());
+            }
+        }
+
+        public void InitializeBlankData() => SaveServerCommitIds();
+
+        protected override void FreeManagedResources()
+        {
+            _dataStream.Dispose();
+        }
+
+        private void SaveServerCommitIds()
+        {
+            ThrowIfDisposed();
+            _dataStream.SeekToBegin();
+            foreach (var id in _serverCommitIds)
+            {
+                _dataStream.SerializeCommitId(id);
+            }
+
+            _dataStream.TrimLengthToCurrentPosition();
+            _dataStream.Flush();
         }
     }
 }
