@@ -37,6 +37,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
             IBranchesProvider branchesProvider,
             IRepositoryEventReactorController eventReactorController,
             IRepositoryEventPublisherController eventPublisherController,
+            ITransientModel transientModel,
             IConcurrentGuidCreator guidCreator)
         {
             Guard.ThrowIf.Argument.IsNull(projectConfiguration, nameof(projectConfiguration));
@@ -48,6 +49,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
             Guard.ThrowIf.Argument.IsNull(branchesProvider, nameof(branchesProvider));
             Guard.ThrowIf.Argument.IsNull(eventReactorController, nameof(eventReactorController));
             Guard.ThrowIf.Argument.IsNull(eventPublisherController, nameof(eventPublisherController));
+            Guard.ThrowIf.Argument.IsNull(transientModel, nameof(transientModel));
             Guard.ThrowIf.Argument.IsNull(guidCreator, nameof(guidCreator));
 
             _projectConfiguration = projectConfiguration;
@@ -59,6 +61,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
             _branchesProvider = branchesProvider;
             EventReactorController = eventReactorController;
             EventPublisherController = eventPublisherController;
+            TransientModel = transientModel;
             _guidCreator = guidCreator;
         }
 
@@ -75,6 +78,8 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         public IRepositoryEventReactorController EventReactorController { get; }
 
         public IRepositoryEventPublisherController EventPublisherController { get; }
+
+        public ITransientModel TransientModel { get; }
 
         public bool IsRepositoryCorrupted() => _isCorrupted;
 

@@ -42,6 +42,11 @@ public interface IRepositoryDataProvider
     IRepositoryEventPublisherController EventPublisherController { get; }
 
     /// <summary>
+    /// The values the model holds while the project is open and never stores; connections read and write them.
+    /// </summary>
+    ITransientModel TransientModel { get; }
+
+    /// <summary>
     /// Whether a failed transaction left the data in a state that can no longer be trusted.
     /// </summary>
     bool IsRepositoryCorrupted();
