@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Eldeza.Collaboration.VCS;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Container.Implementation;
@@ -90,6 +91,18 @@ public sealed class CollaborationDataProviderTests : IDisposable
     }
 
     [Fact]
+    public void A_template_provider_s_model_is_read_in_a_new_provider_built_on_it()
+    {
+        using var template = Open(openExisting: false);
+        var duct = NewDuct(template.Value.GetWriteAccess(), "Common");
+        template.Value.GetWriteAccess().CommitTransaction(Commit);
+
+        using var provider = Open(openExisting: false, "Project2", new ExternalRepositoryDataProvider(template.Value));
+
+        Assert.Equal("Common", provider.Value.GetReadAccess().GetValue<string>(duct, Name));
+    }
+
+    [Fact]
     public void A_folder_that_holds_no_project_is_refused_as_an_unreadable_project()
     {
         var exception = Record.Exception(() => Open(openExisting: true));
@@ -124,18 +137,21 @@ public sealed class CollaborationDataProviderTests : IDisposable
     /// The provider with the dependencies 005's ConcurrentRepositoryDataProviderCreator lists, the application's
     /// services among them.
     /// </summary>
-    private IIsolatedLifetimeWrapper<IRepositoryDataProvider> Open(bool openExisting)
+    private IIsolatedLifetimeWrapper<IRepositoryDataProvider> Open(bool openExisting, string name = "Project1",
+        params IExternalRepositoryDataProvider[] templates)
     {
-        var configuration = new ProjectConfiguration(openExisting, _dataFolder, "Project1");
+        var configuration = new ProjectConfiguration(openExisting, _dataFolder, name);
         var lifetime = _application.Lifetime;
-        return new Factory<IIsolatedLifetimeFactory<IDataProviderLifetimeTag, IRepositoryDataProvider>>().Create(lifetime).Create(
+        return new Factory<IIsolatedLifetimeFactory<IDataProviderLifetimeTag, IRepositoryDataProvider>>().Create(lifetime).Create(new object[]
+        {
             new Factory<IConcurrentBinaryDataStreamFactory>().Create(lifetime),
             new Schema(),
             new Factory<IConcurrentTypeDefinitionSchema>().Create(lifetime),
             new Factory<IConcurrentHttpClientProvider>().Create(lifetime),
             new Factory<IConcurrentGuidCreator>().Create(lifetime),
             configuration,
-            configuration.ProjectLocation);
+            configuration.ProjectLocation,
+        }.Concat(templates).ToArray());
     }
 
     private sealed record Value(DataValueFieldId FieldId, Type FieldType, Type? FieldCloner = null) : IDataValueFieldDescriptor;
