@@ -27,8 +27,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.BranchesProvider
             Guard.ThrowIf.Argument.IsNull(serializer, nameof(serializer));
 
             _serializer = serializer;
-            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension,
-                projectConfiguration.IsReadOnly);
+            _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
         }
 
         public Branch GetBranch(BranchId id) => _branches.Single(branch => branch.Id.Equals(id));
@@ -73,10 +72,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.BranchesProvider
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            while (_dataStream.Position != _dataStream.Length)
-            {
-                _branches.Add(_serializer.Deserialize(_dataStream));
-            }
+            _branches.AddRange(_dataStream.ReadAll(_serializer.Deserialize));
         }
 
         public void InitializeBlankData() => Save();
@@ -89,14 +85,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.BranchesProvider
         private void Save()
         {
             ThrowIfDisposed();
-            _dataStream.SeekToBegin();
-            foreach (var branch in _branches)
-            {
-                _serializer.Serialize(_dataStream, branch);
-            }
-
-            _dataStream.TrimLengthToCurrentPosition();
-            _dataStream.Flush();
+            _dataStream.WriteAll(_branches, _serializer.Serialize);
         }
     }
 }

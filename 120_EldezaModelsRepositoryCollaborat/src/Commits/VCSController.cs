@@ -36,8 +36,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.Commits
 
             _serializer = serializer;
             _transactionsProvider = transactionsProvider;
-            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension,
-                projectConfiguration.IsReadOnly);
+            _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
         }
 
         public ConstantList<Commit> GetCommits() => _commits.ToConstantList();
@@ -103,14 +102,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.Commits
             ThrowIfDisposed();
             var strippedIds = commitIds.AsEnumerable().ToHashSet();
             _commits.RemoveAll(commit => strippedIds.Contains(commit.Id));
-            _dataStream.SeekToBegin();
-            foreach (var commit in _commits)
-            {
-                _serializer.Serialize(_dataStream, commit);
-            }
-
-            _dataStream.TrimLengthToCurrentPosition();
-            _dataStream.Flush();
+            _dataStream.WriteAll(_commits, _serializer.Serialize);
         }
 
         public void PutCommits(IEnumerable<Commit> commits)
@@ -128,10 +120,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.Commits
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            while (_dataStream.Position != _dataStream.Length)
-            {
-                _commits.Add(_serializer.Deserialize(_dataStream));
-            }
+            _commits.AddRange(_dataStream.ReadAll(_serializer.Deserialize));
         }
 
         public void InitializeBlankData()

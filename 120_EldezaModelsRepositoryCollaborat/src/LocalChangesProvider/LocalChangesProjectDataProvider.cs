@@ -25,8 +25,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.LocalChangesProvider
             Guard.ThrowIf.Argument.IsNull(projectConfiguration, nameof(projectConfiguration));
             Guard.ThrowIf.Argument.IsNull(dataStreamFactory, nameof(dataStreamFactory));
 
-            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension,
-                projectConfiguration.IsReadOnly);
+            _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
         }
 
         public ConstantList<TransactionId> LocalChanges => _localChanges.ToConstantList();
@@ -60,10 +59,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.LocalChangesProvider
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            while (_dataStream.Position != _dataStream.Length)
-            {
-                _localChanges.Add(_dataStream.DeserializeTransactionId());
-            }
+            _localChanges.AddRange(_dataStream.ReadAll(stream => stream.DeserializeTransactionId()));
         }
 
         public void InitializeBlankData() => Save();
@@ -76,14 +72,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.LocalChangesProvider
         private void Save()
         {
             ThrowIfDisposed();
-            _dataStream.SeekToBegin();
-            foreach (var id in _localChanges)
-            {
-                _dataStream.SerializeTransactionId(id);
-            }
-
-            _dataStream.TrimLengthToCurrentPosition();
-            _dataStream.Flush();
+            _dataStream.WriteAll(_localChanges, (stream, id) => stream.SerializeTransactionId(id));
         }
     }
 }

@@ -49,8 +49,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _branchesProvider = branchesProvider;
             _transactionsProvider = transactionsProvider;
             _configuration = projectConfiguration.CollaborationProjectConfiguration;
-            _dataStream = dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension,
-                projectConfiguration.IsReadOnly);
+            _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
         }
 
         public bool AttachedToServer => _configuration != null;
@@ -141,10 +140,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            while (_dataStream.Position != _dataStream.Length)
-            {
-                _serverCommitIds.Add(_dataStream.DeserializeCommitId());
-            }
+            _serverCommitIds.UnionWith(_dataStream.ReadAll(stream => stream.DeserializeCommitId()));
         }
 
         public void InitializeBlankData() => SaveServerCommitIds();
@@ -157,14 +153,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
         private void SaveServerCommitIds()
         {
             ThrowIfDisposed();
-            _dataStream.SeekToBegin();
-            foreach (var id in _serverCommitIds)
-            {
-                _dataStream.SerializeCommitId(id);
-            }
-
-            _dataStream.TrimLengthToCurrentPosition();
-            _dataStream.Flush();
+            _dataStream.WriteAll(_serverCommitIds, (stream, id) => stream.SerializeCommitId(id));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider
 
             _serializer = serializer;
             _dataStream = new CustomTypesDataStream(
-                dataStreamFactory.CreateDataStream(projectConfiguration.ProjectLocation.FullPath + FileExtension, projectConfiguration.IsReadOnly),
+                ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension),
                 new ConcurrentCustomTypeSerializer(typeDefinitionSchema.TypeDefinitions.AsEnumerable()));
         }
 
@@ -64,22 +64,14 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider
                 _transactions.Remove(id);
             }
 
-            _dataStream.SeekToBegin();
-            foreach (var transaction in _transactions.Values)
-            {
-                _serializer.Serialize(_dataStream, transaction);
-            }
-
-            _dataStream.TrimLengthToCurrentPosition();
-            _dataStream.Flush();
+            _dataStream.WriteAll(_transactions.Values, _serializer.Serialize);
         }
 
         public void OpenExistingData()
         {
             ThrowIfDisposed();
-            while (_dataStream.Position != _dataStream.Length)
+            foreach (var transaction in _dataStream.ReadAll(_serializer.Deserialize))
             {
-                var transaction = _serializer.Deserialize(_dataStream);
                 _transactions.Add(transaction.Id, transaction);
             }
         }
