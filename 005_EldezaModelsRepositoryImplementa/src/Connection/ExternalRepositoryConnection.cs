@@ -38,7 +38,11 @@ internal sealed class ExternalRepositoryConnection : Disposable, IRepositoryConn
         return _readLock.ReadAccess;
     }
 
-    public ITransientModelReadAccess TransientReadAccess() => (ITransientModelReadAccess)ReadAccess();
+    public ITransientModelReadAccess TransientReadAccess()
+    {
+        ThrowIfDisposed();
+        return _dataProvider.TransientModel;
+    }
 
     public IDataProviderWriteAccess WriteAccess() =>
         throw new InvalidOperationException( "An external repository connection is read-only" );

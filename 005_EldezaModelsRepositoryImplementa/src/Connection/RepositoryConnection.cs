@@ -60,15 +60,17 @@ internal sealed class RepositoryConnection : Disposable, IRepositoryConnection
         return _writeLock.WriteAccess;
     }
 
-    /// <summary>
-    /// The data provider's read access reads the connection's transient model too.
-    /// </summary>
-    public ITransientModelReadAccess TransientReadAccess() => (ITransientModelReadAccess)ReadAccess();
+    public ITransientModelReadAccess TransientReadAccess()
+    {
+        ThrowIfDisposed();
+        return _dataProvider.TransientModel;
+    }
 
-    /// <summary>
-    /// The data provider's write access writes the connection's transient model too.
-    /// </summary>
-    public ITransientModelWriteAccess TransientWriteAccess() => (ITransientModelWriteAccess)WriteAccess();
+    public ITransientModelWriteAccess TransientWriteAccess()
+    {
+        ThrowIfDisposed();
+        return _dataProvider.TransientModel;
+    }
 
     /// <summary>
     /// Trades the read lock for the write lock. A write made by another connection since the read
