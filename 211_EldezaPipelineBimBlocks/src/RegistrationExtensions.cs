@@ -209,12 +209,12 @@ public static class RegistrationExtensions
             // make it a lambda argument too, add it to the generic argument list and pass it after
             // attachingFunc.
             return new ConcurrentFamilyAttacher<TData, TFamily>(
-              productRegistration: context.DeclareTaggableDependency(innerOriginalRegistration),
-              productFamiliesBlock: context.DeclareDependency(productFamiliesBlock),
-              instancesOfTheProductBlock: context.DeclareDependency(instancesOfProductBlock),
-              productOfInstanceBlock: context.DeclareDependency(productOfInstanceBlock),
-              attachingFunc: innerAttachingFunc,
-              attachingFamilyStorageFactory: attachingFamilyFactory);
+              context.DeclareTaggableDependency(innerOriginalRegistration),
+              context.DeclareDependency(productFamiliesBlock),
+              context.DeclareDependency(instancesOfProductBlock),
+              context.DeclareDependency(productOfInstanceBlock),
+              innerAttachingFunc,
+              attachingFamilyFactory);
         }, originalRegistration, instancesOfProductRegistration, productsFamiliesRegistration, productOfInstanceRegistration, attachingFunc);
     }
 }
