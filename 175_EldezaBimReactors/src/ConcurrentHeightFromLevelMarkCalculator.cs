@@ -33,9 +33,9 @@ internal sealed class ConcurrentHeightFromLevelMarkCalculator : IConcurrentRepos
 	private readonly IConcurrentProductInstanceTransformationProvider _transformationProvider;
 	private readonly IConcurrentCustomPropertyInstanceValueSetterProvider _valueSetterProvider;
 
-	private readonly FamilyId _attachableInstanceId;
+	private readonly RepositoryObjectId _attachableInstanceId;
 
-	private readonly FamilyFieldId _heightFromLevelMarkFieldId;
+	private readonly DataValueFieldId _heightFromLevelMarkFieldId;
 
 	private static readonly Expression<Func<IHeightFromLevelMark, Meter>> HeightFromLevelMarkAccessor;
 

@@ -36,7 +36,7 @@ internal sealed class ConcurrentLevelElevationMarkCalculator : IConcurrentReposi
     /// </summary>
     private static readonly Expression<Func<IGlobalTransformationMatrix, string>> LevelElevationMarkFormula =
         globalTransformationMatrix => string.Format("LevelElevationMark({0})", globalTransformationMatrix.Transformation);
-    private readonly FamilyFieldId _levelElevationMarkFieldId;
+    private readonly DataValueFieldId _levelElevationMarkFieldId;
     private readonly IConcurrentCustomPropertyInstanceValueSetterProvider _valueSetterProvider;
     private readonly RepositoryObjectId _attachableInstanceId;
 

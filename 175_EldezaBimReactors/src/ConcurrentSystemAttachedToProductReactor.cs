@@ -63,7 +63,7 @@ internal sealed partial class ConcurrentSystemAttachedToProductReactor : IConcur
             .Select(
                 data => new RangeValues(
                     data.Item1.OrderBy(d => d.Name, new NaturalSortComparer(StringComparison.OrdinalIgnoreCase)).ToArray(),
-                    waitForRangeValidValues: true
+                    true
                 )
             )
             .ForProducts<IAnyProductDescription>();
