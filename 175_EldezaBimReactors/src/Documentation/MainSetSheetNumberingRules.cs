@@ -2,6 +2,8 @@ using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.ObjectsProperties;
 
+using System.Globalization;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.Bim.Reactors.Documentation;
@@ -18,6 +20,16 @@ internal sealed class MainSetSheetNumberingRules : ViewNumberingRules
 	public static readonly MainSetSheetNumberingRules Instance = new();
 
 	public override bool IsInMainSet => true;
+
+	/// <summary>
+	/// A main-set sheet is numbered as a whole (its own number), so its stamps get no sheet numbers; the
+	/// sheet count of the main set is written on its first counted sheet only.
+	/// </summary>
+	public override StampSheetNumberingOfView GetStampSheetNumbering(ViewInSetOrder view, MainSetSheetOrDocumentNumbering mainSet)
+	{
+		return new(ConstantDictionary<InstanceId, string>.Empty,
+			view.Id == mainSet.FirstCountedId ? mainSet.Count.ToString(CultureInfo.InvariantCulture) : null);
+	}
 
 	public override ConstantList<WholeSetPageOfView> GetWholeSetPages(ViewInSetOrder view)
 	{

@@ -10,7 +10,7 @@ using Eldeza.Pipeline.Building;
 /// Генерирует коллекцию описаний объектов, с определенным именем
 /// </summary>
 /// <typeparam name="TData"> Тип описания объекта </typeparam>
-internal interface IProductItemContentSelectorPipelineBuilder<TData> {
+internal interface IProductItemContentSelectorPipelineBuilder<TData> : DescriptionRouters.ContentSelectors.IProductItemContentSelector<TData> {
   /// <summary>
   /// Регистрирует "агрерирующий" блок, который собирает описания объектов из всех блоков,
   /// для которых произошла настройка

@@ -1,0 +1,14 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.Bim;
+
+/// <summary>
+/// Общие селекторы идентификаторов для маршрутизаторов описаний.
+/// </summary>
+public static class RouterSelectors
+{
+    /// <summary>
+    /// Модель, в которой лежит объект репозитория.
+    /// </summary>
+    public static readonly Func<RepositoryObjectId, ModelId> RepositoryObjectIdToModelId = id => id.ModelId;
+}
