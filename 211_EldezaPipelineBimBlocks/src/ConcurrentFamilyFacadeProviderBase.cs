@@ -129,7 +129,7 @@ namespace Eldeza.Pipeline.BimBlocks
                                 }
 
                                 if (isHandleAble &&
-                                    _customFamilyIdsByDescriptionId.TryGetValue(family.Id, out var customFamilyIds))
+                                    _customFamilyIdsByDescriptionId.TryGetValue(((IReadOnlyCustomFamilyDescription)family).Id, out var customFamilyIds))
                                     foreach (var customFamilyId in customFamilyIds)
                                         idsAggregator.AggregateTopId(customFamilyId);
                             }
@@ -147,6 +147,33 @@ namespace Eldeza.Pipeline.BimBlocks
                 // allocated for each family.
                 _idSet.IterateSubContexts(familyId, invalidator, static (id, outputInvalidator) => outputInvalidator.InvalidateOutput(id));
             }
+        }
+
+        /// <summary>
+        /// Reads the family's facade; the family is remembered for invalidation, a custom one also
+        /// under its description. A family the repository does not hold gives none.
+        /// </summary>
+        public Functional.Optional<IFamilyFacadeBase> BuildData(FamilyId input,
+            Functional.Optional<Functional.Optional<IFamilyFacadeBase>> currentResult, IDependenciesEvaluator evaluator)
+        {
+            Prisarix.Guard.ThrowIf.Argument.IsNull(input, nameof(input));
+
+            using var readConnection = _repository.ReadConnection(false);
+            if (!readConnection.TryGetFamily(input, out var family))
+                return Functional.Optional<IFamilyFacadeBase>.None;
+
+            _idSet.AddId(input);
+            if (family.FamilyDescription is IReadOnlyCustomFamilyDescription customFamily)
+            {
+                lock (_syncRoot)
+                {
+                    if (!_customFamilyIdsByDescriptionId.TryGetValue(customFamily.Id, out var customFamilyIds))
+                        _customFamilyIdsByDescriptionId[customFamily.Id] = customFamilyIds = new HashSet<FamilyId>();
+                    customFamilyIds.Add(input);
+                }
+            }
+
+            return new Functional.Optional<IFamilyFacadeBase>(family.As<IFamilyFacadeBase>());
         }
 
         public void AskForPrefetch(FamilyId input, IPrefetcher evaluator)

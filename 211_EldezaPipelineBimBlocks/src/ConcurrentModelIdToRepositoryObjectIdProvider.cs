@@ -1,3 +1,4 @@
+using Eldeza.Functional;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
@@ -44,7 +45,7 @@ namespace Eldeza.Pipeline.BimBlocks
         {
             using var readConnection = repository.ReadConnection(true);
             var allInstances = readConnection
-                .GetProducts(ObjectAccessStrategy.External)
+                .GetProducts()
                 .ToReadOnly();
             var result = new Dictionary<ModelId, RepositoryObjectId>(allInstances.Count);
             foreach (var instance in allInstances)
