@@ -85,15 +85,15 @@ internal sealed class ConcurrentRepositoryDescriptionRouterIntegrator :
         {
             foreach(var item in message.EventArgs.Events)
             {
-                events.Add(new RepositoryEvent(item.EventArgs, item.EventType));
+                events.Add(new RepositoryEvent(item.changeArgs, item.objectType));
             }
         }
 
         // сообщаем диагностике о полученных событиях
         _diagnosticsListener?.OnRepositoryEventsReceived(new PipelineRepositoryEventsReceived(
-            sourceTimestamp: sourceTimestamp,
-            busMessageCount: pack.Count,
-            repositoryEventCount: events.Count
+            sourceTimestamp,
+            pack.Count,
+            events.Count
         ));
 
         // отправляем его конвейеру для использования: рассылка подписчикам

@@ -122,7 +122,7 @@ internal sealed class ConcurrentRepositoryPipelineController :
     {
         ThrowIf.Argument.IsNull(repositoryEvents);
 
-        Publish(new InvalidatePipelineEventArgs(repositoryEvents), PipelineInvalidationSource.RepositoryUpdated);
+        Publish(new InvalidatePipelineEventArgs(repositoryEvents), PipelineInvalidationSource.RepositoryEvents);
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ internal sealed class ConcurrentRepositoryPipelineController :
         _isDeliveryRequested = true;
         Publish(
             new InvalidatePipelineEventArgs(Array.Empty<RepositoryEvent>()),
-            PipelineInvalidationSource.RepositoryUpdated
+            PipelineInvalidationSource.RepositoryEvents
         );
     }
 
@@ -184,10 +184,10 @@ internal sealed class ConcurrentRepositoryPipelineController :
         var registrationCount = registrations.Count;
 
         _diagnosticsListener?.OnInvalidationDeliveryStarted(new PipelineInvalidationDelivery(
-            timestamp: sourceTimestamp,
-            deliveryId: deliveryId,
-            repositoryEventCount: events.Count,
-            registrationCount: registrationCount
+            sourceTimestamp,
+            deliveryId,
+            events.Count,
+            registrationCount
         ));
 
         try
@@ -213,10 +213,10 @@ internal sealed class ConcurrentRepositoryPipelineController :
             _wasPublishedDuringLastDelivery = Interlocked.Read(in _publicationCount) != publicationCount;
 
             _diagnosticsListener?.OnInvalidationDeliveryFinished(new PipelineInvalidationDelivery(
-                timestamp: Stopwatch.GetTimestamp(),
-                deliveryId: deliveryId,
-                repositoryEventCount: events.Count,
-                registrationCount: registrationCount
+                Stopwatch.GetTimestamp(),
+                deliveryId,
+                events.Count,
+                registrationCount
             ));
         }
     }
@@ -231,8 +231,8 @@ internal sealed class ConcurrentRepositoryPipelineController :
         Interlocked.Increment(ref _publicationCount);
 
         _diagnosticsListener?.OnInvalidationPublished(new PipelineInvalidationPublished(
-            timestamp: Stopwatch.GetTimestamp(),
-            source: source
+            Stopwatch.GetTimestamp(),
+            source
         ));
 
         _eventPublisher.Publish(typeof(ConcurrentRepositoryPipelineController), eventArgs);
@@ -249,7 +249,7 @@ internal sealed class ConcurrentRepositoryPipelineController :
         {
             Publish(
                 new InvalidatePipelineEventArgs(registration),
-                PipelineInvalidationSource.ExternalRegistrationInvalidated
+                PipelineInvalidationSource.ExternalInvalidation
             );
         }
     }

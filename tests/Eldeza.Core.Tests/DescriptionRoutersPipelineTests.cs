@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.DescriptionRouters.PipelineImplementation;
 using Eldeza.DescriptionRouters.PipelineImplementation.Building;
+using Eldeza.EventBroker;
+using Eldeza.Functional;
 using Eldeza.Pipeline;
+using Eldeza.Pipeline.BimBlocks;
 using Eldeza.Pipeline.Building;
+using Eldeza.Pipeline.Diagnostics;
 using Xunit;
 
 namespace Eldeza.Core.Tests;
@@ -50,6 +55,29 @@ public sealed class DescriptionRoutersPipelineTests
         Assert.True(storage.GetAndClearChangedRegistrations().IsEmpty);
     }
 
+    [Fact]
+    public void Repository_events_reach_the_last_events_block_and_the_pipeline_in_one_delivery_with_changed_blocks()
+    {
+        var lastEvents = new ConcurrentRepoLastEventsProvider();
+        var lastEventsRegistration = DispatchProxy.Create<IRegistration<IConcurrentRepoLastEventsProvider, None, IReadOnlyList<RepositoryEvent>>, Answering>();
+        var pipeline = new Pipeline(lastEvents);
+        var bus = new Bus();
+        var storage = new ExternallyInvalidatedRegistrationsStorage();
+        var notifier = new Notifier();
+        var block = DispatchProxy.Create<IRegistration<IConcurrentCalculationBlock<int, string>, int, string>, Answering>();
+        storage.AddRegistration(block, notifier);
+        var controller = new ConcurrentRepositoryPipelineController(pipeline, lastEventsRegistration, bus, storage, Array.Empty<IConcurrentPipelineDiagnosticsListener>());
+        var change = new RepositoryEvent(EventArgs.Empty, typeof(string));
+
+        controller.PutNewRepositoryEvents(new[] { change });
+        notifier.Change(7);
+        var published = bus.Published.ConvertAll(args => new EventMessage<InvalidatePipelineEventArgs>((InvalidatePipelineEventArgs)args));
+        controller.OnRaise(EventPack.Create(published)).Wait();
+
+        Assert.Equal(new[] { change }, lastEvents.BuildData(default, default, null!));
+        Assert.True(pipeline.Notified.SetEquals(new IRegistration[] { lastEventsRegistration, block }));
+    }
+
     public sealed class Provider<TRouter>(TRouter router) : IRouterProvider<TRouter>
     {
         public int Calls { get; private set; }
@@ -69,6 +97,27 @@ public sealed class DescriptionRoutersPipelineTests
         public event EventHandler<int>? PredicateChanged;
 
         public void Change(int id) => PredicateChanged?.Invoke(this, id);
+    }
+
+    private sealed class Pipeline(IConcurrentRepoLastEventsProvider lastEvents) : IPipelineController
+    {
+        public HashSet<IRegistration> Notified { get; } = new();
+
+        public void NotifyExternalBlockChanged(IReadOnlyCollection<IRegistration> registrations) => Notified.UnionWith(registrations);
+
+        public TBlock GetCalculationBlock<TBlock, TInput, TOutput>(IRegistration<TBlock, TInput, TOutput> registration)
+            where TBlock : IConcurrentCalculationBlock<TInput, TOutput> => (TBlock)lastEvents;
+
+        public bool WaitIdle(TimeSpan timeout) => true;
+    }
+
+    private sealed class Bus : IConcurrentEventPublisher
+    {
+        public List<EventArgs> Published { get; } = new();
+
+        public void Publish(Type targetType, EventArgs args) => Published.Add(args);
+
+        public void Publish(Type targetType, IReadOnlyList<EventArgs> argsList) => Published.AddRange(argsList);
     }
 
     public class Answering : DispatchProxy

@@ -176,7 +176,7 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
             // Registrations made from here on are high priority, so every core provider forced
             // below is registered as high priority. Callers can lower the level later through
             // SetRegistrationsPriority, and that only affects blocks registered after the call.
-            _pipelineBuilder.SetRegistrationsPriority(BlockPriority.HighPriority);
+            _pipelineBuilder.SetRegistrationsPriority(BlockPriority.AboveNormal);
 
             // This select block passes None through as Optional<None>. It is the root that
             // _noneBuilder chains Select, Where and Do onto for this router.
@@ -269,9 +269,9 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
             // outside the three known members throws instead of silently picking a default.
             _pipelineBuilder.SetRegistrationsPriority(priority switch
             {
-                SubscriberPriority.LowPriority => BlockPriority.LowPriority,
-                SubscriberPriority.NormalPriority => BlockPriority.NormalPriority,
-                SubscriberPriority.HighPriority => BlockPriority.HighPriority,
+                SubscriberPriority.LowPriority => BlockPriority.BelowNormal,
+                SubscriberPriority.NormalPriority => BlockPriority.Normal,
+                SubscriberPriority.HighPriority => BlockPriority.AboveNormal,
                 _ => throw new ArgumentOutOfRangeException(nameof(priority), priority, null)
             });
         }
