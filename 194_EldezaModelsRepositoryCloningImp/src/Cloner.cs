@@ -4,7 +4,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.CloneComparer;
-using Eldeza.ModelsRepository.Cloning.Implementation.Extensions;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
@@ -164,25 +163,25 @@ internal sealed class Cloner : ICloner
                 // Nodes without an owner are structural; traversal goes on into their children.
                 if (node.Owner == null)
                 {
-                    return TraverseControlFlowStatement.Continue;
+                    return TraverseControlFlowStatement.VisitNestedNodes;
                 }
 
                 // Objects outside the clone map are skipped together with their children.
                 if (!cloningSession.CloneMap.TryGetClonePair(node.Owner, out ClonePair? clonePair))
                 {
-                    return TraverseControlFlowStatement.JumpNextChild;
+                    return TraverseControlFlowStatement.SkipNestedNodes;
                 }
 
                 // Pairs that were restored or matched rather than newly cloned keep their data, so
                 // their subtree is not copied.
                 if (!clonePair.WasCloned)
                 {
-                    return TraverseControlFlowStatement.JumpNextChild;
+                    return TraverseControlFlowStatement.SkipNestedNodes;
                 }
 
                 _repositoryObjectDataCloner.CloneData(node, clonePair, cloningSession, cloningParameters);
 
-                return TraverseControlFlowStatement.Continue;
+                return TraverseControlFlowStatement.VisitNestedNodes;
             });
     }
 
@@ -286,9 +285,6 @@ internal sealed class Cloner : ICloner
 
         yield return CreateClonePairForTemplateModel(sourceReflection, cloneReflection,
             FamiliesByTemplateIdsProvider.FamilyByLeaderTemplateId);
-
-        yield return CreateClonePairForTemplateModel(sourceReflection, cloneReflection,
-            FamiliesByTemplateIdsProvider.FamilyByTableStampPartId);
     }
 
     private static ClonePair CreateClonePairForTemplateModel(
@@ -311,6 +307,6 @@ internal sealed class Cloner : ICloner
         // The cloned marker must be writable to serve as a clone target.
         Guard.ThrowIf.Variable.IsNull(readWriteClonedTemplateMarker);
 
-        return new ClonePair(sourceTemplateMarker, readWriteClonedTemplateMarker);
+        return new ClonePair(sourceTemplateMarker, readWriteClonedTemplateMarker, CloneObjectType.ClonedObject);
     }
 }

@@ -54,7 +54,7 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation
 
             // The destination root objects are snapshotted once here; roots created later in this
             // session are not seen by the translator.
-            var destinationModels = destinationRepositoryAccess.GetRootObjects<IReadWriteRepositoryRootObject>(ObjectAccessStrategy.ReadWrite)
+            var destinationModels = destinationRepositoryAccess.GetRootObjects<IReadWriteRepositoryRootObject>(ObjectAccessStrategy.Any)
                 .ToConstantList();
             _cloneObjectsTranslator = new CloneObjectsTranslator<IReadWriteRepositoryRootObject>(destinationModels,
                                                                                                  cloneComparerProvider,
@@ -106,7 +106,7 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation
                 case ReimportStrategy.ReimportWithTransparentDeprecatedRestore:
                     _deprecatableRestorer.Restore(_destinationRepository,
                                                   rootObjectAsDeprecatable,
-                                                  DeprecatableRestoringStrategy.RestoreChildren);
+                                                  DeprecatableRestoringStrategy.WithNested);
                     AppendTranslatedPair(sourceModel, destinationRootObject);
                     break;
                 default:
@@ -165,7 +165,7 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation
             ThrowIf.Argument.IsNull(clonedObject, nameof(clonedObject));
             ThrowIf.Argument.IsNull(sourceObject, nameof(sourceObject));
 
-            var clonePair = new ClonePair(sourceObject, clonedObject, CloneObjectType.Cloned);
+            var clonePair = new ClonePair(sourceObject, clonedObject, CloneObjectType.ClonedObject);
             AddClonePair(clonePair);
         }
 
@@ -174,7 +174,7 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation
             ThrowIf.Argument.IsNull(clonedObject, nameof(clonedObject));
             ThrowIf.Argument.IsNull(sourceObject, nameof(sourceObject));
 
-            var clonePair = new ClonePair(sourceObject, clonedObject, CloneObjectType.Translated);
+            var clonePair = new ClonePair(sourceObject, clonedObject, CloneObjectType.TranslatedObject);
             AddClonePair(clonePair);
         }
 

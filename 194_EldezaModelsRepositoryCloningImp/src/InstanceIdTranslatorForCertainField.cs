@@ -72,6 +72,14 @@ internal readonly partial struct InstanceIdTranslatorForCertainField {
 
 
 
+	private bool DoesBelongToFieldModel(InstanceFieldId id) {
+		return DoesBelongToFieldModel(id.FamilyId.AsUntyped());
+	}
+
+	private bool DoesBelongToFieldModel(InstanceId id) {
+		return id.DataObjectId.ModelId == _destinationFieldId.FamilyId.AsUntyped().DataObjectId.ModelId;
+	}
+
 	private bool DoesBelongToFieldModelOrNotSet(Optional<ProductInstanceId> parameter) {
 		return !parameter.HasValue || DoesBelongToFieldModel(parameter.Value.AsUntyped());
 	}

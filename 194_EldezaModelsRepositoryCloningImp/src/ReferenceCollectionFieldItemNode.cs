@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Objects;
@@ -53,7 +54,7 @@ internal sealed class ReferenceCollectionFieldItemNode : ITraverseNode, IEquatab
     /// <param name="sourceReference">Объект оригинала, который должен быть элементом коллекции.</param>
     /// <param name="cloningSession">Сессия клонирования.</param>
     /// <param name="cloningParameters">Параметры клонирования.</param>
-    private void AddAbsentReferences(IRepositoryObjectReflection destination, IReadOnlyRepositoryObject sourceReference, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    private void AddAbsentReferences(IRepositoryObjectReflection destination, IReadOnlyRepositoryObject sourceReference, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         var cloner = _clonerProvider.GetReferenceCollectionCloner(_fieldDescriptor);
         var rootObject = destination.GetRootObject<IReadWriteRepositoryRootObject>();
@@ -104,7 +105,7 @@ internal sealed class ReferenceCollectionFieldItemNode : ITraverseNode, IEquatab
     ///<inheritdoc/>
     /// <remarks>
     ///<note type="implement">Метод не выполняет проверку аргументов.</note></remarks>
-    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         // The item is added first, so the removal pass below sees it and keeps it, since its
         // source is in the set of original references.
@@ -116,14 +117,14 @@ internal sealed class ReferenceCollectionFieldItemNode : ITraverseNode, IEquatab
 
         var fieldId = _fieldDescriptor.FieldId;
         // A missing collection on the clone means there is nothing to prune.
-        if (destination.GetReferenceCollection(fieldId) is not { } clonedObjects) return;
+        if (destination.GetCollectionReferences<IReadWriteRepositoryObject>(fieldId).ToList() is not { } clonedObjects) return;
 
         foreach (var clonedObject in clonedObjects)
         {
             // Only items that the session can map back to a source object are judged; items with
             // no translation are left untouched. For example, if the original references A and B
             // and the clone holds copies of A, B and C, only the copy of C is removed.
-            if (cloningSession.TryGetTranslatedObject(clonedObject, out var sourceObject) && !_sourceReferencesSet.Contains(sourceObject)) destination.RemoveFromReferenceCollection(fieldId, clonedObject);
+            if (cloningSession.TryGetTranslatedObject(clonedObject.AsReadOnly(), out var sourceObject) && !_sourceReferencesSet.Contains(sourceObject)) destination.RemoveFromReferenceCollection(fieldId, clonedObject);
         }
     }
     #endregion

@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Objects;
@@ -42,7 +43,7 @@ internal sealed class ReferenceFieldNode : ITraverseNode, IEquatable<ReferenceFi
     public IReadOnlyRepositoryObject Object { get; }
 
     ///<inheritdoc/>
-    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         Guard.ThrowIf.Argument.IsNull(destination);
         Guard.ThrowIf.Argument.IsNull(cloningSession);

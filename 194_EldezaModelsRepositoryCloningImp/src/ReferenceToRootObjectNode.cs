@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Objects;
@@ -32,7 +33,7 @@ internal sealed class ReferenceToRootObjectNode : ITraverseNode, IEquatable<Refe
     public IReadOnlyRepositoryObject Object { get; }
 
     ///<inheritdoc/>
-    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         // The destination is not used, so only the session is checked.
         Guard.ThrowIf.Argument.IsNull(cloningSession);

@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -24,7 +25,7 @@ internal sealed class RepositoryObjectDataCloner : IRepositoryObjectDataCloner
     }
 
     ///<inheritdoc/>
-    public void CloneData(ITraverseNode node, ClonePair clonePair, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void CloneData(ITraverseNode node, ClonePair clonePair, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         Guard.ThrowIf.Argument.IsNull(node);
         Guard.ThrowIf.Argument.IsNull(clonePair);

@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Objects;
 
@@ -29,7 +30,7 @@ internal sealed class RootNode : ITraverseNode, IEquatable<RootNode>
     public IReadOnlyRepositoryObject Object { get; }
 
     ///<inheritdoc/>
-    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
     }
 

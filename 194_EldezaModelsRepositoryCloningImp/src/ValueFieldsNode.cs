@@ -1,3 +1,4 @@
+using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.Cloning.ReferenceTraverser;
 using Eldeza.ModelsRepository.Objects;
 
@@ -37,7 +38,7 @@ internal sealed class ValueFieldsNode : ITraverseNode, IEquatable<ValueFieldsNod
     public IReadOnlyRepositoryObject? Object { get; } = null;
 
     ///<inheritdoc/>
-    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, Data.CloningParameters cloningParameters)
+    public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         // Only the destination is checked; the session and parameters are not used by this step.
         Guard.ThrowIf.Argument.IsNull(destination);

@@ -113,14 +113,14 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation.ReferenceTraverser
                 TAdditionalData childrenDataValue;
                 switch (parentDataCalculatingResult.Statement)
                 {
-                    case TraverseWithAdditionalDataControlFlowStatement.VisitNestedNodes:
+                    case TraverseWithAdditionalDataControlFlowStatement.SetAdditionalDataToCurrentAndVisitNestedNodes:
                         childrenDataValue = parentDataCalculatingResult.AdditionalData;
                         break;
-                    case TraverseWithAdditionalDataControlFlowStatement.Break:
+                    case TraverseWithAdditionalDataControlFlowStatement.BreakTraverse:
                         // Break ends the whole walk at once, leaving anything still queued
                         // unvisited.
                         return;
-                    case TraverseWithAdditionalDataControlFlowStatement.SkipNestedNodes:
+                    case TraverseWithAdditionalDataControlFlowStatement.SkipCurrentWithNestedNodes:
                         continue;
                     default:
                         throw new ArgumentOutOfRangeException(parentDataCalculatingResult.Statement.ToString(), parentDataCalculatingResult, null);

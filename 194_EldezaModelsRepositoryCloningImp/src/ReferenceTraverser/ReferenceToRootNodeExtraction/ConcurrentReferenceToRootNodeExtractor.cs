@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Objects;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Eldeza.ModelsRepository.Objects.Facets;
 using Eldeza.ModelsRepository.Cloning.Implementation.ReferenceTraverser.ReferenceToRootNodeExtraction.Providers;
 using static Eldeza.ModelsRepository.Cloning.Implementation.ReferenceTraverser.ReferenceToRootNodeExtraction.ConcurrentReferenceToRootNodeExtractor;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.Objects.Facets;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 
