@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Eldeza.ModelsRepository.Cloning.Implementation.ReferenceTraverser.ReferenceToRootNodeExtraction;
 using Eldeza.Cloning.Data;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.DataProvider;
@@ -28,5 +30,13 @@ public sealed class ModelsRepositoryCloningTests
 
         Assert.Same(ReimportStrategyMap.Empty, map);
         Assert.Throws<InvalidOperationException>(() => map.GetStrategyOrThrow(InstanceId.Empty));
+    }
+
+    [Fact]
+    public void A_constant_is_taken_apart_into_the_keys_and_values_the_reference_providers_see()
+    {
+        var value = new List<object> { "a", new Dictionary<string, object> { ["k"] = new[] { 2, 3 } } };
+
+        Assert.Equal(new object[] { "a", "k", 2, 3 }, ComplexValueDecomposer.DecomposeValue(value));
     }
 }
