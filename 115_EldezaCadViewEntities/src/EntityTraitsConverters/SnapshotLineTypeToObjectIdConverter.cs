@@ -1,6 +1,5 @@
 using Eldeza.CadCommands;
 using Eldeza.CadPlatform.Drawing;
-using Eldeza.CadViewEntities.EntityHandlers;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 

@@ -6,6 +6,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
     /// </summary>
     public readonly record struct ObjectId(CadDatabaseId? DatabaseId, long Handle)
     {
+        public static readonly ObjectId Null = default;
+
         public bool IsNull => DatabaseId is null;
     }
 }

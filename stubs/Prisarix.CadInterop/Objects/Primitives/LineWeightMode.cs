@@ -1,0 +1,11 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): how a line weight is given.
+namespace Prisarix.CadInterop.Objects.Primitives
+{
+    /// <summary>
+    /// Whether a line weight is given by value.
+    /// </summary>
+    public enum LineWeightMode
+    {
+        Specified
+    }
+}
