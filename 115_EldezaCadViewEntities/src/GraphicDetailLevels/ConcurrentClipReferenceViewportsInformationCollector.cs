@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.GraphicDetailLevel;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 

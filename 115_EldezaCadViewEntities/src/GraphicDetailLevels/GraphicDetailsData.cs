@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Eldeza.CommonValueObjects.GraphicDetailLevel;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
@@ -81,6 +80,9 @@ public readonly partial struct ClipReferencePath : IEquatable<ClipReferencePath>
         // match.
         _hashCode = ConstantListUtils.GetHashCode(clipReferenceFamilyIds);
     }
+
+    /// <summary>The identifiers of the families that form the path, in order.</summary>
+    public ConstantList<FamilyId> ClipReferenceFamilyIds => _clipReferenceFamilyIds;
 
     /// <summary>
     /// Compares the value of the this instance to another instance of the <see cref="ClipReferencePath"/> type
