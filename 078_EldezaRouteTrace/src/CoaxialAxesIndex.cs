@@ -79,7 +79,7 @@ internal sealed class CoaxialAxesIndex : IDisposable
 	public void AddAxis(int axisIndex, TransformationMatrix begin)
 	{
 		ThrowIf.Argument.IsNull(begin);
-		var direction = begin.ZAxis();
+		var direction = begin.ZAxis;
 		for (var coordinate = 0; coordinate < LineProjection.CoordinatesCount; coordinate++)
 		{
 			// Axes close to diagonal are indexed under every coordinate whose component is near
@@ -98,8 +98,8 @@ internal sealed class CoaxialAxesIndex : IDisposable
 		ThrowIf.Argument.IsNull(previousBegin);
 		ThrowIf.Argument.IsNull(begin);
 
-		var previousDirection = previousBegin.ZAxis();
-		var direction = begin.ZAxis();
+		var previousDirection = previousBegin.ZAxis;
+		var direction = begin.ZAxis;
 		for (var coordinate = 0; coordinate < LineProjection.CoordinatesCount; coordinate++)
 		{
 			if (!IsNearMajorCoordinate(direction, coordinate))
@@ -122,7 +122,7 @@ internal sealed class CoaxialAxesIndex : IDisposable
 	public ReadOnlySpan<int> GetCandidateAxes(TransformationMatrix connection)
 	{
 		ThrowIf.Argument.IsNull(connection);
-		var direction = connection.ZAxis();
+		var direction = connection.ZAxis;
 		// A query uses only the connection's major coordinate, relying on AddAxis having indexed
 		// each near-major coordinate.
 		var majorCoordinate = LineProjection.GetMajorCoordinate(direction);
@@ -216,7 +216,7 @@ internal sealed class CoaxialAxesIndex : IDisposable
 	/// </summary>
 	private Line GetLine(TransformationMatrix matrix, int coordinate)
 	{
-		var direction = matrix.ZAxis();
+		var direction = matrix.ZAxis;
 		var slopes = LineProjection.GetSlopes(direction, coordinate);
 		var intercepts = _bounds.GetIntercept(matrix.Translation, coordinate, slopes);
 		return new(slopes.First, slopes.Second, intercepts.First, intercepts.Second);

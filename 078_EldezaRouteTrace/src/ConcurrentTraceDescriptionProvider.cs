@@ -109,12 +109,12 @@ internal sealed partial class ConcurrentTraceDescriptionProvider : IConcurrentTr
 
             if ( !TryGetTraceInstanceDescription( (IReadOnlyProductInstance)node, readAccess, out var traceInstance ) )
             {
-                return PreOrderTraverseControlFlowStatement.Next;
+                return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             }
 
             traceInstances.Add( traceInstance );
 
-            return PreOrderTraverseControlFlowStatement.SkipChildren;
+            return PreOrderTraverseControlFlowStatement.BreakTraverse;
         } );
 
         return traceInstances.MoveToConstant();

@@ -1,5 +1,6 @@
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.RouteTrace;
 

@@ -75,7 +75,7 @@ internal readonly struct ConnectionPointsBounds
 			}
 
 			var matrix = connection.Matrix;
-			var directionLength = matrix.ZAxis().Length();
+			var directionLength = matrix.ZAxis.Length();
 			// The negated form also rejects NaN lengths, since every comparison with NaN is false.
 			if (!(directionLength >= MinIndexableDirectionLength && directionLength <= MaxIndexableDirectionLength))
 			{

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.Geometry;
 using Eldeza.Geometry.Axes;
+using Eldeza.Mesh;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections;
@@ -19,7 +20,7 @@ public static partial class JointElementFactory
     /// </summary>
     private const int ConnectionsCountForLinearJointElement = 2;
 
-    private static readonly PositionWithEpsilonComparer PositionComparer = new();
+    private static readonly PositionEqualityComparer PositionComparer = new();
 
 
     public static IEnumerable<JointElement> CreateJointElements(ProductId jointElementProduct, IReadOnlyList<ConnectionPointInstance> connectionPointInstances)
