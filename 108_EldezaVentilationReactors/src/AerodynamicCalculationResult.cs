@@ -1,4 +1,3 @@
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.HVAC;
@@ -10,4 +9,4 @@ namespace Eldeza.Ventilation.Reactors;
 /// ventilation equipment.
 /// </summary>
 public readonly record struct AerodynamicCalculationResult(
-    VolumetricFlow AirConsumption, bool IsAirConsumptionEditable, Speed Speed, Area MinimumAllowableCrossSectionalArea);
+    VolumetricFlow AirConsumption, bool IsAirConsumptionEditable, Speed Speed, Area? MinimumAllowableCrossSectionalArea);

@@ -13,7 +13,6 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.VentilationData;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.Collections.Enumerators.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
@@ -177,7 +176,7 @@ internal sealed class
     if (result.MinimumAllowableCrossSectionalArea is not null)
     {
       attachable.EnsureAttached().SetProperty(MinimumAllowableCrossSectionalAreaAccessor,
-                                              result.MinimumAllowableCrossSectionalArea);
+                                              result.MinimumAllowableCrossSectionalArea.Value);
     }
   }
 

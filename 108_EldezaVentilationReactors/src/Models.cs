@@ -14,7 +14,7 @@ namespace Eldeza.Ventilation.Reactors
     /// ChildId is null when the item has no child in this key, so the same item can appear with and
     /// without a child.
     /// </summary>
-    public record struct ItemWithChildIds(ProductInstanceId OwnId, ProductInstanceId? ChildId);
+    public record struct ItemWithChildIds(ProductInstanceId OwnId, ProductInstanceId? ChildId = null);
 
     internal sealed class MainLineSegment
     {
@@ -47,5 +47,5 @@ namespace Eldeza.Ventilation.Reactors
     /// <summary>
     /// TotalPressureLoss is nullable, so a result can carry a loss without a total.
     /// </summary>
-    public readonly record struct PressureLossCalculationResult(Pascal PressureLoss, Pascal? TotalPressureLoss);
+    public readonly record struct PressureLossCalculationResult(Pascal PressureLoss, Pascal? TotalPressureLoss = null);
 }

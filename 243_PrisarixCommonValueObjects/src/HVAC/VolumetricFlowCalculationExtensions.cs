@@ -15,6 +15,11 @@ public static class VolumetricFlowCalculationExtensions
         public static VolumetricFlow Zero => VolumetricFlow.Default;
 
         /// <summary>
+        /// Сумма расходов.
+        /// </summary>
+        public static VolumetricFlow operator +(VolumetricFlow left, VolumetricFlow right) => VolumetricFlow.CreateOrThrow(left.CubicMeterPerSecond + right.CubicMeterPerSecond);
+
+        /// <summary>
         /// Разность расходов.
         /// </summary>
         public static CubicMeterPerSecond operator -(VolumetricFlow left, VolumetricFlow right) => left.CubicMeterPerSecond - right.CubicMeterPerSecond;
