@@ -58,7 +58,7 @@ namespace Eldeza.Notification
             PublishChanged();
         }
 
-        public IDisposable ShowOngoingMessage(OngoingNotificationMessage message)
+        public IHideable ShowOngoingMessage(OngoingNotificationMessage message)
         {
             Guard.ThrowIf.Argument.IsNull(message, nameof(message));
 
@@ -121,7 +121,7 @@ namespace Eldeza.Notification
         /// <summary>
         /// Hides its ongoing message when disposed; a second dispose finds it gone.
         /// </summary>
-        private sealed class HideCookie : IDisposable
+        private sealed class HideCookie : IHideable
         {
             private readonly ConcurrentNotificationLog _log;
             private readonly OngoingNotificationMessage _message;

@@ -21,7 +21,7 @@ namespace Eldeza.Notification
         /// <summary>
         /// Adds an ongoing message; disposing the returned cookie hides it again.
         /// </summary>
-        IDisposable ShowOngoingMessage(OngoingNotificationMessage message);
+        IHideable ShowOngoingMessage(OngoingNotificationMessage message);
 
         /// <summary>
         /// Removes every one-time message.
