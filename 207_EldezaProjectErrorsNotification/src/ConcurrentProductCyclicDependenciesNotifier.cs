@@ -1,6 +1,9 @@
 #nullable enable
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.Notification;
 using Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies;
 using Eldeza.ModelsRepository.DataProvider;
 

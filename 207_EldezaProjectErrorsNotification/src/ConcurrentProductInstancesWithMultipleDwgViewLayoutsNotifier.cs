@@ -5,7 +5,11 @@ using System.Text;
 
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.Notification;
+using Prisarix.Scaffolding;
 using Eldeza.ModelsRepository.DataProvider;
 
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;

@@ -1,6 +1,7 @@
 #nullable enable
 
 using System.Diagnostics;
+using Prisarix.Scaffolding;
 
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
