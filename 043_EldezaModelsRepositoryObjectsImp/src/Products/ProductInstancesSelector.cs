@@ -34,7 +34,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Products
 
 					// Without inherit, each root's subtree is skipped after the root is checked,
 					// so only roots can be selected.
-					return inherit ? PreOrderTraverseControlFlowStatement.Continue : PreOrderTraverseControlFlowStatement.SkipSubtree;
+					return inherit ? PreOrderTraverseControlFlowStatement.VisitNestedNodes : PreOrderTraverseControlFlowStatement.BreakTraverse;
 				}, null);
 			}
 
