@@ -85,6 +85,18 @@ public sealed class IfcStructureBuildingTests : IDisposable
         Assert.Equal(4.0, ((Prisarix.Common.InternationalSystemOfUnits.Meter)(boundary.MaxX - boundary.MinX)).Value, 9);
     }
 
+    [Fact]
+    public void The_family_creator_puts_a_buildings_name_under_the_field_id_of_the_building_facade()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var creator = new Factory<IConcurrentIfcFamilyCreator>().Create(application.Lifetime);
+
+        var family = creator.CreateBuildingFamily("B1");
+
+        Assert.Equal(typeof(Eldeza.ModelsRepository.BasicData.Building.IBuilding), ((Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyDescription)family.FamilyDescription).IfaceType);
+        Assert.Equal("B1", family.PropertyValuesByDataValueFieldId[new DataValueFieldId("Number")]);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
