@@ -1,6 +1,11 @@
+using Prisarix.Common.ValueObjects.Common;
+
 namespace Eldeza.ModelsRepository.BasicData;
 
-/// <summary>
-/// Marks families drawn as auxiliary graphics.
-/// </summary>
-public interface IAuxiliaryGraphics : IDrawable;
+public interface IAuxiliaryGraphics : IDrawable
+{
+    /// <summary>
+    /// Null when the graphics have no transformation of their own.
+    /// </summary>
+    TransformationMatrix? Transformation { get; }
+}

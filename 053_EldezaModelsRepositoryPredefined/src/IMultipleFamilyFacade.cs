@@ -2,7 +2,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
 
 namespace Eldeza.ModelsRepository.PredefinedFamilies;
 
-public interface IMultipleFamilyFacade : IPredefinedFamilyFacade
+public interface IMultipleFamilyFacade
 {
     /// <summary>
     /// Editable combines every edit flag, and LockDefault is the lock state.

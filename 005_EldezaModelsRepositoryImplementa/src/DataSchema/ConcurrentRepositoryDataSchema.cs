@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using System.Collections.Concurrent;
@@ -159,24 +158,6 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
             return typeof(DataDescriptor<,,,>).MakeGenericType(descriptionGenericArgs);
         }
 
-        public IEnumerable<IDataDescriptor> DataDescriptors => _namedDescriptors.Values;
-
-        public IDataDescriptor GetData(DataTypeId typeId)
-        {
-            return _namedDescriptors[typeId];
-        }
-
-        /// <summary>
-        /// Looks the type up among the read or the write interfaces, as <see cref="GetIfaceType"/>
-        /// chooses.
-        /// </summary>
-        public IDataDescriptor GetData(Type ifaceType)
-        {
-            Guard.ThrowIf.Argument.IsNull(ifaceType, nameof(ifaceType));
-
-            return GetIfaceDictionary(GetIfaceType(ifaceType))[ifaceType];
-        }
-
         public ConstantSet<DataTypeId> GetDataIdsOfType(Type type)
         {
             Guard.ThrowIf.Argument.IsNull(type, nameof(type));
@@ -213,9 +194,9 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             switch (dataIfaceType)
             {
-                case DataIfaceType.ReadIface:
+                case DataIfaceType.Read:
                     return _readTypedDescriptors;
-                case DataIfaceType.WriteIface:
+                case DataIfaceType.Write:
                     return _writeTypedDescriptors;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(dataIfaceType), dataIfaceType, null);
@@ -230,12 +211,12 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             if (typeof(Objects.IReadOnlyRepositoryObject).IsAssignableFrom(type))
             {
-                return DataIfaceType.ReadIface;
+                return DataIfaceType.Read;
             }
 
             if (typeof(Objects.IReadWriteRepositoryObject).IsAssignableFrom(type))
             {
-                return DataIfaceType.WriteIface;
+                return DataIfaceType.Write;
             }
 
             // Types deriving from neither object interface are rejected.

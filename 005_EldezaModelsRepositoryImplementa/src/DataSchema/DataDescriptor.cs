@@ -60,9 +60,9 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             switch (ifaceType)
             {
-                case DataIfaceType.ReadIface:
+                case DataIfaceType.Read:
                     return ReadIfaceType;
-                case DataIfaceType.WriteIface:
+                case DataIfaceType.Write:
                     return WriteIfaceType;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(ifaceType), ifaceType, null);

@@ -51,14 +51,13 @@ internal sealed class PredefinedFamilyDescription
         // Properties are materialized before the dictionary is built; duplicate property ids would
         // make the dictionary construction fail.
         PredefinedProperties = GetProperties().ToList();
-        FacadePropertiesInfo = PredefinedProperties.Cast<IFacadePropertyInformationProvider>().ToList();
         _propertiesById = PredefinedProperties.ToConstantDictionary(x => x.PropertyId);
         IsNecessary = ifaceType.ContainsAttributeInHierarchy<NecessarilyFamilyAttribute>();
         // With no limited-access attribute anywhere in the hierarchy, accessibility defaults to
-        // Appendable.
+        // None.
         Accessibility = ifaceType.TryGetFirstAttributeInHierarchy(out FamilyWithLimitedAccessAttribute? attribute)
             ? attribute.Accessibility
-            : FamilyAccessibility.Appendable;
+            : FamilyAccessibility.None;
         DisallowCyclicDependenciesAtComponentLevel =
             ifaceType.ContainsAttributeInHierarchy<DisallowedCyclicDependenciesAtComponentLevelFamilyAttribute>();
 
@@ -90,24 +89,7 @@ internal sealed class PredefinedFamilyDescription
 
     public IEnumerable<Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription> Properties => PredefinedProperties;
 
-    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo { get; }
-
-    /// <summary>
-    /// Throws for a field id no property of the family has.
-    /// </summary>
-    public Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription GetPropertyDescription(DataValueFieldId fieldId)
-    {
-        return _propertiesById[fieldId];
-    }
-
-    public bool TryGetPropertyDescription(
-        DataValueFieldId fieldId,
-        out Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription? propertyDescription)
-    {
-        var found = _propertiesById.TryGetValue(fieldId, out var predefinedPropertyDescription);
-        propertyDescription = predefinedPropertyDescription;
-        return found;
-    }
+    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo => PredefinedProperties;
 
     /// <summary>
     /// Passes this instance to each property description, so properties are read while the
@@ -115,6 +97,7 @@ internal sealed class PredefinedFamilyDescription
     /// </summary>
     private IEnumerable<IPredefinedFamilyPropertyDescription> GetProperties()
         => FamilyFacadeHelper.GetPublicProperties(IfaceType)
+            .ToReadOnly()
             .Select(x => _propertyDescriptionProvider.GetDescription(this, x));
 
     public IFamily CreateFamily(IRepositoryConnectionDataAccess connection, ModelId modelId)

@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 /// manager.
 /// </summary>
 internal sealed class PredefinedFamilyPropertyDescription
-    : IPredefinedFamilyPropertyDescription, IFacadePropertyInformationProvider
+    : IPredefinedFamilyPropertyDescription
 {
     public PredefinedFamilyPropertyDescription(
         IFamilyDescription familyDescription,
