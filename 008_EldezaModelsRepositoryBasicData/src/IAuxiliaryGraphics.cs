@@ -1,11 +1,6 @@
-using Prisarix.Common.ValueObjects.Common;
-
 namespace Eldeza.ModelsRepository.BasicData;
 
-public interface IAuxiliaryGraphics : IDrawable
-{
-    /// <summary>
-    /// Null when the graphics have no transformation of their own.
-    /// </summary>
-    TransformationMatrix? Transformation { get; }
-}
+/// <summary>
+/// Marks families drawn as auxiliary graphics.
+/// </summary>
+public interface IAuxiliaryGraphics : IDrawable;

@@ -2,7 +2,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
 
 namespace Eldeza.ModelsRepository.PredefinedFamilies;
 
-public interface IMultipleFamilyFacade
+public interface IMultipleFamilyFacade : IPredefinedFamilyFacade
 {
     /// <summary>
     /// Editable combines every edit flag, and LockDefault is the lock state.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using System.Collections.Concurrent;
@@ -158,6 +159,24 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
             return typeof(DataDescriptor<,,,>).MakeGenericType(descriptionGenericArgs);
         }
 
+        public IEnumerable<IDataDescriptor> DataDescriptors => _namedDescriptors.Values;
+
+        public IDataDescriptor GetData(DataTypeId typeId)
+        {
+            return _namedDescriptors[typeId];
+        }
+
+        /// <summary>
+        /// Looks the type up among the read or the write interfaces, as <see cref="GetIfaceType"/>
+        /// chooses.
+        /// </summary>
+        public IDataDescriptor GetData(Type ifaceType)
+        {
+            Guard.ThrowIf.Argument.IsNull(ifaceType, nameof(ifaceType));
+
+            return GetIfaceDictionary(GetIfaceType(ifaceType))[ifaceType];
+        }
+
         public ConstantSet<DataTypeId> GetDataIdsOfType(Type type)
         {
             Guard.ThrowIf.Argument.IsNull(type, nameof(type));
@@ -194,9 +213,9 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             switch (dataIfaceType)
             {
-                case DataIfaceType.Read:
+                case DataIfaceType.ReadIface:
                     return _readTypedDescriptors;
-                case DataIfaceType.Write:
+                case DataIfaceType.WriteIface:
                     return _writeTypedDescriptors;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(dataIfaceType), dataIfaceType, null);
@@ -211,12 +230,12 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             if (typeof(Objects.IReadOnlyRepositoryObject).IsAssignableFrom(type))
             {
-                return DataIfaceType.Read;
+                return DataIfaceType.ReadIface;
             }
 
             if (typeof(Objects.IReadWriteRepositoryObject).IsAssignableFrom(type))
             {
-                return DataIfaceType.Write;
+                return DataIfaceType.WriteIface;
             }
 
             // Types deriving from neither object interface are rejected.

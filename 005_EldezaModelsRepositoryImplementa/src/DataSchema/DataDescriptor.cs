@@ -60,9 +60,9 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
         {
             switch (ifaceType)
             {
-                case DataIfaceType.Read:
+                case DataIfaceType.ReadIface:
                     return ReadIfaceType;
-                case DataIfaceType.Write:
+                case DataIfaceType.WriteIface:
                     return WriteIfaceType;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(ifaceType), ifaceType, null);

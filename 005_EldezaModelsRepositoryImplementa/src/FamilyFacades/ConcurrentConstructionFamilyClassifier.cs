@@ -1,6 +1,7 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;

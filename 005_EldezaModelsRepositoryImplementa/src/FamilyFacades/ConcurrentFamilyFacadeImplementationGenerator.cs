@@ -48,8 +48,8 @@ internal sealed class ConcurrentFamilyFacadeImplementationGenerator : IConcurren
 	{
 		Guard.ThrowIf.Argument.IsNull(familyDescription, nameof(familyDescription));
 
-		// A predefined facade must be exactly one of single or multiple. Neither, or both, throws
-		// before anything is emitted.
+		// A predefined facade may not be both single and multiple; that throws before anything is
+		// emitted.
 		if (familyDescription.IfaceType.IsAssignableTo(typeof(IPredefinedFamilyFacade)))
 		{
 			ThrowIfIsNotAssignableToSingleOrMultipleFamilyFacade(familyDescription.IfaceType);
@@ -279,14 +279,6 @@ internal sealed class ConcurrentFamilyFacadeImplementationGenerator : IConcurren
 
 	private void ThrowIfIsNotAssignableToSingleOrMultipleFamilyFacade(Type type)
 	{
-		if (!typeof(ISingleFamilyFacade).IsAssignableFrom(type)
-		    && !typeof(IMultipleFamilyFacade).IsAssignableFrom(type))
-		{
-			throw new InvalidOperationException($"Type {type} is not assignable to " +
-			                                    $"{nameof(ISingleFamilyFacade)} interface or " +
-			                                    $"{nameof(IMultipleFamilyFacade)} interface");
-		}
-
 		if (typeof(ISingleFamilyFacade).IsAssignableFrom(type)
 		    && typeof(IMultipleFamilyFacade).IsAssignableFrom(type))
 		{

@@ -120,6 +120,15 @@ internal sealed class ConcurrentFamilyFacadeSchema : IConcurrentFamilyFacadeSche
             : _typeByFamilyId[IUserDefinedCustomFamilyFacade.FacadeId];
     }
 
+    public ConstantList<FamilyFacadeId> GetFacadeIdsByBaseType(Type baseType)
+    {
+        Guard.ThrowIf.Argument.IsNull(baseType, nameof(baseType));
+
+        return _familyIdsByBaseType.TryGetValue(baseType, out var facadeIds)
+            ? facadeIds
+            : ConstantList<FamilyFacadeId>.Empty;
+    }
+
     public RepositoryObjectId GetPredefinedTransientFamilyId(IPredefinedFamilyDescription familyDescription)
     {
         Guard.ThrowIf.Argument.IsNull(familyDescription, nameof(familyDescription));

@@ -1,4 +1,6 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
@@ -22,4 +24,14 @@ internal sealed class ConcurrentFamilyFacadesCreator : IConcurrentFamilyFacadesC
 
     private readonly ConstantDictionary<FamilyFacadeId, IFamilyFacadeCreator<IFamilyFacadeBase>>
         _predefinedFamiliesCreators;
+
+    public bool TryCreateFamilyFacade<T>(IReadOnlyFamily family, [MaybeNullWhen(false)] out T facade) where T : class
+    {
+        Guard.ThrowIf.Argument.IsNull(family, nameof(family));
+
+        facade = _predefinedFamiliesCreators.TryGetValue(family.FamilyDescription.FacadeId, out var creator)
+            ? creator.CreateInstance(family) as T
+            : null;
+        return facade != null;
+    }
 }

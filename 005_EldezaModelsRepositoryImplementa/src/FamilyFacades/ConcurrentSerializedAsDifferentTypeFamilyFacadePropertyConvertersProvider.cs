@@ -93,6 +93,20 @@ internal sealed partial class ConcurrentSerializedAsDifferentTypeFamilyFacadePro
     }
 
     /// <summary>
+    /// A converter registered for the pair, or one returning the value unchanged when both types
+    /// are the same; collections are refused.
+    /// </summary>
+    private ISerializedAsDifferentTypeFamilyFacadePropertyConverter GetSingleValueConverter(Type serializedValueType, Type propertyType)
+    {
+        ThrowIfCollectionType(serializedValueType);
+        ThrowIfCollectionType(propertyType);
+
+        return serializedValueType == propertyType
+            ? CreateReturningSameValueConverter(propertyType)
+            : _singleValueConverters[new FamilyFacadePropertySerializationInfo(serializedValueType, propertyType)];
+    }
+
+    /// <summary>
     /// Builds a converter that returns the value unchanged, for a property whose serialized and
     /// exposed types are the same.
     /// </summary>

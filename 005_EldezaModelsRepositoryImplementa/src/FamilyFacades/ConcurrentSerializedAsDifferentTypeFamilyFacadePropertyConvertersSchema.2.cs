@@ -31,6 +31,17 @@ internal sealed partial class ConcurrentSerializedAsDifferentTypeFamilyFacadePro
         _converters = CreateConverters(propertyDescriptions, convertersProvider);
     }
 
+    public IEnumerable<ISerializedAsDifferentTypeFamilyFacadePropertyConverter> Converters => _converters.Values;
+
+    /// <summary>
+    /// Throws for a pair of types no property of a predefined family stores.
+    /// </summary>
+    public ISerializedAsDifferentTypeFamilyFacadePropertyConverter<TSerializedValue, TProperty> GetConverter<TSerializedValue, TProperty>()
+    {
+        return (ISerializedAsDifferentTypeFamilyFacadePropertyConverter<TSerializedValue, TProperty>)
+            _converters[new FamilyFacadePropertySerializationInfo(typeof(TSerializedValue), typeof(TProperty))];
+    }
+
     private static IEnumerable<IPredefinedFamilyPropertyDescription> EnumeratePropertyDescriptions(IConcurrentFamilyFacadeSchema facadeSchema)
     {
         return facadeSchema.PredefinedFamilyDescriptions.AsEnumerable()

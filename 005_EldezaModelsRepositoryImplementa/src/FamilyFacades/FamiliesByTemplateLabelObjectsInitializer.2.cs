@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 /// templates and one for leader templates.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-internal sealed class FamiliesByTemplateLabelObjectsInitializer: IRepositoryCommonDataInitializer
+internal sealed partial class FamiliesByTemplateLabelObjectsInitializer: IRepositoryCommonDataInitializer
 {
     public void Initialize(IRepositoryConnectionDataAccess access)
     {

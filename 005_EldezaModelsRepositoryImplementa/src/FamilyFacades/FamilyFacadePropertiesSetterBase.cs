@@ -3,6 +3,7 @@ using System.Text;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using ProductDescriptionDeclarations = Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 
 namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 
@@ -180,6 +181,22 @@ internal abstract partial class FamilyFacadePropertiesSetterBase<TFacade, TThis>
       // Variable order follows the Format arguments, and so matches the {0}, {1}... placeholders.
       parameters = values.MoveToConstant();
       return expression;
+   }
+
+   /// <summary>
+   /// The field of the dependent facade's family that the accessor's property reads.
+   /// </summary>
+   private static InstanceFieldId GetDependentFieldId<TDependentFacade, TProperty>(
+      TDependentFacade dependentFamilyFacade, Expression<Func<TDependentFacade, TProperty>> dependentPropertyAccessor)
+      where TDependentFacade : IPredefinedFamilyFacade
+   {
+      if(Unconvert(dependentPropertyAccessor.Body) is not MemberExpression memberAccess)
+      {
+         throw new ArgumentException("Expected property access expression");
+      }
+
+      var attribute = FamilyPropertyAttributes.Get(memberAccess.Member);
+      return new InstanceFieldId(dependentFamilyFacade.FamilyId, new DataValueFieldId(attribute.PropertyId));
    }
 
    /// <summary>

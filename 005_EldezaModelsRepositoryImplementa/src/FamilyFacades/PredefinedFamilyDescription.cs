@@ -51,13 +51,14 @@ internal sealed class PredefinedFamilyDescription
         // Properties are materialized before the dictionary is built; duplicate property ids would
         // make the dictionary construction fail.
         PredefinedProperties = GetProperties().ToList();
+        FacadePropertiesInfo = PredefinedProperties.Cast<IFacadePropertyInformationProvider>().ToList();
         _propertiesById = PredefinedProperties.ToConstantDictionary(x => x.PropertyId);
         IsNecessary = ifaceType.ContainsAttributeInHierarchy<NecessarilyFamilyAttribute>();
         // With no limited-access attribute anywhere in the hierarchy, accessibility defaults to
-        // None.
+        // Appendable.
         Accessibility = ifaceType.TryGetFirstAttributeInHierarchy(out FamilyWithLimitedAccessAttribute? attribute)
             ? attribute.Accessibility
-            : FamilyAccessibility.None;
+            : FamilyAccessibility.Appendable;
         DisallowCyclicDependenciesAtComponentLevel =
             ifaceType.ContainsAttributeInHierarchy<DisallowedCyclicDependenciesAtComponentLevelFamilyAttribute>();
 
@@ -89,7 +90,24 @@ internal sealed class PredefinedFamilyDescription
 
     public IEnumerable<Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription> Properties => PredefinedProperties;
 
-    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo => PredefinedProperties;
+    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo { get; }
+
+    /// <summary>
+    /// Throws for a field id no property of the family has.
+    /// </summary>
+    public Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription GetPropertyDescription(DataValueFieldId fieldId)
+    {
+        return _propertiesById[fieldId];
+    }
+
+    public bool TryGetPropertyDescription(
+        DataValueFieldId fieldId,
+        out Eldeza.ModelsRepository.ObjectsProperties.IPropertyDescription? propertyDescription)
+    {
+        var found = _propertiesById.TryGetValue(fieldId, out var predefinedPropertyDescription);
+        propertyDescription = predefinedPropertyDescription;
+        return found;
+    }
 
     /// <summary>
     /// Passes this instance to each property description, so properties are read while the
@@ -97,7 +115,6 @@ internal sealed class PredefinedFamilyDescription
     /// </summary>
     private IEnumerable<IPredefinedFamilyPropertyDescription> GetProperties()
         => FamilyFacadeHelper.GetPublicProperties(IfaceType)
-            .ToReadOnly()
             .Select(x => _propertyDescriptionProvider.GetDescription(this, x));
 
     public IFamily CreateFamily(IRepositoryConnectionDataAccess connection, ModelId modelId)

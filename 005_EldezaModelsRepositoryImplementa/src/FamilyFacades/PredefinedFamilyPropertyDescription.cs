@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 /// manager.
 /// </summary>
 internal sealed class PredefinedFamilyPropertyDescription
-    : IPredefinedFamilyPropertyDescription
+    : IPredefinedFamilyPropertyDescription, IFacadePropertyInformationProvider
 {
     public PredefinedFamilyPropertyDescription(
         IFamilyDescription familyDescription,

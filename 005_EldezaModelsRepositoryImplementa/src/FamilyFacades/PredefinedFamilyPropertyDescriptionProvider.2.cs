@@ -11,7 +11,7 @@ using Prisarix.Common.Guard;
 namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-internal sealed class PredefinedFamilyPropertyDescriptionProvider
+internal sealed partial class PredefinedFamilyPropertyDescriptionProvider
     : IPredefinedFamilyPropertyDescriptionProvider
 {
     private readonly IConcurrentTypeDefinitionSchema _typeDefinitionSchema;

@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.Implementation.FamilyFacades;
 /// description.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-internal sealed class PredefinedTransientFamiliesRepositoryInitializer : IRepositoryCommonDataInitializer
+internal sealed partial class PredefinedTransientFamiliesRepositoryInitializer : IRepositoryCommonDataInitializer
 {
     private readonly IConcurrentPredefinedTransientFamilyIdProvider _transientFamilyIdProvider;
     private readonly IConcurrentFamilyFacadeSchema _familiesSchema;

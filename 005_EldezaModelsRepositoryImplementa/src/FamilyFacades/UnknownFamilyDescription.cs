@@ -29,10 +29,10 @@ internal sealed class UnknownFamilyDescription
     public bool IsNecessary => false;
 
     /// <summary>
-    /// Accessibility is Explicitly, unlike the None default used for known families without a
+    /// Accessibility is NotAppendable, unlike the Appendable default used for known families without a
     /// limited-access attribute.
     /// </summary>
-    public FamilyAccessibility Accessibility => FamilyAccessibility.Explicitly;
+    public FamilyAccessibility Accessibility => FamilyAccessibility.NotAppendable;
 
     public bool DisallowCyclicDependenciesAtComponentLevel => false;
 
@@ -45,7 +45,8 @@ internal sealed class UnknownFamilyDescription
     public IReadOnlyList<IPredefinedFamilyPropertyDescription> PredefinedProperties
         => Array.Empty<IPredefinedFamilyPropertyDescription>();
 
-    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo => PredefinedProperties;
+    public IReadOnlyList<IFacadePropertyInformationProvider> FacadePropertiesInfo
+        => Array.Empty<IFacadePropertyInformationProvider>();
 
     /// <summary>
     /// Lookups by field id always throw, since there are no properties to find.
