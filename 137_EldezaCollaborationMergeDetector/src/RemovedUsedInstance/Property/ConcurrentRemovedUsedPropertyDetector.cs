@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +23,7 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.Property
     /// <summary>
     /// Wykrywacz konfliktów przy usuwaniu w konkurujących transakcjach użytej właściwości przez pole instancji/produktu
     /// </summary>
+    [InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
     internal sealed class ConcurrentRemovedUsedPropertyDetector :
       IConcurrentMergedTransactionsConflictDetector<RemovedUsedPropertyConflict>
     {
