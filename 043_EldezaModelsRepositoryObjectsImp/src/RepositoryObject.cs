@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation
   /// </summary>
   /// <typeparam name="TObjectData">Type of data fields.</typeparam>
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public abstract class RepositoryObject<TObjectData> : IRepositoryObject<TObjectData> where TObjectData : class, IDataFields, new()
+  public abstract class RepositoryObject<TObjectData> : IRepositoryObject<TObjectData>, IReadWriteRepositoryObject, IReadOnlyRepositoryObject, IRepositoryObjectReflection where TObjectData : class, IDataFields, new()
   {
     #region Private fields
 
