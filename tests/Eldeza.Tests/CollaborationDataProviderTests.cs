@@ -120,7 +120,7 @@ public sealed class CollaborationDataProviderTests : IDisposable
         _application.Dispose();
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

@@ -131,7 +131,7 @@ public sealed class CollaborationMergeTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

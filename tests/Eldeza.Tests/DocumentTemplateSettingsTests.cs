@@ -35,7 +35,7 @@ public sealed class DocumentTemplateSettingsTests : IDisposable
         Assert.Equal(string.Empty, provider.GetDocumentTemplatePath(showProjection: false));
     }
 
-    public void Dispose() => Directory.Delete(_dataFolder, recursive: true);
+    public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
 
     private sealed class UserData : IConcurrentUserDataManager
     {

@@ -88,7 +88,7 @@ public sealed class ExpressionEditorVisualizationTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

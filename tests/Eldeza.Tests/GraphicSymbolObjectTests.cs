@@ -166,7 +166,7 @@ public sealed class GraphicSymbolObjectTests : IDisposable
         _application.Dispose();
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 }

@@ -102,7 +102,7 @@ public sealed class JointElementsSelectionProfileVisualizationTests : IDisposabl
         _application?.Dispose();
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 }

@@ -30,7 +30,7 @@ public sealed class ModelsDataProviderRegistrationTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 }

@@ -72,7 +72,7 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

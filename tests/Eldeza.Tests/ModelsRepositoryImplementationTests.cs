@@ -83,7 +83,7 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
         _application.Dispose();
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

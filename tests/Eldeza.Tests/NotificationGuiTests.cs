@@ -113,7 +113,7 @@ public sealed class NotificationGuiTests : IDisposable
         _application.Dispose();
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

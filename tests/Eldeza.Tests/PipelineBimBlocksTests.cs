@@ -54,7 +54,7 @@ public sealed class PipelineBimBlocksTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

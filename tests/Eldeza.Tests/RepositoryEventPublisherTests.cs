@@ -54,7 +54,7 @@ public sealed class RepositoryEventPublisherTests : IDisposable
     {
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 

@@ -115,6 +115,24 @@ internal sealed class StartedApplication : IDisposable
         _rootLifetimeManager.DisposeAsync().AsTask().GetAwaiter().GetResult();
     }
 
+    /// <summary>
+    /// Deletes a test's data folder, trying again while lines the application still logs land in it.
+    /// </summary>
+    public static void DeleteDataFolder(string dataFolder)
+    {
+        for (var attempt = 1; Directory.Exists(dataFolder); attempt++)
+        {
+            try
+            {
+                Directory.Delete(dataFolder, recursive: true);
+            }
+            catch (IOException) when (attempt < 10)
+            {
+                System.Threading.Thread.Sleep(200);
+            }
+        }
+    }
+
     private static object[] ExceptionLoggerInstances(string dataFolder, ILogger logger, ConcurrentJsonSerializerProvider jsonSerializerProvider)
     {
         var applicationInformation = new Eldeza.Application.ApplicationInformation(dataFolder);

@@ -73,7 +73,7 @@ public sealed class ToStringConvertersTests : IDisposable
         CultureInfo.CurrentCulture = _culture;
         if (Directory.Exists(_dataFolder))
         {
-            Directory.Delete(_dataFolder, recursive: true);
+            StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
 }
