@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// <summary>
 /// Shared by the plain and compressible static graphic families, so changes here affect both.
 /// </summary>
-public interface IStaticGraphicBase : IGraphic
+public interface IStaticGraphicBase : IGraphic, ISingleFamilyFacade
 {
     [FamilyProperty(nameof(Graphics.Color), nameof(Graphics.Color), nameof(Graphics), PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
     Color Color { get; }
