@@ -32,7 +32,7 @@ internal sealed class ConcurrentAutomaticTraceLengthCalculator : IConcurrentAuto
         {
             if (element.TryGetStraightElement(out var straightElement))
             {
-                traceRouteLength += straightElement.Length;
+                traceRouteLength += (Distance)straightElement.Length;
                 continue;
             }
 

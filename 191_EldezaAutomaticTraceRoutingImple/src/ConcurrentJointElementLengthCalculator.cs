@@ -1,14 +1,10 @@
 using System.Collections.Immutable;
 using Eldeza.AutomaticTraceRouting.Equipment;
-using Eldeza.AutomaticTraceRouting.Implementation.Abstractions;
-using Eldeza.Container.Attributes;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.PredefinedFamilies.Parameters;
 using Eldeza.TraceRouting.DataCache;
-using Eldeza.TraceRouting.DataCache.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.ValueObjects.Common;
 

@@ -77,6 +77,26 @@ public sealed class AutomaticTraceRoutesTests : IDisposable
         Assert.True((await Routes(0.3)).IsEmpty);
     }
 
+    [Fact]
+    public async Task A_route_is_as_long_as_its_straight_elements_and_its_joint_elements_from_connection_to_connection()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var elbow = new JointElement(NewId(), Angle.HalfPi, Round(0.2, Z, Y, -X, 0, 0), Round(0.2, X, -Z, Y, 0.3, 0.3), Distance.Zero);
+        var connection = new ConnectionForJointElement(default, Round(0.2, -Z, Y, X, 0, 0));
+        var route = new AutomaticTraceRoute(ConstantList.Create(
+                new AutomaticTraceElement(new StraightElement(NewId(), Round(0.2, -Z, Y, X, 0, 0), Length.CreateOrThrow(Meter.FromMeter(1)))),
+                new AutomaticTraceElement(new TypedJointElement(JointElementType.Elbow, elbow))),
+            new AutomaticTraceRouteTerminalConnections(connection, connection));
+
+        var length = new Factory<IConcurrentAutomaticTraceLengthCalculator>().Create(project).CalculateLength(route);
+
+        Assert.Equal(1 + 0.3 * Math.Sqrt(2), Meter.ValueInMeter(length.Meter), 6);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
