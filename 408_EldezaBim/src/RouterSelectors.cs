@@ -1,3 +1,5 @@
+using Eldeza.Bim.Descriptions;
+using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Bim;
@@ -11,4 +13,15 @@ public static class RouterSelectors
     /// Модель, в которой лежит объект репозитория.
     /// </summary>
     public static readonly Func<RepositoryObjectId, ModelId> RepositoryObjectIdToModelId = id => id.ModelId;
+
+    /// <summary>
+    /// Идентификатор изделия любого типа.
+    /// </summary>
+    public static readonly Func<IAnyProductDescription, RepositoryObjectId> SelectAnyProductId = product => product.Id;
+
+    /// <summary>
+    /// Собранные по репозиторию дополнительные данные без данных маршрутизатора.
+    /// </summary>
+    public static IReadOnlyCollection<T> SelectAdditionalData<T>((IReadOnlyCollection<T> additionalData, None data) data) =>
+        data.additionalData;
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EquipmentConnectionPoints;
@@ -17,10 +18,26 @@ namespace Eldeza.Ventilation.PointProviders;
 internal sealed class CrossVentilationEquipmentPointsProvider : EquipmentConnectionPointsCalculator<ICrossVentilationEquipment>
 {
     private static readonly ConstantSet<ConnectionPointTag> PointTags =
-        ConstantSet.Create(ConnectionPointTag.Branch1, ConnectionPointTag.Branch2,
-            ConnectionPointTag.Trunk1, ConnectionPointTag.Trunk2);
+        ConstantSet.Create(ConnectionPointTag.FirstBranchPoint, ConnectionPointTag.SecondBranchPoint,
+            ConnectionPointTag.TrunkStartPoint, ConnectionPointTag.TrunkEndPoint);
 
     public override ConstantSet<ConnectionPointTag> ConnectionPointTags => PointTags;
+
+    /// <summary>
+    /// The trunk runs along the X axis; a branch leaves it at the intersection, turned by the branch angle.
+    /// </summary>
+    protected override List<EquipmentConnectionPoint> GetPoints(ICrossVentilationEquipment family,
+        in TransformationMatrixStruct collectedTransformation)
+    {
+        Guard.ThrowIf.Argument.IsNull(family, nameof(family));
+        var angle = ((Angle)family.BranchAngle).Radians;
+        return [LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkStartPoint, Meter.Zero, Meter.Zero),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkEndPoint, family.TrunkLength.Meter, Meter.Zero),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.FirstBranchPoint,
+                    family.DistanceToIntersection.Meter + family.BranchLength * Math.Cos(angle), family.BranchLength * Math.Sin(angle)),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.SecondBranchPoint,
+                    family.DistanceToIntersection.Meter - family.BranchLength * Math.Cos(angle), -(family.BranchLength * Math.Sin(angle)))];
+    }
 
     protected override Distance GetLength(ICrossVentilationEquipment family,
         ConnectionPointTag startTag, ConnectionPointTag endTag)
@@ -37,16 +54,16 @@ internal sealed class CrossVentilationEquipmentPointsProvider : EquipmentConnect
     {
         switch (tag)
         {
-            case ConnectionPointTag.Branch1:
-            case ConnectionPointTag.Branch2:
-                return cross.BranchLength;
-            case ConnectionPointTag.Trunk1:
+            case ConnectionPointTag.FirstBranchPoint:
+            case ConnectionPointTag.SecondBranchPoint:
+                return (Distance)cross.BranchLength;
+            case ConnectionPointTag.TrunkStartPoint:
                 return cross.DistanceToIntersection;
-            case ConnectionPointTag.Trunk2:
+            case ConnectionPointTag.TrunkEndPoint:
                 // The second trunk end lies on the far side of the intersection. For example, a
                 // trunk of 1.2 m with the intersection at 0.5 m gives 0.7 m; Abs keeps the
                 // distance non-negative even if the intersection value exceeds the trunk length.
-                return Distance.CreateOrThrow(Meter.Abs(cross.TrunkLength - cross.DistanceToIntersection));
+                return Distance.CreateOrThrow(Meter.Abs(cross.TrunkLength.Meter - cross.DistanceToIntersection.Meter));
             default:
                 throw new ArgumentOutOfRangeException(nameof(tag), tag, null);
         }

@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EquipmentConnectionPoints;
 using Eldeza.HVAC.ValueObjects;
 using Eldeza.ModelsRepository.VentilationData;
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Common.InternationalSystemOfUnits;
 
 namespace Eldeza.Ventilation.PointProviders;
 
@@ -15,7 +18,18 @@ namespace Eldeza.Ventilation.PointProviders;
 internal sealed class DuckPointsProvider : EquipmentConnectionPointsCalculator<IDuckVentilationEquipment>
 {
     private static readonly ConstantSet<ConnectionPointTag> PointTags =
-        ConstantSet.Create(ConnectionPointTag.Trunk, ConnectionPointTag.End);
+        ConstantSet.Create(ConnectionPointTag.TrunkStartPoint, ConnectionPointTag.TrunkEndPoint);
 
     public override ConstantSet<ConnectionPointTag> ConnectionPointTags => PointTags;
+
+    /// <summary>
+    /// The end lies the duck's length along and its shift across from the trunk point.
+    /// </summary>
+    protected override List<EquipmentConnectionPoint> GetPoints(IDuckVentilationEquipment family,
+        in TransformationMatrixStruct collectedTransformation)
+    {
+        Guard.ThrowIf.Argument.IsNull(family, nameof(family));
+        return [LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkStartPoint, Meter.Zero, Meter.Zero),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkEndPoint, family.Length.Meter, family.Shift.Meter)];
+    }
 }

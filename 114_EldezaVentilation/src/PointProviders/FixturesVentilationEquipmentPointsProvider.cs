@@ -21,10 +21,8 @@ internal sealed class FixturesVentilationEquipmentPointsProvider : EquipmentConn
         in TransformationMatrixStruct collectedTransformation)
     {
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
-        // The fixture's own placement is combined with the parent's collected transformation, so
-        // the points land in model coordinates.
-        var transformation = collectedTransformation * family.Transformation;
-        return LinearEquipmentPointProvider.GetPoints(transformation, family.Length);
+        // The facade holds no placement of its own: the collected one places the points.
+        return LinearEquipmentPointProvider.GetPoints(collectedTransformation, family.Length);
     }
 
     protected override Distance GetLength(IFixturesVentilationEquipment family,

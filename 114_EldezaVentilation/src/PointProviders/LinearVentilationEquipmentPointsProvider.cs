@@ -20,10 +20,8 @@ internal sealed class LinearVentilationEquipmentPointsProvider : EquipmentConnec
         in TransformationMatrixStruct collectedTransformation)
     {
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
-        // The duct's own transformation is combined with the collected one before the points are
-        // placed, so nested placements add up.
-        var transformation = collectedTransformation * family.Transformation;
-        return LinearEquipmentPointProvider.GetPoints(transformation, family.Length);
+        // The facade holds no placement of its own: the collected one places the points.
+        return LinearEquipmentPointProvider.GetPoints(collectedTransformation, family.Length);
     }
 
     protected override Distance GetLength(ILinearVentilationEquipment family,

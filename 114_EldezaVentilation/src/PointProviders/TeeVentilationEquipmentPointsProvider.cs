@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EquipmentConnectionPoints;
@@ -17,8 +18,22 @@ namespace Eldeza.Ventilation.PointProviders;
 internal sealed class TeeVentilationEquipmentPointsProvider : EquipmentConnectionPointsCalculator<ITeeVentilationEquipment>
 {
     private static readonly ConstantSet<ConnectionPointTag> PointTags =
-        ConstantSet.Create(ConnectionPointTag.Branch, ConnectionPointTag.Trunk1, ConnectionPointTag.Trunk2);
+        ConstantSet.Create(ConnectionPointTag.FirstBranchPoint, ConnectionPointTag.TrunkStartPoint, ConnectionPointTag.TrunkEndPoint);
     public override ConstantSet<ConnectionPointTag> ConnectionPointTags => PointTags;
+
+    /// <summary>
+    /// The trunk runs along the X axis; a branch leaves it at the intersection, turned by the branch angle.
+    /// </summary>
+    protected override List<EquipmentConnectionPoint> GetPoints(ITeeVentilationEquipment family,
+        in TransformationMatrixStruct collectedTransformation)
+    {
+        Guard.ThrowIf.Argument.IsNull(family, nameof(family));
+        var angle = ((Angle)family.BranchAngle).Radians;
+        return [LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkStartPoint, Meter.Zero, Meter.Zero),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkEndPoint, family.TrunkLength.Meter, Meter.Zero),
+                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.FirstBranchPoint,
+                    family.DistanceToIntersection.Meter + family.BranchLength * Math.Cos(angle), family.BranchLength * Math.Sin(angle))];
+    }
 
     protected override Distance GetLength(ITeeVentilationEquipment family,
         ConnectionPointTag startTag, ConnectionPointTag endTag)
@@ -34,14 +49,14 @@ internal sealed class TeeVentilationEquipmentPointsProvider : EquipmentConnectio
     {
         switch (tag)
         {
-            case ConnectionPointTag.Branch:
-                return family.BranchLength;
-            case ConnectionPointTag.Trunk1:
+            case ConnectionPointTag.FirstBranchPoint:
+                return (Distance)family.BranchLength;
+            case ConnectionPointTag.TrunkStartPoint:
                 return family.DistanceToIntersection;
-            case ConnectionPointTag.Trunk2:
+            case ConnectionPointTag.TrunkEndPoint:
                 // Remaining trunk beyond the intersection. For example, a trunk of 1.0 m with the
                 // intersection at 0.3 m gives 0.7 m; Abs keeps the result non-negative.
-                return Distance.CreateOrThrow(Meter.Abs(family.TrunkLength - family.DistanceToIntersection));
+                return Distance.CreateOrThrow(Meter.Abs(family.TrunkLength.Meter - family.DistanceToIntersection.Meter));
             default:
                 throw new ArgumentOutOfRangeException(nameof(tag), tag, null);
         }

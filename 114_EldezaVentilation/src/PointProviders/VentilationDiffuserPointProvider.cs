@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EquipmentConnectionPoints;
@@ -16,9 +17,16 @@ namespace Eldeza.Ventilation.PointProviders;
 internal sealed class VentilationDiffuserPointProvider : EquipmentConnectionPointsCalculator<IDiffuserVentilationEquipment>
 {
     private static readonly ConstantSet<ConnectionPointTag> PointTags =
-        ConstantSet.Create(ConnectionPointTag.Input, ConnectionPointTag.Low);
+        ConstantSet.Create(ConnectionPointTag.TrunkStartPoint, ConnectionPointTag.TrunkEndPoint);
 
     public override ConstantSet<ConnectionPointTag> ConnectionPointTags => PointTags;
+
+    protected override List<EquipmentConnectionPoint> GetPoints(IDiffuserVentilationEquipment facade,
+        in TransformationMatrixStruct collectedTransformation)
+    {
+        Guard.ThrowIf.Argument.IsNull(facade, nameof(facade));
+        return LinearEquipmentPointProvider.GetPoints(collectedTransformation, facade.Length);
+    }
 
     protected override Distance GetLength(IDiffuserVentilationEquipment facade,
         ConnectionPointTag startTag, ConnectionPointTag endTag)
