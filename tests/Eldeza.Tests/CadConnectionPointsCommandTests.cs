@@ -13,10 +13,13 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Editor.Basic.Events.ConnectionPoint;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Notification;
@@ -90,6 +93,30 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         Assert.Equal(chosen, Assert.IsType<ConvertConnectionPointsCommand>(Assert.Single(client.Sent)).ConnectionProductId);
     }
 
+    [Fact]
+    public async Task The_add_window_s_components_follow_the_project_s_cached_products_but_the_view_s_own()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        Product target = new(NewId(), "Target"), point = new(NewId(), "Point");
+
+        var viewModel = new Factory<ModelId, IConcurrentAddConnectionPointViewModel>().Create(project, target.Id.DataObjectId.ModelId);
+        new Factory<IConcurrentDataCacheInternal<IProductsWithConnectionPointOptionData>>().Create(project)
+            .PushData(repositoryId, new ProductsWithConnectionPointOptionData([target, point]));
+
+        for (var i = 0; i < 100 && !viewModel.AllConnectionPointsProducts.ProjectContainsItem(point.Id.DataObjectId.Id); i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Equal((true, false), (viewModel.AllConnectionPointsProducts.ProjectContainsItem(point.Id.DataObjectId.Id),
+            viewModel.AllConnectionPointsProducts.ProjectContainsItem(target.Id.DataObjectId.Id)));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -111,6 +138,19 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
 
             return Task.CompletedTask;
         }
+    }
+
+    private static InstanceId NewId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+
+    private sealed record Product(InstanceId Id, string Name) : IDataCacheEntry<IProductData>, IProductData, IProductName
+    {
+        public Type DataIfaceId => typeof(IProductData);
+        public IProductData GetData() => this;
+        public IProductName ProductName => this;
+        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => null!;
+        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
+        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
+        public FamilyId FamilyId => default;
     }
 
     private sealed class Entry<T> : IDataCacheEntry<T> where T : class

@@ -66,7 +66,7 @@ public sealed class ConcurrentAddConnectionPointViewModel : INotifyPropertyChang
 	/// </summary>
 	public Task OnRaise(EventPack<AnyLevelDataCacheChangedEventArgs> pack)
 	{
-		_productsInfoUpdateManager.UpdateData(_clientRepository.GetProductsWithConnectionPointOptionData().Products.ToReadOnly());
+		_productsInfoUpdateManager.UpdateProjectProducts(_clientRepository.GetProductsWithConnectionPointOptionData().Products);
 
 		// Raised so bindings re-read the collection even though its reference has not changed.
 		OnPropertyChanged(nameof(AllConnectionPointsProducts));

@@ -14,6 +14,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ProductCategorization.Data;
 using Eldeza.ProductCategorization.Ui;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Extensions;
 
 namespace Eldeza.CadConnectionPoints.Commands.ViewModels;
 
@@ -57,7 +58,7 @@ public sealed class ConcurrentImportConnectionPointsViewModel : INotifyPropertyC
 
 	public Task OnRaise(EventPack<AnyLevelDataCacheChangedEventArgs> pack)
 	{
-		_productsInfoUpdateManager.UpdateData(_clientRepository.GetProductsWithConnectionPointOptionData().Products.ToReadOnly());
+		_productsInfoUpdateManager.UpdateProjectProducts(_clientRepository.GetProductsWithConnectionPointOptionData().Products);
 
 		OnPropertyChanged(nameof(AllConnectionPointsProducts));
 
