@@ -59,7 +59,10 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation
 
             // Facade dependencies are declared as taggable, unlike the plain dependencies in the
             // other helpers.
-            return calculationBlockStorage.GetBlock(
+            return calculationBlockStorage.GetBlock<IConcurrentCalculationBlock<TInput, Optional<TResult>>, TInput, Optional<TResult>,
+                IRegistration<IConcurrentCalculationBlock<TInput, Optional<TData>>, TInput, Optional<TData>>,
+                IRegistration<IConcurrentCalculationBlock<FamilyId, Optional<IFamilyFacadeBase>>, FamilyId, Optional<IFamilyFacadeBase>>,
+                Func<TData, IReadOnlyCollection<FamilyId>>, Func<TData, IReadOnlyDictionary<FamilyId, IFamilyFacadeBase>, TResult>>(
                 (context, innerRegistration, facadeRegistration, innerFamilyIds, innerCombine) =>
                     new ConcurrentFamilyFacadesByIdsBlock<TInput, TData, TResult>(
                         context.DeclareTaggableDependency(innerRegistration),
@@ -99,7 +102,8 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation
 
             // The predicate and notifier are passed as factory arguments as well, so the storage
             // can tell apart registrations that differ only by them.
-            var registration = calculationBlockStorage.GetBlock(
+            var registration = calculationBlockStorage.GetBlock<IConcurrentCalculationBlock<TInput, Optional<TData>>, TInput, Optional<TData>,
+                IRegistration<IConcurrentCalculationBlock<TInput, Optional<TData>>, TInput, Optional<TData>>, Func<TInput, bool>, IDescriptionNotifier<TInput>>(
                 (context, innerRegistration, innerPredicate, notifier) =>
                 {
                     var positionsNearbyBlock = new ConcurrentWhereByInputBlock<TInput, TData>(
@@ -143,7 +147,11 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation
 
             // The dependency order here has to match the constructor parameter order of the
             // provider.
-            return calculationBlockStorage.GetBlock(
+            return calculationBlockStorage.GetBlock<IConcurrentCalculationBlock<ProductInstanceId, Optional<SurfaceIncutPoints>>, ProductInstanceId, Optional<SurfaceIncutPoints>,
+                IRegistration<IConcurrentCalculationBlock<ProductInstanceId, Optional<ProductInstanceId>>, ProductInstanceId, Optional<ProductInstanceId>>,
+                IRegistration<IConcurrentInstancesInsideProductProvider, ModelId, IReadOnlyCollection<ProductInstanceId>>,
+                IRegistration<IConcurrentProductInstanceDescriptionProvider<IInstanceWithLinearVolume>, ProductInstanceId, Optional<IInstanceWithLinearVolume>>,
+                IRegistration<IConcurrentProductInstanceDescriptionProvider<IGlobalInstanceWithConnectionDescription>, ProductInstanceId, Optional<IGlobalInstanceWithConnectionDescription>>>(
                 (context, idsRegistration, instancesRegistration, volumesRegistration, pointsRegistration)
                     => new ConcurrentIncutPointsForProductInstanceProvider(
                             context.DeclareDependency(idsRegistration),

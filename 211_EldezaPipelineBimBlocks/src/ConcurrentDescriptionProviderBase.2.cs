@@ -197,17 +197,17 @@ public abstract class ConcurrentDescriptionProviderBase
         }
     }
     /// <summary>
-    /// Optional also demands exactly one match, so zero matches for an Optional member fails; the
-    /// multiple kinds accept any count, including zero.
+    /// Presence also demands exactly one match, so zero matches for a Presence member fails; the
+    /// list kinds accept any count, including zero.
     /// </summary>
     private static bool IsFamiliesCountMatchingPresenceType(int matchingFamiliesCount, PresenceType presenceType)
     => presenceType switch
     {
-        PresenceType.RequiredSingle => matchingFamiliesCount == 1,
-        PresenceType.Optional => matchingFamiliesCount == 1,
-        PresenceType.ExcludedFromPredecessorRequiredSingle => matchingFamiliesCount == 0,
-        PresenceType.RequiredMultiple => true,
-        PresenceType.OptionalMultiple => true,
+        PresenceType.FullContent => matchingFamiliesCount == 1,
+        PresenceType.Presence => matchingFamiliesCount == 1,
+        PresenceType.Absence => matchingFamiliesCount == 0,
+        PresenceType.ListOfFullContent => true,
+        PresenceType.ListOfPresence => true,
         _ => throw new NotSupportedException($"PresenceType is not supported {presenceType}")
     };
 

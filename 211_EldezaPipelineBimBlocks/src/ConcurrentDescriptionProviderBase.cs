@@ -213,7 +213,7 @@ public abstract class ConcurrentDescriptionProviderBase<TDescription, TDescripti
 
     /// <summary>
     /// Returns null as soon as one member can't be resolved, so a description is never built with
-    /// missing parameters. Formula holder members add no parameter, so the list can be shorter than
+    /// missing parameters. Absence members add no parameter, so the list can be shorter than
     /// the member count.
     /// </summary>
     private IReadOnlyList<object>? TryGetParameters(IDependenciesEvaluator evaluator, SelectedFamilies familiesByMember)
@@ -223,7 +223,7 @@ public abstract class ConcurrentDescriptionProviderBase<TDescription, TDescripti
 
         foreach (var member in members)
         {
-            if (member.PresenceType == PresenceType.FormulaHolder)
+            if (member.PresenceType == PresenceType.Absence)
             {
                 continue;
             }
@@ -246,7 +246,7 @@ public abstract class ConcurrentDescriptionProviderBase<TDescription, TDescripti
     /// </summary>
     protected static bool PresenceTypeMeansValueAccess(PresenceType presenceType)
     {
-        return presenceType == PresenceType.Required || presenceType == PresenceType.RequiredDescriptionsCollection;
+        return presenceType == PresenceType.FullContent || presenceType == PresenceType.ListOfFullContent;
     }
 
     private object? TryGetParameter(
@@ -254,16 +254,16 @@ public abstract class ConcurrentDescriptionProviderBase<TDescription, TDescripti
         ReadOnlySet<(FamilyId id, Type facadeType)> familyIds,
         PresenceType presenceType)
     {
-        // Required and PerFacadeUniqueName expect exactly one family for the member. A Required
+        // FullContent and Presence expect exactly one family for the member. A FullContent
         // facade that can't be found yields null and fails the build, while collections skip
         // missing facades.
         return presenceType switch
         {
-            PresenceType.Required => TryGetFacade(evaluator, familyIds.Single().id),
-            PresenceType.RequiredDescriptionsCollection => GetFamilyFacades(evaluator, familyIds),
-            PresenceType.RequiredDescriptionsCollectionPerKey =>
+            PresenceType.FullContent => TryGetFacade(evaluator, familyIds.Single().id),
+            PresenceType.ListOfFullContent => GetFamilyFacades(evaluator, familyIds),
+            PresenceType.ListOfPresence =>
                 familyIds.Select(typedId => (typedId.id, typedId.facadeType)).ToList(),
-            PresenceType.PerFacadeUniqueName => familyIds.Single(),
+            PresenceType.Presence => familyIds.Single(),
             _ => throw new NotSupportedException($"Member is not supported {presenceType}")
         };
     }

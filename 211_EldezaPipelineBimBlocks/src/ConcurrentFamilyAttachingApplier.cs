@@ -153,7 +153,7 @@ namespace Eldeza.Pipeline.BimBlocks
             foreach (var context in attachingFamilyProcessingContexts)
               context.ApplyChanges(access);
           },
-          TransactionDescription.Attach);
+          TransactionDescription.AddingFamily);
 
       return new();
     }
@@ -246,7 +246,7 @@ namespace Eldeza.Pipeline.BimBlocks
           {
             // The cheap change log is used when available; otherwise a full membership diff finds
             // additions, and removals are not collected in either case.
-            if (existedInstances.TryGetChangesSince(newInstances, out var changes))
+            if (VersionedComposition.TryGetChangesSince(existedInstances, newInstances, out var changes))
             {
               instancesToScan.AddRange(changes.Added);
             }

@@ -17,6 +17,10 @@ public sealed class ConcurrentProductDescriptionProvider<TDescription> :
     IConcurrentProductDescriptionProvider<TDescription>
     where TDescription : class, IProductDescription
 {
+    private readonly IDependency<IConcurrentFamilyFacadeProvider> _facadeDependency;
+    private readonly IDependencyWithUpdatedState<IConcurrentAllFamiliesIdsOfProductProvider> _productFamiliesDependency;
+    private readonly IDependency<IConcurrentModelIdToRepositoryObjectIdProvider> _modelIdToRepositoryObjectIdProvider;
+
     /// <summary>
     /// Создаёт экземпляр ConcurrentProductDescriptionProvider
     /// </summary>

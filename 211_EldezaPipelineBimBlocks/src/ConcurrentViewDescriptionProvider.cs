@@ -1,3 +1,4 @@
+using Prisarix.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;

@@ -5,6 +5,6 @@ namespace Eldeza.Pipeline.BimBlocks;
 /// <summary>
 /// Gives the ids of the families attached to a product instance.
 /// </summary>
-public interface IConcurrentProductInstanceAttachedFamilyIdsProvider : IConcurrentCalculationBlock<ProductInstanceId, IReadOnlyCollection<FamilyId>>
+public interface IConcurrentProductInstanceAttachedFamilyIdsProvider : IConcurrentAttachedFamilyIdsProvider<ProductInstanceId>
 {
 }

@@ -5,6 +5,6 @@ namespace Eldeza.Pipeline.BimBlocks;
 /// <summary>
 /// Gives the ids of a product instance's families of facade <typeparamref name="TFacade"/>, its product's families included.
 /// </summary>
-public interface IConcurrentProductInstanceFamilyIdsProvider<TFacade> : IConcurrentCalculationBlock<ProductInstanceId, IReadOnlyCollection<FamilyId>>
+public interface IConcurrentProductInstanceFamilyIdsProvider<TFacade> : IConcurrentProductInstanceFamilyIdsProvider
 {
 }

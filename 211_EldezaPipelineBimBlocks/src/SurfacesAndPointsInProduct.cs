@@ -199,7 +199,7 @@ internal sealed class SurfacesAndPointsInProduct {
 		}
 		// Points already claimed by a changed volume in the loop above are dropped here, so the
 		// per-point pass below does not move them to a second volume or list them twice.
-		changedConnectionPointIds.RemoveRange(pooledPointIdsList); // so that they aren't scanned again
+		changedConnectionPointIds.ExceptWith(pooledPointIdsList); // so that they aren't scanned again
 		// there we don't update immediately because we need to remove all from
 		// volumes and after that add
 		var builders = new Dictionary<ProductInstanceId, ConstantList<IncutPoint>.Builder>();

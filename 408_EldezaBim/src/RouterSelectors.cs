@@ -11,4 +11,9 @@ public static class RouterSelectors
     /// Модель, в которой лежит объект репозитория.
     /// </summary>
     public static readonly Func<RepositoryObjectId, ModelId> RepositoryObjectIdToModelId = id => id.ModelId;
+
+    /// <summary>
+    /// Объект репозитория, которым является экземпляр изделия.
+    /// </summary>
+    public static readonly Func<ProductInstanceId, RepositoryObjectId> ProductInstanceIdToRepositoryObjectId = id => id.DataObjectId;
 }

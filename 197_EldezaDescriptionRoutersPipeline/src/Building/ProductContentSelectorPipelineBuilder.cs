@@ -6,6 +6,7 @@ using Eldeza.Pipeline;
 using Eldeza.Pipeline.BasicBlocks;
 using Eldeza.Pipeline.BimBlocks;
 using Eldeza.Pipeline.Building;
+using Prisarix.Common.Guard;
 
 namespace Eldeza.DescriptionRouters.PipelineImplementation.Building;
 
@@ -77,7 +78,7 @@ internal sealed class ProductContentSelectorPipelineBuilder<TData> : IProductCon
 
 		// The lambda parameters follow the order of the three registrations passed last, so the
 		// products provider, this chain and the id provider must stay in that order.
-		return _calculationBlockStorage.GetBlock(
+		return _calculationBlockStorage.GetBlock<IConcurrentCalculationBlock<None, IReadOnlyCollection<TData>>, None, IReadOnlyCollection<TData>, IRegistration<IConcurrentProductsInRepositoryProvider, None, IReadOnlyCollection<ModelId>>, IRegistration<IConcurrentCalculationBlock<RepositoryObjectId, Optional<TData>>, RepositoryObjectId, Optional<TData>>, IRegistration<IConcurrentModelIdToRepositoryObjectIdProvider, ModelId, RepositoryObjectId>>(
 			(context, productsInRepositoryRegistration, productDescriptionProviderRegistration, fullIdRegistration) =>
 				new ConcurrentRepositoryProductDescriptionsCollector<TData>(
 					context.DeclareDependency(productsInRepositoryRegistration),

@@ -5,6 +5,8 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Pipeline;
 using Eldeza.Pipeline.BimBlocks;
 using Eldeza.Pipeline.Building;
+using Prisarix.Common.Guard;
+using Prisarix.Extensions;
 
 namespace Eldeza.DescriptionRouters.PipelineImplementation.Building;
 
@@ -50,7 +52,7 @@ internal sealed class ProductInstanceContentSelectorPipelineBuilder<TData>
 
 		// The collector's key set holds each requested instance id plus every outer instance id,
 		// with duplicates removed by the set.
-		return CalculationBlockStorage.GetBlock(
+		return CalculationBlockStorage.GetBlock<IConcurrentCalculationBlock<ProductInstanceId, IReadOnlyCollection<TData>>, ProductInstanceId, IReadOnlyCollection<TData>, IRegistration<IConcurrentCalculationBlock<ProductInstanceId, IReadOnlyCollection<ProductInstanceId>>, ProductInstanceId, IReadOnlyCollection<ProductInstanceId>>, IRegistration<IConcurrentCalculationBlock<ProductInstanceId, Optional<TData>>, ProductInstanceId, Optional<TData>>>(
 			(context, instanceInsideInstanceProviderRegistration, instanceDescriptionProviderRegistration) =>
 				new ConcurrentInstancesDescriptionsCollector<ProductInstanceId, TData>(
 					context.DeclareDependency(instanceInsideInstanceProviderRegistration), context.DeclareDependency(instanceDescriptionProviderRegistration),

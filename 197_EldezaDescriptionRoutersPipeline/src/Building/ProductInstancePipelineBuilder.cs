@@ -172,7 +172,7 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
 			// initialValue is rejected when null, so a reference-typed aggregate must start from a
 			// non-null seed.
 			Argument.IsNull(initialValue);
-			var aggregationRegistration =  _dataBlockRegistration.WithAggregation(initialValue,
+			var aggregationRegistration =  _dataBlockRegistration.WithAggregation<ProductInstanceId, TData, TAggregatedData>(initialValue,
 				aggregatingFunc, _calculationBlockStorage);
 			// The aggregation is joined back onto the same data registration, so each instance
 			// carries both its own data and the aggregated value rather than only the aggregate.

@@ -179,7 +179,7 @@ internal sealed class ProductPipelineBuilder<TData> :
         (
             dataByIdBlock,
             familyFacadeDataByIdToFamilyIdDataProvider,
-            predicate: null,
+            attachedFamilyIdsProviderRegistration: null,
             _calculationBlockStorage,
             _descriptionBlockStorage,
             this

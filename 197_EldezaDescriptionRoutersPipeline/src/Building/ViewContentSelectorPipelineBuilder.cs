@@ -95,7 +95,7 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
 
       // Both registrations are declared as dependencies so the collector is recalculated when the
       // product's view list or any view's data changes.
-      return _calculationBlockStorage.GetBlock(
+      return _calculationBlockStorage.GetBlock<IConcurrentCalculationBlock<ModelId, IReadOnlyCollection<TData>>, ModelId, IReadOnlyCollection<TData>, IRegistration<IConcurrentViewsOfProductProvider, ModelId, IReadOnlyCollection<RepositoryObjectId>>, IRegistration<IConcurrentCalculationBlock<RepositoryObjectId, Optional<TData>>, RepositoryObjectId, Optional<TData>>>(
           (IDependenciesContext context, 
           IRegistration<IConcurrentViewsOfProductProvider, ModelId, IReadOnlyCollection<RepositoryObjectId>> viewsInsideProductProviderRegistration,
           IRegistration<IConcurrentCalculationBlock<RepositoryObjectId, Optional<TData>>, RepositoryObjectId, Optional<TData>> viewDescriptionProviderRegistration) =>

@@ -1,0 +1,10 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.Pipeline.BimBlocks;
+
+/// <summary>
+/// Gives the ids of a product instance's families, its product's families included.
+/// </summary>
+public interface IConcurrentProductInstanceFamilyIdsProvider : IConcurrentFamilyIdsProvider<ProductInstanceId>
+{
+}
