@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using Eldeza.Container.Implementation;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations.Subscriptions;
 using Eldeza.Pipeline;
 using Eldeza.Pipeline.BimBlocks;
 using Eldeza.Pipeline.Building;
@@ -16,7 +19,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The blocks 197's router pipeline hands the routers' top content selectors, in a pipeline of the application
-/// lifetime built as Init builds it.
+/// lifetime built as Init builds it, and the presence rule its description providers select families by.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class DescriptionRoutersPipelineTests : IDisposable
@@ -51,6 +54,19 @@ public sealed class DescriptionRoutersPipelineTests : IDisposable
         Assert.Equal(new uint[] { 0, 1 }.Select(index => new ProductInstanceId(new RepositoryObjectId(nested.ModelId, nested.Id, index), instance.ToContextId())), result);
     }
 
+    [Fact]
+    public void A_description_gets_no_families_when_an_absence_member_finds_one_and_gets_them_for_a_full_content_member()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
+        var facade = schema.PredefinedFamilyDescriptions[0];
+        var families = new FamiliesInElementDictionary(ImmutableDictionary.CreateRange(new[] { KeyValuePair.Create(facade.FacadeId,
+            new FamiliesImmutableCollection(ImmutableHashSet.Create(new FamilyId(NewId()))) ) }));
+
+        Assert.False(Selection.Selects(families, new DescriptionMember(facade.FamilyType, PresenceType.Absence), schema));
+        Assert.True(Selection.Selects(families, new DescriptionMember(facade.FamilyType, PresenceType.FullContent), schema));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -64,6 +80,18 @@ public sealed class DescriptionRoutersPipelineTests : IDisposable
     private static IRegistration<TBlock, TInput, TOutput> Register<TBlock, TInput, TOutput>(IPipelineBuilder builder, Func<TInput, TOutput> build)
         where TBlock : IConcurrentCalculationBlock<TInput, TOutput> =>
         builder.RegisterBlock<TBlock, TInput, TOutput>(_ => new Table<TBlock, TInput, TOutput>((input, _) => build(input)));
+
+    /// <summary>
+    /// Reaches the description providers' family selection by their members' presence.
+    /// </summary>
+    private abstract class Selection : ConcurrentDescriptionProviderBase
+    {
+        public static bool Selects(FamiliesInElementDictionary families, DescriptionMember member, IConcurrentFamilyFacadeSchema schema)
+        {
+            using var selected = SelectedFamilies.Build(families, new[] { member }.ToConstantList(), schema);
+            return !selected.IsNone();
+        }
+    }
 
     /// <summary>
     /// Data the test gives for each input; it never changes.
