@@ -24,4 +24,9 @@ public static class RouterSelectors
     /// </summary>
     public static IReadOnlyCollection<T> SelectAdditionalData<T>((IReadOnlyCollection<T> additionalData, None data) data) =>
         data.additionalData;
+
+    /// <summary>
+    /// Объект репозитория, которым является экземпляр изделия.
+    /// </summary>
+    public static readonly Func<ProductInstanceId, RepositoryObjectId> ProductInstanceIdToRepositoryObjectId = id => id.DataObjectId;
 }
