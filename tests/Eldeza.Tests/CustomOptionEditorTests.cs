@@ -1,15 +1,37 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.CommonValueObjects;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
 using Eldeza.CustomOption.Editor.Resources;
 using Eldeza.CustomOption.Editor.ViewModels;
+using Eldeza.Editor.Basic.Events.Families;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 022: editing a custom enum's possible values and the error its list shows.
+/// 022: editing a custom enum's possible values and the error its list shows; a chosen family's properties
+/// listed by the project's family view model, a renamed one sent to the project's command bus.
 /// </summary>
-public sealed class CustomOptionEditorTests
+public sealed class CustomOptionEditorTests : IDisposable
 {
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
     [Fact]
     public void EditingTheValuesTellsEmptyBeforeDuplicatedOnes()
     {
@@ -27,5 +49,57 @@ public sealed class CustomOptionEditorTests
         viewModel.RemoveCurrentCustomEnumValue.Execute(a);
         Assert.Equal(new[] { "a", "A" }, viewModel.RangeValidValues.Select(v => v.Value));
         Assert.Equal(string.Empty, viewModel.ErrorText);
+    }
+
+    [Fact]
+    public async Task A_chosen_family_lists_its_visible_properties_and_a_renamed_one_is_sent_to_the_project()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        var handler = new UpdateHandler();
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+        var family = new Family(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
+            FamilyAccessibility.Appendable, ConstantList.Create(Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden)),
+            new FamilyFacadeId(Guid.NewGuid()), true, false, FamilyType.System));
+
+        var viewModel = new Factory<IFamilyViewModel>().Create(project);
+        viewModel.SelectedFamilyChanged(family);
+        viewModel.Properties.Single().Name = "Width";
+
+        var command = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((new DataValueFieldId("W"), family.Id, "Width"), (command.PropertyId, command.FamilyDescriptionId, command.NewPropertyData.Name));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static IPropertyData Property(string id, PropertyEditMode editMode) =>
+        new PropertyData(id, "", new DataValueFieldId(id), new StringTypeDefinition(), "", [], editMode, null);
+
+    private sealed record Family(InstanceId Id, IFamilyFacadeData Data) : IDataCacheEntry<IFamilyFacadeData>
+    {
+        public Type DataIfaceId => typeof(IFamilyFacadeData);
+
+        public IFamilyFacadeData GetData() => Data;
+    }
+
+    private sealed class UpdateHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, UpdatePropertyInCustomOptionCommand>
+    {
+        public TaskCompletionSource<UpdatePropertyInCustomOptionCommand> Received { get; } = new();
+
+        public bool TryHandle(UpdatePropertyInCustomOptionCommand input, out EmptyOutput output)
+        {
+            Received.TrySetResult(input);
+            output = new EmptyOutput();
+            return true;
+        }
     }
 }

@@ -10,7 +10,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.CustomOption.Editor.Resources;
 using Eldeza.Editor.Basic.Events.Families;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.RepositoryCommands.Client;
@@ -21,7 +20,7 @@ namespace Eldeza.CustomOption.Editor.ViewModels;
 
 /// <inheritdoc
 ///     cref="IConcurrentFamilyEditorViewModel" />
-[InstancePerRequest(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerRequest(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 public sealed class ConcurrentFamilyEditorViewModel : IConcurrentFamilyEditorViewModel,
     IConcurrentEventSubscriber<IDataCacheEntry<IProjectFamilyFacadesData>, TopLevelDataCacheChangedEventArgs,
         IStraightPublishStrategy, IUIThreadRaiseExecutorStrategy>,
@@ -184,7 +183,7 @@ public sealed class ConcurrentFamilyEditorViewModel : IConcurrentFamilyEditorVie
         // list.
         if (!familyCacheEntry.TryGetData<ModelsRepository.BasicData.IFamilyFacadeData>(out var familyData)) return false;
 
-        return familyData.Accessibility == ModelsRepository.PredefinedFamilies.FamilyAccessibility.Editable;
+        return familyData.Accessibility == ModelsRepository.PredefinedFamilies.FamilyAccessibility.Appendable;
     }
 
     /// <summary>

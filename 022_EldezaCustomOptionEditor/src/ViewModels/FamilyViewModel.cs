@@ -24,7 +24,7 @@ using JetBrains.Annotations;
 namespace Eldeza.CustomOption.Editor.ViewModels;
 
 /// <inheritdoc />
-[InstancePerRequest(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerRequest(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 public sealed class FamilyViewModel : IFamilyViewModel
 {
     private readonly IConcurrentRepositoryCommandsClient _commandsClient;

@@ -10,7 +10,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Eldeza.Windows.Input;
 using Eldeza.Core.Wpf;
-using Eldeza.ModelsRepository.BasicData.InstanceData;
 using Eldeza.RepositoryCommands.Base;
 using System.Collections.Generic;
 using System.Linq;
