@@ -55,12 +55,7 @@ public sealed class CustomOptionEditorTests : IDisposable
     public async Task A_chosen_family_lists_its_visible_properties_and_a_renamed_one_is_sent_to_the_project()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        var handler = new UpdateHandler();
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+        await using var project = await OpenProject(application, out var handler);
         var family = new Family(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
             FamilyAccessibility.Appendable, ConstantList.Create(Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden)),
             new FamilyFacadeId(Guid.NewGuid()), true, false, FamilyType.System));
@@ -73,12 +68,40 @@ public sealed class CustomOptionEditorTests : IDisposable
         Assert.Equal((new DataValueFieldId("W"), family.Id, "Width"), (command.PropertyId, command.FamilyDescriptionId, command.NewPropertyData.Name));
     }
 
+    [Fact]
+    public async Task A_property_keeps_its_name_when_read_only_or_given_an_empty_one()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application, out var handler);
+        var familyId = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var factory = new Factory<IPropertyData, InstanceId, bool, IPropertyViewModel>();
+        IPropertyViewModel readOnly = factory.Create(project, Property("W", PropertyEditMode.Editable), familyId, false),
+            editable = factory.Create(project, Property("H", PropertyEditMode.Editable), familyId, true);
+
+        readOnly.Name = "Width";
+        editable.Name = "";
+        Assert.Equal(("W", "H"), (readOnly.Name, editable.Name));
+
+        editable.Name = "Height";
+        Assert.Equal(new DataValueFieldId("H"), (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).PropertyId);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
+    }
+
+    private ValueTask<IAsyncNestedLifetime> OpenProject(StartedApplication application, out UpdateHandler handler)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        handler = new UpdateHandler();
+        return application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(handler)));
     }
 
     private static IPropertyData Property(string id, PropertyEditMode editMode) =>
