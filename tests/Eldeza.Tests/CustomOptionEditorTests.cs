@@ -13,6 +13,7 @@ using Eldeza.CustomOption.Editor.ViewModels;
 using Eldeza.Editor.Basic.Events.Families;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
@@ -56,9 +57,7 @@ public sealed class CustomOptionEditorTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await OpenProject(application, out var handler);
-        var family = new Family(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
-            FamilyAccessibility.Appendable, ConstantList.Create(Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden)),
-            new FamilyFacadeId(Guid.NewGuid()), true, false, FamilyType.System));
+        var family = Option(FamilyAccessibility.Appendable, true, Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden));
 
         var viewModel = new Factory<IFamilyViewModel>().Create(project);
         viewModel.SelectedFamilyChanged(family);
@@ -86,6 +85,30 @@ public sealed class CustomOptionEditorTests : IDisposable
         Assert.Equal(new DataValueFieldId("H"), (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).PropertyId);
     }
 
+    [Fact]
+    public async Task The_option_editor_lists_the_appendable_families_editable_first_and_selects_one_the_project_gains()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application, out _);
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        Family hidden = Option(FamilyAccessibility.Hidden, true), fixedOne = Option(FamilyAccessibility.Appendable, false),
+            editable = Option(FamilyAccessibility.Appendable, true), added = Option(FamilyAccessibility.Appendable, false);
+        var cache = new Factory<IConcurrentDataCacheInternal<IProjectFamilyFacadesData>>().Create(project);
+        var entry = cache.PushData(repositoryId, new ProjectFamilyFacadesData([hidden, fixedOne, editable]));
+
+        var editor = new Factory<IConcurrentFamilyEditorViewModel>().Create(project);
+        Assert.Equal([editable, fixedOne], editor.Families.Cast<Family>());
+        Assert.Same(editable, editor.SelectedOption);
+
+        cache.UpdateData(entry, new ProjectFamilyFacadesData([hidden, fixedOne, editable, added]));
+        for (var i = 0; i < 100 && editor.SelectedOption != added; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Same(added, editor.SelectedOption);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -103,6 +126,10 @@ public sealed class CustomOptionEditorTests : IDisposable
             new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
             new InstanceRegistration<IProjectLifetimeTag>(handler)));
     }
+
+    private static Family Option(FamilyAccessibility accessibility, bool isEditable, params IPropertyData[] properties) =>
+        new(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
+            accessibility, properties.ToConstantList(), new FamilyFacadeId(Guid.NewGuid()), isEditable, false, FamilyType.System));
 
     private static IPropertyData Property(string id, PropertyEditMode editMode) =>
         new PropertyData(id, "", new DataValueFieldId(id), new StringTypeDefinition(), "", [], editMode, null);
