@@ -1,15 +1,38 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.CommonValueObjects;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
 using Eldeza.CustomOption.Editor.Resources;
 using Eldeza.CustomOption.Editor.ViewModels;
+using Eldeza.Editor.Basic.Events.Families;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 022: editing a custom enum's possible values and the error its list shows.
+/// 022: editing a custom enum's possible values and the error its list shows; a chosen family's properties
+/// listed by the project's family view model, a renamed one sent to the project's command bus.
 /// </summary>
-public sealed class CustomOptionEditorTests
+public sealed class CustomOptionEditorTests : IDisposable
 {
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
     [Fact]
     public void EditingTheValuesTellsEmptyBeforeDuplicatedOnes()
     {
@@ -27,5 +50,106 @@ public sealed class CustomOptionEditorTests
         viewModel.RemoveCurrentCustomEnumValue.Execute(a);
         Assert.Equal(new[] { "a", "A" }, viewModel.RangeValidValues.Select(v => v.Value));
         Assert.Equal(string.Empty, viewModel.ErrorText);
+    }
+
+    [Fact]
+    public async Task A_chosen_family_lists_its_visible_properties_and_a_renamed_one_is_sent_to_the_project()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application, out var handler);
+        var family = Option(FamilyAccessibility.Appendable, true, Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden));
+
+        var viewModel = new Factory<IFamilyViewModel>().Create(project);
+        viewModel.SelectedFamilyChanged(family);
+        viewModel.Properties.Single().Name = "Width";
+
+        var command = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((new DataValueFieldId("W"), family.Id, "Width"), (command.PropertyId, command.FamilyDescriptionId, command.NewPropertyData.Name));
+    }
+
+    [Fact]
+    public async Task A_property_keeps_its_name_when_read_only_or_given_an_empty_one()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application, out var handler);
+        var familyId = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var factory = new Factory<IPropertyData, InstanceId, bool, IPropertyViewModel>();
+        IPropertyViewModel readOnly = factory.Create(project, Property("W", PropertyEditMode.Editable), familyId, false),
+            editable = factory.Create(project, Property("H", PropertyEditMode.Editable), familyId, true);
+
+        readOnly.Name = "Width";
+        editable.Name = "";
+        Assert.Equal(("W", "H"), (readOnly.Name, editable.Name));
+
+        editable.Name = "Height";
+        Assert.Equal(new DataValueFieldId("H"), (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).PropertyId);
+    }
+
+    [Fact]
+    public async Task The_option_editor_lists_the_appendable_families_editable_first_and_selects_one_the_project_gains()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application, out _);
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        Family hidden = Option(FamilyAccessibility.Hidden, true), fixedOne = Option(FamilyAccessibility.Appendable, false),
+            editable = Option(FamilyAccessibility.Appendable, true), added = Option(FamilyAccessibility.Appendable, false);
+        var cache = new Factory<IConcurrentDataCacheInternal<IProjectFamilyFacadesData>>().Create(project);
+        var entry = cache.PushData(repositoryId, new ProjectFamilyFacadesData([hidden, fixedOne, editable]));
+
+        var editor = new Factory<IConcurrentFamilyEditorViewModel>().Create(project);
+        Assert.Equal([editable, fixedOne], editor.Families.Cast<Family>());
+        Assert.Same(editable, editor.SelectedOption);
+
+        cache.UpdateData(entry, new ProjectFamilyFacadesData([hidden, fixedOne, editable, added]));
+        for (var i = 0; i < 100 && editor.SelectedOption != added; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Same(added, editor.SelectedOption);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private ValueTask<IAsyncNestedLifetime> OpenProject(StartedApplication application, out UpdateHandler handler)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        handler = new UpdateHandler();
+        return application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+    }
+
+    private static Family Option(FamilyAccessibility accessibility, bool isEditable, params IPropertyData[] properties) =>
+        new(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
+            accessibility, properties.ToConstantList(), new FamilyFacadeId(Guid.NewGuid()), isEditable, false, FamilyType.System));
+
+    private static IPropertyData Property(string id, PropertyEditMode editMode) =>
+        new PropertyData(id, "", new DataValueFieldId(id), new StringTypeDefinition(), "", [], editMode, null);
+
+    private sealed record Family(InstanceId Id, IFamilyFacadeData Data) : IDataCacheEntry<IFamilyFacadeData>
+    {
+        public Type DataIfaceId => typeof(IFamilyFacadeData);
+
+        public IFamilyFacadeData GetData() => Data;
+    }
+
+    private sealed class UpdateHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, UpdatePropertyInCustomOptionCommand>
+    {
+        public TaskCompletionSource<UpdatePropertyInCustomOptionCommand> Received { get; } = new();
+
+        public bool TryHandle(UpdatePropertyInCustomOptionCommand input, out EmptyOutput output)
+        {
+            Received.TrySetResult(input);
+            output = new EmptyOutput();
+            return true;
+        }
     }
 }
