@@ -136,7 +136,7 @@ namespace Eldeza.ModelsRepository.Utils {
 			Guard.ThrowIf.Argument.IsNull(readAccess);
 
 			return CreateIndirectFormulaValue(
-					evaluableValueWithExpression.ValueType,
+					((IEvaluableValue)evaluableValueWithExpression).ValueType,
 					readAccess,
 					evaluableValueWithExpression.Expression,
 					evaluableValueWithExpression.Dependencies);

@@ -51,6 +51,14 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties
             return new PropertyInstanceSerializedAsDifferentType<TSerializedValue, TProperty>(serializedValuePropertyInstance, propertyConverter);
         }
 
+        /// <summary>
+        /// The creator of the pair of saved and requested types; a pair the schema holds no converter for has none.
+        /// </summary>
+        private Func<IPropertyInstance, object> GetSerializedAsDifferentTypeInstanceCreator(Type serializedValueType, Type propertyType)
+        {
+            return _serializedAsDifferentTypeInstanceCreators[new FamilyFacadePropertySerializationInfo(serializedValueType, propertyType)];
+        }
+
         private ConstantDictionary<FamilyFacadePropertySerializationInfo, Func<IPropertyInstance, object>> GetSerializedAsDifferentTypeInstanceCreators()
         {
             var dictionaryBuilder = ConstantDictionary.CreateBuilder<FamilyFacadePropertySerializationInfo, Func<IPropertyInstance, object>>();

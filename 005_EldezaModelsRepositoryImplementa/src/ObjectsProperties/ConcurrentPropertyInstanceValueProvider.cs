@@ -107,10 +107,10 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                         // The first state recorded wins through ??=, so the state reported
                         // describes the outermost field that produced one. A field nested below
                         // the root (depth above zero) with no stored value is reported as
-                        // SpecialDisplayMode rather than DefaultValue.
+                        // ConstantInherit rather than Constant.
                         result ??= depth > 0
-                            ? PropertyEvaluationState.SpecialDisplayMode
-                            : PropertyEvaluationState.DefaultValue;
+                            ? PropertyEvaluationState.ConstantInherit
+                            : PropertyEvaluationState.Constant;
                         SetFieldDefaultValue(evaluationContext, currentFieldId, currentDescription);
                         continue;
                     }
@@ -118,12 +118,12 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                     bool isValueFromFormula;
                     // A negative depth comes only from TryGetInstanceValue returning a transient
                     // value; it is then treated as belonging to the field's own level and reported
-                    // as Undefined.
+                    // as TransientlyCalculated.
                     if (valueDepth < 0)
                     {
                         isValueFromFormula = false;
                         valueDepth = depth;
-                        result ??= PropertyEvaluationState.Undefined;
+                        result ??= PropertyEvaluationState.TransientlyCalculated;
                     }
                     else
                         isValueFromFormula = valueDepth < depth;
@@ -138,7 +138,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                         if (!TryGetCachedOrConvertIndirectFormula(currentFieldId, indirectFormula, evaluationContext, connectionDataAccess,
                                 out var convertedFormula))
                         {
-                            result = PropertyEvaluationState.IncompleteFormula;
+                            result = PropertyEvaluationState.IndirectDependenciesMissing;
                             evaluationDependencies = new EvaluationDependencies(indirectFormula.Expression, new(indirectDependencies.Value));
                             SetFieldDefaultValue(evaluationContext, currentFieldId, currentDescription);
                             continue;
@@ -147,7 +147,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                         valueFromFormula = convertedFormula;
                     }
 
-                    var rangeValues = new RangeValues(currentDescription.RangeValidValues);
+                    var rangeValues = new RangeValues(currentDescription.RangeValidValues, false);
                     switch (valueFromFormula)
                     {
                         // An instance id stored at an enclosing level is relative to that level,
@@ -155,13 +155,13 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                         // re-attached to make it absolute.
                         case ConstantValue<InstanceId> instanceIdValue:
                             evaluationContext.Stack.Pop();
-                            result ??= isValueFromFormula ? PropertyEvaluationState.SpecialDisplayMode : PropertyEvaluationState.DefaultValue;
+                            result ??= isValueFromFormula ? PropertyEvaluationState.ConstantInherit : PropertyEvaluationState.Constant;
                             var instanceId = instanceIdValue.TypedValue.AppendToTop(fieldId.FamilyId.ContextId.TrimTail(valueDepth));
                             evaluationContext.EvaluatedValues.Add(currentFieldId, new(instanceId, instanceIdValue.ValueType, rangeValues));
                             continue;
                         case IConstantValue constantValue:
                             evaluationContext.Stack.Pop();
-                            result ??= isValueFromFormula ? PropertyEvaluationState.SpecialDisplayMode : PropertyEvaluationState.DefaultValue;
+                            result ??= isValueFromFormula ? PropertyEvaluationState.ConstantInherit : PropertyEvaluationState.Constant;
                             evaluationContext.EvaluatedValues.Add(currentFieldId, new(constantValue.Value, constantValue.ValueType, rangeValues));
                             continue;
                         case IValueWithDependencies valueWithDependencies:
@@ -187,12 +187,12 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                             }
 
                             // Any state already produced by an inner step is kept; otherwise the
-                            // outer field reports Success, or RecalculateRequired when its formula
+                            // outer field reports Function, or FunctionInherit when its formula
                             // was inherited.
                             if (result.HasValue)
                                 continue;
 
-                            result = isValueFromFormula ? PropertyEvaluationState.RecalculateRequired : PropertyEvaluationState.Success;
+                            result = isValueFromFormula ? PropertyEvaluationState.FunctionInherit : PropertyEvaluationState.Function;
                             continue;
                         }
                         default:
@@ -204,7 +204,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
             Guard.ThrowIf.Variable.IsNull(result, "evaluationState");
             // For products whose families disallow component-level cycles, a successful result is
             // still rejected if evaluation touched any other field of the same model.
-            if (result.HasValue && result.Value == PropertyEvaluationState.Success && NeedToCheckCyclicDependenciesAtComponentLevel(connectionDataAccess, fieldId) &&
+            if (result.HasValue && result.Value == PropertyEvaluationState.Function && NeedToCheckCyclicDependenciesAtComponentLevel(connectionDataAccess, fieldId) &&
                 HasCyclicDependenciesAtComponentLevel(fieldId, evaluationContext))
             {
                 value = connectionDataAccess.ReadAccess().GetFieldDefaultValue<T>();
@@ -290,7 +290,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
 
         var effectiveDepth = nearestOpenedInstanceFieldIdDepth;
         // A transient value is preferred only when no stored value was found at the field's own
-        // level; it is marked with depth -1, which TryEvaluateInternal reports as Undefined.
+        // level; it is marked with depth -1, which TryEvaluateInternal reports as TransientlyCalculated.
         if (effectiveDepth != fieldId.FamilyId.ContextId.RootPathId.Length &&
             connectionDataAccess.TransientReadAccess().TryGetCurrentContextInstanceValue<T>(fieldId, out var trueTransientValue))
         {
@@ -330,7 +330,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
             expressionParameterBuilder.Add(value, propertyDescription.ValueType, GetRangeValidValues(propertyDescription));
         }
 
-        var context = new ExpressionEvaluationContext(expressionParameterBuilder.MoveToExpressionParameters());
+        var context = new ExpressionEvaluationContext(expressionParameterBuilder.MoveToExpressionParameters(), null);
         return _expressionEvaluator.TryCompile(formulaValue.Expression, context, formulaValue.ValueType);
     }
 
@@ -352,7 +352,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
 
         if (_formulaValueConverter.TryConvertToFormulaWithDirectDependencies(connectionDataAccess,
                 fieldId.FamilyId.ProductOfTopInstance(),
-                indirectFormulaValue, ref convertedFormulaValue!))
+                indirectFormulaValue, out convertedFormulaValue))
         {
             evaluationContext.ConvertedIndirectFormulaValues.Add(fieldId, convertedFormulaValue);
             return true;
@@ -406,7 +406,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                 }
                 else
                 {
-                    result = PropertyEvaluationState.DependencyNotEvaluated;
+                    result = PropertyEvaluationState.DependenciesMissing;
                     value = GetFieldDefaultValue(targetType);
                 }
 
@@ -415,7 +415,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                 evaluationDependenciesExpression = formulaValue.Expression;
                 if (!TryEvaluateParametersByEvaluationContext(dependenciesWithRootContext, evaluationContext, out var parameters))
                 {
-                    result = PropertyEvaluationState.DependencyNotEvaluated;
+                    result = PropertyEvaluationState.DependenciesMissing;
                     value = GetFieldDefaultValue(targetType);
                 }
                 else
@@ -423,10 +423,10 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                     // The evaluation context gets the generated id of the root path element at the
                     // level where the formula was found.
                     var parameter = new ExpressionEvaluationContext(parameters, fieldId.FamilyId.GetRootPathElement(depth).GeneratedId);
-                    if (!_expressionEvaluator.TryEvaluate(formulaValue.Expression, parameter, targetType, ref value))
+                    if (!_expressionEvaluator.TryEvaluate(formulaValue.Expression, parameter, targetType, out value))
                     {
                         value = GetFieldDefaultValue(targetType);
-                        result = PropertyEvaluationState.EvaluationFailed;
+                        result = PropertyEvaluationState.CalculationError;
                     }
                 }
 
@@ -471,7 +471,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
         // field is still the top entry.
         evaluationContext.Stack.Pop();
         var value = GetFieldDefaultValue(description);
-        var rangeValues = new RangeValues(description.RangeValidValues);
+        var rangeValues = new RangeValues(description.RangeValidValues, false);
         evaluationContext.EvaluatedValues.Add(fieldId, new(value, description.ValueType, rangeValues));
     }
 
@@ -479,7 +479,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
     {
         return description.RangeValidValues.IsEmpty()
             ? Optional<RangeValues>.None
-            : new RangeValues(description.RangeValidValues);
+            : new RangeValues(description.RangeValidValues, false);
     }
 
     private object GetFieldDefaultValue(IPropertyDescription description)
@@ -530,7 +530,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
             return true;
 
         // A dependency without a property description is skipped here; it gets no value, and the
-        // formula using it later reports DependencyNotEvaluated.
+        // formula using it later reports DependenciesMissing.
         if (!TryGetPropertyDescription(connectionDataAccess, dependencyFieldId, out var description))
             return true;
 
@@ -539,7 +539,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
         if (evaluationContext.Visited.Contains(dependencyFieldId))
         {
             var value = GetFieldDefaultValue(description);
-            var rangeValues = new RangeValues(description.RangeValidValues);
+            var rangeValues = new RangeValues(description.RangeValidValues, false);
             evaluationContext.EvaluatedValues.Add(dependencyFieldId, new(value, description.ValueType, rangeValues));
         }
         else
@@ -569,7 +569,7 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
         InstanceFieldId fieldId, out int openedDepth)
     {
         // An always closed property can never be opened at any level, including transient ones.
-        if (propertyDescription.LockState == LockState.AlwaysClosed)
+        if (propertyDescription.LockState == LockState.AlwaysLock)
         {
             openedDepth = 0;
             return false;
@@ -603,10 +603,10 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
         // context; deeper levels always ask the repository.
         if (instanceFieldId.FamilyId.ContextId.IsEmpty())
         {
-            if (propertyDescription.LockState == LockState.AlwaysOpened)
+            if (propertyDescription.LockState == LockState.AlwaysUnlockOnEmptyContext)
                 return true;
 
-            if (propertyDescription.LockState == LockState.AlwaysClosed)
+            if (propertyDescription.LockState == LockState.AlwaysLock)
                 return false;
         }
 

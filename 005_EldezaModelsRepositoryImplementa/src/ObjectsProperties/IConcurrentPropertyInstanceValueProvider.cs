@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 /// <summary>
 /// Reads, evaluates and checks the values of property instances on a connection.
 /// </summary>
-internal interface IConcurrentPropertyInstanceValueProvider
+public interface IConcurrentPropertyInstanceValueProvider
 {
     PropertyEvaluationState TryEvaluate<T>(IRepositoryConnectionDataAccess connectionDataAccess, InstanceFieldId fieldId, IPropertyDescription description,
         out T value, out EvaluationDependencies? evaluationDependencies);

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 /// <typeparam name="T">
 ///     Property type.
 /// </typeparam>
-public sealed class PropertyInstance<T> : IPropertyInstance<T>
+public sealed class PropertyInstance<T> : IPropertyInstance<T>, IReadOnlyPropertyInstance<T>
 {
     private readonly IRepositoryConnectionDataAccess _connectionDataAccess;
 
@@ -58,7 +58,7 @@ public sealed class PropertyInstance<T> : IPropertyInstance<T>
             // follows IsEditable.
             if (FieldId.FamilyId.ContextId.IsEmpty())
             {
-                return PropertyDescription.LockState == LockState.Unlocked;
+                return PropertyDescription.LockState == LockState.AlwaysUnlockOnEmptyContext;
             }
 
             return IsEditable;
@@ -502,10 +502,10 @@ public sealed class PropertyInstance<T> : IPropertyInstance<T>
             case PropertyEvaluationState.CyclicDependency:
                 throw new ValueCannotBeSetException(
                     Resources.Strings.CyclicDependenceInPropertyDetected(PropertyDescription.Name));
-            case PropertyEvaluationState.DependencyIsNotAvailable:
+            case PropertyEvaluationState.DependenciesMissing:
                 throw new ValueCannotBeSetException(
                     Resources.Strings.DependenciesAreMissing(PropertyDescription.Name));
-            case PropertyEvaluationState.EvaluationTypeError:
+            case PropertyEvaluationState.CalculationError:
                 // A type error is tolerated for non-formula values and for formulas that compile;
                 // only a formula that fails to compile is rejected.
                 if (newValue is not IFormulaValue || _propertyInstanceValueProvider.TryCompileFormula((IFormulaValue)newValue, _connectionDataAccess))
@@ -516,11 +516,11 @@ public sealed class PropertyInstance<T> : IPropertyInstance<T>
                 throw new ArgumentException(Resources.Strings.ErrorInFormula(PropertyDescription.Name));
 
             // These states all accept the candidate value.
-            case PropertyEvaluationState.Ok:
-            case PropertyEvaluationState.Unevaluated:
-            case PropertyEvaluationState.AbortedByExternalRequest:
-            case PropertyEvaluationState.Redundant:
-            case PropertyEvaluationState.Valid:
+            case PropertyEvaluationState.Constant:
+            case PropertyEvaluationState.Function:
+            case PropertyEvaluationState.ConstantInherit:
+            case PropertyEvaluationState.FunctionInherit:
+            case PropertyEvaluationState.TransientlyCalculated:
                 return;
             default:
                 // Any new PropertyEvaluationState member must be listed above, or every set throws

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 /// Resolves an accessor expression on a facade to a typed property instance of one family,
 /// converting the type and blocking edits where needed.
 /// </summary>
-[UsedImplicitly(ImplicitUseTargetFlags.WithInheritors)]
+[JetBrains.Annotations.UsedImplicitly(JetBrains.Annotations.ImplicitUseTargetFlags.WithInheritors)]
 sealed class PropertyInstanceByAccessorProvider<TFacade> : IPropertyInstanceByAccessorProvider<TFacade>
     where TFacade : IPredefinedFamilyFacade
 {

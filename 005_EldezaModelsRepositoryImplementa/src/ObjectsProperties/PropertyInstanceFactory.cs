@@ -44,4 +44,20 @@ sealed class PropertyInstanceFactory : IPropertyInstanceFactory
         _propertyInstanceValueProvider = propertyInstanceValueProvider;
         _dependencyRemover = dependencyRemover;
     }
+
+    /// <summary>
+    /// Builds the instance of the family's property with the creator of the property's value type.
+    /// </summary>
+    public IPropertyInstance CreatePropertyInstance(IRepositoryConnectionDataAccess connectionDataAccess, FamilyId familyId, IPropertyDescription propertyDescription)
+    {
+        Guard.ThrowIf.Argument.IsNull(connectionDataAccess, nameof(connectionDataAccess));
+        Guard.ThrowIf.Argument.IsNull(propertyDescription, nameof(propertyDescription));
+
+        return _propertyInstanceCreators[propertyDescription.ValueType].CreatePropertyInstance(
+            new InstanceFieldId(familyId, propertyDescription.PropertyId),
+            connectionDataAccess,
+            propertyDescription,
+            _propertyInstanceValueProvider,
+            _dependencyRemover);
+    }
 }

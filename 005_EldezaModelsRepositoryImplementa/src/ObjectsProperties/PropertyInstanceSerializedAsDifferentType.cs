@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 /// they work on the stored type.
 /// </summary>
 sealed class PropertyInstanceSerializedAsDifferentType<TSerializedValue, TProperty> :
-    IPropertyInstance<TProperty>
+    IPropertyInstance<TProperty>, IReadOnlyPropertyInstance<TProperty>
 {
     readonly IPropertyInstance<TSerializedValue> _serializedValueInstance;
 

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 /// A read-only view whose setters, formula and dependency setters, clear and unlock calls all do
 /// nothing and throw nothing. Reads and Evaluate are passed to the wrapped instance unchanged.
 /// </summary>
-sealed class PropertyInstanceWithEmptySetters<T> : IPropertyInstance<T>
+sealed class PropertyInstanceWithEmptySetters<T> : IPropertyInstance<T>, IReadOnlyPropertyInstance<T>
 {
     readonly IPropertyInstance<T> _originalInstance;
 
