@@ -14,9 +14,9 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 /// exposes the same data read-only.
 /// </summary>
 [DataType("CustomFamilyDescription")]
-internal sealed class CustomFamilyDescription : RepositoryRootObject<CustomFamilyDescriptionData>, ICustomFamilyDescription
+internal sealed class CustomFamilyDescription : RepositoryRootObject<CustomFamilyDescriptionData>, ICustomFamilyDescription, IReadOnlyCustomFamilyDescription
 {
-    public CustomFamilyDescription(in InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess,
+    public CustomFamilyDescription(InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess,
         IDataDescriptor<CustomFamilyDescription, CustomFamilyDescriptionData, ICustomFamilyDescription, IReadOnlyCustomFamilyDescription> dataDescriptor)
         : base(id, connectionDataAccess, dataDescriptor)
     {
@@ -53,12 +53,12 @@ internal sealed class CustomFamilyDescription : RepositoryRootObject<CustomFamil
     }
 
     /// <summary>
-    /// Every custom family has fixed traits: it is never necessary, has no accessibility, allows
+    /// Every custom family has fixed traits: it is never necessary, is appendable, allows
     /// cyclic dependencies at component level, and is always a single family.
     /// </summary>
     public bool IsNecessary => false;
 
-    public FamilyAccessibility Accessibility => FamilyAccessibility.None;
+    public FamilyAccessibility Accessibility => FamilyAccessibility.Appendable;
 
     public bool DisallowCyclicDependenciesAtComponentLevel => false;
 

@@ -6,9 +6,9 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 
 [DataType("CustomFamilyInstance")]
-public sealed class CustomFamilyInstance : Family<CustomFamilyData, IReadOnlyCustomFamilyDescription>, ICustomFamily
+public sealed class CustomFamilyInstance : Family<CustomFamilyData, IReadOnlyCustomFamilyDescription>, ICustomFamily, IReadOnlyCustomFamily
 {
-    public CustomFamilyInstance(in InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess, IDataDescriptor<CustomFamilyInstance, CustomFamilyData, ICustomFamily, IReadOnlyCustomFamily> dataDescriptor)
+    public CustomFamilyInstance(InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess, IDataDescriptor<CustomFamilyInstance, CustomFamilyData, ICustomFamily, IReadOnlyCustomFamily> dataDescriptor)
         : base(id, connectionDataAccess, dataDescriptor)
     {
         Guard.ThrowIf.Argument.IsNull(connectionDataAccess);

@@ -10,10 +10,15 @@ using Eldeza.ModelsRepository.ObjectsProperties;
 namespace Eldeza.ModelsRepository.Objects.Implementation.Families;
 
 [ClassImplementationStatus(ImplementationStatus.Functional)]
-public abstract partial class Family<TFamilyData, TFamilyDescription> : RepositoryObject<TFamilyData>, IFamily
+public abstract partial class Family<TFamilyData, TFamilyDescription> : RepositoryObject<TFamilyData>, IFamily, IReadOnlyFamily
 	where TFamilyData : FamilyData, new()
 	where TFamilyDescription : IFamilyDescription
 {
+	/// <summary>
+	/// Property instances built so far, by field; created on the first GetProperty.
+	/// </summary>
+	private Dictionary<DataValueFieldId, IPropertyInstance>? _propertyInstances;
+
 	protected Family(
 		InstanceId id,
 		IRepositoryConnectionDataAccess connectionDataAccess,
@@ -165,4 +170,24 @@ public abstract partial class Family<TFamilyData, TFamilyDescription> : Reposito
 	{
 		return this;
 	}
+
+	/// <summary>
+	/// The description of the family's properties.
+	/// </summary>
+	public abstract IFamilyDescription FamilyDescription { get; }
+
+	/// <summary>
+	/// The position of each property in the family's ordering.
+	/// </summary>
+	public abstract IReadOnlyDictionary<DataValueFieldId, int> PropertiesOrder { get; set; }
+
+	/// <summary>
+	/// Stores what the family keeps of its description.
+	/// </summary>
+	protected abstract void SetFamilyDescription(TFamilyDescription familyDescription);
+
+	/// <summary>
+	/// The family's facade of the given type.
+	/// </summary>
+	public abstract TFacade As<TFacade>() where TFacade : class;
 }

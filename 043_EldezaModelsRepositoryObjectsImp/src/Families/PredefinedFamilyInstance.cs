@@ -8,7 +8,7 @@ using Prisarix.Common.Guard;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
-using R_FAM_DATA = Eldeza.ModelsRepository.Objects.Implementation.PredefinedFamilyData;
+using R_FAM_DATA = Eldeza.ModelsRepository.Objects.Implementation.Families.PredefinedFamilyData;
 using RO_FAM_D = Eldeza.ModelsRepository.PredefinedFamilies.IReadOnlyPredefinedFamily;
 using R_FAM_D = Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamily;
 using R_FAM_E = Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamilyDescription;
@@ -24,10 +24,11 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Families
     public sealed class PredefinedFamilyInstance 
         : 
             Family<R_FAM_DATA, R_FAM_E>, 
-            IPredefinedFamily
+            IPredefinedFamily,
+            RO_FAM_D
     {
         public PredefinedFamilyInstance(
-            in InstanceId id,
+            InstanceId id,
             IRepositoryConnectionDataAccess connectionDataAccess,
             IDataDescriptor<PredefinedFamilyInstance, PredefinedFamilyData, R_FAM_D, RO_FAM_D> dataDescriptor)
             : base(id, connectionDataAccess, dataDescriptor)

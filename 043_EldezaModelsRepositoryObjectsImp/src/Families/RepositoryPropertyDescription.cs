@@ -5,7 +5,6 @@ using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
-using Eldeza.ModelsRepository.Types;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
 using System;
@@ -13,7 +12,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 using IREPO_PD = Eldeza.ModelsRepository.Families.IRepositoryPropertyDescription;
-using I_REPO_PD_INIT = Eldeza.ModelsRepository.Objects.Implementation.IRepositoryPropertyDescriptionInit;
+using I_REPO_PD_INIT = Eldeza.ModelsRepository.Objects.Implementation.Families.IRepositoryPropertyDescriptionInit;
 using R_REPO_PD = Eldeza.ModelsRepository.Objects.Implementation.Families.RepositoryPropertyDescription;
 using RO_REPO_PD = Eldeza.ModelsRepository.Families.IReadOnlyRepositoryPropertyDescription;
 
@@ -24,14 +23,19 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Families
         :
             RepositoryObject<RepositoryPropertyDescriptionData>,
             I_REPO_PD_INIT,
-            IREPO_PD
+            IREPO_PD,
+            RO_REPO_PD
     {
+        private DataValueFieldId? _propertyId;
+        private TypeDefinitionId? _valueTypeDefinitionId;
+        private Type? _valueType;
+
         /// <summary>
         /// Repository object holding a property's name, category, note, value type and allowed
         /// values.
         /// </summary>
         public RepositoryPropertyDescription(
-            in InstanceId id,
+            InstanceId id,
             IRepositoryConnectionDataAccess connectionDataAccess,
             IDataDescriptor<R_REPO_PD, RepositoryPropertyDescriptionData, IREPO_PD, RO_REPO_PD> dataDescriptor)
             : base(id, connectionDataAccess, dataDescriptor)
@@ -118,7 +122,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Families
         /// <summary>
         /// Always reported as computed and read-only, whatever values are stored.
         /// </summary>
-        public PropertyEditMode EditMode => PropertyEditMode.Computed;
+        public PropertyEditMode EditMode => PropertyEditMode.ReadOnly;
 
         public IReadOnlyList<CustomEnumValue> RangeValidValues 
         { 
@@ -144,6 +148,6 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Families
         /// <summary>
         /// The lock state is constant and does not depend on the stored data.
         /// </summary>
-        public LockState LockState => LockState.Readonly;
+        public LockState LockState => LockState.AlwaysLock;
     }
 }

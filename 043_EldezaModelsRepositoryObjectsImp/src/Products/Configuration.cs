@@ -1,14 +1,12 @@
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.ObjectsCommon;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Types.Attributes;
 
 namespace Eldeza.ModelsRepository.Objects.Implementation.Products;
 
 [DataType("Configuration")]
-public sealed class Configuration : RepositoryRootObject<ConfigurationData>, IConfiguration
+public sealed class Configuration : RepositoryRootObject<ConfigurationData>, IConfiguration, IReadOnlyConfiguration
 {
    /// <summary>
    /// A null descriptor or connection throws here.

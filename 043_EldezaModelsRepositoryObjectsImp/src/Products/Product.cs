@@ -2,20 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
-using Eldeza.CommonValueObjects.Result.Extensions;
-using Eldeza.CommonValueObjects.Result.Verification;
-using Eldeza.Maybe;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.CommonData.Descriptions;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Models;
-using Eldeza.ModelsRepository.Objects.Implementation.BasicData;
 using Eldeza.ModelsRepository.Objects.Implementation.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Value;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.Common.Guard;
 
@@ -30,7 +23,9 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Products
 	public sealed class Product :
 		RepositoryRootObject<ProductData>,
 		IProduct,
-		IReadOnlyProduct
+		IReadOnlyProduct,
+		IFamilyComposition,
+		IReadOnlyFamilyComposition
 	{
 
 		/// <summary>
@@ -353,7 +348,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Products
 		}
 
 		public IEnumerable<TFacade> GetPredefinedFacades<TFacade>() where TFacade : class, IPredefinedFamilyFacade =>
-			FamiliesForRead.GetReadOnlyPredefinedFamilies(x => ConnectionDataAccess.GetFamilyFacade<TFacade>(x));
+			FamiliesForRead.GetReadOnlyPredefinedFamilies<TFacade, TFacade>(x => ConnectionDataAccess.GetFamilyFacade<TFacade>(x));
 
 		public TFacade GetPredefinedFacadeOrThrow<TFacade>() where TFacade: class, ISingleFamilyFacade, IPredefinedFamilyFacade =>
 			GetPredefinedFamilyOrThrow<TFacade>().Facade();
@@ -375,7 +370,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Products
 		}
 
 		IEnumerable<ReadOnlyProductPredefinedFamily<T>> IReadOnlyProduct.GetPredefinedFamilies<T>() =>
-			FamiliesForRead.GetReadOnlyPredefinedFamilies(x => new ReadOnlyProductPredefinedFamily<T>(x));
+			FamiliesForRead.GetReadOnlyPredefinedFamilies<T, ReadOnlyProductPredefinedFamily<T>>(x => new ReadOnlyProductPredefinedFamily<T>(x));
 
 		public IEnumerable<ProductFamily> GetFamilies(IFamilyDescription familyDescription)
 		{
@@ -396,7 +391,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Products
 		}
 
 		public IEnumerable<ProductPredefinedFamily<T>> GetPredefinedFamilies<T>() where T : class, IPredefinedFamilyFacade, IMultipleFamilyFacade
-			=> FamiliesForWrite.GetPredefinedFamilies(x => new ProductPredefinedFamily<T>(x));
+			=> FamiliesForWrite.GetPredefinedFamilies<T, ProductPredefinedFamily<T>>(x => new ProductPredefinedFamily<T>(x));
 
 		public ProductPredefinedFamily<T> GetPredefinedFamilyOrThrow<T>() where T: class, ISingleFamilyFacade, IPredefinedFamilyFacade
 		{

@@ -2,31 +2,27 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Objects.Families;
 using Eldeza.ModelsRepository.Objects.Implementation.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Collections.WriteProtected.ReadOnly.List.Iterators;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
-using PROJECTNAME;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using static PredefinedFamilyFacadeChecker;
 
 namespace Eldeza.ModelsRepository.Objects.Implementation.Products;
 
 [DataType("ProductInstance")]
-public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IProductInstance
+public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IProductInstance, IReadOnlyProductInstance, IFamilyComposition, IReadOnlyFamilyComposition
 {
     /// <summary>
     /// The null checks run only after the base constructor has already been given both arguments.
     /// </summary>
-    public ProductInstance(in InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess, IDataDescriptor<ProductInstance, ProductInstanceData, IProductInstance, IReadOnlyProductInstance> dataDescriptor)
+    public ProductInstance(InstanceId id, IRepositoryConnectionDataAccess connectionDataAccess, IDataDescriptor<ProductInstance, ProductInstanceData, IProductInstance, IReadOnlyProductInstance> dataDescriptor)
         : base(id, connectionDataAccess, dataDescriptor)
     {
         ThrowIf.Argument.IsNull(connectionDataAccess);
@@ -121,7 +117,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
 
         var productFamily = GetProduct().FirstOrDefaultFamily(facadeId);
         if (productFamily != null)
-            return new ProductInstanceFamily(productFamily.GetValueOrThrow().AsRepositoryObject());
+            return new ProductInstanceFamily(productFamily.Value.AsRepositoryObject());
 
         var family = FirstOrDefaultReference<IFamily, FamilyFacadeId>(Data.TransientFamilies.FieldId, facadeId,
           (readAccess, familyId, targetFacadeId) => readAccess.GetFacadeId(new FamilyId(familyId)) == targetFacadeId);
@@ -178,7 +174,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
     {
         var familyFacadeDescription = ConnectionDataAccess.FamilyFacadeSchema.GetPredefinedFamilyDescription(typeof(TFacade));
         var family = FirstOrDefaultFamily(familyFacadeDescription.FacadeId);
-        predefinedFamily = family.HasValue ? family.GetValueOrThrow().AsRepositoryObject() : default;
+        predefinedFamily = family.HasValue ? (IPredefinedFamily)family.Value.AsRepositoryObject() : default;
         return predefinedFamily != null;
     }
 
@@ -378,7 +374,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
 
     public IEnumerable<T> GetPredefinedFacades<T>() where T : class, IPredefinedFamilyFacade
     {
-        return FamiliesForRead.GetReadOnlyPredefinedFamilies(x => ConnectionDataAccess.GetFamilyFacade<T>(x));
+        return FamiliesForRead.GetReadOnlyPredefinedFamilies<T, T>(x => ConnectionDataAccess.GetFamilyFacade<T>(x));
     }
 
     /// <summary>
@@ -434,7 +430,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
 
     IEnumerable<ReadOnlyProductInstancePredefinedFamily<T>> IReadOnlyProductInstance.GetPredefinedFamilies<T>()
     {
-        return FamiliesForRead.GetReadOnlyPredefinedFamilies(x => new ReadOnlyProductInstancePredefinedFamily<T>(x));
+        return FamiliesForRead.GetReadOnlyPredefinedFamilies<T, ReadOnlyProductInstancePredefinedFamily<T>>(x => new ReadOnlyProductInstancePredefinedFamily<T>(x));
     }
 
     /// <summary>
@@ -481,7 +477,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
     public IEnumerable<ProductInstancePredefinedFamily<T>> GetPredefinedFamilies<T>()
       where T : class, IPredefinedFamilyFacade, IMultipleFamilyFacade
     {
-        return FamiliesForWrite.GetPredefinedFamilies(x => new ProductInstancePredefinedFamily<T>(x));
+        return FamiliesForWrite.GetPredefinedFamilies<T, ProductInstancePredefinedFamily<T>>(x => new ProductInstancePredefinedFamily<T>(x));
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.CopyOfObject;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Objects.Implementation.Families;
@@ -18,7 +17,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation.Views;
 /// the references and never copy the families.
 /// </summary>
 public class ProductView<TDemoViewData>
-    : RepositoryObject<TDemoViewData>, IProductView
+    : RepositoryObject<TDemoViewData>, IProductView, IReadOnlyProductView, IFamilyComposition, IReadOnlyFamilyComposition
     where TDemoViewData : ProductViewData, new()
 {
     protected ProductView(
