@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository;
@@ -14,6 +18,7 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.Implementation;
 using Eldeza.ModelsRepository.Implementation.Connection;
+using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Logging;
 using Xunit;
@@ -21,8 +26,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 005's connections and transactions on the project's data provider (120) from the data-provider lifetime: a
-/// write connection commits when it is released, and the transactions executor rolls a failing transaction back.
+/// 005's repository in projects that 054's project manager creates, closes and opens on the application lifetime built
+/// as Init builds it; its connections and transactions on the project's data provider (120) from the data-provider
+/// lifetime: a write connection commits when it is released, and the transactions executor rolls a failing
+/// transaction back.
 /// </summary>
 public sealed class ModelsRepositoryImplementationTests : IDisposable
 {
@@ -37,6 +44,31 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
     {
         _application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
+    }
+
+    [Fact]
+    public async Task A_product_written_into_a_new_project_s_repository_is_read_back_when_the_project_is_opened_again()
+    {
+        var projectManager = _application.Services.ProjectManager;
+        var newProject = new ProjectConfiguration(false, _dataFolder, "Project2");
+        Assert.True((await projectManager.NewAsync(newProject)).IsSuccess);
+        var product = default(ProductId);
+        Assert.True(OpenProjectRepository.Of(newProject).TryExecuteTransaction(access => product = access.NewProduct().Id, AddingProduct));
+        Assert.True((await projectManager.CloseAsync()).IsSuccess);
+
+        var project = new ProjectConfiguration(true, _dataFolder, "Project2");
+        Assert.True((await projectManager.OpenAsync(project)).IsSuccess);
+
+        Assert.True(HoldsProduct(OpenProjectRepository.Of(project), product));
+    }
+
+    [Fact]
+    public async Task Opening_a_folder_that_holds_no_project_is_refused_as_an_incorrect_repository_file()
+    {
+        var result = await _application.Services.ProjectManager.OpenAsync(new ProjectConfiguration(true, _dataFolder, "Project2"));
+
+        Assert.False(result.IsSuccess);
+        Assert.Equal(Eldeza.Core.Container.Implementation.Resources.Strings.IncorrectRepositoryFile, result.GetErrorMessage());
     }
 
     [Fact]
@@ -87,6 +119,12 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
         }
     }
 
+    private static bool HoldsProduct(IConcurrentRepository repository, ProductId product)
+    {
+        using var readConnection = repository.ReadConnection(false);
+        return readConnection.TryGetProduct(product, out _);
+    }
+
     private RepositoryConnection Connect(IRepositoryDataProvider provider, ConnectionSpecifier specifier) =>
         new(_application.Lifetime, provider, specifier, _ => { });
 
@@ -114,6 +152,19 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
             new Factory<IConcurrentGuidCreator>().Create(lifetime),
             configuration,
             configuration.ProjectLocation);
+    }
+
+    /// <summary>
+    /// The repository each project lifetime holds, by the project's file.
+    /// </summary>
+    [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+    internal sealed class OpenProjectRepository
+    {
+        private static readonly ConcurrentDictionary<string, IConcurrentRepository> Repositories = new();
+
+        public OpenProjectRepository(IProjectLocation location, IConcurrentRepository repository) => Repositories[location.FullPath] = repository;
+
+        public static IConcurrentRepository Of(IProjectConfiguration project) => Repositories[project.ProjectLocation.FullPath];
     }
 
     private sealed record ProviderWriteAccess(IDataProviderWriteAccess Write) : IRepositoryRollbackAccess, IRepositoryCleanupAccess
