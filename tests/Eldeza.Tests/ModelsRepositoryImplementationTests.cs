@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Container;
@@ -11,6 +12,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.Building;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.ConnectionSpecifiers;
@@ -18,7 +20,9 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.Implementation;
 using Eldeza.ModelsRepository.Implementation.Connection;
+using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Products;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Logging;
 using Xunit;
@@ -69,6 +73,22 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
 
         Assert.False(result.IsSuccess);
         Assert.Equal(Eldeza.Core.Container.Implementation.Resources.Strings.IncorrectRepositoryFile, result.GetErrorMessage());
+    }
+
+    [Fact]
+    public async Task A_property_with_no_value_evaluates_to_a_constant_and_a_formula_on_itself_is_refused_as_cyclic()
+    {
+        var project = new ProjectConfiguration(false, _dataFolder, "Project2");
+        Assert.True((await _application.Services.ProjectManager.NewAsync(project)).IsSuccess);
+
+        Assert.True(OpenProjectRepository.Of(project).TryExecuteTransaction(access =>
+        {
+            Assert.True(access.NewProduct().TryAddPredefinedFamily<IBuilding>(out var building));
+            var property = building.AsRepositoryObject().GetProperties().First(p => p.IsEditable);
+
+            Assert.Equal(PropertyEvaluationState.Constant, property.ToReadOnly().Evaluate().EvaluationState);
+            Assert.Throws<ValueCannotBeSetException>(() => property.SetValueFormula(ConstantList.Create(property.FieldId), "{0}"));
+        }, AddingProduct));
     }
 
     [Fact]
