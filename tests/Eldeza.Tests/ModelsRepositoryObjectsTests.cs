@@ -7,6 +7,8 @@ using Eldeza.Container.Implementation;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Building;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.ConnectionSpecifiers;
@@ -77,6 +79,19 @@ public sealed class ModelsRepositoryObjectsTests : IDisposable
         var model = configuration.Id.DataObjectId.ModelId;
         Assert.Equal(configuration.Id, access.GetRootObject<IReadOnlyConfiguration>(model).Id);
         Assert.Equal(2, access.GetRootObjects<IReadOnlyProduct>().Count());
+    }
+
+    [Fact]
+    public void A_single_family_is_attached_to_a_product_once_and_found_through_its_base_facade()
+    {
+        using var provider = Open(openExisting: false);
+        using var connection = Connect(provider.Value, ConnectionSpecifier.CreateWriteConnectionSpecifier(AddingProduct));
+        var product = DataAccess(connection, provider.Value).NewRootObject<IProduct>();
+
+        Assert.False(product.ContainsPredefinedFamilies<IDrawable>());
+        Assert.True(product.TryAddPredefinedFamily<IBuilding>(out _));
+        Assert.False(product.TryAddPredefinedFamily<IBuilding>(out _));
+        Assert.True(product.ContainsPredefinedFamilies<IDrawable>());
     }
 
     public void Dispose()
