@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Eldeza.ConnectionTree;
+using Eldeza.EquipmentConnectionPoints;
 using Eldeza.HVAC.Calculations;
 using Eldeza.HVAC.ValueObjects;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.VentilationData;
+using Eldeza.Ventilation.PointProviders;
 using Eldeza.Ventilation.PressureLossCalculators;
 using Eldeza.Ventilation.ResistanceCoefficientCalculators;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -100,6 +102,18 @@ public sealed class VentilationTests
 
         Assert.False(new TeeVentilationEquipmentResistanceCoefficientCalculator().TryCalculate(item, Segment(VentilationSystemType.Supply),
             new Dictionary<Tag, NeighborElementParameters>(), out _));
+    }
+
+    [Fact]
+    public void A_tee_is_measured_through_its_intersection_with_its_branch_turned_by_its_angle_and_a_family_without_calculator_has_no_length()
+    {
+        var provider = new ConcurrentEquipmentConnectionPointsProvider([new LinearVentilationEquipmentPointsProvider(), new TeeVentilationEquipmentPointsProvider()]);
+        var branch = provider.GetPointsOrThrow(Tee(), TransformationMatrixStruct.Identity).Single(p => p.Tag == Tag.FirstBranchPoint).Position;
+
+        Assert.True(provider.TryGetLength(Tee(), Tag.TrunkEndPoint, Tag.FirstBranchPoint, out var length));
+        Assert.Equal(0.8, ValueObjectsAccess.Meter.ValueInMeter(length.Meter), 6);
+        Assert.Equal((0.5, 0.3), (Math.Round(ValueObjectsAccess.Meter.ValueInMeter(branch.X), 6), Math.Round(ValueObjectsAccess.Meter.ValueInMeter(branch.Y), 6)));
+        Assert.False(provider.TryGetLength(new Bend(Mm(250), Right(), Mm(250), Mm(250)), Tag.TrunkStartPoint, Tag.TrunkEndPoint, out _));
     }
 
     private static Length Mm(double value) => Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
