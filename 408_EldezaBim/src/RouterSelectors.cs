@@ -10,11 +10,6 @@ namespace Eldeza.Bim;
 public static class RouterSelectors
 {
     /// <summary>
-    /// Модель, в которой лежит объект репозитория.
-    /// </summary>
-    public static readonly Func<RepositoryObjectId, ModelId> RepositoryObjectIdToModelId = id => id.ModelId;
-
-    /// <summary>
     /// Идентификатор изделия любого типа.
     /// </summary>
     public static readonly Func<IAnyProductDescription, RepositoryObjectId> SelectAnyProductId = product => product.Id;
@@ -24,4 +19,9 @@ public static class RouterSelectors
     /// </summary>
     public static IReadOnlyCollection<T> SelectAdditionalData<T>((IReadOnlyCollection<T> additionalData, None data) data) =>
         data.additionalData;
+
+    /// <summary>
+    /// Модель, в которой лежит объект репозитория.
+    /// </summary>
+    public static readonly Func<RepositoryObjectId, ModelId> RepositoryObjectIdToModelId = id => id.ModelId;
 }

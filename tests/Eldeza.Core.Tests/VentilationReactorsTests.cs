@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Eldeza.Bim.Descriptions;
 using Eldeza.CommonValueObjects;
 using Eldeza.ConnectionTree;
 using Eldeza.EquipmentConnectionPoints;
@@ -9,7 +10,10 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.VentilationData;
+using Eldeza.Ventilation.Descriptions;
+using Eldeza.Ventilation.PointProviders;
 using Eldeza.Ventilation.Reactors;
+using Eldeza.Ventilation.Reactors.AreaCalculators;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
@@ -19,7 +23,7 @@ namespace Eldeza.Core.Tests;
 
 /// <summary>
 /// Ventilation reactors (108): the colours a duct network's elements take from their speeds by the system enter's table.
-/// The controller that joins them to the router pipeline is out (its main line finder's lengths provider is in no folder).
+/// The cross sections the speeds are taken at: where the network's connection points meet the equipment's.
 /// </summary>
 public sealed class VentilationReactorsTests
 {
@@ -76,5 +80,44 @@ public sealed class VentilationReactorsTests
         Assert.Equal(Green, before[duct.Id]);
         Assert.Equal(Red, after[duct.Id]);
         Assert.False(after.ContainsKey(end.Id));
+    }
+
+    private sealed record Matrix(TransformationMatrix Transformation) : IGlobalTransformationMatrix
+    {
+        public FamilyId FamilyId => default;
+    }
+
+    private sealed record Round(Length Width) : ISpaceConnectionPoint
+    {
+        public FamilyId FamilyId => default;
+        public PipeProfileType Profile => PipeProfileType.Ellipse;
+        public Length Height => Width;
+        public uint AlignmentSlotCount => 0;
+    }
+
+    private sealed record Connection(ProductInstanceId Id, IGlobalTransformationMatrix GlobalTransformationMatrix, ISpaceConnectionPoint ConnectionPoint)
+        : IGlobalInstanceWithConnectionDescription;
+
+    private sealed record Duct(Distance Length) : ILinearVentilationEquipment
+    {
+        public FamilyId FamilyId => default;
+        public Length EquivalentDiameter => default;
+        public Length AbsoluteRoughness => default;
+    }
+
+    private sealed record Instance(ProductInstanceId Id, IReadOnlyList<IVentilationEquipmentForCalculations> VentilationEquipment,
+        IGlobalTransformationMatrix TransformationMatrix) : IInstanceWithTransformedVentilationEquipment;
+
+    [Fact]
+    public void A_duct_has_the_cross_section_of_the_connection_at_its_start_and_none_at_an_end_no_connection_meets()
+    {
+        var calculator = new ConcurrentCrossSectionAreasCalculator(new ConcurrentEquipmentConnectionPointsProvider([new LinearVentilationEquipmentPointsProvider()]));
+        var placed = new Matrix(new TransformationMatrix(At(1, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
+        var connections = new[] { new Connection(default, placed, new Round(Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(0.2)))) };
+
+        var areas = calculator.CalculateAreas(new Instance(default, [new Duct(Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(2)))], placed), connections);
+
+        Assert.Equal(ConnectionPointTag.TrunkStartPoint, Assert.Single(areas).Tag);
+        Assert.Equal(Math.PI * 0.01, ValueObjectsAccess.SquareMeter.ValueInSquareMeter(areas[0].CrossSectionArea.SquareMeter), 9);
     }
 }
