@@ -24,19 +24,14 @@ internal sealed class CrossVentilationEquipmentPointsProvider : EquipmentConnect
     public override ConstantSet<ConnectionPointTag> ConnectionPointTags => PointTags;
 
     /// <summary>
-    /// The trunk runs along the X axis; a branch leaves it at the intersection, turned by the branch angle.
+    /// The trunk runs along the X axis; the branches leave it at the intersection, the first turned by the branch angle, the second opposite.
     /// </summary>
     protected override List<EquipmentConnectionPoint> GetPoints(ICrossVentilationEquipment family,
         in TransformationMatrixStruct collectedTransformation)
     {
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
-        var angle = ((Angle)family.BranchAngle).Radians;
-        return [LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkStartPoint, Meter.Zero, Meter.Zero),
-                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkEndPoint, family.TrunkLength.Meter, Meter.Zero),
-                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.FirstBranchPoint,
-                    family.DistanceToIntersection.Meter + family.BranchLength * Math.Cos(angle), family.BranchLength * Math.Sin(angle)),
-                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.SecondBranchPoint,
-                    family.DistanceToIntersection.Meter - family.BranchLength * Math.Cos(angle), -(family.BranchLength * Math.Sin(angle)))];
+        return LinearEquipmentPointProvider.GetPoints(collectedTransformation, family.TrunkLength, family.DistanceToIntersection,
+            family.BranchLength, family.BranchAngle, ConnectionPointTag.FirstBranchPoint, ConnectionPointTag.SecondBranchPoint);
     }
 
     protected override Distance GetLength(ICrossVentilationEquipment family,

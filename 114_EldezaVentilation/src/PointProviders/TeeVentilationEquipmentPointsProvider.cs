@@ -28,11 +28,8 @@ internal sealed class TeeVentilationEquipmentPointsProvider : EquipmentConnectio
         in TransformationMatrixStruct collectedTransformation)
     {
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
-        var angle = ((Angle)family.BranchAngle).Radians;
-        return [LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkStartPoint, Meter.Zero, Meter.Zero),
-                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.TrunkEndPoint, family.TrunkLength.Meter, Meter.Zero),
-                LinearEquipmentPointProvider.Point(collectedTransformation, ConnectionPointTag.FirstBranchPoint,
-                    family.DistanceToIntersection.Meter + family.BranchLength * Math.Cos(angle), family.BranchLength * Math.Sin(angle))];
+        return LinearEquipmentPointProvider.GetPoints(collectedTransformation, family.TrunkLength, family.DistanceToIntersection,
+            family.BranchLength, family.BranchAngle, ConnectionPointTag.FirstBranchPoint);
     }
 
     protected override Distance GetLength(ITeeVentilationEquipment family,
