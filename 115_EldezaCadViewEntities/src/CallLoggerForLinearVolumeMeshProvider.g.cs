@@ -22,7 +22,7 @@ namespace Eldeza.CadViewEntities
             this.__item0 = (__value);
         }
 
-        public (global::Eldeza.Mesh.Mesh Mesh, global::Prisarix.Common.ValueObjects.Common.BoundingBox3D BoundingBox) GetMesh(in global::Eldeza.CadViewEntities.LinearVolumeMeshIdentifier identifier)
+        public (global::Eldeza.Mesh.Mesh Mesh, global::Prisarix.Common.ValueObjects.Common.BoundingBox3D ModelSpaceBoundingBox) GetMesh(in global::Eldeza.CadViewEntities.LinearVolumeMeshIdentifier identifier)
         {
             var @__interceptorMethodName__ = "Eldeza.CadViewEntities.LinearVolumeMeshProvider.GetMesh";
             var @__interceptorArgumentBuilder__ = new global::System.Text.StringBuilder();
@@ -44,7 +44,7 @@ namespace Eldeza.CadViewEntities
             }
         }
 
-        (global::Eldeza.Mesh.Mesh Mesh, global::Prisarix.Common.ValueObjects.Common.BoundingBox3D BoundingBox) global::Eldeza.CadViewEntities.ILinearVolumeMeshProvider.GetMesh(in global::Eldeza.CadViewEntities.LinearVolumeMeshIdentifier identifier)
+        (global::Eldeza.Mesh.Mesh Mesh, global::Prisarix.Common.ValueObjects.Common.BoundingBox3D ModelSpaceBoundingBox) global::Eldeza.CadViewEntities.ILinearVolumeMeshProvider.GetMesh(in global::Eldeza.CadViewEntities.LinearVolumeMeshIdentifier identifier)
         {
             return GetMesh(identifier);
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Eldeza.CadGeometryConverters;
 using Eldeza.Geometry;
 using Eldeza.Interceptors;
-using Eldeza.ModelsRepository.BasicData.AbstractTypes.ParameterTypeCategory;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits.Access;

@@ -9,7 +9,7 @@ namespace Eldeza.CadViewEntities;
 /// A ref struct, so it lives only on the stack and cannot be boxed or stored in fields. That keeps
 /// the host traits cookie tied to the scope that opened it.
 /// </summary>
-public ref struct GiSubEntityTraitsCookie
+public ref partial struct GiSubEntityTraitsCookie
 {
     private readonly Prisarix.CadInterop.Objects.Primitives.GiSubEntityTraitsCookie _giSubEntityTraitsCookie;
     private readonly ILineTypeToObjectIdConverter _converter;

@@ -49,7 +49,7 @@ internal sealed class GiViewport : IGiViewport
         return eyeToWorldMatrix.ToMatrix(_reverseScale);
     }
 
-    public (ScalarPerMeter XDirection, ScalarPerMeter YDirection) GetNumPixelsInUnitSquare(Position3D point, bool usePerspective)
+    public (ScalarPerMeter XScalar, ScalarPerMeter YScalar) GetNumPixelsInUnitSquare(Position3D point, bool usePerspective)
     {
         // The point is converted to host units before the query, and the per-unit pixel counts are
         // then converted back using the scale.

@@ -25,7 +25,7 @@ internal sealed class GiViewportWithZAxisProjection : IGiViewport
       _geometry = geometry;
    }
 
-   public (ScalarPerMeter PixelsInUnitSquareWidth, ScalarPerMeter PixelsInUnitSquareHeight) GetNumPixelsInUnitSquare(Position3D point, bool usePerspective)
+   public (ScalarPerMeter XScalar, ScalarPerMeter YScalar) GetNumPixelsInUnitSquare(Position3D point, bool usePerspective)
       => _viewport.GetNumPixelsInUnitSquare(point, usePerspective);
 
    /// <summary>

@@ -23,7 +23,7 @@ public sealed class LinearVolumeCachingMeshProvider : ILinearVolumeMeshProvider
     }
 
 
-    public (Eldeza.Mesh.Mesh linearVolumeMesh, BoundingBox3D geometricalBounds) GetMesh(in LinearVolumeMeshIdentifier identifier)
+    public (Eldeza.Mesh.Mesh Mesh, BoundingBox3D ModelSpaceBoundingBox) GetMesh(in LinearVolumeMeshIdentifier identifier)
     {
         // On a hit the cached mesh instance is returned, so callers share it with later hits.
         if (_geometryCache.TryGet(identifier, out var volumeData))

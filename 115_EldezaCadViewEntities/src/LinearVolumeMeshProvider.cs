@@ -72,7 +72,7 @@ internal sealed partial class LinearVolumeMeshProvider : ILinearVolumeMeshProvid
     /// The bounding box is computed from the generated vertices, so it covers both caps after their
     /// transformations.
     /// </summary>
-    public (Mesh.Mesh mesh, BoundingBox3D boundingBox) GetMesh(in LinearVolumeMeshIdentifier identifier)
+    public (Mesh.Mesh Mesh, BoundingBox3D ModelSpaceBoundingBox) GetMesh(in LinearVolumeMeshIdentifier identifier)
     {
         var mesh = GenerateMesh(in identifier);
         var boundingBox = BoundingBox3D.Create(mesh.Vertices);
@@ -109,7 +109,7 @@ internal sealed partial class LinearVolumeMeshProvider : ILinearVolumeMeshProvid
         Guard.ThrowIf.Postcondition.Failed(faceIndex == faces.Length, "faceIndex == faces.Length");
     }
 
-    (Mesh.Mesh mesh, BoundingBox3D boundingBox) ILinearVolumeMeshProvider.GetMesh(in LinearVolumeMeshIdentifier identifier)
+    (Mesh.Mesh Mesh, BoundingBox3D ModelSpaceBoundingBox) ILinearVolumeMeshProvider.GetMesh(in LinearVolumeMeshIdentifier identifier)
     {
         return GetMesh(in identifier);
     }

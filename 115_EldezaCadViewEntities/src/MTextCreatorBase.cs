@@ -7,7 +7,7 @@ using Prisarix.CadInterop.Objects.Primitives.MText;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
-using Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using JetBrains.Annotations;
 using System.Runtime.CompilerServices;
 using CadMTextData = Prisarix.CadInterop.Objects.Primitives.MText.MTextData;

@@ -1,7 +1,7 @@
 using Eldeza.CadPlatform.Drawing;
 using Prisarix.CadInterop.Objects.Primitives.MText;
 using Prisarix.Common.Guard;
-using Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadViewEntities;

@@ -1,6 +1,5 @@
 using Prisarix.Common.Guard;
 
-using Eldeza.CadCommands.Presenters;
 
 namespace Eldeza.CadViewEntities;
 

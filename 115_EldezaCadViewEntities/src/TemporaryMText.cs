@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.Guardians;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Objects.Primitives.MText;
 using Prisarix.Common.Guard;
@@ -60,7 +59,7 @@ namespace Eldeza.CadViewEntities
 		/// <exception cref="ArgumentNullException">
 		/// <paramref name="worldDraw"/> is null.
 		/// </exception>
-		public void WorldDraw(IGiWorldDraw worldDraw)
+		public void WorldDraw(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw worldDraw)
 		{
 			Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
 

@@ -1,8 +1,5 @@
-using Eldeza.CommonValueObjects.Guardians;
-using Eldeza.CommonValueObjects.Identifiers;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
-using Eldeza.ModelsRepository.DataProvider.Sources.MeasurementFormatters;
 using Prisarix.CadInterop.Objects.Primitives.MText;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -36,7 +33,7 @@ namespace Eldeza.CadViewEntities
 		}
 
 		/// <inheritdoc cref="MTextCreatorBase.TryCreate"/>
-		protected override IMText TryCreate(MTextData mTextData, PositiveScalar dwgScale)
+		protected override IMText? TryCreate(Prisarix.CadInterop.Objects.Primitives.MText.MTextData mTextData, PositiveScalar dwgScale)
 		{
 			Guard.ThrowIf.Argument.IsNull(mTextData, nameof(mTextData));
 

@@ -1,7 +1,6 @@
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadObjectInheritors;
 using Eldeza.CadPlatform.Drawing;
-using Eldeza.CommonValueObjects.Guardians;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.Guard;
 

@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.Guardians;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.Common.Guard;
 

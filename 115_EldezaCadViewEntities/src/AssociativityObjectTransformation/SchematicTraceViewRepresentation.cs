@@ -20,7 +20,7 @@ namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
 /// </summary>
 public sealed class SchematicTraceViewRepresentation : ITemporaryViewRepresentation {
     private static readonly Color TransportVolumeColor =
-        new Color((byte) 125, (byte) 125, (byte) 125, ColorMode.Rgb);
+        new Color((byte) 125, (byte) 125, (byte) 125, ColorMode.ByColor);
 
     /// <summary>
     /// Transparency is given on a 0 to 255 byte scale, so 70 is about 27 percent of full.

@@ -42,8 +42,8 @@ internal sealed partial class GiViewportGeometryWithShellNormals : IGiViewportGe
         _baseNormalLengthScale = normalLengthScale;
         // Cyan marks counter-clockwise normals and magenta marks clockwise ones, so both can be
         // told apart when shown together.
-        _counterClockwiseWindingOrderNormalColor = new Color(0, 255, 255, ColorMode.Color);
-        _clockwiseWindingOrderNormalColor = new Color(255, 0, 255, ColorMode.Color);
+        _counterClockwiseWindingOrderNormalColor = new Color(0, 255, 255, ColorMode.ByColor);
+        _clockwiseWindingOrderNormalColor = new Color(255, 0, 255, ColorMode.ByColor);
     }
 
     public TransformationMatrixStruct GetModelToWorldTransform() => _worldGeometry.GetModelToWorldTransform();

@@ -12,7 +12,7 @@ public static class ColorExtensions
     {
         Guard.ThrowIf.Argument.IsNull(color);
 
-        ColorMode colorMode = color.IsByLayer ? ColorMode.ByLayer : ColorMode.ByRGB;
+        ColorMode colorMode = color.IsByLayer ? ColorMode.ByLayer : ColorMode.ByColor;
         var cadColor = new Color(color.Red, color.Green, color.Blue, colorMode);
         // ByLayer applies to both values, so a by-layer colour never carries its own alpha.
         // Otherwise Alpha becomes the transparency.

@@ -1,6 +1,4 @@
 using Prisarix.CadInterop.Services;
-using Prisarix.Common.ValueObjects.CAD;
-using NetCore.ValueObjects.CAD;
 
 namespace Eldeza.CadViewEntities.DrawReplacement;
 

@@ -1,8 +1,18 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's 3D parts service.
+using System;
+using Prisarix.CadInterop.Objects.Primitives;
+
 namespace Prisarix.CadInterop.ParametricModeling
 {
     /// <summary>
-    /// Works with parametric 3D parts. No member of it is called on the plug-in's start path, so the stand-in holds none.
+    /// The host's parametric parts. The stand-in holds no parametric model, so a part's draw
+    /// puts no geometry into the draw context.
     /// </summary>
-    public sealed class Mc3DPartsManipulator;
+    public sealed class Mc3DPartsManipulator
+    {
+        public void WorldDraw(IGiWorldDraw worldDraw, Guid partId)
+        {
+            ArgumentNullException.ThrowIfNull(worldDraw);
+        }
+    }
 }

@@ -1,8 +1,19 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host service that hands out databases.
+using System;
+using Prisarix.CadInterop.Objects.Primitives;
+
 namespace Prisarix.CadInterop.Services
 {
-    /// <summary>
-    /// Hands out the databases of open documents. No member of it is called on the plug-in's start path, so the stand-in holds none.
-    /// </summary>
-    public sealed class CadDatabaseProvider;
+    public sealed class CadDatabaseProvider
+    {
+        /// <summary>
+        /// The handle of the database with the id; every id names an in-memory database in the stand-in.
+        /// </summary>
+        public bool TryProvide(CadDatabaseId id, out CadDatabaseCookie database)
+        {
+            ArgumentNullException.ThrowIfNull(id);
+            database = new CadDatabaseCookie(id);
+            return true;
+        }
+    }
 }

@@ -14,6 +14,7 @@ namespace Prisarix.CadInterop.Services
         private readonly List<CadDocumentCookie> _documents = new();
         private readonly List<(CadDocumentCookie Document, string String)> _sentStrings = new();
         private readonly object _syncRoot = new();
+        private readonly Dictionary<string, CadDatabaseId> _databasesByPath = new();
 
         public IReadOnlyList<CadDocumentCookie> Documents
         {
@@ -70,6 +71,39 @@ namespace Prisarix.CadInterop.Services
                 {
                     return _sentStrings.ToList();
                 }
+            }
+        }
+
+        public IReadOnlyList<CadDocumentCookie> GetDocuments() => Documents;
+
+        /// <summary>
+        /// Opens the drawing kept under the path, or makes a new one there; the stand-in keeps drawings in memory.
+        /// </summary>
+        public CadDatabaseId OpenOrCreateDatabase(string path)
+        {
+            ArgumentNullException.ThrowIfNull(path);
+            lock (_syncRoot)
+            {
+                if (!_databasesByPath.TryGetValue(path, out var id))
+                {
+                    id = CadDatabaseId.New();
+                    _databasesByPath.Add(path, id);
+                }
+
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the database under the path, where the next <see cref="OpenOrCreateDatabase"/> of that path finds it.
+        /// </summary>
+        public void WriteAndReleaseDatabase(CadDatabaseCookie database, string path)
+        {
+            ArgumentNullException.ThrowIfNull(database);
+            ArgumentNullException.ThrowIfNull(path);
+            lock (_syncRoot)
+            {
+                _databasesByPath[path] = database.Id;
             }
         }
 

@@ -18,6 +18,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public string Name { get; }
 
+        /// <summary>
+        /// The document's drawing file; the stand-in opens documents by their file name.
+        /// </summary>
+        public string FileName => Name;
+
         public CadDatabaseId DatabaseId { get; }
 
         /// <summary>

@@ -2,7 +2,14 @@
 namespace Prisarix.CadInterop.Objects.Primitives
 {
     /// <summary>
-    /// What the host draws into for one viewport. No member of it is called by the built plug-in code, so the stand-in holds none.
+    /// What the host hands an entity to draw itself in one viewport.
     /// </summary>
-    public interface IGiViewportDraw;
+    public interface IGiViewportDraw
+    {
+        IGiViewportGeometry Geometry();
+
+        IGiViewport Viewport();
+
+        IGiSubEntityTraits SubEntityTraits();
+    }
 }

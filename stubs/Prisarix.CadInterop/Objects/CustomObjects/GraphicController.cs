@@ -1,0 +1,31 @@
+// Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host services a custom entity draws with.
+using Prisarix.CadInterop.ParametricModeling;
+using Prisarix.CadInterop.Services;
+
+namespace Prisarix.CadInterop.Objects.CustomObjects
+{
+    /// <summary>
+    /// The host's services handed to a custom entity's draw and grip calls.
+    /// </summary>
+    public readonly struct GraphicController
+    {
+        public GraphicController(CadApplication application)
+        {
+            OpenCadObjectService = application.OpenCadObjectService;
+            DatabaseOpener = application.DocManager;
+            PartsManipulator = application.Mc3DPartsManipulator;
+            DatabaseProvider = application.CadDatabaseProvider;
+            FlattenService = application.McFlattenService;
+        }
+
+        public OpenCadObjectService OpenCadObjectService { get; }
+
+        public DocManager DatabaseOpener { get; }
+
+        public Mc3DPartsManipulator PartsManipulator { get; }
+
+        public CadDatabaseProvider DatabaseProvider { get; }
+
+        public McFlattenService FlattenService { get; }
+    }
+}
