@@ -86,7 +86,7 @@ public readonly struct CadGripOffsetsCollection
       return _hasValues && _enumerator.MoveNext();
     }
 
-    public (ICustomGripData, CadVector3D) Current
+    public (ICustomGripData GripData, CadVector3D Offset) Current
     {
       get
       {

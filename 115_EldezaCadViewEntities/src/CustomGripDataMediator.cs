@@ -113,7 +113,7 @@ public sealed class CustomGripDataMediator : Prisarix.CadInterop.CustomGrip.ICus
         // Grip size shrinks as the dwg scale grows, so the grip keeps a constant look on screen;
         // for example gripScale 10 at dwg scale 100 gives 10 / 100 * 0.1 = 0.01 m.
         var meterGripScale = gripScale / (double)dwgScale * PixelToMeterConversionCoefficient;
-        var meterInPixel = Meter.FromMeter(meterGripScale);
+        var meterInPixel = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(meterGripScale);
 
         CustomGripData.GripWorldDraw(giExtraData, entityId, drawType, position3DCursorPoint, meterInPixel);
     }
@@ -141,7 +141,7 @@ public sealed class CustomGripDataMediator : Prisarix.CadInterop.CustomGrip.ICus
         // current viewport, so the grip follows the zoom level; for example 10 / 100 * 0.1 * 0.5 =
         // 0.005 m.
         var meterGripScale = gripScale / (double)dwgScale * PixelToMeterConversionCoefficient * meterInPixel;
-        var meter = Meter.FromMeter(meterGripScale);
+        var meter = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(meterGripScale);
 
         CustomGripData.GripViewportDraw(giExtraData, entityId, drawType, position3DCursorPoint, meter);
     }

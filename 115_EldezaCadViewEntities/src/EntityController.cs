@@ -13,7 +13,7 @@ public readonly ref struct EntityController
     /// Only the references are copied; being a ref struct, this wrapper can live only on the stack
     /// and cannot be stored in a field or captured.
     /// </summary>
-    public EntityController(GraphicController graphicController)
+    public EntityController(Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         OpenCadObjectService = graphicController.OpenCadObjectService;
         PartsManipulator = graphicController.PartsManipulator;

@@ -44,7 +44,7 @@ public interface IViewRepresentationMediator
         CustomGripDataMediator[] gripAppData,
         CadVector3D offset);
 	void SubMoveGripPointsAt(CustomGripDataMediator[] gripAppData, CadVector3D offset);
-	DbExtents SubGetGeometryExtents();
+	Prisarix.CadInterop.Objects.Primitives.DbExtents? SubGetGeometryExtents();
 	void PreErase(bool erasing);
 	DrawableAttributes SubSetAttributes();
 }

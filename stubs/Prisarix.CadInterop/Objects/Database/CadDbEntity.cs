@@ -9,5 +9,7 @@ namespace Prisarix.CadInterop.Objects.Database
     public class CadDbEntity : CadDbObject, ICadDbEntity
     {
         public ObjectId BlockId() => OwnerId;
+
+        public CadDatabaseCookie GetDatabase() => new(Database.Id);
     }
 }

@@ -28,6 +28,11 @@ namespace Prisarix.CadInterop.Objects.Database
             return id;
         }
 
+        /// <summary>
+        /// The stand-in's entities hold no geometry, so a block has no extents.
+        /// </summary>
+        public DbExtents? GetGeomExtents() => null;
+
         public IEnumerable<ObjectId> NewIterator(bool skipErased)
         {
             return _entities.Where(entity => !skipErased || !entity.IsErased).Select(entity => entity.Id).ToArray();

@@ -10,5 +10,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
     public interface IDbBlockTableRecord : ICadDbObject
     {
         IEnumerable<ObjectId> NewIterator(bool skipErased);
+
+        /// <summary>
+        /// The box around the block's entities; null when there is nothing to enclose.
+        /// </summary>
+        DbExtents? GetGeomExtents();
     }
 }
