@@ -1,4 +1,14 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.CadViewEntities;
+using Eldeza.CadViewEntities.EntityTraitsConverters;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Prisarix.CadInterop.Objects.Primitives;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -10,11 +20,13 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 115's detail level rules: a viewport's geometry for scaled content, the clip reference paths that key
-/// the viewports gathered for underlayers.
+/// 115: a project's drawing, the host draw context the view's geometry reaches; the detail level rules: a viewport's
+/// geometry for scaled content, the clip reference paths that key the viewports gathered for underlayers.
 /// </summary>
-public sealed class CadViewEntitiesTests
+public sealed class CadViewEntitiesTests : IDisposable
 {
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
     [Fact]
     public void Content_drawn_at_scale_two_gets_half_the_pixel_size_and_a_frame_scaled_by_two()
     {
@@ -35,5 +47,47 @@ public sealed class CadViewEntitiesTests
 
         Assert.Equal(new ClipReferencePath(ConstantList.Create(a, b)), new ClipReferencePath(ConstantList.Create(a, b)));
         Assert.NotEqual(new ClipReferencePath(ConstantList.Create(a, b)), new ClipReferencePath(ConstantList.Create(b, a)));
+    }
+
+    [Fact]
+    public async Task A_project_draws_into_one_drawing_kept_in_its_graphic_cache_folder()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var provider = new Factory<IConcurrentProjectDatabaseInMemoryProvider>().Create(project);
+
+        var database = provider.GetOrCreateDatabase(application.Host.DocManager);
+
+        Assert.Equal(database, provider.GetOrCreateDatabase(application.Host.DocManager));
+        Assert.True(Directory.Exists(Path.Combine(configuration.ProjectLocation.Directory, "ProjectDWGCache")));
+    }
+
+    [Fact]
+    public void Model_geometry_reaches_the_host_in_drawing_units_in_the_colour_of_its_traits()
+    {
+        var host = new RecordingWorldDraw();
+        var draw = new GiWorldDraw(host, new GiWorldGeometry(host, new PositiveScalar(1000)), DummyLineTypeToObjectIdConverter.Instance);
+
+        using (var traits = draw.SubEntityTraits().NewTraits())
+        {
+            traits.SetColor(new Color(255, 0, 0));
+            draw.Geometry().Line(Position3D.Zero, new Position3D(ValueObjectsAccess.Meter.FromMeter(2.5), Meter.Zero, Meter.Zero), Vector3.ZAxis);
+        }
+
+        var line = Assert.Single(host.Primitives);
+        Assert.Equal(new CadPoint3D(2500, 0, 0), line.Points[1]);
+        Assert.Equal(new Color(255, 0, 0), line.Color);
+        Assert.Equal(default, host.Color);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
     }
 }

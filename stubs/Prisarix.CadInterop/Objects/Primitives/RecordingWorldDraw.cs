@@ -1,6 +1,7 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the world draw context the host hands an entity to draw.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Prisarix.CadInterop.Objects.Primitives.MText;
 
 namespace Prisarix.CadInterop.Objects.Primitives
