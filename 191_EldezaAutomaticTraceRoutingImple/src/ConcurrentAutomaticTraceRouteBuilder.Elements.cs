@@ -22,10 +22,9 @@ internal sealed partial class ConcurrentAutomaticTraceRouteBuilder
 
         foreach (var jointElement in jointElementsSequence.AlignedJointElements)
         {
-            var jointElementDisplacement = GetDisplacement(Position3D.Zero,
-                jointElement.ChangePositionForStartFacingConnection(Position3D.Zero).EndFacingConnection.Position);
-            displacement = new Vector3(displacement.X - jointElementDisplacement.X, displacement.Y - jointElementDisplacement.Y,
-                displacement.Z - jointElementDisplacement.Z);
+            var offset = jointElement.StartToEndConnectionOffset;
+            displacement = new Vector3(displacement.X - Meter.ValueInMeter(offset.X), displacement.Y - Meter.ValueInMeter(offset.Y),
+                displacement.Z - Meter.ValueInMeter(offset.Z));
         }
 
         return displacement;

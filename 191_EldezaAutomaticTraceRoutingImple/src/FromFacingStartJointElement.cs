@@ -17,6 +17,8 @@ internal sealed class FromFacingStartJointElement : ITerminalConnectionsFacingJo
 
     public TypedJointElement TypedJointElement { get; }
     public ConnectionPointParameters EndFacingConnection => JointElement.To;
+    public SpaceVector StartToEndConnectionOffset => new(JointElement.To.Position.X - JointElement.From.Position.X,
+        JointElement.To.Position.Y - JointElement.From.Position.Y, JointElement.To.Position.Z - JointElement.From.Position.Z);
     private JointElement JointElement => TypedJointElement.JointElement;
 
     public ITerminalConnectionsFacingJointElement ChangePositionForStartFacingConnection(

@@ -10,7 +10,7 @@ namespace Eldeza.AutomaticTraceRouting.Implementation;
 /// Implemented per fitting so that the side of the fitting facing the route end, and the side that
 /// can be moved toward the start, are fixed by its type rather than rechecked at each use.
 /// </summary>
-internal interface ITerminalConnectionsFacingJointElement
+internal partial interface ITerminalConnectionsFacingJointElement
 {
     TypedJointElement TypedJointElement { get; }
 
@@ -36,6 +36,9 @@ internal sealed class ToFacingStartJointElement : ITerminalConnectionsFacingJoin
     /// For an element of this type, its From side is the one facing the route end.
     /// </summary>
     public ConnectionPointParameters EndFacingConnection => JointElement.From;
+
+    public SpaceVector StartToEndConnectionOffset => new(JointElement.From.Position.X - JointElement.To.Position.X,
+        JointElement.From.Position.Y - JointElement.To.Position.Y, JointElement.From.Position.Z - JointElement.To.Position.Z);
 
     public ITerminalConnectionsFacingJointElement ChangePositionForStartFacingConnection(in Position3D newPosition)
     {
