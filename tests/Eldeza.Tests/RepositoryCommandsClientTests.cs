@@ -13,7 +13,6 @@ using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.RepositoryCommands.Client.Implementation;
 using Eldeza.RepositoryCommands.Handlers.Base;
-using Eldeza.RepositoryCommands.VCS;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -22,7 +21,6 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 085's command bus in a project lifetime of the started application: the client queues a command,
 /// the server runs it on the handler the project registers for its type and the client gets the answer.
-/// The project's handler here is the test's: the first commit's ones (032) wait for 005's repository.
 /// </summary>
 public sealed class RepositoryCommandsClientTests : IDisposable
 {
@@ -43,7 +41,7 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         using var application = new StartedApplication(_dataFolder);
         await using var project = await OpenProject(application);
 
-        await Assert.ThrowsAsync<CommandNotSupportedException>(() => Client(project).ExecuteCommandAsync(new PullCommand()).WaitAsync(TimeSpan.FromSeconds(30)));
+        await Assert.ThrowsAsync<CommandNotSupportedException>(() => Client(project).ExecuteCommandAsync(new UnhandledCommand()).WaitAsync(TimeSpan.FromSeconds(30)));
     }
 
     [Fact]
@@ -110,6 +108,11 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         public string Text { get; } = text;
 
         public string Name => "Echo";
+    }
+
+    public sealed class UnhandledCommand : IRepositoryCommand<string>
+    {
+        public string Name => "Unhandled";
     }
 
     /// <summary>
