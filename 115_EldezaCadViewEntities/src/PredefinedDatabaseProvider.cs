@@ -1,5 +1,4 @@
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.Objects.Primitives.Entities;
 using Prisarix.Common.Guard;
 using Eldeza.CadPlatform.CadObjectInheritors;
 
