@@ -5,4 +5,4 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// <summary>
 /// Facade of a drawn graphic symbol.
 /// </summary>
-public interface IGraphicSymbol : IDrawable;
+public interface IGraphicSymbol : IDrawable, IBlanketObject, IMultipleFamilyFacade;

@@ -24,7 +24,6 @@ using Eldeza.ModelRepository.CommonFamilyHelpers.Leaders;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.Interceptors;
 using Prisarix.Common.CodeConventions.Attributes;
-using Prisarix.Common.Hosting.Host;
 using Prisarix.Common.Logging;
 using System.Reflection.Emit;
 using System;

@@ -9,13 +9,10 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Geometry.ObjectsOcs;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
-using Prisarix.Common.BIM.ValueObjects.Common;
-using Prisarix.Common.Geometry.ValueObjects;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 

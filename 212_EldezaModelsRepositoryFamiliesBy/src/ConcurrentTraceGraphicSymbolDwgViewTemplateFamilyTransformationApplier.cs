@@ -5,10 +5,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.BasicData.Fields;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.BIM.ValueObjects.Common;
-using Prisarix.Common.InternationalSystemOfUnits.Access.UnitTypeAccess;
 
 namespace Eldeza.ModelsRepository.FamiliesByTemplate;
 

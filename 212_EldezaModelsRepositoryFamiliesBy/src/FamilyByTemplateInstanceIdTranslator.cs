@@ -1,5 +1,6 @@
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.Cloning;
+using Eldeza.ModelsRepository.Cloning.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;

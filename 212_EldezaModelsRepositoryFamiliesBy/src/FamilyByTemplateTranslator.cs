@@ -4,6 +4,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.Cloning;
+using Eldeza.ModelsRepository.Cloning.Implementation;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.EvaluableFields;

@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
     /// Семейство, содержащее общую информацию для условных обозначений и надписей
     /// </summary>   
     public interface ILeaderBase 
-        : IDrawable, IViewDocumentFamily
+        : IDrawable, IViewDocumentFamily, IMultipleFamilyFacade
     {
         #region Видимые свойства
 
