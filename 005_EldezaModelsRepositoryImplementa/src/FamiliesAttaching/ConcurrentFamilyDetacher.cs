@@ -55,7 +55,7 @@ internal sealed class ConcurrentFamilyDetacher : IConcurrentEventRouterSubscribe
 					);
 
 					var backwardReferenceInstanceIds = _backwardReferenceProvider.GetInstanceIdsInAllContexts(
-						backwardReferences.Select( i => i.Id ), access.ReadAccess, ObjectAccessStrategy.ExtendedAccess
+						backwardReferences.Select( i => i.Id ), access.ReadAccess, ObjectAccessStrategy.Any
 					);
 
 					// A family added more than once in the same batch is handled once.
@@ -75,7 +75,7 @@ internal sealed class ConcurrentFamilyDetacher : IConcurrentEventRouterSubscribe
 					}
 				}
 			},
-			TransactionDescription.DeletingFamily
+			TransactionDescription.RemovingFamily
 		);
 	}
 }
