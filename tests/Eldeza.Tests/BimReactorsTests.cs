@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 175's reactors as 197's integrator subscribes them to the router pipeline of a project 054's project manager
+/// created on the application lifetime built as Init builds it.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class BimReactorsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_instance_of_a_product_with_a_space_model_gets_its_global_transformation_attached()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var project = new ProjectConfiguration(false, _dataFolder, "Project1");
+        Assert.True((await application.Services.ProjectManager.NewAsync(project)).IsSuccess);
+        var repository = ModelsRepositoryImplementationTests.OpenProjectRepository.Of(project);
+        var spaceModel = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime).GetPredefinedFamilyDescription(typeof(ISpaceGraphicModel))!;
+        var instance = default(ProductInstanceId);
+
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var fan = access.NewProduct();
+            Assert.True(fan.TryAddFamily(spaceModel, out _));
+            instance = access.NewProduct().NewProductInstance(fan).Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+
+        Assert.True(SpinWait.SpinUntil(() => HasGlobalTransformation(repository, instance), TimeSpan.FromSeconds(20)));
+        Assert.True((await application.Services.ProjectManager.CloseAsync()).IsSuccess);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static bool HasGlobalTransformation(IConcurrentRepository repository, ProductInstanceId instance)
+    {
+        using var connection = repository.ReadConnection(false);
+        return connection.TryGetProductInstance(instance, out var read) && read.FirstOrDefaultFamily(typeof(IGlobalTransformationMatrix)) != null;
+    }
+}
