@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Implementation;
+using Eldeza.ModelsRepository.Products;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 005's product deprecator, as 041's deprecate-product resolution calls it, on a repository of 005's external repository creator.
+/// </summary>
+public sealed class ModelsRepositoryProductsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_deprecated_product_is_found_only_among_deprecated_products()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var configuration = new ProjectConfiguration(false, Path.Combine(_dataFolder, "project"), "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var deprecator = new Factory<IConcurrentProductDeprecator>().Create(project);
+        using var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(project)
+            .Create(project, Path.Combine(_dataFolder, "repository"));
+        var write = new TransactionInfo(TransactionDescription.ProductDeprecating, TransactionMode.Default);
+        ProductId id = default;
+        repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            id = product.Id;
+            Assert.True(deprecator.GetBlockingProducts(product.AsReadOnly(), access.ReadAccess).IsEmpty);
+            deprecator.DeprecateWithInstances(product, access);
+        }, write);
+
+        repository.TryExecuteTransaction(access =>
+        {
+            Assert.False(access.TryGetProduct(id, out _, ObjectAccessStrategy.Available));
+            Assert.True(access.TryGetProduct(id, out _, ObjectAccessStrategy.Deprecated));
+        }, write);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
