@@ -108,8 +108,8 @@ internal sealed class ReferenceCollectionFieldItemNode : ITraverseNode, IEquatab
     public void Clone(IRepositoryObjectReflection destination, ICloningSession cloningSession, CloningParameters cloningParameters)
     {
         // The item is added first, so the removal pass below sees it and keeps it, since its
-        // source is in the set of original references.
-        AddAbsentReferences(destination, Object, cloningSession, cloningParameters);
+        // source is in the set of original references. An empty collection's node holds no item.
+        if (Object is not null) AddAbsentReferences(destination, Object, cloningSession, cloningParameters);
 
         // Without the flag the clone's collection only grows; items the original no longer holds
         // stay in place.
