@@ -166,6 +166,9 @@ public sealed class CollaborationCoreTests
         Assert.True(State(_a).TryGetOverrideValue(field, out text) && text == "A");
         Revert(first);
         Assert.False(State(_a).TryGetOverrideValue(field, out text));
+
+        Apply(new SetInstanceValueOperation<string>(field, "C"));
+        Assert.True(State(_a).TryGetOverrideValue<IComparable>(field, out var comparable) && "C".Equals(comparable));
     }
 
     [Fact]

@@ -222,9 +222,8 @@ namespace Eldeza.Collaboration.Core.State
                 return false;
             }
 
-            // The cast throws InvalidCastException when T differs from the type the override was
-            // stored with.
-            value = ((IDataField<T>) field).GetTypedValue();
+            // An override stored with a derived type reads back as any type it derives from.
+            value = ((IReadableDataField<T>) field).GetTypedValue();
             return true;
         }
 
