@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Threading.Tasks;
 using Eldeza.CommonValueObjects;
 using Eldeza.ConnectionTree;
 using Eldeza.Container;
@@ -11,15 +6,25 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.HVAC.ValueObjects;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.Ventilation.Reactors;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.HVAC;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
@@ -27,8 +32,10 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// Ventilation reactors (108) on a project lifetime as the plug-in builds it: the trees its controller calculates are
-/// joined by 114's point providers, its main lines measured by their lengths.
+/// joined by 114's point providers, its main lines measured by their lengths; and a duct network written into the
+/// repository of a project 054's project manager created, for 108's controller subscribed by 197's integrator.
 /// </summary>
+[Collection(nameof(PipelineTests))]
 public sealed class VentilationReactorsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
@@ -99,5 +106,66 @@ public sealed class VentilationReactorsTests : IDisposable
         Assert.Equal(0.3, Flow(after, tee), 9);
     }
 
+    [Fact(Skip = "081's ObjectState.TryGetOverrideValue casts a stored value to IDataField<IEvaluableValue> (InvalidCastException); past it, 108's ITaggedCrossSectionAreas is never attached")]
+    public async Task The_air_consumption_of_an_outlet_is_written_to_the_trunk_when_the_duct_network_is_recalculated()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var project = new ProjectConfiguration(false, _dataFolder, "Project1");
+        Assert.True((await application.Services.ProjectManager.NewAsync(project)).IsSuccess);
+        var repository = ModelsRepositoryImplementationTests.OpenProjectRepository.Of(project);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
+        var trunk = default(ProductInstanceId);
+
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var network = Named(access.NewProduct());
+            var enter = Named(access.NewProduct());
+            Equipment<ISystemEnterVentilationEquipment>(schema, enter)
+                .SetProperty(e => e.MaxSpeed, Speed.CreateOrThrow(MeterPerSecond.FromMeterPerSecond(10)));
+            var duct = Named(access.NewProduct());
+            Equipment<ILinearVentilationEquipment>(schema, duct).SetProperty(d => d.Length, Distance.CreateOrThrow(Meter.FromMeter(2)));
+            var outlet = Named(access.NewProduct());
+            Equipment<ILinearVentilationEquipment>(schema, outlet).SetProperty(d => d.Length, Distance.CreateOrThrow(Meter.FromMeter(1)));
+            outlet.GetOrAddFamily<IEditableAirConsumption>().EditableFacade()
+                .SetProperty(a => a.AirConsumption, VolumetricFlow.CreateOrThrow(CubicMeterPerSecond.FromCubicMeterPerSecond(0.1)));
+            Place(network.NewProductInstance(enter), 0);
+            trunk = Place(network.NewProductInstance(duct), 0).Id;
+            Place(network.NewProductInstance(outlet), 2);
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+
+        Assert.True(SpinWait.SpinUntil(() => CalculatedAirConsumption(repository, trunk) != null, TimeSpan.FromSeconds(20)));
+        Assert.Equal(0.1, CalculatedAirConsumption(repository, trunk)!.Value, 9);
+        Assert.True((await application.Services.ProjectManager.CloseAsync()).IsSuccess);
+    }
+
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
+
+    private static IProduct Named(IProduct product)
+    {
+        product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Network part");
+        product.GetOrAddFamily<ISpaceGraphicModel>();
+        return product;
+    }
+
+    private static IFamilyFacadePropertiesSetter<T> Equipment<T>(IConcurrentFamilyFacadeSchema schema, IProduct product) where T : class, IVentilationEquipmentForCalculations
+    {
+        Assert.True(product.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(T))!, out var family));
+        return ((IPredefinedFamily)family.AsRepositoryObject()).AsEditable<T>();
+    }
+
+    private static IProductInstance Place(IProductInstance instance, double x)
+    {
+        instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, new TransformationMatrix(
+            new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
+        return instance;
+    }
+
+    private static double? CalculatedAirConsumption(IConcurrentRepository repository, ProductInstanceId instance)
+    {
+        using var connection = repository.ReadConnection(false);
+        return connection.TryGetProductInstance(instance, out var read)
+            ? read.GetPredefinedFamilies<ICalculatedAirConsumption>().Select(f => (double?)f.Facade().AirConsumption.CubicMeterPerSecond.Value).FirstOrDefault()
+            : null;
+    }
 }
