@@ -11,13 +11,13 @@ namespace Eldeza.CadViewEntities;
 /// </summary>
 public readonly struct CadGripOffsetsCollection
 {
-  private readonly Dictionary<ICustomGripData, CadVector3D>? _customGripOffsets;
+  private readonly Dictionary<Prisarix.CadInterop.CustomGrip.ICustomGripData, CadVector3D>? _customGripOffsets;
 
   public static CadGripOffsetsCollection Empty => default;
 
   public CadGripOffsetsCollection()
   {
-    _customGripOffsets = new Dictionary<ICustomGripData, CadVector3D>();
+    _customGripOffsets = new Dictionary<Prisarix.CadInterop.CustomGrip.ICustomGripData, CadVector3D>();
   }
 
   public bool IsEmpty
@@ -35,7 +35,7 @@ public readonly struct CadGripOffsetsCollection
 
   public bool HasElements => !IsEmpty;
 
-  public void Add(ICustomGripData gripData, CadVector3D offset)
+  public void Add(Prisarix.CadInterop.CustomGrip.ICustomGripData gripData, CadVector3D offset)
   {
     Guard.ThrowIf.Argument.IsNull(gripData, nameof(gripData));
     Guard.ThrowIf.Field.IsNull(_customGripOffsets, nameof(_customGripOffsets));
@@ -62,13 +62,13 @@ public readonly struct CadGripOffsetsCollection
   public struct Enumerator
   {
     private readonly bool _hasValues;
-    private Dictionary<ICustomGripData, CadVector3D>.Enumerator _enumerator;
+    private Dictionary<Prisarix.CadInterop.CustomGrip.ICustomGripData, CadVector3D>.Enumerator _enumerator;
 
     /// <summary>
     /// A null dictionary, as in the default collection, gives an enumerator whose MoveNext is
     /// always false.
     /// </summary>
-    public Enumerator(Dictionary<ICustomGripData, CadVector3D>? customGripOffsets)
+    public Enumerator(Dictionary<Prisarix.CadInterop.CustomGrip.ICustomGripData, CadVector3D>? customGripOffsets)
     {
       if (customGripOffsets != null)
       {
@@ -86,7 +86,7 @@ public readonly struct CadGripOffsetsCollection
       return _hasValues && _enumerator.MoveNext();
     }
 
-    public (ICustomGripData GripData, CadVector3D Offset) Current
+    public (Prisarix.CadInterop.CustomGrip.ICustomGripData GripData, CadVector3D Offset) Current
     {
       get
       {

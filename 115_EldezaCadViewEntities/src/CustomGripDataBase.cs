@@ -30,10 +30,9 @@ public abstract class CustomGripDataBase : ICustomGripData
         IsViewportSpecificGraphics = initialGripData.IsViewportSpecificGraphics;
 
         var newGripPoint = transformationService.Transform(initialGripData.GripPoint);
-        // The third element is the old location, which is discarded and replaced by the
-        // transformed point.
-        var (id, index, _, mode) = initialGripData.Grip;
-        var newGrip = new InstanceGrip(id, index, newGripPoint, mode);
+        // The old location is discarded and replaced by the transformed point.
+        var grip = initialGripData.Grip;
+        var newGrip = new InstanceGrip(grip.Id, grip.Index, newGripPoint, grip.Mode);
         Grip = newGrip;
     }
 

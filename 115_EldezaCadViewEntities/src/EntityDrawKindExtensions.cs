@@ -15,5 +15,5 @@ public static class EntityDrawKindExtensions
     /// Признак, что отрисовка не является экземпляром оборудования.
     /// </summary>
     public static bool IsNotRealObject(this EntityDrawKind entityDrawKind) =>
-        entityDrawKind is EntityDrawKind.Skeleton or EntityDrawKind.Compositor;
+        entityDrawKind is EntityDrawKind.FakeObject or EntityDrawKind.PreviewForMovedObject;
 }

@@ -2,10 +2,11 @@
 namespace Prisarix.CadInterop.Objects.Primitives
 {
     /// <summary>
-    /// Whether a line weight is given by value.
+    /// Whether a line weight is given by value or taken from the layer.
     /// </summary>
     public enum LineWeightMode
     {
-        Specified
+        Specified,
+        ByLayer
     }
 }

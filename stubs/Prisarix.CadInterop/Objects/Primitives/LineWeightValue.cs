@@ -29,6 +29,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
         Thin140 = 140,
         Thin158 = 158,
         Thin200 = 200,
-        Thin211 = 211
+        Thin211 = 211,
+        ByDefault = -3
     }
 }
