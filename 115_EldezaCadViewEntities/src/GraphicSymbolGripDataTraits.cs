@@ -50,7 +50,7 @@ public sealed class GraphicSymbolGripDataTraits : IGripDataTraits
    /// </summary>
    private static readonly Color GraphicSymbolEdgeColor = new Color(125, 125, 125, ColorMode.ByLayer);
    private static readonly Color GraphicSymbolShellColor = new Color(255, 200, 0, ColorMode.ByLayer);
-   private static readonly LineWeight GraphicSymbolLineWeight = new LineWeight(LineWeightValue.Decimal500, LineWeightMode.ByValue);
+   private static readonly LineWeight GraphicSymbolLineWeight = new LineWeight(LineWeightValue.Thin050, LineWeightMode.Specified);
 
    #endregion
 }

@@ -9,7 +9,7 @@ public sealed class RoomGripDataTraits : IGripDataTraits
     /// </summary>
     private static readonly Color RoomEdgeColor = new(125, 125, 125, ColorMode.ByColor);
     private static readonly Color RoomShellColor = new(255, 200, 0, ColorMode.ByColor);
-    private static readonly LineWeight RoomLineWeight = new(LineWeightValue.LineWeight005, LineWeightMode.ByLayer);
+    private static readonly LineWeight RoomLineWeight = new(LineWeightValue.Thin005, LineWeightMode.ByLayer);
 
     public static readonly RoomGripDataTraits Instance = new();
 
