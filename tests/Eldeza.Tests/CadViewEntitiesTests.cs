@@ -21,7 +21,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 115: a project's drawing, the host draw context the view's geometry reaches; the detail level rules: a viewport's
-/// geometry for scaled content, the clip reference paths that key the viewports gathered for underlayers.
+/// geometry for scaled content, the clip reference paths that key the viewports gathered for underlayers, the draw kinds
+/// drawn as no real object.
 /// </summary>
 public sealed class CadViewEntitiesTests : IDisposable
 {
@@ -81,6 +82,13 @@ public sealed class CadViewEntitiesTests : IDisposable
         Assert.Equal(new CadPoint3D(2500, 0, 0), line.Points[1]);
         Assert.Equal(new Color(255, 0, 0), line.Color);
         Assert.Equal(default, host.Color);
+    }
+
+    [Fact]
+    public void A_fake_or_previewed_object_is_drawn_as_no_real_object_and_an_exported_one_as_real()
+    {
+        Assert.True(EntityDrawKind.PreviewForMovedObject.IsNotRealObject());
+        Assert.False(EntityDrawKind.RealObjectForExport.IsNotRealObject());
     }
 
     public void Dispose()
