@@ -106,7 +106,7 @@ public sealed class VentilationReactorsTests : IDisposable
         Assert.Equal(0.3, Flow(after, tee), 9);
     }
 
-    [Fact(Skip = "081's ObjectState.TryGetOverrideValue casts a stored value to IDataField<IEvaluableValue> (InvalidCastException); past it, 108's ITaggedCrossSectionAreas is never attached")]
+    [Fact(Skip = "108's ITaggedCrossSectionAreas is never attached to the network's instances, so no structure reaches the controller")]
     public async Task The_air_consumption_of_an_outlet_is_written_to_the_trunk_when_the_duct_network_is_recalculated()
     {
         using var application = new StartedApplication(_dataFolder);
