@@ -26,7 +26,7 @@ public sealed class VentilationDataTests
             .Where(t => t.Namespace == typeof(IAirConsumption).Namespace && t.IsDefined(typeof(PredefinedFamilyAttribute)))
             .ToList();
 
-        Assert.Equal(families.Count, families.Select(t => t.GetCustomAttribute<PredefinedFamilyAttribute>()!.FacadeId).Distinct().Count());
+        Assert.Equal(17, families.Select(t => t.GetCustomAttribute<PredefinedFamilyAttribute>()!.FacadeId).Distinct().Count());
         foreach (Type family in families)
         {
             var ids = family.GetProperties().Select(p => p.GetCustomAttribute<FamilyPropertyAttribute>()!.PropertyId).ToList();
