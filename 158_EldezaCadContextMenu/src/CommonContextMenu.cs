@@ -56,7 +56,7 @@ sealed internal class CommonContextMenu : ICommonContextMenu
         var activeDocument = cadEnvironment.DocManager.ActiveDocument();
         Guard.ThrowIf.Precondition.Failed(activeDocument is not null, "Active document is null");
         SelectionSet selectionSet = default;
-        activeDocument.SelectionSetManager.GetSelectionSet(ref selectionSet);
+        activeDocument.SelectionSetManager.GetSelectionSet(out selectionSet);
         var database = activeDocument.Database;
         var parameters = new MenuCommandDocumentParameters(((CadDatabaseReadonlyCookie)database).Id, database.GetAvailableLayersNames(cadEnvironment.OpenCadObjectService));
         var supportedCommands = _menuBuilder.GetSupportedContextMenuCommands(cadEnvironment.OpenCadObjectService, selectionSet, parameters);

@@ -102,11 +102,11 @@ sealed internal class ConcurrentMenuBuilder : IConcurrentMenuBuilder
             {
                 // Objects that cannot be opened for read are skipped, so the result may be shorter
                 // than the selection.
-                if (!openService.TryOpen(selectionItem.Id, OpenMode.ForRead, ref cadDbObject))
+                if (!openService.TryOpen(selectionItem.Id, OpenMode.ForRead, out cadDbObject))
                 {
                     continue;
                 }
-                itemsBuilder.Add(new ObjectSelectionItem(cadDbObject, selectionItem.SubentityPaths));
+                itemsBuilder.Add(new ObjectSelectionItem(cadDbObject, selectionItem.SubentityPaths.ToConstantList()));
             }
             return itemsBuilder.MoveToConstant();
         }

@@ -115,7 +115,7 @@ sealed internal class ConcurrentMenuBuildersSorter : IConcurrentMenuBuildersSort
         ICommandBuilder builder = default;
         foreach (var entry in loadedEntries)
         {
-            if (presentBuilders.TryGetValue(entry.Name, ref builder))
+            if (presentBuilders.TryGetValue(entry.Name, out builder))
             {
                 sortedItems.Add(new GroupedCommandBuilder(builder, entry.Group));
             }

@@ -6,6 +6,7 @@ namespace Eldeza.CadContextMenu
     using Core.Container;
     using Core.Container.Attributes;
     using Core.Container.LifetimeScopes;
+    using Container;
     using Container.Registration;
 
     /// <summary>

@@ -25,6 +25,6 @@ public readonly struct SelectedCadObjectsCollection
     /// Итерация по всем выбранным объектам, исключая выбранные субобъекты (например грани).
     /// </summary>
     public IEnumerable<ICadDbObject> CadDbObjects =>
-        from selectionItem in _objectSelectionItems
+        from selectionItem in _objectSelectionItems.AsEnumerable()
         select selectionItem.CadDbObject;
 }

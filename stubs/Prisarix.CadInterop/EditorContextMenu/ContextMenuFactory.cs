@@ -2,7 +2,10 @@
 namespace Prisarix.CadInterop.EditorContextMenu
 {
     /// <summary>
-    /// Builds context menus. No member of it is called on the plug-in's start path, so the stand-in holds none.
+    /// Builds empty context menus, kept in memory.
     /// </summary>
-    public sealed class ContextMenuFactory;
+    public sealed class ContextMenuFactory
+    {
+        public IContextMenu Create() => new ContextMenu();
+    }
 }
