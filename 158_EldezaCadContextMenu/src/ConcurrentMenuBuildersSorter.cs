@@ -3,6 +3,7 @@ using Eldeza.Application;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Container;
+using Eldeza.Sorter;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Common.Logging;
 using Prisarix.Collections.WriteProtected.Constant.List;
