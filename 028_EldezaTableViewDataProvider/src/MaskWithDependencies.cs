@@ -11,7 +11,7 @@ namespace Eldeza.TableView.DataProvider
         /// <summary>Empty instance.</summary>
         public static readonly MaskWithDependencies Empty = new MaskWithDependencies(string.Empty,
             ConstantList<FamilyFieldIdInHierarchy>.Empty, ConstantList<NestedFamilyFieldIdInHierarchy>.Empty,
-            ConstantList<InstanceId>.Empty, SummationKind.None);
+            ConstantList<InstanceId>.Empty, SummationKind.Text);
 
         /// <summary>
         /// Computed once in the constructor, which is sound only because every input is get-only;
@@ -26,11 +26,11 @@ namespace Eldeza.TableView.DataProvider
         /// <param name="counterIdentifiers">Counter identifier collection.</param>
         /// <param name="summationKind">
         /// Kind of summation for <paramref name="mask" />.
-        /// <see cref="Eldeza.ModelsRepository.BasicData.SummationKind.None" /> if there is no summation placeholders.
+        /// <see cref="Eldeza.ModelsRepository.BasicData.SummationKind.Text" /> if there is no summation placeholders.
         /// </param>
         public MaskWithDependencies(string mask, ConstantList<FamilyFieldIdInHierarchy> propertyIdentifiers,
             ConstantList<NestedFamilyFieldIdInHierarchy> nestedFamilyPropertyIdentifiers,
-            ConstantList<InstanceId> counterIdentifiers, SummationKind summationKind = SummationKind.None)
+            ConstantList<InstanceId> counterIdentifiers, SummationKind summationKind = SummationKind.Text)
         {
             // The struct lists are validated before the mask so a default-initialized list is
             // reported even when the mask is also null.

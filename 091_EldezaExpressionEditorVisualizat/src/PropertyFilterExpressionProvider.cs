@@ -22,7 +22,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Implementation;
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
 internal sealed class PropertyFilterExpressionProvider<TFilterExpression> : IPropertyFilterExpressionProvider<TFilterExpression>
-    where TFilterExpression : IFilterExpression
+    where TFilterExpression : Eldeza.ModelsRepository.DataProvider.IFilterExpression
 {
     private readonly IAsyncLifetime _lifetime;
     private readonly IModalWindowService _windowService;

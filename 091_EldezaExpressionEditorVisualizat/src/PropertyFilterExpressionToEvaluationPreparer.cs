@@ -7,6 +7,7 @@ using Eldeza.ExpressionEvaluator;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ValueObjectsComparison;
+using Eldeza.ValueObjectsComparison.Comparators;
 
 namespace Eldeza.ExpressionEditor.Visualization.Implementation;
 
@@ -15,7 +16,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Implementation;
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class PropertyFilterExpressionToEvaluationPreparer<TCondition, TId> : IFilterExpressionToEvaluationPreparer<TCondition, TId>
-    where TCondition: IFilterExpressionCondition
+    where TCondition: Eldeza.ModelsRepository.DataProvider.IFilterExpressionCondition
 {
     private readonly IConcurrentValueObjectsComparatorsProvider _comparatorsProvider;
     private readonly IExpressionToSubstringSplitter<IFilterExpression<TCondition>, IExpressionSubstring<PropertyFilterExpressionReferenceBuilder<TId>>> _splitter;
@@ -59,7 +60,7 @@ internal sealed class PropertyFilterExpressionToEvaluationPreparer<TCondition, T
     public ExpressionEvaluationContext PrepareContextToEvaluation(IFilterExpression<TCondition> rawExpression)
     {
         Guard.ThrowIf.Argument.IsNull(rawExpression);
-        return new(GetExpressionParameters(rawExpression));
+        return new(GetExpressionParameters(rawExpression), null);
     }
 
     public ExpressionEvaluationContext PrepareContextToEvaluation(IFilterExpression<TCondition> rawExpression, IObjectWithEveryFamily objectWithEveryFamily, object propertyValue, uint? generatedId)

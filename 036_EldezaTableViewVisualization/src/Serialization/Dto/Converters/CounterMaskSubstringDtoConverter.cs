@@ -12,7 +12,7 @@ using Eldeza.Clipboard;
 namespace Eldeza.TableView.Visualization.Serialization.Dto.Converters
 {
     /// <summary>
-    /// Only reads counters from the clipboard here; writing them is left to the base contract.
+    /// Converts counter substrings by their instance id; the mask's global counter is marked as global.
     /// </summary>
     [InstancePerRequest(typeof(IProjectLifetimeTag))]
     internal sealed class CounterMaskSubstringDtoConverter : MaskSubstringDtoConverterBase<CounterMaskSubstring, InstanceId, CounterMaskSubstringDto>
@@ -26,6 +26,18 @@ namespace Eldeza.TableView.Visualization.Serialization.Dto.Converters
             Guard.ThrowIf.Argument.IsNull(substringCreator, nameof(substringCreator));
 
             _instanceIdConverter = typeDefinitionSchema.GetDtoConverterOrThrow<InstanceId, DtoInstanceId>();
+        }
+
+        protected override CounterMaskSubstringDto ToDto(CounterMaskSubstring objInstance, ISerializationContext context)
+        {
+            Guard.ThrowIf.Argument.IsNull(objInstance, nameof(objInstance));
+
+            return new CounterMaskSubstringDto()
+            {
+                ValueTypeFullName = ValueTypeFullName,
+                CounterId = _instanceIdConverter.ToDto(objInstance.CounterId),
+                IsGlobal = context is IMaskStateProvider maskContext && maskContext.GetGlobalCounterId().Equals(objInstance.CounterId),
+            };
         }
 
         protected override bool TryExtractValueArgsFromDto(CounterMaskSubstringDto dtoObject, ISerializationContext context, out InstanceId args)

@@ -1,0 +1,67 @@
+#nullable enable
+namespace Eldeza.TableView.Visualization.Resources {
+    using System;
+
+
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class Strings {
+        private static global::System.Resources.ResourceManager? resourceMan;
+
+        private static global::System.Globalization.CultureInfo? resourceCulture;
+
+        internal Strings() {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Eldeza.TableView.Visualization.Resources.Strings", typeof(Strings).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo? Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Counter not found.
+        /// </summary>
+        internal static string CounterNotFound => ResourceManager.GetString("CounterNotFound", resourceCulture) ?? throw new NullReferenceException("Resource string CounterNotFound is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Parameter not found.
+        /// </summary>
+        internal static string ParameterNotFound => ResourceManager.GetString("ParameterNotFound", resourceCulture) ?? throw new NullReferenceException("Resource string ParameterNotFound is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Sum.
+        /// </summary>
+        internal static string Sum => ResourceManager.GetString("Sum", resourceCulture) ?? throw new NullReferenceException("Resource string Sum is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Sum not available.
+        /// </summary>
+        internal static string SumNotAvailable => ResourceManager.GetString("SumNotAvailable", resourceCulture) ?? throw new NullReferenceException("Resource string SumNotAvailable is null");
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CommonValueObjects;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ExpressionEditor;
+using Eldeza.ExpressionEditor.Visualization;
+using Eldeza.ExpressionEditor.Visualization.Implementation;
+using Eldeza.ExpressionEvaluator;
+using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 091: a property filter expression prepared by the project lifetime's preparer and evaluated for a
+/// property value. The splitter the preparer takes asks for condition texts, whose converter (091's) is not in
+/// the build: the test's lifetime gives them.
+/// </summary>
+public sealed class ExpressionEditorVisualizationImplementationTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_filter_expression_holds_for_a_value_as_its_conditions_compare_it_and_a_blank_one_for_any()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(new ConditionText())));
+        var evaluator = new ConcurrentPropertyFilterExpressionEvaluator<EditorPropertyFilterCondition, ExpressionConditionId>(
+            new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime),
+            new Factory<IFilterExpressionToEvaluationPreparer<EditorPropertyFilterCondition, ExpressionConditionId>>().Create(project));
+        var conditions = ConstantList.Create(Condition(ComparisonOperator.Equal, 5), Condition(ComparisonOperator.Greater, 10));
+
+        Assert.Equal(new[] { true, true, false }, new[] { 5, 12, 7 }.Select(v => evaluator.Evaluate(v, Expression("{0} or {1}", conditions), EmptyObjectWithEveryFamily.Instance, null)));
+        Assert.True(evaluator.Evaluate(7, Expression(" ", conditions), EmptyObjectWithEveryFamily.Instance, null));
+        Assert.True(evaluator.CanEvaluate(Expression("{0} or not {1}", conditions)));
+        Assert.False(evaluator.CanEvaluate(Expression("{0} or", conditions)));
+    }
+
+    public void Dispose()
+    {
+        StartedApplication.DeleteDataFolder(_dataFolder);
+    }
+
+    private static EditorPropertyFilterExpression Expression(string format, ConstantList<EditorPropertyFilterCondition> conditions) => new(format, conditions);
+
+    private static EditorPropertyFilterCondition Condition(ComparisonOperator @operator, int value) => new(ExpressionConditionId.NewId(), new DataValueFieldId("Flow"),
+        new ReferenceValue(ReferenceValueType.Constant, new TypedObject(value, typeof(int)), ReferenceValueFormula.Empty), @operator);
+
+    private sealed class ConditionText : IPropertyFilterConditionToStringConverter
+    {
+        public bool TryConvert(IFilterExpressionCondition condition, out string converted)
+        {
+            converted = condition.Operator.ToString();
+            return true;
+        }
+    }
+}
