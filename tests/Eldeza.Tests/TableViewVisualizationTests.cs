@@ -16,7 +16,9 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.TableView.Visualization;
 using Eldeza.TableView.Visualization.Serialization.Dto;
 using Eldeza.TableView.Visualization.Substrings;
+using Eldeza.TableView;
 using Eldeza.TableView.Visualization.Substrings.Creators;
+using Eldeza.TableView.Visualization.TreeItems;
 using Eldeza.TableView.Visualization.ViewModels;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -95,6 +97,28 @@ public sealed class TableViewVisualizationTests : IDisposable
 
         Assert.True(counter.HasError && sum.HasError);
         Assert.Equal(("{c0}{s0}", _row, SummationKind.Text), (mask.Mask, mask.CounterIdentifiers.Single(), mask.SummationKind));
+    }
+
+    [Fact]
+    public void The_empty_pairings_stand_for_no_selection_with_an_item_that_has_no_parent_and_no_errors()
+    {
+        var item = ColumnsSortingOrderOfTreeItem.Empty.TreeItem;
+
+        Assert.True(ColumnsSortingOrderOfTreeItem.Empty.ColumnsSortingOrder.IsEmpty && ReflectionMaskOfTreeItem.Empty.Mask == TableViewReflectionMask.Empty);
+        Assert.False(item.TryGetParent(out _));
+        Assert.Throws<InvalidOperationException>(() => PostSummationMaskOfTreeItem.Empty.TreeItem.GetParentOrThrow<ITableViewTreeItem>());
+        Assert.Empty(item.GetCheckableItems());
+    }
+
+    [Fact]
+    public void A_sorting_order_column_moves_one_place_but_not_past_either_end()
+    {
+        var (first, second) = (new ColumnValue("A", _row), new ColumnValue("B", _total));
+        var viewModel = new SetColumnsSortingOrderViewModel(new[] { first, second });
+
+        Assert.False(viewModel.MoveUpCurrentCustomEnumValue.CanExecute(first) || viewModel.MoveDownCurrentCustomEnumValue.CanExecute(second));
+        viewModel.MoveDownCurrentCustomEnumValue.Execute(first);
+        Assert.Equal(new[] { second, first }, viewModel.RangeValidValues);
     }
 
     public void Dispose()
