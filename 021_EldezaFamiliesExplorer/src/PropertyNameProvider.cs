@@ -110,11 +110,11 @@ namespace Eldeza.FamiliesExplorer
             {
                 case FamilyLocation.Self:
                     return string.Empty;
-                case FamilyLocation.Subtype:
+                case FamilyLocation.AnyLevel:
                     return " ⇑(∞)";
-                case FamilyLocation.FromLowestSubtype:
+                case FamilyLocation.ParentAnyLevel:
                     return " ⇑(1-∞)";
-                case FamilyLocation.Level:
+                case FamilyLocation.SpecificLevel:
                     // Level 0 is the family itself, so it shows no suffix, just like Self.
                     return level == 0 ? string.Empty : $" ⇑({level})";
                 default:

@@ -3,8 +3,6 @@ using Eldeza.Editor.Basic.Events;
 using Eldeza.FamiliesExplorer.Interfaces;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
-using Prisarix.Common.StructLinq.AsGeneric;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

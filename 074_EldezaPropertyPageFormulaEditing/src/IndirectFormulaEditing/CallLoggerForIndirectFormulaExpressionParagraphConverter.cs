@@ -4,8 +4,6 @@ using Eldeza.ExpressionEditor.Visualization.Substring;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
-using Prisarix.Common.StructLinq.AsGeneric;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

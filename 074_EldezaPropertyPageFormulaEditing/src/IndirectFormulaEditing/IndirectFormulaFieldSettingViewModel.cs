@@ -304,7 +304,7 @@ namespace Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing
             // does not fit.
             if (!_expressionEvaluator.TryCompile(
                     CurrentFormulaEvaluationDependencies.Expression,
-                    new ExpressionEvaluationContext(expressionBuilder.MoveToExpressionParameters()),
+                    new ExpressionEvaluationContext(expressionBuilder.MoveToExpressionParameters(), null),
                     _editedPropertyType))
             {
                 return Strings.FormulaIsNotCompiled(_localizedTargetTypeName);

@@ -717,7 +717,7 @@ namespace Eldeza.PropertyPage.FormulaEditing.ViewModels
                 var __stopwatch__ = global::System.Diagnostics.Stopwatch.StartNew();
                 try
                 {
-                    var __result__ = __item2.ProductItemViewModel;
+                    var __result__ = __item0.ProductItemViewModel;
                     __stopwatch__.Stop();
                     _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName__, __result__, __stopwatch__.ElapsedMilliseconds);
                     return __result__;
@@ -739,7 +739,7 @@ namespace Eldeza.PropertyPage.FormulaEditing.ViewModels
                 var __stopwatch__ = global::System.Diagnostics.Stopwatch.StartNew();
                 try
                 {
-                    var __result__ = __item2.SelectionMode;
+                    var __result__ = __item0.SelectionMode;
                     __stopwatch__.Stop();
                     _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName__, __result__, __stopwatch__.ElapsedMilliseconds);
                     return __result__;
@@ -761,7 +761,7 @@ namespace Eldeza.PropertyPage.FormulaEditing.ViewModels
                 var __stopwatch__ = global::System.Diagnostics.Stopwatch.StartNew();
                 try
                 {
-                    var __result__ = __item2.FilterProvider;
+                    var __result__ = __item0.FilterProvider;
                     __stopwatch__.Stop();
                     _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName__, __result__, __stopwatch__.ElapsedMilliseconds);
                     return __result__;
@@ -783,7 +783,7 @@ namespace Eldeza.PropertyPage.FormulaEditing.ViewModels
                 var __stopwatch__ = global::System.Diagnostics.Stopwatch.StartNew();
                 try
                 {
-                    var __result__ = __item2.ContextMenuProvider;
+                    var __result__ = __item0.ContextMenuProvider;
                     __stopwatch__.Stop();
                     _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName__, __result__, __stopwatch__.ElapsedMilliseconds);
                     return __result__;

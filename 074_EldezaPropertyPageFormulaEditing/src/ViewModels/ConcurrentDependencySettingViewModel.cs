@@ -65,7 +65,7 @@ internal abstract class ConcurrentDependencySettingViewModel : IConcurrentDepend
 
     public ObservableCollection<PropertyDescriptionDataViewModel> Properties { get; } = new();
     public ProductStructureItem ProductItemViewModel { get; }
-    public SelectionMode SelectionMode => SelectionMode.READ_ONLY;
+    public SelectionMode SelectionMode => SelectionMode.Single;
     public IFilterProvider FilterProvider => _filteringTreeProvider;
     public IContextMenuProvider? ContextMenuProvider => null;
 

@@ -108,7 +108,7 @@ internal sealed class ConcurrentFormulaFieldSettingViewModel :
         if (_formulaProperty.EvaluationDependencies is not null)
         {
             Expression = _formulaProperty.EvaluationDependencies.Expression;
-            var evaluationDependencies = _formulaProperty.EvaluationDependencies.ActualDependencies.GetDirectDependenciesOrEmpty(resultIsWriteable: true);
+            var evaluationDependencies = _formulaProperty.EvaluationDependencies.ActualDependencies.GetDirectDependenciesOrEmpty(allowConvertedFromIndirect: true);
             foreach (var instanceId in evaluationDependencies)
             {
                 // Blocks until each input is registered, so the index maps are complete before the
@@ -446,7 +446,7 @@ internal sealed class ConcurrentFormulaFieldSettingViewModel :
 
             IsFormulaValid = _expressionEvaluator.TryCompile(
             Expression,
-            new ExpressionEvaluationContext(dependenciesParams),
+            new ExpressionEvaluationContext(dependenciesParams, null),
             _formulaProperty.ValueType);
 
             _isFormulaChecked = true;

@@ -36,8 +36,8 @@ internal sealed class CallLoggerForIndirectFormulaSerializer
 
     internal CallLoggerForIndirectFormulaSerializer(object __value, ILogger logger)
     {
-        __value.IfArgumentIsNull(nameof(__value));
-        logger.IfArgumentIsNull(nameof(logger));
+        __value.ThrowIfArgumentIsNull(nameof(__value));
+        logger.ThrowIfArgumentIsNull(nameof(logger));
 
         _logger = logger;
         // All three casts run here, so an object lacking any of the interfaces fails at

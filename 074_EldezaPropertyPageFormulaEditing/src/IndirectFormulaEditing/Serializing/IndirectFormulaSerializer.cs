@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using Eldeza.Clipboard;
 using Eldeza.Clipboard.Dto;
 using Eldeza.Core.Container.Attributes;
@@ -22,12 +23,12 @@ internal sealed class IndirectFormulaSerializer : AtomicInlineSerializerBase<Ind
     public IndirectFormulaSerializer(IReadOnlyList<IExpressionSubstringDtoConverter> substringDtoConverters)
         : base(substringDtoConverters)
     {
-        substringDtoConverters.IfArgumentIsNull(nameof(substringDtoConverters));
+        substringDtoConverters.ThrowIfArgumentIsNull(nameof(substringDtoConverters));
     }
 
     public override IndirectFormulaInlineDto ToDto(IndirectFormulaInline value, ISerializationContext context)
     {
-        value.IfArgumentIsNull(nameof(value));
+        value.ThrowIfArgumentIsNull(nameof(value));
 
         // The converter is chosen by the substring's runtime type, so copying a substring kind
         // that has no registered converter throws here.
@@ -41,7 +42,7 @@ internal sealed class IndirectFormulaSerializer : AtomicInlineSerializerBase<Ind
 
     public override bool TryFromDto(IndirectFormulaInlineDto dto, ISerializationContext context, [MaybeNullWhen(false)] out IndirectFormulaInline value)
     {
-        dto.IfArgumentIsNull(nameof(dto));
+        dto.ThrowIfArgumentIsNull(nameof(dto));
         // A DTO without its substring is rejected before the converter lookup below, which would
         // otherwise read a null.
         ThrowIfNotInitialized(dto.IndirectFormulaSubstringDto, dto, nameof(dto.IndirectFormulaSubstringDto));

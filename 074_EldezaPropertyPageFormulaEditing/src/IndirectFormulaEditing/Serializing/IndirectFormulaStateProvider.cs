@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using Eldeza.Clipboard;
 using Eldeza.Editor.Basic.Events;
 using Eldeza.FamiliesExplorer.Interfaces;
@@ -17,7 +18,7 @@ internal sealed class IndirectFormulaStateProvider : IIndirectFormulaStateProvid
 
     public IndirectFormulaStateProvider(IIndirectFormulaEditorViewModel viewModel)
     {
-        viewModel.IfArgumentIsNull(nameof(viewModel));
+        viewModel.ThrowIfArgumentIsNull(nameof(viewModel));
         _viewModel = viewModel;
     }
 

@@ -33,8 +33,8 @@ internal sealed class CallLoggerForIndirectFormulaPropertySubstringDtoConverter
 
     internal CallLoggerForIndirectFormulaPropertySubstringDtoConverter(Eldeza.ExpressionEditor.Visualization.Serialization.Dto.Converters.IExpressionSubstringDtoConverter __value, ILogger logger)
     {
-        __value.IfArgumentIsNull(nameof(__value));
-        logger.IfArgumentIsNull(nameof(logger));
+        __value.ThrowIfArgumentIsNull(nameof(__value));
+        logger.ThrowIfArgumentIsNull(nameof(logger));
 
         _logger = logger;
         // The parameter already has the interface type, so this cast cannot fail once the null

@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using Eldeza.ExpressionEditor.Visualization.Substring;
 using Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing.Serializing;
 using Eldeza.FamiliesExplorer;
@@ -9,7 +10,7 @@ internal static class IndirectFormulaPropertySubstringCreator
 {
     public static IndirectFormulaPropertySubstring Create(IndirectInstanceFieldId fieldId, IIndirectFormulaStateProvider context)
     {
-        context.IfArgumentIsNull(nameof(context));
+        context.ThrowIfArgumentIsNull(nameof(context));
         // An unresolved property name still yields a substring, marked as an error, that keeps the
         // field id, so paste does not fail.
         if (!PropertyNameProvider.TryGetAtomicPropertyName(fieldId, context.GetActualFamilyFacadesData(), out var propertyName))

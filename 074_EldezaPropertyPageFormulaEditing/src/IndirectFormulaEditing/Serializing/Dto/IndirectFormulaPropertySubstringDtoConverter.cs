@@ -1,3 +1,4 @@
+using Prisarix.Common.Guard;
 using Eldeza.Clipboard;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -21,7 +22,7 @@ internal sealed class IndirectFormulaPropertySubstringDtoConverter : IExpression
 
     public ExpressionSubstringDto ToDto(IExpressionSubstring value, ISerializationContext context)
     {
-        value.IfArgumentIsNull(nameof(value));
+        value.ThrowIfArgumentIsNull(nameof(value));
         // Only the indirect property substring is accepted. Any other substring kind is an
         // ArgumentException, not a silent skip.
         if (value is not IndirectFormulaPropertySubstring parameterSubstring)
@@ -36,7 +37,7 @@ internal sealed class IndirectFormulaPropertySubstringDtoConverter : IExpression
 
     public IExpressionSubstring FromDto(ExpressionSubstringDto value, ISerializationContext context)
     {
-        value.IfArgumentIsNull(nameof(value));
+        value.ThrowIfArgumentIsNull(nameof(value));
         if (value is not IndirectFormulaPropertySubstringDto indirectFormulaPropertySubstringDtoObject)
             throw new ArgumentException($"Type of input value has to be {typeof(IndirectFormulaPropertySubstringDto)}, but was {value.GetType()}");
 
@@ -77,9 +78,7 @@ internal sealed class IndirectFormulaPropertySubstringDtoConverter : IExpression
         // instance is B now points to B. The rest of the copied id is kept.
         if (!dependencyInstanceId.Equals(fieldId.ProductInstanceId))
         {
-            var copy = fieldId;
-            copy.ProductInstanceId = dependencyInstanceId;
-            return copy;
+            return fieldId with { ProductInstanceId = dependencyInstanceId };
         }
 
         return fieldId;

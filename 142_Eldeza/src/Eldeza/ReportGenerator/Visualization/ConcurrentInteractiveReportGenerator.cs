@@ -12,7 +12,7 @@ using Resources;
 /// Creates a report with user interaction.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
-internal sealed class ConcurrentInteractiveReportGenerator : IConcurrentInteractiveReportGenerator
+internal sealed partial class ConcurrentInteractiveReportGenerator : IConcurrentInteractiveReportGenerator
 {
     /// <summary>
     /// Represents a method that tries to open a report.

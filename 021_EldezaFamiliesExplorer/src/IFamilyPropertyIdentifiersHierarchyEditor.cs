@@ -1,0 +1,16 @@
+using System.Windows;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
+namespace Eldeza.FamiliesExplorer
+{
+    /// <summary>
+    /// Lets the user edit a chain of properties through related families, starting from the given chain.
+    /// </summary>
+    public interface IFamilyPropertyIdentifiersHierarchyEditor
+    {
+        bool TryAskUserToEditHierarchy(ConstantList<FamilyFieldIdInHierarchy> initialHierarchy,
+                                       out ConstantList<PropertyInHierarchyData> result,
+                                       Window parent);
+    }
+}
