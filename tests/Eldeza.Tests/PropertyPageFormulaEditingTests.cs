@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.CommonValueObjects;
+using Eldeza.PropertyPage.FormulaEditing.ProductStructureTree;
+using Eldeza.ProductSelectionSet;
+using Eldeza.Core;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.Editor.Basic.Events;
+using Eldeza.Editor.Basic.Events.PropertyChanging;
+using Eldeza.ExpressionEditor.Visualization.Serialization.Dto.Converters;
+using Eldeza.FamiliesExplorer;
+using Eldeza.FamiliesExplorer.Interfaces;
+using Eldeza.Functional;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.PropertyPage;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
+using Eldeza.Product.Gui;
+using Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing;
+using Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing.Serializing;
+using Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing.Serializing.Dto;
+using Eldeza.PropertyPage.FormulaEditing.Resources;
+using Eldeza.PropertyPage.FormulaEditing.ViewModels;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+using static Eldeza.Tests.TableViewProfileDataBuildingTests;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 074: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
+/// dependent field dialog's view model sending the dependency it sets. The selected objects' description cache the dialog's
+/// selection client reads (219's) is not in the build, so the test's lifetime gives an empty one; the dialog is made with the
+/// project's tree selector, selection client and schema, and a commands client that keeps what is sent.
+/// </summary>
+public sealed class PropertyPageFormulaEditingTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_indirect_formula_splits_into_named_properties_and_a_pasted_property_is_bound_to_the_editors_instance()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var (families, flow) = Families(new Factory<IConcurrentTypeDefinitionSchema>().Create(project));
+        var converter = new Factory<IConcurrentIndirectFormulaRepresentationConverter>().Create(project);
+        var dtoConverter = new Factory<IReadOnlyList<IExpressionSubstringDtoConverter>>().Create(project)
+            .Single(c => c.ValueType == typeof(IndirectFormulaPropertySubstring));
+
+        var pieces = converter.SplitToSubstrings(new IndirectFormulaEvaluationDependencies("{0} * 2", ConstantList.Create(flow)), families).ToList();
+        var editor = new IndirectFormulaStateProvider(Facade.Of<IIndirectFormulaEditorViewModel>(("ActualFamilyFacadesData", families),
+            ("DependencyInstanceId", (Optional<ProductInstanceId>)new ProductInstanceId(Id()))));
+        var pasted = (IndirectFormulaPropertySubstring)dtoConverter.FromDto(dtoConverter.ToDto(pieces[0], editor), editor);
+
+        Assert.Equal(new[] { "<Duct.Flow>", " * 2" }, pieces.Select(p => p.Text));
+        Assert.Equal(editor.GetDependencyInstanceId(), pasted.InstanceFieldId.ProductInstanceId);
+        Assert.Equal("<Duct.Flow>", pasted.Text);
+        var rebuilt = converter.BuildFormula(ConstantList.Create<IIndirectFormulaSubstring>(pieces[1], pasted, pasted));
+        Assert.Equal(" * 2{0}{1}", rebuilt.Expression);
+        Assert.Equal(new[] { pasted.InstanceFieldId, pasted.InstanceFieldId }, rebuilt.Dependencies.AsEnumerable());
+    }
+
+    [Fact]
+    public void A_missing_property_or_placeholder_still_shows_and_a_paste_without_editor_state_is_an_error()
+    {
+        var families = new ActualFamilyFacadesData(Array.Empty<IFamilyFacadeData>().ToConstantDictionary(f => f.FacadeId));
+        var unknown = new IndirectInstanceFieldId(Optional<ProductInstanceId>.None,
+            new NestedFamilyFieldIdInHierarchy(new FamilyFieldIdInHierarchy(new FamilyFacadeId(Guid.NewGuid()), new DataValueFieldId("Flow"), FamilyLocationInHierarchy.Self)));
+
+        var pieces = new ConcurrentIndirectFormulaRepresentationConverter()
+            .SplitToSubstrings(new IndirectFormulaEvaluationDependencies("{0}+{1}", ConstantList.Create(unknown)), families).ToList();
+        var pasted = new IndirectFormulaPropertySubstringDtoConverter().FromDto(new IndirectFormulaPropertySubstringDtoConverter()
+            .ToDto(IndirectFormulaPropertySubstring.Create("<Duct.Flow>", unknown), null!), null!);
+
+        Assert.Equal(new[] { true, false, false }, pieces.Select(p => p.HasError));
+        Assert.Equal(new[] { $"<{Strings.ParameterNotFound}>", "+", $"<{Strings.ParameterNotFound}>" }, pieces.Select(p => p.Text));
+        Assert.True(pasted.HasError);
+        Assert.Equal(new IndirectInstanceFieldId(), ((IndirectFormulaPropertySubstring)pasted).InstanceFieldId);
+    }
+
+    [Fact]
+    public async Task The_dependent_field_dialog_sends_the_selected_property_as_the_origin_of_the_edited_one()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
+        await using var project = await OpenProject(application,
+            new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCache<SelectedObjectsDescriptionData>>()),
+            new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>(("GetOrAddDataCacheEntry",
+                Facade.Of<IDataCacheEntry<IProductGuiDescriptor>>(("Id", Id()), ("GetData", Facade.Of<IProductGuiDescriptor>(("Name", "Product"),
+                    ("Families", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
+                    ("TopProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty))))))));
+        var owner = new FamilyId(Id());
+        var edited = Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)));
+        var viewModel = new ConcurrentDependentFieldSettingViewModel(project, Facade.Of<IDataCacheEntry<IProductData>>(("Id", Id())),
+            new SingleFamilyProperty(owner, edited), new Factory<IConcurrentProductStructureTreeSelector>().Create(project),
+            new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands, new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
+            new Factory<IConcurrentUIDispatcherManager>().Create(project));
+        var origin = new InstanceFieldId(new FamilyId(Id()), new DataValueFieldId("Area"));
+
+        Assert.False(viewModel.SetDependencyCommand.CanExecute(null));
+        viewModel.SelectedProperty = new PropertyDescriptionDataViewModel(origin);
+        viewModel.SetDependencyCommand.Execute(null);
+
+        var sent = Assert.IsType<SetDependentPropertyCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
+        Assert.Equal((origin, new InstanceFieldId(owner, new DataValueFieldId("Flow"))), (sent.OriginFieldId, sent.DependentFieldId));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application, params IRegistration[] registrations)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(new IRegistration[] { new InstanceRegistration<IProjectLifetimeTag>(configuration),
+            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation) }.Concat(registrations).ToConstantList());
+    }
+
+    private static (IActualFamilyFacadesData Families, IndirectInstanceFieldId Flow) Families(IConcurrentTypeDefinitionSchema schema)
+    {
+        var facadeId = new FamilyFacadeId(Guid.NewGuid());
+        var flow = new PropertyData("Flow", "", new DataValueFieldId("Flow"), schema.GetTypeDefinition(typeof(int)), "", Array.Empty<CustomEnumValue>(), PropertyEditMode.Visible, null);
+        var duct = Facade.Of<IFamilyFacadeData>(("Name", "Duct"), ("FacadeId", facadeId), ("Properties", ConstantList.Create<IPropertyData>(flow)));
+        return (new ActualFamilyFacadesData(new[] { duct }.ToConstantDictionary(f => f.FacadeId, f => f)),
+            new IndirectInstanceFieldId(Optional<ProductInstanceId>.None, new NestedFamilyFieldIdInHierarchy(new FamilyFieldIdInHierarchy(facadeId, flow.Id, FamilyLocationInHierarchy.Self))));
+    }
+
+    private static InstanceId Id() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+
+    public class SentCommands : DispatchProxy
+    {
+        public List<object?> Sent { get; } = new();
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
+        {
+            Sent.Add(args![0]);
+            return null;
+        }
+    }
+}
