@@ -8,6 +8,9 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.CommonValueObjects;
+using Eldeza.Core.Wpf;
+using Eldeza.CustomFunctions.UI;
+using Eldeza.ExpressionEvaluator;
 using Eldeza.PropertyPage.FormulaEditing.ProductStructureTree;
 using Eldeza.ProductSelectionSet;
 using Eldeza.Core;
@@ -40,7 +43,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 074: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
-/// dependent field dialog's view model sending the dependency it sets. The selected objects' description cache the dialog's
+/// dependency dialogs' view models (dependent field, formula) sending the dependency they set. The selected objects' description cache the dialog's
 /// selection client reads (219's) is not in the build, so the test's lifetime gives an empty one; the dialog is made with the
 /// project's tree selector, selection client and schema, and a commands client that keeps what is sent.
 /// </summary>
@@ -94,12 +97,7 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
-        await using var project = await OpenProject(application,
-            new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCache<SelectedObjectsDescriptionData>>()),
-            new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>(("GetOrAddDataCacheEntry",
-                Facade.Of<IDataCacheEntry<IProductGuiDescriptor>>(("Id", Id()), ("GetData", Facade.Of<IProductGuiDescriptor>(("Name", "Product"),
-                    ("Families", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
-                    ("TopProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty))))))));
+        await using var project = await OpenDialogProject(application);
         var owner = new FamilyId(Id());
         var edited = Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)));
         var viewModel = new ConcurrentDependentFieldSettingViewModel(project, Facade.Of<IDataCacheEntry<IProductData>>(("Id", Id())),
@@ -114,6 +112,36 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
 
         var sent = Assert.IsType<SetDependentPropertyCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
         Assert.Equal((origin, new InstanceFieldId(owner, new DataValueFieldId("Flow"))), (sent.OriginFieldId, sent.DependentFieldId));
+    }
+
+    [Fact]
+    public async Task The_formula_dialog_puts_a_dependency_at_the_caret_or_the_end_and_sends_the_formula_with_its_dependencies()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
+        await using var project = await OpenDialogProject(application);
+        var owner = new FamilyId(Id());
+        var viewModel = new ConcurrentFormulaFieldSettingViewModel(project, new Factory<IConcurrentSelectedObjectsClient>(),
+            Facade.Of<IDataCacheEntry<IProductData>>(("Id", Id())), new SingleFamilyProperty(owner,
+                Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)))),
+            new Factory<IConcurrentProductStructureTreeSelector>().Create(project), new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands,
+            new Factory<IConcurrentExpressionEvaluator>().Create(project), new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
+            new Factory<IConcurrentFunctionsViewModel>().Create(project), new Factory<IConcurrentUIDispatcherManager>().Create(project),
+            new Factory<INonModalWindowService>().Create(project));
+        var area = new PropertyDescriptionDataViewModel(new InstanceFieldId(new FamilyId(Id()), new DataValueFieldId("Area")));
+        viewModel.Dependencies.Add(area);
+        viewModel.SelectedDependency = area;
+
+        viewModel.Expression = "2 * ";
+        viewModel.AddDependencyToExpression(false);
+        (viewModel.SelectionStart, viewModel.SelectionLength) = (0, 1);
+        viewModel.AddDependencyToExpression(true);
+        viewModel.SetDependencyCommand.Execute(null);
+
+        Assert.Equal(("{0} * {0}", 3), (viewModel.Expression, viewModel.SelectionStart));
+        var sent = Assert.IsType<SetFormulaPropertyCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
+        Assert.Equal((new InstanceFieldId(owner, new DataValueFieldId("Flow")), "{0} * {0}"), (sent.DependentFieldId, sent.Expression));
+        Assert.Equal(new[] { area.FieldId }, sent.Variables.AsEnumerable());
     }
 
     public void Dispose()
@@ -131,6 +159,13 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(new IRegistration[] { new InstanceRegistration<IProjectLifetimeTag>(configuration),
             new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation) }.Concat(registrations).ToConstantList());
     }
+
+    private Task<IAsyncNestedLifetime> OpenDialogProject(StartedApplication application) => OpenProject(application,
+        new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCache<SelectedObjectsDescriptionData>>()),
+        new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>(("GetOrAddDataCacheEntry",
+            Facade.Of<IDataCacheEntry<IProductGuiDescriptor>>(("Id", Id()), ("GetData", Facade.Of<IProductGuiDescriptor>(("Name", "Product"),
+                ("Families", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
+                ("TopProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty))))))));
 
     private static (IActualFamilyFacadesData Families, IndirectInstanceFieldId Flow) Families(IConcurrentTypeDefinitionSchema schema)
     {
