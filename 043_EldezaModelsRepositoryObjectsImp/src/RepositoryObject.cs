@@ -382,8 +382,8 @@ namespace Eldeza.ModelsRepository.Objects.Implementation
     {
       ThrowIf.Argument.IsNull(field, nameof(field));
       // Transient collections are keyed by the full instance id, not the data object id, so each
-      // context keeps its own contents.
-      return ConnectionDataAccess.TransientReadAccess().GetReferenceIds(Id, field).AsEnumerable().Select(id => ConnectionDataAccess.GetObject<T>(new InstanceId(id, ChildContextId)));
+      // context keeps its own contents; an element is read in the owner's own context, so its values are the owner's.
+      return ConnectionDataAccess.TransientReadAccess().GetReferenceIds(Id, field).AsEnumerable().Select(id => ConnectionDataAccess.GetObject<T>(new InstanceId(id, Id.ToContextId())));
     }
 
     /// <summary>
@@ -404,7 +404,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation
       // receives instance ids, which lets it test an element without materialising the object.
       foreach (var referenceId in ConnectionDataAccess.TransientReadAccess().GetReferenceIds(Id, field))
       {
-        var objectId = new InstanceId(referenceId, ChildContextId);
+        var objectId = new InstanceId(referenceId, Id.ToContextId());
         // The object is built only for the element that matches.
         if (predicate(ConnectionDataAccess, objectId, state))
           return ConnectionDataAccess.GetObject<T>(objectId);
@@ -429,7 +429,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation
       // built.
       foreach (var referenceId in ConnectionDataAccess.TransientReadAccess().GetReferenceIds(Id, field))
       {
-        var objectId = new InstanceId(referenceId, ChildContextId);
+        var objectId = new InstanceId(referenceId, Id.ToContextId());
         if (predicate(ConnectionDataAccess, objectId, state))
           return true;
       }
@@ -564,7 +564,7 @@ namespace Eldeza.ModelsRepository.Objects.Implementation
       ConnectionDataAccess.TransientWriteAccess().AddReferenceIdToCollectionField(Id, field, referenceObjectId);
       // The return value is the added object placed in this object's child context, which may
       // differ from the instance that was passed in.
-      return ConnectionDataAccess.GetObject<T>(new InstanceId(referenceObjectId, ChildContextId));
+      return ConnectionDataAccess.GetObject<T>(new InstanceId(referenceObjectId, Id.ToContextId()));
     }
 
     /// <summary>

@@ -1,7 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 
@@ -9,7 +11,8 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
 {
     /// <summary>
     /// The transient model of the project's data provider: instance values and reference collections kept in memory
-    /// only, for every connection; thread-safe.
+    /// only, for every connection; thread-safe. Each change is described to the working copy as an operation's is, so
+    /// the transaction that makes it publishes it.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IDataProviderLifetimeTag))]
     internal sealed class TransientModel : ITransientModel
@@ -18,6 +21,13 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         private readonly Dictionary<InstanceFieldId, object?> _instanceValues = new();
         private readonly HashSet<InstanceFieldId> _autoUnlockableFields = new();
         private readonly Dictionary<(InstanceId, TransientReferenceCollectionFieldId), HashSet<RepositoryObjectId>> _collections = new();
+        private readonly IWorkingCopyController _workingCopyController;
+
+        public TransientModel(IWorkingCopyController workingCopyController)
+        {
+            Guard.ThrowIf.Argument.IsNull(workingCopyController, nameof(workingCopyController));
+            _workingCopyController = workingCopyController;
+        }
 
         public bool TryGetCurrentContextInstanceValue<TValue>(InstanceFieldId fieldId, [MaybeNullWhen(false)] out TValue value)
         {
@@ -65,7 +75,9 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         {
             lock (_syncRoot)
             {
+                _instanceValues.TryGetValue(fieldId, out var oldValue);
                 _instanceValues[fieldId] = value;
+                Describe(new InstancePropertyValueChangedEventArgs(fieldId, oldValue, value), fieldId.FamilyId.TopObjectId);
             }
         }
 
@@ -73,7 +85,10 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         {
             lock (_syncRoot)
             {
-                _instanceValues.Remove(fieldId);
+                if (_instanceValues.Remove(fieldId, out var oldValue))
+                {
+                    Describe(new InstancePropertyValueChangedEventArgs(fieldId, oldValue, null), fieldId.FamilyId.TopObjectId);
+                }
             }
         }
 
@@ -94,7 +109,11 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
                     _collections.Add((instanceId, fieldId), ids = new HashSet<RepositoryObjectId>());
                 }
 
-                ids.Add(referencedId);
+                if (ids.Add(referencedId))
+                {
+                    Describe(new ReferenceCollectionFieldItemAddedEventArgs(instanceId, new DataReferenceCollectionFieldId((string)fieldId),
+                        new InstanceId(referencedId)), instanceId.DataObjectId);
+                }
             }
         }
 
@@ -103,7 +122,14 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         {
             lock (_syncRoot)
             {
-                return _collections.TryGetValue((instanceId, fieldId), out var ids) && ids.Remove(referencedId);
+                if (!_collections.TryGetValue((instanceId, fieldId), out var ids) || !ids.Remove(referencedId))
+                {
+                    return false;
+                }
+
+                Describe(new ReferenceCollectionFieldItemRemovedEventArgs(instanceId, new DataReferenceCollectionFieldId((string)fieldId),
+                    new InstanceId(referencedId)), instanceId.DataObjectId);
+                return true;
             }
         }
 
@@ -111,8 +137,25 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         {
             lock (_syncRoot)
             {
-                _collections.Remove((instanceId, fieldId));
+                if (_collections.Remove((instanceId, fieldId), out var ids))
+                {
+                    foreach (var referencedId in ids)
+                    {
+                        Describe(new ReferenceCollectionFieldItemRemovedEventArgs(instanceId, new DataReferenceCollectionFieldId((string)fieldId),
+                            new InstanceId(referencedId)), instanceId.DataObjectId);
+                    }
+                }
             }
+        }
+
+        /// <summary>
+        /// Reported under the type of the object that holds the change, as the operations report theirs.
+        /// </summary>
+        private void Describe(EventArgs change, RepositoryObjectId objectId)
+        {
+            var workingCopy = _workingCopyController.RepositoryWorkingCopy;
+            var dataTypeId = workingCopy.RepositoryState.GetModel(objectId.ModelId).GetObject(objectId.Id).DataTypeId;
+            workingCopy.AddChangeDescription(new ChangeDescription(change, dataTypeId));
         }
     }
 }

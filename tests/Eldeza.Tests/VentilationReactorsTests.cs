@@ -23,7 +23,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
@@ -106,13 +105,13 @@ public sealed class VentilationReactorsTests : IDisposable
         Assert.Equal(0.3, Flow(after, tee), 9);
     }
 
-    [Fact(Skip = "108's ITaggedCrossSectionAreas is never attached to the network's instances, so no structure reaches the controller")]
+    [Fact]
     public async Task The_air_consumption_of_an_outlet_is_written_to_the_trunk_when_the_duct_network_is_recalculated()
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var project = new ProjectConfiguration(false, _dataFolder, "Project1");
-        Assert.True((await application.Services.ProjectManager.NewAsync(project)).IsSuccess);
+        Assert.True((await application.Services.ProjectManager.NewAsync(project).WaitAsync(TimeSpan.FromSeconds(60))).IsSuccess);
         var repository = ModelsRepositoryImplementationTests.OpenProjectRepository.Of(project);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
         var trunk = default(ProductInstanceId);
@@ -134,9 +133,13 @@ public sealed class VentilationReactorsTests : IDisposable
             Place(network.NewProductInstance(outlet), 2);
         }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
 
-        Assert.True(SpinWait.SpinUntil(() => CalculatedAirConsumption(repository, trunk) != null, TimeSpan.FromSeconds(20)));
-        Assert.Equal(0.1, CalculatedAirConsumption(repository, trunk)!.Value, 9);
-        Assert.True((await application.Services.ProjectManager.CloseAsync()).IsSuccess);
+        for (var wait = 0; wait < 200 && CalculatedAirConsumption(repository, trunk) == null; wait++)
+        {
+            await Task.Delay(100);
+        }
+
+        Assert.Equal(0.1, CalculatedAirConsumption(repository, trunk) ?? double.NaN, 9);
+        Assert.True((await application.Services.ProjectManager.CloseAsync().WaitAsync(TimeSpan.FromSeconds(60))).IsSuccess);
     }
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);

@@ -218,7 +218,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
             return predefinedFamily;
 
         var familyId = ConnectionDataAccess.FamilyFacadeSchema.GetPredefinedTransientFamilyId<TFacade>();
-        return GetObjectInOwnContext<IPredefinedFamily>(familyId);
+        return ConnectionDataAccess.GetObject<IPredefinedFamily>(new InstanceId(familyId, Id.ToContextId()));
     }
 
     /// <summary>
@@ -276,9 +276,9 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
         var familyFacadeSchema = ConnectionDataAccess.FamilyFacadeSchema;
         var familyFacadeDescription = familyFacadeSchema.GetPredefinedFamilyDescription(typeof(TFacade));
         var transientFamilyId = familyFacadeSchema.GetPredefinedTransientFamilyId(familyFacadeDescription);
-        // The id is built in ChildContextId so the cleared values are the ones keyed to this
-        // instance's child context, not the family's context-free values.
-        var familyId = new FamilyId(new InstanceId(transientFamilyId, ChildContextId));
+        // The id is built in the instance's own context so the cleared values are the ones keyed to this
+        // instance, not the family's context-free values.
+        var familyId = new FamilyId(new InstanceId(transientFamilyId, Id.ToContextId()));
         var writeAccess = ConnectionDataAccess.TransientWriteAccess();
         foreach (var property in familyFacadeDescription.PredefinedProperties.ToReadOnly())
         {
