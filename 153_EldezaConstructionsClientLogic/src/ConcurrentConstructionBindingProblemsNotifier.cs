@@ -14,7 +14,7 @@ namespace Eldeza.Constructions.ClientLogic;
 /// Raises an error notification, with a rebind fix, for every product that has objects bound
 /// outside its structure tree, one per product.
 /// </summary>
-[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerMatchingLifetimeScope(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 sealed class ConcurrentConstructionBindingProblemsNotifier : BaseDisposable,
     IConcurrentEventSubscriber<IDataCacheEntry<ProjectConstructionBindingsOutsideTreeData>, AnyLevelDataCacheChangedEventArgs,
         IPublicationByTimerStrategy, IAnyThreadExecutorStrategy>

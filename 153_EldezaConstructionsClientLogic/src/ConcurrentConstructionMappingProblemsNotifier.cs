@@ -14,7 +14,7 @@ namespace Eldeza.Constructions.ClientLogic;
 /// Raises per-product notifications for structure tree problems: several roots, no root while
 /// objects have trees, or instances that need remapping.
 /// </summary>
-[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerMatchingLifetimeScope(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 sealed class ConcurrentConstructionMappingProblemsNotifier : BaseDisposable,
     IConcurrentEventSubscriber<IDataCacheEntry<ProjectConstructionMappingsData>, AnyLevelDataCacheChangedEventArgs,
         IPublicationByTimerStrategy, IAnyThreadExecutorStrategy>
@@ -102,15 +102,15 @@ sealed class ConcurrentConstructionMappingProblemsNotifier : BaseDisposable,
             else
             {
                 // Remapping is checked only when there is exactly one root construction.
-                var remap = ConstructionRemapping.SelectInstancesToRemap(cachedProblems, mappingData, out var warningsOnly);
+                var remap = ConstructionRemapping.SelectInstancesToRemap(cachedProblems, mappingData, out var hasErrors);
                 if (remap.Count > 0)
                 {
                     var message = Resources.Strings.ProductHasObjectsToRemap(productName);
                     // The level is Warning only when every selected instance yields just a
                     // warning; otherwise it is Error.
-                    var level = warningsOnly
-                        ? NotificationLevel.Warning
-                        : NotificationLevel.Error;
+                    var level = hasErrors
+                        ? NotificationLevel.Error
+                        : NotificationLevel.Warning;
                     var fixRequest = new ConstructionFixRequest(product, ConstructionFix.RemapInstances);
                     AddProblem(result, product, ConstructionMappingProblem.InstancesToRemap, new OngoingNotificationContent(message, level, fixRequest));
                 }

@@ -10,7 +10,7 @@ namespace Eldeza.Constructions.ClientLogic;
 /// <summary>
 /// Answers from cached data only; when the repository has no cached entry it reports no products.
 /// </summary>
-[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IProjectLifetimeTag))]
+[InstancePerMatchingLifetimeScope(typeof(Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 sealed class ConcurrentConstructionProductsProvider : IConcurrentConstructionProductsProvider
 {
     private readonly IConcurrentDataCache<ProductsWithConstructionData> _productsWithConstructionCache;

@@ -4,7 +4,7 @@ namespace Eldeza.Constructions.ClientLogic;
 
 public static class ObjectNames
 {
-    public static string OrUntitled(string name)
+    public static string OrUntitled(this string name)
     {
         Guard.ThrowIf.Argument.IsNull(name);
 

@@ -29,7 +29,7 @@ internal sealed class ProductConstructionMappingsProvider : IProductConstruction
 
     public bool HasRootConstruction(ProductId productId)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 
         // A product with no mappings in the cache counts as having no root construction.
         return TryFindProductMappings(productId, out var productMappings) && productMappings.RootConstructionsCount > 0;
@@ -39,7 +39,7 @@ internal sealed class ProductConstructionMappingsProvider : IProductConstruction
         ProductId productId,
         [NotNullWhen(true)] out ProductConstructionMappingsData? productMappings)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 
         // Reads only cached data and never loads it, so the result is false until the project
         // mappings are in the cache.
