@@ -134,7 +134,7 @@ public static class ConstructionRemapping
         // instance counts as shifted only if the combined result fails to align with the
         // construction.
         var instancePlacement = instanceMapping.Placement * rootConstruction.Placement;
-        return !instancePlacement.AlignsWith(construction.Placement);
+        return !ConstructionPlacements.AlignsWith(instancePlacement, construction.Placement);
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ namespace Eldeza.Constructions.ClientLogic;
 internal readonly record struct OngoingNotificationContent(
     string Text,
     NotificationLevel Level,
-    ConstructionFixRequest? FixRequest);
+    ConstructionFixRequest? FixRequest = null);
 
 /// <summary>
 /// Keeps the shown ongoing notifications in line with the latest set per key: stale ones are

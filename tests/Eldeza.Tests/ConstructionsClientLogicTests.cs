@@ -16,6 +16,10 @@ using Eldeza.ModelsRepository.DataCache.Constructions;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -23,7 +27,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 153: in an open project, the construction products provider lists the construction products the project's cache
-/// holds (as 183's controller pushes them), but the excluded one and those whose data has not loaded.
+/// holds (as 183's controller pushes them), but the excluded one and those whose data has not loaded; its mapping
+/// problems notifier shows the products' mapping problems.
 /// </summary>
 public sealed class ConstructionsClientLogicTests : IDisposable
 {
@@ -52,6 +57,34 @@ public sealed class ConstructionsClientLogicTests : IDisposable
         Assert.False(provider.IsConstructionProduct(new ModelId(Guid.NewGuid())));
     }
 
+    [Fact]
+    public async Task A_product_with_several_roots_and_one_with_an_unmapped_object_are_shown_as_errors_the_second_with_a_fix()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        ProductId twoRoots = NewProduct(), unmapped = NewProduct();
+        var instance = CacheEntry<InstanceConstructionMappingData>(new("Duct", unmapped, TransformationMatrix.Identity, ConstructionMappingState.NotMapped));
+        var products = ConstantDictionary.CreateBuilder<ProductId, IDataCacheEntry<ProductConstructionMappingsData>>(2);
+        products.Add(twoRoots, CacheEntry(new ProductConstructionMappingsData("Site", 2, null, ConstantSet.Create<IDataCacheEntry<InstanceConstructionMappingData>>())));
+        products.Add(unmapped, CacheEntry(new ProductConstructionMappingsData("Floor", 1,
+            new RootConstructionData(unmapped.ModelId, TransformationMatrix.Identity), ConstantSet.Create(instance))));
+
+        new Factory<IConcurrentDataCacheInternal<ProjectConstructionMappingsData>>().Create(project).PushData(repositoryId, new ProjectConstructionMappingsData(products.MoveToConstant()));
+        OngoingNotificationMessage? Shown(string name) => log.OngoingMessages.SingleOrDefault(message => message.Message.StartsWith($"\u201c{name}\u201d"));
+        for (var i = 0; i < 100 && Shown("Floor") is null; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Equal((NotificationLevel.Error, "Fix"), (Shown("Floor")!.NotificationLevel, Shown("Floor")!.ResolveAction!.Title));
+        Assert.Equal((NotificationLevel.Error, null), (Shown("Site")!.NotificationLevel, Shown("Site")!.ResolveAction));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -59,6 +92,11 @@ public sealed class ConstructionsClientLogicTests : IDisposable
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
+
+    private static ProductId NewProduct() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+
+    private static IDataCacheEntry<T> CacheEntry<T>(T data) where T : class =>
+        new DataCacheEntry<T>(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), data, _ => { });
 
     private sealed record Entry(string? Name) : IDataCacheEntry<IProductData>, IProductData, IProductName
     {
