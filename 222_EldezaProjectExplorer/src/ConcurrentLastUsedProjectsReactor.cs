@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Infrastructure.Model.UserData;
 using Eldeza.Project;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Interceptors;
 using Eldeza.Project;
@@ -18,16 +17,16 @@ namespace Eldeza.ProjectExplorer
 
   [DebuggerStepThrough]
   [InterceptorProxyClass]
-  internal sealed class CallLoggerForConcurrentLastUsedProjectsReactor : global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+  internal sealed class CallLoggerForConcurrentLastUsedProjectsReactor : global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, global::Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
   {
     /// <summary>
     /// Held for the plain subscriber interface this proxy also implements; no member shown here
     /// calls through it.
     /// </summary>
     private readonly Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item1;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item2;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item3;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item1;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item2;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item3;
 
     private readonly Prisarix.Common.Logging.ILogger _logger;
     /// <summary>
@@ -44,9 +43,9 @@ namespace Eldeza.ProjectExplorer
 
       _logger = logger;
       __item0 = (Eldeza.EventBroker.IConcurrentEventSubscriber)__value;
-      __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
-      __item2 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
-      __item3 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
+      __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
+      __item2 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectOpenFailedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
+      __item3 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectFileNotFoundEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
     }
         /// <summary>
         /// Lifetime-changed events are forwarded to the wrapped reactor's matching OnRaise and the

@@ -1,7 +1,6 @@
 using Eldeza.Interceptors;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Prisarix.Common.Logging;
 using System;

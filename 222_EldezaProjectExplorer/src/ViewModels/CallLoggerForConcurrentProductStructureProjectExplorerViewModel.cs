@@ -8,11 +8,11 @@ namespace Eldeza.ProjectExplorer.ViewModels;
 /// <summary>Перехватчик вызовов реализации <see cref="IConcurrentProductStructureProjectExplorerViewModel"/>.</summary>
 [System.Diagnostics.DebuggerStepThrough]
 [InterceptorProxyClass]
-internal sealed class CallLoggerForConcurrentProductStructureProjectExplorerViewModel : IConcurrentProductStructureProjectExplorerViewModel, Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+internal sealed class CallLoggerForConcurrentProductStructureProjectExplorerViewModel : IConcurrentProductStructureProjectExplorerViewModel, Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber, Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
 {
     private readonly Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item1;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item2;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item1;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item2;
     private readonly IConcurrentProductStructureProjectExplorerViewModel __item3;
     private readonly Eldeza.Product.Gui.ViewModels.IConcurrentProductStructureViewModel __item4;
     private readonly Eldeza.Product.Gui.ViewModels.IConcurrentSelectableProductStructureViewModel __item5;
@@ -210,8 +210,8 @@ internal sealed class CallLoggerForConcurrentProductStructureProjectExplorerView
         Prisarix.Common.Guard.ThrowIf.Argument.IsNull(logger, "logger");
         _logger = logger;
         __item0 = (Eldeza.EventBroker.IConcurrentEventSubscriber)__value;
-        __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
-        __item2 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
+        __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.ComponentUnselectedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
+        __item2 = (Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationByTimerStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
         __item3 = (IConcurrentProductStructureProjectExplorerViewModel)__value;
         __item4 = (Eldeza.Product.Gui.ViewModels.IConcurrentProductStructureViewModel)__value;
         __item5 = (Eldeza.Product.Gui.ViewModels.IConcurrentSelectableProductStructureViewModel)__value;

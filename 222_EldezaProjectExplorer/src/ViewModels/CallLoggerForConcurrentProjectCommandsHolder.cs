@@ -8,10 +8,10 @@ namespace Eldeza.ProjectExplorer.ViewModels;
 /// <summary>Перехватчик вызовов реализации <see cref="IConcurrentProjectCommandsHolder"/>.</summary>
 [System.Diagnostics.DebuggerStepThrough]
 [InterceptorProxyClass]
-internal sealed class CallLoggerForConcurrentProjectCommandsHolder : IConcurrentProjectCommandsHolder, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>
+internal sealed class CallLoggerForConcurrentProjectCommandsHolder : IConcurrentProjectCommandsHolder, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>
 {
     private readonly Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
-    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item1;
+    private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item1;
     private readonly IConcurrentProjectCommandsHolder __item2;
     private readonly Prisarix.Common.Logging.ILogger _logger;
 
@@ -27,7 +27,7 @@ internal sealed class CallLoggerForConcurrentProjectCommandsHolder : IConcurrent
         Prisarix.Common.Guard.ThrowIf.Argument.IsNull(logger, "logger");
         _logger = logger;
         __item0 = (Eldeza.EventBroker.IConcurrentEventSubscriber)__value;
-        __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
+        __item1 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager, Eldeza.Project.ProjectLifetimeChangedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
         // Unlike the view-model proxy, this one subscribes to no events of the wrapped object. It
         // only forwards calls and property reads, so it keeps no delegates on the wrapped object.
         __item2 = (IConcurrentProjectCommandsHolder)__value;

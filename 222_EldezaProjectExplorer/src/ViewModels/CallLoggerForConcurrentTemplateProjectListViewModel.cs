@@ -8,7 +8,7 @@ using Eldeza.EventBroker;
 using Eldeza.Project;
 using Eldeza.Windows.Input.ContextMenu;
 using Prisarix.Common.Logging;
-using TemplateDirectorySubscriber = Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectTemplateDirectoryUpdatedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>;
+using TemplateDirectorySubscriber = Eldeza.EventBroker.IConcurrentEventSubscriber<object, Eldeza.Project.ProjectTemplateDirectoryUpdatedEventArgs, Eldeza.EventBroker.Strategies.IStraightPublishStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>;
 
 namespace Eldeza.ProjectExplorer.ViewModels;
 

@@ -15,7 +15,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
     /// </summary>
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    public sealed class CallLoggerForProjectExplorerSearchFilterReseter : global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, global::Eldeza.EventBroker.IConcurrentEventSubscriber
+    public sealed class CallLoggerForProjectExplorerSearchFilterReseter : global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, global::Eldeza.EventBroker.IConcurrentEventSubscriber
     {
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
         /// </summary>
         private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber __item0;
         
-        private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item1;
+        private readonly global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item1;
         
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
@@ -38,7 +38,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
             Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
             _logger = logger;
             this.__item0 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber)__value;
-            this.__item1 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
+            this.__item1 = (global::Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.Project.IConcurrentProjectManager,Eldeza.Project.ProjectLifetimeChangedEventArgs,Eldeza.EventBroker.Strategies.IStraightPublishStrategy,Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
         }
 
         public global::System.Threading.Tasks.Task OnRaise(Eldeza.EventBroker.EventPack<global::Eldeza.Project.ProjectLifetimeChangedEventArgs> pack)

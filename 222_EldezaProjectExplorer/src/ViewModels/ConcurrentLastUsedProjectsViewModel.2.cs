@@ -1,5 +1,4 @@
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Infrastructure.Model.UserData;
 using Eldeza.Interceptors;

@@ -7,7 +7,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Infrastructure.Model.UserData;
 using Eldeza.ProjectExplorer.ViewModels.Commands;
@@ -107,14 +106,8 @@ namespace Eldeza.ProjectExplorer.ViewModels
 
         private ContextMenuItem CreateLastUsedProjectItem(string path)
         {
-            // A menu entry opens the project with the browser started after loading, without
-            // storing the project and without collaboration or location settings.
-            ProjectConfiguration projectConfiguration = new(
-                startBrowserAfterLoading: true,
-                path: path,
-                shouldStoreProject: false,
-                collaborationProjectConfiguration: null,
-                projectLocation: null);
+            // A menu entry opens the existing project at the path, without collaboration settings.
+            ProjectConfiguration projectConfiguration = new(openExisting: true, fullPath: path);
 
             IOpenProjectCommand openProjectCommand = _openProjectCommandFactory.Create(_menuItemCommandsLifetime, projectConfiguration);
             // The path is used both as the entry's caption and as the project to open.

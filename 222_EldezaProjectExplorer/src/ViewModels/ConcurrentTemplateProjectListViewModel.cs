@@ -6,7 +6,6 @@ namespace Eldeza.ProjectExplorer.ViewModels
     using Eldeza.Core.Container.ProjectScope;
     using Eldeza.Core.Wpf;
     using Eldeza.EventBroker;
-    using Eldeza.EventBroker.CadStrategies;
     using Eldeza.EventBroker.Strategies;
     using Eldeza.Infrastructure.Model.UserData;
     using Eldeza.Project;

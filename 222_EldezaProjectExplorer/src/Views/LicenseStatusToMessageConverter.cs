@@ -19,17 +19,17 @@ namespace Eldeza.ProjectExplorer.Views
                 return string.Empty;
             }
 
-            if (licenseStatus.HasFlag(LicenseStatus.VentLicenseIsMissingOrInvalid))
+            if (licenseStatus.HasFlag(LicenseStatus.InvalidLicense))
             {
                 return Strings.VentLicenseIsMissingOrInvalid;
             }
 
-            if (licenseStatus.HasFlag(LicenseStatus.C3DModuleNotLoaded))
+            if (licenseStatus.HasFlag(LicenseStatus.InvalidNanoEnvironment))
             {
                 return Strings.C3dModuleNotLoaded;
             }
 
-            if (licenseStatus != LicenseStatus.Available)
+            if (licenseStatus != LicenseStatus.AllRight)
             {
                 throw new ArgumentOutOfRangeException(nameof(licenseStatus), licenseStatus, "Unknown license status");
             }

@@ -19,7 +19,7 @@ namespace Eldeza.ProjectExplorer.Views
                 return Visibility.Collapsed;
             }
 
-            return licenseStatus == LicenseStatus.Available ?
+            return licenseStatus == LicenseStatus.AllRight ?
                 Visibility.Collapsed :
                 Visibility.Visible;
         }

@@ -28,10 +28,10 @@ internal sealed class BrowseProjectCommand : ProjectManagerDialogCommandBase, IB
     }
 
     /// <summary>
-    /// Browsing is only enabled while the license reports NotExpired; any other status disables the
+    /// Browsing is only enabled while the license reports AllRight; any other status disables the
     /// command.
     /// </summary>
-    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.NotExpired;
+    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.AllRight;
 
     protected override async Task ExecuteInnerCommand()
     {

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 namespace Eldeza.ProjectExplorer.ViewModels.Commands;
 
 /// <summary>
-/// Creating a project needs a license status of NotExpired; the busy indicator is passed to the
+/// Creating a project needs a license status of AllRight; the busy indicator is passed to the
 /// base command.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
@@ -32,7 +32,7 @@ internal sealed class NewProjectCommand : ProjectManagerDialogCommandBase, INewP
     /// The status is read on every query, so a license change only takes effect after CanExecute is
     /// queried again.
     /// </summary>
-    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.NotExpired;
+    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.AllRight;
 
     protected override async Task ExecuteInnerCommand()
     {

@@ -49,9 +49,9 @@ internal sealed class NewProjectFromTemplateCommand : ProjectManagerDialogComman
     }
 
     /// <summary>
-    /// Like the other project commands, it requires a NotExpired license status.
+    /// Like the other project commands, it requires an AllRight license status.
     /// </summary>
-    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.NotExpired;
+    protected override bool CanExecute() => _licenseStatusProvider.LicenseStatus == LicenseStatus.AllRight;
 
     protected override async Task ExecuteInnerCommand()
     {

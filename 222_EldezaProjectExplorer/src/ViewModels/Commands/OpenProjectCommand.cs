@@ -40,12 +40,12 @@ internal sealed class OpenProjectCommand : ProjectManagerDialogCommandBase, IOpe
 	}
 
 	/// <summary>
-	/// The command is enabled only while the license status is Success; any other status disables
+	/// The command is enabled only while the license status is AllRight; any other status disables
 	/// it.
 	/// </summary>
 	protected override bool CanExecute()
 	{
-		return _licenseStatusProvider.LicenseStatus == LicenseStatus.Success;
+		return _licenseStatusProvider.LicenseStatus == LicenseStatus.AllRight;
 	}
 
 	protected override async Task ExecuteInnerCommand()
