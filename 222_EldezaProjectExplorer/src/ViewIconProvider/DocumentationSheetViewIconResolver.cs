@@ -21,7 +21,7 @@ namespace Eldeza.ProjectExplorer.ViewIconProvider
 		{
 			ThrowIf.Argument.IsNull(view, nameof(view));
 			ThrowIf.Argument.IsNull(categoryName, nameof(categoryName));
-			if (view is IDocumentationSheetViewData documentationSheetView
+			if (view is IDocumentationSetViewData documentationSheetView
 				&& categoryName.Equals(BuiltInCategories.DocumentationSets))
 			{
 				// A subtype outside the switch throws ArgumentOutOfRangeException instead of

@@ -14,7 +14,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // Documentation instances are always hidden; every other kind is visible.
             return instanceDescriptor.Kind switch
             {
-                ProductInstanceKind.Documentation => false,
+                ProductInstanceKind.DocumentationProject => false,
                 _ => true,
             };
         }
