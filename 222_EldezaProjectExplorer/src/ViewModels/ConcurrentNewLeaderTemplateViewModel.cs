@@ -16,7 +16,7 @@ public sealed class ConcurrentNewLeaderTemplateViewModel : IConcurrentNewLeaderT
     /// <summary>
     /// This constant is never read, and _leaderType starts at the enum's default value instead.
     /// </summary>
-    private const LeaderType DefaultLeaderType = LeaderType.Leader;
+    private const LeaderType DefaultLeaderType = LeaderType.Simple;
 
     /// <summary>
     /// Enum.GetValues returns the values in ascending numeric order, so the list is computed once
