@@ -35,7 +35,7 @@ public sealed class IfcImportParametersViewModel : INotifyPropertyChanged
 			{ AreAllItemsSelected = true, };
 		// Descriptions are matched by Name here, but SetItemsSelection matches them by
 		// description.
-		var selectedTypes = importedTypes.Where(type => initialExcludedTypes.Contains(type.Name)).ToHashSet();
+		var selectedTypes = importedTypes.Where(type => initialExcludedTypes.Contains(type.Name)).ToList().ToHashSet();
 		TypesSelection.SetItemsSelection(selectedTypes, false);
 		// The "import without profile" entry is always the first option and carries
 		// ProductId.Empty. The placeholder for a missing profile is kept out of this list.

@@ -10,6 +10,7 @@ using Eldeza.Windows.Input;
 using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.Windows.Input.TreeViewItem.Filtering;
 using Eldeza.WPF.Controls;
+using Eldeza.ProductCategorization.Ui;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Prisarix.Extensions;
@@ -77,9 +78,9 @@ public class ImportedObjectsSelectionViewModel<T> :
 	}
 
 	public IEnumerable<T> SelectedImportedObjectsDescriptions =>
-		_importedObjects.Where(static o => o.IsChecked).Select(static o => o.Description);
+		_importedObjects.Where(static o => o.IsChecked).Select(static o => o.Description).ToList();
 	public IEnumerable<T> NotSelectedImportedObjectsDescriptions =>
-		_importedObjects.Where(static o => o.IsChecked == false).Select(static o => o.Description);
+		_importedObjects.Where(static o => o.IsChecked == false).Select(static o => o.Description).ToList();
 	public ICommand ToggleCommand { get; init; }
 
 	public void SetItemsSelection(ReadOnlySet<T> items, bool isSelected)

@@ -2,7 +2,7 @@ using Eldeza.Import.Commands.IfcModelConstructions;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using MeterAccess = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 
 namespace Eldeza.ImportToProject.Visualization.IfcModelConstructions;
 
@@ -47,5 +47,5 @@ internal static class IfcModelConstructionNodeTexts
     }
 
     private static string FormatElevation(Meter elevation)
-        => MeterAccess.ValueInMeter(elevation).ToString(ElevationFormat, System.Globalization.CultureInfo.CurrentCulture);
+        => ValueObjectsAccess.Meter.ValueInMeter(elevation).ToString(ElevationFormat, System.Globalization.CultureInfo.CurrentCulture);
 }

@@ -5,6 +5,8 @@ using System.Windows.Media;
 
 namespace Eldeza.ImportToProject.Visualization.IfcModelConstructions;
 
+using Geometry = System.Windows.Media.Geometry;
+
 /// <summary>
 /// The axes of the plan projection, in canvas pixels: the axis lines, the arrow heads, and
 /// the ticks with their numbers, roughly one every <see cref="MinTickSpacing"/> pixels.

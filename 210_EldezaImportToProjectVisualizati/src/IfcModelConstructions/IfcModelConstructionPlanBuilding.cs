@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.Import.Commands.IfcModelConstructions;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using MeterAccess = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 
 namespace Eldeza.ImportToProject.Visualization.IfcModelConstructions;
 
@@ -30,7 +30,7 @@ internal static class IfcModelConstructionPlanBuildings
     private const double DegreesInHalfTurn = 180;
 
     /// <summary>Tolerance, in meters, when buildings of the file are told to stand at one point.</summary>
-    private static readonly double SamePointTolerance = MeterAccess.ValueInMeter(Meter.Epsilon);
+    private static readonly double SamePointTolerance = ValueObjectsAccess.Meter.ValueInMeter(Meter.Epsilon);
 
     /// <summary>The buildings for the plan projection, or nothing if there is no plan to draw.</summary>
     /// <remarks>
@@ -156,8 +156,8 @@ internal static class IfcModelConstructionPlanBuildings
             status,
             toolTip,
             fileBuildingNumber,
-            MeterAccess.ValueInMeter(translation.X),
-            MeterAccess.ValueInMeter(translation.Y),
+            ValueObjectsAccess.Meter.ValueInMeter(translation.X),
+            ValueObjectsAccess.Meter.ValueInMeter(translation.Y),
             -Math.Atan2(xAxis.Y, xAxis.X) * DegreesInHalfTurn / Math.PI);
     }
 }

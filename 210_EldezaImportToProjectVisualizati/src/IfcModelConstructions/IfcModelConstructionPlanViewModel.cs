@@ -8,6 +8,8 @@ using Prisarix.Common.Guard;
 
 namespace Eldeza.ImportToProject.Visualization.IfcModelConstructions
 {
+	using Geometry = System.Windows.Media.Geometry;
+
 	internal sealed class IfcModelConstructionPlanViewModel : INotifyPropertyChanged
 	{
 		public const double MinAvailableWidth = 374;

@@ -69,7 +69,7 @@ internal sealed class IfcModelConstructionResultViewModel
 
   /// <summary>Подсветить строки и строения плана, относящиеся к строению файла.</summary>
   /// <param name="fileBuildingNumber">Номер строения файла.</param>
-  internal void HighlightFileBuilding(Import.NodeNumber fileBuildingNumber)
+  internal void HighlightFileBuilding(IfcModelImportedConstructionTree.NodeNumber fileBuildingNumber)
   {
     // A concrete number marks only the rows and plan buildings whose file building number equals
     // it.
@@ -210,7 +210,7 @@ internal sealed class IfcModelConstructionResultViewModel
   /// отвечает строение файла.</summary>
   /// <param name="fileBuildingNumber">Номер строения файла; <see langword="null" /> —
   /// без выделения.</param>
-  private void Highlight(Import.NodeNumber? fileBuildingNumber)
+  private void Highlight(IfcModelImportedConstructionTree.NodeNumber? fileBuildingNumber)
   {
     if (Plan is null)
     {

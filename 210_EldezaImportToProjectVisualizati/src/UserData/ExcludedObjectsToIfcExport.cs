@@ -25,11 +25,11 @@ internal sealed class ExcludedObjectsToIfcExport
     public static global::Eldeza.ImportToProject.Visualization.UserData.ExcludedObjectsToIfcExport Create(global::Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<global::Eldeza.ModelsRepository.DataProvider.InstanceId> instanceIds)
     {
         // Passing a default, uninitialized ConstantSet throws here, before any enumeration.
-        _ = global::Guard.ThrowIf.Argument.IsStructNotInitialized(instanceIds.IsValid, "instanceIds");
+        global::Guard.ThrowIf.Argument.IsStructNotInitialized(instanceIds.IsValid, "instanceIds");
         var ids = default(global::System.Collections.Generic.HashSet<global::System.String>);
         // Each id is turned into its string form. Ids that render to the same string collapse into
         // a single entry.
-        ids = global::Prisarix.StructLinq.StructEnumerableToSystemCollectionExtensions.ToHashSet<global::System.String, global::Prisarix.StructLinq.Enumerators.SelectEnumerator<global::Eldeza.ModelsRepository.DataProvider.InstanceId, global::System.String, global::System.Collections.Generic.HashSet<global::Eldeza.ModelsRepository.DataProvider.InstanceId>.Enumerator>>(instanceIds.Select<global::System.String>(new global::System.Func<global::Eldeza.ModelsRepository.DataProvider.InstanceId, global::System.String>((global::Eldeza.ModelsRepository.DataProvider.InstanceId item) => item.ToString())));
+        ids = new global::System.Collections.Generic.HashSet<global::System.String>(global::Prisarix.StructLinq.StructEnumerableToSystemCollectionExtensions.ToList(instanceIds.Select<global::System.String>(new global::System.Func<global::Eldeza.ModelsRepository.DataProvider.InstanceId, global::System.String>((global::Eldeza.ModelsRepository.DataProvider.InstanceId item) => item.ToString()))));
         return new global::Eldeza.ImportToProject.Visualization.UserData.ExcludedObjectsToIfcExport() { InstanceIds = ids };
     }
 }

@@ -49,7 +49,7 @@ namespace Eldeza.ImportToProject.Visualization.UserData
 		{
 			ThrowIf.Argument.IsStructNotInitialized(systemIds.IsValid, nameof(systemIds));
 
-			var convertedIds = systemIds.Select(id => id.ToString()).ToHashSet();
+			var convertedIds = systemIds.Select(id => id.ToString()).ToList().ToHashSet();
 			return new ExcludedSystemsToIfcExport {SystemIds = convertedIds};
 		}
 	}
