@@ -72,9 +72,9 @@ namespace Eldeza.ImportToProject.Visualization
                 {
                     var item = queue.Dequeue();
 
-                    if (item.Conflict == ImportConflict.None)
+                    if (item.Conflict == ImportConflict.Deleted)
                     {
-                        // Returns on the first node, at any depth, whose conflict is None;
+                        // Returns on the first node, at any depth, whose copy stands deprecated;
                         // remaining nodes are not visited.
                         return true;
                     }

@@ -13,8 +13,8 @@ namespace Eldeza.ImportToProject.Visualization
         {
             // Each command only records the choice; closing the window and reading the result is
             // left to the window and the requester.
-            OnCleanReimport = new DelegateCommand(_ => ReimportStrategy = Cloning.Data.ReimportStrategy.CleanReimport);
-            OnRestore = new DelegateCommand(_ => ReimportStrategy = Cloning.Data.ReimportStrategy.Restore);
+            OnCleanReimport = new DelegateCommand(_ => ReimportStrategy = Cloning.Data.ReimportStrategy.Reimport);
+            OnRestore = new DelegateCommand(_ => ReimportStrategy = Cloning.Data.ReimportStrategy.ReimportWithTransparentDeprecatedRestore);
             // For a nullable enum, default is null, so Cancel clears any earlier choice rather
             // than selecting the enum's zero value.
             OnCancel = new DelegateCommand(_ => ReimportStrategy = default);

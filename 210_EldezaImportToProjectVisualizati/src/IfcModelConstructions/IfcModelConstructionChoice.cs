@@ -49,7 +49,7 @@ public sealed record IfcModelConstructionChoice
         ProductId rootProduct,
         Optional<ProductInstanceId> insertionTarget)
     {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(rootProduct.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!rootProduct.IsEmpty());
 
         return new IfcModelConstructionChoice(ChoiceKind.OnExistingRoot, rootProduct, insertionTarget);
     }
