@@ -80,6 +80,18 @@ public sealed class ImportToProjectVisualizationTests : IDisposable
     }
 
     [Fact]
+    public void Saved_exclusions_of_systems_not_listed_now_survive_a_new_selection()
+    {
+        InstanceId NewId() => new ProductId(new RepositoryObjectId(ModelId.Null, new ModelObjectId(Guid.NewGuid()))).AsUntyped();
+        var (a, b, c) = (NewId(), NewId(), NewId());
+
+        var updated = ExcludedSystemsToIfcExport.Create(new[] { a, c }.ToConstantSet())
+            .WithUpdatedSelection(new[] { a, b }.ToConstantSet(), new[] { b }.ToConstantSet());
+
+        Assert.Equal(new[] { false, true, true }, new[] { a, b, c }.Select(updated.Contains));
+    }
+
+    [Fact]
     public async Task A_project_hands_out_the_file_selector_and_asks_no_reimport_strategy_without_a_deprecated_copy()
     {
         using var application = new StartedApplication(_dataFolder);
