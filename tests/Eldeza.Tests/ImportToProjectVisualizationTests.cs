@@ -9,6 +9,7 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Editor.Basic.Events.ProjectImport;
+using Eldeza.Functional;
 using Eldeza.Import.Commands;
 using Eldeza.ImportToProject.Visualization;
 using Eldeza.ImportToProject.Visualization.UserData;
@@ -62,6 +63,20 @@ public sealed class ImportToProjectVisualizationTests : IDisposable
         Assert.True(viewModel.AreAllItemsSelected);
         Assert.Equal(2, viewModel.SelectedImportedObjectsDescriptions.Count());
         Assert.Equal(1, told);
+    }
+
+    [Fact]
+    public void Ifc_import_types_left_out_before_start_unchecked_and_a_lost_profile_stays_chosen()
+    {
+        var slab = new ImportedObjectDescription("IfcSlab");
+        var lostProfile = new ProductId(new RepositoryObjectId(ModelId.Null, new ModelObjectId(Guid.NewGuid())));
+
+        var viewModel = new IfcImportParametersViewModel(ConstantList.Create(new ImportedObjectDescription("IfcWall"), slab),
+            ConstantList<ProductInfo>.Empty, new[] { "IfcSlab" }.ToConstantSet(), new Optional<ProductId>(lostProfile));
+
+        Assert.Equal(new[] { slab }, viewModel.TypesSelection.NotSelectedImportedObjectsDescriptions);
+        Assert.True(viewModel.IsMappingProfileMissing);
+        Assert.Equal(lostProfile, viewModel.SelectedMappingProfile.Id);
     }
 
     [Fact]
