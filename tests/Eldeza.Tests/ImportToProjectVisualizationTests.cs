@@ -10,6 +10,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Editor.Basic.Events.ProjectImport;
 using Eldeza.Functional;
+using Eldeza.IfcImport.Primitives;
 using Eldeza.Import.Commands;
 using Eldeza.ImportToProject.Visualization;
 using Eldeza.ImportToProject.Visualization.UserData;
@@ -80,6 +81,19 @@ public sealed class ImportToProjectVisualizationTests : IDisposable
     }
 
     [Fact]
+    public void A_chosen_ifc_file_that_cannot_be_read_keeps_the_update_from_confirming()
+    {
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(_dataFolder, "model.ifc"), out var path));
+        var viewModel = new UpdateIfcModelFileViewModel(null!, "Walls", new FileSelector(path), new DeniedFileValidator());
+
+        viewModel.ChooseFileCommand.Execute(null);
+
+        Assert.Equal(CommonFileUtils.Resources.Strings.FileReadAccessDenied, viewModel.ErrorMessage);
+        Assert.False(viewModel.IsOkEnabled);
+        Assert.Contains("Walls", viewModel.WarningMessage);
+    }
+
+    [Fact]
     public void Unchecked_systems_and_the_no_system_entry_are_excluded_from_the_export()
     {
         var system = new ProductInfo(new ProductId(new RepositoryObjectId(ModelId.Null, new ModelObjectId(Guid.NewGuid()))), "Supply");
@@ -122,6 +136,20 @@ public sealed class ImportToProjectVisualizationTests : IDisposable
 
         Assert.NotNull(new Factory<IRepositoryFileSelector>().Create(project));
         Assert.Same(ReimportStrategyMap.Empty, new Factory<IReimportStrategyRequester>().Create(project).TryRequestReimportStrategyMap(ConstantList.Create(root)));
+    }
+
+    private sealed class FileSelector(IfcModelFilePath path) : IIfcModelFileSelector
+    {
+        public bool TrySelectFile(out IfcModelFilePath filePath)
+        {
+            filePath = path;
+            return true;
+        }
+    }
+
+    private sealed class DeniedFileValidator : IIfcFilePathValidator
+    {
+        public IfcFileStatus Validate(IfcModelFilePath path) => IfcFileStatus.AccessDenied;
     }
 
     public void Dispose()
