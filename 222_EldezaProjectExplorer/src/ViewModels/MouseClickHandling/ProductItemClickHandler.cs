@@ -7,6 +7,7 @@ namespace Eldeza.ProjectExplorer.ViewModels.MouseClickHandling
     using Eldeza.Notification;
     using Eldeza.ProjectExplorer.ViewModels.TreeItems;
     using Eldeza.ProjectExplorer.ViewModels.EditTemplateHandling;
+    using Eldeza.ProjectExplorer.ViewModels.TreeItems.ProductTemplateHandling;
     using Eldeza.RepositoryCommands.Base;
     using Eldeza.RepositoryCommands.Client;
     using Prisarix.Collections.WriteProtected.ReadOnly.List;

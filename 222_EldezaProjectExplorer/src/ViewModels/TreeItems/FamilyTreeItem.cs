@@ -1,3 +1,6 @@
+using Eldeza.Windows.Input;
+using Eldeza.Windows.Input.TreeViewItem;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;

@@ -10,6 +10,7 @@ using Eldeza.ProjectExplorer.Resources;
 using Eldeza.ProjectExplorer.ViewModels.Commands;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.WPF.Controls;
+using Eldeza.Windows.Input;
 
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
 

@@ -1,3 +1,5 @@
+using Eldeza.Windows.Input;
+using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.ModelsRepository.BasicData;
 
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {

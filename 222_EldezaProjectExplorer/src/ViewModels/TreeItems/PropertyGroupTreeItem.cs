@@ -1,3 +1,5 @@
+using Eldeza.Windows.Input.TreeViewItem;
+
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
     /// <summary>
     /// Named group node whose children are property items.

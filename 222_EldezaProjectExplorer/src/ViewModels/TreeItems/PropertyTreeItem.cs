@@ -1,3 +1,5 @@
+using Eldeza.Windows.Input;
+using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
 

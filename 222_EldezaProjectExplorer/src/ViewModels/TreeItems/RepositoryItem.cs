@@ -3,6 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.WPF.Controls;
+using Eldeza.Windows.Input;
+using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Extensions;
 
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {

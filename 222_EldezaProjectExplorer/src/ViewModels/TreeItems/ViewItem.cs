@@ -8,6 +8,7 @@ using Eldeza.Product.Gui;
 using Eldeza.ProjectExplorer.ViewModels.Commands;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.WPF.Controls;
+using Eldeza.Windows.Input;
 
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
 
@@ -104,8 +105,8 @@ namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
 
         private void UpdateViewIcon() {
             Icon = _viewData is null ? null : _viewIconProvider.GetIcon(
-                viewData: _viewData,
-                productCategoryName: Category
+                _viewData,
+                Category
             );
         }
 

@@ -1,0 +1,11 @@
+using Eldeza.ContextMenu;
+using Eldeza.Product.Gui.ViewModels;
+
+namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
+
+/// <summary>
+/// Describes a context menu command of the product structure tree's items.
+/// </summary>
+public interface IProductStructureContextMenuCommandDescriptor : IContextMenuCommandDescriptor<ProductStructureItem>
+{
+}

@@ -1,0 +1,11 @@
+using Eldeza.ContextMenu;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+
+namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
+
+/// <summary>
+/// Runs a context menu command of the project explorer tree's items.
+/// </summary>
+public interface IProjectExplorerTreeItemContextMenuCommandExecutor : IContextMenuCommandExecutor<IProjectExplorerTreeItem>
+{
+}
