@@ -13,6 +13,8 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataCache.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Product.Gui.Sorting;
+using Eldeza.Product.Gui.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -28,7 +30,7 @@ public sealed class ProjectExplorerTreeItemsTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_products_menu_offers_the_copy_of_its_category_and_none_in_the_trash()
+    public async Task The_explorers_menus_offer_the_copy_of_a_products_category_and_the_removal_of_a_components_element()
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
@@ -44,6 +46,9 @@ public sealed class ProjectExplorerTreeItemsTests : IDisposable
         Assert.Equal([false, true], Offers(BuiltInCategories.Components));
         Assert.Equal([true, false], Offers(BuiltInCategories.DocumentationSets));
         Assert.Equal([false, false], Offers(BuiltInCategories.TrashCan));
+        var remove = new Factory<IReadOnlyList<IContextMenuCommand<ProductStructureItem>>>().Create(project).Single(c => c.Id == "RemoveElementFromComponentCommand");
+        Assert.True(remove.CanExecute([new ProductStructureItem("Fan", ProductInstanceId.Empty, false, new ProductStructureItemComparer())]));
+        Assert.False(remove.CanExecute([new ProductStructureItem("Unit", ProductId.Empty, new ProductStructureItemComparer())]));
     }
 
     [Fact]

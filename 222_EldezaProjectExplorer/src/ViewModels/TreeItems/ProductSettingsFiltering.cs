@@ -52,8 +52,8 @@ namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
         /// </returns>
         private static PreFiltrationResult FilterRootsAction(FilteringTreeViewItemNode item, Predicate<FilteringTreeViewItemNode> hasFilteredChild) {
             // Keeping a node also lets its children be filtered one by one.
-            if (!hasFilteredChild(item)) return PreFiltrationResult.Remove;
-            return PreFiltrationResult.AcceptAndProcessChildren;
+            if (!hasFilteredChild(item)) return PreFiltrationResult.Hidden;
+            return PreFiltrationResult.Visible;
         }
     }
 }
