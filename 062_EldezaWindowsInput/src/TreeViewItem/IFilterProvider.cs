@@ -6,5 +6,15 @@ namespace Eldeza.Windows.Input.TreeViewItem
     public interface IFilterProvider
     {
         string Filter { get; set; }
+
+        /// <summary>
+        /// Filters the whole tree again.
+        /// </summary>
+        void InvokeFilter();
+
+        /// <summary>
+        /// Filters again the nodes that changed.
+        /// </summary>
+        void InvokeFilterIncrementally(IReadOnlyCollection<FilteringTreeViewItemNode> changedNodes);
     }
 }

@@ -2,7 +2,6 @@ using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
@@ -13,7 +12,6 @@ using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Scaffolding.Disposables;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Eldeza.ProjectExplorer.ViewModels.TreeItems;
@@ -306,7 +304,7 @@ internal sealed class ConcurrentProductItemManager : IConcurrentProductItemManag
             {
                 CategoryHierarchyTreeOperations.Erase(
                     repositoryItem, CategoryHierarchies.DocumentationSetsHierarchy, projectItem,
-                    erasePreviousSeparator: false);
+                    removeTopCategoryIfEmpty: false);
             }
         }
     }
@@ -475,7 +473,7 @@ internal sealed class ConcurrentProductItemManager : IConcurrentProductItemManag
             pack.ProjectItem.Remove(pack.ProductItem);
         }
         else if (!CategoryHierarchyTreeOperations.Erase(
-            repositoryItem, pack.CategoryHierarchy, pack.ProductItem, erasePreviousSeparator: false))
+            repositoryItem, pack.CategoryHierarchy, pack.ProductItem, removeTopCategoryIfEmpty: false))
         {
             return false;
         }

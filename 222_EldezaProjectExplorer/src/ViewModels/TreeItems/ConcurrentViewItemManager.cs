@@ -3,7 +3,6 @@ using Eldeza.ContextMenu;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
@@ -216,7 +215,7 @@ internal sealed class ConcurrentViewItemManager : IConcurrentViewItemManager
     private static void EraseViewItemFromProductItem(ProductItem productItem, ViewItem viewItem)
     {
         CategoryHierarchyTreeOperations.Erase(productItem, GetViewCategoryHierarchy(viewItem.ViewData), viewItem,
-                                              eraseEmptyFolders: true);
+                                              removeTopCategoryIfEmpty: true);
     }
 
     private void ApplyViewDataUpdate(ViewPack viewPack)
