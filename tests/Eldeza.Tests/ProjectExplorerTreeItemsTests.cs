@@ -15,6 +15,7 @@ using Eldeza.ModelsRepository.DataCache.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Product.Gui.Sorting;
 using Eldeza.Product.Gui.ViewModels;
+using Eldeza.ProjectExplorer;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -49,6 +50,21 @@ public sealed class ProjectExplorerTreeItemsTests : IDisposable
         var remove = new Factory<IReadOnlyList<IContextMenuCommand<ProductStructureItem>>>().Create(project).Single(c => c.Id == "RemoveElementFromComponentCommand");
         Assert.True(remove.CanExecute([new ProductStructureItem("Fan", ProductInstanceId.Empty, false, new ProductStructureItemComparer())]));
         Assert.False(remove.CanExecute([new ProductStructureItem("Unit", ProductId.Empty, new ProductStructureItemComparer())]));
+    }
+
+    [Fact]
+    public async Task The_tree_of_an_open_project_has_its_root_named_after_the_project_file()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Plant.edz");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+
+        var root = new Factory<IRepositoryItemBuilder>().Create(project).Build();
+
+        Assert.Equal("Plant", root.Name.Text);
+        Assert.Empty(root.GetModelItems());
     }
 
     [Fact]
