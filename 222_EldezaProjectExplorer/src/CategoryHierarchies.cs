@@ -48,6 +48,22 @@ internal static class CategoryHierarchies
         return categoryHierarchy.Hierarchy.Count > 1 ? categoryHierarchy.Hierarchy[1] : categoryHierarchy.BottomLevel();
     }
 
+    internal static IComparer<CategorizedTreeItem> GetItemsComparerForProduct(CategoryHierarchy categoryHierarchy)
+    {
+        Guard.ThrowIf.Argument.IsNull(categoryHierarchy, nameof(categoryHierarchy));
+        return ItemsComparers.TryGetValue(categoryHierarchy, out var comparer)
+            ? comparer
+            : ProjectExplorerHierarchyTreeItemComparer.Instance;
+    }
+
+    internal static IComparer<CategorizedTreeItem> GetItemsComparerForFoldersIn(CategoryName categoryName)
+    {
+        Guard.ThrowIf.Argument.IsNull(categoryName, nameof(categoryName));
+        return FolderItemsComparers.TryGetValue(categoryName, out var comparer)
+            ? comparer
+            : ProjectExplorerHierarchyTreeItemComparer.Instance;
+    }
+
     internal static bool IsDocumentationSet(CategoryHierarchy categoryHierarchy)
     {
         Guard.ThrowIf.Argument.IsNull(categoryHierarchy, nameof(categoryHierarchy));
