@@ -7,7 +7,7 @@ using Prisarix.Common.Guard.Builders.InitializationCheck;
 
 namespace Eldeza.ModelsRepository.DataCache.Constructions;
 
-public sealed class ProjectConstructionMappingsData : IDataWithInnerEntries, IEquatable<ProjectConstructionMappingsData>
+public sealed partial class ProjectConstructionMappingsData : IDataWithInnerEntries, IEquatable<ProjectConstructionMappingsData>
 {
     private readonly ConstantDictionary<ProductId, IDataCacheEntry<ProductConstructionMappingsData>> _productsById;
 
