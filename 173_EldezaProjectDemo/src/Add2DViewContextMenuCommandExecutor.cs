@@ -42,7 +42,7 @@ internal sealed class Add2DViewContextMenuCommandExecutor :
         Guard.ThrowIf.Argument.IsNull(item);
         var productId = item.ModelId;
         // The 2D view differs from the 3D one only in its title and in being orthographic.
-        var viewCreationData = new ProductDwgViewCreationData(Resources.Strings.View2D, isOrthographic: true);
+        var viewCreationData = new ProductDwgViewCreationData(Resources.Strings.View2D, showProjection: true);
         _commandsClient.SendCommand(new AddDwgViewToProductCommand(productId, viewCreationData));
         return Task.CompletedTask;
     }

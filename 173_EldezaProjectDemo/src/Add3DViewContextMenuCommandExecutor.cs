@@ -43,7 +43,7 @@ internal sealed class Add3DViewContextMenuCommandExecutor :
         var productId = item.ModelId;
         // isOrthographic is false here, which is the only thing besides the title that sets this
         // view apart from the 2D one.
-        var viewCreationData = new ProductDwgViewCreationData(Resources.Strings.View3D, isOrthographic: false);
+        var viewCreationData = new ProductDwgViewCreationData(Resources.Strings.View3D, showProjection: false);
         _commandsClient.SendCommand(new AddDwgViewToProductCommand(productId, viewCreationData));
         return Task.CompletedTask;
     }

@@ -11,7 +11,7 @@ namespace Eldeza.ProjectDemo
     /// Project lifetime scope, because the executor depends on the project's repository client and
     /// data cache.
     /// </summary>
-    [ContextMenuCommand(typeof(MoveDocumentationSetViewUpContextMenuCommandDescriptor), containerScopeTag: typeof(IProjectLifetimeTag))]
+    [ContextMenuCommand(typeof(MoveDocumentationSetViewUpContextMenuCommandDescriptor), lifetimeTag: typeof(IProjectLifetimeTag))]
     internal sealed class MoveDocumentationSetViewUpContextMenuCommandExecutor : MoveDocumentationSetViewContextMenuCommandExecutorBase
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace Eldeza.ProjectDemo
     /// <summary>
     /// Application lifetime scope; the executor only depends on the event publisher.
     /// </summary>
-    [ContextMenuCommand(typeof(OpenDwgViewContextMenuCommandDescriptor), containerScopeTag: typeof(IApplicationLifetimeTag))]
+    [ContextMenuCommand(typeof(OpenDwgViewContextMenuCommandDescriptor), lifetimeTag: typeof(IApplicationLifetimeTag))]
     public sealed class OpenDwgViewContextMenuCommandExecutor : ProjectExplorerTreeItemContextMenuCommandExecutor<ViewItem>
     {
         private readonly IConcurrentEventPublisher _eventPublisher;

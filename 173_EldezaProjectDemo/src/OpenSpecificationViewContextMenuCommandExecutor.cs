@@ -12,7 +12,7 @@ namespace Eldeza.ProjectDemo
     /// <summary>
     /// Application lifetime scope; the executor only depends on the event publisher.
     /// </summary>
-    [ContextMenuCommand(typeof(OpenSpecificationViewContextMenuCommandDescriptor), containerScopeTag: typeof(IApplicationLifetimeTag))]
+    [ContextMenuCommand(typeof(OpenSpecificationViewContextMenuCommandDescriptor), lifetimeTag: typeof(IApplicationLifetimeTag))]
     public sealed class OpenSpecificationViewContextMenuCommandExecutor : ProjectExplorerTreeItemContextMenuCommandExecutor<ViewItem>
     {
         private readonly IConcurrentEventPublisher _eventPublisher;

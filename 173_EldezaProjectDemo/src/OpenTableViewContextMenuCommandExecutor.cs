@@ -12,7 +12,7 @@ namespace Eldeza.ProjectDemo
     /// <summary>
     /// Application lifetime scope; the executor only depends on the event publisher.
     /// </summary>
-    [ContextMenuCommand(typeof(OpenTableViewContextMenuCommandDescriptor), containerScopeTag: typeof(IApplicationLifetimeTag))]
+    [ContextMenuCommand(typeof(OpenTableViewContextMenuCommandDescriptor), lifetimeTag: typeof(IApplicationLifetimeTag))]
     public sealed class OpenTableViewContextMenuCommandExecutor : ProjectExplorerTreeItemContextMenuCommandExecutor<ViewItem>
     {
         private readonly IConcurrentEventPublisher _eventPublisher;

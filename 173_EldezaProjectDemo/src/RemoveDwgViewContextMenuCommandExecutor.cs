@@ -14,7 +14,7 @@ namespace Eldeza.ProjectDemo
     /// Project lifetime scope, because removal goes through the project's repository commands
     /// client.
     /// </summary>
-    [ContextMenuCommand(typeof(RemoveDwgViewContextMenuCommandDescriptor), containerScopeTag: typeof(IProjectLifetimeTag))]
+    [ContextMenuCommand(typeof(RemoveDwgViewContextMenuCommandDescriptor), lifetimeTag: typeof(IProjectLifetimeTag))]
     public sealed class RemoveDwgViewContextMenuCommandExecutor : ProjectExplorerTreeItemContextMenuCommandExecutor<ViewItem>
     {
         private readonly IConcurrentRepositoryCommandsClient _commandsClient;

@@ -40,7 +40,7 @@ public sealed class ProjectExplorerTreeItemsTests : IDisposable
             new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
         var commands = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project);
         var clickHandler = new Factory<IProductItemClickHandler>().Create(project);
-        bool[] Offers(CategoryName category) => commands.Where(c => c.Id.StartsWith("Copy", StringComparison.Ordinal)).OrderBy(c => c.Id)
+        bool[] Offers(CategoryName category) => commands.Where(c => c.Id is "CopyProductCommand" or "CopyDocumentationSetCommand").OrderBy(c => c.Id)
             .Select(c => c.CanExecute([new ProductItem("Fan", ProductId.Empty, clickHandler, new(ConstantList.Create(category)), new RepositoryItemComparer())]))
             .ToArray();
 
