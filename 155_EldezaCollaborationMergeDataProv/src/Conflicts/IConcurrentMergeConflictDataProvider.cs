@@ -1,4 +1,3 @@
-using Eldeza.Collaboration.Merge.Data.Providers.Conflicts.BySpecificConflictType;
 using Eldeza.ModelsRepository.Connection;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts;

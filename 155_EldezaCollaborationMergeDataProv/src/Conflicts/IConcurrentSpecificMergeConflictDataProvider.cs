@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.Implementation.MergeConflicts;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts;
 

@@ -89,6 +89,6 @@ internal sealed class ConcurrentFamilyOwnerDataProvider : IConcurrentFamilyOwner
 
         var viewData = _viewDataProvider.GetData(view, readAccess);
 
-        return new FamilyOwnerDataWithKind(FamilyOwnerKind.ProductView, viewData);
+        return new FamilyOwnerDataWithKind(FamilyOwnerKind.View, viewData);
     }
 }

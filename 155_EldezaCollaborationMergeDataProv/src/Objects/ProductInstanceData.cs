@@ -6,7 +6,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Objects;
 internal sealed record ProductInstanceData(
     ProductInstanceId Id,
     string? Name,
-    OneOfProductInstanceCompositionsData? OuterComposition,
+    OneOfProductInstanceCompositionsData OuterComposition,
     IProductData Product,
     DataTypeId DataTypeId) : IProductInstanceData
 {

@@ -7,12 +7,9 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Operations;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Operations.Attributes;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Extensions;
-using Eldeza.ModelsRepository.Connection.Access;
 using Eldeza.Utils;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops;

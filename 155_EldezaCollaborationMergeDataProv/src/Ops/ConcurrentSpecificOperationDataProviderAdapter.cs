@@ -1,7 +1,6 @@
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data.Operations;
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.Connection.Access;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops;
 

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Connection.Access;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.ProductInstance;
 

@@ -3,7 +3,6 @@ using Eldeza.Collaboration.Merge.Data.Providers.Product;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Connection.Access;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.ProductInstance;
 

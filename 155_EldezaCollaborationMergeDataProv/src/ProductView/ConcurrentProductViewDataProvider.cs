@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.ModelsRepository.Connection.Access;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.ProductView;
 

@@ -72,11 +72,11 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.ProductCyclicDepen
                 static (productDependency, context) =>
                 {
                     (IMergeRepositoryReadAccess readAccess, var productInstances, IConcurrentProductInstanceDataProvider instanceDataProvider) = context;
-                    // The dependent product is read with KeepObserving access. Only its nested
+                    // The dependent product is read with Any access. Only its nested
                     // instances of the nested product are kept, and when none match the entry is
                     // an empty list.
                     ConstantList<IProductInstanceData> instances = readAccess.RepositoryAccess
-                        .GetProduct(productDependency.DependentProduct, ObjectAccessStrategy.KeepObserving)
+                        .GetProduct(productDependency.DependentProduct, ObjectAccessStrategy.Any)
                         .NestedInstances
                         .Where(i => IsInstanceOfProduct(i, productDependency.NestedProduct))
                         .Select(i => instanceDataProvider.GetData(i, readAccess.RepositoryAccess))

@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetInstanceValueOpenedOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetInstanceValueOpenedOperation, Eldeza.Collaboration.Merge.Data.Operations.SetInstanceValueOpenedOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetInstanceValueOpenedOperation, Eldeza.Collaboration.Merge.Data.Operations.SetInstanceValueOpenedOperationData>
     {
         /// <summary>
         /// Holds the wrapped object as the non-generic provider interface, so the proxy still

@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetInstanceValueOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetInstanceValueOperation, Eldeza.Collaboration.Merge.Data.Operations.SetInstanceValueOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetInstanceValueOperation, Eldeza.Collaboration.Merge.Data.Operations.SetInstanceValueOperationData>
     {
         private readonly IConcurrentSpecificOperationDataProvider __item0;
         /// <summary>

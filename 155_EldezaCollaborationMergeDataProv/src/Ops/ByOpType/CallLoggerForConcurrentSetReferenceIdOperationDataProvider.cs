@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetReferenceIdOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetReferenceIdOperation, Eldeza.Collaboration.Merge.Data.Operations.SetReferenceIdOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetReferenceIdOperation, Eldeza.Collaboration.Merge.Data.Operations.SetReferenceIdOperationData>
     {
         private readonly IConcurrentSpecificOperationDataProvider __item0;
         /// <summary>

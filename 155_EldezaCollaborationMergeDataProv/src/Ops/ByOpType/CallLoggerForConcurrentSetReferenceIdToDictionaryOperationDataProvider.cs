@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetReferenceIdToDictionaryOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetReferenceIdToDictionaryOperation, Eldeza.Collaboration.Merge.Data.Operations.SetReferenceIdToDictionaryOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetReferenceIdToDictionaryOperation, Eldeza.Collaboration.Merge.Data.Operations.SetReferenceIdToDictionaryOperationData>
     {
         private readonly IConcurrentSpecificOperationDataProvider __item0;
         /// <summary>

@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetRootObjectInModelOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetRootObjectInModelOperation, Eldeza.Collaboration.Merge.Data.Operations.SetRootObjectInModelOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetRootObjectInModelOperation, Eldeza.Collaboration.Merge.Data.Operations.SetRootObjectInModelOperationData>
     {
         private readonly IConcurrentSpecificOperationDataProvider __item0;
         /// <summary>

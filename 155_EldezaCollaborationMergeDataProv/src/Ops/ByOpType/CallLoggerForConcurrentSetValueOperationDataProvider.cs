@@ -20,7 +20,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType
     [DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentSetValueOperationDataProvider :
-        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.ByOpType.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetValueOperation, Eldeza.Collaboration.Merge.Data.Operations.SetValueOperationData>
+        IConcurrentSpecificOperationDataProvider, Eldeza.Collaboration.Merge.Data.Providers.Ops.IConcurrentSpecificOperationDataProvider<Eldeza.Collaboration.Core.Operations.SetValueOperation, Eldeza.Collaboration.Merge.Data.Operations.SetValueOperationData>
     {
         private readonly IConcurrentSpecificOperationDataProvider __item0;
         /// <summary>

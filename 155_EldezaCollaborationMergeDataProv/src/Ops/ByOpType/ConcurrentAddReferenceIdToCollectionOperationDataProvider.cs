@@ -36,6 +36,6 @@ internal sealed class
         Guard.ThrowIf.Argument.IsNull(operation);
 
         // Resolved from the repository through the read access, so the owner must exist there.
-        return readAccess.DataAccess.GetDataTypeId( operation.CollectionOwnerId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.CollectionOwnerId));
     }
 }

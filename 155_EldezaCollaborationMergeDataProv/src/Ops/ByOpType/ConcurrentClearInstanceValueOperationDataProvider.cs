@@ -36,6 +36,6 @@ internal sealed class
         Guard.ThrowIf.Argument.IsNull(readAccess);
 
         // Requires that object to be present in the repository for this read access.
-        return readAccess.DataAccess.GetDataTypeId( operation.FieldId.FamilyId.DataObjectId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.FieldId.FamilyId.DataObjectId));
     }
 }

@@ -38,6 +38,6 @@ internal sealed class
         // rather than a model id.
         var repositoryObjectId = readAccess.DataAccess.GetRootModelId( operation.ModelId );
 
-        return readAccess.DataAccess.GetDataTypeId( repositoryObjectId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(repositoryObjectId));
     }
 }

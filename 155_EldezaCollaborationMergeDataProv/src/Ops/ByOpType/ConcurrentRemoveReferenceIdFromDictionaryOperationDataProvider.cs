@@ -36,6 +36,6 @@ internal sealed class
         Guard.ThrowIf.Argument.IsNull(operation);
 
         // The dictionary owner has to be resolvable through this read access.
-        return readAccess.DataAccess.GetDataTypeId( operation.DictionaryOwnerId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.DictionaryOwnerId));
     }
 }

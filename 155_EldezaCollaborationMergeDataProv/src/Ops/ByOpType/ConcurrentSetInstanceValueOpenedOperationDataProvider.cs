@@ -35,6 +35,6 @@ internal sealed class
         Guard.ThrowIf.Argument.IsNull(operation);
 
         // That object has to exist in the repository seen through this read access.
-        return readAccess.DataAccess.GetDataTypeId( operation.FieldId.FamilyId.DataObjectId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.FieldId.FamilyId.DataObjectId));
     }
 }

@@ -36,6 +36,6 @@ internal sealed class
         Guard.ThrowIf.Argument.IsNull(operation);
 
         // The data object id is taken from the field's family id.
-        return readAccess.DataAccess.GetDataTypeId( operation.FieldId.FamilyId.DataObjectId );
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.FieldId.FamilyId.DataObjectId));
     }
 }

@@ -34,6 +34,6 @@ internal sealed class ConcurrentSetReferenceIdOperationDataProvider :
         ThrowIf.Argument.IsNull(operation, nameof(operation));
         // The lookup reads the repository through readAccess, so the result depends on the state
         // that access sees.
-        return readAccess.DataAccess.GetDataTypeId(operation.ObjectId);
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.ObjectId));
     }
 }

@@ -35,6 +35,6 @@ internal sealed class ConcurrentSetReferenceIdToDictionaryOperationDataProvider 
         ThrowIf.Argument.IsNull(operation, nameof(operation));
         // The owner must exist in the repository seen through readAccess for its data type to be
         // found.
-        return readAccess.DataAccess.GetDataTypeId(operation.DictionaryOwnerId);
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.DictionaryOwnerId));
     }
 }

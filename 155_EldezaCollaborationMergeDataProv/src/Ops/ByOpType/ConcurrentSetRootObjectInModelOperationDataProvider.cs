@@ -35,6 +35,6 @@ internal sealed class ConcurrentSetRootObjectInModelOperationDataProvider :
         ThrowIf.Argument.IsNull(operation, nameof(operation));
         // The root object must be known to the repository seen through readAccess for its data
         // type to be found.
-        return readAccess.DataAccess.GetDataTypeId(operation.RootObject);
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.RootObject));
     }
 }

@@ -34,6 +34,6 @@ internal sealed class ConcurrentSetValueOperationDataProvider : ConcurrentSpecif
         ThrowIf.Argument.IsNull(operation, nameof(operation));
         // The object id must be known to the repository seen through readAccess for its data type
         // to be found.
-        return readAccess.DataAccess.GetDataTypeId(operation.ObjectId);
+        return readAccess.DataAccess.GetDataTypeId(new InstanceId(operation.ObjectId));
     }
 }

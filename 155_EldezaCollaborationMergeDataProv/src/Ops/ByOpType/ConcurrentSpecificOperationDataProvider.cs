@@ -48,4 +48,13 @@ internal abstract class ConcurrentSpecificOperationDataProvider<TOperation, TOpe
         // The table is frozen after construction, so routing cannot change during a session.
         _providerByDataType = builder.MoveToConstant();
     }
+
+    /// <summary>
+    /// The operation goes to the helper registered for the data type its subclass reads.
+    /// </summary>
+    public TOperationData GetData(TOperation operation, IMergeRepositoryReadAccess readAccess) {
+        ThrowIf.Argument.IsNull(readAccess, nameof(readAccess));
+        ThrowIf.Argument.IsNull(operation, nameof(operation));
+        return _providerByDataType[GetDataType(operation, readAccess)].GetData(operation, readAccess);
+    }
 }

@@ -2,6 +2,7 @@ using Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation.View;
 using Eldeza.Collaboration.Merge.Data.Providers.Family;
 using Eldeza.Collaboration.Merge.Data.Providers.ProductView;
 using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;
 using Prisarix.Common.Guard;
 
@@ -12,7 +13,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 	/// created locally and to another family created on the other side. One instance is shared per
 	/// merge session.
 	/// </summary>
-	[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IMergeSessionLifetimeTag))]
+	[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 	internal sealed class ConcurrentViewLocalVsOtherFamilyCreateCreateConflictDataProvider :
 		IConcurrentSpecificMergeConflictDataProvider<ViewLocalVsOtherFamilyCreateCreateConflict, ViewLocalVsOtherFamilyCreateCreateConflictData>
 	{
@@ -24,9 +25,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 			IConcurrentFamilyDataProvider familyDataProvider
 		)
 		{
-			Argument
-				.IsNotNull( viewDataProvider, nameof( viewDataProvider ) )
-				.IsNotNull( familyDataProvider, nameof( familyDataProvider ) );
+			Argument.IsNull( viewDataProvider, nameof( viewDataProvider ) );
+			Argument.IsNull( familyDataProvider, nameof( familyDataProvider ) );
 
 			_viewDataProvider = viewDataProvider;
 			_familyDataProvider = familyDataProvider;
@@ -36,9 +36,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 		{
 			// Both arguments are checked before any lookup, so a null argument fails here and not
 			// inside a data provider.
-			Argument
-				.IsNotNull( conflict, nameof( conflict ) )
-				.IsNotNull( readAccess, nameof( readAccess ) );
+			Argument.IsNull( conflict, nameof( conflict ) );
+			Argument.IsNull( readAccess, nameof( readAccess ) );
 
 			// The view is looked up by its data object id, while the families are looked up by
 			// their ids as held in the conflict. All three reads use the same repository access.

@@ -2,6 +2,7 @@ using Eldeza.Collaboration.Merge.Data.Conflicts.FamilyExclusivityViolation.View;
 using Eldeza.Collaboration.Merge.Data.Providers.Family;
 using Eldeza.Collaboration.Merge.Data.Providers.ProductView;
 using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;
 using Prisarix.Common.Guard;
 
@@ -11,7 +12,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 	/// Gathers view and family data for a conflict in which one side creates a family and the other
 	/// restores one, both tied to the same view. One instance is shared per merge session.
 	/// </summary>
-	[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IMergeSessionLifetimeTag))]
+	[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 	internal sealed class ConcurrentViewLocalVsOtherFamilyCreateRestoreConflictDataProvider
 		: IConcurrentSpecificMergeConflictDataProvider<
 			ViewLocalVsOtherFamilyCreateRestoreConflict,
@@ -26,9 +27,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 			IConcurrentFamilyDataProvider familyDataProvider
 		)
 		{
-			Argument
-				.IsNotNull( familyDataProvider, nameof( familyDataProvider ) )
-				.IsNotNull( viewDataProvider, nameof( viewDataProvider ) );
+			Argument.IsNull( familyDataProvider, nameof( familyDataProvider ) );
+			Argument.IsNull( viewDataProvider, nameof( viewDataProvider ) );
 
 			_viewDataProvider = viewDataProvider;
 			_familyDataProvider = familyDataProvider;
@@ -41,9 +41,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.FamilyExclusivityV
 		{
 			// Both arguments are checked before any lookup, so a null argument fails here and not
 			// inside a data provider.
-			Argument
-				.IsNotNull( conflict, nameof( conflict ) )
-				.IsNotNull( readAccess, nameof( readAccess ) );
+			Argument.IsNull( conflict, nameof( conflict ) );
+			Argument.IsNull( readAccess, nameof( readAccess ) );
 
 			// The restoredUsedInLocal flag is copied from the conflict as it stands, without a
 			// repository read. Only the view and the two families are fetched.

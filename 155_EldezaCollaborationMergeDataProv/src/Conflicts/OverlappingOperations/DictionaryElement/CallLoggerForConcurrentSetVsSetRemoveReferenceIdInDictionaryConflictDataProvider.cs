@@ -25,9 +25,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.OverlappingOperati
 
 		internal CallLoggerForConcurrentSetVsSetRemoveReferenceIdInDictionaryConflictDataProvider(object __value, ILogger logger)
 		{
-			Argument
-				.IsNotNull( __value, nameof( __value ) )
-				.IsNotNull( logger, nameof( logger ) );
+			Argument.IsNull( __value, nameof( __value ) );
+			Argument.IsNull( logger, nameof( logger ) );
 
 			_logger = logger;
 			// Both casts throw InvalidCastException at construction if the wrapped object lacks

@@ -3,6 +3,7 @@ using Eldeza.Collaboration.Merge.Data.Conflicts.OverlappingOperations.Dictionary
 using Eldeza.Collaboration.Merge.Data.Operations;
 using Eldeza.Collaboration.Merge.Data.Providers.Ops;
 using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;
 using Prisarix.Common.Guard;
 
@@ -13,7 +14,7 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.OverlappingOperati
 	/// reference entry, while the other side sets one and then removes it. One instance is shared
 	/// per merge session.
 	/// </summary>
-	[InstancePerMatchingLifetimeScope(typeof(LifetimeScopes.IMergeSessionLifetimeTag))]
+	[InstancePerMatchingLifetimeScope(typeof(IMergeSessionLifetimeTag))]
 	internal sealed class ConcurrentSetVsSetRemoveReferenceIdInDictionaryConflictDataProvider
 		: IConcurrentSpecificMergeConflictDataProvider<SetVsSetRemoveReferenceIdInDictionaryConflict, SetVsSetRemoveReferenceIdInDictionaryConflictData>
 	{
@@ -25,9 +26,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.OverlappingOperati
 			IConcurrentSpecificOperationDataProvider<RemoveReferenceIdFromDictionaryOperation, RemoveReferenceIdFromDictionaryOperationData> removeOperationDataProvider
 		)
 		{
-			Argument
-				.IsNotNull( removeOperationDataProvider, nameof( removeOperationDataProvider ) )
-				.IsNotNull( setOperationDataProvider, nameof( setOperationDataProvider ) );
+			Argument.IsNull( removeOperationDataProvider, nameof( removeOperationDataProvider ) );
+			Argument.IsNull( setOperationDataProvider, nameof( setOperationDataProvider ) );
 
 			_setOperationDataProvider = setOperationDataProvider;
 			_removeOperationDataProvider = removeOperationDataProvider;
@@ -37,9 +37,8 @@ namespace Eldeza.Collaboration.Merge.Data.Providers.Conflicts.OverlappingOperati
 		{
 			// Both arguments are checked before any lookup, so a null argument fails here and not
 			// inside an operation provider.
-			Argument
-				.IsNotNull( conflict, nameof( conflict ) )
-				.IsNotNull( readAccess, nameof( readAccess ) );
+			Argument.IsNull( conflict, nameof( conflict ) );
+			Argument.IsNull( readAccess, nameof( readAccess ) );
 
 			var localOperationData = _setOperationDataProvider.GetData( conflict.LocalOperation, readAccess );
 			// The other side's set, which comes before its removal, goes through the set provider,

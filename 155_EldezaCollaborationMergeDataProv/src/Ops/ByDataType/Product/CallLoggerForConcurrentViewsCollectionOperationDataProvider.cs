@@ -1,7 +1,6 @@
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge.Data.Operations;
 using Eldeza.Collaboration.Merge.Data.Providers.Ops.ByFieldType;
-using Eldeza.Collaboration.Merge.Data.Providers.Ops.ByFieldType.Utils;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Logging;

@@ -1,3 +1,7 @@
+using Eldeza.Collaboration.Core.Operations;
+using Eldeza.Collaboration.Merge.Data.Operations;
+using Eldeza.Collaboration.Merge.Data.Providers.Product;
+using Eldeza.Collaboration.Merge.Data.Providers.Ops.Utils;
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByDataType.Product;
 
 /// <summary>

@@ -1,3 +1,8 @@
+using Eldeza.Collaboration.Core.Operations;
+using Eldeza.Collaboration.Merge.Data.Objects;
+using Eldeza.Collaboration.Merge.Data.Operations;
+using Eldeza.Collaboration.Merge.Data.Providers.Family;
+using Eldeza.Collaboration.Merge.Data.Providers.Product;
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByDataType.Product;
 
 /// <summary>

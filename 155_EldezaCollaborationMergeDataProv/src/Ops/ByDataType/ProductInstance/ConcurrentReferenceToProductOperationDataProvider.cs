@@ -5,7 +5,6 @@ using Eldeza.Collaboration.Merge.Data.Providers.Ops.ByDataType;
 using Eldeza.Collaboration.Merge.Data.Providers.Ops.ByFieldType;
 using Eldeza.Collaboration.Merge.Data.Providers.Product;
 using Eldeza.Collaboration.Merge.Data.Providers.ProductInstance;
-using Eldeza.Collaboration.Merge.Data.Providers.Repositories;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;

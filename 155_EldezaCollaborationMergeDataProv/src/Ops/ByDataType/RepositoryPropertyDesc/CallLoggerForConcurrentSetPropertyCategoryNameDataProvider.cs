@@ -1,3 +1,11 @@
+using Eldeza.Collaboration.Core.Operations;
+using Eldeza.Collaboration.Merge.Data.Operations;
+using Eldeza.Interceptors;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.Logging;
+using System.Diagnostics;
+using System.Text;
 using Eldeza.Collaboration.Merge.Data.Providers.Ops.ByFieldType;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByDataType.RepositoryPropertyDesc;

@@ -1,3 +1,7 @@
+using Eldeza.Collaboration.Merge.Data.Providers.PropertyDescription;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 
 namespace Eldeza.Collaboration.Merge.Data.Providers.Ops.ByDataType.RepositoryPropertyDesc;
