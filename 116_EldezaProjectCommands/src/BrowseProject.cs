@@ -3,6 +3,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Core.Wpf;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using Eldeza.ProjectExplorer.ViewModels.Commands.CommandHandlers;
 using Ookii.Dialogs.Wpf;
 using static Eldeza.DialogExtensions.VistaOpenFileDialogExtensions;
@@ -16,7 +17,7 @@ namespace Eldeza.Project.Commands;
 /// manager, retrying via the base loop until the user cancels or the open succeeds.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[CallLogger]
+[LogCalls]
 internal sealed class BrowseProject : OpenProjectBase, IProjectManagerBrowseCommand
 {
     private readonly IConcurrentProjectManager _projectManager;

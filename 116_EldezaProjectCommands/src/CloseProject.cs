@@ -2,6 +2,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using Eldeza.ProjectExplorer.ViewModels.Commands.CommandHandlers;
 using Eldeza.Notification;
 
@@ -12,7 +13,7 @@ namespace Eldeza.Project.Commands;
 /// notification instead of a modal dialog.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[CallLogger]
+[LogCalls]
 internal sealed class CloseProject : IProjectManagerCloseCommand
 {
     private readonly IConcurrentProjectManager _projectManager;
@@ -34,7 +35,7 @@ internal sealed class CloseProject : IProjectManagerCloseCommand
         var result = await _projectManager.CloseIfOpenAsync().ConfigureAwait(false);
         if (!result.IsSuccess)
         {
-            _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(result.GetErrorMessage(), NotificationLevel.Error));
+            _eventPublisher.PublishNotification(result.GetErrorMessage(), NotificationLevel.Error);
         }
     }
 }

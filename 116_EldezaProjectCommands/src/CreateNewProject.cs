@@ -4,6 +4,7 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Core.Wpf;
 using Eldeza.Container;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using Eldeza.ProjectExplorer.Views;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.Project.Commands.Extensions;
@@ -17,7 +18,7 @@ namespace Eldeza.Project.Commands;
 /// new-project creator, retrying on failure.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[CallLogger]
+[LogCalls]
 internal sealed class CreateNewProject : OpenProjectBase, IProjectManagerCreateNewCommand
 {
     private readonly ILifetime _lifetime;

@@ -5,6 +5,7 @@ using Eldeza.Core.Wpf;
 using Eldeza.Container;
 using Eldeza.EventBroker;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using Eldeza.ProjectExplorer.Views;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.Project.Commands.Extensions;
@@ -19,7 +20,7 @@ namespace Eldeza.Project.Commands;
 /// refuses to continue if the template's file is gone.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[CallLogger]
+[LogCalls]
 internal sealed class CreateNewProjectFromTemplate : OpenProjectBase, IProjectManagerCreateNewFromTemplateCommand
 {
     private readonly ILifetime _lifetime;

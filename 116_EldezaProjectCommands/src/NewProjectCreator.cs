@@ -4,6 +4,7 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.CollaborationClient;
 using Eldeza.Collaboration.Server.Shared;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using System.Threading;
 
 namespace Eldeza.Project.Commands;
@@ -13,7 +14,7 @@ namespace Eldeza.Project.Commands;
 /// for one.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[CallLogger]
+[LogCalls]
 internal sealed class NewProjectCreator : INewProjectCreator
 {
     private readonly IConcurrentProjectManager _projectManager;

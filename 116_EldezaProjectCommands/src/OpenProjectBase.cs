@@ -3,13 +3,14 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
 using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 
 namespace Eldeza.Project.Commands;
 
 /// <summary>
 /// Shared flow for commands that pick a configuration and then open or create a project with it.
 /// </summary>
-[CallLogger]
+[LogCalls]
 internal abstract class OpenProjectBase
 {
     protected readonly IModalWindowService ModalWindowService;

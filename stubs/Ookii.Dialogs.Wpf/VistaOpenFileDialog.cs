@@ -36,5 +36,16 @@ namespace Ookii.Dialogs.Wpf
             FileName = dialog.FileName;
             return result;
         }
+
+        /// <summary>
+        /// Показывает диалог модально над активным окном.
+        /// </summary>
+        public bool? ShowDialog()
+        {
+            var dialog = new OpenFileDialog { Multiselect = Multiselect, Filter = Filter, FileName = FileName };
+            bool? result = dialog.ShowDialog();
+            FileName = dialog.FileName;
+            return result;
+        }
     }
 }
