@@ -69,7 +69,7 @@ internal sealed class AddChildConstructionDialog : ConstructionDialogBase<IConcu
                                                                                   IConcurrentInsertChildConstructionViewModel viewModel)
    {
       // A default ProductId is rejected before it can reach the command.
-      Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid, nameof(productId));
+      Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty(), nameof(productId));
       Guard.ThrowIf.Argument.IsNull(viewModel);
 
       var selectedConstruction = viewModel.SelectedConstruction;

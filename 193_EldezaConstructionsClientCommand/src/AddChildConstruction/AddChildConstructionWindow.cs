@@ -29,4 +29,9 @@ public sealed partial class AddChildConstructionWindow
    }
 
    #endregion
+
+   /// <summary>
+   /// Confirms the dialog: ShowDialog returns true.
+   /// </summary>
+   private void OnOkClick(object sender, RoutedEventArgs e) => DialogResult = true;
 }

@@ -42,7 +42,7 @@ internal sealed class AddRootConstructionDialog :
 	protected override bool CanOpenWindow(ProductId productId, [MaybeNullWhen(true)] out string errorDescription,
 		[MaybeNullWhen(true)] out string errorCaption)
 	{
-		ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+		ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 
 		if (!_mappingsProvider.HasRootConstruction(productId))
 		{
@@ -70,7 +70,7 @@ internal sealed class AddRootConstructionDialog :
 	protected override IFallibleRepositoryCommand<ProductInstanceId> CreateCommand(ProductId productId,
 		IConcurrentInsertRootConstructionViewModel viewModel)
 	{
-		ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+		ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 		ThrowIf.Argument.IsNull(viewModel);
 
 		var selectedConstruction = viewModel.SelectedConstruction;

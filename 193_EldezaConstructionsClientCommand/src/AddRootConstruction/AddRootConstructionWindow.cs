@@ -16,5 +16,10 @@ public sealed partial class AddRootConstructionWindow
 
 		InitializeComponent();
 	}
+
+	/// <summary>
+	/// Confirms the dialog: ShowDialog returns true.
+	/// </summary>
+	private void OnOkClick(object sender, RoutedEventArgs e) => DialogResult = true;
 #nullable enable
 }

@@ -36,7 +36,7 @@ internal sealed class RootConstructionAddition : IRootConstructionAddition
 
 	public async Task AddAsync(ProductId productId)
 	{
-		ThrowIf.Argument.IsStructNotInitialized(productId.IsValid);
+		ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty());
 
 		// Cancelling the dialog or failing its pre-check ends here without running any command.
 		if (!_dialog.TryAskForCommand(productId, out var command))
