@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Windows.Data;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
@@ -31,7 +32,7 @@ namespace Eldeza.CommonValueObjects.Editors
 
 			if (value is double d)
 			{
-				double valueInMetre = ValueObjectsAccess.Meter.FromMillimeter(d);
+				Meter valueInMetre = ValueObjectsAccess.Meter.FromMillimeter(d);
 				// A value that Distance rejects turns into null, not an exception.
 				return Distance.TryCreate(valueInMetre, out Distance distance) ? distance : null;
 			}

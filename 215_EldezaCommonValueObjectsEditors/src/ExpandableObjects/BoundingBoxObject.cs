@@ -162,7 +162,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                         // Moving Max.X below Min.X by more than Meter.Epsilon pulls Min.X down to
                         // the same value. Example: with Min.X at 3 m, setting Max.X to 1 m gives
                         // both as 1 m.
-                        if(maxPosition.X.LessThan(ref minPosition.X, ref Meter.Epsilon))
+                        if(maxPosition.X.LessThan(minPosition.X, Meter.Epsilon))
                             minPosition = new Position3D(newValue, minPosition.Y, minPosition.Z);
                         return new BoundingBox3D(ref maxPosition, ref minPosition);
                     },
@@ -198,7 +198,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                         var maxPosition = new Position3D(objectDescription.Max.X, newValue, objectDescription.Max.Z);
                         // A Y value below Min.Y by more than the tolerance pulls Min.Y down to
                         // match.
-                        if (maxPosition.Y.LessThan(ref minPosition.Y, ref Meter.Epsilon))
+                        if (maxPosition.Y.LessThan(minPosition.Y, Meter.Epsilon))
                             minPosition = new Position3D(minPosition.X, newValue, minPosition.Z);
                         return new BoundingBox3D(ref maxPosition, ref minPosition);
                     },
@@ -232,7 +232,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                         var maxPosition = new Position3D(objectDescription.Max.X, objectDescription.Max.Y, newValue);
                         // A Z value below Min.Z by more than the tolerance pulls Min.Z down to
                         // match.
-                        if (maxPosition.Z.LessThan(ref minPosition.Z, ref Meter.Epsilon))
+                        if (maxPosition.Z.LessThan(minPosition.Z, Meter.Epsilon))
                             minPosition = new Position3D(minPosition.X, minPosition.Y, newValue);
                         return new BoundingBox3D(ref maxPosition, ref minPosition);
                     },

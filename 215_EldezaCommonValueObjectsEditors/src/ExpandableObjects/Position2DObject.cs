@@ -1,6 +1,5 @@
 using Eldeza.PropertyPage.Interfaces;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.InternationalSystemOfUnits.Scales;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ValueObjectsFormat.Resources;
 using Prisarix.Common.StringFormatUtils;

@@ -1,5 +1,4 @@
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.InternationalSystemOfUnits.Scales;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ValueObjectsFormat.Resources;
 using Prisarix.Common.StringFormatUtils;

@@ -42,9 +42,9 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                     m =>
                     {
                         var position = new Position3D(newValue, m.Translation.Y, m.Translation.Z);
-                        var xAxis = m.XAxis();
-                        var yAxis = m.YAxis();
-                        var zAxis = m.ZAxis();
+                        var xAxis = m.XAxis;
+                        var yAxis = m.YAxis;
+                        var zAxis = m.ZAxis;
                         return new TransformationMatrix(in position, in xAxis, in yAxis, in zAxis);
                     },
                     () => new TransformationMatrix(new Position3D(newValue, Meter.Zero, Meter.Zero),
@@ -67,9 +67,9 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                     m =>
                     {
                         var position = new Position3D(m.Translation.X, newValue, m.Translation.Z);
-                        Vector3 xAxis = m.XAxis();
-                        Vector3 yAxis = m.YAxis();
-                        Vector3 zAxis = m.ZAxis();
+                        Vector3 xAxis = m.XAxis;
+                        Vector3 yAxis = m.YAxis;
+                        Vector3 zAxis = m.ZAxis;
                         return new TransformationMatrix(in position, in xAxis, in yAxis, in zAxis);
                     },
                     () => new TransformationMatrix(new Position3D(Meter.Zero, newValue, Meter.Zero), Vector3.XAxis,
@@ -92,9 +92,9 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                     m =>
                     {
                         var position = new Position3D(m.Translation.X, m.Translation.Y, newValue);
-                        Vector3 xAxis = m.XAxis();
-                        Vector3 yAxis = m.YAxis();
-                        Vector3 zAxis = m.ZAxis();
+                        Vector3 xAxis = m.XAxis;
+                        Vector3 yAxis = m.YAxis;
+                        Vector3 zAxis = m.ZAxis;
                         return new TransformationMatrix(in position, in xAxis, in yAxis, in zAxis);
                     },
                     () => new TransformationMatrix(new Position3D(Meter.Zero, Meter.Zero, newValue), Vector3.XAxis,

@@ -19,5 +19,13 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
         protected override void SetValueDependencyProperty() => SetValueProperty(TextBlock.TextProperty);
 
         protected override IValueConverter? CreateValueConverter() => _converter;
+
+        private readonly IValueConverter? _tooltipConverter;
+
+        /// <summary>Shows the value through the converter, and its tooltip through the tooltip converter.</summary>
+        public TextBlockEditor(IValueConverter? converter, IValueConverter? tooltipConverter) : this(converter) => _tooltipConverter = tooltipConverter;
+
+        /// <summary>The tooltip converter given, if any.</summary>
+        protected override IValueConverter? CreateTooltipConverter() => _tooltipConverter;
     }
 }
