@@ -22,7 +22,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         /// </summary>
         public IReadOnlyList<IRegistration<IProjectLifetimeTag>> GetRegistrations(IEldezaTypesProvider typesProvider)
         {
-            Throw.IfNull(typesProvider);
+            Guard.ThrowIf.Argument.IsNull(typesProvider);
 
             return typesProvider.TypesWithAttribute<AxisFamilyGripProviderAttribute>().ThrowIfNotAssignableTo<
                 IAxisFamilyGripProvider>()

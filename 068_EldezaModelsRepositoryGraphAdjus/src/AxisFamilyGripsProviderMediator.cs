@@ -23,7 +23,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
 
         public AxisFamilyGripsProviderMediator(IReadOnlyList<IAxisFamilyGripProvider> axisFamilyGripProviders)
         {
-            Throw.IfNull(axisFamilyGripProviders);
+            Guard.ThrowIf.Argument.IsNull(axisFamilyGripProviders);
 
             // ToDictionary throws when two providers report the same interpolation, so each kind
             // must have exactly one provider.
@@ -33,7 +33,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
 
         protected override GripGroup GetGripGroup(IAxis axis, out IReadOnlyList<FamilyId> dependencies)
         {
-            Throw.IfNull(axis);
+            Guard.ThrowIf.Argument.IsNull(axis);
 
             dependencies = null;
             // An axis whose interpolation has no provider makes the indexer throw

@@ -20,7 +20,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         /// </summary>
         public GripGroup GetGripGroup(IAxis axis)
         {
-            Throw.IfNull(axis);
+            Guard.ThrowIf.Argument.IsNull(axis);
 
             return new GripGroup(axis.InterpolationPoints);
         }

@@ -18,7 +18,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         public CircularArcTraceGraphicSymbolFamilyGripProvider(
             IConcurrentProductInstanceTransformationProvider instanceTransformationProvider)
         {
-            Throw.IfNull(instanceTransformationProvider);
+            Guard.ThrowIf.Argument.IsNull(instanceTransformationProvider);
 
             _instanceTransformationProvider = instanceTransformationProvider;
         }

@@ -7,7 +7,6 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Geometry.Axes;
-using Eldeza.GripsCalculators;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
@@ -35,9 +34,9 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         public ConcurrentConnectionPointInstanceAdjuster(IConcurrentProductInstanceTransformer productInstanceTransformer,
             IConcurrentConnectionPointInstanceFromRepositoryProvider connectionPointInstanceProvider, IConcurrentTraceDescriptionProvider traceDescriptionProvider)
         {
-            Throw.IfNull(traceDescriptionProvider);
-            Throw.IfNull(productInstanceTransformer);
-            Throw.IfNull(connectionPointInstanceProvider);
+            Guard.ThrowIf.Argument.IsNull(traceDescriptionProvider);
+            Guard.ThrowIf.Argument.IsNull(productInstanceTransformer);
+            Guard.ThrowIf.Argument.IsNull(connectionPointInstanceProvider);
 
             _productInstanceTransformer = productInstanceTransformer;
             _connectionPointInstanceProvider = connectionPointInstanceProvider;
@@ -55,7 +54,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         public bool TryAdjustConnection(RepositoryWriteAccess writeAccess, ProductInstanceId productInstanceId,
             ReadOnlyList<InstanceGrip> grips, out ProductInstanceId victimInstanceId)
         {
-            Throw.IfStructNotInitialized(grips.IsValid, nameof(grips));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(grips.IsValid, nameof(grips));
 
             victimInstanceId = ProductInstanceId.Empty;
 

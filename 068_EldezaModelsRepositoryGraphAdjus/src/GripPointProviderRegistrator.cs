@@ -2,7 +2,6 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.Linq;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.Container;
-using Prisarix.Common.InternationalSystemOfUnits.Measures;
 using Eldeza.Interceptors;
 
 namespace Eldeza.ModelsRepository.Graph.Adjusting;

@@ -1,7 +1,6 @@
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Container;
-using Prisarix.Common.InternationalSystemOfUnits.Measures;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Interceptors;
 

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using Eldeza.Container;
 using Eldeza.Interceptors;
-using Prisarix.Common.InternationalSystemOfUnits.Measures;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ModelsRepository.Graph.Adjusting;

@@ -4,7 +4,6 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.Linq;
 
 using Prisarix.Common.Guard;
 
