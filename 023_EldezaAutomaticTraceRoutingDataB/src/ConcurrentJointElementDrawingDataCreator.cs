@@ -103,7 +103,6 @@ internal sealed class ConcurrentJointElementDrawingDataCreator : IConcurrentJoin
             drawableFamiliesData,
             Array.Empty<IDataCacheEntry<Eldeza.ModelsRepository.BasicData.Grips.GripGroup>>(),
             Array.Empty<IDataCacheEntry<CenteredTraceAxis>>(),
-            Array.Empty<IDataCacheEntry<Eldeza.ModelsRepository.BasicData.Grips.GripGroup>>(),
             null, null);
     }
 

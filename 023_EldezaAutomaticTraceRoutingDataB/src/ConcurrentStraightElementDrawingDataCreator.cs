@@ -115,7 +115,7 @@ internal sealed class ConcurrentStraightElementDrawingDataCreator : IConcurrentS
         /// Target length always equals the actual length, so the preview is drawn at full length
         /// with nothing trimmed.
         /// </summary>
-        public Distance TargetLength => Length;
+        public Distance TargetLength => (Distance)Length;
         /// <summary>
         /// Always marked as last element, so each segment is drawn as a standalone piece.
         /// </summary>
