@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -23,16 +24,33 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 068: in an open project, the grip point adapter the project lifetime hands out moves the grip of a family
-/// through the grip provider of its facade type.
+/// through the grip provider of its facade type; an axis' grips are routed by its interpolation.
 /// </summary>
 public sealed class GraphAdjustmentTests : IDisposable
 {
     private static readonly Meter One = ValueObjectsAccess.Meter.FromMeter(1);
+    private static readonly Position3D[] Points = [Position3D.Zero, new(One, Meter.Zero, Meter.Zero), new(One, One, Meter.Zero)];
+    private static readonly SpaceVector Up = new(Meter.Zero, Meter.Zero, One);
 
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task Dragging_a_linear_axis_s_second_grip_moves_its_last_interpolation_point_in_the_model()
+    public async Task Dragging_a_linear_axis_s_end_grip_moves_its_last_interpolation_point_in_the_model()
+    {
+        var moved = await DragAxisGrip(TraceSegmentInterpolation.Linear, 1);
+
+        Assert.Equal([Points[0], Points[1], new Position3D(One, One, One)], moved);
+    }
+
+    [Fact]
+    public async Task A_circular_arc_axis_s_grip_is_the_interpolation_point_of_its_index()
+    {
+        var moved = await DragAxisGrip(TraceSegmentInterpolation.CircularArc, 1);
+
+        Assert.Equal([Points[0], new Position3D(One, Meter.Zero, One), Points[2]], moved);
+    }
+
+    private async Task<IReadOnlyList<Position3D>> DragAxisGrip(TraceSegmentInterpolation interpolation, int gripNumber)
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
@@ -42,17 +60,22 @@ public sealed class GraphAdjustmentTests : IDisposable
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var adapter = new Factory<IConcurrentGripPointAdapter>().Create(project);
         var axisId = default(FamilyId);
-        Assert.True(repository.TryExecuteTransaction(access => { access.NewProduct().TryAddPredefinedFamily<IAxis>(out var axis); axisId = axis.Id; },
+        Assert.True(repository.TryExecuteTransaction(access =>
+            {
+                access.NewProduct().TryAddPredefinedFamily<IAxis>(out var axis);
+                axis.EditableFacade().SetProperty(a => a.TraceSegmentInterpolation, interpolation).SetProperty(a => a.InterpolationPoints, Points.ToList());
+                axisId = axis.Id;
+            },
             new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
 
         var moved = false;
-        Assert.True(repository.TryExecuteTransaction(access => moved = adapter.TryMoveGripPoint(access, axisId, 1, new SpaceVector(One, Meter.Zero, Meter.Zero)),
+        Assert.True(repository.TryExecuteTransaction(access => moved = adapter.TryMoveGripPoint(access, axisId, gripNumber, Up),
             new TransactionInfo(TransactionDescription.ObjectMoving, TransactionMode.Default)));
 
         using var read = repository.ReadConnection();
         Assert.True(moved);
         Assert.True(((IReadOnlyProductInstanceComposition)read.GetProducts().Single()).TryGetPredefinedFacade<IAxis>(out var movedAxis));
-        Assert.Equal([Position3D.Zero, new Position3D(One, Meter.Zero, One)], movedAxis.InterpolationPoints);
+        return movedAxis.InterpolationPoints;
     }
 
     public void Dispose()
