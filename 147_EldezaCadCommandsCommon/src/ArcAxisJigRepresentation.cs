@@ -4,13 +4,14 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.CadViewEntities;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadCommands.Common;
 
 public sealed class ArcAxisJigRepresentation : AxisJigRepresentation
 {
     public ArcAxisJigRepresentation(IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
-        : base(dwgViewDataEntry, TraceSegmentInterpolation.Arc)
+        : base(dwgViewDataEntry, TraceSegmentInterpolation.CircularArc)
     {
         Guard.ThrowIf.Argument.IsNull(dwgViewDataEntry, nameof(dwgViewDataEntry));
     }
@@ -31,6 +32,6 @@ public sealed class ArcAxisJigRepresentation : AxisJigRepresentation
         var startPoint = AxisPoints.Count % 2 == 0 ? AxisPoints[^2] : AxisPoints[^3];
         var midPoint = AxisPoints[^2];
         var endPoint = AxisPoints[^1];
-        geometry.CircularArc(startPoint, midPoint, endPoint, ArcType.Open);
+        geometry.CircularArc(startPoint, midPoint, endPoint, ArcType.Simple);
     }
 }

@@ -9,7 +9,7 @@ namespace Eldeza.CadCommands.Common;
 public sealed class LineAxisJigRepresentation : AxisJigRepresentation
 {
     public LineAxisJigRepresentation(IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
-        : base(dwgViewDataEntry, TraceSegmentInterpolation.Line)
+        : base(dwgViewDataEntry, TraceSegmentInterpolation.Linear)
     {
         Guard.ThrowIf.Argument.IsNull(dwgViewDataEntry, nameof(dwgViewDataEntry));
     }

@@ -3,6 +3,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Extensions;
 
@@ -16,7 +17,7 @@ public sealed class LineTraceAxisJigRepresentation : TraceAxisJigRepresentation
     private static readonly Color JointElementColor = new(208, 156, 26, ColorMode.ByColor);
 
     public LineTraceAxisJigRepresentation(IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
-        : base(dwgViewDataEntry, TraceSegmentInterpolation.Line)
+        : base(dwgViewDataEntry, TraceSegmentInterpolation.Linear)
     {
         Guard.ThrowIf.Argument.IsNull(dwgViewDataEntry, nameof(dwgViewDataEntry));
     }

@@ -60,6 +60,7 @@ namespace Eldeza.ModelsRepository.PropertyPage
                 // three tuples.
                 var selectionSetTuples = selectedObjects
                     .Select(id => new SelectionSetTuple(ConstantSet.Create(id)))
+                    .ToList()
                     .ToHashSet();
                 await _propertyPageObjectDescriptionHolder.CreateNewObjectDescriptionAsync(selectionSetTuples)
                     .ConfigureAwait(false);

@@ -13,6 +13,7 @@ using Eldeza.PropertyPage;
 using Eldeza.PropertyPage.Interfaces;
 using Eldeza.Sorter;
 using Eldeza.Windows.Input;
+using Eldeza.Windows.Input.ContextMenu;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Extensions;
 

@@ -30,25 +30,23 @@ namespace Eldeza.ModelsRepository.PropertyPage
         }
 
         /// <summary>
-        /// Blocked maps to Inherited, the same as Inherit. OverrideInherit depends on
-        /// IsConstantEditable. A null state gives NotApplicable, and any value not listed throws.
+        /// A constant gives Default, a formula or a transient calculation Auto, their inherited
+        /// forms DefaultInherited and Inherited, a state with no valid value Undefined. A null
+        /// state gives NotApplicable, and any value not listed throws.
         /// </summary>
         internal static EvaluationState GetEvaluationState(this IPropertyDescriptionData propertyDescriptionData)
         {
             Guard.ThrowIf.Argument.IsNull(propertyDescriptionData);
             return propertyDescriptionData.EvaluationState switch
             {
-                PropertyEvaluationState.Default => EvaluationState.Default,
-                PropertyEvaluationState.Override => EvaluationState.EvaluationOverridden,
-                PropertyEvaluationState.Undefined => EvaluationState.Undefined,
-                PropertyEvaluationState.Calculate => EvaluationState.Auto,
-                PropertyEvaluationState.Evaluate => EvaluationState.Manual,
-                PropertyEvaluationState.DefaultInherit => EvaluationState.DefaultInherited,
-                PropertyEvaluationState.Inherit => EvaluationState.Inherited,
-                PropertyEvaluationState.Blocked => EvaluationState.Inherited,
-                PropertyEvaluationState.OverrideInherit => propertyDescriptionData.IsConstantEditable
-                    ? EvaluationState.Auto
-                    : EvaluationState.InheritanceOverridden,
+                PropertyEvaluationState.Constant => EvaluationState.Default,
+                PropertyEvaluationState.Function => EvaluationState.Auto,
+                PropertyEvaluationState.TransientlyCalculated => EvaluationState.Auto,
+                PropertyEvaluationState.ConstantInherit => EvaluationState.DefaultInherited,
+                PropertyEvaluationState.FunctionInherit => EvaluationState.Inherited,
+                PropertyEvaluationState.CyclicDependency or PropertyEvaluationState.CalculationError
+                    or PropertyEvaluationState.DependenciesMissing
+                    or PropertyEvaluationState.IndirectDependenciesMissing => EvaluationState.Undefined,
                 null => EvaluationState.NotApplicable,
                 _ => throw new ArgumentOutOfRangeException(nameof(propertyDescriptionData.EvaluationState), propertyDescriptionData.EvaluationState, null)
             };

@@ -1,11 +1,12 @@
 using System.Windows.Input;
+using Eldeza.PropertyPage.Interfaces;
 
 namespace Eldeza.Windows.Input.ContextMenu;
 
 /// <summary>
 /// An item of a context menu: the text shown and the command it runs.
 /// </summary>
-public sealed class ContextMenuItem
+public sealed class ContextMenuItem : IContextMenuItem
 {
     /// <summary>
     /// Creates an item.

@@ -5,11 +5,9 @@ using Eldeza.EventBroker.Strategies;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.InstanceFields;
 using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Product.Gui;
-using Prisarix.Common.Collections.WriteProtected;
 using System.Threading.Tasks;
 
 namespace Eldeza.ModelsRepository.PropertyPage.ContextMenuItemProviders
