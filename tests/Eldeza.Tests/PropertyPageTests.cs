@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading.Tasks;
 using Eldeza.CommonValueObjects;
 using Eldeza.Container;
@@ -17,11 +16,11 @@ using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PropertyPage;
 using Eldeza.PropertyPage.Interfaces;
-using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Xunit;
-using static Eldeza.Tests.PropertyPageFormulaEditingTests;
 
 namespace Eldeza.Tests;
 
@@ -37,12 +36,12 @@ public sealed class PropertyPageTests : IDisposable
     public async Task A_selected_family_s_property_is_shown_with_its_value_and_an_edit_is_sent_for_the_family()
     {
         using var application = new StartedApplication(_dataFolder);
-        var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
+        var handler = new ValuesChangedHandler();
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
             new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(commands)));
+            new InstanceRegistration<IProjectLifetimeTag>(handler)));
         var id = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         var flow = new PropertyDescriptionData(new DataValueFieldId("Flow"), "Flow", "Air", "", 120.0, typeof(double), null, false, true, false,
             false, false, "", PropertyEvaluationState.Constant, null, new RangeValues(Array.Empty<CustomEnumValue>(), false));
@@ -57,8 +56,20 @@ public sealed class PropertyPageTests : IDisposable
         property.SetValue(150.0);
 
         Assert.Equal(("Flow", (object?)120.0, EvaluationState.Default), shown);
-        var sent = Assert.IsType<PropertyValuesChangedCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
+        var sent = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30));
         Assert.Equal((new FamilyId(id), flow.PropertyId, (object)150.0), (Assert.Single(sent.FamilyIds), sent.FieldId, sent.NewValue));
+    }
+
+    private sealed class ValuesChangedHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, PropertyValuesChangedCommand>
+    {
+        public TaskCompletionSource<PropertyValuesChangedCommand> Received { get; } = new();
+
+        public bool TryHandle(PropertyValuesChangedCommand input, out EmptyOutput output)
+        {
+            Received.TrySetResult(input);
+            output = default;
+            return true;
+        }
     }
 
     public void Dispose()
