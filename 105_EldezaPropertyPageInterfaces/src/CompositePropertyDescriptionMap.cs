@@ -9,20 +9,24 @@ namespace Eldeza.PropertyPage.Interfaces;
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
 internal sealed class CompositePropertyDescriptionMap : ICompositePropertyDescriptionMap
 {
-    private readonly IReadOnlyDictionary<Type, ICompositePropertyDescriptionConverter> _converters;
+    private readonly IReadOnlyList<ICompositePropertyDescriptionConverter> _converters;
 
     public CompositePropertyDescriptionMap(IReadOnlyList<ICompositePropertyDescriptionConverter> converters)
     {
         Guard.ThrowIf.Argument.IsNull(converters);
-        _converters = converters.ToDictionary(converter => converter.ObjectType);
+        _converters = converters;
     }
 
+    /// <summary>
+    /// A nullable value's description is converted as its value type's; a converter of a base type or interface takes
+    /// the types that derive from it.
+    /// </summary>
     public IPropertyDescription? TryMap(IPropertyDescription propertyDescription)
     {
         Guard.ThrowIf.Argument.IsNull(propertyDescription);
 
-        return _converters.TryGetValue(propertyDescription.GetPropertyType(), out var converter)
-            ? converter.Convert(propertyDescription)
-            : null;
+        var propertyType = propertyDescription.GetPropertyType();
+        var valueType = Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+        return _converters.FirstOrDefault(converter => converter.ObjectType.IsAssignableFrom(valueType))?.Convert(propertyDescription);
     }
 }

@@ -1,15 +1,17 @@
 namespace Eldeza.PropertyPage.Interfaces;
 
 /// <summary>
-/// Turns the description of a property of one value type into a composite (expandable) description; the classes are
-/// marked with <see cref="CompositePropertyDescriptionConverterAttribute"/>.
+/// Replaces the property description of a value of one type by a composite description of its parts.
 /// </summary>
 public interface ICompositePropertyDescriptionConverter
 {
     /// <summary>
-    /// The value type whose descriptions this converter turns.
+    /// The type of the values whose descriptions this converter replaces.
     /// </summary>
     Type ObjectType { get; }
 
+    /// <summary>
+    /// The composite description that stands for the given one.
+    /// </summary>
     IPropertyDescription Convert(IPropertyDescription propertyDescription);
 }
