@@ -11,9 +11,9 @@ internal static class LineTypeConverter
         return lineType switch
         {
             LineType.Continuous => CadPlatform.Drawing.LineType.Continuous,
-            LineType.Dashed => CadPlatform.Drawing.LineType.Dashed,
-            LineType.Dotted => CadPlatform.Drawing.LineType.Dotted,
-            LineType.DashDot => CadPlatform.Drawing.LineType.DashDot,
+            LineType.Dashed => CadPlatform.Drawing.LineType.DashedLine,
+            LineType.DashDotThin => CadPlatform.Drawing.LineType.ChainThinLine,
+            LineType.DashDotThick => CadPlatform.Drawing.LineType.ChainThickLine,
             _ => throw new ArgumentOutOfRangeException(nameof(lineType), lineType, null)
         };
     }

@@ -28,5 +28,5 @@ readonly struct ViewClipReferenceOutline
 
     // Top-polygon vertex for a bottom vertex.
     // Only the Z ordinate changes.
-    private Position3D Lift(Position3D bottom) => new Position3D(bottom.X, bottom.Y, bottom.Z + _height);
+    private Position3D Lift(Position3D bottom) => new Position3D(bottom.X, bottom.Y, bottom.Z + _height.Meter);
 }

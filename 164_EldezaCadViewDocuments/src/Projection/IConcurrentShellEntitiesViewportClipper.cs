@@ -1,4 +1,3 @@
-using Prisarix.Common.StructLinq.Collections.Generic;
 
 namespace Eldeza.CadViewDocuments.Projection;
 
