@@ -4,7 +4,6 @@ using System.Linq;
 using Eldeza.CadPlatform;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
 using Eldeza.Interceptors;
 
 namespace Eldeza.CadViewDocuments

@@ -94,10 +94,9 @@ internal sealed class ConcurrentOpenDwgExecutor : IConcurrentOpenDwgExecutor
             {
                 // The failure goes to the user as an error notification; the caller only gets
                 // false.
-                _eventPublisher.Publish(typeof(object),
-                    new ShowNotificationEventArgs(
-                        Resources.Strings.CreateDocumentFailure(dwgFilePath),
-                        NotificationLevel.Error));
+                _eventPublisher.PublishNotification(
+                    Resources.Strings.CreateDocumentFailure(dwgFilePath),
+                    NotificationLevel.Error);
 
                 document = null;
 

@@ -38,7 +38,7 @@ namespace Prisarix.CadInterop.Services
         public CadDocumentCookie Open(string name)
         {
             ArgumentNullException.ThrowIfNull(name);
-            var document = new CadDocumentCookie(name, CadDatabaseId.New());
+            var document = new CadDocumentCookie(name, CadDatabaseId.New()) { Activator = Activate };
             lock (_syncRoot)
             {
                 _documents.Add(document);
@@ -113,6 +113,78 @@ namespace Prisarix.CadInterop.Services
             lock (_syncRoot)
             {
                 return _documents.Remove(document);
+            }
+        }
+
+        /// <summary>
+        /// Finds the open document of the drawing file, by its full path, any case.
+        /// </summary>
+        public bool TryFindOpenedDocument(string path, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out CadDocumentCookie document)
+        {
+            ArgumentNullException.ThrowIfNull(path);
+            var fullPath = System.IO.Path.GetFullPath(path);
+            document = Documents.FirstOrDefault(
+                open => string.Equals(System.IO.Path.GetFullPath(open.Name), fullPath, StringComparison.OrdinalIgnoreCase));
+            return document is not null;
+        }
+
+        /// <summary>
+        /// Makes the drawing file from the template (an empty file where the template is missing) without opening it; false when the file cannot be written.
+        /// </summary>
+        public bool TryNewDocument(string path, string templatePath, DatabaseVisualStyle visualStyle)
+        {
+            ArgumentNullException.ThrowIfNull(path);
+            ArgumentNullException.ThrowIfNull(templatePath);
+            try
+            {
+                if (System.IO.File.Exists(templatePath))
+                {
+                    System.IO.File.Copy(templatePath, path, false);
+                }
+                else
+                {
+                    using (new System.IO.FileStream(path, System.IO.FileMode.CreateNew)) { }
+                }
+
+                return true;
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Opens the drawing file as the active document; false when the file does not exist.
+        /// </summary>
+        public bool TryAppContextOpenDocument(string path, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out CadDocumentCookie document)
+        {
+            ArgumentNullException.ThrowIfNull(path);
+            if (!System.IO.File.Exists(path))
+            {
+                document = null;
+                return false;
+            }
+
+            document = Open(System.IO.Path.GetFullPath(path));
+            return true;
+        }
+
+        /// <summary>
+        /// Makes the open document the active one.
+        /// </summary>
+        internal void Activate(CadDocumentCookie document)
+        {
+            lock (_syncRoot)
+            {
+                if (_documents.Remove(document))
+                {
+                    _documents.Add(document);
+                }
             }
         }
     }

@@ -57,5 +57,26 @@ namespace Prisarix.CadInterop.Objects.Primitives
         public override string ToString() => Name;
 
         private int _lockCount;
+
+        /// <summary>
+        /// The title the document's window shows; the file name at first.
+        /// </summary>
+        public string DocTitle
+        {
+            get => _docTitle ?? System.IO.Path.GetFileName(Name);
+            set => _docTitle = value ?? throw new ArgumentNullException(nameof(value));
+        }
+
+        private string? _docTitle;
+
+        /// <summary>
+        /// Brings the document to the front: it becomes the active document of the manager that opened it.
+        /// </summary>
+        public void Activate() => Activator?.Invoke(this);
+
+        /// <summary>
+        /// What activates the document in the manager that opened it.
+        /// </summary>
+        internal Action<CadDocumentCookie>? Activator { get; set; }
     }
 }
