@@ -5,5 +5,5 @@ namespace Eldeza.CadViewEntities;
 
 public interface ITextStyleToObjectIdConverter
 {
-    ObjectId GetTextStyleId(TextStyle textStyle);
+    ObjectId GetTextStyleId(TextStyle? textStyle);
 }

@@ -34,11 +34,14 @@ namespace Eldeza.CadViewEntities
 		/// </summary>
 		/// <param name="textStyle">The text style.</param>
 		/// <returns>text style object id</returns>
-		public ObjectId GetTextStyleId(TextStyle textStyle)
+		public ObjectId GetTextStyleId(TextStyle? textStyle)
 		{
 			// The database provider is passed on each call instead of a resolved database, so the
 			// id is looked up in whichever drawing is current at call time, not at construction.
-			return _textStyleToObjectIdConverter.Convert(_entityDatabaseProvider, textStyle);
+			// A text without a style takes the drawing's current one.
+			return textStyle.HasValue
+				? _textStyleToObjectIdConverter.Convert(_entityDatabaseProvider, textStyle.Value)
+				: _entityDatabaseProvider.GetDatabase().GetCurrentTextStyleId();
 		}
 	}
 }

@@ -8,7 +8,7 @@ using Prisarix.Collections.WriteProtected.Extensions;
 namespace Eldeza.CadPlatform.Drawing;
 
 [SkipLocalsInit]
-public sealed class DatabaseLineTypeIds
+public sealed partial class DatabaseLineTypeIds
 {
 	/// <summary>
 	/// Line types loaded from a file are kept apart from those the CAD database exposes through its

@@ -12,7 +12,7 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 namespace Eldeza.CadViewEntities.Layers;
 
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentLayerToObjectIdConverter : IConcurrentLayerToObjectIdConverter, IConcurrentLayerNameProvider
+internal sealed partial class ConcurrentLayerToObjectIdConverter : IConcurrentLayerToObjectIdConverter, IConcurrentLayerNameProvider
 {
     private readonly ConstantDictionary<Layer, IConcurrentLayerSettings> _layerMap;
     private readonly ILayerObjectIdProvider _layerObjectIdProvider;

@@ -1,6 +1,5 @@
 using Eldeza.LayersSettings.DataModel;
 using Eldeza.LayersSettings.DataModel.LayerSettings;
-using Prisarix.Common.Collections.Enumerators.Abstraction;
 
 namespace Eldeza.CadViewEntities.Layers
 {

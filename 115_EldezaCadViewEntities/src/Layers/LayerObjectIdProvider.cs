@@ -1,3 +1,4 @@
+using Prisarix.CadInterop.Collections;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Eldeza.CadPlatform;

@@ -16,5 +16,14 @@ namespace Prisarix.CadInterop.Objects
             ArgumentNullException.ThrowIfNull(entry);
             return entry.With(new DbTextStyleTableRecord(name));
         }
+
+        /// <summary>
+        /// Makes the entry a new layer of the given name.
+        /// </summary>
+        public static SymbolTableEntry<IDbLayerTableRecord> CreateLayerTableRecord(SymbolTableEntry<IDbLayerTableRecord> entry, string name)
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            return entry.With(new DbLayerTableRecord(name));
+        }
     }
 }

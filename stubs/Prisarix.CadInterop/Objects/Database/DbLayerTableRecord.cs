@@ -17,5 +17,17 @@ namespace Prisarix.CadInterop.Objects.Database
         public bool IsOff { get; set; }
 
         public bool IsPlottable { get; set; } = true;
+
+        /// <summary>The layer's id.</summary>
+        public ObjectId ObjectId => Id;
+
+        /// <summary>The transparency of what is drawn on the layer.</summary>
+        public Transparency Transparency { get; set; }
+
+        /// <summary>The line weight of what is drawn on the layer.</summary>
+        public LineWeight LineWeight { get; set; }
+
+        /// <summary>The id of the line type of what is drawn on the layer.</summary>
+        public ObjectId LineTypeObjectId { get; set; }
     }
 }

@@ -14,6 +14,18 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         bool IsOff { get; }
 
-        bool IsPlottable { get; }
+        bool IsPlottable { get; set; }
+
+        /// <summary>The layer's id.</summary>
+        ObjectId ObjectId { get; }
+
+        /// <summary>The transparency of what is drawn on the layer.</summary>
+        Transparency Transparency { get; set; }
+
+        /// <summary>The line weight of what is drawn on the layer.</summary>
+        LineWeight LineWeight { get; set; }
+
+        /// <summary>The id of the line type of what is drawn on the layer.</summary>
+        ObjectId LineTypeObjectId { get; set; }
     }
 }
