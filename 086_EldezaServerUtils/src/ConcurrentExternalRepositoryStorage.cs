@@ -1,9 +1,11 @@
+using Autofac.Core;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.Exceptions;
 using Eldeza.ModelsRepository.Implementation;
 using Prisarix.Common.CodeConventions.Attributes;
 using System.Diagnostics.CodeAnalysis;
@@ -107,7 +109,7 @@ internal sealed class ConcurrentExternalRepositoryStorage<TRepositoryDescriptor,
 
 			return ExternalRepositoryManipulationResult<TRepositoryDescriptor>.Success(descriptor);
 		}
-		catch (DependencyResolvingException exception)
+		catch (DependencyResolutionException exception)
 		{
 			// Only the two recognised causes become a Fail result; any other resolving failure is
 			// rethrown unchanged.
@@ -129,7 +131,7 @@ internal sealed class ConcurrentExternalRepositoryStorage<TRepositoryDescriptor,
 	/// Walks the exception and its inner chain, outermost first, and the first recognised cause
 	/// decides the message.
 	/// </summary>
-	private static bool TryGetErrorDescription(DependencyResolvingException exception,
+	private static bool TryGetErrorDescription(DependencyResolutionException exception,
 		[MaybeNullWhen(false)] out string errorMessage)
 	{
 		foreach (var innerException in EnumerateInnerExceptions(exception))

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Linq;
 
 namespace Eldeza.ServerUtils;
 

@@ -1,7 +1,6 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Eldeza.ModelsRepository.SpaceModel;
 using Prisarix.Common.ValueObjects.Common;
 

@@ -1,22 +1,18 @@
 using System.Diagnostics;
 using System.Text;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.Attributes;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Log;
 using Eldeza.ModelsRepository.Objects;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.Notification;
 using Prisarix.Common.Logging;
 using Eldeza.ServerUtils.CloningPostprocessing;
 using Eldeza.ServerUtils.Resources;
-using Eldeza.Utils.StorageWrappers;
 using Prisarix.Common.ValueObjects.Common;
 
 #pragma warning disable

@@ -5,13 +5,11 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Log;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.Common.Logging;
 using Eldeza.ServerUtils.CloningPostprocessing;
-using Eldeza.Utils.StorageWrappers;
 using Prisarix.Common.ValueObjects.Common;
 
 #pragma warning disable

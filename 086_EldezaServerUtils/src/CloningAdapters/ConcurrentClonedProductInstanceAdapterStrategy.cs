@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.Notification;

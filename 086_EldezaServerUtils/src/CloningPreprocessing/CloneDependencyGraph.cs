@@ -24,6 +24,15 @@ internal sealed class CloneDependencyGraph : ICloneableObjectChecker {
         _cloneableRepositoryObject = cloneableRepositoryObject;
         _instanceValuesWithDependencies = instanceValuesWithDependencies;
     }
+
+    /// <summary>
+    /// An object outside the graph can't be cloned; one in it, as its validation decided.
+    /// </summary>
+    public bool CanBeCloned(IReadOnlyRepositoryObject targetObject)
+    {
+        Guard.ThrowIf.Argument.IsNull(targetObject);
+        return _cloneableRepositoryObject.TryGetValue(targetObject, out var context) && context.CanBeCloned;
+    }
 }
 
 /// <summary>

@@ -52,7 +52,7 @@ public static class DocumentationSetProduct
 	/// <exception cref="InvalidOperationException">
 	/// The documentation set does not contain an instance of the <see cref="IDocumentationSetNumbering"/> family.
 	/// </exception>
-	public static ProductDescriptionDeclarations.Presence<IDocumentationSetNumbering> GetNumberingPresence(IProduct documentationSet)
+	public static ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations.Presence<IDocumentationSetNumbering> GetNumberingPresence(IProduct documentationSet)
 	{
 		Guard.ThrowIf.Argument.IsNull(documentationSet);
 

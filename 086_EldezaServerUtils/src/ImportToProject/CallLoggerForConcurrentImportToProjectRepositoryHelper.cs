@@ -15,7 +15,6 @@ using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Connection;
 using CollectionsList = Prisarix.Collections.WriteProtected.Constant.List;
-using CollectionsListMapper = Prisarix.Collections.WriteProtected.Constant.List.Mapper;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.Cloning.Data;
 namespace Eldeza.ServerUtils.ImportToProject;

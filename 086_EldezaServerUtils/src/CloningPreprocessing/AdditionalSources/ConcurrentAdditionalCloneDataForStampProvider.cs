@@ -9,7 +9,6 @@ using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.ServerUtils.Cloning;
-using Prisarix.Common.StructLinq;
 using Prisarix.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected;

@@ -1,3 +1,4 @@
+using Eldeza.Container.Helpers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;

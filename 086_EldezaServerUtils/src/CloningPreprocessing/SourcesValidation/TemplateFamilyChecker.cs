@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Eldeza.Container.Helpers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
