@@ -10,7 +10,7 @@ namespace Eldeza.ViewDocuments.Implementation;
 /// Base for drawing views of a product; the data type must derive from ProductDwgViewData and have
 /// a parameterless constructor.
 /// </summary>
-public abstract class ProductDwgView<TDemoDwgViewData> : ProductView<TDemoDwgViewData>, IProductDwgView
+public abstract class ProductDwgView<TDemoDwgViewData> : ProductView<TDemoDwgViewData>, IProductDwgView, IReadOnlyProductDwgView
     where TDemoDwgViewData : ProductDwgViewData, new()
 {
     protected ProductDwgView(InstanceId id,

@@ -9,7 +9,7 @@ namespace Eldeza.ViewDocuments.Implementation
     /// Registered under this exact name; renaming the string changes the stored type name.
     /// </summary>
     [DataType("ProductSpaceDwgView")]
-    public sealed class ProductSpaceDwgView : ProductDwgView<ProductSpaceDwgViewData>, IProductSpaceDwgView
+    public sealed class ProductSpaceDwgView : ProductDwgView<ProductSpaceDwgViewData>, IProductSpaceDwgView, IReadOnlyProductSpaceDwgView
     {
         public ProductSpaceDwgView(InstanceId id,
                                   IRepositoryConnectionDataAccess connectionDataAccess,

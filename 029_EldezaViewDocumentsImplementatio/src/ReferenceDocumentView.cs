@@ -10,7 +10,7 @@ namespace Eldeza.ViewDocuments.Implementation
     /// Stored and resolved under the name "ReferenceDocumentView", so keep this string stable.
     /// </summary>
     [DataType("ReferenceDocumentView")]
-    public sealed class ReferenceDocumentView : ProductView<ReferenceDocumentViewData>, IReferenceDocumentView
+    public sealed class ReferenceDocumentView : ProductView<ReferenceDocumentViewData>, IReferenceDocumentView, IReadOnlyReferenceDocumentView
     {
         public ReferenceDocumentView(InstanceId id,
                                IRepositoryConnectionDataAccess connectionDataAccess,

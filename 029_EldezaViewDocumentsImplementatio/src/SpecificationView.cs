@@ -10,7 +10,7 @@ namespace Eldeza.ViewDocuments.Implementation
     /// Registered under "SpecificationView"; stored documents depend on this name.
     /// </summary>
     [DataType("SpecificationView")]
-    public sealed class SpecificationView : ProductView<SpecificationViewData>, ISpecificationView
+    public sealed class SpecificationView : ProductView<SpecificationViewData>, ISpecificationView, IReadOnlySpecificationView
     {
         public SpecificationView(InstanceId id,
                                IRepositoryConnectionDataAccess connectionDataAccess,

@@ -10,7 +10,7 @@ namespace Eldeza.ViewDocuments.Implementation
     /// Registered under "TableView"; changing the string breaks lookup of stored tables.
     /// </summary>
     [DataType("TableView")]
-    public sealed class TableView : ProductView<TableViewData>, ITableView
+    public sealed class TableView : ProductView<TableViewData>, ITableView, IReadOnlyTableView
     {
         public TableView(InstanceId id,
                                IRepositoryConnectionDataAccess connectionDataAccess,
