@@ -15,7 +15,9 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ViewDocuments;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -29,12 +31,13 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task Add_2D_view_on_a_component_sends_a_projected_view_named_2D_view_to_the_project()
+    public async Task Add_2D_view_on_a_component_adds_a_projected_view_named_2D_view_to_the_product_in_the_model()
     {
-        var handler = new AddViewHandler();
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application, new InstanceRegistration<IProjectLifetimeTag>(handler));
-        var product = new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        await using var project = await OpenProject(application);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var product = default(ProductId);
+        Assert.True(repository.TryExecuteTransaction(access => product = access.NewProduct().Id, TransactionDescription.AddingProduct));
         var item = new ProductItem("Fan", product, new Factory<IProductItemClickHandler>().Create(project), new(ConstantList.Create(BuiltInCategories.Components)), new RepositoryItemComparer());
 
         var command = Commands(project).Single(c => c.Id == "Add2DViewContextMenuCommand");
@@ -43,8 +46,20 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         var executor = command.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(command)!;
         await (Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Single(m => m.Name == "ExecuteAsync").Invoke(executor, [item])!;
 
-        var sent = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((product.ModelId, "2D view", true), (sent.ProductId, sent.CreationData.ViewName, sent.CreationData.ShowProjection));
+        // The executor only sends the command: the test reads the model until the command bus has applied it.
+        for (var waited = 0; AddedViews(repository, product).Length == 0 && waited < 30_000; waited += 50)
+        {
+            await Task.Delay(50);
+        }
+        Assert.Equal([("2D view", true)], AddedViews(repository, product));
+    }
+
+    private static (string Name, bool ShowProjection)[] AddedViews(IConcurrentRepository repository, ProductId product)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(product, out var readProduct));
+        return readProduct.ModelViewsRead.OfType<IReadOnlyProductSpaceDwgView>()
+            .Select(v => (v.GetPredefinedFacadeOrThrow<IViewPath>().ViewName, v.GetPredefinedFacadeOrThrow<ISpaceDwgViewParameters>().ShowProjection)).ToArray();
     }
 
     [Fact]
@@ -60,11 +75,11 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         Assert.Equal([true, false, false], new[] { BuiltInCategories.Components, BuiltInCategories.DocumentationSets, BuiltInCategories.Template }.Select(Offered));
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application, params IRegistration[] registrations)
+    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
     {
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        IRegistration[] all = [new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation), .. registrations];
+        IRegistration[] all = [new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)];
         return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(all.ToConstantList());
     }
 
@@ -76,18 +91,6 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private sealed class AddViewHandler : IConcurrentRepositoryCommandHandler<DwgProductViewData, AddDwgViewToProductCommand>
-    {
-        public TaskCompletionSource<AddDwgViewToProductCommand> Received { get; } = new();
-
-        public bool TryHandle(AddDwgViewToProductCommand input, out DwgProductViewData output)
-        {
-            Received.TrySetResult(input);
-            output = null!;
-            return false;
         }
     }
 }

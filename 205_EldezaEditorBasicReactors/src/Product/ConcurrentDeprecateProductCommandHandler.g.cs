@@ -79,7 +79,7 @@ internal sealed class
 
                 product.AddFamilyOrThrow<ModelsRepository.BasicData.IDeprecatedObject>();
             },
-            TransactionDescription.SetProductToDeprecated);
+            TransactionDescription.ProductDeprecating);
         output = outputResult;
         return handleResult;
     }

@@ -57,7 +57,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
                         viewData = new DwgProductViewData(view.Id, facade.DwgFileName);
                     }
                 }, 
-                TransactionDescription.AddDwgViewToProductCommand_ConcurrentAddDwgViewToProductCommandHandler) 
+                TransactionDescription.AddingView) 
                     && viewData is not null)
             {
                 // Output is assigned only after the transaction has finished, so a failed

@@ -13,7 +13,6 @@ using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.ModelsRepository.Views.Helpers;
 using Eldeza.ViewDocuments;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Guard;
