@@ -117,18 +117,6 @@ namespace Prisarix.CadInterop.Services
         }
 
         /// <summary>
-        /// Finds the open document of the drawing file, by its full path, any case.
-        /// </summary>
-        public bool TryFindOpenedDocument(string path, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out CadDocumentCookie document)
-        {
-            ArgumentNullException.ThrowIfNull(path);
-            var fullPath = System.IO.Path.GetFullPath(path);
-            document = Documents.FirstOrDefault(
-                open => string.Equals(System.IO.Path.GetFullPath(open.Name), fullPath, StringComparison.OrdinalIgnoreCase));
-            return document is not null;
-        }
-
-        /// <summary>
         /// Makes the drawing file from the template (an empty file where the template is missing) without opening it; false when the file cannot be written.
         /// </summary>
         public bool TryNewDocument(string path, string templatePath, DatabaseVisualStyle visualStyle)
@@ -187,5 +175,16 @@ namespace Prisarix.CadInterop.Services
                 }
             }
         }
+
+        /// <summary>
+        /// Opens a new, unsaved drawing made from the template as the active document.
+        /// </summary>
+        public CadDocumentCookie AppContextNewDocument(string templatePath)
+        {
+            ArgumentNullException.ThrowIfNull(templatePath);
+            return Open($"Drawing{System.Threading.Interlocked.Increment(ref _newDocumentCount)}.dwg");
+        }
+
+        private int _newDocumentCount;
     }
 }

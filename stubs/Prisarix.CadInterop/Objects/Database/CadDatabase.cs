@@ -95,5 +95,10 @@ namespace Prisarix.CadInterop.Objects.Database
                 ? result
                 : throw new KeyNotFoundException($"No {typeof(T).Name} has the id {id}.");
         }
+
+        /// <summary>
+        /// The visual style the drawing's views are shown in.
+        /// </summary>
+        public DatabaseVisualStyle VisualStyle { get; set; }
     }
 }

@@ -25,5 +25,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// The same database, to read.
         /// </summary>
         public static implicit operator CadDatabaseReadonlyCookie(CadDatabaseCookie database) => new(database.Id);
+
+        /// <summary>
+        /// Sets the visual style the drawing's views are shown in.
+        /// </summary>
+        public void SetVisualStyle(DatabaseVisualStyle visualStyle) => Database.CadDatabase.Of(Id).VisualStyle = visualStyle;
     }
 }
