@@ -9,7 +9,7 @@ namespace Eldeza.CadViewDocuments.Stamps;
 public sealed partial class StampFieldValues
     : IEquatable<StampFieldValues>
 {
-    [NotNull]
+    [JetBrains.Annotations.NotNull]
     private readonly ConstantDictionary<StampTemplateCellAddress, string> _textsByCell;
 
     /// <summary>
