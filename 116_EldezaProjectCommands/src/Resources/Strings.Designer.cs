@@ -90,5 +90,19 @@ namespace Eldeza.Project.Commands.Resources {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to The repository file {path} does not exist.
+        /// </summary>
+        public static string RepositoryFileDoesNotExist(object path) {
+            Guard.ThrowIf.Argument.IsNull(path, nameof(path));
+            string e = ResourceManager.GetString("RepositoryFileDoesNotExist", resourceCulture);
+            if (e == null) {
+                throw new System.NullReferenceException("Resource string RepositoryFileDoesNotExist is null");
+            }
+            System.Collections.Generic.Dictionary<string,int> c = new System.Collections.Generic.Dictionary<string,int>(1);
+            c["path"] = 0;
+            return string.Format(global::Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(e, c), path);
+        }
+        
     }
 }
