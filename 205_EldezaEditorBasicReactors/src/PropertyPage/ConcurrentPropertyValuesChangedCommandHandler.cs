@@ -58,6 +58,6 @@ internal sealed class
 						family.GetProperty(input.FieldId).SetUntypedValue(input.NewValue);
 				}
 			}
-		}, new TransactionInfo(TransactionDescription.PropertyEdit));
+		}, TransactionDescription.ChangeInstanceProperty);
 	}
 }
