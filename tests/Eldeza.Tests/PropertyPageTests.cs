@@ -65,7 +65,7 @@ public sealed class PropertyPageTests : IDisposable
     private static async Task<string?> ReadCommentAsync(IConcurrentRepository repository, FamilyId familyId)
     {
         string? value = null;
-        while (value is null)
+        while (string.IsNullOrEmpty(value))
         {
             await Task.Delay(50);
             repository.TryExecuteTransaction(access => value = access.GetPredefinedFamily(familyId).AsPredefined<ISpecificationProject>().Facade().Comment,
