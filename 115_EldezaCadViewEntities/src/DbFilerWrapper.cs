@@ -33,6 +33,18 @@ public sealed class DbFilerWrapper : Eldeza.DataStream.IPrimitiveSerializer
         return value;
     }
 
+    /// <inheritdoc cref="Eldeza.DataStream.IPrimitiveSerializer.SerializeByte"/>
+    public void SerializeByte(byte value)
+    {
+        _dbFiler.WriteInt32(value);
+    }
+
+    /// <inheritdoc cref="Eldeza.DataStream.IPrimitiveSerializer.DeserializeByte"/>
+    public byte DeserializeByte()
+    {
+        return _dbFiler.TryReadInt32(out var value) ? (byte)value : (byte)0;
+    }
+
     /// <inheritdoc cref="Eldeza.DataStream.IPrimitiveSerializer.SerializeInt"/>
     public void SerializeInt(int value)
     {

@@ -7,13 +7,13 @@ namespace Eldeza.CadViewEntities;
 
 public readonly ref struct SelectionSetObjectIdsProvider
 {
-    private readonly GraphicController _graphicController;
+    private readonly Prisarix.CadInterop.Objects.CustomObjects.GraphicController _graphicController;
     private readonly IEntityDatabaseProvider _databaseProvider;
 
     /// <summary>
     /// graphicController is not checked for null; only the database provider is required.
     /// </summary>
-    internal SelectionSetObjectIdsProvider(GraphicController graphicController, IEntityDatabaseProvider databaseProvider)
+    internal SelectionSetObjectIdsProvider(Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController, IEntityDatabaseProvider databaseProvider)
     {
         Guard.ThrowIf.Argument.IsNull(databaseProvider);
         _graphicController = graphicController;

@@ -4,20 +4,15 @@ using Eldeza.CadGeometryConverters;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadObjectInheritors;
 using Eldeza.CadPlatform.CadObjectInheritors.Attributes;
-using Eldeza.CadPlatform.Services.Factory.ViewportDraw;
 using Eldeza.CadViewEntities.AssociativityObjectTransformation;
 using Eldeza.DataStream;
 using Eldeza.Geometry;
-using Eldeza.Geometry.Extensions;
-using Eldeza.MeshGeometry.Unclassified;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Extensions;
 using Eldeza.ParametricModeling;
-using Eldeza.ParametricModeling.PersistentCaches.DataCache;
 using Prisarix.CadInterop.CustomGrip;
-using Prisarix.CadInterop.Extensions;
 using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -25,6 +20,7 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using ApplicationException = System.ApplicationException;
+using DbExtents = Prisarix.CadInterop.Objects.Primitives.DbExtents;
 using GsMarker = Prisarix.CadInterop.Objects.Primitives.GsMarker;
 using IDataCacheEntry = Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.ProductViews.IDwgViewData>;
 using ISpaceDataCacheEntry = Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.ProductViews.ISpaceDwgViewData>;
@@ -54,7 +50,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
     private CloningMetaData? _cloneMeta;
     private bool _isRealObjectMapping;
     private bool _isGraphicsModified = true;
-    private readonly CadGripOffsetsCollection _customCadGripOffsets = [];
+    private readonly CadGripOffsetsCollection _customCadGripOffsets = new();
 
     private DbExtents _persistProxyBoundBox = new(CadPoint3D.Zero, CadPoint3D.Zero);
     private double _persistProxyScale = 1;
@@ -171,7 +167,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         return isDragActive ? EntityDrawKind.PreviewForMovedObject : EntityDrawKind.FakeObject;
     }
 
-    private void DrawProxyBoundBox(IGiWorldDraw worldDraw)
+    private void DrawProxyBoundBox(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw worldDraw)
     {
         var bbMin = _persistProxyBoundBox.Min;
         var bbMax = _persistProxyBoundBox.Max;
@@ -191,7 +187,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         RepresentationMediator is not null &&
         _isGraphicsModified;
 
-    protected override void InvalidateGraphicParts(GraphicController graphicController)
+    protected override void InvalidateGraphicParts(Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         if (RepresentationMediator is not null && _isGraphicsModified)
         {
@@ -269,7 +265,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
             !_isGraphicsModified)
         {
             var boundingBox3D = prepared.ViewRepresentation.GetBoundBox();
-            if (boundingBox3D != BoundingBox3D.None)
+            if (!boundingBox3D.Equals(BoundingBox3D.None))
             {
                 _persistProxyBoundBox = boundingBox3D.ToDbExtents(1);
                 _persistProxyScale = prepared.ViewRepresentation.DwgViewDataEntry.GetDwgScaleOrDefault();
@@ -332,7 +328,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         return RepresentationMediator.SubSetAttributes() | DrawableAttributes.UsesCustomGripPoints;
     }
 
-    protected override bool SubWorldDraw(IGiWorldDraw worldDraw, GraphicController graphicController)
+    protected override bool SubWorldDraw(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw worldDraw, Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         ThrowIf.Argument.IsNull(worldDraw);
         AssertReadEnabled();
@@ -379,9 +375,9 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
     }
 
     protected override void SubViewportDraw(
-        IGiViewportDraw viewportDraw,
+        Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw viewportDraw,
         ViewProps viewProps,
-        GraphicController graphicController)
+        Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         ThrowIf.Argument.IsNull(viewportDraw);
         AssertReadEnabled();
@@ -390,7 +386,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         {
             if (!IsRealObjectMapping)
             {
-                viewportDraw.ViewportGeometry().PushModelTransform(LocalTransformMatrix);
+                viewportDraw.Geometry().PushModelTransform(LocalTransformMatrix);
             }
 
             if (RepresentationMediator is not { } representation)
@@ -409,7 +405,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         {
             if (!IsRealObjectMapping)
             {
-                viewportDraw.ViewportGeometry().PopModelTransform();
+                viewportDraw.Geometry().PopModelTransform();
             }
         }
     }
@@ -661,7 +657,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         AssertWriteEnabled();
     }
 
-    public override void CopyFrom(ICadDbObject obj)
+    protected override void CopyFrom(ICadDbObject obj)
     {
         ThrowIf.Argument.IsNull(obj);
         AssertWriteEnabled();
@@ -689,14 +685,23 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         SubTransformBy(matrix);
     }
 
-    protected override CadPoint3D[] SubGetGripPoints(GraphicController graphicController)
+    /// <summary>
+    /// The host's transformation of the entity goes to the representation through the mediator.
+    /// </summary>
+    protected override void SubTransformBy(CadMatrix3D xform)
+    {
+        AssertWriteEnabled();
+        RepresentationMediator?.SubTransformBy(xform);
+    }
+
+    protected override CadPoint3D[] SubGetGripPoints(Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         AssertReadEnabled();
         return [];
     }
 
     protected override CustomGripDataMediator[] SubGetCustomGripPoints(
-        GraphicController graphicController,
+        Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController,
         double viewUnitSize,
         int gripSize,
         CadVector3D viewDirection, int bitFlags)
@@ -708,8 +713,8 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
     }
 
     protected override void SubMoveGripPointsAt(
-        GraphicController graphicController,
-        ICustomGripData[] gripAppData,
+        Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController,
+        Prisarix.CadInterop.CustomGrip.ICustomGripData[] gripAppData,
         CadVector3D offset, int bitFlags)
     {
         ThrowIf.Argument.IsNull(gripAppData);
@@ -822,7 +827,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
     }
 
     protected override void DragStatus(
-        GraphicController graphicController,
+        Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController,
         EntityDragStatus entityDragStatus)
     {
         AssertReadEnabled();
@@ -868,7 +873,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
         AssertReadEnabled();
     }
 
-    protected override DbExtents SubGetGeomExtents(GraphicController graphicController)
+    protected override DbExtents SubGetGeomExtents(Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
     {
         AssertReadEnabled();
 
@@ -887,7 +892,7 @@ public sealed class SpaceRigidViewEntity : CadDbEntityBase
     }
 
     protected override CadPoint3D[] SubGetOsnapPoints(
-        GraphicController graphicController,
+        Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController,
         OsnapMode osnapMode,
         GsMarker gsSelectionMark,
         CadPoint3D pickPoint,

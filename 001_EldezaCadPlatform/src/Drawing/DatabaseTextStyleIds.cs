@@ -10,7 +10,7 @@ using Prisarix.Collections.WriteProtected.Extensions;
 namespace Eldeza.CadPlatform.Drawing;
 
 [SkipLocalsInit]
-public sealed class DatabaseTextStyleIds
+public sealed partial class DatabaseTextStyleIds
 {
 	private static readonly ConstantList<AttributedEnumValue<TextStyle, TextStyleNameAttribute>> TextStyles =
 		EnumUtils.GetValuesWithAttributeOrThrow<TextStyle, TextStyleNameAttribute>().ToConstantList();

@@ -33,5 +33,95 @@ namespace Prisarix.CadInterop.Objects.Database
             ArgumentNullException.ThrowIfNull(value);
             _fields.Add(value);
         }
+
+        public bool TryReadBool(out bool value) => TryRead(out value);
+
+        public void WriteBool(bool value) => _fields.Add(value);
+
+        public bool TryReadInt32(out int value) => TryRead(out value);
+
+        public void WriteInt32(int value) => _fields.Add(value);
+
+        public bool TryReadInt64(out long value) => TryRead(out value);
+
+        public void WriteInt64(long value) => _fields.Add(value);
+
+        public bool TryReadDouble(ref double value)
+        {
+            if (!TryRead<double>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
+        }
+
+        public void WriteDouble(double value) => _fields.Add(value);
+
+        public bool TryReadPoint3D(ref CadPoint3D value)
+        {
+            if (!TryRead<CadPoint3D>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
+        }
+
+        public void WritePoint3D(CadPoint3D value) => _fields.Add(value);
+
+        public bool TryReadVector3D(ref CadVector3D value)
+        {
+            if (!TryRead<CadVector3D>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
+        }
+
+        public void WriteVector3D(CadVector3D value) => _fields.Add(value);
+
+        public bool TryReadHardPointerId(ref ObjectId value)
+        {
+            if (!TryRead<ObjectId>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
+        }
+
+        public void WriteHardPointerId(ObjectId value) => _fields.Add(value);
+
+        public bool TryReadObjectId(ref ObjectId value)
+        {
+            if (!TryRead<ObjectId>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
+        }
+
+        public void WriteObjectId(ObjectId value) => _fields.Add(value);
+
+        private bool TryRead<T>(out T value)
+        {
+            if (_position < _fields.Count && _fields[_position] is T field)
+            {
+                _position++;
+                value = field;
+                return true;
+            }
+
+            value = default!;
+            return false;
+        }
     }
 }

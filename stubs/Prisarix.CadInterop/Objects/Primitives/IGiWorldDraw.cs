@@ -18,5 +18,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
         bool TryDrawBlockTableRecord(ObjectId blockTableRecordId);
 
         void DrawMText(MTextCookie text);
+
+        /// <summary>
+        /// What kind of draw the host is making.
+        /// </summary>
+        IGiContext Context();
     }
 }

@@ -10,7 +10,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
     /// Keeps what an entity draws, in drawing units, with the colour it was drawn in; model transforms are kept
     /// on a stack, clip boundaries are not applied.
     /// </summary>
-    public sealed class RecordingWorldDraw : IGiWorldDraw, IGiWorldGeometry, IGiSubEntityTraits
+    public sealed class RecordingWorldDraw : IGiWorldDraw, IGiWorldGeometry, IGiSubEntityTraits, IGiContext
     {
         private readonly Stack<CadMatrix3D> _transforms = new();
 
@@ -94,6 +94,21 @@ namespace Prisarix.CadInterop.Objects.Primitives
             Primitives.Add((kind, points, Color));
             return true;
         }
+
+        /// <summary>
+        /// Whether the recorded draw stands for a plot or an export.
+        /// </summary>
+        public bool PlotGeneration { get; set; }
+
+        /// <summary>
+        /// The draw's context: this recording draw.
+        /// </summary>
+        public IGiContext Context() => this;
+
+        /// <summary>
+        /// Whether the draw goes to a plot or an export.
+        /// </summary>
+        public bool IsPlotGeneration() => PlotGeneration;
 
         private sealed class Scope : IDisposable
         {
