@@ -1,7 +1,5 @@
 using System.Buffers;
-using Microsoft.Toolkit.HighPerformance;
-using Eldeza.CadPlatform.AppInfrastructure;
-using Eldeza.CadPlatform.Infrastructure.ConcurrentManagers;
+using CommunityToolkit.HighPerformance;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -10,7 +8,7 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Extensions;
 using Prisarix.Scaffolding;
-using Meter = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
 namespace Eldeza.CadViewEntities;
 

@@ -1,7 +1,6 @@
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.InputPointMonitors;
-using Eldeza.CommonValueObjects.Guardians;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.CadInterop.Reactors;
 using Prisarix.CadInterop.Reactors.InputPointMonitoring;
@@ -55,7 +54,7 @@ namespace Eldeza.CadViewEntities
 
 			// Returning false for incompatibility and an empty message means the monitor never
 			// blocks the running command or adds tooltip text.
-			return new InputPointMonitorResult(incompatibleToCadOperation: false, message: string.Empty);
+			return new InputPointMonitorResult(false, string.Empty);
 		}
 	}
 }
