@@ -11,7 +11,6 @@ using Eldeza.CadViewEntities.DrawReplacement;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.CadViewEntities.MeshDetailLevelsStoring;
-using Eldeza.CadViewEntities.ObjectSnap;
 using Eldeza.Container;
 using Eldeza.Interceptors;
 using Eldeza.LayersSettings.DataModel;
@@ -20,17 +19,11 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.PredefinedFamilies.SystemGeometry.LocalCoordinateSystem.View;
-using Eldeza.ModelsRepository.PredefinedFamilies.Views;
-using Eldeza.ModelsRepository.PredefinedFamilies.Views.Issuing;
 using Eldeza.Projection;
 using Eldeza.Utils;
-using EntityExtensions = Eldeza.CadViewEntities.DebugDrawing.EntityExtensions;
 using CadObjectInheritors = Eldeza.CadPlatform.CadObjectInheritors;
 using PositiveScalar = Prisarix.Common.InternationalSystemOfUnits.PositiveScalar;
-using static Eldeza.Editor.Basic.Events.NamedCommandEventExtensions;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.BIM.ValueObjects.Named;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 
 namespace Eldeza.CadViewEntities
@@ -435,8 +428,8 @@ namespace Eldeza.CadViewEntities
                 out var planeTemp, out destVertices, out indices, out var distToEdgeTemp,
                 out var objWidthTemp, out var objHeightTemp);
 
-            // A null plane from the representation is passed to the host as null.
-            plane = planeTemp is null ? null : planeTemp.ToCadPlane((double)dwgScale);
+            // Without a plane from the representation (false), the host gets null.
+            plane = res ? planeTemp.ToCadPlane((double)dwgScale) : null;
             vertices = destVertices.ToCadPoints((double)dwgScale);
             distToEdge = ValueObjectsAccess.Meter.ValueInMeter(distToEdgeTemp) * (double)dwgScale;
             objWidth = ValueObjectsAccess.Meter.ValueInMeter(objWidthTemp.Meter) * (double)dwgScale;

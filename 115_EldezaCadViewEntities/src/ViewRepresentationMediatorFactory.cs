@@ -8,8 +8,6 @@ using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.CadViewEntities.MeshDetailLevelsStoring;
 using Eldeza.Projection;
-using Prisarix.CadInterop.Graphics;
-using Prisarix.CadInterop.GraphicsSystem;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.CadViewEntities;

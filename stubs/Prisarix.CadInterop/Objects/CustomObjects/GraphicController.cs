@@ -1,4 +1,5 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host services a custom entity draws with.
+using Prisarix.CadInterop.Objects.Primitives.MText;
 using Prisarix.CadInterop.ParametricModeling;
 using Prisarix.CadInterop.Services;
 
@@ -16,6 +17,7 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
             PartsManipulator = application.Mc3DPartsManipulator;
             DatabaseProvider = application.CadDatabaseProvider;
             FlattenService = application.McFlattenService;
+            MTextCreator = new MTextCreator();
         }
 
         public OpenCadObjectService OpenCadObjectService { get; }
@@ -27,5 +29,10 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
         public CadDatabaseProvider DatabaseProvider { get; }
 
         public McFlattenService FlattenService { get; }
+
+        /// <summary>
+        /// The host's multi-line text factory.
+        /// </summary>
+        public IMTextCreator MTextCreator { get; }
     }
 }
