@@ -20,7 +20,7 @@ namespace Eldeza.CadViewEntities.TemporaryEntity
         /// </summary>
         void SubWorldDraw(
             IEntityDatabaseProvider databaseProvider,
-            IGiWorldDraw giWorldDraw,
-            GraphicController graphicController);
+            Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw giWorldDraw,
+            Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController);
     }
 }

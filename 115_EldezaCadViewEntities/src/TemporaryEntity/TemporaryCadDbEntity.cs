@@ -8,6 +8,11 @@ using System;
 
 namespace Eldeza.CadViewEntities.TemporaryEntity
 {
+    using GraphicController = Prisarix.CadInterop.Objects.CustomObjects.GraphicController;
+    using ICustomGripData = Prisarix.CadInterop.CustomGrip.ICustomGripData;
+    using IGiViewportDraw = Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw;
+    using IGiWorldDraw = Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw;
+
     /// <summary>
     /// Base for entities that are drawn but never saved, snapped to, gripped, selected or
     /// transformed: every override is sealed, and file, copy and edit hooks only assert the open
@@ -144,7 +149,7 @@ namespace Eldeza.CadViewEntities.TemporaryEntity
         /// <summary>
         /// Copying leaves both references unset, so a copy draws nothing.
         /// </summary>
-        public override void CopyFrom(ICadDbObject obj)
+        protected override void CopyFrom(ICadDbObject obj)
         {
             AssertWriteEnabled();
         }

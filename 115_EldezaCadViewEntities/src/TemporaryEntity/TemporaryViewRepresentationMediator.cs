@@ -25,7 +25,7 @@ namespace Eldeza.CadViewEntities.TemporaryEntity
         /// Wraps the editor's draw in a fresh object on each call, so nothing from one draw is kept
         /// into the next.
         /// </summary>
-        public void SubWorldDraw(IEntityDatabaseProvider databaseProvider, IGiWorldDraw giWorldDraw, GraphicController graphicController)
+        public void SubWorldDraw(IEntityDatabaseProvider databaseProvider, Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw giWorldDraw, Prisarix.CadInterop.Objects.CustomObjects.GraphicController graphicController)
         {
             ThrowIf.Argument.IsNull(giWorldDraw, "giWorldDraw");
             ThrowIf.Argument.IsNull(databaseProvider, "databaseProvider");
