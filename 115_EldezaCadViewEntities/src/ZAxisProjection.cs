@@ -9,14 +9,14 @@ public static class ZAxisProjection
     /// Drops the Z coordinate: the third row is all zeros, so (x, y, z) becomes (x, y, 0).
     /// </summary>
     public static readonly TransformationMatrixStruct Transformation = new(
-        1, 0, 0, 0,
-        0, 1, 0, 0,
-        0, 0, 0, 0,
-        0, 0, 0, 1);
+        Position3D.Zero,
+        new Vector3(1, 0, 0),
+        new Vector3(0, 1, 0),
+        new Vector3(0, 0, 0));
     /// <summary>
     /// The plane through the origin with normal +Z, the target of the projection above.
     /// </summary>
     public static readonly Plane3D Plane = new(
-        new Position3D(0, 0, 0),
+        Position3D.Zero,
         new Vector3(0, 0, 1));
 }
