@@ -9,4 +9,6 @@ namespace Prisarix.Common.InternationalSystemOfUnits.Access;
 public sealed class ScalarPerMeterAccess
 {
     public ScalarPerMeter FromScalarPerMeter(double value) => new(value);
+
+    public double ValueInScalarPerMeter(ScalarPerMeter value) => value.Value;
 }

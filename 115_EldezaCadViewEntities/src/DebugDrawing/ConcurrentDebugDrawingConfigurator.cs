@@ -18,7 +18,7 @@ namespace Eldeza.CadViewEntities.DebugDrawing
         public bool DebugDrawingRequested => ShowBoundingBoxes || NormalDrawingSettings.ShowNormals;
         public NormalDrawingSettings NormalDrawingSettings { get; set; } = new NormalDrawingSettings(
             ShowNormals: false,
-            NormalLength: 1,
-            NormalTriangleWindingOrder: WindingOrderForNormal.CounterClockwise);
+            NormalMagnitudeMultiplier: 1,
+            WindingOrderForNormal: WindingOrderForNormal.CounterClockwise);
     }
 }

@@ -1,4 +1,5 @@
 using Eldeza.CadPlatform;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 

@@ -41,7 +41,7 @@ internal class ConcurrentGiViewportGeometryDebugDecoratorShellNormals : IConcurr
     /// </summary>
     private static double CalculateViewportScaleFactor(IGiViewport viewport, PositiveScalar dwgScale)
     {
-        var viewportCameraPixelSize = viewport.GetNumPixelsInUnitSquare(viewport.GetCameraTarget());
+        var viewportCameraPixelSize = viewport.GetNumPixelsInUnitSquare(viewport.GetCameraTarget(), usePerspective: true);
         // Both densities are zero when the viewport cannot measure pixels. Returning 1 keeps the
         // factor non-zero, which the normals geometry constructor requires.
         if (viewportCameraPixelSize.Item1.Equals(Prisarix.Common.InternationalSystemOfUnits.ScalarPerMeter.Zero) && viewportCameraPixelSize.Item2.Equals(Prisarix.Common.InternationalSystemOfUnits.ScalarPerMeter.Zero))
@@ -49,6 +49,6 @@ internal class ConcurrentGiViewportGeometryDebugDecoratorShellNormals : IConcurr
             return 1;
         }
 
-        return ScalarPerMeter.ValueInScalarPerMeter(Prisarix.Common.InternationalSystemOfUnits.ScalarPerMeter.Max(viewportCameraPixelSize.Item1, viewportCameraPixelSize.Item2)) / dwgScale;
+        return Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.ScalarPerMeter.ValueInScalarPerMeter(Prisarix.Common.InternationalSystemOfUnits.ScalarPerMeter.Max(viewportCameraPixelSize.Item1, viewportCameraPixelSize.Item2)) / dwgScale;
     }
 }

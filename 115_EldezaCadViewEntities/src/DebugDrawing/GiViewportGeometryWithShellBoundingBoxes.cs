@@ -7,6 +7,7 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using Meter = Prisarix.Common.InternationalSystemOfUnits.Meter;
 
 namespace Eldeza.CadViewEntities.DebugDrawing;
 

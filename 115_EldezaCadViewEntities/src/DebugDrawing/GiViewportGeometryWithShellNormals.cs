@@ -5,6 +5,7 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using Meter = Prisarix.Common.InternationalSystemOfUnits.Meter;
 using Color = Prisarix.CadInterop.Objects.Primitives.Color;
 
 namespace Eldeza.CadViewEntities.DebugDrawing;
@@ -15,8 +16,8 @@ internal sealed partial class GiViewportGeometryWithShellNormals : IGiViewportGe
     /// 5 m is the upper limit for a normal before viewport scaling; 5 mm is the floor and ceiling
     /// used for very small triangles.
     /// </summary>
-    private static readonly Meter BaseNormalLength = Meter.FromMeter(5.0);
-    private static readonly Meter BaseMinNormalLength = Meter.FromMeter(5E-3);
+    private static readonly Meter BaseNormalLength = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(5.0);
+    private static readonly Meter BaseMinNormalLength = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(5E-3);
     private readonly IGiViewportGeometry _worldGeometry;
     private readonly IGiSubEntityTraits _subEntityTraits;
     private readonly IConcurrentDebugDrawingConfigurator _debugDrawingConfigurator;
@@ -214,7 +215,7 @@ internal sealed partial class GiViewportGeometryWithShellNormals : IGiViewportGe
     /// </summary>
     private static Meter CalculateMaxNormalLength(double areaBasedScale)
     {
-        var areaBasedMaxNormalLength = Meter.FromMeter(areaBasedScale);
+        var areaBasedMaxNormalLength = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(areaBasedScale);
         return Meter.Max(BaseMinNormalLength, areaBasedMaxNormalLength);
     }
 
@@ -223,7 +224,7 @@ internal sealed partial class GiViewportGeometryWithShellNormals : IGiViewportGe
     /// </summary>
     private static Meter CalculateMinNormalLength(double areaBasedScale)
     {
-        var areaBasedMinNormalLength = Meter.FromMeter(areaBasedScale);
+        var areaBasedMinNormalLength = Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(areaBasedScale);
         return Meter.Min(BaseMinNormalLength, areaBasedMinNormalLength);
     }
 }

@@ -4,6 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.Formulas;
 using Prisarix.Common.ValueObjects.Geometry.Projection;
 using System.Numerics;
+using Vector3 = System.Numerics.Vector3;
 using Eldeza.CadViewEntities;
 
 namespace Eldeza.CadViewDocuments.Projection;
@@ -76,7 +77,7 @@ internal static class ProjectionUtils
     /// <summary>
     /// Both endpoints are converted to Position3D first because GetProjection takes them by ref.
     /// </summary>
-    public static Polyline3D ToFlattenPolyline3D(in Segment segment)
+    public static Polyline3D ToFlattenPolyline3D(this in Segment segment)
     {
         var start = segment.Start.ToPosition3D();
         var end = segment.End.ToPosition3D();
