@@ -59,7 +59,7 @@ public sealed class HiddenLineRemovalService
 
         foreach (var ((first, second), normals) in normalsByEdge)
         {
-            bool flat = normals.Count == 2 && Vector3.Dot(normals[0], normals[1]) >= 1 - Epsilon;
+            bool flat = normals.Count == 2 && Math.Abs(Vector3.Dot(normals[0], normals[1])) >= 1 - Epsilon;
             if (!flat)
             {
                 edges.Add(new Edge(mesh.Vertices[first], mesh.Vertices[second], mesh.Id));

@@ -10,6 +10,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.Projection;
 using System.Numerics;
+using Vector3 = System.Numerics.Vector3;
 namespace Eldeza.CadViewDocuments.Projection;
 
 /// <summary>
@@ -91,7 +92,7 @@ internal sealed partial class ConcurrentProjectionBuilder : IConcurrentProjectio
                 int meshId = meshIdByKey [transformedMesh];
                 // A mesh with no visible segments still gets an entry, holding an empty list, so
                 // every input mesh appears in the result.
-                transformedMeshProjection [transformedMesh] = projectionSegmentsByMeshId.TryGetValue (meshId, out ConstantList<Polyline3D>.Builder? segments)
+                transformedMeshProjection [transformedMesh] = projectionSegmentsByMeshId.TryGetValue (meshId, out ConstantList<Polyline3D>.Builder segments)
                     ? segments.MoveToConstant ()
                     : ConstantList<Polyline3D>.Empty;
             }

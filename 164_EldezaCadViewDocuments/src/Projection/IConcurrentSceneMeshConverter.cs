@@ -1,4 +1,3 @@
-using Prisarix.Common.StructLinq.Collections.Generic;
 using Prisarix.Common.ValueObjects.Geometry.Projection;
 
 namespace Eldeza.CadViewDocuments.Projection;
