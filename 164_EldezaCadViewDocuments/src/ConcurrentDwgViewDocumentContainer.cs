@@ -15,7 +15,7 @@ namespace Eldeza.CadViewDocuments
     /// shared register.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-    internal sealed class ConcurrentDwgViewDocumentContainer : BaseDisposable, IConcurrentDwgViewDocumentContainer
+    internal sealed class ConcurrentDwgViewDocumentContainer : BaseDisposable, IConcurrentDwgViewDocumentContainer, IConcurrentViewDatabaseIdProvider
     {
         private readonly ILifetime _lifetime;
         private readonly IConcurrentDwgViewDocumentDictionary _dwgViewDocumentDictionary;

@@ -1,6 +1,5 @@
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Cookies;
-using Eldeza.CadViewEntities.Factory;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Container;
 using Prisarix.Common.Guard;

@@ -21,7 +21,7 @@ namespace Prisarix.CadInterop
     {
         public CadApplication()
         {
-            DocManager = new DocManager();
+            DocManager = new DocManager { Application = this };
             CadCommandManager = new CadCommandManager();
             ProtectionManager = new ProtectionManager();
             ContextExecutor = new CadContextExecutor(this);

@@ -1,5 +1,7 @@
 using System.Collections.Immutable;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ParametricModeling.DataDefinition;
 using Prisarix.Collections.WriteProtected.Constant.Set;

@@ -110,10 +110,19 @@ namespace Prisarix.CadInterop.Services
         public bool Close(CadDocumentCookie document)
         {
             ArgumentNullException.ThrowIfNull(document);
+            if (!Documents.Contains(document))
+            {
+                return false;
+            }
+
+            TellReactors(reactor => reactor.DocumentToBeDestroyed(Application!.CreateEnvironment(), document));
             lock (_syncRoot)
             {
-                return _documents.Remove(document);
+                _documents.Remove(document);
             }
+
+            TellReactors(reactor => reactor.DocumentDestroyed(Application!.CreateEnvironment(), document.FileName));
+            return true;
         }
 
         /// <summary>
@@ -158,7 +167,9 @@ namespace Prisarix.CadInterop.Services
                 return false;
             }
 
-            document = Open(System.IO.Path.GetFullPath(path));
+            var opened = Open(System.IO.Path.GetFullPath(path));
+            TellReactors(reactor => reactor.DocumentCreated(Application!.CreateEnvironment(), opened));
+            document = opened;
             return true;
         }
 
@@ -182,9 +193,51 @@ namespace Prisarix.CadInterop.Services
         public CadDocumentCookie AppContextNewDocument(string templatePath)
         {
             ArgumentNullException.ThrowIfNull(templatePath);
-            return Open($"Drawing{System.Threading.Interlocked.Increment(ref _newDocumentCount)}.dwg");
+            var document = Open($"Drawing{System.Threading.Interlocked.Increment(ref _newDocumentCount)}.dwg");
+            TellReactors(reactor => reactor.DocumentCreated(Application!.CreateEnvironment(), document));
+            return document;
         }
 
         private int _newDocumentCount;
+
+        /// <summary>
+        /// The application whose document manager reactors hear of documents opened and closed.
+        /// </summary>
+        internal CadApplication? Application { get; set; }
+
+        /// <summary>
+        /// Tells each registered document manager reactor, in the order they were registered.
+        /// </summary>
+        private void TellReactors(Action<Reactors.ApplicationReactors.IDocManagerReactor> tell)
+        {
+            if (Application is null)
+            {
+                return;
+            }
+
+            foreach (var reactor in Application.DocManagerReactorRegistrator.Reactors)
+            {
+                tell(reactor);
+            }
+        }
+
+        /// <summary>
+        /// The open document of the database; null when none is open.
+        /// </summary>
+        public CadDocumentCookie? Document(CadDatabaseCookie database)
+        {
+            ArgumentNullException.ThrowIfNull(database);
+            return Documents.FirstOrDefault(document => document.DatabaseId.Equals(database.Id));
+        }
+
+        /// <summary>
+        /// How many times the drawings were regenerated.
+        /// </summary>
+        public int RegenCount { get; private set; }
+
+        /// <summary>
+        /// Regenerates the drawings of the open documents.
+        /// </summary>
+        public void Regen() => RegenCount++;
     }
 }

@@ -100,5 +100,15 @@ namespace Prisarix.CadInterop.Objects.Database
         /// The visual style the drawing's views are shown in.
         /// </summary>
         public DatabaseVisualStyle VisualStyle { get; set; }
+
+        /// <summary>
+        /// The drawing's line type scale (the host's LTSCALE); 1 in a new database.
+        /// </summary>
+        public double LtScale { get; set; } = 1;
+
+        /// <summary>
+        /// How many undo recording cookies keep the database's undo recording off.
+        /// </summary>
+        public int UndoRecordingOffCount { get; internal set; }
     }
 }

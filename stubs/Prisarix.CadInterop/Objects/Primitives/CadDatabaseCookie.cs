@@ -30,5 +30,20 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// Sets the visual style the drawing's views are shown in.
         /// </summary>
         public void SetVisualStyle(DatabaseVisualStyle visualStyle) => Database.CadDatabase.Of(Id).VisualStyle = visualStyle;
+
+        /// <summary>
+        /// Turns the database's undo recording off until the cookie is disposed.
+        /// </summary>
+        public UndoRecordingCookie DisableUndoRecording() => new(Database.CadDatabase.Of(Id));
+
+        /// <summary>
+        /// The drawing's line type scale.
+        /// </summary>
+        public double GetLtScale() => Database.CadDatabase.Of(Id).LtScale;
+
+        /// <summary>
+        /// Sets the drawing's line type scale.
+        /// </summary>
+        public void SetLtScale(double ltScale) => Database.CadDatabase.Of(Id).LtScale = ltScale;
     }
 }
