@@ -84,7 +84,7 @@ internal sealed class ConcurrentViewDocumentOpennessWatcher :
                 // Attach runs before the removed views are closed; an empty list is still passed
                 // when nothing was added.
                 _openDwgExecutor.AttachOpenedDwgs(addedViewIds);
-                viewIds.RemoveRange(deletedViewIds);
+                viewIds.ExceptWith(deletedViewIds);
 
                 CloseDocuments(deletedViewIds);
             }
