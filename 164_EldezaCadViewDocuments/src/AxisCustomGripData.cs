@@ -6,6 +6,10 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop;
+using ICustomGripData = Eldeza.CadViewEntities.ICustomGripData;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
 namespace Eldeza.CadViewDocuments;
 

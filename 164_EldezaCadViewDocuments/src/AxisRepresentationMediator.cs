@@ -12,6 +12,7 @@ using LineWeight = Prisarix.CadInterop.Objects.Primitives.LineWeight;
 using Eldeza.CadViewEntities;
 
 using Eldeza.ModelsRepository.BasicData;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 

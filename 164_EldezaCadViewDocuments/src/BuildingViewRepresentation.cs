@@ -10,13 +10,9 @@ using Eldeza.CadViewEntities;
 using Eldeza.ModelRepository.CommonFamilyHelpers;
 using Eldeza.EventBroker;
 using Eldeza.MeshGeometry;
-using Eldeza.Utils.ValueObjects;
-using Prisarix.CadInterop.Extensions;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.ValueObjects;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Extensions;
 using Prisarix.Common.ValueObjects.Geometry;
 
 namespace Eldeza.CadViewDocuments;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
 using Eldeza.Interceptors;
 
 namespace Eldeza.CadViewDocuments

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
 using Eldeza.Interceptors;
 
 namespace Eldeza.CadViewDocuments

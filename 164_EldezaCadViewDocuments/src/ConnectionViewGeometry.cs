@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;

@@ -1,4 +1,5 @@
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 
 namespace Eldeza.CadViewDocuments;
@@ -17,5 +18,13 @@ internal sealed class DocumentRepresentationCreators
         Contract.EndContractBlock();
 
         _creators = creators.ToConstantDictionary(x => x.DataType);
+    }
+
+    /// <summary>
+    /// The creator whose DataType is the given data type; false when none is registered for it.
+    /// </summary>
+    public bool TryGetCreator(Type dataType, [MaybeNullWhen(false)] out IViewRepresentationCreator creator)
+    {
+        return _creators.TryGetValue(dataType, out creator);
     }
 }

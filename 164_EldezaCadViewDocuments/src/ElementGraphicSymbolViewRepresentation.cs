@@ -5,11 +5,9 @@ namespace Eldeza.CadViewDocuments;
 using System.Diagnostics.CodeAnalysis;
 
 using Eldeza.CadViewDocuments.BoundingBoxProviders;
-using Eldeza.CadViewDocuments.InstanceBoundByGraphicSymbol;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.Layers;
-using Eldeza.CadViewEntities.Guards;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
@@ -17,16 +15,12 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelRepository.CommonFamilyHelpers;
 using Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols;
-using Eldeza.GraphicSymbolLayerSettings.Representation;
 
 using Prisarix.Collections;
 using Prisarix.Collections.WriteProtected;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.CadInterop.Guards;
 using Prisarix.CadInterop.Objects;
-using Prisarix.CadInterop.Objects.ExtensionDictionaryObjects;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.Objects.Primitives.Images;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.ValueObjects.Common;
 

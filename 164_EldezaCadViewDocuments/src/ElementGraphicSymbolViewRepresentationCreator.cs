@@ -3,7 +3,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.CadViewDocuments.BoundingBoxProviders;
 using Eldeza.CadViewEntities;
 using Eldeza.EventBroker;
-using Eldeza.GraphicSymbolLayerSettings.Representation;
 using Eldeza.ModelRepository.CommonFamilyHelpers;
 using Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols;
 using Eldeza.ModelsRepository.DataCache;

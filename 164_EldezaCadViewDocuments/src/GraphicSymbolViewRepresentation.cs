@@ -11,6 +11,8 @@ using AcGi = Eldeza.CadViewEntities.IGiWorldDraw;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
 
 namespace Eldeza.CadViewDocuments
 {

@@ -1,5 +1,7 @@
 using Eldeza.CadViewEntities;
 using Prisarix.CadInterop.Objects.Primitives;
+using GiSubEntityTraitsCookie = Eldeza.CadViewEntities.GiSubEntityTraitsCookie;
+using IGiSubEntityTraits = Eldeza.CadViewEntities.IGiSubEntityTraits;
 
 namespace Eldeza.CadViewDocuments;
 

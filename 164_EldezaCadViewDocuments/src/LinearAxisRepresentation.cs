@@ -1,10 +1,8 @@
-using Eldeza.CadViewDocuments.Representation;
 using Eldeza.CadViewEntities;
 using Eldeza.Geometry;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Objects.FunctionalSystem;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,3 @@
-using Eldeza.CadViewDocuments.Representation;
 using Eldeza.CadViewEntities;
 using Eldeza.Geometry;
 using Eldeza.MeshGeometry;

@@ -8,6 +8,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.ValueObjects.Common;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 

@@ -4,6 +4,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 
 namespace Eldeza.CadViewDocuments;
 

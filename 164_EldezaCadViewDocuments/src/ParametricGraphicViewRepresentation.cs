@@ -24,6 +24,7 @@ using Prisarix.CadInterop.Objects.CustomObjects;
 using Eldeza.CadViewEntities.GraphicModifications;
 using Eldeza.ModelsRepository.DataCache.Cad;
 using System.Diagnostics.CodeAnalysis;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
 
 
 namespace Eldeza.CadViewDocuments;

@@ -4,17 +4,14 @@ using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Eldeza.CadViewEntities;
-using Eldeza.CadViewEntities.Attributes;
 using Eldeza.CadViewEntities.DrawReplacement;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CadViewEntities.Grips;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.Editor.Basic.Events.Layers;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Interceptors;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -25,6 +22,9 @@ using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Extensions;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments
 {

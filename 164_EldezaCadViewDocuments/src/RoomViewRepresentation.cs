@@ -17,6 +17,7 @@ using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.Logging;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 /// <summary>
 /// Draws a room from cached state built in InvalidateGraphicPartsInner; the draw, grip and snap
@@ -172,6 +173,23 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
         DrawRoom(worldDraw, bottomPnts, topPnts, roomBody);
 
         return true;
+    }
+
+    /// <summary>
+    /// Spans the outline's bottom and top points; a room whose outline could not be closed has no
+    /// box.
+    /// </summary>
+    protected override BoundingBox3D GetBoundBoxImpl(IRoom room)
+    {
+        if (_state is not { } state)
+        {
+            return BoundingBox3D.None;
+        }
+
+        var builder = new BoundingBox3D.Builder();
+        builder.AddPoints(state.BottomPoints.Points);
+        builder.AddPoints(state.TopPoints.Points);
+        return builder.Build();
     }
 
     protected override IEnumerable<DefaultCustomGripData> GetCustomGripPointsImpl(

@@ -10,6 +10,8 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using System.Diagnostics.CodeAnalysis;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 

@@ -17,6 +17,9 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using DrawableAttributes = Prisarix.CadInterop.Objects.CustomObjects.DrawableAttributes;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 
@@ -99,16 +102,17 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
     /// </summary>
     public ObjectId LayerId => _layerSlice?.Id ?? ObjectId.Null;
 
-    protected virtual Layer DefaultLayer =>
-        GetShowProjection()
-            ? Layer.Projection
-            : Layer.Default;
+    /// <summary>
+    /// The element layer; whether its 2D (projection) settings apply is told to the layers
+    /// controller by GetShowProjection.
+    /// </summary>
+    protected virtual Layer DefaultLayer => Layer.Element;
 
     protected virtual string? OverridingLayerName => null;
 
     protected bool GetShowProjection()
     {
-        return ViewRepresentationExtensions.GetShowProjection(this);
+        return Eldeza.CadViewEntities.ViewRepresentationExtensions.GetShowProjection(this);
     }
 
     public virtual bool HasGraphicDetailLevels => false;
@@ -196,7 +200,7 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
 
         // A slice taken from the parent object keeps the inherited layer; every other source
         // forces the slice's layer onto the drawn geometry.
-        if (layerSlice != null && layerSlice.Source != RepresentationLayerSource.ParentObject)
+        if (layerSlice != null && layerSlice.Source != RepresentationLayerSource.Inherited)
             subEntityTraitsCookie.SetLayer(layerSlice.Id);
 
         return DrawViewRepresentationInner(worldDraw, entityController, customGripOffsetsProvider, drawContext);
@@ -216,7 +220,7 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
 
         using var subEntityTraitsCookie = new LazySubEntityTraitsCookie(viewportDraw.SubEntityTraits());
 
-        if (layerSlice != null && layerSlice.Source != RepresentationLayerSource.ParentObject)
+        if (layerSlice != null && layerSlice.Source != RepresentationLayerSource.Inherited)
             subEntityTraitsCookie.SetLayer(layerSlice.Id);
 
         DrawViewRepresentationInner(viewportDraw, entityController, customGripOffsetsProvider, drawContext);
@@ -250,9 +254,8 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
 
     protected virtual bool ShouldCullByLayerStateInner(LayerRenderKind layerRenderKind)
     {
-        // Culls for every render kind except OffInnerEntities, so drawing goes on only in that one
-        // state.
-        return layerRenderKind != LayerRenderKind.OffInnerEntities;
+        // Culls only a layer that must add nothing to the view's geometry.
+        return layerRenderKind == LayerRenderKind.NotRenderable;
     }
 
     protected virtual void ViewportDraw(IGiViewportDraw viewportDraw, EntityController entityController, EntityDrawContext drawContext)
@@ -283,7 +286,7 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
         return [];
     }
 
-    public bool SubGetDynamicUCSPE(Plane3D viewPlane, [NotNullWhen(true)] out Plane3D? plane, out Position3D[] vertices, out int[] indices,
+    public bool SubGetDynamicUCSPE(Plane3D viewPlane, [MaybeNullWhen(false)] out Plane3D plane, out Position3D[] vertices, out int[] indices,
         out Meter distToEdge, out Distance objWidth, out Distance objHeight)
     {
         Guard.ThrowIf.Argument.IsNull(viewPlane);
@@ -291,10 +294,10 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
         return GetDynamicUCSPE(viewPlane, out plane, out vertices, out indices, out distToEdge, out objWidth, out objHeight);
     }
 
-    protected virtual bool GetDynamicUCSPE(Plane3D viewPlane, [NotNullWhen(true)] out Plane3D? plane, out Position3D[] vertices, out int[] indices,
+    protected virtual bool GetDynamicUCSPE(Plane3D viewPlane, [MaybeNullWhen(false)] out Plane3D plane, out Position3D[] vertices, out int[] indices,
         out Meter distToEdge, out Distance objWidth, out Distance objHeight)
     {
-        plane = null;
+        plane = default;
         vertices = [];
         indices = [];
         distToEdge = Meter.Zero;
@@ -316,7 +319,7 @@ public abstract class SpaceViewRepresentationBase<TData> : IViewRepresentation
             // exact position.
             for (var i = 0; i < groupData.GripPositions.Count; ++i)
             {
-                yield return new InstanceGrip(gripGroupCacheEntry.Id, i, groupData.GripPositions[i], GripMode.Server);
+                yield return new InstanceGrip(gripGroupCacheEntry.Id, i, groupData.GripPositions[i], GripMode.ServerSideGrip);
             }
         }
     }

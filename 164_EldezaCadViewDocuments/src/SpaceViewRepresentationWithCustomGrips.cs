@@ -64,7 +64,7 @@ public abstract class SpaceViewRepresentationWithCustomGrips<TData, TCustomGripD
         {
             return new ViewRepresentationGripPack(
                 [
-                    new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Custom),
+                    new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Translation),
                 ]);
         }
 
@@ -75,17 +75,17 @@ public abstract class SpaceViewRepresentationWithCustomGrips<TData, TCustomGripD
         // Z. All use index 0, so they differ only in position.
         return new ViewRepresentationGripPack(
             [
-                new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Custom),
+                new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Translation),
 
-                new InstanceGrip(instanceId, 0, max, GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(max.X, min.Y, max.Z), GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(min.X, min.Y, max.Z), GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(min.X, max.Y, max.Z), GripMode.Custom),
+                new InstanceGrip(instanceId, 0, max, GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(max.X, min.Y, max.Z), GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(min.X, min.Y, max.Z), GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(min.X, max.Y, max.Z), GripMode.Translation),
 
-                new InstanceGrip(instanceId, 0, min, GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(min.X, max.Y, min.Z), GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(max.X, max.Y, min.Z), GripMode.Custom),
-                new InstanceGrip(instanceId, 0, new Position3D(max.X, min.Y, min.Z), GripMode.Custom)
+                new InstanceGrip(instanceId, 0, min, GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(min.X, max.Y, min.Z), GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(max.X, max.Y, min.Z), GripMode.Translation),
+                new InstanceGrip(instanceId, 0, new Position3D(max.X, min.Y, min.Z), GripMode.Translation)
             ]);
     }
 

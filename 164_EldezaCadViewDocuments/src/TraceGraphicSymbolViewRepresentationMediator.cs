@@ -7,6 +7,7 @@ using Prisarix.Common.ValueObjects.Common;
 using OsnapMode = Prisarix.CadInterop.Objects.Primitives.OsnapMode;
 using GsMarker = Prisarix.CadInterop.Objects.Primitives.GsMarker;
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments
 {

@@ -2,9 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CommonValueObjects.Mappers;
 using Eldeza.EventBroker;
-using Eldeza.GripsCalculators;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -17,6 +15,7 @@ using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 
 using Color = Prisarix.CadInterop.Objects.Primitives.Color;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments
 {

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using Eldeza.CadViewEntities;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;

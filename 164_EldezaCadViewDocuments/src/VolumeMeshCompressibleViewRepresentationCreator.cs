@@ -1,3 +1,4 @@
+using Eldeza.CadViewEntities;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.ValueObjects.Common;
 
 #nullable disable

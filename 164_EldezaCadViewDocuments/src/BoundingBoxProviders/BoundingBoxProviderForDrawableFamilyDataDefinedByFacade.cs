@@ -16,19 +16,19 @@ public abstract class BoundingBoxProviderForDrawableFamilyDataDefinedByFacade<T>
     protected override bool TryGetBoundingBoxInternal(IDrawableFamilyDataDefinedByFacade<T> familyData ,
                        GraphicController graphicController ,
                        IDataCacheEntry<ISpaceDwgViewData> viewDataEntry ,
-                       out ValueObjects.Common.BoundingBox3D boundingBox)
+                       out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(familyData , nameof (familyData));
         // Both a missing cache and a cache that yields no data count as "no box". The method
         // returns false with BoundingBox3D.None rather than throwing.
         if (familyData.FamilyCache is null || !familyData.FamilyCache.TryGetData(out T? facade))
         {
-            boundingBox = ValueObjects.Common.BoundingBox3D.None;
+            boundingBox = Prisarix.Common.ValueObjects.Common.BoundingBox3D.None;
             return false;
         }
         return TryGetBoundingBox(facade , out boundingBox);
     }
 
     protected abstract bool TryGetBoundingBox(T facade ,
-                              out ValueObjects.Common.BoundingBox3D boundingBox);
+                              out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox);
 }

@@ -28,6 +28,24 @@ internal sealed class ConcurrentGraphicFamilyBoundingBoxProvider : IConcurrentGr
         // SpecificGraphicFamilyBoundingBoxProviderBase.
         _specificBoundingBoxProviders = specificGraphicFamilyBoundingBoxProviders.ToConstantDictionary(p => p.DrawableFamilyDataType);
     }
+
+    /// <summary>
+    /// Hands the entry to the provider of its data type; an entry of a type no provider handles
+    /// has no box.
+    /// </summary>
+    public bool TryGetBoundingBox(IDataCacheEntry<IDrawableFamilyData<IGraphic>> drawableFamilyEntry,
+        GraphicController graphicController,
+        IDataCacheEntry<ISpaceDwgViewData> viewDataEntry,
+        out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
+    {
+        Guard.ThrowIf.Argument.IsNull(drawableFamilyEntry, nameof(drawableFamilyEntry));
+
+        if (_specificBoundingBoxProviders.TryGetValue(drawableFamilyEntry.DataIfaceId, out var provider))
+            return provider.TryGetBoundingBox(drawableFamilyEntry, graphicController, viewDataEntry, out boundingBox);
+
+        boundingBox = Prisarix.Common.ValueObjects.Common.BoundingBox3D.None;
+        return false;
+    }
 }
 
 /// <summary>

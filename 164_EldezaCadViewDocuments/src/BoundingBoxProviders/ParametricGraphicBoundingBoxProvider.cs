@@ -26,7 +26,7 @@ internal sealed class ParametricGraphicBoundingBoxProvider : SpecificGraphicFami
         _parametricGraphicRestorer = parametricGraphicRestorer;
     }
 
-    protected override bool TryGetBoundingBoxInternal(IParametricGraphicData familyData , GraphicController graphicController , IDataCacheEntry<ISpaceDwgViewData> viewDataEntry , out ValueObjects.Common.BoundingBox3D boundingBox)
+    protected override bool TryGetBoundingBoxInternal(IParametricGraphicData familyData , GraphicController graphicController , IDataCacheEntry<ISpaceDwgViewData> viewDataEntry , out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(viewDataEntry , nameof(viewDataEntry));
         Guard.ThrowIf.Argument.IsNull(familyData , nameof(familyData));
@@ -34,7 +34,7 @@ internal sealed class ParametricGraphicBoundingBoxProvider : SpecificGraphicFami
         // throwing.
         if (!familyData.ParametricGraphic.TryGetData(out IParametricGraphic? facade))
         {
-            boundingBox = ValueObjects.Common.BoundingBox3D.None;
+            boundingBox = Prisarix.Common.ValueObjects.Common.BoundingBox3D.None;
             return false;
         }
         // Restoring must yield a real part id, because the extents below are looked up by that id.

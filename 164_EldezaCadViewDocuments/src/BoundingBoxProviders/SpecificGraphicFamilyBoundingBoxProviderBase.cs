@@ -18,7 +18,7 @@ public abstract class SpecificGraphicFamilyBoundingBoxProviderBase<T> : ISpecifi
     public bool TryGetBoundingBox(IDataCacheEntry<IDrawableFamilyData<IGraphic>> drawableFamilyEntry ,
                       GraphicController graphicController ,
                       IDataCacheEntry<ISpaceDwgViewData> viewDataEntry ,
-                      out ValueObjects.Common.BoundingBox3D boundingBox)
+                      out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(viewDataEntry , nameof(viewDataEntry));
         Guard.ThrowIf.Argument.IsNull(drawableFamilyEntry , nameof(drawableFamilyEntry));
@@ -28,7 +28,7 @@ public abstract class SpecificGraphicFamilyBoundingBoxProviderBase<T> : ISpecifi
         {
             // An entry with no data yields BoundingBox3D.None and false, the same outcome
             // subclasses use for missing data.
-            boundingBox = ValueObjects.Common.BoundingBox3D.None;
+            boundingBox = Prisarix.Common.ValueObjects.Common.BoundingBox3D.None;
             return false;
         }
         return TryGetBoundingBoxInternal(familyData , graphicController , viewDataEntry , out boundingBox);
@@ -37,5 +37,5 @@ public abstract class SpecificGraphicFamilyBoundingBoxProviderBase<T> : ISpecifi
     protected abstract bool TryGetBoundingBoxInternal(T familyData ,
                                   GraphicController graphicController ,
                                   IDataCacheEntry<ISpaceDwgViewData> viewDataEntry ,
-                                  out ValueObjects.Common.BoundingBox3D boundingBox);
+                                  out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox);
 }

@@ -8,7 +8,7 @@ namespace Eldeza.CadViewDocuments.BoundingBoxProviders;
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class StaticGraphicBoundingBoxProvider : BoundingBoxProviderForDrawableFamilyDataDefinedByFacade<IStaticGraphic>
 {
-    protected override bool TryGetBoundingBox(IStaticGraphic facade , out ValueObjects.Common.BoundingBox3D boundingBox)
+    protected override bool TryGetBoundingBox(IStaticGraphic facade , out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(facade , nameof(facade));
         // A mesh is built from the facade's vertices and faces on each call, so nothing is cached

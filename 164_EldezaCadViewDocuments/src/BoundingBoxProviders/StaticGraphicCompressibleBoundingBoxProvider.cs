@@ -8,7 +8,7 @@ namespace Eldeza.CadViewDocuments.BoundingBoxProviders;
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class StaticGraphicCompressibleBoundingBoxProvider : BoundingBoxProviderForDrawableFamilyDataDefinedByFacade<IStaticGraphicCompressible>
 {
-    protected override bool TryGetBoundingBox(IStaticGraphicCompressible facade , out ValueObjects.Common.BoundingBox3D boundingBox)
+    protected override bool TryGetBoundingBox(IStaticGraphicCompressible facade , out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(facade , nameof(facade));
         // Boxes the already decompressed mesh, limited by the cutting parameters, and then applies

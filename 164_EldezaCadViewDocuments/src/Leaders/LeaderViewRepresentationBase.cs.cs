@@ -18,6 +18,8 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Math = System.Math;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
 namespace Eldeza.CadViewDocuments.Leaders;
 

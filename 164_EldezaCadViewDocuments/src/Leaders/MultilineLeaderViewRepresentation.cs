@@ -13,8 +13,9 @@ using static Prisarix.CadInterop.Objects.Primitives.MText;
 using Eldeza.CommonValueObjects;
 
 using Prisarix.Common.Extensions;
-using Prisarix.Common.InternationalSystemOfUnits.Dimensions;
 using Prisarix.Common.Logging;
+using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments.Leaders
 {

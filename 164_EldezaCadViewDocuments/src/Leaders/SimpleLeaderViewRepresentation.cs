@@ -1,7 +1,4 @@
-using Eldeza.CadPlatform.Interactors.Exceptions;
 using Eldeza.CadViewEntities;
-using Eldeza.CadViewEntities.Extensions;
-using Eldeza.CadViewEntities.PointSnapFunctionality;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.EventBroker;
@@ -11,8 +8,6 @@ using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
-using Eldeza.ModelsRepository.Exceptions;
-using Eldeza.ModelsRepository.FamilyStructureProperties;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -22,6 +17,9 @@ using AttachmentPoint = Prisarix.CadInterop.Objects.Primitives.MText.AttachmentP
 using Exceptions = Eldeza.ModelsRepository.Exceptions.Exceptions;
 using Position2D = Prisarix.Common.ValueObjects.Common.Position2D;
 using Position3D = Prisarix.Common.ValueObjects.Common.Position3D;
+using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
 namespace Eldeza.CadViewDocuments.Leaders;
 

@@ -3,7 +3,6 @@ using Eldeza.Container;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ObjectFactories;
 using Eldeza.EventBroker;
 using Eldeza.ModelRepository.CommonFamilyHelpers.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders;
