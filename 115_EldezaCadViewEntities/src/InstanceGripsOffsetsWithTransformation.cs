@@ -48,5 +48,20 @@ public readonly struct InstanceGripsOffsetsWithTransformation<T>
 
             return true;
         }
+
+        /// <summary>
+        /// The grip and its offset, the offset turned from world into model coordinates by the
+        /// transformation.
+        /// </summary>
+        public InstanceGripOffset Current
+        {
+            get
+            {
+                var (gripData, offset) = _enumerator.Current;
+                var origin = _transformation.Transform(Position3D.Zero);
+                var end = _transformation.Transform(new Position3D(offset.X, offset.Y, offset.Z));
+                return new InstanceGripOffset(gripData.Grip, new SpaceVector(end.X - origin.X, end.Y - origin.Y, end.Z - origin.Z));
+            }
+        }
     }
 }

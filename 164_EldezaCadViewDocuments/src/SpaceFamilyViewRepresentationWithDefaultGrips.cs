@@ -100,5 +100,22 @@ namespace Eldeza.CadViewDocuments
 
             this.ViewportDraw(viewportDraw, entityController, drawContext);
         }
+
+        /// <summary>
+        /// While a grip is dragged, moves the drawing by the first dragged grip's offset (in model
+        /// coordinates); with no grip dragged nothing is pushed and the cookie pops nothing.
+        /// </summary>
+        private static PushModelTransformationCookie PushGripTransformation(IGiGeometry geometry,
+            GripOffsetsProvider<DefaultCustomGripData> gripOffsetsProvider)
+        {
+            foreach (var (_, offset) in gripOffsetsProvider.GetOffsets(geometry.GetWorldToModelTransform()))
+            {
+                geometry.PushModelTransform(
+                    TransformationMatrixStruct.Identity.WithTranslation(new Position3D(offset.X, offset.Y, offset.Z)));
+                return new PushModelTransformationCookie(geometry);
+            }
+
+            return default;
+        }
     }
 }

@@ -5,6 +5,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.EventBroker;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadViewDocuments;
@@ -62,10 +63,9 @@ public abstract class SpaceViewRepresentationWithCustomGrips<TData, TCustomGripD
         // An empty box yields just the origin grip at the translation.
         if (boundBox.IsNone())
         {
-            return new ViewRepresentationGripPack(
-                [
-                    new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Translation),
-                ]);
+            return new ViewRepresentationGripPack(ConstantList.Create(
+                    new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Translation)
+                ));
         }
 
         var max = boundBox.Max;
@@ -73,8 +73,7 @@ public abstract class SpaceViewRepresentationWithCustomGrips<TData, TCustomGripD
 
         // Origin grip first, then the four top corners at max Z and the four bottom corners at min
         // Z. All use index 0, so they differ only in position.
-        return new ViewRepresentationGripPack(
-            [
+        return new ViewRepresentationGripPack(ConstantList.Create(
                 new InstanceGrip(instanceId, 0, Transformation.Translation, GripMode.Translation),
 
                 new InstanceGrip(instanceId, 0, max, GripMode.Translation),
@@ -86,7 +85,7 @@ public abstract class SpaceViewRepresentationWithCustomGrips<TData, TCustomGripD
                 new InstanceGrip(instanceId, 0, new Position3D(min.X, max.Y, min.Z), GripMode.Translation),
                 new InstanceGrip(instanceId, 0, new Position3D(max.X, max.Y, min.Z), GripMode.Translation),
                 new InstanceGrip(instanceId, 0, new Position3D(max.X, min.Y, min.Z), GripMode.Translation)
-            ]);
+            ));
     }
 
     protected virtual bool TryGetGrips([NotNullWhen(true)]out ViewRepresentationGripPack? grips)

@@ -38,7 +38,7 @@ namespace Eldeza.CadViewDocuments
             worldDraw.Geometry().Polyline(
                 new Position3D[]
                 {
-                    new(-gripSize, Meter.Zero, Meter.Zero),
+                    new(-gripSize.Meter, Meter.Zero, Meter.Zero),
                     new(gripSize.Meter, Meter.Zero, Meter.Zero),
                 },
                 normal: Vector3.ZAxis);
@@ -47,7 +47,7 @@ namespace Eldeza.CadViewDocuments
             worldDraw.Geometry().Polyline(
                 new Position3D[]
                 {
-                    new(Meter.Zero, -gripSize, Meter.Zero),
+                    new(Meter.Zero, -gripSize.Meter, Meter.Zero),
                     new(Meter.Zero, gripSize.Meter, Meter.Zero),
                 },
                 normal: Vector3.ZAxis);
@@ -56,7 +56,7 @@ namespace Eldeza.CadViewDocuments
             worldDraw.Geometry().Polyline(
                 new Position3D[]
                 {
-                    new(Meter.Zero, Meter.Zero, -gripSize),
+                    new(Meter.Zero, Meter.Zero, -gripSize.Meter),
                     new(Meter.Zero, Meter.Zero, gripSize.Meter),
                 },
                 normal: Vector3.XAxis);
