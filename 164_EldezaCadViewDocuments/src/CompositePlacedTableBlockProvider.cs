@@ -5,7 +5,6 @@ using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.Common.BIM.ValueObjects;
 
 namespace Eldeza.CadViewDocuments;
 

@@ -1,7 +1,5 @@
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
-using Eldeza.ModelsRepository.DataProvider.Mechanics;
-using Eldeza.ModelsRepository.DataProvider.SheetMechanics;
 using Prisarix.CadInterop.Objects.Primitives;
 
 namespace Eldeza.CadViewDocuments;

@@ -1,6 +1,5 @@
 using Eldeza.CadViewEntities;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
-using Eldeza.ModelsRepository.CommonFamilyHelpers.Access;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
@@ -119,10 +118,10 @@ namespace Eldeza.CadViewDocuments
             var topRight = new Position3D(max.X, max.Y, min.Z);
             var topLeft = new Position3D(min.X, max.Y, min.Z);
 
-            _ = geometry.Line(min, bottomRight, Vector3.ZAxis);
-            _ = geometry.Line(bottomRight, topRight, Vector3.ZAxis);
-            _ = geometry.Line(topRight, topLeft, Vector3.ZAxis);
-            _ = geometry.Line(topLeft, min, Vector3.ZAxis);
+            geometry.Line(min, bottomRight, Vector3.ZAxis);
+            geometry.Line(bottomRight, topRight, Vector3.ZAxis);
+            geometry.Line(topRight, topLeft, Vector3.ZAxis);
+            geometry.Line(topLeft, min, Vector3.ZAxis);
         }
 
         #endregion

@@ -1,7 +1,5 @@
 using Eldeza.CadViewEntities;
-using Eldeza.Geometry.Query;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
-using Eldeza.ModelsRepository.CommonFamilyHelpers.Access;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using System.Diagnostics.CodeAnalysis;
@@ -33,6 +31,34 @@ namespace Eldeza.CadViewDocuments
 
             var measured = creator.TryCreate(data);
             return new ViewReferenceErrorLabel(text, measured);
+        }
+
+        /// <summary>
+        /// Draws the label centred on <paramref name="placement"/>, as wide as its target width: the
+        /// measured text scaled to that width, or, when no text was measured, plain text of the
+        /// estimated height.
+        /// </summary>
+        public void Draw(IGiWorldDraw worldDraw, ViewReferenceLabelPlacement placement)
+        {
+            Guard.ThrowIf.Argument.IsNull(worldDraw);
+            Guard.ThrowIf.Argument.IsNull(placement);
+
+            var center = placement.Center;
+            var left = new Position3D(center.X - placement.TargetWidth / 2.0d, center.Y, center.Z);
+
+            if (_measured is null || !_measuredWidth.GreaterThan(Distance.Zero, Distance.Epsilon))
+            {
+                var height = EstimateTextHeight(placement.TargetWidth);
+                worldDraw.Geometry().Text(
+                    new Position3D(left.X, center.Y - height / 2.0d, center.Z),
+                    Vector3.ZAxis, Vector3.XAxis, height, Distance.Zero, 0, _text);
+                return;
+            }
+
+            var geometry = worldDraw.Geometry();
+            geometry.PushModelTransform(TransformationMatrixStruct.Identity.Scale(placement.TargetWidth / _measuredWidth).WithTranslation(left));
+            worldDraw.DrawMText(_measured);
+            geometry.PopModelTransform();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using Eldeza.CadViewEntities;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
-using Eldeza.ModelsRepository.CommonFamilyHelpers.Access;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.ValueObjects.Common;
 using System.Runtime.CompilerServices;

@@ -60,7 +60,7 @@ internal static class StampPageTableHeights
 			? sheet.InnerFrame.Height - sheet.TitleBlock.Height
 			: sheet.InnerFrame.Height.Meter;
 
-		return usablePageHeight - frame.Settings.OffsetY - frame.Settings.BottomGap;
+		return usablePageHeight - frame.Settings.OffsetY.Meter - frame.Settings.BottomGap.Meter;
 	}
 
 	private static bool IsPositive(Meter height)
