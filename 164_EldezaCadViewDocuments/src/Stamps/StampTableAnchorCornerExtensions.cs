@@ -17,6 +17,6 @@ internal static class StampTableAnchorCornerExtensions
 			_ => throw new ArgumentOutOfRangeException(nameof(anchorCorner), anchorCorner, null)
 		};
 
-		return TransformationMatrixStruct.Identity.WithTranslation(-corner);
+		return TransformationMatrixStruct.Identity.WithTranslation(new Position3D(-corner.X, -corner.Y, -corner.Z));
 	}
 }
