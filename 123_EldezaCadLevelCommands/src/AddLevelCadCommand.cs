@@ -21,6 +21,7 @@ using Prisarix.CadInterop.Commands;
 using Prisarix.Common.ValueObjects.Common;
 using System.Threading.Tasks;
 using System.Windows;
+using Prisarix.Extensions;
 
 namespace Eldeza.CadLevel.Commands
 {

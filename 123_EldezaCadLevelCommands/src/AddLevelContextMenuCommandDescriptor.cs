@@ -8,7 +8,7 @@ namespace Eldeza.CadLevel.Commands
     /// Context menu entry for project tree views; Id and Name identify the item and Icon is the
     /// image shown.
     /// </summary>
-    internal sealed class AddLevelContextMenuCommandDescriptor : AddEquipmentViewContextMenuCommandDescriptor
+    internal sealed class AddLevelContextMenuCommandDescriptor : SpaceViewCadCommandContextMenuCommandDescriptor
     {
         /// <inheritdoc />
         public override string Id => "AddLevel";

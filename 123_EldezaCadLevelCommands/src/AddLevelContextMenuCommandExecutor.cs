@@ -10,7 +10,7 @@ namespace Eldeza.CadLevel.Commands
     [ContextMenuCommand(
         typeof(AddLevelContextMenuCommandDescriptor),
         typeof(IProjectLifetimeTag))]
-    internal sealed class AddLevelContextMenuCommandExecutor : AddEquipmentViewContextMenuCommandExecutor
+    internal sealed class AddLevelContextMenuCommandExecutor : SpaceViewCadCommandContextMenuCommandExecutor
     {
         /// <summary>
         /// Delegates execution to the base class, which runs the CAD command named by Command.

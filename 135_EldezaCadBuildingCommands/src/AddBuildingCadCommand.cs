@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.CadInterop.Commands;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.ValueObjects.Common;
 
 using Eldeza.CadBuilding.Commands.View;
@@ -38,9 +37,7 @@ namespace Eldeza.CadBuilding.Commands
 	[ProjectDocumentCadCommand(
 		"ELDEZA_COMMON",
 		"ELDEZA_ADD_BUILDING"
-#if AUTOCAD
 , typeof(AddBuildingCommandDescriptionProvider), ModalCadCommandType.ModalAndNonModalToExecute
-#endif
 		)]
 	internal sealed class AddBuildingCadCommand : IProjectDocumentCommand
 	{
@@ -119,7 +116,8 @@ namespace Eldeza.CadBuilding.Commands
 					parameters.Document,
 					scale,
 					SelectInsertPoint,
-					out var insertPosition))
+					out var insertPosition,
+					out _))
 				return false;
 
 			var selectedBuildingProduct = viewModel.SelectedBuildingProduct;

@@ -4,10 +4,8 @@ using static Eldeza.CadBuilding.Commands.Resources.Strings;
 
 namespace Eldeza.CadBuilding.Commands
 {
-#if AUTOCAD
 	public sealed class AddBuildingCommandDescriptionProvider : ICommandDescriptionProvider
 	{
 		public string Description => AddBuilding;
 	}
-#endif
 }

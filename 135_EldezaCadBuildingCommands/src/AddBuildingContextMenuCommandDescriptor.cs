@@ -11,7 +11,7 @@ namespace Eldeza.CadBuilding.Commands
 	/// Context menu entry for adding a building, shown through the equipment view descriptor base
 	/// with a building id, name and icon.
 	/// </summary>
-	internal sealed class AddBuildingContextMenuCommandDescriptor : AddEquipmentViewContextMenuCommandDescriptor
+	internal sealed class AddBuildingContextMenuCommandDescriptor : SpaceViewCadCommandContextMenuCommandDescriptor
 	{
 		public override string Id { get; } = "AddBuilding";
 		public override string Name { get; } = Resources.Strings.AddBuilding;

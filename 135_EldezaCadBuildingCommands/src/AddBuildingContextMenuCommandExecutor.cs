@@ -1,4 +1,5 @@
 using Eldeza.ContextMenu;
+using Prisarix.Common.Guard;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.CadCommands.Utils;
 
@@ -12,7 +13,7 @@ namespace Eldeza.CadBuilding.Commands
 	/// Registered per project lifetime, so the entry exists only while a project is open.
 	/// </summary>
 	[ContextMenuCommand(typeof(AddBuildingContextMenuCommandDescriptor), typeof(IProjectLifetimeTag))]
-	internal sealed class AddBuildingContextMenuCommandExecutor : AddEquipmentViewContextMenuCommandExecutor
+	internal sealed class AddBuildingContextMenuCommandExecutor : SpaceViewCadCommandContextMenuCommandExecutor
 	{
 		public AddBuildingContextMenuCommandExecutor(IConcurrentCadCommandFromProjectExplorerExecutor commandFromProjectExplorerExecutor)
 			: base(commandFromProjectExplorerExecutor)

@@ -1,5 +1,7 @@
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
+using Eldeza.CadPlatform.Tasks;
+using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Commands;
 
 namespace Eldeza.Tests;
@@ -8,10 +10,12 @@ namespace Eldeza.Tests;
 /// A project command of a loaded module, as the plug-in's command classes declare themselves.
 /// </summary>
 [ProjectCadCommand(Group, Name, typeof(TestProjectCommandDescriptionProvider), ModalCadCommandType.Modal)]
-internal sealed class TestProjectCommand
+internal sealed class TestProjectCommand : IProjectCommand
 {
     public const string Group = "ELDEZA_TESTS";
     public const string Name = "ELDEZA_TEST_COMMAND";
+
+    public CadTask InvokeAsync(CadCommandEnvironmentProvider commandEnvironment, CadDocumentCookie currentDocument) => CadTask.CompletedTask;
 }
 
 /// <summary>

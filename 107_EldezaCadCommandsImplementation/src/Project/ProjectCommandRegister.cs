@@ -7,6 +7,7 @@ using Prisarix.CadInterop;
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Scaffolding;
+using CadEnvironment = Prisarix.CadInterop.CadEnvironment;
 namespace Eldeza.CadCommands.Implementation.Project;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.ComponentModel;
 
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.BasicData;

@@ -45,6 +45,11 @@ namespace Eldeza.Editor.Basic.Events.Levels.Resources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Add a level.
+        /// </summary>
+        internal static string AddLevelCommand => ResourceManager.GetString("AddLevelCommand", resourceCulture) ?? throw new NullReferenceException("Resource string AddLevelCommand is null");
+
+        /// <summary>
         ///   Looks up a localized string similar to Get the current level.
         /// </summary>
         internal static string GetCurrentLevelCommand => ResourceManager.GetString("GetCurrentLevelCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetCurrentLevelCommand is null");
