@@ -9,7 +9,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Prisarix.Collections.WriteProtected.Constant;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.Guard;

@@ -127,7 +127,7 @@ namespace Eldeza.ServerUtils.CloningAdapters
         {
             var message = Strings.ProductInstanceDependentTransformationWasResetAndSetToConstantValue(clonedObject.GetProductInstanceName());
             // The sender is typeof(object) rather than this instance.
-            _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(message, NotificationLevel.Warning));
+            _eventPublisher.PublishNotification(message, NotificationLevel.Warning);
 
             _productInstanceTransformer.ClearTransformationMatrix(clonedObject);
         }

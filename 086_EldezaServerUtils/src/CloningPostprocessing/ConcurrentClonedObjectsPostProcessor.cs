@@ -38,7 +38,7 @@ internal sealed class ConcurrentClonedObjectsPostProcessor : IConcurrentClonedOb
         {
             // A source with no entry in the clone map is skipped without error; nothing is added,
             // transformed or modified for it.
-            if (!cloneMap.TryGetClonePair(objectToClone, ref clonePair))
+            if (!cloneMap.TryGetClonePair(objectToClone, out clonePair))
             {
                 continue;
             }

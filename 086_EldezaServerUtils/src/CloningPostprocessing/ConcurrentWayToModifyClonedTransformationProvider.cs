@@ -65,7 +65,7 @@ internal sealed class ConcurrentWayToModifyClonedTransformationProvider : IConcu
     {
         foreach (var parameter in indirectFormula.Parameters)
         {
-            if (parameter.ProductInstanceId is not null)
+            if (parameter.ProductInstanceId.HasValue)
             {
                 if (!cloneMap.ContainsCloneOf(parameter.ProductInstanceId.Value.TopObjectId))
                 {

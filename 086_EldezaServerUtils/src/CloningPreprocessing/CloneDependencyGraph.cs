@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Cloning;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
@@ -32,6 +33,44 @@ internal sealed class CloneDependencyGraph : ICloneableObjectChecker {
     {
         Guard.ThrowIf.Argument.IsNull(targetObject);
         return _cloneableRepositoryObject.TryGetValue(targetObject, out var context) && context.CanBeCloned;
+    }
+
+    public bool TryGetCloneableObject(IReadOnlyRepositoryObject targetObject, [MaybeNullWhen(false)] out CloneableObjectContext context)
+    {
+        Guard.ThrowIf.Argument.IsNull(targetObject);
+        return _cloneableRepositoryObject.TryGetValue(targetObject, out context);
+    }
+
+    public IEnumerable<CloneableObjectContext> GetCloneableObjects() => _cloneableRepositoryObject.Values;
+
+    /// <summary>
+    /// The objects whose validation let them be cloned, each with the transformation it was added with.
+    /// </summary>
+    public ConstantList<CloneSourceWithTransformation> CollectCloneableObjects()
+    {
+        var cloneableObjects = ConstantList.CreateBuilder<CloneSourceWithTransformation>(_cloneableRepositoryObject.Count);
+        foreach (var context in _cloneableRepositoryObject.Values)
+        {
+            if (context.CanBeCloned)
+                cloneableObjects.Add(new CloneSourceWithTransformation(context.SourceToClone, context.Transformation));
+        }
+
+        return cloneableObjects.MoveToConstant();
+    }
+
+    /// <summary>
+    /// The instance values whose dependency can be cloned.
+    /// </summary>
+    public ConstantList<InstanceValuesToClone> CollectCloneableInstanceValues()
+    {
+        var instanceValues = ConstantList.CreateBuilder<InstanceValuesToClone>(_instanceValuesWithDependencies.Count);
+        foreach (var (values, dependency) in _instanceValuesWithDependencies)
+        {
+            if (CanBeCloned(dependency))
+                instanceValues.Add(values);
+        }
+
+        return instanceValues.MoveToConstant();
     }
 }
 

@@ -13,11 +13,11 @@ namespace Eldeza.ServerUtils.FamilyTransformationAccessors
 	/// </summary>
 	[InterceptorProxyClass]
 	[DebuggerStepThrough]
-	internal sealed class CallLoggerForClonedGraphicSymbolTransformer : global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter,
-		global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor
+	internal sealed class CallLoggerForClonedGraphicSymbolTransformer : global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter,
+		global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor
 	{
-		readonly global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter __item0;
-		readonly global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor __item1;
+		readonly global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter __item0;
+		readonly global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor __item1;
 
 		readonly ILogger _logger;
 
@@ -30,8 +30,8 @@ namespace Eldeza.ServerUtils.FamilyTransformationAccessors
 			Guard.ThrowIf.Argument.IsNull(__value, nameof(__value));
 			Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
 			_logger = logger;
-			__item0 = (global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter)__value;
-			__item1 = (global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor)__value;
+			__item0 = (global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter)__value;
+			__item1 = (global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor)__value;
 		}
 
 		public void TransformClonedFamily(global::Eldeza.ModelsRepository.Connection.IRepositoryReadAccess readAccess, global::Eldeza.ModelsRepository.PredefinedFamilies.IReadOnlyPredefinedFamily sourceFamily, global::Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamily clonedFamily, global::Prisarix.Common.ValueObjects.Common.TransformationMatrix transformBy, global::Eldeza.ModelsRepository.Cloning.ICloneMap cloneMap)

@@ -13,13 +13,13 @@ namespace Eldeza.ServerUtils.FamilyTransformationAccessors
 	/// </summary>
 	[InterceptorProxyClass]
 	[DebuggerStepThrough]
-	internal sealed class CallLoggerForElementGraphicSymbolTransformer : global::Eldeza.ServerUtils.IMovedFamilyTransformationSetter,
-		global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor,
-		global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter
+	internal sealed class CallLoggerForElementGraphicSymbolTransformer : global::Eldeza.ServerUtils.FamilyTransformationAccessors.IMovedFamilyTransformationSetter,
+		global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor,
+		global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter
 	{
-		readonly global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter __item0;
-		readonly global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor __item1;
-		readonly global::Eldeza.ServerUtils.IMovedFamilyTransformationSetter __item2;
+		readonly global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter __item0;
+		readonly global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor __item1;
+		readonly global::Eldeza.ServerUtils.FamilyTransformationAccessors.IMovedFamilyTransformationSetter __item2;
 
 		readonly ILogger _logger;
 
@@ -32,9 +32,9 @@ namespace Eldeza.ServerUtils.FamilyTransformationAccessors
 			Guard.ThrowIf.Argument.IsNull(__value, nameof(__value));
 			Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
 			_logger = logger;
-			__item0 = (global::Eldeza.ModelsRepository.PredefinedFamilies.IClonedFamilyTransformationSetter)__value;
-			__item1 = (global::Eldeza.ModelsRepository.PredefinedFamilies.IFamilyAccessor)__value;
-			__item2 = (global::Eldeza.ServerUtils.IMovedFamilyTransformationSetter)__value;
+			__item0 = (global::Eldeza.ServerUtils.FamilyTransformationAccessors.IClonedFamilyTransformationSetter)__value;
+			__item1 = (global::Eldeza.ServerUtils.FamilyTransformationAccessors.IFamilyAccessor)__value;
+			__item2 = (global::Eldeza.ServerUtils.FamilyTransformationAccessors.IMovedFamilyTransformationSetter)__value;
 		}
 
 		public void TransformClonedFamily(global::Eldeza.ModelsRepository.Connection.IRepositoryReadAccess readAccess, global::Eldeza.ModelsRepository.PredefinedFamilies.IReadOnlyPredefinedFamily sourceFamily, global::Eldeza.ModelsRepository.PredefinedFamilies.IPredefinedFamily clonedFamily, global::Prisarix.Common.ValueObjects.Common.TransformationMatrix transformBy, global::Eldeza.ModelsRepository.Cloning.ICloneMap cloneMap)

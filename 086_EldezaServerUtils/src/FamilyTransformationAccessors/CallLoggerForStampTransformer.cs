@@ -5,7 +5,6 @@ using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.Providers;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
 using Prisarix.Common.Logging;
 using Prisarix.Common.ValueObjects.Common;

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Families.CollectionData;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
@@ -18,17 +17,17 @@ internal static class FamilyAccessorsHelper
     /// Returns the first accessor in list order whose supported type fits the family, so callers
     /// pass a list already sorted from most to least specific.
     /// </summary>
-    internal static T? GetFirstSupportingOrNull<T>(ConstantList<T> accessors, [NotNull] IReadOnlyPredefinedFamily family)
+    internal static T? GetFirstSupportingOrNull<T>(this ConstantList<T> accessors, [NotNull] IReadOnlyPredefinedFamily family)
         where T : class, IFamilyAccessor
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(accessors.IsValid, nameof(accessors));
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
 
-        return GetFirstSupportingOrNullInternal(accessors, family);
+        return GetFirstSupportingOrNullInternal<T>(accessors, family);
     }
 
     internal static T? GetFirstSupportingOrNull<T>(
-        ReadOnlyList<T> accessors,
+        this ReadOnlyList<T> accessors,
         [NotNull] IReadOnlyPredefinedFamily family
     )
         where T : class, IFamilyAccessor
@@ -48,7 +47,7 @@ internal static class FamilyAccessorsHelper
     /// Returns the accessors ordered so that a handler for a derived interface always comes before
     /// any handler for an interface it extends.
     /// </summary>
-    internal static ConstantList<T> SortFromMostToLeastSpecific<T>(ReadOnlyList<T> accessors) where T : class, IFamilyAccessor
+    internal static ConstantList<T> SortFromMostToLeastSpecific<T>(this ReadOnlyList<T> accessors) where T : class, IFamilyAccessor
     {
         // This is modified topological sort
         

@@ -3,7 +3,6 @@ using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
-using Eldeza.TransformationMatrices;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;

@@ -10,7 +10,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
-using Eldeza.TransformationMatrices;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;

@@ -3,13 +3,11 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.Geometry;
-using Eldeza.Geometry.Extensions;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Notifications.Informative;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Services;
@@ -17,7 +15,6 @@ using Eldeza.Notification;
 using Eldeza.ServerUtils.CloningPostprocessing;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
 using Eldeza.ServerUtils.Resources;
-using Eldeza.TransformationMatrices;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;
@@ -135,7 +132,7 @@ internal sealed class SpaceDrawableFamilyTransformer : FamilyTransformer<ISpaceD
         var notification = Strings.FamilyDependentTransformationWasResetAndSetToConstantValue(familyName);
 
         // Sent before the value is cleared, so the warning goes out even if clearing throws.
-        _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(notification, NotificationLevel.Warning));
+        _eventPublisher.PublishNotification(notification, NotificationLevel.Warning);
 
         clonedFamily
             .EditableFacade()

@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;

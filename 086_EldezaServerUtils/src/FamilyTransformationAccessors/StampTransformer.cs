@@ -5,7 +5,6 @@ using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
-using Prisarix.Common.BIM.ValueObjects.SpatialObjects.Projectivities.Identifiers;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;

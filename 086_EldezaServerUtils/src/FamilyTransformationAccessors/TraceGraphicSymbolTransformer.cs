@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
-using Eldeza.TransformationMatrices;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.FamilyTransformationAccessors;

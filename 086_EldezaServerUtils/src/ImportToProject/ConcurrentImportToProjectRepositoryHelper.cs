@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Cloning.Data;
-using Eldeza.Cloning.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;

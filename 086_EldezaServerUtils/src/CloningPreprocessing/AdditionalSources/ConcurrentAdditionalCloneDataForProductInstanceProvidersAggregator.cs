@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;

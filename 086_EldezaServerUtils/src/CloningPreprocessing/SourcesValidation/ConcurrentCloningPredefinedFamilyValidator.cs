@@ -43,7 +43,7 @@ internal sealed class ConcurrentCloningPredefinedFamilyValidator : IConcurrentCl
         var family = (IReadOnlyPredefinedFamily)cloneSource;
         // The first validator that refuses stops the loop, so the order of the list decides which
         // message is reported.
-        foreach (var validator in _familyCloningValidators.AsReadOnly())
+        foreach (var validator in _familyCloningValidators)
         {
             if (validator.CanCloneFamily(destinationProduct, viewCloningContext, family, connection,
                     cloneableObjectChecker, out var innerErrorDescription))

@@ -37,7 +37,7 @@ internal sealed class ConcurrentCloningProductInstanceValidator : IConcurrentClo
 
         // The cast throws if a source of another data type gets here.
         var productInstance = (IReadOnlyProductInstance)cloneSource;
-        foreach (var insertionValidator in _insertionValidators.AsReadOnly())
+        foreach (var insertionValidator in _insertionValidators)
         {
             // Checks that the instance's product may be inserted into the destination product. The
             // first refusing validator decides the message.

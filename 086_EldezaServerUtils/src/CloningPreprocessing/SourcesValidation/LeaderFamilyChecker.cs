@@ -11,7 +11,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
-using Resources = Eldeza.ServerUtils.Resources.Strings;
 
 namespace Eldeza.ServerUtils.CloningPreprocessing.SourcesValidation
 	;
@@ -50,12 +49,12 @@ internal sealed class LeaderFamilyChecker : IFamilyCloningValidator
 		{
 			case ViewsCloningContextStatus.ViewsAreNotAvailable:
 			{
-				errorDescription = Resources.ViewInfoIsNotAvailable(newFamily.FamilyDescription.Name);
+				errorDescription = Resources.Strings.ViewInfoIsNotAvailable(newFamily.FamilyDescription.Name);
 				return false;
 			}
 			case ViewsCloningContextStatus.ViewsAreNotSame:
 			{
-				errorDescription = Resources.ViewFamilyCannotBeClonedToAnotherView(newFamily.FamilyDescription.Name);
+				errorDescription = Resources.Strings.ViewFamilyCannotBeClonedToAnotherView(newFamily.FamilyDescription.Name);
 				return false;
 			}
 			case ViewsCloningContextStatus.ViewsAreSame:
@@ -67,7 +66,7 @@ internal sealed class LeaderFamilyChecker : IFamilyCloningValidator
 				// template test runs.
 				if (!connection.TryGetProductInstance(boundInstanceId, out var boundInstance))
 				{
-					errorDescription = Resources.BoundInstanceIsNotAvailable(newFamily.FamilyDescription.Name);
+					errorDescription = Resources.Strings.BoundInstanceIsNotAvailable(newFamily.FamilyDescription.Name);
 					return false;
 				}
 				// A leader that is not a family-by-template passes once its bound instance exists.
@@ -80,7 +79,7 @@ internal sealed class LeaderFamilyChecker : IFamilyCloningValidator
 
 				if (!cloneableObjectChecker.CanBeCloned(boundInstance))
 				{
-					errorDescription = Resources.BoundInstanceIsNotCloned(newFamily.FamilyDescription.Name);
+					errorDescription = Resources.Strings.BoundInstanceIsNotCloned(newFamily.FamilyDescription.Name);
 					return false;
 				}
 				errorDescription = null;

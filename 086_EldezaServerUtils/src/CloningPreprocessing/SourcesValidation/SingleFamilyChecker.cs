@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
-using Resources = Eldeza.ServerUtils.Resources.Strings;
 
 namespace Eldeza.ServerUtils.CloningPreprocessing.SourcesValidation
 	;
@@ -38,7 +37,7 @@ internal sealed class SingleFamilyChecker : IFamilyCloningValidator
 		if (sourceFamilyDescription.IsSingleFamily &&
 			destinationProduct.ContainsFamilies(sourceFamilyDescription))
 		{
-			errorDescription = Resources.SingleFamilyIsNotCloned(sourceFamilyDescription.Name);
+			errorDescription = Resources.Strings.SingleFamilyIsNotCloned(sourceFamilyDescription.Name);
 			return false;
 		}
 

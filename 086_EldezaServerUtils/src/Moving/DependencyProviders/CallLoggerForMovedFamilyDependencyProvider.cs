@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Access;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 

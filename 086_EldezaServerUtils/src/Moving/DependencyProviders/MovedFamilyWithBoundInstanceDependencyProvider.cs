@@ -156,7 +156,7 @@ Guard.ThrowIf.Argument.IsNull(facade);
                 if (actualPropertyInstanceValue.EvaluationDependencies is not null)
                 {
                     foreach (var dependency in actualPropertyInstanceValue.EvaluationDependencies.ActualDependencies
-                        .GetDirectDependenciesOrEmpty())
+                        .GetDirectDependenciesOrEmpty(allowConvertedFromIndirect: false))
                     {
                         // Direct dependencies only; deeper ones are reached when these are popped.
                         computingPropertyStack.Push(dependency);

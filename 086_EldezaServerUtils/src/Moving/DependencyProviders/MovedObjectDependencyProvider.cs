@@ -6,7 +6,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Access;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 
@@ -94,7 +93,7 @@ namespace Eldeza.ServerUtils.Moving.DependencyProviders
                     // Counts one per listed dependency, so a dependency listed twice must also be
                     // released twice; the reverse list holds the dependent twice, which keeps the
                     // two in step.
-                    var dependenciesCount = dependenciesById.GetOrAdd(objectWithDependencies.Id, 0);
+                    var dependenciesCount = dependenciesById.GetOrAdd(objectWithDependencies.Id, () => 0);
                     dependenciesById[objectWithDependencies.Id] = dependenciesCount + 1;
                 }
             }

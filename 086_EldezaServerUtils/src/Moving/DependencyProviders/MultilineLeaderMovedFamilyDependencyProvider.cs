@@ -1,7 +1,6 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.Leaders;
-using Eldeza.ModelsRepository.DataProvider.Access;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.SpaceModel;
 

@@ -1,6 +1,5 @@
 using System;
 using Eldeza.Cloning.Data;
-using Eldeza.Cloning.Parameters;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository;

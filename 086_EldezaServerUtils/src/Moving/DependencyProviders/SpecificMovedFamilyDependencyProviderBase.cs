@@ -2,7 +2,6 @@ using System;
 
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Access;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 

@@ -1,5 +1,4 @@
 using Eldeza.Cloning.Data;
-using Eldeza.Cloning.Parameters;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository;

@@ -14,13 +14,9 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ServerUtils.ImportToProject;
 using Eldeza.ServerUtils.ProgramRepository.Families;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
-using Prisarix.Common.InternationalSystemOfUnits.Lengths;
 using Prisarix.Common.Logging;
-using Prisarix.Common.Scaffolding;
-using Prisarix.Common.Scaffolding.Text.Strings;
 using Prisarix.Common.StringFormatUtils;
 
 namespace Eldeza.ServerUtils.ProgramRepository.Products;

@@ -17,8 +17,6 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;
-using Prisarix.Common.Scaffolding;
-using Prisarix.Common.Scaffolding.Text.Strings;
 using Prisarix.Common.StringFormatUtils;
 
 namespace Eldeza.ServerUtils.ProgramRepository.Products;

@@ -1,7 +1,6 @@
 namespace Eldeza.ServerUtils.ProgramRepository.Products;
 
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Eldeza.ServerUtils.ImportToProject;
 using Eldeza.Utils;
 

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ServerUtils.Cloning;
+using Eldeza.ServerUtils.Moving;
+using Eldeza.ServerUtils.Moving.DependencyProviders;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 086 in an open project: a product instance cloned by the space object clone service (preprocessed, cloned,
+/// added and moved by the postprocessor), and a family moved by its grips through its transformation setter.
+/// </summary>
+public sealed class ServerUtilsTests : IDisposable
+{
+    private static readonly TransactionInfo Write = new(TransactionDescription.Default, TransactionMode.Default);
+
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_cloned_product_instance_is_added_to_its_product_and_moved_by_the_clone_transformation()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var cloneService = new Factory<ISpaceObjectCloneService>().Create(project);
+        var source = default(ProductInstanceId);
+        var host = default(ModelId);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var network = access.NewProduct();
+            var fan = access.NewProduct();
+            fan.GetOrAddFamily<ISpaceGraphicModel>();
+            var instance = network.NewProductInstance(fan);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, Shift(1));
+            source = instance.Id;
+            host = network.Id.ModelId;
+        }, Write));
+
+        var clones = new System.Collections.Generic.List<InstanceId>();
+        Assert.True(repository.TryExecuteTransaction(access => clones = cloneService.CloneAndGetObjects(access,
+            new CloningMultipleObjectsInfo(ConstantList.Create(new CloneSourceInfo(new ProductInstanceOrFamilyId(source), Shift(2))), host)), Write));
+
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(host, out var product));
+        var clone = ((IReadOnlyProductInstanceComposition)product).NestedInstances.Single(i => i.Id != source);
+        Assert.Equal(clone.Id.AsUntyped(), Assert.Single(clones));
+        Assert.Equal(Shift(3).Translation, clone.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().Facade().Transformation.Translation);
+    }
+
+    [Fact]
+    public async Task An_axis_moved_by_its_grips_has_its_interpolation_points_shifted()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var mover = new Factory<IConcurrentPredefinedFamilySpaceObjectGripsMover>().Create(project);
+        var axisId = default(FamilyId);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            access.NewProduct().TryAddPredefinedFamily<IAxis>(out var axis);
+            axis.EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { Position3D.Zero }.ToList());
+            axisId = axis.Id;
+        }, Write));
+
+        Assert.True(repository.TryExecuteTransaction(access => mover.GripMoved(access, axisId, Shift(2), MovedObjectAdditionalParameters.Empty), Write));
+
+        using var read = repository.ReadConnection();
+        Assert.True(((IReadOnlyProductInstanceComposition)read.GetProducts().Single()).TryGetPredefinedFacade<IAxis>(out var moved));
+        Assert.Equal(Shift(2).Translation, moved.InterpolationPoints.Single());
+    }
+
+    public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
+
+    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+    }
+
+    private static TransformationMatrix Shift(double x) =>
+        new(new Position3D(ValueObjectsAccess.Meter.FromMeter(x), Meter.Zero, Meter.Zero), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+}
