@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -9,12 +10,16 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Building;
+using Eldeza.ModelsRepository.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ServerUtils.Cloning;
 using Eldeza.ServerUtils.Moving;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
+using Eldeza.ServerUtils.ProgramRepository;
+using Eldeza.ServerUtils.ProgramRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
@@ -53,7 +58,7 @@ public sealed class ServerUtilsTests : IDisposable
             host = network.Id.ModelId;
         }, Write));
 
-        var clones = new System.Collections.Generic.List<InstanceId>();
+        var clones = new List<InstanceId>();
         Assert.True(repository.TryExecuteTransaction(access => clones = cloneService.CloneAndGetObjects(access,
             new CloningMultipleObjectsInfo(ConstantList.Create(new CloneSourceInfo(new ProductInstanceOrFamilyId(source), Shift(2))), host)), Write));
 
@@ -84,6 +89,28 @@ public sealed class ServerUtilsTests : IDisposable
         using var read = repository.ReadConnection();
         Assert.True(((IReadOnlyProductInstanceComposition)read.GetProducts().Single()).TryGetPredefinedFacade<IAxis>(out var moved));
         Assert.Equal(Shift(2).Translation, moved.InterpolationPoints.Single());
+    }
+
+    [Fact]
+    public async Task A_building_of_the_standard_components_repository_is_listed_under_its_family_once_loaded()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var path = Path.Combine(_dataFolder, "StandardComponents");
+        using (var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(project).Create(project, path))
+        {
+            Assert.True(repository.TryExecuteTransaction(access =>
+            {
+                var building = access.NewProduct();
+                building.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Building");
+                building.TryAddPredefinedFamily<IBuilding>(out _);
+            }, Write));
+        }
+
+        new Factory<IReadOnlyList<IConcurrentRepositoryLoader>>().Create(project).Single(l => l.RepositoryName == "StandardComponents").LoadData(path);
+
+        var products = new Factory<IConcurrentStandardProductsRepositoryDataProvider>().Create(project).GetProductsByFamilies();
+        Assert.Equal("Building", Assert.Single(products[typeof(IBuilding)].AsEnumerable()).Name);
     }
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);

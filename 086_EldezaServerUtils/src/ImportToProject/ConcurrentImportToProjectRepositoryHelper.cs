@@ -323,7 +323,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                 _cloner.CloneModel(destinationRepositoryAccess, sourceObject, cloningParameters);
                 break;
             // A deprecated copy in the destination does not count as existing, so it falls through
-            // to restore with createNewIfDeleted false.
+            // to restore with forceGeneratingNewId false.
             case ImportStrategy.SkipObjectIfExist:
                 if (ObjectAlreadyExists(destinationRepositoryAccess, sourceObject, out _))
                 {
@@ -333,16 +333,16 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                 _cloner.RestoreOrCloneModel(
                     destinationRepositoryAccess,
                     sourceObject,
-                    createNewIfDeleted: false,
+                    forceGeneratingNewId: false,
                     cloningParameters);
                 break;
-            // createNewIfDeleted true lets the cloner make a fresh copy when the existing one is
+            // forceGeneratingNewId true lets the cloner make a fresh copy when the existing one is
             // deleted.
             case ImportStrategy.RestoreOrCloneObject:
                 _cloner.RestoreOrCloneModel(
                     destinationRepositoryAccess,
                     sourceObject,
-                    createNewIfDeleted: true,
+                    forceGeneratingNewId: true,
                     cloningParameters);
                 break;
             default:
@@ -373,7 +373,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                     _cloner.RestoreOrCloneModel(
                         destinationRepositoryAccess,
                         sourceObject,
-                        createNewIfDeleted: false,
+                        forceGeneratingNewId: false,
                         cloningParameters),
                     sourceObject,
                     out destObject);
@@ -382,7 +382,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                     _cloner.RestoreOrCloneModel(
                         destinationRepositoryAccess,
                         sourceObject,
-                        createNewIfDeleted: true,
+                        forceGeneratingNewId: true,
                         cloningParameters),
                     sourceObject,
                     out destObject);

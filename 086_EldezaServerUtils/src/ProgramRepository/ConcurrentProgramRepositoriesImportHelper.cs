@@ -61,8 +61,7 @@ internal sealed class ConcurrentProgramRepositoriesImportHelper : IConcurrentPro
         }
         else
         {
-            var notification = new ShowNotificationEventArgs(Resources.Strings.CouldntFindTheDirectory(programRepositoryFolderPath), NotificationLevel.Error);
-            eventPublisher.Publish(typeof(object), notification);
+            eventPublisher.PublishNotification(Resources.Strings.CouldntFindTheDirectory(programRepositoryFolderPath), NotificationLevel.Error);
         }
     }
 
@@ -87,8 +86,7 @@ internal sealed class ConcurrentProgramRepositoriesImportHelper : IConcurrentPro
             }
             else
             {
-                var notification = new ShowNotificationEventArgs(Resources.Strings.CouldntFindTheRepository(programRepositoryLoader.RepositoryName), NotificationLevel.Error);
-                eventPublisher.Publish(typeof(object), notification);
+                eventPublisher.PublishNotification(Resources.Strings.CouldntFindTheRepository(programRepositoryLoader.RepositoryName), NotificationLevel.Error);
             }
         }
     }

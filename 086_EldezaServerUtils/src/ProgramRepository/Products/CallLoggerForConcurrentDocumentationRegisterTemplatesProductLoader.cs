@@ -19,7 +19,7 @@ namespace Eldeza.ServerUtils.ProgramRepository.Products
         /// Every call is forwarded unchanged to this wrapped loader; the wrapper adds logging and
         /// timing but never alters arguments or results.
         /// </summary>
-        private readonly global::Eldeza.ServerUtils.ProgramRepository.Products.IConcurrentRepositoryLoader __item0;
+        private readonly global::Eldeza.ServerUtils.ProgramRepository.IConcurrentRepositoryLoader __item0;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Eldeza.ServerUtils.ProgramRepository.Products
         /// built wrapper always has a logger and a target.
         /// </summary>
         internal CallLoggerForConcurrentDocumentationRegisterTemplatesProductLoader(
-            global::Eldeza.ServerUtils.ProgramRepository.Products.IConcurrentRepositoryLoader __value,
+            global::Eldeza.ServerUtils.ProgramRepository.IConcurrentRepositoryLoader __value,
             global::Prisarix.Common.Logging.ILogger logger)
         {
             global::Prisarix.Common.Guard.Guard.ThrowIf.Argument.IsNull(__value, "__value");

@@ -19,7 +19,7 @@ namespace Eldeza.ServerUtils.ProgramRepository.Products
         /// All members are forwarded unchanged to this loader; the wrapper only logs entry, result,
         /// duration and failures.
         /// </summary>
-        private readonly global::Eldeza.ServerUtils.ProgramRepository.Products.IConcurrentRepositoryLoader __item0;
+        private readonly global::Eldeza.ServerUtils.ProgramRepository.IConcurrentRepositoryLoader __item0;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Eldeza.ServerUtils.ProgramRepository.Products
         /// checks.
         /// </summary>
         internal CallLoggerForConcurrentStampTemplatesProductLoader(
-            global::Eldeza.ServerUtils.ProgramRepository.Products.IConcurrentRepositoryLoader __value,
+            global::Eldeza.ServerUtils.ProgramRepository.IConcurrentRepositoryLoader __value,
             global::Prisarix.Common.Logging.ILogger logger)
         {
             global::Prisarix.Common.Guard.Guard.ThrowIf.Argument.IsNull(__value, "__value");

@@ -1,5 +1,7 @@
 namespace Eldeza.ServerUtils.ProgramRepository.Products;
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.TableView;
 
 /// <summary>
