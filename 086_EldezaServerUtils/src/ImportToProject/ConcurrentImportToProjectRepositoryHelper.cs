@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Cloning.Data;
-using Eldeza.Cloning.Parameters;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -324,7 +323,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                 _cloner.CloneModel(destinationRepositoryAccess, sourceObject, cloningParameters);
                 break;
             // A deprecated copy in the destination does not count as existing, so it falls through
-            // to restore with createNewIfDeleted false.
+            // to restore with forceGeneratingNewId false.
             case ImportStrategy.SkipObjectIfExist:
                 if (ObjectAlreadyExists(destinationRepositoryAccess, sourceObject, out _))
                 {
@@ -334,16 +333,16 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                 _cloner.RestoreOrCloneModel(
                     destinationRepositoryAccess,
                     sourceObject,
-                    createNewIfDeleted: false,
+                    forceGeneratingNewId: false,
                     cloningParameters);
                 break;
-            // createNewIfDeleted true lets the cloner make a fresh copy when the existing one is
+            // forceGeneratingNewId true lets the cloner make a fresh copy when the existing one is
             // deleted.
             case ImportStrategy.RestoreOrCloneObject:
                 _cloner.RestoreOrCloneModel(
                     destinationRepositoryAccess,
                     sourceObject,
-                    createNewIfDeleted: true,
+                    forceGeneratingNewId: true,
                     cloningParameters);
                 break;
             default:
@@ -374,7 +373,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                     _cloner.RestoreOrCloneModel(
                         destinationRepositoryAccess,
                         sourceObject,
-                        createNewIfDeleted: false,
+                        forceGeneratingNewId: false,
                         cloningParameters),
                     sourceObject,
                     out destObject);
@@ -383,7 +382,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                     _cloner.RestoreOrCloneModel(
                         destinationRepositoryAccess,
                         sourceObject,
-                        createNewIfDeleted: true,
+                        forceGeneratingNewId: true,
                         cloningParameters),
                     sourceObject,
                     out destObject);

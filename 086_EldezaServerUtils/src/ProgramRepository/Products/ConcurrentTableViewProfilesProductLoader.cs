@@ -1,7 +1,8 @@
 namespace Eldeza.ServerUtils.ProgramRepository.Products;
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.PropertyValueInfo;
 using Eldeza.ServerUtils.ImportToProject;
 using Eldeza.Utils;
 
