@@ -9,6 +9,7 @@ using Eldeza.CadContextMenu.Attributes;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.MenuCommands;
+using IEditorUIContextMenu = Eldeza.CadPlatform.MenuCommands.IEditorUIContextMenu;
 using Eldeza.Container.Implementation;
 using Eldeza.Core.Container.ProjectScope;
 using Prisarix.CadInterop.EditorContextMenu;

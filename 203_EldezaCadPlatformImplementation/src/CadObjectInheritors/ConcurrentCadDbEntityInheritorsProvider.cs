@@ -21,5 +21,14 @@ namespace Eldeza.CadPlatform.Implementation.CadObjectInheritors
 
             _entityInheritorTypes = entityInheritorTypes;
         }
+
+        public IEnumerable<Type> EntityInheritorTypes => _entityInheritorTypes.Keys;
+
+        public IReadOnlyList<Type> GetEntityMenuHandlers(Type entityType)
+        {
+            Guard.ThrowIf.Argument.IsNull(entityType, nameof(entityType));
+
+            return _entityInheritorTypes[entityType];
+        }
     }
 }

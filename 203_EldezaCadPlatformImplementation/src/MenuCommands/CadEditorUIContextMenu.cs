@@ -30,7 +30,7 @@ internal sealed class CadEditorUIContextMenu : Prisarix.CadInterop.EditorContext
     /// The selected object ids are not passed on; the add-on builds its menu from the current
     /// selection set via the environment.
     /// </summary>
-    public IContextMenu GetContextMenu(CadEnvironment environment, ObjectId[] objIds)
+    public IContextMenu GetContextMenu(Prisarix.CadInterop.CadEnvironment environment, ObjectId[] objIds)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, "environment");
 
@@ -43,7 +43,7 @@ internal sealed class CadEditorUIContextMenu : Prisarix.CadInterop.EditorContext
     /// Sub-entity paths are ignored; this overload requires non-null ids and then behaves like the
     /// simpler one.
     /// </summary>
-    public IContextMenu GetContextMenu(CadEnvironment environment, ObjectId[] objIds,
+    public IContextMenu GetContextMenu(Prisarix.CadInterop.CadEnvironment environment, ObjectId[] objIds,
         FullSubentityPath[][] fullSubentPaths)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, "environment");
@@ -56,7 +56,7 @@ internal sealed class CadEditorUIContextMenu : Prisarix.CadInterop.EditorContext
     /// The command index is passed through unchanged, so it must match the menu the add-on
     /// returned.
     /// </summary>
-    public void OnCommand(CadEnvironment environment, uint cmdIndex)
+    public void OnCommand(Prisarix.CadInterop.CadEnvironment environment, uint cmdIndex)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, "environment");
 

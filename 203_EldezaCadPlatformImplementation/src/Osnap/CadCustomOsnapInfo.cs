@@ -30,7 +30,7 @@ internal sealed class CadCustomOsnapInfo : ICustomOsnapInfo
     /// The engine's environment must be initialized and the picked object non-null, or this throws
     /// before the add-on is reached.
     /// </summary>
-    public CadPoint3D[] GetOsnapPoints(CadEnvironment cadEnvironment,
+    public CadPoint3D[] GetOsnapPoints(Prisarix.CadInterop.CadEnvironment cadEnvironment,
         CadDbEntityBase pickedObject,
         GsMarker gsSelectionMark,
         CadPoint3D pickPoint,

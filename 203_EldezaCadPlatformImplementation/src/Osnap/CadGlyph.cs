@@ -26,7 +26,7 @@ internal sealed class CadGlyph : IGlyph
     /// <summary>
     /// Only the environment is checked; the point is a value passed through unchanged.
     /// </summary>
-    public void SetLocation(CadEnvironment cadEnvironment, CadPoint3D point)
+    public void SetLocation(Prisarix.CadInterop.CadEnvironment cadEnvironment, CadPoint3D point)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, "cadEnvironment");
 
@@ -39,7 +39,7 @@ internal sealed class CadGlyph : IGlyph
     /// Both the environment and the draw context must be present, since the add-on draws through
     /// them.
     /// </summary>
-    public void SubViewportDraw(CadEnvironment cadEnvironment, IGiViewportDraw viewportDraw)
+    public void SubViewportDraw(Prisarix.CadInterop.CadEnvironment cadEnvironment, IGiViewportDraw viewportDraw)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, "cadEnvironment");
         Guard.ThrowIf.Argument.IsNull(viewportDraw, "viewportDraw");

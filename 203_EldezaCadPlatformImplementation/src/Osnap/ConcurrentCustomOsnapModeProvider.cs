@@ -7,7 +7,7 @@ namespace Eldeza.CadPlatform.Implementation.Osnap;
 /// container build one provider per snap mode type.
 /// </summary>
 internal sealed class ConcurrentCustomOsnapModeProvider<TOsnapMode>
-    : IConcurrentCustomOsnapModeProvider<TOsnapMode> where TOsnapMode : ICustomOsnapMode
+    : IConcurrentCustomOsnapModeProvider where TOsnapMode : ICustomOsnapMode
 {
     public ConcurrentCustomOsnapModeProvider(Type cadDbEntityType, TOsnapMode osnapMode)
     {

@@ -38,14 +38,14 @@ internal sealed class OsnapModeTypeRegistrator : ICustomRegistrator<IApplication
             // Registers the snap mode class itself per request, so the provider can receive an
             // instance of it.
             registrations.Add(new AsSelfPerRequestRegistration<IApplicationLifetimeTag>(
-                typeof(IApplicationLifetimeTag)));
+                osnapType));
 
             var osnapModeProviderType = typeof(ConcurrentCustomOsnapModeProvider<>).MakeGenericType(osnapType);
 
             // The provider's object type comes from the custom dependency, and everything else
             // from the container.
             registrations.Add(new RegistrationWithCustomDependencies<IApplicationLifetimeTag>(
-                osnapModeProviderType, new[] { customDependency }, true, true));
+                osnapModeProviderType, new[] { customDependency }, true));
         }
 
         return registrations;
