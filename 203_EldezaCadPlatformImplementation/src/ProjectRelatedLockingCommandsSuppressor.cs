@@ -1,17 +1,12 @@
 using System;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform.Reactors.DocumentReactors;
-using Eldeza.CadPlatform.Reactors.DocumentReactors.Prototypes;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Project;
 using Guard;
-using Prisarix.CadInterop.Application;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.Services.Commands;
-using Prisarix.CadInterop.Services.Commands.Enums;
-using Prisarix.CadInterop.Services.Commands.Models;
 
 namespace Eldeza.CadPlatform.Implementation;
 

@@ -113,5 +113,8 @@ namespace Prisarix.CadInterop
         /// The environment the host hands to plug-in code for this application.
         /// </summary>
         public CadEnvironment CreateEnvironment() => new(this);
+
+        /// <summary>The input point filter set on each document.</summary>
+        public Reactors.InputPointFiltering.InputPointFilterRegister InputPointFilterRegister { get; } = new();
     }
 }

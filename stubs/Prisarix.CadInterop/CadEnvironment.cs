@@ -97,5 +97,8 @@ namespace Prisarix.CadInterop
             add => Application.UnhandledException += value;
             remove => Application.UnhandledException -= value;
         }
+
+        /// <summary>The application's input point filter register.</summary>
+        public Reactors.InputPointFiltering.InputPointFilterRegister InputPointFilterRegister => Application.InputPointFilterRegister;
     }
 }

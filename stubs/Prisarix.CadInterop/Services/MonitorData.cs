@@ -15,5 +15,10 @@ namespace Prisarix.CadInterop.Services
         }
 
         public IReadOnlyList<ObjectId> PickedEntities { get; }
+
+        /// <summary>The entities under the cursor with the graphics markers of their parts there; empty when none.</summary>
+        public IReadOnlyDictionary<ObjectId, IReadOnlyList<GsMarker>> EntitiesWithGsMarks { get => _entitiesWithGsMarks ?? new Dictionary<ObjectId, IReadOnlyList<GsMarker>>(); init => _entitiesWithGsMarks = value; }
+
+        private readonly IReadOnlyDictionary<ObjectId, IReadOnlyList<GsMarker>>? _entitiesWithGsMarks;
     }
 }

@@ -33,7 +33,7 @@ namespace Eldeza.CadPlatform.Implementation.Reactors.InputPointFilters
 		}
 
 		public InputPointFilterResult ProcessInputPoint(
-			CadEnvironment cadEnvironment,
+			Prisarix.CadInterop.CadEnvironment cadEnvironment,
 			InputPointFilterParameters inputPointMonitorParameters)
 		{
 			const string methodName = "Eldeza.CadPlatform.Implementation.Reactors.InputPointFilters.CadInputPointFilter.ProcessInputPoint";

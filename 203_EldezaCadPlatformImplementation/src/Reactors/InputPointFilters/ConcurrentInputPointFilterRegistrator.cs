@@ -1,7 +1,5 @@
 using Eldeza.CadPlatform.ApplicationLifetimeReactors;
-using Eldeza.CadPlatform.Configurators;
 using Eldeza.CadPlatform.Reactors;
-using Eldeza.CadPlatform.Reactors.ApplicationReactors;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.Guard;
 

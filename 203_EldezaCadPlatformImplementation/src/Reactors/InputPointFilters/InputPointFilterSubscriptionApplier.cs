@@ -23,7 +23,7 @@ internal sealed class InputPointFilterSubscriptionApplier : IInputPointFilterDoc
 	}
 
 	public void DocumentCreated(
-		CadEnvironment cadEnvironment,
+		Prisarix.CadInterop.CadEnvironment cadEnvironment,
 		CadDocumentCookie document)
 	{
 		ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, nameof(cadEnvironment));
@@ -35,7 +35,7 @@ internal sealed class InputPointFilterSubscriptionApplier : IInputPointFilterDoc
 	}
 
 	public void DocumentToBeDestroyed(
-		CadEnvironment cadEnvironment,
+		Prisarix.CadInterop.CadEnvironment cadEnvironment,
 		CadDocumentCookie document)
 	{
 		ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, nameof(cadEnvironment));
@@ -47,12 +47,12 @@ internal sealed class InputPointFilterSubscriptionApplier : IInputPointFilterDoc
 			.RemoveInputPointFilter(document);
 	}
 
-	public void DocumentDestroyed(CadEnvironment cadEnvironment, string fileName)
+	public void DocumentDestroyed(Prisarix.CadInterop.CadEnvironment cadEnvironment, string fileName)
 	{
 	}
 
 	public void DocumentLockModeChanged(
-		CadEnvironment cadEnvironment,
+		Prisarix.CadInterop.CadEnvironment cadEnvironment,
 		IDocManagerReactorController reactorController,
 		CadDocumentCookie document,
 		DocLockMode myPreviousMode,
@@ -62,19 +62,19 @@ internal sealed class InputPointFilterSubscriptionApplier : IInputPointFilterDoc
 	{
 	}
 
-	public void DocumentToBeActivated(CadEnvironment cadEnvironment, CadDocumentCookie documentActivating)
+	public void DocumentToBeActivated(Prisarix.CadInterop.CadEnvironment cadEnvironment, CadDocumentCookie documentActivating)
 	{
 	}
 
-	public void DocumentToBeDeactivated(CadEnvironment cadEnvironment, CadDocumentCookie documentActivated)
+	public void DocumentToBeDeactivated(Prisarix.CadInterop.CadEnvironment cadEnvironment, CadDocumentCookie documentActivated)
 	{
 	}
 
-	public void DocumentActivationModified(CadEnvironment cadEnvironment, bool activation)
+	public void DocumentActivationModified(Prisarix.CadInterop.CadEnvironment cadEnvironment, bool activation)
 	{
 	}
 
-	public void DocumentActivated(CadEnvironment cadEnvironment, CadDocumentCookie document)
+	public void DocumentActivated(Prisarix.CadInterop.CadEnvironment cadEnvironment, CadDocumentCookie document)
 	{
 
 	}

@@ -2,6 +2,7 @@ using Eldeza.CadPlatform.Implementation.Reactors.SelectionSetReactors;
 using Eldeza.CadPlatform.Reactors;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.CadInterop;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.CadPlatform.Implementation.Reactors.MouseClickedReactor;
 
@@ -38,7 +39,7 @@ internal sealed class ObjectWithGsMarkersSelector : IMouseClickReactor<IProjectL
         // An empty result leaves the previous selection unchanged instead of clearing it.
         if (entitiesWithGsMarks.Any())
         {
-            _objectGsMarkersManager.UpdateObjectsCollection(entitiesWithGsMarks);
+            _objectGsMarkersManager.UpdateObjectsCollection(entitiesWithGsMarks.ToConstantDictionary(p => p.Key, p => p.Value));
         }
     }
 }

@@ -78,5 +78,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// What activates the document in the manager that opened it.
         /// </summary>
         internal Action<CadDocumentCookie>? Activator { get; set; }
+
+        /// <summary>The document's input point manager.</summary>
+        public InputPointManagerCookie InputPointManager { get; } = new();
     }
 }
