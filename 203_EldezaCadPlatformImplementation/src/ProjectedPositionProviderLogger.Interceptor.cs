@@ -11,9 +11,9 @@ namespace Eldeza.CadPlatform.Implementation {
 	/// <inheritdoc />
 	[DebuggerStepThrough]
 	[Eldeza.Interceptors.InterceptorProxyClass]
-	public sealed class CallLoggerForProjectedPositionProvider : global::Eldeza.CadPlatform.IProjectedPositionProvider {
+	public sealed class CallLoggerForProjectedPositionProvider : global::Eldeza.CadPlatform.Implementation.IProjectedPositionProvider {
 		#region Constructors and fields
-		readonly global::Eldeza.CadPlatform.IProjectedPositionProvider __item0;
+		readonly global::Eldeza.CadPlatform.Implementation.IProjectedPositionProvider __item0;
 
 		readonly ILogger _logger;
 
