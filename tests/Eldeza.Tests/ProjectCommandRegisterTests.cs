@@ -66,9 +66,13 @@ public sealed class ProjectCommandRegisterTests : IDisposable
 
         public Task OnRaise(EventPack<NotificationEventArgs> pack)
         {
+            // Only warnings: opening a project on this machine also reports the missing program repository folder as an error.
             foreach (var message in pack)
             {
-                Messages.Writer.TryWrite(message.EventArgs);
+                if (message.EventArgs.Level == NotificationLevel.Warning)
+                {
+                    Messages.Writer.TryWrite(message.EventArgs);
+                }
             }
 
             return Task.CompletedTask;
