@@ -33,7 +33,7 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
     public async Task The_commits_list_shows_the_cached_commits_and_offers_checkout_only_without_uncommitted_changes()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
         var main = new Branch(new BranchId(), "main");
         var commit = new Commit(new CommitId(), CommitId.EmptyId, main.Id, [], "first", null);
@@ -55,7 +55,7 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
     public async Task Products_with_old_families_are_reported_only_once_both_the_connection_point_and_the_mesh_halves_are_cached()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
         var client = new Factory<IConcurrentClientRepository>().Create(project);
         var connectionPoints = new ProductsWithOldConnectionPointsData(ImmutableDictionary<RepositoryObjectId, ProductWithOldConnectionPoints>.Empty);
@@ -74,13 +74,5 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
-    {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
     }
 }

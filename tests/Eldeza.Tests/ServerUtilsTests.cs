@@ -42,7 +42,7 @@ public sealed class ServerUtilsTests : IDisposable
     public async Task A_cloned_product_instance_is_added_to_its_product_and_moved_by_the_clone_transformation()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var cloneService = new Factory<ISpaceObjectCloneService>().Create(project);
         var source = default(ProductInstanceId);
@@ -73,7 +73,7 @@ public sealed class ServerUtilsTests : IDisposable
     public async Task An_axis_moved_by_its_grips_has_its_interpolation_points_shifted()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var mover = new Factory<IConcurrentPredefinedFamilySpaceObjectGripsMover>().Create(project);
         var axisId = default(FamilyId);
@@ -95,7 +95,7 @@ public sealed class ServerUtilsTests : IDisposable
     public async Task A_building_of_the_standard_components_repository_is_listed_under_its_family_once_loaded()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var path = Path.Combine(_dataFolder, "StandardComponents");
         using (var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(project).Create(project, path))
         {
@@ -114,14 +114,6 @@ public sealed class ServerUtilsTests : IDisposable
     }
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
-
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
-    {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
 
     private static TransformationMatrix Shift(double x) =>
         new(new Position3D(ValueObjectsAccess.Meter.FromMeter(x), Meter.Zero, Meter.Zero), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));

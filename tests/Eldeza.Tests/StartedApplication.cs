@@ -12,6 +12,7 @@ using Eldeza.Core;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Implementation;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Diagnostics;
 using Eldeza.Infrastructure.Implementation;
 using Eldeza.Infrastructure.Implementation.Exceptions;
@@ -107,6 +108,18 @@ internal sealed class StartedApplication : IDisposable
     /// The application lifetime, for project lifetimes a test makes in it as 006's project lifetime manager does.
     /// </summary>
     public IAsyncLifetime ApplicationLifetime => _applicationLifetime;
+
+    /// <summary>
+    /// A project lifetime in the application lifetime, as 006's project lifetime manager makes one, for a project kept in
+    /// the given folder.
+    /// </summary>
+    public async Task<IAsyncNestedLifetime> OpenProject(string projectFolder)
+    {
+        Directory.CreateDirectory(projectFolder);
+        var configuration = new ProjectConfiguration(false, projectFolder, "Project1");
+        return await _applicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+    }
 
     public void Dispose()
     {

@@ -40,7 +40,7 @@ public sealed class TableViewVisualizationTests : IDisposable
     public async Task A_cell_mask_is_built_from_its_pieces_with_the_counters_and_summation_they_refer_to()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var names = Names();
         IMaskSubstring[] pieces =
         {
@@ -68,7 +68,7 @@ public sealed class TableViewVisualizationTests : IDisposable
     public async Task A_pasted_counter_keeps_its_id_but_the_global_counter_becomes_the_target_masks_and_no_mask_gives_an_error_piece()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var converter = new Factory<IReadOnlyList<IExpressionSubstringDtoConverter>>().Create(project).Single(c => c.ValueType == typeof(CounterMaskSubstring));
         var source = new MaskStateProvider(new Mask(NewId(), Names()));
         var target = new MaskStateProvider(new Mask(_total, Names()));
@@ -124,14 +124,6 @@ public sealed class TableViewVisualizationTests : IDisposable
     public void Dispose()
     {
         StartedApplication.DeleteDataFolder(_dataFolder);
-    }
-
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
-    {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
     }
 
     private CountersNames Names()

@@ -31,7 +31,7 @@ public sealed class ViewDocumentDrawingTests : IDisposable
     public async Task A_changed_model_object_is_redrawn_only_in_the_views_that_show_it()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject();
+        await using var project = await application.OpenProject(_dataFolder);
         var synchronizer = new Factory<IConcurrentDwgViewDataSynchronizer>().Create(project);
         var (showing, notShowing) = (new SceneUpdateLog(), new SceneUpdateLog());
         var (objectId, showingView, otherView) = (NewId(), new ViewId(NewId()), new ViewId(NewId()));
@@ -43,14 +43,6 @@ public sealed class ViewDocumentDrawingTests : IDisposable
 
         Assert.Equal(objectId, await showing.Updated.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         Assert.Empty(notShowing.Calls);
-
-        async Task<IAsyncNestedLifetime> OpenProject()
-        {
-            Directory.CreateDirectory(_dataFolder);
-            var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-            return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-                new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        }
     }
 
     public void Dispose()

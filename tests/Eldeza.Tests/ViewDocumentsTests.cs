@@ -30,7 +30,7 @@ public sealed class ViewDocumentsTests : IDisposable
     public async Task A_view_opened_in_the_project_is_made_in_its_Dwg_folder_opened_on_the_host_and_read_by_the_view_opener()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var viewId = NewViewId();
 
         new Factory<IConcurrentEventPublisher>().Create(project).Publish(typeof(object), new OpenDwgViewEventArgs(new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false)));
@@ -49,7 +49,7 @@ public sealed class ViewDocumentsTests : IDisposable
     public async Task A_view_already_open_is_brought_to_the_front_not_opened_twice()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var executor = new Factory<IConcurrentOpenDwgExecutor>().Create(project);
         var docManager = application.Host.DocManager;
         var (first, second) = (new ViewDwgDocumentDescriptor(NewViewId(), "A.dwg", false), new ViewDwgDocumentDescriptor(NewViewId(), "B.dwg", true));
@@ -68,14 +68,6 @@ public sealed class ViewDocumentsTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
-    {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
     }
 
     /// <summary>

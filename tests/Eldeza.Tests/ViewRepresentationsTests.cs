@@ -44,7 +44,7 @@ public sealed class ViewRepresentationsTests : IDisposable
     public async Task A_project_s_level_representation_draws_its_two_crossing_lines_and_is_bounded_by_them()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var (level, entry) = AddFamily<ILevel>(project);
 
         var representation = new VolumeLevelViewRepresentation(new Factory<IConcurrentEventPublisher>().Create(project),
@@ -66,14 +66,6 @@ public sealed class ViewRepresentationsTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
-    {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
     }
 
     /// <summary>
