@@ -8,7 +8,6 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
 using Eldeza.Interceptors;
 
 namespace Eldeza.CadViewDocuments

@@ -29,7 +29,7 @@ public abstract class ConcurrentProductInstanceLayerProviderBase : IConcurrentPr
 
         if (is2DDocument && HasGraphicSymbol(productInstanceId, viewId))
         {
-            layerName = _layerNameProvider.GetLayerName(Layer.Default, is2DDocument);
+            layerName = _layerNameProvider.GetLayerName(Layer.Element, is2DDocument);
             return true;
         }
         

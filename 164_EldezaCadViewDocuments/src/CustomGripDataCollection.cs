@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Eldeza.CadViewEntities;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
 
 
 namespace Eldeza.CadViewDocuments;

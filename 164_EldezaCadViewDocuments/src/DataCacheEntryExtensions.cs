@@ -11,7 +11,7 @@ public static class DataCacheEntryExtensions
     /// of other data types give false.
     /// </summary>
     public static bool IsEntryOfDrawableFamilyData<TFamilyFacade>(this IDataCacheEntry entry) 
-        where TFamilyFacade : IDrawable
+        where TFamilyFacade : class, IDrawable
     {
         Guard.ThrowIf.Argument.IsNull(entry, nameof(entry));
         return entry is IDataCacheEntry<IDrawableFamilyData<TFamilyFacade>>;

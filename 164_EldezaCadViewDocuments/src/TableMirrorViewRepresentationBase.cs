@@ -13,6 +13,8 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using System;
 using System.Collections.Generic;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 

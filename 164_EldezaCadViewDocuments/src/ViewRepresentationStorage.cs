@@ -3,7 +3,6 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.Collections.Enumerators;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
