@@ -19,11 +19,11 @@ public sealed partial class ProjectionTransformationService : ITransformationSer
 
     private readonly WorldToZPlaneProjection _worldToZPlaneProjection = new WorldToZPlaneProjection();
 
-    public ProjectionTransformationService(IDataCacheEntry<ISpaceDwgViewData> spaceDwgViewData)
+    public ProjectionTransformationService(IDataCacheEntry<ISpaceDwgViewData> viewDataEntry)
     {
-        Guard.ThrowIf.Argument.IsNull(spaceDwgViewData);
+        Guard.ThrowIf.Argument.IsNull(viewDataEntry);
 
-        _spaceDwgViewData = spaceDwgViewData;
+        _spaceDwgViewData = viewDataEntry;
     }
 
     /// <summary>
