@@ -73,10 +73,10 @@ namespace Eldeza.CadCommands.Implementation.Project
             // current state when it runs.
             parameters =
                 new ProjectDocumentCommandParameters(
-                    relatedDocument: document,
+                    document: document,
                     viewId: documentId,
-                    documentDataCacheEntry: documentDataCacheEntry,
-                    productDataCacheEntry: productDataCacheEntry);
+                    dwgViewDataEntry: documentDataCacheEntry,
+                    productDataEntry: productDataCacheEntry);
 
             return true;
         }
