@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform;
 using Eldeza.Core.Container.Attributes;
@@ -83,7 +84,7 @@ internal sealed class ConcurrentInMemoryViewDatabaseHolder : IConcurrentInMemory
             // Reached when no cached view data exists, the file cannot be created or the database
             // cannot be provided; the view waits as pending until a data change reopens it.
             _store.AddPendingView(viewId);
-        });
+        }, CancellationToken.None);
     }
 
     /// <inheritdoc />
@@ -91,7 +92,7 @@ internal sealed class ConcurrentInMemoryViewDatabaseHolder : IConcurrentInMemory
     {
         // Runs on the CAD context like every other store mutation, so store updates are not
         // interleaved with the other handlers.
-        _contextExecutor.Execute(_ => _store.ReleaseHold(viewId));
+        _contextExecutor.Execute(_ => _store.ReleaseHold(viewId), CancellationToken.None);
     }
 
     /// <inheritdoc />
@@ -100,7 +101,7 @@ internal sealed class ConcurrentInMemoryViewDatabaseHolder : IConcurrentInMemory
         // The drained databases are already out of the store, so a failure on one still lets the
         // rest be detached and released.
         _contextExecutor.Execute(cadEnvironment =>
-            DetachAndDeleteAllOrThrowAggregate(cadEnvironment, _store.DrainUnheld()));
+            DetachAndDeleteAllOrThrowAggregate(cadEnvironment, _store.DrainUnheld()), CancellationToken.None);
     }
 
     /// <inheritdoc />
@@ -197,7 +198,7 @@ internal sealed class ConcurrentInMemoryViewDatabaseHolder : IConcurrentInMemory
                     ClearView(cadEnvironment, viewId);
                 }
             }
-        });
+        }, CancellationToken.None);
 
         return Task.CompletedTask;
     }

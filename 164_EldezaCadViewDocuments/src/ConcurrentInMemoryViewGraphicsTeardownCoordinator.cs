@@ -1,3 +1,4 @@
+using System.Threading;
 using Eldeza.CadPlatform;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -45,6 +46,6 @@ internal sealed class ConcurrentInMemoryViewGraphicsTeardownCoordinator : BaseDi
             _documentsDetacher.DetachAllAttachedDocuments(cadEnvironment);
             // Throws an aggregate if any release fails, after every database has been tried.
             _databaseReleaser.ReleaseAllHeldDatabases(cadEnvironment);
-        });
+        }, CancellationToken.None);
     }
 }

@@ -22,6 +22,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace Eldeza.CadViewDocuments
 {
@@ -265,9 +266,9 @@ namespace Eldeza.CadViewDocuments
         {
             Guard.ThrowIf.Argument.IsNull(databaseId, nameof(databaseId));
 
-            // The work is run through the CAD context executor, and its result is discarded.
-            _ = _contextExecutor.Execute(env =>
-                ClearEntityRepresentations(databaseId, env.CadDatabaseProvider, env.OpenCadObjectService, env.DocManager, env.CurrentDocumentSwitcher));
+            // The work is run through the CAD context executor.
+            _contextExecutor.Execute(env =>
+                ClearEntityRepresentations(databaseId, env.CadDatabaseProvider, env.OpenCadObjectService, env.DocManager, env.CurrentDocumentSwitcher), CancellationToken.None);
         }
 
         private string? TryResolveProductName(ProductInstanceOrFamilyId id) =>

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;

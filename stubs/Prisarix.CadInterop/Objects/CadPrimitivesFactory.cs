@@ -25,5 +25,14 @@ namespace Prisarix.CadInterop.Objects
             ArgumentNullException.ThrowIfNull(entry);
             return entry.With(new DbLayerTableRecord(name));
         }
+
+        /// <summary>
+        /// Makes a new custom entity for the block entry; it joins the block when appended.
+        /// </summary>
+        public static DbNewEntity<T> CreateEntity<T>(DbBlockTableRecordEntry<T> entry) where T : CustomObjects.CadDbEntityBase
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            return new DbNewEntity<T>(entry.Record);
+        }
     }
 }

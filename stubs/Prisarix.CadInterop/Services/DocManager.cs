@@ -239,5 +239,20 @@ namespace Prisarix.CadInterop.Services
         /// Regenerates the drawings of the open documents.
         /// </summary>
         public void Regen() => RegenCount++;
+
+        /// <summary>
+        /// Lets go of a database opened without a document: no path opens it again.
+        /// </summary>
+        public void ReleaseDatabase(CadDatabaseCookie database)
+        {
+            ArgumentNullException.ThrowIfNull(database);
+            lock (_syncRoot)
+            {
+                foreach (var path in _databasesByPath.Where(pair => pair.Value.Equals(database.Id)).Select(pair => pair.Key).ToArray())
+                {
+                    _databasesByPath.Remove(path);
+                }
+            }
+        }
     }
 }

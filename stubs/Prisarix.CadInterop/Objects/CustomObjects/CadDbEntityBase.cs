@@ -102,7 +102,7 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
         /// <summary>
         /// Asks the host to redraw the entity.
         /// </summary>
-        protected void RecordGraphicsModified(bool graphicsModified) => GraphicsModifiedRecorded = graphicsModified;
+        public void RecordGraphicsModified(bool graphicsModified) => GraphicsModifiedRecorded = graphicsModified;
 
         /// <summary>
         /// Whether the graphic parts are to be rebuilt before the next draw.
@@ -211,5 +211,10 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
 
         private GraphicController CreateGraphicController() =>
             new(Application ?? throw new InvalidOperationException("The entity is not open."));
+
+        /// <summary>
+        /// Puts the entity on a layer, a hidden one too when allowed.
+        /// </summary>
+        public void SetLayer(ObjectId layerId, bool doSubEntities, bool allowHiddenLayer) => SetLayer(layerId, doSubEntities);
     }
 }

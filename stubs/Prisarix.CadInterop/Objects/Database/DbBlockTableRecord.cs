@@ -11,7 +11,7 @@ namespace Prisarix.CadInterop.Objects.Database
     /// </summary>
     public sealed class DbBlockTableRecord : DbSymbolTableRecord, IDbBlockTableRecord
     {
-        private readonly List<CadDbEntity> _entities = new();
+        private readonly List<CadDbObject> _entities = new();
 
         public DbBlockTableRecord(string name) : base(name)
         {
@@ -33,9 +33,18 @@ namespace Prisarix.CadInterop.Objects.Database
         /// </summary>
         public DbExtents? GetGeomExtents() => null;
 
-        public IEnumerable<ObjectId> NewIterator(bool skipErased)
+        public IEnumerable<ObjectId> NewIterator(bool skipErased = true, bool onlyEntities = true)
         {
             return _entities.Where(entity => !skipErased || !entity.IsErased).Select(entity => entity.Id).ToArray();
+        }
+
+        /// <summary>
+        /// Adds the custom entity to the block's database, owned by the block.
+        /// </summary>
+        internal void AppendEntity(CustomObjects.CadDbEntityBase entity)
+        {
+            Database.Add(entity, Id);
+            _entities.Add(entity);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
     /// </summary>
     public interface IDbBlockTableRecord : ICadDbObject
     {
-        IEnumerable<ObjectId> NewIterator(bool skipErased);
+        IEnumerable<ObjectId> NewIterator(bool skipErased = true, bool onlyEntities = true);
 
         /// <summary>
         /// The box around the block's entities; null when there is nothing to enclose.
