@@ -3,6 +3,7 @@ using System.Text;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
@@ -54,7 +55,7 @@ internal sealed class ConcurrentGraphicSymbolPartsProvider : IConcurrentGraphicS
             {
                 using (blockTableRecord.ToCookie())
                 {
-                    return blockTableRecord.ObjectId;
+                    return blockTableRecord.Id;
                 }
             }
         }

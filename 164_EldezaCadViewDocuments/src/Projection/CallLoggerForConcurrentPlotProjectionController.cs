@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Text;
+using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.Projection;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataProvider;

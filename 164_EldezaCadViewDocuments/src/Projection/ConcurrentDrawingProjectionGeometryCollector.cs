@@ -79,7 +79,7 @@ internal class ConcurrentDrawingProjectionGeometryCollector : IConcurrentDrawing
                 // Each object is drawn at the precision its own graphic state controller reports,
                 // so one view can mix detail levels.
                 EntityDrawContext context = EntityDrawContext.Visualization(precision);
-                yield return new ViewRepresentationWithDrawSettings(caviassRepresentation, in context);
+                yield return new ViewRepresentationWithDrawSettings(caviassRepresentation, context);
             }
         }
     }

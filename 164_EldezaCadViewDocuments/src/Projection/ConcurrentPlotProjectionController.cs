@@ -8,6 +8,7 @@ using Eldeza.Infrastructure.Model.Exceptions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Projection;
 using Eldeza.Utils;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Scaffolding;
 using System;
 using System.Collections.Generic;
@@ -83,7 +84,7 @@ internal sealed class ConcurrentPlotProjectionController : IConcurrentPlotProjec
         {
             // The plotted view may need projections of other views, so one session is started for
             // every resolved view that has a document.
-            IEnumerable<ViewId> viewIdsForPlot = _viewsResolver.ResolveViewsNeedingProjection(plottedViewId);
+            ConstantList<ViewId> viewIdsForPlot = _viewsResolver.ResolveViewsNeedingProjection(plottedViewId);
             foreach (ViewId viewId in viewIdsForPlot)
             {
                 if (_dwgViewDocumentContainer.TryGetDocument(viewId, out var document))

@@ -131,7 +131,7 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
 
             // Storage is cleared under the same lock as the epoch update, so a concurrent write
             // cannot land between the two and bring the graphics back.
-            _projectionStorage.RemoveProjections(_viewId, instanceIds.AsReadOnly());
+            _projectionStorage.RemoveProjections(_viewId, instanceIds);
         }
     }
 
@@ -338,7 +338,7 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
             // Записываем проекцию в буфер
             var saved = builder.MoveToConstant();
             if (saved.Any())
-                _projectionStorage.UpdateProjection(_viewId, saved.AsReadOnly());
+                _projectionStorage.UpdateProjection(_viewId, saved);
 
             // По окончании расчета сбрасываем указатель на партию объектов
             _buildingIds = null;

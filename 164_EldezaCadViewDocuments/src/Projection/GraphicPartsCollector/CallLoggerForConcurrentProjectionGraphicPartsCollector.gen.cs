@@ -36,7 +36,7 @@ namespace Eldeza.CadViewDocuments.Projection.GraphicPartsCollector
 		}
 
 
-		public Eldeza.CadViewDocuments.Projection.GraphicPartsCollector.ProjectionGraphicParts CollectForViewRepresentations( IEnumerable<Eldeza.CadViewDocuments.Projection.ViewRepresentationWithDrawSettings > representationsWithSettings,CancellationToken cancellationToken )
+		public Eldeza.CadViewDocuments.Projection.ProjectionGraphicParts CollectForViewRepresentations( IEnumerable<Eldeza.CadViewDocuments.Projection.ViewRepresentationWithDrawSettings > representationsWithSettings,CancellationToken cancellationToken )
         {
             const string __methodName = "Eldeza.CadViewDocuments.Projection.GraphicPartsCollector.ConcurrentProjectionGraphicPartsCollector.CollectForViewRepresentations";
 			var __builder = new StringBuilder();

@@ -15,5 +15,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// The box around the block's entities; null when there is nothing to enclose.
         /// </summary>
         DbExtents? GetGeomExtents();
+
+        /// <summary>The block's name.</summary>
+        string Name { get; }
+
+        /// <summary>Marks the block erased, or takes the mark off.</summary>
+        void Erase(bool erasing = true);
     }
 }
