@@ -52,6 +52,20 @@ public sealed class ProjectCommandRegisterTests : IDisposable
         Assert.False(notifications.TryRead(out _));
     }
 
+    [Fact]
+    public async Task An_open_project_s_document_command_is_refused_on_a_drawing_that_is_no_project_view()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
+        await using var project = await application.OpenProject(_dataFolder);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_CONVERT_CONNECTION_POINTS", application.Host.CreateEnvironment(), application.Host.DocManager.Open("Drawing1.dwg"));
+
+        Assert.Equal(MapperStrings.ProjectDocumentNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
