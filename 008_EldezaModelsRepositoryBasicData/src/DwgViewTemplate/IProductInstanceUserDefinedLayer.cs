@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// </summary>
     [PredefinedFamily("A7D0D6AB-D80E-4284-B874-60C6C05E2BEB", "ProductInstanceUserDefinedLayer")]
     [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(ProductInstanceUserDefinedLayerEqualityComparer))]
-    public interface IProductInstanceUserDefinedLayer : IViewDocumentFamily
+    public interface IProductInstanceUserDefinedLayer : IViewDocumentFamily, IMultipleFamilyFacade
     {
         /// <summary>
         /// Serialized as an instance id. Like the layer name below, it is never editable and always

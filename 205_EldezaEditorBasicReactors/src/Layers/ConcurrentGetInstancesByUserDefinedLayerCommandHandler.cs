@@ -1,3 +1,17 @@
+using System.Diagnostics.CodeAnalysis;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Basic.Events.Layers;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.Guard;
+
 namespace Eldeza.Editor.Basic.Reactors.Layers;
 
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
@@ -39,7 +53,7 @@ internal sealed class ConcurrentGetInstancesByUserDefinedLayerCommandHandler
             var instanceIds = ConstantSet.CreateBuilder<ProductInstanceId>();
 
             foreach (var instance in product.SelectProductInstances(
-                new ProductInstancesFilter(_ => true, includeNestedObjects: true)))
+                new ProductInstancesFilter(_ => true, depthSearch: true)))
             {
                 _ = instanceIds.Add(instance.Id);
             }
@@ -61,7 +75,7 @@ internal sealed class ConcurrentGetInstancesByUserDefinedLayerCommandHandler
                 if (viewInstancesIds.Contains(layerInfo.ProductInstanceId)
                     && string.Equals(layerInfo.LayerName, input.LayerName, StringComparison.OrdinalIgnoreCase))
                 {
-                    _ = layerInstancesIds.Add(layerInfo.ProductInstanceId);
+                    layerInstancesIds.Add(layerInfo.ProductInstanceId);
                 }
             }
 

@@ -1,3 +1,15 @@
+using System.Diagnostics.CodeAnalysis;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Basic.Events.Layers;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
+using Prisarix.Common.Guard;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 
 namespace Eldeza.Editor.Basic.Reactors.Layers;
@@ -55,6 +67,6 @@ internal sealed class ConcurrentResetProductInstancesLayerCommandHandler
                 }
             }
         },
-        TransactionDescription.ResetProductInstancesLayer);
+        TransactionDescription.ResetInstancesLayer);
     }
 }

@@ -7,5 +7,11 @@ namespace Prisarix.CadInterop.Objects
     public interface ICadDbObject : ICadDbObjectReadOnly
     {
         void Close();
+
+        /// <summary>Erases (or with false un-erases) the object, which must be open for write.</summary>
+        void Erase(bool erasing = true);
+
+        /// <summary>Whether the object is erased.</summary>
+        bool IsErased();
     }
 }

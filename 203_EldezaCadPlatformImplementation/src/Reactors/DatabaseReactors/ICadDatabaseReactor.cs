@@ -5,6 +5,6 @@ namespace Eldeza.CadPlatform.Implementation.Reactors.DatabaseReactors;
 /// implements the host's database reactor contract and passes each event on to the plug-in's
 /// database listeners.
 /// </summary>
-internal interface ICadDatabaseReactor
+internal interface ICadDatabaseReactor : Prisarix.CadInterop.Reactors.DatabaseReactors.IDatabaseReactor
 {
 }

@@ -29,5 +29,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         /// <summary>The id of the line type of what is drawn on the layer.</summary>
         public ObjectId LineTypeObjectId { get; set; }
+
+        /// <summary>The handle of the database the layer is in.</summary>
+        public CadDatabaseCookie GetDatabase() => new(Database.Id);
     }
 }

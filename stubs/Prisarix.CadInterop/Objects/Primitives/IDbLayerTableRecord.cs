@@ -27,5 +27,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         /// <summary>The id of the line type of what is drawn on the layer.</summary>
         ObjectId LineTypeObjectId { get; set; }
+
+        /// <summary>The handle of the database the layer is in.</summary>
+        CadDatabaseCookie GetDatabase();
     }
 }
