@@ -81,6 +81,11 @@ public readonly ref struct CadEnvironment
     public Prisarix.CadInterop.Services.DatabaseReactorRegister DatabaseReactorRegister { get; }
 
     /// <summary>
+    /// Captures and applies tables' content in this environment.
+    /// </summary>
+    public McTableSnapshots McTableSnapshots => new McTableSnapshots(this);
+
+    /// <summary>
     /// False for default(CadEnvironment); the struct attribute requires checking it before touching
     /// any service.
     /// </summary>

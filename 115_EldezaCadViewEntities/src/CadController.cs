@@ -17,6 +17,7 @@ public readonly ref struct CadController
     Guard.ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized, nameof(cadEnvironment));
     Guard.ThrowIf.Argument.IsNull(entityDatabaseProvider, nameof(entityDatabaseProvider));
 
+    McTableSnapshots = cadEnvironment.McTableSnapshots;
     OpenCadObjectService = cadEnvironment.OpenCadObjectService;
     DocManager = cadEnvironment.DocManager;
     PartsManipulator = cadEnvironment.Mc3DPartsManipulator;
@@ -25,6 +26,7 @@ public readonly ref struct CadController
     DatabaseProvider = cadEnvironment.CadDatabaseProvider;
   }
 
+  public McTableSnapshots McTableSnapshots { get; }
   public OpenCadObjectService OpenCadObjectService { get; }
   public DocManager DocManager { get; }
   public Mc3DPartsManipulator PartsManipulator { get; }

@@ -1,3 +1,8 @@
+using Eldeza.CadViewDocuments;
+using Eldeza.TableView.Render;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Common.Guard;
+
 namespace Eldeza.CadTableView;
 
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]

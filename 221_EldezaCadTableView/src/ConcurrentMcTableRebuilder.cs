@@ -1,3 +1,13 @@
+using Eldeza.CadPlatform.Services;
+using Eldeza.ModelsRepository.BasicData.Tables;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.TableView.Render;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Objects.Primitives.Table;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.Guard;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+
 namespace Eldeza.CadTableView;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using Prisarix.Common.Guard;
+
 namespace Eldeza.CadTableView;
 
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]

@@ -1,3 +1,13 @@
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewDocuments.Stamps;
+using Eldeza.CadViewEntities;
+using Eldeza.ModelsRepository.BasicData.Documentation;
+using Eldeza.ModelsRepository.BasicData.Tables;
+using Eldeza.TableView.Render;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.Guard;
+
 namespace Eldeza.CadTableView;
 
 /// <summary>

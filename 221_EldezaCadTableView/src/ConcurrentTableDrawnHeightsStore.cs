@@ -1,3 +1,8 @@
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.Guard;
+using Prisarix.Common.ValueObjects.Common;
+
 namespace Eldeza.CadTableView;
 
 /// <summary>

@@ -1,3 +1,10 @@
+using System.Diagnostics.CodeAnalysis;
+using Eldeza.CadPlatform;
+using Eldeza.CadViewDocuments;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.Guard;
+using Prisarix.Scaffolding;
+
 namespace Eldeza.CadTableView;
 
 /// <summary>

@@ -198,9 +198,9 @@ internal sealed class ConcurrentTablePaginator : IConcurrentTablePaginator
     /// </summary>
     private static Position2D NextPageOrigin(TablePage page, Distance width, PlacedTablePagination pagination) => pagination.PagesFlow switch
     {
-        TablePagesFlow.Vertical => new(page.Origin.X, page.Origin.Y - (page.Height + pagination.PagesGap)),
-        TablePagesFlow.HorizontalLeft => new(page.Origin.X - (width + pagination.PagesGap), page.Origin.Y),
-        TablePagesFlow.HorizontalRight => new(page.Origin.X + (width + pagination.PagesGap), page.Origin.Y),
+        TablePagesFlow.Vertical => new(page.Origin.X, page.Origin.Y - (page.Height + pagination.PagesGap).Meter),
+        TablePagesFlow.HorizontalLeft => new(page.Origin.X - (width + pagination.PagesGap).Meter, page.Origin.Y),
+        TablePagesFlow.HorizontalRight => new(page.Origin.X + (width + pagination.PagesGap).Meter, page.Origin.Y),
         _ => throw new ArgumentOutOfRangeException(nameof(pagination), pagination.PagesFlow, message: null)
     };
 

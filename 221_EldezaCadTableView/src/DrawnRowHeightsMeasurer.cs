@@ -1,3 +1,4 @@
+using Eldeza.CadPlatform;
 using Eldeza.CadViewEntities;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.TableView.Render;

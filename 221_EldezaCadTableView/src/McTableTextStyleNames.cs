@@ -7,7 +7,7 @@ namespace Eldeza.CadTableView
 	/// Исправленные имена table-специфичных текстовых стилей шаблона.
 	/// </summary>
 	[StructShouldBeCheckedBeforeUse("IsValid")]
-	internal readonly ref struct McTableTextStyleNames
+	internal readonly ref partial struct McTableTextStyleNames
 	{
 		/// <summary>
 		/// Maps each table-specific temporary text style name to the template text style name; the

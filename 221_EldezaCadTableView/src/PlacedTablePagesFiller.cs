@@ -13,6 +13,7 @@ using Prisarix.CadInterop.Objects.Primitives.Table;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
+using CadPrimitivesFactory = Eldeza.CadPlatform.CadPrimitivesFactory;
 
 namespace Eldeza.CadTableView
 {

@@ -16,16 +16,16 @@ internal static class TableCellValuePrecisionExtensions
         => precision switch
         {
             TableCellValuePrecision.Default => McTableCellPrecision.Default,
-            TableCellValuePrecision.Integer => McTableCellPrecision.Integer,
-            TableCellValuePrecision.Decimal1 => McTableCellPrecision.Decimal1,
-            TableCellValuePrecision.Decimal2 => McTableCellPrecision.Decimal2,
-            TableCellValuePrecision.Decimal3 => McTableCellPrecision.Decimal3,
-            TableCellValuePrecision.Decimal4 => McTableCellPrecision.Decimal4,
-            TableCellValuePrecision.Decimal5 => McTableCellPrecision.Decimal5,
-            TableCellValuePrecision.Decimal6 => McTableCellPrecision.Decimal6,
-            TableCellValuePrecision.Decimal7 => McTableCellPrecision.Decimal7,
-            TableCellValuePrecision.Decimal8 => McTableCellPrecision.Decimal8,
-            TableCellValuePrecision.Decimal9 => McTableCellPrecision.Decimal9,
+            TableCellValuePrecision.ZeroPlaces => McTableCellPrecision.Integer,
+            TableCellValuePrecision.OnePlace => McTableCellPrecision.Decimal1,
+            TableCellValuePrecision.TwoPlaces => McTableCellPrecision.Decimal2,
+            TableCellValuePrecision.ThreePlaces => McTableCellPrecision.Decimal3,
+            TableCellValuePrecision.FourPlaces => McTableCellPrecision.Decimal4,
+            TableCellValuePrecision.FivePlaces => McTableCellPrecision.Decimal5,
+            TableCellValuePrecision.SixPlaces => McTableCellPrecision.Decimal6,
+            TableCellValuePrecision.SevenPlaces => McTableCellPrecision.Decimal7,
+            TableCellValuePrecision.EightPlaces => McTableCellPrecision.Decimal8,
+            TableCellValuePrecision.NinePlaces => McTableCellPrecision.Decimal9,
             _ => throw new ArgumentOutOfRangeException(nameof(precision), precision, null),
         };
 }

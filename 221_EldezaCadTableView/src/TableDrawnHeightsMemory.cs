@@ -18,7 +18,7 @@ namespace Eldeza.CadTableView;
 /// The drawn table is split into measurement units. The heights of every unit are looked up in the store, and the rows
 /// of every unit whose heights are missing are appended, once per distinct unit, into one measurement structure.
 /// </remarks>
-internal sealed class TableDrawnHeightsMemory
+internal sealed partial class TableDrawnHeightsMemory
 {
     /// <summary>
     /// The concurrent store the heights are read from and saved to.
@@ -66,12 +66,12 @@ internal sealed class TableDrawnHeightsMemory
         // Maps each missing unit key to the index of its first row in the measurement structure,
         // which is where its measured heights are later read from.
         var unitOffsetsInStructureToMeasure = ConstantDictionary.CreateBuilder<TableMeasureUnitKey, int>(
-            initialCapacity: 0);
+            capacity: 0);
 
         ConstantList<TableRenderRow>.Builder measureRows = ConstantList.CreateBuilder<TableRenderRow>(
-            initialCapacity: 0);
+            capacity: 0);
         ConstantList<TableRenderMergedRegion>.Builder measureMergedRegions = ConstantList.CreateBuilder<TableRenderMergedRegion>(
-            initialCapacity: 0);
+            capacity: 0);
 
         foreach (TableMeasureUnit unit in units)
         {
@@ -187,7 +187,7 @@ internal sealed class TableDrawnHeightsMemory
     /// <returns>The measurement units of the <paramref name="sections"/>.</returns>
     private static ConstantList<TableMeasureUnit> SplitIntoUnits(ConstantList<TableRenderSection> sections)
     {
-        ConstantList<TableMeasureUnit>.Builder units = ConstantList.CreateBuilder<TableMeasureUnit>(initialCapacity: 0);
+        ConstantList<TableMeasureUnit>.Builder units = ConstantList.CreateBuilder<TableMeasureUnit>(capacity: 0);
 
         // Each data row range becomes its own unit, so equal ranges in different tables or
         // sections can share stored heights.
@@ -231,7 +231,7 @@ internal sealed class TableDrawnHeightsMemory
     /// <summary>
     /// Planned measurement of one drawn table.
     /// </summary>
-    public sealed class Measurement
+    public sealed partial class Measurement
     {
         /// <summary>
         /// The concurrent store the heights are read from and saved to.

@@ -25,11 +25,11 @@ internal static class TableHorizontalFitExtensions
         // falling back to a default.
         return fit switch
         {
-            TableHorizontalFit.Character => McTableHorizontalFit.NoLimit,
+            TableHorizontalFit.None => McTableHorizontalFit.None,
 
-            TableHorizontalFit.Word => McTableHorizontalFit.ClipByComma,
+            TableHorizontalFit.Shrink => McTableHorizontalFit.Shrink,
 
-            TableHorizontalFit.Phrase => McTableHorizontalFit.ClipByEndOfSentence,
+            TableHorizontalFit.Wrap => McTableHorizontalFit.Wrap,
 
             _ => throw new ArgumentOutOfRangeException(nameof(fit), fit, null)
         };

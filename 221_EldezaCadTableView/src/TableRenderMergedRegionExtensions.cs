@@ -22,8 +22,7 @@ internal static class TableRenderMergedRegionExtensions
 
             // Both bounds move by the same amount, so the region keeps its height. For example,
             // rows 5..7 shifted by -5 become rows 0..2.
-            result.Top = region.Top + rowShift;
-            result.Bottom = region.Bottom + rowShift;
+            result = result with { Top = region.Top + rowShift, Bottom = region.Bottom + rowShift };
 
             return result;
         }

@@ -25,15 +25,15 @@ internal static class TableSectionKindExtensions
             // undefined cast value, throws instead of falling back to a default section.
             return kind switch
             {
-                TableSectionKind.Header => McTableSectionType.Header,
-                TableSectionKind.HeaderFirstRow => McTableSectionType.HeaderFirstRow,
-                TableSectionKind.HeaderRepeat => McTableSectionType.HeaderRepeat,
-                TableSectionKind.HeaderAfterBreak => McTableSectionType.HeaderAfterBreak,
-                TableSectionKind.Body => McTableSectionType.Body,
-                TableSectionKind.BodyFirstRow => McTableSectionType.BodyFirstRow,
-                TableSectionKind.Footer => McTableSectionType.Footer,
-                TableSectionKind.FooterByBreak => McTableSectionType.FooterByBreak,
-                TableSectionKind.FooterLastRow => McTableSectionType.FooterLastRow,
+                TableSectionKind.CommonHeaderOnFirstPage => McTableSectionType.CommonHeaderOnFirstPage,
+                TableSectionKind.FirstPageHeader => McTableSectionType.FirstPageHeader,
+                TableSectionKind.CommonHeaderOnEveryPage => McTableSectionType.CommonHeaderOnEveryPage,
+                TableSectionKind.LastPageHeader => McTableSectionType.LastPageHeader,
+                TableSectionKind.Data => McTableSectionType.Data,
+                TableSectionKind.CommonFooter => McTableSectionType.CommonFooter,
+                TableSectionKind.FirstPageFooter => McTableSectionType.FirstPageFooter,
+                TableSectionKind.CommonFooterOnEveryPage => McTableSectionType.CommonFooterOnEveryPage,
+                TableSectionKind.LastPageFooter => McTableSectionType.LastPageFooter,
                 _ => throw new ArgumentOutOfRangeException(nameof(kind), kind, null)
             };
         }

@@ -13,7 +13,7 @@ internal static class TableVerticalAlignmentExtensions
         return alignment switch
         {
             TableVerticalAlignment.Bottom => McTableVerticalAlignment.Bottom,
-            TableVerticalAlignment.Middle => McTableVerticalAlignment.Middle,
+            TableVerticalAlignment.Center => McTableVerticalAlignment.Middle,
             TableVerticalAlignment.Top => McTableVerticalAlignment.Top,
             _ => throw new ArgumentOutOfRangeException(nameof(alignment), alignment, null)
         };

@@ -12,10 +12,10 @@ internal static class TableVerticalFitExtensions
     {
         return fit switch
         {
-            TableVerticalFit.Free => McTableVerticalFit.Free,
-            TableVerticalFit.Fixed => McTableVerticalFit.Fixed,
-            TableVerticalFit.FitTillMin => McTableVerticalFit.FitTillMin,
-            TableVerticalFit.FitTillMax => McTableVerticalFit.FitTillMax,
+            TableVerticalFit.None => McTableVerticalFit.None,
+            TableVerticalFit.Shrink => McTableVerticalFit.Shrink,
+            TableVerticalFit.Expand => McTableVerticalFit.Expand,
+            TableVerticalFit.AddRows => McTableVerticalFit.AddRows,
             _ => throw new ArgumentOutOfRangeException(nameof(fit), fit, null)
         };
     }

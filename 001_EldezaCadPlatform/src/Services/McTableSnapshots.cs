@@ -1,3 +1,6 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Objects.Primitives.Table;
 
 namespace Eldeza.CadPlatform.Services;

@@ -3,6 +3,7 @@ using System;
 using Prisarix.CadInterop.Collections;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Objects.Primitives.Table;
 
 namespace Prisarix.CadInterop.Objects
 {
@@ -24,6 +25,20 @@ namespace Prisarix.CadInterop.Objects
         {
             ArgumentNullException.ThrowIfNull(entry);
             return entry.With(new DbLayerTableRecord(name));
+        }
+
+        /// <summary>
+        /// Makes the entry a new table of the block of the given id, the entry's block.
+        /// </summary>
+        public static BlockTableRecordEntry<IMcTable> CreateMcTable(BlockTableRecordEntry<IMcTable> entry, ObjectId ownerId)
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            if (!entry.RecordId.Equals(ownerId))
+            {
+                throw new ArgumentException("The owner is not the entry's block.", nameof(ownerId));
+            }
+
+            return entry.With(new McTable());
         }
     }
 }

@@ -12,10 +12,5 @@ namespace Prisarix.CadInterop.Objects
         /// The id of the block table record that owns the entity.
         /// </summary>
         ObjectId BlockId();
-
-        /// <summary>
-        /// The handle of the database the entity is in.
-        /// </summary>
-        CadDatabaseCookie GetDatabase();
     }
 }

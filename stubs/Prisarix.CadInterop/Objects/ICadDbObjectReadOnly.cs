@@ -9,5 +9,8 @@ namespace Prisarix.CadInterop.Objects
     public interface ICadDbObjectReadOnly
     {
         ObjectId Id { get; }
+
+        /// <summary>The handle of the database the object is in.</summary>
+        CadDatabaseCookie GetDatabase();
     }
 }

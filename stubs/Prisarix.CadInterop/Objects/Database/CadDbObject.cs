@@ -84,6 +84,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         public bool IsWriteEnabled => _openForWrite;
 
+        CadDatabaseCookie ICadDbObjectReadOnly.GetDatabase() => new(Database.Id);
+
         internal void AddReactor(ICadDbObjectReactor reactor) => _reactors.Add(reactor);
 
         internal void RemoveReactor(ICadDbObjectReactor reactor) => _reactors.Remove(reactor);

@@ -37,5 +37,8 @@ namespace Prisarix.CadInterop.Objects.Database
         {
             return _entities.Where(entity => !skipErased || !entity.IsErased).Select(entity => entity.Id).ToArray();
         }
+
+        /// <summary>The block's id.</summary>
+        public ObjectId ObjectId => Id;
     }
 }
