@@ -86,6 +86,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         bool ICadDbObject.IsErased() => IsErased;
 
+        CadDatabaseCookie ICadDbObjectReadOnly.GetDatabase() => new(Database.Id);
+
         internal void AddReactor(ICadDbObjectReactor reactor) => _reactors.Add(reactor);
 
         internal void RemoveReactor(ICadDbObjectReactor reactor) => _reactors.Remove(reactor);

@@ -46,5 +46,8 @@ namespace Prisarix.CadInterop.Objects.Database
             Database.Add(entity, Id);
             _entities.Add(entity);
         }
+
+        /// <summary>The block's id.</summary>
+        public ObjectId ObjectId => Id;
     }
 }

@@ -21,5 +21,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         /// <summary>Marks the block erased, or takes the mark off.</summary>
         void Erase(bool erasing = true);
+
+        /// <summary>The block's id.</summary>
+        ObjectId ObjectId { get; }
     }
 }
