@@ -1,4 +1,5 @@
 using Eldeza.CadPalettes;
+using Eldeza.CadPalettes.Implementation;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Palettes;
 using Eldeza.EventBroker;

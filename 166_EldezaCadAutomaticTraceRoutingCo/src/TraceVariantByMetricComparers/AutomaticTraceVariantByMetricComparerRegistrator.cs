@@ -23,7 +23,7 @@ internal sealed class AutomaticTraceVariantByMetricComparerRegistrator :
 
         return typesProvider.TypesWithAttribute<AutomaticTraceVariantByMetricComparerAttribute>()
             .ThrowIfNotAssignableTo<IConcurrentAutomaticTraceVariantByMetricComparer>()
-            .Select(type => new SingletonRegistration<IProjectLifetimeTag>(type, exposeAsProvider: true))
+            .Select(type => new SingletonRegistration<IProjectLifetimeTag>(type))
             .ToList();
     }
 }

@@ -1,0 +1,10 @@
+namespace Eldeza.CadAutomaticTraceRouting.Commands.TraceVariantsSorting;
+
+/// <summary>
+/// The direction in which the variant selection window sorts route variants.
+/// </summary>
+internal enum SortingOrder
+{
+    ByAscending,
+    ByDescending
+}
