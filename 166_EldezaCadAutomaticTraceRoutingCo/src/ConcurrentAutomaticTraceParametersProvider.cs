@@ -84,9 +84,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands {
 				Strings.ApplyStartOrEndSystemAndConstructionQuestion,
 				Strings.SystemAndConstructionDontMatch,
 				MessageBoxButton.YesNoCancel,
-				MessageBoxImage.None,
-				MessageBoxResult.None,
-				null);
+				MessageBoxImage.None);
 
 			switch(issueResolution) {
 				case MessageBoxResult.Yes:
