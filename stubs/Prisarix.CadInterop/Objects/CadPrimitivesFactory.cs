@@ -37,17 +37,20 @@ namespace Prisarix.CadInterop.Objects
         }
 
         /// <summary>
-        /// Makes the entry a new table of the block of the given id, the entry's block.
+        /// Makes a new table in the entry's block (of the given id) and appends it; it comes back opened for write.
         /// </summary>
-        public static BlockTableRecordEntry<IMcTable> CreateMcTable(BlockTableRecordEntry<IMcTable> entry, ObjectId ownerId)
+        public static IMcTable CreateMcTable(DbBlockTableRecordEntry<IMcTable> entry, ObjectId ownerId)
         {
             ArgumentNullException.ThrowIfNull(entry);
-            if (!entry.RecordId.Equals(ownerId))
+            if (!entry.Record.Id.Equals(ownerId))
             {
                 throw new ArgumentException("The owner is not the entry's block.", nameof(ownerId));
             }
 
-            return entry.With(new McTable());
+            var table = new McTable();
+            entry.Record.AppendEntity(table);
+            table.Open(entry.Record.Application ?? throw new InvalidOperationException("The block is not open."), OpenMode.ForWrite);
+            return table;
         }
     }
 }
