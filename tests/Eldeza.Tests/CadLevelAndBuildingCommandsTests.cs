@@ -1,3 +1,8 @@
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.BasicData.Levels;
+using Eldeza.ModelsRepository.BasicData.Building;
+using Eldeza.ModelsRepository.BasicData;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +28,44 @@ namespace Eldeza.Tests;
 public sealed class CadLevelAndBuildingCommandsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_level_and_a_building_sent_with_the_prompts_answers_are_in_the_view_s_product_with_their_number_and_names()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ModelId model = default, level = default, building = default;
+        ViewId view = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            view = product.NewView<IProductSpaceDwgView>().Id;
+            var levelProduct = access.NewProduct();
+            levelProduct.AddFamilyOrThrow<ILevel>();
+            levelProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var buildingProduct = access.NewProduct();
+            buildingProduct.AddFamilyOrThrow<IBuilding>();
+            buildingProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            (model, level, building) = (product.Id.ModelId, levelProduct.Id.ModelId, buildingProduct.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var point = new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(4));
+
+        var levelResult = await client.ExecuteCommandAsync(new AddLevelCommand(model, level, view,
+            new TransformationMatrix(point, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis), "1", "Ground floor")).WaitAsync(TimeSpan.FromSeconds(30));
+        var buildingResult = await client.ExecuteCommandAsync(new AddNewBuildingCommand(model, building, view, "Main", point)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(levelResult.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId levelId));
+        Assert.True(buildingResult.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId buildingId));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProductInstance(levelId, out var levelInstance));
+        Assert.True(read.TryGetProductInstance(buildingId, out var buildingInstance));
+        var levelFacade = levelInstance.GetPredefinedFacadeOrThrow<ILevel>();
+        Assert.Equal(("1", "Ground floor", "Main"), (levelFacade.Label, levelFacade.LevelName, buildingInstance.GetPredefinedFacadeOrThrow<IBuilding>().BuildingName));
+        Assert.Equal((point, point), (levelInstance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation,
+            buildingInstance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation));
+    }
 
     [Fact]
     public async Task A_level_on_a_view_the_product_lacks_and_a_building_of_a_missing_product_are_refused_with_their_errors()

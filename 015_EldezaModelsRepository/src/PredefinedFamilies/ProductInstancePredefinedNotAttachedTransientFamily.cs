@@ -32,7 +32,7 @@ namespace Eldeza.ModelsRepository.PredefinedFamilies
         /// </summary>
         private readonly IPredefinedFamily _value;
         /// <inheritdoc/>
-        public IFamilyFacadePropertiesSetter<TFacade> EditableFacade() => _value.AsEditable<TFacade>();
+        public IFamilyFacadePropertiesSetter<TFacade> EditableFacade() => _value.AsTransientEditable<TFacade>();
         /// <inheritdoc/>
         public IPredefinedFamily AsRepositoryObject() => _value;
         /// <summary>
