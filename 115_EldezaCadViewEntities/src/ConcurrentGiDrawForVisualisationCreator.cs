@@ -52,7 +52,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
     /// Scales geometry by the view's drawing scale but never adds the vertical projection, whatever
     /// the view's projection flag says.
     /// </summary>
-    public IGiWorldDraw CreateWorldDrawWithoutProjection(IGiWorldDraw giWorldDraw,
+    public IGiWorldDraw CreateWorldDrawWithoutProjection(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw giWorldDraw,
         IEntityDatabaseProvider databaseProvider, IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
     {
         Guard.ThrowIf.Argument.IsNull(dwgViewDataEntry);
@@ -71,7 +71,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
     /// Both the geometry and the viewport are wrapped with the same scale, so that geometry and
     /// viewport queries agree in drawing units.
     /// </summary>
-    public IGiViewportDraw CreateViewportDrawWithoutProjection(IGiViewportDraw giViewportDraw,
+    public IGiViewportDraw CreateViewportDrawWithoutProjection(Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw giViewportDraw,
         IEntityDatabaseProvider databaseProvider, IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
     {
         Guard.ThrowIf.Argument.IsNull(dwgViewDataEntry);
@@ -79,7 +79,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
         Guard.ThrowIf.Argument.IsNull(giViewportDraw);
         
         var dwgScale = dwgViewDataEntry.GetDwgScaleOrDefault();
-        var viewportGeometry = new GiViewportGeometry(giViewportDraw.ViewportGeometry(), dwgScale);
+        var viewportGeometry = new GiViewportGeometry(giViewportDraw.Geometry(), dwgScale);
         var viewport = new GiViewport(giViewportDraw.Viewport(), dwgScale);
         
         return CreateViewportDraw(giViewportDraw, databaseProvider, viewportGeometry, viewport);
@@ -89,7 +89,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
     /// Adds the vertical-axis projection only when the view asks for it; otherwise this is the same
     /// as the overload without projection.
     /// </summary>
-    public IGiWorldDraw CreateWorldDraw(IGiWorldDraw giWorldDraw, IEntityDatabaseProvider databaseProvider,
+    public IGiWorldDraw CreateWorldDraw(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw giWorldDraw, IEntityDatabaseProvider databaseProvider,
         IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry, PrecisionRange precisionRange, EntityDrawKind entityDrawKind,
         Func<EntityDrawKind, ProjectionStorageData>? projectionStorageDataProvider)
     {
@@ -126,7 +126,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
             _projectionOfGraphicCreator);
     }
 
-    public IGiViewportDraw CreateViewportDraw(IGiViewportDraw giViewportDraw, IEntityDatabaseProvider databaseProvider,
+    public IGiViewportDraw CreateViewportDraw(Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw giViewportDraw, IEntityDatabaseProvider databaseProvider,
         IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry, PrecisionRange precisionRange, EntityDrawKind entityDrawKind,
         Func<EntityDrawKind, ProjectionStorageData>? projectionStorageDataProvider)
     {
@@ -145,7 +145,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
             = projectionStorageDataProvider?.Invoke(entityDrawKind) ?? DefaultProjectionStorageData;
         
         var dwgScale = dwgViewDataEntry.GetDwgScaleOrDefault();
-        var viewportGeometry = new GiViewportGeometry(giViewportDraw.ViewportGeometry(), dwgScale);
+        var viewportGeometry = new GiViewportGeometry(giViewportDraw.Geometry(), dwgScale);
         var geometryWithZAxisProjection = new GiViewportGeometryWithZAxisProjection(viewportGeometry, dwgViewDataEntry,
             _isolatedProjectionBuilder, projectionProvider, _parametricMeshesProvider, projectionFamilyInstanceId,
             entityDrawKind, precisionRange);
@@ -161,7 +161,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
     /// A new line type converter is made per draw because it is bound to this call's database
     /// provider.
     /// </summary>
-    private IGiWorldDraw CreateWorldDrawWithoutProjection(IGiWorldDraw giWorldDraw, IGiWorldGeometry worldGeometry,
+    private IGiWorldDraw CreateWorldDrawWithoutProjection(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw giWorldDraw, IGiWorldGeometry worldGeometry,
         IEntityDatabaseProvider databaseProvider)
     {
         var lineTypeToObjectIdConverter =
@@ -169,7 +169,7 @@ public sealed class ConcurrentGiDrawForVisualisationCreator : IConcurrentGiDrawF
         return new GiWorldDraw(giWorldDraw, worldGeometry, lineTypeToObjectIdConverter);
     }
     
-    private IGiViewportDraw CreateViewportDraw(IGiViewportDraw giViewportDraw, IEntityDatabaseProvider databaseProvider,
+    private IGiViewportDraw CreateViewportDraw(Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw giViewportDraw, IEntityDatabaseProvider databaseProvider,
         IGiViewportGeometry viewportGeometry, IGiViewport viewport)
     {
         var lineTypeToObjectIdConverter =

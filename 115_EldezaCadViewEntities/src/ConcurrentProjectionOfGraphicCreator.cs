@@ -1,8 +1,10 @@
 using System.Globalization;
-using Eldeza.CadPlatform.AppInfrastructure;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 
@@ -58,9 +60,9 @@ namespace Eldeza.CadViewEntities
 
             // The record is appended before the flatten service runs, because the service writes
             // into it by its ObjectId.
-            using var projectionGraphicResult = cadDbBlockTable.NewBlockTableEntry<IDbBlockTableRecord>().CreateBlockTableRecord(blockTableRecordWithProjectionName).Append().ToCookie();
+            using var projectionGraphicResult = CadPrimitivesFactory.CreateBlockTableRecord(cadDbBlockTable.NewBlockTableEntry<IDbBlockTableRecord>(), blockTableRecordWithProjectionName).Append().ToCookie();
             var flattenService = entityController.FlattenService;
-            var result = projectionGraphicResult.Object.ObjectId;
+            var result = projectionGraphicResult.Object.Id;
             var projectionBuild = flattenService.TryCalculateHiddenEdges(origin, normal, entityId, result);
             // If the projection fails to build, this throws, but the empty record has already been
             // appended and keeps the name.
@@ -87,9 +89,9 @@ namespace Eldeza.CadViewEntities
         /// </summary>
         private static string GetBlockTableRecordWithProjectionName(OpenCadObjectService openCadObjectService, ObjectId entityId, CadPoint3D origin, CadVector3D normal)
         {
-            using var cadObject = openCadObjectService.OpenOrThrow<ICadDbEntity>(entityId);
+            using var cadObject = openCadObjectService.OpenOrThrow<ICadDbEntity>(entityId, OpenMode.ForRead);
             var entityBlockId = cadObject.Object.BlockId();
-            using var blockRecordCadObject = openCadObjectService.OpenOrThrow<IDbBlockTableRecord>(entityBlockId);
+            using var blockRecordCadObject = openCadObjectService.OpenOrThrow<IDbBlockTableRecord>(entityBlockId, OpenMode.ForRead);
             var blockTableRecordName = blockRecordCadObject.Object.Name;
             // ToZero truncates, so 1.29 and 1.2 both map to 1.2, while -1.29 maps to -1.2.
             var originX = ToString(Math.Round(origin.X, OriginDigitsRound, MidpointRounding.ToZero));

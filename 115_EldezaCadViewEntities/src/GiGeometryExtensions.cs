@@ -29,7 +29,7 @@ namespace Eldeza.CadViewEntities
 
         public static PushModelTransformationCookie UsingModelTransform(
             this IGiGeometry geometry,
-            in TransformationMatrixStruct matrix)
+            scoped in TransformationMatrixStruct matrix)
         {
             Guard.ThrowIf.Argument.IsNull(geometry, nameof(geometry));
             geometry.PushModelTransform(matrix);

@@ -76,7 +76,7 @@ public abstract partial class GiGeometryWithZAxisProjection : IGiGeometry
         _parametricMeshesProvider = parametricMeshesProvider;
         _cameraTransformation = spaceDwgViewData.GetProjectionTransformationMatrix();
         _scenePrecision = scenePrecision;
-        _viewId = spaceDwgViewData.Id;
+        _viewId = new ViewId(spaceDwgViewData.Id);
         // A top-instance projection is requested only for real objects; for other draw kinds the
         // field stays null, and later lookups have to allow for that.
         if (entityDrawKind.IsRealObject())

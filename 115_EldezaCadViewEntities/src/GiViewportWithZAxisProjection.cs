@@ -25,6 +25,16 @@ internal sealed class GiViewportWithZAxisProjection : IGiViewport
       _geometry = geometry;
    }
 
+   public TransformationMatrixStruct GetModelToEyeTransform()
+      => (TransformationMatrix)_viewport.GetWorldToEyeTransform() * _geometry.GetModelToWorldTransform();
+
+   public TransformationMatrixStruct GetEyeToModelTransform()
+      => (TransformationMatrix)_geometry.GetWorldToModelTransform() * _viewport.GetEyeToWorldTransform();
+
+   public TransformationMatrixStruct GetWorldToEyeTransform() => _viewport.GetWorldToEyeTransform();
+
+   public TransformationMatrixStruct GetEyeToWorldTransform() => _viewport.GetEyeToWorldTransform();
+
    public (ScalarPerMeter XScalar, ScalarPerMeter YScalar) GetNumPixelsInUnitSquare(Position3D point, bool usePerspective)
       => _viewport.GetNumPixelsInUnitSquare(point, usePerspective);
 

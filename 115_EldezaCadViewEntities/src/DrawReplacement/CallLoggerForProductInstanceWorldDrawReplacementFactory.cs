@@ -12,12 +12,12 @@ namespace Eldeza.CadViewEntities.DrawReplacement
     /// </summary>
     [InterceptorProxyClass]
     [System.Diagnostics.DebuggerStepThrough()]
-    internal sealed class CallLoggerForProductInstanceWorldDrawReplacementFactory : Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadPlatform.IGiWorldDraw>>
+    internal sealed class CallLoggerForProductInstanceWorldDrawReplacementFactory : Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadViewEntities.IGiWorldDraw>>
     {
-        private readonly Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadPlatform.IGiWorldDraw>> __item0;
+        private readonly Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadViewEntities.IGiWorldDraw>> __item0;
         private readonly Prisarix.Common.Logging.ILogger _logger;
 
-        internal CallLoggerForProductInstanceWorldDrawReplacementFactory(Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadPlatform.IGiWorldDraw>> __value, Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForProductInstanceWorldDrawReplacementFactory(Eldeza.Container.IFactory<IProductInstanceDrawReplacement<Eldeza.CadViewEntities.IGiWorldDraw>> __value, Prisarix.Common.Logging.ILogger logger)
         {
             Guard.ThrowIf.Argument.IsNull(__value, "__value");
             Guard.ThrowIf.Argument.IsNull(logger, "logger");
@@ -25,7 +25,7 @@ namespace Eldeza.CadViewEntities.DrawReplacement
             __item0 = __value;
         }
 
-        public IProductInstanceDrawReplacement<Eldeza.CadPlatform.IGiWorldDraw> Create(Eldeza.Container.ILifetime lifetime)
+        public IProductInstanceDrawReplacement<Eldeza.CadViewEntities.IGiWorldDraw> Create(Eldeza.Container.ILifetime lifetime)
         {
             // The logged name is the wrapped factory's, so log entries point to the real
             // implementation.

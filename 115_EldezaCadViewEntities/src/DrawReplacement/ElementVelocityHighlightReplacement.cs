@@ -10,7 +10,7 @@ namespace Eldeza.CadViewEntities.DrawReplacement;
 /// </summary>
 internal abstract class ElementVelocityHighlightReplacement<TDraw> : IDrawReplacement<TDraw>
 {
-    public ElementHighlightingMode HighlightingMode { get; } = ElementHighlightingMode.Absolute;
+    public ElementHighlightingMode HighlightingMode { get; } = ElementHighlightingMode.ByCalculatedVelocity;
 
 
     public DrawReplacementResult TryGetReplacement(IDataCacheEntry<IProductInstanceData> productInstanceData, IDataCacheEntry<IViewData> dwgViewDataCacheEntry, out Func<TDraw, TDraw> drawReplacement)

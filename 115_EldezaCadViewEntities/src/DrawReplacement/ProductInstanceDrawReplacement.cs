@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
-using Eldeza.CadCommands.CadView;
 using Eldeza.CadPlatform;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Extensions;
 
 namespace Eldeza.CadViewEntities.DrawReplacement
 {

@@ -10,13 +10,13 @@ namespace Eldeza.CadViewEntities.DrawReplacement
 {
     /// <summary>
     /// Recolours an instance with the highlight colour of its current system; applies only in
-    /// Inline highlighting mode.
+    /// by-system highlighting mode.
     /// </summary>
     internal abstract class SystemHighlightReplacement<TDraw> : IDrawReplacement<TDraw>
     {
         protected abstract TDraw NewSystemHighlightDraw(TDraw draw, Color highlightColor);
 
-        public ElementHighlightingMode HighlightingMode => ElementHighlightingMode.Inline;
+        public ElementHighlightingMode HighlightingMode => ElementHighlightingMode.BySystem;
 
         public DrawReplacementResult TryGetReplacement(IDataCacheEntry<IProductInstanceData> productInstanceData, IDataCacheEntry<IViewData> dwgViewDataCacheEntry, [MaybeNullWhen(false)] out Func<TDraw, TDraw> drawReplacement)
         {

@@ -14,5 +14,8 @@ namespace Prisarix.CadInterop.Collections
         {
             return new SymbolTableEntry<T>((DbSymbolTable)table);
         }
+
+        /// <summary>An entry for a new block of the (opened) block table.</summary>
+        public static SymbolTableEntry<T> NewBlockTableEntry<T>(this IDbBlockTable table) where T : class, ICadDbObject => table.NewSymbolTableEntry<T>();
     }
 }

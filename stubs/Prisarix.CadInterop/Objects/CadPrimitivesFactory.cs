@@ -25,5 +25,14 @@ namespace Prisarix.CadInterop.Objects
             ArgumentNullException.ThrowIfNull(entry);
             return entry.With(new DbLayerTableRecord(name));
         }
+
+        /// <summary>
+        /// Makes the entry a new block of the given name.
+        /// </summary>
+        public static SymbolTableEntry<IDbBlockTableRecord> CreateBlockTableRecord(SymbolTableEntry<IDbBlockTableRecord> entry, string name)
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            return entry.With(new DbBlockTableRecord(name));
+        }
     }
 }

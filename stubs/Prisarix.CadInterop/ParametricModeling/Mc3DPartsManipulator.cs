@@ -14,5 +14,8 @@ namespace Prisarix.CadInterop.ParametricModeling
         {
             ArgumentNullException.ThrowIfNull(worldDraw);
         }
+
+        /// <summary>The entity that holds the part; the stand-in holds no parts.</summary>
+        public ObjectId GetPartEntityId(Guid partId) => ObjectId.Null;
     }
 }

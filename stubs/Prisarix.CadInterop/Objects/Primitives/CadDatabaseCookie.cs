@@ -45,5 +45,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// Sets the drawing's line type scale.
         /// </summary>
         public void SetLtScale(double ltScale) => Database.CadDatabase.Of(Id).LtScale = ltScale;
+
+        /// <summary>The same database for reading.</summary>
+        public CadDatabaseReadonlyCookie ForReadonly() => new(Id);
     }
 }

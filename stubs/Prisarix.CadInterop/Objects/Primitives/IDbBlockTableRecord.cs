@@ -15,5 +15,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// The box around the block's entities; null when there is nothing to enclose.
         /// </summary>
         DbExtents? GetGeomExtents();
+
+        /// <summary>The block's name.</summary>
+        string Name { get; }
     }
 }
