@@ -52,5 +52,14 @@ namespace Prisarix.CadInterop.Objects
             table.Open(entry.Record.Application ?? throw new InvalidOperationException("The block is not open."), OpenMode.ForWrite);
             return table;
         }
+
+        /// <summary>
+        /// Makes the entry a new block of the given name.
+        /// </summary>
+        public static SymbolTableEntry<IDbBlockTableRecord> CreateBlockTableRecord(SymbolTableEntry<IDbBlockTableRecord> entry, string name)
+        {
+            ArgumentNullException.ThrowIfNull(entry);
+            return entry.With(new DbBlockTableRecord(name));
+        }
     }
 }
