@@ -5,7 +5,7 @@ namespace Eldeza.ParametricModeling.PersistentCaches;
 /// <summary>
 /// Keeps the meshes of restored parametric parts.
 /// </summary>
-public interface IConcurrentParametricMeshCache
+public interface IConcurrentParametricMeshCache : IConcurrentParametricMeshesProvider
 {
     /// <summary>
     /// Stores the meshes of the part's graphic.

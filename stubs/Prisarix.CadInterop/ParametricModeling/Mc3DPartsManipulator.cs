@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's interop library (Prisarix.CadInterop): the host's 3D parts service.
 using System;
+using System.Collections.Generic;
 using Prisarix.CadInterop.Objects.Primitives;
 
 namespace Prisarix.CadInterop.ParametricModeling
@@ -13,6 +14,13 @@ namespace Prisarix.CadInterop.ParametricModeling
         public void WorldDraw(IGiWorldDraw worldDraw, Guid partId)
         {
             ArgumentNullException.ThrowIfNull(worldDraw);
+        }
+
+        /// <summary>The part's meshes; the stand-in holds no parametric model, so there are none.</summary>
+        public bool TryConvertToMeshes(Guid partId, out IReadOnlyList<Mesh> meshes)
+        {
+            meshes = Array.Empty<Mesh>();
+            return false;
         }
     }
 }

@@ -8,6 +8,10 @@ using global::Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Guard = Prisarix.Common.Guard.Guard;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiSubEntityTraits = Eldeza.CadViewEntities.IGiSubEntityTraits;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
+using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
 
 /// <summary>
 /// Draw context that only collects surface meshes for projection; text is ignored and sub-entity

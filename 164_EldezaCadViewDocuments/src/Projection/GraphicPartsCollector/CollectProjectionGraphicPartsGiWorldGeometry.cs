@@ -13,6 +13,7 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Guard = Prisarix.Common.Guard.Guard;
+using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
 
 internal sealed partial class CollectProjectionGraphicPartsGiWorldGeometry
     : IProjectionGiWorldGeometry

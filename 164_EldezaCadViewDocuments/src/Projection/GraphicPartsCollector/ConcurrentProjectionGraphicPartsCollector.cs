@@ -8,24 +8,22 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.CadViewEntities;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Eldeza.GraphicSymbol.Representation;
 using Eldeza.MeshDecimation;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.Notification.Interfaces;
 using Eldeza.CadSimplifiedServicesForDrawing;
 using Eldeza.ParametricModeling.PersistentCaches;
 using Eldeza.ParametricModeling.DataDefinition;
 using Prisarix.CadInterop.ParametricModeling;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.Objects.Interfaces;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.Scaffolding;
 using Prisarix.Common.Guard;
 using Eldeza.ModelsRepository.DefaultFamilyParameters;
 
 namespace Eldeza.CadViewDocuments.Projection.GraphicPartsCollector
 {
+    using Mesh = Prisarix.CadInterop.Objects.Primitives.Mesh;
+
     /// <summary>
     /// One instance per project lifetime scope; all state lives in the injected services, so
     /// concurrent calls share only the executor and the mesh cache.
@@ -189,7 +187,7 @@ namespace Eldeza.CadViewDocuments.Projection.GraphicPartsCollector
 
                     // A part that fails to convert gets an empty mesh list, so it is cached as
                     // empty and not requested again on the next collection.
-                    if (!partsManipulator.TryConvertToMeshes(partId, ref meshes))
+                    if (!partsManipulator.TryConvertToMeshes(partId, out meshes))
                         meshes = Array.Empty<Mesh>();
 
                     var converted = new ParametricPartMeshConversionResult(partId, meshes);
