@@ -63,3 +63,4 @@ namespace Prisarix.CadInterop.Objects
         }
     }
 }
+
