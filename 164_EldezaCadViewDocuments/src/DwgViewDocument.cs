@@ -5,10 +5,7 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Services;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.AssociativityObjectTransformation;
-using Eldeza.CadViewEntities.Factory;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CadViewEntities.Refresh;
-using Eldeza.CadViewEntities.Representation;
 using Eldeza.CadViewEntities.SceneUpdating;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
@@ -16,17 +13,12 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DefaultFamilyParameters.Representation;
-using Eldeza.ModelsRepository.PredefinedFamilies.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Scaffolding;
 using Prisarix.Common.Guard;
-using Eldeza.ModelsRepository.DataCache.Common;
-using Eldeza.CadPlatform.Threading;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Eldeza.ModelsRepository.DataCache.DrawableObjects.Cad;
 using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.EventBroker;
 
@@ -401,7 +393,7 @@ internal sealed class DwgViewDocument : Disposable, IDwgViewDocument
 
     private IReadOnlyCollection<InstanceId> ProvideInstanceIds()
     {
-        return _dwgViewDocumentObjectIdMap.InstanceIds;
+        return [.. _dwgViewDocumentObjectIdMap.InstanceIds];
     }
 
 

@@ -81,5 +81,13 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         /// <summary>The document's input point manager.</summary>
         public InputPointManagerCookie InputPointManager { get; } = new();
+
+        /// <summary>
+        /// Shows the document's pending graphics; the stand-in counts the flushes.
+        /// </summary>
+        public void FlushGraphics() => FlushGraphicsCount++;
+
+        /// <summary>How many times the document's graphics were flushed.</summary>
+        public int FlushGraphicsCount { get; private set; }
     }
 }
