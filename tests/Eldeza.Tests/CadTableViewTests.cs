@@ -37,13 +37,19 @@ public sealed class CadTableViewTests : IDisposable
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(project).Create(application.Host.CreateEnvironment());
         var paging = TablePaging.Flow(new PlacedTablePagination(Millimeters(25), Millimeters(25), TablePagesFlow.Vertical, Millimeters(5)));
 
-        var pages = new Factory<IConcurrentTableMirrorBlockFiller>().Create(project)
-            .Fill(new CadController(environment, new DrawingConverters(document.Database)), modelSpaceId, Structure("A", "B", "C"), paging);
+        var filler = new Factory<IConcurrentTableMirrorBlockFiller>().Create(project);
+        var controller = new CadController(environment, new DrawingConverters(document.Database));
 
+        var pages = filler.Fill(controller, modelSpaceId, Structure("A", "B", "C"), paging);
         var tables = database.Get<DbBlockTableRecord>(modelSpaceId).NewIterator(skipErased: true).Select(id => database.Get<McTable>(id)).ToArray();
         Assert.Equal(2, pages.Count);
         Assert.Equal([["A", "B"], ["C"]], tables.Select(table => table.Content!.Sections.SelectMany(section => section.Cells).Select(cell => cell.Text)));
         Assert.Equal(-(2 * 10.0 + 5.0), tables[1].GetPageOrigin(0).Y, 6);
+
+        // Drawn again with one page, the block keeps one table: the one no page needs is erased.
+        filler.Fill(controller, modelSpaceId, Structure("D"), paging);
+        var left = database.Get<DbBlockTableRecord>(modelSpaceId).NewIterator(skipErased: true).Select(id => database.Get<McTable>(id)).ToArray();
+        Assert.Equal("D", Assert.Single(left).Content!.Sections.Single().Cells.Single().Text);
     }
 
     public void Dispose()
