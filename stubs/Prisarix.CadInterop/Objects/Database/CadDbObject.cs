@@ -84,6 +84,8 @@ namespace Prisarix.CadInterop.Objects.Database
 
         public bool IsWriteEnabled => _openForWrite;
 
+        bool ICadDbObject.IsErased() => IsErased;
+
         CadDatabaseCookie ICadDbObjectReadOnly.GetDatabase() => new(Database.Id);
 
         internal void AddReactor(ICadDbObjectReactor reactor) => _reactors.Add(reactor);

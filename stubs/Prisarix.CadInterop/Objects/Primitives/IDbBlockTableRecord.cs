@@ -9,12 +9,18 @@ namespace Prisarix.CadInterop.Objects.Primitives
     /// </summary>
     public interface IDbBlockTableRecord : ICadDbObject
     {
-        IEnumerable<ObjectId> NewIterator(bool skipErased);
+        IEnumerable<ObjectId> NewIterator(bool skipErased = true, bool onlyEntities = true);
 
         /// <summary>
         /// The box around the block's entities; null when there is nothing to enclose.
         /// </summary>
         DbExtents? GetGeomExtents();
+
+        /// <summary>The block's name.</summary>
+        string Name { get; }
+
+        /// <summary>Marks the block erased, or takes the mark off.</summary>
+        void Erase(bool erasing = true);
 
         /// <summary>The block's id.</summary>
         ObjectId ObjectId { get; }
