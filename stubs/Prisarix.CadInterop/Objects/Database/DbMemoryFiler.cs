@@ -46,68 +46,23 @@ namespace Prisarix.CadInterop.Objects.Database
 
         public void WriteInt64(long value) => _fields.Add(value);
 
-        public bool TryReadDouble(ref double value)
-        {
-            if (!TryRead<double>(out var field))
-            {
-                return false;
-            }
-
-            value = field;
-            return true;
-        }
+        public bool TryReadDouble(ref double value) => TryReadInto(ref value);
 
         public void WriteDouble(double value) => _fields.Add(value);
 
-        public bool TryReadPoint3D(ref CadPoint3D value)
-        {
-            if (!TryRead<CadPoint3D>(out var field))
-            {
-                return false;
-            }
-
-            value = field;
-            return true;
-        }
+        public bool TryReadPoint3D(ref CadPoint3D value) => TryReadInto(ref value);
 
         public void WritePoint3D(CadPoint3D value) => _fields.Add(value);
 
-        public bool TryReadVector3D(ref CadVector3D value)
-        {
-            if (!TryRead<CadVector3D>(out var field))
-            {
-                return false;
-            }
-
-            value = field;
-            return true;
-        }
+        public bool TryReadVector3D(ref CadVector3D value) => TryReadInto(ref value);
 
         public void WriteVector3D(CadVector3D value) => _fields.Add(value);
 
-        public bool TryReadHardPointerId(ref ObjectId value)
-        {
-            if (!TryRead<ObjectId>(out var field))
-            {
-                return false;
-            }
-
-            value = field;
-            return true;
-        }
+        public bool TryReadHardPointerId(ref ObjectId value) => TryReadInto(ref value);
 
         public void WriteHardPointerId(ObjectId value) => _fields.Add(value);
 
-        public bool TryReadObjectId(ref ObjectId value)
-        {
-            if (!TryRead<ObjectId>(out var field))
-            {
-                return false;
-            }
-
-            value = field;
-            return true;
-        }
+        public bool TryReadObjectId(ref ObjectId value) => TryReadInto(ref value);
 
         public void WriteObjectId(ObjectId value) => _fields.Add(value);
 
@@ -122,6 +77,18 @@ namespace Prisarix.CadInterop.Objects.Database
 
             value = default!;
             return false;
+        }
+
+        /// <summary>Reads the next field into the value, which keeps what it held when the field is of another type.</summary>
+        private bool TryReadInto<T>(ref T value)
+        {
+            if (!TryRead<T>(out var field))
+            {
+                return false;
+            }
+
+            value = field;
+            return true;
         }
     }
 }

@@ -19,9 +19,6 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// <summary>The block's name.</summary>
         string Name { get; }
 
-        /// <summary>Marks the block erased, or takes the mark off.</summary>
-        void Erase(bool erasing = true);
-
         /// <summary>The block's id.</summary>
         ObjectId ObjectId { get; }
     }
