@@ -1,8 +1,3 @@
-using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
-using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.BasicData.Levels;
-using Eldeza.ModelsRepository.BasicData.Building;
-using Eldeza.ModelsRepository.BasicData;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,12 +7,17 @@ using Eldeza.Editor.Basic.Events.Levels;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.Editor.Building.Events;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Building;
+using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ViewDocuments;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
 namespace Eldeza.Tests;
 
