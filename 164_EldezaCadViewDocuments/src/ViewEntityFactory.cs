@@ -152,7 +152,7 @@ namespace Eldeza.CadViewDocuments
             var resultList =
                 new List<(IViewRepresentation representation, ObjectId objectId)>(representations.Count);
             using var blockTableCookie = openService.OpenBlockTableOrThrow(database);
-            using var blockTableRecordCookie = openService.OpenModelSpaceOrThrow(blockTableCookie.Object);
+            using var blockTableRecordCookie = openService.OpenModelSpaceOrThrow(blockTableCookie.Object, OpenMode.ForWrite);
             var modelSpace = blockTableRecordCookie.Object;
 
             foreach (var representation in representations)

@@ -45,7 +45,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
-    [Fact(Skip = "115's ViewRepresentationMediatorFactory is not resolvable in a project yet: IConcurrentPlotProjectionAwaiter is in no build")]
+    [Fact(Skip = "the view data a level is drawn for gives no scale yet")]
     public async Task A_level_of_the_model_is_drawn_into_the_model_space_of_a_view_opened_on_the_host()
     {
         using var application = new StartedApplication(_dataFolder);

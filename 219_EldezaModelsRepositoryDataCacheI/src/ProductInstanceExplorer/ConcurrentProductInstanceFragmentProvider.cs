@@ -1,7 +1,7 @@
 #nullable enable
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
-using Eldeza.ModelsRepository.DataCache.Routes;
+using Eldeza.ModelsRepository.BasicData.Common.Attributes;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 

@@ -1,5 +1,4 @@
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
-using Eldeza.ModelsRepository.DataCache.Routes;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 

@@ -1,7 +1,6 @@
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Grips;
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
-using Eldeza.ModelsRepository.DataCache.Routes;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.ProductInstanceExplorer;

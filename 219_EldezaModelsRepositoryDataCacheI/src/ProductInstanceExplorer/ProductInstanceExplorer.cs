@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ProductInstanceExplor
 /// Gives access to the fragments of one product instance through whichever registered provider
 /// supports each fragment type.
 /// </summary>
-internal sealed class ProductInstanceExplorer : IProductInstanceExplorer, IEnrichedProductInstanceDataProvider
+internal sealed partial class ProductInstanceExplorer : IProductInstanceExplorer, IEnrichedProductInstanceDataProvider
 {
     private readonly IReadOnlyList<IConcurrentProductInstanceFragmentProvider> _providers;
     private readonly ProductInstanceId _productInstanceId;

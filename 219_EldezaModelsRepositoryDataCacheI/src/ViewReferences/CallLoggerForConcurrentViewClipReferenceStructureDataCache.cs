@@ -117,12 +117,12 @@ internal sealed class CallLoggerForConcurrentViewClipReferenceStructureDataCache
         Guard.ThrowIf.Argument.IsNull(logger, "logger");
         // The logger is assigned before the casts, though nothing logs during construction.
         this._logger = logger;
-        this.__item0 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-        this.__item1 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ViewReferences.IViewClipReferenceStructureData>)__value;
-        this.__item2 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+        this.__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+        this.__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ViewReferences.IViewClipReferenceStructureData>)__value;
+        this.__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
         this.__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ViewReferences.IViewClipReferenceStructureData>)__value;
-        this.__item4 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ViewReferences.IViewClipReferenceStructureData>)__value;
-        this.__item5 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+        this.__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ViewReferences.IViewClipReferenceStructureData>)__value;
+        this.__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Subscribing last means the relay is attached only once every field is set. The wrapped
         // cache then holds a reference to this proxy through the handler, and nothing shown ever
         // removes it.
@@ -133,7 +133,7 @@ internal sealed class CallLoggerForConcurrentViewClipReferenceStructureDataCache
     /// Explicit non-generic overload; it logs under the same method name as the generic overload,
     /// so the two are told apart in logs only by the returned type.
     /// </summary>
-    IDataCacheEntry Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(InstanceId instanceId)
+    IDataCacheEntry Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(InstanceId instanceId)
     {
         var methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ViewReferences.ConcurrentViewClipReferenceStructureDataCache.GetCacheEntryOrNull";
         var arguments = new StringBuilder();
