@@ -45,22 +45,23 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
-    [Fact(Skip = "the view data a level is drawn for gives no scale yet")]
+    [Fact]
     public async Task A_level_of_the_model_is_drawn_into_the_model_space_of_a_view_opened_on_the_host()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var (view, level) = SpaceViewAndLevel(project, viewId);
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager, new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var view = CachelessDataCacheEntry.FromData(viewId.AsUntyped(), Default<ISpaceDwgViewData>());
         var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
             Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
             Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
-        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(view, Level(project), context, out var level));
+        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(view, level, context, out var representation));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
-        var entities = Entities(project, viewId).AddObjectViews(environment, document.Database, ConstantList.Create(level),
-            view.GetData(), new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
+        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
+            document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
+            Default<IAssociativityCadObjectService>());
 
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
@@ -84,32 +85,36 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
     }
 
     /// <summary>
-    /// A new product's level, as the project's drawable data creator makes its entry.
+    /// A space view's product (its path, drawing and space view parameters) and a level's product added to the project;
+    /// the view's data as 199's space view cache controller makes it, the level's entry as the project's drawable data
+    /// creator makes it.
     /// </summary>
-    private static IDataCacheEntry<IDrawableObjectData> Level(IAsyncNestedLifetime project)
+    private static (IDataCacheEntry<ISpaceDwgViewData> View, IDataCacheEntry<IDrawableObjectData> Level) SpaceViewAndLevel(IAsyncNestedLifetime project, ViewId viewId)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        Assert.True(repository.TryExecuteTransaction(access => access.NewProduct().TryAddPredefinedFamily<ILevel>(out _),
+        Assert.True(repository.TryExecuteTransaction(access =>
+            {
+                var view = access.NewProduct();
+                Assert.True(view.TryAddPredefinedFamily<IViewPath>(out _) && view.TryAddPredefinedFamily<IDwgViewParameters>(out _) &&
+                    view.TryAddPredefinedFamily<ISpaceDwgViewParameters>(out _) && access.NewProduct().TryAddPredefinedFamily<ILevel>(out _));
+            },
             new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         using var read = repository.ReadConnection();
-        Assert.True(((IReadOnlyProductInstanceComposition)read.GetProducts().Single()).TryGetPredefinedFacade<ILevel>(out var level));
-        return new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read);
+        var products = read.GetProducts().ToArray();
+        var viewProduct = products.Single(p => ((IReadOnlyProductInstanceComposition)p).TryGetPredefinedFacade<IViewPath>(out _));
+        Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<IViewPath>(out var path));
+        Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<IDwgViewParameters>(out var dwg));
+        Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<ISpaceDwgViewParameters>(out var space));
+        Assert.True(((IReadOnlyProductInstanceComposition)products.Single(p => p != viewProduct)).TryGetPredefinedFacade<ILevel>(out var level));
+        var data = new SpaceDwgViewData(path, CategoryHierarchy.Empty, viewProduct.Id, [], dwg, space, null);
+        return (CachelessDataCacheEntry.FromData(viewId.AsUntyped(), (ISpaceDwgViewData)data),
+            new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read));
     }
-
-    /// <summary>
-    /// The project's view entity factory, on the project's services; 219's product instance explorer provider is not in the
-    /// build (a level is no product instance: the factory does not ask it).
-    /// </summary>
-    private static ViewEntityFactory Entities(IAsyncNestedLifetime project, ViewId viewId) => new(new Factory<IConcurrentDwgViewDataSynchronizer>().Create(project),
-        new Factory<ICurrentLockedDocumentSwitcher>().Create(project), new Factory<IConcurrentEldezaLayersCreator>().Create(project), project,
-        new Factory<IFactory<IViewRepresentation, ISceneGraphicsController, IViewRepresentationMediator>>().Create(project),
-        new Factory<IConcurrentCadContextExecutor>().Create(project), new Factory<IConcurrentDeferredVisibilityProgressTracker>().Create(project),
-        Default<IConcurrentProductInstanceExplorerProvider>(), viewId);
 
     private static T Default<T>() => DispatchProxy.Create<T, Defaults>();
 
     /// <summary>
-    /// A view's data and the services the level's drawing does not call, answering every call with its type's default.
+    /// The services the level's drawing does not call, answering every call with its type's default.
     /// </summary>
     public class Defaults : DispatchProxy
     {
