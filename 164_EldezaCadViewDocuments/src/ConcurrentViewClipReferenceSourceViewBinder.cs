@@ -88,7 +88,7 @@ internal sealed class ConcurrentViewClipReferenceSourceViewBinder :
             // A host counts as a seed only if its document is in the container and its drawing is
             // currently opened in the doc manager; an empty seed set yields an empty reachable
             // set, which releases everything held.
-            if (_documentContainer.TryGetDocument(hostId, out DwgViewDocumentReference? documentReference) &&
+            if (_documentContainer.TryGetDocument(hostId, out DwgViewDocumentReference documentReference) &&
                 cadEnvironment.DocManager.TryFindOpenedDocument(documentReference.DwgDatabaseId, out Prisarix.CadInterop.Objects.Primitives.CadDocumentCookie _))
             {
                 seeds.Add(hostId);

@@ -1,3 +1,5 @@
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.Editor.Basic.Events.Views;
 
 namespace Eldeza.CadViewDocuments.Synchronization;

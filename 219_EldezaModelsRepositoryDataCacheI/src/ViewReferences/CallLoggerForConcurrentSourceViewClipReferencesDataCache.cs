@@ -17,20 +17,20 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ViewReferences
 	/// </summary>
 	[global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
-	internal sealed class CallLoggerForConcurrentSourceViewClipReferencesDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache
+	internal sealed class CallLoggerForConcurrentSourceViewClipReferencesDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 	{
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData> __item1;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 
 		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData> __item3;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData> __item4;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData> __item4;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
@@ -130,17 +130,17 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ViewReferences
 
 			// All six fields hold the same instance, each typed as one interface, so every call
 			// below is dispatched to that interface's implementation.
-			__item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
+			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 
 			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>)__value;
 
-			__item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
 
 			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>)__value;
 
-			__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>)__value;
+			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ViewReferences.ISourceViewClipReferencesData>)__value;
 
-			__item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 
 			// Must come after the casts: __item3 is assigned just above. This subscription ties
 			// the target to the wrapper for as long as the target holds the handler.
@@ -152,7 +152,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ViewReferences
 		/// through __item0, while the public overload with the same argument calls through __item1;
 		/// both log under the same method name.
 		/// </summary>
-		global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+		global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
 		{
 			var __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ViewReferences.ConcurrentSourceViewClipReferencesDataCache.GetCacheEntryOrNull";
 
