@@ -79,6 +79,16 @@ public interface IConcurrentClientRepository
     IProductsWithRoomOptionData GetProductsWithRoomOptionData();
 
     /// <returns>
+    /// The data of the products with level option data.
+    /// </returns>
+    IProductsWithLevelOptionData GetProductsWithLevelOptionData();
+
+    /// <returns>
+    /// The data of the products with building option data.
+    /// </returns>
+    IProductsWithBuildingOptionData GetProductsWithBuildingOptionData();
+
+    /// <returns>
     /// The data of the products with system option data.
     /// </returns>
     IProductsWithSystemOptionData GetProductsWithSystemOptionData();

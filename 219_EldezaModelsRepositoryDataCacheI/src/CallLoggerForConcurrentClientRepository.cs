@@ -457,6 +457,70 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
     }
 
+    /// <summary>
+    /// Same logging sequence, delegating to the client interface.
+    /// </summary>
+    public IProductsWithLevelOptionData GetProductsWithLevelOptionData()
+    {
+      string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentClientRepository.GetProductsWithLevelOptionData";
+      StringBuilder arguments = new StringBuilder();
+      _logger.Debug(
+      "{MethodName} is called {Arguments}",methodName,arguments.ToString());
+      Stopwatch watch = Stopwatch.StartNew();
+
+
+      try
+      {
+
+        IProductsWithLevelOptionData result=__item0.GetProductsWithLevelOptionData();
+
+        watch.Stop();
+        _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms",methodName,result,watch.ElapsedMilliseconds);
+        return result;
+      }
+      catch (Exception e)
+      {
+        _logger.Warning("{MethodName} throws {@Exception}",methodName,e);
+        throw;
+      }
+
+
+
+
+    }
+
+    /// <summary>
+    /// Same logging sequence, delegating to the client interface.
+    /// </summary>
+    public IProductsWithBuildingOptionData GetProductsWithBuildingOptionData()
+    {
+      string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentClientRepository.GetProductsWithBuildingOptionData";
+      StringBuilder arguments = new StringBuilder();
+      _logger.Debug(
+      "{MethodName} is called {Arguments}",methodName,arguments.ToString());
+      Stopwatch watch = Stopwatch.StartNew();
+
+
+      try
+      {
+
+        IProductsWithBuildingOptionData result=__item0.GetProductsWithBuildingOptionData();
+
+        watch.Stop();
+        _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms",methodName,result,watch.ElapsedMilliseconds);
+        return result;
+      }
+      catch (Exception e)
+      {
+        _logger.Warning("{MethodName} throws {@Exception}",methodName,e);
+        throw;
+      }
+
+
+
+
+    }
+
 
 
     /// <summary>

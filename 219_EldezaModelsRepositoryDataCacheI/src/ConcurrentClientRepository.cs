@@ -46,6 +46,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly IConcurrentDataCache<IProjectUniqueIdViolationsData> _uniqueIdViolationsData;
         private readonly IConcurrentDataCache<IProjectVentilationErrorsData> _ventilationSystemErrors;
         private readonly IConcurrentDataCache<IProductsWithRoomOptionData> _productsWithRoomOptionData;
+        private readonly IConcurrentDataCache<IProductsWithLevelOptionData> _productsWithLevelOptionData;
+        private readonly IConcurrentDataCache<IProductsWithBuildingOptionData> _productsWithBuildingOptionData;
         private readonly IConcurrentDataCache<IProductsWithConnectionPointOptionData> _productsWithConnectionPointOptionData;
         private readonly IConcurrentDataCache<IProductsWithSystemOptionData> _productsWithSystemOptionData;
         private readonly IConcurrentDataCache<IProductsWithTableViewProfileOptionData> _productsWithTableViewProfileOptionData;
@@ -113,7 +115,9 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             IConcurrentDataCache<ProjectSheetStampChecksData> projectSheetStampChecksData,
             IConcurrentDataCache<ProductsWithTableTemplateData> productsWithTableTemplateData,
             IConcurrentDataCache<ProjectTablesInStampsData> projectTablesInStampsData,
-            IConcurrentDataCache<IProductsWithSingleEquipmentFamilyData> productsWithSingleEquipmentFamilyData)
+            IConcurrentDataCache<IProductsWithSingleEquipmentFamilyData> productsWithSingleEquipmentFamilyData,
+            IConcurrentDataCache<IProductsWithLevelOptionData> productsWithLevelOptionData,
+            IConcurrentDataCache<IProductsWithBuildingOptionData> productsWithBuildingOptionData)
         {
             // All arguments are checked before any field is assigned, so a single null aborts
             // construction with no partly initialised instance. The check order only decides which
@@ -143,6 +147,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(viewClipReferenceCyclicDependenciesData, nameof(viewClipReferenceCyclicDependenciesData));
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(ventilationSystemErrors, nameof(ventilationSystemErrors));
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithRoomOptionData, nameof(productsWithRoomOptionData));
+            Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithLevelOptionData, nameof(productsWithLevelOptionData));
+            Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithBuildingOptionData, nameof(productsWithBuildingOptionData));
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithSystemOptionData, nameof(productsWithSystemOptionData));
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithConnectionPointOptionData, nameof(productsWithConnectionPointOptionData));
             Prisarix.Common.Guard.ThrowIf.Argument.IsNull(productsWithMultipleStaticGraphicFamiliesData, nameof(productsWithMultipleStaticGraphicFamiliesData));
@@ -164,6 +170,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             _viewClipReferenceCyclicDependenciesData = viewClipReferenceCyclicDependenciesData;
             _ventilationSystemErrors = ventilationSystemErrors;
             _productsWithRoomOptionData = productsWithRoomOptionData;
+            _productsWithLevelOptionData = productsWithLevelOptionData;
+            _productsWithBuildingOptionData = productsWithBuildingOptionData;
             _productsWithSystemOptionData = productsWithSystemOptionData;
             _productsWithConnectionPointOptionData = productsWithConnectionPointOptionData;
             _uniqueIdViolationsData = uniqueIdViolationsData;
@@ -226,6 +234,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// </summary>
         private static readonly IProjectVentilationErrorsData EmptyVentilationSystemErrorsData = new ProjectVentilationErrorsData(ImmutableArray<IDataCacheEntry<IProductVentilationConnectionBadRootData>>.Empty, ImmutableArray<IDataCacheEntry<IProductVentilationSystemBreaksData>>.Empty);
         private static readonly IProductsWithRoomOptionData EmptyProductsWithRoomOptionData = new ProductsWithRoomOptionData(ImmutableArray<IDataCacheEntry<IProductData>>.Empty);
+        private static readonly IProductsWithLevelOptionData EmptyProductsWithLevelOptionData = new ProductsWithLevelOptionData(ImmutableArray<IDataCacheEntry<IProductData>>.Empty);
+        private static readonly IProductsWithBuildingOptionData EmptyProductsWithBuildingOptionData = new ProductsWithBuildingOptionData(ImmutableArray<IDataCacheEntry<IProductData>>.Empty);
         private static readonly IProductsWithTableViewProfileOptionData EmptyProductsWithTableViewProfileOptionData = new ProductsWithTableViewProfileOptionData(ImmutableArray<IDataCacheEntry<IProductData>>.Empty);
         private static readonly IProductsWithDwgViewTemplateOptionData EmptyProductsWithDwgViewTemplateOptionData = new ProductsWithDwgViewTemplateOptionData(ImmutableArray<IDataCacheEntry<IProductData>>.Empty);
         private static readonly IProductsWithIfcMappingProfileData EmptyProductsWithIfcMappingProfileData = new ProductsWithIfcMappingProfileData(ConstantList<IfcMappingProfileProductData>.Empty);
@@ -332,6 +342,10 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         public IProjectVentilationErrorsData GetVentilationSystemErrorsData() => _ventilationSystemErrors.TryGetCachedData(_repositoryInstanceId, out var data) ? data : EmptyVentilationSystemErrorsData;
 
         public IProductsWithRoomOptionData GetProductsWithRoomOptionData() => _productsWithRoomOptionData.TryGetCachedData(_repositoryInstanceId, out var data) ? data : EmptyProductsWithRoomOptionData;
+
+        public IProductsWithLevelOptionData GetProductsWithLevelOptionData() => _productsWithLevelOptionData.TryGetCachedData(_repositoryInstanceId, out var data) ? data : EmptyProductsWithLevelOptionData;
+
+        public IProductsWithBuildingOptionData GetProductsWithBuildingOptionData() => _productsWithBuildingOptionData.TryGetCachedData(_repositoryInstanceId, out var data) ? data : EmptyProductsWithBuildingOptionData;
 
         public IProductsWithSystemOptionData GetProductsWithSystemOptionData() => _productsWithSystemOptionData.TryGetCachedData(_repositoryInstanceId, out var data) ? data : EmptyProductsWithSystemOptionData;
 

@@ -2,7 +2,6 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Levels;
@@ -114,9 +113,9 @@ namespace Eldeza.CadLevel.Commands.ViewModels
         {
             // The cache is queried again for the current list, and the update manager merges it
             // into the existing AllLevelProducts collection.
-            _productsInfoUpdateManager.UpdateData(((IProductsWithFamilyData)_clientRepository
+            _productsInfoUpdateManager.UpdateProjectProducts(((IProductsWithFamilyData)_clientRepository
                     .GetProductsWithLevelOptionData())
-                .Products.ToReadOnly());
+                .Products);
 
 
             // The collection instance does not change, so this notification prompts bindings to

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.Guard;
 
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -87,10 +88,9 @@ namespace Eldeza.CadBuilding.Commands.ViewModels
 		/// </summary>
 		public Task OnRaise(EventPack<AnyLevelDataCacheChangedEventArgs> pack)
 		{
-			_productsInfoUpdateManager.UpdateData(
+			_productsInfoUpdateManager.UpdateProjectProducts(
 				_clientRepository.GetProductsWithBuildingOptionData()
-					.Products
-					.ToReadOnly());
+					.Products);
 
 			OnPropertyChanged(nameof(AllBuildingProducts));
 			return Task.CompletedTask;
