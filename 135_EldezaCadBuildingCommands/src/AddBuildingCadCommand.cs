@@ -5,18 +5,19 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.CadInterop.Commands;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Common.Guard;
+using Prisarix.Extensions;
 
 using Eldeza.CadBuilding.Commands.View;
 using Eldeza.CadBuilding.Commands.ViewModels;
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.CadCommands.ExecutionValidator;
-using Eldeza.CadCommands.Validators;
 using Eldeza.Container;
-using Eldeza.Container.Autofac;
 using Eldeza.Core.Wpf;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.EventBroker;
 using Eldeza.ProductSelectionSet;
@@ -25,7 +26,6 @@ using Eldeza.CadCommands.Utils;
 using Eldeza.CadViewDocuments;
 using Eldeza.ProductCategorization.Data;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Container.Attributes;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.Notification;
@@ -91,7 +91,7 @@ namespace Eldeza.CadBuilding.Commands
 		}
 
 		private void PrintError(string error)
-			=> _eventPublisher.PublishNotification(error);
+			=> _eventPublisher.PublishNotification(error, NotificationLevel.Error);
 
 		private bool TryGetBuildingParameters(IAsyncNestedLifetime nestedLifetime, CadEnvironment environment, ProjectDocumentCommandParameters parameters, out BuildingParameters buildingParameters)
 		{

@@ -9,7 +9,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
-using Prisarix.Common.StructLinq;
+using Prisarix.StructLinq;
 
 namespace Eldeza.CadViewDocuments;
 

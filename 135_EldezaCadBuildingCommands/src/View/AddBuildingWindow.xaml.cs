@@ -1,5 +1,7 @@
 using System.Windows;
 
+using Prisarix.Common.Guard;
+
 using Eldeza.CadBuilding.Commands.ViewModels;
 
 namespace Eldeza.CadBuilding.Commands.View

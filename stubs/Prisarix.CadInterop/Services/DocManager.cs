@@ -254,5 +254,29 @@ namespace Prisarix.CadInterop.Services
                 }
             }
         }
+        /// <summary>
+        /// Zooms the document's view to the extents, with a margin of the given share of their size around them.
+        /// </summary>
+        public void ZoomTo(CadDocumentCookie document, DbExtents extents, double relativePanningMargin)
+        {
+            ArgumentNullException.ThrowIfNull(document);
+            lock (_syncRoot)
+            {
+                _zooms[document] = (extents, relativePanningMargin);
+            }
+        }
+
+        /// <summary>
+        /// The extents and margin the document's view was last zoomed to; null when it was not.
+        /// </summary>
+        public (DbExtents Extents, double RelativePanningMargin)? ZoomedTo(CadDocumentCookie document)
+        {
+            lock (_syncRoot)
+            {
+                return _zooms.TryGetValue(document, out var zoom) ? zoom : null;
+            }
+        }
+
+        private readonly Dictionary<CadDocumentCookie, (DbExtents Extents, double RelativePanningMargin)> _zooms = new();
     }
 }

@@ -18,6 +18,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
         public IReadOnlyList<SelectionItem> Items { get; }
 
         /// <summary>
+        /// The selection of no objects.
+        /// </summary>
+        public static SelectionSet Empty { get; } = new(Array.Empty<SelectionItem>());
+
+        /// <summary>
         /// The ids of the selected objects.
         /// </summary>
         public SelectedObjectIdsCollection Ids => new(Items.Select(item => item.Id).ToArray());
