@@ -29,7 +29,7 @@ internal sealed class ConcurrentProductCategoryHierarchyCacheController :
 	}
 
 	#region IConcurrentProductCacheController<(IProductDescriptionForCategorization ProductDescription, int NestedInstancesCount),CategoryHierarchy> Members
-	public SubscriberPriority Priority => SubscriberPriority.DataConsumer;
+	public SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 
 	public CategoryHierarchy CreateData((IProductDescriptionForCategorization ProductDescription, int NestedInstancesCount) data)
 	{
@@ -49,7 +49,7 @@ internal sealed class ConcurrentProductCategoryHierarchyCacheController :
 			.ForProducts<IProductDescriptionForCategorization>()
 			.With(selector => selector.SelectTopInstances<IAnyProductInstanceDescription>())
 			.SelectLightweight(
-				tuple => (ProductDescription: tuple.Value2.Value2, NestedInstancesCount: tuple.Value1.Count));
+				tuple => (ProductDescription: tuple.Item2.Item2, NestedInstancesCount: tuple.Item1.Count));
 	}
 	#endregion
 }

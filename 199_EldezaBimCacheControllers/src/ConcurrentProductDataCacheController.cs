@@ -1,4 +1,5 @@
 using Eldeza.Bim.Descriptions;
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ProductDataCacheControllers;
 using Eldeza.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters;
@@ -38,7 +39,7 @@ internal sealed class ConcurrentProductDataCacheController : IConcurrentProductC
 	}
 
 	#region IConcurrentProductCacheController<(INamedProductDescription,IReadOnlyCollection<IAnyViewDescription>),IProductData> Members
-	public SubscriberPriority Priority => SubscriberPriority.DataConsumer;
+	public SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 
 	public IProductData CreateData((INamedProductDescription ProductDescription, IReadOnlyCollection<IAnyViewDescription> ViewDescriptions) data)
 	{
@@ -64,7 +65,7 @@ internal sealed class ConcurrentProductDataCacheController : IConcurrentProductC
 			.ForProducts<INamedProductDescription>()
 			.With<IAnyViewDescription>(selector => selector.SelectViews<IAnyViewDescription>())
 			.SelectLightweight<(INamedProductDescription ProductDescription, IReadOnlyCollection<IAnyViewDescription> ViewDescriptions)>(
-				data => (ProductDescription: data.Value2.Value2, ViewDescriptions: data.Value1));
+				data => (ProductDescription: data.Item2.Item2, ViewDescriptions: data.Item1));
 	}
 
 	#endregion

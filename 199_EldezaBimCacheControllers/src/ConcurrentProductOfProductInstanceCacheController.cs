@@ -1,4 +1,5 @@
 using Eldeza.Bim.Descriptions;
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ProductInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters;
@@ -44,7 +45,7 @@ internal sealed class ConcurrentProductOfProductInstanceCacheController :
 			.ForProducts<IAnyProductDescription>()
 			.ForInstances<IAnyProductInstanceDescription>()
 			.WithBaseProduct()
-			.SelectLightweight(data => data.Value1);
+			.SelectLightweight(data => data.Item1);
 	}
 	#endregion
 }

@@ -1,4 +1,3 @@
-using Eldeza.CollectionsObjectPools.ObjectPools;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DataCacheControllers;

@@ -24,7 +24,7 @@ internal sealed class ConcurrentProjectDataCacheController : IConcurrentReposito
 	}
 
 	#region IConcurrentRepositoryCacheController<IReadOnlyCollection<RepositoryObjectId>,IProjectData> Members
-	public SubscriberPriority Priority => SubscriberPriority.DataConsumer;
+	public SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 
 	public IProjectData CreateData(IReadOnlyCollection<RepositoryObjectId> data)
 	{

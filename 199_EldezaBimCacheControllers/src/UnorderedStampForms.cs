@@ -24,7 +24,7 @@ internal sealed class UnorderedStampForms : IEquatable<UnorderedStampForms>
 
         foreach (StampTitleBlockForm form in forms)
         {
-            _ = builder.Add(form);
+            builder.Add(form);
         }
 
         // Sorting makes equality order-independent; for example inputs B,A and A,B both become

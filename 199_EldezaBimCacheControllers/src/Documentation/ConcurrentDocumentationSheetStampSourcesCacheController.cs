@@ -8,7 +8,7 @@ using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.BasicData.Documentation;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Prisarix.Extensions;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 using Eldeza.ModelsRepository.BasicData.Documentation;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Prisarix.Extensions;
 using Eldeza.ModelsRepository.BasicData.Grips;
 using Eldeza.ModelsRepository.DataCache;

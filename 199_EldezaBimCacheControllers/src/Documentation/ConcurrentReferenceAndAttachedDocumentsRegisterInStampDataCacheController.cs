@@ -2,7 +2,7 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Documentation;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 

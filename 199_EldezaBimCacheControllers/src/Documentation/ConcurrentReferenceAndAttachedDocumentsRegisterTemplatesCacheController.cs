@@ -5,7 +5,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ProductDataCacheControllers;
 using Eldeza.ModelsRepository.DataCache;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Eldeza.Bim.Descriptions;
 using Eldeza.Functional;
 

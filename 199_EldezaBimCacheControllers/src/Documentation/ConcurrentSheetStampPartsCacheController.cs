@@ -3,7 +3,7 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ViewDataCacheControllers;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataProvider;

@@ -52,7 +52,7 @@ public sealed class ConcurrentElementGraphicSymbolDataCacheController :
     }
 
     /// <inheritdoc />
-    public SubscriberPriority Priority => SubscriberPriority.Normal;
+    public SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 
     /// <inheritdoc />
     public IElementGraphicSymbolData CreateData(

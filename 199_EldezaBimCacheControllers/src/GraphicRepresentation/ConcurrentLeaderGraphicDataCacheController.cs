@@ -70,7 +70,7 @@ public abstract class ConcurrentLeaderGraphicDataCacheControllerBase<TLeader> :
     }
 
     /// <inheritdoc />
-    public SubscriberPriority Priority => SubscriberPriority.Normal;
+    public SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 
     /// <inheritdoc />
     public ILeaderGraphicData<TLeader> CreateData(FamilyFacadeWithPossibleUntrackedIndirectDependencies<TLeader> data)

@@ -73,7 +73,7 @@ namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
         #endregion
 
-        public SubscriberPriority Priority => SubscriberPriority.DataSource;
+        public SubscriberPriority Priority => SubscriberPriority.HighPriority;
 
         public IProductInstanceData CreateData(InstanceDescriptionForGraphicsDrawingWithNestedInstanceIds data)
         {

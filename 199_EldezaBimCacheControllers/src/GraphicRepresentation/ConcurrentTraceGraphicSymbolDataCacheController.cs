@@ -50,7 +50,7 @@ namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
         #endregion
 
 
-        public SubscriberPriority Priority => SubscriberPriority.DataSource;
+        public SubscriberPriority Priority => SubscriberPriority.HighPriority;
 
 
 

@@ -50,7 +50,7 @@ internal sealed class ConcurrentViewDrawingRepresentationDataCacheController : I
         _documentDataCacheAccess = documentDataCacheAccess.ToDictionary(x => x.DocumentType);
     }
 
-    public SubscriberPriority Priority => SubscriberPriority.NonExecutable;
+    public SubscriberPriority Priority => SubscriberPriority.LowPriority;
 
     public IViewDrawingRepresentationData CreateData(DrawableProductDataWithViewDescription data)
     {
