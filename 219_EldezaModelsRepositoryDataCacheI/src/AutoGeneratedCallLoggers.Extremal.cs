@@ -14,14 +14,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [global::System.Diagnostics.DebuggerStepThroughAttribute]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
-    internal sealed class CallLoggerForConcurrentSimpleLeaderGraphicDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentSimpleLeaderGraphicDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         /// <summary>
         /// Relay for the wrapped cache's DataCacheEntryRequested. It re-raises the same event args
         /// to whoever subscribed on this wrapper, so wrapper subscribers see every request the
         /// inner cache raises.
         /// </summary>
-        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             // The private event is null until someone subscribes through the wrapper. The
             // null-conditional reads it once, so a concurrent unsubscribe between the check and
@@ -46,7 +46,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The relay is attached here and is never detached. From this point the wrapped cache
@@ -55,12 +55,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             // through this relay.
             __item3.DataCacheEntryRequested += new InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
         }
-        private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
         /// <summary>
         /// Explicit implementation, so the event is reachable only through the
         /// IConcurrentDataCacheInternal interface, not through the class type.
         /// </summary>
-        event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>>.DataCacheEntryRequested
         {
             add
             {
@@ -389,7 +389,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.ISimpleLeader>> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     }

@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	/// </summary>
 	[Eldeza.Interceptors.InterceptorProxyClassAttribute]
 	[System.Diagnostics.DebuggerStepThroughAttribute]
-	internal sealed class CallLoggerForConcurrentBoundProductInstanceTransformationDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>
+	internal sealed class CallLoggerForConcurrentBoundProductInstanceTransformationDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>
 	{
 		/// <summary>
 		/// The six fields below all hold the same object passed to the constructor, each cast to
@@ -21,7 +21,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData> __item1;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData> __item3;
+		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData> __item3;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData> __item4;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -30,8 +30,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// they are reached only by relaying the wrapped cache's own event, which the constructor
 		/// wires up.
 		/// </summary>
-		private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-		event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>.DataCacheEntryRequested
+		private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+		event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>.DataCacheEntryRequested
 		{
 			add
 			{
@@ -86,7 +86,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// Relay target for the wrapped cache's event. The null-conditional invoke makes it a no-op
 		/// while no one has subscribed, so requests raised before any subscription are dropped.
 		/// </summary>
-		private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+		private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
 		{
 			Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
 		}
@@ -103,12 +103,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>)__value;
 			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-			__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>)__value;
+			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>)__value;
 			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IBoundProductInstanceData>)__value;
 			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 			// Subscribed once for the proxy's lifetime and never removed, so the wrapped cache
 			// keeps a reference to this proxy as long as it lives.
-			__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+			__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
 		}
 		/// <summary>
 		/// Explicit implementation of the non-generic interface; it shares the logged method name

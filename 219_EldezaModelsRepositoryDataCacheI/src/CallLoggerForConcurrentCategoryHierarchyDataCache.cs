@@ -15,18 +15,18 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClass()]
-    internal sealed class CallLoggerForConcurrentCategoryHierarchyDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.Support.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentCategoryHierarchyDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         /// <summary>
         /// The six fields below all hold the same object, cast once to each interface. This lets
         /// each member forward through the interface it belongs to.
         /// </summary>
-        private readonly Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache __item0;
-        private readonly Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy> __item1;
-        private readonly Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCacheBase __item2;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy> __item1;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CategoryHierarchy> __item3;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CategoryHierarchy> __item4;
-        private readonly Eldeza.ModelsRepository.DataCache.Support.IConcurrentSimpleDataCache __item5;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly Prisarix.Common.Logging.ILogger _logger;
         
         /// <summary>
@@ -103,12 +103,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             _logger = logger;
             // The object must implement all six interfaces. If any cast fails, the constructor
             // throws InvalidCastException and no wrapper is created.
-            __item0 = (Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache)@__value;
-            __item1 = (Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>)@__value;
-            __item2 = (Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCacheBase)@__value;
+            __item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)@__value;
+            __item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>)@__value;
+            __item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)@__value;
             __item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>)@__value;
             __item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CategoryHierarchy>)@__value;
-            __item5 = (Eldeza.ModelsRepository.DataCache.Support.IConcurrentSimpleDataCache)@__value;
+            __item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)@__value;
             // The relay is never detached. The inner cache keeps a reference to this wrapper
             // through the handler, so the wrapper lives at least as long as the inner cache. Every
             // handler subscribed to the wrapper is raised once per inner request.
@@ -119,7 +119,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// This explicit implementation returns the non-generic entry type. It logs the same method
         /// name as the generic overload below, so the log cannot tell the two apart.
         /// </summary>
-        Eldeza.ModelsRepository.DataCache.IDataCacheEntry Eldeza.ModelsRepository.DataCache.Support.IConcurrentDataCache.GetCacheEntryOrNull(Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+        Eldeza.ModelsRepository.DataCache.IDataCacheEntry Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
         {
             var methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentCategoryHierarchyDataCache.GetCacheEntryOrNull";
             var arguments = new StringBuilder();

@@ -17,12 +17,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	/// </summary>
 	[DebuggerStepThrough]
 	[InterceptorProxyClass]
-    internal sealed class CallLoggerForConcurrentColorByVelocityDataCache : Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentColorByVelocityDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IColorByVelocityData> __item1;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData> __item3;
+        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData> __item3;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IColorByVelocityData> __item4;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly ILogger _logger;
@@ -33,7 +33,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// list. The wrapped cache reaches these subscribers only through the relay set up in the
 		/// constructor.
 		/// </summary>
-		event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>.DataCacheEntryRequested
+		event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IColorByVelocityData>.DataCacheEntryRequested
 		{
 			add
 			{
@@ -99,7 +99,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IColorByVelocityData>)__value;
 			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-			__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IColorByVelocityData>)__value;
+			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IColorByVelocityData>)__value;
 			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IColorByVelocityData>)__value;
 			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 			// Subscribing here is what relays the wrapped cache's entry requests to this wrapper's

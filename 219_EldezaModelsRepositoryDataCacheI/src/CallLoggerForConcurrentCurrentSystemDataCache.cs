@@ -28,7 +28,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
 		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData> __item3;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData> __item4;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData> __item4;
 
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 
@@ -138,7 +138,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
 			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData>)__value;
 
-			__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData>)__value;
+			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ICurrentSystemData>)__value;
 
 			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 

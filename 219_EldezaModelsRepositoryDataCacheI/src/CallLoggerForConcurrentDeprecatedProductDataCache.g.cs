@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData> __item1;
     private readonly IConcurrentDataCacheBase __item2;
     private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData> __item3;
-    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData> __item4;
+    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData> __item4;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
     private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
@@ -71,7 +71,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
       __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData>)__value;
       __item2 = (IConcurrentDataCacheBase)__value;
       __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData>)__value;
-      __item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData>)__value;
+      __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.DeprecatedProductData>)__value;
       __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
       __item3.DataCacheEntryRequested += Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested;
     }

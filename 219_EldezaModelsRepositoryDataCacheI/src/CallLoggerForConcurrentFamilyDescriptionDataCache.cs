@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation;
 [System.Diagnostics.DebuggerStepThrough]
 [global::Eldeza.Interceptors.InterceptorProxyClass]
 internal sealed class CallLoggerForConcurrentFamilyDescriptionDataCache
-    : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>,
+    : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>,
       global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>,
       global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>,
       global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,
@@ -33,7 +33,7 @@ internal sealed class CallLoggerForConcurrentFamilyDescriptionDataCache
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData> __item1;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData> __item3;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData> __item4;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -48,7 +48,7 @@ internal sealed class CallLoggerForConcurrentFamilyDescriptionDataCache
     /// Handlers added here are stored on the wrapper, not forwarded to the inner cache; they fire
     /// only through the relay set up in the constructor.
     /// </summary>
-    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>.DataCacheEntryRequested
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>.DataCacheEntryRequested
     {
         add
         {
@@ -127,7 +127,7 @@ internal sealed class CallLoggerForConcurrentFamilyDescriptionDataCache
         __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>)__value;
         __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>)__value;
+        __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>)__value;
         __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.PropertyPage.IFamilyDescriptionData>)__value;
         __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Subscribing here relays the inner cache's DataCacheEntryRequested to handlers added on

@@ -3,9 +3,6 @@ using System.Diagnostics;
 using System.Text;
 using Eldeza.Interceptors;
 using System.Collections.Immutable;
-using Prisarix.Common.BIM.ValueObjects;
-using Prisarix.Common.Collections;
-using Prisarix.Common.Collections.Enumerators;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Logging;
 #nullable enable

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Text;
 using Eldeza.Interceptors;
 using System.Collections.Immutable;
-using Prisarix.Common.Collections;
-using Prisarix.Common.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Logging;
 using Eldeza.ModelsRepository.DataCache;

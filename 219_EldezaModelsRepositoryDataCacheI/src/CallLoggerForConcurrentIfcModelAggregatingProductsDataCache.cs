@@ -66,7 +66,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 #line 4 "NRT://ConcurrentDataCacheBase.cs"
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 #line 24 "NRT://ConcurrentDataCache.cs"
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IIfcModelAggregatingProductsData> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IIfcModelAggregatingProductsData> __item3;
 #line 44 "NRT://ConcurrentDataCache.cs"
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IIfcModelAggregatingProductsData> __item4;
 #line 50 "NRT://ConcurrentDataCache.cs"

@@ -12,11 +12,11 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	[Eldeza.Interceptors.InterceptorProxyClassAttribute]
 	internal sealed class CallLoggerForConcurrentInstanceConstructionMappingDataCache
 		 : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>
-		 , global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>
-		 , global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>
-		 , global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase
-		 , global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache
-		 , global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache
+		 , global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>
+		 , global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>
+		 , global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase
+		 , global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache
+		 , global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 	{
 		/// <summary>
 		/// The wrapped object is cast once to each interface it must serve, so every forwarded call
@@ -24,17 +24,17 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// cast throws InvalidCastException in the constructor if that instance lacks the
 		/// interface.
 		/// </summary>
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData> __item1;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData> __item1;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 
 		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData> __item3;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData> __item4;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData> __item4;
 
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
 		private event InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
@@ -127,12 +127,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			// proxy with no logger.
 			_logger = logger;
 
-			__item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-			__item1 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>)__value;
-			__item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>)__value;
+			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
 			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>)__value;
-			__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>)__value;
-			__item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.InstanceConstructionMappingData>)__value;
+			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 
 			// Subscribing here re-raises the wrapped cache's DataCacheEntryRequested to handlers
 			// registered on this proxy, so callers that hold only the proxy still see the event;
@@ -145,7 +145,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// the public generic overload, so the two can only be told apart in the log by the type of
 		/// the returned value.
 		/// </summary>
-		global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+		global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
 		{
 			var methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentInstanceConstructionMappingDataCache.GetCacheEntryOrNull";
 

@@ -3,14 +3,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::Eldeza.Interceptors.InterceptorProxyClass]
-    internal sealed class CallLoggerForConcurrentInstanceWithEveryFamilyDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache
+    internal sealed class CallLoggerForConcurrentInstanceWithEveryFamilyDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache
     {
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily> __item1;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily> __item1;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily> __item3;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily> __item4;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily> __item4;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
         event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>.DataCacheEntryRequested
         {
@@ -58,12 +58,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull<object>(@__value, nameof(__value));
             global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull<global::Prisarix.Common.Logging.ILogger>(logger, nameof(logger));
             _logger = logger;
-            __item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-            __item1 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>)__value;
-            __item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+            __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+            __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>)__value;
+            __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
             __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>)__value;
-            __item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>)__value;
-            __item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+            __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IInstanceWithEveryFamily>)__value;
+            __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
         }
         private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
@@ -71,7 +71,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         {
             Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
         }
-        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
         {
             const string __MethodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentInstanceWithEveryFamilyDataCache.GetCacheEntryOrNull";
             global::System.Text.StringBuilder __argumentsMessage = new global::System.Text.StringBuilder();

@@ -15,15 +15,15 @@ using Prisarix.Common.Logging;
 /// </summary>
 [DebuggerStepThrough]
 [InterceptorProxyClass]
-internal sealed class CallLoggerForConcurrentLevelDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache
+internal sealed class CallLoggerForConcurrentLevelDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 {
 	#region DataFields
-	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
-	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData> __item1;
-	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData> __item1;
+	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ILevelData> __item3;
-	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData> __item4;
-	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData> __item4;
+	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 	private readonly ILogger _logger;
 	private Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 	#endregion
@@ -100,12 +100,12 @@ internal sealed class CallLoggerForConcurrentLevelDataCache : Eldeza.ModelsRepos
 		// The same object is cast once per interface it must implement; an object missing any of
 		// these interfaces makes construction throw InvalidCastException rather than failing later
 		// on first use.
-		__item0 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache) __value;
-		__item1 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData>) __value;
-		__item2 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase) __value;
+		__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache) __value;
+		__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ILevelData>) __value;
+		__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase) __value;
 		__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ILevelData>) __value;
-		__item4 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData>) __value;
-		__item5 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache) __value;
+		__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ILevelData>) __value;
+		__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache) __value;
 		// The wrapper subscribes to the inner cache's request event and re-raises it to its own
 		// subscribers, so handlers attached through the wrapper still fire even though the inner
 		// cache never sees them directly.
@@ -117,7 +117,7 @@ internal sealed class CallLoggerForConcurrentLevelDataCache : Eldeza.ModelsRepos
 	/// Explicit implementation for the non-generic interface; it logs under the same method name as
 	/// the generic overload, so log lines alone do not tell the two apart.
 	/// </summary>
-	Eldeza.ModelsRepository.DataCache.IDataCacheEntry Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(Eldeza.ModelsRepository.DataProvider.InstanceId instanceId) 
+	Eldeza.ModelsRepository.DataCache.IDataCacheEntry Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(Eldeza.ModelsRepository.DataProvider.InstanceId instanceId) 
 	{
 		string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentLevelDataCache.GetCacheEntryOrNull";
 		StringBuilder stringBuilder = new StringBuilder();

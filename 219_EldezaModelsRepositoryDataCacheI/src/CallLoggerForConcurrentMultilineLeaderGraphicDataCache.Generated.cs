@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	/// </summary>
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-	sealed class CallLoggerForConcurrentMultilineLeaderGraphicDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>
+	sealed class CallLoggerForConcurrentMultilineLeaderGraphicDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>
 	{
 		/// <summary>
 		/// Each member forwards through the field typed by the interface that declares that member.
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>> __item1;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>> __item3;
+		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>> __item3;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>> __item4;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -28,8 +28,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// This private backing event holds only the wrapper's subscribers. It is raised solely by
 		/// the relay handler below.
 		/// </summary>
-		private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-		event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>.DataCacheEntryRequested
+		private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+		event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>.DataCacheEntryRequested
 		{
 			add
 			{
@@ -80,7 +80,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			}
 		}
 
-		private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+		private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
 		{
 			// With no subscribers, the request is dropped silently. The null-conditional call also
 			// reads the delegate only once, so a handler removed on another thread cannot cause a
@@ -103,14 +103,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)(__value);
 			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>)(__value);
 			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)(__value);
-			__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>)(__value);
+			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>)(__value);
 			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ILeaderGraphicData<global::Eldeza.ModelsRepository.BasicData.Leaders.IMultilineLeader>>)(__value);
 			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)(__value);
 			// This subscription lets the wrapper relay entry requests raised by the wrapped cache
 			// to the wrapper's own subscribers. Through this handler, the wrapped object holds a
 			// reference to the wrapper for as long as it raises the event. Nothing in this class
 			// removes the subscription, so the relay lasts as long as both objects do.
-			__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+			__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
 		}
 
 		/// <summary>

@@ -7,7 +7,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
   /// the first cache that holds the id.
   /// </summary>
   internal abstract class ConcurrentCompositeDataCache<TData>
-    : IConcurrentDataCache<TData>
+    : IConcurrentDataCache<TData>, IConcurrentDataCache
     where TData : class
   {
     private readonly IReadOnlyList<IConcurrentDataCache> _dataCaches;

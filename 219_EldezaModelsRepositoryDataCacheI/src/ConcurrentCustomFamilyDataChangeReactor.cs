@@ -1,3 +1,6 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.DataProvider;

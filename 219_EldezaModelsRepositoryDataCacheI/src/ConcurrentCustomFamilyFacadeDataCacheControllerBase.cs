@@ -1,3 +1,4 @@
+using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.Families;

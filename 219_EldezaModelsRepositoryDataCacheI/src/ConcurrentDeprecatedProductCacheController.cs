@@ -14,7 +14,6 @@ using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Common.Collections;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
@@ -98,7 +97,7 @@ internal sealed class ConcurrentDeprecatedProductCacheController
     public Task OnRaise(EventPack<InstancePropertyChangedEventArgs> pack)
     {
         Guard.ThrowIf.Argument.IsNull(pack);
-        // Reused as the ref target across messages. It is only read after
+        // Reused as the out target across messages. It is only read after
         // TryGetProductAffectedByFamily has succeeded.
         IReadOnlyProduct product = default!;
         using var connection = _repository.ReadConnection(true);
@@ -108,7 +107,7 @@ internal sealed class ConcurrentDeprecatedProductCacheController
             // skipped.
             if (!message.EventArgs.FieldId.DataFieldId.Equals(NameFieldId)) continue;
             if (!connection.TryGetPredefinedFamily(message.EventArgs.FieldId.FamilyId, out var family) ||
-                !_backwardReferenceProvider.TryGetProductAffectedByFamily(family, ref product)) continue;
+                !_backwardReferenceProvider.TryGetProductAffectedByFamily(family, out product)) continue;
             lock (_syncRoot)
             {
                 // A product without a cached entry is not deprecated, so a rename of it is
@@ -269,9 +268,9 @@ internal sealed class ConcurrentDeprecatedProductCacheController
     {
         using var readConnection = _repository.ReadConnection(true);
         {
-            // Enumerates products through SubscriberAccess. Each one becomes a cache entry with
+            // Enumerates the deprecated products. Each one becomes a cache entry with
             // its top-level users.
-            foreach (var deprecatedProduct in readConnection.GetProducts(ObjectAccessStrategy.SubscriberAccess).ToReadOnly())
+            foreach (var deprecatedProduct in readConnection.GetProducts(ObjectAccessStrategy.Deprecated).ToReadOnly())
             {
                 CreateAndPushDeprecatedProductData(readConnection, deprecatedProduct);
             }
@@ -283,7 +282,7 @@ internal sealed class ConcurrentDeprecatedProductCacheController
         // A model that no longer resolves to a product drops its entry, found through
         // _productIdByModelId. One that still resolves is (re)created.
         if (!readConnection.TryGetProduct(modelId, out var deprecatedProduct,
-                ObjectAccessStrategy.SubscriberAccess))
+                ObjectAccessStrategy.Deprecated))
         {
             //это не объект изделия или не устаревшее изделие
             if (!_productIdByModelId.Remove(modelId, out var productId)) return;
@@ -333,7 +332,7 @@ internal sealed class ConcurrentDeprecatedProductCacheController
         // A model that resolves as a product under SubscriberAccess needs no action here. Only one
         // that no longer does has its entry torn down.
         if (readConnection.TryGetProduct(modelId, out _,
-                ObjectAccessStrategy.SubscriberAccess)) return;
+                ObjectAccessStrategy.Deprecated)) return;
         if (!_productIdByModelId.Remove(modelId, out var productId)) return;
         lock (_syncRoot)
         {

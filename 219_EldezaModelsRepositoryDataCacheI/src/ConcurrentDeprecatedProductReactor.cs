@@ -1,3 +1,6 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
 namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     using System;

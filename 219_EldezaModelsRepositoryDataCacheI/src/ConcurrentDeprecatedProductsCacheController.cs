@@ -54,14 +54,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		}
 
 		/// <summary>
-		/// The event pack contents are not read; every batch triggers a full reread of the latest
+		/// The event pack contents are not read; every batch triggers a full reread of the deprecated
 		/// products, compared by order-sensitive sequence equality.
 		/// </summary>
 		public Task OnRaise(EventPack<ModelOperationEventArgs> pack)
 		{
 			using var readConnection = _repository.ReadConnection();
 
-			var products = readConnection.GetProducts(ObjectAccessStrategy.Latest);
+			var products = readConnection.GetProducts(ObjectAccessStrategy.Deprecated);
 			var deprecatedProductIds = products.ToConstantList(product => product.Id);
 
 			// With no entry yet, an empty product list pushes nothing, so no entry is created for
@@ -109,7 +109,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		{
 			using var readConnection = _repository.ReadConnection();
 
-			var products = readConnection.GetProducts(ObjectAccessStrategy.Latest);
+			var products = readConnection.GetProducts(ObjectAccessStrategy.Deprecated);
 
 			// An empty repository leaves the cache without an entry; a later event creates one
 			// only once products exist.

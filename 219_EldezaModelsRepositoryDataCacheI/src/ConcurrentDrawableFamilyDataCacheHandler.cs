@@ -6,7 +6,6 @@ using System.Linq;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.Helpers;
 
 using Prisarix.Common.Guard;
 

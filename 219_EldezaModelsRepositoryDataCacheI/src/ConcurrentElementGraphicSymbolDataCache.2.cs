@@ -3,10 +3,8 @@ using System;
 using Eldeza.ModelsRepository.DataCache.DataController;
 using Eldeza.ModelsRepository.DataCache.Synchronization;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.PredefinedFamilies.BuildingBlocksFamilies;
 
 using Prisarix.Common.Guard;
-using Prisarix.Common.Scaffolding;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation
 {

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;

@@ -1,3 +1,5 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using System;

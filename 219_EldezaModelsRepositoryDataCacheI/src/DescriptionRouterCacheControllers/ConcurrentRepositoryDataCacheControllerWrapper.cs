@@ -1,7 +1,6 @@
 using Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Collections.WriteProtected.Mutable;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCacheControllers;
 

@@ -4,16 +4,16 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
 {
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    internal sealed class CallLoggerForConcurrentDocumentationRegisterContentDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentDocumentationRegisterContentDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
-        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>.DataCacheEntryRequested
         {
             add
             {
@@ -69,7 +69,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.DocumentationRegisterContent>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             __item3.DataCacheEntryRequested += 

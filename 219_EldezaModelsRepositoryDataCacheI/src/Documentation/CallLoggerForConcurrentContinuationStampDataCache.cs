@@ -121,7 +121,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
   /// This explicit non-generic overload logs the same method name as the generic
   /// GetCacheEntryOrNull below, so log entries from the two cannot be told apart.
   /// </summary>
-  global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+  global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.GetCacheEntryOrNull";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -135,7 +135,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     {
       // A null result from the wrapped cache is passed back unchanged and logged as the return
       // value.
-      Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry result = __item0.GetCacheEntryOrNull(instanceId);
+      Eldeza.ModelsRepository.DataCache.IDataCacheEntry result = __item0.GetCacheEntryOrNull(instanceId);
       sw.Stop();
       _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, sw.ElapsedMilliseconds);
       return result;
@@ -147,7 +147,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+  public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.GetCacheEntryOrNull";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -156,7 +156,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     Stopwatch sw = Stopwatch.StartNew();
     try
     {
-      Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item1.GetCacheEntryOrNull(instanceId);
+      Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item1.GetCacheEntryOrNull(instanceId);
       sw.Stop();
       _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, sw.ElapsedMilliseconds);
       return result;
@@ -212,7 +212,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id, global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp> dataCache)
+  public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id, global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp> dataCache)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.PushData";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -224,7 +224,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     Stopwatch sw = Stopwatch.StartNew();
     try
     {
-      Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item3.PushData(id, dataCache);
+      Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item3.PushData(id, dataCache);
       sw.Stop();
       _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, sw.ElapsedMilliseconds);
       return result;
@@ -236,7 +236,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public void UpdateData(global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> entry, global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp> dataCache)
+  public void UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> entry, global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp> dataCache)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.UpdateData";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -259,7 +259,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public void ClearData(global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> entry)
+  public void ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> entry)
   {
     // This overload and the InstanceId overload below log the same method name. Only the argument
     // text shows which of them was called.
@@ -303,7 +303,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public void ForeachDataBasedOn<TCallContext>(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId, System.Action<TCallContext, global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>>> handler, TCallContext callContext)
+  public void ForeachDataBasedOn<TCallContext>(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId, System.Action<TCallContext, global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>>> handler, TCallContext callContext)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.ForeachDataBasedOn";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -330,7 +330,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     }
   }
 
-  public global::Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> GetOrAddDataCacheEntry(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+  public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> GetOrAddDataCacheEntry(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
   {
     const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentContinuationStampDataCache.GetOrAddDataCacheEntry";
     System.Text.StringBuilder argumentsTextBuilder = new System.Text.StringBuilder();
@@ -340,7 +340,7 @@ internal sealed class CallLoggerForConcurrentContinuationStampDataCache : IConcu
     try
     {
       // This is the only call that goes through the creation interface view.
-      Eldeza.ModelsRepository.DataCache.Implementation.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item4.GetOrAddDataCacheEntry(instanceId);
+      Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Documentation.IStampData<global::Eldeza.ModelsRepository.BasicData.Documentation.IContinuationStamp>> result = __item4.GetOrAddDataCacheEntry(instanceId);
       sw.Stop();
       _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, sw.ElapsedMilliseconds);
       return result;

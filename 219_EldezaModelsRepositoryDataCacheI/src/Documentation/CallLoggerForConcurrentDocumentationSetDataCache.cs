@@ -8,7 +8,6 @@ using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Prisarix.Common.Collections;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;
 using InstanceId = Eldeza.ModelsRepository.DataProvider.InstanceId;

@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Style", "IDE0057:Use range operator", Justification = "<Pending>")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Design", "CA1062:Validate arguments of public methods", Justification = "<Pending>")]
     [global::Eldeza.Interceptors.InterceptorProxyClass]
-    internal sealed class CallLoggerForConcurrentDocumentationSheetStampSourcesCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentDocumentationSheetStampSourcesCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         /// <summary>
         /// All six fields refer to the same wrapped object, viewed through different interfaces.
@@ -28,7 +28,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 
@@ -49,7 +49,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
         /// The event is implemented explicitly, so callers can subscribe only through a reference
         /// typed as IConcurrentDataCacheInternal of DocumentationSheetStampSources.
         /// </summary>
-        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>.DataCacheEntryRequested
         {
             add
             {
@@ -135,7 +135,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.DocumentationSheetStampSources>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Subscribing to the wrapped cache's event lets its DataCacheEntryRequested

@@ -23,9 +23,9 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
         global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ProjectSheetsWithSeveralMainStampsData>,
         global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,
         global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache,
-        global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache
+        global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ProjectSheetsWithSeveralMainStampsData> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.ProjectSheetsWithSeveralMainStampsData> __item3;
@@ -105,7 +105,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
             // One reference is held per interface so each member forwards through the interface
             // that declares it. That keeps explicit interface implementations on the wrapped
             // object reachable. All six fields point at the same instance.
-            __item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
+            __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ProjectSheetsWithSeveralMainStampsData>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
             __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.ProjectSheetsWithSeveralMainStampsData>)__value;
@@ -124,7 +124,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
         /// serves the generic one. Both log under the same method name, so log lines do not show
         /// which one ran.
         /// </summary>
-        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
         {
             // Each member follows the same pattern. It logs the call with its formatted arguments
             // at Debug level, times only the forwarded call, then logs the result and elapsed

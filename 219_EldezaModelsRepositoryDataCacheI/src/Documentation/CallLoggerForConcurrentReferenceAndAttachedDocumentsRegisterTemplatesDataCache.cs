@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
   [global::Eldeza.Interceptors.InterceptorProxyClass()]
   sealed class CallLoggerForConcurrentReferenceAndAttachedDocumentsRegisterTemplatesDataCache :
     global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>,
-    global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>,
+    global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>,
     global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>,
     global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,
     global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache,
@@ -24,7 +24,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
     readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries> __item1;
     readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
     readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries> __item3;
-    readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries> __item4;
+    readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries> __item4;
     readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     readonly global::Prisarix.Common.Logging.ILogger _logger;
 
@@ -107,7 +107,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
       this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>)__value;
       this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
       this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>)__value;
-      this.__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>)__value;
+      this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.ReferenceAndAttachedDocumentsRegisterTemplateEntries>)__value;
       this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
       // This must come after the field assignments, because it uses __item3. From then on the
       // wrapped cache holds a reference to this wrapper through the relay handler.

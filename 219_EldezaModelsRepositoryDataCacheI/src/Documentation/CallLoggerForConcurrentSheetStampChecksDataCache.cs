@@ -6,7 +6,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
 	[System.Diagnostics.DebuggerStepThrough]
 	[Eldeza.Interceptors.InterceptorProxyClass]
 	internal sealed class CallLoggerForConcurrentSheetStampChecksDataCache :
-		Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>,
+		Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>,
 		Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>,
 		Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>,
 		Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,
@@ -21,7 +21,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
 		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData> __item1;
 		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData> __item3;
+		private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData> __item3;
 		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData> __item4;
 		private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		/// <summary>
@@ -36,7 +36,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
 		private event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 		
 		/// <inheritdoc/>
-		event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>.DataCacheEntryRequested
+		event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>.DataCacheEntryRequested
 		{
 			add
 			{
@@ -119,7 +119,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
 			__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 			__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>)__value;
 			__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-			__item3 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>)__value;
+			__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>)__value;
 			__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetStampChecksData>)__value;
 			__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 			

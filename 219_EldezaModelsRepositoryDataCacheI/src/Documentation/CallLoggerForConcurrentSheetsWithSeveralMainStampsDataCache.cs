@@ -6,14 +6,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation;
 /// </summary>
 [global::System.Diagnostics.DebuggerStepThroughAttribute()]
 [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-internal sealed class CallLoggerForConcurrentSheetsWithSeveralMainStampsDataCache : Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+internal sealed class CallLoggerForConcurrentSheetsWithSeveralMainStampsDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 {
     /// <summary>
     /// Holds the proxy's own subscribers. The wrapped cache never sees them directly; they are
     /// reached only through the relay handler hooked up in the constructor.
     /// </summary>
     private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>.DataCacheEntryRequested
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>.DataCacheEntryRequested
     {
         // Adding a handler only changes the proxy's private event. The subscription on the wrapped
         // cache is made once in the constructor and is not touched here.
@@ -80,7 +80,7 @@ internal sealed class CallLoggerForConcurrentSheetsWithSeveralMainStampsDataCach
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData> __item1;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData> __item3;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData> __item4;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -100,7 +100,7 @@ internal sealed class CallLoggerForConcurrentSheetsWithSeveralMainStampsDataCach
         __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>)__value;
         __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>)__value;
+        __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>)__value;
         __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.Documentation.SheetsWithSeveralMainStampsData>)__value;
         __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Must run after __item3 is assigned. It subscribes once for the proxy's whole lifetime,

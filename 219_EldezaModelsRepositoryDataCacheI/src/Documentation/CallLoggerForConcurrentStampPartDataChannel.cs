@@ -2,10 +2,6 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
-using Eldeza.ModelsRepository.Documentation.DataTree;
-using Eldeza.ModelsRepository.Documentation.Model.Types;
-using Eldeza.ModelsRepository.PredefinedFamilies.Documentation;
-using Eldeza.ModelsRepository.PredefinedFamilies.Documentation.Model.Properties;
 using N = Prisarix.Common.Logging;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation

@@ -20,7 +20,6 @@ using Eldeza.RouteTrace;
 
 using Eldeza.EventBroker;
 using Prisarix.Common;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Logging;
 
 /// <summary>

@@ -12,18 +12,18 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClassAttribute]
-    sealed class CallLoggerForConcurrentWorkingDrawingsRegisterInStampDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache
+    sealed class CallLoggerForConcurrentWorkingDrawingsRegisterInStampDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         /// <summary>
         /// All six fields hold the same wrapped object, cast once to each interface. Each member
         /// forwards through the field whose interface declares it, so no cast is repeated per call.
         /// </summary>
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData> __item1;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData> __item3;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData> __item4;
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData> __item4;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
         /// <summary>
         /// Handlers added to this wrapper are stored here, not on the wrapped cache. They are
@@ -107,12 +107,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
             _logger = logger;
             // A wrapped object that lacks one of the interfaces makes this explicit cast throw
             // InvalidCastException. The constructor then stops before subscribing to the event.
-            __item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
+            __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>)__value;
-            __item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+            __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
             __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>)__value;
-            __item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>)__value;
-            __item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+            __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Documentation.IWorkingDrawingsRegisterInStampData>)__value;
+            __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The wrapped cache keeps a reference to this wrapper through this subscription for as
             // long as it lives. Nothing here ever unsubscribes it.
             __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
@@ -121,7 +121,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation
         /// This is the non-generic interface's version. It logs the same method name as the generic
         /// overload below, so the two can't be told apart in the log.
         /// </summary>
-        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+        global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
         {
             var __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.Documentation.ConcurrentWorkingDrawingsRegisterInStampDataCache.GetCacheEntryOrNull";
             var __callArguments = new System.Text.StringBuilder();

@@ -97,7 +97,7 @@ internal sealed class ConcurrentFamilyExclusivityViolationDataCacheController : 
         {
             var exclusivityViolationsBuilder = GetFamilyExclusivityViolationsCopy();
 
-            using var connection = _repository.ReadConnection(isReadOnly: true);
+            using var connection = _repository.ReadConnection(true);
             foreach (var product in connection.GetProducts())
             {
                 UpdateComponentExclusivityViolations(exclusivityViolationsBuilder, product.AsFamilyComposition());
@@ -192,7 +192,7 @@ internal sealed class ConcurrentFamilyExclusivityViolationDataCacheController : 
         {
             var exclusivityViolations = GetFamilyExclusivityViolationsCopy();
 
-            using var connection = _repository.ReadConnection(isReadOnly: true);
+            using var connection = _repository.ReadConnection(true);
             foreach (var pack in packWithComponentIds)
             {
                 if (familyCompositionProvider(connection, pack.EventArgs.ToObjectId, out var familyComposition))
