@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using Eldeza.CadBuilding.Commands.ViewModels;
+using Eldeza.CadLevel.Commands.ViewModels;
+using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Levels;
 using Eldeza.Editor.Basic.Reactors.Resources;
@@ -10,6 +14,8 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Building;
 using Eldeza.ModelsRepository.BasicData.Levels;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
@@ -91,6 +97,31 @@ public sealed class CadLevelAndBuildingCommandsTests : IDisposable
         Assert.False(levelResult.TryGetAndHandleCommandOutput(errors.Add, out ProductInstanceId _));
         Assert.False(buildingResult.TryGetAndHandleCommandOutput(errors.Add, out ProductInstanceId _));
         Assert.Equal([Strings.CannotAccessProductView, Strings.OneOrMoreComponentsNotFound], errors);
+    }
+
+    [Fact]
+    public async Task The_add_level_and_add_building_windows_find_no_products_until_the_option_data_is_computed_then_the_client_repository_answers_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var model = new ModelId(Guid.NewGuid());
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+
+        // Made by the project's factories as the commands make them: with nothing computed they list no product, and the
+        // commands print their "no components" line before any window.
+        var addLevel = new Factory<IFactory<ModelId, IConcurrentAddLevelViewModel>>().Create(project).Create(project, model);
+        var addBuilding = new Factory<IFactory<ModelId, IConcurrentAddBuildingViewModel>>().Create(project).Create(project, model);
+        Assert.Equal((0, 0), (addLevel.AllLevelProducts.Count(), addBuilding.AllBuildingProducts.Count()));
+        Assert.Equal((null, null), (addLevel.SelectedLevelProduct, addBuilding.SelectedBuildingProduct));
+
+        // In place of 199's option cache controllers: the option data pushed as they compute it.
+        var levels = new ProductsWithLevelOptionData([]);
+        var buildings = new ProductsWithBuildingOptionData([]);
+        new Factory<IConcurrentDataCacheInternal<IProductsWithLevelOptionData>>().Create(project).PushData(repositoryId, levels);
+        new Factory<IConcurrentDataCacheInternal<IProductsWithBuildingOptionData>>().Create(project).PushData(repositoryId, buildings);
+        Assert.Same(levels, client.GetProductsWithLevelOptionData());
+        Assert.Same(buildings, client.GetProductsWithBuildingOptionData());
     }
 
     public void Dispose()
