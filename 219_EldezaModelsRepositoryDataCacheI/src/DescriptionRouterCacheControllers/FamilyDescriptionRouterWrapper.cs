@@ -19,6 +19,16 @@ internal sealed class FamilyDescriptionRouterWrapper<TData> :
         _descriptionRouters = descriptionRouters;
     }
 
+    /// <summary>
+    /// Returns a new wrapper over every router filtered the same way; this instance stays unfiltered.
+    /// </summary>
+    public IDescriptionRouterWrapper<TData, FamilyId> Where(Func<FamilyId, bool> predicate, IDescriptionNotifier<FamilyId> notifier)
+    {
+        Guard.ThrowIf.Argument.IsNull(predicate);
+        Guard.ThrowIf.Argument.IsNull(notifier);
+        return new FamilyDescriptionRouterWrapper<TData>(_descriptionRouters.ToConstantList(router => router.Where(predicate, notifier)));
+    }
+
     public void Do(Action<FamilyId, TData> action)
     {
         Guard.ThrowIf.Argument.IsNull(action);

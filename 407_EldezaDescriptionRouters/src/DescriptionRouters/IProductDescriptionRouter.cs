@@ -48,6 +48,12 @@ public interface IProductDescriptionRouter<TData>
     /// <inheritdoc cref="IRepositoryDescriptionRouter{TData}.WhereLightweight"/>
     IProductDescriptionRouter<TData> WhereLightweight(Func<TData, bool> predicate);
 
+    /// <summary>
+    /// Пропускает дальше только изделия, удовлетворяющие условию, которое пересчитывается по
+    /// сигналу <paramref name="notifier"/>.
+    /// </summary>
+    IProductDescriptionRouter<TData> Where(Func<RepositoryObjectId, bool> predicate, IDescriptionNotifier<RepositoryObjectId> notifier);
+
     /// <inheritdoc cref="IRepositoryDescriptionRouter{TData}.Select"/>
     IProductDescriptionRouter<TSelectedData> Select<TSelectedData>(Func<TData, TSelectedData> selector);
 

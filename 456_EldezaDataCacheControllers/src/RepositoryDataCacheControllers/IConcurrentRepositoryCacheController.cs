@@ -6,13 +6,9 @@ namespace Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 /// Контроллер кэша данных репозитория: выбирает описания маршрутизатором и строит из них данные кэша.
 /// </summary>
 public interface IConcurrentRepositoryCacheController<TDescription, out TData>
+    : IConcurrentCacheController<TDescription, TData>
     where TData : class
 {
-    /// <summary>
-    /// Строит данные кэша из выбранного описания.
-    /// </summary>
-    TData CreateData(TDescription data);
-
     /// <summary>
     /// Настраивает маршрутизатор, который выбирает описания для кэша.
     /// </summary>
