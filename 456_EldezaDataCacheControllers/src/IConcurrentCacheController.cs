@@ -3,13 +3,13 @@ using Eldeza.DescriptionRouters;
 namespace Eldeza.DataCacheControllers;
 
 /// <summary>
-/// Контроллер кэша данных: строит данные кэша из описания, которое выбрал маршрутизатор.
+/// Общая часть контроллеров кэша данных: приоритет подписки на маршрутизатор и построение данных кэша из выбранного описания.
 /// </summary>
 public interface IConcurrentCacheController<TDescription, out TData>
     where TData : class
 {
     /// <summary>
-    /// Приоритет подписки контроллера на маршрутизатор; контроллер, который его не задаёт, имеет обычный приоритет.
+    /// Приоритет, с которым обёртка контроллера подписывается на маршрутизатор; контроллер, который его не задаёт, имеет обычный приоритет.
     /// </summary>
     SubscriberPriority Priority => SubscriberPriority.NormalPriority;
 

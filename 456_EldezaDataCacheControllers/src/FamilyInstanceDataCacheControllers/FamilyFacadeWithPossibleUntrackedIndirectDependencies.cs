@@ -1,28 +1,25 @@
 namespace Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 
 /// <summary>
-/// Фасад семейства, выбранный маршрутизатором, с признаком того, что данные из него могут зависеть
-/// от объектов, изменения которых маршрутизатор не отслеживает.
+/// Фасад семейства, выбранный маршрутизатором, и признак того, что его данные могут зависеть от изменений,
+/// которые маршрутизатор не отслеживает (тогда фасад перечитывается из репозитория).
 /// </summary>
-public sealed class FamilyFacadeWithPossibleUntrackedIndirectDependencies<TFacade>
+public readonly struct FamilyFacadeWithPossibleUntrackedIndirectDependencies<TFacade>
 {
-    /// <summary>
-    /// Создаёт пару из фасада и признака неотслеживаемых косвенных зависимостей.
-    /// </summary>
-    public FamilyFacadeWithPossibleUntrackedIndirectDependencies(TFacade facade, bool hasPossibleUntrackedIndirectDependencies)
+    public FamilyFacadeWithPossibleUntrackedIndirectDependencies(TFacade facade, bool needToReevaluateFacade)
     {
-        Guard.ThrowIf.Argument.IsNull(facade, nameof(facade));
+        Guard.ThrowIf.Argument.IsNull(facade);
         Facade = facade;
-        HasPossibleUntrackedIndirectDependencies = hasPossibleUntrackedIndirectDependencies;
+        NeedToReevaluateFacade = needToReevaluateFacade;
     }
 
     /// <summary>
-    /// Фасад семейства.
+    /// Фасад семейства, каким его выбрал маршрутизатор.
     /// </summary>
     public TFacade Facade { get; }
 
     /// <summary>
-    /// Данные из фасада могут зависеть от объектов, изменения которых маршрутизатор не отслеживает.
+    /// Нужно ли перечитать фасад из репозитория, прежде чем строить по нему данные.
     /// </summary>
-    public bool HasPossibleUntrackedIndirectDependencies { get; }
+    public bool NeedToReevaluateFacade { get; }
 }

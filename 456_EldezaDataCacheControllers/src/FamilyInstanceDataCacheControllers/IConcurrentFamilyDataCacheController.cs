@@ -11,7 +11,7 @@ public interface IConcurrentFamilyDataCacheController<TFamilyFacade, out TData>
     where TData : class
 {
     /// <summary>
-    /// Настраивает маршрутизаторы, которые выбирают фасады семейств для кэша.
+    /// Настраивает маршрутизаторы семейств, каждый из которых выбирает фасады для кэша.
     /// </summary>
     ConstantList<IFamilyDescriptionRouter<FamilyFacadeWithPossibleUntrackedIndirectDependencies<TFamilyFacade>>> ConfigureRouters(
         IRepositoryDescriptionRouterWithNoneData router);

@@ -5,8 +5,7 @@ namespace Eldeza.DataCacheControllers.ProductDataCacheControllers;
 /// <summary>
 /// Контроллер кэша данных изделия: выбирает описания маршрутизатором и строит из них данные кэша.
 /// </summary>
-public interface IConcurrentProductCacheController<TDescription, out TData>
-    : IConcurrentCacheController<TDescription, TData>
+public interface IConcurrentProductCacheController<TDescription, out TData> : IConcurrentCacheController<TDescription, TData>
     where TData : class
 {
     /// <summary>

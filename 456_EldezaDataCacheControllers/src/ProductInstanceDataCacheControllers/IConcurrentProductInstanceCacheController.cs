@@ -5,8 +5,7 @@ namespace Eldeza.DataCacheControllers.ProductInstanceDataCacheControllers;
 /// <summary>
 /// Контроллер кэша данных экземпляра изделия: выбирает описания маршрутизатором и строит из них данные кэша.
 /// </summary>
-public interface IConcurrentProductInstanceCacheController<TDescription, out TData>
-    : IConcurrentCacheController<TDescription, TData>
+public interface IConcurrentProductInstanceCacheController<TDescription, out TData> : IConcurrentCacheController<TDescription, TData>
     where TData : class
 {
     /// <summary>

@@ -5,8 +5,7 @@ namespace Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 /// <summary>
 /// Контроллер кэша данных репозитория: выбирает описания маршрутизатором и строит из них данные кэша.
 /// </summary>
-public interface IConcurrentRepositoryCacheController<TDescription, out TData>
-    : IConcurrentCacheController<TDescription, TData>
+public interface IConcurrentRepositoryCacheController<TDescription, out TData> : IConcurrentCacheController<TDescription, TData>
     where TData : class
 {
     /// <summary>
