@@ -19,7 +19,7 @@ internal sealed class CallLoggerForConcurrentProductCyclicDependenciesDataCache 
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> __item1;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> __item3;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> __item4;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -107,7 +107,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData>)__value;
         this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData>)__value;
+        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData>)__value;
         this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData>)__value;
         this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Re-raises the wrapped cache's DataCacheEntryRequested through this wrapper. Handlers
@@ -193,7 +193,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.EnsureCacheEntryCreated(global::Eldeza.ModelsRepository.DataProvider.InstanceId)" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.EnsureCacheEntryCreated(global::Eldeza.ModelsRepository.DataProvider.InstanceId)" />
     public void EnsureCacheEntryCreated(global::Eldeza.ModelsRepository.DataProvider.InstanceId id)
     {
         const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductCyclicDependenciesDataCache.EnsureCacheEntryCreated";
@@ -215,7 +215,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId,T)" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId,T)" />
     public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id, global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData dataCache)
     {
         const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductCyclicDependenciesDataCache.PushData";
@@ -242,7 +242,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T},T)" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T},T)" />
     public void UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> entry, global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData dataCache)
     {
         const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductCyclicDependenciesDataCache.UpdateData";
@@ -264,7 +264,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T})" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T})" />
     public void ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData> entry)
     {
         // This name is shared with the InstanceId overload of ClearData below. Only the argument
@@ -287,7 +287,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId)" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId)" />
     public void ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id)
     {
         // This uses the same method name as the entry-based overload above.
@@ -309,7 +309,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
         }
     }
 
-    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{T}.ForeachDataBasedOn{TCallContext}(global::Eldeza.ModelsRepository.DataProvider.InstanceId,System.Action{TCallContext,global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T}},TCallContext)" />
+    /// <inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{T}.ForeachDataBasedOn{TCallContext}(global::Eldeza.ModelsRepository.DataProvider.InstanceId,System.Action{TCallContext,global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{T}},TCallContext)" />
     public void ForeachDataBasedOn<TCallContext>(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId, Action<TCallContext, global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProductCyclicDependenciesData>> handler, TCallContext callContext)
     {
         const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductCyclicDependenciesDataCache.ForeachDataBasedOn";

@@ -7,7 +7,6 @@ using Eldeza.EventBroker;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Interception;
 using System.Linq;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation
@@ -20,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [DebuggerStepThrough]
     [InterceptorProxyClass()]
-    internal sealed class CallLoggerForConcurrentProductInformationFamilyDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentProductInformationFamilyDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         /// <summary>
         /// All six fields hold the same object, cast once per interface. Each member forwards
@@ -30,7 +29,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -38,8 +37,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// Handlers subscribed through this wrapper are stored here, not on the wrapped object. The
         /// wrapped object only ever sees the single relay handler attached in the constructor.
         /// </summary>
-        private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-        event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>.DataCacheEntryRequested
+        private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>.DataCacheEntryRequested
         {
             add
             {
@@ -96,7 +95,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// this wrapper. The null-conditional invoke means the event is dropped while no handler is
         /// attached.
         /// </summary>
-        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
             return;
@@ -116,13 +115,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache) __value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>) __value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase) __value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>) __value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>) __value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductInformation>) __value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache) __value;
             // The relay is subscribed once for the wrapper's lifetime and is never detached. The
             // wrapped cache therefore holds a reference to this wrapper for as long as the cache
             // itself lives.
-            __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+            __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
             return;
         }
         /// <summary>

@@ -8,7 +8,6 @@ using Eldeza.EventBroker;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Interception;
 using System.Linq;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation

@@ -23,7 +23,7 @@ internal sealed class CallLoggerForConcurrentProductInstanceDataCache : IConcurr
 	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IProductInstanceData> __item1;
 	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IProductInstanceData> __item3;
+	private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IProductInstanceData> __item3;
 	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IProductInstanceData> __item4;
 	private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 
@@ -119,7 +119,7 @@ internal sealed class CallLoggerForConcurrentProductInstanceDataCache : IConcurr
 		this.__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 		this.__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IProductInstanceData>)__value;
 		this.__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-		this.__item3 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IProductInstanceData>)__value;
+		this.__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IProductInstanceData>)__value;
 		this.__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IProductInstanceData>)__value;
 		this.__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 

@@ -272,7 +272,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       // A void member, so the success log has no return value.
@@ -310,7 +310,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       var retVal = __item3.PushData(id, dataCache);
@@ -347,7 +347,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       __item3.UpdateData(entry, dataCache);
@@ -381,7 +381,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       // Both ClearData overloads log under the same method name. Only the logged argument type
@@ -417,7 +417,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       __item3.ClearData(id);
@@ -457,7 +457,7 @@ private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCac
       {
       System.Diagnostics.Debug.Assert(
         __item3 != null,
-        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{{T}} interface."
+        $"The intecepted object does not implements an $Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{{T}} interface."
       );
 
       // The handler is passed straight through, so its calls and any exceptions it throws go

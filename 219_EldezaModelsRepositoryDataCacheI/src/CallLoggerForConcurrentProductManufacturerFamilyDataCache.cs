@@ -1,7 +1,6 @@
 using Eldeza.EventBroker;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.BasicData.Specification;
-using Eldeza.ModelsRepository.DataCache.Synchronization;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Logging;
 using System;
@@ -16,18 +15,18 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	/// </summary>
 	[DebuggerStepThrough]
 	[InterceptorProxyClass()]
-	internal sealed class CallLoggerForConcurrentProductManufacturerFamilyDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>
+	internal sealed class CallLoggerForConcurrentProductManufacturerFamilyDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>, global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>
 	{
 		/// <summary>
 		/// All six fields hold the same wrapped object, each cast to one interface. Every member
 		/// forwards through the field whose interface declares it.
 		/// </summary>
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer> __item1;
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer> __item1;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer> __item3;
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer> __item4;
-		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer> __item4;
+		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
 		/// <summary>
 		/// This wrapper keeps its own handler list for DataCacheEntryRequested. Subscribers attach
@@ -102,12 +101,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			Guard.ThrowIf.Argument.IsNull<object>(__value, nameof(__value));
 			Guard.ThrowIf.Argument.IsNull<global::Prisarix.Common.Logging.ILogger>(logger, nameof(logger));
 			_logger = logger;
-			__item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-			__item1 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>)__value;
-			__item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>)__value;
+			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
 			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>)__value;
-			__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>)__value;
-			__item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Specification.IProductManufacturer>)__value;
+			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 			// Subscribing here makes the inner cache hold a reference to this wrapper. Nothing
 			// here unsubscribes, so the wrapper stays reachable for as long as the inner cache is.
 			__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
@@ -117,7 +116,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// entry, or null when the id has no entry. It logs under the same method name as the
 		/// generic overload below, so log lines alone cannot tell the two apart.
 		/// </summary>
-		global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+		global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
 		{
 			const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductManufacturerFamilyDataCache.GetCacheEntryOrNull";
 			var arguments = new StringBuilder();

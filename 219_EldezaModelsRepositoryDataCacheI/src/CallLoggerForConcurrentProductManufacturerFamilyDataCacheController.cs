@@ -1,7 +1,6 @@
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Interceptors;
-using Eldeza.ModelsRepository.DataCache.Synchronization;
 using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Products;

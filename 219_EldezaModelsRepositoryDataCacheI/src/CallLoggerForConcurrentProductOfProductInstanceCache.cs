@@ -19,12 +19,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     [global::System.Diagnostics.DebuggerStepThrough]
 	[global::Eldeza.Interceptors.InterceptorProxyClass]
     internal sealed class CallLoggerForConcurrentProductOfProductInstanceCache
-        : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>
+        : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>
     {
       private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
       private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance> __item1;
       private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-      private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance> __item3;
+      private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance> __item3;
       private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance> __item4;
       private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
       private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -33,9 +33,9 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
       /// Subscribers added through the proxy are stored here and not on the wrapped cache. The
       /// handler wired up in the constructor forwards each event from the wrapped cache to them.
       /// </summary>
-      private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+      private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
-      event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>.DataCacheEntryRequested
+      event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>.DataCacheEntryRequested
       {
         add
         {
@@ -92,7 +92,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         }
       }
 
-      private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+      private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
       {
         // The null-conditional invoke lets an event with no subscribers pass silently. Reading the
         // field once keeps a concurrent remove from turning it null between the check and the
@@ -119,7 +119,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>)__value;
         this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>)__value;
+        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>)__value;
         this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer.IProductOfProductInstance>)__value;
         this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         

@@ -7,7 +7,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
 	[global::System.Diagnostics.DebuggerStepThroughAttribute]
 	[global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
-	internal sealed class CallLoggerForConcurrentProductOldBuildingsAndLevelsDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>
+	internal sealed class CallLoggerForConcurrentProductOldBuildingsAndLevelsDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>
 	{
 		/// <summary>
 		/// __item0 to __item5 reference the same object, typed for the interface that declares each
@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData> __item1;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData> __item3;
+		private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData> __item3;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData> __item4;
 		private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -27,7 +27,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		/// DataCacheEntryRequested.
 		/// </summary>
 		private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-		event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>.DataCacheEntryRequested {
+		event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>.DataCacheEntryRequested {
 			add {
 				const string methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductOldBuildingsAndLevelsDataCache.add_DataCacheEntryRequested";
 				var arguments = new StringBuilder();
@@ -98,7 +98,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 			__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__value;
 			__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-			__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__value;
+			__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__value;
 			__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__value;
 			__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 			// The wrapper subscribes to the wrapped cache once, here, and re-raises every request
@@ -276,7 +276,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 			_logger.Debug("{MethodName} is called {Arguments}", methodName, arguments.ToString());
 			var stopwatch = Stopwatch.StartNew();
 			try {
-				((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__item3).ForeachDataBasedOn(instanceId, handler, callContext);
+				((global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProductOldBuildingsAndLevelsData>)__item3).ForeachDataBasedOn(instanceId, handler, callContext);
 				stopwatch.Stop();
 				_logger.Debug("{MethodName} returns for {ElapsedTime} ms", methodName, stopwatch.ElapsedMilliseconds);
 				return ;

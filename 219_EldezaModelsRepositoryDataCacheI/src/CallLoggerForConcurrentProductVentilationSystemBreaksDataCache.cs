@@ -13,7 +13,7 @@ using Prisarix.Common.Logging;
 /// </summary>
 [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
 [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-internal sealed class CallLoggerForConcurrentProductVentilationSystemBreaksDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache {
+internal sealed class CallLoggerForConcurrentProductVentilationSystemBreaksDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache {
     /// <summary>
     /// All six fields refer to the same object, each typed as one interface so that every forwarded
     /// call resolves against the matching interface.
@@ -24,7 +24,7 @@ internal sealed class CallLoggerForConcurrentProductVentilationSystemBreaksDataC
 
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData> __item3;
 
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData> __item4;
 
@@ -34,7 +34,7 @@ internal sealed class CallLoggerForConcurrentProductVentilationSystemBreaksDataC
     /// </summary>
     private readonly ILogger _logger;
 
-    event DataCache.InitializeDataCacheEventHandler DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>.DataCacheEntryRequested {
+    event DataCache.Implementation.InitializeDataCacheEventHandler DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>.DataCacheEntryRequested {
 
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Style", "IDE0060:Remove unused parameter")]
         add
@@ -107,14 +107,14 @@ internal sealed class CallLoggerForConcurrentProductVentilationSystemBreaksDataC
         this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>)__value;
         this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>)__value;
+        this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>)__value;
         this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductVentilationSystemBreaksData>)__value;
         this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Subscribes before the constructor returns, so every DataCacheEntryRequested raised by
         // the wrapped cache for the wrapper's whole lifetime is re-raised to the wrapper's own
         // subscribers with the same event args. This handler is never removed, so the wrapped
         // cache keeps a reference to this wrapper.
-        this.__item3.DataCacheEntryRequested +=  new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+        this.__item3.DataCacheEntryRequested +=  new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
     }
 
     /// <summary>

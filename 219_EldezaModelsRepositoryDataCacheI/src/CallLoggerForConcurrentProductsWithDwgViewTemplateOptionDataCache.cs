@@ -10,7 +10,6 @@ using Prisarix.Common.Logging;
 namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     using global::Eldeza.Interceptors;
-    using InitializeDataCacheEventHandler = Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler;
     /// <summary>
     /// This class forwards every member of the cache interfaces to one wrapped object. It logs the
     /// call, its arguments, the result and the elapsed milliseconds at debug level, and logs
@@ -109,7 +108,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
           __item0 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value);
           __item1 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IProductsWithDwgViewTemplateOptionData>)__value);
           __item2 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value);
-          __item3 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithDwgViewTemplateOptionData>)__value);
+          __item3 = ((global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithDwgViewTemplateOptionData>)__value);
           __item4 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IProductsWithDwgViewTemplateOptionData>)__value);
           __item5 = ((global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value);
           // Relays events the wrapped cache raises to handlers attached through this wrapper. The

@@ -6,7 +6,6 @@ using System.Text;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Logging;
 
 

@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.DataCache.Synchronization;
 using Eldeza.ModelsRepository.DataProvider;
 using System;
 using System.Collections.Immutable;

@@ -5,12 +5,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation;
 /// </summary>
 [System.Diagnostics.DebuggerStepThrough]
 [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-internal sealed class CallLoggerForConcurrentProductsWithMultipleVentilationFamiliesDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>
+internal sealed class CallLoggerForConcurrentProductsWithMultipleVentilationFamiliesDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>
 {
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData> __item1;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData> __item3;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData> __item4;
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -28,13 +28,13 @@ internal sealed class CallLoggerForConcurrentProductsWithMultipleVentilationFami
         __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>)__value;
         __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>)__value;
+        __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>)__value;
         __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>)__value;
         __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // Subscribes once, here in the constructor, so inner requests reach handlers added through
         // this wrapper. Nothing in this class ever unsubscribes, so the inner cache keeps this
         // wrapper reachable for as long as the inner cache lives.
-        __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+        __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
     }
 
     /// <summary>
@@ -323,12 +323,12 @@ internal sealed class CallLoggerForConcurrentProductsWithMultipleVentilationFami
     /// Backing field-like event for the explicit implementation below. It holds the handlers added
     /// through this wrapper and is raised only by the relay method.
     /// </summary>
-    event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
     /// <summary>
     /// Explicit implementation, so callers must hold the internal cache interface to subscribe. The
     /// add and remove calls are logged like the cache calls.
     /// </summary>
-    event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>.DataCacheEntryRequested
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.VentilationErrors.IProductsWithMultipleVentilationFamiliesData>.DataCacheEntryRequested
     {
         add
         {
@@ -378,7 +378,7 @@ internal sealed class CallLoggerForConcurrentProductsWithMultipleVentilationFami
 
         }
     }
-    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
     {
         // Re-raises the inner cache's request under this wrapper, so handlers added through this
         // wrapper see the same event args. Handlers run synchronously on the thread that raised

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     [global::System.Diagnostics.DebuggerStepThrough]
     internal sealed class CallLoggerForConcurrentProductsWithParametricGraphicOptionDataCache
     :
-        global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>,
+        global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>,
         global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>,
         global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>,
         global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,
@@ -24,7 +24,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -34,9 +34,9 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// once and relays its raises here, so subscribers never attach to the wrapped cache
         /// directly.
         /// </summary>
-        private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
-        event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>.DataCacheEntryRequested
        {
             add
             {
@@ -98,7 +98,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// null-conditional call reads the delegate once, so a subscriber removed concurrently
         /// cannot cause a null call, and a raise with no subscribers does nothing.
         /// </summary>
-        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
         }
@@ -118,7 +118,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
                     this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
                     this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>)__value;
                     this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-                    this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>)__value;
+                    this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>)__value;
                     this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IParametricGraphicProductsData>)__value;
                     this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // This subscription is never removed. The wrapped cache keeps a reference to this

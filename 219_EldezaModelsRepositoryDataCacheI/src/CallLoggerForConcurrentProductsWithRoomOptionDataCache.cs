@@ -29,13 +29,13 @@ internal sealed class CallLoggerForConcurrentProductsWithRoomOptionDataCache : I
     this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
     this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>)__value;
     this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-    this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>)__value;
+    this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>)__value;
     this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>)__value;
     this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
     // Every event raised by the wrapped cache is forwarded to this wrapper's own subscribers. The
     // wrapped cache holds a reference to this wrapper through this handler for as long as it keeps
     // the subscription, since the wrapper never detaches it.
-    this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+    this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
   }
   /// <summary>
   /// This explicit non-generic implementation logs the same method name as the public generic
@@ -288,12 +288,12 @@ internal sealed class CallLoggerForConcurrentProductsWithRoomOptionDataCache : I
       }
     }
   }
-  private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+  private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
   /// <summary>
   /// Subscribers attach to the wrapper's private event, not to the wrapped cache. They receive the
   /// wrapped cache's events only through the forwarding handler registered in the constructor.
   /// </summary>
-  event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>.DataCacheEntryRequested
+  event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData>.DataCacheEntryRequested
   {
     add
     {
@@ -337,7 +337,7 @@ internal sealed class CallLoggerForConcurrentProductsWithRoomOptionDataCache : I
       }
     }
   }
-  private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+  private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
   {
     // The delegate is read once, so a handler removed on another thread between the null check and
     // the call cannot cause a NullReferenceException. With no subscribers the forwarded event is
@@ -347,7 +347,7 @@ internal sealed class CallLoggerForConcurrentProductsWithRoomOptionDataCache : I
   private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
   private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData> __item1;
   private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-  private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData> __item3;
+  private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData> __item3;
   private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IProductsWithRoomOptionData> __item4;
   private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
   private readonly ILogger _logger;

@@ -13,7 +13,7 @@ using Eldeza.ServerUtils;
 ///<inheritdoc cref="DataCache.ConcurrentProductsWithSystemOptionDataCache"/>
 [global::System.Diagnostics.DebuggerStepThrough]
 [Eldeza.Interceptors.InterceptorProxyClass]
-internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>
+internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>
 {
 	/// <summary>
 	///Creates a new instance of the <see cref="CallLoggerForConcurrentProductsWithSystemOptionDataCache"/> class which
@@ -42,12 +42,12 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 		this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>)__value;
 		this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-		this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>)__value;
+		this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>)__value;
 		this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>)__value;
 		this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 		// The subscription is made once, here, and never removed, so the wrapped cache keeps a
 		// reference to this wrapper for as long as the wrapped cache lives.
-		this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+		this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
 	}
 
 	global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
@@ -206,7 +206,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		}
 	}
 
-	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData)"/>
+	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData)"/>
 	public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData dataCache)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductsWithSystemOptionDataCache.PushData";
@@ -245,7 +245,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		}
 	}
 
-	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{ProductsWithSystemOptionData}, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData)"/>
+	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{ProductsWithSystemOptionData}, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData)"/>
 	public void UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> entry, global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData dataCache)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductsWithSystemOptionDataCache.UpdateData";
@@ -280,7 +280,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		}
 	}
 
-	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{ProductsWithSystemOptionData})"/>
+	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry{ProductsWithSystemOptionData})"/>
 	public void ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> entry)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductsWithSystemOptionDataCache.ClearData";
@@ -316,7 +316,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		}
 	}
 
-	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId)"/>
+	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId)"/>
 	public void ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductsWithSystemOptionDataCache.ClearData";
@@ -350,7 +350,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 		}
 	}
 
-	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ForeachDataBasedOn"/>
+	///<inheritdoc cref="global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal{ProductsWithSystemOptionData}.ForeachDataBasedOn"/>
 	public void ForeachDataBasedOn<TCallContext>(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId, global::System.Action<TCallContext, global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>> handler, TCallContext callContext)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProductsWithSystemOptionDataCache.ForeachDataBasedOn";
@@ -471,7 +471,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 	///<summary>
 	/// This event is simple re-emitted from the inner decorated instance
 	///</summary>
-	event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler? global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>.DataCacheEntryRequested
+	event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData>.DataCacheEntryRequested
 	{
 		add
 		{
@@ -548,12 +548,12 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 	///<summary>
 	/// This event is simple re-emitted from the inner decorated instance
 	///</summary>
-	private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+	private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
 	///<summary>
 	/// This event is simple re-emitted from the inner decorated instance
 	///</summary>
-	private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+	private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
 	{
 		// Handlers attached to this wrapper receive the same event args the wrapped cache raised;
 		// if no handler is attached, the event is dropped.
@@ -566,7 +566,7 @@ internal sealed class CallLoggerForConcurrentProductsWithSystemOptionDataCache: 
 
 	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 
-	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> __item3;
+	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> __item3;
 
 	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.IProductsWithSystemOptionData> __item4;
 

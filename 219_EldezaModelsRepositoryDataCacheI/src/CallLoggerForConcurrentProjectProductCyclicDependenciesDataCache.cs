@@ -3,12 +3,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     [Eldeza.Interceptors.InterceptorProxyClassAttribute()]
     [System.Diagnostics.DebuggerStepThrough()]
-    internal sealed partial class CallLoggerForConcurrentProjectProductCyclicDependenciesDataCache : Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>
+    internal sealed partial class CallLoggerForConcurrentProjectProductCyclicDependenciesDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>
     {
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData> __item1;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData> __item3;
+        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData> __item3;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData> __item4;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly Prisarix.Common.Logging.ILogger _logger;
@@ -17,8 +17,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// only this list and never the wrapped cache's event, which stays bound to the single
         /// forwarding handler attached in the constructor.
         /// </summary>
-        private event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-        event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>.DataCacheEntryRequested
+        private event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>.DataCacheEntryRequested
         {
             add
             {
@@ -77,7 +77,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// null-conditional call makes it a no-op when nobody has subscribed, and the raise is not
         /// logged or timed the way the accessors are.
         /// </summary>
-        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
         }
@@ -95,7 +95,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             __item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>)__value;
             __item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>)__value;
+            __item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>)__value;
             __item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies.IProjectProductCyclicDependenciesData>)__value;
             __item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Subscribing here re-raises every DataCacheEntryRequested event of the wrapped cache

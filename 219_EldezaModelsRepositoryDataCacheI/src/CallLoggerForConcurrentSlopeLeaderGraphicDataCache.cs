@@ -2,9 +2,7 @@ using System;
 using System.Text;
 using System.Diagnostics;
 using Prisarix.Common.Logging;
-using Prisarix.Common.Scaffolding;
 using Eldeza.Interceptors;
-using Eldeza.ModelsRepository.DataCache.Synchronization;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 

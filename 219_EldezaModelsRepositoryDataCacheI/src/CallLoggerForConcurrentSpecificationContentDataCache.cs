@@ -97,13 +97,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>)__value;
             this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>)__value;
+            this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>)__value;
             this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.SpecificationContent>)__value;
             this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The wrapper subscribes once to the wrapped cache and re-raises through its own
             // event, so handlers added on the wrapper get the wrapped cache's entry-requested
             // notifications without being attached to the wrapped cache.
-            this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+            this.__item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
         }
         /// <summary>
         /// Both GetCacheEntryOrNull overloads log under the same method name, so the log alone does

@@ -6,7 +6,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
-    internal sealed class CallLoggerForConcurrentSpecificationElementContentDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>,
+    internal sealed class CallLoggerForConcurrentSpecificationElementContentDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>,
 global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>
     {
         /// <summary>
@@ -16,7 +16,7 @@ global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<globa
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         /// <summary>
@@ -30,7 +30,7 @@ global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<globa
         /// </summary>
         private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
-        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>.DataCacheEntryRequested
         {
             add
             {
@@ -112,7 +112,7 @@ global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<globa
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ISpecificationElementContent>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The wrapper subscribes once to the wrapped cache's event and re-raises it to its own

@@ -5,11 +5,9 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using Prisarix.Common;
 using Prisarix.Common.Logging;
-using Prisarix.Common.Logging.StructuredLogging;
 using System.Diagnostics;
 using System.Collections.Concurrent;
 using Prisarix.Common.Extensions;
-using Prisarix.Common.Reflection;
 using Eldeza.Container;
 
 /// <summary>

@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache ___item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.SystemData> ___item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase ___item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SystemData> ___item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SystemData> ___item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.SystemData> ___item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache ___item5;
         private readonly ILogger _logger;
@@ -108,7 +108,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             ___item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             ___item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.SystemData>)__value;
             ___item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            ___item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SystemData>)__value;
+            ___item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.SystemData>)__value;
             ___item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.SystemData>)__value;
             ___item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Subscribing here forwards the wrapped cache's entry-requested notifications to

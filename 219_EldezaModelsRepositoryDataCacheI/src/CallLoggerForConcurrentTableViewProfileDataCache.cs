@@ -7,10 +7,10 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.IConcurrentDataCache))]
     [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.TableView.TableViewProfile>))]
     [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase))]
-    [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>))]
+    [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>))]
     [Eldeza.Interceptors.InterceptorProxyClass(typeof(Eldeza.ModelsRepository.DataCache.Implementation.CallLoggerForConcurrentTableViewProfileDataCacheFactory), typeof(Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.TableView.TableViewProfile>))]
     [System.Diagnostics.DebuggerStepThrough]
-    internal sealed class CallLoggerForConcurrentTableViewProfileDataCache  : Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentTableViewProfileDataCache  : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         // One field per implemented interface, all pointing at the same wrapped object; each
         // forwarding member calls through the field whose interface declares it, so explicit and
@@ -18,7 +18,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.TableView.TableViewProfile> __item1;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile> __item3;
+        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile> __item3;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.TableView.TableViewProfile> __item4;
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly Prisarix.Common.Logging.ILogger _logger;
@@ -28,7 +28,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         // Explicit implementation so the event is only reachable through the internal interface.
         // Adding and removing handlers only changes this wrapper's own list and is logged like any
         // other call.
-        event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>.DataCacheEntryRequested
+        event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>.DataCacheEntryRequested
         {
             add
             {
@@ -92,7 +92,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             this.__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             this.__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.TableView.TableViewProfile>)__value;
             this.__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            this.__item3 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>)__value;
+            this.__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.TableView.TableViewProfile>)__value;
             this.__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.TableView.TableViewProfile>)__value;
             this.__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Subscribes last, after all fields are set. The wrapper holds no unsubscribe path, so

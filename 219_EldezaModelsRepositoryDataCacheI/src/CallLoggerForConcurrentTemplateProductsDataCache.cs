@@ -1,6 +1,5 @@
 #nullable disable
 namespace Eldeza.ModelsRepository.DataCache.Implementation {
-    using Eldeza.Container.ServiceInterfaces.Attributes;
     using Eldeza.Core.Container;
     using Eldeza.CollectionsObjectPools;
     using Eldeza.CommonValueObjects;
@@ -11,28 +10,17 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation {
     using Eldeza.Infrastructure.Model;
     using Eldeza.Interceptors;
     using Eldeza.ModelsRepository;
-    using Eldeza.ModelsRepository.BasicData.Infrastructure.InternalRepresentation;
-    using Eldeza.ModelsRepository.BasicData.Ports.Merging;
     using Eldeza.ModelsRepository.DataCache;
-    using Eldeza.ModelsRepository.DataCache.Synchronization;
     using Eldeza.ModelsRepository.DataProvider;
     using Eldeza.ModelsRepository.DataProviderAccess;
     using Eldeza.ModelsRepository.PredefinedFamilies;
     using Eldeza.ParametricModeling;
     using Eldeza.RouteTrace;
     using Eldeza.ServerUtils;
-    using Eldeza.TableView.Core;
-    using Eldeza.TableView.Interfaces;
     using Microsoft.Extensions.ObjectPool;
-    using Prisarix.Common.BIM.ValueObjects;
-    using Prisarix.Common.Collections;
-    using Prisarix.Common.Collections.Concurrent;
-    using Prisarix.Common.Collections.Enumerators;
     using Prisarix.Common.Extensions;
     using Prisarix.Common.Guard;
-    using Prisarix.Common.Linq;
     using Prisarix.Common.Logging;
-    using Prisarix.Common.Scaffolding.Internals;
     using NonBlocking;
     using System;
     using System.Collections.Concurrent;

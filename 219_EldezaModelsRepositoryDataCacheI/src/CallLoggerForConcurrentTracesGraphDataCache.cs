@@ -17,16 +17,16 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    internal sealed class CallLoggerForConcurrentTracesGraphDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentTracesGraphDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.AssociativityObjects.TracesGraph> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.AssociativityObjects.TracesGraph> __item4;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
-        event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>.DataCacheEntryRequested
         {
             add
             {
@@ -84,8 +84,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
                 }
             }
         }
-        private event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-        private void Eldeza_ModelsRepository_DataCache_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        private void Eldeza_ModelsRepository_DataCache_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             // When no handler is attached the event is null and the raise does nothing. Each
             // handler receives the same event arguments object the wrapped cache passed in.
@@ -104,7 +104,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.AssociativityObjects.TracesGraph>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.AssociativityObjects.TracesGraph>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.AssociativityObjects.TracesGraph>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The wrapper subscribes its own relay method to the wrapped cache's event, so

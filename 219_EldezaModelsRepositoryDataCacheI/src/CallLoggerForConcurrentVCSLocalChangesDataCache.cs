@@ -28,12 +28,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// Each field holds the same wrapped object seen through a different interface, so every
         /// member forwards to exactly the interface it implements rather than relying on one cast.
         /// </summary>
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData> __item1;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData> __item1;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData> __item3;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData> __item4;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData> __item4;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
         private readonly Prisarix.Common.Logging.ILogger _logger;
 
         /// <summary>
@@ -129,12 +129,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             // The casts require the wrapped object to implement all six interfaces; a missing one
             // throws InvalidCastException here, and the logger field is then already set but the
             // object is never returned.
-            __item0 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-            __item1 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData>)__value;
-            __item2 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+            __item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+            __item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData>)__value;
+            __item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
             __item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData>)__value;
-            __item4 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData>)__value;
-            __item5 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+            __item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.IVCSLocalChangesData>)__value;
+            __item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Hooking the wrapped event last means it is only attached once every cast has
             // succeeded. The subscription keeps this wrapper reachable for as long as the wrapped
             // cache is alive.

@@ -15,15 +15,15 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClassAttribute]
-    sealed internal class CallLoggerForConcurrentViewDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<IViewData>, IConcurrentDataCacheBase, IConcurrentDataCache
+    sealed internal class CallLoggerForConcurrentViewDataCache : Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<IViewData>, IConcurrentDataCacheBase, IConcurrentDataCache
     {
         /// <summary>
         /// Three views of one wrapped object; unlike the local-changes wrapper, this one exposes no
         /// creation or event members.
         /// </summary>
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IViewData> __item1;
-        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IViewData> __item1;
+        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         private readonly Prisarix.Common.Logging.ILogger _logger;
 
         /// <summary>
@@ -39,9 +39,9 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             _logger = logger;
             // The wrapped object must implement all three interfaces; otherwise the cast throws
             // and the wrapper is never created.
-            __item0 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
-            __item1 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IViewData>)__value;
-            __item2 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+            __item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
+            __item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IViewData>)__value;
+            __item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
         }
 
         /// <summary>

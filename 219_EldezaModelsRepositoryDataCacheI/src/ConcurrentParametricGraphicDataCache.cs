@@ -1,6 +1,8 @@
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache.ParametricModeling;
 using System;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 

@@ -9,9 +9,8 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Products;
-using Prisarix.Common.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;
-using static Prisarix.Common.Extensions.CollectionExtensions;
+using Prisarix.Collections.WriteProtected.Constant.List;
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 /// <summary>
 /// Keeps the product families cache in step with the repository: it fills entries on request and on

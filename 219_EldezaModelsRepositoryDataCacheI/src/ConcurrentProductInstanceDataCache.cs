@@ -2,7 +2,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Collections.WriteProtected.ReadOnly.Set;
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 /// <summary>
 /// Per-project cache of product instance data that compares entries by their inner cache entries.

@@ -5,10 +5,9 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Collections.WriteProtected.ReadOnly.List;
-using static Prisarix.Common.Extensions.CollectionExtensions;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 
 /// <summary>
@@ -76,7 +75,7 @@ internal sealed class ConcurrentProductInstanceUserDefinedLayersDataCacheControl
         foreach (var productInstanceLayer in productInstanceLayers)
         {
             // Empty instance ids are skipped, but they still count in the remembered set.
-            if (!productInstanceLayer!.ProductInstanceId.IsEmpty())
+            if (productInstanceLayer!.ProductInstanceId.IsValid)
                 AddOrUpdateLayer(productInstanceLayer.ProductInstanceId, viewId, productInstanceLayer.LayerName);
         }
         // This is recorded only after the cache updates, so the next call compares against what

@@ -1,8 +1,8 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DataCacheControllers;
-using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataCache.Synchronization;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
 using Eldeza.ModelsRepository.DataProvider;

@@ -2,7 +2,6 @@ using System.Linq;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.ModelsRepository.DataCache.Events;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.VentilationErrors;
 using Prisarix.Common.Guard;

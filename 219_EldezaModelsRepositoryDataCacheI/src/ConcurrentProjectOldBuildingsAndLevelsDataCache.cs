@@ -2,7 +2,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache.Constructions;
-using Eldeza.ModelsRepository.DataCache.Events;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Prisarix.Common.Guard;
 

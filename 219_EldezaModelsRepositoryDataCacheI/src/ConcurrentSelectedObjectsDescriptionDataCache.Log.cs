@@ -36,7 +36,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>)__value;
             __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>)__value;
+            __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>)__value;
             __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>)__value;
             __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // The inner cache raises DataCacheEntryRequested on itself. Subscribing here re-raises
@@ -135,7 +135,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// </summary>
         public void EnsureCacheEntryCreated(global::Eldeza.ModelsRepository.DataProvider.InstanceId id)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.EnsureCacheEntryCreated)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.EnsureCacheEntryCreated)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataProvider.InstanceId {nameof(id)} = {id} ");
             _logger.Debug("{MethodName} is called {Arguments}", methodName, arguments.ToString());
@@ -160,7 +160,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// </summary>
         public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> PushData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id, global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData dataCache)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.PushData)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.PushData)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataProvider.InstanceId {nameof(id)} = {id} ");
             arguments.Append($"Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData {nameof(dataCache)} = {dataCache} ");
@@ -182,7 +182,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
         public void UpdateData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> entry, global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData dataCache)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.UpdateData)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.UpdateData)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> {nameof(entry)} = {entry} ");
             arguments.Append($"Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData {nameof(dataCache)} = {dataCache} ");
@@ -208,7 +208,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// </summary>
         public void ClearData(global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> entry)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ClearData)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ClearData)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> {nameof(entry)} = {entry} ");
             _logger.Debug("{MethodName} is called {Arguments}", methodName, arguments.ToString());
@@ -229,7 +229,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
         public void ClearData(global::Eldeza.ModelsRepository.DataProvider.InstanceId id)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ClearData)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ClearData)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataProvider.InstanceId {nameof(id)} = {id} ");
             _logger.Debug("{MethodName} is called {Arguments}", methodName, arguments.ToString());
@@ -256,7 +256,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// </summary>
         public void ForeachDataBasedOn<TCallContext>(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId, Action<TCallContext, global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>> handler, TCallContext callContext)
         {
-            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ForeachDataBasedOn)}";
+            string methodName = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(ConcurrentSelectedObjectsDescriptionDataCache)}.{nameof(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.ForeachDataBasedOn)}";
             StringBuilder arguments = new StringBuilder();
             arguments.Append($"Eldeza.ModelsRepository.DataProvider.InstanceId {nameof(instanceId)} = {instanceId} ");
             arguments.Append($"System.Action<TCallContext, Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>> {nameof(handler)} = {handler} ");
@@ -309,7 +309,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// through the forwarding handler attached in the constructor.
         /// </summary>
         private event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
-        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.DataCacheEntryRequested
+        event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData>.DataCacheEntryRequested
         {
             add
             {
@@ -400,7 +400,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> __item1;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> __item3;
+        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> __item3;
         private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.PropertyPage.SelectedObjectsDescriptionData> __item4;
         /// <summary>
         /// Assigned in the constructor, so the cast check covers this interface too, but no member

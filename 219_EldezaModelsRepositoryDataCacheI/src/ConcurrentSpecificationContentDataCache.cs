@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// Project-scoped cache of specification content, built on ConcurrentDataCache.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-    internal sealed class ConcurrentSpecificationContentDataCache : ConcurrentDataCache<SpecificationContent>
+    internal sealed partial class ConcurrentSpecificationContentDataCache : ConcurrentDataCache<SpecificationContent>
     {
         public ConcurrentSpecificationContentDataCache(IConcurrentEventPublisher eventPublisher) : base(eventPublisher)
         {

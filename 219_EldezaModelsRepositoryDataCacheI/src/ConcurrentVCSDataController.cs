@@ -22,9 +22,9 @@ internal sealed class ConcurrentVCSDataController : IConcurrentVCSDataController
                                        IConcurrentDataCacheInternal<IVCSData> vcsDataCache
     )
     {
-        Guard.ThrowIf.Argument.IsNull(repository)
-            .IsNull(serverRepository)
-            .IsNull(vcsDataCache);
+        Guard.ThrowIf.Argument.IsNull(repository);
+        Guard.ThrowIf.Argument.IsNull(serverRepository);
+        Guard.ThrowIf.Argument.IsNull(vcsDataCache);
         _repository = repository;
         _serverRepository = serverRepository;
         _vcsDataCache = vcsDataCache;

@@ -21,9 +21,9 @@ internal sealed class ConcurrentVCSLocalChangesDataController : IConcurrentVCSLo
                                                         vcsLocalChangesDataCache
     )
     {
-        Guard.ThrowIf.Argument.IsNull(repository)
-            .IsNull(serverRepository)
-            .IsNull(vcsLocalChangesDataCache);
+        Guard.ThrowIf.Argument.IsNull(repository);
+        Guard.ThrowIf.Argument.IsNull(serverRepository);
+        Guard.ThrowIf.Argument.IsNull(vcsLocalChangesDataCache);
         _repository = repository;
         _serverRepository = serverRepository;
         _vcsLocalChangesDataCache = vcsLocalChangesDataCache;

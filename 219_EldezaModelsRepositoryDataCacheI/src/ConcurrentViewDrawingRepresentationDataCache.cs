@@ -18,8 +18,8 @@ internal sealed class ConcurrentViewDrawingRepresentationDataCache : ConcurrentD
     // sequence equal true, so manual comparison is required
     protected override bool IsDataSame(IViewDrawingRepresentationData oldData, IViewDrawingRepresentationData newData)
     {
-        Guard.ThrowIf.Argument.IsNull(newData)
-            .IsNull(oldData);
+        Guard.ThrowIf.Argument.IsNull(newData);
+        Guard.ThrowIf.Argument.IsNull(oldData);
         ConstantDictionary<InstanceId, IDataCacheEntry<IDrawableObjectData>> newDataObjects = newData.ObjectsForRepresentation;
         // A count mismatch exits early; with equal counts, finding every old key in the new
         // dictionary proves both have the same key set.

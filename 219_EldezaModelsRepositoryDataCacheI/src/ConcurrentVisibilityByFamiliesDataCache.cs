@@ -19,8 +19,8 @@ internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCa
     /// </summary>
     protected override bool IsDataSame(IProductInstanceVisibilityData oldData, IProductInstanceVisibilityData newData)
     {
-        Guard.ThrowIf.Argument.IsNull(newData)
-            .IsNull(oldData);
+        Guard.ThrowIf.Argument.IsNull(newData);
+        Guard.ThrowIf.Argument.IsNull(oldData);
         return oldData.FilteredOnViews.SequenceEqual(newData.FilteredOnViews);
     }
 }

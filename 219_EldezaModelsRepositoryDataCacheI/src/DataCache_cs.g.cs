@@ -2,9 +2,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     using Eldeza.ModelsRepository.DataCache;
     using Eldeza.ModelsRepository.DataProvider;
-    using Prisarix.Common.Collections.WriteProtected;
     using Prisarix.Common.Logging;
-    using Prisarix.Common.Scaffolding;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Immutable;

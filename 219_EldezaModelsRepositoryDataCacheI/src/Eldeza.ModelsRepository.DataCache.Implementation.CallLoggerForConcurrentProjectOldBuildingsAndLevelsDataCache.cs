@@ -8,14 +8,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation;
 /// </summary>
 [global::System.Diagnostics.DebuggerStepThrough]
 [global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
-internal sealed class CallLoggerForConcurrentProjectOldBuildingsAndLevelsDataCache : IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase,global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache,global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+internal sealed class CallLoggerForConcurrentProjectOldBuildingsAndLevelsDataCache : IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>,global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase,global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache,global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 {
-	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache __item0 = default!;
+	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0 = default!;
 	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData> __item1 = default!;
-	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase __item2 = default!;
+	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2 = default!;
 	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData> __item3 = default!;
-	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData> __item4 = default!;
-	private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache __item5 = default!;
+	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData> __item4 = default!;
+	private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5 = default!;
 	private readonly global::Prisarix.Common.Logging.ILogger _logger;
 	/// <summary>
 	/// Holds only the handlers attached through this wrapper. The inner cache's own subscribers
@@ -95,12 +95,12 @@ internal sealed class CallLoggerForConcurrentProjectOldBuildingsAndLevelsDataCac
 		global::Guard.ThrowIf.Argument.IsNull(__value, nameof(__value));
 		global::Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
 		_logger = logger;
-		__item0 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache)__value;
+		__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
 		__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>)__value;
-		__item2 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheBase)__value;
+		__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
 		__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>)__value;
-		__item4 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>)__value;
-		__item5 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentSimpleDataCache)__value;
+		__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.Constructions.ProjectOldBuildingsAndLevelsData>)__value;
+		__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
 		// Forwards the inner cache's DataCacheEntryRequested to this wrapper's own subscribers.
 		// Without it, handlers added through the wrapper would never fire. The inner cache keeps a
 		// reference to this wrapper for as long as the inner cache lives, because the subscription
@@ -112,7 +112,7 @@ internal sealed class CallLoggerForConcurrentProjectOldBuildingsAndLevelsDataCac
 	/// IConcurrentDataCache reference and goes to __item0, while the public generic overload below
 	/// goes to __item1. Both log under the same method name.
 	/// </summary>
-	global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
+	global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache.GetCacheEntryOrNull(global::Eldeza.ModelsRepository.DataProvider.InstanceId instanceId)
 	{
 		const string __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ConcurrentProjectOldBuildingsAndLevelsDataCache.GetCacheEntryOrNull";
 		var __stringBuilder = new global::System.Text.StringBuilder();

@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    internal sealed class CallLoggerForConcurrentCenteredTraceAxisDataCache : Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+    internal sealed class CallLoggerForConcurrentCenteredTraceAxisDataCache : Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>, Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
     {
         
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
         
-        private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis> __item3;
+        private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis> __item3;
         
         private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis> __item4;
         
@@ -321,14 +321,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         /// Private backing store for the relayed event. It is nullable because it has no
         /// subscribers until the add accessor runs.
         /// </summary>
-        private event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+        private event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler? Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
         /// <summary>
         /// Relay target for the wrapped cache's DataCacheEntryRequested event, subscribed in the
         /// constructor. It runs synchronously on whatever thread the wrapped cache raises the event
         /// from, and it logs nothing.
         /// </summary>
-        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+        private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
         {
             // The null-conditional call makes a raise with no subscribers do nothing. The event
             // args are passed on unchanged, so subscribers see exactly what the wrapped cache
@@ -336,7 +336,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             this.Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested?.Invoke(eventArgs);
         }
 
-        event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>.DataCacheEntryRequested
+        event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>.DataCacheEntryRequested
         {
             add
             {
@@ -405,14 +405,14 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             this.__item0 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
             this.__item1 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>)__value;
             this.__item2 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-            this.__item3 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>)__value;
+            this.__item3 = (Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>)__value;
             this.__item4 = (Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.BasicData.CenteredTraceAxis>)__value;
             this.__item5 = (Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
             // Relays events raised by the wrapped cache to this proxy's own subscribers. Without
             // this subscription, handlers added through the proxy would never fire, because the
             // add and remove accessors below only touch the private event and never reach the
             // wrapped cache.
-            this.__item3.DataCacheEntryRequested += new Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(this.Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+            this.__item3.DataCacheEntryRequested += new Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(this.Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
         }
     }
 }

@@ -4,7 +4,6 @@ using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.DataCache.ProductFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Concurrent;
 
 namespace Prisarix.Collections;
@@ -5,7 +6,7 @@ namespace Prisarix.Collections;
 /// <summary>
 /// A set that several threads add to, remove from and ask at once.
 /// </summary>
-public sealed class ConcurrentHashSet<T> where T : notnull
+public sealed class ConcurrentHashSet<T> : IEnumerable<T> where T : notnull
 {
     private readonly ConcurrentDictionary<T, byte> _items = new();
 
@@ -27,4 +28,6 @@ public sealed class ConcurrentHashSet<T> where T : notnull
     /// Goes over the items as they stand while it goes; items added or removed meanwhile may or may not be seen.
     /// </summary>
     public IEnumerator<T> GetEnumerator() => _items.Keys.GetEnumerator();
+
+    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }

@@ -13,10 +13,11 @@ using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Products;
-using Prisarix.Common.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Common.Collections.WriteProtected.Extensions;
 using Prisarix.Common.Extensions;
+using Prisarix.Extensions;
 using Prisarix.Common.Guard;
+using Prisarix.Collections.WriteProtected.Extensions;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.ModelIdViolations;
 
@@ -128,7 +129,7 @@ internal sealed class ConcurrentUniqueIdViolationsDataCacheController :
         var builder = ConstantDictionary.CreateBuilder<ModelObjectId, HashSet<ProductIdentityDescription>>(0);
 
         using var connection  = _repository.ReadConnection(true);
-        var products  = connection.GetProducts(ObjectAccessStrategy.FromRepository);
+        var products  = connection.GetProducts();
 
         foreach (var product in products)
         {

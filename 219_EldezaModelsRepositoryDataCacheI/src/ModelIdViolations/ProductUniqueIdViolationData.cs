@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.ModelsRepository.DataCache.ModelIdViolations;
 using Prisarix.Common.Extensions;
+using Prisarix.Extensions;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.ModelIdViolations;

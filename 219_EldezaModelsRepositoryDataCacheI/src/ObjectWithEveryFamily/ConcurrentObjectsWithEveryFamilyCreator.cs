@@ -226,6 +226,17 @@ internal sealed class EvaluatedPropertyValuesProvider : IPropertyValuesProvider
         ThrowIf.Argument.IsStructNotInitialized(values.IsValid);
         _values = values;
     }
+
+    /// <summary>
+    /// Every field with its evaluated value (a value may be null).
+    /// </summary>
+    public IEnumerable<KeyValuePair<DataValueFieldId, object>> Values => _values.AsEnumerable()!;
+
+    /// <summary>
+    /// Returns false when the family has no such field.
+    /// </summary>
+    public bool TryGetValue(DataValueFieldId dataValueFieldId, [MaybeNullWhen(false)] out object value) =>
+        _values.TryGetValue(dataValueFieldId, out value);
 }
 
 public sealed class FamilyPropertyEvaluatedValuesProvider : IFamilyPropertyValuesProvider
@@ -236,6 +247,30 @@ public sealed class FamilyPropertyEvaluatedValuesProvider : IFamilyPropertyValue
     {
         ThrowIf.Argument.IsStructNotInitialized(values.IsValid);
         _values = values;
+    }
+
+    /// <summary>
+    /// Every family facade with its values.
+    /// </summary>
+    public IEnumerable<KeyValuePair<FamilyFacadeId, IPropertyValuesProvider>> PropertyValues => _values.AsEnumerable();
+
+    /// <summary>
+    /// Returns false when the object has no family of that facade.
+    /// </summary>
+    public bool TryGetValues(FamilyFacadeId facadeId, [MaybeNullWhen(false)] out IPropertyValuesProvider valuesProvider) =>
+        _values.TryGetValue(facadeId, out valuesProvider);
+
+    /// <summary>
+    /// Looks the field up in its family's values; false when the family or the field is absent.
+    /// </summary>
+    public bool TryGetValue(FamilyFieldIdInHierarchy familyFieldId, [MaybeNullWhen(false)] out object value)
+    {
+        if (!TryGetValues(familyFieldId.FacadeId, out var valuesProvider))
+        {
+            value = null;
+            return false;
+        }
+        return valuesProvider.TryGetValue(familyFieldId.FieldId, out value);
     }
 }
 

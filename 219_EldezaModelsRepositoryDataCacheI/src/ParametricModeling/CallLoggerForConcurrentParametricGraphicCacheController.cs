@@ -3,7 +3,6 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
     using global::System;
 
     using Eldeza.ModelsRepository.Connection;
-    using Eldeza.ModelsRepository.DataCache.Synchronization;
     using Eldeza.ModelsRepository.DataProvider;
     using Eldeza.ModelsRepository.DataProvider.Events;
     using Eldeza.ModelsRepository.DataProviderAccess;
@@ -232,7 +231,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
         /// Both the family and the forceUpdate flag are recorded before the call, so a failing
         /// lookup can be traced to its inputs.
         /// </summary>
-        public global::Eldeza.ModelsRepository.DataCache.Synchronization.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.Synchronization.IDrawableFamilyData> GetOrAddDataCacheEntry(IReadOnlyPredefinedFamily family, System.Boolean forceUpdate)
+        public global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.ModelsRepository.DataCache.IDrawableFamilyData> GetOrAddDataCacheEntry(IReadOnlyPredefinedFamily family, System.Boolean forceUpdate)
         {
             var __methodName = "Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling.ConcurrentParametricGraphicCacheController.GetOrAddDataCacheEntry";
             var __logArguments = new System.Text.StringBuilder();

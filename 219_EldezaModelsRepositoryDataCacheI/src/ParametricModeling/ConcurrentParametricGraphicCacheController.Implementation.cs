@@ -210,7 +210,7 @@ sealed class ConcurrentParametricGraphicCacheController
             if (productInstance.ContainsPredefinedFamilies<IParametricGraphic>())
                 PushCacheEntry(productInstance.AsFamilyComposition());
 
-            return PreOrderTraverseControlFlowStatement.ContinueTraverse;
+            return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
         }
     }
 

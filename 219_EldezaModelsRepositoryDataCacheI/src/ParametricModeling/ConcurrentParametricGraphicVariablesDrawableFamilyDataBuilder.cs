@@ -7,7 +7,6 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
     using Eldeza.ModelsRepository.BasicData;
     using Eldeza.ModelsRepository.Connection;
     using Eldeza.ModelsRepository.DataCache.GraphicRepresentation;
-    using Eldeza.ModelsRepository.DataCache.Synchronization;
     using Eldeza.ModelsRepository.DataProvider;
     using Eldeza.ModelsRepository.PredefinedFamilies;
     using Eldeza.ModelsRepository.Products;

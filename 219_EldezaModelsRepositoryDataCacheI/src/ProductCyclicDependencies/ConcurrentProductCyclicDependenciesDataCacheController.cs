@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
 using Eldeza.ModelsRepository.Connection;
-using Eldeza.ModelsRepository.DataCache.Entries;
 using Eldeza.ModelsRepository.DataCache.ProductCyclicDependencies;
-using Eldeza.ModelsRepository.DataCache.Synchronization.Events;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Events;
 using Eldeza.ModelsRepository.Events;
@@ -101,7 +99,7 @@ internal sealed class ConcurrentProductCyclicDependenciesDataCacheController: IC
                 {
                     // Only the instance id of each top-level change is used; each becomes a
                     // product id to match against known cyclic models.
-                    var (instanceId, _, _, _) = message.EventArgs;
+                    var instanceId = message.EventArgs.InstanceId;
                     return new ProductId(instanceId);
                 }).ToList(),
             Array.Empty<ReferenceCollectionFieldItemAddedEventArgs>(),
@@ -264,7 +262,7 @@ internal sealed class ConcurrentProductCyclicDependenciesDataCacheController: IC
                     {
                         readConnection.ThrowIfCancellationRequested();
                     }
-                    return PreOrderTraverseControlFlowStatement.Continue;
+                    return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
                 },
                 (parentProduct, cyclicProductInstanceComposition) =>
                 {

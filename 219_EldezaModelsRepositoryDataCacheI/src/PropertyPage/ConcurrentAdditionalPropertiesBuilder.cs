@@ -8,12 +8,8 @@ using Eldeza.ServerUtils;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Tables;
-using Eldeza.ModelsRepository.BasicData.ParameterGroups;
-using Eldeza.ModelsRepository.BasicData.PredefinedFamilies.Families;
-using Eldeza.ModelsRepository.BasicData.ParameterGroups.VisibilityProviders;
-using Eldeza.ModelsRepository.BasicData.ParameterGroups.BreadCrumbProviders;
-using Eldeza.ModelsRepository.BasicData.ParameterGroups.DynamicOptionsProviders;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.PropertyPage;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
 {
@@ -35,6 +31,21 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
             // two builders share an id, the result depends on ToConstantDictionary's duplicate
             // handling.
             this._familyBuilders = builders.ToConstantDictionary(builder => builder.FacadeId);
+        }
+
+        /// <summary>
+        /// The additional properties of the facade's builder; none when no builder handles the facade.
+        /// </summary>
+        public IReadOnlyList<IPropertyDescriptionData> BuildAdditionalProperties(
+            DataProvider.FamilyFacadeId facadeId,
+            IReadOnlyList<DataProvider.FamilyId> familyIds,
+            Connection.IRepositoryReadConnection readConnection)
+        {
+            Guard.ThrowIf.Argument.IsNull(familyIds, nameof(familyIds));
+            Guard.ThrowIf.Argument.IsNull(readConnection, nameof(readConnection));
+            return _familyBuilders.TryGetValue(facadeId, out var builder)
+                ? builder.BuildAdditionalProperties(familyIds, readConnection)
+                : System.Array.Empty<IPropertyDescriptionData>();
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using Eldeza.CollectionsObjectPools.Map;
 using Eldeza.Infrastructure.Model.Exceptions;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage.CalculationDependencies;
@@ -9,7 +8,6 @@ using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Products;
 using Guard;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Scaffolding;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage;
