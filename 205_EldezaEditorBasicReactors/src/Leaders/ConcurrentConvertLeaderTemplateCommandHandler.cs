@@ -42,7 +42,7 @@ internal sealed class ConcurrentConvertLeaderTemplateCommandHandler : IConcurren
     {
         // The result of the transaction is not checked, so the command always reports success with
         // an empty output.
-        _repository.TryExecuteTransaction(ConvertLeaderTemplates, TransactionDescription.ConvertLeaderTemplate);
+        _repository.TryExecuteTransaction(ConvertLeaderTemplates, TransactionDescription.ConvertLeaderTemplates);
         output = new EmptyOutput();
         return true;
     }

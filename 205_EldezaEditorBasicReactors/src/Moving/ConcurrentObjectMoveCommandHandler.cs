@@ -60,7 +60,7 @@ internal sealed class ConcurrentObjectMoveCommandHandler : Eldeza.RepositoryComm
                 // its body.
                 invalidIdPresent = invalidIdCount > 0;
             },
-            TransactionDescriptions.TransactionDescription.MoveObject);
+            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.ObjectMoving);
         CommandOutputBuilder outputBuilder = default;
         outputBuilder = outputBuilder.WithInvalidTransformation(invalidTransformationPresent);
         outputBuilder = outputBuilder.WithInvalidIds(invalidIdPresent);

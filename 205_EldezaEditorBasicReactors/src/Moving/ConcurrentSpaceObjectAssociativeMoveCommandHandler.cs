@@ -87,7 +87,7 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 			UpdateJoints(connection, (ReadOnlyList<NewJoint>)newJoints);
 		}
 
-		return _repository.TryExecuteTransaction(OnPerformingTransaction, TransactionDescriptions.TransactionDescription.AssociativeMove);
+		return _repository.TryExecuteTransaction(OnPerformingTransaction, TransactionDescriptions.TransactionDescription.ObjectMoving);
 	}
 
 	private void UpdateTraces(ReadOnlyList<NewTrace> newTraces)

@@ -43,6 +43,6 @@ public sealed class ConcurrentCopyProductCommandHandler : IConcurrentRepositoryC
 
             // The clone is created in the same repository the original was read from.
             _cloner.CloneModel(writeAccess.GetCloningRepositoryAccess(), originalProduct, new CloningParameters());
-        }, TransactionDescription.CloneProduct);
+        }, TransactionDescription.AddingProductCopy);
     }
 }

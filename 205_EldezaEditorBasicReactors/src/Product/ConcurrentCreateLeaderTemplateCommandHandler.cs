@@ -38,7 +38,7 @@ internal sealed class ConcurrentCreateLeaderTemplateCommandHandler : ConcurrentC
     private readonly IConcurrentLeaderCreator _leaderCreator;
 
     public ConcurrentCreateLeaderTemplateCommandHandler(IConcurrentRepository repository, IConcurrentDwgViewCreator viewCreator, IConcurrentLeaderCreator leaderCreator)
-        : base(repository, TransactionDescription.CreateProduct, ProductKind.Base)
+        : base(repository, TransactionDescription.AddingProduct, ProductKind.Base)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
         Guard.ThrowIf.Argument.IsNull(viewCreator);

@@ -69,7 +69,7 @@ public sealed class ConcurrentCreateProductFromTemplateCommandHandler : IConcurr
                 result = _repositoriesImportHelper.TryCreateProductFromTemplate(input.ProductId,
                     connection.GetCloningRepositoryAccess());
             },
-            TransactionDescription.MakePredefinedProductAsProductVariant);
+            TransactionDescription.AddingNewProductFromTemplate);
         output = new EmptyOutput();
         return result;
     }

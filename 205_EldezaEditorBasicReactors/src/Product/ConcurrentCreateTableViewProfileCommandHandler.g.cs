@@ -29,7 +29,7 @@ public sealed class ConcurrentCreateTableViewProfileCommandHandler
     /// </summary>
     /// <param name="repository">The repository.</param>
     public ConcurrentCreateTableViewProfileCommandHandler(IConcurrentRepository repository) : base(repository,
-        TransactionDescription.CreateTableViewProfile)
+        TransactionDescription.AddingProduct)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
     }

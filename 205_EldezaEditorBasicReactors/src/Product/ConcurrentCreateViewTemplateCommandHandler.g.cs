@@ -39,7 +39,7 @@ internal sealed class ConcurrentCreateViewTemplateCommandHandler
     /// </exception>
     public ConcurrentCreateViewTemplateCommandHandler(IConcurrentRepository repository,
         IConcurrentDwgViewCreator viewCreator)
-        : base(repository, TransactionDescription.CreateTableViewProfile)
+        : base(repository, TransactionDescription.AddingProduct)
     {
         Guard.ThrowIf.Argument.IsNull(viewCreator);
         Guard.ThrowIf.Argument.IsNull(repository);

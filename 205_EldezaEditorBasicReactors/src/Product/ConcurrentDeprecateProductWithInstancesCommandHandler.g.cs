@@ -72,7 +72,7 @@ internal sealed class ConcurrentDeprecateProductWithInstancesCommandHandler
 
                 _productDeprecator.DeprecateWithInstances(product, writeAccess);
             },
-            TransactionDescription.SetProductToDeprecated);
+            TransactionDescription.ProductDeprecating);
         output = new EmptyOutput();
         return handleResult;
     }

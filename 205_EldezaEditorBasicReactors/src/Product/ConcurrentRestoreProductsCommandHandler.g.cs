@@ -71,7 +71,7 @@ internal sealed class ConcurrentRestoreProductsCommandHandler
                     }
                 }
             },
-            TransactionDescription.RestoreUndo);
+            TransactionDescription.ProductsRestoring);
         if (restorationOfNonDeprecatedWasPerformed)
         {
             output = FallibleCommandOutput.Success(new EmptyOutput(),

@@ -29,7 +29,7 @@ internal sealed class ConcurrentSetProductPropertiesOrderCommandHandler
 {
     public ConcurrentSetProductPropertiesOrderCommandHandler(IConcurrentRepository concurrentRepository)
         : base(concurrentRepository,
-            new TransactionInfo(TransactionDescription.SetProductFamilyPropertiesOrder,
+            new TransactionInfo(TransactionDescription.SetProductPropertiesOrder,
                 TransactionMode.OpenSeparatedConnection))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository);

@@ -64,7 +64,7 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
              var dwgViewTemplate = input.DwgViewTemplate;
              using var updater = new DwgViewTemplateUpdater( viewTemplateProduct, access, _graphicalLayoutProductProvider );
              updater.UpdateViewTemplate( dwgViewTemplate );
-         }, TransactionDescription.UpdateDwgViewTemplate );
+         }, TransactionDescription.UpdatingDwgViewTemplate );
 
         // Output is empty and the handler always returns true, whether or not the transaction
         // found anything to update.

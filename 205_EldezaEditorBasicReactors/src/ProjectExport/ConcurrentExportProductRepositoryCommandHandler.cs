@@ -85,7 +85,7 @@ internal sealed class ConcurrentExportProductRepositoryCommandHandler : IConcurr
                         _cloner.RestoreOrCloneModel(destinationFamilyVersionsAccess, companionProduct, restoreIfPossible: false, new CloningParameters());
                     }
                 }
-            }, new TransactionInfo(TransactionDescription.ExportProduct));
+            }, new TransactionInfo(TransactionDescription.ComponentExport, TransactionMode.Default));
 
             // A missing product leaves the transaction body empty and is reported here as a failed
             // output instead of success.

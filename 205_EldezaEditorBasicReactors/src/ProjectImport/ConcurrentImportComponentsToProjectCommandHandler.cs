@@ -74,7 +74,7 @@ public sealed class ConcurrentImportComponentsToProjectCommandHandler :
                     new CloningParameters()
                         .WithGraphicSymbolSkipParameters(input.GraphicSymbolSkipParameters)
                         .WithReimportStrategyMap(input.ReimportStrategyMap)),
-                TransactionDescription.ImportComponents);
+                TransactionDescription.ComponentImport);
 
             // Success only reflects that no graphic symbol clone error was thrown; the
             // transaction's own outcome is passed back through the return value.

@@ -48,7 +48,7 @@ public sealed class ConcurrentImportCustomOptionsToProjectCommandHandler :
                     sourceRepositoryConnection.Select<IReadOnlyCustomFamilyDescription>(input.SourceObjectsIds),
                 connection.GetCloningRepositoryAccess(),
                 new CloningParameters().WithReimportStrategyMap(input.ReimportStrategyMap)),
-            TransactionDescription.ImportCustomOptions);
+            TransactionDescription.CustomOptionsImport);
 
         // The output is always a success here; whether the transaction ran is told only by the
         // returned flag, so callers must check both.

@@ -147,7 +147,7 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
                     new CloningParameters().WithReimportStrategyMap(
                         new ReimportStrategyMap(default(ReimportStrategy))));
             },
-            TransactionDescription.ImportObjectsFromExternalToNewRepository);
+            TransactionDescription.ImportObjectsFromExternalRepository);
 
     private bool TryGetProductsToImport(ExternalReadAccessRepositoryDescriptor descriptor,
         out ConstantList<ImportedRepositoryObjectDescription> productsToImport) =>

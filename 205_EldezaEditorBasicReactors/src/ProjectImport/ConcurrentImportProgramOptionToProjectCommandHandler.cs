@@ -50,7 +50,7 @@ public sealed class ConcurrentImportProgramOptionToProjectCommandHandler :
                     _repositoriesImportHelper.TryImportProgramFamily(input.FacadeId,
                         connection.GetCloningRepositoryAccess());
             },
-            TransactionDescription.ImportCustomOptions);
+            TransactionDescription.CustomOptionsImport);
 
         output = new EmptyOutput();
 

@@ -33,7 +33,7 @@ internal sealed class ConcurrentChangeColorCommandHandler : IConcurrentRepositor
 		// The lambda assigns result only if it runs; output can stay null when the transaction
 		// fails, matching MaybeNullWhen(false).
 		ChangeColorCommandResult? result = null;
-		var flag = _concurrentRepository.TryExecuteTransaction(access => { result = ChangeColorsWhereNeed(access, input.OldColor, input.NewColor); }, TransactionDescription.PropertyEdit);
+		var flag = _concurrentRepository.TryExecuteTransaction(access => { result = ChangeColorsWhereNeed(access, input.OldColor, input.NewColor); }, TransactionDescription.ChangeInstanceProperty);
 		output = result;
 
 		return flag;

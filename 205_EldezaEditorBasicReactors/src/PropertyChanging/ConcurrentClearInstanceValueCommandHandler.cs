@@ -45,6 +45,6 @@ internal sealed class ConcurrentClearInstanceValueCommandHandler : IConcurrentRe
 					_clearPropertyInstanceValueService.ClearPropertyInstanceValue(family, fieldId);
 				}
 			}
-		}, TransactionDescription.PropertyEdit);
+		}, TransactionDescription.ChangeInstanceProperty);
 	}
 }

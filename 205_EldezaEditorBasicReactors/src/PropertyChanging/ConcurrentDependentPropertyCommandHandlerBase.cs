@@ -45,6 +45,6 @@ internal abstract class ConcurrentDependentPropertyCommandHandlerBase<TCommand> 
 			var propertyInstance = _propertyInstanceProvider.GetPropertyInstance(access, input.DependentFieldId);
 			
 			SetDependency(propertyInstance, input);
-		}, TransactionDescription.PropertyEdit);
+		}, TransactionDescription.ChangeInstanceProperty);
 	}
 }

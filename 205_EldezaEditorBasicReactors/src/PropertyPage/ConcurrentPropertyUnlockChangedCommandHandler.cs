@@ -42,6 +42,6 @@ internal sealed class ConcurrentPropertyUnlockChangedCommandHandler : IConcurren
 				if (connection.TryGetFamily(familyId, out var family))
 					family.GetProperty(input.FieldId).SetUnlock(input.UnlockState);
 			}
-		}, TransactionDescription.PropertyEdit);
+		}, TransactionDescription.ChangeInstanceProperty);
 	}
 }

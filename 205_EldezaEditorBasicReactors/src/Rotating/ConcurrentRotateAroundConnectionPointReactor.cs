@@ -69,7 +69,7 @@ internal sealed class
             selectedPoint = connectionPointInstance.Position;
             // The rotation turns about the Z axis of the connection point's own matrix, not the
             // world Z axis.
-            axis = connectionPointInstance.Matrix.ZAxis();
+            axis = connectionPointInstance.Matrix.ZAxis;
         }
 
 

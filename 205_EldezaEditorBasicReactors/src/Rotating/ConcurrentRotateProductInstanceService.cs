@@ -14,7 +14,7 @@ namespace Eldeza.Editor.Basic.Reactors.Rotating;
 
 /// <summary>
 /// Rotates one product instance inside a single model transaction. The transaction is labelled
-/// TransactionDescription.Rotate.
+/// TransactionDescription.RotatingConnectionPointAroundNormal.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 sealed class ConcurrentRotateProductInstanceService : IConcurrentRotateProductInstanceService
@@ -36,7 +36,7 @@ sealed class ConcurrentRotateProductInstanceService : IConcurrentRotateProductIn
             ProductInstancePredefinedFamily<ISpaceGraphicModel> spaceGraphicModel = default;
             // An instance with no space graphic model has no transformation to rotate, so this
             // throws out of the transaction.
-            if (!productInstance.TryGetPredefinedFamily<ISpaceGraphicModel>(ref spaceGraphicModel))
+            if (!productInstance.TryGetPredefinedFamily<ISpaceGraphicModel>(out spaceGraphicModel))
                 throw new InvalidOperationException("ISpaceGraphicModel is missing");
 
             // The transformation is updated from its current value, so repeated calls add up. For
@@ -49,6 +49,6 @@ sealed class ConcurrentRotateProductInstanceService : IConcurrentRotateProductIn
                         return transformation.RotateCoordinateSystem(origin, axis, angle);
                     });
 
-        }, TransactionDescription.Rotate);
+        }, TransactionDescription.RotatingConnectionPointAroundNormal);
     }
 }

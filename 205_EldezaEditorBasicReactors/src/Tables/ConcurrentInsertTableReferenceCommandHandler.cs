@@ -24,7 +24,7 @@ namespace Eldeza.Editor.Basic.Reactors.Tables
         ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, InsertTableReferenceCommand>
     {
         public ConcurrentInsertTableReferenceCommandHandler(IConcurrentRepository repository)
-            : base(repository, TransactionDescription.CreateDataExchangeConnector)
+            : base(repository, new TransactionInfo(TransactionDescription.AddingTableReference, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         }

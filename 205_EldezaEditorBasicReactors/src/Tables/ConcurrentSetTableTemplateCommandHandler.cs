@@ -23,7 +23,7 @@ namespace Eldeza.Editor.Basic.Reactors.Tables
         ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, SetTableTemplateCommand>
     {
         public ConcurrentSetTableTemplateCommandHandler(IConcurrentRepository repository)
-            : base(repository, TransactionDescription.SetTableTemplate)
+            : base(repository, new TransactionInfo(TransactionDescription.SettingTableTemplate, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         }

@@ -34,7 +34,7 @@ sealed class ConcurrentAddTraceAxisCommandHandler : ConcurrentRollbackOnFailureP
 			concurrentRepository,
 			new TransactionInfo(TransactionDescription.PlacingNewTraceAxis, TransactionMode.Levels))
 	{
-		Throw.IfNull(concurrentRepository);
+		Guard.ThrowIf.Argument.IsNull(concurrentRepository);
 	}
 
 	#endregion
@@ -46,8 +46,8 @@ sealed class ConcurrentAddTraceAxisCommandHandler : ConcurrentRollbackOnFailureP
 	/// </summary>
 	protected override bool TryExecute(IProduct product, AddTraceAxisCommand command, RepositoryWriteAccess writeAccess, out EmptyOutput output, [NotNullWhen(false)] out IReadOnlyList<string>? errorMessages)
 	{
-		Throw.IfNull(command);
-		Throw.IfNull(product);
+		Guard.ThrowIf.Argument.IsNull(command);
+		Guard.ThrowIf.Argument.IsNull(product);
 		output = default;
 
 		// Non-model products are refused before any family is added, so nothing needs undoing on

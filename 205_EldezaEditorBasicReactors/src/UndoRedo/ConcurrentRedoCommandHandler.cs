@@ -35,7 +35,7 @@ sealed class ConcurrentRedoCommandHandler
 	/// </summary>
 	public ConcurrentRedoCommandHandler(IConcurrentRepository concurrentRepository)
 	{
-		Throw.IfNull(concurrentRepository);
+		Guard.ThrowIf.Argument.IsNull(concurrentRepository);
 
 		_concurrentRepository = concurrentRepository;
 	}

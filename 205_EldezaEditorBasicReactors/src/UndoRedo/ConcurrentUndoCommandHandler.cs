@@ -35,7 +35,7 @@ sealed class ConcurrentUndoCommandHandler
 	/// </summary>
 	public ConcurrentUndoCommandHandler(IConcurrentRepository concurrentRepository)
 	{
-		Throw.IfNull(concurrentRepository);
+		Guard.ThrowIf.Argument.IsNull(concurrentRepository);
 
 		_concurrentRepository = concurrentRepository;
 	}

@@ -24,7 +24,7 @@ namespace Eldeza.Editor.Basic.Reactors.ViewReferences
         : ConcurrentViewClipReferencePointCommandHandlerBase<AddPointToViewClipReferenceCommand>
     {
         public ConcurrentAddPointToViewClipReferenceCommandHandler(IConcurrentRepository repository)
-            : base(repository, TransactionDescription.AddPointToViewClipReference)
+            : base(repository, TransactionDescription.AddingPointToViewClipReference)
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         }

@@ -52,7 +52,7 @@ internal sealed class ConcurrentInsertViewClipReferenceCommandHandler
         var result = _repository.TryExecuteTransaction(access =>
         {
             outputResult = Execute(access, input);
-        }, TransactionDescription.InsertViewClipReference);
+        }, TransactionDescription.AddingViewClipReference);
 
         if (result)
         {

@@ -25,7 +25,7 @@ namespace Eldeza.Editor.Basic.Reactors.ViewReferences
         : ConcurrentViewClipReferencePointCommandHandlerBase<RemovePointFromViewClipReferenceCommand>
     {
         public ConcurrentRemovePointFromViewClipReferenceCommandHandler(IConcurrentRepository repository)
-            : base(repository, TransactionDescription.RemovePointFromViewClipReference)
+            : base(repository, TransactionDescription.RemovingPointFromViewClipReference)
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         }

@@ -20,7 +20,7 @@ namespace Eldeza.Editor.Basic.Reactors.ViewReferences;
 /// </summary>
 internal abstract class ConcurrentViewClipReferencePointCommandHandlerBase<TCommand>
     : ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, TCommand>
-    where TCommand : IViewClipReferencePointCommand
+    where TCommand : IViewClipReferencePointCommand, IFallibleRepositoryCommand<EmptyOutput>
 {
     /// <summary>
     /// Contract: return true with the edited contour and a null message, or false with a message
@@ -32,7 +32,7 @@ internal abstract class ConcurrentViewClipReferencePointCommandHandlerBase<TComm
 
     protected ConcurrentViewClipReferencePointCommandHandlerBase(IConcurrentRepository repository,
                                                                  TransactionDescription transactionDescription)
-        : base(repository, transactionDescription)
+        : base(repository, new TransactionInfo(transactionDescription, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
     }

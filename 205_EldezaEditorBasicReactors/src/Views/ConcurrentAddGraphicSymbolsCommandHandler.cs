@@ -68,7 +68,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
                         containedElements.Add(graphicSymbolHiddenObjectId);
                     }
                 },
-                new(TransactionDescription.AddGraphicSymbols));
+                new(TransactionDescription.AddingGraphicObject));
 
             // The list is filled inside the transaction callback; when the view is missing it
             // comes back empty while the transaction result is still returned as is.

@@ -90,7 +90,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
                     // after the view has already been created inside it.
                     AddSpecificationEquipmentTypesFamily(writeAccess, specificationView);
                 },
-                TransactionDescription.AddSpecificationView);
+                TransactionDescription.AddingSpecification);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
                     view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade()
                         .SetProperty(profile => profile.ProfileProductId, tableViewsProfile.Id);
                 },
-                TransactionDescription.AddView);
+                TransactionDescription.AddingTableView);
         }
     }
 }

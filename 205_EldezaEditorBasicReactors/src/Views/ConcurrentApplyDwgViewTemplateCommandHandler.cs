@@ -57,6 +57,6 @@ internal sealed class ConcurrentApplyDwgViewTemplateCommandHandler : IConcurrent
                 }
                 dwgViewFamily.EditableFacade().SetProperty(c=> c.TemplateProductId, templateProduct.Id);
             },
-            TransactionDescription.ApplyViewDwgFileTemplate);
+            TransactionDescription.ApplyDwgViewTemplate);
     }
 }

@@ -24,7 +24,7 @@ internal sealed class ConcurrentBuildProjectionCommandHandler : ConcurrentRollba
     private readonly IConcurrentDwgViewCreator _dwgViewCreator;
 
     public ConcurrentBuildProjectionCommandHandler(IConcurrentRepository concurrentRepository, IConcurrentDwgViewCreator dwgViewCreator) : 
-        base(concurrentRepository, TransactionDescription.CreateProjection)
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.BuildingOfProjection, TransactionMode.Default))
     {
         Argument.IsNull(dwgViewCreator);
         Argument.IsNull(concurrentRepository);

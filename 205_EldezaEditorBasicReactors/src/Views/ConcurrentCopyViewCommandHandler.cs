@@ -78,6 +78,6 @@ internal sealed class ConcurrentCopyViewCommandHandler : IConcurrentRepositoryCo
                 }
                 viewPath.AddCopyPostfixToConstantName(_fieldIdProvider);
             }, 
-            TransactionDescription.MakeViewCopy);
+            TransactionDescription.AddingViewCopy);
     }
 }

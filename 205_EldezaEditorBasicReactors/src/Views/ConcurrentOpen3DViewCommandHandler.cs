@@ -138,7 +138,7 @@ internal sealed class ConcurrentOpen3DViewCommandHandler :
                 throw new ArgumentException("Family IDwgViewParameters not found");
             }
         }).Apply(new ModelsRepository.DataProvider.TransactionDescriptions.TransactionInfo(
-            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.AddProductDwgView));
+            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.AddingView));
 
         productViewData = viewData;
         return status;

@@ -50,6 +50,6 @@ internal sealed class ConcurrentRemoveDwgViewCommandHandler :
             product.RemoveView(view);
         },
         ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription
-            .RemoveProductDwgView);
+            .RemovingView);
     }
 }

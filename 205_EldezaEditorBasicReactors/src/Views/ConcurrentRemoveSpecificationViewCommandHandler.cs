@@ -50,6 +50,6 @@ internal sealed class ConcurrentRemoveSpecificationViewCommandHandler :
             product.RemoveView(specificationView);
         },
         ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription
-            .RemoveProductSpecificationView);
+            .RemovingSpecification);
     }
 }

@@ -50,6 +50,6 @@ internal sealed class ConcurrentRemoveTableViewCommandHandler :
             product.RemoveView(tableView);
         },
         ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription
-            .RemoveTableView);
+            .RemovingTableView);
     }
 }

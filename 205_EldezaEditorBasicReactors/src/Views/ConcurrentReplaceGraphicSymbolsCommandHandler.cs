@@ -58,7 +58,7 @@ public sealed class ConcurrentReplaceGraphicSymbolsCommandHandler
                         input.NewGraphicSymbolPath);
                 }
             },
-            TransactionDescription.ReplaceGraphicSymbols);
+            TransactionDescription.EditingGraphicObject);
 
         output = default;
         return result;

@@ -62,7 +62,7 @@ public sealed
                         input.ResizeMode);
                 }
             },
-            TransactionDescription.ReplaceGraphicSymbols);
+            TransactionDescription.EditingGraphicObject);
     }
 
     private static void ResizeGraphicSymbol(

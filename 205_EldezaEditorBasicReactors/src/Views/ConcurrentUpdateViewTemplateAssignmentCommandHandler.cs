@@ -179,17 +179,17 @@ internal sealed class ConcurrentUpdateViewTemplateAssignmentCommandHandler :
         return input.Assignment switch
         {
             ViewTemplateAssignment.AssignLeader | ViewTemplateAssignment.AssignGraphicSymbol =>
-                TransactionDescription.UnSetExcludeFromViewByDwgViewTemplateAll,
+                TransactionDescription.AssignLeadersAndGraphicSymbolByTemplate,
             ViewTemplateAssignment.AssignLeader =>
-                TransactionDescription.UnSetExcludeFromViewByDwgViewTemplateLeader,
+                TransactionDescription.AssignLeaderByTemplate,
             ViewTemplateAssignment.AssignGraphicSymbol =>
-                TransactionDescription.UnSetExcludeFromViewByDwgViewTemplateGraphicSymbol,
+                TransactionDescription.AssignGraphicSymbolByTemplate,
             ViewTemplateAssignment.ExcludeLeader =>
-                TransactionDescription.SetExcludeFromViewByDwgViewTemplateLeader,
+                TransactionDescription.DoNotAssignLeaderByTemplate,
             ViewTemplateAssignment.ExcludeGraphicSymbol =>
-                TransactionDescription.SetExcludeFromViewByDwgViewTemplateGraphicSymbol,
+                TransactionDescription.DoNotAssignGraphicSymbolByTemplate,
             ViewTemplateAssignment.ExcludeLeader | ViewTemplateAssignment.ExcludeGraphicSymbol =>
-                TransactionDescription.SetExcludeFromViewByDwgViewTemplateAll,
+                TransactionDescription.DoNotAssignLeadersAndGraphicSymbolByTemplate,
             _ =>
                 throw new ArgumentOutOfRangeException(
                     paramName: nameof(input),

@@ -79,6 +79,27 @@ public sealed class TransformationMatrix
     }
 
     /// <summary>
+    /// Та же система координат, повёрнутая как в <see cref="RotateCoordinateSystem(in Vector3, Angle)"/>,
+    /// но вокруг оси, проходящей через <paramref name="origin"/>: начало поворачивается вокруг неё вместе с осями.
+    /// </summary>
+    public TransformationMatrix RotateCoordinateSystem(in Position3D origin, in Vector3 axis, Angle angle)
+    {
+        var meter = ValueObjectsAccess.Meter;
+        var offset = new Vector3(
+            meter.ValueInMeter(Translation.X) - meter.ValueInMeter(origin.X),
+            meter.ValueInMeter(Translation.Y) - meter.ValueInMeter(origin.Y),
+            meter.ValueInMeter(Translation.Z) - meter.ValueInMeter(origin.Z));
+        var turned = Rotate(offset, axis.Normalize(), Math.Cos(-angle.Radians), Math.Sin(-angle.Radians));
+        var axes = RotateCoordinateSystem(axis, angle);
+
+        return new TransformationMatrix(
+            new Position3D(origin.X + meter.FromMeter(turned.X), origin.Y + meter.FromMeter(turned.Y), origin.Z + meter.FromMeter(turned.Z)),
+            axes.XAxis,
+            axes.YAxis,
+            axes.ZAxis);
+    }
+
+    /// <summary>
     /// Обратное преобразование (см. <see cref="TransformationMatrixStructGeometryExtensions.Inverse"/>).
     /// </summary>
     public TransformationMatrix Inverse() => ((TransformationMatrixStruct)this).Inverse();
