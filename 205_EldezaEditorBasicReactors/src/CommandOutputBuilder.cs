@@ -8,7 +8,6 @@ using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.RepositoryCommands.Base;
 
-using Resources = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 
 
 namespace Eldeza.Editor.Basic.Reactors;
@@ -35,7 +34,7 @@ internal struct CommandOutputBuilder
         // changed through a temporary. The list is created only when the first error is added.
         if (hasError)
         {
-            (_errors ??= new ()).Add(Resources.InvalidTransformation);
+            (_errors ??= new ()).Add(Resources.Strings.InvalidTransformation);
         }
 
         return this;
@@ -48,7 +47,7 @@ internal struct CommandOutputBuilder
     {
         if (hasError)
         {
-            (_errors ??= new ()).Add(Resources.OneOrMoreSelectedObjectsNotFound);
+            (_errors ??= new ()).Add(Resources.Strings.OneOrMoreSelectedObjectsNotFound);
         }
 
         return this;
@@ -61,7 +60,7 @@ internal struct CommandOutputBuilder
     {
         if (hasError)
         {
-            (_errors ??= new ()).Add(Resources.OneOrMoreSelectedObjectsAreNotEditable);
+            (_errors ??= new ()).Add(Resources.Strings.OneOrMoreSelectedObjectsAreNotEditable);
         }
 
         return this;
@@ -80,7 +79,7 @@ internal struct CommandOutputBuilder
         // messages are joined in the order they were added, for example "A, B".
         return _errors is null
             ? FallibleCommandOutput.Success()
-            : FallibleCommandOutput.Fail(Resources.CommandWasNotExecutedForAllObjects(commandName, String.Join(", ", _errors)));
+            : FallibleCommandOutput.Fail(Resources.Strings.CommandWasNotExecutedForAllObjects(commandName, String.Join(", ", _errors)));
     }
     #endregion
 }

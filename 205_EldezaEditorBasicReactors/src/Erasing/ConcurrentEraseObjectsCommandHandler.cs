@@ -59,7 +59,7 @@ internal sealed partial class ConcurrentEraseObjectsCommandHandler
 			.GroupBy(eraseArgs => eraseArgs.GetType());
 
 		var result = _repository.TryExecuteTransaction(
-			transactionDescription: TransactionDescription.Erase,
+			description: TransactionDescription.ObjectErasing,
 			transaction: writeAccess =>
 			{
 				foreach (var eventArgsGroup in eventArgsGroupsByType)

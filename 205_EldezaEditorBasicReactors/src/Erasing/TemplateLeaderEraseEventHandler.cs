@@ -2,7 +2,6 @@ using Eldeza.Constructions;
 using Eldeza.Editor.Basic.Events.Erasing;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
-using Eldeza.ModelsRepository.BasicData.Views.Templates.ExtraItems;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Views;

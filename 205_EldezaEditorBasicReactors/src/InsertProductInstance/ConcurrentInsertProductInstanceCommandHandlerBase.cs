@@ -31,7 +31,7 @@ namespace Eldeza.Editor.Basic.Reactors.InsertProductInstance
             IConcurrentRepository repository,
             IProductInstanceInserter productInstanceInserter,
             TransactionDescription transactionDescription)
-            : base(repository, new TransactionInfo(transactionDescription, TransactionMode.Writeable))
+            : base(repository, new TransactionInfo(transactionDescription, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(productInstanceInserter, nameof(productInstanceInserter));
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));

@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.Products;
