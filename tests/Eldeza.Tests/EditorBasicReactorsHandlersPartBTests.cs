@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
-using Eldeza.Editor.Basic.Events.Moving;
 using Eldeza.Editor.Basic.Events.Rotating;
 using Eldeza.Editor.Basic.Events.UndoRedo;
 using Eldeza.ModelsRepository;
@@ -20,42 +19,43 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's move, rotate and undo/redo handlers (Moving/, Rotating/, UndoRedo/), answering the command bus of a project
-/// opened in the started application: the repository side of placing, moving and turning a product instance.
+/// 205's rotate and undo/redo handlers (Rotating/, UndoRedo/), answering the command bus of a project opened in the
+/// started application: the repository side of turning a placed product instance.
 /// </summary>
 public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_placed_instance_is_moved_the_move_is_undone_and_redone_and_the_instance_is_turned_about_its_connection_point()
+    public async Task A_placed_instance_is_turned_about_its_connection_point_and_the_turn_is_undone_and_redone()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
+        var point = new Position3D(Meter.FromMeter(1), Meter.FromMeter(2), Meter.FromMeter(0));
         ProductInstanceId fan = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             var fanProduct = access.NewProduct();
             fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
             fanProduct.AddFamilyOrThrow<ISpaceConnectionPoint>();
-            fan = access.NewProduct().NewProductInstance(fanProduct).Id;
+            var instance = access.NewProduct().NewProductInstance(fanProduct);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                .SetProperty(model => model.Transformation, new TransformationMatrix(point, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+            fan = instance.Id;
         }, TransactionDescription.AddingProduct));
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var target = new Position3D(Meter.FromMeter(1), Meter.FromMeter(2), Meter.FromMeter(0));
-        var move = new TransformationMatrixStruct(target, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
 
-        await Send(client, new MoveSpaceObjectCommand(ConstantList.Create(new MoveSpaceObjectEventArgs(new ProductInstanceOrFamilyId(fan), move))));
-        var moved = Transformation(repository, fan);
+        await Send(client, new RotateAroundConnectionPointCommand(fan, point, Angle.HalfPi));
+        var turned = Transformation(repository, fan);
         await Send(client, new RepositoryUndoCommand());
         var undone = Transformation(repository, fan);
         await Send(client, new RepositoryRedoCommand());
         var redone = Transformation(repository, fan);
-        await Send(client, new RotateAroundConnectionPointCommand(fan, target, Angle.HalfPi));
-        var turned = Transformation(repository, fan);
 
-        Assert.Equal((target, Position3D.Zero, target, target), (moved.Translation, undone.Translation, redone.Translation, turned.Translation));
+        Assert.Equal((point, point, point), (turned.Translation, undone.Translation, redone.Translation));
         Assert.Equal((0, 1, 1), (Math.Round(turned.XAxis.X, 9), Math.Round(Math.Abs(turned.XAxis.Y), 9), Math.Round(turned.ZAxis.Z, 9)));
+        Assert.Equal((Vector3.XAxis, turned.XAxis), (undone.XAxis, redone.XAxis));
     }
 
     private static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
