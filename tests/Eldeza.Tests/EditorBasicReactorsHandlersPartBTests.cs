@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Rotating;
 using Eldeza.Editor.Basic.Events.UndoRedo;
+using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
@@ -33,17 +35,7 @@ public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var point = new Position3D(Meter.FromMeter(1), Meter.FromMeter(2), Meter.FromMeter(0));
-        ProductInstanceId fan = default;
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            var fanProduct = access.NewProduct();
-            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
-            fanProduct.AddFamilyOrThrow<ISpaceConnectionPoint>();
-            var instance = access.NewProduct().NewProductInstance(fanProduct);
-            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                .SetProperty(model => model.Transformation, new TransformationMatrix(point, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
-            fan = instance.Id;
-        }, TransactionDescription.AddingProduct));
+        var fan = PlaceFan(repository, point);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
 
         await Send(client, new RotateAroundConnectionPointCommand(fan, point, Angle.HalfPi));
@@ -56,6 +48,50 @@ public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable
         Assert.Equal((point, point, point), (turned.Translation, undone.Translation, redone.Translation));
         Assert.Equal((0, 1, 1), (Math.Round(turned.XAxis.X, 9), Math.Round(Math.Abs(turned.XAxis.Y), 9), Math.Round(turned.ZAxis.Z, 9)));
         Assert.Equal((Vector3.XAxis, turned.XAxis), (undone.XAxis, redone.XAxis));
+    }
+
+    [Fact]
+    public async Task Undo_and_redo_with_nothing_to_do_and_a_turn_of_a_missing_instance_or_about_no_connection_point_are_refused_with_their_errors()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var undo = await Errors(client, new RepositoryUndoCommand());
+        var redo = await Errors(client, new RepositoryRedoCommand());
+        var point = new Position3D(Meter.FromMeter(1), Meter.FromMeter(2), Meter.FromMeter(0));
+        var fan = PlaceFan(repository, point);
+
+        var missing = await Errors(client, new RotateAroundConnectionPointCommand(ProductInstanceId.Empty, point, Angle.HalfPi));
+        var elsewhere = await Errors(client, new RotateAroundConnectionPointCommand(fan, Position3D.Zero, Angle.HalfPi));
+
+        Assert.Equal([Strings.NothingToUndo, Strings.NothingToRedo, Strings.NoComponentInstanceSelected, Strings.NoConnectionPointSelected],
+            new[] { undo, redo, missing, elsewhere });
+        Assert.Equal(Vector3.XAxis, Transformation(repository, fan).XAxis);
+    }
+
+    private static ProductInstanceId PlaceFan(IConcurrentRepository repository, Position3D point)
+    {
+        ProductInstanceId fan = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var fanProduct = access.NewProduct();
+            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            fanProduct.AddFamilyOrThrow<ISpaceConnectionPoint>();
+            var instance = access.NewProduct().NewProductInstance(fanProduct);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                .SetProperty(model => model.Transformation, new TransformationMatrix(point, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+            fan = instance.Id;
+        }, TransactionDescription.AddingProduct));
+        return fan;
+    }
+
+    private static async Task<string> Errors(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
+    {
+        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+        var errors = new List<string>();
+        Assert.False(result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
+        return string.Join("; ", errors);
     }
 
     private static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
