@@ -1,15 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Basic.Reactors.InsertProductInstance;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.Editor.Building.Events;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Building;
-using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ModelsRepository.Views;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Editor.Building.Reactors;
@@ -21,63 +22,43 @@ namespace Eldeza.Editor.Building.Reactors;
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentAddNewBuildingCommandHandler
-    : IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<ProductInstanceId>, AddNewBuildingCommand>
+    : ConcurrentInsertProductInstanceCommandHandlerBase<AddNewBuildingCommand>
 {
-    private readonly IConcurrentRepository _repository;
-    private readonly IProductInstanceInserter _productInstanceInserter;
-
     public ConcurrentAddNewBuildingCommandHandler(
         IConcurrentRepository repository,
         IProductInstanceInserter productInstanceInserter)
+        : base(repository, productInstanceInserter, TransactionDescription.AddingNewBuilding)
     {
-        Guard.ThrowIf.Argument.IsNull(repository);
-        Guard.ThrowIf.Argument.IsNull(productInstanceInserter);
-
-        _repository = repository;
-        _productInstanceInserter = productInstanceInserter;
     }
 
-    public bool TryHandle(AddNewBuildingCommand input, out IFallibleCommandOutput<ProductInstanceId> output)
+    protected override bool TryGetInsertedProduct(
+        RepositoryWriteAccess writeAccess,
+        AddNewBuildingCommand command,
+        [MaybeNullWhen(false)] out IProduct product,
+        [MaybeNullWhen(true)] out string errorMessage)
     {
-        Guard.ThrowIf.Argument.IsNull(input);
+        Guard.ThrowIf.Argument.IsNull(command);
 
-        ProductInstanceId buildingId = default;
-        string? error = null;
-        var executed = _repository.TryExecuteTransaction(writeAccess =>
-            {
-                if (!writeAccess.TryGetProduct(input.ProductId, out var product)
-                    || !writeAccess.TryGetProduct(input.BuildingProductId, out var buildingProduct))
-                {
-                    error = Strings.OneOrMoreComponentsNotFound;
-                }
-                else if (!writeAccess.TryGetProductView(input.ViewId, out var view))
-                {
-                    error = Strings.CannotAccessProductView;
-                }
-                else if (!_productInstanceInserter.TryAddProductInstance(
-                             product, buildingProduct, view, out var building, out var insertionError))
-                {
-                    error = Strings.CantInsertComponentInstance(insertionError);
-                }
-                else
-                {
-                    var position = input.InsertPosition;
-                    building.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                        .SetProperty(m => m.Transformation,
-                            new TransformationMatrix(position, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
-                    building.GetPredefinedFamilyOrThrow<IBuilding>().EditableFacade()
-                        .SetProperty(b => b.BuildingName, input.BuildingName);
-                    buildingId = building.Id;
-                    return;
-                }
+        errorMessage = writeAccess.TryGetProduct(command.BuildingProductId, out product) ? null : Strings.OneOrMoreComponentsNotFound;
+        return errorMessage is null;
+    }
 
-                writeAccess.Rollback();
-            },
-            TransactionDescription.AddingNewBuilding);
+    protected override string FormatInsertionError(string errorDescription) =>
+        Strings.CantInsertComponentInstance(errorDescription);
 
-        // A rolled back insertion still answers, with its error; a transaction that did not run does not.
-        output = new FallibleCommandOutput<ProductInstanceId>(
-            error is null, buildingId, error is null ? Array.Empty<string>() : new[] { error });
-        return executed || error is not null;
+    protected override void OnInstanceInserted(
+        AddNewBuildingCommand command,
+        IProduct destinationProduct,
+        IProductInstance productInstance,
+        IProductView productView)
+    {
+        Guard.ThrowIf.Argument.IsNull(command);
+        Guard.ThrowIf.Argument.IsNull(productInstance);
+
+        var position = command.InsertPosition;
+        productInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+            .SetProperty(m => m.Transformation, new TransformationMatrix(position, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+        productInstance.GetPredefinedFamilyOrThrow<IBuilding>().EditableFacade()
+            .SetProperty(b => b.BuildingName, command.BuildingName);
     }
 }

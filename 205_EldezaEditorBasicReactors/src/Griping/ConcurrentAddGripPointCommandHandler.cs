@@ -22,7 +22,7 @@ namespace Eldeza.Editor.Basic.Reactors.Griping
     {
         public ConcurrentAddGripPointCommandHandler(IConcurrentRepository concurrentRepository)
             : base(concurrentRepository, new TransactionInfo(
-                TransactionDescription.AddSpaceObjectGrip, TransactionMode.Writeable))
+                TransactionDescription.ObjectGripping, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
         }

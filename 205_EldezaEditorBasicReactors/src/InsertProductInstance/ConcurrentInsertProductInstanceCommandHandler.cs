@@ -32,7 +32,7 @@ internal sealed class ConcurrentInsertProductInstanceCommandHandler
         IConcurrentRepository repository,
         IProductInstanceInserter productInstanceInserter,
         IReadOnlyList<IInsertedProductInstanceModifier> insertedInstanceModifiers)
-        : base(repository, productInstanceInserter, TransactionDescription.InsertComponentInstance)
+        : base(repository, productInstanceInserter, TransactionDescription.AddingNewProductInstance)
     {
         Guard.ThrowIf.Argument.IsNull(productInstanceInserter);
         Guard.ThrowIf.Argument.IsNull(repository);
@@ -118,9 +118,9 @@ internal sealed class ConcurrentInsertProductInstanceCommandHandler
         // insert point of (2, 3, 7.5) on a level at Z 3 becomes (2, 3, 3).
         var normalizedTranslation =
             new Position3D(translation.X, translation.Y, constructionPlacement.Translation.Z);
-        var xAxis = command.Transformation.XAxis();
-        var yAxis = command.Transformation.YAxis();
-        var zAxis = command.Transformation.ZAxis();
+        var xAxis = command.Transformation.XAxis;
+        var yAxis = command.Transformation.YAxis;
+        var zAxis = command.Transformation.ZAxis;
 
         // The rotation axes are carried over as they are, so orientation is unchanged by the
         // height snap.

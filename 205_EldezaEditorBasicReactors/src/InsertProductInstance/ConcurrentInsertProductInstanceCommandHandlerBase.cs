@@ -91,7 +91,6 @@ namespace Eldeza.Editor.Basic.Reactors.InsertProductInstance
                     product,
                     instanceProduct,
                     view,
-                    GetInsertionDetails(command),
                     out var instance,
                     out string error))
             {
