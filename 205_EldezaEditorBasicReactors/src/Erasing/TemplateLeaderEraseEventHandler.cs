@@ -7,6 +7,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
+using Prisarix.Extensions;
 
 namespace Eldeza.Editor.Basic.Reactors.Erasing;
 
@@ -70,7 +71,7 @@ internal sealed class TemplateLeaderEraseEventHandler : ObjectEraseEventHandler<
         foreach(var id in leaderReferencesIdsToErase)
         {
             // A reference that cannot be removed is reported as NonExistingObject.
-            if(not(view.RemoveFamily(id)))
+            if(!view.RemoveFamily(id))
                 eraseErrors.Add(EraseError.NonExistingObject);
         }
 

@@ -50,6 +50,6 @@ internal sealed class ConcurrentAddCustomOptionCommandHandler
                 descriptor.AddPropertyDescription(createPropertyCommand.Name,
                     createPropertyCommand.TypeDefinitionId);
             }
-        }, TransactionDescription.AddCustomOption);
+        }, TransactionDescription.CreatingCustomOption);
     }
 }

@@ -49,7 +49,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
             if (_repository.TryExecuteTransaction(connection =>
                 {
                     outputResult = Execute(connection, input);
-                }, TransactionDescription.AddFamilyToProduct))
+                }, TransactionDescription.AddingFamily))
             {
                 // A successful transaction implies the lambda ran and assigned a result, so null
                 // here is treated as a broken invariant.
@@ -66,7 +66,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
         /// Each expected failure comes back as a Fail result rather than an exception. TryHandle
         /// still returns true for it, so callers must inspect the output.
         /// </summary>
-        private FallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access, AddFamilyToProductCommand input)
+        private IFallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access, AddFamilyToProductCommand input)
         {
             if (!access.TryGetProduct(input.ProductId, out var product))
             {

@@ -50,7 +50,7 @@ internal sealed class ConcurrentAddPropertyToCustomOptionCommandHandler
             descriptor.AddPropertyDescription(
                 input.NewProperty.Name,
                 input.NewProperty.TypeDefinitionId);
-        }, TransactionDescription.AddPropertyToCustomOption);
+        }, TransactionDescription.AddingPropertyToCustomOption);
 
         return true;
     }

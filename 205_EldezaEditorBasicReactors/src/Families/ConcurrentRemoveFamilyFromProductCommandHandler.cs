@@ -51,6 +51,6 @@ internal sealed class ConcurrentRemoveFamilyFromProductCommandHandler
             {
                 product.TryRemoveFamily(family.Value);                
             }
-        }, TransactionDescription.RemoveFamilyFromProduct);
+        }, TransactionDescription.RemovingFamily);
     }
 }

@@ -54,7 +54,7 @@ internal sealed class ConcurrentRemovePropertyFromCustomOptionCommandHandler
             {
                 _logger.Information($"Cannot remove absent property {input.PropertyId}");
             }
-        }, TransactionDescription.RemovePropertyFromCustomOption);
+        }, TransactionDescription.RemovingPropertyFromCustomOption);
 
         return true;
     }

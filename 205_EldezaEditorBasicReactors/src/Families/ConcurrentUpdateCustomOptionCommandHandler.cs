@@ -47,7 +47,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
 				}
 
 				customFamilyDescription.Name = input.NewOptionName;
-			}, TransactionDescription.UpdateCustomFamilyOptionInfo);
+			}, TransactionDescription.UpdatingCustomOption);
 
 			// Always true; callers cannot tell a rename from a missing option.
 			return true;

@@ -55,7 +55,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
 					input.NewPropertyData.CategoryName,
 					input.NewPropertyData.Clarification,
 					input.NewPropertyData.RangeValidValues);
-			}, new TransactionInfo(TransactionDescription.UpdateCustomFamilyPropertyInfo,
+			}, new TransactionInfo(TransactionDescription.UpdatingPropertyInCustomOption,
 				TransactionMode.RestoreAsIs));
 
 			// Always true regardless of whether the option existed or the transaction ran.
