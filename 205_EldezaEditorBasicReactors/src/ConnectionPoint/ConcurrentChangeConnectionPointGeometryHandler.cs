@@ -29,7 +29,7 @@ namespace Eldeza.Editor.Basic.Reactors.ConnectionPoint
         /// </summary>
         /// <param name="concurrentRepository">The concurrent repository.</param>
         public ConcurrentChangeConnectionPointGeometryHandler(IConcurrentRepository concurrentRepository)
-            : base(concurrentRepository, new TransactionInfo(TransactionDescription.ConnectionPointModification))
+            : base(concurrentRepository, new TransactionInfo(TransactionDescription.ChangingConnectionPoint, TransactionMode.Default))
         {
             // The base constructor has already received the repository before this null check
             // runs.
