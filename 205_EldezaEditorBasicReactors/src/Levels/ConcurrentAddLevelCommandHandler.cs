@@ -1,15 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Editor.Basic.Events.Levels;
+using Eldeza.Editor.Basic.Reactors.InsertProductInstance;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Levels;
-using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ModelsRepository.Views;
 
 namespace Eldeza.Editor.Basic.Reactors.Levels;
 
@@ -20,62 +21,43 @@ namespace Eldeza.Editor.Basic.Reactors.Levels;
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentAddLevelCommandHandler
-    : IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<ProductInstanceId>, AddLevelCommand>
+    : ConcurrentInsertProductInstanceCommandHandlerBase<AddLevelCommand>
 {
-    private readonly IConcurrentRepository _repository;
-    private readonly IProductInstanceInserter _productInstanceInserter;
-
     public ConcurrentAddLevelCommandHandler(
         IConcurrentRepository repository,
         IProductInstanceInserter productInstanceInserter)
+        : base(repository, productInstanceInserter, TransactionDescription.AddingLevel)
     {
-        Guard.ThrowIf.Argument.IsNull(repository);
-        Guard.ThrowIf.Argument.IsNull(productInstanceInserter);
-
-        _repository = repository;
-        _productInstanceInserter = productInstanceInserter;
     }
 
-    public bool TryHandle(AddLevelCommand input, out IFallibleCommandOutput<ProductInstanceId> output)
+    protected override bool TryGetInsertedProduct(
+        RepositoryWriteAccess writeAccess,
+        AddLevelCommand command,
+        [MaybeNullWhen(false)] out IProduct product,
+        [MaybeNullWhen(true)] out string errorMessage)
     {
-        Guard.ThrowIf.Argument.IsNull(input);
+        Guard.ThrowIf.Argument.IsNull(command);
 
-        ProductInstanceId levelId = default;
-        string? error = null;
-        var executed = _repository.TryExecuteTransaction(writeAccess =>
-            {
-                if (!writeAccess.TryGetProduct(input.ProductId, out var product)
-                    || !writeAccess.TryGetProduct(input.LevelProductId, out var levelProduct))
-                {
-                    error = Strings.OneOrMoreComponentsNotFound;
-                }
-                else if (!writeAccess.TryGetProductView(input.ViewId, out var view))
-                {
-                    error = Strings.CannotAccessProductView;
-                }
-                else if (!_productInstanceInserter.TryAddProductInstance(
-                             product, levelProduct, view, out var level, out var insertionError))
-                {
-                    error = Strings.CantInsertComponentInstance(insertionError);
-                }
-                else
-                {
-                    level.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                        .SetProperty(m => m.Transformation, input.Transformation);
-                    var levelFacade = level.GetPredefinedFamilyOrThrow<ILevel>().EditableFacade();
-                    levelFacade.SetProperty(l => l.Label, input.LevelNumber);
-                    levelFacade.SetProperty(l => l.LevelName, input.LevelName);
-                    levelId = level.Id;
-                    return;
-                }
+        errorMessage = writeAccess.TryGetProduct(command.LevelProductId, out product) ? null : Strings.OneOrMoreComponentsNotFound;
+        return errorMessage is null;
+    }
 
-                writeAccess.Rollback();
-            },
-            TransactionDescription.AddingLevel);
+    protected override string FormatInsertionError(string errorDescription) =>
+        Strings.CantInsertComponentInstance(errorDescription);
 
-        // A rolled back insertion still answers, with its error; a transaction that did not run does not.
-        output = new FallibleCommandOutput<ProductInstanceId>(
-            error is null, levelId, error is null ? Array.Empty<string>() : new[] { error });
-        return executed || error is not null;
+    protected override void OnInstanceInserted(
+        AddLevelCommand command,
+        IProduct destinationProduct,
+        IProductInstance productInstance,
+        IProductView productView)
+    {
+        Guard.ThrowIf.Argument.IsNull(command);
+        Guard.ThrowIf.Argument.IsNull(productInstance);
+
+        productInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+            .SetProperty(m => m.Transformation, command.Transformation);
+        var levelFacade = productInstance.GetPredefinedFamilyOrThrow<ILevel>().EditableFacade();
+        levelFacade.SetProperty(l => l.Label, command.LevelNumber);
+        levelFacade.SetProperty(l => l.LevelName, command.LevelName);
     }
 }
