@@ -8,7 +8,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ServerUtils.Cloning;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Products.Defaults.InstanceDifferenceCalculators;
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Common.Logging;
 using Prisarix.Common.InternationalSystemOfUnits;

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using System.Linq.Expressions;
 using Eldeza.Core.Container;

@@ -17,7 +17,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.ValueObjects.Common;
 using static Eldeza.Repeater.RepeaterPropertySetter;
-using static Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
+using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 
 namespace Eldeza.Repeater
 {
@@ -91,7 +91,7 @@ namespace Eldeza.Repeater
       // The name is chosen before the product is created, so the new repeater itself is not among
       // the names checked.
       var newRepeaterName = GetNewRepeaterName(access, repetitiveProduct.GetProductName());
-      var newRepeater = access.NewNamedProduct(newRepeaterName);
+      var newRepeater = access.NewNamedProduct(newRepeaterName, null);
       // The repeater holds a plain new instance of the source product, not a clone.
       var newRepeatingInstance = newRepeater.NewProductInstance(repetitiveProduct);
 
@@ -114,7 +114,7 @@ namespace Eldeza.Repeater
     private IProduct CreateRepeater(RepositoryWriteAccess access, IProductInstance repetitiveProduct, bool forceToBeSegment)
     {
       var newRepeaterName = GetNewRepeaterName(access, repetitiveProduct.GetProductInstanceName());
-      var newRepeater = access.NewNamedProduct(newRepeaterName);
+      var newRepeater = access.NewNamedProduct(newRepeaterName, null);
       // The source instance is cloned into the new repeater's model with an identity
       // transformation; the repeater's Transformation formula positions each copy afterwards.
       var cloneInfo = new CloneSourceInfo(new(repetitiveProduct.Id), TransformationMatrix.Identity);
