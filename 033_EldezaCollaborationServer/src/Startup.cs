@@ -7,6 +7,7 @@ using Eldeza.Collaboration.Server.Formatters;
 using Eldeza.Collaboration.ServerDataProvider;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Implementation;
+using Eldeza.Core.Container.LifetimeScopes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Formatters;
@@ -156,7 +157,8 @@ namespace Eldeza.Collaboration.Server
             var defaultTypesProvider = new EldezaTypesProvider();
 
             var serverRegistrations = AppDomain.CurrentDomain.GetTypes()
-                .Where(t => typeof(ICustomRegistrator<ILifetimeTag>).IsAssignableFrom(t))
+                .Where(t => !t.IsAbstract && typeof(ICustomRegistrator<ILifetimeTag>).IsAssignableFrom(t)
+                    && !typeof(ICustomRegistrator<IProjectLifetimeTag>).IsAssignableFrom(t))
                 .Select(Activator.CreateInstance)
                 .OfType<ICustomRegistrator<ILifetimeTag>>()
                 .SelectMany(registrator => registrator.GetRegistrations(defaultTypesProvider));
