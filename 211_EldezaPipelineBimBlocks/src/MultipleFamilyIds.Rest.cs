@@ -1,3 +1,4 @@
+using System.Collections.Immutable;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Pipeline.BimBlocks;
@@ -17,12 +18,13 @@ internal sealed partial class MultipleFamilyIds
     internal partial struct Enumerator
     {
         /// <summary>
-        /// Starts again before the first allowed facade, with no family set taken yet.
+        /// Starts again before the first allowed facade, with no family set taken yet (the empty set's
+        /// enumerator: a default one throws as disposed on its first move).
         /// </summary>
         public void Reset()
         {
             _allowedFamiliesEnumerator = _allowedFamilies.GetEnumerator();
-            _familiesEnumerator = default;
+            _familiesEnumerator = ImmutableHashSet<FamilyId>.Empty.GetEnumerator();
         }
     }
 }

@@ -165,7 +165,7 @@ namespace Eldeza.Pipeline.BimBlocks
                     while (!_inputFamilyIds.TryGetValue(_allowedFamiliesEnumerator.Current, out families));
 
                     // The finished set enumerator is disposed before it is replaced; the first
-                    // time it is still the default value.
+                    // time it is the empty set's.
                     _familiesEnumerator.Dispose();
                     _familiesEnumerator = families.GetEnumerator();
                 }
