@@ -6,4 +6,4 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// Facade of a connection point placed in space.
 /// </summary>
 [PredefinedFamily("1d5fbf35-58c3-4483-a373-874084088a18", "ConnectionPoint")]
-public interface ISpaceConnectionPoint : IConnectionPoint, IPredefinedFamilyFacade, ISingleFamilyFacade;
+public interface ISpaceConnectionPoint : IConnectionPoint, IDrawable, ISingleFamilyFacade;

@@ -33,7 +33,7 @@ namespace Eldeza.CadViewDocuments
     /// of <see cref="SpaceViewRepresentationWithCustomGrips{IProductInstanceData, ICustomGripData}"/>, while
     /// providing additional functionality for grip customization, views, and geometry operations.
     /// </summary>
-    public abstract class ProductInstanceViewRepresentation
+    public abstract partial class ProductInstanceViewRepresentation
         : SpaceViewRepresentationWithCustomGrips<IProductInstanceData, ICustomGripData>,
             IComposedViewRepresentation,
             IViewRepresentationWithOverridableLayer
@@ -185,8 +185,8 @@ namespace Eldeza.CadViewDocuments
 
         protected override bool ShouldCullByLayerStateInner(LayerRenderKind layerRenderKind)
         {
-            // Only regular layer rendering is culled, and only when the id has an empty context.
-            return layerRenderKind is LayerRenderKind.Regular && Id.IsContextEmpty();
+            // Only a layer that must add nothing to the view is culled, and only when the id has an empty context.
+            return layerRenderKind is LayerRenderKind.NotRenderable && Id.IsContextEmpty();
         }
         
         protected override bool WorldDraw(
@@ -739,7 +739,7 @@ namespace Eldeza.CadViewDocuments
             if (result.All(g => !g.Grip.Location.Equals(Transformation.Translation, Meter.Epsilon)))
             {
                 result.Add(new DefaultCustomGripData(new InstanceGrip(Id.AsUntyped(), 0, Transformation.Translation,
-                    GripMode.ShowGrip)));
+                    GripMode.Translation)));
             }
 
             return result;
@@ -768,7 +768,7 @@ namespace Eldeza.CadViewDocuments
                     gripId, 
                     0,
                     jointElementGripPosition,
-                    GripMode.ShowGrip));
+                    GripMode.Translation));
             }
         }
 

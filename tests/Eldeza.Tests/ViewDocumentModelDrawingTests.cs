@@ -32,14 +32,16 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
+using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view entity factory: the model's objects drawn into a view's drawing opened on the host.
+/// 164's view entity factory: the model's objects (a level, a product instance) drawn into a view's drawing opened on the host.
 /// </summary>
 public sealed class ViewDocumentModelDrawingTests : IDisposable
 {
@@ -74,6 +76,67 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
         }
 
         Assert.Equal(2, draw.Primitives.Count(p => p.Kind == "Polyline"));
+    }
+
+    [Fact]
+    public async Task A_product_instance_is_drawn_into_the_view_as_an_entity_holding_its_product_s_level_placed_by_the_instance()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var (view, _) = SpaceViewAndLevel(project, viewId);
+        var point = new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(4));
+        var (instance, level) = LevelInstance(project, point);
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager, new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
+            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
+            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
+        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(view, instance, context, out var representation));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+
+        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
+            document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
+            Default<IAssociativityCadObjectService>());
+
+        Assert.True(environment.OpenCadObjectService.TryOpen(entities[0].ObjectId, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        var draw = new RecordingWorldDraw();
+        using (entity.ToCookie())
+        {
+            entity.WorldDraw(draw);
+        }
+
+        Assert.Equal(2, draw.Primitives.Count(p => p.Kind == "Polyline"));
+        var box = Assert.IsType<VolumeProductInstanceViewRepresentation>(representation).GetBoundBox();
+        Assert.Equal((new Position3D(point.X - level.BackX.Meter, point.Y - level.BackY.Meter, point.Z), new Position3D(point.X + level.AheadX.Meter, point.Y + level.AheadY.Meter, point.Z)),
+            (box.Min, box.Max));
+    }
+
+    /// <summary>
+    /// An instance of a level's product placed at the point in another product; its data as 199's product instance cache
+    /// controller makes it, its level's entry as the project's drawable data creator makes it.
+    /// </summary>
+    private static (IDataCacheEntry<IDrawableObjectData> Instance, ILevel Level) LevelInstance(IAsyncNestedLifetime project, Position3D point)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductInstanceId id = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+            {
+                var levelProduct = access.NewProduct();
+                levelProduct.AddFamilyOrThrow<ILevel>();
+                levelProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+                var instance = access.NewProduct().NewProductInstance(levelProduct);
+                instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                    .SetProperty(m => m.Transformation, new TransformationMatrix(point, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+                id = instance.Id;
+            },
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProductInstance(id, out var instanceRead));
+        var level = instanceRead.GetPredefinedFacadeOrThrow<ILevel>();
+        var data = new ProductInstanceData(CachelessDataCacheEntry.FromData(id.AsUntyped(), instanceRead.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>()), [],
+            CachelessDataCacheEntry.Empty<IProductInstanceVisibilityData>(id.AsUntyped()),
+            [new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read)], [], [], null, null);
+        return (CachelessDataCacheEntry.FromData(id.AsUntyped(), (IProductInstanceData)data), level);
     }
 
     public void Dispose()

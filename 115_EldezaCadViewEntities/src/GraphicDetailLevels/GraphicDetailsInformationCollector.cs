@@ -48,6 +48,16 @@ public readonly struct GraphicDetailsInformationCollector
         _aggregatedModelTransformationMatrix = aggregatedModelTransformationMatrix;
     }
 
+    /// <summary>
+    /// A collector for a nested model placed by <paramref name="transformationMatrix"/> in this one's space: the
+    /// nested model's bounds go through its matrix first, then through this collector's; the collections are shared.
+    /// </summary>
+    public GraphicDetailsInformationCollector PushTransformationMatrix(in TransformationMatrixStruct transformationMatrix)
+    {
+        TransformationMatrix aggregated = (TransformationMatrix)_aggregatedModelTransformationMatrix * transformationMatrix;
+        return new GraphicDetailsInformationCollector(_sceneObjectsController, _thresholdsCollector, _objectsWithGraphics, aggregated);
+    }
+
     public void ConfigureGraphicDetailLevels(
         InstanceId targetId,
         System.Collections.Immutable.ImmutableArray<MeshDecimation.PrecisionRange> precisionLevels,

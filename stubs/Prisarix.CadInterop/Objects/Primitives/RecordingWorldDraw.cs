@@ -53,11 +53,35 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public CadMatrix3D GetModelToWorldTransform() => _transforms.TryPeek(out var matrix) ? matrix : new(CadPoint3D.Zero, CadVector3D.XAxis, CadVector3D.YAxis, CadVector3D.ZAxis);
 
-        public CadMatrix3D GetWorldToModelTransform() => _transforms.Count == 0
-            ? GetModelToWorldTransform()
-            : throw new NotSupportedException("The stand-in does not invert pushed transforms.");
+        public CadMatrix3D GetWorldToModelTransform() => Inverse(GetModelToWorldTransform());
 
-        public void PushModelTransform(CadMatrix3D matrix) => _transforms.Push(matrix);
+        /// <summary>
+        /// As the host: a pushed transform is applied inside the ones pushed before it.
+        /// </summary>
+        public void PushModelTransform(CadMatrix3D matrix) => _transforms.Push(Compose(GetModelToWorldTransform(), matrix));
+
+        private static CadMatrix3D Compose(CadMatrix3D outer, CadMatrix3D inner)
+        {
+            CadVector3D Direction(CadVector3D v) => new(outer.XAxis.X * v.X + outer.YAxis.X * v.Y + outer.ZAxis.X * v.Z,
+                outer.XAxis.Y * v.X + outer.YAxis.Y * v.Y + outer.ZAxis.Y * v.Z, outer.XAxis.Z * v.X + outer.YAxis.Z * v.Y + outer.ZAxis.Z * v.Z);
+            var origin = Direction(new CadVector3D(inner.Origin.X, inner.Origin.Y, inner.Origin.Z));
+            return new(new CadPoint3D(outer.Origin.X + origin.X, outer.Origin.Y + origin.Y, outer.Origin.Z + origin.Z),
+                Direction(inner.XAxis), Direction(inner.YAxis), Direction(inner.ZAxis));
+        }
+
+        private static CadMatrix3D Inverse(CadMatrix3D m)
+        {
+            static CadVector3D Cross(CadVector3D a, CadVector3D b) => new(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
+            static double Dot(CadVector3D a, CadVector3D b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+            var determinant = Dot(m.XAxis, Cross(m.YAxis, m.ZAxis));
+            var (r0, r1, r2) = (Cross(m.YAxis, m.ZAxis), Cross(m.ZAxis, m.XAxis), Cross(m.XAxis, m.YAxis));
+            r0 = new(r0.X / determinant, r0.Y / determinant, r0.Z / determinant);
+            r1 = new(r1.X / determinant, r1.Y / determinant, r1.Z / determinant);
+            r2 = new(r2.X / determinant, r2.Y / determinant, r2.Z / determinant);
+            var origin = new CadVector3D(m.Origin.X, m.Origin.Y, m.Origin.Z);
+            return new(new CadPoint3D(-Dot(r0, origin), -Dot(r1, origin), -Dot(r2, origin)),
+                new(r0.X, r1.X, r2.X), new(r0.Y, r1.Y, r2.Y), new(r0.Z, r1.Z, r2.Z));
+        }
 
         public void PopModelTransform() => _transforms.Pop();
 
