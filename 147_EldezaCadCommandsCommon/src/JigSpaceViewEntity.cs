@@ -1,7 +1,7 @@
 using Eldeza.CadPlatform.CadObjectInheritors.Attributes;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.TemporaryEntity;
-using Prisarix.CadInterop.Objects.CustomObjects.CadDbEntityBase;
+using static Prisarix.CadInterop.Objects.CustomObjects.CadDbEntityBase;
 
 namespace Eldeza.CadCommands.Common;
 

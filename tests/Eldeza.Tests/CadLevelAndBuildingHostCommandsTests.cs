@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Channels;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.Notification;
+using Prisarix.CadInterop.Commands;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 123's add-level and 135's add-building CAD commands on the host's command table, handed to it by 107's mapper.
+/// </summary>
+public sealed class CadLevelAndBuildingHostCommandsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_host_holds_the_add_level_and_add_building_commands_and_refuses_them_with_no_project_open()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
+        var host = application.Host;
+        Assert.Equal((ModalCadCommandType.ExclusiveMode, ModalCadCommandType.ModalAndNonModalToExecute),
+            (Assert.IsType<ModalCadCommand>(host.CadCommandManager.Commands.Single(c => c.Name == "Eldeza_AddStorey")).Type,
+                Assert.IsType<ModalCadCommand>(host.CadCommandManager.Commands.Single(c => c.Name == "ELDEZA_ADD_BUILDING")).Type));
+
+        foreach (var name in new[] { "Eldeza_AddStorey", "ELDEZA_ADD_BUILDING" })
+        {
+            host.CadCommandManager.Invoke("ELDEZA_COMMON", name, host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
+            Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
+        }
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                if (message.EventArgs.Level == NotificationLevel.Warning)
+                {
+                    Messages.Writer.TryWrite(message.EventArgs);
+                }
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}
