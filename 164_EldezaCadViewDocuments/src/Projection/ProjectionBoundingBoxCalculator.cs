@@ -35,7 +35,7 @@ internal sealed partial class ProjectionBoundingBoxCalculator : IProjectionBound
             // The flat box drops Z after transformation, so depth never affects overlap tests.
             Position2D max = boundBox3D.Max.WithoutZCoordinate();
             Position2D min = boundBox3D.Min.WithoutZCoordinate();
-            return new BoundingBox2D(max, min);
+            return BoundingBox2D.Create(max, min);
         }
 
         return BoundingBox2D.None;
