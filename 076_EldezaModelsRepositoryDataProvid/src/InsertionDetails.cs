@@ -30,4 +30,17 @@ public sealed class InsertionDetails
         detail = _details.OfType<T>().FirstOrDefault();
         return detail is not null;
     }
+
+    /// <summary>
+    /// These details with <paramref name="detail"/> in place of the one of its type.
+    /// </summary>
+    public InsertionDetails With(object detail)
+    {
+        Guard.ThrowIf.Argument.IsNull(detail);
+
+        var details = new List<object>(_details.Count + 1);
+        details.AddRange(_details.Where(existing => existing.GetType() != detail.GetType()));
+        details.Add(detail);
+        return new InsertionDetails(details);
+    }
 }

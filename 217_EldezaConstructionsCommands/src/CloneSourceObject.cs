@@ -36,6 +36,15 @@ namespace Eldeza.Constructions.Commands
         public string Name { get; }
 
         /// <summary>
+        /// Gets the instance selected inside the source, when the object is one.
+        /// </summary>
+        public bool TryGetSourceNestedInstanceId(out ProductInstanceId sourceNestedInstanceId)
+        {
+            sourceNestedInstanceId = _sourceNestedInstanceId.ValueOrDefault(ProductInstanceId.Empty);
+            return _sourceNestedInstanceId.HasValue;
+        }
+
+        /// <summary>
         /// Creates a source object.
         /// </summary>
         public static CloneSourceObject Source(ProductInstanceId sourceId, string sourceName)

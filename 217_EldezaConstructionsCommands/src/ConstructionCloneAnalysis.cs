@@ -12,7 +12,7 @@ namespace Eldeza.Constructions.Commands
     public sealed class ConstructionCloneExcludedInstanceWithTree
     {
         /// <summary>
-        /// Optional and stored as given; not exposed by a public member.
+        /// Optional and stored as given.
         /// </summary>
         private readonly Optional<string> _removedConstructionName;
 
@@ -30,6 +30,15 @@ namespace Eldeza.Constructions.Commands
         /// Gets the excluded clone source or nested clone source.
         /// </summary>
         public CloneSourceObject Instance { get; }
+
+        /// <summary>
+        /// Gets the name of the removed construction the instance was mapped to, when it is known.
+        /// </summary>
+        public bool TryGetRemovedConstructionName([MaybeNullWhen(false)] out string removedConstructionName)
+        {
+            removedConstructionName = _removedConstructionName.HasValue ? _removedConstructionName.Value : null;
+            return removedConstructionName is not null;
+        }
     }
 
     /// <summary>
@@ -143,6 +152,15 @@ namespace Eldeza.Constructions.Commands
             // True only for groups made by ForMapped.
             return sourceConstructionPath is not null;
         }
+
+        /// <summary>
+        /// Gets the name of the removed construction the group's instance was mapped to, when it is known.
+        /// </summary>
+        public bool TryGetRemovedConstructionName([MaybeNullWhen(false)] out string removedConstructionName)
+        {
+            removedConstructionName = _removedConstructionName.HasValue ? _removedConstructionName.Value : null;
+            return removedConstructionName is not null;
+        }
     }
 
     /// <summary>
@@ -176,6 +194,15 @@ namespace Eldeza.Constructions.Commands
         /// Gets why selected instances cannot be used as a graph clone root.
         /// </summary>
         public ConstructionCloneRootRejectionReason Reason { get; }
+
+        /// <summary>
+        /// Gets why the destination cannot hold the tree, for that reason.
+        /// </summary>
+        public bool TryGetErrorDescription([MaybeNullWhen(false)] out string errorDescription)
+        {
+            errorDescription = _errorDescription.HasValue ? _errorDescription.Value : null;
+            return errorDescription is not null;
+        }
 
         /// <summary>
         /// Creates an analysis for a destination graph that already has a construction root.

@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected;
@@ -123,6 +124,32 @@ public sealed class ConstructionCloneSourcesAnalysis
     /// this before reading the mapping data.
     /// </summary>
     public bool IsCopiedFromConstructionIntoNonConstruction { get; }
+
+    /// <summary>
+    /// Gets whether the analysis leaves nothing to decide: no group, no excluded or unbound source, no rejected
+    /// root and a destination tree.
+    /// </summary>
+    public bool IsEmpty => MappingGroups.Count == 0 && BindingGroups.Count == 0 && ExcludedInstancesWithTree.Count == 0
+                           && InstancesBoundToRemovedConstructions.Count == 0 && UnboundSources.Count == 0
+                           && !_rejectedRoots.HasValue && !_destinationTreeAbsence.HasValue;
+
+    /// <summary>
+    /// Gets the copied roots the destination cannot take, when there are any.
+    /// </summary>
+    public bool TryGetRejectedRoots([MaybeNullWhen(false)] out ConstructionCloneRejectedRoots rejectedRoots)
+    {
+        rejectedRoots = _rejectedRoots.HasValue ? _rejectedRoots.Value : null;
+        return rejectedRoots is not null;
+    }
+
+    /// <summary>
+    /// Gets why the destination has no construction tree, when it has none.
+    /// </summary>
+    public bool TryGetDestinationTreeAbsence(out ConstructionTreeAbsence destinationTreeAbsence)
+    {
+        destinationTreeAbsence = _destinationTreeAbsence.ValueOrDefault(default);
+        return _destinationTreeAbsence.HasValue;
+    }
 
     /// <summary>
     /// Creates the analysis of constructions that cannot be mapped to the copy's destination.

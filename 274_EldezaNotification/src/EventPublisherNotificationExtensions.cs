@@ -8,7 +8,7 @@ namespace Eldeza.Notification
     /// </summary>
     public static class EventPublisherNotificationExtensions
     {
-        public static void PublishNotification(this IConcurrentEventPublisher eventPublisher, string message, NotificationLevel level)
+        public static void PublishNotification(this IConcurrentEventPublisher eventPublisher, string message, NotificationLevel level = NotificationLevel.Information)
         {
             Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
             Guard.ThrowIf.Argument.IsNull(message, nameof(message));

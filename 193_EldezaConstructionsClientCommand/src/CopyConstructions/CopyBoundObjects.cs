@@ -108,7 +108,7 @@ namespace Eldeza.Constructions.ClientCommands.CopyConstructions
 			}
 
 			ProductInstanceId nestedInstanceId = default;
-			if (boundObject.TryGetSourceNestedInstanceId(ref nestedInstanceId))
+			if (boundObject.TryGetSourceNestedInstanceId(out nestedInstanceId))
 				return TextWithNames.Plain(Strings.NestedInSource);
 
 			return TextWithNames.Empty;

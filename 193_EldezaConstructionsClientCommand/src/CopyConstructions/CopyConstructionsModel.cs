@@ -235,9 +235,9 @@ namespace Eldeza.Constructions.ClientCommands.CopyConstructions
 
             foreach (var choice in _choices)
             {
-                // Automatic selections are not recalculated here, so the resolutions follow the
-                // new shift origin without changing what was picked automatically.
-                choice.UpdateResolution(Placement.ShiftOrigin, recalculateAutomaticSelection: false);
+                // The resolutions follow the new shift origin; no previous resolution is kept, as
+                // the user has seen none yet.
+                choice.UpdateResolution(Placement.ShiftOrigin, keepPreviousResolution: false);
             }
         }
 
@@ -365,7 +365,7 @@ namespace Eldeza.Constructions.ClientCommands.CopyConstructions
                     && choice.TryGetChosenCandidate(out var candidate)
                     && !choice.IsAligned(candidate))
                 {
-                    choice.SetSelection(ObjectGroupSelectionKind.Automatic, chosenCandidate: null);
+                    choice.SetSelection(ObjectGroupSelectionKind.Automatic, candidate: null);
                 }
             }
         }
@@ -375,10 +375,10 @@ namespace Eldeza.Constructions.ClientCommands.CopyConstructions
         {
             foreach (var choice in _choices)
             {
-                // The group the user just acted on keeps its selection; every other group
-                // recalculates its automatic pick.
-                var recalculateAutomaticSelection = !ReferenceEquals(choice, actedChoice);
-                choice.UpdateResolution(Placement.ShiftOrigin, recalculateAutomaticSelection);
+                // Every group but the one the user just acted on keeps the resolution the decision
+                // replaced, to show it.
+                var keepPreviousResolution = !ReferenceEquals(choice, actedChoice);
+                choice.UpdateResolution(Placement.ShiftOrigin, keepPreviousResolution);
             }
         }
 

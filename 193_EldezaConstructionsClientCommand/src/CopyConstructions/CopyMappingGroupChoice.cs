@@ -2,7 +2,7 @@ using Eldeza.Constructions.Commands;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Collections.Readonly;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Constructions.ClientCommands.ObjectGroups;
 
@@ -71,7 +71,7 @@ internal sealed partial class CopyMappingGroupChoice : ObjectGroups.ObjectGroupC
         // number of inner candidates.
         var innerCandidates = new List<ConstructionCandidate>(candidates.Count);
         foreach (var candidate in candidates)
-            if (candidate.ConstructionId.IsInnerOf(currentConstructionId))
+            if (candidate.ConstructionId.AsUntyped().IsInnerOf(currentConstructionId.AsUntyped()))
                 innerCandidates.Add(candidate);
 
         // Inner candidates are sorted after filtering, so the shown order is by path whichever

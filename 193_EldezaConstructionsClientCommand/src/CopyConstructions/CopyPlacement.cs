@@ -32,7 +32,7 @@ internal sealed class CopyPlacement
 
     /// <summary>
     /// Создаёт размещение копии с автоматически вычисленным смещением (<see cref="ShiftOrigin"/> —
-    /// <see cref="CopyShiftOrigin.Automatic"/> или <see cref="CopyShiftOrigin.ByCurrentConstruction"/>)
+    /// <see cref="CopyShiftOrigin.AutoShiftToSingleCandidate"/> или <see cref="CopyShiftOrigin.AutoShiftToCurrentConstruction"/>)
     /// либо, если такое не найдено, с заданным смещением (<see cref="CopyShiftOrigin.Drawn"/>).
     /// </summary>
     /// <param name="mappingChoices">Выборы конструкций для групп сопоставления.</param>
@@ -48,7 +48,7 @@ internal sealed class CopyPlacement
         if (TryFindAutoShift(mappingChoices, out var autoShiftConstruction, out var isByCurrentConstruction, out var autoShift))
         {
             _autoShiftConstruction = autoShiftConstruction;
-            ShiftOrigin = isByCurrentConstruction ? CopyShiftOrigin.ByCurrentConstruction : CopyShiftOrigin.Automatic;
+            ShiftOrigin = isByCurrentConstruction ? CopyShiftOrigin.AutoShiftToCurrentConstruction : CopyShiftOrigin.AutoShiftToSingleCandidate;
             Shift = autoShift;
         }
         else

@@ -100,13 +100,13 @@ public sealed class CopySummary
         // no text.
         text = rejected.Reason switch
         {
-            ConstructionCloneRootRejectionReason.UnitOfMeasurementMismatch =>
+            ConstructionCloneRootRejectionReason.DestinationHasRootConstruction =>
                 TextWithNames.Format(Strings.CopyRootNotCopiedIntoDestinationWithRoot, joinedNames),
 
-            ConstructionCloneRootRejectionReason.NoRootInDestination =>
+            ConstructionCloneRootRejectionReason.SeveralRootsCopied =>
                 TextWithNames.Format(Strings.CopySeveralRootsNotCopied, joinedNames),
 
-            ConstructionCloneRootRejectionReason.CannotBeInserted =>
+            ConstructionCloneRootRejectionReason.DestinationCannotHoldTree =>
                 DescribeRootsWithErrorDescription(rejected, joinedNames),
 
             _ => throw new ArgumentOutOfRangeException(nameof(rejected.Reason), rejected.Reason, null),

@@ -46,7 +46,7 @@ internal sealed class BindingGroupChoice : ObjectGroupChoice
         AllInstances = allInstances;
         _includedBoundObjects = new List<CloneSourceObject>(allInstances.AsReadOnly());
         Realign(shift);
-        UpdateResolution(CopyShiftOrigin.Drawn, isLossReported: false);
+        UpdateResolution(CopyShiftOrigin.Drawn, keepPreviousResolution: false);
     }
 
     /// <summary>
@@ -184,7 +184,7 @@ internal sealed class BindingGroupChoice : ObjectGroupChoice
         {
             // A current construction is only passed to choices of top-level objects, so nested
             // objects never reach this branch.
-            return ObjectGroupResolution.OnConstruction(_currentConstruction);
+            return ObjectGroupResolution.OnConstruction(_currentConstruction, isChosenByUser: false);
         }
 
         // Not placed in any construction.
@@ -201,14 +201,14 @@ internal sealed class BindingGroupChoice : ObjectGroupChoice
     {
         if (_sourceGroup is null)
         {
-            return ObjectGroupResolution.NotFound(NoConstructionReason.SourceConstructionRemoved);
+            return ObjectGroupResolution.NotFound(NoConstructionReason.SourceConstructionRemoved, AlignedCandidatesCount);
         }
 
         // A source that does not keep its binding loses it; the aligned count lets the row explain
         // an ambiguous match.
         if (!_sourceGroup.KeepsSourceBindingWhenNotFound)
         {
-            return ObjectGroupResolution.NotFound(ambiguousCandidatesCount: AlignedCandidatesCount);
+            return ObjectGroupResolution.NotFound(reason: null, AlignedCandidatesCount);
         }
         return ObjectGroupResolution.SourceBindingKept(AlignedCandidatesCount);
     }
@@ -265,7 +265,7 @@ internal sealed class BindingGroupChoice : ObjectGroupChoice
     private static ConstructionCandidate? FindCurrentConstruction(IReadOnlyList<ConstructionCandidate> candidates, ProductInstanceId currentConstructionId)
     {
         // An empty id matches no candidate, so the search is skipped.
-        if (currentConstructionId.IsEmpty())
+        if (!currentConstructionId.IsValid)
         {
             return null;
         }
@@ -291,7 +291,7 @@ internal sealed class BindingGroupChoice : ObjectGroupChoice
         ProductInstanceId _ = default;
         foreach (CloneSourceObject instance in instances)
         {
-            if (instance.TryGetSourceNestedInstanceId(ref _))
+            if (instance.TryGetSourceNestedInstanceId(out _))
             {
                 nestedBuilder.Add(instance);
             }

@@ -29,4 +29,29 @@ internal class ConstructionNames
         _sourcePaths = sourcePaths;
         _destinationPaths = destinationPaths;
     }
+
+    /// <summary>
+    /// The shortest end of the source construction's path that tells it from the other sources.
+    /// </summary>
+    internal string GetSourceName(ConstructionPath sourcePath)
+    {
+        Guard.ThrowIf.Argument.IsNull(sourcePath, nameof(sourcePath));
+        return sourcePath.GetDisplayName(_sourcePaths.AsReadOnly());
+    }
+
+    /// <summary>
+    /// The shortest end of the candidate construction's path that tells it from the other destinations.
+    /// </summary>
+    internal string GetDestinationName(Eldeza.Constructions.Commands.ConstructionCandidate candidate)
+    {
+        Guard.ThrowIf.Argument.IsNull(candidate, nameof(candidate));
+
+        if (!_destinationNamesByConstruction.TryGetValue(candidate.ConstructionId, out var name))
+        {
+            name = candidate.Path.GetDisplayName(_destinationPaths.AsReadOnly());
+            _destinationNamesByConstruction.Add(candidate.ConstructionId, name);
+        }
+
+        return name;
+    }
 }

@@ -153,12 +153,12 @@ internal abstract class ObjectGroupChoice
 	{
 		Guard.ThrowIf.Argument.IsNull(candidate, "candidate");
 		ProductInstanceId currentConstructionId = CurrentConstructionId;
-		if (!currentConstructionId.IsEmpty())
+		if (currentConstructionId.IsValid)
 		{
 			if (!(candidate.ConstructionId == CurrentConstructionId))
 			{
 				ProductInstanceId candidateConstructionId = candidate.ConstructionId;
-				return candidateConstructionId.IsInnerOf(ref currentConstructionId);
+				return candidateConstructionId.AsUntyped().IsInnerOf(currentConstructionId.AsUntyped());
 			}
 			return true;
 		}
