@@ -134,8 +134,8 @@ namespace Eldeza.CadCloning
                 }
 
                 var cloneSourceInfo = new CloneSourceInfo(
-                    productInstanceOrFamilyId: viewRepresentationId,
-                    initialCoordinateSystemApplyingTransformation: transformationMatrix);
+                    SourceId: viewRepresentationId,
+                    TransformBy: transformationMatrix);
 
                 cloneSourcesBuilder.Add(cloneSourceInfo);
 

@@ -241,6 +241,11 @@ namespace Prisarix.CadInterop.Services
         public void Regen() => RegenCount++;
 
         /// <summary>
+        /// Makes a new empty database with no document and no path.
+        /// </summary>
+        public CadDatabaseId CreateEmptyDatabase() => CadDatabaseId.New();
+
+        /// <summary>
         /// Lets go of a database opened without a document: no path opens it again.
         /// </summary>
         public void ReleaseDatabase(CadDatabaseCookie database)
