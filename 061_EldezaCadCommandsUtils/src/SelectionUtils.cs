@@ -182,7 +182,7 @@ namespace Eldeza.CadCommands.Utils
             where T : IViewRepresentation
         {
             // An empty selection is reported as failure, not as an empty success.
-            if (selectionSet.Items.IsEmpty)
+            if (selectionSet.Items.Count == 0)
             {
                 viewRepresentations = ConstantList<T>.Empty;
                 return false;
@@ -286,7 +286,7 @@ namespace Eldeza.CadCommands.Utils
             }
             return TryCollectSelectedViewRepresentations(
                 viewRepresentation,
-                selectionItem.SubentityPaths,
+                selectionItem.SubentityPaths.ToConstantList(),
                 out viewRepresentations);
         }
 
@@ -328,7 +328,7 @@ namespace Eldeza.CadCommands.Utils
                 if (hierarchicalViewRepresentation
                     .TryFindDescendantWithGsMarker(
                         subentityPath.GsMarker,
-                        ref resultViewRepresentation)
+                        out resultViewRepresentation)
                     && resultViewRepresentation is T resultAsT)
                     result = resultAsT;
                 else
