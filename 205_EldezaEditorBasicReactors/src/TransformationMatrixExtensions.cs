@@ -1,6 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.Instances;
-
-using Prisarix.Common.ValueObjects.BIM;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Extensions;
 

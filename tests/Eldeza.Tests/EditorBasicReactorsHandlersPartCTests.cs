@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.InsertProductInstance;
+using Eldeza.Editor.Basic.Events.Moving;
+using Eldeza.Editor.Basic.Reactors.Resources;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using RepositoryCommandsStrings = Eldeza.RepositoryCommands.Base.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 205's insert and move handlers (InsertProductInstance/, Moving/) answering the command bus of a project opened in
+/// the started application: a product instance inserted into a product's view, then moved; an insertion of a missing
+/// product and a mirroring move are refused and leave the product as it was.
+/// </summary>
+public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_product_instance_inserted_through_the_command_bus_is_moved()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var (destination, fan, view) = NewProducts(repository);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+        var inserted = await client.ExecuteCommandAsync(new InsertProductInstanceCommand(fan, destination,
+                Shift(2, 3, 0, xAxis: 1), view, true, InsertionDetails.Empty)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(inserted.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId instance));
+        var moved = await client.ExecuteCommandAsync(new MoveSpaceObjectCommand(ConstantList.Create(
+                new MoveSpaceObjectEventArgs(new ProductInstanceOrFamilyId(instance), (TransformationMatrixStruct)Shift(1, 1, 1, xAxis: 1)))))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(moved.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
+        Assert.Equal(Shift(3, 4, 1, xAxis: 1).Translation, Transformation(repository, instance).Translation);
+    }
+
+    [Fact]
+    public async Task An_insertion_of_a_missing_product_and_a_mirroring_move_are_refused_and_change_nothing()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var (destination, fan, view) = NewProducts(repository);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var inserted = await client.ExecuteCommandAsync(new InsertProductInstanceCommand(fan, destination,
+            Shift(2, 3, 0, xAxis: 1), view, false, InsertionDetails.Empty)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(inserted.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId instance));
+        var errors = new List<string>();
+
+        var missing = await client.ExecuteCommandAsync(new InsertProductInstanceCommand(new ModelId(Guid.NewGuid()), destination,
+            Shift(0, 0, 0, xAxis: 1), view, false, InsertionDetails.Empty)).WaitAsync(TimeSpan.FromSeconds(30));
+        var mirrored = await client.ExecuteCommandAsync(new MoveSpaceObjectCommand(ConstantList.Create(
+                new MoveSpaceObjectEventArgs(new ProductInstanceOrFamilyId(instance), (TransformationMatrixStruct)Shift(1, 1, 1, xAxis: -1)))))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.False(missing.TryGetAndHandleCommandOutput(errors.Add, out ProductInstanceId _));
+        Assert.False(mirrored.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
+        Assert.Equal([RepositoryCommandsStrings.CannotAccessProduct,
+            Strings.CommandWasNotExecutedForAllObjects(new MoveSpaceObjectCommand(ConstantList.Create<MoveSpaceObjectEventArgs>()).Name, Strings.InvalidTransformation)], errors);
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(destination, out var product));
+        Assert.Equal([instance], product.NestedInstances.Select(nested => nested.Id));
+        Assert.Equal(Shift(2, 3, 0, xAxis: 1).Translation, Transformation(repository, instance).Translation);
+    }
+
+    private static (ModelId Destination, ModelId Fan, ViewId View) NewProducts(IConcurrentRepository repository)
+    {
+        ModelId destination = default, fan = default;
+        ViewId view = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            view = product.NewView<IProductSpaceDwgView>().Id;
+            var fanProduct = access.NewProduct();
+            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            (destination, fan) = (product.Id.ModelId, fanProduct.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+        return (destination, fan, view);
+    }
+
+    private static TransformationMatrix Shift(double x, double y, double z, double xAxis)
+    {
+        var translation = new Position3D(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(z));
+        var (xVector, yVector, zVector) = (new Vector3(xAxis, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+        return new TransformationMatrix(in translation, in xVector, in yVector, in zVector);
+    }
+
+    private static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProductInstance(id, out var instance));
+        return instance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
