@@ -6,11 +6,14 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.InsertProductInstance;
 using Eldeza.Editor.Basic.Events.Moving;
+using Eldeza.Editor.Basic.Events.PropertyChanging;
+using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
@@ -79,6 +82,57 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
         Assert.True(read.TryGetProduct(destination, out var product));
         Assert.Equal([instance], product.NestedInstances.Select(nested => nested.Id));
         Assert.Equal(Shift(2, 3, 0, xAxis: 1).Translation, Transformation(repository, instance).Translation);
+    }
+
+    [Fact]
+    public async Task A_view_copied_through_the_command_bus_is_added_with_the_copy_postfix_and_its_own_drawing_file()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId view = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            var dwgView = product.NewView<IProductSpaceDwgView>();
+            Assert.True(dwgView.TryAddPredefinedFamily<IDwgViewParameters>(out _) && dwgView.TryAddPredefinedFamily<ISpaceDwgViewParameters>(out _));
+            Assert.True(dwgView.TryAddPredefinedFamily<IViewPath>(out var path));
+            path.EditableFacade().SetProperty(p => p.ViewName, "Plan");
+            view = dwgView.Id;
+        }, TransactionDescription.AddingProduct));
+
+        await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new CopyViewCommand(view))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(view.DataObjectId.ModelId, out var copied));
+        var views = copied.ModelViewsRead.Select(v => (v.GetPredefinedFacadeOrThrow<IViewPath>().ViewName, v.GetPredefinedFacadeOrThrow<IDwgViewParameters>().DwgFileName)).ToArray();
+        Assert.Equal(["Plan", "Plan - " + Strings.CopyPostfix], views.Select(v => v.ViewName).Order());
+        Assert.NotEqual(views[0].DwgFileName, views[1].DwgFileName);
+    }
+
+    [Fact]
+    public async Task A_cleared_instance_value_reads_the_value_the_instance_had_before_it_was_set()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var (destination, fan, view) = NewProducts(repository);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var inserted = await client.ExecuteCommandAsync(new InsertProductInstanceCommand(fan, destination,
+            Shift(2, 3, 0, xAxis: 1), view, false, InsertionDetails.Empty)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(inserted.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId instance));
+        FamilyId family = default;
+        using (var read = repository.ReadConnection(false))
+        {
+            Assert.True(read.TryGetProductInstance(instance, out var placed));
+            family = placed.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().Id;
+        }
+
+        await client.ExecuteCommandAsync(new ClearInstanceValueCommand([family], new DataValueFieldId("Transformation")))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.Equal(TransformationMatrix.Identity.Translation, Transformation(repository, instance).Translation);
     }
 
     private static (ModelId Destination, ModelId Fan, ViewId View) NewProducts(IConcurrentRepository repository)

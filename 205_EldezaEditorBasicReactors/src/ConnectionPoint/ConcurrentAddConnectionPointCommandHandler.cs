@@ -42,7 +42,7 @@ namespace Eldeza.Editor.Basic.Reactors.ConnectionPoint
             IConcurrentRepository concurrentRepository,
             IProductInstanceInserter productInstanceInserter,
             IConcurrentProgramRepositoriesImportHelper programRepositoriesImportHelper)
-            : base(concurrentRepository, productInstanceInserter, TransactionDescription.ConnectionPointCreation)
+            : base(concurrentRepository, productInstanceInserter, TransactionDescription.AddingConnectionPoint)
         {
             // The base constructor has already received these arguments by the time these checks
             // run.

@@ -22,7 +22,7 @@ internal static class ViewPathExtensions
         Guard.ThrowIf.Argument.IsNull(viewPath);
         Guard.ThrowIf.Argument.IsNull(fieldIdProvider);
 
-        var nameProperty = viewPath.AsRepositoryObject().GetProperty(
+        var nameProperty = viewPath.AsRepositoryObject().GetProperty<string>(
             fieldIdProvider.FromPredefinedFacade<IViewPath, string>(
                 f => f.ViewName));
 
