@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Documentation;
 using Eldeza.Editor.Basic.Events.InsertProductInstance;
 using Eldeza.Editor.Basic.Events.Moving;
 using Eldeza.Editor.Basic.Events.PropertyChanging;
@@ -11,6 +12,7 @@ using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
@@ -133,6 +135,39 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
             .WaitAsync(TimeSpan.FromSeconds(30));
 
         Assert.Equal(TransformationMatrix.Identity.Translation, Transformation(repository, instance).Translation);
+    }
+
+    [Fact]
+    public async Task A_reference_document_is_removed_from_its_documentation_set_and_refused_by_another_product()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ModelId set = default, other = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var setProduct = access.NewProduct();
+            setProduct.AddFamilyOrThrow<IDocumentationSet>();
+            setProduct.NewView<IReferenceDocumentView>().AddPredefinedFamilyOrThrow<IReferenceDocument>();
+            (set, other) = (setProduct.Id.ModelId, access.NewProduct().Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var errors = new List<string>();
+
+        var refused = await client.ExecuteCommandAsync(new AddReferenceDocumentCommand(other, "GOST 2", "Fans")).WaitAsync(TimeSpan.FromSeconds(30));
+        await client.ExecuteCommandAsync(new RemoveReferenceDocumentCommand(ReferenceDocuments(repository, set).Single())).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.False(refused.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
+        Assert.Equal([Strings.DocumentCanBeAddedOnlyToDocumentationSet], errors);
+        Assert.Empty(ReferenceDocuments(repository, set));
+        Assert.Empty(ReferenceDocuments(repository, other));
+    }
+
+    private static ViewId[] ReferenceDocuments(IConcurrentRepository repository, ModelId product)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(product, out var found));
+        return found.ModelViewsRead.Where(v => v.ContainsPredefinedFamilies<IReferenceDocument>()).Select(v => v.Id).ToArray();
     }
 
     private static (ModelId Destination, ModelId Fan, ViewId View) NewProducts(IConcurrentRepository repository)

@@ -34,7 +34,7 @@ internal abstract class ConcurrentAddDocumentationSetViewCommandHandlerBase<TCom
 
         // Products without a documentation set family are refused with a message, and nothing is
         // created.
-        if(not(product.ContainsPredefinedFamilies<IDocumentationSet>()))
+        if(!(product.ContainsPredefinedFamilies<IDocumentationSet>()))
         {
             errorMessages = new[] { Resources.Strings.DocumentCanBeAddedOnlyToDocumentationSet };
             return false;
@@ -42,7 +42,7 @@ internal abstract class ConcurrentAddDocumentationSetViewCommandHandlerBase<TCom
 
         // A read-only snapshot is used for the content check and for picking the position.
         var rProduct = product.AsReadOnly();
-        if(not(CanAddTo(DocumentationSetContentReader.Read(rProduct), out var errorMessage)))
+        if(!(CanAddTo(DocumentationSetContentReader.Read(rProduct), out var errorMessage)))
         {
             errorMessages = new[] { errorMessage };
             return false;

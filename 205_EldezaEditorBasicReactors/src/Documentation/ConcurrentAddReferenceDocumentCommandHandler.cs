@@ -23,7 +23,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
 		: ConcurrentAddDocumentationSetViewCommandHandlerBase<AddReferenceDocumentCommand>
 	{
 		public ConcurrentAddReferenceDocumentCommandHandler(IConcurrentRepository repository)
-			: base(repository, TransactionDescription.AddReferenceDocumentCommandFarmHandle)
+			: base(repository, TransactionDescription.AddingReferenceDocument)
 		{
 			Guard.ThrowIf.Argument.IsNull(repository);
 		}

@@ -26,7 +26,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
         ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, MoveDocumentationSetViewCommand>
     {
         public ConcurrentMoveDocumentationSetViewCommandHandler(IConcurrentRepository repository) //
-            : base(repository, TransactionDescription.MoveProjectWorkPageInSubjectSet)
+            : base(repository, new TransactionInfo(TransactionDescription.MovingDocumentationSetView, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         }

@@ -21,14 +21,14 @@ internal sealed class ConcurrentRemoveReferenceDocumentCommandHandler : IConcurr
 
     public ConcurrentRemoveReferenceDocumentCommandHandler(IConcurrentRepository repository)
     {
-        Throw.IfNull(repository);
+        Guard.ThrowIf.Argument.IsNull(repository);
 
         _repository = repository;
     }
 
     public bool TryHandle(RemoveReferenceDocumentCommand input, out EmptyOutput output)
     {
-        Throw.IfNull(input);
+        Guard.ThrowIf.Argument.IsNull(input);
 
         output = default;
 
@@ -51,6 +51,6 @@ internal sealed class ConcurrentRemoveReferenceDocumentCommandHandler : IConcurr
 
             product.RemoveView(referenceDocumentView);
 
-        }, Eldeza.ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.RemoveReferenceDocument);
+        }, Eldeza.ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.RemovingReferenceDocument);
     }
 }

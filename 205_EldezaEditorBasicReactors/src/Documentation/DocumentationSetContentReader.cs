@@ -18,7 +18,7 @@ internal static class DocumentationSetContentReader
     /// </summary>
     public static DocumentationSetContent Read(IReadOnlyProduct documentationSet)
     {
-        Throw.IfNull(documentationSet);
+        Guard.ThrowIf.Argument.IsNull(documentationSet);
 
         var subtypes = ConstantSet.CreateBuilder<DocumentationSubtype>(0);
         

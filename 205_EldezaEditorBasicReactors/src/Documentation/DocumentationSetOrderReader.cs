@@ -13,7 +13,7 @@ internal static class DocumentationSetOrderReader
 {
     public static DocumentationSetOrder Read(IReadOnlyProduct documentationSet)
     {
-        Throw.IfNull(documentationSet);
+        Guard.ThrowIf.Argument.IsNull(documentationSet);
 
         var order = new DocumentationSetOrderBuilder();
 

@@ -15,7 +15,7 @@ internal static class DocumentationSetViewPositions
 {
     public static int GetPosition(IReadOnlyProductView view)
     {
-        Throw.IfNull(view);
+        Guard.ThrowIf.Argument.IsNull(view);
 
         // A view without a position family reports zero, which callers treat as no position.
         return (view.TryGetPredefinedFacade<IDocumentationSetViewPosition>(out var family) ? family : null)
@@ -28,7 +28,7 @@ internal static class DocumentationSetViewPositions
     /// </summary>
     public static int GetNextPosition(IReadOnlyProduct documentationSet)
     {
-        Throw.IfNull(documentationSet);
+        Guard.ThrowIf.Argument.IsNull(documentationSet);
 
         var position = 0;
 
@@ -45,7 +45,7 @@ internal static class DocumentationSetViewPositions
 
     public static void AddPosition(IProductView view, int position)
     {
-        Throw.IfNull(view);
+        Guard.ThrowIf.Argument.IsNull(view);
 
         // Adds a new position family and throws if one already exists, so callers use SetPosition
         // when one may be present.
@@ -55,7 +55,7 @@ internal static class DocumentationSetViewPositions
 
     public static void SetPosition(IProductView view, int position)
     {
-        Throw.IfNull(view);
+        Guard.ThrowIf.Argument.IsNull(view);
 
         if (!view.TryGetPredefinedFamily(out ViewPredefinedFamily<IDocumentationSetViewPosition> family))
         {
