@@ -1,6 +1,5 @@
 namespace Eldeza.Editor.Basic.Reactors.Views
 {
-    using Eldeza.Core.Container.ApplicationInfo;
     using Eldeza.Core.Container.Attributes;
     using Eldeza.Core.Container.LifetimeScopes;
     using Eldeza.Editor.Basic.Events.Views;
