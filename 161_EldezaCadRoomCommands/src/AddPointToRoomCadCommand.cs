@@ -13,7 +13,8 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
+using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Eldeza.Editor.Room.Events;
@@ -27,7 +28,8 @@ namespace Eldeza.CadRoom.Commands;
 [ProjectDocumentCadCommand(
     "ELDEZA_COMMON",
     "ELDEZA_ADDPOINTTOROOM",
-    typeof(AddPointToRoomCommandDescriptionProvider))]
+    typeof(AddPointToRoomCommandDescriptionProvider),
+    ModalCadCommandType.None)]
 internal sealed class AddPointToRoomCadCommand : IProjectDocumentCommand
 {
     private readonly IConcurrentRepositoryCommandsClient _commandsClient;

@@ -21,7 +21,7 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ProductSelectionSet;
 using Eldeza.RepositoryCommands.Client;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 using Prisarix.CadInterop.Services;
 using Eldeza.CadCommands.Utils;
 using Eldeza.RepositoryCommands.Client.Extensions;

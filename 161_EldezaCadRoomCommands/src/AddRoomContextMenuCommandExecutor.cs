@@ -2,7 +2,7 @@ using Eldeza.Container;
 using Eldeza.CadCommands.Utils;
 using Eldeza.ContextMenu;
 using Eldeza.Core.Container.LifetimeScopes;
-using Guard.ThrowIf;
+using static Guard.ThrowIf;
 
 namespace Eldeza.CadRoom.Commands;
 

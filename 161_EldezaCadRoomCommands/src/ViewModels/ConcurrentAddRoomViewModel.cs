@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Infrastructure.Model.UserData;
 using Eldeza.ModelsRepository.BasicData;
@@ -163,7 +162,7 @@ public sealed class ConcurrentAddRoomViewModel : IConcurrentAddRoomViewModel,
     /// </summary>
     public Task OnRaise(EventPack<AnyLevelDataCacheChangedEventArgs> pack)
     {
-        _productsInfoUpdateManager.UpdateData(_clientRepository.GetProductsWithRoomOptionData().Products.ToReadOnly());
+        _productsInfoUpdateManager.UpdateProjectProducts(_clientRepository.GetProductsWithRoomOptionData().Products);
         OnPropertyChanged(nameof(AllRoomProducts));
 
         return Task.CompletedTask;

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Room.Events;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.ViewDocuments;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// The repository commands 161's room commands send (685-687), answered by the open project's command bus.
+/// </summary>
+public sealed class CadVentilationAndRoomCommandsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_room_sent_with_the_window_s_and_prompts_answers_is_in_the_view_s_product_raised_by_its_offset()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ModelId model = default, room = default;
+        ViewId view = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            view = product.NewView<IProductSpaceDwgView>().Id;
+            var roomProduct = access.NewProduct();
+            roomProduct.AddFamilyOrThrow<IRoom>();
+            roomProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            (model, room) = (product.Id.ModelId, roomProduct.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+        var height = Length.CreateOrThrow(Meter.FromMeter(3));
+
+        var result = await client.ExecuteCommandAsync(new AddNewRoomCommand(model, room, view, "101", "Office", height, true,
+            Meter.FromMeter(0.5), [At(0, 0), At(4, 0), At(4, 3)])).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out ProductInstanceId roomId));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProductInstance(roomId, out var instance));
+        var facade = instance.GetPredefinedFacadeOrThrow<IRoom>();
+        Assert.Equal(("101", "Office", height), (facade.Number, facade.Name, facade.Height));
+        Assert.Equal(new Position3D(Meter.FromMeter(4), Meter.FromMeter(3), Meter.FromMeter(0.5)), facade.ReferencePoints[2]);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
