@@ -32,7 +32,7 @@ internal sealed class UpdateLinearVolumeCommandBuilder : CommandBuilderForTopLev
     /// </summary>
     private bool Support(SelectedCadObjectsCollection objects)
     {
-        return objects.Count == 1 && objects.CadDbObjects.First() is SpaceRigidViewEntity spaceRigidViewEntity &&
+        return objects.CadDbObjects.Count() == 1 && objects.CadDbObjects.First() is SpaceRigidViewEntity spaceRigidViewEntity &&
                spaceRigidViewEntity.RepresentationMediator?.ViewRepresentation is
                SpaceFamilyViewRepresentationBase<ILinearVolume>;
     }
