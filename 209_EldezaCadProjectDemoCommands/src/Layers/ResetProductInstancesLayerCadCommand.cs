@@ -62,7 +62,7 @@ internal sealed class ResetProductInstancesLayerCadCommand : IProjectDocumentCom
         // and the user is notified.
         if (filteredSelectionResult.SomeItemsWereIgnored)
         {
-            _eventPublisher.PublishNotification(Strings.UnableToResetLayerOfSomeSelectedObjects);
+            _eventPublisher.PublishNotification(Strings.UnableToResetLayerOfSomeSelectedObjects, NotificationLevel.Warning);
         }
 
         // The reset is sent by product instance id for this view, not by view representation.

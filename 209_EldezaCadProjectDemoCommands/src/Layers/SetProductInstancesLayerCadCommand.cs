@@ -11,7 +11,6 @@ using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.Layers;
-using Eldeza.CommonValueObjects.Id;
 using Eldeza.Editor.Basic.Events.Layers;
 using Eldeza.EventBroker;
 using Eldeza.Notification;
@@ -33,9 +32,9 @@ namespace Eldeza.CadProjectDemo.Commands.Layers;
 //  наименования. Если поменяется наименование кнопки, то изменится имя команды,
 //  связанной с кнопкой ленты.
 [ProjectDocumentCadCommand(
-    RibbonTabId: "ELDEZA_COMMON",
-    Name: "ELDEZA_SET_LAYER",
-    CommandDescriptionProviderType: typeof(SetProductInstancesLayerCommandDescriptionProvider),
+    "ELDEZA_COMMON",
+    "ELDEZA_SET_LAYER",
+    typeof(SetProductInstancesLayerCommandDescriptionProvider),
     ModalCadCommandType.Transparent)]
 internal sealed class SetProductInstancesLayerCadCommand : IProjectDocumentCommand
 {

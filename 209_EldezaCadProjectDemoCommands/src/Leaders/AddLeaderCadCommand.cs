@@ -1,7 +1,7 @@
 namespace Eldeza.CadProjectDemo.Commands.Leaders;
 
 /// <inheritdoc cref="PromptExpectingJigCadCommand{TJigParameters}" />
-[Eldeza.CadCommands.Attributes.ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ADD_LEADER", typeof(CommandDescriptionProviders.AddLeaderCommandDescriptionProvider))]
+[Eldeza.CadCommands.Attributes.ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ADD_LEADER", typeof(CommandDescriptionProviders.AddLeaderCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
 internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.ModelsRepository.BasicData.LeaderParameters>
 {
     /// <summary>

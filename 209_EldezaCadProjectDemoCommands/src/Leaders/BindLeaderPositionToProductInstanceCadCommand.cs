@@ -1,6 +1,6 @@
 namespace Eldeza.CadProjectDemo.Commands.Leaders;
 
-[Eldeza.CadCommands.Attributes.ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_BIND_LEADER_POSITION_TO_PRODUCT_INSTANCE", typeof(BindLeaderPositionToProductInstanceCommandDescriptionProvider))]
+[Eldeza.CadCommands.Attributes.ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_BIND_LEADER_POSITION_TO_PRODUCT_INSTANCE", typeof(BindLeaderPositionToProductInstanceCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
 internal sealed class BindLeaderPositionToProductInstanceCadCommand : Eldeza.CadCommands.IProjectDocumentCommand
 {
     private readonly Eldeza.RepositoryCommands.Client.IConcurrentRepositoryCommandsClient _commandsClient;

@@ -14,7 +14,6 @@ using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.Editor.Basic.Events.Documentation;
 using Prisarix.CadInterop.Commands;
-using Prisarix.CadInterop.Services;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.Notification;

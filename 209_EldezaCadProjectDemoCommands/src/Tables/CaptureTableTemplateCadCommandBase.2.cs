@@ -13,7 +13,6 @@ using Eldeza.CadPlatform;
 using Prisarix.CadInterop.Objects.Primitives.Table;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Tasks;
-using Eldeza.RepositoryCommands.Client.Commands.TableViews.SetTableViewProfileTemplate;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.RepositoryCommands.Base;
 

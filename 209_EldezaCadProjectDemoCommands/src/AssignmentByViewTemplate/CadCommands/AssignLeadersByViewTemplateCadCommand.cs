@@ -15,7 +15,7 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
     /// string the leader menu builder returns as its CadCommandName, so the two must change
     /// together.
     /// </summary>
-    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ASSIGN_LEADER_BY_VIEW_TEMPLATE", typeof(AssignLeadersByViewTemplateCommandDescriptionProvider))]
+    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ASSIGN_LEADER_BY_VIEW_TEMPLATE", typeof(AssignLeadersByViewTemplateCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
     internal sealed class AssignLeadersByViewTemplateCadCommand : FamilyByViewTemplateAssignPossibilityCadCommand
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
     /// The command name must match the CadCommandName of the builder that shows "do not assign
     /// graphic symbol" in the menu, or that menu item invokes nothing.
     /// </summary>
-    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", typeof(DoNotAssignGraphicSymbolByViewTemplateCommandDescriptionProvider))]
+    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", typeof(DoNotAssignGraphicSymbolByViewTemplateCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
     internal sealed class DoNotAssignGraphicSymbolByViewTemplateCadCommand : FamilyByViewTemplateAssignPossibilityCadCommand
     {
         /// <summary>

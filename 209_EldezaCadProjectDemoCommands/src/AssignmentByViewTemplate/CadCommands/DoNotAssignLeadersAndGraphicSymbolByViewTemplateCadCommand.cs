@@ -14,7 +14,7 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
     /// The registered name has to equal the CadCommandName of the combined leaders-and-symbol "do
     /// not assign" builder.
     /// </summary>
-    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_LEADERS_AND_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", typeof(DoNotAssignLeadersAndGraphicSymbolByViewTemplateCommandDescriptionProvider))]
+    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_LEADERS_AND_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", typeof(DoNotAssignLeadersAndGraphicSymbolByViewTemplateCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
     internal sealed class DoNotAssignLeadersAndGraphicSymbolByViewTemplateCadCommand : FamilyByViewTemplateAssignPossibilityCadCommand
     {
         /// <summary>

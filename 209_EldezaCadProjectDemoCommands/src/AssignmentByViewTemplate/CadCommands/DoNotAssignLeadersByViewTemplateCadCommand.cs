@@ -13,7 +13,7 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
     /// <summary>
     /// The registered name has to equal the CadCommandName of the leader "do not assign" builder.
     /// </summary>
-    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_LEADERS_BY_VIEW_TEMPLATE", typeof(DoNotAssignLeadersByViewTemplateCommandDescriptionProvider))]
+    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_DO_NOT_ASSIGN_LEADERS_BY_VIEW_TEMPLATE", typeof(DoNotAssignLeadersByViewTemplateCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
     internal sealed class DoNotAssignLeadersByViewTemplateCadCommand : FamilyByViewTemplateAssignPossibilityCadCommand
     {
         /// <summary>

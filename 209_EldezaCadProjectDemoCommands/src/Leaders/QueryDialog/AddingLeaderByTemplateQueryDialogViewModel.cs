@@ -1,5 +1,4 @@
-using Eldeza.Core.WPF.ViewModel;
-using Microsoft.Xaml.Behaviors.Core;
+using Microsoft.Expression.Interactivity.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

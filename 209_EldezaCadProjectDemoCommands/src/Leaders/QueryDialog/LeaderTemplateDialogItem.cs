@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Editor.Basic.Events.Leaders;
-using Prisarix.Common.StringFormatUtils;
+using NaturalSort.Extension;
 
 namespace Eldeza.CadProjectDemo.Commands.Leaders.QueryDialog
 {
@@ -22,7 +22,7 @@ namespace Eldeza.CadProjectDemo.Commands.Leaders.QueryDialog
         /// With numbers compared by value, "Текст_2.cnw" sorts before "Текст_10.cnw"; letter case
         /// is ignored.
         /// </summary>
-        private readonly StringWithNumbersComparer _stringWithNumbersComparer = new(StringComparison.OrdinalIgnoreCase);
+        private readonly NaturalSortComparer _stringWithNumbersComparer = new(StringComparison.OrdinalIgnoreCase);
         /// <summary>
         /// Гарантирует для списка шаблонов выносок, что шаблоны доступные для добавления выноски на данный вид, 
         /// расположены выше чем те, которые уже используются на этом виде

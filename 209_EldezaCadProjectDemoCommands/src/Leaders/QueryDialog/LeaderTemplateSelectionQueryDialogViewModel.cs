@@ -1,6 +1,4 @@
 using Eldeza.CadProjectDemo.Commands.Resources;
-using Eldeza.Core.WPF.ViewModel;
-using Microsoft.Xaml.Behaviors.Core;
 using Prisarix.Common.Guard;
 using System.Collections.Generic;
 
