@@ -117,7 +117,7 @@ public abstract class PromptExpectingJigCadCommand<T> : IProjectDocumentCommand
         Guard.ThrowIf.Precondition.Failed(descriptions.Count == representation.ExpectedPointsCount,
             $"Invalide descriptions count {descriptions.Count}. Descriptions count must be equal {representation.ExpectedPointsCount}");
 
-        using IJig<JigSpaceViewEntity> spaceJig = environment.JigFactory.Create<JigSpaceViewEntity>();
+        using var spaceJig = environment.JigFactory.Create<JigSpaceViewEntity>();
 
         for (var index = 0; index < representation.ExpectedPointsCount; index++)
         {
@@ -129,8 +129,8 @@ public abstract class PromptExpectingJigCadCommand<T> : IProjectDocumentCommand
 
             DragResult result = spaceJig.AcquirePoint(documentParameters.Document,
                 documentParameters.DwgViewDataEntry.GetDwgScaleOrDefault(),
-                new DragPrompt(descriptions[index], promptKeywords), userInputControls: UserInputControls.UseBasePoint,
-                onMouseMove: (entity, position3D, _) =>
+                new DragPrompt(descriptions[index], promptKeywords), JigCursorType.Crosshair, UserInputControls.UseBasePoint,
+                (entity, position3D, _) =>
                 {
                     entity.SetupEntityIfNeeded(databaseProvider, mediator);
 
@@ -144,7 +144,7 @@ public abstract class PromptExpectingJigCadCommand<T> : IProjectDocumentCommand
                     {
                         representation.Points.Insert(index, position3D);
                     }
-                });
+                }, out _, out _);
 
             _lastDragStatus = result.DragStatus;
 

@@ -57,7 +57,7 @@ public sealed class ChangeColorCadCommand : IProjectCommand
 
                 ChangeColorCommandResult output = default;
                 // When the result carries no output, nothing is printed at all.
-                if (result.TryGetOutput(ref output) == false) return;
+                if (result.TryGetOutput(out output) == false) return;
 
                 // No object had the queried colour; a separate message is printed instead of a "0
                 // of 0" count.

@@ -8,6 +8,7 @@ using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewEntities.DebugDrawing;
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Services;
+using InputManager = Eldeza.CadPlatform.Services.InputManager;
 
 namespace Eldeza.CadProjectDemo.Commands.Projection
 {
@@ -37,7 +38,7 @@ namespace Eldeza.CadProjectDemo.Commands.Projection
 
 			// REGEN is queued so the view is redrawn with the new settings; it runs after this
 			// command returns, not inside it.
-			environment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"));
+			environment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"), true, false, true);
 			
 			return CadTask.CompletedTask;
 		}
@@ -82,14 +83,14 @@ namespace Eldeza.CadProjectDemo.Commands.Projection
 			{
 				_debugDrawingConfigurator.NormalDrawingSettings = _debugDrawingConfigurator.NormalDrawingSettings with
 				{
-					WindingOrderForNormal = WindingOrderForNormal.CounterClockWise
+					WindingOrderForNormal = WindingOrderForNormal.CounterClockwise
 				};
 			}
 			else if (value.Equals(Resources.Strings.WindingOrderKeyWordClockWise, StringComparison.OrdinalIgnoreCase))
 			{
 				_debugDrawingConfigurator.NormalDrawingSettings = _debugDrawingConfigurator.NormalDrawingSettings with
 				{
-					WindingOrderForNormal = WindingOrderForNormal.ClockWise
+					WindingOrderForNormal = WindingOrderForNormal.Clockwise
 				};
 			}
 			else if (value.Equals(Resources.Strings.WindingOrderKeyWordBoth, StringComparison.OrdinalIgnoreCase))

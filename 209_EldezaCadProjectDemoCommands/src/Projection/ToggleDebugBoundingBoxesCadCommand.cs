@@ -29,7 +29,7 @@ namespace Eldeza.CadProjectDemo.Commands.Projection
 			
 			// REGEN is queued so the view is redrawn with the new bounding box setting after this
 			// command returns.
-			provider.CadEnvironment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"));
+			provider.CadEnvironment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"), true, false, true);
 
 			return CadTask.CompletedTask;
 		}

@@ -33,7 +33,7 @@ namespace Eldeza.CadProjectDemo.Commands.Projection
 			
 			// Queued REGEN redraws the view after the command returns so the change becomes
 			// visible.
-			provider.CadEnvironment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"));
+			provider.CadEnvironment.DocManager.SendStringToExecute(CommandHelper.Format("REGEN"), true, false, true);
 
 			return CadTask.CompletedTask;
 		}

@@ -18,5 +18,16 @@ namespace Prisarix.CadInterop.Jiging
         public string Message { get; }
 
         public IReadOnlyList<string> Keywords { get; }
+
+        /// <summary>
+        /// A prompt offering keywords the user picks by their key; <see cref="Keywords"/> holds their names.
+        /// </summary>
+        public DragPrompt(string message, IReadOnlyList<PromptKeyword> promptKeywords)
+            : this(message, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(promptKeywords ?? throw new ArgumentNullException(nameof(promptKeywords)), keyword => keyword.Name)))
+        {
+            PromptKeywords = promptKeywords;
+        }
+
+        public IReadOnlyList<PromptKeyword> PromptKeywords { get; } = Array.Empty<PromptKeyword>();
     }
 }

@@ -6,7 +6,7 @@ namespace Prisarix.CadInterop.Jiging
     /// </summary>
     public sealed class DragResult
     {
-        public DragResult(DragStatus dragStatus, string? promptKeyword = null)
+        public DragResult(DragStatus dragStatus, PromptKeyword? promptKeyword = null)
         {
             DragStatus = dragStatus;
             PromptKeyword = promptKeyword;
@@ -14,6 +14,6 @@ namespace Prisarix.CadInterop.Jiging
 
         public DragStatus DragStatus { get; }
 
-        public string? PromptKeyword { get; }
+        public PromptKeyword? PromptKeyword { get; }
     }
 }
