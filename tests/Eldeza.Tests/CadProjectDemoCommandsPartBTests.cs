@@ -1,9 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadProjectDemo.Commands.Ifc;
 using Eldeza.CadProjectDemo.Commands.Leaders.QueryDialog;
+using Eldeza.CadProjectDemo.Commands.Tables;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Tables;
+using Eldeza.Functional;
+using Eldeza.IfcImport.Primitives;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -11,8 +22,51 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's second half (Layers, Tables, Leaders, ViewReferences, ...): the rules its commands rest on.
 /// </summary>
-public sealed class CadProjectDemoCommandsPartBTests
+public sealed class CadProjectDemoCommandsPartBTests : IDisposable
 {
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_imported_IFC_model_s_record_is_kept_in_the_project_folder_and_read_back_when_the_project_opens_again()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(_dataFolder, "Model.ifc"), out var path));
+        var info = new IfcModelInfo(new ImportedIfcProjectId(IfcGuid.NewIfcGuid()), path, new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc),
+            Optional<ProductId>.None, ConstantSet.Create("IfcWall"));
+
+        await using (var project = await application.OpenProject(_dataFolder))
+        {
+            new Factory<IConcurrentIfcModelInfoStorage>().Create(project).AddOrUpdateModelInfo(info);
+        }
+
+        await using var reopened = await application.OpenProject(_dataFolder);
+        Assert.True(new Factory<IConcurrentIfcModelInfoStorage>().Create(reopened).TryGetModelInfoByProjectId(info.IfcProjectId, out var read));
+        Assert.Equal(info, read);
+    }
+
+    [Fact]
+    public async Task The_add_table_reference_command_s_placement_commands_made_for_a_source_view_insert_it_on_the_picked_sheet()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (source, sheet) = (NewViewId(), NewViewId());
+        var at = new TransformationMatrix(Position3D.Zero, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+
+        var commands = new Factory<IFactory<ViewId, ITableReferencePlacementCommands>>().Create(project).Create(project, source);
+
+        var insert = Assert.IsType<InsertTableReferenceCommand>(commands.CreateInsertCommand(sheet, at));
+        Assert.Equal((source, sheet, at), (insert.SourceViewId, insert.TargetViewId, insert.Transformation));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static ViewId NewViewId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
     [Fact]
     public void Leader_templates_free_on_the_view_come_first_numbers_in_names_by_value_and_the_dialog_preselects_the_first_free_one()
     {
@@ -43,7 +97,7 @@ public sealed class CadProjectDemoCommandsPartBTests
     }
 
     private static LeaderTemplateDialogItem Item(string name, bool inUse) =>
-        new(name, new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), inUse, ConstantList<Eldeza.Editor.Basic.Events.Leaders.InstanceMatchingLeaderTemplate>.Empty);
+        new(name, NewViewId(), inUse, ConstantList<Eldeza.Editor.Basic.Events.Leaders.InstanceMatchingLeaderTemplate>.Empty);
 
     /// <summary>
     /// The dialog's view model with its two texts, as the leader template selection dialog's.

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Eldeza.Container;
-using Eldeza.Container.Attributes;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Prisarix.Common.Guard;
@@ -10,7 +9,6 @@ namespace Eldeza.CadProjectDemo.Commands.Ifc;
 /// <summary>
 /// One factory per project lifetime scope; each call builds a new watcher over the given path.
 /// </summary>
-[Component]
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentFileWatcherFactory : IConcurrentFileWatcherFactory
 {

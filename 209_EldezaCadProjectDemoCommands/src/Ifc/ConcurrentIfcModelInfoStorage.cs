@@ -8,7 +8,6 @@ using Eldeza.CadProjectDemo.Commands.Ifc.EventArgs;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.Notification;
 using Eldeza.Container;
-using Eldeza.Container.Attributes;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
@@ -25,7 +24,6 @@ namespace Eldeza.CadProjectDemo.Commands.Ifc;
 /// Per-project IFC model records keyed by IFC project id and kept in Ifc/IfcModelsInfo.json under
 /// the project directory. Every read and write of the map holds _syncRoot.
 /// </summary>
-[Component]
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentIfcModelInfoStorage : IConcurrentIfcModelInfoStorage
 {

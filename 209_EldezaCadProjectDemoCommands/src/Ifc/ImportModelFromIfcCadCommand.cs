@@ -21,7 +21,7 @@ namespace Eldeza.CadProjectDemo.Commands.Ifc;
 /// Registered as the ExtractProductsFromIfc command, which the project explorer's import menu
 /// executor sends with parameters. It cannot start while another command is active.
 /// </summary>
-[ProjectCadCommand(BuiltInCadCommandGroups.Common, BuiltInCadCommandNames.ExtractProductsFromIfc,
+[ProjectCadCommand("ELDEZA_COMMON", CadCommandNames.ImportModelFromIFC,
     typeof(ImportModelFromIfcCommandDescriptionProvider), ModalCadCommandType.CanNotBeLaunchedOnActiveCadCommand)]
 internal sealed class ImportModelFromIfcCadCommand : IProjectCommand
 {

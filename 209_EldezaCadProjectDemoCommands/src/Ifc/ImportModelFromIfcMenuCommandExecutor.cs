@@ -75,7 +75,7 @@ internal sealed class ImportModelFromIfcMenuCommandExecutor :
         _commandFromProjectExplorerExecutor
             .SendCommandToCurrentActiveDocumentWithParameters(
                 new ImportFromIfcCadCommandParameters(item.Id),
-                BuiltInCadCommandNames.ExtractProductsFromIfc);
+                CadCommandNames.ImportModelFromIFC);
         return Task.CompletedTask;
     }
 }

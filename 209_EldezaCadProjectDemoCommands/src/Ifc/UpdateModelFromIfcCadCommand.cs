@@ -20,7 +20,7 @@ namespace Eldeza.CadProjectDemo.Commands.Ifc;
 /// Registered as UpdateProductsFromIfc, which the update menu executor sends. It cannot start while
 /// another command is active.
 /// </summary>
-[ProjectCadCommand(BuiltInCadCommandGroups.Common, BuiltInCadCommandNames.UpdateProductsFromIfc,
+[ProjectCadCommand("ELDEZA_COMMON", CadCommandNames.UpdateModelFromIFC,
     typeof(UpdateModelFromIfcCommandDescriptionProvider), ModalCadCommandType.CanNotBeLaunchedOnActiveCadCommand)]
 internal sealed class UpdateModelFromIfcCadCommand : IProjectCommand
 {

@@ -37,7 +37,7 @@ internal sealed class UpdateModelFromIfcMenuCommandExecutor :
         _cadCommandFromProjectExplorerExecutor
             .SendCommandToCurrentActiveDocumentWithParameters(
                 new UpdateFromIfcCadCommandParameters(item.Id),
-                BuiltInCadCommandNames.UpdateProductsFromIfc);
+                CadCommandNames.UpdateModelFromIFC);
         return Task.CompletedTask;
     }
 

@@ -59,7 +59,7 @@ namespace Eldeza.CadProjectDemo.Commands.Leaders
             }
 
             productInstanceId = resultId;
-            return !resultId.IsEmpty();
+            return resultId.IsValid;
         }
     }
 }
