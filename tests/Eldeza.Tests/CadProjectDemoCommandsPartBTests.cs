@@ -14,8 +14,10 @@ using Eldeza.IfcImport.Primitives;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.CadInterop.Commands;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
@@ -25,6 +27,16 @@ namespace Eldeza.Tests;
 public sealed class CadProjectDemoCommandsPartBTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public void The_started_application_hands_the_place_stamp_command_to_the_host_s_command_table_with_its_description()
+    {
+        using var application = new StartedApplication(_dataFolder);
+
+        var command = Assert.IsType<ModalCadCommand>(application.Host.CadCommandManager.Commands.Single(c => c.Name == "ELDEZA_PLACE_STAMP"));
+
+        Assert.Equal(("ELDEZA_COMMON", DemoStrings.PlaceStamp, ModalCadCommandType.ByKeyboard), (command.Group, command.Description, command.Type));
+    }
 
     [Fact]
     public async Task An_imported_IFC_model_s_record_is_kept_in_the_project_folder_and_read_back_when_the_project_opens_again()
