@@ -5,6 +5,7 @@ using Eldeza.Core.Wpf;
 using Eldeza.DialogExtensions;
 using Eldeza.Windows.Input;
 using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors;
+using Eldeza.Xceed.Wpf.Toolkit.TextBlockWithButton.Implementation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;

@@ -7,7 +7,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
-using static Eldeza.CommonValueObjects.CameraDirection;
+using static Eldeza.CommonValueObjects.Editors.CameraDirection;
 
 namespace Eldeza.CommonValueObjects.Editors.Resolvers
 {
