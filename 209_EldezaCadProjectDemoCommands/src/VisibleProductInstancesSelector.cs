@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Utils;
 using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewDocuments;
 using Eldeza.ImportToProject.Visualization;

@@ -21,5 +21,10 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         /// <summary>The block's id.</summary>
         ObjectId ObjectId { get; }
+
+        /// <summary>
+        /// A foreach over the block gives the ids of its entities that are not erased.
+        /// </summary>
+        IEnumerator<ObjectId> GetEnumerator() => NewIterator().GetEnumerator();
     }
 }
