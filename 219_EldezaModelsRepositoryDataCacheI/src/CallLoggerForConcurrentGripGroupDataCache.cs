@@ -12,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation;
 /// </summary>
 [global::Eldeza.Interceptors.InterceptorProxyClassAttribute]
 [global::System.Diagnostics.DebuggerStepThrough]
-internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
 {
     /// <summary>
     /// All six fields refer to the same wrapped object, each typed as one interface, so every call
@@ -25,7 +25,7 @@ internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza
 
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
 
-    private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup> __item3;
+    private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup> __item3;
 
     private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup> __item4;
 
@@ -37,9 +37,9 @@ internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza
     /// wrapped cache's own subscriber list, so an entry request reaches them only through the
     /// forwarding handler attached in the constructor.
     /// </summary>
-    event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
 
-    event global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>.DataCacheEntryRequested
+    event global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>.DataCacheEntryRequested
     {
         add
         {
@@ -90,7 +90,7 @@ internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza
         }
     }
 
-    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
     {
         // The null-conditional call means a request raised by the wrapped cache while no one has
         // subscribed to the wrapper is dropped without error. The same event args object is handed
@@ -111,13 +111,13 @@ internal sealed class CallLoggerForConcurrentGripGroupDataCache : global::Eldeza
         __item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
         __item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>)__value;
         __item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-        __item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>)__value;
+        __item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>)__value;
         __item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.BasicData.Grips.GripGroup>)__value;
         __item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
         // The wrapper subscribes to the wrapped cache's event once, here, and re-raises it to its
         // own subscribers; nothing in this class ever unsubscribes, so the wrapped cache holds a
         // reference to this wrapper for as long as the wrapped cache itself is reachable.
-        __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
+        __item3.DataCacheEntryRequested += new global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler(Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested);
     }
 
     /// <summary>

@@ -5,6 +5,9 @@ using Enumerable = System.Linq.Enumerable;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.BasicData.Grips;
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 
 /// <summary>
