@@ -24,7 +24,7 @@ public sealed class BimCacheControllersTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
-    [Fact(Skip = "The family GUI descriptor never reaches its entry yet (README, 199).")]
+    [Fact]
     public async Task A_product_s_drawable_family_gets_its_gui_descriptor_named_as_the_schema_names_its_family()
     {
         using var application = new StartedApplication(_dataFolder);
