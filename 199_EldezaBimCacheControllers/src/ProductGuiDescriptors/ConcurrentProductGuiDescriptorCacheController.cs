@@ -44,13 +44,13 @@ internal sealed class ConcurrentProductGuiDescriptorCacheController
 	{
 		Guard.ThrowIf.Argument.IsNull(router, nameof(router));
 
-		// The instance kind is always Undefined here, and only top instances are selected, not
+		// The instance kind is always Regular here, and only top instances are selected, not
 		// nested ones.
 		return router.ForProducts<INamedProductWithSpaceGraphicFamiliesDescription>()
 		             .With(selector => selector.SelectTopInstances<IAnyProductInstanceDescription>())
 				.SelectLightweight(data => new GraphicContentComposition(data.Item2.Item2.Name.Name,
 				                                                         data.Item1,
 				                                                         data.Item2.Item2.DrawableFamilyPresences,
-				                                                         ProductInstanceKind.Undefined));
+				                                                         ProductInstanceKind.Regular));
 	}
 }

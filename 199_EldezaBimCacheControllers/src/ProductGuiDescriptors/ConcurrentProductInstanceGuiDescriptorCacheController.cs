@@ -10,7 +10,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.Bim.CacheControllers.ProductGuiDescriptors;
 using System.Linq;
-using Eldeza.DescriptionRouters.Paths;
 
 namespace Eldeza.Bim.CacheControllers.ProductGuiDescriptors
 {
@@ -80,7 +79,7 @@ namespace Eldeza.Bim.CacheControllers.ProductGuiDescriptors
 
 		/// <summary>
 		/// Aggregating-model presence is checked first, so an instance with both presences is
-		/// reported as that kind; with neither, the kind is NotDefined.
+		/// reported as that kind; with neither, the kind is Regular.
 		/// </summary>
 		private static ProductInstanceKind GetProductInstanceKind(
 			INamedIfcModelAggregatingProductInstanceWithSpaceGraphicFamiliesDescription instanceDescription)
@@ -96,7 +95,7 @@ namespace Eldeza.Bim.CacheControllers.ProductGuiDescriptors
 			}
 
 			//Другие типы продуктов не обдумывал.
-			return ProductInstanceKind.NotDefined;
+			return ProductInstanceKind.Regular;
 		}
 	}
 }

@@ -37,6 +37,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
             // handled even before routers are configured. The handler is implemented in another
             // part of this partial class.
             _dataCache.DataCacheEntryRequested += OnDataCacheEntryRequested;
+            // A controller that reads its own cache gets it here, once the cache exists.
+            (cacheController as IConcurrentDependentCacheCreatedListener<TCacheData>)?.OnCacheCreated(this);
         }
 
         /// <summary>
