@@ -9,6 +9,6 @@ namespace Eldeza.Bim.Descriptions
     /// </summary>
     public interface IIfcModelAggregatingObjectDescription
     {
-        Presence<IIfcModelAggregatingProduct> IfcModelAggregatingProductPresence { get; }
+        Presence<IIfcModelAggregatingProduct>? IfcModelAggregatingProductPresence { get; }
     }
 }

@@ -15,5 +15,5 @@ public interface INamedIfcModelAggregatingProductInstanceWithSpaceGraphicFamilie
     /// <summary>
     /// This is the only member declared here; the others come from the inherited interfaces.
     /// </summary>
-    Presence<IDocumentationProject> DocumentationProjectPresence { get; }
+    Presence<IDocumentationProject>? DocumentationProjectPresence { get; }
 }
