@@ -96,7 +96,7 @@ internal readonly partial struct ConnectionPointsAxes
 
             foreach (var nextAxis in _axes)
             {
-                if (ConnectionPointsHelper.AreConnectionPointsCoaxial(nextAxis.Begin.Matrix, connection.Matrix))
+                if (nextAxis.Begin.Matrix.ArePointsAligned(connection.Matrix))
                 {
                     // A point landing on an existing end only marks that end as connected and does
                     // not widen the axis.

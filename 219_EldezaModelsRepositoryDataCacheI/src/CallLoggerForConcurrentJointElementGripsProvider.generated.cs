@@ -3,13 +3,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 {
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::Eldeza.Interceptors.InterceptorProxyClass]
-    internal sealed class CallLoggerForConcurrentJointElementGripsProvider : global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentJointElementGripsProvider
+    internal sealed class CallLoggerForConcurrentJointElementGripsProvider : global::Eldeza.ModelsRepository.DataCache.IConcurrentJointElementGripsProvider
     {
-        private readonly global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentJointElementGripsProvider __item0;
+        private readonly global::Eldeza.ModelsRepository.DataCache.IConcurrentJointElementGripsProvider __item0;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
-        internal CallLoggerForConcurrentJointElementGripsProvider(global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentJointElementGripsProvider @__value, global::Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForConcurrentJointElementGripsProvider(global::Eldeza.ModelsRepository.DataCache.IConcurrentJointElementGripsProvider @__value, global::Prisarix.Common.Logging.ILogger logger)
         {
-            global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull<global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentJointElementGripsProvider>(@__value, nameof(__value));
+            global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull<global::Eldeza.ModelsRepository.DataCache.IConcurrentJointElementGripsProvider>(@__value, nameof(__value));
             global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull<global::Prisarix.Common.Logging.ILogger>(logger, nameof(logger));
             _logger = logger;
             __item0 = @__value;

@@ -8,7 +8,7 @@ using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Geometry.Axes
 {
-    public static class JointElementHelper
+    public static partial class JointElementHelper
     {
         private static (Meter HeightDifference, Vector3 PlaneExtrusion) CalculateHeightDifference(
             TransformationMatrix from, TransformationMatrix to)
