@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.Collections;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;
 using System;
@@ -19,7 +18,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough]
   [Eldeza.Interceptors.InterceptorProxyClass]
-  internal sealed class CallLoggerForConcurrentReferenceDocumentViewDataCache: global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
+  internal sealed class CallLoggerForConcurrentReferenceDocumentViewDataCache: global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase, global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache, global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache
   {
     /// <summary>
     /// All six fields refer to the same object passed to the constructor, each typed as one
@@ -28,7 +27,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache __item0;
     private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData> __item1;
     private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase __item2;
-    private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData> __item3;
+    private readonly Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData> __item3;
     private readonly Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData> __item4;
     private readonly Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache __item5;
     private readonly global::Prisarix.Common.Logging.ILogger _logger;
@@ -37,12 +36,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// wrapper changes only this list and never the wrapped cache's list. The wrapped cache reaches
     /// these handlers only through the relay subscribed in the constructor.
     /// </summary>
-    private event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
+    private event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_DataCacheEntryRequested;
     /// <summary>
     /// Explicit implementation, so callers can subscribe only through a reference typed as the
     /// internal interface.
     /// </summary>
-    event Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>.DataCacheEntryRequested
+    event Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventHandler global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<global::Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>.DataCacheEntryRequested
     {
       add
       {
@@ -94,7 +93,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// Relay subscribed to the wrapped cache. It passes the same event args object to the wrapper's
     /// subscribers.
     /// </summary>
-    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.InitializeDataCacheEventArgs eventArgs)
+    private void Eldeza_ModelsRepository_DataCache_Implementation_IConcurrentDataCacheInternal_InitializeDataCacheEventHandler_DataCacheEntryRequested(global::Eldeza.ModelsRepository.DataCache.Implementation.InitializeDataCacheEventArgs eventArgs)
     {
       // With no subscribers the notification is dropped. The delegate is read once, so a
       // concurrent unsubscribe cannot cause a null call.
@@ -142,7 +141,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
       this.__item0 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache)__value;
       this.__item1 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCache<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>)__value;
       this.__item2 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheBase)__value;
-      this.__item3 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>)__value;
+      this.__item3 = (global::Eldeza.ModelsRepository.DataCache.Implementation.IConcurrentDataCacheInternal<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>)__value;
       this.__item4 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentDataCacheWithCreation<Eldeza.ModelsRepository.DataCache.ProductViews.IReferenceDocumentViewData>)__value;
       this.__item5 = (global::Eldeza.ModelsRepository.DataCache.IConcurrentSimpleDataCache)__value;
       // The subscription is made last, after every field is set, so a notification can never reach

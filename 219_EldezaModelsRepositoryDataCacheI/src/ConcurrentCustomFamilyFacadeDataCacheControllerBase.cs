@@ -94,17 +94,15 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
           continue;
         }
 
-        // Only the target description itself triggers refreshing the families that reference it.
-        if (descriptionId == _targetFamilyDescriptionId.AsUntyped())
+        // Only the target description itself (the facade check above) triggers refreshing the
+        // families that reference it.
+        //Обновляем бэкреференсы для других типов фамилий
+        foreach (IReadOnlyCustomFamily family in _familyBackwardReferenceProvider.GetBackwardReferences(familyDescription))
         {
-          //Обновляем бэкреференсы для других типов фамилий
-          foreach (IReadOnlyCustomFamily family in _familyBackwardReferenceProvider.GetBackwardReferences(familyDescription))
-          {
-            _familyDataCache.ForeachDataBasedOn(
-              family.Id.AsUntyped(),
-              (ctx, entry) => ctx.Item1.UpdateData(ctx.Item2, entry),
-              (this, readConnection));
-          }
+          _familyDataCache.ForeachDataBasedOn(
+            family.Id.AsUntyped(),
+            (ctx, entry) => ctx.Item1.UpdateData(ctx.Item2, entry),
+            (this, readConnection));
         }
       }      
 

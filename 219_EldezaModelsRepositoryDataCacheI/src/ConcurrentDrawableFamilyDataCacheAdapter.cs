@@ -54,7 +54,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 		private IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<TFamily>> TryGetData(FamilyId familyId)
 		{
 			// Returns null when no entry exists for the id.
-			return _familyDataCache.GetCacheEntryOrNull(familyId.AsUntyped());
+			return ((IConcurrentDataCache<IDrawableFamilyDataDefinedByFacade<TFamily>>)_familyDataCache).GetCacheEntryOrNull(familyId.AsUntyped())!;
 		}
 
 		private IDataCacheEntry<IDrawableFamilyDataDefinedByFacade<TFamily>> PushData(

@@ -35,6 +35,13 @@ internal sealed class ConcurrentFamilyPropertyPriorityRulesProvider : IConcurren
     }
 
     /// <summary>
+    /// The priorities of the facade's fields; a facade the rules do not name gets an empty order.
+    /// </summary>
+    public ConstantDictionary<DataValueFieldId, int> GetPriorityOrder(FamilyFacadeId facadeId) {
+        return _priorityOrderByFacadeId.TryGetValue(facadeId, out var order) ? order : ConstantDictionary<DataValueFieldId, int>.Empty;
+    }
+
+    /// <summary>
     /// Only facades deriving from IMultipleFamilyFacade and the predefined ViewPath facade get
     /// entries; any other facade id is absent from the result.
     /// </summary>

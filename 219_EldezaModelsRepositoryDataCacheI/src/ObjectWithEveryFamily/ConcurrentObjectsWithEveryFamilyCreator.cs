@@ -103,7 +103,7 @@ internal sealed partial class ConcurrentObjectsWithEveryFamilyCreator
             // broken invariant, not skipped.
             if (!readAccess.TryGetCustomFamily(customFamilyFacade.FamilyId, out var family))
             {
-                ThrowIf.Invariant.Failed($"Can't find custom family {customFamilyFacade.FamilyId}");
+                ThrowIf.Invariant.Failed(false, $"Can't find custom family {customFamilyFacade.FamilyId}");
             }
             var valuesByFieldId = ConstantDictionary.CreateBuilder<DataValueFieldId, object?>();
             foreach (var propertyInstance in family.GetProperties())

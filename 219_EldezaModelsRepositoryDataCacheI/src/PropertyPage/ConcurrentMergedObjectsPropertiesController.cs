@@ -199,10 +199,10 @@ internal sealed class ConcurrentMergedObjectsPropertiesController : ConcurrentDi
             List<IReadOnlyFamilyComposition>? compositions = new();
             foreach (var instanceId in selectionSetTuple.PropertyGroupIds)
             {
-                // IgnoreDirty is used only while looking for the first usable tuple, which seeds
-                // the builder and decides whether the page is read-only; later tuples use the
+                // Deprecated objects are read only while looking for the first usable tuple, which
+                // seeds the builder and decides whether the page is read-only; later tuples use the
                 // default strategy.
-                if (readConnection.TryGetFamilyComposition(instanceId, out var composition, ObjectAccessStrategy.IgnoreDirty))
+                if (readConnection.TryGetFamilyComposition(instanceId, out var composition, ObjectAccessStrategy.Any))
                 {
                     if (composition.IsDeprecated())
                     {
@@ -291,7 +291,7 @@ internal sealed class ConcurrentMergedObjectsPropertiesController : ConcurrentDi
             List<IReadOnlyFamilyComposition>? compositions = new(selectionSetTuple.PropertyGroupIds.Count);
             foreach (var instanceId in selectionSetTuple.PropertyGroupIds)
             {
-                if (readConnection.TryGetFamilyComposition(instanceId, out var composition, ObjectAccessStrategy.Default))
+                if (readConnection.TryGetFamilyComposition(instanceId, out var composition))
                 {
                     compositions.Add(composition);
                 }

@@ -267,7 +267,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
       foreach (var familyId in familyIds)
       {
         //Свойство остается видимым в одном из объектов, где хотя бы одно из семейств не скрывает с собой называемое в свойстве
-        if (!readConnection.TryGetProduct(familyId.ModelId, out var product, ObjectAccessStrategy.LoadIfNotExists) || !HasFamilyOfType(product, hiddenFamilyType))
+        if (!readConnection.TryGetProduct(familyId.ModelId, out var product) || !HasFamilyOfType(product, hiddenFamilyType))
         {
           return false;
         }
@@ -294,13 +294,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
     {
       // The merged flags are nullable, and "== true" treats null (disagreement across objects) as
       // not allowed.
-      var isMetaDataEditable = mergedState.IsMetaDataEditable == true && !propertyDescription.EditMode.HasFlag(PropertyEditMode.Multiple);
-      var isConstantEditAllowed = mergedState.IsConstantEditAllowed == true && propertyDescription.EditMode.HasFlag(PropertyEditMode.Parameter);
-      var isFormulaEditAllowed = mergedState.IsFormulaEditAllowed == true && propertyDescription.EditMode.HasFlag(PropertyEditMode.Formula);
+      var isMetaDataEditable = mergedState.IsMetaDataEditable == true;
+      var isConstantEditAllowed = mergedState.IsConstantEditAllowed == true && propertyDescription.EditMode.HasFlag(PropertyEditMode.EditableAsConstant);
+      var isFormulaEditAllowed = mergedState.IsFormulaEditAllowed == true && propertyDescription.EditMode.HasFlag(PropertyEditMode.EditableAsFormula);
       // Discarding is offered only when the value is not already the default, where "not known to
       // be default" counts as not default.
-      var isDiscardAllowed = mergedState is { IsDiscardAllowed: true } && mergedState.IsDefault != true && propertyDescription.EditMode.HasFlag(PropertyEditMode.ForceDefaultValue);
-      var isUnlockEditable = mergedState.IsUnlockEditable == true && !propertyDescription.EditMode.HasFlag(PropertyEditMode.Multiple);
+      var isDiscardAllowed = mergedState is { IsDiscardAllowed: true } && mergedState.IsDefault != true && propertyDescription.EditMode.HasFlag(PropertyEditMode.Discardable);
+      var isUnlockEditable = mergedState.IsUnlockEditable == true;
 
       return new PropertyDescriptionData(
         propertyDescription.PropertyId,
@@ -362,7 +362,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
 
       // The first family's product becomes the reference; an empty list or a product composition
       // that fails to load yields no extra property.
-      if (familyIds.Count == 0 || !readConnection.TryGetProductInstanceCompositionOwningFamily(familyIds[0], out var instanceComposition, ObjectAccessStrategy.Load))
+      if (familyIds.Count == 0 || !readConnection.TryGetProductInstanceCompositionOwningFamily(familyIds[0], out var instanceComposition))
       {
         return Array.Empty<IPropertyDescriptionData>();
       }
@@ -372,7 +372,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
       {
         // Any family whose composition fails to load removes the product row entirely, rather than
         // showing an empty value.
-        if (!readConnection.TryGetProductInstanceCompositionOwningFamily(familyIds[i], out instanceComposition, ObjectAccessStrategy.Load))
+        if (!readConnection.TryGetProductInstanceCompositionOwningFamily(familyIds[i], out instanceComposition))
         {
           return Array.Empty<IPropertyDescriptionData>();
         }
@@ -392,7 +392,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage
       return new IPropertyDescriptionData[]
       {
         new PropertyDescriptionData(DataFieldId, Strings.ProductId, Strings.ProductName, Strings.UniqueProductId, productId?.RepositoryObjectId.Id.ToString(),
-                                    typeof(string), false, false, false, false, false, false, default, PropertyEvaluationState.Ok, null, new RangeValues(Array.Empty<CustomEnumValue>(), false))
+                                    typeof(string), false, false, false, false, false, false, default, PropertyEvaluationState.Constant, null, new RangeValues(Array.Empty<CustomEnumValue>(), false))
       };
     }
 
