@@ -10,7 +10,7 @@ namespace Eldeza.ModelsRepository.BasicData;
 /// <summary>
 ///   Поставщик идентификаторов семейств на основе шаблонов, простоявляющий обёртку над внутренним классом <see cref = "FamiliesByTemplateIdsProvider" />
 /// </summary>
-public static class FamilyByTemplateIdProvider
+public static partial class FamilyByTemplateIdProvider
 {
     /// <summary>
     /// Number of context segments that CombineId pushes on top of the source family: the template
@@ -120,7 +120,8 @@ public static class FamilyByTemplateIdProvider
         // Only the tail segment is checked, unlike IsFamilyByViewTemplate which scans the whole
         // path.
         var contextId = context.GetTailContextId();
-        return contextId == FamiliesByTemplateIdsProvider.FamilyByLeaderTemplateId || contextId ==FamiliesByTemplateIdsProvider.FamilyByViewTemplateId;
+        return contextId == FamiliesByTemplateIdsProvider.FamilyByLeaderTemplateId || contextId ==FamiliesByTemplateIdsProvider.FamilyByViewTemplateId
+            || contextId == FamiliesByTemplateIdsProvider.FamilyByTableStampPartId;
     }
 
     /// <returns>

@@ -3,7 +3,7 @@ namespace Eldeza.ModelsRepository.DataProvider
     /// <summary>
     /// Changing either GUID makes these ids refer to different repository objects.
     /// </summary>
-    public static class FamiliesByTemplateIdsProvider
+    public static partial class FamiliesByTemplateIdsProvider
     {
         /// <summary> A unique repository object id that identifies a <c>view template</c> </summary>
         public static readonly RepositoryObjectId FamilyByViewTemplateId = new RepositoryObjectId(
