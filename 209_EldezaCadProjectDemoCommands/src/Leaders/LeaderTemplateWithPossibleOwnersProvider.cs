@@ -15,6 +15,7 @@ using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Extensions;
+using Prisarix.StructLinq;
 
 namespace Eldeza.CadProjectDemo.Commands.Leaders
 {
