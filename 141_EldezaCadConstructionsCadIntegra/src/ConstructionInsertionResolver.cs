@@ -60,13 +60,13 @@ internal sealed class ConstructionInsertionResolver : IProductInsertionResolver
         // the insertion go ahead.
         if (!commandResult.TryGetOutput(out Optional<ConstructionMappingResolution> resolution))
         {
-            return Fallible.Failure(Strings.CannotSelectConstructions);
+            return Fallible<Optional<InsertionDetails>>.Failure(Strings.CannotSelectConstructions);
         }
         // No resolution means the product needs no construction, so it is inserted without a
         // target.
         if (!resolution.HasValue)
         {
-            return Fallible.Success((Optional<InsertionDetails>)InsertionDetails.Empty);
+            return Fallible<Optional<InsertionDetails>>.Success(InsertionDetails.Empty);
         }
 
         if (resolution.Value.TryGetResolvedConstruction(out ProductInstanceId constructionId))
@@ -84,13 +84,13 @@ internal sealed class ConstructionInsertionResolver : IProductInsertionResolver
         {
             // Only several roots gets its own message; any other absence, or a resolution of no
             // known kind, falls through to the generic failure.
-            if (absence is ConstructionTreeAbsence.SeveralRoots)
+            if (absence is ConstructionTreeAbsence.SeveralRootConstructions)
             {
-                return Fallible.Failure(Strings.SeveralRootConstructions);
+                return Fallible<Optional<InsertionDetails>>.Failure(Strings.SeveralRootConstructions);
             }
         }
 
-        return Fallible.Failure(Strings.NoConstructionForInsertion);
+        return Fallible<Optional<InsertionDetails>>.Failure(Strings.NoConstructionForInsertion);
     }
 
     private Fallible<Optional<InsertionDetails>> Choose(
@@ -103,7 +103,7 @@ internal sealed class ConstructionInsertionResolver : IProductInsertionResolver
         // no details, not a failure.
         if (!_modalWindowService.ShowDialogOnOwner(dialog).GetValueOrDefault())
         {
-            return Fallible.Success(Optional.None);
+            return Fallible<Optional<InsertionDetails>>.Success(Optional<InsertionDetails>.None);
         }
         var selectedCandidate = choice.SelectedCandidate;
         // An accepted dialog is expected to have set a selected candidate.
@@ -120,5 +120,5 @@ internal sealed class ConstructionInsertionResolver : IProductInsertionResolver
         return product!.GetProductName();
     }
     private static Fallible<Optional<InsertionDetails>> MappedTo(ProductInstanceId constructionId) =>
-        Fallible.Success((Optional<InsertionDetails>)InsertionDetails.Empty.With(new ConstructionInsertionTarget(constructionId)));
+        Fallible<Optional<InsertionDetails>>.Success(InsertionDetails.Empty.With(new ConstructionInsertionTarget(constructionId)));
 }

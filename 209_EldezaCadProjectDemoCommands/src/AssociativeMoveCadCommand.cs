@@ -19,7 +19,6 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Jiging;
-using Prisarix.CadInterop.Objects.ApplicationEntities.Invoker.Entity;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
@@ -163,7 +162,7 @@ internal sealed partial class AssociativeMoveCadCommand : IProjectDocumentComman
     /// Asks for the destination point, with a preview line drawn from the base point.
     /// </summary>
     private bool TryAcquireMovePoint(
-        IJig<JigSpaceViewEntity> jig,
+        Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> jig,
         CadCommandEnvironmentProvider provider,
         IReadOnlyDictionary<ObjectId, ObjectId> selectionSet,
         PositiveScalar dwgScale,
@@ -227,7 +226,7 @@ internal sealed partial class AssociativeMoveCadCommand : IProjectDocumentComman
     /// Asks for the base point, or the move keyword instead of a point.
     /// </summary>
     private bool TryAcquireBasePoint(
-        IJig<JigSpaceViewEntity> jig,
+        Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> jig,
         PositiveScalar dwgScale,
         CadDocumentCookie documentCookie,
         out Position3D basePoint)
@@ -283,6 +282,6 @@ internal sealed partial class AssociativeMoveCadCommand : IProjectDocumentComman
             return true;
         }
 
-        return selectionSetManagerCookie.SelectManyTopLevelEntities(Strings.SelectEntities, keywordCanBeUsed: false, out selectedIds);
+        return selectionSetManagerCookie.SelectManyTopLevelEntities(Strings.SelectEntities, false, out selectedIds);
     }
 }

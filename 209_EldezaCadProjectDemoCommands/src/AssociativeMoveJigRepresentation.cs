@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.Common.Logging;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.CadInterop.ObjectModel.Enumerations;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Eldeza.CadViewEntities;
@@ -31,7 +30,7 @@ internal sealed class AssociativeMoveJigRepresentation : ITemporaryViewRepresent
 
     public Position3D? EndPoint { get; set; }
 
-    public void SubWorldDraw(IGiWorldDraw worldDraw, EntityController entityController)
+    public void SubWorldDraw(Eldeza.CadViewEntities.IGiWorldDraw worldDraw, EntityController entityController)
     {
         Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
 

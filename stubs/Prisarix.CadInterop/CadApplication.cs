@@ -45,7 +45,7 @@ namespace Prisarix.CadInterop
 
         public OpenCadObjectService OpenCadObjectService { get; }
 
-        public JigFactory JigFactory { get; } = new();
+        public JigFactory JigFactory => field ??= new(InputManager);
 
         public CustomOsnapActivator CustomOsnapActivator { get; } = new();
 

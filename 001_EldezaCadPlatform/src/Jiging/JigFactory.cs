@@ -20,5 +20,14 @@ namespace Eldeza.CadPlatform.Jiging
 			_jigFactory = jigFactory;
 			_jigWrapper = jigWrapper;
 		}
+
+		/// <summary>
+		/// A host jig dragging a new entity of type T, wrapped by the jig wrapper.
+		/// </summary>
+		public IJig<T> Create<T>()
+			where T : Prisarix.CadInterop.Objects.CustomObjects.CadDbEntityBase
+		{
+			return _jigWrapper.Wrap(_jigFactory.Create<T>());
+		}
 	}
 }

@@ -101,6 +101,16 @@ namespace Prisarix.CadInterop.Services
             _transcript.Enqueue(@string);
         }
 
+        /// <summary>
+        /// Shows the prompt and takes the user's next answer, whatever its kind (a jig's drag).
+        /// </summary>
+        internal bool TryTakeAnswer(string prompt, out object? answer)
+        {
+            ArgumentNullException.ThrowIfNull(prompt);
+            _transcript.Enqueue(prompt);
+            return _answers.TryDequeue(out answer);
+        }
+
         private bool TryTake<T>(string prompt, out T value)
         {
             ArgumentNullException.ThrowIfNull(prompt);
