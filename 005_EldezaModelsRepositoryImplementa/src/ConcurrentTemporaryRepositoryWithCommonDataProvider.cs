@@ -39,6 +39,7 @@ internal sealed class ConcurrentTemporaryRepositoryWithCommonDataProvider : Base
         // A random directory name keeps each instance's temporary store apart in the shared temp
         // folder; openExisting is false, so a new store is created there.
         _tempProjectDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Directory.CreateDirectory(_tempProjectDirectory);
         _dataProviderLifetimeWrapper = dataProviderCreator.Create(
             new ProjectLocation(_tempProjectDirectory, TempProjectName),
             new ProjectConfiguration(openExisting: false, _tempProjectDirectory, TempProjectName, isReadOnly: false, collaborationProjectConfiguration: null));

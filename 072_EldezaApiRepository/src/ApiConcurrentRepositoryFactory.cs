@@ -100,27 +100,17 @@ public sealed class ApiConcurrentRepositoryFactory
     {
         Guard.ThrowIf.Argument.IsNull(projectLocation, nameof(projectLocation));
 
-        // connectToExisting is true and the project directory is the location's full path; no
-        // module directory or collaboration configuration is given.
-        return CreateRepository(projectLocation, new ProjectConfiguration(
-            connectToExisting: true,
-            userProjectDirectory: projectLocation.FullPath,
-            collaborationWithRemote: false,
-            collaborationConfiguration: null,
-            moduleDirectory: null));
+        // openExisting is true and the project is at the location's full path; no collaboration
+        // configuration is given.
+        return CreateRepository(projectLocation, new ProjectConfiguration(openExisting: true, fullPath: projectLocation.FullPath));
     }
 
     public IConcurrentRepository OpenNewRepository(IProjectLocation projectLocation)
     {
         Guard.ThrowIf.Argument.IsNull(projectLocation, nameof(projectLocation));
 
-        // Differs from OpenRepository only in connectToExisting being false.
-        return CreateRepository(projectLocation, new ProjectConfiguration(
-            connectToExisting: false,
-            userProjectDirectory: projectLocation.FullPath,
-            collaborationWithRemote: false,
-            collaborationConfiguration: null,
-            moduleDirectory: null));
+        // Differs from OpenRepository only in openExisting being false.
+        return CreateRepository(projectLocation, new ProjectConfiguration(openExisting: false, fullPath: projectLocation.FullPath));
     }
 
     /// <summary>

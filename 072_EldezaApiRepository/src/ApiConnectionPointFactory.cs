@@ -1,6 +1,8 @@
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.SpaceModel;
 
+using Products = Eldeza.ModelsRepository.Products;
+using BasicData = Eldeza.ModelsRepository.BasicData;
 namespace Eldeza.Api.Repository;
 
 /// <summary>

@@ -5,6 +5,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Guard = Prisarix.Common.Guard.Guard;
 
+using Products = Eldeza.ModelsRepository.Products;
+using BasicData = Eldeza.ModelsRepository.BasicData;
 namespace Eldeza.Api.Repository;
 
 /// <summary>

@@ -6,6 +6,8 @@ using Prisarix.Common.ValueObjects.Common;
 using Guard = Prisarix.Common.Guard.Guard;
 using Resources = Eldeza.ModelsRepository.BasicData.Resources.Strings;
 
+using Products = Eldeza.ModelsRepository.Products;
+using BasicData = Eldeza.ModelsRepository.BasicData;
 namespace Eldeza.Api.Repository;
 
 public sealed partial class ApiLinearSegmentConnectionPointsConfigurator

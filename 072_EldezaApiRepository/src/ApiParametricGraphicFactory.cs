@@ -6,6 +6,7 @@ using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.CommonValueObjects;
 using Eldeza.ServerUtils.ParametricGraphics;
 using Eldeza.Api.Repository.Components;
 

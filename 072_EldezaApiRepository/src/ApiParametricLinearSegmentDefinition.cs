@@ -3,6 +3,8 @@ using Eldeza.ModelsRepository.SpaceModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 
+using Products = Eldeza.ModelsRepository.Products;
+using BasicData = Eldeza.ModelsRepository.BasicData;
 namespace Eldeza.Api.Repository;
 
 /// <summary>

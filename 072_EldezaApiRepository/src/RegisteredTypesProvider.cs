@@ -28,18 +28,16 @@ internal sealed class RegisteredTypesProvider : EldezaTypesProviderBase
         assemblies.Add(typeof(Eldeza.ModelsRepository.BasicData.Documentation.ChangeEntryKind).Assembly); // Eldeza.ModelsRepository.BasicData
         assemblies.Add(typeof(Eldeza.ModelsRepository.DataProvider.AbsenceFamilyLocation).Assembly);             // Eldeza.ModelsRepository.DataProvider
         assemblies.Add(typeof(Eldeza.ModelsRepository.FamilyInitializers.AxisInitializer).Assembly);              // FamilyInitializers
-        assemblies.Add(typeof(Eldeza.ModelsRepository.FamilyInitializers.Ventilation.LinearVentilationEquipmentInitializer).Assembly); // FamilyInitializers.Ventilation
         assemblies.Add(typeof(Eldeza.ModelsRepository.IfcMapping.IIfcMappingClassTranslationRuleFacade).Assembly); // IfcMapping
         assemblies.Add(typeof(Eldeza.ModelsRepository.Implementation.FamilyFacades.SerializedAsDifferentTypePropertyConverters.FamilyIdAsInstanceIdPropertyConverter).Assembly); // Eldeza.ModelsRepository.Implementation
-        assemblies.Add(typeof(Eldeza.ModelsRepository.JointElementsSelectionProfile.IJointElementConnectionFilter).Assembly); // JointElementsSelectionProfile (base)
-        assemblies.Add(typeof(Eldeza.ModelsRepository.JointElementsSelectionProfile.Ventilation.IVentilationJointElementsSelectionProfile).Assembly); // .Ventilation
         assemblies.Add(typeof(Eldeza.ModelsRepository.Objects.Implementation.Products.Configuration).Assembly); // Objects.Implementation
         assemblies.Add(typeof(Eldeza.ModelsRepository.PredefinedFamilies.IUserDefinedCustomFamilyFacade).Assembly); // PredefinedFamilies
         assemblies.Add(typeof(Eldeza.ModelsRepository.VentilationData.IAirDistributorEquipment).Assembly); // VentilationData
         assemblies.Add(typeof(Eldeza.ObjectsClassification.Classification).Assembly);                // Eldeza.ObjectsClassification
         assemblies.Add(typeof(Eldeza.ViewDocuments.Implementation.ProductSpaceDwgView).Assembly);   // Eldeza.ViewDocuments.Implementation
         // The list becomes immutable once built, so the provider's set of assemblies cannot change
-        // later.
-        return assemblies.MoveToConstant();
+        // later. Anchors that stand in one assembly (this build joins their folders into one)
+        // list it once, so its types are not listed twice.
+        return assemblies.MoveToConstant().AsEnumerable().Distinct().ToConstantList();
     }
 }

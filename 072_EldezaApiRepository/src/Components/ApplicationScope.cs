@@ -4,27 +4,25 @@ using Eldeza.Api.Repository.VCS;
 using Eldeza.Collaboration.Serialization;
 using Eldeza.Collaboration.Serialization.OperationSerializers;
 using Eldeza.Container;
+using Eldeza.Core.Container;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Serialization.Implementation;
 using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization;
-using Eldeza.ModelsRepository.DataProvider.TypesConverters.Serialization.ContentSerializers;
 using Eldeza.ModelsRepository.DataProviderAccess;
-using Eldeza.ModelsRepository.Extensions;
 using Eldeza.ModelsRepository.Implementation;
 using Eldeza.ModelsRepository.Implementation.DataSchema;
 using Eldeza.ModelsRepository.Implementation.Events;
 using Eldeza.ModelsRepository.Implementation.FamilyFacades;
 using Eldeza.ModelsRepository.Implementation.ObjectsFactory;
 using Eldeza.ModelsRepository.Implementation.ObjectsProperties;
-using Eldeza.ModelsRepository.Implementation.Services;
+using Eldeza.ModelsRepository.ObjectsProperties;
+using Eldeza.DataEnum;
 using Eldeza.ModelsRepository.Merge;
 using Eldeza.ModelsRepository.RepositoryEventPublisher;
-using Eldeza.ModelsRepository.RepositoryEventPublisher.Utils;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Implementation.FamilyFacades.Generators;
 using Eldeza.ModelsRepository.Objects.Implementation;
 using Eldeza.ModelsRepository.Objects.Implementation.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
@@ -49,8 +47,6 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ExpressionEvaluator.CommonFunctions;
 using Eldeza.ExpressionEvaluator.CommonFunctions.ValueTypeConverters;
 using Eldeza.ExpressionEvaluator.CommonFunctions.Generators;
-using Eldeza.Repeater.RepeaterService;
-using Eldeza.Repeater.Helpers;
 
 using ContainerDataProvider = Eldeza.Core.Container.ProjectScope.IDataProviderLifetimeTag;
 
@@ -66,7 +62,7 @@ namespace Eldeza.Api.Repository.Components
 		/// One shared instance per process, built on first access with the file-backed stream
 		/// opener. Everything that resolves through ResolverAccess sees this same container.
 		/// </summary>
-		private static ApplicationScope Instance { get; } = new();
+		internal static ApplicationScope Instance { get; } = new();
 
 		/// <summary>
 		/// Each access wraps the same singleton in a new accessor object, so callers never hold the
@@ -79,20 +75,11 @@ namespace Eldeza.Api.Repository.Components
 		private IAttributedInstanceFactory InstanceFactory { get; }
 
 		/// <summary>
-		/// The parameterless path used by the singleton always opens streams through
-		/// FileStreamOpener.
+		/// Passing null as the parent makes this scope the root. (The data stream factory opens
+		/// its files itself, so no stream opener is handed in.)
 		/// </summary>
-		private ApplicationScope() : this(() => new FileStreamOpener()) {}
-
-		/// <summary>
-		/// The stream opener factory is the only seam a caller can swap, which lets another
-		/// IStreamOpener be supplied without touching the other registrations. Passing null as the
-		/// parent makes this scope the root.
-		/// </summary>
-		internal ApplicationScope(Func<IStreamOpener> streamOpenerFactory) : base(null)
+		private ApplicationScope() : base(null)
 		{
-			Guard.ThrowIf.Argument.IsNull(streamOpenerFactory, nameof(streamOpenerFactory));
-
 			// TypesProvider and InstanceFactory must be set before any registration below, because
 			// several factory lambdas and GetTypeDefinitions read them when a service is first
 			// resolved.
@@ -115,10 +102,6 @@ namespace Eldeza.Api.Repository.Components
 			Register<IConcurrentResourceManagerProvider>(() => new ConcurrentResourceManagerProvider());
 
 			Register<IConcurrentGuidCreator>(() => new ConcurrentGuidCreator());
-
-			// The caller's factory is registered directly, so every IStreamOpener comes from
-			// whatever that delegate returns.
-			Register<IStreamOpener>(streamOpenerFactory);
 
 			Register<IConcurrentHttpClientProvider>(() => new ConcurrentHttpClientProvider());
 
@@ -143,8 +126,6 @@ namespace Eldeza.Api.Repository.Components
 																												Resolve<IConcurrentFamilyFacadeSchema>(),
 																												Resolve<IConcurrentPropertyInstanceByAccessorProviderFactory>(),
 																												Resolve<IFamilyHelper>()));
-
-			Register<IConcurrentTypeFullNamesCache>(() => new ConcurrentTypeFullNamesCache(Resolve<IConcurrentTypeDefinitionSchema>()));
 
 			Register<IConcurrentRepositoryDataProviderCreator>(() => new ConcurrentRepositoryDataProviderCreator(Resolve<IIsolatedLifetimeFactory<ContainerDataProvider, IRepositoryDataProvider>>(),
 																											Resolve<IConcurrentBinaryDataStreamFactory>(),
@@ -197,23 +178,7 @@ namespace Eldeza.Api.Repository.Components
 																								InstanceFactory.GetInstances<IAggregatingTypeDefinitionGenerator, AggregatingTypeDefinitionGeneratorAttribute>(),
 																								Resolve<IConcurrentCustomTypeSerializerFactory>()));
 
-			Register<IConcurrentTypeModelFactory>(() => new ConcurrentTypeModelFactory());
-
-			// The concrete factory is registered under its own type first. The three RegisterAs
-			// lines then expose it under each stream factory interface, so all three are served by
-			// the same registration.
-			Register(() => new ConcurrentBinaryDataStreamFactory(Resolve<IConcurrentTypeDefinitionSchema>(),
-																Resolve<IStreamOpener>(),
-																Resolve<IConcurrentTypeModelFactory>(),
-																Resolve<IConcurrentTypeFullNamesCache>()));
-
-			// RegisterAs refers to the concrete registration above, so that registration must come
-			// first.
-			RegisterAs<ConcurrentBinaryDataStreamFactory, IConcurrentBinaryDataStreamFactory>();
-
-			RegisterAs<ConcurrentBinaryDataStreamFactory, IConcurrentSeekableBinaryDataStreamFactory>();
-
-			RegisterAs<ConcurrentBinaryDataStreamFactory, IConcurrentSeekableByMarkersBinaryDataStreamFactory>();
+			Register<IConcurrentBinaryDataStreamFactory>(() => new ConcurrentBinaryDataStreamFactory());
 
 			Register<IConcurrentRepositoryDataSchema>(() => new ConcurrentDataTypeRepositorySchema(Resolve<IConcurrentDataTypeProvider<DataTypeAttribute>>()));
 
@@ -281,18 +246,7 @@ namespace Eldeza.Api.Repository.Components
 
 			Register<IProductInstanceComparer>(() => new ProductInstanceComparer(Resolve<IConcurrentFamilyFacadeFieldIdProvider>()));
 
-			Register<ISpaceObjectCloneService>(() => new SpaceObjectCloneServiceMock());
-
-			Register<IRepeaterProvider>(() => new RepeaterProvider(Resolve<ISpaceObjectCloneService>(),
-																	Resolve<IProductInstanceComparer>()));
-
-			Register<IConcurrentLinearVolumeParametersCalculator>(() => new ConcurrentLinearVolumeParametersCalculator());
-
-			Register<IConcurrentMeshCuttingConfigurator>(() => new ConcurrentMeshCuttingConfigurator(Resolve<IConcurrentFamilyFacadeFieldIdProvider>()));
-
 			Register<IMergeController>(() => new NotImplementedMergeController());
-
-			Register<IConcurrentParametricGraphicCuttingConfigurator>(() => new ConcurrentParametricGraphicCuttingConfigurator(Resolve<IConcurrentFamilyFacadeFieldIdProvider>()));
 
 			// Once sealed, no further Register call may follow. Any service added later has to be
 			// placed above this line.

@@ -9,7 +9,6 @@ using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.BasicData.Building;
 using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.FamilyInitializers;
-using Eldeza.ModelsRepository.FamilyInitializers.Ventilation;
 using Eldeza.ModelsRepository.Implementation.FamilyFacades.SerializedAsDifferentTypePropertyConverters;
 using Eldeza.ModelsRepository.Objects.Implementation.Families;
 using Eldeza.ModelsRepository.VentilationData;
@@ -39,7 +38,6 @@ namespace Eldeza.Api.Repository.Components
 			typeof(AbsFunction).Assembly,
 			typeof(FamilyIdAsInstanceIdPropertyConverter).Assembly,
 			typeof(AxisInitializer).Assembly,
-			typeof(LinearVentilationEquipmentInitializer).Assembly,
 			typeof(ClearInstanceValueOperationSerializer).Assembly,
 			typeof(Classification).Assembly,
 			typeof(IConcurrentValueObjectsComparatorsProvider).Assembly,

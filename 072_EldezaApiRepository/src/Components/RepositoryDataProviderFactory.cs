@@ -35,25 +35,23 @@ internal static class RepositoryDataProviderFactory
         ProjectDataProviderResolveReactor projectDataProviderResolveReactor = repositoryScope.Resolve<ProjectDataProviderResolveReactor>();
         // Each call resolves the lifetime again; within one scope this yields the same instance
         // every time.
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<IBranchesProjectDataProvider>());
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<ICommitsProjectDataProvider>());
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<ILocalChangesProjectDataProvider>());
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<IRemoteServerProjectDataProvider>());
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<ITransactionsProjectDataProvider>());
-        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<IWorkingCopyProjectDataProvider>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<BranchesProjectDataProvider>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<VCSController>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<LocalChangesProjectDataProvider>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<RemoteServerController>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<TransactionsProjectDataProvider>());
+        projectDataProviderResolveReactor.OnResolving(new FakeComponentContext(), repositoryScope.Resolve<ILifetime>(), repositoryScope.Resolve<WorkingCopyProjectDataProvider>());
 #pragma warning restore EV20008
 
         // Resolving these components may create further ones; every component created this way is
         // disposed along with the scope.
         return new RepositoryDataProvider(
-            repositoryScope.Resolve<Core.Container.ProjectScope.IProjectConfiguration>(),
+            repositoryScope.Resolve<IProjectConfiguration>(),
             repositoryScope.Resolve<IWorkingCopyController>(),
             repositoryScope.Resolve<IConcurrentTypeDefinitionSchema>(),
             repositoryScope.Resolve<IConcurrentRepositoryDataSchema>(),
             repositoryScope.Resolve<IRepositoryEventPublisher>(),
             repositoryScope.Resolve<ICommitsProvider>(),
-            repositoryScope.Resolve<ILocalChangesProvider>(),
-            repositoryScope.Resolve<ITransactionsProvider>(),
             repositoryScope.Resolve<IBranchesProvider>(),
             repositoryScope.Resolve<IRepositoryEventReactorController>(),
             repositoryScope.Resolve<IRepositoryEventPublisherController>(),
