@@ -48,7 +48,7 @@ internal sealed class ConcurrentConvertVentilationSystemEntersHandler
 				}
 			}
 		},
-		TransactionDescription.Empty);
+		TransactionDescription.ConvertVentilationSystemEnter);
 
 		// The transaction result is ignored, so this handler always reports success.
 		output = default;

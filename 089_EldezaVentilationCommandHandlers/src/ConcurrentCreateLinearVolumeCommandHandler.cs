@@ -85,7 +85,7 @@ internal sealed class ConcurrentCreateLinearVolumeCommandHandler
 			if (input.AddVentilationEquipment)
 				result = TryAddVentilationEquipment(product, access, input);
 		},
-		TransactionDescription.LinearVolume);
+		TransactionDescription.EditingPipe);
 
 		// Every path inside the transaction assigns the result; a null here means the transaction
 		// body never ran.

@@ -59,12 +59,12 @@ internal sealed class ConcurrentUpdateLinearVolumeCommandHandler : IConcurrentRe
                                                            continue;
                                                        }
 
-                                                       var instancesWithConnection = product.GetInstancesOfFamiliesCombination<ISpaceConnectionPoint, ISpaceGraphicModel>();
+                                                       var instancesWithConnection = product.GetInstancesOfFamiliesCombination<ISpaceConnectionPoint, ISpaceGraphicModel>( false );
                
                                                        // Needs exactly one parametric graphic; zero or
                                                        // several are reported and the product is left
                                                        // unchanged.
-                                                       if( product.GetInstancesOfFamily<IParametricGraphic>().Count != 1 )
+                                                       if( product.GetInstancesOfFamily<IParametricGraphic>( false ).Count != 1 )
                                                        {
                                                            errorMessages.Add( GetErrorMessage( product, Strings.NumberOfParametricGraphicsIsNotEqualToOne ) );
                                                            continue;
@@ -106,7 +106,7 @@ internal sealed class ConcurrentUpdateLinearVolumeCommandHandler : IConcurrentRe
                                                            }
                                                        }
                                                    }
-                                               }, TransactionDescription.UpdateLinearVolumesByOtherLinearVolumes );
+                                               }, TransactionDescription.UpdatingLinearVolume );
 
             // All messages are joined with commas into one failure, so a single bad product marks
             // the whole update as failed even though the others were rebuilt.
@@ -128,10 +128,8 @@ internal sealed class ConcurrentUpdateLinearVolumeCommandHandler : IConcurrentRe
             var startConnectionPoint = instancesWithConnection[ 0 ].GetPredefinedFamilyOrThrow<ISpaceConnectionPoint>();
             var endConnectionPoint = instancesWithConnection[ 1 ].GetPredefinedFamilyOrThrow<ISpaceConnectionPoint>();
 
-            return ConnectionPointsHelper.ArePointsMirrored( startConnectionPoint.Facade(),
-                                                             startGraphics.Facade().Transformation,
-                                                             endConnectionPoint.Facade(),
-                                                             endGraphics.Facade().Transformation );
+            return new ConnectionPointParameters( startGraphics.Facade().Transformation, startConnectionPoint.Facade() )
+                .ArePointsMirrored( new ConnectionPointParameters( endGraphics.Facade().Transformation, endConnectionPoint.Facade() ) );
         }
 
         /// <summary>

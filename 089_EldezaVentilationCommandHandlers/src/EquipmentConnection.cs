@@ -8,6 +8,8 @@ using Eldeza.Ventilation.CommandHandlers.Resources;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.Geometry;
+using Prisarix.Common.InternationalSystemOfUnits;
 
 namespace Eldeza.Ventilation.CommandHandlers;
 
@@ -44,6 +46,19 @@ internal sealed class EquipmentConnection
     }
 
     /// <summary>
+    /// The two points face each other on one axis: opposite directions, each on the other's axis.
+    /// </summary>
+    public bool IsCoaxialAndReversed( EquipmentConnection other )
+    {
+        Guard.ThrowIf.Argument.IsNull( other, nameof( other ) );
+
+        var direction = Matrix.ZAxis;
+        var otherPosition = other.Matrix.Translation;
+        return direction.IsCodirectional( -other.Matrix.ZAxis, 1e-5 )
+            && otherPosition.NearestPointAtLine( Matrix.Translation, direction ).Equals( otherPosition, Meter.Epsilon );
+    }
+
+    /// <summary>
     /// Gets data for space connection point instance.
     /// </summary>
     /// <param name="connectionId">Space connection point instance id.</param>
@@ -65,13 +80,13 @@ internal sealed class EquipmentConnection
         if( !access.TryGetProductInstance( connectionId, out var connectionInstance ) ||
             !connectionInstance.TryGetPredefinedFamily<ISpaceGraphicModel>( out var connectionGraphicModel ) )
         {
-            result = FallibleCommandOutput.Fail<EmptyOutput>( Strings.CantGetProductInstanceWithConnection );
+            result = FallibleCommandOutput.Fail( Strings.CantGetProductInstanceWithConnection );
             return false;
         }
 
         if( !connectionInstance.TryGetPredefinedFamily<ISpaceConnectionPoint>( out var connectionPoint ) )
         {
-            result = FallibleCommandOutput.Fail<EmptyOutput>( Strings.SelectedInstancesWithoutConnectionPoint );
+            result = FallibleCommandOutput.Fail( Strings.SelectedInstancesWithoutConnectionPoint );
             return false;
         }
 

@@ -15,8 +15,14 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(LinearVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface ILinearVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface ILinearVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
+        /// <summary>
+        /// The element's placement: the start connection point's, turned to face along the element.
+        /// </summary>
+        [FamilyProperty(nameof(Transformation), "Transformation", "LinearVentilationEquipment", PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
+        TransformationMatrix Transformation { get; }
+
         /// <summary>
         /// Эквивалентный диаметр
         /// </summary>

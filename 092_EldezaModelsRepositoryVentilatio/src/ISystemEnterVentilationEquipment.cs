@@ -17,7 +17,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(SystemEnterVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface ISystemEnterVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface ISystemEnterVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
         /// Тип системы

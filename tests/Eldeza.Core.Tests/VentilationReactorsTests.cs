@@ -101,6 +101,7 @@ public sealed class VentilationReactorsTests
     private sealed record Duct(Distance Length) : ILinearVentilationEquipment
     {
         public FamilyId FamilyId => default;
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
         public Length EquivalentDiameter => default;
         public Length AbsoluteRoughness => default;
     }

@@ -57,6 +57,7 @@ public sealed class VentilationReactorsTests : IDisposable
 
     private sealed class Duct(double length) : Part, ILinearVentilationEquipment
     {
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
         public Length EquivalentDiameter => default;
         public Length AbsoluteRoughness => default;
         public Distance Length => Distance.CreateOrThrow(Meter.FromMeter(length));

@@ -82,7 +82,10 @@ public sealed class VentilationTests : IDisposable
         public IReadOnlyList<SpeedColorPair> ColorTable => [];
     }
 
-    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment;
+    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment
+    {
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
+    }
 
     private sealed record Bend(Length RoundingRadius, PrincipalAngle Angle, Length ProfileHeight, Length ProfileWidth)
         : Facade, IDuctBendVentilationEquipment;

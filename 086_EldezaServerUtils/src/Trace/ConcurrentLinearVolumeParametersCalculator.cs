@@ -51,7 +51,7 @@ internal sealed class ConcurrentLinearVolumeParametersCalculator : IConcurrentLi
 		[MaybeNullWhen(false)] out Length length)
 	{
 		var beginPosition = beginTransformationMatrix.Translation;
-		var planeNormal = -beginTransformationMatrix.ZAxis();
+		var planeNormal = -beginTransformationMatrix.ZAxis;
 		var endPosition = endTransformationMatrix.Translation;
 		var distance = PlaneGeometryHelper.GetDistanceFromPointToPlane(beginPosition, planeNormal, endPosition);
 		return Length.TryCreate(distance, out length);

@@ -66,9 +66,9 @@ public static class LinearVolumeEndConnectionPointExtensions
                 .SetFormulaValue<
                     TransformationMatrix,
                     ILinearVolume>(
-                        property: graphicModel => graphicModel.Transformation,
-                        aggregate: volume.AsPresence(),
-                        formula: linearVolume =>
+                        graphicModel => graphicModel.Transformation,
+                        volume.AsPresence(),
+                        linearVolume =>
                             string.Format(
                                 formula,
                                 linearVolume.Transformation,
@@ -117,10 +117,10 @@ public static class LinearVolumeEndConnectionPointExtensions
                     TransformationMatrix,
                     ISpaceGraphicModel,
                     ILinearVolume>(
-                        property: graphicModel => graphicModel.Transformation,
-                        aggregate1: beginConnectionPointTransformation.AsPresence(),
-                        aggregate2: volume.AsPresence(),
-                        formula: (beginPoint, linearVolume) =>
+                        graphicModel => graphicModel.Transformation,
+                        beginConnectionPointTransformation.AsPresence(),
+                        volume.AsPresence(),
+                        (beginPoint, linearVolume) =>
                             string.Format(
                                 formula,
                                 beginPoint.Transformation,

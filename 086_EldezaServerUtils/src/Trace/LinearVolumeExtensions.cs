@@ -36,14 +36,14 @@ public static class LinearVolumeExtensions
         // end-point formulas is the full length. EndSidesExchanged is not written to the volume by
         // this method.
         _ = volume.EditableFacade()
-                .SetProperty(property: x => x.Transformation, value: parameters.Transformation)
-                .SetProperty(property: x => x.Length, value: parameters.Length)
-                .SetProperty(property: x => x.TargetLength, value: (Distance)parameters.Length)
-                .SetProperty(property: x => x.InProfile, value: parameters.InProfile)
-                .SetProperty(property: x => x.InHeight, value: parameters.InDimensions.Height)
-                .SetProperty(property: x => x.InWidth, value: parameters.InDimensions.Width)
-                .SetProperty(property: x => x.OutProfile, value: parameters.OutProfile)
-                .SetProperty(property: x => x.OutHeight, value: parameters.OutDimensions.Height)
-                .SetProperty(property: x => x.OutWidth, value: parameters.OutDimensions.Width);
+                .SetProperty(x => x.Transformation, parameters.Transformation)
+                .SetProperty(x => x.Length, parameters.Length)
+                .SetProperty(x => x.TargetLength, (Distance)parameters.Length)
+                .SetProperty(x => x.InProfile, parameters.InProfile)
+                .SetProperty(x => x.InHeight, parameters.InDimensions.Height)
+                .SetProperty(x => x.InWidth, parameters.InDimensions.Width)
+                .SetProperty(x => x.OutProfile, parameters.OutProfile)
+                .SetProperty(x => x.OutHeight, parameters.OutDimensions.Height)
+                .SetProperty(x => x.OutWidth, parameters.OutDimensions.Width);
     }
 }

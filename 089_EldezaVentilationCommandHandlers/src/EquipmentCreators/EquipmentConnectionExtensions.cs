@@ -5,6 +5,7 @@ using Eldeza.RepositoryCommands.Base;
 using Eldeza.Ventilation.CommandHandlers.Resources;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators;
 
@@ -18,14 +19,14 @@ internal static class EquipmentConnectionExtensions
     /// Failures are built once from the resource strings, so the culture in effect at first use
     /// fixes their text.
     /// </summary>
-    private static readonly FallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotInTheSamePlane = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotInTheSamePlane);
-    private static readonly FallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotCoaxial = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotCoaxial);
-    private static readonly FallibleCommandOutput<EmptyOutput> WrongConnectionPointsCount = FallibleCommandOutput.Fail(Strings.WrongConnectionPointsCount);
-    private static readonly FallibleCommandOutput<EmptyOutput> ConnectionPointsAreParallel = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreParallel);
-    private static readonly FallibleCommandOutput<EmptyOutput> SizesOfTheConnectionPointsAreNotTheSame = FallibleCommandOutput.Fail(Strings.SizesOfTheConnectionPointsAreNotTheSame);
-    private static readonly FallibleCommandOutput<EmptyOutput> PositionsOfTheConnectionPointsAreTheSame = FallibleCommandOutput.Fail(Strings.PositionsOfTheConnectionPointsAreTheSame);
-    private static readonly FallibleCommandOutput<EmptyOutput> ConnectionPointsAreCoaxial = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreCoaxial);
-        private static readonly FallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotReversed = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotReversed);
+    private static readonly IFallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotInTheSamePlane = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotInTheSamePlane);
+    private static readonly IFallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotCoaxial = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotCoaxial);
+    private static readonly IFallibleCommandOutput<EmptyOutput> WrongConnectionPointsCount = FallibleCommandOutput.Fail(Strings.WrongConnectionPointsCount);
+    private static readonly IFallibleCommandOutput<EmptyOutput> ConnectionPointsAreParallel = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreParallel);
+    private static readonly IFallibleCommandOutput<EmptyOutput> SizesOfTheConnectionPointsAreNotTheSame = FallibleCommandOutput.Fail(Strings.SizesOfTheConnectionPointsAreNotTheSame);
+    private static readonly IFallibleCommandOutput<EmptyOutput> PositionsOfTheConnectionPointsAreTheSame = FallibleCommandOutput.Fail(Strings.PositionsOfTheConnectionPointsAreTheSame);
+    private static readonly IFallibleCommandOutput<EmptyOutput> ConnectionPointsAreCoaxial = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreCoaxial);
+        private static readonly IFallibleCommandOutput<EmptyOutput> ConnectionPointsAreNotReversed = FallibleCommandOutput.Fail(Strings.ConnectionPointsAreNotReversed);
 
     /// <summary>
     /// Order matters: indexing [0] and [1] is valid only after the count check, and size is
@@ -33,7 +34,7 @@ internal static class EquipmentConnectionExtensions
     /// </summary>
     internal static bool CheckConsistencyForEquipmentWithTwoCoaxialPoints(
         this ReadOnlyList<EquipmentConnection> connections,
-        [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+        [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
         if (!connections.IsConnectionCountConsistency(2, out result)) return false;
@@ -48,14 +49,14 @@ internal static class EquipmentConnectionExtensions
     /// <param name="first">Первый объект для проверки.</param>
     /// <param name="second">Второй объект для проверки.</param>
     /// <param name="result">Результат проверки.</param>
-    internal static bool IsAxisIntersectWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    internal static bool IsAxisIntersectWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsNull(first, nameof(first));
         Guard.ThrowIf.Argument.IsNull(second, nameof(second));
 
         // The two Z axes serve as connection directions; lines that do not cross report the
         // not-in-the-same-plane message.
-        if(LineIntersectionHelper.AreLinesIntersect(first.Matrix.Translation, first.Matrix.ZAxis(), second.Matrix.Translation, second.Matrix.ZAxis()))
+        if(LineIntersectionHelper.AreLinesIntersect(first.Matrix.Translation, first.Matrix.ZAxis, second.Matrix.Translation, second.Matrix.ZAxis))
         {
             result = null;
             return true;
@@ -70,7 +71,7 @@ internal static class EquipmentConnectionExtensions
     /// <param name="first">Первый объект для проверки.</param>
     /// <param name="second">Второй объект для проверки.</param>
     /// <param name="result">Результат проверки.</param>
-    internal static bool IsCoaxialAndReversedWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    internal static bool IsCoaxialAndReversedWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsNull(first, nameof(first));
         Guard.ThrowIf.Argument.IsNull(second, nameof(second));
@@ -95,7 +96,7 @@ internal static class EquipmentConnectionExtensions
     internal static bool IsConnectionCountConsistency(
         this ReadOnlyList<EquipmentConnection> connections,
         int expectedCount,
-        [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+        [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
         if(connections.Count == expectedCount)
@@ -113,17 +114,17 @@ internal static class EquipmentConnectionExtensions
     /// <param name="first">Первый объект для проверки.</param>
     /// <param name="second">Второй объект для проверки.</param>
     /// <param name="result">Результат проверки.</param>
-    internal static bool IsNotParallelTo(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    internal static bool IsNotParallelTo(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsNull(first, nameof(first));
         Guard.ThrowIf.Argument.IsNull(second, nameof(second));
 
-        var firstZAxis = first.Matrix.ZAxis();
-        var secondZAxis = second.Matrix.ZAxis();
+        var firstZAxis = first.Matrix.ZAxis;
+        var secondZAxis = second.Matrix.ZAxis;
 
         // Opposite Z axes on one line are also parallel under this check, so coaxial pairs fail it
         // too.
-        if(!firstZAxis.IsParallel(ref secondZAxis))
+        if(!firstZAxis.IsParallel(secondZAxis))
         {
             result = null;
             return true;
@@ -138,7 +139,7 @@ internal static class EquipmentConnectionExtensions
     /// <param name="first">Первый объект для проверки.</param>
     /// <param name="second">Второй объект для проверки.</param>
     /// <param name="result">Результат проверки.</param>
-    internal static bool IsHasSameProfileSizeWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    internal static bool IsHasSameProfileSizeWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsNull(first, nameof(first));
         Guard.ThrowIf.Argument.IsNull(second, nameof(second));
@@ -160,7 +161,7 @@ internal static class EquipmentConnectionExtensions
     /// <param name="result">Результат проверки.</param>
     internal static bool AllConnectionsWithDifferentPositions(
         this ReadOnlyList<EquipmentConnection> connections,
-        [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+        [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
         // Every pair is compared once; with fewer than two points the loops do not run and the
@@ -174,7 +175,7 @@ internal static class EquipmentConnectionExtensions
                 var firstPosition = first.Matrix.Translation;
                 var secondPosition = second.Matrix.Translation;
                 // Positions closer than Meter.Epsilon count as the same point.
-                if (!firstPosition.Equals(ref secondPosition, Meter.Epsilon)) continue;
+                if (!firstPosition.Equals(secondPosition, Meter.Epsilon)) continue;
                 result = PositionsOfTheConnectionPointsAreTheSame;
                 return false;
             }

@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.Ventilation.CommandHandlers.Commands;
 using Eldeza.Ventilation.Commands;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
@@ -20,10 +19,10 @@ internal sealed class VentilationLinearEquipmentCreator : IVentilationLinearEqui
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.LinearElement;
 
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
-        Argument.IsNull(product, nameof(product));
-        Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
+        ThrowIf.Argument.IsNull(product, nameof(product));
+        ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
 
         // This shared check must pass before connections[0] and [1] are read.
         if (!connections.CheckConsistencyForEquipmentWithTwoCoaxialPoints(out var result))
