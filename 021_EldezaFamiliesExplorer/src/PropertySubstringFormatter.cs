@@ -14,7 +14,7 @@ namespace Eldeza.FamiliesExplorer
             ThrowIf.Argument.IsNull(location, nameof (location));
             ThrowIf.Argument.IsNull(propertyName, nameof (propertyName));
 
-            // Example: "Flow" at Subtype gives "Flow ⇑(∞)"; at Self it is unchanged.
+            // Example: "Flow" at AnyLevel gives "Flow ⇑(∞)"; at Self it is unchanged.
             return $"{propertyName}{GetPathStringRepresentation(location.Location, location.Level)}";
         }
 
@@ -24,11 +24,11 @@ namespace Eldeza.FamiliesExplorer
             {
                 case FamilyLocation.Self:
                     return string.Empty;
-                case FamilyLocation.Subtype:
+                case FamilyLocation.AnyLevel:
                     return " ⇑(∞)";
-                case FamilyLocation.FromLowestSubtype:
+                case FamilyLocation.ParentAnyLevel:
                     return " ⇑(1-∞)";
-                case FamilyLocation.Level:
+                case FamilyLocation.SpecificLevel:
                     // Level 0 gives no suffix; level 3 gives " ⇑(3)".
                     return level == 0 ? string.Empty : $" ⇑({level})";
                 default:
@@ -37,7 +37,7 @@ namespace Eldeza.FamiliesExplorer
         }
 
         /// <summary>
-        /// Absence locations support only Self and Subtype; any other value throws.
+        /// Absence locations support only Self and AllLevels; any other value throws.
         /// </summary>
         public static string GetPathStringRepresentation(AbsenceFamilyLocation location)
         {
@@ -45,7 +45,7 @@ namespace Eldeza.FamiliesExplorer
             {
                 case AbsenceFamilyLocation.Self:
                     return string.Empty;
-                case AbsenceFamilyLocation.Subtype:
+                case AbsenceFamilyLocation.AllLevels:
                     return " ⇑(∞)";
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -6,11 +6,11 @@ namespace Eldeza.TableView.DataProvider
     public static partial class TableViewMaskTraverser
     {
         /// <summary>
-        /// Matches a prefix letter, a dot, optional digits and any non-brace text up to a closing
-        /// brace, or the literal "{n}"; the capture group makes Split keep placeholders in its
+        /// Matches a prefix letter, an optional dot (the editor writes "{p0}"), optional digits and
+        /// any non-brace text up to a closing brace, or the literal "{n}"; the capture group makes Split keep placeholders in its
         /// output.
         /// </summary>
-        private static readonly Regex PlaceholderRegex = new Regex("({[lncsp]\\.\\d*[^\\{\\}]*[\\}]|{n})");
+        private static readonly Regex PlaceholderRegex = new Regex("({[lncsp]\\.?\\d*[^\\{\\}]*[\\}]|{n})");
 
         /// <summary>Traverses a mask (<paramref name="mask" />) and sends placeholders to a given handler
         /// <paramref name="handler" />.</summary>

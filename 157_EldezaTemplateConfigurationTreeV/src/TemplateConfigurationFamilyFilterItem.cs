@@ -120,7 +120,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
         /// The page shows only the location field that matches the chosen condition, so the hidden
         /// field keeps its old value without affecting the caption.
         /// </summary>
-        public bool FamilyLocationVisibility => Condition == FilterByFamilyCondition.FamilyLocation;
+        public bool FamilyLocationVisibility => Condition == FilterByFamilyCondition.Contains;
 
         [NameFromResourceInPropertyPage(nameof(Strings.FamilyLocation), typeof(Strings))]
         [CategoryFromResourceInPropertyPage(nameof(Strings.FilterByFamily), typeof(Strings))]
@@ -141,7 +141,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
 
         public abstract string AbsenceFamilyLocationClarification { get; }
 
-        public bool AbsenceFamilyLocationVisibility => Condition == FilterByFamilyCondition.AbsenceFamilyLocation;
+        public bool AbsenceFamilyLocationVisibility => Condition == FilterByFamilyCondition.NotContains;
 
         [NameFromResourceInPropertyPage(nameof(Strings.FamilyLocationLevel), typeof(Strings))]
         [CategoryFromResourceInPropertyPage(nameof(Strings.FilterByFamily), typeof(Strings))]
@@ -165,7 +165,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
         /// it is still passed to the path formatter.
         /// </summary>
         public bool FamilyLocationLevelVisibility =>
-            Condition == FilterByFamilyCondition.FamilyLocation && FamilyLocation == FamilyLocation.AnyLevel;
+            Condition == FilterByFamilyCondition.Contains && FamilyLocation == FamilyLocation.AnyLevel;
 
         /// <summary>
         /// The caption is the display name followed by the italic condition text and, for the two
@@ -178,13 +178,13 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
             builder.AppendText(FamilyDisplayNames.Get(FacadeData));
             builder.AppendItalic("     " + _conditionConverter.Convert(Condition));
 
-            if (Condition == FilterByFamilyCondition.FamilyLocation)
+            if (Condition == FilterByFamilyCondition.Contains)
             {
                 builder.AppendItalic(
                     PropertySubstringFormatter.GetPathStringRepresentation(FamilyLocation, FamilyLocationLevel) ??
                     string.Empty);
             }
-            else if (Condition == FilterByFamilyCondition.AbsenceFamilyLocation)
+            else if (Condition == FilterByFamilyCondition.NotContains)
             {
                 builder.AppendItalic(
                     PropertySubstringFormatter.GetPathStringRepresentation(AbsenceFamilyLocation) ??
@@ -199,7 +199,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
 
         private void UpdateIcon()
         {
-            Icon = Condition == FilterByFamilyCondition.FamilyLocation ? Images.Circle : Images.EmptyCircle;
+            Icon = Condition == FilterByFamilyCondition.Contains ? Images.Circle : Images.EmptyCircle;
         }
 
         /// <summary>

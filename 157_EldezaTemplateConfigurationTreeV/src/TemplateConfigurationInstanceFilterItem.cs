@@ -106,13 +106,13 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
 
                     switch (item.Condition)
                     {
-                        case FilterByFamilyCondition.FamilyLocation:
+                        case FilterByFamilyCondition.Contains:
                             substring.Append(PropertySubstringFormatter.GetPathStringRepresentation(
                                 item.FamilyLocation,
                                 item.FamilyLocationLevel));
                             break;
 
-                        case FilterByFamilyCondition.AbsenceFamilyLocation:
+                        case FilterByFamilyCondition.NotContains:
                             substring.Append(PropertySubstringFormatter.GetPathStringRepresentation(
                                 item.AbsenceFamilyLocation));
                             break;

@@ -63,7 +63,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
 
         public DataValueFieldId PropertyId { get; }
 
-        public bool IsLinkedObjectProperty => _propertyData.IsReferencedObjectId;
+        public bool IsLinkedObjectProperty => _propertyData.ReferencedObjectType is not null;
 
         public override System.Drawing.Bitmap Icon =>
             IsLinkedObjectProperty ?
@@ -74,7 +74,7 @@ namespace Eldeza.TemplateConfigurationTreeView.Items
         /// Property conditions apply only while the owning family filter requires a family
         /// location. For other conditions they are hidden but still kept.
         /// </summary>
-        public override bool IsVisible => _parent.Condition == FilterByFamilyCondition.FamilyLocation;
+        public override bool IsVisible => _parent.Condition == FilterByFamilyCondition.Contains;
 
         /// <summary>
         /// This item always holds property data, so the result is always true.

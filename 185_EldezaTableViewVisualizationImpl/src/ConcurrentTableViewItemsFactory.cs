@@ -62,7 +62,7 @@ internal sealed class ConcurrentTableViewItemsFactory : IConcurrentTableViewItem
         string name = null,
         InstanceId? id = null,
         PositiveScalar? width = null,
-        ColumnDisplayMode displayMode = ColumnDisplayMode.OnPaper)
+        ColumnDisplayMode displayMode = ColumnDisplayMode.DisplayInTableViewAndDocument)
     {
         ThrowIf.Argument.IsNull(parent);
 
@@ -160,8 +160,8 @@ internal sealed class ConcurrentTableViewItemsFactory : IConcurrentTableViewItem
         InstanceId? id = null,
         TableViewReflectionMask mask = null,
         string defaultValueForAbsentProperties = null,
-        JoinType joinType = JoinType.None,
-        SortingType sortingType = SortingType.NotDefined,
+        JoinType joinType = JoinType.OutputTheValue,
+        SortingType sortingType = SortingType.None,
         string separator = null,
         TableViewPostSummationMask postSummationMask = null)
     {
@@ -257,7 +257,7 @@ internal sealed class ConcurrentTableViewItemsFactory : IConcurrentTableViewItem
     }
 
     /// <summary>
-    /// Keeps the parent's sorting order in step with the column: NotDefined removes the column, any
+    /// Keeps the parent's sorting order in step with the column: None removes the column, any
     /// other value appends it at the end.
     /// </summary>
     private static void OnSortingTypeChanged(object sender, PropertyChangedEventArgs args)
@@ -271,7 +271,7 @@ internal sealed class ConcurrentTableViewItemsFactory : IConcurrentTableViewItem
 
         TableViewGroupReflectionTreeItem parent = columnReflection.Parent;
 
-        if (columnReflection.SortingType == SortingType.NotDefined)
+        if (columnReflection.SortingType == SortingType.None)
         {
             // A column that is absent is already in the right state; returning here avoids
             // replacing the record for nothing.

@@ -85,6 +85,22 @@ internal sealed class ConcurrentTableViewMaskToSubstringsConverter :
             _substrings.Add(new TextMaskSubstring(text));
         }
 
+        /// <summary>
+        /// The extractor of the placeholder's prefix reads the piece; a prefix no extractor knows,
+        /// or an index past the mask's references, leaves the placeholder unresolved.
+        /// </summary>
+        public bool TryHandlePlaceholder(char prefix, int index)
+        {
+            if (!_substringExtractors.TryGetValue(prefix, out var extractor) ||
+                !extractor.TryCreateMaskSubstring(_mask, index, _countersNames, out var substring))
+            {
+                return false;
+            }
+
+            _substrings.Add(substring);
+            return true;
+        }
+
         public void HandleUnresolvedPlaceholder()
         {
             // An unresolved placeholder is kept as visible angle-bracketed text, so the mask can

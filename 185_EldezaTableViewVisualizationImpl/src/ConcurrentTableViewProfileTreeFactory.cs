@@ -172,7 +172,7 @@ internal sealed class ConcurrentTableViewProfileTreeFactory : IConcurrentTableVi
             // Single throws when no column, or more than one column, has the reflection's
             // ColumnId, so a reflection pointing at a removed or duplicated column stops the whole
             // tree build.
-            var columnInfo = profile.Columns.Single(column => column.Id == reflection.ColumnId);
+            var columnInfo = profile.Columns.Single(column => column.ColumnFamilyId == reflection.ColumnId);
             groupItem.ReflectionItem.AddItem(
                 _tableViewItemsFactory.CreateReflectionItem(
                     columnInfo.Name,
@@ -212,7 +212,7 @@ internal sealed class ConcurrentTableViewProfileTreeFactory : IConcurrentTableVi
     }
         
     /// <summary>
-    /// Creates a family filter with default settings: identity condition, location Self, default
+    /// Creates a family filter with default settings: the Contains condition, location Self, default
     /// absence location, no property filters, and no filter id. It lists every visible property of
     /// the family without an expression.
     /// </summary>
@@ -225,7 +225,7 @@ internal sealed class ConcurrentTableViewProfileTreeFactory : IConcurrentTableVi
             parent, 
             facadeData, 
             default,
-            FilterByFamilyCondition.Identity, 
+            FilterByFamilyCondition.Contains, 
             FamilyLocationInHierarchy.Self, 
             default, 
             ConstantList<FilterByProperty>.Empty);

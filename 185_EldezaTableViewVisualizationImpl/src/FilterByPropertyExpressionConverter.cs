@@ -3,7 +3,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ExpressionEditor.Visualization.Substring;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.TableView.Visualization.Implementation.Substrings;
 
 namespace Eldeza.TableView.Visualization.Implementation;
 

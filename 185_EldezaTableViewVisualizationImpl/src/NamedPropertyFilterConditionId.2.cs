@@ -1,6 +1,5 @@
 using Eldeza.ExpressionEditor.Visualization;
 using Eldeza.ExpressionEditor.Visualization.Substring;
-using Eldeza.ExpressionEvaluator.Functions.PropertyFilter;
 using Eldeza.ModelsRepository.DataProvider;
 using System.Windows;
 using System.Windows.Documents;

@@ -48,7 +48,7 @@ internal sealed class TableViewDataFromTreeItemExtractor : ITableViewDataFromTre
         {
             // Families marked NotAllow are skipped, so only families with other conditions are
             // added to the filter.
-            if (filterItem.Condition == FilterByFamilyCondition.NotAllow)
+            if (filterItem.Condition == FilterByFamilyCondition.NotContains)
             {
                 continue;
             }

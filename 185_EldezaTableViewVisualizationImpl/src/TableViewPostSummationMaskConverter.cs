@@ -5,6 +5,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.TableView.DataProvider;
 using Eldeza.TableView.Visualization.TreeItems;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 
 namespace Eldeza.TableView.Visualization.Implementation;
 
@@ -40,5 +41,13 @@ internal sealed class TableViewPostSummationMaskConverter : TableMaskConverter, 
         treeItem = null;
         mask = null;
         return false;
+    }
+
+    public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+    {
+        // As the reflection mask's converter: a null value throws, any other type converts back
+        // to null.
+        Guard.ThrowIf.Argument.IsNull(value, nameof(value));
+        return value as PostSummationMaskOfTreeItem;
     }
 }

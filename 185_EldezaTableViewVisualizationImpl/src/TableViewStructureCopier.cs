@@ -12,7 +12,7 @@ using Eldeza.TemplateConfigurationTreeView;
 using Eldeza.TemplateConfigurationTreeView.Items;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Extensions.StackExtensions;
+using Prisarix.Collections.WriteProtected.Extensions;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 

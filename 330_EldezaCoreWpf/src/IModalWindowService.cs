@@ -10,4 +10,11 @@ public interface IModalWindowService
 {
     MessageBoxResult ShowMessageBox(string messageBoxText, string caption = "",
         MessageBoxButton button = MessageBoxButton.OK, MessageBoxImage icon = MessageBoxImage.None);
+
+    /// <summary>
+    /// The message box with the given default answer, owned by the given window when there is
+    /// one.
+    /// </summary>
+    MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button,
+        MessageBoxImage icon, MessageBoxResult defaultResult, Window? owner);
 }

@@ -18,4 +18,15 @@ internal sealed class ModalWindowService : IModalWindowService
 
         return MessageBox.Show(messageBoxText, caption, button, icon);
     }
+
+    public MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button,
+        MessageBoxImage icon, MessageBoxResult defaultResult, Window? owner)
+    {
+        Guard.ThrowIf.Argument.IsNull(messageBoxText, nameof(messageBoxText));
+        Guard.ThrowIf.Argument.IsNull(caption, nameof(caption));
+
+        return owner is null
+            ? MessageBox.Show(messageBoxText, caption, button, icon, defaultResult)
+            : MessageBox.Show(owner, messageBoxText, caption, button, icon, defaultResult);
+    }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Eldeza.Core.Container;
@@ -19,10 +21,11 @@ internal sealed class LoadableTypesProvider : IEldezaTypesProvider
         Assemblies = AppDomain.CurrentDomain.GetAssemblies()
             .Where(a => a.GetName().Name is { } name && (name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase) || name.Equals("Eldeza", StringComparison.OrdinalIgnoreCase)))
             .ToConstantList();
-        Types = Assemblies.AsEnumerable()
+        var types = Assemblies.AsEnumerable()
             .SelectMany(LoadableTypes)
             .Where(t => !t.IsDefined(typeof(InterceptorProxyClassAttribute), false))
-            .ToConstantList();
+            .ToList();
+        Types = WithoutClassesNeedingWpfToConstruct(types).ToConstantList();
     }
 
     public ConstantList<Assembly> Assemblies { get; }
@@ -36,6 +39,43 @@ internal sealed class LoadableTypesProvider : IEldezaTypesProvider
     public TypeEnumeration TypesWithBase<TBase>() => EnumerateTypes().WhereAssignableTo<TBase>();
 
     public TypeEnumeration TypesWithBase(Type baseType) => EnumerateTypes().WhereAssignableTo(baseType);
+
+    /// <summary>
+    /// A class whose constructor takes a WPF type (a converter's interface, say) loads, but the start
+    /// reads its constructors, which can't load here; a class whose constructor takes a service only
+    /// such classes give can't be built here either (the project lifetime activates its singletons).
+    /// </summary>
+    private static List<Type> WithoutClassesNeedingWpfToConstruct(List<Type> types)
+    {
+        var parameters = new Dictionary<Type, Type[]>();
+        foreach (var type in types)
+        {
+            try
+            {
+                parameters[type] = type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                    .SelectMany(constructor => constructor.GetParameters()).Select(parameter => parameter.ParameterType).ToArray();
+            }
+            catch (FileNotFoundException)
+            {
+                // Left out of the map: its constructors don't load here.
+            }
+        }
+
+        var dropped = types.Where(type => !parameters.ContainsKey(type)).ToList();
+        var kept = types.Where(parameters.ContainsKey).ToList();
+        while (true)
+        {
+            var unavailable = kept.Where(type => parameters[type].Any(parameter => parameter.IsInterface &&
+                dropped.Any(parameter.IsAssignableFrom) && !kept.Any(other => !other.IsInterface && !other.IsAbstract && parameter.IsAssignableFrom(other)))).ToList();
+            if (unavailable.Count == 0)
+            {
+                return kept;
+            }
+
+            dropped.AddRange(unavailable);
+            kept = kept.Except(unavailable).ToList();
+        }
+    }
 
     private static Type[] LoadableTypes(Assembly assembly)
     {

@@ -63,5 +63,12 @@ namespace Eldeza.TableView.Visualization.Resources {
         ///   Looks up a localized string similar to Sum not available.
         /// </summary>
         internal static string SumNotAvailable => ResourceManager.GetString("SumNotAvailable", resourceCulture) ?? throw new NullReferenceException("Resource string SumNotAvailable is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to The {property} contains an invalid special symbol: {symbol}
+        /// </summary>
+        internal static string InvalidSpecialSymbolInProperty(object property, object symbol) => string.Format(
+            ResourceManager.GetString("InvalidSpecialSymbolInProperty", resourceCulture) ?? throw new NullReferenceException("Resource string InvalidSpecialSymbolInProperty is null"),
+            property, symbol);
     }
 }

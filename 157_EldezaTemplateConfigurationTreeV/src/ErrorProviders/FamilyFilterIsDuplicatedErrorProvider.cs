@@ -30,8 +30,8 @@ internal sealed class FamilyFilterIsDuplicatedErrorProvider : ITemplateConfigura
         // condition throws.
         bool doesFilterHaveError = treeItem.Condition switch
         {
-            FilterByFamilyCondition.Applies              => possibleFilters.Any(item => AreLocationsIdentical(item, treeItem)),
-            FilterByFamilyCondition.DoesNotApply => possibleFilters.Any(),
+            FilterByFamilyCondition.Contains              => possibleFilters.Any(item => AreLocationsIdentical(item, treeItem)),
+            FilterByFamilyCondition.NotContains => possibleFilters.Any(),
             _                                            => throw new ArgumentOutOfRangeException()
         };
 
@@ -53,7 +53,7 @@ internal sealed class FamilyFilterIsDuplicatedErrorProvider : ITemplateConfigura
             first.Condition == second.Condition;
 
     /// <summary>
-    /// Equal locations match, except that HasSpecificAncestor also needs equal levels, so level 1
+    /// Equal locations match, except that SpecificLevel also needs equal levels, so level 1
     /// and level 2 differ. Different locations still match when both are self or any-ancestor.
     /// </summary>
     private static bool AreLocationsIdentical(
@@ -62,11 +62,11 @@ internal sealed class FamilyFilterIsDuplicatedErrorProvider : ITemplateConfigura
     {
         if (first.FamilyLocation == second.FamilyLocation)
         {
-            return first.FamilyLocation != ModelsRepository.DataProvider.FamilyLocation.HasSpecificAncestor ||
+            return first.FamilyLocation != ModelsRepository.DataProvider.FamilyLocation.SpecificLevel ||
                    first.FamilyLocationLevel == second.FamilyLocationLevel;
         }
 
-        // For example, MustBePlacedOnMySelf and HasSpecificAncestor at level 0 both count as self,
+        // For example, Self and SpecificLevel at level 0 both count as self,
         // so they collide.
         return IsSelfOrAnyLevelLocation(first) &&
                IsSelfOrAnyLevelLocation(second);
@@ -74,5 +74,5 @@ internal sealed class FamilyFilterIsDuplicatedErrorProvider : ITemplateConfigura
 
     private static bool IsSelfOrAnyLevelLocation(TemplateConfigurationFamilyFilterItem familyFilterItem) =>
         ValidatorHelper.IsSelfLocation(familyFilterItem) ||
-        familyFilterItem.FamilyLocation == ModelsRepository.DataProvider.FamilyLocation.HasAnyAncestor;
+        familyFilterItem.FamilyLocation == ModelsRepository.DataProvider.FamilyLocation.AnyLevel;
 }

@@ -52,18 +52,18 @@ internal sealed class FamilyFilterIsExcludedByOtherFilterErrorProvider : ITempla
     /// </summary>
     private static bool IsFirstFilterMutuallyExclusiveWithSecond(TemplateConfigurationFamilyFilterItem first, TemplateConfigurationFamilyFilterItem second)
     {
-        if (first.Condition != FilterByFamilyCondition.DoesNotApply ||
-            second.Condition != FilterByFamilyCondition.Applies)
+        if (first.Condition != FilterByFamilyCondition.NotContains ||
+            second.Condition != FilterByFamilyCondition.Contains)
         {
             return false;
         }
 
-        // IsNotPlacedOnMySelf conflicts only with a self location. IsNotHostedByAnyFamily
+        // Self conflicts only with a self location. AllLevels
         // conflicts with every "applies" filter. Other values throw.
         return first.AbsenceFamilyLocation switch
                {
-                   AbsenceFamilyLocation.IsNotPlacedOnMySelf     => ValidatorHelper.IsSelfLocation(second),
-                   AbsenceFamilyLocation.IsNotHostedByAnyFamily  => true,
+                   AbsenceFamilyLocation.Self     => ValidatorHelper.IsSelfLocation(second),
+                   AbsenceFamilyLocation.AllLevels  => true,
                    _                                             => throw new ArgumentOutOfRangeException()
                };
     }

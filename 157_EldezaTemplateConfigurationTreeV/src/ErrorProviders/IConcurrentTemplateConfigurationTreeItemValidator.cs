@@ -7,6 +7,7 @@ using Eldeza.Localization;
 using static Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyListStatic;
 using static Eldeza.TemplateConfigurationTreeView.Items.Resources.Strings;
 using Eldeza.Interceptors;
+using Prisarix.Common.CodeConventions.Attributes;
 
 namespace Eldeza.TemplateConfigurationTreeView.Items.ErrorProviders;
 

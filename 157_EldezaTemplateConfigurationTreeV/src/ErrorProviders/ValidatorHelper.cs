@@ -6,15 +6,15 @@ internal static class ValidatorHelper
 {
     /// <summary>
     /// Level 0 of a specific ancestor means the item itself, so it counts the same as
-    /// MustBePlacedOnMySelf. A null item throws.
+    /// Self. A null item throws.
     /// </summary>
     internal static bool IsSelfLocation(TemplateConfigurationFamilyFilterItem familyFilterItem)
     {
         Guard.ThrowIf.Argument.IsNull(familyFilterItem);
 
-        return familyFilterItem.FamilyLocation == FamilyLocation.MustBePlacedOnMySelf ||
+        return familyFilterItem.FamilyLocation == FamilyLocation.Self ||
                familyFilterItem != null &&
-               familyFilterItem.FamilyLocation == FamilyLocation.HasSpecificAncestor &&
+               familyFilterItem.FamilyLocation == FamilyLocation.SpecificLevel &&
                familyFilterItem.FamilyLocationLevel == 0;
     }
 }

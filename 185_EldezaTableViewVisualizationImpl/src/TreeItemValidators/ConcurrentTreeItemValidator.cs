@@ -2,7 +2,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.TableView.Visualization.Implementation.TreeItems;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Common.Collections.WriteProtected;
 
 namespace Eldeza.TableView.Visualization.Implementation.TreeItemValidators;
 

@@ -2,7 +2,6 @@ using Prisarix.Common.Guard;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.TableView.Visualization.Implementation.TreeItems;
-using Eldeza.TableView.Visualization.Implementation.TreeItems.Extensions;
 using Eldeza.TableView.Visualization.Implementation.Resources;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 

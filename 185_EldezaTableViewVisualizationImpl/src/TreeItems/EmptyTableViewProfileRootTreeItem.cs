@@ -5,7 +5,6 @@ using Eldeza.TableView.Visualization.TreeItems;
 using Eldeza.TemplateConfigurationTreeView;
 using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Common.Guard;
-using Prisarix.Common.WriteProtectedCollections;
 
 namespace Eldeza.TableView.Visualization.Implementation.TreeItems
 {
@@ -18,7 +17,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         ITableViewTreeItem
     {
         public EmptyTableViewProfileRootTreeItem()
-            : base(Strings.Loading)
+            : base(Strings.Loading, null)
         {
         }
     }

@@ -7,7 +7,6 @@ using Eldeza.TableView.Visualization.TreeItems;
 using Eldeza.TemplateConfigurationTreeView;
 using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Common.Guard;
-using Prisarix.Common.WriteProtectedCollections;
 
 namespace Eldeza.TableView.Visualization.Implementation.TreeItems
 {

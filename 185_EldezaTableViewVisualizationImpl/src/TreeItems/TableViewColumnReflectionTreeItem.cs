@@ -230,21 +230,21 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         /// Counter columns show a count rather than a mask, so mask and default value are hidden
         /// for them.
         /// </summary>
-        public bool MaskOfTreeItemVisibility => JoinType != JoinType.Counter;
-        public bool DefaultValueForAbsentPropertiesVisibility => JoinType != JoinType.Counter;
-        public bool PostSummationMaskVisibility => JoinType == JoinType.SummationOfPropertyValues;
-        public bool SummationKindVisibility => JoinType == JoinType.SummationOfPropertyValues;
+        public bool MaskOfTreeItemVisibility => JoinType != JoinType.Count;
+        public bool DefaultValueForAbsentPropertiesVisibility => JoinType != JoinType.Count;
+        public bool PostSummationMaskVisibility => JoinType == JoinType.Sum;
+        public bool SummationKindVisibility => JoinType == JoinType.Sum;
         /// <summary>
         /// A separator only applies to text summation, e.g. joining values such as "a" and "b" with
         /// ", ".
         /// </summary>
-        public bool SeparatorVisibility => JoinType == JoinType.SummationOfPropertyValues && SummationKind == SummationKind.Text;
+        public bool SeparatorVisibility => JoinType == JoinType.Sum && SummationKind == SummationKind.Text;
 
         /// <summary>
         /// Counter columns are never empty; any other column is empty when its mask is blank or
         /// whitespace.
         /// </summary>
-        private bool IsEmpty => JoinType != JoinType.Counter && string.IsNullOrWhiteSpace(MaskOfTreeItem.Mask.Mask);
+        private bool IsEmpty => JoinType != JoinType.Count && string.IsNullOrWhiteSpace(MaskOfTreeItem.Mask.Mask);
 
         public InstanceId Column { get; internal init; }
 
@@ -262,7 +262,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         public bool IsDefault() 
             => MaskOfTreeItem.Mask.Equals(TableViewReflectionMask.Empty) &&
                string.Equals(DefaultValueForAbsentProperties, Strings.PropertyIsAbsent, StringComparison.Ordinal) &&
-               JoinType == JoinType.NoJoin && SortingType == SortingType.None && string.IsNullOrEmpty(Separator) &&
+               JoinType == JoinType.OutputTheValue && SortingType == SortingType.None && string.IsNullOrEmpty(Separator) &&
                PostSummationMask.PostSummationMask.Equals(TableViewPostSummationMask.Empty);
 
         public override void CheckForOwnErrors()
@@ -289,7 +289,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         {
             // Counter columns show the count label, blank masks show nothing and other masks are
             // converted to text with the current culture.
-            var maskForDisplaying = JoinType == JoinType.Counter
+            var maskForDisplaying = JoinType == JoinType.Count
                 ? BasicDataStrings.Count
                 : string.IsNullOrWhiteSpace(MaskOfTreeItem.Mask.Mask)
                     ? string.Empty

@@ -57,7 +57,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         {
             return displayMode switch
             {
-                ColumnDisplayMode.TableViewDisplayModeFilled => Resources.Images.Square,
+                ColumnDisplayMode.DisplayInTableViewAndDocument => Resources.Images.Square,
                 _ => Resources.Images.EmptySquare
             };
         }

@@ -85,7 +85,7 @@ internal sealed class TableViewGroupReflectionTreeItem : TemplateConfigurationTr
     {
         get
         {
-            return InitialValueSettingMethod == InitialValueSettingMethod.SingleColumnInOwnGroup;
+            return InitialValueSettingMethod == InitialValueSettingMethod.StartOver;
         }
     }
 
@@ -181,7 +181,7 @@ internal sealed class TableViewGroupReflectionTreeItem : TemplateConfigurationTr
     public bool IsDefault()
     {
         return GroupUp &&
-            InitialValueSettingMethod == InitialValueSettingMethod.SingleColumnInOwnGroup &&
+            InitialValueSettingMethod == InitialValueSettingMethod.StartOver &&
             InitialCounterValue == 1 &&
             NumberOfEmptyRowsBeforeSubGroups == 0 &&
             NumberOfEmptyRowsAfterSubGroups == 0 &&

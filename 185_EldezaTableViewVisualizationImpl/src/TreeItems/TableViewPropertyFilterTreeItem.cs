@@ -27,5 +27,14 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
             Guard.ThrowIf.Argument.IsNull(filterExpressionConverter, nameof(filterExpressionConverter));
             Guard.ThrowIf.Argument.IsNull(parent, nameof(parent));
         }
+
+        /// <summary>
+        /// The filter on the referenced object this property filter holds, if any.
+        /// </summary>
+        public bool TryGetChildFilter([System.Diagnostics.CodeAnalysis.NotNullWhen(true)] out TableViewFilterTreeItem? childFilter)
+        {
+            childFilter = Children.OfType<TableViewFilterTreeItem>().SingleOrDefault();
+            return childFilter is not null;
+        }
     }
 }

@@ -23,6 +23,21 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
         }
 
         /// <summary>
+        /// Runs the action on each direct child of type TTreeItem, in the children's order.
+        /// </summary>
+        public static void ForeachFirstGenerationChild<TTreeItem>(this ITemplateConfigurationTreeViewItem targetTreeItem, Action<TTreeItem> action)
+            where TTreeItem : ITemplateConfigurationTreeViewItem
+        {
+            Guard.ThrowIf.Argument.IsNull(targetTreeItem, nameof(targetTreeItem));
+            Guard.ThrowIf.Argument.IsNull(action, nameof(action));
+
+            foreach (var child in ((IFilteringTreeViewItemNode<FilteringTreeViewItemNode>)targetTreeItem).Children.OfType<TTreeItem>())
+            {
+                action(child);
+            }
+        }
+
+        /// <summary>
         /// Выполняет обход внутренних элементов дерева в режиме postordering.
         /// </summary>
         public static void TraverseInnerTreeItemsPostOrdering<TTreeItem>(
