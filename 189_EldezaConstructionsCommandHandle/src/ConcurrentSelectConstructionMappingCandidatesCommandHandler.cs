@@ -30,9 +30,8 @@ namespace Eldeza.Constructions.CommandHandlers
 		public bool TryHandle(SelectConstructionMappingCandidatesCommand input, out Optional<ConstructionMappingResolution> output)
 		{
 			Guard.ThrowIf.Argument.IsNull(input, nameof(input));
-			// Views are not checked when the connection opens; only the one view named by the
-			// command is read below.
-			using(IRepositoryReadConnection _ = _repository.ReadConnection(skipViewsCheck: true))
+			// Only the one view named by the command is read below.
+			using(IRepositoryReadConnection _ = _repository.ReadConnection())
 			{
 				if(!_.TryGetProduct(input.DestinationProductId, out IReadOnlyProduct destinationProduct) ||
 					!_.TryGetProduct(input.ProductToMapId, out IReadOnlyProduct instanceProduct) ||

@@ -34,7 +34,7 @@ namespace Eldeza.Constructions.CommandHandlers
 		internal static ConstantList<ConstructionCandidate> SelectMappingCandidates(ConstantList<ConstructionInTree> constructionsInTree, ProductId requiredConstructionProduct, IReadOnlySet<ProductInstanceId> constructionsWithMappedInstancesOfSameProduct)
 		{
 			Guard.ThrowIf.Argument.IsStructNotInitialized(constructionsInTree.IsValid, nameof(constructionsInTree));
-			Guard.ThrowIf.Argument.IsStructNotInitialized(requiredConstructionProduct.IsValid, nameof(requiredConstructionProduct));
+			Guard.ThrowIf.Argument.IsStructNotInitialized(!requiredConstructionProduct.IsEmpty(), nameof(requiredConstructionProduct));
 			Guard.ThrowIf.Argument.IsNull(constructionsWithMappedInstancesOfSameProduct, nameof(constructionsWithMappedInstancesOfSameProduct));
 			return CollectMappingCandidates(constructionsInTree, requiredConstructionProduct, constructionsWithMappedInstancesOfSameProduct, enclosingConstructionId: ProductInstanceId.Empty);
 		}
@@ -45,7 +45,7 @@ namespace Eldeza.Constructions.CommandHandlers
 		internal static ConstantList<ConstructionCandidate> SelectInnerMappingCandidates(ConstantList<ConstructionInTree> constructionsInTree, ProductId requiredConstructionProduct, IReadOnlySet<ProductInstanceId> constructionsWithMappedInstancesOfSameProduct, ProductInstanceId constructionId)
 		{
 			Guard.ThrowIf.Argument.IsStructNotInitialized(constructionsInTree.IsValid, nameof(constructionsInTree));
-			Guard.ThrowIf.Argument.IsStructNotInitialized(requiredConstructionProduct.IsValid, nameof(requiredConstructionProduct));
+			Guard.ThrowIf.Argument.IsStructNotInitialized(!requiredConstructionProduct.IsEmpty(), nameof(requiredConstructionProduct));
 			Guard.ThrowIf.Argument.IsNull(constructionsWithMappedInstancesOfSameProduct, nameof(constructionsWithMappedInstancesOfSameProduct));
 			return CollectMappingCandidates(constructionsInTree, requiredConstructionProduct, constructionsWithMappedInstancesOfSameProduct, constructionId);
 		}
@@ -57,12 +57,12 @@ namespace Eldeza.Constructions.CommandHandlers
 		/// </summary>
 		private static ConstantList<ConstructionCandidate> CollectMappingCandidates(ConstantList<ConstructionInTree> constructionsInTree, ProductId requiredConstructionProduct, IReadOnlySet<ProductInstanceId> constructionsWithMappedInstancesOfSameProduct, ProductInstanceId enclosingConstructionId)
 		{
-			ConstantList<ConstructionCandidate>.Builder candidates = ConstantList.CreateBuilder<ConstructionCandidate>(expectedCount: 0);
+			ConstantList<ConstructionCandidate>.Builder candidates = ConstantList.CreateBuilder<ConstructionCandidate>(0);
 			foreach(ConstructionInTree constructionInTree in constructionsInTree)
 			{
 				if(constructionInTree.ConstructionProduct!=requiredConstructionProduct)
 					continue;
-				if(!enclosingConstructionId.IsEmpty() && !constructionInTree.ConstructionId.IsInnerOf(ref enclosingConstructionId))
+				if(enclosingConstructionId.IsValid && !constructionInTree.ConstructionId.AsUntyped().IsInnerOf(enclosingConstructionId.AsUntyped()))
 					continue;
 				// Marks constructions that already hold another mapped instance of the same
 				// product, so callers can show or avoid them.

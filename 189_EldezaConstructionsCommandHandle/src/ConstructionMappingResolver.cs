@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Eldeza.CommonValueObjects.Structures;
 using Eldeza.Constructions.Commands;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
@@ -36,7 +35,7 @@ namespace Eldeza.Constructions.CommandHandlers
             if (ConstructionProducts.IsConstruction(destinationProduct))
             {
                 // A product being copied to a construction is not mapped to a construction.
-                return Optional.None;
+                return Optional<ConstructionMappingResolution>.None;
             }
 
             // A product outside any construction tree gets no resolution, whatever the destination
@@ -44,7 +43,7 @@ namespace Eldeza.Constructions.CommandHandlers
             if (!ConstructionNavigation.TryGetRootConstruction(productToMap, out var rootConstructionOfProductToMap))
             {
                 // The product does not belong to any construction, so it is not mapped to a construction.
-                return Optional.None;
+                return Optional<ConstructionMappingResolution>.None;
             }
 
             if (!ConstructionNavigation.TryGetRootConstruction(destinationProduct, out var destinationRootConstruction))
@@ -110,7 +109,7 @@ namespace Eldeza.Constructions.CommandHandlers
         {
             // An empty current construction identifier means there is none, so the rule is not
             // consulted.
-            if (currentConstructionId.IsEmpty())
+            if (!currentConstructionId.IsValid)
             {
                 return CurrentConstructionVerdict<MappingCandidate>.None;
             }

@@ -34,7 +34,7 @@ public static class ConstructionMappings
         // The transient family is read even when it is not attached, so untied instances still
         // report their mapping. An empty id means there is no mapping.
         constructionId = instance.GetTransientFamilyEvenIfNotAttached<IConstructionMapping>().Facade().HostConstructionId;
-        return constructionId.IsEmpty() == false;
+        return constructionId.IsValid;
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ public static class ConstructionMappings
         ProductId requiredConstructionProduct)
     {
         Guard.ThrowIf.Argument.IsNull(hostRootConstruction);
-        Guard.ThrowIf.Argument.IsStructNotInitialized(requiredConstructionProduct.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!requiredConstructionProduct.IsEmpty());
 
         return TreeConstructions.SelectByProduct(hostRootConstruction, requiredConstructionProduct);
     }
@@ -165,7 +165,7 @@ public static class ConstructionMappings
         ConstantSet<ProductInstanceId> excludedInstanceIds)
     {
         Guard.ThrowIf.Argument.IsNull(hostProduct);
-        Guard.ThrowIf.Argument.IsStructNotInitialized(product.IsValid);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!product.IsEmpty());
         Guard.ThrowIf.Argument.IsStructNotInitialized(excludedInstanceIds.IsValid);
 
         HashSet<ProductInstanceId> constructionIds = new();

@@ -1,0 +1,107 @@
+// The strongly typed resource class of 216's texts (Eldeza.Constructions.Resources.Strings), which its construction
+// mappings read and no file of the first commit holds; the texts are written from the keys' names.
+namespace Eldeza.Constructions.Resources
+{
+    /// <summary>
+    /// A strongly typed resource class of the constructions' texts.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Strings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal Strings() {
+        }
+        
+        /// <summary>
+        /// Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("Eldeza.Constructions.Resources.Strings", typeof(Strings).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        /// Overrides the current thread's CurrentUICulture property for all resource lookups using this class.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The host product has no construction tree.
+        /// </summary>
+        internal static string HostProductHasNoConstructionTree {
+            get {
+                return ResourceManager.GetString("HostProductHasNoConstructionTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The inserted product has no placement model.
+        /// </summary>
+        internal static string InsertedProductHasNoPlacementModel {
+            get {
+                return ResourceManager.GetString("InsertedProductHasNoPlacementModel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The instance to map does not belong to the host product.
+        /// </summary>
+        internal static string InstanceToMapDoesNotBelongToHostProduct {
+            get {
+                return ResourceManager.GetString("InstanceToMapDoesNotBelongToHostProduct", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The mapped product is not a component with a construction tree.
+        /// </summary>
+        internal static string MappedProductIsNotComponentWithConstructionTree {
+            get {
+                return ResourceManager.GetString("MappedProductIsNotComponentWithConstructionTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to Mapping is allowed only on a top instance.
+        /// </summary>
+        internal static string MappingAllowedOnlyOnTopInstance {
+            get {
+                return ResourceManager.GetString("MappingAllowedOnlyOnTopInstance", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The mapping target is not in the host product's construction tree.
+        /// </summary>
+        internal static string MappingTargetIsNotInHostTree {
+            get {
+                return ResourceManager.GetString("MappingTargetIsNotInHostTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The mapping target is an instance of another construction product.
+        /// </summary>
+        internal static string MappingTargetProductMismatch {
+            get {
+                return ResourceManager.GetString("MappingTargetProductMismatch", resourceCulture);
+            }
+        }
+    }
+}
