@@ -24,4 +24,13 @@ internal sealed class ConcurrentDocumentationRegisterBlockPreparerFactory : ICon
         // templates type; two readers sharing a type are not merged.
         _inputReaders = inputReaders.ToConstantDictionary(reader => reader.TemplatesType);
     }
+
+    public ITableBlockPreparer<DocumentationRegisterFillEntries<TTemplates>> Create<TTemplates>()
+        where TTemplates : class
+    {
+        // The reader registered for the templates type fills the register; each preparer gets its
+        // own filler.
+        var inputReader = (IDocumentationRegisterFillInputReader<TTemplates>)_inputReaders[typeof(TTemplates)];
+        return new DocumentationRegisterBlockPreparer<TTemplates>(_registerComposer, _fillerFactory.Create(), inputReader);
+    }
 }

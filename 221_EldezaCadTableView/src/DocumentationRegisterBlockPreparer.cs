@@ -51,7 +51,7 @@ internal sealed class DocumentationRegisterBlockPreparer<TTemplates> : ITableBlo
         // null, and no pages, and no record is created.
         if (!input.TryGetInput(out DocumentationRegisterFillInput? registerInput))
         {
-            return new TableBlock(input.ToNotAvailableBlock(tableMirrorBlockTableRecordId), placedPages: ConstantList<PlacedTablePage>.Empty);
+            return new TableBlock(input.ToNotAvailableBlock(tableMirrorBlockTableRecordId), Pages: ConstantList<PlacedTablePage>.Empty);
         }
 
         TableRenderStructure structure = _registerComposer.Compose(registerInput);

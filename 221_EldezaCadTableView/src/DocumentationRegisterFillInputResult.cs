@@ -51,8 +51,8 @@ internal sealed class DocumentationRegisterFillInputResult
         PlacedTableBlock block = Status switch
         {
             DocumentationRegisterFillInputStatus.NotReady => PlacedTableBlock.NotReady(lastBlockTableRecordId),
-            DocumentationRegisterFillInputStatus.NotInSet => PlacedTableBlock.Unavailable(PlacedTableUnavailableReason.NodeNotInTableSet, lastBlockTableRecordId),
-            DocumentationRegisterFillInputStatus.TemplateNotFound => PlacedTableBlock.Unavailable(PlacedTableUnavailableReason.TemplateNotFound, lastBlockTableRecordId),
+            DocumentationRegisterFillInputStatus.NotInSet => PlacedTableBlock.Unavailable(PlacedTableUnavailableReason.DocumentationRegisterNotInSet, lastBlockTableRecordId),
+            DocumentationRegisterFillInputStatus.TemplateNotFound => PlacedTableBlock.Unavailable(PlacedTableUnavailableReason.DocumentationRegisterTemplateNotFound, lastBlockTableRecordId),
             _ => throw new ArgumentOutOfRangeException(nameof(Status), Status, null),
         };
 

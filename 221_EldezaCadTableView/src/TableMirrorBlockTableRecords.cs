@@ -2,6 +2,8 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadViewEntities;
 using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.CodeConventions.Attributes;
