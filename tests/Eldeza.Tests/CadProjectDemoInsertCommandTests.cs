@@ -24,6 +24,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Client;
+using Eldeza.ViewDocuments;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
@@ -41,7 +42,7 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_product_picked_in_the_explorer_asks_for_the_insertion_point_then_asks_the_bus_for_its_construction()
+    public async Task A_product_picked_in_the_explorer_and_a_point_answered_is_inserted_into_the_view_s_product()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -49,12 +50,15 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(component));
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
 
-        // 189's handlers, which answer the construction queries, are not in the build: the bus refuses the query.
-        var refused = await Assert.ThrowsAsync<CommandNotSupportedException>(() => Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters));
+        // 189's handler answers the construction query (the component is in no construction tree), then 205's inserts it.
+        await Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
 
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_ADD_PRODUCT_INSTANCE"));
-        Assert.Contains(nameof(SelectConstructionMappingCandidatesCommand), refused.Message);
         Assert.Contains(application.Host.InputManager.Transcript, line => line.Contains(DemoStrings.SelectInsertionPoint));
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
+        var instance = Assert.Single(destination.NestedInstances);
+        Assert.Equal(component, instance.Product.Id);
     }
 
     [Fact]
@@ -118,9 +122,11 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     private static (ProjectDocumentCommandParameters Parameters, ProductId Component) ViewAndComponent(StartedApplication application, IAsyncNestedLifetime project)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             var view = access.NewProduct();
+            viewId = view.NewView<IProductSpaceDwgView>().Id;
             Assert.True(view.TryAddPredefinedFamily<IViewPath>(out _) && view.TryAddPredefinedFamily<IDwgViewParameters>(out _) &&
                 view.TryAddPredefinedFamily<ISpaceDwgViewParameters>(out _));
             access.NewProduct().AddFamilyOrThrow<ISpaceGraphicModel>();
@@ -132,7 +138,6 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
         Assert.True(facades.TryGetPredefinedFacade<IViewPath>(out var path));
         Assert.True(facades.TryGetPredefinedFacade<IDwgViewParameters>(out var dwg));
         Assert.True(facades.TryGetPredefinedFacade<ISpaceDwgViewParameters>(out var space));
-        var viewId = new ViewId(new RepositoryObjectId(product.Id.ModelId, new ModelObjectId(Guid.NewGuid())));
         var view = CachelessDataCacheEntry.FromData(viewId.AsUntyped(), (ISpaceDwgViewData)new SpaceDwgViewData(path, CategoryHierarchy.Empty, product.Id, [], dwg, space, null));
         var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), viewId, view,
             CachelessDataCacheEntry.FromData(product.Id.AsUntyped(), (IProductData)new ViewProduct(product.Id.AsUntyped())));
