@@ -59,8 +59,8 @@ namespace Eldeza.Api.Repository.Components
 	internal sealed class ApplicationScope : ComponentsScope
 	{
 		/// <summary>
-		/// One shared instance per process, built on first access with the file-backed stream
-		/// opener. Everything that resolves through ResolverAccess sees this same container.
+		/// One shared instance per process, built on first access. Everything that resolves
+		/// through ResolverAccess sees this same container.
 		/// </summary>
 		internal static ApplicationScope Instance { get; } = new();
 
