@@ -34,8 +34,8 @@ internal sealed class ConcurrentGetTraceConnectionPointParametersCommandHandler:
 		output = null;
 		using var readConnection = _repository.ReadConnection();
 		// The alternative position is tried only after the primary one fails and only when it is
-		// set; the shared ref output keeps whichever lookup succeeded.
-		return _traceConnectionPointParametersProvider.TryGetConnectionPointForProductInstance(readConnection, input.TraceId, input.TargetPosition, ref output) ||
-		       input.AlternativeTargetPosition.HasValue && _traceConnectionPointParametersProvider.TryGetConnectionPointForProductInstance(readConnection, input.TraceId, input.AlternativeTargetPosition.Value, ref output);
+		// set; the output is the one the last lookup tried gave.
+		return _traceConnectionPointParametersProvider.TryGetConnectionPointForProductInstance(readConnection, input.TraceId, input.TargetPosition, out output) ||
+		       input.AlternativeTargetPosition.HasValue && _traceConnectionPointParametersProvider.TryGetConnectionPointForProductInstance(readConnection, input.TraceId, input.AlternativeTargetPosition.Value, out output);
 	}
 }

@@ -37,7 +37,7 @@ internal sealed class ConcurrentSetNewSystemCommandHandler: IConcurrentRepositor
 		var isSucceeded = _repository.TryExecuteTransaction(writeTransaction =>
 		{
 			SetSystemId(input, writeTransaction);
-		}, TransactionDescription.Edit);
+		}, TransactionDescription.SetSystem);
 		output = default;
 		return isSucceeded;
 	}
@@ -51,8 +51,8 @@ internal sealed class ConcurrentSetNewSystemCommandHandler: IConcurrentRepositor
 
 		// Reuses the view's existing selection family and adds one only when absent, so a view
 		// never holds two.
-		var currentSystemFamily = ViewPredefinedFamily<ICurrentSystemSelection>.Empty;
-		if(!productView.TryGetPredefinedFamily(ref currentSystemFamily)
+		var currentSystemFamily = default(ViewPredefinedFamily<ICurrentSystemSelection>);
+		if(!productView.TryGetPredefinedFamily(out currentSystemFamily)
 			&& !productView.TryAddPredefinedFamily(ref currentSystemFamily))
 		{
 			// Thrown inside the transaction, so the edit does not complete.
