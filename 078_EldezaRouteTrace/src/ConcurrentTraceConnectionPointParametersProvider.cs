@@ -119,7 +119,7 @@ internal sealed class ConcurrentTraceConnectionPointParametersProvider : IConcur
 
             var connection = new ConnectionForJointElement( traceProduct.Id, ref connectionPoint, ref connectionPointToFindTraceAxisPosition, distanceToBeginPoint, distanceToGetPoint,
                                                             traceProduct.GetStructureAxisPosition( ref connectionPoint ),
-                                                            movable: movableConnection );
+                                                            movableConnection: movableConnection );
 
             result = new TraceConnectionPointParameters( connection );
 

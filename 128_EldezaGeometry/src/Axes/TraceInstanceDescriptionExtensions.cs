@@ -100,9 +100,9 @@ public static class TraceInstanceDescriptionExtensions
 
         // The orientation comes from the begin connection point, not the target, so the returned
         // axes follow the trace direction.
-        var xAxis = traceGeometry.BeginConnectionPoint.Matrix.XAxis();
-        var yAxis = traceGeometry.BeginConnectionPoint.Matrix.YAxis();
-        var zAxis = traceGeometry.BeginConnectionPoint.Matrix.ZAxis();
+        var xAxis = traceGeometry.BeginConnectionPoint.Matrix.XAxis;
+        var yAxis = traceGeometry.BeginConnectionPoint.Matrix.YAxis;
+        var zAxis = traceGeometry.BeginConnectionPoint.Matrix.ZAxis;
         var matrixWithTransferPoint = new TransformationMatrix(in targetPosition, xAxis, yAxis, zAxis);
 
         // Profile, sizes and slot count are copied from the target; only the matrix changes.
