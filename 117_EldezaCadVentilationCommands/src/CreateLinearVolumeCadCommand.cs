@@ -60,11 +60,9 @@ public sealed class CreateLinearVolumeCadCommand : IProjectDocumentCommand
         Guard.ThrowIf.Argument.IsNull(provider, nameof(provider));
         Guard.ThrowIf.Argument.IsNull(parameters, nameof(parameters));
 
-        CadEnvironment environment = provider.CadEnvironment;
-
         // The user can stop here by cancelling either pick or declining the misalignment warning;
         // nothing is sent then.
-        if (!ProceedLinearVolumeCreation(environment, parameters, out ConnectionPointParameters firstConnectionPoint,
+        if (!ProceedLinearVolumeCreation(provider.CadEnvironment, parameters, out ConnectionPointParameters firstConnectionPoint,
             out ConnectionPointParameters secondConnectionPoint,
             out ProductInstanceId firstInstanceId,
             out ProductInstanceId secondInstanceId))
@@ -83,7 +81,7 @@ public sealed class CreateLinearVolumeCadCommand : IProjectDocumentCommand
 
         if (anglePipesCreationIsRequired)
         {
-            productInstanceId = TrySelectGraphicInstanceForCutting(environment, parameters);
+            productInstanceId = TrySelectGraphicInstanceForCutting(provider.CadEnvironment, parameters);
             ventilation = TryProceedVentilationEquipmentCreating();
         }
 
@@ -92,7 +90,7 @@ public sealed class CreateLinearVolumeCadCommand : IProjectDocumentCommand
             .ExecuteCommandAsync(new CreateLinearVolumeCommand(firstInstanceId, secondInstanceId, productInstanceId,
                 ventilation)).ContinueOnCadThread();
 
-        commandResult.HandleCommandOutput(environment.InputManager);
+        commandResult.HandleCommandOutput(provider.CadEnvironment.InputManager);
     }
 
     /// <summary>
@@ -154,7 +152,14 @@ public sealed class CreateLinearVolumeCadCommand : IProjectDocumentCommand
             return true;
         }
 
-        // Misaligned points are allowed only after an explicit Yes; closing the box counts as No.
+        return AreMisalignedPointsAccepted();
+    }
+
+    /// <summary>
+    /// Misaligned points are allowed only after an explicit Yes; closing the box counts as No.
+    /// </summary>
+    private bool AreMisalignedPointsAccepted()
+    {
         MessageBoxResult result = _modalWindowService.ShowMessageBox(Eldeza.CadVentilation.Commands.Resources.Strings.ConnectionPointsAreNotAlignedUseThemAnyway,
             Eldeza.Ventilation.Commands.Resources.Strings.CreateLinearVolumeCommand, MessageBoxButton.YesNo,
             MessageBoxImage.Warning);
@@ -232,6 +237,6 @@ public sealed class CreateLinearVolumeCadCommand : IProjectDocumentCommand
     {
         return _modalWindowService.ShowMessageBox(Eldeza.CadVentilation.Commands.Resources.Strings.AddPipeProperties,
             Strings.AddPipePropertiesCommand, MessageBoxButton.YesNo,
-            MessageBoxImage.Question, MessageBoxResult.None) == MessageBoxResult.Yes;
+            MessageBoxImage.Question, MessageBoxResult.None, null) == MessageBoxResult.Yes;
     }
 }

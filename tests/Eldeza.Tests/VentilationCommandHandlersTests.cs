@@ -3,11 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Eldeza.CachelessDataCacheEntryBuilding;
+using Eldeza.CadCommands;
+using Eldeza.CadCommands.Implementation.Project;
+using Eldeza.CadPlatform;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.HVAC.ValueObjects;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
@@ -27,7 +33,8 @@ namespace Eldeza.Tests;
 /// 089's ventilation command handlers answering 685's commands (sent by 117's CAD commands) through the open project's
 /// command bus: the linear volumes updated from their connection points (086's segment calculator), a new one refused
 /// before it is set, the system enters given the default colour table. (A created volume sets its end point by a
-/// formula across the two instances, which the repository refuses as crossing models: see the README.)
+/// formula across the two instances, which the repository refuses as crossing models: see the README.) 117's create
+/// command runs from the project's command table.
 /// </summary>
 public sealed class VentilationCommandHandlersTests : IDisposable
 {
@@ -110,6 +117,25 @@ public sealed class VentilationCommandHandlersTests : IDisposable
         Assert.True(result.TryGetOutput(out EmptyOutput _));
         Assert.Equal(ColorTableDefaultValueProvider.DefaultTable, Facade<ISystemEnterVentilationEquipment>(repository, empty).ColorTable);
         Assert.Equal(own, Facade<ISystemEnterVentilationEquipment>(repository, filled).ColorTable);
+    }
+
+    [Fact]
+    public async Task The_create_command_is_on_the_host_s_table_and_ends_without_sending_when_the_first_point_is_not_picked()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), viewId,
+            CachelessDataCacheEntry.Empty<ISpaceDwgViewData>(viewId.AsUntyped()), CachelessDataCacheEntry.Empty<IProductData>(viewId.AsUntyped()));
+        var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
+            .Single(p => p.CommandDescription.Name == "ELDEZA_CREATE_LINEAR_VOLUME").ProjectDocumentCommand;
+        using var provider = new CadCommandEnvironmentProvider(
+            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
+
+        await command.InvokeAsync(provider, parameters);
+
+        Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_CREATE_LINEAR_VOLUME"));
+        Assert.Equal([Eldeza.CadVentilation.Commands.Resources.Strings.SelectFirstConnectionPoint], parameters.Document.SelectionSetManager.Prompts);
     }
 
     public void Dispose()
