@@ -4,19 +4,27 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Pipe.Events;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
+using Eldeza.Ventilation.Commands;
 using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
 namespace Eldeza.Tests;
 
 /// <summary>
 /// 195's trace system handlers, which the manual trace routing command (196, still out of the build) asks through the
 /// command bus of a project opened in the started application: the system set in a view is the one read back as the
-/// view's current trace system; a view that holds no system selection yet answers with a failure.
+/// view's current trace system; a view that holds no system selection yet answers with a failure. The trace products
+/// offered for routing are the linear volume products (updated between their two connection points by 089's handler);
+/// other products are not offered.
 /// </summary>
 public sealed class ManualTraceRoutingCommandsTests : IDisposable
 {
@@ -45,6 +53,47 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         Assert.True(set.TryGetOutput(out _));
         Assert.True(current.TryGetOutput(out var read));
         Assert.Equal(system, read);
+    }
+
+    [Fact]
+    public async Task A_linear_volume_product_updated_between_its_two_points_is_offered_as_a_trace_product_running_between_them()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId duct = default;
+        Position3D At(double x) => new(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0));
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            void Place(Position3D point, Vector3 x, Vector3 z)
+            {
+                var component = access.NewProduct();
+                component.AddFamilyOrThrow<ISpaceGraphicModel>();
+                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+                product.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(point, x, Vector3.YAxis, z));
+            }
+
+            Place(At(0), Vector3.ZAxis, -Vector3.XAxis);
+            Place(At(3), -Vector3.ZAxis, Vector3.XAxis);
+            product.AddFamilyOrThrow<ILinearVolume>();
+            var graphic = access.NewProduct();
+            graphic.AddFamilyOrThrow<IParametricGraphic>();
+            product.NewProductInstance(graphic);
+            duct = product.Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var updated = await client.ExecuteCommandAsync(new UpdateLinearVolumeCommand(ConstantList.Create(duct.ModelId))).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(updated.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
+
+        var result = await client.ExecuteCommandAsync(new GetTraceProductsCommand()).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out var traces));
+        Assert.Equal(1, traces.Count);
+        var trace = traces[0];
+        Assert.Equal(duct, trace.Id);
+        Assert.Equal((At(0), At(3)), (trace.Geometry.BeginAxis, trace.Geometry.EndAxis));
     }
 
     public void Dispose()
