@@ -26,7 +26,7 @@ internal static class LengthFiltrator
         IReadOnlyList<Length?> lengths = FilterByLength( selectedProfile, allTraceProducts, lengthSelector );
 
         Length? newSelectedLength = lastSelectedLength is not null && lengths.Any(
-            l => l is not null && l.Equals( lastSelectedLength, Length.Epsilon ) )
+            l => l is not null && l.Value.Equals( lastSelectedLength.Value, Length.Epsilon ) )
             ? lastSelectedLength
             : null;
 

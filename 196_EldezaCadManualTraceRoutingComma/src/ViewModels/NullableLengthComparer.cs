@@ -26,13 +26,13 @@ public sealed class NullableLengthComparer : IComparer<Length?>
         }
 
         // Если y меньше x, но больше x - epsilon, то мы считаем x == y и порядок менять не нужно.
-        if ( x.GreaterThan( y, Length.Epsilon ) )
+        if ( x.Value.GreaterThan( y.Value, Length.Epsilon ) )
         {
             return 1;
         }
 
         // Если x меньше y, но больше y - epsilon, то мы считаем x == y и порядок менять не нужно.
-        if ( x.LessThan( y, Length.Epsilon ) )
+        if ( y.Value.GreaterThan( x.Value, Length.Epsilon ) )
         {
             return -1;
         }
