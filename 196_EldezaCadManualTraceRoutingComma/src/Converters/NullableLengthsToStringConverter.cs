@@ -22,7 +22,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Converters
                 return lengths.Select(l =>
                     l is null
                         ? string.Empty
-                        : ValueObjectsAccess.Meter.ValueInMillimeter(l.Meter).ToString("0.###;-0.###;0")
+                        : ValueObjectsAccess.Meter.ValueInMillimeter(l.Value.Meter).ToString("0.###;-0.###;0")
                 ).ToList();
             }
 
