@@ -32,6 +32,21 @@ public sealed class ConcurrentLocalizedEnumConverter<TEnum> : IConcurrentLocaliz
 
     string IConcurrentLocalizedConverter.Convert(Enum value) => Convert((TEnum)value);
 
+    Enum? IConcurrentLocalizedConverter.ConvertBack(string name)
+    {
+        Guard.ThrowIf.Argument.IsNull(name);
+
+        foreach (TEnum value in Enum.GetValues<TEnum>())
+        {
+            if (Convert(value) == name)
+            {
+                return value;
+            }
+        }
+
+        return null;
+    }
+
     private static string Localize(TEnum value, CultureInfo culture)
     {
         string memberName = value.ToString();

@@ -11,4 +11,10 @@ public interface IConcurrentLocalizedConverter
     /// <param name="value">A value of the converter's enumeration.</param>
     /// <returns>The localized name.</returns>
     string Convert(Enum value);
+
+    /// <summary>
+    /// Gives the value of the converter's enumeration whose localized name is <paramref name="name" />, or null when
+    /// none is (196's profile converter reads a picked name back).
+    /// </summary>
+    Enum? ConvertBack(string name);
 }
