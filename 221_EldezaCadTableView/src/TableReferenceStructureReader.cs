@@ -58,7 +58,7 @@ internal sealed class TableReferenceStructureReader
         // because composing needs the template.
         if (!content.TableTemplate.TryGetData(out var template))
         {
-            return TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.TableTemplateNotAvailable);
+            return TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.TemplateNotCaptured);
         }
 
         // The call takes no cancellation token, so a slow read of document rows cannot be stopped
@@ -69,11 +69,11 @@ internal sealed class TableReferenceStructureReader
             return ToNotAvailableResult(rowsResult.Status);
         }
 
-        // Rows without columns produce the EmptySpecification reason instead of an empty composed
+        // Rows without columns produce the NoDocumentColumns reason instead of an empty composed
         // table.
         if (!documentRows.HasColumns)
         {
-            return TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.EmptySpecification);
+            return TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.NoDocumentColumns);
         }
 
         return TableReferenceStructureResult.Available(
@@ -87,8 +87,9 @@ internal sealed class TableReferenceStructureReader
         status switch
         {
             TableViewStatus.NotReady => TableReferenceStructureResult.NotReady,
-            TableViewStatus.Unavailable => TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.TableViewUnavailable),
-            TableViewStatus.NotFound => TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.TableViewNotFound),
+            TableViewStatus.ProfileNotFound => TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.ProfileNotFound),
+            TableViewStatus.ViewNotFound or TableViewStatus.RemovedBySourceModel or TableViewStatus.HiddenBySourceModel =>
+                TableReferenceStructureResult.Unavailable(PlacedTableUnavailableReason.SourceViewNotFound),
             _ => throw new ArgumentOutOfRangeException(nameof(status), status, null),
         };
 }
