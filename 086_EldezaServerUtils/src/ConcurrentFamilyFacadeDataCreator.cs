@@ -35,7 +35,7 @@ internal sealed class ConcurrentFamilyFacadeDataCreator : IConcurrentFamilyFacad
 		FamilyType familyType = familyDescription switch
 		{
 			IReadOnlyCustomFamilyDescription customFamilyDescription => ToOptionType(customFamilyDescription.OptionType),
-			IPredefinedFamilyDescription => FamilyType.Predefined,
+			IPredefinedFamilyDescription => FamilyType.System,
 			_ => throw new ArgumentOutOfRangeException(nameof(familyDescription), familyDescription.GetType(), null)
 		};
 
@@ -48,9 +48,9 @@ internal sealed class ConcurrentFamilyFacadeDataCreator : IConcurrentFamilyFacad
 	/// </summary>
 	private static FamilyType ToOptionType(CustomOptionType type) => type switch
 	{
-		CustomOptionType.Permission => FamilyType.CustomOptionsPermission,
-		CustomOptionType.WarningIfExists => FamilyType.CustomOptionsProhibitionWithWarning,
-		CustomOptionType.ProhibitionIfExists => FamilyType.CustomOptionsProhibitionWithError,
+		CustomOptionType.FromUser => FamilyType.User,
+		CustomOptionType.FromIFC => FamilyType.IFC,
+		CustomOptionType.FromParametricGraphic => FamilyType.ParametricGraphic,
 		_ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
 	};
 
