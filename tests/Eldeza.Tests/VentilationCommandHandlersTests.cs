@@ -34,7 +34,8 @@ namespace Eldeza.Tests;
 /// command bus: the linear volumes updated from their connection points (086's segment calculator), a new one refused
 /// before it is set, the system enters given the default colour table. (A created volume sets its end point by a
 /// formula across the two instances, which the repository refuses as crossing models: see the README.) 117's create
-/// command runs from the project's command table.
+/// command runs from the project's command table. The project's family facades (086's creator through 219's controllers,
+/// which 117's connection point picks and the families views read) are built at open.
 /// </summary>
 public sealed class VentilationCommandHandlersTests : IDisposable
 {
@@ -136,6 +137,17 @@ public sealed class VentilationCommandHandlersTests : IDisposable
 
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_CREATE_LINEAR_VOLUME"));
         Assert.Equal([Eldeza.CadVentilation.Commands.Resources.Strings.SelectFirstConnectionPoint], parameters.Document.SelectionSetManager.Prompts);
+    }
+
+    [Fact]
+    public async Task An_open_project_s_family_facades_are_built_from_its_repository_s_families()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+
+        var facades = new Factory<IConcurrentClientRepository>().Create(project).GetFamiliesData().Facades;
+
+        Assert.Contains(facades, entry => entry.TryGetData(out var facade) && facade.Type == FamilyType.System && !facade.IsEditable);
     }
 
     public void Dispose()
