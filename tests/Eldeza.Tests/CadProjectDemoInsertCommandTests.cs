@@ -119,7 +119,7 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     /// controller makes it, and the view's drawing opened on the host: the parameters 107's register hands a command run on
     /// the drawing, and the component's id.
     /// </summary>
-    private static (ProjectDocumentCommandParameters Parameters, ProductId Component) ViewAndComponent(StartedApplication application, IAsyncNestedLifetime project)
+    internal static (ProjectDocumentCommandParameters Parameters, ProductId Component) ViewAndComponent(StartedApplication application, IAsyncNestedLifetime project)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         ViewId viewId = default;
@@ -148,7 +148,7 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     /// The project's document command of that name, as the project resolves it for 107's register, run as the register
     /// runs it once it has the parameters.
     /// </summary>
-    private static async Task Run(StartedApplication application, IAsyncNestedLifetime project, string name, ProjectDocumentCommandParameters parameters)
+    internal static async Task Run(StartedApplication application, IAsyncNestedLifetime project, string name, ProjectDocumentCommandParameters parameters)
     {
         var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
             .Single(p => p.CommandDescription.Name == name).ProjectDocumentCommand;

@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadContextMenu.MenuCommandParameters;
+using Eldeza.CadProjectDemo.Commands;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.Primitives;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 209's undo and redo commands, typed on the host's command table after its insert command put a product instance into
+/// a view's product: the repository's undo and redo through the command bus (205's handlers).
+/// </summary>
+public sealed class CadProjectDemoUndoEraseCommandTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_inserted_product_instance_is_gone_after_the_undo_command_and_back_after_the_redo_command()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(component));
+        application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        Assert.Equal(1, InstanceCount(repository, parameters.ProductId));
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static int InstanceCount(IConcurrentRepository repository, ModelId productId)
+    {
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(productId, out var product));
+        return product.NestedInstances.Count();
+    }
+
+    /// <summary>
+    /// The host runs a command's task on without waiting for it: the condition is polled until it holds, for 30 s at most.
+    /// </summary>
+    private static async Task WaitFor(Func<bool> condition)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The command's change did not reach the repository.");
+            await Task.Delay(50);
+        }
+    }
+}
