@@ -11,14 +11,16 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Objects.Primitives;
 using Xunit;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
 /// 209's undo and redo commands, typed on the host's command table after its insert command put a product instance into
-/// a view's product: the repository's undo and redo through the command bus (205's handlers).
+/// a view's product: the repository's undo and redo through the command bus (205's handlers); and an empty selection answered
+/// at the associative move's selection prompt.
 /// </summary>
-public sealed class CadProjectDemoUndoEraseCommandTests : IDisposable
+public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -39,6 +41,20 @@ public sealed class CadProjectDemoUndoEraseCommandTests : IDisposable
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
         await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+    }
+
+    [Fact]
+    public async Task An_empty_selection_answered_at_the_associative_move_s_selection_prompt_ends_the_command_before_its_base_point()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        parameters.Document.SelectionSetManager.Answer(new SelectionSet([]));
+
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+
+        Assert.Equal([DemoStrings.SelectEntities], parameters.Document.SelectionSetManager.Prompts);
+        Assert.DoesNotContain(DemoStrings.SelectBasePointOr, application.Host.InputManager.Transcript);
     }
 
     public void Dispose()
