@@ -7,6 +7,8 @@ using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadProjectDemo.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Erasing;
+using Eldeza.EventBroker;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -16,16 +18,17 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's undo and redo commands, typed on the host's command table after its insert command put a product instance into
-/// a view's product: the repository's undo and redo through the command bus (205's handlers); and an empty selection answered
-/// at the associative move's selection prompt.
+/// A product instance put into a view's product by 209's insert command, erased as its drawing reports the host's erase
+/// (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
+/// 209's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
+/// move's selection prompt.
 /// </summary>
 public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task An_inserted_product_instance_is_gone_after_the_undo_command_and_back_after_the_redo_command()
+    public async Task An_inserted_product_instance_erased_as_its_drawing_reports_it_is_back_after_the_undo_command_and_gone_again_after_redo()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -34,13 +37,23 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
         await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        Assert.Equal(1, InstanceCount(repository, parameters.ProductId));
+        ProductInstanceId inserted;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(parameters.ProductId, out var product));
+            inserted = Assert.Single(product.NestedInstances).Id;
+        }
 
-        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);
+        // What 164's product instance representation publishes when the host erases its drawn entity; 164's erase event
+        // collector sends it through the command bus to 205's erase handler.
+        new Factory<IConcurrentEventPublisher>().Create(project).Publish(typeof(EraseEventArgs), new EraseProductInstanceEventArgs(inserted));
         await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
 
-        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);
         await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
     }
 
     [Fact]
