@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadContextMenu.MenuCommandParameters;
+using Eldeza.CadProjectDemo.Commands;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Erasing;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.Primitives;
+using Xunit;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// A product instance put into a view's product by 209's insert command, erased as its drawing reports the host's erase
+/// (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
+/// 209's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
+/// move's selection prompt.
+/// </summary>
+public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_inserted_product_instance_erased_as_its_drawing_reports_it_is_back_after_the_undo_command_and_gone_again_after_redo()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(component));
+        application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductInstanceId inserted;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(parameters.ProductId, out var product));
+            inserted = Assert.Single(product.NestedInstances).Id;
+        }
+
+        // What 164's product instance representation publishes when the host erases its drawn entity; 164's erase event
+        // collector sends it through the command bus to 205's erase handler.
+        new Factory<IConcurrentEventPublisher>().Create(project).Publish(typeof(EraseEventArgs), new EraseProductInstanceEventArgs(inserted));
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+    }
+
+    [Fact]
+    public async Task An_empty_selection_answered_at_the_associative_move_s_selection_prompt_ends_the_command_before_its_base_point()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        parameters.Document.SelectionSetManager.Answer(new SelectionSet([]));
+
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+
+        Assert.Equal([DemoStrings.SelectEntities], parameters.Document.SelectionSetManager.Prompts);
+        Assert.DoesNotContain(DemoStrings.SelectBasePointOr, application.Host.InputManager.Transcript);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static int InstanceCount(IConcurrentRepository repository, ModelId productId)
+    {
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(productId, out var product));
+        return product.NestedInstances.Count();
+    }
+
+    /// <summary>
+    /// The host runs a command's task on without waiting for it: the condition is polled until it holds, for 30 s at most.
+    /// </summary>
+    private static async Task WaitFor(Func<bool> condition)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The command's change did not reach the repository.");
+            await Task.Delay(50);
+        }
+    }
+}
