@@ -27,7 +27,7 @@ internal sealed class ConcurrentCreateConstructionCommandHandler :
 
     public ConcurrentCreateConstructionCommandHandler(IConcurrentRepository concurrentRepository,
         IConcurrentDwgViewCreator viewCreator) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.CreateConstruction))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.CreateConstruction, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
         Guard.ThrowIf.Argument.IsNull(viewCreator, nameof(viewCreator));

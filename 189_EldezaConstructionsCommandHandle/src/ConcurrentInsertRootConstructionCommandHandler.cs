@@ -21,7 +21,7 @@ internal sealed class ConcurrentInsertRootConstructionCommandHandler :
     ConcurrentRollbackOnFailureProductCommandHandler<ProductInstanceId, InsertRootConstructionCommand>
 {
     public ConcurrentInsertRootConstructionCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.InsertRootConstruction))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.InsertRootConstruction, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -33,8 +33,7 @@ internal sealed class ConcurrentInsertRootConstructionCommandHandler :
         Guard.ThrowIf.Argument.IsNull(product, nameof(product));
         Guard.ThrowIf.Argument.IsNull(command, nameof(command));
         output = default;
-        if (!writeAccess.TryGetProduct(command.ConstructionToInsertId, out IProduct? constructionToInsert,
-                ObjectAccessStrategy.FullyReadOnly))
+        if (!writeAccess.TryGetProduct(command.ConstructionToInsertId, out IProduct? constructionToInsert))
         {
             errorMessages = new[] { Strings.CannotAccessConstructionToInsert };
             return false;

@@ -248,7 +248,7 @@ public static class ConstructionInsertions
         // changes.
         IProductInstance newInstance = destinationProduct.NewProductInstance(productToInsert);
 
-        ISpaceGraphicModel modelFamily = newInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>();
+        var modelFamily = newInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>();
         modelFamily
             .EditableFacade()
             .SetProperty(m => m.Transformation, placement);

@@ -30,10 +30,9 @@ public static class ConstructionProductFactory
         Guard.ThrowIf.Argument.IsNull(number);
         return kind switch
         {
-            ConstructionKind.NewLevel => CreateConstructionProduct<INewLevel>(access, name, number),
-            ConstructionKind.NewBuilding => CreateConstructionProduct<INewBuilding>(access, name, number),
-            ConstructionKind.NewSite => CreateConstructionProduct<INewSite>(access, name, number),
-            ConstructionKind.NewBuildingSection => CreateConstructionProduct<INewBuildingSection>(access, name, number),
+            ConstructionKind.Level => CreateConstructionProduct<INewLevel>(access, name, number),
+            ConstructionKind.Building => CreateConstructionProduct<INewBuilding>(access, name, number),
+            ConstructionKind.BuildingSection => CreateConstructionProduct<INewBuildingSection>(access, name, number),
             ConstructionKind.Custom => CreateConstructionProduct<ICustomConstruction>(access, name, number),
             _ => throw new InvalidEnumArgumentException(nameof(kind), (int)kind, typeof(ConstructionKind)),
         };
@@ -53,12 +52,6 @@ public static class ConstructionProductFactory
         product.AddFamilyOrThrow<IProductName>()
             .EditableFacade()
             .SetFormulaValue(p => p.Name, constructionFamily.AsPresence(), c => string.Format("StringJoin({0}, {1})", c.Name, c.Number));
-
-        // The product is marked as a sub-product, the kind expected for parts that are nested
-        // inside other products.
-        product.AddFamilyOrThrow<IProductCategorization>()
-            .EditableFacade()
-            .SetProperty(c => c.ProductKind, ProductKind.SubProduct);
 
         // A new construction starts with the identity transformation, so it is placed at its
         // parent's origin until moved.

@@ -19,5 +19,10 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
         /// Конструкция здания.
         /// </summary>
         Building,
+
+        /// <summary>
+        /// Building section construction.
+        /// </summary>
+        BuildingSection,
     }
 }

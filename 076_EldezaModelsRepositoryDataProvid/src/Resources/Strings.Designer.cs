@@ -2191,5 +2191,32 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("MovingDocumentationSetView", resourceCulture) ?? throw new System.NullReferenceException("Resource string MovingDocumentationSetView is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Создание конструкции.
+        /// </summary>
+        public static string CreateConstruction {
+            get {
+                return ResourceManager.GetString("CreateConstruction", resourceCulture) ?? throw new System.NullReferenceException("Resource string CreateConstruction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Вставка корневой конструкции.
+        /// </summary>
+        public static string InsertRootConstruction {
+            get {
+                return ResourceManager.GetString("InsertRootConstruction", resourceCulture) ?? throw new System.NullReferenceException("Resource string InsertRootConstruction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Вставка конструкции в состав конструкции.
+        /// </summary>
+        public static string InsertConstructionAsStructureChild {
+            get {
+                return ResourceManager.GetString("InsertConstructionAsStructureChild", resourceCulture) ?? throw new System.NullReferenceException("Resource string InsertConstructionAsStructureChild is null");
+            }
+        }
     }
 }

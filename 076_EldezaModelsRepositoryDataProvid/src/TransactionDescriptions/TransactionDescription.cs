@@ -436,9 +436,26 @@ public enum TransactionDescription
     SettingTableTemplate = 198,
 
     /// <summary>
-    /// Moving of a view within a documentation set; this is the highest value so far, so the next
-    /// member takes 200.
+    /// Moving of a view within a documentation set.
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.MovingDocumentationSetView))]
-    MovingDocumentationSetView = 199
+    MovingDocumentationSetView = 199,
+
+    /// <summary>
+    /// Creation of a construction product.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.CreateConstruction))]
+    CreateConstruction = 200,
+
+    /// <summary>
+    /// Insertion of a root construction into a product.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.InsertRootConstruction))]
+    InsertRootConstruction = 201,
+
+    /// <summary>
+    /// Insertion of a construction into another construction.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.InsertConstructionAsStructureChild))]
+    InsertConstructionAsStructureChild = 202
 }

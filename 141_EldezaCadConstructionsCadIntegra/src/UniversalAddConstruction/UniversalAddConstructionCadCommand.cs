@@ -82,7 +82,7 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
     internal async CadTask AddAsync(ProductId viewProductId)
     {
         // A default, uninitialized ProductId is rejected before any dialog opens.
-        ThrowIf.Argument.IsStructNotInitialized(viewProductId.IsValid);
+        ThrowIf.Argument.IsStructNotInitialized(!viewProductId.IsEmpty());
         // A false result means the user cancelled the dialog, so nothing runs and nothing is
         // reported.
         if (!TryAskForCommand(viewProductId, out IFallibleRepositoryCommand<ProductInstanceId>? command))
@@ -103,7 +103,7 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
 
     private bool TryAskForCommand(ProductId viewProductId, [NotNullWhen(true)] out IFallibleRepositoryCommand<ProductInstanceId>? command)
     {
-        ThrowIf.Argument.IsStructNotInitialized(viewProductId.IsValid);
+        ThrowIf.Argument.IsStructNotInitialized(!viewProductId.IsEmpty());
         // The view product's model decides the dialog: a construction product gets a child,
         // anything else a root.
         if (_constructionProducts.IsConstructionProduct(viewProductId.ModelId))

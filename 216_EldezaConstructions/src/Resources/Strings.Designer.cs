@@ -103,5 +103,59 @@ namespace Eldeza.Constructions.Resources
                 return ResourceManager.GetString("MappingTargetProductMismatch", resourceCulture);
             }
         }
+
+        /// <summary>
+        /// Looks up a localized string similar to A root construction cannot be added to a construction.
+        /// </summary>
+        internal static string RootConstructionCannotBeAddedToConstruction {
+            get {
+                return ResourceManager.GetString("RootConstructionCannotBeAddedToConstruction", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to Constructions can be added only to model products.
+        /// </summary>
+        internal static string ConstructionsAllowedOnlyInModelProducts {
+            get {
+                return ResourceManager.GetString("ConstructionsAllowedOnlyInModelProducts", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to A root construction cannot be added to a product that already has a construction tree.
+        /// </summary>
+        internal static string RootConstructionCannotBeAddedToProductWithTree {
+            get {
+                return ResourceManager.GetString("RootConstructionCannotBeAddedToProductWithTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The inserted product is not a construction.
+        /// </summary>
+        internal static string InsertedProductIsNotConstruction {
+            get {
+                return ResourceManager.GetString("InsertedProductIsNotConstruction", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The host product is not a construction.
+        /// </summary>
+        internal static string HostProductIsNotConstruction {
+            get {
+                return ResourceManager.GetString("HostProductIsNotConstruction", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to Cyclic dependence detected: the product cannot be inserted into itself.
+        /// </summary>
+        internal static string CyclicDependenceDetected {
+            get {
+                return ResourceManager.GetString("CyclicDependenceDetected", resourceCulture);
+            }
+        }
     }
 }
