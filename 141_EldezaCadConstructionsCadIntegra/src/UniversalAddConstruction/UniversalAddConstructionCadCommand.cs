@@ -29,8 +29,8 @@ using Eldeza.Notification;
 internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentCommand
 {
     private const string Name = "ELDEZA_ADD_CONSTRUCTION";
-    private readonly AddChildConstructionDialog _addChildConstructionDialog;
-    private readonly AddRootConstructionDialog _addRootConstructionDialog;
+    private readonly IAddChildConstructionDialog _addChildConstructionDialog;
+    private readonly IAddRootConstructionDialog _addRootConstructionDialog;
     private readonly IConcurrentConstructionProductsProvider _constructionProducts;
     private readonly IConcurrentRepositoryCommandsClient _commandsClient;
     private readonly IModalWindowService _modalWindowService;
@@ -38,8 +38,8 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
     private readonly IConcurrentModelProjectDocumentCommandExecutionValidator _validator;
 
     public UniversalAddConstructionCadCommand(
-        AddChildConstructionDialog addChildConstructionDialog,
-        AddRootConstructionDialog addRootConstructionDialog,
+        IAddChildConstructionDialog addChildConstructionDialog,
+        IAddRootConstructionDialog addRootConstructionDialog,
         IConcurrentConstructionProductsProvider constructionProducts,
         IConcurrentRepositoryCommandsClient commandsClient,
         IModalWindowService modalWindowService,
