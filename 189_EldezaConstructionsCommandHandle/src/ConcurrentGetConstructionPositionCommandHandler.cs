@@ -33,8 +33,7 @@ internal sealed class ConcurrentGetConstructionPositionCommandHandler :
         var constructionId = input.ConstructionId;
         using IRepositoryReadConnection connection = _repository.ReadConnection(true);
 
-        if (!connection.TryGetProduct(constructionId.TopObjectId.ModelId, out IReadOnlyProduct? hostProduct,
-                ObjectAccessStrategy.FullyReadOnly) ||
+        if (!connection.TryGetProduct(constructionId.TopObjectId.ModelId, out IReadOnlyProduct? hostProduct) ||
             !ConstructionNavigation.TryGetConstructionInTree(hostProduct, constructionId, out _,
                 out TransformationMatrix absoluteMatrix))
         {
