@@ -29,8 +29,8 @@ using Eldeza.Notification;
 internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentCommand
 {
     private const string Name = "ELDEZA_ADD_CONSTRUCTION";
-    private readonly AddChildConstructionDialog _addChildConstructionDialog;
-    private readonly AddRootConstructionDialog _addRootConstructionDialog;
+    private readonly IAddChildConstructionDialog _addChildConstructionDialog;
+    private readonly IAddRootConstructionDialog _addRootConstructionDialog;
     private readonly IConcurrentConstructionProductsProvider _constructionProducts;
     private readonly IConcurrentRepositoryCommandsClient _commandsClient;
     private readonly IModalWindowService _modalWindowService;
@@ -38,8 +38,8 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
     private readonly IConcurrentModelProjectDocumentCommandExecutionValidator _validator;
 
     public UniversalAddConstructionCadCommand(
-        AddChildConstructionDialog addChildConstructionDialog,
-        AddRootConstructionDialog addRootConstructionDialog,
+        IAddChildConstructionDialog addChildConstructionDialog,
+        IAddRootConstructionDialog addRootConstructionDialog,
         IConcurrentConstructionProductsProvider constructionProducts,
         IConcurrentRepositoryCommandsClient commandsClient,
         IModalWindowService modalWindowService,
@@ -82,7 +82,7 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
     internal async CadTask AddAsync(ProductId viewProductId)
     {
         // A default, uninitialized ProductId is rejected before any dialog opens.
-        ThrowIf.Argument.IsStructNotInitialized(viewProductId.IsValid);
+        ThrowIf.Argument.IsStructNotInitialized(!viewProductId.IsEmpty());
         // A false result means the user cancelled the dialog, so nothing runs and nothing is
         // reported.
         if (!TryAskForCommand(viewProductId, out IFallibleRepositoryCommand<ProductInstanceId>? command))
@@ -103,7 +103,7 @@ internal sealed class UniversalAddConstructionCadCommand : IProjectDocumentComma
 
     private bool TryAskForCommand(ProductId viewProductId, [NotNullWhen(true)] out IFallibleRepositoryCommand<ProductInstanceId>? command)
     {
-        ThrowIf.Argument.IsStructNotInitialized(viewProductId.IsValid);
+        ThrowIf.Argument.IsStructNotInitialized(!viewProductId.IsEmpty());
         // The view product's model decides the dialog: a construction product gets a child,
         // anything else a root.
         if (_constructionProducts.IsConstructionProduct(viewProductId.ModelId))
