@@ -29,7 +29,7 @@ namespace Eldeza.ExportViewToDwg.ExportDataBuilding
             Guard.ThrowIf.Argument.IsNull(readAccess, nameof(readAccess));
 
             var data = new BoundProductInstanceData(
-                _instanceTransformationProvider.GetProductInstanceTransformation(readAccess, productInstanceDataEntry.Id),
+                _instanceTransformationProvider.GetProductInstanceTransformation(readAccess, new ProductInstanceId(productInstanceDataEntry.Id)),
                 GetVisibilityData(productInstanceDataEntry));
             // The result shares the source entry's id, so callers can match bound data to the
             // product instance it came from.

@@ -133,7 +133,7 @@ internal sealed class ConcurrentDocumentationRegistersExportDataBuilder :
         {
             return PlacedTableExportData<DocumentationRegisterFillInput>.Unavailable(
                 new PlacedTableExportName(targetProductName, registerName),
-                PlacedTableUnavailableReason.MetaCacheDisabled,
+                PlacedTableUnavailableReason.DocumentationRegisterNotInSet,
                 registerIds);
         }
 
@@ -146,7 +146,7 @@ internal sealed class ConcurrentDocumentationRegistersExportDataBuilder :
         return fillInput is null
             ? PlacedTableExportData<DocumentationRegisterFillInput>.Unavailable(
                 exportName,
-                PlacedTableUnavailableReason.InvalidMetadataTableId,
+                PlacedTableUnavailableReason.DocumentationRegisterTemplateNotFound,
                 registerIds)
             : PlacedTableExportData<DocumentationRegisterFillInput>.Built(
                 exportName,

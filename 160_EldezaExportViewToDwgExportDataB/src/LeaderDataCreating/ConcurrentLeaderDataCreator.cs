@@ -7,6 +7,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 
 using Eldeza.ModelsRepository.Connection;
+using System.Linq;
 
 namespace Eldeza.ExportViewToDwg.ExportDataBuilding.LeaderDataCreating;
 
@@ -45,6 +46,27 @@ internal sealed class ConcurrentLeaderDataCreator : IConcurrentLeaderDataCreator
         // Building the dictionary fails if two creators report the same family interface type,
         // which stops startup with a duplicate registration.
         _leaderDataCreators = leaderDataCreators.ToConstantDictionary(creator => creator.FamilyInterfaceType);
+    }
+
+    #endregion
+
+    #region Interface implementations
+
+    /// <summary>
+    /// Binds the leader to the data of the product instance it points at and hands both to the
+    /// creator of the leader facade type the leader implements.
+    /// </summary>
+    public IDataCacheEntry<ILeaderGraphicData> Create(ILeaderBase leader, IRepositoryReadAccess readConnection,
+        ConstantDictionary<ProductInstanceId, IDataCacheEntry<IProductInstanceData>> productInstanceDatas)
+    {
+        ThrowIf.Argument.IsNull(leader);
+        ThrowIf.Argument.IsNull(readConnection);
+        ThrowIf.Argument.IsStructNotInitialized(productInstanceDatas.IsValid);
+
+        var boundInstanceEntry = _boundInstanceDataCreator.Create(readConnection, productInstanceDatas[leader.IdOfBoundProductInstance]);
+        var leaderDataCreator = _leaderDataCreators.Values.First(creator => creator.FamilyInterfaceType.IsInstanceOfType(leader));
+
+        return leaderDataCreator.Create(boundInstanceEntry, leader);
     }
 
     #endregion

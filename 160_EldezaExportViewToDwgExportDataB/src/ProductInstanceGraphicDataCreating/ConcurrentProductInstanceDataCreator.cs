@@ -16,7 +16,6 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.ExportViewToDwg.ExportDataBuilding.ProductInstanceGraphicDataCreating;
@@ -102,7 +101,7 @@ internal sealed class ConcurrentProductInstanceDataCreator : IConcurrentProductI
     {
         // The top instance starts with an undefined family result and the caller's family filters,
         // which act as the parent result for the root.
-        var topFilterResult = new ProductInstanceFilterResult(FilteringByFamilyResult.Undefined, familyFilters);
+        var topFilterResult = new ProductInstanceFilterResult(FilteringByFamilyResult.NotSet, familyFilters);
         // View filters are read once and shared by every instance in the tree rather than fetched
         // per node.
         var viewFilteringFamilies = targetView.GetPredefinedFacades<IViewDocumentFilter>().ToArray();
@@ -148,7 +147,8 @@ internal sealed class ConcurrentProductInstanceDataCreator : IConcurrentProductI
             drawableFamiliesData,
             Array.Empty<IDataCacheEntry<GripGroup>>(),
             Array.Empty<IDataCacheEntry<CenteredTraceAxis>>(),
-            systemData);
+            systemData,
+            null);
 
         // The entry is keyed by the instance id so that parents and leaders can refer to it.
         return CachelessDataCacheEntry.FromData<IProductInstanceData>(productInstance.Id.AsUntyped(), data);
@@ -202,7 +202,7 @@ internal sealed class ConcurrentProductInstanceDataCreator : IConcurrentProductI
     {
         // An instance is visible only in the target view, and only when family filtering reports
         // it as not filtered; an undefined or filtered result gives no views at all.
-        var data = new ProductInstanceVisibilityData(visibilityResult.FilterResult == FilteringByFamilyResult.NotFiltered
+        var data = new ProductInstanceVisibilityData(visibilityResult.FilterResult == FilteringByFamilyResult.Allowed
             ? ImmutableArray.Create(viewId)
             : ImmutableArray<ViewId>.Empty);
 

@@ -145,7 +145,7 @@ internal sealed class ConcurrentTableViewsExportDataBuilder : IConcurrentTableVi
         {
             return PlacedTableExportData<TableViewExportContent>.Unavailable(
                 NewMissingTableViewName(tableViewId),
-                PlacedTableUnavailableReason.UnimportedFacadeBase,
+                PlacedTableUnavailableReason.SourceViewNotFound,
                 tableReferenceIds);
         }
 
@@ -158,7 +158,7 @@ internal sealed class ConcurrentTableViewsExportDataBuilder : IConcurrentTableVi
         {
             return PlacedTableExportData<TableViewExportContent>.Unavailable(
                 tableViewExportName,
-                PlacedTableUnavailableReason.NoProfile,
+                PlacedTableUnavailableReason.ProfileNotFound,
                 tableReferenceIds);
         }
 
@@ -166,7 +166,7 @@ internal sealed class ConcurrentTableViewsExportDataBuilder : IConcurrentTableVi
         {
             return PlacedTableExportData<TableViewExportContent>.Unavailable(
                  tableViewExportName,
-                 PlacedTableUnavailableReason.NoTemplate,
+                 PlacedTableUnavailableReason.TemplateNotCaptured,
                  tableReferenceIds);
         }
 
@@ -185,7 +185,7 @@ internal sealed class ConcurrentTableViewsExportDataBuilder : IConcurrentTableVi
         {
             return PlacedTableExportData<TableViewExportContent>.Unavailable(
                  tableViewExportName,
-                 PlacedTableUnavailableReason.NoColumns,
+                 PlacedTableUnavailableReason.NoDocumentColumns,
                  tableReferenceIds);
         }
 
