@@ -200,9 +200,9 @@ internal sealed class ConcurrentProductInstanceDataCreator : IConcurrentProductI
     private static IDataCacheEntry<IProductInstanceVisibilityData> GetProductInstanceVisibilityData(
         ProductInstanceFilterResult visibilityResult, ViewId viewId)
     {
-        // An instance is visible only in the target view, and only when family filtering reports
-        // it as not filtered; an undefined or filtered result gives no views at all.
-        var data = new ProductInstanceVisibilityData(visibilityResult.FilterResult == FilteringByFamilyResult.Allowed
+        // The data lists the views the instance is filtered on: the target view when family
+        // filtering denied the instance; an allowed or undecided result lists none.
+        var data = new ProductInstanceVisibilityData(visibilityResult.FilterResult == FilteringByFamilyResult.Denied
             ? ImmutableArray.Create(viewId)
             : ImmutableArray<ViewId>.Empty);
 

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.ExportViewToDwg.ExportDataBuilding.ProductInstanceGraphicDataCreating;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Levels;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Filters;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 160: the product instance data an exported view draws records, as 214's visibility data reads it, the views an
+/// instance is filtered on: the view hides the level of one instance, and only that one is filtered on it.
+/// </summary>
+public sealed class ExportViewToDwgDataBuildingTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_instance_on_a_level_the_view_hides_is_filtered_on_the_view_and_one_on_a_shown_level_is_not()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ModelId room = default;
+        ViewId viewId = default;
+        ProductInstanceId hidden = default, shown = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            room = product.Id.ModelId;
+            viewId = product.NewView<IProductSpaceDwgView>().Id;
+            hidden = product.NewProductInstance(NewLevel(access)).Id;
+            shown = product.NewProductInstance(NewLevel(access)).Id;
+        }, TransactionDescription.AddingProduct));
+        InstanceId hiddenLevel;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(room, out var product));
+            hiddenLevel = product.NestedInstances.Single(instance => instance.Id == hidden).GetPredefinedFacades<ILevel>().Single().FamilyId.AsUntyped();
+        }
+
+        Assert.True(repository.TryExecuteTransaction(access => access.GetProductView(viewId).AddPredefinedFamilyOrThrow<IVisibleLevelsSelection>().EditableFacade()
+            .SetProperty(selection => selection.HiddenLevelIds, new List<InstanceId> { hiddenLevel }), TransactionDescription.AddingProduct));
+
+        var creator = new Factory<IConcurrentProductInstanceDataCreator>().Create(project);
+        var filters = new Factory<IReadOnlyList<IFamilyFilter>>().Create(project).ToConstantList();
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(room, out var product));
+            Assert.True(read.TryGetProductView(viewId, out var view));
+            bool FilteredOnView(ProductInstanceId id) => creator.Create(read, product.NestedInstances.Single(instance => instance.Id == id), view, filters)
+                .GetData().VisibilityByFamiliesData.GetData().IsFilteredOn(viewId);
+
+            Assert.True(FilteredOnView(hidden));
+            Assert.False(FilteredOnView(shown));
+        }
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static IProduct NewLevel(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess access)
+    {
+        var level = access.NewProduct();
+        level.AddFamilyOrThrow<ILevel>();
+        level.AddFamilyOrThrow<ISpaceGraphicModel>();
+        return level;
+    }
+}
