@@ -189,7 +189,7 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
 /// </summary>
 [DbObjectReactor(typeof(IApplicationLifetimeTag))]
 internal sealed class LayerReactor : DbObjectReactorBase<IDbLayerTableRecord>,
-    IRegisterableDatabaseScopedDbObjectReactor<IDbLayerTableRecord, ObservableLayerTableRecordsProvider>
+    IRegisterableDatabaseScopedDbObjectReactor<IDbLayerTableRecord, ApplicationLifetimeLayerRecordsProvider>
 {
     public static ConcurrentQueue<(string Layer, string Event)> Events { get; } = new();
 

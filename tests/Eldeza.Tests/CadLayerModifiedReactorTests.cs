@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadPlatform.Implementation.Reactors.ObjectReactors;
+using Eldeza.CadPlatform.Reactors.ObjectReactors;
+using Eldeza.Container.Implementation;
+using CadApplication = Prisarix.CadInterop.CadApplication;
+using Prisarix.CadInterop.Objects.Database;
+using Prisarix.CadInterop.Objects.Primitives;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 042's layer modified reactor (project lifetime) as 203's registrator registers it and the project's layer manager attaches
+/// it to the layers of a document's database on the host stand-in.
+/// </summary>
+public sealed class CadLayerModifiedReactorTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task Only_a_rename_beyond_letter_case_or_a_visibility_change_asks_for_the_layers_view_document()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var host = application.Host;
+        var database = CadDatabase.Of(host.DocManager.Open("layers.dwg").DatabaseId);
+        var layerId = database.Get<DbLayerTable>(database.LayerTableId).Add(new DbLayerTableRecord("Walls"));
+        var manager = new Factory<IReadOnlyList<IConcurrentDatabaseScopedDbObjectReactorManager>>().Create(project)
+            .OfType<ConcurrentDatabaseScopedCadDbObjectReactorManager<IDbLayerTableRecord, ObservableLayerTableRecordsProvider>>().Single();
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(project).Create(host.CreateEnvironment());
+        var cookie = new CadDatabaseReadonlyCookie(database.Id);
+
+        manager.AddReactorForObjectsInDatabase(environment, cookie);
+        try
+        {
+            Change(host, layerId, layer => layer.Name = "WALLS");
+            Change(host, layerId, layer => layer.Transparency = new Transparency(128));
+
+            // No view document holds this database, so a change the drawing must follow is refused at its look-up.
+            Assert.Contains("Document not found", Assert.Throws<InvalidOperationException>(() => Change(host, layerId, layer => layer.Name = "Ducts")).Message);
+            Assert.Contains("Document not found", Assert.Throws<InvalidOperationException>(() => Change(host, layerId, layer => layer.IsFrozen = true)).Message);
+        }
+        finally
+        {
+            manager.RemoveReactorForObjectsInDatabase(environment, cookie);
+        }
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static void Change(CadApplication host, ObjectId layerId, Action<DbLayerTableRecord> change)
+    {
+        Assert.True(host.OpenCadObjectService.TryOpen(layerId, OpenMode.ForWrite, out DbLayerTableRecord? layer));
+        change(layer);
+        layer.Close();
+    }
+}
+
+/// <summary>
+/// The layer records the test assembly's application-lifetime layer reactor (CadPlatformObjectReactorTests) follows: all, as
+/// 001's provider gives them. A provider type of its own, so that 203's registrator makes that reactor a manager type other
+/// than the one of 042's project-lifetime layer reactor (the container registers a type once).
+/// </summary>
+public sealed class ApplicationLifetimeLayerRecordsProvider : IDbObjectReactorObservableObjectsProvider<IDbLayerTableRecord>
+{
+    private readonly ObservableLayerTableRecordsProvider _layers = new();
+
+    public bool IsObjectAssumingSubscription(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, IDbLayerTableRecord objectToCheck) =>
+        _layers.IsObjectAssumingSubscription(cadEnvironment, database, objectToCheck);
+
+    public void ForeachObjectAssumingSubscription(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, CadEnvironmentAction<IDbLayerTableRecord> objectAssumingSubscriptionAction) =>
+        _layers.ForeachObjectAssumingSubscription(cadEnvironment, database, objectAssumingSubscriptionAction);
+}
