@@ -30,8 +30,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's project commands run from the host's command table (107's mapper) in a project opened on the host stand-in:
 /// undo and redo of a placed instance; the debug drawing switches on a view's drawing run as 107's document command
-/// register runs them. (Prompts go through 203's input manager, which brings the host window forward through User32: no
-/// prompt is answered on this machine.)
+/// register runs them. (Prompts are answered in CadProjectDemoInsertCommandTests.)
 /// </summary>
 public sealed class CadProjectDemoCommandsTests : IDisposable
 {

@@ -21,7 +21,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The repository commands 161's room commands send (686, their handlers 687), answered by the open project's command
-/// bus. (117's linear volume command is not in the build: see the README.)
+/// bus. (117's linear volume command is run in VentilationCommandHandlersTests.)
 /// </summary>
 public sealed class CadVentilationAndRoomCommandsTests : IDisposable
 {
