@@ -111,7 +111,7 @@ internal sealed class ConcurrentViewForTraceRoutingConfigurator : IConcurrentVie
     {
         // A non-empty construction must exist in the product's construction tree. An empty id
         // means no construction and needs no lookup.
-        if (!constructionId.IsEmpty() &&
+        if (constructionId.IsValid &&
             !Eldeza.Constructions.ConstructionNavigation.TryGetConstructionInTree(product.AsReadOnly(), constructionId, out _))
         {
             return false;
@@ -121,7 +121,7 @@ internal sealed class ConcurrentViewForTraceRoutingConfigurator : IConcurrentVie
         {
             // If the view has no current-construction family and none is requested, nothing is
             // added.
-            if (constructionId.IsEmpty())
+            if (!constructionId.IsValid)
             {
                 return true;
             }
