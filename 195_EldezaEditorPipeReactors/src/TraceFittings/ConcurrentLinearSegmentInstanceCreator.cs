@@ -7,6 +7,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.ModelsRepository.Views.Extensions;
 using Eldeza.Repeater;
 using Eldeza.RouteTrace;
 using Eldeza.ServerUtils.Trace;
@@ -51,7 +52,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             if (traceProduct.ContainsPredefinedFamilies<IAxis>())
             {
                 return _productInstanceInserter.TryAddProductInstance(
-                    targetProductInfo.Product, traceProduct, targetProductInfo.View,
+                    targetProductInfo.Product, traceProduct, targetProductInfo.View, InsertionDetails.Empty,
                     out createdTraceInstance, out _);
             }
 
@@ -69,7 +70,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             // A failed insertion returns false with whatever instance the inserter left in the out
             // value.
             if (!_productInstanceInserter.TryAddProductInstance(
-                    targetProductInfo.Product, trace, targetProductInfo.View, out
+                    targetProductInfo.Product, trace, targetProductInfo.View, InsertionDetails.Empty, out
                         createdTraceInstance, out _))
             {
                 return false;
@@ -101,7 +102,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             // Keeps the rotation set up just above but moves its origin to zero, so that position
             // comes only from the axis points.
             repeaterFamily.EditableFacade().SetProperty(repeater => repeater.Transformation, oldValue =>
-                new TransformationMatrix(Position3D.Zero, oldValue.XAxis, oldValue.YAxis, oldValue.ZAxis));
+                new TransformationMatrix(Position3D.Zero, oldValue.XAxis(), oldValue.YAxis(), oldValue.ZAxis()));
         }
     }
 }
