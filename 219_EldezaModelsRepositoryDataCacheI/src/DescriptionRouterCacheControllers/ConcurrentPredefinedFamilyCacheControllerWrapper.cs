@@ -4,12 +4,10 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters;
-using Eldeza.ModelsRepository.DataCache.Implementation.Nodes;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Mutable.List;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCacheControllers;
 
@@ -18,11 +16,11 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
 /// notifier.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcurrentRepositoryDescriptionRouterSubscriber, IConcurrentFamilyCacheAccessComposition
+internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcurrentRepositoryDescriptionRouterSubscriber
 {
     /// <summary>
-    /// Keyed by each cache's DataId; two caches with the same DataId make the dictionary build fail
-    /// in the constructor.
+    /// Keyed by each cache's DataId (its facade type); two caches with the same DataId make the
+    /// dictionary build fail in the constructor.
     /// </summary>
     private readonly ConstantDictionary<Type, IConcurrentFamilyFacadeCacheInternal> _dataCaches;
     private readonly IConcurrentPredefinedFamilyFacadeCacheController _facadeCacheController;
@@ -35,8 +33,6 @@ internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcur
         Guard.ThrowIf.Argument.IsNull(facadeCacheController);
         Guard.ThrowIf.Argument.IsNull(dataCaches);
         _facadeCacheController = facadeCacheController;
-        // Routed ids are later mapped to a cache through FamilyDefinitionId.ToType(), so each
-        // DataId must match the type that lookup produces.
         _dataCaches = dataCaches.ToConstantDictionary(cache => cache.DataId);
         foreach (var (_, cache) in _dataCaches)
             cache.RegisterDataCacheEntryRequested(args =>
@@ -55,10 +51,14 @@ internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcur
         // An id passes only while some cache holds an entry for it; the notifier makes the router
         // re-test ids after entries are created on request.
         var routerWrapper = ConfigureRouterWrapper(router).Where(id => _dataCaches.Values.Any(dataCache => dataCache.ContainsDataEntry(id.AsUntyped())), _notifier);
-        // Picks the cache by the id's family definition type; the lookup throws if no cache has
-        // that key.
-        routerWrapper.Do((id, cache) => _dataCaches[id.FamilyDefinitionId.ToType()].LoadDataEntryIfNotPresentYet(id.AsUntyped(), cache));
-        routerWrapper.OnDataStopSatisfying(id => _dataCaches[id.FamilyDefinitionId.ToType()].UnloadDataEntryIfPresent(id.AsUntyped()));
+        // The facade goes to each cache that holds an entry for the id and whose facade type it is.
+        routerWrapper.Do((id, facade) => PickCaches(id, dataCache => dataCache.DataId.IsInstanceOfType(facade)).ForEach(dataCache => dataCache.PushData(id, facade)));
+        routerWrapper.OnDataStopSatisfying(id => PickCaches(id, _ => true).ForEach(dataCache => dataCache.ClearData(id)));
+    }
+
+    private List<IConcurrentFamilyFacadeCacheInternal> PickCaches(FamilyId id, Func<IConcurrentFamilyFacadeCacheInternal, bool> predicate)
+    {
+        return _dataCaches.Values.Where(dataCache => dataCache.ContainsDataEntry(id.AsUntyped()) && predicate(dataCache)).ToList();
     }
 
     private IDescriptionRouterWrapper<IPredefinedFamilyFacade, FamilyId> ConfigureRouterWrapper(IRepositoryDescriptionRouterWithNoneData router)
