@@ -24,7 +24,7 @@ internal sealed class ConcurrentInsertConstructionAsStructureChildCommandHandler
     ConcurrentRollbackOnFailureProductCommandHandler<ProductInstanceId, InsertConstructionAsStructureChildCommand>
 {
     public ConcurrentInsertConstructionAsStructureChildCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.InsertConstructionAsStructureChild))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.InsertConstructionAsStructureChild, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -36,8 +36,7 @@ internal sealed class ConcurrentInsertConstructionAsStructureChildCommandHandler
         Guard.ThrowIf.Argument.IsNull(product, nameof(product));
         Guard.ThrowIf.Argument.IsNull(command, nameof(command));
         output = default;
-        if (!writeAccess.TryGetProduct(command.ChildConstructionId, out IProduct? childConstruction,
-                ObjectAccessStrategy.FullyReadOnly))
+        if (!writeAccess.TryGetProduct(command.ChildConstructionId, out IProduct? childConstruction))
         {
             errorMessages = new[] { Strings.CannotAccessConstructionToInsert };
             return false;
