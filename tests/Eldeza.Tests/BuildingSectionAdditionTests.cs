@@ -23,7 +23,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 141's add-construction command on the host's command table (107's mapper) and, in an open project, the commands its
 /// root dialog builds once the user confirms (the dialog is a WPF window, followed through its code here) answered by
-/// 189's handlers through the command bus: a building section created, then inserted as the product's root construction.
+/// 189's handlers through the command bus: a building section created, then inserted as the product's root construction;
+/// inserted as a structure child, it needs a construction to hold it.
 /// </summary>
 public sealed class BuildingSectionAdditionTests : IDisposable
 {
@@ -65,6 +66,24 @@ public sealed class BuildingSectionAdditionTests : IDisposable
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProduct(host, out var hostProduct));
         Assert.Single(hostProduct.NestedInstances);
+    }
+
+    [Fact]
+    public async Task A_construction_is_refused_as_a_structure_child_of_a_product_that_is_no_construction()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var host = NewModelProduct(project);
+        var section = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section A", "1")));
+
+        var refused = await Client(project).ExecuteCommandAsync(
+            new InsertConstructionAsStructureChildCommand(host, section, TransformationMatrix.Identity, "7", "Renamed"));
+
+        Assert.False(refused.TryGetFallibleCommandOutput(out var errors, out _));
+        Assert.Equal([ConstructionStrings.HostProductIsNotConstruction], errors);
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.True(read.TryGetProduct(host, out var hostProduct));
+        Assert.Empty(hostProduct.NestedInstances);
     }
 
     public void Dispose()
