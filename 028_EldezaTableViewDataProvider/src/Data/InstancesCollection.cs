@@ -9,7 +9,7 @@ namespace Eldeza.TableView.DataProvider.Data;
 /// </summary>
 public sealed class InstancesCollection
 {
-    private InstancesCollection(ConstantDictionary<InstanceId, IInstanceWithEveryFamily> instances)
+    internal InstancesCollection(ConstantDictionary<InstanceId, IInstanceWithEveryFamily> instances)
     {
         Instances = instances;
     }

@@ -22,14 +22,11 @@ internal sealed class ConcurrentProductAnyLevelInstancesCollector
 {
     /// <summary>Создаёт экземпляр.</summary>
     /// <param name="productTraverser">Обходчик.</param>
-    /// <param name="referencedObjectIdConverter">Конвертер ID.</param>
-    public ConcurrentProductAnyLevelInstancesCollector(IProductTraverser productTraverser, IConcurrentReferencedObjectIdConverter referencedObjectIdConverter)
+    public ConcurrentProductAnyLevelInstancesCollector(IProductTraverser productTraverser)
     {
         Guard.ThrowIf.Argument.IsNull(productTraverser, nameof(productTraverser));
-        Guard.ThrowIf.Argument.IsNull(referencedObjectIdConverter, nameof(referencedObjectIdConverter));
 
         _productTraverser = productTraverser;
-        _referencedObjectIdConverter = referencedObjectIdConverter;
     }
 
     /// <summary>Коллекционирует экземпляры для продукта с сортировкой.</summary>
@@ -43,7 +40,7 @@ internal sealed class ConcurrentProductAnyLevelInstancesCollector
 
         // One adapter is shared by every instance created below, so they all read through the same
         // readAccess.
-        var connectionAdapter = new RepositoryReadConnectionAdapter(readAccess, _referencedObjectIdConverter);
+        var connectionAdapter = new RepositoryReadConnectionAdapter(readAccess);
 
         // Starts with capacity 0 and grows as instances are found.
         ConstantDictionary<InstanceId, IInstanceWithEveryFamily>.Builder instancesBuilder
@@ -67,7 +64,7 @@ internal sealed class ConcurrentProductAnyLevelInstancesCollector
                 }
 
                 // Always continue, so the whole product tree is walked with no early stop.
-                return PreOrderTraverseControlFlowStatement.Continue;
+                return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             },
             null);
 
@@ -76,6 +73,4 @@ internal sealed class ConcurrentProductAnyLevelInstancesCollector
     }
 
     private readonly IProductTraverser _productTraverser;
-
-    private readonly IConcurrentReferencedObjectIdConverter _referencedObjectIdConverter;
 }
