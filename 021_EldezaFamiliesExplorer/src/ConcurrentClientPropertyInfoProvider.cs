@@ -140,16 +140,15 @@ namespace Eldeza.FamiliesExplorer
                 // Entries without data or marked not accessible are skipped and never replace an
                 // existing entry.
                 if (!facadeEntry.TryGetData(out IFamilyFacadeData? facadeData) ||
-                    facadeData.Accessibility == FamilyAccessibility.NotAccessible)
+                    facadeData.Accessibility == FamilyAccessibility.Hidden)
                 {
                     continue; // skip not-available families as they are not able to be held even if they are references in a facade!
                 }
 
-                // Program families (remote families, e.g. ifc, library, etc.), if occurred to have ids presenting in
-                // the client repository as well they (the last families) will overwrite ones not ids references!
+                // A family held already keeps its entry (this version has no reference family type that a
+                // later family of the same id would replace).
                 if (!_familyDataByFamilyId.TryGetValue(facadeData.FacadeId, out IDataCacheEntry<IFamilyFacadeData>? dataEntry) ||
-                    !dataEntry.TryGetData(out IFamilyFacadeData? questionableFamily) ||
-                    questionableFamily.Type == FamilyType.Reference)
+                    !dataEntry.TryGetData(out _))
                 {
                     _familyDataByFamilyId[facadeData.FacadeId] = facadeEntry;
                 }

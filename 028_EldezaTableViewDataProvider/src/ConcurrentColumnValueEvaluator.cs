@@ -77,7 +77,7 @@ internal sealed class ConcurrentColumnValueEvaluator : IConcurrentColumnValueEva
             return column.DefaultValueForAbsentProperties;
         }
 
-        var evaluationContext = new ExpressionEvaluationContext(parameters);
+        var evaluationContext = new ExpressionEvaluationContext(parameters, null);
         // The result is requested as string, which is why the cast below is expected to hold.
         if (_expressionEvaluator.TryEvaluate(expression, evaluationContext, typeof(string), out var result)) {
             return (string)result;

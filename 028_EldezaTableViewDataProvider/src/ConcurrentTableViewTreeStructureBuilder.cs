@@ -4,12 +4,8 @@ using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PropertyValueInfo;
-using Eldeza.ObjectWithEveryFamily.Filtering.ObjectProviders;
-using Eldeza.TableView.CommonStructures;
 using Eldeza.TableView.DataProvider.Data;
-using Eldeza.TableView.DataProvider.Extensions;
 using Eldeza.TableView.DataProvider.Tree;
-using Eldeza.Utils.Collections.Validation;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Extensions;
@@ -318,7 +314,7 @@ internal sealed class ConcurrentTableViewTreeStructureBuilder : IConcurrentTable
 			// bucket's instances.
 			var columnValue = reflection.JoinType switch
 			{
-				JoinType.Grouping => new ColumnValueWithoutCounterValues(reflection.ColumnId,
+				JoinType.OutputTheValue => new ColumnValueWithoutCounterValues(reflection.ColumnId,
 					groupingValues.GetValueOrThrow(columnId), reflection.Mask.CounterIdentifiers),
 				_ => GetColumnValue(reflection, instances, valueInfoProvider)
 			};
@@ -353,10 +349,10 @@ internal sealed class ConcurrentTableViewTreeStructureBuilder : IConcurrentTable
 
 		var (value, counterIdentifiers) = reflection.JoinType switch
 		{
-			JoinType.Aggregation => (_columnAggregator.GetAggregationString(reflection, 
+			JoinType.Sum => (_columnAggregator.GetAggregationString(reflection, 
 				instances, valueInfoProvider), reflection.PostSummationMask.CounterIds),
-			JoinType.GroupCounter => (instances.Count.ToString(), ConstantList<InstanceId>.Empty),
-			JoinType.Grouping => (EvaluateValue(), reflection.Mask.CounterIdentifiers),
+			JoinType.Count => (instances.Count.ToString(), ConstantList<InstanceId>.Empty),
+			JoinType.OutputTheValue => (EvaluateValue(), reflection.Mask.CounterIdentifiers),
 			_ => throw new ArgumentOutOfRangeException()
 		};
 

@@ -51,8 +51,8 @@ namespace Eldeza.TableView.DataProvider
             // producing a guessed result.
             var sumResult = summationKind switch
             {
-                SummationKind.None => GetTextSum(reflection, instances, valueInfoProvider),
-                SummationKind.Summary => GetNumericSum(reflection, instances, valueInfoProvider),
+                SummationKind.Text => GetTextSum(reflection, instances, valueInfoProvider),
+                SummationKind.Numeric => GetNumericSum(reflection, instances, valueInfoProvider),
                 _ => throw new ArgumentOutOfRangeException(nameof(summationKind), summationKind, null)
             };
 
@@ -168,7 +168,7 @@ namespace Eldeza.TableView.DataProvider
                 return Strings.FailedToCalculateValue;
             }
 
-            var context = new ExpressionEvaluationContext(parameters);
+            var context = new ExpressionEvaluationContext(parameters, null);
             return _expressionEvaluator.TryEvaluate(convertedMask, context, typeof(string), out var result)
                 ? (string) result
                 : Strings.FailedToCalculateValue;

@@ -104,7 +104,7 @@ namespace Eldeza.TableView.DataProvider
             // None, double otherwise.
             if (_sumValue == null || _sumType == null)
             {
-                var dataType = summationKind == SummationKind.None ? typeof(string) : typeof(double);
+                var dataType = summationKind == SummationKind.Text ? typeof(string) : typeof(double);
                 return new MaskReferenceValue(Optional<object>.None, dataType, Optional<RangeValues>.None);
             }
 

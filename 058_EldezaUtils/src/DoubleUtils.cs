@@ -19,5 +19,11 @@ namespace Eldeza.Utils
         /// </summary>
         public static double ParseWithInvariantCulture(string value) =>
             double.Parse(value, CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The number the text gives in the invariant culture; false when it gives none ("1,5" is none).
+        /// </summary>
+        public static bool TryParseWithInvariantCulture(this string value, out double result) =>
+            double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result);
     }
 }

@@ -11,7 +11,7 @@ namespace Eldeza.ExpressionEditor.Visualization.Implementation
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
     internal sealed class ConcurrentPropertyFilterExpressionEvaluator<TCondition, TId> :
         IConcurrentFilterExpressionEvaluator<TCondition, TId>
-        where TCondition : IFilterExpressionCondition
+        where TCondition : Eldeza.ModelsRepository.DataProvider.IFilterExpressionCondition
     {
         private readonly IConcurrentExpressionEvaluator _expressionEvaluator;
         private readonly IFilterExpressionToEvaluationPreparer<TCondition, TId> _toEvaluationPreparer;

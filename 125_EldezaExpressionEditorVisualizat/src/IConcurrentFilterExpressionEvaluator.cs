@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.ExpressionEditor.Visualization;
@@ -12,4 +13,9 @@ public interface IConcurrentFilterExpressionEvaluator<TCondition, TId>
     /// Whether the expression is well formed and yields a boolean.
     /// </summary>
     bool CanEvaluate(IFilterExpression<TCondition> expression);
+
+    /// <summary>
+    /// Whether the expression holds for the property value of the object (true for an empty expression).
+    /// </summary>
+    bool Evaluate(object propertyValue, IFilterExpression<TCondition> expression, IObjectWithEveryFamily objectWithEveryFamily, uint? generatedId);
 }

@@ -105,6 +105,10 @@ public sealed class ExpressionEditorVisualizationTests : IDisposable
 
             return evaluator.TryCompile(expression.FormatString, new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null), typeof(bool));
         }
+
+        public bool Evaluate(object propertyValue, IFilterExpression<EditorPropertyFilterCondition> expression,
+            Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IObjectWithEveryFamily objectWithEveryFamily, uint? generatedId) =>
+            CanEvaluate(expression);
     }
 
     private sealed class OperatorAndValueText : IPropertyFilterConditionToStringConverter

@@ -37,4 +37,47 @@ public static class ObjectWithEveryFamilyExtensions
         value = value is ValueWithReferenceObject valueWithReference ? valueWithReference.Value : value;
         return value is not null;
     }
+
+    /// <summary>
+    /// The field's value on the object the id's family location names: the object itself (Self, or
+    /// SpecificLevel 0), its parent at that level (SpecificLevel), the nearest of the object and its
+    /// parents that has it (AnyLevel), or of its parents only (ParentAnyLevel). A referenced object's
+    /// value is given as its value alone unless <paramref name="keepReferenceObject"/>.
+    /// </summary>
+    public static bool TryGetPropertyValueInHierarchy(this IObjectWithEveryFamily objectWithEveryFamily, FamilyFieldIdInHierarchy fieldId,
+        [MaybeNullWhen(false)] out object value, bool keepReferenceObject)
+    {
+        Guard.ThrowIf.Argument.IsNull(objectWithEveryFamily);
+        Guard.ThrowIf.Argument.IsNull(fieldId);
+
+        var location = fieldId.FamilyLocation;
+        IObjectWithEveryFamily? current = objectWithEveryFamily;
+        uint level = 0;
+        while (current is not null)
+        {
+            var looked = location.Location switch
+            {
+                FamilyLocation.Self => level == 0,
+                FamilyLocation.SpecificLevel => level == location.Level,
+                FamilyLocation.ParentAnyLevel => level > 0,
+                _ => true
+            };
+            if (looked && current.FamiliesPropertyValuesProvider.TryGetValue(fieldId, out var found) && found is not null)
+            {
+                value = !keepReferenceObject && found is ValueWithReferenceObject withReference ? withReference.Value! : found;
+                return value is not null;
+            }
+
+            if (location.Location == FamilyLocation.Self || (location.Location == FamilyLocation.SpecificLevel && level >= location.Level))
+            {
+                break;
+            }
+
+            current = current.TryGetParentObject(out var parent) ? parent : null;
+            level++;
+        }
+
+        value = null;
+        return false;
+    }
 }

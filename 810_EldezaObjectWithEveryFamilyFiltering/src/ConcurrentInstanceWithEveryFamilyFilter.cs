@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Linq;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ExpressionEditor.Visualization;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
+using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.Filtering;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
+namespace Eldeza.ObjectWithEveryFamily.Filtering;
+
+/// <summary>
+/// Matches instances against instance filters (written from the filter contracts of 008 and their
+/// callers, 028 and 154): an instance passes a list of filters when it passes one of them; a filter
+/// when it passes each of its family filters; a family filter that asks for the family when the
+/// object has it where the filter's location says and each property filter holds on its values, one
+/// that asks for its absence when neither the object nor (for <see cref="AbsenceFamilyLocation.AllLevels"/>)
+/// its parents have it. A property filter holds when the field has a value, the object it references
+/// passes the filter on referenced objects (if any), and the expression holds for the value.
+/// </summary>
+[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
+internal sealed class ConcurrentInstanceWithEveryFamilyFilter<TCondition, TId> : IConcurrentInstanceWithEveryFamilyFilter<TCondition, TId>
+    where TCondition : Eldeza.ModelsRepository.DataProvider.IFilterExpressionCondition
+{
+    private readonly IConcurrentFilterExpressionEvaluator<TCondition, TId> _expressionEvaluator;
+
+    public ConcurrentInstanceWithEveryFamilyFilter(IConcurrentFilterExpressionEvaluator<TCondition, TId> expressionEvaluator)
+    {
+        Guard.ThrowIf.Argument.IsNull(expressionEvaluator);
+
+        _expressionEvaluator = expressionEvaluator;
+    }
+
+    /// <inheritdoc />
+    public bool DoesMatchInstanceFilters<TFilter>(IInstanceWithEveryFamily instance, ConstantList<TFilter> filters, uint? generatedId)
+        where TFilter : IInstanceFilter
+    {
+        Guard.ThrowIf.Argument.IsNull(instance);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(filters.IsValid, nameof(filters));
+
+        foreach (var filter in filters)
+        {
+            if (DoesMatch(instance, filter, generatedId))
+            {
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    private bool DoesMatch(IObjectWithEveryFamily objectWithEveryFamily, IInstanceFilter filter, uint? generatedId) =>
+        filter.FamilyFilters.All(familyFilter => DoesMatch(objectWithEveryFamily, familyFilter, generatedId));
+
+    private bool DoesMatch(IObjectWithEveryFamily objectWithEveryFamily, IFamilyFilter familyFilter, uint? generatedId)
+    {
+        if (familyFilter.Condition == FilterByFamilyCondition.NotContains)
+        {
+            var anyLevel = familyFilter.AbsenceFamilyLocation == AbsenceFamilyLocation.AllLevels;
+            return !TryGetFamilyValues(objectWithEveryFamily, familyFilter.FacadeId,
+                new FamilyLocationInHierarchy(anyLevel ? FamilyLocation.AnyLevel : FamilyLocation.Self, 0), out _, out _);
+        }
+
+        if (!TryGetFamilyValues(objectWithEveryFamily, familyFilter.FacadeId, familyFilter.FamilyLocation, out var owner, out var values))
+        {
+            return false;
+        }
+
+        return familyFilter.PropertyFilters.All(propertyFilter => DoesMatch(owner, values, propertyFilter, generatedId));
+    }
+
+    private bool DoesMatch(IObjectWithEveryFamily owner, IPropertyValuesProvider values, IPropertyFilter propertyFilter, uint? generatedId)
+    {
+        if (!values.TryGetValue(propertyFilter.FieldId, out var value) || value is null)
+        {
+            return false;
+        }
+
+        var withReference = value as ValueWithReferenceObject;
+        if (propertyFilter.InstanceFilterByReferencedObject.HasValue &&
+            (withReference is null || !withReference.ReferenceObject.TryGet(out var referenced) ||
+             !DoesMatch(referenced, propertyFilter.InstanceFilterByReferencedObject.Value, null)))
+        {
+            return false;
+        }
+
+        var propertyValue = withReference is null ? value : withReference.Value;
+        return propertyValue is not null &&
+               _expressionEvaluator.Evaluate(propertyValue, (IFilterExpression<TCondition>)propertyFilter.GetExpression(), owner, generatedId);
+    }
+
+    /// <summary>
+    /// The values of the family on the object the location names: itself at level 0, its parent at
+    /// each further level.
+    /// </summary>
+    private static bool TryGetFamilyValues(IObjectWithEveryFamily objectWithEveryFamily, FamilyFacadeId facadeId, FamilyLocationInHierarchy location,
+        out IObjectWithEveryFamily owner, out IPropertyValuesProvider values)
+    {
+        IObjectWithEveryFamily? current = objectWithEveryFamily;
+        uint level = 0;
+        while (current is not null)
+        {
+            var looked = location.Location switch
+            {
+                FamilyLocation.Self => level == 0,
+                FamilyLocation.SpecificLevel => level == location.Level,
+                FamilyLocation.ParentAnyLevel => level > 0,
+                _ => true
+            };
+            if (looked && current.FamiliesPropertyValuesProvider.TryGetValues(facadeId, out var found))
+            {
+                owner = current;
+                values = found;
+                return true;
+            }
+
+            if (location.Location == FamilyLocation.Self || (location.Location == FamilyLocation.SpecificLevel && level >= location.Level))
+            {
+                break;
+            }
+
+            current = current.TryGetParentObject(out var parent) ? parent : null;
+            level++;
+        }
+
+        owner = objectWithEveryFamily;
+        values = null!;
+        return false;
+    }
+}
