@@ -37,7 +37,7 @@ namespace Eldeza.TableView.DataProvider
         /// All five arguments are passed through as they are. The proxy neither validates nor
         /// copies them.
         /// </summary>
-        public global::Eldeza.TableView.DataProvider.TableViewDocumentRows Calculate(
+        public global::Eldeza.TableView.TableViewDocumentRows Calculate(
             ProductId profileProductId,
             TableViewProfile profile,
             InstancesCollection instances,
@@ -61,7 +61,7 @@ namespace Eldeza.TableView.DataProvider
 
             try
             {
-                global::Eldeza.TableView.DataProvider.TableViewDocumentRows result0 = this.___value.Calculate(profileProductId, profile, instances, valueInfoProvider, cancellationToken);
+                global::Eldeza.TableView.TableViewDocumentRows result0 = this.___value.Calculate(profileProductId, profile, instances, valueInfoProvider, cancellationToken);
                 stopwatch.Stop();
                 _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms",
                     methodName, result0, stopwatch.ElapsedMilliseconds);
