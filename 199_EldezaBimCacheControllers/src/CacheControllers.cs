@@ -18,8 +18,6 @@ using Eldeza.Functional;
 using Eldeza.Geometry;
 using Eldeza.ServerUtils.Trace;
 using Prisarix.Common.Guard;
-using Eldeza.CommonValueObjects.BasicData;
-using Eldeza.Bim.Descriptions.OutdatedLeaders;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
@@ -99,11 +97,9 @@ namespace Eldeza.Bim.CacheControllers
 
             // Two points that are not mirrored are not joined by this volume, so no expected shape
             // can be derived and the volume is not reported.
-            if (!firstInstance.ConnectionPoint.ArePointsMirrored
+            if (!new ConnectionPointParameters(firstInstance.TransformationMatrix.Transformation, firstInstance.ConnectionPoint).ArePointsMirrored
                 (
-                     firstInstance.TransformationMatrix.Transformation,
-                     secondInstance.ConnectionPoint,
-                     secondInstance.TransformationMatrix.Transformation
+                     new ConnectionPointParameters(secondInstance.TransformationMatrix.Transformation, secondInstance.ConnectionPoint)
                 ))
             {
                 return false;
@@ -129,15 +125,13 @@ namespace Eldeza.Bim.CacheControllers
                 secondInstance.ConnectionPoint
             );
 
-            LinearVolumeSegmentParameters calculatedParameters = default;
-
             // When no segment can be calculated there is nothing to compare against, so the volume
             // is treated as up to date rather than outdated.
             if (!_parametersCalculator.TryCalculateSegmentParameters
                 (
-                    ref firstConnectionPointParameters,
-                    ref secondConnectionPointParameters,
-                    ref calculatedParameters
+                    firstConnectionPointParameters,
+                    secondConnectionPointParameters,
+                    out LinearVolumeSegmentParameters? calculatedParameters
                 ))
             {
                 return false;

@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
 /// notifier.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcurrentRepositoryDescriptionRouterSubscriber
+internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcurrentRepositoryDescriptionRouterSubscriber, IConcurrentFamilyCacheAccessComposition
 {
     /// <summary>
     /// Keyed by each cache's DataId (its facade type); two caches with the same DataId make the
@@ -44,6 +44,15 @@ internal sealed class ConcurrentPredefinedFamilyCacheControllerWrapper : IConcur
     }
 
     public SubscriberPriority Priority => _facadeCacheController.Priority;
+
+    /// <summary>
+    /// The cache of the facade type gives the entry; the lookup throws for a type no facade cache holds.
+    /// </summary>
+    public IDataCacheEntry<IPredefinedFamilyFacade> GetOrAddDataCacheEntry(Type familyType, FamilyId familyId)
+    {
+        Guard.ThrowIf.Argument.IsNull(familyType);
+        return _dataCaches[familyType].GetOrAddDataCacheEntry(familyId);
+    }
 
     public void Subscribe(IRepositoryDescriptionRouterWithNoneData router)
     {
