@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -10,6 +11,7 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
@@ -20,7 +22,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 199's predefined family facade cache controller under 219's predefined family cache wrapper (both project lifetime):
 /// the project's facade cache of space connection points (the one 117's create-linear-volume command picks from) gets
-/// a connection point's facade once its entry is asked for, and follows a change of it in the model.
+/// a connection point's facade once its entry is asked for, and follows a change of it in the model; 219's product
+/// registrator registers 199's product controllers, so a product's nested instances reach its cache entry.
 /// </summary>
 public sealed class PredefinedFamilyFacadeCacheTests : IDisposable
 {
@@ -51,6 +54,34 @@ public sealed class PredefinedFamilyFacadeCacheTests : IDisposable
         }, TransactionDescription.AddingProduct));
 
         Assert.True(SpinWait.SpinUntil(() => cache.TryGetCachedData(pointId.AsUntyped(), out var facade) && facade.Width.Equals(Width(0.5)),
+            TimeSpan.FromSeconds(20)));
+    }
+
+    [Fact]
+    public async Task A_product_s_nested_instances_reach_its_cache_entry_through_the_registered_product_controller()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId productId = default;
+        var instanceIds = new List<InstanceId>();
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            for (var index = 0; index < 2; index++)
+            {
+                var component = access.NewProduct();
+                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+                instanceIds.Add(product.NewProductInstance(component).Id.AsUntyped());
+            }
+
+            productId = product.Id;
+        }, TransactionDescription.AddingProduct));
+
+        var entry = new Factory<IConcurrentDataCacheWithCreation<IProductWithNestedInstances>>().Create(project)
+            .GetOrAddDataCacheEntry(productId.AsUntyped());
+
+        Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out var data) && data.NestedInstances.ToList().Select(i => i.Id).SequenceEqual(instanceIds),
             TimeSpan.FromSeconds(20)));
     }
 
