@@ -14,19 +14,19 @@ namespace Eldeza.ModelsRepository.BasicData;
 [FacadeComparer(typeof(RepeatAlongAxisParametersEqualityComparer))]
 public interface IRepeatAlongAxisParameters: ISingleFamilyFacade
 {
-    [FamilyProperty(nameof(RepeatAlongAxis.Transformation), nameof(CoordinatesAndOrientation), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(RepeatAlongAxis.Transformation), nameof(CoordinatesAndOrientation), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     TransformationMatrix Transformation { get; }
 
     /// <summary>
     /// Spacing between consecutive repeated elements.
     /// </summary>
-    [FamilyProperty(nameof(RepeatAlongAxis.DistanceBetweenElements), nameof(RepeatAlongAxis.DistanceBetweenElements), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(RepeatAlongAxis.DistanceBetweenElements), nameof(RepeatAlongAxis.DistanceBetweenElements), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Length DistanceBetweenElements { get; }
     
     /// <summary>
     /// Sets the minimum last segment between elements; with spacing 1 m and a 0.3 m minimum, the
     /// last segment is at least 0.3 m.
     /// </summary>
-    [FamilyProperty(nameof(RepeatAlongAxis.MinimumLastSegmentLengthBetweenElements), nameof(RepeatAlongAxis.MinimumLastSegmentLengthBetweenElements), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(RepeatAlongAxis.MinimumLastSegmentLengthBetweenElements), nameof(RepeatAlongAxis.MinimumLastSegmentLengthBetweenElements), nameof(RepeatAlongAxis), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Distance MinimumLastSegmentLengthBetweenElements { get; }
 }

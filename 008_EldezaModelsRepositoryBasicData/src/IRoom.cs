@@ -18,21 +18,21 @@ public interface IRoom: ISingleFamilyFacade, IDrawable, IAuxiliaryGraphics
     /// <summary>
     /// Number and name are nullable; a room may exist without either.
     /// </summary>
-    [FamilyProperty(nameof(Room.Number), "RoomNumber", nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Room.Number), "RoomNumber", nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     string? Number { get; }
 
-    [FamilyProperty(nameof(Room.Name), "RoomName", nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Room.Name), "RoomName", nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     string? Name { get; }
 
     /// <summary>
-    /// All room properties are locked disabled.
+    /// All room properties are per-instance values, open to each instance (unlocked at the empty context).
     /// </summary>
-    [FamilyProperty(nameof(Room.Height), nameof(Room.Height), nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Room.Height), nameof(Room.Height), nameof(Room), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Length Height { get; }
 
     /// <summary>
     /// The only room property shown in the palette; the points are an ordered list.
     /// </summary>
-    [FamilyProperty(nameof(Room.ReferencePoints), nameof(Room.ReferencePoints), nameof(Room), PropertyEditMode.Visible, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Room.ReferencePoints), nameof(Room.ReferencePoints), nameof(Room), PropertyEditMode.Visible, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     IReadOnlyList<Position3D> ReferencePoints { get; }
 }

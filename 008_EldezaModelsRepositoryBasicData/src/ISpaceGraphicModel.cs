@@ -16,9 +16,9 @@ namespace Eldeza.ModelsRepository.BasicData;
 public interface ISpaceGraphicModel : ISingleFamilyFacade
 {
     /// <summary>
-    /// Stored under the coordinates-and-orientation display key, hidden and locked disabled.
+    /// Stored under the coordinates-and-orientation display key, hidden; a per-instance value, unlocked at the empty context.
     /// </summary>
     [FamilyProperty(nameof(Graphic.ModelGraphic.Transformation), nameof(CoordinatesAndOrientation), nameof(ModelGraphic),
-                    PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+                    PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     TransformationMatrix Transformation { get; }
 }

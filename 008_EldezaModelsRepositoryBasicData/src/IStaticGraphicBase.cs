@@ -17,17 +17,17 @@ public interface IStaticGraphicBase : IGraphic, ISingleFamilyFacade
     Color Color { get; }
 
     /// <summary>
-    /// Cutting properties are locked disabled here but enabled in the older space mesh.
+    /// Cutting properties are per-instance values here (unlocked at the empty context), editable in the older space mesh.
     /// </summary>
-    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Cutting.CutDirection), "CuttingDirection", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Vector3 CutDirection { get; }
 
     /// <summary>
     /// Uses the "CutFrom" display key rather than the property name.
     /// </summary>
-    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Cutting.CutStart), "CutFrom", nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Meter CutStart { get; }
 
-    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Cutting.CutLength), nameof(Cutting.CutLength), nameof(Cutting), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     Distance CutLength { get; }
 }

@@ -18,13 +18,13 @@ namespace Eldeza.ModelsRepository.BasicData;
 public interface ITraceGraphicSymbol : IGraphicSymbol
 {
     /// <summary>
-    /// Hidden and locked disabled, so the line type is not edited through the palette.
+    /// Hidden, so the line type is not edited through the palette; a per-instance value, unlocked at the empty context.
     /// </summary>
-    [FamilyProperty(nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol.LineType), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     LineType LineType { get; }
     /// <summary>
-    /// Offsets are kept as an ordered list; hidden and locked disabled like the line type.
+    /// Offsets are kept as an ordered list; hidden and per-instance like the line type.
     /// </summary>
-    [FamilyProperty(nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysLock)]
+    [FamilyProperty(nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol.OffsetPoints), nameof(Properties.GraphicSymbol), PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
     IReadOnlyList<Position3D> OffsetPoints { get; }
 }

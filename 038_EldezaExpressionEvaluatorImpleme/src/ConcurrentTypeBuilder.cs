@@ -130,6 +130,7 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
             request.EvaluationContext,
             baseType.ContextField,
             _propertyNameProvider);
+        EmitConvertingOverloadsForCustomFunctions(typeBuilder, baseType.Type, request);
 
         Type? generatedType = typeBuilder.CreateTypeInfo()?.AsType();
 
@@ -457,6 +458,65 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
 
         // Return the value passed back from the call.
         getterMethodGenerator.Emit(OpCodes.Ret);
+    }
+
+    /// <summary>
+    /// NCalc's ToLambda matches a function's arguments to its parameters by type (widening primitives only) and reads
+    /// no conversion table, so for each custom function this type gets the overloads that take the parameter value
+    /// types a value type converter turns into the function's parameter types: each converts them through the
+    /// conversion method and calls the function's own method. Example: "Minimum({1}, {2})" over a Length and a
+    /// Distance calls Minimum(Meter, Meter). A signature a function already has is not repeated.
+    /// </summary>
+    private static void EmitConvertingOverloadsForCustomFunctions(TypeBuilder typeBuilder, Type baseType, TypeCreationRequest request)
+    {
+        ConstantList<Type> parameterValueTypes = request.EvaluationContext.ParameterTypes;
+        Type[] valueTypes = Enumerable.Range(0, parameterValueTypes.Count).Select(i => parameterValueTypes[i]).Distinct().ToArray();
+        MethodInfo? conversionMethod = baseType.GetMethod(request.CustomConversionMethodName);
+        Guard.ThrowIf.Variable.IsNull(conversionMethod);
+        var functions = request.CustomFunctions.Cast<IDocumentableFunction>().ToArray();
+        var signatures = functions.Select(f => (f.Name, string.Join(",", f.ParameterTypes.Select(t => t.AssemblyQualifiedName)))).ToHashSet();
+
+        foreach (IDocumentableFunction function in functions)
+        {
+            Type[] parameterTypes = function.ParameterTypes;
+            MethodInfo? target = baseType.GetMethod(function.Name, parameterTypes);
+            if (target is null)
+                continue;
+
+            // Each parameter takes its own type first, so the first combination is the function's own signature.
+            IEnumerable<Type[]> combinations = new[] { Type.EmptyTypes };
+            foreach (Type parameterType in parameterTypes)
+            {
+                Type[] choices = valueTypes.Where(t => t != parameterType && request.ConvertersCollection.CanConvert(t, parameterType))
+                    .Prepend(parameterType).ToArray();
+                combinations = combinations.SelectMany(c => choices.Select(choice => c.Append(choice).ToArray())).ToList();
+            }
+
+            foreach (Type[] argumentTypes in combinations.Skip(1))
+            {
+                if (!signatures.Add((function.Name, string.Join(",", argumentTypes.Select(t => t.AssemblyQualifiedName)))))
+                    continue;
+
+                ILGenerator generator = typeBuilder.DefineMethod(function.Name, MethodAttributes.Public | MethodAttributes.HideBySig,
+                    function.ReturnType, argumentTypes).GetILGenerator();
+                generator.Emit(OpCodes.Ldarg_0);
+                for (int i = 0; i < argumentTypes.Length; i++)
+                {
+                    if (argumentTypes[i] == parameterTypes[i])
+                    {
+                        generator.Emit(OpCodes.Ldarg_S, i + 1);
+                        continue;
+                    }
+
+                    generator.Emit(OpCodes.Ldarg_0);
+                    generator.Emit(OpCodes.Ldarg_S, i + 1);
+                    generator.Emit(OpCodes.Call, conversionMethod.MakeGenericMethod(argumentTypes[i], parameterTypes[i]));
+                }
+
+                generator.Emit(OpCodes.Call, target);
+                generator.Emit(OpCodes.Ret);
+            }
+        }
     }
 
     private static void EmitMethodForCustomConversion(TypeBuilder typeBuilder, string customConversionMethodName, TypeFields typeFields)

@@ -21,6 +21,11 @@ public sealed class ValueTypeConvertersCollection
     }
 
     /// <summary>
+    /// Whether a converter serves the (from, to) pair.
+    /// </summary>
+    public bool CanConvert(Type from, Type to) => _converters.ContainsKey((from, to));
+
+    /// <summary>
     /// Converts the value with the converter of the (TFrom, TTo) pair; a pair no converter serves
     /// throws.
     /// </summary>

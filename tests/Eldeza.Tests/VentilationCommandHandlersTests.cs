@@ -32,8 +32,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 089's ventilation command handlers answering 685's commands (sent by 117's CAD commands) through the open project's
 /// command bus: the linear volumes updated from their connection points (086's segment calculator), a new one refused
-/// before it is set, the system enters given the default colour table. (A created volume sets its end point by a
-/// formula across the two instances, which the repository refuses as crossing models: see the README.) 117's create
+/// before it is set, the system enters given the default colour table; a created one sets its end point by a formula
+/// over the begin point and the volume's length (each instance reads its families in its own context). 117's create
 /// command runs from the project's command table. The project's family facades (086's creator through 219's controllers,
 /// which 117's connection point picks and the families views read) are built at open.
 /// </summary>
@@ -54,6 +54,30 @@ public sealed class VentilationCommandHandlersTests : IDisposable
         Assert.Empty(errors);
         var volume = Facade<ILinearVolume>(repository, model);
         Assert.Equal((Length.CreateOrThrow(Meter.FromMeter(2)), Position3D.Zero), (volume.Length, volume.Transformation.Translation));
+    }
+
+    [Fact]
+    public async Task A_created_linear_volume_spans_its_two_points_and_its_end_point_then_follows_the_begin_point_by_its_length()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var (model, begin, end) = PlacePoints(repository, 2);
+
+        var errors = await Send(project, new CreateLinearVolumeCommand(begin, end, null, false));
+
+        Assert.Empty(errors);
+        Assert.Equal(Length.CreateOrThrow(Meter.FromMeter(2)), Facade<ILinearVolume>(repository, model).Length);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProductInstance(begin, out var beginPoint));
+            beginPoint.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(graphic => graphic.Transformation,
+                new TransformationMatrix(new Position3D(Meter.FromMeter(1), Meter.FromMeter(0), Meter.FromMeter(0)), Vector3.ZAxis, Vector3.YAxis, -Vector3.XAxis));
+        }, TransactionDescription.AddingProduct));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProductInstance(end, out var endPoint));
+        var endPosition = endPoint.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().Facade().Transformation.Translation;
+        Assert.True(new Position3D(Meter.FromMeter(3), Meter.FromMeter(0), Meter.FromMeter(0)).Equals(endPosition, Prisarix.Common.InternationalSystemOfUnits.Meter.Epsilon), endPosition.ToString());
     }
 
     [Fact]
@@ -159,8 +183,8 @@ public sealed class VentilationCommandHandlersTests : IDisposable
     }
 
     /// <summary>
-    /// A product holding two instances of connection point components: the begin point at the origin facing -X, the end
-    /// point at <paramref name="endX"/> (and <paramref name="endY"/>) facing +X.
+    /// A product holding two instances of one connection point component, each placed in its own context: the begin point
+    /// at the origin facing -X, the end point at <paramref name="endX"/> (and <paramref name="endY"/>) facing +X.
     /// </summary>
     private static (ModelId Model, ProductInstanceId Begin, ProductInstanceId End) PlacePoints(IConcurrentRepository repository,
         double endX, double endY = 0)
@@ -170,11 +194,11 @@ public sealed class VentilationCommandHandlersTests : IDisposable
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             var product = access.NewProduct();
+            var component = access.NewProduct();
+            component.AddFamilyOrThrow<ISpaceGraphicModel>();
+            component.AddFamilyOrThrow<ISpaceConnectionPoint>();
             ProductInstanceId Place(Position3D point, Vector3 x, Vector3 z)
             {
-                var component = access.NewProduct();
-                component.AddFamilyOrThrow<ISpaceGraphicModel>();
-                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
                 var instance = product.NewProductInstance(component);
                 instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
                     .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(point, x, Vector3.YAxis, z));

@@ -21,7 +21,7 @@ namespace Eldeza.ModelsRepository.BasicData.Building
             nameof(FamilyElementPresentationTexts.BuildingName),
             nameof(Building),
             editMode: Editable,
-            lockState: LockState.AlwaysLock
+            lockState: LockState.AlwaysUnlockOnEmptyContext
             )]
         public string BuildingName { get; }
     }

@@ -16,8 +16,13 @@ using System.Linq;
 
 namespace Eldeza.ModelsRepository.Objects.Implementation.Products;
 
+/// <summary>
+/// A product placed in another: a context boundary, so its product's families and nested objects are read in this
+/// instance's own context and hold this instance's own values.
+/// </summary>
 [DataType("ProductInstance")]
-public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IProductInstance, IReadOnlyProductInstance, IFamilyComposition, IReadOnlyFamilyComposition
+public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IProductInstance, IReadOnlyProductInstance, IFamilyComposition, IReadOnlyFamilyComposition,
+    IContextBoundaryObject
 {
     /// <summary>
     /// The null checks run only after the base constructor has already been given both arguments.
@@ -218,7 +223,7 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
             return predefinedFamily;
 
         var familyId = ConnectionDataAccess.FamilyFacadeSchema.GetPredefinedTransientFamilyId<TFacade>();
-        return ConnectionDataAccess.GetObject<IPredefinedFamily>(new InstanceId(familyId, Id.ToContextId()));
+        return GetObjectInOwnContext<IPredefinedFamily>(familyId);
     }
 
     /// <summary>
@@ -276,9 +281,9 @@ public sealed class ProductInstance : RepositoryObject<ProductInstanceData>, IPr
         var familyFacadeSchema = ConnectionDataAccess.FamilyFacadeSchema;
         var familyFacadeDescription = familyFacadeSchema.GetPredefinedFamilyDescription(typeof(TFacade));
         var transientFamilyId = familyFacadeSchema.GetPredefinedTransientFamilyId(familyFacadeDescription);
-        // The id is built in the instance's own context so the cleared values are the ones keyed to this
-        // instance, not the family's context-free values.
-        var familyId = new FamilyId(new InstanceId(transientFamilyId, Id.ToContextId()));
+        // The id is built in ChildContextId so the cleared values are the ones keyed to this
+        // instance's child context, not the family's context-free values.
+        var familyId = new FamilyId(new InstanceId(transientFamilyId, ChildContextId));
         var writeAccess = ConnectionDataAccess.TransientWriteAccess();
         foreach (var property in familyFacadeDescription.PredefinedProperties.ToReadOnly())
         {
