@@ -63,16 +63,16 @@ internal sealed class ConcurrentGetTraceSettingsCommandHandler :
 					var id = ((IRepositoryObject)productInstance).Id;
 					if(id.Equals(traceProductInstance.Id.AsUntyped()))
 					{
-						return PreOrderTraverseControlFlowStatement.Continue;
+						return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
 					}
 					if(productInstance.GetProduct().IsRepeater())
 					{
 						// Only the presence of a repeater matters here: the segment stored is the
 						// trace's own product, not the repeater found.
 						segment = traceProductInstance.Product;
-						return PreOrderTraverseControlFlowStatement.ExitTraversal;
+						return PreOrderTraverseControlFlowStatement.BreakTraverse;
 					}
-					return PreOrderTraverseControlFlowStatement.Continue;
+					return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
 				});
 		}
 
@@ -96,8 +96,8 @@ internal sealed class ConcurrentGetTraceSettingsCommandHandler :
 		IReadOnlyProductInstance traceInstance)
 	{
 		var constructionIdFromBinding = ProductInstanceId.Empty;
-		if(TryGetConstructionFromBinding(traceInstance, ref constructionIdFromBinding)
-			&& TryGetConstructionInTree(hostProduct, constructionIdFromBinding, out _))
+		if(TryGetConstructionFromBinding(traceInstance, out constructionIdFromBinding)
+			&& hostProduct.TryGetConstructionInTree(constructionIdFromBinding, out _))
 		{
 			return constructionIdFromBinding;
 		}

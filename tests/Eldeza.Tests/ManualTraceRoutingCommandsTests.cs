@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Eldeza.Constructions.Commands;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Pipe.Events;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
@@ -24,7 +27,9 @@ namespace Eldeza.Tests;
 /// command bus of a project opened in the started application: the system set in a view is the one read back as the
 /// view's current trace system; a view that holds no system selection yet answers with a failure. The trace products
 /// offered for routing are the linear volume products (updated between their two connection points by 089's handler);
-/// other products are not offered.
+/// other products are not offered. The settings the command reads from a picked trace (to ask whether to switch to its
+/// system and construction) come from 195's handler: a repeated duct gives its system, no construction and its repeated
+/// segment; a trace holding a repeater gives itself as the segment; a product instance with no repeater gives none.
 /// </summary>
 public sealed class ManualTraceRoutingCommandsTests : IDisposable
 {
@@ -94,6 +99,93 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         var trace = traces[0];
         Assert.Equal(duct, trace.Id);
         Assert.Equal((At(0), At(3)), (trace.Geometry.BeginAxis, trace.Geometry.EndAxis));
+    }
+
+    [Fact]
+    public async Task A_duct_picked_in_a_building_section_gives_its_system_the_section_and_its_repeated_segment()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        ProductId host = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            host = product.Id;
+        }, TransactionDescription.AddingProduct));
+        var section = Output(await client.ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section A", "1")));
+        var placed = Output(await client.ExecuteCommandAsync(new InsertRootConstructionCommand(host.ModelId, section, TransformationMatrix.Identity)));
+        ProductId system = default, segment = default;
+        ProductInstanceId duct = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            system = access.NewProduct().Id;
+            var segmentProduct = access.NewProduct();
+            segment = segmentProduct.Id;
+            Assert.True(access.TryGetProduct(host.ModelId, out var hostProduct));
+            var instance = hostProduct.NewProductInstance(NewRepeater(access, segmentProduct));
+            instance.GetTransientFamilyEvenIfNotAttached<ICurrentSystemSelection>().EditableFacade()
+                .SetProperty(selection => selection.SystemId, system.AsUntyped().DataObjectId);
+            instance.GetTransientFamilyEvenIfNotAttached<IConstructionBinding>().EditableFacade()
+                .SetProperty(binding => binding.ConstructionId, placed);
+            duct = instance.Id;
+        }, TransactionDescription.AddingProduct));
+
+        var result = await client.ExecuteCommandAsync(new GetTraceSettingsCommand(duct)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out var settings));
+        Assert.Equal((system, placed, segment),
+            (settings.SystemAndConstruction.SystemId, settings.SystemAndConstruction.ConstructionId, settings.SegmentId));
+    }
+
+    [Fact]
+    public async Task A_trace_holding_a_repeater_is_its_own_segment_and_an_instance_without_a_repeater_gives_no_settings()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId holder = default;
+        ProductInstanceId traceWithRepeater = default, plain = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var segmentProduct = access.NewProduct();
+            var holderProduct = access.NewProduct();
+            holderProduct.NewProductInstance(NewRepeater(access, segmentProduct));
+            holder = holderProduct.Id;
+            var host = access.NewProduct();
+            traceWithRepeater = host.NewProductInstance(holderProduct).Id;
+            plain = host.NewProductInstance(segmentProduct).Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+        var holding = await client.ExecuteCommandAsync(new GetTraceSettingsCommand(traceWithRepeater)).WaitAsync(TimeSpan.FromSeconds(30));
+        var none = await client.ExecuteCommandAsync(new GetTraceSettingsCommand(plain)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(holding.TryGetOutput(out var held));
+        Assert.Equal((holder, ProductInstanceId.Empty), (held.SegmentId, held.SystemAndConstruction.ConstructionId));
+        Assert.False(none.TryGetOutput(out _));
+    }
+
+    /// <summary>
+    /// A repeater as 015 knows one: the prototype, axis, graphic and repetition families and its one repeated instance.
+    /// </summary>
+    private static IProduct NewRepeater(RepositoryWriteAccess access, IProduct repeated)
+    {
+        var repeater = access.NewProduct();
+        repeater.AddFamilyOrThrow<IPrototype>();
+        repeater.AddFamilyOrThrow<IAxis>();
+        repeater.AddFamilyOrThrow<ISpaceGraphicModel>();
+        repeater.AddFamilyOrThrow<IRepeatAlongAxisParameters>();
+        repeater.NewProductInstance(repeated);
+        return repeater;
+    }
+
+    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
+    {
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
     }
 
     public void Dispose()
