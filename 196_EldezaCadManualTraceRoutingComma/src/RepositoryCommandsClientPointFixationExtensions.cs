@@ -3,7 +3,6 @@ using Eldeza.Constructions.Commands;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.ValueObjects.Common;
-using Eldeza.TraceRouting.PointFixation;
 
 namespace Eldeza.CadManualTraceRouting.Commands
 {
@@ -22,7 +21,7 @@ namespace Eldeza.CadManualTraceRouting.Commands
             Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
             // An empty construction id has no position to query, so the origin is used without a
             // repository call.
-            if (constructionId.IsEmpty())
+            if (!constructionId.IsValid)
             {
                 return Position3D.Zero;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Eldeza.CadManualTraceRouting.Commands;
 using Eldeza.Constructions.Commands;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Pipe.Events;
@@ -29,7 +30,8 @@ namespace Eldeza.Tests;
 /// offered for routing are the linear volume products (updated between their two connection points by 089's handler);
 /// other products are not offered. The settings the command reads from a picked trace (to ask whether to switch to its
 /// system and construction) come from 195's handler: a repeated duct gives its system, no construction and its repeated
-/// segment; a trace holding a repeater gives itself as the segment; a product instance with no repeater gives none.
+/// segment; a trace holding a repeater gives itself as the segment; a product instance with no repeater gives none. The
+/// base point the command's point fixations start from is the trace's construction's place, asked through the bus (189).
 /// </summary>
 public sealed class ManualTraceRoutingCommandsTests : IDisposable
 {
@@ -102,8 +104,9 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
     }
 
     [Fact]
-    public async Task A_duct_picked_in_a_building_section_gives_its_system_the_section_and_its_repeated_segment()
+    public async Task A_duct_picked_in_a_building_section_gives_its_system_the_section_and_its_segment_and_the_section_s_base_point()
     {
+        var sectionPlace = new Position3D(Meter.FromMeter(2), Meter.FromMeter(1), Meter.FromMeter(0));
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
@@ -116,7 +119,8 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
             host = product.Id;
         }, TransactionDescription.AddingProduct));
         var section = Output(await client.ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section A", "1")));
-        var placed = Output(await client.ExecuteCommandAsync(new InsertRootConstructionCommand(host.ModelId, section, TransformationMatrix.Identity)));
+        var placed = Output(await client.ExecuteCommandAsync(new InsertRootConstructionCommand(host.ModelId, section,
+            new TransformationMatrix(sectionPlace, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis))));
         ProductId system = default, segment = default;
         ProductInstanceId duct = default;
         Assert.True(repository.TryExecuteTransaction(access =>
@@ -138,6 +142,7 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         Assert.True(result.TryGetOutput(out var settings));
         Assert.Equal((system, placed, segment),
             (settings.SystemAndConstruction.SystemId, settings.SystemAndConstruction.ConstructionId, settings.SegmentId));
+        Assert.Equal(sectionPlace, await client.GetPointFixationBasePoint(settings.SystemAndConstruction.ConstructionId));
     }
 
     [Fact]
