@@ -4,10 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
+using Eldeza.CommonValueObjects;
+using Eldeza.ExportViewToDwg.ExportDataBuilding.GraphicSymbolDataCreating;
 using Eldeza.ExportViewToDwg.ExportDataBuilding.ProductInstanceGraphicDataCreating;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Levels;
+using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Filters;
@@ -15,14 +18,17 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
 /// 160: the product instance data an exported view draws records, as 214's visibility data reads it, the views an
-/// instance is filtered on: the view hides the level of one instance, and only that one is filtered on it.
+/// instance is filtered on: the view hides the level of one instance, and only that one is filtered on it. A graphic
+/// symbol of the view is drawn by the creator of its kind, bound to the exported instance it hides.
 /// </summary>
 public sealed class ExportViewToDwgDataBuildingTests : IDisposable
 {
@@ -67,6 +73,57 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
             Assert.True(FilteredOnView(hidden));
             Assert.False(FilteredOnView(shown));
         }
+    }
+
+    [Fact]
+    public async Task A_graphic_symbol_is_drawn_by_the_creator_of_its_kind_bound_to_the_exported_instance_it_hides()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ModelId room = default;
+        ViewId viewId = default;
+        ProductInstanceId exported = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            room = product.Id.ModelId;
+            var view = product.NewView<IProductSpaceDwgView>();
+            viewId = view.Id;
+            exported = product.NewProductInstance(NewLevel(access)).Id;
+            var notExported = product.NewProductInstance(NewLevel(access)).Id;
+            view.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, exported)
+                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("duct.dwg"))
+                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+            view.AddPredefinedFamily<ITraceGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, exported)
+                .SetProperty(symbol => symbol.OffsetPoints, new List<Position3D>())
+                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+            view.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, notExported)
+                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("duct.dwg"))
+                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+        }, TransactionDescription.AddingProduct));
+
+        var instanceDataCreator = new Factory<IConcurrentProductInstanceDataCreator>().Create(project);
+        var filters = new Factory<IReadOnlyList<IFamilyFilter>>().Create(project).ToConstantList();
+        var symbolDataCreator = new Factory<IConcurrentGraphicSymbolDataCreator>().Create(project);
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(room, out var product));
+        Assert.True(read.TryGetProductView(viewId, out var view));
+        var exportedData = instanceDataCreator.Create(read, product.NestedInstances.Single(instance => instance.Id == exported), view, filters);
+        var datas = new[] { exportedData }.ToConstantDictionary(_ => exported);
+        var elementSymbols = view.GetPredefinedFacades<IElementGraphicSymbol>().ToList();
+
+        Assert.True(symbolDataCreator.TryCreate(elementSymbols.Single(symbol => symbol.HiddenObjectId == exported), read, datas, out var element));
+        var elementData = Assert.IsAssignableFrom<IElementGraphicSymbolData>(element.GetData());
+        Assert.Same(exportedData, elementData.NestedInstanceData);
+        Assert.Equal(exported.AsUntyped(), elementData.BoundInstanceData.Id);
+        Assert.EndsWith("duct.dwg", elementData.GraphicSymbolPath);
+        Assert.True(symbolDataCreator.TryCreate(view.GetPredefinedFacades<ITraceGraphicSymbol>().Single(), read, datas, out var trace));
+        Assert.IsAssignableFrom<ITraceGraphicSymbolData>(trace.GetData());
+        Assert.False(symbolDataCreator.TryCreate(elementSymbols.Single(symbol => symbol.HiddenObjectId != exported), read, datas, out _));
     }
 
     public void Dispose()

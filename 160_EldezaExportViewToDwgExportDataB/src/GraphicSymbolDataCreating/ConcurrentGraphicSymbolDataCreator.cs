@@ -8,7 +8,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Common.Extensions;
 
 namespace Eldeza.ExportViewToDwg.ExportDataBuilding.GraphicSymbolDataCreating;
 
@@ -40,9 +39,9 @@ internal sealed class ConcurrentGraphicSymbolDataCreator : IConcurrentGraphicSym
     #region Implementation of IConcurrentGraphicSymbolDataCreator
 
     /// <summary>
-    /// Returns false with a null entry for hidden symbols and for symbols whose bound instance has
-    /// no product instances. Otherwise it returns true with the entry built by the matching
-    /// creator.
+    /// Returns false with a null entry for a symbol whose hidden (bound) instance has no product
+    /// instance data here. Otherwise it returns true with the entry built by the creator of the
+    /// symbol's facade type.
     /// </summary>
     public bool TryCreate( IGraphicSymbol graphicSymbol,
                            IRepositoryReadAccess readConnection,
@@ -51,38 +50,18 @@ internal sealed class ConcurrentGraphicSymbolDataCreator : IConcurrentGraphicSym
     {
         graphicSymbolEntry = default;
 
-        // Hidden symbols are skipped before any repository read is made.
-        if( !graphicSymbol.IsVisible )
+        // The symbol is bound to the instance it hides: its data must be among the exported ones.
+        if( !productInstanceDatas.TryGetValue( graphicSymbol.HiddenObjectId, out var productInstanceData ) )
             return false;
 
-        var (boundInstanceEntry, newProducts) = _boundInstanceDataCreator.Create( graphicSymbol.BoundInstance, readConnection );
+        var boundInstanceEntry = _boundInstanceDataCreator.Create( readConnection, productInstanceData );
 
-        var locBoundInstanceData = boundInstanceEntry.Data;
-        
-        // Each product instance id of the bound instance must already be a key in
-        // productInstanceDatas, or the indexer lookup fails. When several ids are present, the
-        // entry with the highest TdDefinition.Version is used.
-        var productInstanceData = locBoundInstanceData.GetProductInstances()
-                                                      .Select( instanceId => productInstanceDatas[instanceId] )
-                                                      .MaxBy( entry => entry.Data.TdDefinition.Version );
-        
-        // MaxBy on an empty sequence of reference-type entries yields null, so this branch covers
-        // a bound instance with no product instances.
-        if( productInstanceData is null )
-            return false;
-
-        // Matches the exact runtime type of the symbol, not the interfaces it implements. Any
-        // other type falls back to the creator registered for IGraphicSymbol.
+        // The symbol is a facade object: its creator is the one whose facade type it implements.
         var graphicSymbolDataCreator =
-            _graphicSymbolDataCreators.TryGetValue( graphicSymbol.GetType(), out var builder )
-                ? builder
-                : _graphicSymbolDataCreators[typeof( IGraphicSymbol )];
+            _graphicSymbolDataCreators.Values.FirstOrDefault( creator => creator.FamilyInterfaceType.IsInstanceOfType( graphicSymbol ) )
+            ?? _graphicSymbolDataCreators[typeof( IGraphicSymbol )];
 
         graphicSymbolEntry = graphicSymbolDataCreator.Create( boundInstanceEntry, graphicSymbol, productInstanceData );
-        
-        foreach( var productInstanceEntry in newProducts )
-            productInstanceDatas = productInstanceDatas.SetItem( productInstanceEntry.Data.ProductInstanceId,
-                                                                 productInstanceEntry );
 
         return true;
     }
