@@ -6,9 +6,11 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.CommonValueObjects;
 using Eldeza.ExportViewToDwg.ExportDataBuilding.GraphicSymbolDataCreating;
+using Eldeza.ExportViewToDwg.ExportDataBuilding.LeaderDataCreating;
 using Eldeza.ExportViewToDwg.ExportDataBuilding.ProductInstanceGraphicDataCreating;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
@@ -28,7 +30,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 160: the product instance data an exported view draws records, as 214's visibility data reads it, the views an
 /// instance is filtered on: the view hides the level of one instance, and only that one is filtered on it. A graphic
-/// symbol of the view is drawn by the creator of its kind, bound to the exported instance it hides.
+/// symbol or a leader of the view is drawn by the creator of its kind, bound to the exported instance it hides or points at.
 /// </summary>
 public sealed class ExportViewToDwgDataBuildingTests : IDisposable
 {
@@ -76,7 +78,7 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
     }
 
     [Fact]
-    public async Task A_graphic_symbol_is_drawn_by_the_creator_of_its_kind_bound_to_the_exported_instance_it_hides()
+    public async Task Graphic_symbols_and_a_leader_are_drawn_by_the_creators_of_their_kinds_bound_to_the_exported_instance()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -104,6 +106,7 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
                 .SetProperty(symbol => symbol.HiddenObjectId, notExported)
                 .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("duct.dwg"))
                 .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+            view.AddPredefinedFamily<ISimpleLeader>().EditableFacade().SetProperty(leader => leader.IdOfBoundProductInstance, exported);
         }, TransactionDescription.AddingProduct));
 
         var instanceDataCreator = new Factory<IConcurrentProductInstanceDataCreator>().Create(project);
@@ -124,6 +127,8 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
         Assert.True(symbolDataCreator.TryCreate(view.GetPredefinedFacades<ITraceGraphicSymbol>().Single(), read, datas, out var trace));
         Assert.IsAssignableFrom<ITraceGraphicSymbolData>(trace.GetData());
         Assert.False(symbolDataCreator.TryCreate(elementSymbols.Single(symbol => symbol.HiddenObjectId != exported), read, datas, out _));
+        var leaderData = new Factory<IConcurrentLeaderDataCreator>().Create(project).Create(view.GetPredefinedFacades<ISimpleLeader>().Single(), read, datas);
+        Assert.Equal(exported.AsUntyped(), Assert.IsAssignableFrom<ILeaderGraphicData<ISimpleLeader>>(leaderData.GetData()).BoundInstanceData.Id);
     }
 
     public void Dispose()
