@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Eldeza.Api.Model.Identifiers;
-using Prisarix.Common.Collections.WriteProtected;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Api.Model

@@ -98,7 +98,7 @@ namespace Eldeza.Api.Model
                 // exception is reported as unexpected and passed on with the result.
                 if (e.Message != GenericValidationErrorMessage)
                 {
-                    _operationDiagnosticLog.Report(Diagnostics.UnexpectedBuildError, OutputLevel.Error);
+                    _operationDiagnosticLog.Report(Resources.Diagnostics.UnexpectedBuildError, OutputLevel.Error);
                     exception = e;
                 }
             }

@@ -28,6 +28,14 @@ public class ExchangePropertyDescription<T> : IExchangePropertyDescription<T>, I
     }
 
     /// <summary>
+    /// Initializes a new instance of the ExchangePropertyDescription class with no clarification.
+    /// </summary>
+    public ExchangePropertyDescription(string id, [Localizable(false)] string name, [Localizable(false)] string categoryName)
+        : this(id, name, categoryName, string.Empty, new List<string>())
+    {
+    }
+
+    /// <summary>
     /// Initializes a new instance of the ExchangePropertyDescription class with the specified properties.
     /// </summary>
     public ExchangePropertyDescription(string id, [Localizable(false)] string name, [Localizable(false)] string categoryName, [Localizable(false)] string clarification)

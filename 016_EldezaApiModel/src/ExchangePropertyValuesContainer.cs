@@ -1,5 +1,4 @@
 using Eldeza.Api.Model.Properties;
-using Eldeza.Api.Properties;
 using Eldeza.CommonValueObjects;
 using Prisarix.Common.Guard;
 

@@ -42,7 +42,7 @@ public sealed class LinearProfile
         Guard.ThrowIf.Argument.IsNull(diameter);
         // A round profile stores the diameter in both sizes, so code reading SizeX and SizeY needs
         // no special case for circles.
-        return new LinearProfile(PipeProfileType.Circle, diameter, diameter);
+        return new LinearProfile(PipeProfileType.Ellipse, diameter, diameter);
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ public sealed class LinearProfile
     {
         Guard.ThrowIf.Argument.IsNull(sizeX);
         Guard.ThrowIf.Argument.IsNull(sizeY);
-        return new LinearProfile(PipeProfileType.Rectangle, sizeX, sizeY);
+        return new LinearProfile(PipeProfileType.Rect, sizeX, sizeY);
     }
 
     /// <summary>

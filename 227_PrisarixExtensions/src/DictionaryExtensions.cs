@@ -29,4 +29,25 @@ public static class DictionaryExtensions
 
         return value;
     }
+
+    /// <summary>
+    /// Returns the value of the key; when there is none, creates it from the key through
+    /// <paramref name="valueFactory"/>, adds it and returns it.
+    /// </summary>
+    public static TValue GetOrAdd<TKey, TValue>(
+        this IDictionary<TKey, TValue> dictionary,
+        TKey key,
+        Func<TKey, TValue> valueFactory)
+    {
+        ThrowIf.Argument.IsNull(dictionary, nameof(dictionary));
+        ThrowIf.Argument.IsNull(valueFactory, nameof(valueFactory));
+
+        if (!dictionary.TryGetValue(key, out var value))
+        {
+            value = valueFactory(key);
+            dictionary.Add(key, value);
+        }
+
+        return value;
+    }
 }

@@ -18,23 +18,23 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// and carry no unit of measure.
     /// </summary>
     public IExchangePropertyDescription<string> Title { get; } =
-        new ExchangePropertyDescription<string>(name: "Title", caption: "Attached document title", categoryCaption: "Attached document", unit: "");
+        new ExchangePropertyDescription<string>("Title", "Attached document title", "Attached document", "");
 
     public IExchangePropertyDescription<string> DocumentTypeCode { get; } =
-        new ExchangePropertyDescription<string>(name: "DocumentTypeCode", caption: "Document type code", categoryCaption: "Attached document", unit: "");
+        new ExchangePropertyDescription<string>("DocumentTypeCode", "Document type code", "Attached document", "");
 
     public IExchangePropertyDescription<string> Designation { get; } =
-        new ExchangePropertyDescription<string>(name: "Designation", caption: "Designation", categoryCaption: "Attached document", unit: "");
+        new ExchangePropertyDescription<string>("Designation", "Designation", "Attached document", "");
 
     public IExchangePropertyDescription<string> Note { get; } =
-        new ExchangePropertyDescription<string>(name: "Note", caption: "Note", categoryCaption: "Attached document", unit: "");
+        new ExchangePropertyDescription<string>("Note", "Note", "Attached document", "");
 
     /// <summary>
     /// The slot number appears both in the property name and in the category caption. A new slot
     /// must change both together, or its properties will show up under another slot's category.
     /// </summary>
     public IExchangePropertyDescription<string> Participant1WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant1WorkType", caption: "Work type", categoryCaption: "Project participant 1", unit: "");
+        new ExchangePropertyDescription<string>("Participant1WorkType", "Work type", "Project participant 1", "");
 
     /// <summary>
     /// Captions such as "Surname" and "Date" repeat in every slot. Only the name and the category
@@ -42,7 +42,7 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// family.
     /// </summary>
     public IExchangePropertyDescription<string> Participant1Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant1Surname", caption: "Surname", categoryCaption: "Project participant 1", unit: "");
+        new ExchangePropertyDescription<string>("Participant1Surname", "Surname", "Project participant 1", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
@@ -52,15 +52,15 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// checking every other property.
     /// </summary>
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant1MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant1MonthYearDate", caption: "Date", categoryCaption: "Project participant 1", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant1MonthYearDate", "Date", "Project participant 1", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Participant2WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant2WorkType", caption: "Work type", categoryCaption: "Project participant 2", unit: "");
+        new ExchangePropertyDescription<string>("Participant2WorkType", "Work type", "Project participant 2", "");
 
     public IExchangePropertyDescription<string> Participant2Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant2Surname", caption: "Surname", categoryCaption: "Project participant 2", unit: "");
+        new ExchangePropertyDescription<string>("Participant2Surname", "Surname", "Project participant 2", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
@@ -69,59 +69,59 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// date property rather than widening them over the whole class.
     /// </summary>
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant2MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant2MonthYearDate", caption: "Date", categoryCaption: "Project participant 2", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant2MonthYearDate", "Date", "Project participant 2", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Participant3WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant3WorkType", caption: "Work type", categoryCaption: "Project participant 3", unit: "");
+        new ExchangePropertyDescription<string>("Participant3WorkType", "Work type", "Project participant 3", "");
 
     public IExchangePropertyDescription<string> Participant3Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant3Surname", caption: "Surname", categoryCaption: "Project participant 3", unit: "");
+        new ExchangePropertyDescription<string>("Participant3Surname", "Surname", "Project participant 3", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant3MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant3MonthYearDate", caption: "Date", categoryCaption: "Project participant 3", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant3MonthYearDate", "Date", "Project participant 3", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Participant4WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant4WorkType", caption: "Work type", categoryCaption: "Project participant 4", unit: "");
+        new ExchangePropertyDescription<string>("Participant4WorkType", "Work type", "Project participant 4", "");
 
     public IExchangePropertyDescription<string> Participant4Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant4Surname", caption: "Surname", categoryCaption: "Project participant 4", unit: "");
+        new ExchangePropertyDescription<string>("Participant4Surname", "Surname", "Project participant 4", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant4MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant4MonthYearDate", caption: "Date", categoryCaption: "Project participant 4", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant4MonthYearDate", "Date", "Project participant 4", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Participant5WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant5WorkType", caption: "Work type", categoryCaption: "Project participant 5", unit: "");
+        new ExchangePropertyDescription<string>("Participant5WorkType", "Work type", "Project participant 5", "");
 
     public IExchangePropertyDescription<string> Participant5Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant5Surname", caption: "Surname", categoryCaption: "Project participant 5", unit: "");
+        new ExchangePropertyDescription<string>("Participant5Surname", "Surname", "Project participant 5", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant5MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant5MonthYearDate", caption: "Date", categoryCaption: "Project participant 5", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant5MonthYearDate", "Date", "Project participant 5", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Participant6WorkType { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant6WorkType", caption: "Work type", categoryCaption: "Project participant 6", unit: "");
+        new ExchangePropertyDescription<string>("Participant6WorkType", "Work type", "Project participant 6", "");
 
     public IExchangePropertyDescription<string> Participant6Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Participant6Surname", caption: "Surname", categoryCaption: "Project participant 6", unit: "");
+        new ExchangePropertyDescription<string>("Participant6Surname", "Surname", "Project participant 6", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Participant6MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Participant6MonthYearDate", caption: "Date", categoryCaption: "Project participant 6", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Participant6MonthYearDate", "Date", "Project participant 6", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
@@ -130,20 +130,20 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// document carries is kept as written.
     /// </summary>
     public IExchangePropertyDescription<string> Change1Number { get; } =
-        new ExchangePropertyDescription<string>(name: "Change1Number", caption: "Change number", categoryCaption: "Change 1", unit: "");
+        new ExchangePropertyDescription<string>("Change1Number", "Change number", "Change 1", "");
 
     public IExchangePropertyDescription<string> Change1SectionCount { get; } =
-        new ExchangePropertyDescription<string>(name: "Change1SectionCount", caption: "Number of sections", categoryCaption: "Change 1", unit: "");
+        new ExchangePropertyDescription<string>("Change1SectionCount", "Number of sections", "Change 1", "");
 
     /// <summary>
     /// The entry kind is typed by the ChangeEntryKind enum. Values outside that enum can't be
     /// represented in this property.
     /// </summary>
     public IExchangePropertyDescription<ChangeEntryKind> Change1EntryKind { get; } =
-        new ExchangePropertyDescription<ChangeEntryKind>(name: "Change1EntryKind", caption: "Change entry kind", categoryCaption: "Change 1", unit: "");
+        new ExchangePropertyDescription<ChangeEntryKind>("Change1EntryKind", "Change entry kind", "Change 1", "");
 
     public IExchangePropertyDescription<string> Change1PermitDesignation { get; } =
-        new ExchangePropertyDescription<string>(name: "Change1PermitDesignation", caption: "Permit designation", categoryCaption: "Change 1", unit: "");
+        new ExchangePropertyDescription<string>("Change1PermitDesignation", "Permit designation", "Change 1", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
@@ -152,64 +152,64 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// participant dates.
     /// </summary>
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Change1MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Change1MonthYearDate", caption: "Date", categoryCaption: "Change 1", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Change1MonthYearDate", "Date", "Change 1", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Change2Number { get; } =
-        new ExchangePropertyDescription<string>(name: "Change2Number", caption: "Change number", categoryCaption: "Change 2", unit: "");
+        new ExchangePropertyDescription<string>("Change2Number", "Change number", "Change 2", "");
 
     public IExchangePropertyDescription<string> Change2SectionCount { get; } =
-        new ExchangePropertyDescription<string>(name: "Change2SectionCount", caption: "Number of sections", categoryCaption: "Change 2", unit: "");
+        new ExchangePropertyDescription<string>("Change2SectionCount", "Number of sections", "Change 2", "");
 
     public IExchangePropertyDescription<ChangeEntryKind> Change2EntryKind { get; } =
-        new ExchangePropertyDescription<ChangeEntryKind>(name: "Change2EntryKind", caption: "Change entry kind", categoryCaption: "Change 2", unit: "");
+        new ExchangePropertyDescription<ChangeEntryKind>("Change2EntryKind", "Change entry kind", "Change 2", "");
 
     public IExchangePropertyDescription<string> Change2PermitDesignation { get; } =
-        new ExchangePropertyDescription<string>(name: "Change2PermitDesignation", caption: "Permit designation", categoryCaption: "Change 2", unit: "");
+        new ExchangePropertyDescription<string>("Change2PermitDesignation", "Permit designation", "Change 2", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Change2MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Change2MonthYearDate", caption: "Date", categoryCaption: "Change 2", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Change2MonthYearDate", "Date", "Change 2", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Change3Number { get; } =
-        new ExchangePropertyDescription<string>(name: "Change3Number", caption: "Change number", categoryCaption: "Change 3", unit: "");
+        new ExchangePropertyDescription<string>("Change3Number", "Change number", "Change 3", "");
 
     public IExchangePropertyDescription<string> Change3SectionCount { get; } =
-        new ExchangePropertyDescription<string>(name: "Change3SectionCount", caption: "Number of sections", categoryCaption: "Change 3", unit: "");
+        new ExchangePropertyDescription<string>("Change3SectionCount", "Number of sections", "Change 3", "");
 
     public IExchangePropertyDescription<ChangeEntryKind> Change3EntryKind { get; } =
-        new ExchangePropertyDescription<ChangeEntryKind>(name: "Change3EntryKind", caption: "Change entry kind", categoryCaption: "Change 3", unit: "");
+        new ExchangePropertyDescription<ChangeEntryKind>("Change3EntryKind", "Change entry kind", "Change 3", "");
 
     public IExchangePropertyDescription<string> Change3PermitDesignation { get; } =
-        new ExchangePropertyDescription<string>(name: "Change3PermitDesignation", caption: "Permit designation", categoryCaption: "Change 3", unit: "");
+        new ExchangePropertyDescription<string>("Change3PermitDesignation", "Permit designation", "Change 3", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Change3MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Change3MonthYearDate", caption: "Date", categoryCaption: "Change 3", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Change3MonthYearDate", "Date", "Change 3", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Change4Number { get; } =
-        new ExchangePropertyDescription<string>(name: "Change4Number", caption: "Change number", categoryCaption: "Change 4", unit: "");
+        new ExchangePropertyDescription<string>("Change4Number", "Change number", "Change 4", "");
 
     public IExchangePropertyDescription<string> Change4SectionCount { get; } =
-        new ExchangePropertyDescription<string>(name: "Change4SectionCount", caption: "Number of sections", categoryCaption: "Change 4", unit: "");
+        new ExchangePropertyDescription<string>("Change4SectionCount", "Number of sections", "Change 4", "");
 
     public IExchangePropertyDescription<ChangeEntryKind> Change4EntryKind { get; } =
-        new ExchangePropertyDescription<ChangeEntryKind>(name: "Change4EntryKind", caption: "Change entry kind", categoryCaption: "Change 4", unit: "");
+        new ExchangePropertyDescription<ChangeEntryKind>("Change4EntryKind", "Change entry kind", "Change 4", "");
 
     public IExchangePropertyDescription<string> Change4PermitDesignation { get; } =
-        new ExchangePropertyDescription<string>(name: "Change4PermitDesignation", caption: "Permit designation", categoryCaption: "Change 4", unit: "");
+        new ExchangePropertyDescription<string>("Change4PermitDesignation", "Permit designation", "Change 4", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Change4MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Change4MonthYearDate", caption: "Date", categoryCaption: "Change 4", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Change4MonthYearDate", "Date", "Change 4", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
@@ -218,54 +218,54 @@ public sealed class AttachedDocumentDefinition : FamilyDefinitionBase
     /// surname and date shape as a participant slot.
     /// </summary>
     public IExchangePropertyDescription<string> Approver1Position { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver1Position", caption: "Job position", categoryCaption: "Approver 1", unit: "");
+        new ExchangePropertyDescription<string>("Approver1Position", "Job position", "Approver 1", "");
 
     public IExchangePropertyDescription<string> Approver1Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver1Surname", caption: "Surname", categoryCaption: "Approver 1", unit: "");
+        new ExchangePropertyDescription<string>("Approver1Surname", "Surname", "Approver 1", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Approver1MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Approver1MonthYearDate", caption: "Date", categoryCaption: "Approver 1", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Approver1MonthYearDate", "Date", "Approver 1", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Approver2Position { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver2Position", caption: "Job position", categoryCaption: "Approver 2", unit: "");
+        new ExchangePropertyDescription<string>("Approver2Position", "Job position", "Approver 2", "");
 
     public IExchangePropertyDescription<string> Approver2Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver2Surname", caption: "Surname", categoryCaption: "Approver 2", unit: "");
+        new ExchangePropertyDescription<string>("Approver2Surname", "Surname", "Approver 2", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Approver2MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Approver2MonthYearDate", caption: "Date", categoryCaption: "Approver 2", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Approver2MonthYearDate", "Date", "Approver 2", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Approver3Position { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver3Position", caption: "Job position", categoryCaption: "Approver 3", unit: "");
+        new ExchangePropertyDescription<string>("Approver3Position", "Job position", "Approver 3", "");
 
     public IExchangePropertyDescription<string> Approver3Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver3Surname", caption: "Surname", categoryCaption: "Approver 3", unit: "");
+        new ExchangePropertyDescription<string>("Approver3Surname", "Surname", "Approver 3", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Approver3MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Approver3MonthYearDate", caption: "Date", categoryCaption: "Approver 3", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Approver3MonthYearDate", "Date", "Approver 3", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 
     public IExchangePropertyDescription<string> Approver4Position { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver4Position", caption: "Job position", categoryCaption: "Approver 4", unit: "");
+        new ExchangePropertyDescription<string>("Approver4Position", "Job position", "Approver 4", "");
 
     public IExchangePropertyDescription<string> Approver4Surname { get; } =
-        new ExchangePropertyDescription<string>(name: "Approver4Surname", caption: "Surname", categoryCaption: "Approver 4", unit: "");
+        new ExchangePropertyDescription<string>("Approver4Surname", "Surname", "Approver 4", "");
 
 #pragma warning disable FU002 // Do not use nullable value types for properties/fields of KeyValue types
 #pragma warning disable F001  // Event and property should be named correctly
     public IExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?> Approver4MonthYearDate { get; } =
-        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>(name: "Approver4MonthYearDate", caption: "Date", categoryCaption: "Approver 4", unit: "");
+        new ExchangePropertyDescription<NullableWrapperOfStruct<MonthYearDate>?>("Approver4MonthYearDate", "Date", "Approver 4", "");
 #pragma warning restore F001
 #pragma warning restore FU002
 

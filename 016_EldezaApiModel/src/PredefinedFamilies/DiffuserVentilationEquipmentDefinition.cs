@@ -14,24 +14,24 @@ public sealed class DiffuserVentilationEquipmentDefinition : FamilyDefinitionBas
     /// Length uses Distance here, while the end diameters use the fully qualified Length type. The
     /// two are distinct types, so values are not interchangeable between them.
     /// </summary>
-    public IExchangePropertyDescription<Distance> Length { get; } = new ExchangePropertyDescription<Distance>(name: nameof(Length), caption: "Length", categoryCaption: "Diffuser", unit: "");
+    public IExchangePropertyDescription<Distance> Length { get; } = new ExchangePropertyDescription<Distance>(nameof(Length), "Length", "Diffuser", "");
 
     /// <summary>
     /// The type is fully qualified because a property named Length is in scope in this class. The
     /// plain name would resolve to that property, not the type.
     /// </summary>
     public IExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length> FirstEndEquivalentDiameter { get; } =
-        new ExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length>(name: nameof(FirstEndEquivalentDiameter), caption: "First end equivalent diameter", categoryCaption: "Diffuser", unit: "");
+        new ExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length>(nameof(FirstEndEquivalentDiameter), "First end equivalent diameter", "Diffuser", "");
 
     public IExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length> SecondEndEquivalentDiameter { get; } =
-        new ExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length>(name: nameof(SecondEndEquivalentDiameter), caption: "Second end equivalent diameter", categoryCaption: "Diffuser", unit: "");
+        new ExchangePropertyDescription<Prisarix.Common.ValueObjects.Common.Length>(nameof(SecondEndEquivalentDiameter), "Second end equivalent diameter", "Diffuser", "");
 
     /// <summary>
     /// Placement goes under "Graphic element", apart from the "Diffuser" geometry category,
     /// matching the same property on the duck family.
     /// </summary>
     public IExchangePropertyDescription<TransformationMatrix> Transformation { get; } =
-        new ExchangePropertyDescription<TransformationMatrix>(name: nameof(Transformation), caption: "Coordinates and orientation", categoryCaption: "Graphic element", unit: "");
+        new ExchangePropertyDescription<TransformationMatrix>(nameof(Transformation), "Coordinates and orientation", "Graphic element", "");
 
     public DiffuserVentilationEquipmentDefinition() => Initialize();
 

@@ -11,26 +11,26 @@ namespace Eldeza.Api.Model.PredefinedFamilies;
 public sealed class DocumentationProjectDefinition : FamilyDefinitionBase
 {
     public IExchangePropertyDescription<string> Code { get; } =
-        new ExchangePropertyDescription<string>(name: "Code", caption: "Code", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("Code", "Code", "Documentation project", "");
 
     /// <summary>
     /// "(complex)" and "(structure)" in the captions qualify the kind of name expected. These
     /// captions are display text only; the property names are what identify the values.
     /// </summary>
     public IExchangePropertyDescription<string> EnterpriseName { get; } =
-        new ExchangePropertyDescription<string>(name: "EnterpriseName", caption: "Enterprise (complex) name", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("EnterpriseName", "Enterprise (complex) name", "Documentation project", "");
 
     public IExchangePropertyDescription<string> BuildingName { get; } =
-        new ExchangePropertyDescription<string>(name: "BuildingName", caption: "Building (structure) name", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("BuildingName", "Building (structure) name", "Documentation project", "");
 
     public IExchangePropertyDescription<string> Stage { get; } =
-        new ExchangePropertyDescription<string>(name: "Stage", caption: "Stage", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("Stage", "Stage", "Documentation project", "");
 
     public IExchangePropertyDescription<string> DeveloperOrganization { get; } =
-        new ExchangePropertyDescription<string>(name: "DeveloperOrganization", caption: "Developer organization", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("DeveloperOrganization", "Developer organization", "Documentation project", "");
 
     public IExchangePropertyDescription<string> Customer { get; } =
-        new ExchangePropertyDescription<string>(name: "Customer", caption: "Customer", categoryCaption: "Documentation project", unit: "");
+        new ExchangePropertyDescription<string>("Customer", "Customer", "Documentation project", "");
 
     public DocumentationProjectDefinition() => Initialize();
 

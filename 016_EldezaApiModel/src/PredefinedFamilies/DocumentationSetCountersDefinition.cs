@@ -16,14 +16,14 @@ public sealed class DocumentationSetCountersDefinition : FamilyDefinitionBase
     /// and category. The two values are held separately.
     /// </summary>
     public IExchangePropertyDescription<int> SheetCount { get; } =
-        new ExchangePropertyDescription<int>(name: "SheetCount", caption: "Number of main set sheets (documents)", categoryCaption: "Main set counters", unit: "");
+        new ExchangePropertyDescription<int>("SheetCount", "Number of main set sheets (documents)", "Main set counters", "");
 
     /// <summary>
     /// Maps each sheet instance to its auto number text. Keying by InstanceId lets each instance
     /// hold at most one number.
     /// </summary>
     public IExchangePropertyDescription<IReadOnlyDictionary<InstanceId, string>> AutoNumbers { get; } =
-        new ExchangePropertyDescription<IReadOnlyDictionary<InstanceId, string>>(name: "AutoNumbers", caption: "Main set sheet auto numbers", categoryCaption: "Main set counters", unit: "");
+        new ExchangePropertyDescription<IReadOnlyDictionary<InstanceId, string>>("AutoNumbers", "Main set sheet auto numbers", "Main set counters", "");
 
     public DocumentationSetCountersDefinition() => Initialize();
 

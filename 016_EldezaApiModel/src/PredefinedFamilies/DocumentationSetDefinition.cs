@@ -11,17 +11,17 @@ namespace Eldeza.Api.Model.PredefinedFamilies;
 public sealed class DocumentationSetDefinition : FamilyDefinitionBase
 {
     public IExchangePropertyDescription<string> Mark { get; } =
-        new ExchangePropertyDescription<string>(name: "Mark", caption: "Mark", categoryCaption: "Main set", unit: "");
+        new ExchangePropertyDescription<string>("Mark", "Mark", "Main set", "");
 
     public IExchangePropertyDescription<string> Designation { get; } =
-        new ExchangePropertyDescription<string>(name: "Designation", caption: "Designation", categoryCaption: "Main set", unit: "");
+        new ExchangePropertyDescription<string>("Designation", "Designation", "Main set", "");
 
     /// <summary>
     /// Integer count with no unit. Its name matches the counter family's SheetCount, but this one
     /// belongs to the set.
     /// </summary>
     public IExchangePropertyDescription<int> SheetCount { get; } =
-        new ExchangePropertyDescription<int>(name: "SheetCount", caption: "Number of main set sheets (documents)", categoryCaption: "Main set", unit: "");
+        new ExchangePropertyDescription<int>("SheetCount", "Number of main set sheets (documents)", "Main set", "");
 
     public DocumentationSetDefinition() => Initialize();
 

@@ -14,7 +14,7 @@ public sealed class DocumentationSetViewPositionDefinition : FamilyDefinitionBas
     /// Plain integer position with no unit.
     /// </summary>
     public IExchangePropertyDescription<int> Position { get; } =
-        new ExchangePropertyDescription<int>(name: "Position", caption: "Position in documentation set", categoryCaption: "Position in documentation set", unit: "");
+        new ExchangePropertyDescription<int>("Position", "Position in documentation set", "Position in documentation set", "");
 
     public DocumentationSetViewPositionDefinition() => Initialize();
 

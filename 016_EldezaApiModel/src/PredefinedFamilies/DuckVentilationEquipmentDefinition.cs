@@ -15,29 +15,29 @@ public sealed class DuckVentilationEquipmentDefinition : FamilyDefinitionBase
     /// The alias at the top makes Length mean the value type, even though this class also has a
     /// property named Length. nameof(Length) still yields the text "Length".
     /// </summary>
-    public IExchangePropertyDescription<Length> Length { get; } = new ExchangePropertyDescription<Length>(name: nameof(Length), caption: "Length", categoryCaption: "Duck", unit: "");
+    public IExchangePropertyDescription<Length> Length { get; } = new ExchangePropertyDescription<Length>(nameof(Length), "Length", "Duck", "");
 
-    public IExchangePropertyDescription<Length> Shift { get; } = new ExchangePropertyDescription<Length>(name: nameof(Shift), caption: "Shift", categoryCaption: "Duck", unit: "");
+    public IExchangePropertyDescription<Length> Shift { get; } = new ExchangePropertyDescription<Length>(nameof(Shift), "Shift", "Duck", "");
 
     /// <summary>
     /// The angle uses PrincipalAngle, unlike the length-typed properties around it.
     /// </summary>
-    public IExchangePropertyDescription<PrincipalAngle> Angle { get; } = new ExchangePropertyDescription<PrincipalAngle>(name: nameof(Angle), caption: "Angle", categoryCaption: "Duck", unit: "");
+    public IExchangePropertyDescription<PrincipalAngle> Angle { get; } = new ExchangePropertyDescription<PrincipalAngle>(nameof(Angle), "Angle", "Duck", "");
 
     /// <summary>
     /// Profile height and width describe the cross-section, separately from the run length above.
     /// </summary>
     public IExchangePropertyDescription<Length> ProfileHeight { get; } =
-        new ExchangePropertyDescription<Length>(name: nameof(ProfileHeight), caption: "Profile height", categoryCaption: "Duck", unit: "");
+        new ExchangePropertyDescription<Length>(nameof(ProfileHeight), "Profile height", "Duck", "");
 
     public IExchangePropertyDescription<Length> ProfileWidth { get; } =
-        new ExchangePropertyDescription<Length>(name: nameof(ProfileWidth), caption: "Profile width", categoryCaption: "Duck", unit: "");
+        new ExchangePropertyDescription<Length>(nameof(ProfileWidth), "Profile width", "Duck", "");
 
     /// <summary>
     /// Same placement property and category as the diffuser family.
     /// </summary>
     public IExchangePropertyDescription<TransformationMatrix> Transformation { get; } =
-        new ExchangePropertyDescription<TransformationMatrix>(name: nameof(Transformation), caption: "Coordinates and orientation", categoryCaption: "Graphic element", unit: "");
+        new ExchangePropertyDescription<TransformationMatrix>(nameof(Transformation), "Coordinates and orientation", "Graphic element", "");
 
     public DuckVentilationEquipmentDefinition() => Initialize();
 

@@ -16,7 +16,7 @@ public sealed class DwgViewTemplateGraphicalLayoutDefinition : FamilyDefinitionB
     /// The key, the display label and the member name are all "GraphicalLayoutKind", but the group
     /// label is the family name.
     /// </summary>
-    public IExchangePropertyDescription<DwgViewTemplate.GraphicalLayoutKind> GraphicalLayoutKind { get; } = new ExchangePropertyDescription<DwgViewTemplate.GraphicalLayoutKind>("GraphicalLayoutKind", "Graphical layout kind", "Graphical layout of 2D view layout template", "");
+    public IExchangePropertyDescription<Eldeza.ModelsRepository.BasicData.DwgViewTemplate.GraphicalLayoutKind> GraphicalLayoutKind { get; } = new ExchangePropertyDescription<Eldeza.ModelsRepository.BasicData.DwgViewTemplate.GraphicalLayoutKind>("GraphicalLayoutKind", "Graphical layout kind", "Graphical layout of 2D view layout template", "");
 
     /// <summary>
     /// The single description is already assigned when Initialize runs.

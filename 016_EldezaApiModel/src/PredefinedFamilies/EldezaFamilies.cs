@@ -119,12 +119,6 @@ public static class EldezaFamilies
     public static SystemDefinition System { get; } = new SystemDefinition();
     public static SystemEnterVentilationEquipmentDefinition SystemEnterVentilationEquipment { get; } = new SystemEnterVentilationEquipmentDefinition();
     public static TableReferenceDefinition TableReference { get; } = new TableReferenceDefinition();
-    public static TableTemplateCellDefinition TableTemplateCell { get; } = new TableTemplateCellDefinition();
-    public static TableTemplateColumnDefinition TableTemplateColumn { get; } = new TableTemplateColumnDefinition();
-    public static TableTemplateDefinition TableTemplate { get; } = new TableTemplateDefinition();
-    public static TableTemplateMergedRegionDefinition TableTemplateMergedRegion { get; } = new TableTemplateMergedRegionDefinition();
-    public static TableTemplateRowDefinition TableTemplateRow { get; } = new TableTemplateRowDefinition();
-    public static TableTemplateTextStyleDefinition TableTemplateTextStyle { get; } = new TableTemplateTextStyleDefinition();
     public static TableViewColumnInfoDefinition TableViewColumnInfo { get; } = new TableViewColumnInfoDefinition();
     public static TableViewColumnReflectionDefinition TableViewColumnReflection { get; } = new TableViewColumnReflectionDefinition();
     public static TableViewFilterByFamilyDefinition TableViewFilterByFamily { get; } = new TableViewFilterByFamilyDefinition();
@@ -140,9 +134,6 @@ public static class EldezaFamilies
     public static TotalPressureLossDefinition TotalPressureLoss { get; } = new TotalPressureLossDefinition();
     public static TraceGraphicSymbolDefinition TraceGraphicSymbol { get; } = new TraceGraphicSymbolDefinition();
     public static TraceSurfaceIncutPointsDefinition TraceSurfaceIncutPoints { get; } = new TraceSurfaceIncutPointsDefinition();
-    public static VentilationJointElementsSelectionProfileDefinition VentilationJointElementsSelectionProfile { get; } = new VentilationJointElementsSelectionProfileDefinition();
-    public static VentilationSystemParametersDefinition VentilationSystemParameters { get; } = new VentilationSystemParametersDefinition();
-    public static ViewClipReferenceDefinition ViewClipReference { get; } = new ViewClipReferenceDefinition();
     public static ViewCurrentLevelDefinition ViewCurrentLevel { get; } = new ViewCurrentLevelDefinition();
     public static ViewPathDefinition ViewPath { get; } = new ViewPathDefinition();
     public static VisibleLevelsSelectionDefinition VisibleLevelsSelection { get; } = new VisibleLevelsSelectionDefinition();

@@ -1,14 +1,10 @@
 using Eldeza.CommonValueObjects;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
-using Eldeza.ModelsRepository.BasicData.Graphics;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.VentilationData;
-using Prisarix.Common.BIM.Bcf.ValueObjects;
-using Prisarix.Common.BIM.IFC.ValueObjects;
 using Prisarix.Common.CodeConventions.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.InternationalSystemOfUnits.ValueObjects;
 using Prisarix.Common.ValueObjects.Common;
 using System.Linq.Expressions;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Prisarix.Common.Attributes;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Api.Model.PredefinedFamilies

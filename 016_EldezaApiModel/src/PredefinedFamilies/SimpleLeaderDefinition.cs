@@ -1,4 +1,3 @@
-using Prisarix.Common.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;

@@ -1,4 +1,3 @@
-using Prisarix.Common.Attributes;
 using Prisarix.Common.ValueObjects.Common;
 using PipeProfileType = Eldeza.ModelsRepository.DataProvider.PipeProfileType;
 

@@ -1,4 +1,3 @@
-using Prisarix.Common.Attributes;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Api.Model.PredefinedFamilies

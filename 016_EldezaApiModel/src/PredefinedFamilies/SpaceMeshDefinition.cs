@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Eldeza.CommonValueObjects;
 
-using Prisarix.Common.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Prisarix.Common.Attributes;
 
 using InstanceId = Eldeza.ModelsRepository.DataProvider.InstanceId;
 

@@ -1,4 +1,3 @@
-using Prisarix.Common.Attributes;
 
 namespace Eldeza.Api.Model.PredefinedFamilies
 {

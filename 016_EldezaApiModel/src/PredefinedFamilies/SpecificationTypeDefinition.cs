@@ -1,4 +1,3 @@
-using Prisarix.Common.Attributes;
 using Eldeza.ModelsRepository.BasicData;
 
 namespace Eldeza.Api.Model.PredefinedFamilies

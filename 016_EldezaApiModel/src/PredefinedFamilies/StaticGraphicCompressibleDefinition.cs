@@ -1,7 +1,6 @@
 using Eldeza.CommonValueObjects;
 using Eldeza.MeshCompression;
 
-using Prisarix.Common.Attributes;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 

@@ -1,6 +1,5 @@
 using Eldeza.CommonValueObjects;
 
-using Prisarix.Common.Attributes;
 
 namespace Eldeza.Api.Model.PredefinedFamilies
 {

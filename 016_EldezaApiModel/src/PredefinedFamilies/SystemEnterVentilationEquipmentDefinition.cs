@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Eldeza.HVAC.ValueObjects;
 
-using Prisarix.Common.Attributes;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.VentilationData;
 

@@ -58,5 +58,49 @@ namespace Eldeza.Api.Model.Resources {
                 return ResourceManager.GetString("UnexpectedBuildError", resourceCulture) ?? throw new NullReferenceException("Resource string UnexpectedBuildError is null");
             }
         }
+            /// <summary>
+        ///   Looks up a localized string similar to Product {0} holds an instance of a product that is not in this exchange model.
+        /// </summary>
+        public static string InstanceOfProductOutsideModel {
+            get {
+                return ResourceManager.GetString("InstanceOfProductOutsideModel", resourceCulture) ?? throw new NullReferenceException("Resource string InstanceOfProductOutsideModel is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Product {0} holds an instance whose system is not in this exchange model.
+        /// </summary>
+        public static string InstanceOfSystemOutsideModel {
+            get {
+                return ResourceManager.GetString("InstanceOfSystemOutsideModel", resourceCulture) ?? throw new NullReferenceException("Resource string InstanceOfSystemOutsideModel is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Products {0} and {1} have the same key property values.
+        /// </summary>
+        public static string ProductsWithSameKeyProperties {
+            get {
+                return ResourceManager.GetString("ProductsWithSameKeyProperties", resourceCulture) ?? throw new NullReferenceException("Resource string ProductsWithSameKeyProperties is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Linear product {0} has no length greater than zero.
+        /// </summary>
+        public static string LinearProductLengthNotPositive {
+            get {
+                return ResourceManager.GetString("LinearProductLengthNotPositive", resourceCulture) ?? throw new NullReferenceException("Resource string LinearProductLengthNotPositive is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Linear product {0} has no profile sizes greater than zero.
+        /// </summary>
+        public static string LinearProductProfileNotPositive {
+            get {
+                return ResourceManager.GetString("LinearProductProfileNotPositive", resourceCulture) ?? throw new NullReferenceException("Resource string LinearProductProfileNotPositive is null");
+            }
+        }
     }
 }

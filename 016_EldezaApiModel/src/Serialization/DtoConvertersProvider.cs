@@ -35,6 +35,20 @@ namespace Eldeza.Api.Model.Serialization
             _exportDtoConverters = GetExportConverters().ToConstantDictionary(x => x.DtoType);
         }
 
+        /// <inheritdoc />
+        public IDtoConverter GetDtoConverter(Type type)
+        {
+            Guard.ThrowIf.Argument.IsNull(type, nameof(type));
+
+            // The exchange model's own types first, then the repository's type definitions.
+            if (_exportDtoConverters.TryGetValue(type, out var exportConverter))
+            {
+                return exportConverter!;
+            }
+
+            return _concurrentTypeDefinitionSchema.GetTypeDefinition(type).DtoConverter;
+        }
+
         /// <summary>
         /// Lists every export converter. Each one needs a DtoType of its own because that type is
         /// its lookup key.
