@@ -77,18 +77,6 @@ public static class CommonFamilies
 	/// and the same registration pattern.
 	/// </summary>
 	public static ПроектКатегорияПомещенияDefinition ПроектКатегорияПомещения { get; } = new();
-	public static ПроектМгэЗданиеDefinition ПроектМгэЗдание { get; } = new();
-	public static ПроектМгэУровеньDefinition ПроектМгэУровень { get; } = new();
-	public static ПроектПоставщикDefinition ПроектПоставщик { get; } = new();
-	public static ПроектСметаНаОборудованиеDefinition ПроектСметаНаОборудование { get; } = new();
-	public static ПроектТранспортировкаОборудованияDefinition ПроектТранспортировкаОборудования { get; } = new();
-	public static СтроительствоПоставкаОборудованияDefinition СтроительствоПоставкаОборудования { get; } = new();
-	public static ТройникСтандартнаяГеометрияФитинговDefinition ТройникСтандартнаяГеометрияФитингов { get; } = new();
-	public static УткаСтандартнаяГеометрияФитинговDefinition УткаСтандартнаяГеометрияФитингов { get; } = new();
-	public static ХарактеристикиФитинговВоздуховодовСтандартнаяГеометрияФитинговDefinition ХарактеристикиФитинговВоздуховодовСтандартнаяГеометрияФитингов { get; } = new();
-	public static ЭксплуатацияЗаменаОборудованияDefinition ЭксплуатацияЗаменаОборудования { get; } = new();
-	public static ЭксплуатацияОбслуживаниеОборудованияDefinition ЭксплуатацияОбслуживаниеОборудования { get; } = new();
-	public static ЭксплуатацияПоверкаОборудованияDefinition ЭксплуатацияПоверкаОборудования { get; } = new();
 }
 
 /// <summary>
@@ -103,16 +91,16 @@ public sealed class ВоздуховодСтандартнаяГеометрия
 		new ExchangePropertyDescription<Length>(
 			id: "1020caaa-66ba-4ad9-9875-430a3de02ad0",
 			name: "Высота воздуховода",
-			groupName: "Воздуховод. Стандартная геометрия фитингов",
-			description: "Высота в случае прямоугольного воздуховода;\r\nв случае круглого воздуховода приравнивается свойству «Ширина или Диаметр воздуховода»");
+			categoryName: "Воздуховод. Стандартная геометрия фитингов",
+			clarification: "Высота в случае прямоугольного воздуховода;\r\nв случае круглого воздуховода приравнивается свойству «Ширина или Диаметр воздуховода»");
 
 	/// <inheritdoc cref="IВоздуховодСтандартнаяГеометрияФитингов.ШиринаИлиДиаметрВоздуховода"/>
 	public IExchangePropertyDescription<Length> ШиринаИлиДиаметрВоздуховода { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "012e69a6-2772-4e92-8db0-126868a9bf24",
 			name: "Ширина или Диаметр воздуховода",
-			groupName: "Воздуховод. Стандартная геометрия фитингов",
-			description: "Ширина в случае прямоугольного воздуховода, Диаметр в случае круглого воздуховода");
+			categoryName: "Воздуховод. Стандартная геометрия фитингов",
+			clarification: "Ширина в случае прямоугольного воздуховода, Диаметр в случае круглого воздуховода");
 
 	/// <inheritdoc/>
 	public ВоздуховодСтандартнаяГеометрияФитинговDefinition ()
@@ -140,40 +128,40 @@ public sealed class ВрезкаСтандартнаяГеометрияФити
 		new ExchangePropertyDescription<Length>(
 			id: "4737e642-dee2-4693-85d3-e5c3b72a7b38",
 			name: "Магистраль - Ширина или Диаметр",
-			groupName: "Врезка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Врезка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc cref="IВрезкаСтандартнаяГеометрияФитингов.МагистральВысота"/>
 	public IExchangePropertyDescription<Length> МагистральВысота { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "1be4dd73-067c-485a-a27b-39079bc6a983",
 			name: "Магистраль - Высота",
-			groupName: "Врезка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Врезка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc cref="IВрезкаСтандартнаяГеометрияФитингов.ОтводШиринаИлиДиаметр"/>
 	public IExchangePropertyDescription<Length> ОтводШиринаИлиДиаметр { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "26084cb6-b2c5-4c28-97fc-4833971c9cde",
 			name: "Отвод - Ширина или Диаметр",
-			groupName: "Врезка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Врезка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc cref="IВрезкаСтандартнаяГеометрияФитингов.ОтводВысота"/>
 	public IExchangePropertyDescription<Length> ОтводВысота { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "318e4035-a467-47fa-9534-fd381283b6ff",
 			name: "Отвод - Высота",
-			groupName: "Врезка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Врезка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc cref="IВрезкаСтандартнаяГеометрияФитингов.СмещениеВрезкиОтОсиМагистрали"/>
 	public IExchangePropertyDescription<double> СмещениеВрезкиОтОсиМагистрали { get; } =
 		new ExchangePropertyDescription<double>(
 			id: "a142fa03-bff1-4bc5-bd09-eb3a8b1777e0",
 			name: "Смещение врезки от оси магистрали",
-			groupName: "Врезка. Стандартная геометрия фитингов",
-			description: "Расстояние от оси врезки до оси магистрали. При ненулевом значении этого свойства вентиляционные расчеты в системе не гарантируются");
+			categoryName: "Врезка. Стандартная геометрия фитингов",
+			clarification: "Расстояние от оси врезки до оси магистрали. При ненулевом значении этого свойства вентиляционные расчеты в системе не гарантируются");
 
 	/// <inheritdoc/>
 	public ВрезкаСтандартнаяГеометрияФитинговDefinition ()
@@ -200,16 +188,16 @@ public sealed class ЗаглушкаСтандартнаяГеометрияФи
 		new ExchangePropertyDescription<Length>(
 			id: "87c2932a-8ec6-4e14-b6a3-7c2863fa087f",
 			name: "Высота заглушки",
-			groupName: "Заглушка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Заглушка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc cref="IЗаглушкаСтандартнаяГеометрияФитингов.ШиринаИлиДиаметрЗаглушки"/>
 	public IExchangePropertyDescription<Length> ШиринаИлиДиаметрЗаглушки { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "ee707144-4049-4380-9972-6172a57e26e0",
 			name: "Ширина или Диаметр заглушки",
-			groupName: "Заглушка. Стандартная геометрия фитингов",
-			description: "");
+			categoryName: "Заглушка. Стандартная геометрия фитингов",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public ЗаглушкаСтандартнаяГеометрияФитинговDefinition ()
@@ -235,44 +223,44 @@ public sealed class КаталогВзрывозащитаDefinition :
 		new ExchangePropertyDescription<string>(
 			id: "681466b1-6eea-4365-8e53-5d40f14074a2",
 			name: "Маркировка взрывозащиты",
-			groupName: "Взрывозащита",
-			description: "Маркировка взрывозащиты согласно ГОСТ 12.2.020-76");
+			categoryName: "Взрывозащита",
+			clarification: "Маркировка взрывозащиты согласно ГОСТ 12.2.020-76");
 
 	/// <inheritdoc cref="IКаталогВзрывозащита.УровеньВзрывозащиты"/>
 	public IExchangePropertyDescription<CustomEnumValue> УровеньВзрывозащиты { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "93584477-1392-499d-8f83-53b23904ad99",
 			name: "Уровень взрывозащиты",
-			groupName: "Взрывозащита",
-			description: "Нерудничное электрооборудование: 2 - электрооборудование повышенной надежности против взрыва; 1 - взрывобезопасное электрооборудование; 0 - особовзрывобезопасное электрооборудование. Рудничное электрооборудование: РП - электрооборудование повышенной надежности против взрыва; РВ - взрывобезопасное электрооборудование; РО - особовзрывобезопасное электрооборудование.",
-			customEnumValues: new List<string> { "2", "1", "0", "РП", "РВ", "РО", "-" });
+			categoryName: "Взрывозащита",
+			clarification: "Нерудничное электрооборудование: 2 - электрооборудование повышенной надежности против взрыва; 1 - взрывобезопасное электрооборудование; 0 - особовзрывобезопасное электрооборудование. Рудничное электрооборудование: РП - электрооборудование повышенной надежности против взрыва; РВ - взрывобезопасное электрооборудование; РО - особовзрывобезопасное электрооборудование.",
+			rangeValidValues: new List<string> { "2", "1", "0", "РП", "РВ", "РО", "-" });
 
 	/// <inheritdoc cref="IКаталогВзрывозащита.ВидВзрывозащиты"/>
 	public IExchangePropertyDescription<CustomEnumValue> ВидВзрывозащиты { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "956b9b4a-86f7-4578-a80d-36e8186a3453",
 			name: "Вид взрывозащиты",
-			groupName: "Взрывозащита",
-			description: "Нерудничное электрооборудование: d - взрывонепроницаемая оболочка; e - защита вида \"е\"; ia - искробезопасная электрическая цепь; ib - искробезопасная электрическая цепь; ic - искробезопасная электрическая цепь; h - герметическая изоляция; m - герметизация компаундом; o - масляное заполнение оболочки; p - метод повышенного давления; q - кварцевое заполнение оболочки; s - спецзащита. Рудничное электрооборудование: 1В - взрывонепроницаемая оболочка; 2В - взрывонепроницаемая оболочка; 3В - взрывонепроницаемая оболочка; 4В - взрывонепроницаемая оболочка; Иa - искробезопасная электрическая цепь; Иb - искробезопасная электрическая цепь; Иc - искробезопасная электрическая цепь; П - защита вида \"е\" (повышенная надежность); М - масляное заполнение оболочки; К - кварцевое заполнение оболочки; А - автоматическое защитное отключение; С - специальный вид взрывозащиты.",
-			customEnumValues: new List<string> { "d", "e", "ia", "ib", "ic", "h", "m", "o", "p", "q", "s", "1В", "2В", "3В", "4В", "Иa", "Иb", "Иc", "П", "М", "К", "А", "С", "-" });
+			categoryName: "Взрывозащита",
+			clarification: "Нерудничное электрооборудование: d - взрывонепроницаемая оболочка; e - защита вида \"е\"; ia - искробезопасная электрическая цепь; ib - искробезопасная электрическая цепь; ic - искробезопасная электрическая цепь; h - герметическая изоляция; m - герметизация компаундом; o - масляное заполнение оболочки; p - метод повышенного давления; q - кварцевое заполнение оболочки; s - спецзащита. Рудничное электрооборудование: 1В - взрывонепроницаемая оболочка; 2В - взрывонепроницаемая оболочка; 3В - взрывонепроницаемая оболочка; 4В - взрывонепроницаемая оболочка; Иa - искробезопасная электрическая цепь; Иb - искробезопасная электрическая цепь; Иc - искробезопасная электрическая цепь; П - защита вида \"е\" (повышенная надежность); М - масляное заполнение оболочки; К - кварцевое заполнение оболочки; А - автоматическое защитное отключение; С - специальный вид взрывозащиты.",
+			rangeValidValues: new List<string> { "d", "e", "ia", "ib", "ic", "h", "m", "o", "p", "q", "s", "1В", "2В", "3В", "4В", "Иa", "Иb", "Иc", "П", "М", "К", "А", "С", "-" });
 
 	/// <inheritdoc cref="IКаталогВзрывозащита.ГруппаЭлектрооборудования"/>
 	public IExchangePropertyDescription<CustomEnumValue> ГруппаЭлектрооборудования { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "acc0c86e-6452-4c7e-8cac-c6a206ee3c87",
 			name: "Группа электрооборудования",
-			groupName: "Взрывозащита",
-			description: "I - рудничное взрывозащищенное электрооборудование, предназначенное для подземных выработок шахт и рудников, опасных по газу или пыли; II - взрывозащищенное электрооборудование для внутренней и наружной установки, кроме рудничного взрывозащищенного. Электрооборудование группы II, имеющее взрывонепроницаемую оболочку и (или) искробезопасную электрическую цепь, подразделяется на подгруппы IIА, IIB и IIС.",
-			customEnumValues: new List<string> { "I", "II", "IIA", "IIB", "IIC", "-" });
+			categoryName: "Взрывозащита",
+			clarification: "I - рудничное взрывозащищенное электрооборудование, предназначенное для подземных выработок шахт и рудников, опасных по газу или пыли; II - взрывозащищенное электрооборудование для внутренней и наружной установки, кроме рудничного взрывозащищенного. Электрооборудование группы II, имеющее взрывонепроницаемую оболочку и (или) искробезопасную электрическую цепь, подразделяется на подгруппы IIА, IIB и IIС.",
+			rangeValidValues: new List<string> { "I", "II", "IIA", "IIB", "IIC", "-" });
 
 	/// <inheritdoc cref="IКаталогВзрывозащита.ТемпературныйКласс"/>
 	public IExchangePropertyDescription<CustomEnumValue> ТемпературныйКласс { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "62670944-a9c6-45da-84f0-c6dc6a07bdfa",
 			name: "Температурный класс",
-			groupName: "Взрывозащита",
-			description: "Т1 - до 450 °С; Т2 - до 300 °С; Т3 - до 200 °С; Т4 - до 135 °С; Т5 - до 100 °С; Т6 - до 85 °С ",
-			customEnumValues: new List<string> { "Т1", "Т2", "Т3", "Т4", "Т5", "Т6", "-" });
+			categoryName: "Взрывозащита",
+			clarification: "Т1 - до 450 °С; Т2 - до 300 °С; Т3 - до 200 °С; Т4 - до 135 °С; Т5 - до 100 °С; Т6 - до 85 °С ",
+			rangeValidValues: new List<string> { "Т1", "Т2", "Т3", "Т4", "Т5", "Т6", "-" });
 
 	/// <inheritdoc/>
 	public КаталогВзрывозащитаDefinition ()
@@ -302,26 +290,26 @@ public sealed class КаталогВоздуховодDefinition :
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "fe2ec8a3-c9c9-4afb-86a0-a93a3fab78b5",
 			name: "Тип соединения в конце",
-			groupName: "Воздуховод",
-			description: "",
-			customEnumValues: new List<string> { "Ниппель", "Гладкое", "Фланец", "Шина", "-" });
+			categoryName: "Воздуховод",
+			clarification: "",
+			rangeValidValues: new List<string> { "Ниппель", "Гладкое", "Фланец", "Шина", "-" });
 
 	/// <inheritdoc cref="IКаталогВоздуховод.ТипСоединенияВНачале"/>
 	public IExchangePropertyDescription<CustomEnumValue> ТипСоединенияВНачале { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "9835fec5-7e23-4dc7-944b-0a16a1fdc33f",
 			name: "Тип соединения в начале",
-			groupName: "Воздуховод",
-			description: "",
-			customEnumValues: new List<string> { "Ниппель", "Гладкое", "Фланец", "Шина", "-" });
+			categoryName: "Воздуховод",
+			clarification: "",
+			rangeValidValues: new List<string> { "Ниппель", "Гладкое", "Фланец", "Шина", "-" });
 
 	/// <inheritdoc cref="IКаталогВоздуховод.ТолщинаСтенкиВоздуховода"/>
 	public IExchangePropertyDescription<Length> ТолщинаСтенкиВоздуховода { get; } =
 		new ExchangePropertyDescription<Length>(
 			id: "239f6fcb-faa8-4e21-8b1c-5726a19daeda",
 			name: "Толщина стенки воздуховода",
-			groupName: "Воздуховод",
-			description: "");
+			categoryName: "Воздуховод",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогВоздуховодDefinition ()
@@ -347,8 +335,8 @@ public sealed class КаталогВыключательDefinition :
 		new ExchangePropertyDescription<uint>(
 			id: "e2d45441-32ee-4bfc-948b-d9cb3a5fe69b",
 			name: "Количество клавиш выключателя",
-			groupName: "Электроустановочное изделие",
-			description: "");
+			categoryName: "Электроустановочное изделие",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогВыключательDefinition ()
@@ -374,16 +362,16 @@ public sealed class КаталогЗаменаОборудованияDefinition
 		new ExchangePropertyDescription<CalendarTimeInterval>(
 			id: "bc9cc13c-62e6-44bf-80c1-9ebfeada335a",
 			name: "Срок гарантии",
-			groupName: "Замена оборудования",
-			description: "");
+			categoryName: "Замена оборудования",
+			clarification: "");
 
 	/// <inheritdoc cref="IКаталогЗаменаОборудования.СрокСлужбы"/>
 	public IExchangePropertyDescription<CalendarTimeInterval> СрокСлужбы { get; } =
 		new ExchangePropertyDescription<CalendarTimeInterval>(
 			id: "01b7c56e-5a5f-4b7f-bdd3-5f1162a1777a",
 			name: "Срок службы",
-			groupName: "Замена оборудования",
-			description: "");
+			categoryName: "Замена оборудования",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогЗаменаОборудованияDefinition ()
@@ -409,41 +397,41 @@ public sealed class КаталогИзделиеDefinition :
 		new ExchangePropertyDescription<string>(
 			id: "b2610d92-5b26-4aac-86ae-86d614d053e3",
 			name: "Серия",
-			groupName: "Изделие",
-			description: "");
+			categoryName: "Изделие",
+			clarification: "");
 
 	/// <inheritdoc cref="IКаталогИзделие.НормативныйДокумент"/>
 	public IExchangePropertyDescription<string> НормативныйДокумент { get; } =
 		new ExchangePropertyDescription<string>(
 			id: "224aceee-27d3-47c8-863a-c1cd28422d90",
 			name: "Нормативный документ",
-			groupName: "Изделие",
-			description: "Нормативный документ, по которому производится или которому соответствует изделие");
+			categoryName: "Изделие",
+			clarification: "Нормативный документ, по которому производится или которому соответствует изделие");
 
 	/// <inheritdoc cref="IКаталогИзделие.ЕдиницаИзмерения"/>
 	public IExchangePropertyDescription<CustomEnumValue> ЕдиницаИзмерения { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "1c7c774f-db87-49b9-a74c-255ecb5c5448",
 			name: "Единица измерения",
-			groupName: "Изделие",
-			description: "",
-			customEnumValues: new List<string> { "шт.", "м", "км", "м2", "м3", "кг", "т", "-" });
+			categoryName: "Изделие",
+			clarification: "",
+			rangeValidValues: new List<string> { "шт.", "м", "км", "м2", "м3", "кг", "т", "-" });
 
 	/// <inheritdoc cref="IКаталогИзделие.МассаЕдиницы"/>
 	public IExchangePropertyDescription<Weight> МассаЕдиницы { get; } =
 		new ExchangePropertyDescription<Weight>(
 			id: "513211c8-01ca-474b-a7ae-2539da5f3164",
 			name: "Масса единицы",
-			groupName: "Изделие",
-			description: "");
+			categoryName: "Изделие",
+			clarification: "");
 
 	/// <inheritdoc cref="IКаталогИзделие.НаименованиеИзделия"/>
 	public IExchangePropertyDescription<string> НаименованиеИзделия { get; } =
 		new ExchangePropertyDescription<string>(
 			id: "0e3966da-ba7d-485a-ad8c-15bcb4b66d78",
 			name: "Наименование изделия",
-			groupName: "Изделие",
-			description: "");
+			categoryName: "Изделие",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогИзделиеDefinition ()
@@ -470,8 +458,8 @@ public sealed class КаталогИсточникСветаСБапDefinition :
 		new ExchangePropertyDescription<LuminousFlux>(
 			id: "9880a2be-2d6c-4655-86de-69eec945e7d1",
 			name: "Световой поток в аварийном режиме",
-			groupName: "Работа в аварийном режиме",
-			description: "");
+			categoryName: "Работа в аварийном режиме",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогИсточникСветаСБапDefinition ()
@@ -497,8 +485,8 @@ public sealed class КаталогКабельныйВводDefinition :
 		new ExchangePropertyDescription<string>(
 			id: "98d4940f-7230-4de8-88fc-c7ad3608b1e4",
 			name: "Наименование кабельного ввода",
-			groupName: "Кабельный ввод",
-			description: "");
+			categoryName: "Кабельный ввод",
+			clarification: "");
 
 	/// <inheritdoc/>
 	public КаталогКабельныйВводDefinition ()
@@ -523,18 +511,18 @@ public sealed class КаталогКабельныйЛотокDefinition :
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "6d86b6aa-bd75-4099-8d56-1cec7e5d2c5e",
 			name: "Тип лотка",
-			groupName: "Кабельный лоток",
-			description: "",
-			customEnumValues: new List<string> { "Листовой неперфорированный", "Листовой перфорированный", "Проволочный", "Лесничный", "-" });
+			categoryName: "Кабельный лоток",
+			clarification: "",
+			rangeValidValues: new List<string> { "Листовой неперфорированный", "Листовой перфорированный", "Проволочный", "Лесничный", "-" });
 
 	/// <inheritdoc cref="IКаталогКабельныйЛоток.МатериалЛотка"/>
 	public IExchangePropertyDescription<CustomEnumValue> МатериалЛотка { get; } =
 		new ExchangePropertyDescription<CustomEnumValue>(
 			id: "38f81ece-a8e9-4aa3-bb7a-8a56ccda0f9c",
 			name: "Материал лотка",
-			groupName: "Кабельный лоток",
-			description: "",
-			customEnumValues: new List<string> { "Сталь горячеоцинкованная", "Сталь оцинкованная по методу Сендземира", "Сталь с цинк-ламельным покрытием", "Сталь электрогальванизированная", "Сталь нержавеющая", "Алюминий", "Стеклопластик", "-" });
+			categoryName: "Кабельный лоток",
+			clarification: "",
+			rangeValidValues: new List<string> { "Сталь горячеоцинкованная", "Сталь оцинкованная по методу Сендземира", "Сталь с цинк-ламельным покрытием", "Сталь электрогальванизированная", "Сталь нержавеющая", "Алюминий", "Стеклопластик", "-" });
 
 	/// <inheritdoc/>
 	public КаталогКабельныйЛотокDefinition ()

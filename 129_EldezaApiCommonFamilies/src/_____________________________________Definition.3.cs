@@ -19,7 +19,7 @@ public sealed class КаталогЭлектроприемникПеременн
     /// The phase count is an enumeration of strings, not a number, so "-" can mark an unknown
     /// count.
     /// </summary>
-    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КоличествоФаз { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("7d3a3090-80c2-4b5b-84d8-07f36bb3ad2d", "Количество фаз", "Электроприемник переменного тока", valuesSet: new List<string> {"1", "2", "3", "-"});
+    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КоличествоФаз { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("7d3a3090-80c2-4b5b-84d8-07f36bb3ad2d", "Количество фаз", "Электроприемник переменного тока", "", rangeValidValues: new List<string> {"1", "2", "3", "-"});
     /// <summary>
     /// The power factor is bounded to 0..1, so cos ϕ 0.85 is stored as 0.85.
     /// </summary>
@@ -32,7 +32,7 @@ public sealed class КаталогЭлектроприемникПеременн
     /// <summary>
     /// The classes run from best ("A+++") to worst ("G"), and "-" means "not specified".
     /// </summary>
-    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КлассЭнергетическойЭффективности { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("5a594863-205b-4e5c-b2d2-ceba1812cbbb", "Класс энергетической эффективности", "Электроприемник переменного тока", valuesSet: new List<string> {"A+++", "A++", "A+", "A", "B", "C", "D", "E", "F", "G", "-"});
+    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КлассЭнергетическойЭффективности { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("5a594863-205b-4e5c-b2d2-ceba1812cbbb", "Класс энергетической эффективности", "Электроприемник переменного тока", "", rangeValidValues: new List<string> {"A+++", "A++", "A+", "A", "B", "C", "D", "E", "F", "G", "-"});
     public IExchangePropertyDescription<Voltage> НоминальноеРабочееНапряжениеUn { get; } = new ExchangePropertyDescription<Voltage>("efce4ec1-589f-4582-8307-71566e6046be", "Номинальное рабочее напряжение Un", "Электроприемник переменного тока", "Номинальное рабочее напряжение электроприемника переменного тока Un");
 
     protected override string FamilyName => "Каталог. Электроприемник переменного тока";

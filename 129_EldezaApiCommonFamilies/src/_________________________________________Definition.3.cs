@@ -19,7 +19,7 @@ public sealed class КаталогЭлектрооборудованиеПере
     /// and "-" means "not specified". A new value has to be spelled exactly like the existing ones,
     /// for example "3P+N".
     /// </summary>
-    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КоличествоПолюсов { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("3e98bc31-6bb5-43b4-80a9-7f8a2f1ad067", "Количество полюсов", "Электрооборудование переменного тока", valuesSet: new List<string> {"1P", "1P+N", "1P+N+PE", "2P", "2P+N", "2P+N+PE", "3P", "3P+N", "3P+N+PE", "4P", "4P+PE", "-"});
+    public IExchangePropertyDescription<CommonValueObjects.CustomEnumValue> КоличествоПолюсов { get; } = new ExchangePropertyDescription<CommonValueObjects.CustomEnumValue>("3e98bc31-6bb5-43b4-80a9-7f8a2f1ad067", "Количество полюсов", "Электрооборудование переменного тока", "", rangeValidValues: new List<string> {"1P", "1P+N", "1P+N+PE", "2P", "2P+N", "2P+N+PE", "3P", "3P+N", "3P+N+PE", "4P", "4P+PE", "-"});
     public IExchangePropertyDescription<Voltage> НоминальноеРабочееНапряжениеUn { get; } = new ExchangePropertyDescription<Voltage>("871a56a9-f222-47e5-995a-62285c003baf", "Номинальное рабочее напряжение Un", "Электрооборудование переменного тока", "Номинальное рабочее напряжение переменного тока Un");
 
     protected override string FamilyName => "Каталог. Электрооборудование переменного тока";

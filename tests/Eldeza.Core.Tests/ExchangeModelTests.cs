@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Eldeza.Api.Common.Families;
 using Eldeza.Api.Model;
 using Eldeza.Api.Model.Graphic;
 using Eldeza.Api.Model.Output;
@@ -55,6 +56,25 @@ public sealed class ExchangeModelTests
         Assert.Equal("Supply 1", readInstance.System.SystemName);
         var graphic = readSegment.ProductInstances.Single(i => i.Product is not IReadOnlyExchangeLinearProduct).Product;
         Assert.True(graphic.Properties.HasValue(EldezaFamilies.StaticGraphicCompressible.Mesh));
+    }
+
+    [Fact]
+    public void A_common_family_value_set_on_a_product_is_written_and_read_back_with_its_family()
+    {
+        var duct = CommonFamilies.КаталогВоздуховод;
+        var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+        builder.NewProduct().Properties.SetValue(duct.ТолщинаСтенкиВоздуховода, Mm(300));
+
+        var model = builder.Build().ValueOrThrow();
+        using var stream = new MemoryStream();
+        ExchangeModelSerializerFactory.CreateSerializer().Serialize(model, stream);
+        stream.Position = 0;
+        var read = ExchangeModelSerializerFactory.CreateDeserializer().Deserialize(stream);
+
+        var product = Assert.Single(read.Products.OfType<IReadOnlyNewExchangeProduct>());
+        var value = Assert.Single(product.Properties.Values, pair => pair.Key.FamilyId.Equals(duct.Id));
+        Assert.Equal(Mm(300), value.Value.Value);
+        Assert.Contains(product.FamilyDescriptions, family => family.Id.Equals(duct.Id));
     }
 
     [Fact]
