@@ -38,7 +38,7 @@ internal sealed class CallLoggerForConcurrentIfcObjectFamiliesMapperFactory : IC
 /// <param name="writeAccess">Доступ на модификацию.</param>
 /// <param name="mappingProfile">Профиль маппинга.</param>
 /// <param name="errorsCollector">Коллектор для ошибок.</param>
-    public IIfcObjectFamiliesMapper Create(RepositoryWriteAccess writeAccess, IIfcMappingProfile? mappingProfile, IErrorsCollector errorsCollector)
+    public IIfcObjectFamiliesMapper Create(RepositoryWriteAccess writeAccess, IIfcMappingProfile? mappingProfile, IfcPropertiesImportMode propertiesImportMode, IErrorsCollector errorsCollector)
     {
         // The logged name is the wrapped type's method, not this proxy's.
         const string __method = "Eldeza.Import.CommandHandlers.Mapping.ConcurrentIfcObjectFamiliesMapperFactory.Create";
@@ -46,13 +46,14 @@ internal sealed class CallLoggerForConcurrentIfcObjectFamiliesMapperFactory : IC
         // Arguments are formatted with their ToString, so a null profile logs as an empty value.
         __builder.Append($"Eldeza.ModelsRepository.Connection.RepositoryWriteAccess writeAccess = {writeAccess} ");
         __builder.Append($"Eldeza.IfcMapping.IIfcMappingProfile? mappingProfile = {mappingProfile} ");
+        __builder.Append($"Eldeza.IfcMapping.IfcPropertiesImportMode propertiesImportMode = {propertiesImportMode} ");
         __builder.Append($"Eldeza.Utils.IErrorsCollector errorsCollector = {errorsCollector} ");
         _logger.Debug("{MethodName} is called {Arguments}", __method, __builder.ToString());
         // The timing covers only the wrapped call, not the building of the argument text.
         var __stopWatch = Stopwatch.StartNew();
         try
         {
-            var __result = __item0.Create(writeAccess, mappingProfile, errorsCollector);
+            var __result = __item0.Create(writeAccess, mappingProfile, propertiesImportMode, errorsCollector);
             __stopWatch.Stop();
             _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __method, __result, __stopWatch.ElapsedMilliseconds);
             return __result;

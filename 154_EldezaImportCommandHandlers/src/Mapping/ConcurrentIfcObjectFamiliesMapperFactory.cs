@@ -39,7 +39,7 @@ internal sealed class ConcurrentIfcObjectFamiliesMapperFactory : IConcurrentIfcO
     /// Creates a new mapper per call; the registry, family and property resolvers are bound to this
     /// write access's read access.
     /// </summary>
-    public IIfcObjectFamiliesMapper Create(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess writeAccess,  Eldeza.IfcMapping.IIfcMappingProfile mappingProfile, Eldeza.Utils.IErrorsCollector errorsCollector)
+    public IIfcObjectFamiliesMapper Create(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess writeAccess,  Eldeza.IfcMapping.IIfcMappingProfile? mappingProfile, Eldeza.IfcMapping.IfcPropertiesImportMode propertiesImportMode, Eldeza.Utils.IErrorsCollector errorsCollector)
     {
         // writeAccess and mappingProfile are not checked here; a null writeAccess fails on the
         // next line.
@@ -56,7 +56,8 @@ internal sealed class ConcurrentIfcObjectFamiliesMapperFactory : IConcurrentIfcO
             new IfcDefaultMappingRegistry(_ifcMapConfigLoader, errorsCollector, readAccess),
             new IfcPropertyDescriptionResolver(readAccess),
             writeAccess,
-            errorsCollector
+            errorsCollector,
+            propertiesImportMode
         );
     }
 }

@@ -1,7 +1,5 @@
 using Eldeza.CommonValueObjects;
 using Eldeza.Import.CommandHandlers.Resources;
-using Eldeza.ModelsRepository.Families.Extensions;
-using Eldeza.ModelsRepository.ObjectsProperties.Extensions;
 using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -102,6 +100,19 @@ namespace Eldeza.Import.CommandHandlers.Mapping
 		}
 
 		public ConstantList<IfcPropertyInfo> IgnoredProperties { get; }
+
+		/// <summary>
+		/// The family maps of all the class's groups; a family in several groups keeps its first map.
+		/// </summary>
+		public IReadOnlyDictionary<IFamilyDescription, IfcPropertiesToFamilyPropertiesMap> GetMapByIfcType(IfcObjectClass ifcObjectClass)
+		{
+			var result = new Dictionary<IFamilyDescription, IfcPropertiesToFamilyPropertiesMap>();
+			if (_ifcMappersByIfcTypeName.TryGetValue(ifcObjectClass, out var mappers))
+				foreach (var mapper in mappers)
+					foreach (var (family, map) in BuildIfcPropertiesToFamiliesMappers(mapper))
+						result.TryAdd(family, map);
+			return result;
+		}
 
 		/// <summary>
 		/// Every mapped family must be present in the instances and every specified value must

@@ -27,13 +27,14 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 {
 	private readonly IConcurrentIfcPropertyProvider _ifcPropertyProvider;
 	private readonly IDtoConverter<TypeDefinitionId, Eldeza.ModelsRepository.DataProvider.TypesConverters.DtoTypeDefinitionId> _typeDefinitionIdConverter;
-	private readonly IIfcMappingProfile _mappingProfile;
+	private readonly IIfcMappingProfile? _mappingProfile;
 	private readonly IFamilyDescriptionProvider _familyDescriptionProvider;
 	private readonly IConcurrentExpressionEvaluator _expressionEvaluator;
 	private readonly IIfcDefaultMappingRegistry _defaultMappingRegistry;
 	private readonly IIfcPropertyDescriptionResolver _ifcPropertyDescriptionResolver;
 	private readonly RepositoryWriteAccess _writeAccess;
 	private readonly IErrorsCollector _errorsCollector;
+	private readonly IfcPropertiesImportMode _propertiesImportMode;
 	private readonly Dictionary<IfcObjectClass, ResolvedImportRulesRegistry> _profileRulesRegistryByClass = new();
 	private readonly Dictionary<IfcObjectClass, ConstantList<IfcPropertiesToFamilyPropertiesMap>> _defaultFamilyMapsByClass = new();
 
@@ -62,13 +63,14 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 	public IfcObjectFamiliesMapper(
 		IConcurrentIfcPropertyProvider ifcPropertyProvider,
 		IDtoConverter<TypeDefinitionId, Eldeza.ModelsRepository.DataProvider.TypesConverters.DtoTypeDefinitionId> typeDefinitionIdConverter,
-		IIfcMappingProfile mappingProfile,
+		IIfcMappingProfile? mappingProfile,
 		IFamilyDescriptionProvider familyDescriptionProvider,
 		IConcurrentExpressionEvaluator expressionEvaluator,
 		IIfcDefaultMappingRegistry defaultMappingRegistry,
 		IIfcPropertyDescriptionResolver ifcPropertyDescriptionResolver,
 		RepositoryWriteAccess writeAccess,
-		IErrorsCollector errorsCollector)
+		IErrorsCollector errorsCollector,
+		IfcPropertiesImportMode propertiesImportMode = IfcPropertiesImportMode.AllIfcProperties)
 	{
 		Guard.ThrowIf.Argument.IsNull(ifcPropertyProvider);
 		Guard.ThrowIf.Argument.IsNull(typeDefinitionIdConverter);
@@ -86,6 +88,7 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 		_ifcPropertyDescriptionResolver = ifcPropertyDescriptionResolver;
 		_writeAccess = writeAccess;
 		_errorsCollector = errorsCollector;
+		_propertiesImportMode = propertiesImportMode;
 	}
 		
 	/// <summary>
@@ -217,6 +220,43 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 			.ToConstantList(family => family.MoveToFamilyInfo());
 	}
 
+	/// <summary>
+	/// Puts the value, through the rule's import mask when it has one, into the rule's target
+	/// property. A property with a rule is handled even when its mask fails (the error is
+	/// reported) or its target is missing (the target's error is reported).
+	/// </summary>
+	private bool TryMapPropertyByProfileRule(
+		ResolvedImportRulesRegistry profileRulesRegistry,
+		TypedIfcPropertyInfo ifcPropertyInfo,
+		object value,
+		Dictionary<FamilyFacadeId, FamilyInfoBuilder> families)
+	{
+		if (!profileRulesRegistry.TryGetRule(ifcPropertyInfo, out var rule, out string? targetNotFoundError))
+		{
+			if (targetNotFoundError is null)
+				return false;
+			_errorsCollector.Add(targetNotFoundError);
+			return true;
+		}
+		var mask = rule.TranslationRule.ImportMask?.Mask;
+		if (!string.IsNullOrEmpty(mask))
+		{
+			if (!TryEvaluateMask(mask, value, rule.TargetProperty.ValueType, out var maskedValue))
+			{
+				_errorsCollector.Add(GetMaskEvaluationFailedError(rule));
+				return true;
+			}
+			value = maskedValue;
+		}
+		// Without a mask the value goes in as read; one of another type than the target's is left to the default mapping.
+		else if (rule.TargetProperty.ValueTypeDefinitionId != ifcPropertyInfo.ValueTypeDefinitionId)
+		{
+			return false;
+		}
+		GetOrAddFamily(families, rule.TargetFamily).AddValue(rule.TargetProperty.PropertyId, value);
+		return true;
+	}
+
 	private bool TryEvaluateMask(
 		string mask,
 		object value,
@@ -230,7 +270,7 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 		return _expressionEvaluator.TryEvaluate(
 			mask,
 			new ExpressionEvaluationContext(
-				parametersBuilder.MoveToExpressionParameters()),
+				parametersBuilder.MoveToExpressionParameters(), null),
 			targetType,
 			out result);
 	}
@@ -306,6 +346,9 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 		// Ignored properties are dropped only here, after profile and default mapping have failed.
 		// A property with an explicit rule is still imported.
 		if (_defaultMappingRegistry.IgnoredProperties.Contains(ifcPropertyInfo.PropertyInfo))
+			return;
+		// Only the properties the profile's rules describe are imported in that mode.
+		if (_propertiesImportMode == IfcPropertiesImportMode.OnlyDescribedInProfile)
 			return;
 		// Unmatched properties get a family and property description from the resolver, which may
 		// create them using the write access.
@@ -433,6 +476,20 @@ internal sealed partial class IfcObjectFamiliesMapper : IIfcObjectFamiliesMapper
 				rulesByTypedPropertyInfoBuilder.MoveToConstant(),
 				targetNotFoundErrorsBuilder.MoveToConstant(),
 				rulesByUntypedPropertyInfoBuilder.MoveToConstant());
+		}
+
+		/// <summary>
+		/// The rule for the property: by name and type first, else by name alone. A rule whose target
+		/// is missing gives its error instead.
+		/// </summary>
+		public bool TryGetRule(TypedIfcPropertyInfo ifcPropertyInfo, out IfcPropertyImportRule rule, out string? targetNotFoundError)
+		{
+			targetNotFoundError = null;
+			if (_rulesByTypedPropertyInfo.TryGetValue(ifcPropertyInfo, out rule)
+				|| _rulesByUntypedPropertyInfo.TryGetValue(ifcPropertyInfo.PropertyInfo, out rule))
+				return true;
+			_targetNotFoundErrors.TryGetValue(ifcPropertyInfo, out targetNotFoundError);
+			return false;
 		}
 
 		public static string GetIfcPropertyFullName(IIfcMappingPropertyImportTranslationRule translationRule)

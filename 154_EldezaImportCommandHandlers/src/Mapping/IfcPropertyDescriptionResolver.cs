@@ -48,7 +48,7 @@ internal sealed class IfcPropertyDescriptionResolver : IIfcPropertyDescriptionRe
             }
         }
 
-        var newFamilyDescription = access.NewCustomFamilyDescription(familyDescriptionName, CustomOptionType.Single);
+        var newFamilyDescription = access.NewCustomFamilyDescription(familyDescriptionName, CustomOptionType.FromIFC);
         // Each created property gets a fresh random id, so repeated creation never reuses ids.
         var familyPropertyId = new DataValueFieldId(Guid.NewGuid().ToString());
         var newFamilyPropertyDescription = newFamilyDescription.AddPropertyDescription(familyPropertyId, propertyTypeDefinitionId, propertyName, propertySet);
@@ -70,12 +70,12 @@ internal sealed class IfcPropertyDescriptionResolver : IIfcPropertyDescriptionRe
 
     private void InitFamilyDescriptionsMap(IRepositoryReadAccess readAccess)
     {
-        // Only Single-option families with exactly one property qualify, which matches the shape
+        // Only families made from IFC with exactly one property qualify, which matches the shape
         // that GetOrCreatePropertyDescription creates. With duplicate name and type, the last one
         // enumerated is kept.
         foreach (var familyDescription in readAccess.CustomFamilyDescriptions
                                                     .OfType<IReadOnlyCustomFamilyDescription>()
-                                                    .Where(description => description.OptionType == CustomOptionType.Single &&
+                                                    .Where(description => description.OptionType == CustomOptionType.FromIFC &&
                                                                           description.Properties.Count() == 1))
         {
             var propertyDescription = familyDescription.Properties.First();
