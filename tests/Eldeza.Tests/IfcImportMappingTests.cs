@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.IfcImport.Primitives;
+using Eldeza.IfcMapping;
+using Eldeza.IfcStructureBuilding;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.Utils;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 154's IFC families mapper, as the opened project's IFC structure builder (039) asks it: the helper's (213) answer for a
+/// shipped file is built into the model structure, the IFC properties no mapping covers landing in families made from IFC.
+/// </summary>
+public sealed class IfcImportMappingTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_helpers_answer_is_built_into_components_whose_unmapped_properties_are_families_made_from_ifc()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+
+        var (fromIfc, errors) = Build(project, dto, IfcPropertiesImportMode.AllIfcProperties);
+
+        Assert.Equal("D-1", fromIfc["Pset_Test - Reference"]);
+        // An IFC length measure (the file's millimetres) is read as a length in metres.
+        Assert.Equal(0.4, Assert.IsType<Meter>(fromIfc["Pset_Test - Width"]).Value, 9);
+        Assert.Equal(2, fromIfc.Count);
+        // No mapping file in the user's folder: the default mapping is empty, and that is reported.
+        Assert.Contains("Can't read mapping info file", errors.GetAll());
+    }
+
+    [Fact]
+    public async Task Only_the_properties_a_profile_describes_are_imported_in_that_mode()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+
+        var (fromIfc, _) = Build(project, dto, IfcPropertiesImportMode.OnlyDescribedInProfile);
+
+        Assert.Empty(fromIfc);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// Builds the structure in a transaction of the project's repository; gives the duct's families made from its
+    /// Pset_Test properties (name and the one value each holds), read while the transaction's objects are open.
+    /// </summary>
+    private static (Dictionary<string, object> FromIfc, UniqueErrorsCollector Errors) Build(IAsyncNestedLifetime project, IfcProjectDataTransferObject dto,
+        IfcPropertiesImportMode mode)
+    {
+        var builder = new Factory<IConcurrentIfcStructureBuilder>().Create(project);
+        var repository = new Factory<Eldeza.ModelsRepository.IConcurrentRepository>().Create(project);
+        var errors = new UniqueErrorsCollector();
+        var fromIfc = new Dictionary<string, object>();
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var structure = builder.BuildStructure(access, dto, ConstantSet<string>.Empty, mode, errors);
+            foreach (var component in structure.Components)
+            {
+                if (!structure.Instances.Any(instance => instance.IfcComponentGlobalId == component.IfcGlobalId && instance.IfcGlobalId.ToBase64String() == "1kTvXnbbzCWw8lcMd1dR4o"))
+                {
+                    continue;
+                }
+
+                foreach (var family in component.Families)
+                {
+                    if (family.FamilyDescription.Name.StartsWith("Pset_Test - ", StringComparison.Ordinal) && family.Properties.Count == 1)
+                    {
+                        fromIfc.Add(family.FamilyDescription.Name, family.Properties[0].Value);
+                    }
+                }
+            }
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return (fromIfc, errors);
+    }
+
+    /// <summary>
+    /// The helper's answer to ExtractProducts for the shipped duct file, read as 171 reads it: the plug-in's side listens on
+    /// the pipe, the helper, started as a process with 171's arguments, connects and writes. The helper is a Windows program:
+    /// here it runs on the base runtime alone (the paths it takes touch no WinForms type), as its own tests run it.
+    /// </summary>
+    private async Task<IfcProjectDataTransferObject> ExtractProducts()
+    {
+        Directory.CreateDirectory(_dataFolder);
+        var runtimeConfig = Path.Combine(_dataFolder, "helper.runtimeconfig.json");
+        File.WriteAllText(runtimeConfig, """
+            {"runtimeOptions":{"tfm":"net10.0","framework":{"name":"Microsoft.NETCore.App","version":"10.0.0"},
+             "configProperties":{"System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization":true}}}
+            """);
+        var pipeName = new PipeName(Guid.NewGuid().ToString("N"));
+        using var cancellation = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+        var answer = new ServerDataTransferThroughPipe().ReadDataAsync(pipeName, cancellation.Token);
+        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
+        foreach (var argument in new[] { "exec", "--runtimeconfig", runtimeConfig, Path.Combine(AppContext.BaseDirectory, "Eldeza.IfcImportTool.Xbim5.dll"),
+                     "-f", Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), "-p", pipeName.BaseName, "-c", "ExtractProducts" })
+        {
+            start.ArgumentList.Add(argument);
+        }
+
+        using var helper = Process.Start(start)!;
+        var result = Assert.IsType<IfcImportResult>(await answer);
+        await helper.WaitForExitAsync(cancellation.Token);
+        return Assert.IsType<IfcProjectDataTransferObject>(result.Data);
+    }
+}
