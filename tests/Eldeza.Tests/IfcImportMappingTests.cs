@@ -14,6 +14,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Xunit;
 
@@ -56,12 +57,61 @@ public sealed class IfcImportMappingTests : IDisposable
         Assert.Empty(fromIfc);
     }
 
+    [Fact]
+    public async Task A_property_the_users_mapping_file_maps_lands_in_its_family_instead_of_one_made_from_ifc()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        // The mapping file is read as the project's mapper factory starts with the project.
+        var userFolder = new Factory<Eldeza.Application.IApplicationInformation>().Create(application.Lifetime).LocalAppDataFolder;
+        Directory.CreateDirectory(userFolder);
+        File.WriteAllText(Path.Combine(userFolder, "ifcMap.json"), """
+            {"Mappings":{"IfcDuctSegment":[[{"FamilyName":"Marks","PropertiesMappings":{"Mark":{"PropertySet":"Pset_Test","Property":"Reference"}}}]]}}
+            """);
+        await using var project = await application.OpenProject(_dataFolder);
+        var builder = new Factory<IConcurrentIfcStructureBuilder>().Create(project);
+        var repository = new Factory<Eldeza.ModelsRepository.IConcurrentRepository>().Create(project);
+        var names = new List<string>();
+        object? mark = null;
+
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            // A first import makes the family of the label property, whose value type the mapped family's property takes.
+            var first = builder.BuildStructure(access, dto, ConstantSet<string>.Empty, IfcPropertiesImportMode.AllIfcProperties, new UniqueErrorsCollector());
+            var label = Items(first.Components).SelectMany(component => Items(component.Families))
+                .Single(family => family.FamilyDescription.Name == "Pset_Test - Reference").FamilyDescription.Properties.Single();
+            var marks = access.NewCustomFamilyDescription("Marks");
+            marks.AddPropertyDescription("Mark", label.ValueTypeDefinitionId);
+
+            var second = builder.BuildStructure(access, dto, ConstantSet<string>.Empty, IfcPropertiesImportMode.AllIfcProperties, new UniqueErrorsCollector());
+            var duct = Items(second.Components).Single(component => Items(second.Instances).Any(instance =>
+                instance.IfcComponentGlobalId == component.IfcGlobalId && instance.IfcGlobalId.ToBase64String() == "1kTvXnbbzCWw8lcMd1dR4o"));
+            names.AddRange(Items(duct.Families).Select(family => family.FamilyDescription.Name));
+            mark = Items(duct.Families).Single(family => family.FamilyDescription.Name == "Marks").Properties[0].Value;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+
+        Assert.Equal("D-1", mark);
+        Assert.DoesNotContain("Pset_Test - Reference", names);
+        Assert.Contains("Pset_Test - Width", names);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
+    }
+
+    private static List<T> Items<T>(ConstantList<T> list)
+    {
+        var items = new List<T>();
+        foreach (var item in list)
+        {
+            items.Add(item);
+        }
+
+        return items;
     }
 
     /// <summary>
