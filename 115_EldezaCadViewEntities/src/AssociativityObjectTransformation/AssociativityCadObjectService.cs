@@ -5,7 +5,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
-using Prisarix.Common.ValueObjects.Exceptions;
 
 namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
 
