@@ -92,37 +92,18 @@ internal sealed class ConcurrentInstanceWithEveryFamilyFilter<TCondition, TId> :
     }
 
     /// <summary>
-    /// The values of the family on the object the location names: itself at level 0, its parent at
-    /// each further level.
+    /// The values of the family on the object the location names (008's hierarchy walk).
     /// </summary>
     private static bool TryGetFamilyValues(IObjectWithEveryFamily objectWithEveryFamily, FamilyFacadeId facadeId, FamilyLocationInHierarchy location,
         out IObjectWithEveryFamily owner, out IPropertyValuesProvider values)
     {
-        IObjectWithEveryFamily? current = objectWithEveryFamily;
-        uint level = 0;
-        while (current is not null)
+        if (objectWithEveryFamily.TryFindInHierarchy(location,
+                current => current.FamiliesPropertyValuesProvider.TryGetValues(facadeId, out var found) ? found : null,
+                out var foundOwner, out var foundValues))
         {
-            var looked = location.Location switch
-            {
-                FamilyLocation.Self => level == 0,
-                FamilyLocation.SpecificLevel => level == location.Level,
-                FamilyLocation.ParentAnyLevel => level > 0,
-                _ => true
-            };
-            if (looked && current.FamiliesPropertyValuesProvider.TryGetValues(facadeId, out var found))
-            {
-                owner = current;
-                values = found;
-                return true;
-            }
-
-            if (location.Location == FamilyLocation.Self || (location.Location == FamilyLocation.SpecificLevel && level >= location.Level))
-            {
-                break;
-            }
-
-            current = current.TryGetParentObject(out var parent) ? parent : null;
-            level++;
+            owner = foundOwner;
+            values = foundValues;
+            return true;
         }
 
         owner = objectWithEveryFamily;

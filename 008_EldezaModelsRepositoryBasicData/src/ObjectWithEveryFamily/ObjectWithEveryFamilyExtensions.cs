@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
 
@@ -50,7 +51,30 @@ public static class ObjectWithEveryFamilyExtensions
         Guard.ThrowIf.Argument.IsNull(objectWithEveryFamily);
         Guard.ThrowIf.Argument.IsNull(fieldId);
 
-        var location = fieldId.FamilyLocation;
+        if (objectWithEveryFamily.TryFindInHierarchy(fieldId.FamilyLocation,
+                current => current.FamiliesPropertyValuesProvider.TryGetValue(fieldId, out var found) ? found : null,
+                out _, out var foundValue))
+        {
+            value = !keepReferenceObject && foundValue is ValueWithReferenceObject withReference ? withReference.Value! : foundValue;
+            return value is not null;
+        }
+
+        value = null;
+        return false;
+    }
+
+    /// <summary>
+    /// The first of the object and its parents, as the location names them (the object itself at level 0, its parent at
+    /// each further level: Self, a SpecificLevel, the nearest at AnyLevel, the nearest parent at ParentAnyLevel), on which
+    /// <paramref name="tryGet"/> finds something, with what it found.
+    /// </summary>
+    public static bool TryFindInHierarchy<T>(this IObjectWithEveryFamily objectWithEveryFamily, FamilyLocationInHierarchy location,
+        Func<IObjectWithEveryFamily, T?> tryGet, [MaybeNullWhen(false)] out IObjectWithEveryFamily owner, [MaybeNullWhen(false)] out T found)
+        where T : class
+    {
+        Guard.ThrowIf.Argument.IsNull(objectWithEveryFamily);
+        Guard.ThrowIf.Argument.IsNull(tryGet);
+
         IObjectWithEveryFamily? current = objectWithEveryFamily;
         uint level = 0;
         while (current is not null)
@@ -62,10 +86,11 @@ public static class ObjectWithEveryFamilyExtensions
                 FamilyLocation.ParentAnyLevel => level > 0,
                 _ => true
             };
-            if (looked && current.FamiliesPropertyValuesProvider.TryGetValue(fieldId, out var found) && found is not null)
+            if (looked && tryGet(current) is { } result)
             {
-                value = !keepReferenceObject && found is ValueWithReferenceObject withReference ? withReference.Value! : found;
-                return value is not null;
+                owner = current;
+                found = result;
+                return true;
             }
 
             if (location.Location == FamilyLocation.Self || (location.Location == FamilyLocation.SpecificLevel && level >= location.Level))
@@ -77,7 +102,8 @@ public static class ObjectWithEveryFamilyExtensions
             level++;
         }
 
-        value = null;
+        owner = null;
+        found = null;
         return false;
     }
 }
