@@ -19,4 +19,16 @@ public readonly ref struct SelectionSetObjectIdsProvider
         _graphicController = graphicController;
         _databaseProvider = databaseProvider;
     }
+
+    /// <summary>
+    /// The ids of the current (pick-first) selection of the document that holds the entity's
+    /// database.
+    /// </summary>
+    public SelectedObjectIdsCollection Provide()
+    {
+        var document = _graphicController.DatabaseOpener.Document(_databaseProvider.GetDatabase());
+        Guard.ThrowIf.Variable.IsNull(document);
+        document.SelectionSetManager.GetSelectionSet(out var selectionSet);
+        return selectionSet.Ids;
+    }
 }

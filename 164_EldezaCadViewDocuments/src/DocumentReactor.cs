@@ -7,7 +7,6 @@ using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Mechanics;
 using Prisarix.CadInterop.Reactors.ApplicationReactors;
 using Prisarix.CadInterop.Services;
 using Prisarix.CadInterop.Objects.Primitives;

@@ -7,7 +7,6 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.Geometry.Mesh.Volume;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -25,7 +24,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static Eldeza.CadPlatform.CadPrimitivesFactory;
-using static Prisarix.CadInterop.Objects.Primitives.CadPrimitivesFactory;
 
 namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
 

@@ -7,7 +7,6 @@
 using System;
 using System.Diagnostics;
 using System.Text;
-using Eldeza.CadViewEntities.CadViewObjects.GripOwners;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Objects.Primitives;

@@ -4,22 +4,19 @@
 #nullable enable
 
 using Eldeza.CadPlatform;
-using Eldeza.CadPlatform.CadObjectCreators;
 using Eldeza.CadPlatform.CadObjectInheritors.Attributes;
-using Eldeza.CadPlatform.CadTransactions;
 using Eldeza.CadViewEntities.TemporaryEntity;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Functional.Kinds.Option;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.CadInterop.Exceptions;
-using Prisarix.CadInterop.Objects.CustomObjects.CadDbEntityBase;
+using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
-using Prisarix.Common.Logging.Extensions;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;
@@ -41,5 +38,36 @@ internal sealed class FakeObjectTransformer : IFakeObjectTransformer {
 
         _dwgViewDataCache = dwgViewDataCache;
         _viewId = viewId;
+    }
+
+    /// <summary>
+    /// The moved traces and joints as the view's drawing holds them: from the model into the view's
+    /// camera, by the inverse of the view's projection matrix (identity for a view without
+    /// projection or without data), as the view's projecting draw takes the model.
+    /// </summary>
+    public TransformedCadObjects TransformObjects(TransformedCadObjects transformedObjects) {
+        Guard.ThrowIf.Argument.IsNull(transformedObjects);
+
+        _dwgViewDataCache.TryGetCachedData(_viewId.AsUntyped(), out var viewData);
+        TransformationMatrix modelToCamera = viewData.GetProjectionTransformationMatrix().Inverse();
+
+        var traces = ConstantDictionary.CreateBuilder<ObjectId, TransformedTrace>(transformedObjects.Traces.Count);
+        foreach (var (objectId, trace) in transformedObjects.Traces) {
+            traces.Add(objectId, trace with {
+                BeginTrace = trace.BeginTrace.Transform(modelToCamera),
+                EndTrace = trace.EndTrace.Transform(modelToCamera),
+                BeginAxis = modelToCamera.Transform(trace.BeginAxis),
+                EndAxis = modelToCamera.Transform(trace.EndAxis)
+            });
+        }
+
+        var origin = modelToCamera.Transform(new Position3D(Meter.Zero, Meter.Zero, Meter.Zero));
+        var joints = ConstantDictionary.CreateBuilder<ObjectId, TransformedJoint>(transformedObjects.Joints.Count);
+        foreach (var (objectId, joint) in transformedObjects.Joints) {
+            var moved = modelToCamera.Transform(new Position3D(joint.Offset.X, joint.Offset.Y, joint.Offset.Z));
+            joints.Add(objectId, joint with { Offset = new SpaceVector(moved.X - origin.X, moved.Y - origin.Y, moved.Z - origin.Z) });
+        }
+
+        return new TransformedCadObjects(traces.MoveToConstant(), joints.MoveToConstant());
     }
 }

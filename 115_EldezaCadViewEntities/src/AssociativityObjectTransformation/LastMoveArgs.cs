@@ -4,14 +4,8 @@
 #nullable enable
 
 using Eldeza.CadViewEntities.TemporaryEntity;
-using Prisarix.CadGeometryConverters.CadObjects;
-using Prisarix.CadInterop.Objects.CustomObjects.CadDynamicProperties;
-using Prisarix.CadInterop.Objects.CustomObjects.Producers;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.Common.Extensions.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
-using Prisarix.Common.Logging.Extensions;
-using Prisarix.Common.ValueObjects.Angle;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;

@@ -4,11 +4,8 @@
 #nullable enable
 
 using Eldeza.CadViewEntities.TemporaryEntity;
-using Eldeza.CadViewEntities.VolumeMeshProviders;
 using Eldeza.CadPlatform.CadObjectInheritors.Attributes;
-using Eldeza.CadPlatform.CadTransactions;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
-using Prisarix.CadInterop.Objects.CustomObjects.CadDbEntityBase;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadViewEntities.AssociativityObjectTransformation;

@@ -4,7 +4,6 @@
 #nullable enable
 
 using Eldeza.CadViewEntities.TemporaryEntity;
-using Eldeza.CadViewEntities.VolumeMeshProviders;
 using Eldeza.Mesh;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
 using Eldeza.ModelsRepository.DataCache;

@@ -3,10 +3,7 @@
 #nullable enable
 
 using Eldeza.CadPlatform;
-using Eldeza.CadViewEntities.Geometry;
-using Eldeza.Functional.Kinds.Option;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.CadObjectKeys;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Collections.WriteProtected.Constant.List;
