@@ -3,6 +3,7 @@ using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.AssociativityObjects.Services;

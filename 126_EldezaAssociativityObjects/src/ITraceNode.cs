@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.ValueObjects.Common;
 
@@ -8,6 +9,16 @@ namespace Eldeza.AssociativityObjects
     /// </summary>
     public interface ITraceNode : ITracesGraphNode
     {
+        /// <summary>
+        /// Connection point at the begin of the trace's geometry
+        /// </summary>
+        ConnectionPointParameters BeginTrace { get; }
+
+        /// <summary>
+        /// Connection point at the end of the trace's geometry
+        /// </summary>
+        ConnectionPointParameters EndTrace { get; }
+
         /// <summary>
         /// Begin of the trace axis
         /// </summary>

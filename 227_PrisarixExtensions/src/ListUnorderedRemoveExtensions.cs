@@ -33,4 +33,18 @@ public static class ListUnorderedRemoveExtensions
             }
         }
     }
+
+    /// <summary>
+    /// Removes the item at <paramref name="index"/>: the list's last item takes its place. The index is
+    /// moved back by one, so a loop that goes on with the next index reads the item moved in.
+    /// </summary>
+    public static void UnorderedRemove<T>(this List<T> list, ref int index)
+    {
+        ThrowIf.Argument.IsNull(list, nameof(list));
+
+        var last = list.Count - 1;
+        list[index] = list[last];
+        list.RemoveAt(last);
+        index--;
+    }
 }

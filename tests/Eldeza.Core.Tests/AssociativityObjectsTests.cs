@@ -75,6 +75,8 @@ public sealed class AssociativityObjectsTests
     {
         public IEnumerable<ProductInstanceId> LinkedObjects => Array.Empty<ProductInstanceId>();
         public int LinkedObjectCount => 1;
+        public Eldeza.ModelsRepository.BasicData.ConnectionPointParameters BeginTrace => default;
+        public Eldeza.ModelsRepository.BasicData.ConnectionPointParameters EndTrace => default;
         public Position3D BeginAxis => Position3D.Zero;
         public Position3D EndAxis => end;
         public bool TryGetId(out ProductInstanceId id)

@@ -4,6 +4,7 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using CollectionsObjectPools;
 using Microsoft.Extensions.ObjectPool;
 using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Extensions;
 using Prisarix.Scaffolding;
 
 using static Geometry.SpaceVectorExtensions;
