@@ -7,7 +7,16 @@ using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Implementation.Reactors.ObjectReactors;
 using Eldeza.CadPlatform.Reactors.ObjectReactors;
+using Eldeza.CadViewDocuments;
 using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
 using CadApplication = Prisarix.CadInterop.CadApplication;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -50,6 +59,55 @@ public sealed class CadLayerModifiedReactorTests : IDisposable
         {
             manager.RemoveReactorForObjectsInDatabase(environment, cookie);
         }
+    }
+
+    [Fact]
+    public async Task A_layer_renamed_in_a_view_s_drawing_carries_the_view_s_layer_assignment_in_the_repository()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var host = application.Host;
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewProduct();
+            var instance = room.NewProductInstance(access.NewProduct());
+            var view = room.NewView<IProductSpaceDwgView>();
+            viewId = view.Id;
+            view.AddPredefinedFamily<IProductInstanceUserDefinedLayer>().EditableFacade()
+                .SetProperty(layer => layer.ProductInstanceId, instance.Id)
+                .SetProperty(layer => layer.LayerName, "Walls");
+        }, TransactionDescription.AddingProduct));
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(project).Create(host.CreateEnvironment());
+        var database = CadDatabase.Of(document.Database.Id);
+        var layerId = database.Get<DbLayerTable>(database.LayerTableId).Add(new DbLayerTableRecord("Walls"));
+
+        // The attach hands the drawing's layers to the project's layer reactor.
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
+        Assert.True(Task.Run(() => Change(host, layerId, layer => layer.Name = "Ducts")).Wait(TimeSpan.FromSeconds(30)));
+
+        for (var attempt = 0; attempt < 100 && LayerNames(repository, viewId) is not ["Ducts"]; attempt++)
+        {
+            await Task.Delay(100);
+        }
+
+        Assert.Equal(new[] { "Ducts" }, LayerNames(repository, viewId));
+    }
+
+    private static List<string> LayerNames(IConcurrentRepository repository, ViewId viewId)
+    {
+        var names = new List<string>();
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProductView(viewId, out var view));
+        foreach (var layer in view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>())
+        {
+            names.Add(layer.LayerName);
+        }
+
+        return names;
     }
 
     public void Dispose()
