@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.AssociativityObjects;
+using Eldeza.AssociativityObjects.Services;
+using Eldeza.CachelessDataCacheEntryBuilding;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 077: the repository object service, as the project's container makes it for a view, moves the selected objects over
+/// the traces graph of the view's model: a fitting moved drags the end of its duct, which stretches along its axis and
+/// takes the part across it; a move that would turn a duct round, an object with no connection and a model with no data
+/// are refused as the service refuses them. The product list and the graph are pushed into their caches as 199's
+/// controllers (not in the build) would fill them; the graph's nodes stand for 199's trace and joint nodes.
+/// </summary>
+public sealed class AssociativityRepoObjectServiceTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly Joint _fitting = new(NewInstance(), P(2, 0));
+    private readonly Trace _duct = new(NewInstance(), P(0, 0), P(2, 0));
+
+    [Fact]
+    public async Task A_fitting_moved_drags_its_duct_which_stretches_along_its_axis_and_shifts_across_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var service = ServiceForViewWithGraph(project);
+
+        var result = service.Move(Selection(_fitting.Id), P(2, 0), V(1, 1));
+
+        Assert.Equal(MovementStatus.Success, result.Status);
+        var trace = Assert.Single(result.TransformedObjects.Traces);
+        Assert.Equal((_duct.Id, P(0, 1), P(3, 1), P(3, 1)), (trace.Id, trace.BeginAxis, trace.EndAxis, trace.EndTrace.Position));
+        var joint = Assert.Single(result.TransformedObjects.Joints);
+        Assert.Equal((new ProductInstanceOrFamilyId(_fitting.Id), V(1, 1)), (joint.Id, joint.Offset));
+        Assert.True(service.IsPreviousMoveOnSameData());
+    }
+
+    [Fact]
+    public async Task A_duct_shrunk_past_its_other_end_an_unconnected_object_and_a_model_without_data_are_refused()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var service = ServiceForViewWithGraph(project);
+
+        var turnedRound = service.Move(Selection(_duct.Id), P(2, 0), V(-3, 0));
+        var unconnected = service.Move(Selection(NewInstance()), P(2, 0), V(1, 1));
+        var otherModel = new Factory<ViewId, IAssociativityRepoObjectService>().Create(project,
+            new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())))).Move(Selection(_fitting.Id), P(2, 0), V(1, 1));
+
+        Assert.Equal((MovementStatus.Invalid, TransformedObjects.Empty), (turnedRound.Status, turnedRound.TransformedObjects));
+        Assert.Equal((MovementStatus.MovingUnconnectedObject, TransformedObjects.Empty), (unconnected.Status, unconnected.TransformedObjects));
+        Assert.Equal((MovementStatus.DataMissing, TransformedObjects.Empty), (otherModel.Status, otherModel.TransformedObjects));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// A product with a view added to the project, the project's product list and the product's traces graph (the duct's
+    /// begin free, its end at the fitting) in their caches, and the service the container makes for the view.
+    /// </summary>
+    private IAssociativityRepoObjectService ServiceForViewWithGraph(IAsyncNestedLifetime project)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access => { viewId = access.NewProduct().NewView<IProductSpaceDwgView>().Id; },
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        using var read = repository.ReadConnection();
+        var productId = read.GetProducts().Single().Id.AsUntyped();
+
+        var products = new ProjectData(new[] { CachelessDataCacheEntry.FromData(productId, (IProductData)new Product(productId)) });
+        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId, products);
+        var atFitting = new ConnectedTracesGraphNode<IJointNode>(_fitting, _fitting.Position);
+        var graph = new TracesGraph(
+            new Dictionary<ProductInstanceId, ITracesGraphNode> { [_duct.Id] = _duct, [_fitting.Id] = _fitting }.ToConstantDictionary(pair => pair.Key, pair => pair.Value),
+            new[] { _duct }.ToConstantDictionary(duct => (ITraceNode)duct, _ => (IReadOnlyList<ConnectedTracesGraphNode<IJointNode>>)new[] { atFitting }),
+            new[] { _fitting }.ToConstantDictionary(fitting => (IJointNode)fitting,
+                fitting => (IReadOnlyList<ConnectedTracesGraphNode<ITraceNode>>)new[] { new ConnectedTracesGraphNode<ITraceNode>(_duct, fitting.Position) }),
+            ConstantDictionary<ProductInstanceId, ITraceNode>.Empty);
+        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(productId, graph);
+
+        return new Factory<ViewId, IAssociativityRepoObjectService>().Create(project, viewId);
+    }
+
+    private static ConstantList<ProductInstanceOrFamilyId> Selection(ProductInstanceId id) => ConstantList.Create(new ProductInstanceOrFamilyId(id));
+
+    private static ProductInstanceId NewInstance() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+
+    private static Position3D P(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+
+    private static SpaceVector V(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+
+    private static ConnectionPointParameters Connection(Position3D position) =>
+        new(new TransformationMatrix(position, new(1, 0, 0), new(0, 1, 0), new(0, 0, 1)), PipeProfileType.Ellipse,
+            Length.CreateOrThrow(Meter.FromMeter(0.2)), Length.CreateOrThrow(Meter.FromMeter(0.2)), 0);
+
+    private sealed record Joint(ProductInstanceId Id, Position3D Position) : IJointNode
+    {
+        public IEnumerable<ProductInstanceId> LinkedObjects => new[] { Id };
+        public int LinkedObjectCount => 1;
+    }
+
+    private sealed record Trace(ProductInstanceId Id, Position3D BeginAxis, Position3D EndAxis) : ITraceNode
+    {
+        public ConnectionPointParameters BeginTrace => Connection(BeginAxis);
+        public ConnectionPointParameters EndTrace => Connection(EndAxis);
+        public IEnumerable<ProductInstanceId> LinkedObjects => new[] { Id };
+        public int LinkedObjectCount => 1;
+        public bool TryGetId(out ProductInstanceId id)
+        {
+            id = Id;
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// The view's product as the product cache holds it.
+    /// </summary>
+    private sealed record Product(InstanceId Id) : IProductData, IProductName
+    {
+        public IProductName ProductName => this;
+        public string Name => "Model";
+        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => CachelessDataCacheEntry.FromData(Id, Eldeza.ModelsRepository.BasicData.CategoryHierarchy.Empty);
+        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
+        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
+        public FamilyId FamilyId => default;
+    }
+}
