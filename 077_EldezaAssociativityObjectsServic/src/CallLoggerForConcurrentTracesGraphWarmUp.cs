@@ -19,10 +19,10 @@ namespace Eldeza.AssociativityObjects.Services
 	internal sealed class CallLoggerForConcurrentTracesGraphWarmUp :
 		IConcurrentEventSubscriber<object, global::Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>,
 		IConcurrentEventSubscriber,
-		IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.Services.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>
+		IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>
 	{
 		private readonly IConcurrentEventSubscriber __item0;
-		private readonly IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.Services.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy> __item1;
+		private readonly IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy> __item1;
 		private readonly IConcurrentEventSubscriber<object, global::Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy> __item2;
 		private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
@@ -37,7 +37,7 @@ namespace Eldeza.AssociativityObjects.Services
 			// All three casts target the same object, which must implement every interface; if it
 			// lacks one, the cast throws InvalidCastException and no wrapper is built.
 			this.__item0 = (IConcurrentEventSubscriber) __value;
-			this.__item1 = (IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.Services.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>) __value;
+			this.__item1 = (IConcurrentEventSubscriber<global::Eldeza.ModelsRepository.DataCache.IDataCacheEntry<global::Eldeza.AssociativityObjects.TracesGraph>, global::Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>) __value;
 			this.__item2 = (IConcurrentEventSubscriber<object, global::Eldeza.ProductSelectionSet.SelectionSetChangedEventArgs, global::Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, global::Eldeza.EventBroker.Strategies.IAnyThreadExecutorStrategy>) __value;
 		}
 
