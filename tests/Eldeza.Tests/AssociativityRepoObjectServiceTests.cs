@@ -35,6 +35,7 @@ namespace Eldeza.Tests;
 /// </summary>
 public sealed class AssociativityRepoObjectServiceTests : IDisposable
 {
+    private static readonly Prisarix.Common.InternationalSystemOfUnits.Meter Tolerance = Prisarix.Common.InternationalSystemOfUnits.Meter.Epsilon;
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
     private readonly Joint _fitting = new(NewInstance(), P(2, 0));
     private readonly Trace _duct = new(NewInstance(), P(0, 0), P(2, 0));
@@ -73,6 +74,22 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
         Assert.Equal((MovementStatus.DataMissing, TransformedObjects.Empty), (otherModel.Status, otherModel.TransformedObjects));
     }
 
+    [Fact]
+    public void A_fitting_moved_across_its_duct_moves_the_next_fitting_along_its_free_branch_which_shrinks()
+    {
+        var next = new Joint(NewInstance(), P(2, 0));
+        var (first, run, branch) = (new Joint(NewInstance(), P(0, 0)), new Trace(NewInstance(), P(0, 0), P(2, 0)), new Trace(NewInstance(), P(2, 0), P(4, 2)));
+
+        var result = AssociativeObjectsTransformer.Move(Graph((run, new[] { first, next }), (branch, new[] { next })), Selection(first.Id), P(0, 0), V(0, 1));
+
+        Assert.Equal(MovementStatus.Success, result.Status);
+        var traces = result.TransformedObjects.Traces.ToDictionary(trace => trace.Id);
+        Assert.True(traces[run.Id].BeginAxis.Equals(P(0, 1), Tolerance) && traces[run.Id].EndAxis.Equals(P(3, 1), Tolerance));
+        Assert.True(traces[branch.Id].BeginAxis.Equals(P(3, 1), Tolerance) && traces[branch.Id].EndAxis.Equals(P(4, 2), Tolerance));
+        var joints = result.TransformedObjects.Joints.ToDictionary(joint => joint.Id);
+        Assert.True(joints[new(first.Id)].Offset.Equals(V(0, 1), Tolerance) && joints[new(next.Id)].Offset.Equals(V(1, 1), Tolerance));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -96,16 +113,25 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
 
         var products = new ProjectData(new[] { CachelessDataCacheEntry.FromData(productId, (IProductData)new Product(productId)) });
         new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId, products);
-        var atFitting = new ConnectedTracesGraphNode<IJointNode>(_fitting, _fitting.Position);
-        var graph = new TracesGraph(
-            new Dictionary<ProductInstanceId, ITracesGraphNode> { [_duct.Id] = _duct, [_fitting.Id] = _fitting }.ToConstantDictionary(pair => pair.Key, pair => pair.Value),
-            new[] { _duct }.ToConstantDictionary(duct => (ITraceNode)duct, _ => (IReadOnlyList<ConnectedTracesGraphNode<IJointNode>>)new[] { atFitting }),
-            new[] { _fitting }.ToConstantDictionary(fitting => (IJointNode)fitting,
-                fitting => (IReadOnlyList<ConnectedTracesGraphNode<ITraceNode>>)new[] { new ConnectedTracesGraphNode<ITraceNode>(_duct, fitting.Position) }),
-            ConstantDictionary<ProductInstanceId, ITraceNode>.Empty);
+        var graph = Graph((_duct, new[] { _fitting }));
         new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(productId, graph);
 
         return new Factory<ViewId, IAssociativityRepoObjectService>().Create(project, viewId);
+    }
+
+    /// <summary>
+    /// The graph of the given traces, each connected to its joints at the joints' places.
+    /// </summary>
+    private static TracesGraph Graph(params (Trace Trace, Joint[] Joints)[] edges)
+    {
+        var joints = edges.SelectMany(edge => edge.Joints).Distinct().ToArray();
+        return new TracesGraph(
+            edges.Select(edge => (ITracesGraphNode)edge.Trace).Concat(joints).ToConstantDictionary(node => node.LinkedObjects.Single(), node => node),
+            edges.ToConstantDictionary(edge => (ITraceNode)edge.Trace,
+                edge => (IReadOnlyList<ConnectedTracesGraphNode<IJointNode>>)edge.Joints.Select(joint => new ConnectedTracesGraphNode<IJointNode>(joint, joint.Position)).ToList()),
+            joints.ToConstantDictionary(joint => (IJointNode)joint, joint => (IReadOnlyList<ConnectedTracesGraphNode<ITraceNode>>)edges.Where(edge => edge.Joints.Contains(joint))
+                .Select(edge => new ConnectedTracesGraphNode<ITraceNode>(edge.Trace, joint.Position)).ToList()),
+            ConstantDictionary<ProductInstanceId, ITraceNode>.Empty);
     }
 
     private static ConstantList<ProductInstanceOrFamilyId> Selection(ProductInstanceId id) => ConstantList.Create(new ProductInstanceOrFamilyId(id));
