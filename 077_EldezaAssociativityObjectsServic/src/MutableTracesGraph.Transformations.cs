@@ -18,8 +18,7 @@ internal sealed partial class MutableTracesGraph
     private const double AxisTolerance = 0.00001;
 
     /// <summary>
-    /// Moves the end of the trace at the connection by the offset (the other end when
-    /// <paramref name="movePassedConnection"/> is false).
+    /// Moves the end of the trace at the connection by the offset.
     /// </summary>
     internal void MoveEndOfTrace(ConnectedTracesGraphNode<ITraceNode> connectedTrace, in SpaceVector offset)
     {
@@ -27,8 +26,9 @@ internal sealed partial class MutableTracesGraph
     }
 
     /// <summary>
-    /// The end at the connection is the one whose present place (moves so far included) lies
-    /// nearer to the connection position; offsets add up.
+    /// Moves the end at the connection (the other end when <paramref name="movePassedConnection"/>
+    /// is false) by the offset. The end at the connection is the one whose present place (moves so
+    /// far included) lies nearer to the connection position; offsets add up.
     /// </summary>
     internal void MoveEndOfTrace(ITraceNode traceNode, in Position3D connectionPosition, in SpaceVector offset, bool movePassedConnection)
     {
