@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using System.Linq;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -11,7 +12,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// One instance per project scope, holding each object's centered trace axis.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-    internal sealed class ConcurrentCenteredTraceAxisDataCache : ConcurrentDataCache<CenteredTraceAxis>
+    internal sealed class ConcurrentCenteredTraceAxisDataCache : ConcurrentDataCache<CenteredTraceAxis>, IConcurrentCacheAccess<CenteredTraceAxis>
     {
         public ConcurrentCenteredTraceAxisDataCache(
             IConcurrentEventPublisher eventPublisher)

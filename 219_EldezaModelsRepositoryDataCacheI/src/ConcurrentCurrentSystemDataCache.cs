@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
@@ -10,7 +11,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
   /// and not across projects.
   /// </summary>
   [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-  internal sealed class ConcurrentCurrentSystemDataCache : ConcurrentDataCache<ICurrentSystemData>
+  internal sealed class ConcurrentCurrentSystemDataCache : ConcurrentDataCache<ICurrentSystemData>, IConcurrentCacheAccess<ICurrentSystemData>
   {
     public ConcurrentCurrentSystemDataCache(IConcurrentEventPublisher eventPublisher)
       : base(eventPublisher)

@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.Guard;
 using Eldeza.EventBroker;
@@ -10,7 +11,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 	/// the base key.
 	/// </summary>
 	internal sealed class ConcurrentFamilyFacadeCache<TFacade> : ConcurrentDataCache<TFacade>,
-		IConcurrentFamilyFacadeCacheInternal
+		IConcurrentFamilyFacadeCacheInternal, IConcurrentCacheAccess<TFacade>
 		where TFacade : class, IPredefinedFamilyFacade
 	{
 		public ConcurrentFamilyFacadeCache(IConcurrentEventPublisher eventPublisher)

@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
@@ -6,7 +7,7 @@ using System.Linq;
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCache<IProductInstanceVisibilityData>
+internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCache<IProductInstanceVisibilityData>, IConcurrentCacheAccess<IProductInstanceVisibilityData>
 {
     public ConcurrentVisibilityByFamiliesDataCache(IConcurrentEventPublisher eventPublisher) : base(eventPublisher)
     {

@@ -1,4 +1,6 @@
 #pragma warning disable MA0016
+using Eldeza.Bim.Descriptions;
+using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
