@@ -69,7 +69,7 @@ internal sealed class ConcurrentJointElementProductProvider : IConcurrentJointEl
                 // The angle check comes first so that relocation along the trace is only tried for
                 // candidates that can match. A candidate whose relocation fails is dropped rather
                 // than failing the whole query.
-                if ( !jointElement.Angle.Equals( angle, Angle.Epsilon ) || !jointElement.TryCreateAxialVariationsForRelocatedJointElement( traceGeometry, connectionForJointElement, traceAxisKind, out var axialJointElements ) )
+                if ( !jointElement.Angle.Equals( angle, Angle.Epsilon ) || !AxialJointElementHelper.TryCreateAxialVariationsForRelocatedJointElement( jointElement, traceGeometry, connectionForJointElement, traceAxisKind, out var axialJointElements ) )
                 {
                     continue;
                 }
@@ -150,13 +150,13 @@ internal sealed class ConcurrentJointElementProductProvider : IConcurrentJointEl
     }
 
     /// <summary>
-    /// The type follows from the connection count: two points give Sealing when they face each
-    /// other at Pi, otherwise Transition; three give Nozzle; four or more give Partition. Sealing
+    /// The type follows from the connection count: two points give Reducer when they face each
+    /// other at Pi, otherwise Elbow; three give Tee; four or more give Cross. Reducer
     /// is only a placeholder value when false is returned.
     /// </summary>
     private static bool TryFindJointElementType( ConstantList<ConnectionPointInstance> connections, out JointElementType jointElementType )
     {
-        jointElementType = JointElementType.Sealing;
+        jointElementType = JointElementType.Reducer;
 
         if ( connections.Count < 2 )
         {
@@ -179,16 +179,16 @@ internal sealed class ConcurrentJointElementProductProvider : IConcurrentJointEl
                     return false;
                 }
 
-                jointElementType = angle.Equals( Angle.Pi, Angle.Epsilon ) ? JointElementType.Sealing : JointElementType.Transition;
+                jointElementType = angle.Equals( Angle.Pi, Angle.Epsilon ) ? JointElementType.Reducer : JointElementType.Elbow;
                 break;
             }
 
             case 3:
-                jointElementType = JointElementType.Nozzle;
+                jointElementType = JointElementType.Tee;
                 break;
 
             default:
-                jointElementType = JointElementType.Partition;
+                jointElementType = JointElementType.Cross;
                 break;
         }
 

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.CadManualTraceRouting.Commands;
 using Eldeza.Constructions.Commands;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Pipe.Events;
+using Eldeza.Geometry.Axes;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.BasicData;
@@ -32,6 +34,9 @@ namespace Eldeza.Tests;
 /// system and construction) come from 195's handler: a repeated duct gives its system, no construction and its repeated
 /// segment; a trace holding a repeater gives itself as the segment; a product instance with no repeater gives none. The
 /// base point the command's point fixations start from is the trace's construction's place, asked through the bus (189).
+/// The joint elements the command offers (the fittings' list in its settings window) come from 195's handler over 078's
+/// provider: a fitting's kind follows from its connection points (two facing away a reducer, two at an angle an elbow,
+/// three a tee); a product with one connection point is no fitting.
 /// </summary>
 public sealed class ManualTraceRoutingCommandsTests : IDisposable
 {
@@ -171,6 +176,58 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         Assert.True(holding.TryGetOutput(out var held));
         Assert.Equal((holder, ProductInstanceId.Empty), (held.SegmentId, held.SystemAndConstruction.ConstructionId));
         Assert.False(none.TryGetOutput(out _));
+    }
+
+    [Fact]
+    public async Task Fittings_are_offered_as_joint_elements_of_the_kind_their_connection_points_give_and_a_one_point_product_is_not()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId coupling = default, elbow = default, tee = default, cap = default;
+        Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            // A connection point of a fitting: its origin and its Z axis pointing out of the fitting.
+            void Point(IProduct fitting, Position3D at, Vector3 x, Vector3 z)
+            {
+                var component = access.NewProduct();
+                component.AddFamilyOrThrow<ISpaceGraphicModel>();
+                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+                fitting.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, Vector3.ZAxis.CrossProduct(x), z));
+            }
+
+            var product = access.NewProduct();
+            Point(product, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(product, At(0.2, 0), -Vector3.YAxis, Vector3.XAxis);
+            coupling = product.Id;
+            product = access.NewProduct();
+            Point(product, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(product, At(0.3, 0.3), Vector3.XAxis, Vector3.YAxis);
+            elbow = product.Id;
+            product = access.NewProduct();
+            Point(product, At(-0.5, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(product, At(0.5, 0), -Vector3.YAxis, Vector3.XAxis);
+            Point(product, At(0, 0.4), Vector3.XAxis, Vector3.YAxis);
+            tee = product.Id;
+            product = access.NewProduct();
+            Point(product, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
+            cap = product.Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+        var result = await client.ExecuteCommandAsync(new GetJointElementsCommand()).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out var offered));
+        JointElementType? KindOf(ProductId product) => offered.Keys.SingleOrDefault(key => key.Id == product)?.JointElementType;
+        Assert.Equal((JointElementType.Reducer, JointElementType.Elbow, JointElementType.Tee, (JointElementType?)null),
+            (KindOf(coupling), KindOf(elbow), KindOf(tee), KindOf(cap)));
+        var elbowElements = offered[new JointElementProduct(elbow, JointElementType.Elbow)];
+        Assert.Equal(2, elbowElements.Count);
+        Assert.All(elbowElements, element => Assert.True(element.Angle.Equals(Angle.HalfPi, Angle.Epsilon)));
+        Assert.All(offered[new JointElementProduct(tee, JointElementType.Tee)],
+            element => Assert.True(element.TrunkLength.Equals(Distance.CreateOrThrow(Meter.FromMeter(1)), Distance.Epsilon)));
     }
 
     /// <summary>

@@ -57,14 +57,13 @@ public static partial class TraceAxisKindHelper
 
 
     /// <summary>
-    /// ByStructure is moved to the front so it wins over any other matching kind. Contour is never
-    /// offered. The remaining kinds follow enum value order.
+    /// ByStructureAxis is moved to the front so it wins over any other matching kind. The remaining
+    /// kinds follow enum value order.
     /// </summary>
     private static IReadOnlyList<TraceAxisKind> GetTraceAxisKinds() =>
         Enum.GetValues(typeof(TraceAxisKind))
             .Cast<TraceAxisKind>()
-            .Where(axis => axis != TraceAxisKind.Contour &&
-                           axis != TraceAxisKind.ByStructure)
-            .Prepend(TraceAxisKind.ByStructure)
+            .Where(axis => axis != TraceAxisKind.ByStructureAxis)
+            .Prepend(TraceAxisKind.ByStructureAxis)
             .ToList();
 }
