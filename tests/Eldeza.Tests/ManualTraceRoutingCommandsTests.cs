@@ -195,7 +195,7 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
                 component.AddFamilyOrThrow<ISpaceGraphicModel>();
                 component.AddFamilyOrThrow<ISpaceConnectionPoint>();
                 fitting.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, Vector3.ZAxis.CrossProduct(x), z));
+                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, z.CrossProduct(x), z));
             }
 
             var product = access.NewProduct();
