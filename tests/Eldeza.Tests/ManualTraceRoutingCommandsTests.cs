@@ -36,7 +36,7 @@ namespace Eldeza.Tests;
 /// base point the command's point fixations start from is the trace's construction's place, asked through the bus (189).
 /// The joint elements the command offers (the fittings' list in its settings window) come from 195's handler over 078's
 /// provider: a fitting's kind follows from its connection points (two facing away a reducer, two at an angle an elbow,
-/// three a tee); a product with one connection point is no fitting.
+/// three a tee, four a cross); a product with one connection point is no fitting.
 /// </summary>
 public sealed class ManualTraceRoutingCommandsTests : IDisposable
 {
@@ -184,7 +184,7 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        ProductId coupling = default, elbow = default, tee = default, cap = default;
+        ProductId coupling = default, elbow = default, tee = default, cross = default, cap = default;
         Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
         Assert.True(repository.TryExecuteTransaction(access =>
         {
@@ -212,6 +212,12 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
             Point(product, At(0, 0.4), Vector3.XAxis, Vector3.YAxis);
             tee = product.Id;
             product = access.NewProduct();
+            Point(product, At(-0.5, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(product, At(0.5, 0), -Vector3.YAxis, Vector3.XAxis);
+            Point(product, At(0, 0.4), Vector3.XAxis, Vector3.YAxis);
+            Point(product, At(0, -0.4), -Vector3.XAxis, -Vector3.YAxis);
+            cross = product.Id;
+            product = access.NewProduct();
             Point(product, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
             cap = product.Id;
         }, TransactionDescription.AddingProduct));
@@ -221,8 +227,8 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
 
         Assert.True(result.TryGetOutput(out var offered));
         JointElementType? KindOf(ProductId product) => offered.Keys.SingleOrDefault(key => key.Id == product)?.JointElementType;
-        Assert.Equal((JointElementType.Reducer, JointElementType.Elbow, JointElementType.Tee, (JointElementType?)null),
-            (KindOf(coupling), KindOf(elbow), KindOf(tee), KindOf(cap)));
+        Assert.Equal((JointElementType.Reducer, JointElementType.Elbow, JointElementType.Tee, JointElementType.Cross, (JointElementType?)null),
+            (KindOf(coupling), KindOf(elbow), KindOf(tee), KindOf(cross), KindOf(cap)));
         var elbowElements = offered[new JointElementProduct(elbow, JointElementType.Elbow)];
         Assert.Equal(2, elbowElements.Count);
         Assert.All(elbowElements, element => Assert.True(element.Angle.Equals(Angle.HalfPi, Angle.Epsilon)));
