@@ -73,10 +73,10 @@ internal sealed class ConcurrentRepeaterConfigurator : IConcurrentRepeaterConfig
 		TransformationMatrix axisTransformation = TransitionMatrixFinder.GetTransitionMatrixFromAxisNearestPoint(
 			linearObjTransformation, axis.TraceSegmentInterpolation, axis.InterpolationPoints,
 			out Distance _);
-		TransformationMatrix transformationAxisPoint = PositionOnAxisHelper.CalculateTransformation(axis.TraceSegmentInterpolation, axis.InterpolationPoints, 0.M());
-		Vector3 linearObjectXAxis = linearObjTransformation.XAxis();
-		Vector3 beginPointXAxis = transformationAxisPoint.XAxis();
-		Vector3 beginPointZAxis =  transformationAxisPoint.ZAxis();
+		TransformationMatrix transformationAxisPoint = PositionOnAxisHelper.CalculateTransformation(axis.TraceSegmentInterpolation, axis.InterpolationPoints, Meter.Zero);
+		Vector3 linearObjectXAxis = linearObjTransformation.XAxis;
+		Vector3 beginPointXAxis = transformationAxisPoint.XAxis;
+		Vector3 beginPointZAxis =  transformationAxisPoint.ZAxis;
 		// The angle is measured around the Z axis of the axis start frame, so only the in-plane
 		// turn is kept.
 		Angle angle = linearObjectXAxis.AngleTo(beginPointXAxis, beginPointZAxis);

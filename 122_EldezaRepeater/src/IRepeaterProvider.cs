@@ -21,6 +21,20 @@ public interface IRepeaterProvider
 	IProduct FindOrCreateRepeater(RepositoryWriteAccess access, IProduct repetitiveProduct, bool forceToBeSegment, out bool newRepeaterCreated);
 
 	/// <summary>
+	/// The first repeater whose nested instance equals the given instance, else a new one repeating it as a point object
+	/// (unless it has a linear volume); the form 205's repeat along axis handler calls.
+	/// </summary>
+	IProduct FindOrCreateRepeater(RepositoryWriteAccess access, IProductInstance repetitiveProduct, out bool newRepeaterCreated)
+		=> FindOrCreateRepeater(access, repetitiveProduct, false, out newRepeaterCreated);
+
+	/// <summary>
+	/// The first repeater of the given product, else a new one repeating it as a point object (unless it has a linear
+	/// volume); the form 072's repeater factory calls.
+	/// </summary>
+	IProduct FindOrCreateRepeater(RepositoryWriteAccess access, IProduct repetitiveProduct, out bool newRepeaterCreated)
+		=> FindOrCreateRepeater(access, repetitiveProduct, false, out newRepeaterCreated);
+
+	/// <summary>
 	/// A new repeater of the given product.
 	/// </summary>
 	IProduct CreateRepeater(RepositoryWriteAccess access, IProduct repetitiveProduct, bool forceToBeSegment);

@@ -168,6 +168,15 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Repeating along axis.
+        /// </summary>
+        public static string RepeatGeometryAlongTrace {
+            get {
+                return ResourceManager.GetString("RepeatGeometryAlongTrace", resourceCulture) ?? throw new System.NullReferenceException("Resource string RepeatGeometryAlongTrace is null");
+            }
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Редактирование объекта.
         /// </summary>
         public static string ObjectGripping {

@@ -46,6 +46,10 @@ public enum TransactionDescription
     [LocalizeEnumMember(nameof(Strings.ObjectMoving))]
     ObjectMoving = 110,
 
+    /// <summary> Repeating of objects along a trace axis (205's repeat along axis handler) </summary>
+    [LocalizeEnumMember(nameof(Strings.RepeatGeometryAlongTrace))]
+    RepeatGeometryAlongTrace = 111,
+
     /// <summary> Увеличение количества сфер </summary>
     [LocalizeEnumMember(nameof(Strings.SpheresIncreasing))]
     SpheresIncreasing = 112,

@@ -50,12 +50,12 @@ public static class SubAxisHelper
 
         switch (interpolation)
         {
-            case TraceSegmentInterpolation.Lines:
+            case TraceSegmentInterpolation.Linear:
                 return LinearSubAxis(interpolationPoints, beginOffset, endOffset);
-            case TraceSegmentInterpolation.Arcs:
+            case TraceSegmentInterpolation.CircularArc:
                 return ArcSubAxis(interpolationPoints, beginOffset, endOffset);
             default:
-                // Only Lines and Arcs are handled; any other interpolation value throws.
+                // Only Linear and CircularArc are handled; any other interpolation value throws.
                 throw new ArgumentOutOfRangeException(nameof(interpolation), interpolation, null);
         }
     }
@@ -84,10 +84,10 @@ public static class SubAxisHelper
         // from the start. Example: length 5 m with offsets 1 m and 0.5 m gives points at 1 m and
         // 4.5 m.
         var beginLinePoint =
-            PositionOnAxisHelper.CalculateTransformation(TraceSegmentInterpolation.Lines, interpolationPoints, beginOffset.Meter)
+            PositionOnAxisHelper.CalculateTransformation(TraceSegmentInterpolation.Linear, interpolationPoints, beginOffset.Meter)
                 .Translation;
         var endLinePoint =
-            PositionOnAxisHelper.CalculateTransformation(TraceSegmentInterpolation.Lines, interpolationPoints, lineLength - endOffset)
+            PositionOnAxisHelper.CalculateTransformation(TraceSegmentInterpolation.Linear, interpolationPoints, lineLength - endOffset)
                 .Translation;
 
         return new[] { beginLinePoint, endLinePoint };

@@ -21,11 +21,11 @@ public static partial class TransitionMatrixFinder
         Guard.ThrowIf.Argument.IsNull(targetTransformation);
         Guard.ThrowIf.Argument.IsNull(interpolationPoints);
         
-        // Any interpolation other than Lines or Arcs throws.
+        // Any interpolation other than Linear or CircularArc throws.
         return traceSegmentInterpolation switch
         {
-            TraceSegmentInterpolation.Lines => TransitionMatrixFromLineAxis(targetTransformation, interpolationPoints, out offset),
-            TraceSegmentInterpolation.Arcs => TransitionMatrixFromCircularAxis(targetTransformation, interpolationPoints, out offset),
+            TraceSegmentInterpolation.Linear => TransitionMatrixFromLineAxis(targetTransformation, interpolationPoints, out offset),
+            TraceSegmentInterpolation.CircularArc => TransitionMatrixFromCircularAxis(targetTransformation, interpolationPoints, out offset),
             _ => throw new ArgumentOutOfRangeException(nameof(traceSegmentInterpolation), traceSegmentInterpolation, null)
         };
     }
