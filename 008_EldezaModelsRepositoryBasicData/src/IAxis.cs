@@ -21,25 +21,25 @@ public interface IAxis : IDrawable, ISingleFamilyFacade
 	/// <see href="">axisTraceSegmentInterpolation</see>
 	/// attribute.
 	/// </summary>
-	[FamilyProperty("TraceSegmentInterpolation", "TraceSegmentInterpolation", "Axis", PropertyEditMode.Hidden)]
+	[FamilyProperty("TraceSegmentInterpolation", "TraceSegmentInterpolation", "Axis", PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
 	TraceSegmentInterpolation TraceSegmentInterpolation { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisInterpolationPoints</see> attribute.
 	/// </summary>
-	[FamilyProperty("InterpolationPoints", "InterpolationPoints", "Axis", PropertyEditMode.Hidden)]
+	[FamilyProperty("InterpolationPoints", "InterpolationPoints", "Axis", PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
 	IReadOnlyList<Position3D> InterpolationPoints { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisBeginOffset</see> attribute.
 	/// </summary>
-	[FamilyProperty("BeginOffset", "BeginOffset", "Axis", PropertyEditMode.Hidden)]
+	[FamilyProperty("BeginOffset", "BeginOffset", "Axis", PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
 	Distance BeginOffset { get; }
 
 	/// <summary>
 	/// Represents the value of the <see href="">axisEndOffset</see> attribute.
 	/// </summary>
-	[FamilyProperty("EndOffset", "EndOffset", "Axis", PropertyEditMode.Hidden)]
+	[FamilyProperty("EndOffset", "EndOffset", "Axis", PropertyEditMode.Hidden, lockState: LockState.AlwaysUnlockOnEmptyContext)]
 	Distance EndOffset { get; }
 
 	#endregion

@@ -113,7 +113,7 @@ namespace Eldeza.Geometry.Axes
             var length = circleResult.Radius;
             // The remaining length is turned into an angle. Example: radius 1 and 0.5 m left give
             // 0.5/(2π)·2π = 0.5 rad.
-            var angle = (offset - tempLength.Meter) / (length.Meter * 2 * Math.PI) * Angle.TwoPi;
+            var angle = (offset - tempLength) / (length.Meter * 2 * Math.PI) * Angle.TwoPi;
             transformationMatrix = ArcHelper.PositionOnArc(point1, point2, point3, circleResult, angle);
             return true;
         }

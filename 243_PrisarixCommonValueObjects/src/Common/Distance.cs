@@ -48,6 +48,14 @@ public readonly struct Distance : IEquatable<Distance>
     /// </summary>
     public static explicit operator Distance(Length length) => new(length.Meter);
 
+    // The arithmetic formulas do (018's repeater formulas, "AxisLength(...) - {BeginOffset}") stands in the type:
+    // a formula's expression tree finds only the operators its operands' types declare.
+    public static Meter operator +(Meter left, Distance right) => left + right.Meter;
+
+    public static Meter operator -(Meter left, Distance right) => left - right.Meter;
+
+    public static Meter operator -(Distance left, Distance right) => left.Meter - right.Meter;
+
     public bool Equals(Distance other) => Meter.Equals(other.Meter);
 
     public override bool Equals(object? obj) => obj is Distance other && Equals(other);

@@ -16,13 +16,10 @@ public static class DistanceExtensions
 
         public static SquareMeter operator *(Distance left, Distance right) => left.Meter * right.Meter;
 
-        public static Meter operator +(Meter left, Distance right) => left + right.Meter;
-
         public static Distance operator +(Distance left, Distance right) => Distance.CreateOrThrow(left.Meter + right.Meter);
         public static Meter operator /(Distance distance, double divisor) => distance.Meter / divisor;
         public static double operator /(Distance distance, Length length) => distance.Meter / length.Meter;
         public static double operator /(Distance left, Distance right) => left.Meter / right.Meter;
-        public static Meter operator -(Distance left, Distance right) => left.Meter - right.Meter;
 
         /// <summary>
         /// Меньшее из двух расстояний.

@@ -60,4 +60,10 @@ public readonly struct Length : IEquatable<Length>
     public override int GetHashCode() => Meter.GetHashCode();
 
     public override string ToString() => Meter.ToString();
+
+    // In the type, as formulas multiply a length ("{DistanceBetweenElements} * (SequenceNumber() * 1.0)"): a formula's
+    // expression tree finds only the operators its operands' types declare.
+    public static Meter operator *(Length length, double factor) => length.Meter * factor;
+
+    public static Meter operator *(double factor, Length length) => factor * length.Meter;
 }

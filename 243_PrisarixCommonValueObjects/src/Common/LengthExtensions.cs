@@ -11,7 +11,5 @@ public static class LengthExtensions
 
         public static Meter operator /(Length length, double divisor) => length.Meter / divisor;
         public static double operator /(Length left, Length right) => left.Meter / right.Meter;
-        public static Meter operator *(Length length, double factor) => length.Meter * factor;
-        public static Meter operator *(double factor, Length length) => factor * length.Meter;
     }
 }
