@@ -20,7 +20,7 @@ namespace Eldeza.Geometry.Axes
             return traceSegmentInterpolation switch
             {
                 TraceSegmentInterpolation.Linear => PositionOnLine(interpolationPoints, offset),
-                TraceSegmentInterpolation.Arc => PositionOnArc(interpolationPoints, offset, out var _),
+                TraceSegmentInterpolation.CircularArc => PositionOnArc(interpolationPoints, offset, out var _),
                 _ => throw new ArgumentOutOfRangeException(nameof(traceSegmentInterpolation), traceSegmentInterpolation,
                     null)
             };
