@@ -14,4 +14,9 @@ public interface IExchangePropertyValue
     /// The value.
     /// </summary>
     object Value { get; }
+
+    /// <summary>
+    /// The declared type of the value.
+    /// </summary>
+    Type ValueType { get; }
 }

@@ -1,3 +1,6 @@
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+
 namespace Eldeza.Api.CollaborationRepository;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using Eldeza.Api.CollaborationRepository.Reading;
 using Eldeza.Api.Model.Read;
+using Eldeza.Api.Model.Output;
 
 namespace Eldeza.Api.CollaborationRepository;
 

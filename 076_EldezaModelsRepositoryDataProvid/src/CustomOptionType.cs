@@ -29,5 +29,12 @@ public enum CustomOptionType
     /// </summary>
     [DataEnumConstantName(2)]
     [LocalizeEnumMember("ParametricGraphicOptions")]
-    FromParametricGraphic
+    FromParametricGraphic,
+
+    /// <summary>
+    /// Options created by publishing an exchange model (049); they are only imported, not edited by the user.
+    /// </summary>
+    [DataEnumConstantName(3)]
+    [LocalizeEnumMember("ImportOnlyOptions")]
+    ImportOnly
 }

@@ -26,4 +26,7 @@ internal sealed class ExchangePropertyValue<T> : IExchangePropertyValue
 
     /// <inheritdoc />
     object IExchangePropertyValue.Value => Value!;
+
+    /// <inheritdoc />
+    public Type ValueType => typeof(T);
 }

@@ -1,3 +1,16 @@
+using Eldeza.Api.CollaborationRepository.EldezaRepositoryAccess;
+using Eldeza.Api.CollaborationRepository.Extensibility;
+using Eldeza.Api.CollaborationRepository.Logging;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository;
+using System.ComponentModel;
+using Eldeza.Api.Repository.VCS;
+using Eldeza.Collaboration.VCS;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.RepositoryCommands.VCS;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
 namespace Eldeza.Api.CollaborationRepository.Collaboration;
 
 /// <summary>
@@ -105,7 +118,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
         string projectFilePath = _pathProvider.GetRepositoryFilePath(location.ProjectName);
         bool isExistingRepo = _fileSystem.RepositoryExists(projectFilePath);
 
-        Log(operationDiagnosticLog, OutputLevel.Information,
+        Log(operationDiagnosticLog, OutputLevel.Info,
             isExistingRepo
                 ? Resources.Messages.OpeningExistingRepository(projectFilePath)
                 : Resources.Messages.CreatingNewRepository(projectFilePath));
@@ -165,20 +178,20 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
             }
         }
 
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.CreatingCommitOnCurrentBranch(branchName));
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.CreatingCommitOnCurrentBranch(branchName));
         if (!vcsController.CreateCommit(commitMessage))
         {
             throw new InvalidOperationException(Resources.Refusals.CommitCreationFailed);
         }
 
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.PushingChanges);
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.PushingChanges);
         // The push counts as failed if the call returns false or if the result reports failure.
         if (!vcsController.PushAll(out VcsCommandResult pushResult) || !pushResult.IsSuccessful)
         {
             throw new InvalidOperationException(Resources.Refusals.PushFailed(pushResult.ErrorMessage));
         }
 
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.PushCompletedSuccessfully);
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.PushCompletedSuccessfully);
     }
     
     /// <summary>
@@ -190,7 +203,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
         operationDiagnosticLog.Report(message, level);
         switch (level)
         {
-            case OutputLevel.Information:
+            case OutputLevel.Info:
                 _logger.Log(CollaborationLogLevel.Information, "{Message}", message);
                 break;
             case OutputLevel.Warning:
@@ -223,7 +236,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
         using IConcurrentRepository repository = _repositoryFactoryProxy.OpenNewRepository(new ProjectLocation(projectFilePath));
 
         IApiRepositoryVcsController vcsController = _vcsControllerFactoryProxy.Create(repository);
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.SettingServerConfiguration(serverUrl, projectName));
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.SettingServerConfiguration(serverUrl, projectName));
         if (!vcsController.SetServerConfiguration(false, serverUrl, projectName))
         {
             throw new InvalidOperationException(Resources.Refusals.ServerConfigurationSetFailed);
@@ -248,7 +261,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
         
         IApiRepositoryVcsController vcsController = _vcsControllerFactoryProxy.Create(repository);
         
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.ExecutingPull);
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.ExecutingPull);
         if (!vcsController.Pull(out VcsCommandResult pullResult) || !pullResult.IsSuccessful)
         {
             throw new InvalidOperationException(Resources.Refusals.PullFailed(pullResult.ErrorMessage));
@@ -336,7 +349,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
             commitId = lastCommit.Id;
         }
 
-        Log(operationDiagnosticLog, OutputLevel.Information, Resources.Messages.CheckingOutCommitOnBranch(commitId, branchName));
+        Log(operationDiagnosticLog, OutputLevel.Info, Resources.Messages.CheckingOutCommitOnBranch(commitId, branchName));
         IApiRepositoryVcsController vcsController = _vcsControllerFactoryProxy.Create(repository);
         if (!vcsController.Checkout(commitId))
         {

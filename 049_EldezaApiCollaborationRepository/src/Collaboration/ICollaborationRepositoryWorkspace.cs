@@ -1,3 +1,6 @@
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository;
+
 namespace Eldeza.Api.CollaborationRepository.Collaboration;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace Eldeza.Api.CollaborationRepository.Collaboration;
 
 /// <summary>

@@ -1,3 +1,6 @@
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
+
 namespace Eldeza.Api.CollaborationRepository.EldezaRepositoryAccess;
 
 /// <summary>

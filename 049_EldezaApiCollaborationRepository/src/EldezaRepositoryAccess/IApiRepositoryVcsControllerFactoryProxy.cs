@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository;
+using Eldeza.Api.Repository.VCS;
 
 namespace Eldeza.Api.CollaborationRepository.EldezaRepositoryAccess;
 

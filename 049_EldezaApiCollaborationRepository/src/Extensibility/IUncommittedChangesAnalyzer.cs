@@ -1,3 +1,5 @@
+using Eldeza.ModelsRepository;
+
 namespace Eldeza.Api.CollaborationRepository.Extensibility;
 
 /// <summary>

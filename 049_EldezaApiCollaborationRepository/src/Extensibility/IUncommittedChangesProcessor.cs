@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository;
+using Eldeza.Api.Model.Output;
 
 namespace Eldeza.Api.CollaborationRepository.Extensibility;
 

@@ -1,3 +1,11 @@
+using Eldeza.Api.CollaborationRepository.Collaboration;
+using Eldeza.Api.CollaborationRepository.Extensibility;
+using Eldeza.Api.CollaborationRepository.Logging;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository;
+using Prisarix.Collections.WriteProtected.Constant.List;
+
 namespace Eldeza.Api.CollaborationRepository.Importing;
 
 /// <summary>

@@ -1,3 +1,7 @@
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository;
+
 namespace Eldeza.Api.CollaborationRepository.Importing;
 
 /// <summary>

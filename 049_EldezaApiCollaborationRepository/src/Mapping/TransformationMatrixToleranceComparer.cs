@@ -29,8 +29,8 @@ internal sealed class TransformationMatrixToleranceComparer : ExchangeValueCompa
             return false;
         }
 
-        return exchangeValue.XAxis().Equals(repositoryValue.XAxis(), AxisComponentTolerance) &&
-               exchangeValue.YAxis().Equals(repositoryValue.YAxis(), AxisComponentTolerance) &&
-               exchangeValue.ZAxis().Equals(repositoryValue.ZAxis(), AxisComponentTolerance);
+        return exchangeValue.XAxis.Equals(repositoryValue.XAxis, AxisComponentTolerance) &&
+               exchangeValue.YAxis.Equals(repositoryValue.YAxis, AxisComponentTolerance) &&
+               exchangeValue.ZAxis.Equals(repositoryValue.ZAxis, AxisComponentTolerance);
     }
 }

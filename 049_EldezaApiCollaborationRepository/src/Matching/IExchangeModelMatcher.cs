@@ -1,5 +1,6 @@
 using Eldeza.Api.CollaborationRepository.Mapping;
 using Eldeza.ModelsRepository.Connection;
+using Eldeza.Api.Model.Output;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

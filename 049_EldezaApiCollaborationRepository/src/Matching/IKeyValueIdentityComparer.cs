@@ -1,3 +1,5 @@
+using Eldeza.Api.Model;
+
 namespace Eldeza.Api.CollaborationRepository.Matching;
 
 /// <summary>

@@ -1,5 +1,8 @@
 using Eldeza.Api.CollaborationRepository.Mapping;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

@@ -1,4 +1,8 @@
 using Eldeza.Api.CollaborationRepository.Mapping;
+using Eldeza.Api.Model;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.ObjectsProperties;
+using Eldeza.ModelsRepository.Products;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

@@ -1,6 +1,8 @@
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Extensions;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 
@@ -20,6 +22,18 @@ internal sealed class NestedInstancesIndex
     }
 
     public ConstantList<IReadOnlyProductInstance> Instances { get; }
+
+    /// <summary>
+    /// The stored instances of the given product, in list order; empty when the owner holds none.
+    /// </summary>
+    public ConstantList<IReadOnlyProductInstance> OfProduct(IReadOnlyProduct product)
+    {
+        Guard.ThrowIf.Argument.IsNull(product);
+
+        return _instancesByProduct.TryGetValue(product.ProductId, out var instances)
+            ? instances
+            : ConstantList<IReadOnlyProductInstance>.Empty;
+    }
 
     private static ConstantDictionary<ModelId, ConstantList<IReadOnlyProductInstance>> GroupByProduct(ConstantList<IReadOnlyProductInstance> instances)
     {

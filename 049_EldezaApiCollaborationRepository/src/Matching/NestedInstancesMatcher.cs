@@ -2,6 +2,10 @@ using Eldeza.Api.CollaborationRepository.Mapping;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

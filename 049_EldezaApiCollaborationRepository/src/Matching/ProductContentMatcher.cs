@@ -2,6 +2,9 @@ using Eldeza.Api.CollaborationRepository.Mapping;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using System.Linq;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository.Products;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

@@ -1,5 +1,7 @@
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.Api.Model;
+using Eldeza.ModelsRepository.Products;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

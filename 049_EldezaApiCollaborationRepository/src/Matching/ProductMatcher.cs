@@ -3,6 +3,11 @@ using Eldeza.Api.CollaborationRepository.Serialization;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using System.ComponentModel;
 using System.Linq;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Output;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.Api.CollaborationRepository.Matching;
 

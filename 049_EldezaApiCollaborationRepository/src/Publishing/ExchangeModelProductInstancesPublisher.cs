@@ -63,7 +63,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 
 			// Properties and references are written over the union of both instance kinds, so an
 			// instance from either source can be referenced.
-			var allInstances = PublishedObjects.Combine(contentInstances, projectAssignedInstances);
+			var allInstances = PublishedObjects.Combine<IReadOnlyExchangeProductInstance, IProductInstance>(contentInstances, projectAssignedInstances);
 			_propertiesPublisher.PublishProductInstanceProperties(modelStructure, allInstances, operationDiagnosticLog);
 			_productInstanceReferencesPublisher.Publish(modelStructure, allInstances, productsPublication.Products);
 			// Success means no error at all in the shared log, including errors logged before this

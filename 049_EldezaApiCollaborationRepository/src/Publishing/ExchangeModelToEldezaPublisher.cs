@@ -14,7 +14,7 @@ using System.Linq;
 
 namespace Eldeza.Api.CollaborationRepository.Publishing
 {
-	[ReferredType(typeof(IExchangeModelPublisher))]
+	[ReferredType(typeof(IExchangeModelToEldezaPublisher))]
 	internal sealed class ExchangeModelToEldezaPublisher : IExchangeModelToEldezaPublisher
 	{
 		private readonly IConcurrentRepository _repository;
@@ -60,7 +60,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 				// transaction.
 				if (!ValidateModel(model, operationDiagnosticLog))
 				{
-					operationDiagnosticLog.Report(Diagnostics.PublishingFailed);
+					operationDiagnosticLog.Report(Resources.Diagnostics.PublishingFailed);
 					return operationDiagnosticLog.ToOperationResult();
 				}
 
@@ -69,7 +69,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 				// rolls it back itself when publishing fails.
 				if (!_repository.TryExecuteTransaction(
 					writeAccess => ApplyModelToRepository(writeAccess, modelStructure, operationDiagnosticLog),
-					new TransactionInfo(Eldeza.ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.ExternalSystemImport)))
+					new TransactionInfo(TransactionDescription.ImportObjectsFromExternalRepository, TransactionMode.Default)))
 				{
 					// Reported when the repository refuses or fails to run the transaction, in
 					// addition to any diagnostics already logged inside it.
@@ -96,7 +96,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 			// model.
 			if (model.ProjectId == Guid.Empty)
 			{
-				operationDiagnosticLog.Report(Diagnostics.ProjectIdNotSet);
+				operationDiagnosticLog.Report(Resources.Diagnostics.ProjectIdNotSet);
 			}
 			// Checks the whole log, so errors from the validator and from the project id check
 			// both count.
@@ -108,7 +108,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 			if (TryApplyModelToRepository(writeAccess, modelStructure, operationDiagnosticLog))
 				return;
 
-			operationDiagnosticLog.Report(Diagnostics.PublishingFailed);
+			operationDiagnosticLog.Report(Resources.Diagnostics.PublishingFailed);
 			// Rollback comes after the report, so the failure diagnostic is kept even though every
 			// write is undone.
 			writeAccess.Rollback();

@@ -5,12 +5,11 @@ using Eldeza.Api.CollaborationRepository.Serialization;
 using Eldeza.Api.Repository;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Common.BIM.Properties;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Api.CollaborationRepository.Publishing
 {
-	[ReferringType(typeof(IExchangeModelPublisher))]
+	[ReferringType(typeof(IExchangeModelToEldezaPublisher))]
 	internal static class ExchangeModelToEldezaPublisherFactory
 	{
 

@@ -11,6 +11,7 @@ using Eldeza.ModelsRepository.Families;
 using Prisarix.Common.Guard;
 using System.Collections.Generic;
 using System.Linq;
+using Eldeza.Api.Model;
 
 namespace Eldeza.Api.CollaborationRepository.Publishing
 {
@@ -70,7 +71,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 		{
 			// New families are marked import-only and get the exchange id as their facade id, so a
 			// later publish can find and reuse them.
-			var customFamily = access.NewCustomFamilyDescription(name: exchangeFamilyDescription.Name, CustomOptionType.ImportOnly);
+			var customFamily = access.NewCustomFamilyDescription(exchangeFamilyDescription.Name, CustomOptionType.ImportOnly);
 			customFamily.FacadeId = familyFacadeId;
 			foreach (var propertyDescription in exchangeFamilyDescription.PropertyDescriptions.Values)
 			{
@@ -78,9 +79,9 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 				{
 					var property = customFamily
 						.AddPropertyDescription(
-							fieldId: new DataValueFieldId(propertyDescription.Id),
-							typeId: typeDefinition.TypeDefinitionId,
-							name: propertyDescription.Name);
+							new DataValueFieldId(propertyDescription.Id),
+							typeDefinition.TypeDefinitionId,
+							propertyDescription.Name);
 					property.Clarification = propertyDescription.Clarification;
 					property.CategoryName = propertyDescription.CategoryName;
 
@@ -96,7 +97,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 				}
 				else
 				{
-					operationDiagnosticLog.Report(Diagnostics.UnknownPropertyType(propertyDescription.PropertyType, propertyDescription.Name, exchangeFamilyDescription.Name));
+					operationDiagnosticLog.Report(Resources.Diagnostics.UnknownPropertyType(propertyDescription.PropertyType, propertyDescription.Name, exchangeFamilyDescription.Name));
 					// One property type the schema cannot resolve drops the whole family; the
 					// partly built family is still handed back from the write access.
 					return null;

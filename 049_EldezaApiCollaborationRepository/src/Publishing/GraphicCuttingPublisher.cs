@@ -50,7 +50,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 				{
 					// A failed configuration is logged and the loop goes on, so every failing
 					// product is reported in one pass.
-					operationDiagnosticLog.Report(Diagnostics.GraphicCuttingFailed(exchangeLinearProduct, failureReason));
+					operationDiagnosticLog.Report(Resources.Diagnostics.GraphicCuttingFailed(exchangeLinearProduct, failureReason));
 				}
 			}
 		}

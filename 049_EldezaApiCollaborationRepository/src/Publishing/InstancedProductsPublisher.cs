@@ -180,7 +180,7 @@ internal sealed class InstancedProductsPublisher : IInstancedProductsPublisher
             // already-unlocked ones are left alone.
             if (propertyInstance?.IsUnlockEditable == true && propertyInstance.IsUnlocked == false)
             {
-                propertyInstance.SetUnlock(unlock: true);
+                propertyInstance.SetUnlock(true);
             }
         }
     }

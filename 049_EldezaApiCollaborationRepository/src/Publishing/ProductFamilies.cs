@@ -44,7 +44,7 @@ internal static class ProductFamilies
 
                 // The strict-access editable product is fetched only when a family is actually
                 // missing.
-                var editableProduct = access.GetProduct(product.ProductId, ObjectAccessStrategy.Strict);
+                var editableProduct = access.GetProduct(product.ProductId, ObjectAccessStrategy.Available);
 
                 if (!editableProduct.TryAddFamily(familyDescription, out _))
                 {

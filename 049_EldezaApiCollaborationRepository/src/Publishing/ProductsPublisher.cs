@@ -1,7 +1,6 @@
 using Eldeza.Api.CollaborationRepository.Matching;
 using Eldeza.Api.CollaborationRepository.Resources;
 using Eldeza.Api.Model;
-using Eldeza.Api.Model.Input;
 using Eldeza.Api.Model.Output;
 using Eldeza.Api.CollaborationRepository.Mapping;
 using Eldeza.ModelsRepository.Connection;
@@ -9,9 +8,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Projects;
 using Prisarix.Collections.WriteProtected;
-using Prisarix.Collections.WriteProtected.Arrays;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Common.Extensions;
@@ -90,13 +87,13 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
             // only a warning.
             if (!PropertyLookup.ContainsAll(product, exchangeProduct.KeyProperties))
             {
-                operationDiagnosticLog.Report(Diagnostics.ProductKeyPropertiesNotFound(product.Id),
+                operationDiagnosticLog.Report(Resources.Diagnostics.ProductKeyPropertiesNotFound(product.Id),
                     OutputLevel.Error);
             }
 
             if (!PropertyLookup.ContainsAll(product, exchangeProduct.Properties))
             {
-                operationDiagnosticLog.Report(Diagnostics.ProductPropertiesNotFound(product.Id), OutputLevel.Warning);
+                operationDiagnosticLog.Report(Resources.Diagnostics.ProductPropertiesNotFound(product.Id), OutputLevel.Warning);
             }
         }
 
@@ -129,7 +126,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
             var family = repositoryProduct.FirstOrDefaultFamily(familyFacadeId);
             if (family.HasValue && !repositoryProduct.TryRemoveFamily(family.Value))
             {
-                operationDiagnosticLog.Report(Diagnostics.FamilyRemoveFailed(familyFacadeId, product.Id),
+                operationDiagnosticLog.Report(Resources.Diagnostics.FamilyRemoveFailed(familyFacadeId, product.Id),
                     OutputLevel.Error);
             }
         }

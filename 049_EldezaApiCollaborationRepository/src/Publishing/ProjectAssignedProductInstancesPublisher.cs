@@ -2,13 +2,11 @@ using Eldeza.Api.CollaborationRepository.Mapping;
 using Eldeza.Api.CollaborationRepository.Matching;
 using Eldeza.Api.CollaborationRepository.Resources;
 using Eldeza.Api.Model;
-using Eldeza.Api.Model.Input;
 using Eldeza.Api.Model.Output;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.Guard;
-using Prisarix.Common.Scaffolding;
 
 namespace Eldeza.Api.CollaborationRepository.Publishing
 {
@@ -65,7 +63,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
             {
                 // A missing assignment property is reported and that instance is left unassigned;
                 // the remaining instances are still processed.
-                operationDiagnosticLog.Report(Diagnostics.PropertyNotFound(ProjectAssignment.FieldId),
+                operationDiagnosticLog.Report(Resources.Diagnostics.PropertyNotFound(ProjectAssignment.FieldId),
                     OutputLevel.Error);
                 return;
             }

@@ -1,7 +1,6 @@
 using Eldeza.Api.CollaborationRepository.Mapping;
 using Eldeza.Api.CollaborationRepository.Resources;
 using Eldeza.Api.Model;
-using Eldeza.Api.Model.Input;
 using Eldeza.Api.Model.Output;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Products;
@@ -101,7 +100,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
         {
             if (propertyInstance is null)
             {
-                operationDiagnosticLog.Report(Diagnostics.PropertyNotFound(fieldId), OutputLevel.Warning);
+                operationDiagnosticLog.Report(Resources.Diagnostics.PropertyNotFound(fieldId), OutputLevel.Warning);
                 return;
             }
 
@@ -112,7 +111,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
 
             if (!propertyInstance.IsConstantAllowed)
             {
-                operationDiagnosticLog.Report(Diagnostics.PropertyIsCalculated(fieldId), OutputLevel.Warning);
+                operationDiagnosticLog.Report(Resources.Diagnostics.PropertyIsCalculated(fieldId), OutputLevel.Warning);
                 return;
             }
 

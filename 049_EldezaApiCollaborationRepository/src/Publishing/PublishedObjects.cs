@@ -17,7 +17,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
         /// instead of returning a default.
         /// </summary>
         public static TRepository Get<TExchange, TRepository>(
-            ReadOnlyDictionary<TExchange, TRepository> published,
+            this ReadOnlyDictionary<TExchange, TRepository> published,
             TExchange exchangeObject)
         {
             ThrowIf.Argument.IsStructNotInitialized(published.IsValid, nameof(published));

@@ -8,6 +8,7 @@ using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Guard;
+using Eldeza.Api.CollaborationRepository.Mapping;
 
 namespace Eldeza.Api.CollaborationRepository.Publishing
 {
@@ -63,7 +64,7 @@ namespace Eldeza.Api.CollaborationRepository.Publishing
                 if (!_connectionPointsConfigurator.TryConfigure(product, connectionPointProduct, out var error))
                 {
                     operationDiagnosticLog.Report(
-                        Diagnostics.SegmentConnectionPointsFailed(linearProduct, error), OutputLevel.Error);
+                        Resources.Diagnostics.SegmentConnectionPointsFailed(linearProduct, error), OutputLevel.Error);
                 }
             }
         }

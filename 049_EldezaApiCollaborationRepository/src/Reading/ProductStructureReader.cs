@@ -60,7 +60,7 @@ internal sealed class ProductStructureReader
             }
 
             structure = BuildProductStructure(product, _productName);
-        }, new TransactionInfo(TransactionDescription.OpenVcsItem));
+        }, new TransactionInfo(TransactionDescription.Default, TransactionMode.Default));
 
         if (!txSuccess)
         {

@@ -47,6 +47,8 @@ internal sealed class JsonPrimitiveSerializer : IPrimitiveSerializer
 
 	public void SerializeBool(bool value) => _writeBuffer.Add(value);
 
+	public void SerializeByte(byte value) => _writeBuffer.Add(value);
+
 	public void SerializeInt(int value) => _writeBuffer.Add(value);
 
 	public void SerializeUInt(uint value) => _writeBuffer.Add(value);
@@ -63,6 +65,8 @@ internal sealed class JsonPrimitiveSerializer : IPrimitiveSerializer
 	public void SerializeGuid(Guid value) => _writeBuffer.Add(value);
 
 	public bool DeserializeBool() => GetNextElement().GetBoolean();
+
+	public byte DeserializeByte() => GetNextElement().GetByte();
 
 	public int DeserializeInt() => GetNextElement().GetInt32();
 
