@@ -1,5 +1,6 @@
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Products;
 
 using Products = Eldeza.ModelsRepository.Products;
 using BasicData = Eldeza.ModelsRepository.BasicData;
@@ -15,7 +16,7 @@ public sealed class ApiConnectionPointFactory
     /// keeps only connection point products.
     /// </summary>
     public IEnumerable<Products.IProduct> FindConnectionPointProducts(RepositoryWriteAccess access)
-        => access.GetProducts(ObjectAccessStrategy.WaitForObjectWriteLockUpToDefaultTimeout)
+        => access.GetProducts(ObjectAccessStrategy.Available)
                  .Where(product => product.IsConnectionPointProduct());
 
     /// <summary>
@@ -25,7 +26,7 @@ public sealed class ApiConnectionPointFactory
     public Products.IProduct CreateConnectionPointProduct(RepositoryWriteAccess access, string name)
     {
         Guard.ThrowIf.Argument.IsNullOrEmpty(name, nameof(name));
-        Products.IProduct product = access.NewNamedProduct(name, ProductKind.Default);
+        Products.IProduct product = access.NewNamedProduct(name, null);
         product.GetPredefinedFamilyOrThrow<BasicData.IProductName>()
                .EditableFacade()
                .SetUnlock(productName => productName.Name, true);

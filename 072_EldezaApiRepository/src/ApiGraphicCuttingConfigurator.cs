@@ -82,13 +82,13 @@ public sealed class ApiGraphicCuttingConfigurator
     }
 
     /// <summary>
-    /// The mesh cutting settings are used only for non-parametric graphics; parametric graphics are
-    /// cut from the volume alone.
+    /// Both kinds of graphics are cut to the volume alone: 122's mesh cutting takes its additional
+    /// settings only when it cuts along a repeater's axis.
     /// </summary>
     private bool TryConfigureGraphicInstance(RepositoryWriteAccess access, Products.IProductInstance graphicInstance, ProductPredefinedFamily<BasicData.ILinearVolume> volumeFamily, MeshCuttingAdditionalSettings meshCuttingSettings, [MaybeNullWhen(true)] out string error)
     {
         if (!graphicInstance.ContainsPredefinedFamilies<BasicData.IParametricGraphic>())
-            return _meshCuttingConfigurator.TryConfigure(graphicInstance, volumeFamily, meshCuttingSettings, out error);
+            return _meshCuttingConfigurator.TryConfigure(access, graphicInstance, volumeFamily, out error);
 
         return _parametricCuttingConfigurator.TryConfigure(access, graphicInstance, volumeFamily, out error);
     }

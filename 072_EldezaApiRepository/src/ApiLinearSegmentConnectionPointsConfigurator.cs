@@ -102,6 +102,22 @@ public sealed partial class ApiLinearSegmentConnectionPointsConfigurator
     }
 
     /// <summary>
+    /// Builds connection point parameters for the exit point from the outlet section of the volume: the volume's
+    /// transformation shifted along its Z axis by its length (as 086's end connection points are placed), facing on.
+    /// </summary>
+    static BasicData.ConnectionPointParameters ExitPoint(BasicData.ILinearVolume volume)
+    {
+        TransformationMatrix shiftToEnd = new TransformationMatrix(
+            new Position3D(Meter.Zero, Meter.Zero, volume.Length.Meter), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        return new BasicData.ConnectionPointParameters(
+            ((BasicData.ISpaceDrawable)volume).Transformation * shiftToEnd,
+                        volume.OutProfile,
+                        volume.OutWidth,
+                        volume.OutHeight,
+                        alignmentSlotCount: DefaultAlignmentSlotCount);
+    }
+
+    /// <summary>
     /// Builds connection point parameters for the entry point from the inlet section of the volume.
     /// </summary>
     static BasicData.ConnectionPointParameters EntryPoint(BasicData.ILinearVolume volume)

@@ -48,7 +48,7 @@ public sealed class ApiRepeaterFactory
         // Only products built as linear segments are accepted: they must have a space graphic
         // model and a linear volume, with no graphic family of their own.
         ThrowIfNotLinearSegment(segment);
-        return _repeaterProvider.FindOrCreateRepeater(access, segment, out newRepeaterCreated);
+        return _repeaterProvider.FindOrCreateRepeater(access, segment, true, out newRepeaterCreated);
     }
 
     /// <summary>
@@ -63,16 +63,16 @@ public sealed class ApiRepeaterFactory
     {
         Guard.ThrowIf.Argument.IsNull(segment, nameof(segment));
         ThrowIfNotLinearSegment(segment);
-        return _repeaterProvider.CreateRepeater(access, segment);
+        return _repeaterProvider.CreateRepeater(access, segment, true);
     }
 
     /// <summary>
     /// Finds all repeaters of the given segment (see <see cref="FindOrCreateRepeater(RepositoryWriteAccess, IProduct, out bool)"/>).
     /// </summary>
-    /// <param name="access">A read access to the repository the repeaters are stored in.</param>
+    /// <param name="access">A write access to the repository the repeaters are stored in.</param>
     /// <param name="segment">The product of a segment the repeaters belong to.</param>
-    public IReadOnlyList<IReadOnlyProduct> FindRepeaters(IRepositoryReadAccess access,
-                                                         IReadOnlyProduct segment)
+    public IReadOnlyList<IProduct> FindRepeaters(RepositoryWriteAccess access,
+                                                 IProduct segment)
     {
         Guard.ThrowIf.Argument.IsNull(access, nameof(access));
         Guard.ThrowIf.Argument.IsNull(segment, nameof(segment));
