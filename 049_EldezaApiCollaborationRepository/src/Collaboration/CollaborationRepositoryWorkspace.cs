@@ -233,6 +233,9 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
         OperationDiagnosticLog operationDiagnosticLog,
         string projectFilePath)
     {
+        // The cache folder may be missing (first run, or deleted by the cleanup before a retry): the new
+        // repository's files are created in it.
+        Directory.CreateDirectory(Path.GetDirectoryName(projectFilePath)!);
         using IConcurrentRepository repository = _repositoryFactoryProxy.OpenNewRepository(new ProjectLocation(projectFilePath));
 
         IApiRepositoryVcsController vcsController = _vcsControllerFactoryProxy.Create(repository);
@@ -340,7 +343,7 @@ internal sealed class CollaborationRepositoryWorkspace : ICollaborationRepositor
             // returns decides which commit is checked out.
             Commit? lastCommit = connection
                 .GetCommits()
-                .LastOrDefault(c => c.BranchId == targetBranch.Id);
+                .LastOrDefault(c => c.BranchId.Equals(targetBranch.Id));
             if (lastCommit is null)
             {
                 throw new InvalidOperationException(Resources.Refusals.BranchHasNoCommits(branchName));

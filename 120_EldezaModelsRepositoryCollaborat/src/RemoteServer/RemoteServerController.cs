@@ -21,8 +21,10 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
     internal sealed class RemoteServerController : Disposable, IProjectDataProvider, IRemoteServerController
     {
         private const string FileExtension = ".server";
+        private const string ConfigurationFileExtension = ".serverconfig";
 
         private readonly IDataStream _dataStream;
+        private readonly IDataStream _configurationStream;
         private readonly ICollaborationVCSClient _client;
         private readonly IVCSController _vcsController;
         private readonly ICommitsProvider _commitsProvider;
@@ -50,6 +52,9 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _transactionsProvider = transactionsProvider;
             _configuration = projectConfiguration.CollaborationProjectConfiguration;
             _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
+            // The server the project is attached to is kept beside its commits, so a project opened again
+            // without a configuration of its own stays attached (049 opens a repository once a step).
+            _configurationStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, ConfigurationFileExtension);
         }
 
         public bool AttachedToServer => _configuration != null;
@@ -65,6 +70,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             // Another server holds other commits: they are known again after the next pull.
             _serverCommitIds.Clear();
             SaveServerCommitIds();
+            SaveConfiguration();
         }
 
         public ReadOnlySet<CommitId> GetServerCommitIds() => _serverCommitIds.ToHashSet();
@@ -77,8 +83,11 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
 
             var knownCommitIds = _commitsProvider.GetCommits().AsEnumerable().Select(commit => commit.Id).ToHashSet();
             var newCommits = commits.Where(commit => !knownCommitIds.Contains(commit.Id)).ToList();
-            var transactions = await _client.GetTransactionsAsync(project,
-                newCommits.SelectMany(commit => commit.TransactionsIds), cancellationToken).ConfigureAwait(false);
+            // The server refuses a request for no transactions: with no new commits there is nothing to ask for.
+            var transactions = newCommits.Count == 0
+                ? Array.Empty<Transaction>()
+                : await _client.GetTransactionsAsync(project,
+                    newCommits.SelectMany(commit => commit.TransactionsIds), cancellationToken).ConfigureAwait(false);
 
             foreach (var transaction in transactions)
             {
@@ -141,13 +150,36 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
         {
             ThrowIfDisposed();
             _serverCommitIds.UnionWith(_dataStream.ReadAll(stream => stream.DeserializeCommitId()));
+            _configuration ??= _configurationStream.ReadAll(stream =>
+                new CollaborationProjectConfiguration(stream.DeserializeBool(), stream.DeserializeString(), stream.DeserializeString())).FirstOrDefault();
+            if (_configuration != null)
+            {
+                _client.BaseUrl = _configuration.ServerUrl;
+            }
         }
 
-        public void InitializeBlankData() => SaveServerCommitIds();
+        public void InitializeBlankData()
+        {
+            SaveServerCommitIds();
+            SaveConfiguration();
+        }
 
         protected override void FreeManagedResources()
         {
             _dataStream.Dispose();
+            _configurationStream.Dispose();
+        }
+
+        private void SaveConfiguration()
+        {
+            ThrowIfDisposed();
+            var configurations = _configuration == null ? Array.Empty<ICollaborationProjectConfiguration>() : new[] { _configuration };
+            _configurationStream.WriteAll(configurations, (stream, configuration) =>
+            {
+                stream.SerializeBool(configuration.CreateNewRemoteProject);
+                stream.SerializeString(configuration.ServerUrl);
+                stream.SerializeString(configuration.RemoteProjectName);
+            });
         }
 
         private void SaveServerCommitIds()
