@@ -19,7 +19,7 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает индекс оболочки
         /// </summary>
-        [FamilyProperty("IfcShellIndex", "IfcShellIndex", "IfcCategory", PropertyEditMode.Editable, null, LockState.AlwaysLock)]
+        [FamilyProperty("IfcShellIndex", "IfcShellIndex", "IfcCategory", PropertyEditMode.Editable, null, LockState.LockDefault)]
         int IfcShellIndex { get; }
     }
 }

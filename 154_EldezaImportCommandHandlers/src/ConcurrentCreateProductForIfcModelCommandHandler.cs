@@ -30,7 +30,7 @@ internal sealed class ConcurrentCreateProductForIfcModelCommandHandler : Concurr
         IConcurrentIfcModelStructureToRepositoryApplier ifcModelStructureToRepositoryApplier,
         IReadOnlyList<IProductInsertionValidator> insertionValidators,
         IReadOnlyList<IInsertedProductInstanceModifier> insertedInstanceModifiers)
-        : base(concurrentRepository, new TransactionInfo(TransactionDescription.CreateProductForIfcModelCommandHandler))
+        : base(concurrentRepository, new TransactionInfo(TransactionDescription.CreateProductForIfcModelCommandHandler, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository);
         Guard.ThrowIf.Argument.IsNull(ifcModelStructureToRepositoryApplier);
@@ -138,7 +138,7 @@ internal sealed class ConcurrentCreateProductForIfcModelCommandHandler : Concurr
     {
         foreach(var validator in _insertionValidators.ToReadOnly())
         {
-            if(!validator.CanAddProduct(destination.AsReadOnly(), aggregatingProduct.AsReadOnly(), insertionDetails, out refusal))
+            if(!validator.CanAddProduct(destination.AsReadOnly(), aggregatingProduct.AsReadOnly(), out refusal))
                 return false;
         }
 

@@ -63,7 +63,7 @@ internal static class IfcModelAggregatingProducts
         RepositoryWriteAccess writeAccess,
         ImportedIfcProjectId ifcProjectId) =>
         writeAccess
-            .GetProducts(ObjectAccessStrategy.Writable)
+            .GetProducts(ObjectAccessStrategy.Available)
             .Where(product => IsAggregatingProductForProject(product.AsReadOnly(), ifcProjectId))
             .ToConstantList();
 
@@ -76,7 +76,7 @@ internal static class IfcModelAggregatingProducts
 
         // Enumerates in repository order and stops at the first match; further matches are
         // ignored.
-        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Writable))
+        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Available))
         {
             if (IsAggregatingProductForProject(product, ifcProjectId))
             {

@@ -39,20 +39,23 @@ public abstract class ConcurrentRollbackOnFailureCommandHandler<TOutput, TComman
 
         TOutput? commandOutput = default;
         IReadOnlyList<string>? errorMessages = null;
+        var succeeded = false;
         var executed = _repository.TryExecuteTransaction(
             writeAccess =>
             {
-                if (!TryExecute(input, writeAccess, out commandOutput, out errorMessages))
+                succeeded = TryExecute(input, writeAccess, out commandOutput, out errorMessages);
+                if (!succeeded)
                 {
                     writeAccess.Rollback();
                 }
             },
             _transactionInfo);
 
-        // A rolled back command still answers, with its errors; a transaction that did not run does not.
-        output = errorMessages is null
-            ? new FallibleCommandOutput<TOutput>(true, commandOutput, Array.Empty<string>())
-            : new FallibleCommandOutput<TOutput>(false, default, errorMessages);
+        // A rolled back command still answers, with its errors; a transaction that did not run does not. A command that
+        // succeeded may answer messages too (warnings).
+        output = succeeded
+            ? new FallibleCommandOutput<TOutput>(true, commandOutput, errorMessages ?? Array.Empty<string>())
+            : new FallibleCommandOutput<TOutput>(false, default, errorMessages ?? Array.Empty<string>());
         return executed || errorMessages is not null;
     }
 

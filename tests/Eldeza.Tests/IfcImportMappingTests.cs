@@ -10,6 +10,12 @@ using Eldeza.Container.Implementation;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.IfcMapping;
 using Eldeza.IfcStructureBuilding;
+using Eldeza.Functional;
+using Eldeza.Import.Commands;
+using Eldeza.Import.Commands.IfcModelConstructions;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Client;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.Utils;
@@ -93,6 +99,34 @@ public sealed class IfcImportMappingTests : IDisposable
         Assert.Equal("D-1", mark);
         Assert.DoesNotContain("Pset_Test - Reference", names);
         Assert.Contains("Pset_Test - Width", names);
+    }
+
+    [Fact]
+    public async Task The_import_command_brings_the_helpers_answer_into_the_open_project_as_products()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<Eldeza.ModelsRepository.IConcurrentRepository>().Create(project);
+        ProductId destination = default;
+        Assert.True(repository.TryExecuteTransaction(access => destination = access.NewProduct().Id,
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), out var file));
+        var command = new CreateProductFromIfcModelCommand(destination,
+            new ImportIfcModelInfo(file, dto, new IfcImportParameters(ConstantSet<string>.Empty, Optional<ProductId>.None)),
+            Optional<IfcModelConstructionRootSource>.None, Optional<ProductInstanceId>.None);
+
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(60));
+
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var importedProjectId), string.Join("; ", errors));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(destination, out var destinationProduct));
+        // The destination holds the model's aggregating product, named after the file, made for the IFC project the command answers.
+        var model = Assert.Single(destinationProduct.NestedInstances).Product;
+        Assert.True(model.TryGetPredefinedFacade<IIfcModelAggregatingProduct>(out var aggregating));
+        Assert.Equal(importedProjectId, aggregating.AggregatedIfcProjectId);
+        // It holds the instances the file's components were imported as.
+        Assert.NotEmpty(model.NestedInstances);
     }
 
     public void Dispose()

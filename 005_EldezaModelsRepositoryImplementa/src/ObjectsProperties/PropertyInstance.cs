@@ -54,11 +54,11 @@ public sealed class PropertyInstance<T> : IPropertyInstance<T>, IReadOnlyPropert
     {
         get
         {
-            // With no context the lock state comes from the description alone; inside a context it
-            // follows IsEditable.
+            // With no context only a property whose lock the description leaves to the repository
+            // (LockDefault) can be switched; inside a context it follows IsEditable.
             if (FieldId.FamilyId.ContextId.IsEmpty())
             {
-                return PropertyDescription.LockState == LockState.AlwaysUnlockOnEmptyContext;
+                return PropertyDescription.LockState == LockState.LockDefault;
             }
 
             return IsEditable;

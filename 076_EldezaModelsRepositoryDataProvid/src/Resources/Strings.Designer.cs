@@ -2218,5 +2218,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("InsertConstructionAsStructureChild", resourceCulture) ?? throw new System.NullReferenceException("Resource string InsertConstructionAsStructureChild is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Add product instances from ifc.
+        /// </summary>
+        public static string CreateProductForIfcModelCommandHandler {
+            get {
+                return ResourceManager.GetString("CreateProductForIfcModelCommandHandler", resourceCulture) ?? throw new System.NullReferenceException("Resource string CreateProductForIfcModelCommandHandler is null");
+            }
+        }
     }
 }

@@ -457,5 +457,11 @@ public enum TransactionDescription
     /// Insertion of a construction into another construction.
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.InsertConstructionAsStructureChild))]
-    InsertConstructionAsStructureChild = 202
+    InsertConstructionAsStructureChild = 202,
+
+    /// <summary>
+    /// Creation of a product's content from an IFC model (154's import handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.CreateProductForIfcModelCommandHandler))]
+    CreateProductForIfcModelCommandHandler = 203
 }

@@ -22,7 +22,7 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
             if (TryGetIfcGraphicProduct(writeAccess, out IProduct? product))
                 return product;
 
-            IProduct result = writeAccess.NewNamedProduct(Strings.IfcGraphics, ProductKind.General);
+            IProduct result = writeAccess.NewNamedProduct(Strings.IfcGraphics, ProductKind.Graphic);
 
             AddGraphicsFamilies(result);
 
@@ -45,19 +45,18 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
         {
             product.AddFamilyOrThrow<ISpaceGraphicModel>();
 
-            // Mesh, color and transformation are unlocked so later imports can overwrite them on
-            // this shared product.
+            // Mesh and color are unlocked so later imports can overwrite them on this shared
+            // product; the transformation (the space graphic model's) is always unlocked here.
             product.AddFamilyOrThrow<IStaticGraphicCompressible>()
                 .EditableFacade()
-                .SetUnlock(g => g.CompressedMesh, unlocked: true)
-                .SetUnlock(g => g.Color, unlocked: true)
-                .SetUnlock(g => g.Transformation, unlocked: true);
+                .SetUnlock(g => g.CompressedMesh, isUnlock: true)
+                .SetUnlock(g => g.Color, isUnlock: true);
 
             // The IIfcGraphics family is what TryGetIfcGraphicProduct searches for, so leaving it
             // out would create a new holder on every import.
             product.AddFamilyOrThrow<IIfcGraphics>()
                 .EditableFacade()
-                .SetUnlock(f => f.IfcShellIndex, unlocked: true);
+                .SetUnlock(f => f.IfcShellIndex, isUnlock: true);
 
         }
     }

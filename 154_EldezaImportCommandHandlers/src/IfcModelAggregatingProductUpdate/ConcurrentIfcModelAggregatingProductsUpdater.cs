@@ -19,19 +19,19 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
     {
         private readonly IConcurrentIfcModelContainedProductsUpdater _productsUpdater;
         private readonly IConcurrentIfcModelContainedProductInstancesUpdater _productInstancesUpdater;
-        private readonly IConcurrentIfcModelConstructionsUpdater _constructionsUpdater;
+        private readonly IConcurrentIfcModelHierarchyUpdater _hierarchyUpdater;
         private readonly IConcurrentIfcGraphicProductProvider _graphicProductProvider;
 
-        public ConcurrentIfcModelAggregatingProductsUpdater(IConcurrentIfcModelContainedProductInstancesUpdater productInstancesUpdater, IConcurrentIfcModelContainedProductsUpdater productsUpdater, IConcurrentIfcModelConstructionsUpdater constructionsUpdater, IConcurrentIfcGraphicProductProvider graphicProductProvider)
+        public ConcurrentIfcModelAggregatingProductsUpdater(IConcurrentIfcModelContainedProductInstancesUpdater productInstancesUpdater, IConcurrentIfcModelContainedProductsUpdater productsUpdater, IConcurrentIfcModelHierarchyUpdater hierarchyUpdater, IConcurrentIfcGraphicProductProvider graphicProductProvider)
         {
             Guard.ThrowIf.Argument.IsNull(productsUpdater);
             Guard.ThrowIf.Argument.IsNull(productInstancesUpdater);
-            Guard.ThrowIf.Argument.IsNull(constructionsUpdater);
+            Guard.ThrowIf.Argument.IsNull(hierarchyUpdater);
             Guard.ThrowIf.Argument.IsNull(graphicProductProvider);
 
             _productInstancesUpdater = productInstancesUpdater;
             _productsUpdater = productsUpdater;
-            _constructionsUpdater = constructionsUpdater;
+            _hierarchyUpdater = hierarchyUpdater;
             _graphicProductProvider = graphicProductProvider;
         }
 
@@ -40,7 +40,7 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
         /// stay changed, and the caller gets an empty list.
         /// </summary>
         public bool TryUpdateOrCreateAggregatingProductsByIfcProjectId(RepositoryWriteAccess writeAccess, string ifcModelName, ImportedIfcProjectId importedIfcProjectId,
-                                                                       IfcModelStructure ifcModelStructure, Optional<IfcConstructions.ImportedConstructionRootChoice> rootChoice,
+                                                                       IfcModelStructure ifcModelStructure,
                                                                        IErrorsCollector errorsCollector, out ConstantList<IProduct> aggregatingProducts)
         {
             Guard.ThrowIf.Argument.IsNull(ifcModelName);
@@ -53,10 +53,10 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
             ConstantList<IProduct> aggregatingProductList = GetOrCreateAggregatingProductsByIfcProjectId(writeAccess, importedIfcProjectId, ifcModelName);
 
             // A project may map to several aggregating products; each is updated against the same
-            // model structure and root choice.
+            // model structure.
             foreach (IProduct aggregatingProduct in aggregatingProductList)
             {
-                if (!TryUpdateAggregatingProduct(writeAccess, aggregatingProduct, ifcModelStructure, graphicProduct, rootChoice, errorsCollector))
+                if (!TryUpdateAggregatingProduct(writeAccess, aggregatingProduct, ifcModelStructure, graphicProduct))
                 {
                     aggregatingProducts = ConstantList<IProduct>.Empty;
                     return false;
@@ -81,15 +81,13 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
         }
 
         /// <summary>
-        /// The order matters: products must exist before their instances, instances before
-        /// containments are collected, and containments before bindings are set.
+        /// The order matters: products must exist before their instances, and instances before
+        /// their levels and buildings are set from the model's relations.
         /// </summary>
         private bool TryUpdateAggregatingProduct(RepositoryWriteAccess writeAccess,
                                                  IProduct aggregatingProduct,
                                                  IfcModelStructure ifcModelStructure,
-                                                 IProduct ifcGraphicProduct,
-                                                 Optional<IfcConstructions.ImportedConstructionRootChoice> rootChoice,
-                                                 IErrorsCollector errorsCollector)
+                                                 IProduct ifcGraphicProduct)
         {
             TryRemoveDeprecatedObjectFamily(aggregatingProduct);
 
@@ -97,9 +95,10 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
 
             var instancesByIfcGuid = _productInstancesUpdater.UpdateOrCreateProductInstancesByIfcGlobalId(aggregatingProduct, ifcModelStructure.Instances, productsByIfcGuid);
 
-            var importedObjectContainments = IfcConstructions.ImportedObjectConstructionContainments.Collect(ifcModelStructure.SpatialTree, ifcModelStructure.Instances, instancesByIfcGuid);
+            _hierarchyUpdater.UpdateInstancesCurrentLevelAccordingToReferences(instancesByIfcGuid, ifcModelStructure.InstanceInLevelRelations);
+            _hierarchyUpdater.UpdateInstancesCurrentBuildingAccordingToReferences(instancesByIfcGuid, ifcModelStructure.LevelInBuildingRelations);
 
-            return _constructionsUpdater.TryUpdateConstructionRootAndBindings(writeAccess, aggregatingProduct, importedObjectContainments, rootChoice, errorsCollector);
+            return true;
         }
 
         /// <summary>
@@ -108,7 +107,7 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
         /// </summary>
         private static IProduct CreateAggregatingProductByIfcProjectId(RepositoryWriteAccess writeAccess, ImportedIfcProjectId importedIfcProjectId, string ifcModelName)
         {
-            IProduct result = writeAccess.NewNamedProduct(ifcModelName, ProductKind.Assembly);
+            IProduct result = writeAccess.NewNamedProduct(ifcModelName, ProductKind.Imported);
 
             result.AddFamilyOrThrow<IIfcModelAggregatingProduct>().EditableFacade().SetProperty(i => i.AggregatedIfcProjectId, importedIfcProjectId);
             result.AddFamilyOrThrow<ISpaceGraphicModel>();

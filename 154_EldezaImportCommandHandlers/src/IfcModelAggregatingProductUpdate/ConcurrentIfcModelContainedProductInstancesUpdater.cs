@@ -8,8 +8,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
-using Prisarix.Common.Collections.Enumerators;
-using Prisarix.Common.Extensions.CollectionExtensions.Dictionary;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate;

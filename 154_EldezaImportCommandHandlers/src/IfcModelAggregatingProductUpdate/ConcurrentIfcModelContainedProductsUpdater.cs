@@ -72,7 +72,7 @@ internal sealed class ConcurrentIfcModelContainedProductsUpdater : IConcurrentIf
 			}
 
 			// Fetched unlocked for write because families and graphics are edited on it later.
-			var product = writeAccess.GetProduct(facade.ProductId, ObjectAccessStrategy.UnlockForWrite);
+			var product = writeAccess.GetProduct(facade.ProductId, ObjectAccessStrategy.Available);
 			containedProductsByGlobalId.Add(facade.ImportedComponentIfcGlobalId, product);
 		}
 

@@ -5,9 +5,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Common.Extensions.CollectionExtensions.Collection;
 using Prisarix.Common.Guard;
-using Prisarix.StructLinq;
 
 namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate;
 
@@ -142,7 +140,7 @@ internal sealed class ConcurrentIfcModelFamiliesUpdater : IConcurrentIfcModelFam
 	/// </summary>
 	private static void RemoveObsoleteProductFamilies(IProduct productToUpdate, ConstantList<IfcComponentFamily> activeFamilies)
 	{
-		var activeFamilyFacadeIds = activeFamilies.Select(ifcFamily => ifcFamily.FacadeId).ToHashSet();
+		var activeFamilyFacadeIds = activeFamilies.ToHashSet(ifcFamily => ifcFamily.FacadeId);
 
 		var obsoleteFamilies = productToUpdate.Families.Where(family => !activeFamilyFacadeIds.Contains(family.FamilyDescription.FacadeId)).ToList();
 

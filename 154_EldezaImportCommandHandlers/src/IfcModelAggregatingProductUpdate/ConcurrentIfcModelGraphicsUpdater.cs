@@ -33,7 +33,7 @@ internal sealed class ConcurrentIfcModelGraphicsUpdater : IConcurrentIfcModelGra
 
 		_meshId = fieldIdProvider.FromPredefinedFacade<IStaticGraphicCompressible, CompressedMesh>(graphics => graphics.CompressedMesh);
 		_colorId = fieldIdProvider.FromPredefinedFacade<IStaticGraphicCompressible, Color>(graphics => graphics.Color);
-		_transformationId = fieldIdProvider.FromPredefinedFacade<IStaticGraphicCompressible, TransformationMatrix>(graphics => graphics.Transformation);
+		_transformationId = fieldIdProvider.FromPredefinedFacade<ISpaceGraphicModel, TransformationMatrix>(model => model.Transformation);
 	}
 
 	/// <summary>
@@ -206,7 +206,7 @@ internal sealed class ConcurrentIfcModelGraphicsUpdater : IConcurrentIfcModelGra
 	private static IProductInstance CreateGraphicInstance(IProduct product, IProduct graphicProduct, int shellIndex)
 	{
 		IProductInstance insertedInstance = product.NewProductInstance(graphicProduct);
-		IIfcGraphics graphicsFacade = insertedInstance.GetPredefinedFamilyOrThrow<IIfcGraphics>().EditableFacade();
+		var graphicsFacade = insertedInstance.GetPredefinedFamilyOrThrow<IIfcGraphics>().EditableFacade();
 		graphicsFacade.SetProperty(f => f.IfcShellIndex, shellIndex);
 
 		return insertedInstance;
@@ -221,7 +221,7 @@ internal sealed class ConcurrentIfcModelGraphicsUpdater : IConcurrentIfcModelGra
 		IPredefinedFamily ifcGraphicFamily = graphicInstance.GetPredefinedFamilyOrThrow<IStaticGraphicCompressible>().AsRepositoryObject();
 		IPropertyInstance meshProperty = ifcGraphicFamily.GetProperty(_meshId);
 		IPropertyInstance colorProperty = ifcGraphicFamily.GetProperty(_colorId);
-		IPropertyInstance transformationProperty = ifcGraphicFamily.GetProperty(_transformationId);
+		IPropertyInstance transformationProperty = graphicInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().AsRepositoryObject().GetProperty(_transformationId);
 
 		PropertyInstanceWriter.SetMeshPropertyValue(meshProperty, graphicShell.Mesh);
 		PropertyInstanceWriter.SetPropertyLockState(meshProperty, graphicShell.IsMeshUnlocked);

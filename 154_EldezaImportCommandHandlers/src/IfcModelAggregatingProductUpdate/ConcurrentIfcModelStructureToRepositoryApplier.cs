@@ -5,7 +5,6 @@ using Eldeza.IfcImport.Primitives;
 using Eldeza.IfcMapping;
 using Eldeza.Import.Commands;
 using Eldeza.Import.Commands.IfcModelConstructions;
-using Eldeza.Import.CommandHandlers.IfcConstructions;
 using Eldeza.Import.CommandHandlers.Resources;
 using Eldeza.IfcMapping.DataBuilding;
 using Eldeza.IfcStructureBuilding;
@@ -23,14 +22,13 @@ internal sealed class ConcurrentIfcModelStructureToRepositoryApplier : IConcurre
 {
 	private readonly IConcurrentIfcStructureBuilder _ifcStructureBuilder;
 	private readonly IConcurrentIfcModelAggregatingProductsUpdater _modelAggregatingProductsUpdater;
-	private readonly IIfcMappingProfileProvider _mappingProfileProvider;
+	private readonly IIfcMappingProfileProvider? _mappingProfileProvider;
 
 	public ConcurrentIfcModelStructureToRepositoryApplier(IConcurrentIfcStructureBuilder ifcStructureBuilder,
-		IConcurrentIfcModelAggregatingProductsUpdater modelAggregatingProductsUpdater, IIfcMappingProfileProvider mappingProfileProvider)
+		IConcurrentIfcModelAggregatingProductsUpdater modelAggregatingProductsUpdater, IIfcMappingProfileProvider? mappingProfileProvider = null)
 	{
 		Guard.ThrowIf.Argument.IsNull(modelAggregatingProductsUpdater);
 		Guard.ThrowIf.Argument.IsNull(ifcStructureBuilder);
-		Guard.ThrowIf.Argument.IsNull(mappingProfileProvider);
 
 		_ifcStructureBuilder = ifcStructureBuilder;
 		_modelAggregatingProductsUpdater = modelAggregatingProductsUpdater;
@@ -59,10 +57,13 @@ internal sealed class ConcurrentIfcModelStructureToRepositoryApplier : IConcurre
 
 		// A mapping profile is only looked up when an id is given. Without an id the structure is
 		// built with a null profile.
-		if (mappingProfileId.HasValue &&
+		// The profile provider (198's) is not in every build: without it no profile is found.
+		if (mappingProfileId.HasValue && (_mappingProfileProvider is null ||
 		    !_mappingProfileProvider.TryGetMappingProfileForImport(writeAccess.ReadAccess, mappingProfileId.Value,
-			    importIfcModelInfo.IfcProjectDto.IfcVersion, errorsCollector, out ifcMappingProfile))
+			    importIfcModelInfo.IfcProjectDto.IfcVersion, errorsCollector, out ifcMappingProfile)))
 		{
+			if (_mappingProfileProvider is null)
+				errorsCollector.Add(Strings.MappingProfileNotFound);
 			errorMessages = errorsCollector.GetAll();
 			ifcAggregatingProducts = ConstantList<IProduct>.Empty;
 
@@ -71,14 +72,14 @@ internal sealed class ConcurrentIfcModelStructureToRepositoryApplier : IConcurre
 
 		string modelName = GetModelNameFromPath(importIfcModelInfo.IfcModelFilePath);
 		IfcModelStructure structure =
-			_ifcStructureBuilder.BuildStructure(writeAccess, importIfcModelInfo.IfcProjectDto, importIfcModelInfo.ImportParameters.ExcludedTypes, errorsCollector, ifcMappingProfile);
+			_ifcStructureBuilder.BuildStructure(writeAccess, importIfcModelInfo.IfcProjectDto, importIfcModelInfo.ImportParameters.ExcludedTypes,
+				IfcPropertiesImportMode.AllIfcProperties, errorsCollector, ifcMappingProfile);
 
-		// A construction root must be chosen or created before the products are updated, because
-		// the choice is passed to the updater.
-		if (!ImportedConstructionRootChoices.TryChooseOrCreate(writeAccess, structure.SpatialTree, modelName, ifcModelConstructionRootSource,
-				out Optional<ImportedConstructionRootChoice> constructionRootChoice, out string errorMessage))
+		// The structure holds the model's levels and buildings, no tree of constructions: a root
+		// source asked for yields no constructions.
+		if (ifcModelConstructionRootSource.HasValue)
 		{
-			errorMessages = new[] { errorMessage };
+			errorMessages = new[] { Strings.ConstructionsNotCreated };
 			ifcAggregatingProducts = ConstantList<IProduct>.Empty;
 
 			return false;
@@ -94,7 +95,7 @@ internal sealed class ConcurrentIfcModelStructureToRepositoryApplier : IConcurre
 
 		bool updated =
 			_modelAggregatingProductsUpdater.TryUpdateOrCreateAggregatingProductsByIfcProjectId(writeAccess, modelName, ifcProjectId,
-				structure, constructionRootChoice, errorsCollector, out ifcAggregatingProducts);
+				structure, errorsCollector, out ifcAggregatingProducts);
 
 		// Messages gathered along the way are returned whether the update succeeds or fails.
 		errorMessages = errorsCollector.GetAll();

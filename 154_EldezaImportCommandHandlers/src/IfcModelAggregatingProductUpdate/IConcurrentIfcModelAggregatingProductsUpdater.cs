@@ -1,8 +1,6 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Logging;
 
-using Eldeza.Functional;
-using Eldeza.Import.CommandHandlers.IfcConstructions;
 using Eldeza.IfcStructureBuilding;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
@@ -12,8 +10,7 @@ using Eldeza.Utils;
 namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
 {
     /// <summary>
-    /// Creates or updates the aggregating products of each imported IFC project. The root choice,
-    /// when present, sets where constructions stand. On false, the problems are in errorsCollector.
+    /// Creates or updates the aggregating products of each imported IFC project. On false, the problems are in errorsCollector.
     /// </summary>
     internal interface IConcurrentIfcModelAggregatingProductsUpdater
     {
@@ -22,7 +19,6 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate
             string ifcModelName,
             ImportedIfcProjectId importedIfcProjectId,
             IfcModelStructure ifcModelStructure,
-            Optional<ImportedConstructionRootChoice> rootChoice,
             IErrorsCollector errorsCollector,
             out ConstantList<IProduct> aggregatingProducts);
     }

@@ -55,7 +55,8 @@ internal static class PropertyInstanceWriter
 
 		// Skips the write when the evaluated value already equals the new one, which avoids
 		// needless changes.
-		if (propertyValue.EvaluationState == PropertyEvaluationState.Evaluated && propertyValue.Value is T oldValue && comparer.Equals(oldValue, value))
+		if (propertyValue.EvaluationState is not (PropertyEvaluationState.CyclicDependency or PropertyEvaluationState.CalculationError
+		    or PropertyEvaluationState.DependenciesMissing or PropertyEvaluationState.IndirectDependenciesMissing) && propertyValue.Value is T oldValue && comparer.Equals(oldValue, value))
 		{
 			return;
 		}
