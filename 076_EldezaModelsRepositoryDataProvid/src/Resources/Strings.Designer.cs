@@ -168,7 +168,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Repeating along axis.
+        ///   Looks up a localized string similar to Повторение вдоль оси.
         /// </summary>
         public static string RepeatGeometryAlongTrace {
             get {
@@ -2229,7 +2229,7 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
 
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Add product instances from ifc.
+        ///   Ищет локализованную строку, похожую на Добавление экземпляров продуктов из IFC.
         /// </summary>
         public static string CreateProductForIfcModelCommandHandler {
             get {
