@@ -153,7 +153,7 @@ public abstract class TableMirrorViewRepresentationBase<TData>
         // instead of showing an empty frame.
         return reason switch
         {
-            PlacedTableUnavailableReason.InvalidViewClipReference => Strings.InvalidViewClipReferenceLabel,
+            PlacedTableUnavailableReason.SourceViewNotFound => Strings.InvalidViewClipReferenceLabel,
             PlacedTableUnavailableReason.ProfileNotFound => Strings.ProfileNotFoundTableReferenceLabel,
             PlacedTableUnavailableReason.TemplateNotCaptured => Strings.TemplateNotCapturedTableReferenceLabel,
             PlacedTableUnavailableReason.NoDocumentColumns => Strings.NoDocumentColumnsTableReferenceLabel,

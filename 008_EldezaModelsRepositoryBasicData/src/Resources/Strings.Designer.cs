@@ -5380,6 +5380,30 @@ namespace Eldeza.ModelsRepository.BasicData.Resources {
             }
         }
 
+        public static string DocumentationRegisterNotInSetLabel
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("DocumentationRegisterNotInSetLabel", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string DocumentationRegisterNotInSetLabel is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string DocumentationRegisterTemplateNotFoundLabel
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("DocumentationRegisterTemplateNotFoundLabel", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string DocumentationRegisterTemplateNotFoundLabel is null");
+                else
+                    return ret;
+            }
+        }
+
         public static string JointElementsSelectionProfiles
         {
             get
