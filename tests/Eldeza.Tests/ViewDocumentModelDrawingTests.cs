@@ -152,7 +152,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
     /// the view's data as 199's space view cache controller makes it, the level's entry as the project's drawable data
     /// creator makes it.
     /// </summary>
-    private static (IDataCacheEntry<ISpaceDwgViewData> View, IDataCacheEntry<IDrawableObjectData> Level) SpaceViewAndLevel(IAsyncNestedLifetime project, ViewId viewId)
+    internal static (IDataCacheEntry<ISpaceDwgViewData> View, IDataCacheEntry<IDrawableObjectData> Level) SpaceViewAndLevel(IAsyncNestedLifetime project, ViewId viewId)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         Assert.True(repository.TryExecuteTransaction(access =>
