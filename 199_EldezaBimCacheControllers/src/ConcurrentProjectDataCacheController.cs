@@ -1,4 +1,5 @@
 using Eldeza.Bim.RouterProviders;
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 using Eldeza.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters;
