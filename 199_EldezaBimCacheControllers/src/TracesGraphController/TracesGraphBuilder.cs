@@ -20,8 +20,8 @@ internal sealed class TracesGraphBuilder : ITracesGraphNodeProvider
 {
     internal TracesGraphBuilder()
     {
-        _nodes = ConstantDictionary.CreateBuilder<ProductInstanceId, ITracesGraphNode>(initialCapacity: 0);
-        _nonStretchableNodes = ConstantDictionary.CreateBuilder<ProductInstanceId, ITraceNode>(initialCapacity: 0);
+        _nodes = ConstantDictionary.CreateBuilder<ProductInstanceId, ITracesGraphNode>(capacity: 0);
+        _nonStretchableNodes = ConstantDictionary.CreateBuilder<ProductInstanceId, ITraceNode>(capacity: 0);
     }
 
     internal void AddNode<T>(ProductInstanceId id, T node) where T : ITracesGraphNode
@@ -190,6 +190,25 @@ internal sealed class TracesGraphBuilder : ITracesGraphNodeProvider
 
     public bool TryGetNode(ProductInstanceId id, [MaybeNullWhen(false)] out ITracesGraphNode result) =>
         _nodes.TryGetValue(id, out result);
+
+    public bool HasNodeNeighbors(ITracesGraphNode node)
+    {
+        Guard.ThrowIf.Argument.IsNull(node);
+
+        return GetNeighbors(node).Any();
+    }
+
+    public IEnumerable<ITracesGraphNode> GetNeighbors(ITracesGraphNode node)
+    {
+        Guard.ThrowIf.Argument.IsNull(node);
+
+        return node switch
+        {
+            IJointNode jointNode => _neighborsOfJointsBuilder[jointNode].Select(item => (ITracesGraphNode)item.Node),
+            ITraceNode traceNode => _neighborsOfTracesBuilder[traceNode].Select(item => (ITracesGraphNode)item.Node),
+            _ => throw new ArgumentOutOfRangeException(nameof(node), "Traces graph node has invalid type"),
+        };
+    }
 
     public ReadOnlyList<ConnectedTracesGraphNode<IJointNode>> GetNeighborsWithConnection(ITraceNode node)
     {

@@ -15,7 +15,7 @@ internal sealed class TracesGraphNeighborsBuilder<TNode, TNeighbor>
 {
     internal TracesGraphNeighborsBuilder()
     {
-        _neighborsOfNode = ConstantDictionary.CreateBuilder<TNode, IReadOnlyList<ConnectedTracesGraphNode<TNeighbor>>>(initialCapacity: 0);
+        _neighborsOfNode = ConstantDictionary.CreateBuilder<TNode, IReadOnlyList<ConnectedTracesGraphNode<TNeighbor>>>(capacity: 0);
     }
 
     internal bool ContainsNode(TNode node)
@@ -80,5 +80,5 @@ internal sealed class TracesGraphNeighborsBuilder<TNode, TNeighbor>
         return _neighborsOfNode.MoveToConstant();
     }
 
-    private readonly ConstantDictionary<TNode, IReadOnlyList<ConnectedTracesGraphNode<TNeighbor>>>.Builder _neighborsOfNode;
+    private ConstantDictionary<TNode, IReadOnlyList<ConnectedTracesGraphNode<TNeighbor>>>.Builder _neighborsOfNode;
 }
