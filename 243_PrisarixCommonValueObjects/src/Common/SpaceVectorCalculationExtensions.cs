@@ -42,7 +42,7 @@ public static class SpaceVectorCalculationExtensions
     /// Истина, если длина вектора не больше <see cref="Meter.Epsilon"/>.
     /// </summary>
     public static bool IsZero(this in SpaceVector vector) =>
-        Math.Sqrt(vector.X.Value * vector.X.Value + vector.Y.Value * vector.Y.Value + vector.Z.Value * vector.Z.Value) <= Meter.Epsilon.Value;
+        new Vector3(vector.X.Value, vector.Y.Value, vector.Z.Value).IsZero(Meter.Epsilon.Value);
 
     /// <summary>
     /// Истина, если каждая составляющая отличается не больше чем на <paramref name="epsilon"/>.
