@@ -215,11 +215,11 @@ internal sealed class ConcurrentTracesGraphCacheController : IConcurrentProductC
 	{
 		foreach (IInstanceWithSurfaceIncutPoints data in incutPointsOfTrace)
 		{
-			foreach (IncutPoint incutPoint in data.IncutPoints)
+			foreach (IncutPoint incutPoint in data.IncutPoints.Points)
 			{
 				// Each incut point is projected onto the line through the trace's begin and end.
 				// The sequence is lazy and is enumerated once, during splitting.
-				yield return new ValueTuple<Position3D, IncutPoint>(traceNode.BeginTrace.Position.ProjectOnAxis(traceNode.EndTrace.Position, incutPoint.Position), incutPoint);
+				yield return new ValueTuple<Position3D, IncutPoint>(incutPoint.Position.NearestPointAtLine(traceNode.BeginTrace.Position, traceNode.EndTrace.Position), incutPoint);
 			}
 		}
 	}
@@ -391,7 +391,9 @@ internal sealed class ConcurrentTracesGraphCacheController : IConcurrentProductC
 				IGlobalInstanceWithConnectionDescription globalInstanceWithConnectionDescription = enumerator.Current;
 				// Only the first aligned connection in the list is returned, so list order decides
 				// the match when several align.
-				if (ConnectionPointsHelper.ArePointsConnected<ISpaceConnectionPoint, ISpaceConnectionPoint>(globalInstanceWithConnectionDescription.ConnectionPoint, globalInstanceWithConnectionDescription.GlobalTransformationMatrix.Transformation, target.ConnectionPoint, target.GlobalTransformationMatrix.Transformation, false))
+				UnitQuaternion orientation = UnitQuaternion.Create(globalInstanceWithConnectionDescription.GlobalTransformationMatrix.Transformation);
+				UnitQuaternion targetOrientation = UnitQuaternion.Create(target.GlobalTransformationMatrix.Transformation);
+				if (ConnectionPointsHelper.CanConnect(globalInstanceWithConnectionDescription.ConnectionPoint, ref orientation, target.ConnectionPoint, ref targetOrientation))
 				{
 					result = globalInstanceWithConnectionDescription;
 					return true;
