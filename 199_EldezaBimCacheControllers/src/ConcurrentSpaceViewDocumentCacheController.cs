@@ -12,6 +12,8 @@ namespace Eldeza.Bim.CacheControllers
         ConcurrentDocumentCacheController<INotDocumentationSheetSpaceDwgViewDescription, ISpaceDwgViewData,
             IReadOnlyProductSpaceDwgView>
     {
+        private readonly IConcurrentViewCategoryHierarchyProvider _viewCategoryHierarchyProvider;
+
         /// <summary>
         /// Space views that are not documentation sheets get their category hierarchy from the
         /// shared provider.

@@ -12,6 +12,8 @@ namespace Eldeza.Bim.CacheControllers
         ConcurrentDocumentCacheController<ISpecificationViewDescription, ISpecificationViewData,
             IReadOnlySpecificationView>
     {
+        private readonly IConcurrentViewCategoryHierarchyProvider _viewCategoryHierarchyProvider;
+
         /// <summary>
         /// Specification views take their category hierarchy from the shared provider, as space
         /// views do.
