@@ -1,5 +1,4 @@
 using Eldeza.Constructions.Commands;
-using Eldeza.Constructions.Commands.Tools;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -30,7 +29,7 @@ internal sealed class BindingGroupBuilder
     {
         // A default ProductId is rejected, because every group must name the product of the
         // construction it is bound to.
-        Guard.ThrowIf.Argument.IsStructNotInitialized(constructionProduct.IsValid, nameof(constructionProduct));
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!constructionProduct.IsEmpty(), nameof(constructionProduct));
         Guard.ThrowIf.Argument.IsNull(sourceConstructionPath);
         Guard.ThrowIf.Argument.IsNull(sourcePlacement);
         _constructionProduct = constructionProduct;

@@ -1,5 +1,4 @@
 using Eldeza.Constructions.Commands;
-using Eldeza.Constructions.Commands.Tools;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -42,7 +42,7 @@ internal sealed partial class CloneSourcesAnalyzer
 			ConstructionNavigation.TryGetRootConstruction(
 				_destinationProduct,
 				out IReadOnlyProductInstance foundRootConstruction) ?
-				foundRootConstruction :
+				new Optional<IReadOnlyProductInstance>(foundRootConstruction) :
 				Optional<IReadOnlyProductInstance>.None;
 		bool isDestinationConstruction = ConstructionProducts.IsConstruction(_destinationProduct);
 
@@ -111,7 +111,7 @@ internal sealed partial class CloneSourcesAnalyzer
 			bindingGroups,
 			isCopiedWithinDestination,
 			destinationRootConstruction.HasValue,
-			!currentConstructionInDestinationTree.IsEmpty(),
+			currentConstructionInDestinationTree.IsValid,
 			out ConstantList<ProductInstanceId> unboundSources);
 
 		ConstantList<ConstructionBindingGroup> bindingGroupsResult = bindingGroups.BuildBindingGroups();
@@ -169,7 +169,7 @@ internal sealed partial class CloneSourcesAnalyzer
 			// later source must come from the same model, otherwise the invariant throws.
 			if (sourceModelId.IsNull) {
 				sourceModelId = sourceModel;
-				sourceProduct = GetSourceProduct(sourceInstance);
+				sourceProduct = new Optional<IReadOnlyProduct>(GetSourceProduct(sourceInstance));
 			}
 
 			Guard.ThrowIf.Invariant.Failed(sourceModel == sourceModelId, "All clone sources belong to one product");
@@ -365,7 +365,7 @@ internal sealed partial class CloneSourcesAnalyzer
 			ProductId requiredConstructionProduct)
 		{
 			Guard.ThrowIf.Argument.IsNull(productToMap);
-			Guard.ThrowIf.Argument.IsStructNotInitialized(requiredConstructionProduct.IsValid, nameof(requiredConstructionProduct));
+			Guard.ThrowIf.Argument.IsStructNotInitialized(!requiredConstructionProduct.IsEmpty(), nameof(requiredConstructionProduct));
 			// Candidates are cached by the id of the product to map only. A later call for the
 			// same product returns the first list regardless of the required construction product.
 			if (_mappingCandidatesByProductToMap.TryGetValue(productToMap.Id, out ConstantList<ConstructionCandidate> foundCandidates)) {
@@ -390,6 +390,20 @@ internal sealed partial class CloneSourcesAnalyzer
 		internal ConstantList<ConstructionCandidate> SelectBindingCandidates()
 		{
 			return ConstructionCandidates.SelectBindingCandidates(GetConstructionsInTree());
+		}
+
+		/// <summary>
+		/// The destination tree's constructions, collected on first use; a destination without a tree has none.
+		/// </summary>
+		private ConstantList<ConstructionInTree> GetConstructionsInTree()
+		{
+			if (!_constructionsInTree.IsValid) {
+				_constructionsInTree = _destinationRootConstruction.HasValue
+					? _destinationRootConstruction.Value.SelectConstructionsInTree()
+					: ConstantList<ConstructionInTree>.Empty;
+			}
+
+			return _constructionsInTree;
 		}
 	}
 

@@ -34,23 +34,23 @@ namespace Eldeza.Constructions.CommandHandlers
         {
             // A found verdict always carries its group, so a null group is rejected.
             Argument.IsNull(group, nameof(group));
-            return new ConstructionVerdict<TGroup>(ConstructionVerdictKind.FoundInSourceTree, group);
+            return new ConstructionVerdict<TGroup>(ConstructionVerdictKind.FoundInSourceTree, new Optional<TGroup>(group));
         }
 
         /// <summary>
         /// Constructs a verdict indicating that the construction is found in the copied tree.
         /// </summary>
-        internal static ConstructionVerdict<TGroup> FoundInCopiedTree { get; } = new(ConstructionVerdictKind.FoundInCopiedTree, Optional.None);
+        internal static ConstructionVerdict<TGroup> FoundInCopiedTree { get; } = new(ConstructionVerdictKind.FoundInCopiedTree, Optional<TGroup>.None);
 
         /// <summary>
         /// Constructs a verdict indicating that the construction is not found in the copied tree.
         /// </summary>
-        internal static ConstructionVerdict<TGroup> NotFoundInCopiedTree { get; } = new(ConstructionVerdictKind.NotFoundInCopiedTree, Optional.None);
+        internal static ConstructionVerdict<TGroup> NotFoundInCopiedTree { get; } = new(ConstructionVerdictKind.NotFoundInCopiedTree, Optional<TGroup>.None);
 
         /// <summary>
         /// Constructs a verdict indicating that the construction is not found in the source tree.
         /// </summary>
-        internal static ConstructionVerdict<TGroup> NotFoundInSourceTree { get; } = new(ConstructionVerdictKind.NotFoundInSourceTree, Optional.None);
+        internal static ConstructionVerdict<TGroup> NotFoundInSourceTree { get; } = new(ConstructionVerdictKind.NotFoundInSourceTree, Optional<TGroup>.None);
 
         /// <summary>
         /// Checks the kind of the verdict.
@@ -61,5 +61,10 @@ namespace Eldeza.Constructions.CommandHandlers
         /// Checks the kind of the verdict.
         /// </summary>
         internal bool IsNotFoundInCopiedTree => _kind == ConstructionVerdictKind.NotFoundInCopiedTree;
+
+        /// <summary>
+        /// Gets the group of a construction found in the source tree; the other verdicts hold none.
+        /// </summary>
+        internal bool TryGetGroup([System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out TGroup group) => _group.TryGetValue(out group);
     }
 }

@@ -48,5 +48,15 @@ namespace Eldeza.Constructions.CommandHandlers
         /// Gets an instance without copied root constructions.
         /// </summary>
         internal static CopiedRoots None { get; } = new(ConstantSet<RepositoryObjectId>.Empty);
+
+        /// <summary>
+        /// Gets whether no root construction is copied.
+        /// </summary>
+        internal bool IsEmpty => _rootIds.Count == 0;
+
+        /// <summary>
+        /// Gets whether the construction is one of the copied roots, by its data object identifier as the roots are kept.
+        /// </summary>
+        internal bool Contains(ProductInstanceId constructionId) => _rootIds.Contains(constructionId.DataObjectId);
     }
 }

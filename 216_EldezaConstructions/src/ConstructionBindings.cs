@@ -49,7 +49,7 @@ public static class ConstructionBindings
     {
         Guard.ThrowIf.Argument.IsNull(hostProduct);
 
-        if (constructionId.IsEmpty())
+        if (!constructionId.IsValid)
         {
             errorDescription = Strings.BindingTargetIsEmpty;
             return false;
@@ -130,7 +130,7 @@ public static class ConstructionBindings
             }
 
             var constructionId = binding.Facade().ConstructionId;
-            if (constructionId.IsEmpty())
+            if (!constructionId.IsValid)
             {
                 continue;
             }
@@ -471,7 +471,7 @@ public static class ConstructionBindings
     {
         // The instance sits in a nested context and sees a non-empty binding that was written
         // outside that context.
-        return !instanceId.IsContextEmpty && !boundConstructionId.IsEmpty() &&
+        return !instanceId.IsContextEmpty && boundConstructionId.IsValid &&
                !HasBindingWrittenInCurrentContext(binding);
     }
 
@@ -479,7 +479,7 @@ public static class ConstructionBindings
         ReadOnlyProductInstancePredefinedFamily<IConstructionBinding> binding)
     {
         // The binding is written in this context, but an inner component has locked it.
-        return !instanceId.IsContextEmpty && !boundConstructionId.IsEmpty() &&
+        return !instanceId.IsContextEmpty && boundConstructionId.IsValid &&
                HasBindingWrittenInCurrentContext(binding) && !IsBindingEditable(binding);
     }
 

@@ -27,7 +27,7 @@ public sealed class ConstructionsClientCommandsPartBTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_project_s_resolver_sends_the_paste_s_sources_to_the_repository_for_analysis_which_has_no_handler_yet()
+    public async Task The_project_s_resolver_sends_the_paste_s_sources_to_the_repository_for_analysis_which_refuses_a_destination_not_in_it()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -35,9 +35,9 @@ public sealed class ConstructionsClientCommandsPartBTests : IDisposable
         var destination = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         var sources = ConstantList.Create(new CloneSourceInfo(new ProductInstanceOrFamilyId(NewInstance()), Shift(1)));
 
-        var refusal = await Assert.ThrowsAsync<CommandNotSupportedException>(() => Task.Run(() => resolver.Resolve(destination.ModelId, destination, sources)).WaitAsync(TimeSpan.FromSeconds(30)));
+        var refusal = await Task.Run(() => resolver.Resolve(destination.ModelId, destination, sources)).WaitAsync(TimeSpan.FromSeconds(30));
 
-        Assert.Contains(nameof(AnalyzeConstructionCloneSourcesCommand), refusal.Message);
+        Assert.False(refusal.TryGetValue(out _, out _));
         Assert.True(resolver.Resolve(destination.ModelId, destination, ConstantList<CloneSourceInfo>.Empty).TryGetValue(out var nothing, out _));
         Assert.Equal(0, nothing.Count);
     }

@@ -13,6 +13,10 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.ViewDocuments;
+using Eldeza.Functional;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -47,6 +51,33 @@ public sealed class ViewEntitiesPasteTests : IDisposable
         Assert.True(new Factory<IConcurrentDataCache<ISpaceDwgViewData>>().Create(project).TryGetCacheEntry(viewId.AsUntyped(), out var found));
         Assert.Same(entry, found);
         Assert.Equal(("Plan", room), (data!.Path.ViewName, Assert.IsAssignableFrom<IProductOwnedViewData>(data).ProductId));
+    }
+
+    [Fact]
+    public async Task The_analysis_of_a_paste_back_into_its_own_product_is_answered_and_leaves_the_pasted_sources_as_they_are()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductId room = default;
+        ProductInstanceId duct = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            room = product.Id;
+            duct = product.NewProductInstance(access.NewProduct()).Id;
+            viewId = NewSpaceView(product, "Plan").Id;
+        }, TransactionDescription.AddingProduct));
+        var sources = ConstantList.Create(new CloneSourceInfo(new ProductInstanceOrFamilyId(duct),
+            new TransformationMatrix(new Position3D(Meter.FromMeter(1), Meter.FromMeter(0), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis)));
+
+        // The cloner hands the pasted sources to the project's resolver, which asks 189's handler through the bus.
+        var resolver = new Factory<ICloneSourcesResolver>().Create(project);
+        var resolved = await Task.Run(() => resolver.Resolve(room.ModelId, viewId, sources)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(resolved.TryGetValue(out var pasted, out var message), message);
+        Assert.Equal(sources.AsReadOnly(), pasted.AsReadOnly());
     }
 
     public void Dispose()

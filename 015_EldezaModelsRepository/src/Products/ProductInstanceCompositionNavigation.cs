@@ -63,4 +63,46 @@ public static class ProductInstanceCompositionNavigation
 
         return composition.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance);
     }
+
+    /// <summary>
+    /// Finds the instance <paramref name="instanceId"/> nested in the top instance: the id's context path starts at the
+    /// top instance, each further step must be a direct nested instance of the previous one, and the instance itself a
+    /// direct nested instance of the last step.
+    /// </summary>
+    public static bool TryGetNestedInstance(
+        this IReadOnlyProductInstance topInstance,
+        ProductInstanceId instanceId,
+        [MaybeNullWhen(false)] out IReadOnlyProductInstance instance)
+    {
+        Guard.ThrowIf.Argument.IsNull(topInstance);
+        instance = null;
+        if (!instanceId.IsValid || instanceId.IsContextEmpty)
+        {
+            return false;
+        }
+
+        IReadOnlyProductInstanceComposition? composition = null;
+        foreach (RepositoryObjectId id in instanceId.ContextId.RootPathId.Forward())
+        {
+            if (composition is null)
+            {
+                if (!id.Equals(topInstance.Id.DataObjectId))
+                {
+                    return false;
+                }
+
+                composition = topInstance;
+                continue;
+            }
+
+            if (!composition.TryGetDirectNestedInstance(id, out IReadOnlyProductInstance? step))
+            {
+                return false;
+            }
+
+            composition = step;
+        }
+
+        return composition is not null && composition.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance);
+    }
 }

@@ -157,5 +157,91 @@ namespace Eldeza.Constructions.Resources
                 return ResourceManager.GetString("CyclicDependenceDetected", resourceCulture);
             }
         }
+
+        /// <summary>
+        /// Looks up a localized string similar to The construction to bind to is not given.
+        /// </summary>
+        internal static string BindingTargetIsEmpty {
+            get {
+                return ResourceManager.GetString("BindingTargetIsEmpty", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The construction to bind to is not in the host product's construction tree.
+        /// </summary>
+        internal static string BindingTargetIsNotInHostTree {
+            get {
+                return ResourceManager.GetString("BindingTargetIsNotInHostTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The object belongs to another product.
+        /// </summary>
+        internal static string ObjectBelongsToAnotherProduct {
+            get {
+                return ResourceManager.GetString("ObjectBelongsToAnotherProduct", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The binding is locked in an inner component.
+        /// </summary>
+        internal static string BindingLockedInInnerComponent {
+            get {
+                return ResourceManager.GetString("BindingLockedInInnerComponent", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The binding can be changed only where it is written.
+        /// </summary>
+        internal static string BindingChangeAllowedOnlyWhereWritten {
+            get {
+                return ResourceManager.GetString("BindingChangeAllowedOnlyWhereWritten", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to The object has no binding.
+        /// </summary>
+        internal static string ObjectHasNoBinding {
+            get {
+                return ResourceManager.GetString("ObjectHasNoBinding", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to A construction cannot be bound to a construction.
+        /// </summary>
+        internal static string BindingNotAllowedOnConstruction {
+            get {
+                return ResourceManager.GetString("BindingNotAllowedOnConstruction", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized string similar to An object with a construction tree cannot be bound to a construction.
+        /// </summary>
+        internal static string BindingNotAllowedOnInstanceWithTree {
+            get {
+                return ResourceManager.GetString("BindingNotAllowedOnInstanceWithTree", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        /// Formats a localized string similar to The owner {0} is bound to the construction {1}.
+        /// </summary>
+        internal static string OwnerIsBound(string ownerName, string constructionName) {
+            return string.Format(resourceCulture, ResourceManager.GetString("OwnerIsBound", resourceCulture)!, ownerName, constructionName);
+        }
+
+        /// <summary>
+        /// Formats a localized string similar to The owner {0} is bound to a removed construction.
+        /// </summary>
+        internal static string OwnerIsBoundToRemovedConstruction(string ownerName) {
+            return string.Format(resourceCulture, ResourceManager.GetString("OwnerIsBoundToRemovedConstruction", resourceCulture)!, ownerName);
+        }
     }
 }
