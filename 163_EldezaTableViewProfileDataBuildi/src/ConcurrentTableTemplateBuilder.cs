@@ -114,7 +114,7 @@ internal sealed class ConcurrentTableTemplateBuilder : IConcurrentTableTemplateB
 
         for (int sectionIndex = 0; sectionIndex < sectionCount; sectionIndex++)
         {
-            ITableTemplateRow[] sectionRows = PlaceByIndex(rowsBySection[sectionIndex], static row => row.IndexWithinSection);
+            ITableTemplateRow[] sectionRows = PlaceByIndex<ITableTemplateRow>(rowsBySection[sectionIndex], static row => row.IndexWithinSection);
 
             builder.Add(new TableTemplateSection(
                 sectionRows[0].SectionKind,

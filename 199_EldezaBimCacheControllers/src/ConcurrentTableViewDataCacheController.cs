@@ -9,7 +9,6 @@ using Eldeza.Bim.Descriptions;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
-using Eldeza.ModelsRepository.DataProvider.ProductProviders;
 using Eldeza.TableView.ProfileDataBuilding;
 
 namespace Eldeza.Bim.CacheControllers
