@@ -1,13 +1,23 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform;
 using Eldeza.CadTableView;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.BasicData.Tables;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.TableView;
+using Eldeza.TableView.DataVisualisation;
+using Eldeza.ViewDocuments;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.TableView.Render;
 using Prisarix.CadInterop.Objects.Database;
@@ -50,6 +60,51 @@ public sealed class CadTableViewTests : IDisposable
         filler.Fill(controller, modelSpaceId, Structure("D"), paging);
         var left = database.Get<DbBlockTableRecord>(modelSpaceId).NewIterator(skipErased: true).Select(id => database.Get<McTable>(id)).ToArray();
         Assert.Equal("D", Assert.Single(left).Content!.Sections.Single().Cells.Single().Text);
+    }
+
+    /// <summary>
+    /// 199's table view controllers in an open project: a table view showing a profile gets its content entry from the
+    /// controller, with the profile built of the profile product and the table template of its template families.
+    /// </summary>
+    [Fact]
+    public async Task A_table_view_s_content_holds_its_profile_and_the_template_built_of_the_profile_s_families()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
+        ViewId viewId = default;
+        ProductId profileId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var profile = access.NewNamedProduct("Ducts", null);
+            Assert.True(profile.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(ITableViewProfile))!, out _));
+            Assert.True(profile.TryAddPredefinedFamily<ITableTemplate>(out var root));
+            root.EditableFacade().SetProperty(t => t.DecimalSeparators, ",");
+            foreach (var (index, width) in new[] { (1, 20.0), (0, 30.0) })
+            {
+                profile.AddPredefinedFamily<ITableTemplateColumn>().EditableFacade().SetProperty(c => c.TemplateId, root.Id)
+                    .SetProperty(c => c.Index, index).SetProperty(c => c.Width, Millimeters(width));
+            }
+            profile.AddPredefinedFamily<ITableTemplateRow>().EditableFacade().SetProperty(r => r.TemplateId, root.Id)
+                .SetProperty(r => r.SectionKind, TableSectionKind.Data).SetProperty(r => r.Height, Millimeters(8));
+            profileId = profile.Id;
+            var view = access.NewProduct().NewView<ITableView>();
+            view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade().SetProperty(p => p.ProfileProductId, profileId);
+            viewId = view.Id;
+        }, TransactionDescription.AddingTableView));
+        var provider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
+
+        TableViewContent? content = null;
+        TableViewProfile? built = null;
+        TableTemplate? template = null;
+        Assert.True(SpinWait.SpinUntil(() => provider.GetContent(viewId).TryGetValue(out content) && content.CurrentProfile.TryGetData(out built)
+            && content.TableTemplate.TryGetData(out template), TimeSpan.FromSeconds(20)));
+        Assert.Equal(profileId.AsUntyped(), content!.CurrentProfile.Id);
+        Assert.Equal("Ducts", built!.Name);
+        Assert.Equal(",", template!.DecimalSeparators);
+        Assert.Equal(new[] { Millimeters(30), Millimeters(20) }, new[] { template.Columns[0].Width, template.Columns[1].Width });
+        Assert.Equal((1, TableSectionKind.Data), (template.Sections.Count, template.Sections[0].Kind));
     }
 
     public void Dispose()

@@ -11,7 +11,7 @@ namespace Eldeza.ModelsRepository.BasicData.Tables;
 /// </summary>
 [PredefinedFamily("8CF98C75-2E5E-47B9-8BC2-CA205D949502", "TableTemplate")]
 [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable)]
-public interface ITableTemplate : IMultipleFamilyFacade
+public interface ITableTemplate : ISingleFamilyFacade
 {
     [FamilyProperty("DefaultCellStyle", "DefaultCellStyle", "TableTemplate")]
     TableCellStyle DefaultCellStyle { get; }
