@@ -8,7 +8,7 @@ public static partial class CadPrimitivesFactory
     /// <summary>
     /// Makes the custom entity that takes the block entry once appended, by the host's factory.
     /// </summary>
-    public static DbNewEntity<T> CreateEntity<T>(DbBlockTableRecordEntry<T> entry) where T : CadDbEntityBase
+    public static DbNewEntity<T> CreateEntity<T>(this DbBlockTableRecordEntry<T> entry) where T : CadDbEntityBase
     {
         return Prisarix.CadInterop.Objects.CadPrimitivesFactory.CreateEntity(entry);
     }

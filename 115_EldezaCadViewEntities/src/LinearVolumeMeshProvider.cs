@@ -22,10 +22,10 @@ internal sealed partial class LinearVolumeMeshProvider : ILinearVolumeMeshProvid
         // if profiles are the same don't bother smoothing, because a contour on its own is quite simple but can create significant amount of geometry
         var inProfileContour = data.InProfile == data.OutProfile
             ? ProfileContour.Create(data.InProfile, data.InWidth, data.InHeight)
-            : ProfileContour.Create(data.InProfile, data.InWidth, data.InHeight, smoothnessLevel: SegmentsCount);
+            : ProfileContour.Create(data.InProfile, data.InWidth, data.InHeight, segmentsCount: SegmentsCount);
         var outProfileContour = data.InProfile == data.OutProfile
             ? ProfileContour.Create(data.OutProfile, data.OutWidth, data.OutHeight)
-            : ProfileContour.Create(data.OutProfile, data.OutWidth, data.OutHeight, smoothnessLevel: SegmentsCount);
+            : ProfileContour.Create(data.OutProfile, data.OutWidth, data.OutHeight, segmentsCount: SegmentsCount);
 
         // Both contours must have the same vertex count, because side faces pair vertex i of one
         // cap with vertex i of the other.

@@ -13,12 +13,15 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.Projection;
+using Eldeza.CadGeometryConverters;
 using Prisarix.CadInterop.Objects;
+using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using System;
 using System.Collections.Generic;
@@ -94,14 +97,14 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
 
         switch (associativeMoveResult)
         {
-            case MovementStatus.MoveOnExternalParent:
-            case MovementStatus.MoveOnGraphicSymbol:
+            case MovementStatus.MovingUnconnectedObject:
+            case MovementStatus.DataMissing:
                 _realLastMoveArgs = null;
                 return false;
             case MovementStatus.Success:
                 _realLastMoveArgs = new LastMoveArgs(in positionToMove, in offset);
                 break;
-            case MovementStatus.EmptyTransformation:
+            case MovementStatus.Invalid:
                 // If the associative move yields nothing now but an earlier preview succeeded, the
                 // last previewed position is committed, so the real objects end where the user
                 // last saw the preview. This only works while the drag has produced a fake move.
@@ -148,8 +151,8 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
 
         switch (movementStatus)
         {
-            case MovementStatus.MoveOnExternalParent:
-            case MovementStatus.MoveOnGraphicSymbol:
+            case MovementStatus.MovingUnconnectedObject:
+            case MovementStatus.DataMissing:
                 _fakeLastMoveArgs = null;
                 ResetFakeObjects(openService);
                 return false;
@@ -163,7 +166,7 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
 
                 _fakeLastMoveArgs = new LastMoveArgs(in positionToMove, in offset);
                 break;
-            case MovementStatus.EmptyTransformation:
+            case MovementStatus.Invalid:
                 // Once a preview has succeeded, an empty result leaves the existing preview copies
                 // as they are instead of replacing them with a rigid move.
                 if (WasACorrectMoveEarlier())
@@ -240,6 +243,28 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
                 using (schematicTraceEntity.ToCookie())
                 {
                     schematicTraceEntity.SetNewTraceData(transformedTrace);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Shows each joint's preview copy shifted by the joint's offset: a copy is drawn through its
+    /// local matrix, which becomes the offset's translation in drawing units (the offset in metres
+    /// times the drawing's scale).
+    /// </summary>
+    private void TransformJoints(OpenCadObjectService openService, ReadOnlyDictionary<ObjectId, TransformedJoint> joints, double dwgScale)
+    {
+        foreach (var (realObjectId, transformedJoint) in joints)
+        {
+            if (_fakeObjects.TryGetValue(realObjectId, out var fakeObject) &&
+                openService.TryOpen<SpaceRigidViewEntity>(fakeObject.Item1, OpenMode.ForWrite, out var fakeJoint))
+            {
+                using (fakeJoint.ToCookie())
+                {
+                    var shift = transformedJoint.Offset.ToCadVector(dwgScale);
+                    fakeJoint.LocalTransformMatrix = new CadMatrix3D(new CadPoint3D(shift.X, shift.Y, shift.Z),
+                        CadVector3D.XAxis, CadVector3D.YAxis, CadVector3D.ZAxis);
                 }
             }
         }
@@ -403,10 +428,10 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
         var selectedObjectIds = _selectionSet.GetOrConvertSelectionSet(openService);
 
         // Grips on a topmost graphic symbol never go through the associativity service; the caller
-        // handles them as an ordinary move.
+        // handles them as an ordinary move, as it does an unconnected object.
         if (_dwgViewDocumentObjectIdMap.TryGetViewRepresentationIfTopmost(gripOwnerId, out var viewRepresentation) && viewRepresentation is IGraphicSymbolViewRepresentation)
         {
-            return MovementStatus.MoveOnGraphicSymbol;
+            return MovementStatus.MovingUnconnectedObject;
         }
 
         var (transformedObjects, movementStatus) = _associativityObjectService.Move(selectedObjectIds, in positionToMove, in offset);
@@ -415,14 +440,14 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
         {
             case MovementStatus.Success:
                 break;
-            case MovementStatus.MoveOnExternalParent:
-            case MovementStatus.MoveOnGraphicSymbol:
-                // When the associative move is refused, every selected instance is moved rigidly
+            case MovementStatus.MovingUnconnectedObject:
+                // When the selection is not connected, every selected instance is moved rigidly
                 // by the offset as a joint, and the result still runs through the single-joint
                 // check below.
                 transformedObjects = MoveAllAsJoints(selectedObjectIds, in offset);
                 break;
-            case MovementStatus.EmptyTransformation:
+            case MovementStatus.Invalid:
+            case MovementStatus.DataMissing:
                 return movementStatus;
             default:
                 throw new ArgumentOutOfRangeException(nameof(movementStatus), movementStatus, null);
@@ -431,12 +456,12 @@ sealed partial class AssociativityTransformObjectSession : IAssociativityTransfo
         var transformedTraces = ConvertTransformedObjects(transformedObjects.Traces, trace => new(trace.Id));
         var transformedJoints = ConvertTransformedObjects(transformedObjects.Joints, joint => joint.Id);
 
-        // A selection that resolves to a single joint and no traces counts as a graphic-symbol
+        // A selection that resolves to a single joint and no traces counts as an unconnected
         // move, so the caller falls back to the plain grip behaviour instead of an associative
         // move.
         if (transformedTraces.Count == 0 && transformedJoints.Count == 1)
         {
-            return MovementStatus.MoveOnGraphicSymbol;
+            return MovementStatus.MovingUnconnectedObject;
         }
 
         transformCadObjectsData = new(transformedTraces, transformedJoints);

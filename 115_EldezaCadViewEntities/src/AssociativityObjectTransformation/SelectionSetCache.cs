@@ -43,7 +43,7 @@ internal sealed partial class SelectionSetCache {
     /// </summary>
     public ReadOnlyList<ProductInstanceOrFamilyId> GetOrConvertSelectionSet(OpenCadObjectService openService) {
         if (_cached) {
-            return _cache!;
+            return _cache!.Value;
         }
 
         var list = ConvertSelectionSet(openService, out var cache);
