@@ -122,7 +122,7 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
     /// <summary>
     /// The graph of the given traces, each connected to its joints at the joints' places.
     /// </summary>
-    private static TracesGraph Graph(params (Trace Trace, Joint[] Joints)[] edges)
+    internal static TracesGraph Graph(params (Trace Trace, Joint[] Joints)[] edges)
     {
         var joints = edges.SelectMany(edge => edge.Joints).Distinct().ToArray();
         return new TracesGraph(
@@ -138,21 +138,21 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
 
     private static ProductInstanceId NewInstance() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
 
-    private static Position3D P(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+    internal static Position3D P(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
 
-    private static SpaceVector V(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+    internal static SpaceVector V(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
 
     private static ConnectionPointParameters Connection(Position3D position) =>
         new(new TransformationMatrix(position, new(1, 0, 0), new(0, 1, 0), new(0, 0, 1)), PipeProfileType.Ellipse,
             Length.CreateOrThrow(Meter.FromMeter(0.2)), Length.CreateOrThrow(Meter.FromMeter(0.2)), 0);
 
-    private sealed record Joint(ProductInstanceId Id, Position3D Position) : IJointNode
+    internal sealed record Joint(ProductInstanceId Id, Position3D Position) : IJointNode
     {
         public IEnumerable<ProductInstanceId> LinkedObjects => new[] { Id };
         public int LinkedObjectCount => 1;
     }
 
-    private sealed record Trace(ProductInstanceId Id, Position3D BeginAxis, Position3D EndAxis) : ITraceNode
+    internal sealed record Trace(ProductInstanceId Id, Position3D BeginAxis, Position3D EndAxis) : ITraceNode
     {
         public ConnectionPointParameters BeginTrace => Connection(BeginAxis);
         public ConnectionPointParameters EndTrace => Connection(EndAxis);
@@ -168,7 +168,7 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
     /// <summary>
     /// The view's product as the product cache holds it.
     /// </summary>
-    private sealed record Product(InstanceId Id) : IProductData, IProductName
+    internal sealed record Product(InstanceId Id) : IProductData, IProductName
     {
         public IProductName ProductName => this;
         public string Name => "Model";

@@ -115,7 +115,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
     /// An instance of a level's product placed at the point in another product; its data as 199's product instance cache
     /// controller makes it, its level's entry as the project's drawable data creator makes it.
     /// </summary>
-    private static (IDataCacheEntry<IDrawableObjectData> Instance, ILevel Level) LevelInstance(IAsyncNestedLifetime project, Position3D point)
+    internal static (IDataCacheEntry<IDrawableObjectData> Instance, ILevel Level) LevelInstance(IAsyncNestedLifetime project, Position3D point)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         ProductInstanceId id = default;
