@@ -12,6 +12,11 @@ using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.AssociativityObjectTransformation;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Basic.Events.Moving;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
@@ -19,7 +24,9 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Xunit;
 using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
@@ -27,9 +34,10 @@ using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the view document's
-/// associativity service opens the session over the selection, the drag previews the product moved and its connected duct
-/// stretched in the drawing, the drop moves the real objects, and the session's close takes the preview away. The
+/// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the drag's start opens the view
+/// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
+/// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
+/// schematic trace, and the session's close takes the preview away. The
 /// product list and the traces graph are pushed into their caches as 199's controllers would fill them.
 /// </summary>
 public sealed class GripAssociativeMoveSessionTests : IDisposable
@@ -37,29 +45,13 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_grip_drag_on_a_drawn_product_previews_it_moved_with_its_duct_stretched_and_the_drop_moves_them()
+    public async Task A_drag_previews_the_product_moved_and_its_duct_stretched_and_the_session_s_close_erases_the_preview()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var model = new ModelId(Guid.NewGuid());
-        var viewId = new ViewId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
-        var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
-        var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
-        var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
-        var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
-        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
-            new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));
-        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(modelProduct,
-            Graph((new Trace(new ProductInstanceId(duct.Id.DataObjectId), P(0, 0), P(2, 0)), new[] { new Joint(new ProductInstanceId(product.Id.DataObjectId), P(2, 0)) })));
-        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
-            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
-        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
-        attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
-        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
+        var environment = Environment(application);
+        var (document, service, product, productEntity, _) = ProductAndDuctDrawn(application, project, environment);
         var openService = environment.OpenCadObjectService;
-        var service = attached.AssociativityCadObjectService;
 
         var drawn = ModelSpace(environment, document);
         service.OpenSession(new SelectedObjectIdsCollection([productEntity]));
@@ -74,9 +66,36 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
             Assert.Equal(new CadPoint3D(1, 1, 0), copyCookie.Object.LocalTransformMatrix.Origin);
         }
 
-        Assert.True(service.GetSession().TryTransformRealObjects(openService, product.Id, P(2, 0), V(1, 1)));
         service.CloseSession(openService);
         Assert.Empty(ModelSpace(environment, document).Intersect(preview));
+    }
+
+    [Fact]
+    public async Task A_grip_of_a_drawn_product_dragged_on_the_host_moves_the_product_and_stretches_its_duct()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
+        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
+        var environment = Environment(application);
+        var (document, _, product, productEntity, scale) = ProductAndDuctDrawn(application, project, environment);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
+
+        using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
+        {
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.Start);
+            var grip = entity.Object.GetCustomGripPoints(1, 1, new CadVector3D(0, 0, 1), 0)
+                .Single(g => ((CustomGripDataMediator)g).GripPoint.Equals(new CadPoint3D(2 * scale, 0, 0)));
+            entity.Object.MoveGripPointsAt([grip], new CadVector3D(scale, scale, 0), 0);
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.End);
+        }
+
+        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var joint = Assert.Single(moved.Joints);
+        Assert.Equal((product.Id, V(1, 1)), (joint.Id.AsUntyped(), joint.Offset));
+        var trace = Assert.Single(moved.Traces);
+        Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
     }
 
     public void Dispose()
@@ -87,10 +106,57 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         }
     }
 
+    /// <summary>
+    /// A product and its duct drawn into a view opened and attached on the host; the view's model's product in the
+    /// product list and its traces graph (the duct from (0, 0) to (2, 0), ending at the product) in their caches.
+    /// </summary>
+    private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,
+        ObjectId ProductEntity, double Scale) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
+    {
+        var model = new ModelId(Guid.NewGuid());
+        var viewId = new ViewId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
+        var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
+        var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
+        var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
+        var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
+        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
+            new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));
+        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(modelProduct,
+            Graph((new Trace(new ProductInstanceId(duct.Id.DataObjectId), P(0, 0), P(2, 0)), new[] { new Joint(new ProductInstanceId(product.Id.DataObjectId), P(2, 0)) })));
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
+        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
+        attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
+        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
+        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault());
+    }
+
+    private static CadEnvironment Environment(StartedApplication application) =>
+        new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+
     private static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
     {
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
         return modelSpace.Object.NewIterator().ToArray();
+    }
+
+    /// <summary>
+    /// Catches the associative moves the session publishes when a drag is dropped.
+    /// </summary>
+    private sealed class AssociativeMoveCatcher : IConcurrentEventSubscriber<object, AssociativeMoveSpaceObjectEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<TransformedObjects> First { get; } = new();
+
+        public Task OnRaise(EventPack<AssociativeMoveSpaceObjectEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs.TransformedObjects);
+            }
+
+            return Task.CompletedTask;
+        }
     }
 }

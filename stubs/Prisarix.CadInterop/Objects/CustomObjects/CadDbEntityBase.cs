@@ -76,6 +76,11 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
             SubMoveGripPointsAt(CreateGraphicController(), gripAppData, offset, bitFlags);
 
         /// <summary>
+        /// The host's drag notice, given when a grip or move drag of the entity starts and when it ends or is aborted.
+        /// </summary>
+        public void NotifyDragStatus(EntityDragStatus status) => DragStatus(CreateGraphicController(), status);
+
+        /// <summary>
         /// The layer the entity is on.
         /// </summary>
         public ObjectId LayerId() => _layerId;
