@@ -7,6 +7,7 @@ using Eldeza.CachelessDataCacheEntryBuilding;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadCommands;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.AssociativityObjectTransformation;
@@ -50,7 +51,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var environment = Environment(application);
-        var (document, service, product, productEntity, _) = ProductAndDuctDrawn(application, project, environment);
+        var (document, service, product, productEntity, _, _) = ProductAndDuctDrawn(application, project, environment);
         var openService = environment.OpenCadObjectService;
 
         var drawn = ModelSpace(environment, document);
@@ -79,7 +80,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
         var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
         var environment = Environment(application);
-        var (document, _, product, productEntity, scale) = ProductAndDuctDrawn(application, project, environment);
+        var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
         document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
 
         using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
@@ -98,6 +99,29 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
     }
 
+    [Fact]
+    public async Task The_associative_move_command_run_on_a_drawn_product_moves_it_and_stretches_its_duct_and_erases_its_preview_copy()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
+        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
+        var environment = Environment(application);
+        var (document, _, product, productEntity, scale, parameters) = ProductAndDuctDrawn(application, project, environment);
+        var drawn = ModelSpace(environment, document);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
+        application.Host.InputManager.Answer(new CadPoint3D(2 * scale, 0, 0));
+        application.Host.InputManager.Answer(new CadPoint3D(3 * scale, scale, 0));
+
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+
+        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((product.Id, V(1, 1)), (Assert.Single(moved.Joints).Id.AsUntyped(), moved.Joints[0].Offset));
+        Assert.Equal((P(0, 1), P(3, 1)), (Assert.Single(moved.Traces).BeginAxis, moved.Traces[0].EndAxis));
+        Assert.Equal(drawn, ModelSpace(Environment(application), document));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -111,7 +135,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     /// product list and its traces graph (the duct from (0, 0) to (2, 0), ending at the product) in their caches.
     /// </summary>
     private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,
-        ObjectId ProductEntity, double Scale) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
+        ObjectId ProductEntity, double Scale, ProjectDocumentCommandParameters Parameters) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
     {
         var model = new ModelId(Guid.NewGuid());
         var viewId = new ViewId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
@@ -129,7 +153,8 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
         attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
         Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
-        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault());
+        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault(),
+            new ProjectDocumentCommandParameters(document, viewId, view, CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct))));
     }
 
     private static CadEnvironment Environment(StartedApplication application) =>
