@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.AssociativityObjects;
+using Eldeza.CachelessDataCacheEntryBuilding;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadCommands;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.CadViewEntities.AssociativityObjectTransformation;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Basic.Events.Moving;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.CustomObjects;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Xunit;
+using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the drag's start opens the view
+/// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
+/// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
+/// schematic trace, and the session's close takes the preview away. The
+/// product list and the traces graph are pushed into their caches as 199's controllers would fill them.
+/// </summary>
+public sealed class GripAssociativeMoveSessionTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_drag_previews_the_product_moved_and_its_duct_stretched_and_the_session_s_close_erases_the_preview()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var environment = Environment(application);
+        var (document, service, product, productEntity, _, _) = ProductAndDuctDrawn(application, project, environment);
+        var openService = environment.OpenCadObjectService;
+
+        var drawn = ModelSpace(environment, document);
+        service.OpenSession(new SelectedObjectIdsCollection([productEntity]));
+        Assert.True(service.GetSession().TryTransformFakeObjects(openService, document.Database, product.Id, P(2, 0), V(1, 1), 1));
+
+        var preview = ModelSpace(environment, document).Except(drawn).ToArray();
+        Assert.Equal(2, preview.Length);
+        Assert.Contains(preview, id => openService.TryOpen(id, OpenMode.ForRead, out SchematicTraceEntity? _));
+        var copy = preview.Single(id => openService.TryOpen(id, OpenMode.ForRead, out SpaceRigidViewEntity? _));
+        using (var copyCookie = openService.OpenOrThrow<SpaceRigidViewEntity>(copy, OpenMode.ForRead))
+        {
+            Assert.Equal(new CadPoint3D(1, 1, 0), copyCookie.Object.LocalTransformMatrix.Origin);
+        }
+
+        service.CloseSession(openService);
+        Assert.Empty(ModelSpace(environment, document).Intersect(preview));
+    }
+
+    [Fact]
+    public async Task A_grip_of_a_drawn_product_dragged_on_the_host_moves_the_product_and_stretches_its_duct()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
+        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
+        var environment = Environment(application);
+        var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
+
+        using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
+        {
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.Start);
+            var grip = entity.Object.GetCustomGripPoints(1, 1, new CadVector3D(0, 0, 1), 0)
+                .Single(g => ((CustomGripDataMediator)g).GripPoint.Equals(new CadPoint3D(2 * scale, 0, 0)));
+            entity.Object.MoveGripPointsAt([grip], new CadVector3D(scale, scale, 0), 0);
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.End);
+        }
+
+        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var joint = Assert.Single(moved.Joints);
+        Assert.Equal((product.Id, V(1, 1)), (joint.Id.AsUntyped(), joint.Offset));
+        var trace = Assert.Single(moved.Traces);
+        Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
+    }
+
+    [Fact]
+    public async Task The_associative_move_command_run_on_a_drawn_product_moves_it_and_stretches_its_duct_and_erases_its_preview_copy()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
+        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
+        var environment = Environment(application);
+        var (document, _, product, productEntity, scale, parameters) = ProductAndDuctDrawn(application, project, environment);
+        var drawn = ModelSpace(environment, document);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
+        application.Host.InputManager.Answer(new CadPoint3D(2 * scale, 0, 0));
+        application.Host.InputManager.Answer(new CadPoint3D(3 * scale, scale, 0));
+
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+
+        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((product.Id, V(1, 1)), (Assert.Single(moved.Joints).Id.AsUntyped(), moved.Joints[0].Offset));
+        Assert.Equal((P(0, 1), P(3, 1)), (Assert.Single(moved.Traces).BeginAxis, moved.Traces[0].EndAxis));
+        Assert.Equal(drawn, ModelSpace(Environment(application), document));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// A product and its duct drawn into a view opened and attached on the host; the view's model's product in the
+    /// product list and its traces graph (the duct from (0, 0) to (2, 0), ending at the product) in their caches.
+    /// </summary>
+    private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,
+        ObjectId ProductEntity, double Scale, ProjectDocumentCommandParameters Parameters) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
+    {
+        var model = new ModelId(Guid.NewGuid());
+        var viewId = new ViewId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
+        var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
+        var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
+        var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
+        var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
+        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
+            new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));
+        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(modelProduct,
+            Graph((new Trace(new ProductInstanceId(duct.Id.DataObjectId), P(0, 0), P(2, 0)), new[] { new Joint(new ProductInstanceId(product.Id.DataObjectId), P(2, 0)) })));
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
+        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
+        attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
+        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
+        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault(),
+            new ProjectDocumentCommandParameters(document, viewId, view, CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct))));
+    }
+
+    private static CadEnvironment Environment(StartedApplication application) =>
+        new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+
+    private static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
+    {
+        using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+        using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+        return modelSpace.Object.NewIterator().ToArray();
+    }
+
+    /// <summary>
+    /// Catches the associative moves the session publishes when a drag is dropped.
+    /// </summary>
+    private sealed class AssociativeMoveCatcher : IConcurrentEventSubscriber<object, AssociativeMoveSpaceObjectEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<TransformedObjects> First { get; } = new();
+
+        public Task OnRaise(EventPack<AssociativeMoveSpaceObjectEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs.TransformedObjects);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}
