@@ -13,7 +13,11 @@ public interface IInstanceDescriptionForGraphicsDrawing : IProductInstanceDescri
 {
     Presence<ISpaceGraphicModel> SpaceGraphicModelPresence { get; }
 
-    ICurrentSystemSelection CurrentSystemSelection { get; }
+    /// <summary>
+    /// Null for an instance no system selection is attached to (175 attaches one only to named
+    /// instances in a project with systems), which is drawn all the same.
+    /// </summary>
+    ICurrentSystemSelection? CurrentSystemSelection { get; }
 
     /// <summary>
     /// Each list entry is wrapped in Presence separately, so the list may hold any number of

@@ -19,6 +19,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
             : base(eventPublisher)
         {
             Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            // As its own cache access (no controller of it is built), an entry asked for is made here and stays empty.
+            DataCacheEntryRequested += args => EnsureCacheEntryCreated(args.Id);
         }
 
         /// <summary>

@@ -12,6 +12,8 @@ internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCa
     public ConcurrentVisibilityByFamiliesDataCache(IConcurrentEventPublisher eventPublisher) : base(eventPublisher)
     {
         Guard.ThrowIf.Argument.IsNull(eventPublisher);
+        // As its own cache access (no controller of it is built), an entry asked for is made here and stays empty.
+        DataCacheEntryRequested += args => EnsureCacheEntryCreated(args.Id);
     }
 
     /// <summary>
