@@ -20,16 +20,13 @@ public sealed class ApiConnectionPointFactory
                  .Where(product => product.IsConnectionPointProduct());
 
     /// <summary>
-    /// The name must be non-empty. The product name is unlocked so it can be edited later, and the
+    /// The name must be non-empty (this version's product name is always locked, so it is not unlocked), and the
     /// graphic model and connection point families are added; adding either one throws if it fails.
     /// </summary>
     public Products.IProduct CreateConnectionPointProduct(RepositoryWriteAccess access, string name)
     {
         Guard.ThrowIf.Argument.IsNullOrEmpty(name, nameof(name));
         Products.IProduct product = access.NewNamedProduct(name, null);
-        product.GetPredefinedFamilyOrThrow<BasicData.IProductName>()
-               .EditableFacade()
-               .SetUnlock(productName => productName.Name, true);
         product.AddFamilyOrThrow<BasicData.ISpaceGraphicModel>();
         product.AddFamilyOrThrow<BasicData.ISpaceConnectionPoint>();
         return product;

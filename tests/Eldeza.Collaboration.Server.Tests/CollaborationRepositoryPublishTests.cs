@@ -6,7 +6,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Api.CollaborationRepository;
 using Eldeza.Api.CollaborationRepository.Extensibility;
+using Eldeza.Api.Model;
+using Eldeza.Api.Model.Graphic;
 using Eldeza.Api.Model.Output;
+using Eldeza.Api.CollaborationRepository.Reading;
+using Eldeza.CommonValueObjects;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.Products;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Serialization;
 using Eldeza.Collaboration.Serialization.OperationSerializers;
@@ -22,8 +30,8 @@ namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
     /// 049: a collaboration repository built by <see cref="CollaborationRepositoryBuilder" />, prepared from a project on
-    /// the collaboration server (033) started by the test, and read back. (Publishing an exchange model stops at the
-    /// public API's scope, which holds no repeater provider or graphic cutting configurators: README.)
+    /// the collaboration server (033) started by the test, and read back; an exchange model (016) published into it is
+    /// pushed to the server and read back from another copy of the repository.
     /// </summary>
     public sealed class CollaborationRepositoryPublishTests
     {
@@ -37,19 +45,8 @@ namespace Eldeza.Collaboration.Server.Tests
             var url = StartedUrl(out var server, dataFolder);
             using (server)
             {
-                var main = new Branch(new BranchId(), "main");
-                var transaction = new Transaction(new[] { new NewModelOperation(new ModelId(Guid.NewGuid())) }, new TransactionId(), TransactionDescription.Commit);
-                var client = new CollaborationVCSClient(new ConcurrentHttpClientProvider(), new ConcurrentBinaryDataStreamFactory(),
-                    new BranchesSerializer(), new CommitsSerializer(), Transactions,
-                    new ProjectConfiguration(false, dataFolder, "local", collaborationProjectConfiguration:
-                        new CollaborationProjectConfiguration(false, url, "shared")));
-                await client.PostBranchesAsync("shared", new[] { main }, default);
-                await client.PostTransactionsAsync("shared", new[] { transaction }, default);
-                await client.PostCommitsAsync("shared", new[] { new Commit(new CommitId(), CommitId.EmptyId, main.Id, new[] { transaction.Id }, "start", null) }, default);
-
-                var repository = new CollaborationRepositoryBuilder()
-                    .UseRepositoryCachePathProvider(new CachePaths(Directory.CreateTempSubdirectory().FullName))
-                    .Build();
+                await SeedMainBranch(url, dataFolder);
+                var repository = NewRepository();
                 var location = new RepositoryLocation(url, "shared", "main");
 
                 // The first call makes the local copy, attaches it to the server, pulls and checks out the branch's
@@ -63,6 +60,64 @@ namespace Eldeza.Collaboration.Server.Tests
                 Assert.False(refused.Succeeded);
                 Assert.Contains(refused.Diagnostics, d => d.Message.Contains("'feature'"));
             }
+        }
+
+        [Fact]
+        public async Task An_exchange_model_published_into_the_repository_is_pushed_and_read_back_from_another_copy()
+        {
+            var dataFolder = Directory.CreateTempSubdirectory().FullName;
+            var url = StartedUrl(out var server, dataFolder);
+            using (server)
+            {
+                await SeedMainBranch(url, dataFolder);
+                var location = new RepositoryLocation(url, "shared", "main");
+                var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+                var duct = builder.NewLinearProduct(Mm(2500), LinearProfile.Rectangle(Mm(400), Mm(200)));
+                var segment = builder.NewProduct();
+                segment.NewProductInstance(duct);
+                builder.GraphicsBuilder.AddGraphicToProductAsInstance(segment, new MeshGraphic(
+                    new[] { Position(0, 0, 0), Position(0.4, 0, 0), Position(0, 0.2, 2.5) }, new[] { 0, 1, 2 }, Color.FromSRgb(0, 0, 255, 255)));
+                var model = builder.Build().ValueOrThrow();
+
+                var published = NewRepository().Publish(location, model);
+
+                AssertSucceeded(published);
+                Assert.Equal(PublishState.Pushed, published.Value.State);
+                var read = NewRepository().OpenReadSession(location);
+                AssertSucceeded(read);
+                using (read.Value)
+                    Assert.Equal(1, read.Value.Read(new LinearVolumesReader()));
+            }
+        }
+
+        private static ICollaborationRepository NewRepository() => new CollaborationRepositoryBuilder()
+            .UseRepositoryCachePathProvider(new CachePaths(Directory.CreateTempSubdirectory().FullName))
+            .Build();
+
+        /// <summary>The server's project "shared" with a branch "main" holding one commit of a new model.</summary>
+        private static async Task SeedMainBranch(string url, string dataFolder)
+        {
+            var main = new Branch(new BranchId(), "main");
+            var transaction = new Transaction(new[] { new NewModelOperation(new ModelId(Guid.NewGuid())) }, new TransactionId(), TransactionDescription.Commit);
+            var client = new CollaborationVCSClient(new ConcurrentHttpClientProvider(), new ConcurrentBinaryDataStreamFactory(),
+                new BranchesSerializer(), new CommitsSerializer(), Transactions,
+                new ProjectConfiguration(false, dataFolder, "local", collaborationProjectConfiguration:
+                    new CollaborationProjectConfiguration(false, url, "shared")));
+            await client.PostBranchesAsync("shared", new[] { main }, default);
+            await client.PostTransactionsAsync("shared", new[] { transaction }, default);
+            await client.PostCommitsAsync("shared", new[] { new Commit(new CommitId(), CommitId.EmptyId, main.Id, new[] { transaction.Id }, "start", null) }, default);
+        }
+
+        private static Length Mm(double value) => Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
+
+        private static Position3D Position(double x, double y, double z) =>
+            new(ValueObjectsAccess.Meter.FromMeter(x), ValueObjectsAccess.Meter.FromMeter(y), ValueObjectsAccess.Meter.FromMeter(z));
+
+        /// <summary>The number of the repository's products that hold a linear volume.</summary>
+        private sealed class LinearVolumesReader : IEldezaReader<int>
+        {
+            public int Read(IEldezaReadContext context) =>
+                context.ReadAccess.GetProducts().Count(product => product.ContainsPredefinedFamilies<ILinearVolume>());
         }
 
         private static void AssertSucceeded<T>(OperationResult<T> result) =>

@@ -72,7 +72,7 @@ namespace Eldeza.Api.Repository.Components
 
 		private IEldezaTypesProvider TypesProvider { get; }
 
-		private IAttributedInstanceFactory InstanceFactory { get; }
+		private ScopeInstanceFactory InstanceFactory { get; }
 
 		/// <summary>
 		/// Passing null as the parent makes this scope the root. (The data stream factory opens
@@ -247,6 +247,17 @@ namespace Eldeza.Api.Repository.Components
 			Register<IProductInstanceComparer>(() => new ProductInstanceComparer(Resolve<IConcurrentFamilyFacadeFieldIdProvider>()));
 
 			Register<IMergeController>(() => new NotImplementedMergeController());
+
+			// The repeater provider and the cutting configurators the publishing of exchange models asks for; the clone
+			// service the provider clones repeated instances with is built as the plug-in registers it (ScopeInstanceFactory).
+			Register<ISpaceObjectCloneService>(() => InstanceFactory.Create<SpaceObjectCloneService>());
+
+			Register<IRepeaterProvider>(() => new RepeaterProvider(Resolve<ISpaceObjectCloneService>(),
+																	Resolve<IProductInstanceComparer>()));
+
+			Register<IConcurrentMeshCuttingConfigurator>(() => new ConcurrentMeshCuttingConfigurator());
+
+			Register<IConcurrentParametricGraphicCuttingConfigurator>(() => new ConcurrentParametricGraphicCuttingConfigurator());
 
 			// Once sealed, no further Register call may follow. Any service added later has to be
 			// placed above this line.

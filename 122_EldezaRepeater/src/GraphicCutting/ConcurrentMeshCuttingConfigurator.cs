@@ -59,14 +59,14 @@ namespace Eldeza.Repeater.GraphicCutting
             GetTransformationAndMesh(IProductInstance graphicProductInstance)
         {
             var graphicModel = graphicProductInstance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>();
-            ProductInstancePredefinedFamily<IStaticGraphicBase> cutMesh;
+            ProductInstancePredefinedFamily<IStaticGraphicBase>? cutMesh;
             //Выбираем из существующих подклассов первый попавшийся и проставляем свойства в него для того, чтобы обрезать подобъект
             if (!graphicProductInstance.TryGetStaticGraphicsBase(out cutMesh))
             {
                 throw new InvalidOperationException($"Single family {typeof(IStaticGraphicBase)} does not exist");
             }
             
-            return (graphicModel, cutMesh);
+            return (graphicModel, cutMesh.Value);
         }
         
 
@@ -112,20 +112,20 @@ namespace Eldeza.Repeater.GraphicCutting
 
         private static TransformationMatrix GetInvertedMeshTransform(ProductInstancePredefinedFamily<IStaticGraphicBase> meshFamily, ISpaceGraphicModel meshInstanceGraphicModel)
         {
-            // The composite is graphic model transform times mesh transform, and it is inverted as
-            // a whole, so it must be invertible.
-            return  (meshInstanceGraphicModel.Transformation * meshFamily.Facade().Transformation).Inverse();
+            // The mesh's vertices stand in its graphic model's frame (the static graphic has no transformation of its
+            // own), so that transform is inverted, and it must be invertible.
+            return meshInstanceGraphicModel.Transformation.Inverse();
         }
 
         private static void SetCutDirection(IFamilyFacadePropertiesSetter<IStaticGraphicBase> meshPropertiesSetter, TransformationMatrix invertedMeshTransform)
         {
-            meshPropertiesSetter.SetProperty(spaceMesh => spaceMesh.CutDirection, invertedMeshTransform.ZAxis());
+            meshPropertiesSetter.SetProperty(spaceMesh => spaceMesh.CutDirection, invertedMeshTransform.ZAxis);
         }
         
         private static void SetCutStart(IFamilyFacadePropertiesSetter<IStaticGraphicBase> meshPropertiesSetter, TransformationMatrix invertedMeshTransform, Meter cutStartOffset)
         {
             //Устанавливаем начало обрезания
-            meshPropertiesSetter.SetProperty(spaceMesh => spaceMesh.CutStart, PositionAlongVector(invertedMeshTransform.ZAxis(), invertedMeshTransform.Translation) + cutStartOffset);
+            meshPropertiesSetter.SetProperty(spaceMesh => spaceMesh.CutStart, PositionAlongVector(invertedMeshTransform.ZAxis, invertedMeshTransform.Translation) + cutStartOffset);
         }
 
         private static Meter PositionAlongVector(Vector3 vector, Position3D point)
