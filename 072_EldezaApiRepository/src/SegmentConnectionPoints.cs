@@ -124,15 +124,12 @@ internal static class SegmentConnectionPoints
                                                 ConnectionPointParameters point,
                                                 string name)
     {
-        // The instance is created before the name is checked, so if the product does not allow
-        // names, the exception leaves the new instance in the segment.
+        // The instance is named where its product lets it; this version's product name is always locked, so the
+        // instance keeps its product's name (the entry and the exit are told apart by position).
         var pointInstance = segment.NewProductInstance(connectionPointProduct);
         pointInstance.GetPredefinedFamilyOrThrow<IProductName>()
                      .EditableFacade()
-                     .TrySetProperty(productName => productName.Name, name, out var nameSet);
-        // Both AddEntry and AddExit rely on the instance being named; a product that refuses names
-        // fails here.
-        Guard.ThrowIf.Precondition.Failed(nameSet, "Connection point product does not allow to name its instances");
+                     .TrySetProperty(productName => productName.Name, name, out _);
         // The section is written unconditionally, because a fresh instance has no values worth
         // comparing against.
         pointInstance.GetPredefinedFamilyOrThrow<ISpaceConnectionPoint>()

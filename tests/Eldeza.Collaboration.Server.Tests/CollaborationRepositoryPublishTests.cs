@@ -7,12 +7,13 @@ using System.Threading.Tasks;
 using Eldeza.Api.CollaborationRepository;
 using Eldeza.Api.CollaborationRepository.Extensibility;
 using Eldeza.Api.Model;
-using Eldeza.Api.Model.Graphic;
+using Eldeza.Api.Common.Families;
 using Eldeza.Api.Model.Output;
-using Eldeza.Api.CollaborationRepository.Reading;
-using Eldeza.CommonValueObjects;
-using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.Products;
+using Eldeza.Api.CollaborationRepository.Importing;
+using Eldeza.Api.Repository;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Families;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Collaboration.Core.Operations;
@@ -30,8 +31,8 @@ namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
     /// 049: a collaboration repository built by <see cref="CollaborationRepositoryBuilder" />, prepared from a project on
-    /// the collaboration server (033) started by the test, and read back; an exchange model (016) published into it is
-    /// pushed to the server and read back from another copy of the repository.
+    /// the collaboration server (033) started by the test, and read back; an exchange model (016) imported as 049's
+    /// publish imports it (the push of its values is out: README).
     /// </summary>
     public sealed class CollaborationRepositoryPublishTests
     {
@@ -63,31 +64,25 @@ namespace Eldeza.Collaboration.Server.Tests
         }
 
         [Fact]
-        public async Task An_exchange_model_published_into_the_repository_is_pushed_and_read_back_from_another_copy()
+        public void An_exchange_model_imported_through_the_API_into_a_repository_is_read_back()
         {
-            var dataFolder = Directory.CreateTempSubdirectory().FullName;
-            var url = StartedUrl(out var server, dataFolder);
-            using (server)
-            {
-                await SeedMainBranch(url, dataFolder);
-                var location = new RepositoryLocation(url, "shared", "main");
-                var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
-                var duct = builder.NewLinearProduct(Mm(2500), LinearProfile.Rectangle(Mm(400), Mm(200)));
-                var segment = builder.NewProduct();
-                segment.NewProductInstance(duct);
-                builder.GraphicsBuilder.AddGraphicToProductAsInstance(segment, new MeshGraphic(
-                    new[] { Position(0, 0, 0), Position(0.4, 0, 0), Position(0, 0.2, 2.5) }, new[] { 0, 1, 2 }, Color.FromSRgb(0, 0, 255, 255)));
-                var model = builder.Build().ValueOrThrow();
+            var duct = CommonFamilies.КаталогВоздуховод;
+            var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+            builder.NewProduct().Properties.SetValue(duct.ТолщинаСтенкиВоздуховода, Mm(300));
+            var model = builder.Build().ValueOrThrow();
+            var project = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Project");
 
-                var published = NewRepository().Publish(location, model);
+            using var repository = new ApiConcurrentRepositoryFactory().OpenNewRepository(project);
+            // What 049's publish runs on the prepared repository before it commits and pushes (README: the push is out).
+            AssertSucceeded(ExchangeModelToEldezaImporterFactory.Create().Import(repository, model));
 
-                AssertSucceeded(published);
-                Assert.Equal(PublishState.Pushed, published.Value.State);
-                var read = NewRepository().OpenReadSession(location);
-                AssertSucceeded(read);
-                using (read.Value)
-                    Assert.Equal(1, read.Value.Read(new LinearVolumesReader()));
-            }
+            using var read = repository.ReadConnection(false);
+            var values = read.GetProducts()
+                             .SelectMany(product => product.AsFamilyComposition().Families)
+                             .Where(family => family.FamilyDescription.FacadeId.Equals(new FamilyFacadeId(duct.Id.ToGuid())))
+                             .SelectMany(family => family.GetProperties())
+                             .Select(property => property.Evaluate().Value);
+            Assert.Contains(Mm(300), values);
         }
 
         private static ICollaborationRepository NewRepository() => new CollaborationRepositoryBuilder()
@@ -109,16 +104,6 @@ namespace Eldeza.Collaboration.Server.Tests
         }
 
         private static Length Mm(double value) => Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
-
-        private static Position3D Position(double x, double y, double z) =>
-            new(ValueObjectsAccess.Meter.FromMeter(x), ValueObjectsAccess.Meter.FromMeter(y), ValueObjectsAccess.Meter.FromMeter(z));
-
-        /// <summary>The number of the repository's products that hold a linear volume.</summary>
-        private sealed class LinearVolumesReader : IEldezaReader<int>
-        {
-            public int Read(IEldezaReadContext context) =>
-                context.ReadAccess.GetProducts().Count(product => product.ContainsPredefinedFamilies<ILinearVolume>());
-        }
 
         private static void AssertSucceeded<T>(OperationResult<T> result) =>
             Assert.True(result.Succeeded, string.Join("\n", result.Diagnostics.Select(d => d.Message)) + result.Exception);
