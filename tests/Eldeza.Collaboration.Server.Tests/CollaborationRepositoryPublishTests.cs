@@ -6,7 +6,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Api.CollaborationRepository;
 using Eldeza.Api.CollaborationRepository.Extensibility;
+using Eldeza.Api.Model;
+using Eldeza.Api.Common.Families;
 using Eldeza.Api.Model.Output;
+using Eldeza.Api.CollaborationRepository.Importing;
+using Eldeza.Api.Repository;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Families;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Serialization;
 using Eldeza.Collaboration.Serialization.OperationSerializers;
@@ -22,8 +31,8 @@ namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
     /// 049: a collaboration repository built by <see cref="CollaborationRepositoryBuilder" />, prepared from a project on
-    /// the collaboration server (033) started by the test, and read back. (Publishing an exchange model stops at the
-    /// public API's scope, which holds no repeater provider or graphic cutting configurators: README.)
+    /// the collaboration server (033) started by the test, and read back; an exchange model (016) imported as 049's
+    /// publish imports it (the push of its values is out: README).
     /// </summary>
     public sealed class CollaborationRepositoryPublishTests
     {
@@ -37,19 +46,8 @@ namespace Eldeza.Collaboration.Server.Tests
             var url = StartedUrl(out var server, dataFolder);
             using (server)
             {
-                var main = new Branch(new BranchId(), "main");
-                var transaction = new Transaction(new[] { new NewModelOperation(new ModelId(Guid.NewGuid())) }, new TransactionId(), TransactionDescription.Commit);
-                var client = new CollaborationVCSClient(new ConcurrentHttpClientProvider(), new ConcurrentBinaryDataStreamFactory(),
-                    new BranchesSerializer(), new CommitsSerializer(), Transactions,
-                    new ProjectConfiguration(false, dataFolder, "local", collaborationProjectConfiguration:
-                        new CollaborationProjectConfiguration(false, url, "shared")));
-                await client.PostBranchesAsync("shared", new[] { main }, default);
-                await client.PostTransactionsAsync("shared", new[] { transaction }, default);
-                await client.PostCommitsAsync("shared", new[] { new Commit(new CommitId(), CommitId.EmptyId, main.Id, new[] { transaction.Id }, "start", null) }, default);
-
-                var repository = new CollaborationRepositoryBuilder()
-                    .UseRepositoryCachePathProvider(new CachePaths(Directory.CreateTempSubdirectory().FullName))
-                    .Build();
+                await SeedMainBranch(url, dataFolder);
+                var repository = NewRepository();
                 var location = new RepositoryLocation(url, "shared", "main");
 
                 // The first call makes the local copy, attaches it to the server, pulls and checks out the branch's
@@ -64,6 +62,48 @@ namespace Eldeza.Collaboration.Server.Tests
                 Assert.Contains(refused.Diagnostics, d => d.Message.Contains("'feature'"));
             }
         }
+
+        [Fact]
+        public void An_exchange_model_imported_through_the_API_into_a_repository_is_read_back()
+        {
+            var duct = CommonFamilies.КаталогВоздуховод;
+            var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+            builder.NewProduct().Properties.SetValue(duct.ТолщинаСтенкиВоздуховода, Mm(300));
+            var model = builder.Build().ValueOrThrow();
+            var project = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Project");
+
+            using var repository = new ApiConcurrentRepositoryFactory().OpenNewRepository(project);
+            // What 049's publish runs on the prepared repository before it commits and pushes (README: the push is out).
+            AssertSucceeded(ExchangeModelToEldezaImporterFactory.Create().Import(repository, model));
+
+            using var read = repository.ReadConnection(false);
+            var values = read.GetProducts()
+                             .SelectMany(product => product.AsFamilyComposition().Families)
+                             .Where(family => family.FamilyDescription.FacadeId.Equals(new FamilyFacadeId(duct.Id.ToGuid())))
+                             .SelectMany(family => family.GetProperties())
+                             .Select(property => property.Evaluate().Value);
+            Assert.Contains(Mm(300), values);
+        }
+
+        private static ICollaborationRepository NewRepository() => new CollaborationRepositoryBuilder()
+            .UseRepositoryCachePathProvider(new CachePaths(Directory.CreateTempSubdirectory().FullName))
+            .Build();
+
+        /// <summary>The server's project "shared" with a branch "main" holding one commit of a new model.</summary>
+        private static async Task SeedMainBranch(string url, string dataFolder)
+        {
+            var main = new Branch(new BranchId(), "main");
+            var transaction = new Transaction(new[] { new NewModelOperation(new ModelId(Guid.NewGuid())) }, new TransactionId(), TransactionDescription.Commit);
+            var client = new CollaborationVCSClient(new ConcurrentHttpClientProvider(), new ConcurrentBinaryDataStreamFactory(),
+                new BranchesSerializer(), new CommitsSerializer(), Transactions,
+                new ProjectConfiguration(false, dataFolder, "local", collaborationProjectConfiguration:
+                    new CollaborationProjectConfiguration(false, url, "shared")));
+            await client.PostBranchesAsync("shared", new[] { main }, default);
+            await client.PostTransactionsAsync("shared", new[] { transaction }, default);
+            await client.PostCommitsAsync("shared", new[] { new Commit(new CommitId(), CommitId.EmptyId, main.Id, new[] { transaction.Id }, "start", null) }, default);
+        }
+
+        private static Length Mm(double value) => Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
 
         private static void AssertSucceeded<T>(OperationResult<T> result) =>
             Assert.True(result.Succeeded, string.Join("\n", result.Diagnostics.Select(d => d.Message)) + result.Exception);
