@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using System.Linq;
 using Eldeza.IfcMapping;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.RandomAccess.Collection;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 
 namespace Eldeza.Import.CommandHandlers;

@@ -1,4 +1,4 @@
-using System.Diagnostics.CodeAnalysis;
+﻿using System.Diagnostics.CodeAnalysis;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -45,7 +45,6 @@ internal sealed class ConcurrentExportProductToIfcCommandHandler :
     private readonly IIfcMappingProfileProvider _mappingProfileProvider;
     private readonly IInstanceClassTranslationRuleMessageCreator _instanceRuleMessageCreator;
     private readonly InstancePropertiesDeltaBuilder _propertiesDeltaBuilder;
-    private readonly IConcurrentReferencedObjectIdConverter _referencedObjectIdConverter;
 
     public ConcurrentExportProductToIfcCommandHandler(
         IConcurrentRepository concurrentRepository, 
@@ -61,11 +60,9 @@ internal sealed class ConcurrentExportProductToIfcCommandHandler :
         IIfcMappingProfileProvider mappingProfileProvider,
         IConcurrentProductInstanceIfcExporter concurrentProductInstanceIfcExporter,
         IInstanceClassTranslationRuleMessageCreator instanceRuleMessageCreator,
-        IConcurrentIfcPropertyProvider propertyProvider,
-        IConcurrentReferencedObjectIdConverter referencedObjectIdConverter)
+        IConcurrentIfcPropertyProvider propertyProvider)
         : base(concurrentRepository)
     {
-        Guard.ThrowIf.Argument.IsNull(referencedObjectIdConverter);
         Guard.ThrowIf.Argument.IsNull(familyBuildingProviderFactory);
         Guard.ThrowIf.Argument.IsNull(concurrentRepository);
         Guard.ThrowIf.Argument.IsNull(productTraverser);
@@ -84,7 +81,6 @@ internal sealed class ConcurrentExportProductToIfcCommandHandler :
         _concurrentProductInstanceIfcExporter = concurrentProductInstanceIfcExporter;
         _instanceRuleMessageCreator = instanceRuleMessageCreator;
         _propertiesDeltaBuilder = new InstancePropertiesDeltaBuilder(new ExportPropertyValueComparer(propertyProvider));
-        _referencedObjectIdConverter = referencedObjectIdConverter;
     }
 
     protected override bool TryExecute(ExportProductToIfcCommand command, IRepositoryReadAccess readAccess,
@@ -126,7 +122,7 @@ internal sealed class ConcurrentExportProductToIfcCommandHandler :
             ifcExportProfileSettings = retrievedIfcExportProfileSettings;
         }
 
-        var readConnectionAdapter = new RepositoryReadConnectionAdapter(readAccess, _referencedObjectIdConverter);
+        var readConnectionAdapter = new RepositoryReadConnectionAdapter(readAccess);
         var ifcFamilyBuildingProvider = _familyBuildingProviderFactory.Create(lifetimeOfExport, ifcExportProfileSettings,
             ifcMappingRegistry, readConnectionAdapter);
         var instanceRuleRegistry = new InstanceClassTranslationRuleRegistry();
@@ -186,7 +182,7 @@ internal sealed class ConcurrentExportProductToIfcCommandHandler :
         var context = new IfcExportTraverserContext(TransformationMatrix.Identity, productUntypedId, null,
             clssifier.RootAffiliationContext, null);
 
-        _productTraverser.PreorderTraversal(product, context, flowController: new((composition, parentContext, builder) =>
+        _productTraverser.PreorderTraversal(product, context, traverseFlowController: new((composition, parentContext, builder) =>
         {
             // Compositions that are not product instances are passed through with the parent
             // context so their nested nodes are still visited.

@@ -9,7 +9,6 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ParametricModeling;
-using Eldeza.ParametricModeling.GraphicComposition;
 using Prisarix.Extensions;
 
 namespace Eldeza.Import.CommandHandlers

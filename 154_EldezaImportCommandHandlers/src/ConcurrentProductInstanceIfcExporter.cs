@@ -129,7 +129,7 @@ namespace Eldeza.Import.CommandHandlers
             return builder.SetAdditionalDataToCurrentAndVisitNestedNodes(
                 new IfcExportTraverserContext(nestedCollapsedTransformation,
                     currentNodeEntity,
-                    inheritedSystemId: null,
+                    ParentNodeInheritedSystemId: null,
                     nestedAffiliationContext,
                     parentNodeContainer));
         }

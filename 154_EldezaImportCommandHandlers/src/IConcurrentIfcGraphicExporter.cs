@@ -5,7 +5,6 @@ using Eldeza.IfcImport.Primitives;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.Mesh.TransformationMatrices;
 using Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders;
 
 namespace Eldeza.Import.CommandHandlers

@@ -7,12 +7,12 @@ internal static class IfcObjectClassExtensions
     public static bool IsSystem(this IfcObjectClass ifcObjectClass)
     {
         // Both the generic and the distribution system class count as systems.
-        return ifcObjectClass == IfcExportFamilyBuilders.IfcStandardNames.IfcSystem
-               || ifcObjectClass == IfcExportFamilyBuilders.IfcStandardNames.IfcDistributionSystem;
+        return ifcObjectClass.Equals(IfcExportFamilyBuilders.IfcStandardNames.IfcSystem)
+               || ifcObjectClass.Equals(IfcExportFamilyBuilders.IfcStandardNames.IfcDistributionSystem);
     }
 
     public static bool IsSpace(this IfcObjectClass ifcObjectClass)
     {
-        return ifcObjectClass == IfcExportFamilyBuilders.IfcStandardNames.IfcSpace;
+        return ifcObjectClass.Equals(IfcExportFamilyBuilders.IfcStandardNames.IfcSpace);
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
-using Eldeza.IfcMapping.DataBuilding.SpaceModel;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders;
 using Prisarix.Common.Guard;

@@ -54,7 +54,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
             __interceptorMethodArguments.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProductInstance currentInstance = {currentInstance} "); __interceptorMethodArguments.Append($"Eldeza.Utils.IErrorsCollector errorsCollector = {errorsCollector} ");
             // The method name is the implementation's name, not this proxy's, so log lines match
             // the class that does the work.
-            _ = _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
+            _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
             var __interceptorStopwatch = Stopwatch.StartNew();
             try
             {
@@ -64,7 +64,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
                 // The stopwatch is stopped before logging so the elapsed time covers only the
                 // inner call.
                 __interceptorStopwatch.Stop();
-                _ = _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
+                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
                 return __interceptorMethodResult;
             }
             #pragma warning disable CA1031 // Do not catch general exception types
@@ -72,7 +72,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
             {
                 // The exception is logged as a warning and then rethrown unchanged, keeping its
                 // original stack trace; the proxy never swallows failures.
-                _ = _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
+                _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
 
                 // The throw keyword must be here to ensure that the interceptor
                 // breaks the control flow. Otherwise, the compiler may complain
@@ -125,7 +125,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
             const string __interceptorMethodName = "Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.InstanceClassTranslationRuleMatcher.GetMatchingRules";
             var __interceptorMethodArguments = new StringBuilder();
             __interceptorMethodArguments.Append($"Eldeza.IfcMapping.IIfcMappingProfile mappingProfile = {mappingProfile} "); __interceptorMethodArguments.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProductInstance instance = {instance} ");
-            _ = _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
+            _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
             var __interceptorStopwatch = Stopwatch.StartNew();
             try
             {
@@ -133,7 +133,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
                 // unchanged.
                 var __interceptorMethodResult = __item0.GetMatchingRules(mappingProfile, instance);
                 __interceptorStopwatch.Stop();
-                _ = _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
+                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
                 return __interceptorMethodResult;
             }
             #pragma warning disable CA1031 // Do not catch general exception types
@@ -141,7 +141,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
             {
                 // Failures are logged and rethrown as they are, so callers handle the same
                 // exceptions as with the bare matcher.
-                _ = _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
+                _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
 
                 // The throw keyword must be here to ensure that the interceptor
                 // breaks the control flow. Otherwise, the compiler may complain
@@ -156,21 +156,21 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
             const string __interceptorMethodName = "Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.InstanceClassTranslationRuleMatcher.HasMatchedDescendants";
             var __interceptorMethodArguments = new StringBuilder();
             __interceptorMethodArguments.Append($"Eldeza.IfcMapping.IIfcMappingProfile mappingProfile = {mappingProfile} "); __interceptorMethodArguments.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProductInstance instance = {instance} ");
-            _ = _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
+            _logger.Debug("{MethodName} is called {Arguments}", __interceptorMethodName, __interceptorMethodArguments.ToString());
             var __interceptorStopwatch = Stopwatch.StartNew();
             try
             {
                 // The boolean result is logged and returned unchanged.
                 var __interceptorMethodResult = __item0.HasMatchedDescendants(mappingProfile, instance);
                 __interceptorStopwatch.Stop();
-                _ = _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
+                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __interceptorMethodName, __interceptorMethodResult, __interceptorStopwatch.ElapsedMilliseconds);
                 return __interceptorMethodResult;
             }
             #pragma warning disable CA1031 // Do not catch general exception types
             catch (Exception __interceptorEx)
             {
                 // Logged and rethrown unchanged, as in GetMatchingRules.
-                _ = _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
+                _logger.Warning("{MethodName} throws {@Exception}", __interceptorMethodName, __interceptorEx);
 
                 // The throw keyword must be here to ensure that the interceptor
                 // breaks the control flow. Otherwise, the compiler may complain

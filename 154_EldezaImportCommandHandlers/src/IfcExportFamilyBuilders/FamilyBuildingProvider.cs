@@ -108,6 +108,38 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
                 group => (IBuiltInIfcPropertySetter)new BuiltInIfcPropertySetter(group.ToConstantList<IBuiltInIfcPropertySubSetter>()));
     }
 
+    /// <inheritdoc />
+    public bool TryPrepareInstanceForExport(IReadOnlyProductInstance currentInstance, IErrorsCollector errorsCollector,
+        [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IfcInstanceBuildingContext instanceBuildingContext)
+    {
+        Guard.ThrowIf.Argument.IsNull(currentInstance, nameof(currentInstance));
+        Guard.ThrowIf.Argument.IsNull(errorsCollector, nameof(errorsCollector));
+
+        // Without a profile every instance is exported, with all its properties, by the default mapping alone.
+        if (!_profileSettings.HasValue)
+        {
+            instanceBuildingContext = CreateInstanceBuildingContext(
+                new ClassTranslationRulesMatchingInstance(currentInstance, ConstantList<IIfcMappingClassTranslationRule>.Empty),
+                IfcPropertiesExportMode.AllElementProperties, errorsCollector);
+            return true;
+        }
+
+        var profileSettings = _profileSettings.Value;
+        var matchingRules = _instanceRuleMatcher.GetMatchingRules(profileSettings.Profile, currentInstance);
+
+        // With only the elements the profile describes, an instance no rule matches is left out (and its nested
+        // instances with it) unless one of those is described.
+        if (profileSettings.ElementsExportMode == IfcElementsExportMode.OnlyDescribedInProfile && matchingRules.Rules.Count == 0
+            && !_instanceRuleMatcher.HasMatchedDescendants(profileSettings.Profile, currentInstance))
+        {
+            instanceBuildingContext = null;
+            return false;
+        }
+
+        instanceBuildingContext = CreateInstanceBuildingContext(matchingRules, profileSettings.PropertiesExportMode, errorsCollector);
+        return true;
+    }
+
     private IfcInstanceBuildingContext CreateInstanceBuildingContext(
         ClassTranslationRulesMatchingInstance matchingRules,
         IfcPropertiesExportMode propertiesExportMode,
@@ -126,7 +158,7 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
 
         // Profile class export is enabled only when a profile rule matched, even if the default
         // mapping supplied a class.
-        return new IfcInstanceBuildingContext(objectClass, familyBuilders, matchingRules, profileClassExportingEnabled: appliedRule != null);
+        return new IfcInstanceBuildingContext(objectClass, familyBuilders, matchingRules, HasAppliedClassRule: appliedRule != null);
     }
 
     private (IfcObjectClass? ObjectClass, DefaultPropertyBuildingHandler DefaultPropertyHandler) GetDefaultFamilyMapping(IReadOnlyProductInstance currentInstance)
@@ -152,7 +184,7 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
     {
         // Only AllProperties turns on the default-mapping and default-attribute handlers. Any
         // other mode exports just the profile rule's properties, if a rule matched.
-        var exportsAllProperties = propertiesExportMode == IfcPropertiesExportMode.AllProperties;
+        var exportsAllProperties = propertiesExportMode == IfcPropertiesExportMode.AllElementProperties;
         // Without a matched rule there is no profile handler, so neither family builder gets a
         // profile pass.
         var profilePropertyHandler = appliedRule != null ? CreateProfilePropertyHandler(appliedRule) : null;
@@ -170,7 +202,7 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
         // The profile pass is built with no policy, so the default exclusions never filter
         // properties an export profile rule asks for.
         var profileFamily = profilePropertyHandler != null
-            ? new PropertyIteratingProductFamilyBuildingHandler(profilePropertyHandler, errorsCollector, policy: null)
+            ? new PropertyIteratingProductFamilyBuildingHandler(profilePropertyHandler, errorsCollector, defaultMappingPolicy: null)
             : null;
 
         var defaultBuilder = exportsAllProperties
@@ -182,7 +214,7 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
             ConstantDictionary<Type, IProductFamilyBuildingHandler>.Empty,
             profileFamily,
             defaultAttributesHandlers: exportsAllProperties ? _defaultAttributesProductHandlers : ConstantDictionary<Type, IProductFamilyBuildingHandler>.Empty,
-            defaultFamily: defaultBuilder);
+            defaultPropertyHandler: defaultBuilder);
     }
 
     private InstanceFamiliesBuilder CreateInstanceFamiliesBuilder(
@@ -192,7 +224,7 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
         bool exportsAllProperties)
     {
         var profileFamily = profilePropertyHandler != null
-            ? new PropertyIteratingInstanceFamilyBuildingHandler(profilePropertyHandler, errorsCollector, policy: null)
+            ? new PropertyIteratingInstanceFamilyBuildingHandler(profilePropertyHandler, errorsCollector, defaultMappingPolicy: null)
             : null;
 
         var defaultBuilder = exportsAllProperties
@@ -202,10 +234,10 @@ internal sealed class FamilyBuildingProvider : IFamilyBuildingProvider
         // The common instance handlers apply in every export mode, while default attributes are
         // included only when all properties are exported.
         return new InstanceFamiliesBuilder(
-            propertiesIterateHandlers: _commonInstanceHandlers,
-            defaultIterateHandler: profileFamily,
+            commonHandlers: _commonInstanceHandlers,
+            profileHandler: profileFamily,
             defaultAttributesHandlers: exportsAllProperties ? _defaultAttributesInstanceHandlers : ConstantDictionary<Type, IInstanceFamilyBuildingHandler>.Empty,
-            defaultFamily: defaultBuilder);
+            defaultPropertyHandler: defaultBuilder);
     }
 
     private ProfilePropertyBuildingHandler CreateProfilePropertyHandler(IIfcMappingClassTranslationRule rule)

@@ -2,16 +2,13 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Products.Navigation;
 using Eldeza.IfcMapping;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.Import.Commands;
 using Eldeza.Functional;
 using Eldeza.Import.CommandHandlers;
-using Eldeza.Import.CommandHandlers.ObjectFiltering;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Families.FieldDescriptions;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders
 {

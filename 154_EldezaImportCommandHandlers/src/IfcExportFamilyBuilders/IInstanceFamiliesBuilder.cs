@@ -1,11 +1,8 @@
 using Eldeza.IfcMapping;
-using Eldeza.IfcMapping.Daos;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Import.CommandHandlers;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.Families.FamilyPredefinedFieldDescriptions;
-using Eldeza.ModelsRepository.Families.FieldDescriptions;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.IfcImport.Primitives;
@@ -14,7 +11,6 @@ using Eldeza.Utils;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.Connection.Diff.Products;
 using Eldeza.ModelsRepository.ObjectsProperties;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders

@@ -1,14 +1,11 @@
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.IfcMapping;
-using Eldeza.IfcMapping.Daos;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Import.CommandHandlers;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.Families.FamilyPredefinedFieldDescriptions;
 using Eldeza.ModelsRepository.ObjectsProperties;
-using Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.Seta;
-using Eldeza.ModelsRepository.Families.FieldDescriptions;
+using Eldeza.ModelsRepository.Families;
 using Eldeza.Utils;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders

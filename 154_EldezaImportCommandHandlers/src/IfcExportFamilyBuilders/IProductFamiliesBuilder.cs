@@ -1,9 +1,7 @@
 using Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.ProfilePass;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.IfcMapping;
-using Eldeza.IfcMapping.Daos;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Connection.Diff.Products;
 using Eldeza.Utils;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders

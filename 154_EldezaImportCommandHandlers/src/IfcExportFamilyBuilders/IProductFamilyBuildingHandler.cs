@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.IfcMapping;
-using Eldeza.IfcMapping.Daos;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 

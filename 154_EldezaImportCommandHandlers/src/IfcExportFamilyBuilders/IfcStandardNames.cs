@@ -30,4 +30,11 @@ public static class IfcStandardNames
     public static readonly IfcObjectClass IfcSystem = new(nameof(IfcSystem));
 
     public static readonly IfcObjectClass IfcDistributionSystem = new(nameof(IfcDistributionSystem));
+
+    /// <summary>
+    /// The IFC string types whose values are limited in length.
+    /// </summary>
+    public static readonly IfcTypeInfo IfcLabel = new(nameof(IfcLabel));
+
+    public static readonly IfcTypeInfo IfcIdentifier = new(nameof(IfcIdentifier));
 }

@@ -112,7 +112,7 @@ internal sealed class InstanceClassTranslationRuleMatcher : IInstanceClassTransl
     {
         var isMatchedRuleFound = false;
         _ = _productTraverser.PostorderTraversal(instance,
-            preOrderBuilder: (composition, builder) => {
+            traverseFlowController: (composition, builder) => {
                 // A match has already been found elsewhere, so this whole branch is skipped and
                 // contributes no data.
                 if (isMatchedRuleFound)
@@ -141,7 +141,7 @@ internal sealed class InstanceClassTranslationRuleMatcher : IInstanceClassTransl
                 isMatchedRuleFound = subtreeHasMatchedRule;
                 return builder.AlreadyExistedDataForCurrentNode(subtreeHasMatchedRule);
             },
-            postOrderBuilder: (subtreeInstance, nestedInstancesData) => {
+            dataBuilder: (subtreeInstance, nestedInstancesData) => {
                 // Reached only for nodes whose children were visited. Example: children yielding
                 // false and true give true for this node. A node with no children gives false.
                 var subtreeHasMatchedRule = nestedInstancesData.Contains(true);

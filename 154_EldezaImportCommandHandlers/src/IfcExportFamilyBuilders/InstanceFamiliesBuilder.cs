@@ -4,8 +4,6 @@ using Prisarix.Collections.WriteProtected.Extensions;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders;
 
-using ModelsRepository.BasicData.ProductFamilies.PredefinedFamilies;
-using ModelsRepository.BasicData.ObjectFamilies;
 using ModelsRepository.DataProvider;
 using ModelsRepository.Families;
 

@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.ProductFamilies.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;

@@ -1,5 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.ObjectProperties;
-using Eldeza.ModelsRepository.BasicData.ProductFamilies;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.Utils;

@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.Guard;
-using static Eldeza.ModelsRepository.Families.ReadOnlyFamilyExtensions;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.CommonPass;
 

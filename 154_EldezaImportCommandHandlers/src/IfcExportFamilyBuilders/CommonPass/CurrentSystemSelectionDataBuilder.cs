@@ -1,6 +1,5 @@
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Common.Guard;
-using Prisarix.Common.ValueObjects.BIM.ModelObjects;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.CommonPass;
 

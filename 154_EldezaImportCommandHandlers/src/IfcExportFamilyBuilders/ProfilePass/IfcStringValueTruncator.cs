@@ -29,5 +29,5 @@ static class IfcStringValueTruncator
         return true;
     }
 
-    private static bool IsLengthLimited(IfcTypeInfo ifcDataType) => ifcDataType == IfcStandardNames.IfcLabel || ifcDataType == IfcStandardNames.IfcIdentifier;
+    private static bool IsLengthLimited(IfcTypeInfo ifcDataType) => ifcDataType.Equals(IfcStandardNames.IfcLabel) || ifcDataType.Equals(IfcStandardNames.IfcIdentifier);
 }

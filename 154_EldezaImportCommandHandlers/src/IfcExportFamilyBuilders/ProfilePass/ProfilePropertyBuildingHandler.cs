@@ -38,6 +38,72 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.ProfilePass
             _builtInIfcPropertySetters = builtInIfcPropertySetters;
         }
 
+        /// <summary>
+        /// A property of the product (its IFC type) the profile's instance rule maps: a built-in attribute is set on the
+        /// type's builder, any other goes into the rule's property set.
+        /// </summary>
+        public bool TryHandle(ObjectWithPropertiesBuilder builder, IReadOnlyPropertyInstance property, IFamilyDescription? familyDescription,
+            IErrorsCollector errorsCollector)
+        {
+            Guard.ThrowIf.Argument.IsNull(builder);
+            Guard.ThrowIf.Argument.IsNull(property);
+
+            if (familyDescription is null || !TryGetTranslationRule(property, familyDescription, out var translationRule))
+            {
+                return false;
+            }
+
+            if (IsTranslationToBuiltInProperty(translationRule))
+            {
+                if (builder is ObjectTypeDataTransferObjectBuilder typeBuilder
+                    && _builtInIfcPropertySetters.TryGetValue(translationRule.IfcPropertyName, out var setter))
+                {
+                    setter.SetProperty(typeBuilder, () => EvaluatePropertyValue(property, familyDescription, translationRule, errorsCollector));
+                }
+
+                return true;
+            }
+
+            BuildCustomProperty(builder, property, familyDescription, translationRule, errorsCollector);
+            return true;
+        }
+
+        /// <summary>
+        /// A property of the instance the profile's instance rule maps, as for the product.
+        /// </summary>
+        public bool TryHandle(InstanceFamilyBuildingContext context, IReadOnlyPropertyInstance property, IFamilyDescription familyDescription,
+            IErrorsCollector errorsCollector)
+        {
+            Guard.ThrowIf.Argument.IsNull(context);
+            Guard.ThrowIf.Argument.IsNull(property);
+            Guard.ThrowIf.Argument.IsNull(familyDescription);
+
+            if (!TryGetTranslationRule(property, familyDescription, out var translationRule))
+            {
+                return false;
+            }
+
+            if (IsTranslationToBuiltInProperty(translationRule))
+            {
+                if (_builtInIfcPropertySetters.TryGetValue(translationRule.IfcPropertyName, out var setter))
+                {
+                    setter.SetProperty(context.InstanceBuilder, () => EvaluatePropertyValue(property, familyDescription, translationRule, errorsCollector));
+                }
+
+                return true;
+            }
+
+            BuildCustomProperty(context.InstanceBuilder, property, familyDescription, translationRule, errorsCollector);
+            return true;
+        }
+
+        private bool TryGetTranslationRule(IReadOnlyPropertyInstance property, IFamilyDescription familyDescription,
+            [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IIfcMappingPropertyExportTranslationRule translationRule)
+        {
+            return _ifcInstanceTranslationRule.TranslationToIfc.TryGetValue(
+                new FamilyFieldId(familyDescription.FacadeId, property.FieldId.DataFieldId), out translationRule);
+        }
+
         private void BuildCustomProperty(
             ObjectWithPropertiesBuilder instanceBuilder,
             IReadOnlyPropertyInstance property,
@@ -94,7 +160,7 @@ namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.ProfilePass
                 expressionParamBuilder.Add(operand, operand.GetType());
             }
 
-            var context = new ExpressionEvaluationContext(expressionParamBuilder.MoveToExpressionParameters());
+            var context = new ExpressionEvaluationContext(expressionParamBuilder.MoveToExpressionParameters(), generatedId: null);
 
             if (_expressionEvaluator.TryEvaluate(
                     translationRule.ExportMask.Mask, context, typeDefinition.ValueType, out var result))

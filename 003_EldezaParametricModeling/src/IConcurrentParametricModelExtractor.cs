@@ -1,0 +1,16 @@
+using Eldeza.CommonValueObjects;
+using Eldeza.Mesh;
+
+namespace Eldeza.ParametricModeling;
+
+/// <summary>
+/// Reads the host's parametric parts (a parametric graphic's bytes and its variables' values); thread-safe.
+/// </summary>
+public interface IConcurrentParametricModelExtractor
+{
+	/// <summary>
+	/// The part's meshes in the given colour; none when the part cannot be restored or converted.
+	/// </summary>
+	IReadOnlyList<ShellEntity> ConvertToMeshes(CancellationToken cancellationToken, byte[] byteArray, Color color,
+		IReadOnlyDictionary<string, string> variablesValues);
+}
