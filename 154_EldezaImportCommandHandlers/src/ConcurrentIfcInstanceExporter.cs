@@ -48,7 +48,7 @@ namespace Eldeza.Import.CommandHandlers
 			var instanceId = productInstance.Id.AsUntyped();
 			// The IFC identifier is derived from the instance id, so repeated exports of the same
 			// instance give the same identifier.
-			var ifcGuid = new IfcGuid(productInstance.Id.CreateIfcGuid());
+			var ifcGuid = IfcGuid.CreateFromInstanceId(productInstance.Id);
 
 			var buildingObject = ifcExportContext.IfcProjectDtoBuilder.CreateObjectBuilder(
 				instanceId,
@@ -103,7 +103,7 @@ namespace Eldeza.Import.CommandHandlers
 			IProductFamiliesBuilder productFamilyBuilder,
 			IfcObjectClass? productIfcObjectClass)
 		{
-			var productIfcGuid = new IfcGuid(product.Id.CreateIfcGuid());
+			var productIfcGuid = IfcGuid.CreateFromProductId(product.Id);
 
 			var objectTypeDtoBuilder = new ObjectTypeDataTransferObjectBuilder(new StringIfcGuid(productIfcGuid.ToBase64String()))
 			{

@@ -29,4 +29,10 @@ internal sealed class TypePropertiesSnapshot
     }
 
     public ConstantList<PropertySetDataTransferObject> PropertySets { get; }
+
+    /// <summary>
+    /// The type's property under the set name and property name of the key.
+    /// </summary>
+    public bool TryGetProperty(ExportPropertyKey key, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out PropertyDataTransferObject property)
+        => _properties.TryGetValue(key, out property);
 }

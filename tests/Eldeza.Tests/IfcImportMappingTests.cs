@@ -14,6 +14,7 @@ using Eldeza.Functional;
 using Eldeza.Import.Commands;
 using Eldeza.Import.Commands.IfcModelConstructions;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ModelsRepository.DataProvider;
@@ -125,8 +126,13 @@ public sealed class IfcImportMappingTests : IDisposable
         var model = Assert.Single(destinationProduct.NestedInstances).Product;
         Assert.True(model.TryGetPredefinedFacade<IIfcModelAggregatingProduct>(out var aggregating));
         Assert.Equal(importedProjectId, aggregating.AggregatedIfcProjectId);
-        // It holds the instances the file's components were imported as.
-        Assert.NotEmpty(model.NestedInstances);
+        // It holds the instances the file's components were imported as: the duct (the one with the file's Pset_Test)
+        // stands on the storey the file contains it in.
+        var duct = Assert.Single(model.NestedInstances, instance => instance.AsFamilyComposition().Families
+            .Any(family => family.FamilyDescription.Name == "Pset_Test - Reference"));
+        var storey = Assert.Single(model.NestedInstances, instance => instance.TryGetPredefinedFacade<ILevel>(out _));
+        Assert.Equal(storey.GetPredefinedFamilyOrThrow<ILevel>().Id.AsUntyped(),
+            duct.GetTransientFamilyEvenIfNotAttached<IProductCurrentLevel>().Facade().LevelId);
     }
 
     public void Dispose()

@@ -22,7 +22,7 @@ internal static class IfcDefaultPropertyMappingPolicyConfiguration
             .ExcludeFamily<IProductCategorization>()
             .ExcludeFamily<ISpaceGraphicModel>()
             .ExcludeFamily<ISpaceGrip>()
-            .ExcludeField<ICurrentSystemSelection, ProductId>(facade => facade.SystemId)
+            .ExcludeField<ICurrentSystemSelection, RepositoryObjectId>(facade => facade.SystemId)
             .Build();
     }
 }

@@ -15,7 +15,8 @@ namespace Eldeza.Import.CommandHandlers.IfcModelAggregatingProductUpdate;
 internal static class ProductInstanceTransientPropertyExtensions
 {
     /// <summary>
-    /// Sets the value in the instance's transient model unless the property already evaluates to it.
+    /// Sets the value through the transient family's editable facade (which holds it until the family is attached) unless
+    /// the property already evaluates to it.
     /// </summary>
     public static void SetTransientPropertyIfDifferent<TFacade, TValue>(this IProductInstance instance,
         IConcurrentPropertyInstanceByAccessorProviderFactory propertyInstanceProviderFactory, Expression<Func<TFacade, TValue>> accessor, TValue value)
@@ -26,7 +27,7 @@ internal static class ProductInstanceTransientPropertyExtensions
         var property = GetPropertyInstance(instance, propertyInstanceProviderFactory, accessor);
         if (!EqualityComparer<TValue>.Default.Equals(property.Evaluate().Value, value))
         {
-            property.SetTransientValue(value);
+            instance.GetTransientFamilyEvenIfNotAttached<TFacade>().EditableFacade().SetProperty(accessor, _ => value);
         }
     }
 
@@ -40,7 +41,7 @@ internal static class ProductInstanceTransientPropertyExtensions
         var property = GetPropertyInstance(instance, propertyInstanceProviderFactory, accessor);
         if (property.TryGetInstanceValue(out _))
         {
-            property.ClearTransientValue();
+            instance.GetTransientFamilyEvenIfNotAttached<TFacade>().EditableFacade().ClearValue(accessor);
         }
     }
 
