@@ -81,4 +81,9 @@ internal sealed class IfcExportContext
     public InstanceClassTranslationRuleRegistry InstanceRuleRegistry { get; }
 
     public IfcExportSpatialStructure SpatialStructure { get; }
+
+    /// <summary>
+    /// True when the system is one of those left out of the export.
+    /// </summary>
+    public bool IsSystemExcluded(InstanceId systemId) => ExcludedSystems.Contains(systemId);
 }

@@ -111,7 +111,7 @@ internal sealed class InstanceClassTranslationRuleMatcher : IInstanceClassTransl
     private bool HasMatchedRuleInSubtree(IIfcMappingProfile mappingProfile, IReadOnlyProductInstance instance)
     {
         var isMatchedRuleFound = false;
-        _ = _productTraverser.PostorderTraversal(instance,
+        _ = _productTraverser.PostorderTraversal<bool>(instance,
             traverseFlowController: (composition, builder) => {
                 // A match has already been found elsewhere, so this whole branch is skipped and
                 // contributes no data.
