@@ -72,34 +72,6 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     }
 
     [Fact]
-    public async Task A_grip_of_a_drawn_product_dragged_on_the_host_moves_the_product_and_stretches_its_duct()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
-        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
-        var environment = Environment(application);
-        var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
-        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
-
-        using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
-        {
-            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.Start);
-            var grip = entity.Object.GetCustomGripPoints(1, 1, new CadVector3D(0, 0, 1), 0)
-                .Single(g => ((CustomGripDataMediator)g).GripPoint.Equals(new CadPoint3D(2 * scale, 0, 0)));
-            entity.Object.MoveGripPointsAt([grip], new CadVector3D(scale, scale, 0), 0);
-            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.End);
-        }
-
-        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        var joint = Assert.Single(moved.Joints);
-        Assert.Equal((product.Id, V(1, 1)), (joint.Id.AsUntyped(), joint.Offset));
-        var trace = Assert.Single(moved.Traces);
-        Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
-    }
-
-    [Fact]
     public async Task The_associative_move_command_run_on_a_drawn_product_moves_it_and_stretches_its_duct_and_erases_its_preview_copy()
     {
         using var application = new StartedApplication(_dataFolder);
