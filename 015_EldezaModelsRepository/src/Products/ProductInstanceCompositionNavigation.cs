@@ -47,21 +47,9 @@ public static class ProductInstanceCompositionNavigation
             return false;
         }
 
-        IReadOnlyProductInstanceComposition composition = product;
-        if (!instanceId.IsContextEmpty)
-        {
-            foreach (RepositoryObjectId id in instanceId.ContextId.RootPathId.Forward())
-            {
-                if (!composition.TryGetDirectNestedInstance(id, out IReadOnlyProductInstance? step))
-                {
-                    return false;
-                }
-
-                composition = step;
-            }
-        }
-
-        return composition.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance);
+        return instanceId.IsContextEmpty
+            ? product.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance)
+            : TryGetNestedInstance(product, instanceId.ContextId.RootPathId.Forward(), instanceId.DataObjectId, out instance);
     }
 
     /// <summary>
@@ -76,33 +64,36 @@ public static class ProductInstanceCompositionNavigation
     {
         Guard.ThrowIf.Argument.IsNull(topInstance);
         instance = null;
-        if (!instanceId.IsValid || instanceId.IsContextEmpty)
+        if (!instanceId.IsValid || instanceId.IsContextEmpty
+            || !instanceId.ContextId.RootPathId.First().Equals(topInstance.Id.DataObjectId))
         {
             return false;
         }
 
-        IReadOnlyProductInstanceComposition? composition = null;
-        foreach (RepositoryObjectId id in instanceId.ContextId.RootPathId.Forward())
+        return TryGetNestedInstance(topInstance, instanceId.ContextId.RootPathId.Forward().Skip(1), instanceId.DataObjectId, out instance);
+    }
+
+    /// <summary>
+    /// Walks <paramref name="path"/> from <paramref name="composition"/>: each step must be a direct nested instance of the
+    /// previous one, and the instance <paramref name="dataObjectId"/> a direct nested instance of the last step.
+    /// </summary>
+    private static bool TryGetNestedInstance(
+        IReadOnlyProductInstanceComposition composition,
+        ContextPath.ForwardIterator path,
+        RepositoryObjectId dataObjectId,
+        [MaybeNullWhen(false)] out IReadOnlyProductInstance instance)
+    {
+        foreach (RepositoryObjectId id in path)
         {
-            if (composition is null)
-            {
-                if (!id.Equals(topInstance.Id.DataObjectId))
-                {
-                    return false;
-                }
-
-                composition = topInstance;
-                continue;
-            }
-
             if (!composition.TryGetDirectNestedInstance(id, out IReadOnlyProductInstance? step))
             {
+                instance = null;
                 return false;
             }
 
             composition = step;
         }
 
-        return composition is not null && composition.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance);
+        return composition.TryGetDirectNestedInstance(dataObjectId, out instance);
     }
 }
