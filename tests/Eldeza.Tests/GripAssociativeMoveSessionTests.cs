@@ -25,6 +25,9 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -97,6 +100,24 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         Assert.Equal((product.Id, V(1, 1)), (joint.Id.AsUntyped(), joint.Offset));
         var trace = Assert.Single(moved.Traces);
         Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
+
+        // 205's handler commits the move 164's collector sends: the product at its new place, the duct's axis stretched.
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        IReadOnlyProductInstance? movedProduct = null;
+        for (var wait = 0; wait < 300 && movedProduct?.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1)) != true; wait++)
+        {
+            await Task.Delay(100);
+            using var read = repository.ReadConnection();
+            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out movedProduct));
+        }
+
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out var productRead));
+            Assert.True(read.TryGetProductInstance(trace.Id, out var ductRead));
+            Assert.Equal(P(3, 1), productRead.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation);
+            Assert.Equal([P(0, 1), P(3, 1)], ductRead.GetPredefinedFacadeOrThrow<IAxis>().InterpolationPoints);
+        }
     }
 
     [Fact]
@@ -142,6 +163,12 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
         var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
         var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+            {
+                Assert.True(access.TryGetProductInstance(new ProductInstanceId(duct.Id.DataObjectId), out var ductInstance));
+                ductInstance.Product.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { P(0, 0), P(2, 0) }.ToList());
+            },
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
         new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
             new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));

@@ -9,10 +9,9 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.AssociativityObjects;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Products.FamilyPredefinedProperties.Synchronization;
-using Eldeza.ModelsRepository.Products.PredefinedFamilies.ProductFamily;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Eldeza.ServerUtils.Moving;
@@ -20,6 +19,7 @@ using Eldeza.ServerUtils.Moving.DependencyProviders;
 using Guard;
 using Prisarix.Collections.Enumerators;
 using Prisarix.Collections.WriteProtected.Constant;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.ValueObjects.Common;
@@ -81,13 +81,13 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 				newTraces.AddRange(transformedTraces);
 			}
 
-			// Traces are written before joints are transformed. Their end points and matrices were
-			// worked out from the pre-move state read inside this same transaction.
+			// Traces are written before joints are transformed. Their end points were worked out
+			// from the pre-move state read inside this same transaction.
 			UpdateTraces((ReadOnlyList<NewTrace>)newTraces);
 			UpdateJoints(connection, (ReadOnlyList<NewJoint>)newJoints);
 		}
 
-		return _repository.TryExecuteTransaction(OnPerformingTransaction, TransactionDescriptions.TransactionDescription.ObjectMoving);
+		return _repository.TryExecuteTransaction(OnPerformingTransaction, TransactionDescription.ObjectMoving);
 	}
 
 	private void UpdateTraces(ReadOnlyList<NewTrace> newTraces)
@@ -102,8 +102,8 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 			if (interpolations.Count == 0)
 				continue;
 
-			// Only the end points follow the move; the interior interpolation points are kept as
-			// they are, relative to the product instance.
+			// Only the end points follow the move (the stretched axis); the interior interpolation
+			// points and the instance's matrix are kept as they are.
 			interpolations[0] = trace.BeginInProductInstanceCoordinates;
 
 			var lastIndex = interpolations.Count - 1;
@@ -112,8 +112,6 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 			interpolations[lastIndex] = trace.EndInProductInstanceCoordinates;
 
 			traceFamilySetter.EditableFacade().SetProperty(p => p.InterpolationPoints, interpolations);
-
-			_productInstanceTransformer.SetTransformationMatrix(trace.Object, trace.NewTransformation);
 		}
 	}
 
@@ -151,32 +149,23 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 		{
 			ProductInstanceId id = trace.Id;
 			var product = connection.GetProductInstance(id);
-			TransformationMatrix transformation = GetTransformationMatrix(connection, id);
+			TransformationMatrix toInstance = GetTransformationMatrix(connection, id).Inverse();
 
-			// The original begin and end are expressed in the instance's current, pre-move
-			// coordinates, and these become the new first and last interpolation points.
-			Position3D beginInProductInstanceCoordinates = transformation.TransformTo(trace.OriginalBegin);
-			Position3D endInProductInstanceCoordinates = transformation.TransformTo(trace.OriginalEnd);
-
-			// The command's transformation is multiplied with the current matrix. The product is
-			// stored as the instance's new placement.
-			var fullTransformation = trace.Transformation.Multiply(transformation);
-
-			yield return new NewTrace(product, fullTransformation, beginInProductInstanceCoordinates,
-				endInProductInstanceCoordinates);
+			// The moved axis' begin and end are expressed in the instance's current coordinates,
+			// and these become the new first and last interpolation points.
+			yield return new NewTrace(product, toInstance.Transform(trace.BeginAxis), toInstance.Transform(trace.EndAxis));
 		}
 	}
 
 	private IEnumerable<NewJoint> CalculateNewJoints(RepositoryWriteAccess connection,
 		IReadOnlyList<TransformedJoint> joints)
 	{
-		// The provider may return each moved object together with its dependencies. The
-		// transformation for each object is derived from the joint's own transformation.
+		// The provider orders the moved objects and gives each its dependencies; each is moved
+		// by its joint's offset.
 		var movedObjectsWithDependencies = _dependencyProvider
-			.GetMovedObjectsWithDependencies(
-				connection.ReadAccess,
-				joints.Select(j => j.Id))
-			.Objects;
+			.GetOrderedMovedObjectsWithDependencies(
+				joints.Select(j => j.Id).ToConstantList(),
+				connection.ReadAccess);
 
 		// ToDictionary throws if two joints share an Id. The lookup below throws if the provider
 		// returns an identifier that is not among the given joints.
@@ -185,10 +174,10 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 
 		foreach (MovedObjectWithDependencies jointWithDependency in movedObjectsWithDependencies)
 		{
-			var joint = jointsById[jointWithDependency.ObjectIdentifier];
-			var transformation = jointWithDependency.GetLastTransformation(joint.Transformation);
+			var joint = jointsById[jointWithDependency.Id];
+			var transformation = new TransformationMatrix(Position3D.Zero + joint.Offset, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
 
-			yield return new NewJoint(jointWithDependency.ObjectIdentifier, transformation,
+			yield return new NewJoint(jointWithDependency.Id, transformation,
 				jointWithDependency.AdditionalParameters);
 		}
 	}
@@ -210,6 +199,6 @@ internal sealed class ConcurrentSpaceObjectAssociativeMoveCommandHandler
 	private readonly record struct NewJoint(ProductInstanceOrFamilyId JointId, TransformationMatrixStruct Transformation,
 		MovedObjectAdditionalParameters AdditionalParameters);
 
-	private readonly record struct NewTrace(IProductInstance Object, TransformationMatrixStruct NewTransformation,
+	private readonly record struct NewTrace(IProductInstance Object,
 		Position3D BeginInProductInstanceCoordinates, Position3D EndInProductInstanceCoordinates);
 }
