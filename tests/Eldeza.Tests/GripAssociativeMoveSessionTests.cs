@@ -25,6 +25,9 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -72,6 +75,52 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     }
 
     [Fact]
+    public async Task A_grip_of_a_drawn_product_dragged_on_the_host_moves_the_product_and_stretches_its_duct()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
+        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
+        var environment = Environment(application);
+        var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
+
+        using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
+        {
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.Start);
+            var grip = entity.Object.GetCustomGripPoints(1, 1, new CadVector3D(0, 0, 1), 0)
+                .Single(g => ((CustomGripDataMediator)g).GripPoint.Equals(new CadPoint3D(2 * scale, 0, 0)));
+            entity.Object.MoveGripPointsAt([grip], new CadVector3D(scale, scale, 0), 0);
+            entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.End);
+        }
+
+        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var joint = Assert.Single(moved.Joints);
+        Assert.Equal((product.Id, V(1, 1)), (joint.Id.AsUntyped(), joint.Offset));
+        var trace = Assert.Single(moved.Traces);
+        Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
+
+        // 205's handler commits the move 164's collector sends: the product at its new place, the duct's axis stretched.
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        IReadOnlyProductInstance? movedProduct = null;
+        for (var wait = 0; wait < 300 && movedProduct?.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1)) != true; wait++)
+        {
+            await Task.Delay(100);
+            using var read = repository.ReadConnection();
+            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out movedProduct));
+        }
+
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out var productRead));
+            Assert.True(read.TryGetProductInstance(trace.Id, out var ductRead));
+            Assert.Equal(P(3, 1), productRead.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation);
+            Assert.Equal([P(0, 1), P(3, 1)], ductRead.GetPredefinedFacadeOrThrow<IAxis>().InterpolationPoints);
+        }
+    }
+
+    [Fact]
     public async Task The_associative_move_command_run_on_a_drawn_product_moves_it_and_stretches_its_duct_and_erases_its_preview_copy()
     {
         using var application = new StartedApplication(_dataFolder);
@@ -114,6 +163,12 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
         var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
         var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+            {
+                Assert.True(access.TryGetProductInstance(new ProductInstanceId(duct.Id.DataObjectId), out var ductInstance));
+                ductInstance.Product.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { P(0, 0), P(2, 0) }.ToList());
+            },
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
         new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
             new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));
