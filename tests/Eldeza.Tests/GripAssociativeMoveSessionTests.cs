@@ -86,14 +86,20 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
         document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
 
-        using (var entity = environment.OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite))
+        // The host drags on its main thread, while no scene update of the view runs.
+        Exception? dragFailure = null;
+        Prisarix.CadInterop.CadEnvironmentAction drag = _ =>
         {
+            using var entity = Environment(application).OpenCadObjectService.OpenOrThrow<SpaceRigidViewEntity>(productEntity, OpenMode.ForWrite);
             entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.Start);
             var grip = entity.Object.GetCustomGripPoints(1, 1, new CadVector3D(0, 0, 1), 0)
                 .Single(g => ((CustomGripDataMediator)g).GripPoint.Equals(new CadPoint3D(2 * scale, 0, 0)));
             entity.Object.MoveGripPointsAt([grip], new CadVector3D(scale, scale, 0), 0);
             entity.Object.NotifyDragStatus(CadDbEntityBase.EntityDragStatus.End);
-        }
+        };
+        application.Host.ContextExecutor.ActionFailed += failed => dragFailure = failed.Action == drag ? failed.Exception : dragFailure;
+        application.Host.ContextExecutor.Execute(drag, default);
+        Assert.Null(dragFailure);
 
         var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
         var joint = Assert.Single(moved.Joints);
@@ -103,12 +109,13 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
 
         // 205's handler commits the move 164's collector sends: the product at its new place, the duct's axis stretched.
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        IReadOnlyProductInstance? movedProduct = null;
-        for (var wait = 0; wait < 300 && movedProduct?.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1)) != true; wait++)
+        var committed = false;
+        for (var wait = 0; wait < 300 && !committed; wait++)
         {
             await Task.Delay(100);
             using var read = repository.ReadConnection();
-            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out movedProduct));
+            Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out var movedProduct));
+            committed = movedProduct.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1));
         }
 
         using (var read = repository.ReadConnection())

@@ -8,12 +8,13 @@ namespace Prisarix.CadInterop.Context
     /// <summary>
     /// Sent actions wait in a queue until the host runs them (RunPending); executed actions run at
     /// once on the calling thread. Each run gets a fresh environment and ends in one of the three
-    /// events.
+    /// events. The host has one main thread: runs from several threads take turns, one at a time.
     /// </summary>
     public sealed class CadContextExecutor : ICadContextExecutor
     {
         private readonly CadApplication _application;
         private readonly ConcurrentQueue<CadEnvironmentAction> _pending = new();
+        private readonly object _mainThread = new();
 
         public CadContextExecutor(CadApplication application)
         {
@@ -66,7 +67,10 @@ namespace Prisarix.CadInterop.Context
         {
             try
             {
-                action(_application.CreateEnvironment());
+                lock (_mainThread)
+                {
+                    action(_application.CreateEnvironment());
+                }
             }
             catch (Exception exception)
             {
