@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadViewDocuments;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
@@ -11,9 +13,12 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.ViewDocuments;
 using Eldeza.Functional;
+using Prisarix.CadInterop.Objects.Database;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
@@ -78,6 +83,60 @@ public sealed class ViewEntitiesPasteTests : IDisposable
 
         Assert.True(resolved.TryGetValue(out var pasted, out var message), message);
         Assert.Equal(sources.AsReadOnly(), pasted.AsReadOnly());
+    }
+
+    [Fact]
+    public async Task A_view_entity_pasted_on_the_host_into_its_view_s_drawing_is_cloned_in_the_repository_into_the_view_s_product()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductId room = default;
+        ProductId component = default;
+        ProductInstanceId duct = default;
+        var at = new TransformationMatrix(new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            room = product.Id;
+            var componentProduct = access.NewProduct();
+            componentProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            component = componentProduct.Id;
+            var instance = product.NewProductInstance(componentProduct);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, at);
+            duct = instance.Id;
+            viewId = NewSpaceView(product, "Plan").Id;
+        }, TransactionDescription.AddingProduct));
+
+        // The view's and the instance's data as their controllers make them once asked (the product data controller asks for the view's).
+        var view = new Factory<IConcurrentDataCacheWithCreation<ISpaceDwgViewData>>().Create(project).GetOrAddDataCacheEntry(viewId.AsUntyped());
+        var instance = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project).GetOrAddDataCacheEntry(duct.AsUntyped());
+        Assert.True(SpinWait.SpinUntil(() => view.TryGetData(out _) && instance.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        // The view's drawing opened and attached on the host, the instance drawn into it.
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "Plan.dwg", false), out var document));
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
+        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
+        attached.FullRefresh(environment, new FullRefreshDrawingData(
+            ConstantDictionary.Create((duct.AsUntyped(), (IDataCacheEntry<IDrawableObjectData>)instance)), view));
+        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(duct.AsUntyped(), out var entity));
+
+        // The host's paste of the entity into the same drawing: the deep clone, then the command's end.
+        application.Host.PasteEntities(document.Database, [entity], document);
+
+        (ProductId Product, Position3D At)[] clones = [];
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection();
+            clones = read.TryGetProduct(room, out var product)
+                ? ((IReadOnlyProductInstanceComposition)product).NestedInstances.Where(i => i.Id != duct)
+                    .Select(i => (i.Product.Id, i.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().Facade().Transformation.Translation)).ToArray()
+                : [];
+            return clones.Length > 0;
+        }, TimeSpan.FromSeconds(30)));
+        Assert.Equal((component, at.Translation), Assert.Single(clones));
     }
 
     public void Dispose()

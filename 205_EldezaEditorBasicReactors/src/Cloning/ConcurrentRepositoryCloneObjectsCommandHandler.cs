@@ -72,7 +72,7 @@ namespace Eldeza.Editor.Basic.Reactors.Cloning
                 {
                     // Access failures return true with a failed output. Only a failed apply or a
                     // dropped source makes the method return false.
-                    if (!rc.TryGetProduct(valuesDestinationProduct, out var valuesDestination, ObjectAccessStrategy.AllowWrite))
+                    if (!rc.TryGetProduct(valuesDestinationProduct, out var valuesDestination, ObjectAccessStrategy.Any))
                     {
                         output = FallibleCommandOutput.Fail(RepositoryCommands.Base.Resources.Strings.CannotAccessProduct);
                         return true;
@@ -93,9 +93,9 @@ namespace Eldeza.Editor.Basic.Reactors.Cloning
                     var validCloningInfo = input.CloningInfo.SubstituteSourcesWith(validCloneInformations);
                     // The whole clone runs in one transaction. ShouldRetryApplying repeats the
                     // pass with no limit.
-                    var status = rc.Transaction.Do(access => _objectCloneService.CloneObjects(access, validCloningInfo)).Apply(TransactionInfo.CopyPasteEntities);
+                    var status = rc.Transaction.Do(access => _objectCloneService.CloneObjects(access, validCloningInfo)).Apply(new TransactionInfo(TransactionDescription.ObjectCloning, TransactionMode.Default));
 
-                    if (status == RepositoryTransactionApplyStatus.ShouldRetryApplying)
+                    if (status == RepositoryTransactionApplyStatus.RepositoryIsBusy)
                     {
                         continue;
                     }

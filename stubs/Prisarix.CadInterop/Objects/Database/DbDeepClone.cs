@@ -46,6 +46,26 @@ namespace Prisarix.CadInterop.Objects.Database
             return mapping;
         }
 
+        /// <summary>
+        /// The host's paste command run in the destination's document: the command starts, the entities are deep-cloned
+        /// into the destination's model space (<see cref="CloneEntities"/>), and the command ends; the editor reactors
+        /// hear each step.
+        /// </summary>
+        public static DbIdMappingCookie PasteEntities(this CadApplication application, CadDatabaseCookie original, IReadOnlyList<ObjectId> ids, CadDocumentCookie destination)
+        {
+            ArgumentNullException.ThrowIfNull(application);
+            ArgumentNullException.ThrowIfNull(destination);
+
+            const string pasteCommand = "PASTECLIP";
+            var environment = application.CreateEnvironment();
+            foreach (var reactor in application.EditorReactorRegistrator.Reactors)
+                reactor.CommandWillStart(environment, pasteCommand);
+            var mapping = application.CloneEntities(original, ids, destination.Database);
+            foreach (var reactor in application.EditorReactorRegistrator.Reactors)
+                reactor.CommandEnded(environment, pasteCommand);
+            return mapping;
+        }
+
         private sealed class CopyContext : CadDbObjectBase.ICadContext;
     }
 }
