@@ -17,7 +17,9 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.ViewDocuments;
 using Eldeza.Functional;
+using Eldeza.CadViewEntities;
 using Prisarix.CadInterop.Objects.Database;
+using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
@@ -27,8 +29,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 055's paste of view entities into a repository clone, as far as it runs: the destination view's data, which the
-/// cloner reads from the project's view data cache, made by 199's space view document controller.
+/// 055's paste of view entities into a repository clone: the destination view's data, which the cloner reads from the
+/// project's view data cache, made by 199's space view document controller; the paste's analysis by 189's handler; and
+/// the whole paste on the host, followed by 055's reactor to 205's clone handler.
 /// </summary>
 public sealed class ViewEntitiesPasteTests : IDisposable
 {
@@ -124,7 +127,7 @@ public sealed class ViewEntitiesPasteTests : IDisposable
         Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(duct.AsUntyped(), out var entity));
 
         // The host's paste of the entity into the same drawing: the deep clone, then the command's end.
-        application.Host.PasteEntities(document.Database, [entity], document);
+        var pasted = application.Host.PasteEntities(document.Database, [entity], document);
 
         (ProductId Product, Position3D At)[] clones = [];
         Assert.True(SpinWait.SpinUntil(() =>
@@ -137,6 +140,8 @@ public sealed class ViewEntitiesPasteTests : IDisposable
             return clones.Length > 0;
         }, TimeSpan.FromSeconds(30)));
         Assert.Equal((component, at.Translation), Assert.Single(clones));
+        // The pasted placeholder is erased at the command's end.
+        Assert.False(environment.OpenCadObjectService.TryOpen(Assert.Single(pasted).Value, OpenMode.ForRead, out SpaceRigidViewEntity? _));
     }
 
     public void Dispose()

@@ -47,16 +47,16 @@ namespace Prisarix.CadInterop.Objects.Database
         }
 
         /// <summary>
-        /// The host's paste command run in the destination's document: the command starts, the entities are deep-cloned
-        /// into the destination's model space (<see cref="CloneEntities"/>), and the command ends; the editor reactors
-        /// hear each step.
+        /// The host's paste command run in the destination's document, pasting at the originals' coordinates: the command
+        /// starts, the entities are deep-cloned into the destination's model space (<see cref="CloneEntities"/>), and the
+        /// command ends; the editor reactors hear each step.
         /// </summary>
         public static DbIdMappingCookie PasteEntities(this CadApplication application, CadDatabaseCookie original, IReadOnlyList<ObjectId> ids, CadDocumentCookie destination)
         {
             ArgumentNullException.ThrowIfNull(application);
             ArgumentNullException.ThrowIfNull(destination);
 
-            const string pasteCommand = "PASTECLIP";
+            const string pasteCommand = "PASTEORIG";
             var environment = application.CreateEnvironment();
             foreach (var reactor in application.EditorReactorRegistrator.Reactors)
                 reactor.CommandWillStart(environment, pasteCommand);
