@@ -59,7 +59,7 @@ namespace Eldeza.Constructions.CommandHandlers
 			IReadOnlyProductInstance construction = node.Construction;
 			// Starts with an expected count of zero because the number of children is only known
 			// once they are enumerated.
-			ConstantList<ConstructionTreeNodeInfo>.Builder children = ConstantList.CreateBuilder<ConstructionTreeNodeInfo>(expectedCount: 0);
+			ConstantList<ConstructionTreeNodeInfo>.Builder children = ConstantList.CreateBuilder<ConstructionTreeNodeInfo>(0);
 			foreach(ConstructionTree.Node child in node.Children)
 			{
 				children.Add(CreateNodeInfo(child));
