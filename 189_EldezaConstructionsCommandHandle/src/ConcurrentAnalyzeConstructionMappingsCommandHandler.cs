@@ -134,7 +134,7 @@ internal sealed class ConcurrentAnalyzeConstructionMappingsCommandHandler
         // from a foreign model, then one that cannot be mapped.
         if (!readAccess.TryGetProductInstance(instanceToMapId, out IReadOnlyProductInstance? instanceToMap))
         {
-            return InstanceConstructionMappingAnalysis.Unavailable(instanceToMapId, Resources.ObjectUnavailable);
+            return InstanceConstructionMappingAnalysis.Unavailable(instanceToMapId, Resources.Strings.ObjectUnavailable);
         }
 
         bool belongsToHost = instanceToMapId.TopObjectId.ModelId == hostProduct.Id.ModelId;

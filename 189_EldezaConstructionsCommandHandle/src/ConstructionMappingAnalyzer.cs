@@ -50,7 +50,7 @@ namespace Eldeza.Constructions.CommandHandlers
 				return false;
 			}
 
-			return instanceToMap.Product.TryGetMappableRootConstruction(out rootConstructionToMap, out errorDescription);
+			return ConstructionMappings.TryGetMappableRootConstruction(instanceToMap.Product, out rootConstructionToMap, out errorDescription);
 		}
 
 		internal ConstructionMappingAnalysis Analyze(IReadOnlyProductInstance instanceToMap, IReadOnlyProductInstance rootConstructionToMap)
@@ -68,7 +68,7 @@ namespace Eldeza.Constructions.CommandHandlers
 			// The current construction and its placement are only filled in when the instance is
 			// already mapped; a mapped construction that is missing from the tree still gives a
 			// current construction but no placement.
-			if(ConstructionMappings.TryGetConstructionFromMapping(instanceToMap, ref constructionId))
+			if(ConstructionMappings.TryGetConstructionFromMapping(instanceToMap, out constructionId))
 			{
 				currentConstruction = CurrentConstructions.Read(_access, _hostProduct, constructionId);
 				if(TryFindConstructionInTree(constructionId, out ConstructionInTree constructionInTree))
@@ -85,7 +85,7 @@ namespace Eldeza.Constructions.CommandHandlers
 			IReadOnlySet<ProductInstanceId> constructionsWithMappedInstancesOfSameProduct = ConstructionMappings.SelectConstructionsWithMappedInstancesOf(_hostProduct, instanceToMap.Product.Id, ConstantSet.Create(instanceToMap.Id));
 			var mappingCandidates = ConstructionCandidates.SelectMappingCandidates(_constructionsInTree, rootConstructionToMap.Product.Id, constructionsWithMappedInstancesOfSameProduct);
 			BindingGroups bindingGroups = new BindingGroups(_hostProduct, CopiedRoots.None);
-			bindingGroups.AnalyzeNestedBindings(instanceToMap, isMainTree: false);
+			bindingGroups.AnalyzeNestedBindings(instanceToMap, false);
 			var constructionBindingGroups = bindingGroups.BuildBindingGroups();
 			var instancesBoundToRemovedConstructions = bindingGroups.BuildInstancesBoundToRemovedConstructions();
 			// Binding candidates are only computed when there are nested bindings to handle,
