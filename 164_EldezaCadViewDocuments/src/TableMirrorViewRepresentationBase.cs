@@ -18,7 +18,7 @@ using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments;
 
-public abstract class TableMirrorViewRepresentationBase<TData>
+public abstract partial class TableMirrorViewRepresentationBase<TData>
     : SpaceViewRepresentationWithCustomGrips<TData, DefaultCustomGripData>
     where TData : class, IDrawableObjectData
 {

@@ -21,11 +21,11 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
     {
       Guard.ThrowIf.Argument.IsStructNotInitialized(parameters.IsInitialized, nameof(parameters));
       // A centrally symmetric profile has the same extent at an angle and half a turn later, so
-      // the angle is folded into [0, π]. For example, 200° becomes 20°.
-      angle = angle.ToPrincipalAngle();
-      if (angle.GreaterThan(Angle.Pi, Angle.Zero))
+      // the principal angle, in (-π, π], is folded into [0, π]. For example, 200° (-160°) becomes 20°.
+      angle = angle.ToPrincipalAngle(AngleConversionStrategy.Trim);
+      if (angle.LessThan(Angle.Zero, Angle.Zero))
       {
-        angle -= Angle.Pi;
+        angle += Angle.Pi;
       }
 
       // Both profiles are also symmetric about their own axes, so the angle is folded again into
@@ -40,7 +40,7 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
       return parameters.Profile switch
       {
         PipeProfileType.Ellipse => GetEllipseProjectionLengthAtAngle(angle, parameters.Width, parameters.Height),
-        PipeProfileType.Rectangle => GetRectProjectionLengthAtAngle(angle, parameters.Width, parameters.Height),
+        PipeProfileType.Rect => GetRectProjectionLengthAtAngle(angle, parameters.Width, parameters.Height),
         _ => throw new ArgumentOutOfRangeException(nameof(parameters.Profile), parameters.Profile, null)
       };
     }
@@ -54,7 +54,7 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
       var angleRectDiagonal = Angle.Atan2(width / height, 1);
 
       var angleMinus = angle - angleRectDiagonal;
-      var square = SquareMeter.Sqrt(((width * width) + (height * height)).SquareMeter);
+      var square = SquareMeter.Sqrt((width * width) + (height * height));
       return Length.CreateOrThrow(square * Angle.Cos(angleMinus));
     }
 

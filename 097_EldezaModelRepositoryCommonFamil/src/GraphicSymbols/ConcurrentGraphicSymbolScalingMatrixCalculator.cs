@@ -25,7 +25,7 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
     private Length GetProjectionLength(Vector3 zeroInclineDirection, TransformationMatrix transformation,
       Vector3 normalizedDirectionToOtherPoint, in ConnectionPointParameters connectionPointParameters)
     {
-      var x = transformation.XAxis();
+      var x = transformation.XAxis;
       var angle =
         zeroInclineDirection.AngleTo(in x, in normalizedDirectionToOtherPoint);
 

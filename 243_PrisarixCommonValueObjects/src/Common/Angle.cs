@@ -55,6 +55,11 @@ public readonly struct Angle : IEquatable<Angle>
     public static Angle Atan(double tangent) => new(Radian.Atan(tangent));
 
     /// <summary>
+    /// Угол точки (<paramref name="x"/>, <paramref name="y"/>), от -пи до пи (знаки обоих аргументов учитываются).
+    /// </summary>
+    public static Angle Atan2(double y, double x) => new(Radian.Atan2(y, x));
+
+    /// <summary>
     /// Синус, косинус и тангенс угла.
     /// </summary>
     public static double Sin(Angle angle) => Radian.Sin(angle.Radian);
