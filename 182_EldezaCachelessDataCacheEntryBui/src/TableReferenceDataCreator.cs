@@ -34,9 +34,10 @@ namespace Eldeza.CachelessDataCacheEntryBuilding.FamiliesGraphicDataCreating
             if (tableReference.SourceViewId.IsEmpty)
                 return CachelessDataCacheEntry.Empty<ITableReferenceData>(familyId);
 
+            // The entry is typed by the data's interface, the type the representation factory picks creators by.
             return CachelessDataCacheEntry.FromData(
                 familyId,
-                new TableReferenceData(
+                (ITableReferenceData)new TableReferenceData(
                     Array.Empty<IDataCacheEntry<GripGroup>>(),
                     CachelessDataCacheEntry.Empty<TableViewContent>(),
                     tableReference));

@@ -25,6 +25,15 @@ using Prisarix.CadInterop.Objects.Primitives.Table;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CachelessDataCacheEntryBuilding;
+using Eldeza.CachelessDataCacheEntryBuilding.FamiliesGraphicDataCreating;
+using Eldeza.Container;
+using Eldeza.ModelsRepository.BasicData;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -71,6 +80,90 @@ public sealed class CadTableViewTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        var (viewId, profileId) = TableView(project);
+        var provider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
+
+        TableViewContent? content = null;
+        TableViewProfile? built = null;
+        TableTemplate? template = null;
+        Assert.True(SpinWait.SpinUntil(() => provider.GetContent(viewId).TryGetValue(out content) && content.CurrentProfile.TryGetData(out built)
+            && content.TableTemplate.TryGetData(out template), TimeSpan.FromSeconds(20)));
+        Assert.Equal(profileId.AsUntyped(), content!.CurrentProfile.Id);
+        Assert.Equal("Ducts", built!.Name);
+        Assert.Equal(",", template!.DecimalSeparators);
+        Assert.Equal(new[] { Millimeters(30), Millimeters(20) }, new[] { template.Columns[0].Width, template.Columns[1].Width });
+        Assert.Equal((1, TableSectionKind.Data), (template.Sections.Count, template.Sections[0].Kind));
+    }
+
+    /// <summary>
+    /// 221's job: a table reference placed on a view, drawn into the view's attached document by its full refresh: an
+    /// entity in the drawing's model space that draws the reference's table (the mirror block, or the frame saying why
+    /// the table is not available) under the reference's placement.
+    /// </summary>
+    [Fact]
+    public async Task A_table_reference_on_a_view_is_drawn_into_the_attached_view_document()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
+        var (tableViewId, _) = TableView(project);
+        // The table view's content and rows are built in the background; the reference is drawn once they are.
+        var contentProvider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
+        var rowsProvider = new Factory<IConcurrentTableViewDocumentRowsProvider>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => contentProvider.GetContent(tableViewId).TryGetValue(out var content)
+            && content.TableTemplate.TryGetData(out _) && rowsProvider.GetDocumentRows(content, CancellationToken.None).TryGetValue(out _), TimeSpan.FromSeconds(20)));
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var placement = new TransformationMatrix(new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        Assert.True(repository.TryExecuteTransaction(access => access.NewProduct().AddPredefinedFamily<ITableReference>().EditableFacade()
+            .SetProperty(r => r.SourceViewId, tableViewId).SetProperty(r => r.Transformation, placement), TransactionDescription.AddingTableView));
+        IDataCacheEntry<IDrawableObjectData> reference;
+        using (var read = repository.ReadConnection())
+        {
+            var facade = read.GetProducts().SelectMany(p => p.GetPredefinedFacades<ITableReference>()).Single();
+            reference = new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(facade, read);
+        }
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
+        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
+
+        attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((reference.Id, reference)), view));
+
+        using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+        using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+        var drawn = Assert.Single(modelSpace.Object.NewIterator());
+        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(reference.Id, out var referenceObjectId));
+        Assert.Equal(referenceObjectId, drawn);
+        Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        var draw = new RecordingWorldDraw();
+        using (entity.ToCookie())
+        {
+            entity.WorldDraw(draw);
+        }
+
+        Assert.Equal(["Block"], draw.Primitives.Select(p => p.Kind).Distinct());
+        // The block drawn is the reference's mirror: a record of the drawing holding the host's table.
+        var database = CadDatabase.Of(document.DatabaseId);
+        var blocks = database.Get<DbBlockTable>(database.BlockTableId);
+        Assert.Contains(blocks.GetTableRecords(true).Where(id => id != blocks.SpaceRecordId())
+            .SelectMany(id => database.Get<DbBlockTableRecord>(id).NewIterator(skipErased: true)), id => database.Get<CadDbObject>(id) is McTable);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// A table view showing a profile ("Ducts": a column shown in documents; two columns of its template and a data row).
+    /// </summary>
+    private static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project)
+    {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
         ViewId viewId = default;
@@ -88,31 +181,15 @@ public sealed class CadTableViewTests : IDisposable
             }
             profile.AddPredefinedFamily<ITableTemplateRow>().EditableFacade().SetProperty(r => r.TemplateId, root.Id)
                 .SetProperty(r => r.SectionKind, TableSectionKind.Data).SetProperty(r => r.Height, Millimeters(8));
+            profile.AddPredefinedFamily<ITableViewColumnInfo>().EditableFacade().SetProperty(c => c.Index, 0)
+                .SetProperty(c => c.ColumnWidth, ValueObjectsAccess.PositiveScalar.CreateOrThrow(1))
+                .SetProperty(c => c.DisplayMode, ColumnDisplayMode.DisplayInTableViewAndDocument);
             profileId = profile.Id;
             var view = access.NewProduct().NewView<ITableView>();
             view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade().SetProperty(p => p.ProfileProductId, profileId);
             viewId = view.Id;
         }, TransactionDescription.AddingTableView));
-        var provider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
-
-        TableViewContent? content = null;
-        TableViewProfile? built = null;
-        TableTemplate? template = null;
-        Assert.True(SpinWait.SpinUntil(() => provider.GetContent(viewId).TryGetValue(out content) && content.CurrentProfile.TryGetData(out built)
-            && content.TableTemplate.TryGetData(out template), TimeSpan.FromSeconds(20)));
-        Assert.Equal(profileId.AsUntyped(), content!.CurrentProfile.Id);
-        Assert.Equal("Ducts", built!.Name);
-        Assert.Equal(",", template!.DecimalSeparators);
-        Assert.Equal(new[] { Millimeters(30), Millimeters(20) }, new[] { template.Columns[0].Width, template.Columns[1].Width });
-        Assert.Equal((1, TableSectionKind.Data), (template.Sections.Count, template.Sections[0].Kind));
-    }
-
-    public void Dispose()
-    {
-        if (Directory.Exists(_dataFolder))
-        {
-            StartedApplication.DeleteDataFolder(_dataFolder);
-        }
+        return (viewId, profileId);
     }
 
     private static Distance Millimeters(double value) => Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
