@@ -1,3 +1,10 @@
+using Eldeza.Bim.Descriptions;
+using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
+using Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
 internal static class RepositoryDescriptionRouterWithNoneDataExtension
