@@ -16,10 +16,10 @@ namespace Eldeza.CadExportToDwg.Commands;
 /// the menu click reaches no command.
 /// </summary>
 [ProjectCadCommand(
-    applicationCode: "ELDEZA_COMMON",
-    commandName: "ELDEZA_EXPORT_PRODUCT_VIEW_TO_DWG",
-    commandDescriptionProvider: typeof(ExportViewToDwgCadCommandDescriptionProvider),
-    modalCadCommandType: ModalCadCommandType.Regular
+    "ELDEZA_COMMON",
+    "ELDEZA_EXPORT_PRODUCT_VIEW_TO_DWG",
+    typeof(ExportViewToDwgCadCommandDescriptionProvider),
+    ModalCadCommandType.Regular
 )]
 internal sealed class ExportViewToDwgCadCommand : ExportToDwgCadCommandBase {
     private readonly IConcurrentExportViewToDwgExecutor _exportViewToDwgExecutor;

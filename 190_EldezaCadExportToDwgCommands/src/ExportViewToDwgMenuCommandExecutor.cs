@@ -11,8 +11,8 @@ using System.Threading.Tasks;
 namespace Eldeza.CadExportToDwg.Commands;
 
 [ContextMenuCommand(
-    menuCommandDescriptorType: typeof(ExportViewToDwgMenuCommandDescriptor),
-    contextMenuCommandDuration: typeof(IProjectLifetimeTag)
+    typeof(ExportViewToDwgMenuCommandDescriptor),
+    typeof(IProjectLifetimeTag)
 )]
 internal sealed class ExportViewToDwgMenuCommandExecutor : ProjectExplorerTreeItemContextMenuCommandExecutor<ViewItem> {
     private readonly IConcurrentCadCommandFromProjectExplorerExecutor _commandFromProjectExplorerExecutor;
@@ -45,7 +45,7 @@ internal sealed class ExportViewToDwgMenuCommandExecutor : ProjectExplorerTreeIt
             new ExportToDwgMenuCommandParameters(
                 ViewId: item.Id,
                 ViewData: viewData),
-            commandName: "ELDEZA_EXPORT_PRODUCT_VIEW_TO_DWG"
+            command: "ELDEZA_EXPORT_PRODUCT_VIEW_TO_DWG"
         );
 
         return Task.CompletedTask;

@@ -36,4 +36,26 @@ internal sealed class PreExportedClipSourceBlockProvider : IConcurrentClipSource
         _sourceViewIdsWithFailedExport = sourceViewIdsWithFailedExport;
         _reportCollector = reportCollector;
     }
+
+    /// <summary>
+    /// Gives the block of a source view exported beforehand. A source view whose export failed was reported when it
+    /// failed, so it gives no block quietly; a source view the export data holds no data for is reported as a clip
+    /// reference without source view data.
+    /// </summary>
+    public bool TryGetSourceBlock(CadDatabaseProvider databaseProvider, OpenCadObjectService openCadObjectService,
+        ViewId sourceViewId, out ClipSourceBlock sourceBlock)
+    {
+        if (_sourceBlockByExportedViewId.TryGetValue(sourceViewId, out sourceBlock))
+        {
+            return true;
+        }
+
+        if (!_sourceViewIdsWithFailedExport.Contains(sourceViewId))
+        {
+            _reportCollector.ClipReferenceWithoutSourceViewDataWasMet();
+        }
+
+        sourceBlock = default;
+        return false;
+    }
 }

@@ -142,13 +142,13 @@ internal sealed class ConcurrentExportToDwgReportPublisher : IConcurrentExportTo
             PlacedTableUnavailableReason.SourceViewNotFound => FormatRecord(
                 Strings.TableSourceViewNotFound,
                 new[] { tableNames.Count.ToString(CultureInfo.CurrentCulture) }),
-            PlacedTableUnavailableReason.ViewProfileNotFound => FormatRecord(
+            PlacedTableUnavailableReason.ProfileNotFound => FormatRecord(
                 Strings.TableProfileNotFound,
                 tableNames),
-            PlacedTableUnavailableReason.TableTemplateNotCaptured => FormatRecord(
+            PlacedTableUnavailableReason.TemplateNotCaptured => FormatRecord(
                 Strings.TableTemplateNotCaptured,
                 tableNames),
-            PlacedTableUnavailableReason.EmptyDocumentColumnsTable => FormatRecord(
+            PlacedTableUnavailableReason.NoDocumentColumns => FormatRecord(
                 Strings.TableNoDocumentColumns,
                 tableNames),
             PlacedTableUnavailableReason.DocumentationRegisterNotInSet => FormatRecord(

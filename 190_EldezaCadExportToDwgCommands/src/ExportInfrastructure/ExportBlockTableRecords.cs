@@ -1,3 +1,5 @@
+using Prisarix.CadInterop.Objects;
+using Prisarix.CadInterop.Collections;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
 using Prisarix.CadInterop.Objects.Primitives;

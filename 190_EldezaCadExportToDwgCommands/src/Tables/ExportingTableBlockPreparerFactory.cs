@@ -164,5 +164,11 @@ sealed class ExportingTableBlockPreparerFactory :
             _composer = composer;
             _tablesData = tablesData;
         }
+
+        /// <summary>
+        /// The source names the placed table only; its export data was built beforehand under the placing's id.
+        /// </summary>
+        public TableBlock PrepareBlock(CadController cadController, FamilyId tableId, TSource source, TablePaging paging) =>
+            _factory.GetOrExport(cadController, _tablesData[tableId], _composer, paging);
     }
 }

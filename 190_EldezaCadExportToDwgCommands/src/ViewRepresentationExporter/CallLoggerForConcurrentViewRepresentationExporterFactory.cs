@@ -1,3 +1,7 @@
+using System;
+using System.Diagnostics;
+using Eldeza.Interceptors;
+using Prisarix.Common.Logging;
 using System.Text;
 using Eldeza.CadPlatform;
 using Eldeza.Container;

@@ -1,3 +1,4 @@
+using Eldeza.Interceptors;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.DrawReplacement;
 using Eldeza.Container;

@@ -1,3 +1,10 @@
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
+using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
+using IGiSubEntityTraits = Eldeza.CadViewEntities.IGiSubEntityTraits;
+using GiSubEntityTraitsCookie = Eldeza.CadViewEntities.GiSubEntityTraitsCookie;
+using MTextData = Eldeza.CadViewEntities.MTextData;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
 using Eldeza.CadExportToDwg.Commands.SubEntityTraits;
 using Eldeza.CadViewEntities;
 using Prisarix.CadInterop.Objects.Primitives;

@@ -1,3 +1,7 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;
 using Eldeza.CadExportToDwg.Commands.SubEntityTraits;

@@ -1,3 +1,7 @@
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 namespace Eldeza.CadExportToDwg.Commands.WorldDraw;
 internal static partial class TransformationMatrixExtensions
 {
