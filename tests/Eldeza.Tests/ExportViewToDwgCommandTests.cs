@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Eldeza.CadExportToDwg.Commands.ClipViewReferences;
+using Eldeza.CadExportToDwg.Commands.ExportInfrastructure;
+using Eldeza.CadViewDocuments;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.ModelsRepository.DataCache.Tables;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Xunit;
+using Strings = Eldeza.CadExportToDwg.Commands.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 190's export of a product view to DWG: the command itself is not in the build (README), so the part that is, the
+/// report of the problems an export met, is followed: the target view's clip references look their source blocks up
+/// in the blocks exported beforehand (a source whose export failed was reported when it failed, one the export data
+/// holds nothing for is reported here), and the report publisher of the started application shows the problems as
+/// one warning, its records in a fixed order, names in natural order.
+/// </summary>
+public sealed class ExportViewToDwgCommandTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task Clip_sources_missing_from_the_export_data_and_failed_sources_are_published_as_one_warning()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
+        var collector = new ExportToDwgReportCollector();
+        ViewId exported = NewViewId(), failed = NewViewId(), withoutData = NewViewId();
+        var block = new ClipSourceBlock(new ObjectId(CadDatabaseId.New(), 7), PositiveScalar.MinValue);
+        var provider = new PreExportedClipSourceBlockProvider(
+            new[] { block }.ToConstantDictionary(_ => exported), new[] { failed }.ToConstantSet(), collector);
+        collector.SourceViewExportFailed("View 10");
+        collector.SourceViewExportFailed("View 2");
+
+        Assert.True(provider.TryGetSourceBlock(null!, null!, exported, out var found));
+        Assert.Equal(block, found);
+        Assert.False(provider.TryGetSourceBlock(null!, null!, failed, out _));
+        Assert.False(provider.TryGetSourceBlock(null!, null!, withoutData, out _));
+        collector.UnavailableTableWasMet(PlacedTableUnavailableReason.ProfileNotFound, "Schedule");
+        new Factory<IConcurrentExportToDwgReportPublisher>().Create(application.Lifetime).PublishIfHasProblems(collector.CreateReport());
+
+        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal(NotificationLevel.Warning, notification.Level);
+        Assert.Equal(string.Join(Environment.NewLine,
+            Strings.ExportToDwgReportHeader,
+            $"- {Strings.ClipReferencesWithoutSourceViewData}: 1",
+            $"- {Strings.SourceViewsNotExported}: View 2; View 10",
+            $"- {Strings.TableProfileNotFound}: Schedule"), notification.Message);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static ViewId NewViewId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}
