@@ -140,7 +140,7 @@ namespace Eldeza.CadExportToDwg.Commands
             using var tableCookie = CadPrimitivesFactory.AddMcTableTo(modelSpace.NewEntry<IMcTable>(), modelSpace.ObjectId)
                 .ToCookie();
 
-            _rebuilder.Rebuild(environment.McTableSnapshots, database, tableCookie.Object, structure, TableTextStyleNaming.PreservedByNameConvention);
+            _rebuilder.Rebuild(environment.McTableSnapshots, database, tableCookie.Object, structure, TableTextStyleNaming.Template);
         }
     }
 }
