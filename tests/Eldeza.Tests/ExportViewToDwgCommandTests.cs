@@ -28,7 +28,8 @@ namespace Eldeza.Tests;
 /// report of the problems an export met, is followed: the target view's clip references look their source blocks up
 /// in the blocks exported beforehand (a source whose export failed was reported when it failed, one the export data
 /// holds nothing for is reported here), and the report publisher of the started application shows the problems as
-/// one warning, its records in a fixed order, names in natural order.
+/// one warning, its records in a fixed order, names in natural order. 190's export table template command reaches the
+/// host's command table when a project opens, and warns when no table profile was chosen from the menu.
 /// </summary>
 public sealed class ExportViewToDwgCommandTests : IDisposable
 {
@@ -63,6 +64,22 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
             $"- {Strings.ClipReferencesWithoutSourceViewData}: 1",
             $"- {Strings.SourceViewsNotExported}: View 2; View 10",
             $"- {Strings.TableProfileNotFound}: Schedule"), notification.Message);
+    }
+
+    [Fact]
+    public async Task The_export_table_template_command_run_from_the_host_s_command_table_with_no_profile_chosen_warns()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
+        var host = application.Host;
+
+        host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_EXPORT_TABLE_TEMPLATE_TO_DWG", host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
+
+        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Warning, Strings.NoTableViewProfileSelected), (notification.Level, notification.Message));
     }
 
     public void Dispose()
