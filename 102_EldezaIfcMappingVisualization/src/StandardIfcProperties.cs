@@ -30,6 +30,18 @@ public sealed class StandardIfcProperties
     public ConstantSet<IfcPropertyInfo> StandardProperties { get; }
 
     /// <summary>
+    /// Gives the standard properties of the property set; none for a set the standard does not know.
+    /// </summary>
+    public ConstantSet<IfcPropertyInfo> GetProperties(IfcPropertySetInfo propertySet) =>
+        _propertiesByPropertySet.TryGetValue(propertySet, out var properties) ? properties : ConstantSet<IfcPropertyInfo>.Empty;
+
+    /// <summary>
+    /// Gives the standard property sets of the IFC class; none for a class the standard does not know.
+    /// </summary>
+    public ConstantSet<IfcPropertySetInfo> GetPropertySets(IfcClassInfo ifcClass) =>
+        _propertySetsByClass.TryGetValue(ifcClass, out var propertySets) ? propertySets : ConstantSet<IfcPropertySetInfo>.Empty;
+
+    /// <summary>
     /// Built from each collection's Empty value. The guards in the constructor must accept these
     /// values, or the static initializer would throw when this type is first used.
     /// </summary>

@@ -336,7 +336,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation
 
             // Only name, category, family field and type are compared; the masks and the IFC data
             // type may differ between the rules without an error.
-            if (exportPreset.IfcPropertyName != importPreset.IfcPropertyName ||
+            if (!exportPreset.IfcPropertyName.Equals(importPreset.IfcPropertyName) ||
                 exportPreset.IfcPropertyCategory != importPreset.IfcPropertyCategory ||
                 exportPreset.FamilyFieldId != importPreset.FamilyFieldId ||
                 exportPreset.IfcPropertyType != importPreset.IfcPropertyType)

@@ -260,8 +260,8 @@ internal sealed class IfcMappingProfileTreeController : IIfcMappingProfileTreeCo
         // Undo reverses the move by stepping the same item back one place, which assumes no other
         // edit moved it in between.
         _editHistory.Execute(new DelegateEditOperation(
-            execute: () => item.Parent.MoveUp(item),
-            undo: () => item.Parent.MoveDown(item)));
+            doAction: () => item.Parent.MoveUp(item),
+            undoAction: () => item.Parent.MoveDown(item)));
     }
 
     public bool CanMoveDown(IIfcMappingProfileMovableTreeItem item) {
@@ -288,8 +288,8 @@ internal sealed class IfcMappingProfileTreeController : IIfcMappingProfileTreeCo
         }
 
         _editHistory.Execute(new DelegateEditOperation(
-            execute: () => item.Parent.MoveDown(item),
-            undo: () => item.Parent.MoveUp(item)));
+            doAction: () => item.Parent.MoveDown(item),
+            undoAction: () => item.Parent.MoveUp(item)));
     }
 
     /// <summary>

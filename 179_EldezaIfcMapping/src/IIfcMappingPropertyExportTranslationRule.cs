@@ -1,3 +1,5 @@
+using Eldeza.ModelsRepository.DataProvider;
+
 namespace Eldeza.IfcMapping;
 
 /// <summary>
@@ -9,4 +11,9 @@ public interface IIfcMappingPropertyExportTranslationRule : IIfcMappingPropertyT
     ///     Маска для конкретизации значения свойства и зависимости от величины измерения
     /// </summary>
     IIfcMappingPropertyExportMask ExportMask { get; }
+
+    /// <summary>
+    ///     The IFC data type the property's value is written as (162 and 198 give it, 181 keeps it).
+    /// </summary>
+    IfcTypeInfo IfcDataType { get; }
 }

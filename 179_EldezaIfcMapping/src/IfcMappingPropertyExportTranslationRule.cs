@@ -10,6 +10,7 @@ public sealed record IfcMappingPropertyExportTranslationRule(
     FamilyFieldId FamilyFieldId,
     IfcPropertyName IfcPropertyName,
     TypeDefinitionId IfcPropertyType,
+    IfcTypeInfo IfcDataType,
     string? IfcPropertyCategory,
     IIfcMappingPropertyExportMask? ExportMask
 ) : IIfcMappingPropertyExportTranslationRule

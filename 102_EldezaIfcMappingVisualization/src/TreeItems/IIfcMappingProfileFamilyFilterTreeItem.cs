@@ -1,8 +1,6 @@
-using Eldeza.TemplateConfigurationTreeView;
-
 namespace Eldeza.IfcMapping.Visualization.TreeItems;
 
 /// <summary>
 /// The IFC mapping profile tree's item of a family filter.
 /// </summary>
-public interface IIfcMappingProfileFamilyFilterTreeItem : ITemplateConfigurationTreeViewItem;
+public interface IIfcMappingProfileFamilyFilterTreeItem : IIfcMappingProfileTreeItem;

@@ -6,7 +6,7 @@ namespace Eldeza.IfcMapping.Visualization.TreeItems;
 /// The IFC mapping profile tree's item of a property translation rule, whose import and export
 /// masks are edited in their editors.
 /// </summary>
-public interface IIfcMappingProfilePropertyTranslationRuleTreeItem : ITemplateConfigurationTreeViewItem
+public interface IIfcMappingProfilePropertyTranslationRuleTreeItem : IIfcMappingProfileTreeItem
 {
     IfcImportMaskEditorContext CreateImportMaskEditorContext();
 

@@ -30,6 +30,26 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.MaskEditing
 			_expression.Append(substring);
 		}
 
+		/// <summary>
+		/// Appends the placeholder of the dependency: its index among the mask's dependencies in
+		/// braces; a dependency the mask does not hold is written as its caption.
+		/// </summary>
+		public void AppendDependency(IfcMaskDependency dependency)
+		{
+			Guard.ThrowIf.Argument.IsNull(dependency, nameof(dependency));
+
+			for (var index = 0; index < _dependencies.Count; ++index)
+			{
+				if (ReferenceEquals(_dependencies[index], dependency) || _dependencies[index].Equals(dependency))
+				{
+					_expression.Append('{').Append(index).Append('}');
+					return;
+				}
+			}
+
+			_expression.Append(dependency.Caption);
+		}
+
 		public string BuildExpression()
 		{
 			return _expression.ToString();

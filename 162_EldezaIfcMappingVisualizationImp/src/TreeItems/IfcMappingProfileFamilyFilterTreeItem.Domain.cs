@@ -7,7 +7,7 @@ using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.WPF.Controls;
 namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems
 {
-    internal sealed partial class IfcMappingProfileFamilyFilterTreeItem : TemplateConfigurationFamilyFilterItem<IfcMappingProfilePropertyFilterTreeItem>, IIfcMappingProfileFamilyFilterTreeItem, IIfcMappingProfileMovableTreeItem, ITemplateConfigurationTreeViewMovableItem, ITemplateConfigurationTreeViewItem, IFilteringTreeViewItemNode<FilteringTreeViewItemNode>, IFilteringTreeViewItemNode, ITreeListBoxItem, INotifyPropertyChanged, IErrorProvider, IHasErrorProvider, ICheckableForErrorsTemplateConfigurationTreeViewItem, IIfcMappingProfileTreeItem, IIfcMappingProfileCopyableTreeItem, ICopyableTemplateConfigurationTreeViewItem, IIfcMappingProfilePastingTargetTreeItem
+    internal sealed partial class IfcMappingProfileFamilyFilterTreeItem : TemplateConfigurationFamilyFilterItem<IfcMappingProfilePropertyFilterTreeItem>, IIfcMappingProfileFamilyFilterTreeItem, IIfcMappingProfileMovableTreeItem, ITemplateConfigurationTreeViewMovableItem, ITemplateConfigurationTreeViewItem, IFilteringTreeViewItemNode<FilteringTreeViewItemNode>, ITreeListBoxItem, INotifyPropertyChanged, IErrorProvider, IHasErrorProvider, ICheckableForErrorsTemplateConfigurationTreeViewItem, IIfcMappingProfileTreeItem, IIfcMappingProfileCopyableTreeItem, ICopyableTemplateConfigurationTreeViewItem, IIfcMappingProfilePastingTargetTreeItem
     {
         /// <summary>
         /// The parent is always an instance filter item, so family filters sit only under instance

@@ -63,5 +63,14 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems
         /// Получает описание операции вставки.
         /// </summary>
         public string PastingDescription => Strings.PastePropertyFilter;
+
+        /// <summary>
+        /// Gives the instance filter nested under this (linked object) property filter, if it holds one.
+        /// </summary>
+        public bool TryGetChildFilter([System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out IfcMappingProfileInstanceFilterTreeItem childFilter)
+        {
+            childFilter = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<IfcMappingProfileInstanceFilterTreeItem>(Children));
+            return childFilter is not null;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using Eldeza.WPF.Controls;
-using PropertySorter;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,13 +6,12 @@ using System.Drawing;
 using System.Globalization;
 using Eldeza.PropertyPage.CustomDescription;
 using Eldeza.IfcMapping.Visualization.Resources;
+using Strings = Eldeza.IfcMapping.Visualization.Resources.Strings;
 using Eldeza.CommonValueObjects;
 using Eldeza.ClientUI.CommonControls.Resources;
 using Eldeza.ExpressionEditor;
 using Eldeza.FamiliesExplorer.Interfaces;
 using Eldeza.Functional;
-using Eldeza.IfcMapping.Commands;
-using Eldeza.IfcMapping.Visualization.Controls;
 using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing;
 using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Export;
 using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Import;
@@ -24,7 +22,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.PropertyPage.Gui;
 using Eldeza.PropertyPage.Interfaces;
 using Eldeza.TemplateConfigurationTreeView;
-using Eldeza.TemplateConfigurationTreeView.CopyPaste;
 using Eldeza.Windows.Input;
 using Eldeza.Windows.Input.TreeViewItem;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -356,9 +353,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems
             var correspondences = _ifcValueTypeCorrespondencesProvider.GetCorrespondences(_parent.SchemaVersion).AsEnumerable();
             // When the standard defines an IFC type for this property, only correspondences with
             // that type are offered. Otherwise every correspondence for the schema is listed.
-            if (_ifcStandardDefinitionsProvider.TryGetIfcTypeConstraint(_parent.SchemaVersion, ifcProperty, ref typeConstraint))
+            if (_ifcStandardDefinitionsProvider.TryGetIfcTypeConstraint(_parent.SchemaVersion, ifcProperty, out typeConstraint))
             {
-                correspondences = correspondences.Where(correspondence => typeConstraint == correspondence.IfcType);
+                correspondences = correspondences.Where(correspondence => typeConstraint.Equals(correspondence.IfcType));
             }
             // Sorted by type name; for equal names the default correspondence comes first, then by
             // IFC type name. A catalogue type can appear once for each IFC type it maps to.

@@ -1,14 +1,13 @@
 using Eldeza.ClientUI.CommonControls.Resources;
 using Eldeza.IfcMapping.Visualization.Resources;
+using Strings = Eldeza.IfcMapping.Visualization.Resources.Strings;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.PropertyPage.CustomDescription;
 using Eldeza.TemplateConfigurationTreeView;
-using Eldeza.TemplateConfigurationTreeView.CopyPaste;
 using Eldeza.Windows.Input;
 using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.IfcMapping.Visualization.TreeItems;
 using Eldeza.WPF.Controls;
-using PropertySorter;
 
 namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems
 {

@@ -38,7 +38,7 @@ internal sealed class IfcMappingProfileVersionTreeItem :
         Guard.ThrowIf.Argument.IsNull(owner, nameof(owner));
         // The owner is matched by its current class, so the result is only right after the counter
         // was updated for the current items.
-        var isUsedByOwner = owner.IfcObjectClass.Class == objectClass;
+        var isUsedByOwner = owner.IfcObjectClass.Class.Equals(objectClass);
         return _ifcObjectClassUsageCounter.IsUsedByOther(objectClass, isUsedByOwner);
     }
 

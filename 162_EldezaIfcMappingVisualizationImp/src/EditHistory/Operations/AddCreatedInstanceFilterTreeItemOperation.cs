@@ -1,6 +1,5 @@
 using System.Linq;
 using Eldeza.IfcMapping.Visualization.EditHistory;
-using Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems;
 using Eldeza.Windows.Input.TreeViewItem;
 
@@ -49,10 +48,10 @@ internal sealed class AddCreatedInstanceFilterTreeItemOperation : IEditOperation
     {
         Guard.ThrowIf.Invariant.Failed(
             _parentTreeItem.Items.Any(),
-            $"{typeof(IfcMappingProfileClassTranslationRuleTreeItem)} does not contain {typeof(IfcMappingProfileInstanceTranslationRuleTreeItemPaster)}");
+            $"{typeof(IfcMappingProfileClassTranslationRuleTreeItem)} does not contain {typeof(IfcMappingProfileInstanceTranslationRuleTreeItem)}");
 
         Guard.ThrowIf.Invariant.Failed(
             _parentTreeItem.Items.Last() is IfcMappingProfileInstanceTranslationRuleTreeItem,
-            $"The last tree item of {typeof(IfcMappingProfileClassTranslationRuleTreeItem)} is not a {typeof(IfcMappingProfileInstanceTranslationRuleTreeItemPaster)}");
+            $"The last tree item of {typeof(IfcMappingProfileClassTranslationRuleTreeItem)} is not a {typeof(IfcMappingProfileInstanceTranslationRuleTreeItem)}");
     }
 }

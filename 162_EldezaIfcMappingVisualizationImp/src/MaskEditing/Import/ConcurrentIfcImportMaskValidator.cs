@@ -45,7 +45,7 @@ internal sealed class ConcurrentIfcImportMaskValidator : IConcurrentIfcImportMas
 
         // The stored dependencies are converted into editor dependencies so the mask is checked
         // the same way the editor checks it.
-        var context = new IfcMaskEditorContext(mask.Mask, mask.Dependencies.ToConstantList(dependency => IfcImportMaskDependency.Create(dependency)));
+        var context = new IfcMaskEditorContext(mask.Mask, mask.Dependencies.ToConstantList(dependency => (IfcMaskDependency)IfcImportMaskDependency.Create(dependency)));
         var error_ = _validator.Validate(context, resultType.ValueType);
         // Only the error kinds listed here get a message; any other kind gives an empty message.
         error = error_ switch
@@ -56,6 +56,6 @@ internal sealed class ConcurrentIfcImportMaskValidator : IConcurrentIfcImportMas
         };
         // The result is true for any outcome other than Success, even if the message above came
         // out empty.
-        return error_ != IfcMaskExpressionError.Success;
+        return error_ != IfcMaskExpressionError.None;
     }
 }

@@ -1,5 +1,6 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Export;
 using Eldeza.IfcMapping.Visualization.TreeItems;
 using Prisarix.Common.Guard;
 

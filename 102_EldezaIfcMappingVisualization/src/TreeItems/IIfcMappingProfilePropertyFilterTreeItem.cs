@@ -1,0 +1,6 @@
+namespace Eldeza.IfcMapping.Visualization.TreeItems;
+
+/// <summary>
+/// A property filter of a family filter.
+/// </summary>
+public interface IIfcMappingProfilePropertyFilterTreeItem : IIfcMappingProfileTreeItem;
