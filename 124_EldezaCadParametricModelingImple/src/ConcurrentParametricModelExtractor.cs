@@ -16,6 +16,7 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.ParametricModeling;
 using Prisarix.CadInterop.Objects.Primitives;
+using Color = Eldeza.CommonValueObjects.Color;
 
 #pragma warning disable CA1508
 #pragma warning disable RCS1003
@@ -317,7 +318,7 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 		var transformationMatrix = new TransformationMatrix(origin, axis1, axis2, normal);
 
 		return new ConnectionPointInfo(
-			planarSketch.Name, transformationMatrix, PipeProfileType.Circle, width, width);
+			planarSketch.Name, transformationMatrix, PipeProfileType.Ellipse, width, width);
 	}
 
 	private static ConnectionPointInfo? TryCreateFromLines(PlanarSketch planarSketch)
@@ -363,6 +364,27 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 		}
 
 		return TryCreateFromPolyline(planarSketch, positions);
+	}
+
+	/// <summary>
+	/// A rectangular profile from its four corners in order: the first side is the width, the second the height,
+	/// the centre the connection point's origin on the sketch's plane. Any other count of corners, or a side Length
+	/// rejects, yields no connection point.
+	/// </summary>
+	private static ConnectionPointInfo? TryCreateFromPolyline(PlanarSketch planarSketch, IReadOnlyList<Position3D> positions)
+	{
+		if (positions.Count != 4
+			|| !Length.TryCreate(positions[0].DistanceTo(positions[1]).Meter, out var width)
+			|| !Length.TryCreate(positions[1].DistanceTo(positions[2]).Meter, out var height))
+			return null;
+
+		var origin = new Position3D(
+			(positions[0].X + positions[2].X) / 2,
+			(positions[0].Y + positions[2].Y) / 2,
+			(positions[0].Z + positions[2].Z) / 2);
+		var transformationMatrix = new TransformationMatrix(origin, ToVector3(planarSketch.Axis1), ToVector3(planarSketch.Axis2), ToVector3(planarSketch.Normal));
+
+		return new ConnectionPointInfo(planarSketch.Name, transformationMatrix, PipeProfileType.Rect, width, height);
 	}
 
 	/// <summary>

@@ -9,6 +9,8 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ParametricModeling;
+using Eldeza.Mesh;
+using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Extensions;
 
 namespace Eldeza.Import.CommandHandlers
@@ -123,7 +125,7 @@ namespace Eldeza.Import.CommandHandlers
 				AddParametricMeshShell(
 					shellEntity.Mesh,
 					shellEntity.Color,
-					parametricGraphic.Transformation,
+					TransformationMatrix.Identity,
 					meshCache,
 					shells);
 			}
@@ -138,14 +140,14 @@ namespace Eldeza.Import.CommandHandlers
 			AddStaticMeshShell(
 				meshCutResult.HeadMesh,
 				graphic.Color,
-				graphic.Transformation,
+				TransformationMatrix.Identity,
 				meshCache,
 				shells);
 
 			AddStaticMeshShell(
 				meshCutResult.TailMesh,
 				graphic.Color,
-				graphic.Transformation,
+				TransformationMatrix.Identity,
 				meshCache,
 				shells);
 		}

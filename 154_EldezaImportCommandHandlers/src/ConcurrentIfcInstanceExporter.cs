@@ -7,6 +7,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Extensions;
+using Eldeza.Mesh;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Import.CommandHandlers

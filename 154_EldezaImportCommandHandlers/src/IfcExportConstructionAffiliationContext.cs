@@ -125,7 +125,7 @@ internal sealed record IfcExportConstructionAffiliationContext
             ProductInstanceId treeRootId = mapping.InstanceWithTreeId;
             // Levels whose tree does not contain the current id are skipped; the id is still valid
             // there.
-            if (!current.IsInnerOf(treeRootId))
+            if (!current.AsUntyped().IsInnerOf(treeRootId.AsUntyped()))
                 continue;
 
             // An unmapped level containing the id means the host has no counterpart, so the result
@@ -158,7 +158,7 @@ internal sealed record IfcExportConstructionAffiliationContext
         /// <summary>
         /// Empty replacement id means the instance with tree had no construction mapping.
         /// </summary>
-        public bool IsMapped => !RootReplacementId.IsEmpty();
+        public bool IsMapped => RootReplacementId.IsValid;
 
         public ProductInstanceId Translate(ProductInstanceId constructionId)
         {

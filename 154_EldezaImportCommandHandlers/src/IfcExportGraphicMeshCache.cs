@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Eldeza.Mesh;
 using Prisarix.Extensions;
+using Prisarix.Common.ValueObjects.Common;
 using ConstructionMesh = global::Eldeza.Mesh.Mesh;
 using GraphicMesh = global::Eldeza.GraphicPrimitives.DTO.MeshDataTransferObject;
 

@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Constructions;
 using Eldeza.Functional;
+using Eldeza.Mesh;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.IfcStructureBuilding;
 using Eldeza.ModelsRepository.BasicData.Constructions;
@@ -70,7 +71,7 @@ internal sealed class IfcExportSpatialStructure
         // every parent mapped before its children.
         var constructionsRootFirst = root.SelectConstructionsInTree();
         var containersByConstruction = AssignContainers(
-            constructionsRootFirst, out var containers, out var hasMergedNestings);
+            product, constructionsRootFirst, out var containers, out var hasMergedNestings);
 
         var spatialStructure = new IfcExportSpatialStructure(
             ifcProjectDtoBuilder, containers, containersByConstruction, hasMergedNestings);
@@ -144,6 +145,7 @@ internal sealed class IfcExportSpatialStructure
     }
 
     private static Dictionary<ProductInstanceId, IfcExportSpatialContainer> AssignContainers(
+        IReadOnlyProduct product,
         ConstantList<ConstructionInTree> constructionsRootFirst,
         out List<IfcExportSpatialContainer> containers,
         out bool hasMergedNestings)
@@ -151,7 +153,7 @@ internal sealed class IfcExportSpatialStructure
         // The caller guarantees a non-empty list because a root construction exists.
         var root = constructionsRootFirst[0];
         var rootContainer = new IfcExportSpatialContainer(
-            root, IfcConstructionKinds.ToIfc(root.ConstructionKind), parent: null);
+            root, IfcConstructionKinds.ToIfc(IfcConstructionKinds.Of(product, root)), parent: null);
         containers = [rootContainer];
         hasMergedNestings = false;
 
@@ -166,7 +168,7 @@ internal sealed class IfcExportSpatialStructure
             // The parent must already be mapped; the dictionary indexer throws if the order is not
             // root-first.
             var parentContainer = containersByConstruction[construction.ConstructionId.GetBottomInstanceId()];
-            var containerKind = ToNestedContainerKind(construction.ConstructionKind, parentContainer.Kind);
+            var containerKind = ToNestedContainerKind(IfcConstructionKinds.Of(product, construction), parentContainer.Kind);
 
             IfcExportSpatialContainer containerForChildren;
             // A construction gets its own container only if its IFC kind lies deeper than its
@@ -180,7 +182,7 @@ internal sealed class IfcExportSpatialStructure
             {
                 // Merged storeys are expected and not reported; only other merged kinds set the
                 // flag.
-                if (construction.ConstructionKind != ConstructionKind.Storey)
+                if (IfcConstructionKinds.Of(product, construction) != ConstructionKind.Level)
                     hasMergedNestings = true;
                 containerForChildren = parentContainer;
             }
@@ -256,6 +258,6 @@ internal sealed class IfcExportSpatialStructure
 
     private static StringIfcGuid CreateGlobalId(ProductInstanceId constructionId)
     {
-        return IfcGuid.CreateFromInstanceId(constructionId).ToBase64String();
+        return new StringIfcGuid(IfcGuid.CreateFromInstanceId(constructionId).ToBase64String());
     }
 }

@@ -135,6 +135,37 @@ internal sealed class IfcProjectDataTransferObjectBuilder
         return true;
     }
 
+    /// <summary>
+    /// Assigns the object to the system product's technical system, written once per system and named after the
+    /// system product; false, and nothing written, when the object is not written or the system product is not found.
+    /// </summary>
+    public bool TryAssignSystem(IRepositoryReadAccess readAccess, InstanceId instanceId, InstanceId systemId)
+    {
+        Guard.ThrowIf.Argument.IsNull(readAccess);
+
+        if (!_objectBuilderIndices.ContainsKey(instanceId))
+        {
+            return false;
+        }
+
+        if (!_resolvedSystemNames.TryGetValue(systemId, out var systemName))
+        {
+            if (!readAccess.TryGetProduct(new ProductId(systemId.DataObjectId), out var systemProduct)
+                || !systemProduct.TryGetPredefinedFacade<IProductName>(out var productName))
+            {
+                return false;
+            }
+
+            systemName = productName.Name;
+            _resolvedSystemNames.Add(systemId, systemName);
+        }
+
+        AddTechnicalSystemIfAbsent(systemId, systemName);
+        TryAddAssignedToGroupRelation(instanceId, systemId);
+
+        return true;
+    }
+
     public void SetSite(SiteDataTransferObject site)
     {
         Guard.ThrowIf.Argument.IsNull(site);

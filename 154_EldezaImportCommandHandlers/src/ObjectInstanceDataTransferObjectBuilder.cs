@@ -142,7 +142,7 @@ namespace Eldeza.Import.CommandHandlers
                 propertiesDelta,
                 Shells,
                 ObjectType?.Dto,
-                Transformation,
+                Transformation ?? TransformationDataTransferObject.Identity,
                 IfcGlobalId ?? StringIfcGuid.Empty,
                 InstanceName ?? string.Empty,
                 Level?.ToTransferObject(),

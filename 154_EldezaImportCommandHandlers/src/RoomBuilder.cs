@@ -1,6 +1,7 @@
 using Eldeza.GraphicPrimitives.DTO;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
+using Eldeza.Mesh;
 
 namespace Eldeza.Import.CommandHandlers;
 
@@ -17,6 +18,6 @@ internal sealed class RoomBuilder
     public RoomDto ToTransferObject()
         => new (Number ?? string.Empty,
             Name ?? string.Empty,
-            (Geometry ?? (Length.Default, ConstantList<Position3D>.Empty)).Elevation,
-            (Geometry ?? (Length.Default, ConstantList<Position3D>.Empty)).boundaries);
+            (Geometry ?? (Length.Default, ConstantList<Position3D>.Empty)).Elevation.Meter.Value * 1000d,
+            (Geometry ?? (Length.Default, ConstantList<Position3D>.Empty)).boundaries.Select(Position3DDataTransferObject.FromPosition).ToArray());
 }

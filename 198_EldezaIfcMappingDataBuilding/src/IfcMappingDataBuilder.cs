@@ -7,6 +7,7 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
 using Prisarix.Extensions;
 using System.Diagnostics.CodeAnalysis;
@@ -353,7 +354,6 @@ internal sealed class IfcMappingDataBuilder
                                 new FamilyFieldId(familyFacadeId, propertyId),
                                 facade.IfcPropertyName,
                                 facade.IfcPropertyTypeId,
-                                facade.IfcDataType,
                                 facade.IfcCategory,
                                 new IfcMappingPropertyExportMask(facade.ExportMaskExpression, facade.ExportMaskDependencies.ToConstantList()));
     }

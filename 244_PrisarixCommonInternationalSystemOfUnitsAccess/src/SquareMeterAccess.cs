@@ -11,4 +11,6 @@ public sealed class SquareMeterAccess
     public double ValueInSquareMeter(SquareMeter squareMeter) => squareMeter.Value;
 
     public SquareMeter FromSquareMeter(double value) => new(value);
+
+    public SquareMeter FromSquareMillimeter(double value) => new(value / 1_000_000d);
 }

@@ -25,5 +25,39 @@ namespace Prisarix.CadInterop.ParametricModeling
             meshes = Array.Empty<Mesh>();
             return false;
         }
+            /// <summary>
+        /// Restores a part from the bytes the host saved it as; the stand-in has no parametric modeller to read
+        /// them, so no part is restored.
+        /// </summary>
+        public bool Restore3DPartFromBytes(byte[] bytes, ref ObjectId blockTableRecordId, ref ParametricModelingImportResult importResult)
+        {
+            ArgumentNullException.ThrowIfNull(bytes);
+            return false;
+        }
+
+        /// <summary>A restored part's variable; the stand-in holds no parts.</summary>
+        public bool TryGetVariable(ObjectId blockTableRecordId, Guid variableId, ref Variable variable) => false;
+
+        /// <summary>Sets a restored part's variable; the stand-in holds no parts.</summary>
+        public bool TrySetVariableExpression(ObjectId blockTableRecordId, Guid variableId, string expression)
+        {
+            ArgumentNullException.ThrowIfNull(expression);
+            return false;
+        }
+
+        /// <summary>Rebuilds a part after its variables changed; the stand-in holds no parts to rebuild.</summary>
+        public void RebuildContent(Guid partId)
+        {
+        }
+
+        /// <summary>A part's surface area (drawing units); the stand-in holds no parts.</summary>
+        public bool TryGetSurfaceArea(Guid partId, out double surfaceArea)
+        {
+            surfaceArea = 0;
+            return false;
+        }
+
+        /// <summary>A part's planar sketch; the stand-in holds no parts.</summary>
+        public bool TryGetPlanarSketch(Guid planarSketchId, ref PlanarSketch planarSketch) => false;
     }
 }

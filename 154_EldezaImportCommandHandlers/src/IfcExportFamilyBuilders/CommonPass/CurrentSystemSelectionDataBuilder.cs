@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.Import.CommandHandlers.IfcExportFamilyBuilders.CommonPass;
@@ -17,6 +18,6 @@ internal sealed class CurrentSystemSelectionDataBuilder : CommonInstanceFamilyDa
 
         // The system is only tried, so an assignment that does not succeed leaves the composition
         // without that system and raises no error.
-        context.ProjectBuilder.TryAssignSystem(context.ReadAccess, context.Composition.Id, facade.SystemId.AsUntyped());
+        context.ProjectBuilder.TryAssignSystem(context.ReadAccess, context.Composition.Id, new InstanceId(facade.SystemId));
     }
 }

@@ -21,7 +21,7 @@ internal sealed class LevelGeometryDataBuilder : CommonInstanceFamilyDataBuilder
             // Back extents are negated to become minimum coordinates, and ahead extents become
             // maximums in meters. For example, BackX 5 and AheadX 10 give an x range from -5 to
             // 10.
-            var levelBoundary = new Boundary(-facade.BackX, -facade.BackY, facade.AheadX.Meter, facade.AheadY.Meter);
+            var levelBoundary = new Boundary(-facade.BackX.Meter, -facade.BackY.Meter, facade.AheadX.Meter, facade.AheadY.Meter);
             instanceDataTransferObjectBuilder.Boundary = levelBoundary;
         }
     }
