@@ -135,6 +135,69 @@ public sealed class IfcImportMappingTests : IDisposable
             duct.GetTransientFamilyEvenIfNotAttached<IProductCurrentLevel>().Facade().LevelId);
     }
 
+    [Fact]
+    public async Task The_export_command_hands_the_imported_models_products_on_with_the_duct_on_its_storey()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<Eldeza.ModelsRepository.IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        ProductId destination = default;
+        Assert.True(repository.TryExecuteTransaction(access => destination = access.NewProduct().Id,
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), out var file));
+        var imported = await client.ExecuteCommandAsync(new CreateProductFromIfcModelCommand(destination,
+            new ImportIfcModelInfo(file, dto, new IfcImportParameters(ConstantSet<string>.Empty, Optional<ProductId>.None)),
+            Optional<IfcModelConstructionRootSource>.None, Optional<ProductInstanceId>.None)).WaitAsync(TimeSpan.FromSeconds(60));
+        Assert.True(imported.TryGetFallibleCommandOutput(out var importErrors, out _), string.Join("; ", importErrors));
+        ProductId modelId;
+        string ductGuid, storeyGuid;
+        using (var read = repository.ReadConnection(false))
+        {
+            Assert.True(read.TryGetProduct(destination, out var destinationProduct));
+            var model = Assert.Single(destinationProduct.NestedInstances).Product;
+            modelId = model.Id;
+            var importedDuct = Assert.Single(model.NestedInstances, instance => instance.AsFamilyComposition().Families
+                .Any(family => family.FamilyDescription.Name == "Pset_Test - Reference"));
+            ductGuid = IfcGuid.CreateFromInstanceId(importedDuct.Id).ToBase64String();
+            storeyGuid = IfcGuid.CreateFromInstanceId(Assert.Single(model.NestedInstances, instance => instance.TryGetPredefinedFacade<ILevel>(out _)).Id).ToBase64String();
+        }
+
+        // The model's products handed on as the helper takes them (208's command, as 209's CAD command sends it), no profile.
+        var exported = await client.ExecuteCommandAsync(new ExportProductToIfcCommand(modelId.ModelId,
+            new IfcExportParameters(IfcVersion.Ifc4, ConstantSet<InstanceId>.Empty, ConstantSet<InstanceId>.Empty, Optional<IfcExportProfileSelection>.None),
+            new ExportProgress())).WaitAsync(TimeSpan.FromSeconds(60));
+
+        Assert.True(exported.TryGetFallibleCommandOutput(out var errors, out var project_), string.Join("; ", errors));
+        var objects = project_.ObjectInstances;
+        var described = string.Join(" | ", objects.Select(o => $"{o.IfcGlobalId} {o.IfcObjectClass.Name} {o.InstanceName} level:{o.Level?.Label} ["
+            + string.Join(", ", o.PropertySets.SelectMany(set => set.Properties.Select(property => $"{set.Name}.{property.Name}={property.DtoValue}"))) + "]"));
+        var ductIndex = objects.ToList().FindIndex(o => o.IfcGlobalId.ToString() == ductGuid);
+        var storeyIndex = objects.ToList().FindIndex(o => o.IfcGlobalId.ToString() == storeyGuid);
+        Assert.True(ductIndex >= 0 && storeyIndex >= 0, described);
+        var duct = objects[ductIndex];
+        // The duct goes with its data (the file's Pset_Test values) and stands in the storey it was imported on.
+        Assert.True(duct.PropertySets.SelectMany(set => set.Properties).Any(property => Equals(property.DtoValue, "D-1")), described);
+        Assert.NotNull(objects[storeyIndex].Level);
+        Assert.True(project_.ContainedInRelations.TryGetValue(ductIndex, out var container) && container == storeyIndex,
+            described + " contained: " + string.Join(",", project_.ContainedInRelations));
+    }
+
+    /// <summary>
+    /// The export's progress, as the CAD command's reporter takes it: nothing to show here.
+    /// </summary>
+    private sealed class ExportProgress : IIfcExportProgressReporter
+    {
+        public int Total { get; private set; }
+
+        public void OnExportStarted(int totalTopLevelInstanceCount) => Total = totalTopLevelInstanceCount;
+
+        public void OnTopLevelInstanceProcessed(string instanceName) => Assert.NotNull(instanceName);
+
+        public void Dispose() => Total = 0;
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
