@@ -91,7 +91,7 @@ public sealed class ViewEntitiesPasteTests : IDisposable
     /// <summary>
     /// A space view with its path, drawing and space view parameters, as 205's view creator adds them.
     /// </summary>
-    private static IProductSpaceDwgView NewSpaceView(Eldeza.ModelsRepository.Products.IProduct product, string name)
+    internal static IProductSpaceDwgView NewSpaceView(Eldeza.ModelsRepository.Products.IProduct product, string name)
     {
         var view = product.NewView<IProductSpaceDwgView>();
         ((IProductView)view).AddPredefinedFamilyOrThrow<IDwgViewParameters>().EditableFacade().SetProperty(p => p.DwgFileName, name + ".dwg");
