@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.AssociativityObjects;
 using Eldeza.AssociativityObjects.Services;
@@ -30,8 +31,8 @@ namespace Eldeza.Tests;
 /// 077: the repository object service, as the project's container makes it for a view, moves the selected objects over
 /// the traces graph of the view's model: a fitting moved drags the end of its duct, which stretches along its axis and
 /// takes the part across it; a move that would turn a duct round, an object with no connection and a model with no data
-/// are refused as the service refuses them. The product list and the graph are pushed into their caches as 199's
-/// controllers (not in the build) would fill them; the graph's nodes stand for 199's trace and joint nodes.
+/// are refused as the service refuses them. The product list is 199's project data controller's; the graph is pushed
+/// into its cache over the traces graph controller's; its nodes stand for 199's trace and joint nodes.
 /// </summary>
 public sealed class AssociativityRepoObjectServiceTests : IDisposable
 {
@@ -111,12 +112,25 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
         using var read = repository.ReadConnection();
         var productId = read.GetProducts().Single().Id.AsUntyped();
 
-        var products = new ProjectData(new[] { CachelessDataCacheEntry.FromData(productId, (IProductData)new Product(productId)) });
-        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId, products);
-        var graph = Graph((_duct, new[] { _fitting }));
-        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(productId, graph);
+        ListedProductWithGraph(project, productId, Graph((_duct, new[] { _fitting })));
 
         return new Factory<ViewId, IAssociativityRepoObjectService>().Create(project, viewId);
+    }
+
+    /// <summary>
+    /// The product listed in the project's product list by 199's project data controller; its traces graph entry,
+    /// asked for as the service asks, once 199's traces graph controller has filled it, then given the graph (its nodes stand
+    /// for the trace and joint nodes the controller does not make yet).
+    /// </summary>
+    internal static void ListedProductWithGraph(IAsyncNestedLifetime project, InstanceId productId, TracesGraph graph)
+    {
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.Id == productId),
+            TimeSpan.FromSeconds(20)));
+        var graphs = new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project);
+        var entry = graphs.GetOrAddDataCacheEntry(productId);
+        Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        graphs.PushData(productId, graph);
     }
 
     /// <summary>
@@ -166,7 +180,8 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
     }
 
     /// <summary>
-    /// The view's product as the product cache holds it.
+    /// The view's product as the product cache holds it (the product list's entry gets no category hierarchy yet, which the
+    /// commands' check reads).
     /// </summary>
     internal sealed record Product(InstanceId Id) : IProductData, IProductName
     {

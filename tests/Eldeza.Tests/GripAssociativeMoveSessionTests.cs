@@ -25,6 +25,8 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.SpaceModel;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -39,7 +41,7 @@ namespace Eldeza.Tests;
 /// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
 /// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
 /// schematic trace, and the session's close takes the preview away. The
-/// product list and the traces graph are pushed into their caches as 199's controllers would fill them.
+/// product list is 199's project data controller's; the traces graph is pushed into its cache as 199's controller would fill it.
 /// </summary>
 public sealed class GripAssociativeMoveSessionTests : IDisposable
 {
@@ -103,21 +105,21 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     }
 
     /// <summary>
-    /// A product and its duct drawn into a view opened and attached on the host; the view's model's product in the
-    /// product list and its traces graph (the duct from (0, 0) to (2, 0), ending at the product) in their caches.
+    /// A product and its duct drawn into a view opened and attached on the host; the view's model's product, made in the
+    /// repository, in the product list 199's controller fills, and its traces graph (the duct from (0, 0) to (2, 0), ending
+    /// at the product) in its cache.
     /// </summary>
     private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,
         ObjectId ProductEntity, double Scale, ProjectDocumentCommandParameters Parameters) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
     {
-        var model = new ModelId(Guid.NewGuid());
-        var viewId = new ViewId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
+        ProductId model = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access => { model = access.NewNamedProduct("Model", null).Id; },
+            TransactionDescription.AddingProduct));
+        var viewId = new ViewId(new RepositoryObjectId(model.ModelId, new ModelObjectId(Guid.NewGuid())));
         var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
         var (product, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(2, 0));
         var (duct, _) = ViewDocumentModelDrawingTests.LevelInstance(project, P(0, 0));
-        var modelProduct = new InstanceId(new RepositoryObjectId(model, new ModelObjectId(Guid.NewGuid())));
-        new Factory<IConcurrentDataCacheInternal<IProjectData>>().Create(project).PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId,
-            new ProjectData(new[] { CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct)) }));
-        new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project).PushData(modelProduct,
+        ListedProductWithGraph(project, model.AsUntyped(),
             Graph((new Trace(new ProductInstanceId(duct.Id.DataObjectId), P(0, 0), P(2, 0)), new[] { new Joint(new ProductInstanceId(product.Id.DataObjectId), P(2, 0)) })));
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
@@ -126,7 +128,8 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
         Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
         return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault(),
-            new ProjectDocumentCommandParameters(document, viewId, view, CachelessDataCacheEntry.FromData(modelProduct, (IProductData)new AssociativityRepoObjectServiceTests.Product(modelProduct))));
+            new ProjectDocumentCommandParameters(document, viewId, view, CachelessDataCacheEntry.FromData(model.AsUntyped(),
+                (IProductData)new AssociativityRepoObjectServiceTests.Product(model.AsUntyped()))));
     }
 
     private static CadEnvironment Environment(StartedApplication application) =>

@@ -168,7 +168,8 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
         Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<IViewPath>(out var path));
         Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<IDwgViewParameters>(out var dwg));
         Assert.True(((IReadOnlyProductInstanceComposition)viewProduct).TryGetPredefinedFacade<ISpaceDwgViewParameters>(out var space));
-        Assert.True(((IReadOnlyProductInstanceComposition)products.Single(p => p != viewProduct)).TryGetPredefinedFacade<ILevel>(out var level));
+        Assert.True(((IReadOnlyProductInstanceComposition)products.Single(p => p != viewProduct &&
+            ((IReadOnlyProductInstanceComposition)p).TryGetPredefinedFacade<ILevel>(out _))).TryGetPredefinedFacade<ILevel>(out var level));
         var data = new SpaceDwgViewData(path, CategoryHierarchy.Empty, viewProduct.Id, [], dwg, space, null);
         return (CachelessDataCacheEntry.FromData(viewId.AsUntyped(), (ISpaceDwgViewData)data),
             new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read));
