@@ -354,6 +354,7 @@ internal sealed class IfcMappingDataBuilder
                                 new FamilyFieldId(familyFacadeId, propertyId),
                                 facade.IfcPropertyName,
                                 facade.IfcPropertyTypeId,
+                                facade.IfcDataType,
                                 facade.IfcCategory,
                                 new IfcMappingPropertyExportMask(facade.ExportMaskExpression, facade.ExportMaskDependencies.ToConstantList()));
     }
