@@ -105,7 +105,10 @@ internal sealed class IfcMappingProfileFromTreeExtractor : IIfcMappingProfileFro
         var propertyType = propertyTranslationRuleTreeItem.PropertyType;
         return new IfcMappingPropertyExportTranslationRule(propertyTranslationRuleTreeItem.TranslationRuleFamilyIds.ExportRuleFamilyId, familyFieldId,
             new IfcPropertyName(ifcPropertyName),
-            propertyType.TypeDefinitionId, propertyType.IfcType, ifcPropertySet, propertyTranslationRuleTreeItem.IfcExportMask.Mask);
+            propertyType.TypeDefinitionId, ifcPropertySet, propertyTranslationRuleTreeItem.IfcExportMask.Mask)
+        {
+            IfcDataType = propertyType.IfcType,
+        };
     }
     
     private static TypedIfcPropertyInfo GetTypedIfcPropertyInfo(

@@ -10,11 +10,15 @@ public sealed record IfcMappingPropertyExportTranslationRule(
     FamilyFieldId FamilyFieldId,
     IfcPropertyName IfcPropertyName,
     TypeDefinitionId IfcPropertyType,
-    IfcTypeInfo IfcDataType,
     string? IfcPropertyCategory,
     IIfcMappingPropertyExportMask? ExportMask
 ) : IIfcMappingPropertyExportTranslationRule
 {
+    /// <summary>
+    /// The IFC data type the property's value is written as; 162's editor gives it, the stored rule (198) has none.
+    /// </summary>
+    public IfcTypeInfo IfcDataType { get; init; } = IfcTypeInfo.Empty;
+
     /// <summary>
     /// A rule whose property type is TypeDefinitionId.Empty counts as disabled.
     /// </summary>

@@ -354,7 +354,6 @@ internal sealed class IfcMappingDataBuilder
                                 new FamilyFieldId(familyFacadeId, propertyId),
                                 facade.IfcPropertyName,
                                 facade.IfcPropertyTypeId,
-                                facade.IfcDataType,
                                 facade.IfcCategory,
                                 new IfcMappingPropertyExportMask(facade.ExportMaskExpression, facade.ExportMaskDependencies.ToConstantList()));
     }

@@ -33,12 +33,6 @@ public interface IIfcMappingPropertyExportTranslationRuleFacade : IPredefinedFam
     [FamilyProperty(nameof(IfcPropertyTypeId), nameof(IfcPropertyTypeId), "IfcMappingPropertyTranslationRule", PropertyEditMode.Hidden)]
     TypeDefinitionId IfcPropertyTypeId { get; }
 
-    /// <summary>
-    /// The IFC data type the property's value is written as (181's updater writes it).
-    /// </summary>
-    [FamilyProperty(nameof(IfcDataType), nameof(IfcDataType), "IfcMappingPropertyTranslationRule", PropertyEditMode.Hidden)]
-    IfcTypeInfo IfcDataType { get; }
-
     [FamilyProperty(nameof(ExportMaskExpression), nameof(ExportMaskExpression), "IfcMappingPropertyTranslationRule", PropertyEditMode.Hidden)]
     string ExportMaskExpression { get; }
 
