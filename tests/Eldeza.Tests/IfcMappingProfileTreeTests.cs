@@ -10,10 +10,12 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.IfcMapping;
 using Eldeza.IfcMapping.Visualization;
 using Eldeza.IfcMapping.Visualization.Implementation;
+using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Import;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems.ErrorProviders;
 using Eldeza.IfcMapping.Visualization.Resources;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
@@ -63,6 +65,22 @@ public sealed class IfcMappingProfileTreeTests : IDisposable
         Assert.Equal(Strings.IfcObjectClassIsInvalidError, unknown.Error);
         Assert.Equal(Strings.IfcObjectClassIsEmptyError, empty.Error);
         Assert.True(root.HasError);
+    }
+
+    [Fact]
+    public async Task An_import_mask_naming_a_dependency_it_lacks_or_not_compiling_to_the_property_type_is_refused()
+    {
+        await using var project = await OpenProject();
+        var validator = new Factory<IConcurrentIfcImportMaskValidator>().Create(project);
+        var number = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).TypeDefinitions.AsEnumerable().OfType<DoubleTypeDefinition>().First();
+        var dependencies = ConstantList.Create(new IfcMappingImportMaskDependency("Pset_DuctSegmentCommon", "Length", number.TypeDefinitionId));
+
+        string Error(string mask) => validator.TryGetError(new IfcMappingPropertyImportMask(mask, dependencies), number, out var error) ? error : "none";
+
+        Assert.Equal("none", Error("{0} * 2"));
+        Assert.Equal("none", Error(string.Empty));
+        Assert.Equal(Strings.IfcImportMaskContainsInvalidDependency, Error("{1} * 2"));
+        Assert.Equal(Strings.IfcImportMaskIsNotCompiled(number.LocalizedName), Error("{0} *"));
     }
 
     private static IfcMappingProfileClassTranslationRuleTreeItem AddRule(IAsyncNestedLifetime project, IfcMappingProfileVersionTreeItem version, string name, IfcObjectClass? objectClass)
