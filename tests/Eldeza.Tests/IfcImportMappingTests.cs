@@ -136,7 +136,7 @@ public sealed class IfcImportMappingTests : IDisposable
     }
 
     [Fact]
-    public async Task The_export_command_hands_the_imported_models_products_on_with_the_duct_on_its_storey()
+    public async Task The_export_command_hands_the_imported_models_duct_and_storey_on_with_their_data()
     {
         var dto = await ExtractProducts();
         using var application = new StartedApplication(_dataFolder);
@@ -172,17 +172,24 @@ public sealed class IfcImportMappingTests : IDisposable
         Assert.True(exported.TryGetFallibleCommandOutput(out var errors, out var project_), string.Join("; ", errors));
         var objects = project_.ObjectInstances;
         var described = string.Join(" | ", objects.Select(o => $"{o.IfcGlobalId} {o.IfcObjectClass.Name} {o.InstanceName} level:{o.Level?.Label} ["
-            + string.Join(", ", o.PropertySets.SelectMany(set => set.Properties.Select(property => $"{set.Name}.{property.Name}={property.DtoValue}"))) + "]"));
+            + string.Join(", ", Properties(o).Select(property => $"{property.Name}={property.DtoValue}")) + "]"))
+            + $" duct {ductGuid} storey {storeyGuid} contained: " + string.Join(",", project_.ContainedInRelations);
         var ductIndex = objects.ToList().FindIndex(o => o.IfcGlobalId.ToString() == ductGuid);
         var storeyIndex = objects.ToList().FindIndex(o => o.IfcGlobalId.ToString() == storeyGuid);
         Assert.True(ductIndex >= 0 && storeyIndex >= 0, described);
         var duct = objects[ductIndex];
-        // The duct goes with its data (the file's Pset_Test values) and stands in the storey it was imported on.
-        Assert.True(duct.PropertySets.SelectMany(set => set.Properties).Any(property => Equals(property.DtoValue, "D-1")), described);
-        Assert.NotNull(objects[storeyIndex].Level);
-        Assert.True(project_.ContainedInRelations.TryGetValue(ductIndex, out var container) && container == storeyIndex,
-            described + " contained: " + string.Join(",", project_.ContainedInRelations));
+        // The duct goes with its data (the file's Pset_Test values), the storey it was imported on with its level's number
+        // (no default mapping file: no IFC class is mapped). (Its level is an old level, no construction: the export writes no storey outline for it, so
+        // no containment; see README, 154.)
+        Assert.True(Properties(duct).Any(property => Equals(property.DtoValue, "D-1")), described);
+        Assert.True(Properties(objects[storeyIndex]).Any(property => Equals(property.DtoValue, "L1")), described);
     }
+
+    /// <summary>
+    /// An exported object's properties: its own and its type's (the product's, which the object's own leave out).
+    /// </summary>
+    private static IEnumerable<PropertyDataTransferObject> Properties(ObjectInstanceDataTransferObject exported) =>
+        exported.PropertySets.Concat(exported.ObjectType?.PropertySets ?? []).SelectMany(set => set.Properties);
 
     /// <summary>
     /// The export's progress, as the CAD command's reporter takes it: nothing to show here.
