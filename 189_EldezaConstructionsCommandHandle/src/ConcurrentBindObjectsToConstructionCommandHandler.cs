@@ -25,7 +25,7 @@ internal sealed class ConcurrentBindObjectsToConstructionCommandHandler :
     ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, BindObjectsToConstructionCommand>
 {
     public ConcurrentBindObjectsToConstructionCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.BindObjectsToConstruction))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.BindObjectsToConstruction, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -39,7 +39,7 @@ internal sealed class ConcurrentBindObjectsToConstructionCommandHandler :
         // nothing can be bound.
         if (!writeAccess.TryGetProduct(
                 command.ConstructionId.TopObjectId.ModelId, out IProduct? hostProduct,
-                ObjectAccessStrategy.FullyReadOnly))
+                ObjectAccessStrategy.Available))
         {
             errorMessages = new[] { Strings.CannotAccessHostProduct };
             return false;

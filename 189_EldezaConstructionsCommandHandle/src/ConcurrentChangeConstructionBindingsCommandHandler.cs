@@ -24,7 +24,7 @@ internal sealed class ConcurrentChangeConstructionBindingsCommandHandler :
     ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, ChangeConstructionBindingsCommand>
 {
     public ConcurrentChangeConstructionBindingsCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.ChangeConstructionBindings))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.ChangeConstructionBindings, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -35,7 +35,7 @@ internal sealed class ConcurrentChangeConstructionBindingsCommandHandler :
         Guard.ThrowIf.Argument.IsNull(command, nameof(command));
         output = default;
         if (!writeAccess.TryGetProduct(command.HostProductId, out IProduct? hostProduct,
-                ObjectAccessStrategy.FullyReadOnly))
+                ObjectAccessStrategy.Available))
         {
             errorMessages = new[] { Strings.CannotAccessHostProduct };
             return false;

@@ -19,7 +19,7 @@ namespace Eldeza.Constructions.CommandHandlers
 		ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, UnbindObjectsFromConstructionCommand>
 	{
 		public ConcurrentUnbindObjectsFromConstructionCommandHandler(IConcurrentRepository concurrentRepository)
-			: base(concurrentRepository, new TransactionInfo(TransactionDescription.UnbindObjectFromConstruction, TransactionMode.AtomicChange))
+			: base(concurrentRepository, new TransactionInfo(TransactionDescription.UnbindObjectFromConstruction, TransactionMode.Default))
 		{
 			Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
 		}
@@ -35,7 +35,7 @@ namespace Eldeza.Constructions.CommandHandlers
 			output = default;
 			SkippedObjects skippedObjects = new SkippedObjects();
 			bool anyUnbound = false;
-			// Shared across the loop by ref, so the binding info that the last attempt left behind
+			// Set by each attempt, so the reason the last attempt gave
 			// is what gets recorded for a skipped object.
 			string? previousBindingInfo = default;
 			foreach(ProductInstanceId objectId in command.ObjectToUnbindIds)
@@ -48,7 +48,7 @@ namespace Eldeza.Constructions.CommandHandlers
 					skippedObjects.AddNotFound();
 					continue;
 				}
-				if(!ConstructionBindings.TryUnbindFromConstruction(objectProduct.AsReadOnly(), objectInstance, ref previousBindingInfo))
+				if(!ConstructionBindings.TryUnbindFromConstruction(objectProduct.AsReadOnly(), objectInstance, out previousBindingInfo))
 				{
 					skippedObjects.Add(previousBindingInfo, objectInstance.GetProductInstanceName());
 					continue;

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using Eldeza.Constructions.CommandHandlers.Resources;
 using Eldeza.Constructions.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -8,6 +10,7 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
@@ -16,15 +19,14 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 217's construction commands go through the project's command bus (085) as the code sends them; their
-/// handlers (189) are not in, so the bus refuses them.
+/// 217's construction commands go through the project's command bus (085) as the code sends them, to 189's handlers.
 /// </summary>
 public sealed class ConstructionsCommandsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_bind_to_construction_command_is_sent_through_the_bus_and_refused_without_its_handler()
+    public async Task A_bind_to_a_construction_of_a_product_not_in_the_repository_is_refused_by_its_handler()
     {
         Directory.CreateDirectory(_dataFolder);
         using var application = new StartedApplication(_dataFolder);
@@ -37,7 +39,10 @@ public sealed class ConstructionsCommandsTests : IDisposable
 
         Assert.Equal("Bind objects to construction", command.Name);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        await Assert.ThrowsAsync<CommandNotSupportedException>(() => client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30)));
+        var errors = new List<string>();
+        var refused = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.False(refused.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
+        Assert.Equal([Strings.CannotAccessHostProduct], errors);
     }
 
     public void Dispose()

@@ -2236,5 +2236,32 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("CreateProductForIfcModelCommandHandler", resourceCulture) ?? throw new System.NullReferenceException("Resource string CreateProductForIfcModelCommandHandler is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Привязка объектов к конструкции.
+        /// </summary>
+        public static string BindObjectsToConstruction {
+            get {
+                return ResourceManager.GetString("BindObjectsToConstruction", resourceCulture) ?? throw new System.NullReferenceException("Resource string BindObjectsToConstruction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Изменение привязки объектов к конструкции.
+        /// </summary>
+        public static string ChangeConstructionBindings {
+            get {
+                return ResourceManager.GetString("ChangeConstructionBindings", resourceCulture) ?? throw new System.NullReferenceException("Resource string ChangeConstructionBindings is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Отвязка объектов от конструкции.
+        /// </summary>
+        public static string UnbindObjectFromConstruction {
+            get {
+                return ResourceManager.GetString("UnbindObjectFromConstruction", resourceCulture) ?? throw new System.NullReferenceException("Resource string UnbindObjectFromConstruction is null");
+            }
+        }
     }
 }

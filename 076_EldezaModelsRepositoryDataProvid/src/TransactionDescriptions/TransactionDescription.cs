@@ -467,5 +467,23 @@ public enum TransactionDescription
     /// Creation of a product's content from an IFC model (154's import handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.CreateProductForIfcModelCommandHandler))]
-    CreateProductForIfcModelCommandHandler = 203
+    CreateProductForIfcModelCommandHandler = 203,
+
+    /// <summary>
+    /// Binding of objects to a construction.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.BindObjectsToConstruction))]
+    BindObjectsToConstruction = 204,
+
+    /// <summary>
+    /// Change of the objects bound to a construction.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.ChangeConstructionBindings))]
+    ChangeConstructionBindings = 205,
+
+    /// <summary>
+    /// Unbinding of objects from their construction.
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UnbindObjectFromConstruction))]
+    UnbindObjectFromConstruction = 206
 }
