@@ -162,7 +162,6 @@ namespace Eldeza.IfcMapping.CommandHandlers
             ruleFacade.UpdatePropertyIfNeed(static facade => facade.IfcPropertyName, rule.IfcPropertyName);
             ruleFacade.UpdatePropertyIfNeed(static facade => facade.IfcCategory, rule.IfcPropertyCategory);
             ruleFacade.UpdatePropertyIfNeed(static facade => facade.IfcPropertyTypeId, rule.IfcPropertyType);
-            ruleFacade.UpdatePropertyIfNeed(static facade => facade.IfcDataType, rule.IfcDataType);
 
             ruleFacade.UpdatePropertyIfNeed(static facade => facade.ExportMaskExpression, rule.ExportMask.Mask);
             ruleFacade.UpdateListPropertyIfNeed(static facade => facade.ExportMaskDependencies, rule.ExportMask.Dependencies);
@@ -235,7 +234,7 @@ namespace Eldeza.IfcMapping.CommandHandlers
 
             ruleFacade.UpdateListPropertyIfNeed(static facade => facade.PropertyFilterConditions, filter.Conditions);
 
-            if (filter.FilterByReferencedObject is { } referenced)
+            if (filter.FilterByReferencedObject is { HasValue: true, Value: var referenced })
             {
                 // Referenced filters are queued rather than written here so the walk stays
                 // iterative; the property filter's id goes with the entry so the nested filter can

@@ -16,4 +16,24 @@ public static class FallibleCommandOutput
 
         return new FallibleCommandOutput<EmptyOutput>(false, default, new[] { error });
     }
+
+    /// <summary>
+    /// A succeeded answer carrying the command's output (181's profile handler).
+    /// </summary>
+    public static IFallibleCommandOutput<TOutput> Success<TOutput>(TOutput data)
+    {
+        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(data);
+
+        return new FallibleCommandOutput<TOutput>(true, data, Array.Empty<string>());
+    }
+
+    /// <summary>
+    /// A failed answer of a command whose output is <typeparamref name="TOutput"/>.
+    /// </summary>
+    public static IFallibleCommandOutput<TOutput> Fail<TOutput>(string error)
+    {
+        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(error);
+
+        return new FallibleCommandOutput<TOutput>(false, default, new[] { error });
+    }
 }

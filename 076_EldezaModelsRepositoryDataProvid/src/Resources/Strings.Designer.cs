@@ -2236,5 +2236,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("CreateProductForIfcModelCommandHandler", resourceCulture) ?? throw new System.NullReferenceException("Resource string CreateProductForIfcModelCommandHandler is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Изменение профиля сопоставления IFC.
+        /// </summary>
+        public static string UpdateIfcMappingProfile {
+            get {
+                return ResourceManager.GetString("UpdateIfcMappingProfile", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateIfcMappingProfile is null");
+            }
+        }
     }
 }

@@ -467,5 +467,11 @@ public enum TransactionDescription
     /// Creation of a product's content from an IFC model (154's import handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.CreateProductForIfcModelCommandHandler))]
-    CreateProductForIfcModelCommandHandler = 203
+    CreateProductForIfcModelCommandHandler = 203,
+
+    /// <summary>
+    /// An IFC mapping profile written from its edited data (181's update handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateIfcMappingProfile))]
+    UpdateIfcMappingProfile = 204
 }
