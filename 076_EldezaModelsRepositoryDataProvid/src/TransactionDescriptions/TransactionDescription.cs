@@ -485,5 +485,11 @@ public enum TransactionDescription
     /// Unbinding of objects from their construction.
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.UnbindObjectFromConstruction))]
-    UnbindObjectFromConstruction = 206
+    UnbindObjectFromConstruction = 206,
+
+    /// <summary>
+    /// An IFC mapping profile written from its edited data (181's update handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateIfcMappingProfile))]
+    UpdateIfcMappingProfile = 207
 }
