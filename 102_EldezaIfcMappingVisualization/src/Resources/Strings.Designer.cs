@@ -1175,5 +1175,18 @@ namespace Eldeza.IfcMapping.Visualization.Resources {
                 return ((string)(value));
             }
         }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Не удалось открыть редактор профиля маппинга IFC: {errors}.
+        /// </summary>
+        public static string FailedToLoadIfcMappingProfileEditor(object errors) {
+            global::Prisarix.Common.Guard.ThrowIf.Argument.IsNull(errors, nameof(errors));
+            string value = ResourceManager.GetString("FailedToLoadIfcMappingProfileEditor", resourceCulture);
+            if (value is null) {
+                throw new global::System.NullReferenceException("Resource string FailedToLoadIfcMappingProfileEditor is null");
+            }
+            global::System.Collections.Generic.Dictionary<string, int> argumentIndexes = new global::System.Collections.Generic.Dictionary<string, int> {{ "errors", 0 }};
+            return string.Format(global::Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(value, argumentIndexes), errors);
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 internal sealed class ConcurrentCreateIfcMappingProfileCommandHandler : ConcurrentCreateProductCommandHandlerBase<CreateIfcMappingProfileCommand>
 {
     public ConcurrentCreateIfcMappingProfileCommandHandler(IConcurrentRepository repository)
-        : base(repository, TransactionDescription.AddingProduct, ProductKind.Base)
+        : base(repository, TransactionDescription.AddingProduct, ProductKind.Designed)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
     }

@@ -1,19 +1,23 @@
 using System.Runtime.CompilerServices;
 using Eldeza.Container;
+using Eldeza.Container.Registration;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
+using Eldeza.FamiliesExplorer;
 using Eldeza.IfcMapping;
 using Eldeza.IfcMapping.Commands;
+using Eldeza.IfcMapping.Visualization.EditHistory;
 using Eldeza.IfcMapping.Visualization.View;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
 using Eldeza.Project;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.RepositoryCommands.Client;
-using Eldeza.Wpf.Controls.Helper;
+using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.ProjectExplorer.ViewModels.EditTemplateHandling;
 
@@ -73,7 +77,7 @@ sealed class EditIfcMappingProfileHandler : IEditIfcMappingProfileHandler
     public async Task ExecuteAsync(ProductId profileId)
     {
         // Stays on the UI thread because the editor window is created after this await.
-        var result = await _commandsClient.ExecuteCommandAsync(new GetIfcMappingProfileCommand(profileId)).ConfigureAwait(true);
+        var result = await _commandsClient.ExecuteCommandAsync(new GetIfcMappingProfileWithFamilyFacadeDatasCommand(profileId)).ConfigureAwait(true);
 
         if (!result.TryGetFallibleCommandOutput(out var errors, out IfcMappingProfileWithFamilyFacadeDatas profileWithFacadesDatas))
         {
@@ -82,16 +86,25 @@ sealed class EditIfcMappingProfileHandler : IEditIfcMappingProfileHandler
             return;
         }
         
-        // Disposing the nested lifetime after the modal dialog returns releases the view model
-        // built for this one editing session.
-        await using (var nestedLifetime = _lifetime.CreateAsyncLifetime())
+        // The facade data fetched with the profile is the actual one while the editor is open,
+        // while the view model receives only the mapping part.
+        _actualFacadesDataHolder.SetData(new ActualFamilyFacadesData(profileWithFacadesDatas.FamilyFacadeDatas));
+        try
         {
-            var viewModel = _viewModelFactory.Create(nestedLifetime, profileWithFacadesDatas.IfcMapping);
-            // The facade data fetched with the profile goes to the window, while the view model
-            // receives only the mapping part.
-            var window = new EditIfcMappingProfileWindow(_actualFacadesDataHolder, viewModel, _eventPublisher, profileWithFacadesDatas);
-            
-            _windowService.ShowDialogOnOwner(window);
+            // Disposing the nested lifetime after the modal dialog returns releases the view model
+            // and the edit history built for this one editing session.
+            var editHistory = new ConcurrentEditHistory(MaxUndoStackSize);
+            await using (var nestedLifetime = await _lifetime.CreateAsyncLifetime(ConstantList.Create<IRegistration>(new InstanceRegistration<IProjectLifetimeTag>(editHistory))).ConfigureAwait(true))
+            {
+                var viewModel = _viewModelFactory.Create(nestedLifetime, profileWithFacadesDatas.IfcMapping);
+                var window = new EditIfcMappingProfileWindow(viewModel);
+
+                _windowService.ShowDialogOnOwner(window);
+            }
+        }
+        finally
+        {
+            _actualFacadesDataHolder.ResetData();
         }
     }
     
