@@ -120,17 +120,19 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
     /// <summary>
     /// The product listed in the project's product list by 199's project data controller; its traces graph entry,
     /// asked for as the service asks, once 199's traces graph controller has filled it, then given the graph (its nodes stand
-    /// for the trace and joint nodes the controller does not make yet).
+    /// for the trace and joint nodes the controller does not make yet). Gives the product's entry in the list.
     /// </summary>
-    internal static void ListedProductWithGraph(IAsyncNestedLifetime project, InstanceId productId, TracesGraph graph)
+    internal static IDataCacheEntry<IProductData> ListedProductWithGraph(IAsyncNestedLifetime project, InstanceId productId, TracesGraph graph)
     {
         var client = new Factory<IConcurrentClientRepository>().Create(project);
-        Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.Id == productId),
+        IDataCacheEntry<IProductData>? listed = null;
+        Assert.True(SpinWait.SpinUntil(() => (listed = client.GetProductsData().Products.FirstOrDefault(p => p.Id == productId)) is not null,
             TimeSpan.FromSeconds(20)));
         var graphs = new Factory<IConcurrentDataCacheInternal<TracesGraph>>().Create(project);
         var entry = graphs.GetOrAddDataCacheEntry(productId);
         Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out _), TimeSpan.FromSeconds(20)));
         graphs.PushData(productId, graph);
+        return listed!;
     }
 
     /// <summary>
@@ -177,19 +179,5 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
             id = Id;
             return true;
         }
-    }
-
-    /// <summary>
-    /// The view's product as the product cache holds it (the product list's entry gets no category hierarchy yet, which the
-    /// commands' check reads).
-    /// </summary>
-    internal sealed record Product(InstanceId Id) : IProductData, IProductName
-    {
-        public IProductName ProductName => this;
-        public string Name => "Model";
-        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => CachelessDataCacheEntry.FromData(Id, Eldeza.ModelsRepository.BasicData.CategoryHierarchy.Empty);
-        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
-        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
-        public FamilyId FamilyId => default;
     }
 }

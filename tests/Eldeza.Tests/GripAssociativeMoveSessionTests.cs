@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.AssociativityObjects;
 using Eldeza.CachelessDataCacheEntryBuilding;
@@ -180,8 +181,9 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
                 ductInstance.Product.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { P(0, 0), P(2, 0) }.ToList());
             },
             new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        ListedProductWithGraph(project, model.AsUntyped(),
+        var productData = ListedProductWithGraph(project, model.AsUntyped(),
             Graph((new Trace(new ProductInstanceId(duct.Id.DataObjectId), P(0, 0), P(2, 0)), new[] { new Joint(new ProductInstanceId(product.Id.DataObjectId), P(2, 0)) })));
+        Assert.True(SpinWait.SpinUntil(() => productData.TryGetData(out var data) && data.CategoryHierarchy.TryGetData(out _), TimeSpan.FromSeconds(20)));
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
         new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
@@ -189,8 +191,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
         Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
         return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault(),
-            new ProjectDocumentCommandParameters(document, viewId, view, CachelessDataCacheEntry.FromData(model.AsUntyped(),
-                (IProductData)new AssociativityRepoObjectServiceTests.Product(model.AsUntyped()))));
+            new ProjectDocumentCommandParameters(document, viewId, view, productData));
     }
 
     private static CadEnvironment Environment(StartedApplication application) =>
