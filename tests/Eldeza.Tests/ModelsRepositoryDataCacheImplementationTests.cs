@@ -2,6 +2,7 @@ using System;
 using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Collaboration.VCS;
 using Eldeza.Collaboration.Visualization;
@@ -61,10 +62,15 @@ public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable
         var connectionPoints = new ProductsWithOldConnectionPointsData(ImmutableDictionary<RepositoryObjectId, ProductWithOldConnectionPoints>.Empty);
         var meshes = new ProductsWithOldMeshesData(ImmutableDictionary<RepositoryObjectId, ProductWithOldMeshes>.Empty);
 
+        var meshesCache = new Factory<IConcurrentDataCacheInternal<IProductsWithOldMeshesData>>().Create(project);
+        var meshesEntry = meshesCache.GetOrAddDataCacheEntry(repositoryId);
+        Assert.True(SpinWait.SpinUntil(() => meshesEntry.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        meshesCache.ClearData(meshesEntry);
+
         new Factory<IConcurrentDataCacheInternal<IProductsWithOldConnectionPointsData>>().Create(project).PushData(repositoryId, connectionPoints);
         Assert.NotSame(connectionPoints, client.GetProductsWithOldFamilies().ProductsWithOldConnectionPointsData);
 
-        new Factory<IConcurrentDataCacheInternal<IProductsWithOldMeshesData>>().Create(project).PushData(repositoryId, meshes);
+        meshesCache.PushData(repositoryId, meshes);
         Assert.Equal(new ProductsWithOldFamilies(connectionPoints, meshes), client.GetProductsWithOldFamilies());
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -38,6 +39,7 @@ public sealed class NotificationNotifiersTests : IDisposable
         var cache = new Factory<IConcurrentDataCacheInternal<IProductsWithMultipleVentilationFamiliesData>>().Create(project);
         var log = new Factory<IConcurrentNotificationLog>().Create(project);
 
+        Assert.True(SpinWait.SpinUntil(() => cache.GetOrAddDataCacheEntry(repositoryId).TryGetData(out _), TimeSpan.FromSeconds(20)));
         var entry = cache.PushData(repositoryId, new ProductsWithMultipleVentilationFamiliesData(new Dictionary<RepositoryObjectId, ProductWithMultipleVentilationFamilies>
         {
             [new RepositoryObjectId(ModelId.Null, new ModelObjectId(Guid.NewGuid()))] = new("Duct", ["A", "B"]),
