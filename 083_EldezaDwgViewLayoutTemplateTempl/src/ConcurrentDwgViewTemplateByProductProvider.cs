@@ -36,7 +36,7 @@ namespace Eldeza.DwgViewLayoutTemplate.TemplateDataBuilder
             // throw surfaces when the builder enumerates it.
             return template.NestedInstances
                     .Where(i => i.ContainsPredefinedFamilies<IDwgViewTemplateGraphicalLayout>())
-                    .Select(i => new NamedViewTemplateGraphicalLayout(i.GetPredefinedFacadeOrThrow<ModelsRepository.BasicData.IProductName>().Name, i.GetPredefinedFacadeOrThrow<IDwgViewTemplateGraphicalLayout>()));
+                    .Select(i => new NamedViewTemplateGraphicalLayout(i.GetPredefinedFacadeOrThrow<ModelsRepository.BasicData.IProductName>().Name, i.GetPredefinedFacades<IDwgViewTemplateGraphicalLayout>().First()));
         }
     }
 }

@@ -142,7 +142,7 @@ public sealed class DwgViewTemplateDataBuilder
             var instanceFilters = BuildInstanceFilters(matcher.FamilyId);
             if (graphicalLayouts.TryGetValue(matcher.GraphicalLayoutId, out var graphicalLayout))
             {
-                DwgViewTemplateGraphicalLayoutMatcher item = new(matcher.FamilyId, matcher.GraphicalLayoutId,
+                DwgViewTemplateGraphicalLayoutMatcher item = new(new DwgViewTemplateGraphicalLayoutMatcherId(matcher.FamilyId), matcher.GraphicalLayoutId,
                     graphicalLayout.Name, graphicalLayout.Family.GraphicalLayoutKind, instanceFilters);
                 result.Add(item);
             }
@@ -171,7 +171,7 @@ public sealed class DwgViewTemplateDataBuilder
         // family filters.
         foreach (var filter in filters.OrderBy(f => f.SerialNumberInGraphicalLayoutMatcher))
         {
-            DwgViewTemplateInstanceFilter item = new(filter.FamilyId, filter.Name,
+            DwgViewTemplateInstanceFilter item = new(new DwgViewTemplateInstanceFilterId(filter.FamilyId), filter.Name,
                 BuildFamilyFilters(filter.FamilyId, referencedObjectsFilters));
             result.Add(item);
         }
@@ -190,7 +190,7 @@ public sealed class DwgViewTemplateDataBuilder
         foreach (var filter in filters.OrderBy(f => f.SerialNumberInInstanceFilter))
         {
             DwgViewTemplateFamilyFilter item = new(
-                filter.FamilyId,
+                new DwgViewTemplateFamilyFilterId(filter.FamilyId),
                 filter.SelectedFamilyFacadeId,
                 filter.FamilyCondition,
                 new(filter.FamilyLocation, filter.FamilyLocationLevel),
@@ -228,7 +228,7 @@ public sealed class DwgViewTemplateDataBuilder
                 ? instanceFilter
                 : Optional<DwgViewTemplateInstanceFilter>.None;
         return new(
-            propertyFilter.FamilyId,
+            new DwgViewTemplatePropertyFilterId(propertyFilter.FamilyId),
             propertyFilter.PropertyId,
             propertyFilter.Expression,
             propertyFilter.PropertyFilterConditions.ToConstantList(),
@@ -294,7 +294,7 @@ public sealed class DwgViewTemplateDataBuilder
         while (orderedRecursiveFilters.TryPop(out var filter))
         {
             DwgViewTemplateInstanceFilter item = new(
-                filter.FamilyId,
+                new DwgViewTemplateInstanceFilterId(filter.FamilyId),
                 filter.Name,
                 BuildFamilyFilters(filter.FamilyId, result));
             // Dictionary.Add throws if the same property filter id is pushed twice, for instance

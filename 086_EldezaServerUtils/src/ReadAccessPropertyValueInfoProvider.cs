@@ -9,6 +9,7 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.PropertyValueInfo;
 using Prisarix.Collections.WriteProtected.Constant;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.Guard;
@@ -76,7 +77,7 @@ public sealed class ReadAccessPropertyValueInfoProvider : IPropertyValueInfoProv
 		// empty RangeValues.
 		if (TryGetPropertyData(familyFieldIdInHierarchy, out var propertyData) && !propertyData.RangeValidValues.IsEmpty())
 		{
-			rangeValues = new RangeValues(propertyData.RangeValidValues);
+			rangeValues = new RangeValues(propertyData.RangeValidValues, false);
 			return true;
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.Guard;
@@ -53,7 +54,7 @@ namespace Eldeza.ModelsRepository.Utils {
 
 			var instanceFilterIds = outModel
 					.GetPredefinedFacades<IDwgViewTemplateInstanceFilter>()
-					.Where(f => matcherId.Equals(f.GraphicalLayoutMatcherId))
+					.Where(f => matcherId.AsUntyped().Equals(f.GraphicalLayoutMatcherId))
 					.Select(f => f.FamilyId)
 					.ToConstantList();
 
@@ -81,6 +82,14 @@ namespace Eldeza.ModelsRepository.Utils {
 		private IEnumerable<FamilyFacadeId> GetFamiliesBySuitableFamilyFilters(
 				IEnumerable<IDwgViewTemplateFamilyFilter> allFilters, FamilyId instanceFilterId) =>
 			allFilters.Where(f => IsFamilyFilterSuitable(f, instanceFilterId)).Select(f => f.SelectedFamilyFacadeId);
+
+		/// <summary>
+		/// A family filter gives its family to an instance filter's matching when that instance filter
+		/// owns it and it asks for the family to be present.
+		/// </summary>
+		private static bool IsFamilyFilterSuitable(IDwgViewTemplateFamilyFilter familyFilter, FamilyId instanceFilterId) =>
+			familyFilter.OwningInstanceFilterId.Equals(instanceFilterId.AsUntyped()) &&
+			familyFilter.FamilyCondition == FilterByFamilyCondition.Contains;
 
 		/// <summary>
 		/// Collects the facade ids of families that are single and not hidden from the user. A

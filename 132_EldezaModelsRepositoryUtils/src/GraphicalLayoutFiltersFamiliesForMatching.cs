@@ -7,7 +7,7 @@ using Prisarix.Common.Guard;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using System.Collections.ObjectModel;
+using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 
 namespace Eldeza.ModelsRepository.Utils;
 

@@ -5,6 +5,7 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.Set;
@@ -58,7 +59,7 @@ internal sealed class ConcurrentProductViewExportDataBuilder : IConcurrentProduc
                     // throws.
                     access.Rollback(); // Nothing is modified!
                 }
-            });
+            }, TransactionDescription.ApplyDwgViewTemplate);
         // A null result means the callback did not run or threw before assigning, and an empty
         // fail reason is returned.
         return result ?? FallibleExportDataBuildResult.Fail(string.Empty);

@@ -53,7 +53,6 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
     private readonly IConcurrentDwgViewTemplateByProductProvider _templateDataProvider;
     private readonly IProductTraverser _productTraverser;
     private readonly ConstantList<IFamilyFilter> _familyFilters;
-    private readonly IConcurrentReferencedObjectIdConverter _referencedObjectIdConverter;
 
     public ConcurrentSingleViewExportDataBuilder(
         IConcurrentDrawableFamiliesDataCreator drawableFamiliesDataCreator,
@@ -65,9 +64,8 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
         IReadOnlyList<IFamilyFilter> familyFilters,
         IConcurrentLeaderDataCreator leaderDataCreator,
         IConcurrentFamilyByViewTemplateCreator familyByTemplateCreator,
-        IConcurrentLeaderByLeaderTemplateCreator leaderByLeaderTemplateCreator, IConcurrentReferencedObjectIdConverter referencedObjectIdConverter)
+        IConcurrentLeaderByLeaderTemplateCreator leaderByLeaderTemplateCreator)
     {
-        Guard.ThrowIf.Argument.IsNull(referencedObjectIdConverter);
         Guard.ThrowIf.Argument.IsNull(leaderByLeaderTemplateCreator);
         Guard.ThrowIf.Argument.IsNull(familyByTemplateCreator);
         Guard.ThrowIf.Argument.IsNull(leaderDataCreator);
@@ -89,7 +87,6 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
         _familyByTemplateCreator = familyByTemplateCreator;
         _leaderByLeaderTemplateCreator = leaderByLeaderTemplateCreator;
         _familyFilters = familyFilters.ToConstantList();
-        _referencedObjectIdConverter = referencedObjectIdConverter;
     }
 
     /// <summary>
@@ -319,17 +316,17 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
         {
             if (composition is not IReadOnlyProductInstance targetProductInstance)
             {
-                return PreOrderTraverseControlFlowStatement.None;
+                return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             }
 
             if (!TryGetMatchedGraphicalLayoutId(access.ReadAccess, targetProductInstance.Id, template, out var matchedGraphicalLayoutId))
             {
-                return PreOrderTraverseControlFlowStatement.None;
+                return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
             }
 
             targetInstancesWithMatchedLayoutIds.Add(new ProductInstanceWithAttachedLayoutIds(targetProductInstance.Id, matchedGraphicalLayoutId));
 
-            return PreOrderTraverseControlFlowStatement.None;
+            return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
         });
         // Traversal is pre-order, so matches are listed parents before their descendants.
         _productTraverser.PreorderTraversal(product, controlFlowController);
@@ -343,7 +340,7 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
         // Instances that cannot be loaded with every family are treated as having no layout, and
         // layoutId is left Empty.
         if (!RemoteProductInstanceWithEveryFamily.TryCreate(
-                new RepositoryReadConnectionAdapter(readConnection, _referencedObjectIdConverter), productInstanceId, out var productInstanceWithEveryFamily))
+                new RepositoryReadConnectionAdapter(readConnection), productInstanceId, out var productInstanceWithEveryFamily))
         {
             layoutId = ProductInstanceId.Empty;
             return false;
@@ -365,7 +362,7 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
     private static PositiveScalar GetDocumentScaleOrSingleUnit(IReadOnlyProductView targetView)
     {
         ReadOnlyViewPredefinedFamily<IDwgViewParameters> dwgViewParameters = default;
-        if (!targetView.TryGetPredefinedFamily(ref dwgViewParameters))
+        if (!targetView.TryGetPredefinedFamily(out dwgViewParameters))
         {
             return ValueObjectsAccess.PositiveScalar.CreateOrThrow(1);
         }
@@ -404,7 +401,7 @@ internal sealed class ConcurrentSingleViewExportDataBuilder : IConcurrentSingleV
     private static TransformationMatrix GetCameraTransformation(IReadOnlyProductView productView)
     {
         ReadOnlyViewPredefinedFamily<IIsometricDwgViewParameters> isometricDwgViewParameters = default;
-        if (!productView.TryGetPredefinedFamily(ref isometricDwgViewParameters))
+        if (!productView.TryGetPredefinedFamily(out isometricDwgViewParameters))
         {
             return TransformationMatrix.Identity;
         }

@@ -13,7 +13,7 @@ namespace Eldeza.ModelsRepository.BasicData.DwgViewTemplate
     /// </summary>
     [PredefinedFamily("A4451444-9485-4848-9E37-8DF4D4314A69", "DwgViewTemplateInstanceFilter")]
     [FamilyWithLimitedAccess(FamilyAccessibility.NotAppendable), FacadeComparer(typeof(DwgViewTemplateInstanceFilterEqualityComparer))]
-    public interface IDwgViewTemplateInstanceFilter : IDwgViewTemplateFilteringFamily
+    public interface IDwgViewTemplateInstanceFilter : IDwgViewTemplateFilteringFamily, IMultipleFamilyFacade
     {
         /// <summary>
         /// Идентификатор сопоставителя по графической обстановке, в котором находится данный фильтр

@@ -6780,5 +6780,40 @@ namespace Eldeza.ModelsRepository.BasicData.Resources {
                     return ret;
             }
         }
+        public static string DocumentationRegister
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("DocumentationRegister", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string DocumentationRegister is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string WorkingDrawingsRegister
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("WorkingDrawingsRegister", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string WorkingDrawingsRegister is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string ReferenceAndAttachedDocumentsRegister
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("ReferenceAndAttachedDocumentsRegister", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string ReferenceAndAttachedDocumentsRegister is null");
+                else
+                    return ret;
+            }
+        }
     }
 }
