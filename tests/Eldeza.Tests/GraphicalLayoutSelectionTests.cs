@@ -5,11 +5,17 @@ using System.IO;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.DwgViewLayoutTemplate;
+using Eldeza.ExportViewToDwg.BasicData;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DwgViewTemplate.Matching;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Xunit;
@@ -17,9 +23,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 961's layout selection as the opened project gives it to 160's single view export and 150's template cache: the
-/// template's matchers in order, a matcher without a layout skipped, the first matched layout selected, several
-/// matches reported with every matched layout's name, an instance matching none left without a layout.
+/// 160's export data of a product view, as the opened project builds it (a view of no product fails), and 961's layout
+/// selection it and 150's template cache rest on: the template's matchers in order, a matcher without a layout skipped,
+/// the first matched layout selected, several matches reported with every matched layout's name, an instance matching
+/// none left without a layout.
 /// </summary>
 public sealed class GraphicalLayoutSelectionTests : IDisposable
 {
@@ -45,6 +52,36 @@ public sealed class GraphicalLayoutSelectionTests : IDisposable
         Assert.Equal(new[] { "second", "third" }, names.ToArray());
         Assert.False(withoutFamily.TryGetSelectedGraphicalLayoutId(out _));
         Assert.False(withoutFamily.TryGetMultipleGraphicalLayouts(out _, out _));
+    }
+
+    [Fact]
+    public async Task A_view_s_export_data_is_built_by_the_project_s_builder_and_a_view_of_no_product_fails()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductInstanceId instance = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            var view = product.NewView<IProductSpaceDwgView>();
+            view.AddPredefinedFamilyOrThrow<IViewPath>();
+            view.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
+            view.AddPredefinedFamilyOrThrow<ISpaceDwgViewParameters>();
+            viewId = view.Id;
+            var placed = access.NewProduct();
+            placed.AddFamilyOrThrow<ISpaceGraphicModel>();
+            instance = product.NewProductInstance(placed).Id;
+        }, TransactionDescription.AddingProduct));
+        var builder = new Factory<IConcurrentProductViewExportDataBuilder>().Create(project);
+
+        Assert.True(builder.BuildExportData(viewId).TryGetData(out var data, out _));
+        Assert.Equal(viewId, data.TargetViewData.ViewId);
+        Assert.True(data.TargetViewData.ProductInstanceNames.ContainsKey(instance));
+        Assert.True(data.TableViewsData.IsEmpty && data.DocumentationRegistersData.IsEmpty && data.ClipReferencesSourceViewData.IsEmpty);
+        Assert.False(builder.BuildExportData(new ViewId(NewId().DataObjectId)).TryGetData(out _, out var errors));
+        Assert.Equal(1, errors.Count);
     }
 
     private static DwgViewTemplateGraphicalLayoutMatcher Matcher(ProductInstanceId? layout, string name, FamilyFacadeId family) =>
