@@ -150,9 +150,9 @@ internal sealed class CallLoggerForTableReferenceInStampKind :  Eldeza.CadViewDo
 [Eldeza.Interceptors.InterceptorProxyClassAttribute]
 
 [System.Diagnostics.DebuggerStepThrough()]
-internal sealed class CallLoggerForTableReferenceInStampViewRepresentationCreator :  Eldeza.CadViewDocuments.Stamps.IViewRepresentationCreator {
+internal sealed class CallLoggerForTableReferenceInStampViewRepresentationCreator :  Eldeza.CadViewDocuments.IViewRepresentationCreator {
   internal CallLoggerForTableReferenceInStampViewRepresentationCreator(
-    Eldeza.CadViewDocuments.Stamps.IViewRepresentationCreator __value, 
+    Eldeza.CadViewDocuments.IViewRepresentationCreator __value, 
     Prisarix.Common.Logging.ILogger logger)
   {
     Guard.ThrowIf.Argument.IsNull(__value);
@@ -160,7 +160,7 @@ internal sealed class CallLoggerForTableReferenceInStampViewRepresentationCreato
     _logger = logger;
     __item0 = __value;
   }
-  private readonly Eldeza.CadViewDocuments.Stamps.IViewRepresentationCreator __item0;
+  private readonly Eldeza.CadViewDocuments.IViewRepresentationCreator __item0;
   private readonly Prisarix.Common.Logging.ILogger _logger;
   /// <summary>
   /// The parent product instance may be null; it is forwarded as given and logged as an empty text.

@@ -157,14 +157,14 @@ public sealed record StampTableKind
         DocumentationSetStampTemplateEntries templates,
         DocumentationSubtype sheetSubtype)
     {
-        // The title table alone depends on the sheet subtype: None takes the main set title slot,
+        // The title table alone depends on the sheet subtype: the sheets take the main set title slot,
         // and the three document subtypes share the document title slot.
         return sheetSubtype switch
         {
-            DocumentationSubtype.None => templates.MainSetTitle,
-            DocumentationSubtype.Documentation or
-            DocumentationSubtype.Drawing or
-            DocumentationSubtype.Text => templates.DocumentTitle,
+            DocumentationSubtype.Generic or DocumentationSubtype.MainSetSheet => templates.MainSetTitle,
+            DocumentationSubtype.MainSetDocument or
+            DocumentationSubtype.AttachedDocument or
+            DocumentationSubtype.ReferenceDocument => templates.DocumentTitle,
             _ => throw new ArgumentOutOfRangeException(nameof(sheetSubtype), sheetSubtype, null)
         };
     }

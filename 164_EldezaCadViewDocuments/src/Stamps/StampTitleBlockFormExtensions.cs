@@ -11,10 +11,10 @@ internal static class StampTitleBlockFormExtensions
 	public static StampTableKind ToStampTableKind(this StampTitleBlockForm titleBlockForm) =>
 		titleBlockForm switch
 		{
-			StampTitleBlockForm.StampTableTitle => StampTableKind.Title,
-			StampTitleBlockForm.MainForm3       => StampTableKind.MainForm3,
-			StampTitleBlockForm.MainForm5       => StampTableKind.MainForm5,
-			StampTitleBlockForm.MainForm6       => StampTableKind.MainForm6,
+			StampTitleBlockForm.Title           => StampTableKind.Title,
+			StampTitleBlockForm.Form3           => StampTableKind.MainForm3,
+			StampTitleBlockForm.Form5           => StampTableKind.MainForm5,
+			StampTitleBlockForm.Form6           => StampTableKind.MainForm6,
 			_                                   => throw new ArgumentOutOfRangeException(nameof(titleBlockForm), titleBlockForm, null)
 		};
 }

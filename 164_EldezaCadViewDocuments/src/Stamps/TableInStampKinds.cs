@@ -14,7 +14,7 @@ namespace Eldeza.CadViewDocuments.Stamps;
 /// <see cref="ITableInStampKinds"/>.
 /// </summary>
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-internal sealed class TableInStampKinds : ITableInStampKinds
+internal sealed partial class TableInStampKinds : ITableInStampKinds
 {
     private readonly ConstantDictionary<Type, ITableInStampKind> _kindsByDataType;
 

@@ -5,5 +5,5 @@ namespace Eldeza.CadViewDocuments.Stamps;
 /// <summary>
 /// Pairs a table origin on the page with the scaling matrix used to place it.
 /// </summary>
-internal readonly record struct TablePagePlacement(Position3D TableOrigin
+internal readonly partial record struct TablePagePlacement(Position3D TableOrigin
     , TransformationMatrixStruct Scaling);

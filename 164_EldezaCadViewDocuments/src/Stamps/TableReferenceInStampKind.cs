@@ -10,7 +10,7 @@ namespace Eldeza.CadViewDocuments.Stamps;
 /// <summary>
 /// Table kind for references whose content comes from another view, identified by ViewId.
 /// </summary>
-[InstancePerRequest<IApplicationLifetimeTag>]
+[InstancePerRequest(typeof(IApplicationLifetimeTag))]
 internal sealed class TableReferenceInStampKind : TableInStampKindBase<ITableReferenceInStamp, ITableReferenceInStampData, ViewId>
 {
     /// <summary>
