@@ -18,10 +18,10 @@ internal static class StampTableKindsBuilderExtensions
     {
         switch (inventoryStamp)
         {
-            case InventoryStampPresence.None:
+            case InventoryStampPresence.WithoutStamp:
                 return;
 
-            case InventoryStampPresence.IncludeOnEverySheet:
+            case InventoryStampPresence.WithStamp:
                 tables.Add(StampTableKind.Inventory);
                 return;
 
@@ -40,19 +40,19 @@ internal static class StampTableKindsBuilderExtensions
     {
         switch (approvalStamp)
         {
-            case ApprovalStampCount.None:
+            case ApprovalStampCount.WithoutStamp:
                 return;
 
-            case ApprovalStampCount.One:
+            case ApprovalStampCount.OneStamp:
                 tables.Add(StampTableKind.Approval);
                 return;
 
-            case ApprovalStampCount.Two:
+            case ApprovalStampCount.TwoStamps:
                 tables.Add(StampTableKind.Approval);
                 tables.Add(StampTableKind.SecondApproval);
                 return;
 
-            case ApprovalStampCount.Three:
+            case ApprovalStampCount.ThreeStamps:
                 tables.Add(StampTableKind.Approval);
                 tables.Add(StampTableKind.SecondApproval);
                 tables.Add(StampTableKind.ThirdApproval);
@@ -72,10 +72,10 @@ internal static class StampTableKindsBuilderExtensions
     {
         switch (pageNumberingStamp)
         {
-            case PageNumberingStampPresence.None:
+            case PageNumberingStampPresence.WithoutStamp:
                 return;
 
-            case PageNumberingStampPresence.IncludeOnEverySheet:
+            case PageNumberingStampPresence.WithStamp:
                 tables.Add(StampTableKind.PageNumbering);
                 return;
 

@@ -10,7 +10,7 @@ namespace Eldeza.CadViewDocuments.Stamps
    /// <summary>
    /// A job that measures the cut layout of a registered table on a sheet.
    /// </summary>
-   internal abstract class TableInStampCutJob : IEquatable<TableInStampCutJob>
+   internal abstract partial class TableInStampCutJob : IEquatable<TableInStampCutJob>
    {
       private readonly object _cutRequest;
       private readonly ConstantList<TableInStampContentKey> _contentKeys;
