@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Eldeza.CadPlatform;
 using Eldeza.CadTableView;
 using Eldeza.CadViewDocuments;
+using Eldeza.CadViewDocuments.Stamps;
+using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.CadViewEntities;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
@@ -69,6 +71,35 @@ public sealed class CadTableViewTests : IDisposable
         filler.Fill(controller, modelSpaceId, Structure("D"), paging);
         var left = database.Get<DbBlockTableRecord>(modelSpaceId).NewIterator(skipErased: true).Select(id => database.Get<McTable>(id)).ToArray();
         Assert.Equal("D", Assert.Single(left).Content!.Sections.Single().Cells.Single().Text);
+    }
+
+    /// <summary>
+    /// The stamp table block filler the start registers draws a stamp's table as one host table, its template's cells
+    /// holding the stamp's field values where it has them.
+    /// </summary>
+    [Fact]
+    public async Task A_stamp_table_is_drawn_with_the_stamp_field_values_in_its_cells()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var document = application.Host.DocManager.Open(Path.Combine(_dataFolder, "drawing.dwg"));
+        var database = CadDatabase.Of(document.DatabaseId);
+        var modelSpaceId = database.Get<DbBlockTable>(database.BlockTableId).SpaceRecordId();
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(project).Create(application.Host.CreateEnvironment());
+        var style = new TableCellStyle("Standard", Millimeters(2.5), TableHorizontalAlignment.Left, TableVerticalAlignment.Top);
+        var template = new TableTemplate(style, false, TablePageMode.Continuous, 0, null, ".",
+            ConstantList.Create(new TableTemplateColumn(Millimeters(40), false), new TableTemplateColumn(Millimeters(40), false)),
+            ConstantList.Create(new TableTemplateSection(TableSectionKind.Data, ConstantList.Create(new TableTemplateRow(Millimeters(8))),
+                ConstantList.Create(new TableTemplateCellOverride(0, 0, "Designed", null!), new TableTemplateCellOverride(0, 1, null, null!)),
+                ConstantList<TableTemplateMergedRegion>.Empty)), ConstantList<TableTemplateTextStyle>.Empty);
+        var values = ConstantDictionary.CreateBuilder<StampTemplateCellAddress, string>();
+        values.Add(new StampTemplateCellAddress(0, 0, 1), "Ivanov");
+
+        new Factory<IConcurrentStampTableBlockFiller>().Create(application.Lifetime)
+            .Fill(new CadController(environment, new DrawingConverters(document.Database)), modelSpaceId, template, new StampFieldValues(values.MoveToConstant()));
+
+        var table = Assert.Single(database.Get<DbBlockTableRecord>(modelSpaceId).NewIterator(skipErased: true).Select(id => database.Get<McTable>(id)));
+        Assert.Equal(["Designed", "Ivanov"], table.Content!.Sections.SelectMany(section => section.Cells).Select(cell => cell.Text));
     }
 
     /// <summary>
