@@ -9,7 +9,6 @@ using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
-using Eldeza.ModelsRepository.DataCache.ProductViews.Model;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.Guard;
 using Prisarix.Common.Logging;

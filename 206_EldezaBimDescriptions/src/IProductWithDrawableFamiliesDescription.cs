@@ -14,5 +14,5 @@ public interface IProductWithDrawableFamiliesDescription : IProductDescription
 {
     IReadOnlyList<Presence<IDrawable>> DrawableFamilies { get; }
 
-    Presence<IDocumentationSet> DocumentationSetPresence { get; }
+    Presence<IDocumentationSet>? DocumentationSetPresence { get; }
 }

@@ -3,9 +3,7 @@ using System.Buffers;
 using System.Collections.Generic;
 using System.Linq;
 
-using Eldeza.Bim.CacheControllers.Annex;
 using Eldeza.Bim.Descriptions;
-using Eldeza.Bim.Descriptions.DescriptionRouters;
 using Eldeza.CollectionsObjectPools;
 using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ViewDataCacheControllers;
@@ -94,7 +92,7 @@ internal sealed class ConcurrentViewDrawingRepresentationDataCacheController : I
                                                                                     // blanket object's hidden instance exists in the
                                                                                     // product.
                                                                                     var descriptions = (product.DocumentationSetPresence is null) ? tuple.Item1.Item2.Item1 : Array.Empty<IAnyProductInstanceDescription>();
-                                                                                    return new DrawableProductDataWithViewDescription(topDescriptions, descriptions, product.DrawableFamilies, tuple.Item2);
+                                                                                    return new DrawableProductDataWithViewDescription(descriptions, topDescriptions, product.DrawableFamilies, tuple.Item2);
                                                                                 });
     }
 

@@ -1,5 +1,10 @@
 #pragma warning disable MA0016
 
+using System.Collections.Generic;
+using Eldeza.Bim.Descriptions;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
+
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
 /// <summary>
