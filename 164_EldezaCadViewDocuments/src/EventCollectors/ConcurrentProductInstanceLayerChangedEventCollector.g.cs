@@ -9,7 +9,6 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Logging;
-using Prisarix.Common.StructLinq;
 
 namespace Eldeza.CadViewDocuments.EventCollectors
 {
