@@ -163,7 +163,7 @@ internal sealed partial class ConcurrentAnalyzeConstructionBindingsOutsideTreeCo
         }
 
         if (!ConstructionNavigation.IsBindableProduct(boundInstance!.Product)
-            || !ConstructionTreeObjects.TryGetConstructionFromBinding(boundInstance, ref boundConstructionId))
+            || !ConstructionTreeObjects.TryGetConstructionFromBinding(boundInstance, out boundConstructionId))
         {
             return false;
         }
@@ -172,7 +172,7 @@ internal sealed partial class ConcurrentAnalyzeConstructionBindingsOutsideTreeCo
 
         // An inherited binding follows its owner, so such an object is left out of the groups
         // here.
-        if (ConstructionBindings.TryGetInheritedBinding(boundInstance, ref inheritedBindingId))
+        if (ConstructionBindings.TryGetInheritedBinding(boundInstance, out inheritedBindingId))
         {
             return false;
         }
@@ -182,7 +182,7 @@ internal sealed partial class ConcurrentAnalyzeConstructionBindingsOutsideTreeCo
 
         // Objects that already have a bound owner are excluded, and only the fact of the match
         // counts, so both ref values are discarded.
-        if (ConstructionTreeObjects.TryFindBoundOwner(hostProduct, objectId, ref unusedBoundInstance, ref unusedOwner))
+        if (ConstructionTreeObjects.TryFindBoundOwner(hostProduct, objectId, out unusedBoundInstance, out unusedOwner))
         {
             return false;
         }

@@ -54,7 +54,7 @@ internal sealed class ConcurrentAnalyzeConstructionMappingCommandHandler
 
         if (!readAccess.TryGetProductInstance(command.InstanceToMapId, out IReadOnlyProductInstance? instanceToMap))
         {
-            errorMessages = [Resources.CannotAccessInstanceToMap];
+            errorMessages = [Resources.Strings.CannotAccessInstanceToMap];
 
             return false;
         }

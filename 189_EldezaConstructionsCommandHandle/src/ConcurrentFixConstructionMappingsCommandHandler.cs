@@ -25,7 +25,7 @@ internal sealed class ConcurrentFixConstructionMappingsCommandHandler :
     ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, FixConstructionMappingsCommand>
 {
     public ConcurrentFixConstructionMappingsCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.FixConstructionMappings))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.FixConstructionMappings, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -37,7 +37,7 @@ internal sealed class ConcurrentFixConstructionMappingsCommandHandler :
         output = default;
         if (!writeAccess.TryGetProduct(
                 command.HostProductId, out IProduct? hostProduct,
-                ObjectAccessStrategy.FullyReadOnly))
+                ObjectAccessStrategy.Available))
         {
             errorMessages = new[] { Strings.CannotAccessHostProduct };
             return false;

@@ -23,7 +23,7 @@ internal sealed class ConcurrentMapToHostConstructionCommandHandler :
     ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, MapToHostConstructionCommand>
 {
     public ConcurrentMapToHostConstructionCommandHandler(IConcurrentRepository concurrentRepository) :
-        base(concurrentRepository, new TransactionInfo(TransactionDescription.MapToHostConstruction))
+        base(concurrentRepository, new TransactionInfo(TransactionDescription.MapToHostConstruction, TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository, nameof(concurrentRepository));
     }
@@ -36,7 +36,7 @@ internal sealed class ConcurrentMapToHostConstructionCommandHandler :
         InstanceConstructionMapping mapping = command.Mapping;
         if (!writeAccess.TryGetProduct(
                 mapping.HostConstructionId.TopObjectId.ModelId, out IProduct? hostProduct,
-                ObjectAccessStrategy.FullyReadOnly))
+                ObjectAccessStrategy.Available))
         {
             errorMessages = new[] { Strings.CannotAccessHostProduct };
             return false;

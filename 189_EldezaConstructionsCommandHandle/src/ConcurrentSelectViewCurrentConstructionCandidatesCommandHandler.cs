@@ -31,7 +31,7 @@ namespace Eldeza.Constructions.CommandHandlers
 		public bool TryHandle(SelectViewCurrentConstructionCandidatesCommand input, out ViewCurrentConstructionCandidates output)
 		{
 			Guard.ThrowIf.Argument.IsNull(input, nameof(input));
-			using(IRepositoryReadConnection connection = _repository.ReadConnection(skipViewsCheck: true))
+			using(IRepositoryReadConnection connection = _repository.ReadConnection())
 			{
 				if(!connection.TryGetProductView(input.ViewId, out IReadOnlyProductView view) ||
 					!connection.TryGetProduct(input.ViewId.ModelId, out IReadOnlyProduct product))

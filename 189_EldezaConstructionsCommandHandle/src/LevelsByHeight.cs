@@ -97,7 +97,7 @@ namespace Eldeza.Constructions.CommandHandlers
 
                 // A second parent group also matching the interval makes the result ambiguous, so
                 // nothing is returned.
-                if (!levelId.IsEmpty())
+                if (levelId.IsValid)
                 {
                     // Levels are found among the siblings of different parents, so the level is ambiguous.
                     levelId = ProductInstanceId.Empty;
@@ -108,7 +108,7 @@ namespace Eldeza.Constructions.CommandHandlers
             }
 
             // True only when exactly one parent group matched.
-            return !levelId.IsEmpty();
+            return levelId.IsValid;
         }
 
         private static bool HaveSameElevation(LevelElevation first, LevelElevation second)

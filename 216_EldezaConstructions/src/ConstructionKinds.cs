@@ -14,10 +14,28 @@ public static class ConstructionKinds
     (
         KindFamily.Of<INewLevel>(ConstructionKind.Level),
         KindFamily.Of<INewBuilding>(ConstructionKind.Building),
-        KindFamily.Of<ICustomConstruction>(ConstructionKind.Other),
-        KindFamily.Of<INewSite>(ConstructionKind.Site),
+        KindFamily.Of<ICustomConstruction>(ConstructionKind.Custom),
         KindFamily.Of<INewBuildingSection>(ConstructionKind.BuildingSection)
     );
+
+    /// <summary>
+    /// Gets the own kind of a construction product: the kind whose construction family the product holds.
+    /// </summary>
+    /// <param name="constructionProduct">A construction product.</param>
+    public static ConstructionKind GetKind(this IReadOnlyProduct constructionProduct)
+    {
+        Guard.ThrowIf.Argument.IsNull(constructionProduct);
+
+        foreach (KindFamily kindFamily in KindFamilies)
+        {
+            if (kindFamily.IsFamilyOf(constructionProduct))
+            {
+                return kindFamily.Kind;
+            }
+        }
+
+        throw new InvalidOperationException("A construction product holds a construction kind's family");
+    }
 
     private sealed class KindFamily
     {

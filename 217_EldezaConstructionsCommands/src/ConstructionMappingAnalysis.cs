@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected;
@@ -153,6 +154,24 @@ public sealed class ConstructionMappingAnalysis
     {
         // The only path that sets _treeAbsence. The public constructor always leaves it None.
         return new(treeAbsence);
+    }
+
+    /// <summary>
+    /// True, with the construction, when the instance is mapped to a construction, existing or removed.
+    /// </summary>
+    public bool TryGetMappedConstruction([MaybeNullWhen(false)] out CurrentConstruction mappedConstruction)
+    {
+        mappedConstruction = _mappedConstruction.ValueOrDefault(null!);
+        return _mappedConstruction.HasValue;
+    }
+
+    /// <summary>
+    /// True, with the placement, when the instance is mapped to an existing construction.
+    /// </summary>
+    public bool TryGetMappedConstructionPlacement(out TransformationMatrix mappedConstructionPlacement)
+    {
+        mappedConstructionPlacement = _mappedConstructionPlacement.ValueOrDefault(TransformationMatrix.Identity);
+        return _mappedConstructionPlacement.HasValue;
     }
 
     /// <summary>

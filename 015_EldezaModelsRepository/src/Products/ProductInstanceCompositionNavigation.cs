@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
 
@@ -17,17 +19,7 @@ public static class ProductInstanceCompositionNavigation
         [MaybeNullWhen(false)] out IReadOnlyProductInstance instance)
     {
         Guard.ThrowIf.Argument.IsNull(composition);
-        foreach (IReadOnlyProductInstance nestedInstance in composition.NestedInstances)
-        {
-            if (nestedInstance.Id.DataObjectId.Equals(dataObjectId))
-            {
-                instance = nestedInstance;
-                return true;
-            }
-        }
-
-        instance = null;
-        return false;
+        return TryGetDirectNestedInstance(composition.NestedInstances, dataObjectId, nested => nested.Id.DataObjectId, out instance);
     }
 
     /// <summary>
@@ -49,7 +41,8 @@ public static class ProductInstanceCompositionNavigation
 
         return instanceId.IsContextEmpty
             ? product.TryGetDirectNestedInstance(instanceId.DataObjectId, out instance)
-            : TryGetNestedInstance(product, instanceId.ContextId.RootPathId.Forward(), instanceId.DataObjectId, out instance);
+            : TryGetNestedInstance<IReadOnlyProductInstanceComposition, IReadOnlyProductInstance>(product, instanceId.ContextId.RootPathId.Forward(),
+                instanceId.DataObjectId, composition => composition.NestedInstances, nested => nested.Id.DataObjectId, out instance);
     }
 
     /// <summary>
@@ -70,22 +63,48 @@ public static class ProductInstanceCompositionNavigation
             return false;
         }
 
-        return TryGetNestedInstance(topInstance, instanceId.ContextId.RootPathId.Forward().Skip(1), instanceId.DataObjectId, out instance);
+        return TryGetNestedInstance(topInstance, instanceId.ContextId.RootPathId.Forward().Skip(1), instanceId.DataObjectId,
+            composition => composition.NestedInstances, nested => nested.Id.DataObjectId, out instance);
+    }
+
+    /// <summary>
+    /// Finds the instance <paramref name="instanceId"/> nested in the top instance, to be changed: the id's context path
+    /// starts at the top instance, each further step must be a direct nested instance of the previous one, and the
+    /// instance itself a direct nested instance of the last step.
+    /// </summary>
+    public static bool TryGetNestedInstance(
+        this IProductInstance topInstance,
+        ProductInstanceId instanceId,
+        [MaybeNullWhen(false)] out IProductInstance instance)
+    {
+        Guard.ThrowIf.Argument.IsNull(topInstance);
+        instance = null;
+        if (!instanceId.IsValid || instanceId.IsContextEmpty
+            || !instanceId.ContextId.RootPathId.First().Equals(topInstance.Id.DataObjectId))
+        {
+            return false;
+        }
+
+        return TryGetNestedInstance(topInstance, instanceId.ContextId.RootPathId.Forward().Skip(1), instanceId.DataObjectId,
+            composition => composition.NestedInstances, nested => nested.Id.DataObjectId, out instance);
     }
 
     /// <summary>
     /// Walks <paramref name="path"/> from <paramref name="composition"/>: each step must be a direct nested instance of the
     /// previous one, and the instance <paramref name="dataObjectId"/> a direct nested instance of the last step.
     /// </summary>
-    private static bool TryGetNestedInstance(
-        IReadOnlyProductInstanceComposition composition,
+    private static bool TryGetNestedInstance<TComposition, TInstance>(
+        TComposition composition,
         ContextPath.ForwardIterator path,
         RepositoryObjectId dataObjectId,
-        [MaybeNullWhen(false)] out IReadOnlyProductInstance instance)
+        Func<TComposition, IEnumerable<TInstance>> nestedInstancesOf,
+        Func<TInstance, RepositoryObjectId> dataObjectIdOf,
+        [MaybeNullWhen(false)] out TInstance instance)
+        where TInstance : class, TComposition
     {
         foreach (RepositoryObjectId id in path)
         {
-            if (!composition.TryGetDirectNestedInstance(id, out IReadOnlyProductInstance? step))
+            if (!TryGetDirectNestedInstance(nestedInstancesOf(composition), id, dataObjectIdOf, out TInstance? step))
             {
                 instance = null;
                 return false;
@@ -94,6 +113,29 @@ public static class ProductInstanceCompositionNavigation
             composition = step;
         }
 
-        return composition.TryGetDirectNestedInstance(dataObjectId, out instance);
+        return TryGetDirectNestedInstance(nestedInstancesOf(composition), dataObjectId, dataObjectIdOf, out instance);
+    }
+
+    /// <summary>
+    /// Finds among <paramref name="nestedInstances"/> the one whose data object id is <paramref name="dataObjectId"/>.
+    /// </summary>
+    private static bool TryGetDirectNestedInstance<TInstance>(
+        IEnumerable<TInstance> nestedInstances,
+        RepositoryObjectId dataObjectId,
+        Func<TInstance, RepositoryObjectId> dataObjectIdOf,
+        [MaybeNullWhen(false)] out TInstance instance)
+        where TInstance : class
+    {
+        foreach (TInstance nestedInstance in nestedInstances)
+        {
+            if (dataObjectIdOf(nestedInstance).Equals(dataObjectId))
+            {
+                instance = nestedInstance;
+                return true;
+            }
+        }
+
+        instance = null;
+        return false;
     }
 }

@@ -2272,5 +2272,23 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("UpdateIfcMappingProfile", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateIfcMappingProfile is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Сопоставление объекта с конструкцией.
+        /// </summary>
+        public static string MapToHostConstruction {
+            get {
+                return ResourceManager.GetString("MapToHostConstruction", resourceCulture) ?? throw new System.NullReferenceException("Resource string MapToHostConstruction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Исправление сопоставлений объектов с конструкциями.
+        /// </summary>
+        public static string FixConstructionMappings {
+            get {
+                return ResourceManager.GetString("FixConstructionMappings", resourceCulture) ?? throw new System.NullReferenceException("Resource string FixConstructionMappings is null");
+            }
+        }
     }
 }

@@ -491,5 +491,17 @@ public enum TransactionDescription
     /// An IFC mapping profile written from its edited data (181's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.UpdateIfcMappingProfile))]
-    UpdateIfcMappingProfile = 207
+    UpdateIfcMappingProfile = 207,
+
+    /// <summary>
+    /// Mapping of an object to a host construction (189's map handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.MapToHostConstruction))]
+    MapToHostConstruction = 208,
+
+    /// <summary>
+    /// Fixing of the objects' mappings to host constructions (189's fix handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.FixConstructionMappings))]
+    FixConstructionMappings = 209
 }
