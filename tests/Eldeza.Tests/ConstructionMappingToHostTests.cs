@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Eldeza.Constructions;
+using Eldeza.Constructions.ClientCommands.MapToConstruction;
 using Eldeza.Constructions.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -21,23 +22,30 @@ using ConstructionStrings = Eldeza.Constructions.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 217's map-to-host and fix-mappings commands through the project's command bus to 189's handlers: an instance of a
-/// component whose root construction is the host's construction product is mapped to that construction; a mapping to
-/// another product's construction is refused; a fix keeps its removals though no mapping succeeds.
+/// 141's map command on the host's command table, and 217's mapping analysis, map-to-host and fix-mappings commands
+/// through the project's command bus to 189's handlers (the command's dialog is a WPF window; its model, 193's, is used
+/// here): an instance of a component whose root construction is the host's construction product is offered that
+/// construction and mapped to it; a mapping to another product's construction is refused; a fix keeps its removals
+/// though no mapping succeeds.
 /// </summary>
 public sealed class ConstructionMappingToHostTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task An_instance_of_a_component_is_mapped_to_the_host_construction_of_its_root_s_product()
+    public async Task The_map_command_s_analysis_offers_the_host_construction_and_the_instance_is_mapped_to_the_chosen_one()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_MAP_TO_CONSTRUCTION"));
         var (host, hostRoot, section) = await NewHostWithRoot(project);
         var instance = NewInstanceOf(project, host, await NewComponentWithRoot(project, section));
 
-        var result = await Client(project).ExecuteCommandAsync(new MapToHostConstructionCommand(Mapping(instance, hostRoot)));
+        // What 141's map command does around its dialog: the analysis, the dialog's model, the user's pick, the mapping.
+        var analysis = Output(await Client(project).ExecuteCommandAsync(new AnalyzeConstructionMappingCommand(instance)));
+        var model = new MapToConstructionModel(instance, analysis);
+        model.Choice.SelectedCandidate = Assert.Single(analysis.MappingCandidates.AsReadOnly(), c => c.ConstructionId == hostRoot);
+        var result = await Client(project).ExecuteCommandAsync(new MapToHostConstructionCommand(model.BuildMapping()));
 
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
         Assert.Equal(hostRoot, MappedConstruction(project, host, instance));

@@ -22,6 +22,7 @@ using Prisarix.Common.Guard;
 using System;
 using System.Linq;
 using System.Windows;
+using Resources = Eldeza.Constructions.ClientCommands.Resources;
 
 namespace Eldeza.CadConstructions.CadIntegration.ConstructionsMenu;
 
@@ -96,7 +97,7 @@ internal sealed class MapToConstructionCadCommand : IProjectDocumentCommand
         if (dialogResult != true)
             return;
 
-        var command = model.BuildCommand();
+        var command = new MapToHostConstructionCommand(model.BuildMapping());
         // Resume on the CAD thread before reporting, because reporting may show a modal window.
         var executeResult = await _commandsClient.ExecuteCommandAsync(command).ContinueOnCadThread();
         CommandFailureReporting.ShowFailureOrNotifyWarnings(executeResult, _modalWindowService, _eventPublisher);
