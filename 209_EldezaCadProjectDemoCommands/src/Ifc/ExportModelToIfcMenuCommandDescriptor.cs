@@ -9,7 +9,7 @@ internal sealed class ExportModelToIfcMenuCommandDescriptor : ProjectExplorerTre
     /// The id is taken from the command name, so the descriptor and the command are linked by that
     /// name and a rename must keep both in step.
     /// </summary>
-    public override string Id => nameof(ExportModelToIfcMenuCommand);
+    public override string Id => "ExportModelToIfcMenuCommand";
 
     public override ILocation Location { get; } = new RootLocation();
 

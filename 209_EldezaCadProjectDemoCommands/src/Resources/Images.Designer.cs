@@ -38,5 +38,37 @@ namespace Eldeza.CadProjectDemo.Commands.Resources {
         }
 
         internal static System.Drawing.Bitmap? AddNewElement => (System.Drawing.Bitmap?)ResourceManager.GetObject("AddNewElement", resourceCulture);
+
+        internal static System.Drawing.Bitmap? AddLeader => (System.Drawing.Bitmap?)ResourceManager.GetObject("AddLeader", resourceCulture);
+
+        internal static System.Drawing.Bitmap? AddReferenceAndAttachedDocumentsRegister => (System.Drawing.Bitmap?)ResourceManager.GetObject("AddReferenceAndAttachedDocumentsRegister", resourceCulture);
+
+        internal static System.Drawing.Bitmap? AddTraceAxis => (System.Drawing.Bitmap?)ResourceManager.GetObject("AddTraceAxis", resourceCulture);
+
+        internal static System.Drawing.Bitmap? AddWorkingDrawingsRegister => (System.Drawing.Bitmap?)ResourceManager.GetObject("AddWorkingDrawingsRegister", resourceCulture);
+
+        internal static System.Drawing.Bitmap? CaptureTableTemplate => (System.Drawing.Bitmap?)ResourceManager.GetObject("CaptureTableTemplate", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ExportModelToIFC => (System.Drawing.Bitmap?)ResourceManager.GetObject("ExportModelToIFC", resourceCulture);
+
+        internal static System.Drawing.Bitmap? GraphicImport => (System.Drawing.Bitmap?)ResourceManager.GetObject("GraphicImport", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ImportCustomOptions => (System.Drawing.Bitmap?)ResourceManager.GetObject("ImportCustomOptions", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ImportGraphicsFromDwg => (System.Drawing.Bitmap?)ResourceManager.GetObject("ImportGraphicsFromDwg", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ImportGraphicsFromFile => (System.Drawing.Bitmap?)ResourceManager.GetObject("ImportGraphicsFromFile", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ImportModelFromIFC => (System.Drawing.Bitmap?)ResourceManager.GetObject("ImportModelFromIFC", resourceCulture);
+
+        internal static System.Drawing.Bitmap? ImportToProject => (System.Drawing.Bitmap?)ResourceManager.GetObject("ImportToProject", resourceCulture);
+
+        internal static System.Drawing.Bitmap? PlaceOnSheet => (System.Drawing.Bitmap?)ResourceManager.GetObject("PlaceOnSheet", resourceCulture);
+
+        internal static System.Drawing.Bitmap? PlaceStamp => (System.Drawing.Bitmap?)ResourceManager.GetObject("PlaceStamp", resourceCulture);
+
+        internal static System.Drawing.Bitmap? UpdateModelFromIFC => (System.Drawing.Bitmap?)ResourceManager.GetObject("UpdateModelFromIFC", resourceCulture);
+
+        internal static System.Drawing.Bitmap? _2dView => (System.Drawing.Bitmap?)ResourceManager.GetObject("_2dView", resourceCulture);
     }
 }
