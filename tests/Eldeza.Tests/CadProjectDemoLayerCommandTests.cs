@@ -15,10 +15,16 @@ using Eldeza.CadViewEntities.AssociativityObjectTransformation;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.Container;
+using Color = Eldeza.CommonValueObjects.Color;
 using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.PropertyChanging;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.Views;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -31,7 +37,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 209's layer commands on a product instance drawn into a view's drawing: the layer chosen in the context menu is sent
-/// through the command bus to 205's handler, and the view keeps it for the instance until the reset command.
+/// through the command bus to 205's handler, and the view keeps it for the instance until the reset command; the colour
+/// command's change (its dialog is WPF, followed through its code) answered by 205's handler through the command bus.
 /// </summary>
 public sealed class CadProjectDemoLayerCommandTests : IDisposable
 {
@@ -61,6 +68,28 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
 
         await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_RESET_LAYER", parameters);
         await WaitFor(() => Layers(repository, parameters.ViewId).Length == 0);
+    }
+
+    [Fact]
+    public async Task The_colour_change_sent_through_the_command_bus_recolours_the_products_whose_colour_matches_the_old_one()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            access.NewProduct().AddFamilyOrThrow<IStaticGraphic>().EditableFacade().SetProperty(g => g.Color, Color.FromSRgb(10, 20, 30, 255));
+            access.NewProduct().AddFamilyOrThrow<IStaticGraphic>().EditableFacade().SetProperty(g => g.Color, Color.FromSRgb(40, 20, 30, 255));
+        }, TransactionDescription.AddingProduct));
+
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new ChangeColorCommand(new ColorQuery(10, null, null, null, null), new ColorQuery(null, 99, null, null, null))).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out var output));
+        Assert.Equal(new ChangeColorCommandResult(1, 1), output);
+        using var read = repository.ReadConnection();
+        Assert.Equal([Color.FromSRgb(10, 99, 30, 255), Color.FromSRgb(40, 20, 30, 255)],
+            read.GetProducts().Select(p => ((IReadOnlyProductInstanceComposition)p).GetPredefinedFacadeOrThrow<IStaticGraphic>().Color).OrderBy(c => c.Red));
     }
 
     public void Dispose()

@@ -52,7 +52,7 @@ internal sealed class ConcurrentChangeColorCommandHandler : IConcurrentRepositor
 			// Products without static graphics have no color and are neither counted nor changed.
 			if (!product.TryGetStaticGraphicsBase(out var facade)) continue;
 			
-			var currentColor = facade.Facade().Color;
+			var currentColor = facade.Value.Facade().Color;
 
 			if (!IsColorMatchesColorQuery(currentColor, oldColorQuery)) continue;
 			// Counts every match, including ones left unchanged below, so found is always at least
@@ -65,7 +65,7 @@ internal sealed class ConcurrentChangeColorCommandHandler : IConcurrentRepositor
 			if (currentColor.Equals(resultColor))
 				continue;
 			
-			facade.EditableFacade().SetProperty(x => x.Color, resultColor);
+			facade.Value.EditableFacade().SetProperty(x => x.Color, resultColor);
 			totalChangedCount++;
 		}
 
@@ -79,10 +79,10 @@ internal sealed class ConcurrentChangeColorCommandHandler : IConcurrentRepositor
 	private static Color CreateResultColor(Color oldColor, ColorQuery newColorQuery)
 	{
 		return Color.FromSRgb(
-			red: newColorQuery.Red ?? oldColor.Red,
-			green: newColorQuery.Green ?? oldColor.Green,
-			blue: newColorQuery.Blue ?? oldColor.Blue,
-			alpha: newColorQuery.Alpha ?? oldColor.Alpha,
+			r: newColorQuery.Red ?? oldColor.Red,
+			g: newColorQuery.Green ?? oldColor.Green,
+			b: newColorQuery.Blue ?? oldColor.Blue,
+			a: newColorQuery.Alpha ?? oldColor.Alpha,
 			isByLayer: newColorQuery.IsByLayer ?? oldColor.IsByLayer);
 	}
 
