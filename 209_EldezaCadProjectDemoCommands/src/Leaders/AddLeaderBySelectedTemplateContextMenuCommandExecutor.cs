@@ -30,7 +30,7 @@ internal sealed class AddLeaderBySelectedTemplateContextMenuCommandExecutor : El
         // viewId is filled only by TryGetCurrentDocument; with no current document the command is
         // unavailable rather than acting on a default view.
         Eldeza.ModelsRepository.DataProvider.ViewId viewId = default;
-        if (!_currentDocumentProvider.TryGetCurrentDocument(ref viewId))
+        if (!_currentDocumentProvider.TryGetCurrentDocument(out viewId))
         {
             return false;
         }
