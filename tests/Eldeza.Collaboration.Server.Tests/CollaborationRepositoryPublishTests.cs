@@ -10,6 +10,7 @@ using Eldeza.Api.Model;
 using Eldeza.Api.Common.Families;
 using Eldeza.Api.Model.Output;
 using Eldeza.Api.CollaborationRepository.Importing;
+using Eldeza.Api.CollaborationRepository.Reading;
 using Eldeza.Api.Repository;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
@@ -85,6 +86,31 @@ namespace Eldeza.Collaboration.Server.Tests
             Assert.Contains(Mm(300), values);
         }
 
+        [Fact]
+        public async Task A_published_value_is_pushed_to_the_server_and_read_back_by_another_repository()
+        {
+            var duct = CommonFamilies.КаталогВоздуховод;
+            var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+            builder.NewProduct().Properties.SetValue(duct.ТолщинаСтенкиВоздуховода, Mm(300));
+            var dataFolder = Directory.CreateTempSubdirectory().FullName;
+            var url = StartedUrl(out var server, dataFolder);
+            using (server)
+            {
+                await SeedMainBranch(url, dataFolder);
+                var location = new RepositoryLocation(url, "shared", "main");
+
+                var published = NewRepository().Publish(location, builder.Build().ValueOrThrow());
+                AssertSucceeded(published);
+                Assert.Equal(PublishState.Pushed, published.Value.State);
+
+                // Another repository cache pulls the pushed commit: the value went through the client's, the server's
+                // and the server's files' data streams as a value of the model's type.
+                var session = NewRepository().OpenReadSession(location);
+                AssertSucceeded(session);
+                Assert.Contains(Mm(300), session.Value.Read(new DuctValues(new FamilyFacadeId(duct.Id.ToGuid()))));
+            }
+        }
+
         private static ICollaborationRepository NewRepository() => new CollaborationRepositoryBuilder()
             .UseRepositoryCachePathProvider(new CachePaths(Directory.CreateTempSubdirectory().FullName))
             .Build();
@@ -107,6 +133,17 @@ namespace Eldeza.Collaboration.Server.Tests
 
         private static void AssertSucceeded<T>(OperationResult<T> result) =>
             Assert.True(result.Succeeded, string.Join("\n", result.Diagnostics.Select(d => d.Message)) + result.Exception);
+
+        /// <summary>The values of the products' families of the given facade.</summary>
+        private sealed class DuctValues(FamilyFacadeId facadeId) : IEldezaReader<object?[]>
+        {
+            public object?[] Read(IEldezaReadContext context) => context.ReadAccess.GetProducts()
+                .SelectMany(product => product.AsFamilyComposition().Families)
+                .Where(family => family.FamilyDescription.FacadeId.Equals(facadeId))
+                .SelectMany(family => family.GetProperties())
+                .Select(property => (object?)property.Evaluate().Value)
+                .ToArray();
+        }
 
         /// <summary>The repository cache in a folder of the test's own.</summary>
         private sealed class CachePaths(string root) : IRepositoryCachePathProvider

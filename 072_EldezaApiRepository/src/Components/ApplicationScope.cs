@@ -178,7 +178,7 @@ namespace Eldeza.Api.Repository.Components
 																								InstanceFactory.GetInstances<IAggregatingTypeDefinitionGenerator, AggregatingTypeDefinitionGeneratorAttribute>(),
 																								Resolve<IConcurrentCustomTypeSerializerFactory>()));
 
-			Register<IConcurrentBinaryDataStreamFactory>(() => new ConcurrentBinaryDataStreamFactory());
+			Register<IConcurrentBinaryDataStreamFactory>(() => new ConcurrentBinaryDataStreamFactory(Resolve<IConcurrentTypeDefinitionSchema>()));
 
 			Register<IConcurrentRepositoryDataSchema>(() => new ConcurrentDataTypeRepositorySchema(Resolve<IConcurrentDataTypeProvider<DataTypeAttribute>>()));
 
