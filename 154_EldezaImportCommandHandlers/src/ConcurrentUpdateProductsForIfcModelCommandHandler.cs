@@ -22,7 +22,7 @@ internal sealed class ConcurrentUpdateProductsForIfcModelCommandHandler : Concur
     private readonly IConcurrentIfcModelStructureToRepositoryApplier _aggregatingProductsUpdater;
 
     public ConcurrentUpdateProductsForIfcModelCommandHandler( IConcurrentRepository concurrentRepository, IConcurrentIfcModelStructureToRepositoryApplier aggregatingProductsUpdater )
-        : base( concurrentRepository, TransactionDescription.FillProductPropertyFromIfcModelCommand )
+        : base( concurrentRepository, new TransactionInfo( TransactionDescription.FillProductPropertyFromIfcModelCommand, TransactionMode.Default ) )
     {
         // Checked after the base constructor already received it, so a null repository may fail
         // there first.

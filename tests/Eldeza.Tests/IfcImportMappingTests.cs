@@ -136,6 +136,39 @@ public sealed class IfcImportMappingTests : IDisposable
     }
 
     [Fact]
+    public async Task The_update_command_rebuilds_the_imported_models_products_in_place_and_refuses_another_ifc_project()
+    {
+        var dto = await ExtractProducts();
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<Eldeza.ModelsRepository.IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        ProductId destination = default;
+        Assert.True(repository.TryExecuteTransaction(access => destination = access.NewProduct().Id,
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), out var file));
+        var info = new ImportIfcModelInfo(file, dto, new IfcImportParameters(ConstantSet<string>.Empty, Optional<ProductId>.None));
+        var created = await client.ExecuteCommandAsync(new CreateProductFromIfcModelCommand(destination, info,
+            Optional<IfcModelConstructionRootSource>.None, Optional<ProductInstanceId>.None)).WaitAsync(TimeSpan.FromSeconds(60));
+        Assert.True(created.TryGetFallibleCommandOutput(out var errors, out var importedProjectId), string.Join("; ", errors));
+
+        var updated = await client.ExecuteCommandAsync(new UpdateProductsFromIfcModelCommand(importedProjectId, info,
+            Optional<IfcModelConstructionRootSource>.None)).WaitAsync(TimeSpan.FromSeconds(60));
+        var foreign = await client.ExecuteCommandAsync(new UpdateProductsFromIfcModelCommand(new ImportedIfcProjectId(IfcGuid.NewIfcGuid()), info,
+            Optional<IfcModelConstructionRootSource>.None)).WaitAsync(TimeSpan.FromSeconds(60));
+
+        Assert.True(updated.TryGetFallibleCommandOutput(out errors, out _), string.Join("; ", errors));
+        Assert.False(foreign.TryGetFallibleCommandOutput(out errors, out _));
+        Assert.Equal(Eldeza.Import.CommandHandlers.Resources.Strings.ProductDoesNotMatchIfcModel, Assert.Single(errors));
+        using var read = repository.ReadConnection(false);
+        // The model's aggregating product is the one the import made, its duct rebuilt once, not added beside the first.
+        Assert.True(read.TryGetProduct(destination, out var destinationProduct));
+        var model = Assert.Single(destinationProduct.NestedInstances).Product;
+        Assert.Single(model.NestedInstances, instance => instance.AsFamilyComposition().Families
+            .Any(family => family.FamilyDescription.Name == "Pset_Test - Reference"));
+    }
+
+    [Fact]
     public async Task The_export_command_hands_the_imported_models_duct_and_storey_on_with_their_data()
     {
         var dto = await ExtractProducts();

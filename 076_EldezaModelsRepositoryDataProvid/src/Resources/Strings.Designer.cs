@@ -2272,5 +2272,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("UpdateIfcMappingProfile", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateIfcMappingProfile is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Обновление продуктов из модели IFC.
+        /// </summary>
+        public static string FillProductPropertyFromIfcModelCommand {
+            get {
+                return ResourceManager.GetString("FillProductPropertyFromIfcModelCommand", resourceCulture) ?? throw new System.NullReferenceException("Resource string FillProductPropertyFromIfcModelCommand is null");
+            }
+        }
     }
 }

@@ -491,5 +491,11 @@ public enum TransactionDescription
     /// An IFC mapping profile written from its edited data (181's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.UpdateIfcMappingProfile))]
-    UpdateIfcMappingProfile = 207
+    UpdateIfcMappingProfile = 207,
+
+    /// <summary>
+    /// Update of the products of an imported IFC model from its file (154's update handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.FillProductPropertyFromIfcModelCommand))]
+    FillProductPropertyFromIfcModelCommand = 210
 }
