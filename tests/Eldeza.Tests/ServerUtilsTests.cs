@@ -19,6 +19,7 @@ using Eldeza.ServerUtils.Cloning;
 using Eldeza.ServerUtils.Moving;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
 using Eldeza.ServerUtils.ProgramRepository;
+using Eldeza.ServerUtils.ProgramRepository.Families;
 using Eldeza.ServerUtils.ProgramRepository.Products;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -111,6 +112,23 @@ public sealed class ServerUtilsTests : IDisposable
 
         var products = new Factory<IConcurrentStandardProductsRepositoryDataProvider>().Create(project).GetProductsByFamilies();
         Assert.Equal("Building", Assert.Single(products[typeof(IBuilding)].AsEnumerable()).Name);
+    }
+
+    [Fact]
+    public async Task A_family_of_the_standard_program_options_repository_is_listed_once_loaded()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var path = Path.Combine(_dataFolder, "StandardProgramOptions");
+        using (var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(project).Create(project, path))
+        {
+            Assert.True(repository.TryExecuteTransaction(access => access.NewCustomFamilyDescription("Options"), Write));
+        }
+
+        new Factory<IReadOnlyList<IConcurrentRepositoryLoader>>().Create(project).Single(l => l.RepositoryName == "StandardProgramOptions").LoadData(path);
+
+        var families = new Factory<IConcurrentStandardFamilyDataProvider>().Create(project).GetFamilies();
+        Assert.Equal("Options", Assert.Single(families.AsEnumerable()).Data.Name);
     }
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
