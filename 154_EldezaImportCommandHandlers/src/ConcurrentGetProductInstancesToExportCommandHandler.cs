@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Import.Commands;
-using Eldeza.IfcStructureBuilding.PredefinedFacades;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
@@ -61,7 +60,7 @@ internal sealed class ConcurrentGetProductInstancesToExportCommandHandler :
         // starting from the product id.
         _productTraverser.PreorderTraversal(product,
             (TransformationMatrix.Identity, product.Id.AsUntyped()),
-            flowController: new(
+            traverseFlowController: new(
                 (composition, parentInformation, builder) =>
                 {
                     if (composition is not IReadOnlyProductInstance productInstance)

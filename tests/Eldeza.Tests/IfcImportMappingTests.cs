@@ -169,7 +169,7 @@ public sealed class IfcImportMappingTests : IDisposable
     }
 
     [Fact]
-    public async Task The_export_command_hands_the_imported_models_duct_and_storey_on_with_their_data()
+    public async Task The_export_commands_offer_and_hand_on_the_imported_models_duct_and_storey_with_their_data()
     {
         var dto = await ExtractProducts();
         using var application = new StartedApplication(_dataFolder);
@@ -186,6 +186,7 @@ public sealed class IfcImportMappingTests : IDisposable
         Assert.True(imported.TryGetFallibleCommandOutput(out var importErrors, out _), string.Join("; ", importErrors));
         ProductId modelId;
         string ductGuid, storeyGuid;
+        ProductInstanceId ductId;
         using (var read = repository.ReadConnection(false))
         {
             Assert.True(read.TryGetProduct(destination, out var destinationProduct));
@@ -193,9 +194,15 @@ public sealed class IfcImportMappingTests : IDisposable
             modelId = model.Id;
             var importedDuct = Assert.Single(model.NestedInstances, instance => instance.AsFamilyComposition().Families
                 .Any(family => family.FamilyDescription.Name == "Pset_Test - Reference"));
+            ductId = importedDuct.Id;
             ductGuid = IfcGuid.CreateFromInstanceId(importedDuct.Id).ToBase64String();
             storeyGuid = IfcGuid.CreateFromInstanceId(Assert.Single(model.NestedInstances, instance => instance.TryGetPredefinedFacade<ILevel>(out _)).Id).ToBase64String();
         }
+
+        // The instances 209's CAD command offers for export: the model's duct among them, under the model itself.
+        var offered = await client.ExecuteCommandAsync(new GetProductInstancesToExportCommand(modelId.ModelId)).WaitAsync(TimeSpan.FromSeconds(60));
+        Assert.True(offered.TryGetOutput(out var toExport));
+        Assert.Contains(toExport.NestedProductInstances[modelId.AsUntyped()], instance => instance.Id.Equals(ductId));
 
         // The model's products handed on as the helper takes them (208's command, as 209's CAD command sends it), no profile.
         var exported = await client.ExecuteCommandAsync(new ExportProductToIfcCommand(modelId.ModelId,
