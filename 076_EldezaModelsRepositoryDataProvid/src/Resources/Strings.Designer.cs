@@ -2288,6 +2288,11 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         public static string FixConstructionMappings {
             get {
                 return ResourceManager.GetString("FixConstructionMappings", resourceCulture) ?? throw new System.NullReferenceException("Resource string FixConstructionMappings is null");
+        ///   Ищет локализованную строку, похожую на Обновление продуктов из модели IFC.
+        /// </summary>
+        public static string FillProductPropertyFromIfcModelCommand {
+            get {
+                return ResourceManager.GetString("FillProductPropertyFromIfcModelCommand", resourceCulture) ?? throw new System.NullReferenceException("Resource string FillProductPropertyFromIfcModelCommand is null");
             }
         }
     }

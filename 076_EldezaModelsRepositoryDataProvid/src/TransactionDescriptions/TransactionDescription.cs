@@ -504,4 +504,8 @@ public enum TransactionDescription
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FixConstructionMappings))]
     FixConstructionMappings = 209
+    /// Update of the products of an imported IFC model from its file (154's update handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.FillProductPropertyFromIfcModelCommand))]
+    FillProductPropertyFromIfcModelCommand = 210
 }
