@@ -2288,6 +2288,10 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         public static string FixConstructionMappings {
             get {
                 return ResourceManager.GetString("FixConstructionMappings", resourceCulture) ?? throw new System.NullReferenceException("Resource string FixConstructionMappings is null");
+            }
+        }
+
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Обновление продуктов из модели IFC.
         /// </summary>
         public static string FillProductPropertyFromIfcModelCommand {

@@ -503,7 +503,9 @@ public enum TransactionDescription
     /// Fixing of the objects' mappings to host constructions (189's fix handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FixConstructionMappings))]
-    FixConstructionMappings = 209
+    FixConstructionMappings = 209,
+
+    /// <summary>
     /// Update of the products of an imported IFC model from its file (154's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FillProductPropertyFromIfcModelCommand))]
