@@ -13,5 +13,10 @@ public enum EntityDrawKind {
 
     RealObjectForVisualisation,
 
-    RealObjectForExport
+    RealObjectForExport,
+
+    /// <summary>
+    /// A quick draw of the view, in which auxiliary graphics (construction markers) are left out.
+    /// </summary>
+    FastView
 }

@@ -1,14 +1,14 @@
 using Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.EventBroker;
-using Eldeza.Interceptors;
+using Prisarix.Common.CodeConventions.Attributes;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 
 namespace Eldeza.CadConstructions.CadViewDocuments;
 
 [InstancePerRequest(typeof(IApplicationLifetimeTag))]
-[InterceptorCreationStyleProxy]
+[InterceptorProxy]
 internal sealed class BuildingMarkerViewRepresentationCreator : ConstructionMarkerViewRepresentationCreator<INewBuilding>
 {
 	public BuildingMarkerViewRepresentationCreator(
@@ -16,7 +16,7 @@ internal sealed class BuildingMarkerViewRepresentationCreator : ConstructionMark
 		IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
 	: base(eventPublisher, scalingMatrixCalculator)
 	{
-		Argument.IsNull(eventPublisher);
-		Argument.IsNull(scalingMatrixCalculator);
+		Guard.ThrowIf.Argument.IsNull(eventPublisher);
+		Guard.ThrowIf.Argument.IsNull(scalingMatrixCalculator);
 	}
 }

@@ -4,6 +4,8 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
 namespace Eldeza.CadConstructions.CadViewDocuments;
 
@@ -28,8 +30,8 @@ internal static class ConstructionMarkerGeometry
 
 	public static void DrawAxes(IGiWorldDraw worldDraw, IGiWorldGeometry geometry)
 	{
-		Argument.IsNull(worldDraw);
-		Argument.IsNull(geometry);
+		Guard.ThrowIf.Argument.IsNull(worldDraw);
+		Guard.ThrowIf.Argument.IsNull(geometry);
 
 		DrawAxis(worldDraw, geometry, Vector3.XAxis, XAxisColor);
 		DrawAxis(worldDraw, geometry, Vector3.YAxis, YAxisColor);
@@ -62,14 +64,14 @@ internal static class ConstructionMarkerGeometry
 
 		using (var traits = worldDraw.SubEntityTraits().NewTraits())
 		{
-			traits.SetFillType(FillType.FillAlways);
+			traits.SetFillType(FillType.Always);
 			traits.SetColor(color);
 			geometry.Shell(arrowVertices, ArrowFaces);
 		}
 
 		using (var traits = worldDraw.SubEntityTraits().NewTraits())
 		{
-			traits.SetFillType(FillType.FillNever);
+			traits.SetFillType(FillType.Never);
 			traits.SetColor(color);
 			geometry.Line(Position3D.Zero, p0, Vector3.XAxis);
 			geometry.Polyline(arrowXPositiveOutline, Vector3.YAxis);

@@ -24,10 +24,10 @@ internal sealed class ConstructionMarkerViewRepresentation<TConstruction> : Spac
 	IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
 	: base(eventPublisher, familyDataCache, dwgViewData)
 	{
-		Argument.IsNull(eventPublisher);
-		Argument.IsNull(familyDataCache);
-		Argument.IsNull(dwgViewData);
-		Argument.IsNull(scalingMatrixCalculator);
+		Guard.ThrowIf.Argument.IsNull(eventPublisher);
+		Guard.ThrowIf.Argument.IsNull(familyDataCache);
+		Guard.ThrowIf.Argument.IsNull(dwgViewData);
+		Guard.ThrowIf.Argument.IsNull(scalingMatrixCalculator);
 
 		_scalingMatrixCalculator = scalingMatrixCalculator;
 	}
@@ -43,7 +43,7 @@ internal sealed class ConstructionMarkerViewRepresentation<TConstruction> : Spac
 		EntityDrawContext drawContext,
 		TConstruction familyData)
 	{
-		Argument.IsNull(worldDraw);
+		Guard.ThrowIf.Argument.IsNull(worldDraw);
 
 		var localState = _state;
 		if (localState == null)

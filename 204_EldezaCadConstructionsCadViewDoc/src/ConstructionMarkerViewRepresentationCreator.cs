@@ -22,8 +22,8 @@ internal abstract class ConstructionMarkerViewRepresentationCreator<TConstructio
 	protected ConstructionMarkerViewRepresentationCreator(IConcurrentEventPublisher eventPublisher,
 		IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
 	{
-		Argument.IsNull(eventPublisher);
-		Argument.IsNull(scalingMatrixCalculator);
+		Guard.ThrowIf.Argument.IsNull(eventPublisher);
+		Guard.ThrowIf.Argument.IsNull(scalingMatrixCalculator);
 
 		_eventPublisher = eventPublisher;
 		_scalingMatrixCalculator = scalingMatrixCalculator;
@@ -38,11 +38,9 @@ internal abstract class ConstructionMarkerViewRepresentationCreator<TConstructio
 		IConcurrentRepresentationFactory representationFactory,
 		RepresentationCreationContext creationContext)
 	{
-		Argument.IsNull(objectData);
-		Argument.IsNull(viewData);
+		Guard.ThrowIf.Argument.IsNull(objectData);
+		Guard.ThrowIf.Argument.IsNull(viewData);
 
-		using var displayFullGraphicsAndGeometryUntilThisPointCookie
-			= representationFactory.BeginDisplayFullGraphicsAndGeometryUntilThisPointControl();
 		return new ConstructionMarkerViewRepresentation<TConstruction>(
 			_eventPublisher, objectData, viewData, _scalingMatrixCalculator);
 	}

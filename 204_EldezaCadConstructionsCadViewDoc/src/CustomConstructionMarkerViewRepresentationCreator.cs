@@ -14,7 +14,7 @@ internal sealed class CustomConstructionMarkerViewRepresentationCreator : Constr
 		IConcurrentGraphicSymbolScalingMatrixCalculator scalingMatrixCalculator)
 	: base(eventPublisher, scalingMatrixCalculator)
 	{
-		Argument.IsNull(eventPublisher);
-		Argument.IsNull(scalingMatrixCalculator);
+		Guard.ThrowIf.Argument.IsNull(eventPublisher);
+		Guard.ThrowIf.Argument.IsNull(scalingMatrixCalculator);
 	}
 }

@@ -17,7 +17,7 @@ public sealed class ViewRepresentationTests
     {
         var database = new CadDatabaseId(Guid.NewGuid());
         var converter = new ConcurrentLayerToObjectIdConverter(
-            new IConcurrentLayerSettings[] { new ConcurrentElementLayerSettings(), new ConcurrentGraphicSymbolLayerSettings(), new ConcurrentLeaderLayerSettings() },
+            new IConcurrentLayerSettings[] { new ConcurrentElementLayerSettings(), new ConcurrentGraphicSymbolLayerSettings(), new ConcurrentLeaderLayerSettings(), new ConcurrentLayer0Settings() },
             new LayerObjectIdProvider());
         var layers = new LayersDataForRepresentationsDrawing.Builder(2);
         layers.Add(new ObjectId(database, 1), converter.GetLayerName(Layer.Element, false), new LayerVisibilityState(false, false, true));

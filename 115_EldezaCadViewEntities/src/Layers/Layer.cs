@@ -15,6 +15,12 @@ namespace Eldeza.CadViewEntities.Layers
         GraphicSymbol,
 
         [Layer(typeof(IConcurrentLeaderLayerSettings))]
-        Leader
+        Leader,
+
+        /// <summary>
+        /// The CAD host's own layer "0".
+        /// </summary>
+        [Layer(typeof(IConcurrentLayer0Settings))]
+        Layer_0
     }
 }
