@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Eldeza.JointElementsSelectionProfile.Data;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
@@ -29,7 +30,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
         private readonly ConstantList<TraceInfo> _allTraceProducts;
 
         /// <summary>
-        /// Filters start from this set; it is currently the full sorted list.
+        /// Filters start from this set; the full sorted list, narrowed by SetProductFilter.
         /// </summary>
         private ConstantList<TraceInfo> _allowedTraceProducts;
 
@@ -37,13 +38,13 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
 
         private PipeProfileType? _selectedProfile;
 
-        private Length _selectedWidth;
+        private Length? _selectedWidth;
 
-        private Length _selectedHeight;
+        private Length? _selectedHeight;
 
-        private IReadOnlyList<Length> _widths;
+        private IReadOnlyList<Length?> _widths;
 
-        private IReadOnlyList<Length> _heights;
+        private IReadOnlyList<Length?> _heights;
 
         private IDataCacheEntry<IProductData> _selectedProduct;
 
@@ -58,8 +59,8 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
                 .ToConstantList();
 
             _traceProducts = Array.Empty<IDataCacheEntry<IProductData>>();
-            _widths = Array.Empty<Length>();
-            _heights = Array.Empty<Length>();
+            _widths = Array.Empty<Length?>();
+            _heights = Array.Empty<Length?>();
 
             _allowedTraceProducts = _allTraceProducts;
 
@@ -108,7 +109,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
             }
         }
 
-        public IReadOnlyList<Length> Widths
+        public IReadOnlyList<Length?> Widths
         {
             get => _widths;
             private set
@@ -118,7 +119,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
             }
         }
 
-        public Length SelectedWidth
+        public Length? SelectedWidth
         {
             get => _selectedWidth;
             set
@@ -129,7 +130,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
             }
         }
 
-        public IReadOnlyList<Length> Heights
+        public IReadOnlyList<Length?> Heights
         {
             get => _heights;
             private set
@@ -139,7 +140,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
             }
         }
 
-        public Length SelectedHeight
+        public Length? SelectedHeight
         {
             get => _selectedHeight;
             set
@@ -154,6 +155,20 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
         /// Returns a new command instance on every read.
         /// </summary>
         public DelegateCommand ResetCommand => new(Reset);
+
+        /// <summary>
+        /// Offers only the traces the filter allows, then clears the size filters as Reset does.
+        /// </summary>
+        public void SetProductFilter(IRoutedProductFilter productFilter)
+        {
+            Guard.ThrowIf.Argument.IsNull(productFilter);
+
+            _allowedTraceProducts = _allTraceProducts.AsEnumerable()
+                .Where(traceInfo => productFilter.IsProductAllowed(new ProductId(traceInfo.ProductData.Id)))
+                .ToConstantList();
+
+            Reset(null);
+        }
 
         /// <summary>
         /// Lists every enum value followed by null, so a combo box can offer "no profile filter" as
@@ -222,12 +237,12 @@ namespace Eldeza.CadManualTraceRouting.Commands.ViewModels
 
                 // Sizes are compared with Length.Epsilon, so tiny rounding differences in product
                 // data still match.
-                if (!(SelectedHeight is null) && !connectionPoint.Height.Equals(SelectedHeight, Length.Epsilon))
+                if (!(SelectedHeight is null) && !connectionPoint.Height.Equals(SelectedHeight.Value, Length.Epsilon))
                 {
                     continue;
                 }
 
-                if (!(SelectedWidth is null) && !connectionPoint.Width.Equals(SelectedWidth, Length.Epsilon))
+                if (!(SelectedWidth is null) && !connectionPoint.Width.Equals(SelectedWidth.Value, Length.Epsilon))
                 {
                     continue;
                 }
