@@ -19,7 +19,7 @@ namespace Eldeza.Tests;
 /// product or instance the repository gets.
 /// </summary>
 [Collection(nameof(PipelineTests))]
-public sealed class BimCacheControllersRound26Tests : IDisposable
+public sealed class BimCacheControllersPartCTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
