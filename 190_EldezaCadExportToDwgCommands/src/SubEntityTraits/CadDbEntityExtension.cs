@@ -38,6 +38,6 @@ static class CadDbEntityExtension
         entity.SetTransparency(Transparency.ByBlock());
         // With ByBlock mode, the line weight comes from the block reference rather than from the
         // value given here.
-        entity.SetLineWeight(new LineWeight(LineWeightValue.LineWeight000, LineWeightMode.ByBlock), isValid: true);
+        entity.SetLineWeight(new LineWeight(LineWeightValue.Thin000, LineWeightMode.ByBlock), isValid: true);
     }
 }

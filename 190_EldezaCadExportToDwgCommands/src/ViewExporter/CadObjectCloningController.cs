@@ -77,10 +77,10 @@ internal sealed class CadObjectCloningController
             return true;
         }
 
-        // FailDuplicates makes the cloner refuse blocks that contain proxy entities instead of
+        // DontCloneAnyBlock makes the cloner refuse blocks that contain proxy entities instead of
         // replacing them, so the existing block with that name is kept.
         bool result = _blockTableRecordsCloner.TryClone(sourceRecordId, sourceDatabase, blockRecordName, _destinationDatabase, openService,
-            BlocksWithProxyCloningStrategy.FailDuplicates, out destinationRecordId);
+            BlocksWithProxyCloningStrategy.DontCloneAnyBlock, out destinationRecordId);
 
         // Every failure of the cloner is reported as a proxy hit; the cloner's result does not
         // separate proxies from other causes.

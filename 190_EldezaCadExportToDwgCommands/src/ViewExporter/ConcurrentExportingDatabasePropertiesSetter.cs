@@ -63,7 +63,7 @@ internal sealed class ConcurrentExportingDatabasePropertiesSetter : IConcurrentE
 
         // Line types are loaded before layers are created, since layers may refer to them; a load
         // failure does not stop the setup.
-        _lineTypeLoader.TryLoadLineTypes(destinationDatabase);
+        _lineTypeLoader.TryLoadLineTypes(destinationDatabase, openService);
         _textStyleCreator.CreateTextStyles(openService, destinationDatabase);
         // The show projection flag decides which layer set is created, so 2D and 3D exports get
         // different layers.

@@ -1,3 +1,4 @@
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities.Layers;
@@ -27,5 +28,17 @@ namespace Eldeza.CadExportToDwg.Commands.ViewExporter
             _userDefinedLayerNames = userDefinedLayerNames;
             _instancesWithGraphicSymbols = instancesWithGraphicSymbols;
         }
+
+        /// <summary>
+        /// The layer the user gave the instance, as the export data holds it; the export is of one view, so the view is not asked.
+        /// </summary>
+        public override bool TryGetUserDefinedLayerName(ProductInstanceId productInstanceId, ViewId viewId, [MaybeNullWhen(false)] out string layerName) =>
+            _userDefinedLayerNames.TryGetValue(productInstanceId, out layerName);
+
+        /// <summary>
+        /// Whether the export data lists the instance among those a graphic symbol hides.
+        /// </summary>
+        protected override bool HasGraphicSymbol(ProductInstanceId productInstanceId, ViewId viewId) =>
+            _instancesWithGraphicSymbols.Contains(productInstanceId);
     }
 }

@@ -5,9 +5,6 @@ using System.Threading;
 using Eldeza.CadViewDocuments.Projection;
 using Eldeza.CadViewDocuments.Projection.GraphicPartsCollector;
 using Eldeza.CadViewEntities;
-using Eldeza.CadViewEntities.Primitives.Geometry;
-using Eldeza.CadViewEntities.Primitives.Graphics;
-using Eldeza.CadViewEntities.Scaling;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Projection;
 

@@ -9,7 +9,7 @@ internal readonly record struct SourceEntityTraits(LineWeight LineWeight, Color 
 {
 	public static SourceEntityTraits DefaultTraits => new(DefaultLineWeight, DefaultColor);
 
-	private static LineWeight DefaultLineWeight => new LineWeight(LineWeightValue.Default, LineWeightMode.Default);
+	private static LineWeight DefaultLineWeight => new LineWeight(LineWeightValue.ByDefault, LineWeightMode.Default);
 	/// <summary>
 	/// Colour channels 0,0,0 with the default colour mode.
 	/// </summary>

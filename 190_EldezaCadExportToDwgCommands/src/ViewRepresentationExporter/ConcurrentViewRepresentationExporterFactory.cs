@@ -11,7 +11,7 @@ using Eldeza.CadExportToDwg.Commands.WorldDraw;
 
 namespace Eldeza.CadExportToDwg.Commands.ViewRepresentationExporter;
 
-[Interceptor(typeof(CallLoggerForConcurrentViewRepresentationExporterFactory))]
+[Prisarix.Common.CodeConventions.Attributes.InterceptorProxy]
 internal interface IConcurrentViewRepresentationExporterFactory
 {
 	ViewRepresentationExporter Create(ILifetime lifetime, CadEnvironment cadEnvironment);

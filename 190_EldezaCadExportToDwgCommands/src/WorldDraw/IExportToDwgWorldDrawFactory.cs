@@ -10,7 +10,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw;
 /// Calls are routed through CallLoggerForExportToDwgWorldDrawFactory, which logs the arguments, the
 /// result and the elapsed time.
 /// </summary>
-[Interceptor(typeof(CallLoggerForExportToDwgWorldDrawFactory))]
+[Prisarix.Common.CodeConventions.Attributes.InterceptorProxy]
 internal interface IExportToDwgWorldDrawFactory
 {
 	/// <summary>

@@ -20,6 +20,20 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
             MTextCreator = new MTextCreator();
         }
 
+        /// <summary>
+        /// The services of a command's environment, for a draw the plug-in runs itself (an export).
+        /// </summary>
+        public GraphicController(OpenCadObjectService openCadObjectService, DocManager databaseOpener, Mc3DPartsManipulator partsManipulator,
+            CadDatabaseProvider databaseProvider, McFlattenService flattenService)
+        {
+            OpenCadObjectService = openCadObjectService;
+            DatabaseOpener = databaseOpener;
+            PartsManipulator = partsManipulator;
+            DatabaseProvider = databaseProvider;
+            FlattenService = flattenService;
+            MTextCreator = new MTextCreator();
+        }
+
         public OpenCadObjectService OpenCadObjectService { get; }
 
         public DocManager DatabaseOpener { get; }

@@ -9,6 +9,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
         ByLayer,
         ByBlock,
         ByColor,
-        ByAci
+        ByAci,
+        Default
     }
 }

@@ -2,11 +2,13 @@
 namespace Prisarix.CadInterop.Objects.Primitives
 {
     /// <summary>
-    /// Whether a line weight is given by value or taken from the layer.
+    /// Whether a line weight is given by value, taken from the layer or the block, or the host's default.
     /// </summary>
     public enum LineWeightMode
     {
         Specified,
-        ByLayer
+        ByLayer,
+        ByBlock,
+        Default
     }
 }
