@@ -8,6 +8,11 @@ namespace Eldeza.CadViewDocuments
     public static class ViewDwgVisualStyles
     {
         /// <summary>
+        /// The style of a view whose data is not at hand: a view shows no projection unless its data says so.
+        /// </summary>
+        public static DatabaseVisualStyle Default => For(showProjection: false);
+
+        /// <summary>
         /// Получить форму 3D-представления.
         /// </summary>
         /// <param name="showProjection">Необходимость отображения проекции.</param>

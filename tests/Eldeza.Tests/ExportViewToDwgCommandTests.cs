@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Threading.Channels;
 using System.Threading.Tasks;
+using Eldeza.CadContextMenu.MenuCommandParameters;
+using Eldeza.CadExportToDwg.Commands;
 using Eldeza.CadExportToDwg.Commands.ClipViewReferences;
 using Eldeza.CadExportToDwg.Commands.ExportInfrastructure;
 using Eldeza.CadViewDocuments;
@@ -29,7 +32,9 @@ namespace Eldeza.Tests;
 /// in the blocks exported beforehand (a source whose export failed was reported when it failed, one the export data
 /// holds nothing for is reported here), and the report publisher of the started application shows the problems as
 /// one warning, its records in a fixed order, names in natural order. 190's export table template command reaches the
-/// host's command table when a project opens, and warns when no table profile was chosen from the menu.
+/// host's command table when a project opens, and warns when no table profile was chosen from the menu; so does its
+/// export parametric graphic command, which warns when the drawing is no view's and when the view chosen from the menu
+/// has no parametric graphic.
 /// </summary>
 public sealed class ExportViewToDwgCommandTests : IDisposable
 {
@@ -82,6 +87,27 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
         Assert.Equal((NotificationLevel.Warning, Strings.NoTableViewProfileSelected), (notification.Level, notification.Message));
     }
 
+    [Fact]
+    public async Task The_export_parametric_graphic_command_run_from_the_host_s_command_table_warns_on_a_drawing_of_no_view_and_on_a_view_with_no_graphic()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
+        var host = application.Host;
+        var drawing = host.DocManager.Open("Drawing1.dwg");
+
+        host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_EXPORT_PARAMETRIC_GRAPHIC_TO_DWG", host.CreateEnvironment(), drawing);
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(application.Lifetime).PushParameters(new ExportToDwgMenuCommandParameters(NewViewId(), null!));
+        host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_EXPORT_PARAMETRIC_GRAPHIC_TO_DWG", host.CreateEnvironment(), drawing);
+
+        var first = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        var second = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Warning, Strings.ViewInfoNotFoundDuringExportingToDwg), (first.Level, first.Message));
+        Assert.Equal((NotificationLevel.Warning, Strings.CommandIsNotApplicable), (second.Level, second.Message));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -96,11 +122,14 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
     {
         public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
 
+        public Channel<NotificationEventArgs> Received { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
+
         public Task OnRaise(EventPack<NotificationEventArgs> pack)
         {
             foreach (var message in pack)
             {
                 First.TrySetResult(message.EventArgs);
+                Received.Writer.TryWrite(message.EventArgs);
             }
 
             return Task.CompletedTask;

@@ -64,10 +64,12 @@ internal sealed class ConcurrentExportParametricGraphicToDwgExecutor : IConcurre
 
         // The part is restored into model space, which must be opened for write; the block table
         // only needs read access.
+        var modelSpaceId = modelSpace.ObjectId;
+        Prisarix.CadInterop.ParametricModeling.ParametricModelingImportResult importResult = default;
         environment.Mc3DPartsManipulator.Restore3DPartFromBytes(
             byteArray,
-            modelSpace.ObjectId,
-            out _);
+            ref modelSpaceId,
+            ref importResult);
     }
 
     private void SaveByteArrayToDownloads(byte[] byteArray, ViewId viewId)
