@@ -1,4 +1,3 @@
-using Eldeza.DataCacheControllers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
@@ -11,14 +10,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
   /// and not across projects.
   /// </summary>
   [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-  internal sealed class ConcurrentCurrentSystemDataCache : ConcurrentDataCache<ICurrentSystemData>, IConcurrentCacheAccess<ICurrentSystemData>
+  internal sealed class ConcurrentCurrentSystemDataCache : ConcurrentDataCache<ICurrentSystemData>
   {
     public ConcurrentCurrentSystemDataCache(IConcurrentEventPublisher eventPublisher)
       : base(eventPublisher)
     {
       Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-      // As its own cache access (no controller of it is built), an entry asked for is made here and stays empty.
-      DataCacheEntryRequested += args => EnsureCacheEntryCreated(args.Id);
     }
   }
 }
