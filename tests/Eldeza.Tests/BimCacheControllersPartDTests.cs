@@ -17,6 +17,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.IfcMapping;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ViewDocuments;
@@ -102,27 +103,23 @@ public sealed class BimCacheControllersPartDTests : IDisposable
     }
 
     [Fact]
-    public async Task An_instance_s_current_system_is_its_system_s_entry()
+    public async Task An_instance_175_attaches_to_the_project_s_systems_gets_current_system_data_with_no_system_while_none_is_chosen()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        ProductId system = default;
         ProductInstanceId instance = default;
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
         {
             var systemProduct = access.NewProduct();
             Assert.True(systemProduct.TryAddPredefinedFamily<ISystem>(out _));
-            system = systemProduct.Id;
-            var placed = access.NewProduct().NewProductInstance(access.NewProduct());
-            placed.GetTransientFamilyEvenIfNotAttached<ICurrentSystemSelection>().EditableFacade()
-                .SetProperty(selection => selection.SystemId, system.AsUntyped().DataObjectId);
+            var placed = access.NewProduct().NewProductInstance(access.NewNamedProduct("Fan", null));
             instance = placed.Id;
         }, TransactionDescription.AddingProduct));
 
         var entry = new Factory<IConcurrentDataCacheWithCreation<ICurrentSystemData>>().Create(project).GetOrAddDataCacheEntry(instance.AsUntyped());
         ICurrentSystemData? data = null;
         Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out data), Wait));
-        Assert.Same(new Factory<IConcurrentDataCacheWithCreation<SystemData>>().Create(project).GetOrAddDataCacheEntry(system.AsUntyped()), data!.CurrentSystem);
+        Assert.Null(data!.CurrentSystem);
     }
 
     [Fact]
