@@ -119,7 +119,7 @@ namespace Eldeza.Editor.Basic.Reactors
                 return _familiesForMatchingProvider.Provide(readAccess, boundInstance).ToConstantSet();
             }
 
-            ProductId topProductId = editedFamilyId.ProductOfTopInstance();
+            ModelId topProductId = editedFamilyId.ProductOfTopInstance();
             if (!readAccess.TryGetProduct(topProductId, out IReadOnlyProduct? topProduct)) {
                 return ConstantSet<FamilyFacadeId>.Empty;
             }
@@ -189,7 +189,7 @@ namespace Eldeza.Editor.Basic.Reactors
 
             // Reached only when no indirect list exists, so the direct list is expected here and
             // its absence throws.
-            ConstantList<InstanceFieldId> directDependencies = actualDependenciesList.GetDirectDependenciesOrThrow();
+            ConstantList<InstanceFieldId> directDependencies = actualDependenciesList.GetDirectDependenciesOrThrow(allowConvertedFromIndirect: false);
 
             return _formulaValueConverter.ConvertToIndirect(readAccess, directDependencies);
         }
@@ -201,7 +201,7 @@ namespace Eldeza.Editor.Basic.Reactors
         private static bool TryGetBoundInstanceId(IReadOnlyPredefinedFamily predefinedFamily, out Optional<ProductInstanceId> boundInstanceId)
         {
             if (predefinedFamily.TryCast(out ILeaderBase? leaderFamily)) {
-                boundInstanceId = leaderFamily.IdOfBoundProductInstance.IsEmpty()
+                boundInstanceId = !leaderFamily.IdOfBoundProductInstance.IsValid
                     ? Optional<ProductInstanceId>.None
                     : leaderFamily.IdOfBoundProductInstance;
 

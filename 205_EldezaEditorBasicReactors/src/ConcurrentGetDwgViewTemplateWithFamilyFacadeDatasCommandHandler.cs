@@ -3,6 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DwgViewLayoutTemplate.TemplateDataBuilder;

@@ -48,7 +48,7 @@ internal abstract class ConcurrentConnectionPointTransformationCommandHandlerBas
 		IConcurrentRepository repository,
 		IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,
 		TransactionDescription transactionDescription)
-		: base(repository, new TransactionInfo(transactionDescription))
+		: base(repository, new TransactionInfo(transactionDescription, TransactionMode.Default))
 	{
 		_ = Argument.IsNull(repository);
 		// The field identifier of the graphic model's transformation is resolved once here and

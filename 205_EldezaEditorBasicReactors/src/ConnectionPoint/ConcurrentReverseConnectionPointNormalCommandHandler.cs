@@ -1,5 +1,4 @@
 using Eldeza.Core.Container.Attributes;
-using Eldeza.Core.Container.Components.Dependencies.ComponentFactory;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Editor.Basic.Events.ConnectionPoint;
 using Eldeza.ExpressionEvaluator;
@@ -24,7 +23,7 @@ internal sealed class ConcurrentReverseConnectionPointNormalCommandHandler
     public ConcurrentReverseConnectionPointNormalCommandHandler(IConcurrentRepository repository,
         IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,
         IConcurrentExpressionEvaluator expressionEvaluator) : base(repository, familyFacadeFieldIdProvider,
-        (TransactionDescription)ProjectChangeDescription.ReverseConnectionPointNormalCommand)
+        TransactionDescription.ReversingConnectionPointNormal)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
         Guard.ThrowIf.Argument.IsNull(familyFacadeFieldIdProvider);

@@ -24,7 +24,7 @@ namespace Eldeza.Editor.Basic.Reactors.ConnectionPoint
         private const string FunctionName = "RotateAroundZAxis";
 
         public ConcurrentRotateConnectionPointAroundNormalCommandHandler(IConcurrentRepository repository, IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider)
-            : base(repository, familyFacadeFieldIdProvider, TransactionDescription.SetConnectionPointNormal)
+            : base(repository, familyFacadeFieldIdProvider, TransactionDescription.RotatingConnectionPointAroundNormal)
         {
             Guard.ThrowIf.Argument.IsNull(repository);
             Guard.ThrowIf.Argument.IsNull(familyFacadeFieldIdProvider);

@@ -37,13 +37,13 @@ internal sealed class ConcurrentAddCustomOptionCommandHandler
   
         output = default;
 
-        // The option, created as a Text option, and all its properties are written in one
+        // The option, created as a user's option, and all its properties are written in one
         // transaction. The return value is the transaction's own success flag, and the output
         // never carries data.
         return _concurrentRepository.TryExecuteTransaction(connection =>
         {
             var descriptor = connection.NewCustomFamilyDescription(input.OptionName,
-                CustomOptionType.Text);
+                CustomOptionType.FromUser);
             // An empty Properties list still creates the option, with no properties.
             foreach (var createPropertyCommand in input.Properties)
             {

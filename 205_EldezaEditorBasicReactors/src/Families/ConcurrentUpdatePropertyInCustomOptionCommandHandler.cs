@@ -34,8 +34,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
 
 			output = default;
 
-			// The transaction runs with RestoreAsIs mode; the rename handler uses only the
-			// description.
+			// The transaction is described as the rename handler's is, by its description only.
 			_concurrentRepository.TryExecuteTransaction(repositoryWriteAccess =>
 			{
 				var familyDescriptionId = input.FamilyDescriptionId;
@@ -55,8 +54,7 @@ namespace Eldeza.Editor.Basic.Reactors.Families
 					input.NewPropertyData.CategoryName,
 					input.NewPropertyData.Clarification,
 					input.NewPropertyData.RangeValidValues);
-			}, new TransactionInfo(TransactionDescription.UpdatingPropertyInCustomOption,
-				TransactionMode.RestoreAsIs));
+			}, TransactionDescription.UpdatingPropertyInCustomOption);
 
 			// Always true regardless of whether the option existed or the transaction ran.
 			return true;

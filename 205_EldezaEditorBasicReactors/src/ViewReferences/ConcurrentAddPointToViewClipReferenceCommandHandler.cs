@@ -43,7 +43,7 @@ namespace Eldeza.Editor.Basic.Reactors.ViewReferences
             if (contour.IsEmpty)
             {
                 editedContour = default;
-                errorMessage = ClipContourValidationError.ContourCannotBeEmpty.ToMessage();
+                errorMessage = ClipContourValidationError.TooFewVertices.ToMessage();
                 return false;
             }
 
