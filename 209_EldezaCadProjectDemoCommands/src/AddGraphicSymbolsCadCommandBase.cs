@@ -20,9 +20,6 @@ using Prisarix.Collections.WriteProtected;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Base.ObjectById;
-using Eldeza.RepositoryCommands.Base.ObjectById.Dwg;
-using Eldeza.RepositoryCommands.Base.ObjectById.Product;
 using Eldeza.RepositoryCommands.Client;
 
 namespace Eldeza.CadProjectDemo.Commands

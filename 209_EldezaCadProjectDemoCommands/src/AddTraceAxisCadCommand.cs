@@ -25,7 +25,7 @@ namespace Eldeza.CadProjectDemo.Commands
     /// Registers the command under the ELDEZA_COMMON group with the name ELDEZA_ADD_TRACE_AXIS. The
     /// provider type supplies its description.
     /// </summary>
-    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ADD_TRACE_AXIS", typeof(AddTraceAxisCommandDescriptionProvider))]
+    [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_ADD_TRACE_AXIS", typeof(AddTraceAxisCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Normal)]
     internal sealed class AddTraceAxisCadCommand : IProjectDocumentCommand
     {
         private readonly IConcurrentRepositoryCommandsClient _commandsClient;
@@ -81,10 +81,12 @@ namespace Eldeza.CadProjectDemo.Commands
                 var firstDragResult = jig.AcquirePoint(
                     parameters.Document,
                     dwgViewDataEntry.GetDwgScaleOrDefault(),
-                    new(Resources.Strings.SpecifyStartPointOfLineOr, keywords: [_arcKeyword]),
+                    new(Resources.Strings.SpecifyStartPointOfLineOr, [_arcKeyword]),
                     JigCursorType.Crosshair,
-                    UserInputControlsFactory.Create(userInputControls: UserInputControls.NullResponseAccepted),
-                    static (_, _, _) => { });
+                    UserInputControls.NullResponseAccepted,
+                    static (_, _, _) => { },
+                    out var firstPoint,
+                    out _);
 
                 if (firstDragResult.DragStatus == DragStatus.Cancel)
                 {
@@ -95,7 +97,7 @@ namespace Eldeza.CadProjectDemo.Commands
                 // the arc keyword instead.
                 if (firstDragResult.DragStatus == DragStatus.Normal)
                 {
-                    if (!TryLineJig(parameters, dwgViewDataEntry, firstDragResult.AcquiredPoint, jig, out var lineCommand))
+                    if (!TryLineJig(parameters, dwgViewDataEntry, firstPoint, jig, out var lineCommand))
                     {
                         return;
                     }
@@ -109,10 +111,12 @@ namespace Eldeza.CadProjectDemo.Commands
                     var secondDragResult = jig.AcquirePoint(
                     parameters.Document,
                     dwgViewDataEntry.GetDwgScaleOrDefault(),
-                    new(Resources.Strings.SpecifyStartPointOfArcOr, keywords: [_lineKeyword]),
+                    new(Resources.Strings.SpecifyStartPointOfArcOr, [_lineKeyword]),
                     JigCursorType.Crosshair,
-                    UserInputControlsFactory.Create(userInputControls: UserInputControls.NullResponseAccepted),
-                    static (_, _, _) => { });
+                    UserInputControls.NullResponseAccepted,
+                    static (_, _, _) => { },
+                    out var arcStartPoint,
+                    out _);
 
                     if (secondDragResult.DragStatus == DragStatus.Cancel)
                     {
@@ -123,7 +127,7 @@ namespace Eldeza.CadProjectDemo.Commands
                     // restarts at the line start prompt.
                     if (secondDragResult.DragStatus == DragStatus.Normal)
                     {
-                        if (!TryArcJig(parameters, dwgViewDataEntry, secondDragResult.AcquiredPoint, jig, out var arcCommand))
+                        if (!TryArcJig(parameters, dwgViewDataEntry, arcStartPoint, jig, out var arcCommand))
                         {
                             return;
                         }
@@ -159,7 +163,7 @@ namespace Eldeza.CadProjectDemo.Commands
             ProjectDocumentCommandParameters parameters,
             IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry,
             Position3D insertPosition,
-            IJig<JigSpaceViewEntity> jig,
+            Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> jig,
             [NotNullWhen(true)] out AddTraceAxisCommand? arcAxisCommand
             )
         {
@@ -177,7 +181,7 @@ namespace Eldeza.CadProjectDemo.Commands
                 insertPosition,
                 new(Resources.Strings.SpecifySecondPointOfArc),
                 JigCursorType.Crosshair,
-                UserInputControlsFactory.Create(userInputControls: UserInputControls.NullResponseAccepted),
+                UserInputControls.NullResponseAccepted,
                 (entity, point, _) =>
                 {
                     // The preview entity is set up lazily from inside the first drag callback, and
@@ -194,7 +198,9 @@ namespace Eldeza.CadProjectDemo.Commands
                     }
 
                     representation.AxisPoints[representation.AxisPoints.Count - 1] = point;
-                });
+                },
+                out var secondPoint,
+                out _);
 
             if (secondPointDragResult.DragStatus == DragStatus.Cancel)
             {
@@ -204,10 +210,10 @@ namespace Eldeza.CadProjectDemo.Commands
             var lastPointDragResult = jig.AcquirePoint(
                 parameters.Document,
                 dwgViewDataEntry.GetDwgScaleOrDefault(),
-                secondPointDragResult.AcquiredPoint,
+                secondPoint,
                 new(Resources.Strings.SpecifyEndPointOfArc),
                 JigCursorType.Crosshair,
-                UserInputControlsFactory.Create(userInputControls: UserInputControls.NullResponseAccepted),
+                UserInputControls.NullResponseAccepted,
                 (_, point, _) =>
                 {
                     // Same pattern for the end point. The count grows to 3 on the first event,
@@ -220,7 +226,9 @@ namespace Eldeza.CadProjectDemo.Commands
                     }
 
                     representation.AxisPoints[representation.AxisPoints.Count - 1] = point;
-                });
+                },
+                out _,
+                out _);
 
             if (lastPointDragResult.DragStatus == DragStatus.Cancel)
             {
@@ -247,7 +255,7 @@ namespace Eldeza.CadProjectDemo.Commands
             ProjectDocumentCommandParameters parameters,
             IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry,
             Position3D insertPosition,
-            IJig<JigSpaceViewEntity> jig,
+            Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> jig,
             [NotNullWhen(true)] out AddTraceAxisCommand? command)
         {
             var representation = new LineAxisJigRepresentation(dwgViewDataEntry);
@@ -262,7 +270,7 @@ namespace Eldeza.CadProjectDemo.Commands
                 insertPosition,
                 new(Resources.Strings.SpecifyEndPointOfLine),
                 JigCursorType.Crosshair,
-                UserInputControlsFactory.Create(userInputControls: UserInputControls.NullResponseAccepted),
+                UserInputControls.NullResponseAccepted,
                 (entity, point, _) =>
                 {
                     entity.SetupEntityIfNeeded(databaseProvider, mediator);
@@ -277,7 +285,9 @@ namespace Eldeza.CadProjectDemo.Commands
                     // Overwrites the end point in place, so AxisPoints never holds more than two
                     // entries.
                     representation.AxisPoints[representation.AxisPoints.Count - 1] = point;
-                });
+                },
+                out _,
+                out _);
 
             if (lastPointDragResult.DragStatus == DragStatus.Cancel)
             {

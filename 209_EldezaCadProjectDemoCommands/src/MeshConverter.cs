@@ -1,7 +1,7 @@
 using Eldeza.Mesh;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
-using Primitives = Prisarix.CadInterop.Objects.Primitives;
+using CadPrimitives = Prisarix.CadInterop.Objects.Primitives;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -11,11 +11,11 @@ namespace Eldeza.CadProjectDemo.Commands;
 public static class MeshConverter
 {
     /// <summary>
-    /// Converts <see cref="Primitives.Mesh"/> to <see cref="Mesh.Mesh"/>.
+    /// Converts <see cref="CadPrimitives.Mesh"/> to <see cref="Mesh.Mesh"/>.
     /// </summary>
     /// <param name="mesh">The nexus mesh.</param>
     /// <returns>A <see cref="TransformedShellEntity"/> instance.</returns>
-    public static TransformedShellEntity Convert(Primitives.Mesh mesh)
+    public static TransformedShellEntity Convert(CadPrimitives.Mesh mesh)
     {
         // Stored coordinates are in millimeters and become meters, so a vertex at X = 1500 ends up
         // at 1.5 m.
@@ -27,7 +27,7 @@ public static class MeshConverter
             TransformationMatrix.Identity);
     }
 
-    private static Mesh.Mesh ToMesh(Primitives.Mesh mesh) =>
+    private static Mesh.Mesh ToMesh(CadPrimitives.Mesh mesh) =>
         new(mesh.Vertices.Select(v => new Position3D(ValueObjectsAccess.Meter.FromMillimeter(v.X),
             ValueObjectsAccess.Meter.FromMillimeter(v.Y), ValueObjectsAccess.Meter.FromMillimeter(v.Z))).ToList(),
             mesh.Faces);
@@ -36,7 +36,7 @@ public static class MeshConverter
     /// Alpha comes from the mesh transparency, not the color, and the last flag is true only for
     /// ACI color mode.
     /// </summary>
-    private static CommonValueObjects.Color ToColor(Primitives.Color color, Primitives.Transparency meshTransparency) =>
-        CommonValueObjects.Color.FromSRgb(color.Red, color.Green, color.Blue, meshTransparency.Alpha,
-            color.ColorMode == Primitives.ColorMode.ByAci);
+    private static CommonValueObjects.Color ToColor(CadPrimitives.Color color, CadPrimitives.Transparency meshTransparency) =>
+        CommonValueObjects.Color.FromSRgb(color.R, color.G, color.B, meshTransparency.Alpha,
+            color.Mode == CadPrimitives.ColorMode.ByAci);
 }

@@ -66,11 +66,11 @@ public sealed class MeshGraphicViewSerializer : IMeshGraphicViewSerializer
 			// count here.
 			var mesh = new Mesh.Mesh(vertices, faces);
 
-			entityBuilder[meshIndex] = new TransformedShellEntity(new ShellEntity(mesh, color),
-				TransformationMatrix.Identity);
+			entityBuilder.Add(new TransformedShellEntity(new ShellEntity(mesh, color),
+				TransformationMatrix.Identity));
 		}
 
-		return new TransformedGraphicView(entityBuilder.MoveToConstant());
+		return new TransformedGraphicView(entityBuilder.MoveToConstant().ToArray());
 	}
 
 	/// <summary>

@@ -49,7 +49,7 @@ internal sealed class ShowGraphicSymbolPropertyPageCadCommand : IProjectDocument
         // The selection set is a struct filled in by reference, so it starts from its default
         // value.
         SelectionSet selectionSet = default;
-        parameters.Document.SelectionSetManager.GetSelectionSet(ref selectionSet);
+        parameters.Document.SelectionSetManager.GetSelectionSet(out selectionSet);
         instanceId = InstanceId.Empty;
         // Zero or several selected objects are rejected with an error, so the update below always
         // receives a one-element set.
