@@ -32,9 +32,9 @@ internal sealed class ConcurrentViewTemplateAssignmentChecker : IConcurrentViewT
 
         // An "allowed" flag needs the instance not to be excluded, and a "disallowed" flag needs
         // it to be excluded. If both of a pair were set, the result would always be false.
-        return CheckFlag(ViewTemplateAssignment.SystemLeadersAllowed, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingLeadersByViewTemplates(viewId, id) == false) &&
-               CheckFlag(ViewTemplateAssignment.SystemLeadersDisallowed, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingLeadersByViewTemplates(viewId, id)) &&
-               CheckFlag(ViewTemplateAssignment.SymbolAllowed, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingGraphicSymbolByViewTemplates(viewId, id) == false) &&
-               CheckFlag(ViewTemplateAssignment.SymbolDisallowed, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingGraphicSymbolByViewTemplates(viewId, id));
+        return CheckFlag(ViewTemplateAssignment.AssignLeader, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingLeadersByViewTemplates(viewId, id) == false) &&
+               CheckFlag(ViewTemplateAssignment.ExcludeLeader, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingLeadersByViewTemplates(viewId, id)) &&
+               CheckFlag(ViewTemplateAssignment.AssignGraphicSymbol, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingGraphicSymbolByViewTemplates(viewId, id) == false) &&
+               CheckFlag(ViewTemplateAssignment.ExcludeGraphicSymbol, () => _blacklistChecker.IsProductInstanceExcludedFromApplyingGraphicSymbolByViewTemplates(viewId, id));
     }
 }

@@ -1,6 +1,5 @@
 using Eldeza.CadCommands;
 using Eldeza.CadContextMenu.Attributes;
-using Eldeza.CadContextMenu.Models;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;
 using Eldeza.Editor.Basic.Events.Views;
@@ -29,10 +28,10 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommandBuil
             
             : base(assignmentChecker, documentContainer, documentDataCache, productDataCache)
         {
-            Throw.If.Argument.IsNull(productDataCache, nameof(productDataCache));
-            Throw.If.Argument.IsNull(documentDataCache, nameof(documentDataCache));
-            Throw.If.Argument.IsNull(documentContainer, nameof(documentContainer));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(productDataCache, nameof(productDataCache));
+            Guard.ThrowIf.Argument.IsNull(documentDataCache, nameof(documentDataCache));
+            Guard.ThrowIf.Argument.IsNull(documentContainer, nameof(documentContainer));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         public override string Name => nameof(AssignLeadersAndGraphicSymbolByViewTemplateCadCommandBuilder);
@@ -45,11 +44,11 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommandBuil
         /// Shared with the combined "do not assign" builder so both options form one menu group.
         /// </summary>
         public override string Group => "LeadersAndGraphicSymbolsAssignmentByViewTemplate";
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.LeaderAndGraphicSymbol;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.AssignLeader | ViewTemplateAssignment.AssignGraphicSymbol;
         
         protected override string GetCommandLabel(string checkSymbol)
         {
-            Throw.If.Argument.IsNull(checkSymbol, nameof(checkSymbol));
+            Guard.ThrowIf.Argument.IsNull(checkSymbol, nameof(checkSymbol));
             // The localized label takes the check symbol as its single argument.
             return Strings.AssignLeadersAndGraphicSymbolByViewTemplate(checkSymbol);
         }

@@ -1,6 +1,5 @@
 using Eldeza.CadCommands;
 using Eldeza.CadContextMenu.Attributes;
-using Eldeza.CadContextMenu.Models;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;
 using Eldeza.Editor.Basic.Events.Views;
@@ -29,10 +28,10 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommandBuil
             
             : base(assignmentChecker, documentContainer, documentDataCache, productDataCache)
         {
-            Throw.If.Argument.IsNull(productDataCache, nameof(productDataCache));
-            Throw.If.Argument.IsNull(documentDataCache, nameof(documentDataCache));
-            Throw.If.Argument.IsNull(documentContainer, nameof(documentContainer));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(productDataCache, nameof(productDataCache));
+            Guard.ThrowIf.Argument.IsNull(documentDataCache, nameof(documentDataCache));
+            Guard.ThrowIf.Argument.IsNull(documentContainer, nameof(documentContainer));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         public override string Name => nameof(DoNotAssignLeadersAndGraphicSymbolByViewTemplateCadCommandBuilder);
@@ -46,11 +45,11 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommandBuil
         /// group.
         /// </summary>
         public override string Group => "LeadersAndGraphicSymbolsAssignmentByViewTemplate";
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.DoNotAssignLeaderAndGraphicSymbol;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.ExcludeLeader | ViewTemplateAssignment.ExcludeGraphicSymbol;
         
         protected override string GetCommandLabel(string checkSymbol)
         {
-            Throw.If.Argument.IsNull(checkSymbol, nameof(checkSymbol));
+            Guard.ThrowIf.Argument.IsNull(checkSymbol, nameof(checkSymbol));
             // The localized label receives the check symbol as its argument.
             return Strings.DoNotAssignLeadersAndGraphicSymbolByViewTemplate(checkSymbol);
         }

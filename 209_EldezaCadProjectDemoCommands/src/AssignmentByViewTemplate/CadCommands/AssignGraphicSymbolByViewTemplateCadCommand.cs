@@ -30,5 +30,5 @@ internal sealed class AssignGraphicSymbolByViewTemplateCadCommand : FamilyByView
     /// <summary>
     /// Assigns only the graphic symbol; leaders are left untouched.
     /// </summary>
-    protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.SymbolAllowed;
+    protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.AssignGraphicSymbol;
 }

@@ -28,6 +28,6 @@ internal sealed class AssignLeadersAndGraphicSymbolByViewTemplateCadCommand : Fa
     /// Both flags are combined, so the assignment counts as applied only when leaders and the
     /// symbol both are.
     /// </summary>
-    protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.SystemLeadersAllowed | ViewTemplateAssignment.SymbolAllowed;
+    protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.AssignLeader | ViewTemplateAssignment.AssignGraphicSymbol;
 
 }

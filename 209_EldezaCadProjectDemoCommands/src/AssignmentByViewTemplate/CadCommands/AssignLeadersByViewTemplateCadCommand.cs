@@ -30,16 +30,16 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
             
             : base(validator, eventPublisher, assignmentChecker, commandsClient)
         {
-            Throw.If.Argument.IsNull(commandsClient, nameof(commandsClient));
-            Throw.If.Argument.IsNull(validator, nameof(validator));
-            Throw.If.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
+            Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         /// <summary>
         /// Used both to skip instances that already have leaders assigned and as the value sent in
         /// the repository command.
         /// </summary>
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.Leader;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.AssignLeader;
     }
 }

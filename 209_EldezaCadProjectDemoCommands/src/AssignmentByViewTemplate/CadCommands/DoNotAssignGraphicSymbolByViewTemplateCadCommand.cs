@@ -29,16 +29,16 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
             
             : base(validator, eventPublisher, assignmentChecker, commandsClient)
         {
-            Throw.If.Argument.IsNull(commandsClient, nameof(commandsClient));
-            Throw.If.Argument.IsNull(validator, nameof(validator));
-            Throw.If.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
+            Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         /// <summary>
         /// Instances whose graphic symbol is already switched off for this view template are
         /// skipped, so repeating the command sends nothing new for them.
         /// </summary>
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.DoNotAssignGraphicSymbol;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.ExcludeGraphicSymbol;
     }
 }

@@ -29,16 +29,16 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
             
             : base(validator, eventPublisher, assignmentChecker, commandsClient)
         {
-            Throw.If.Argument.IsNull(commandsClient, nameof(commandsClient));
-            Throw.If.Argument.IsNull(validator, nameof(validator));
-            Throw.If.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
+            Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         /// <summary>
         /// Turns off leaders and graphic symbols together as one assignment value, not as two
         /// separate updates.
         /// </summary>
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.DoNotAssignLeaderAndGraphicSymbol;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.ExcludeLeader | ViewTemplateAssignment.ExcludeGraphicSymbol;
     }
 }

@@ -28,16 +28,16 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
             
             : base(validator, eventPublisher, assignmentChecker, commandsClient)
         {
-            Throw.If.Argument.IsNull(commandsClient, nameof(commandsClient));
-            Throw.If.Argument.IsNull(validator, nameof(validator));
-            Throw.If.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
+            Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
         }
 
         /// <summary>
         /// Instances that already have leaders turned off for this view template are filtered out
         /// before sending.
         /// </summary>
-        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.DoNotAssignLeader;
+        protected override ViewTemplateAssignment Assignment => ViewTemplateAssignment.ExcludeLeader;
     }
 }

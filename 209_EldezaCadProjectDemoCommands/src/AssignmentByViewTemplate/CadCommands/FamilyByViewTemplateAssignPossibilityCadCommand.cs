@@ -42,10 +42,10 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
             IConcurrentViewTemplateAssignmentChecker assignmentChecker,
             IConcurrentRepositoryCommandsClient commandsClient)
         {
-            Throw.If.Argument.IsNull(validator, nameof(validator));
-            Throw.If.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            Throw.If.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
-            Throw.If.Argument.IsNull(commandsClient, nameof(commandsClient));
+            Guard.ThrowIf.Argument.IsNull(validator, nameof(validator));
+            Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
+            Guard.ThrowIf.Argument.IsNull(assignmentChecker, nameof(assignmentChecker));
+            Guard.ThrowIf.Argument.IsNull(commandsClient, nameof(commandsClient));
 
             _validator = validator;
             _eventPublisher = eventPublisher;
@@ -62,8 +62,8 @@ namespace Eldeza.CadProjectDemo.Commands.AssignmentByViewTemplate.CadCommands
 
         public CadTask InvokeAsync(CadCommandEnvironmentProvider provider, ProjectDocumentCommandParameters parameters)
         {
-            Throw.If.Argument.IsNull(provider, nameof(provider));
-            Throw.If.Argument.IsNull(parameters, nameof(parameters));
+            Guard.ThrowIf.Argument.IsNull(provider, nameof(provider));
+            Guard.ThrowIf.Argument.IsNull(parameters, nameof(parameters));
 
             // If nothing is selected the user is prompted; cancelling the prompt ends the command
             // without a warning or a repository call.
