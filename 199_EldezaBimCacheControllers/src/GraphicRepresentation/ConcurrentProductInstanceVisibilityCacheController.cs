@@ -13,7 +13,6 @@ using Eldeza.Bim.Descriptions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Filters;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.DescriptionRouters.Paths;
 
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation
 {
@@ -47,9 +46,9 @@ namespace Eldeza.Bim.CacheControllers.GraphicRepresentation
 
 			foreach (var (viewId, filterResult) in data)
 			{
-				// Only a pass through a filter by its hidden value counts as hidden; a plain pass
-				// or any other result keeps the instance visible there.
-				if (filterResult.FilterResult == FilteringByFamilyResult.PassedFilterByHiddenValue)
+				// Only a denial by a filter counts as hidden; an allowed or undecided result keeps
+				// the instance visible there.
+				if (filterResult.FilterResult == FilteringByFamilyResult.Denied)
 				{
 					hiddenViewIds.Add(viewId);
 				}
@@ -91,14 +90,14 @@ namespace Eldeza.Bim.CacheControllers.GraphicRepresentation
 
 			foreach (var view in views)
 			{
-				// A view missing from the parent's results starts from a fresh pass result
+				// A view missing from the parent's results starts from a fresh undecided result
 				// carrying all family filters, so nothing is inherited for it.
 				if (parentValues.TryGetValue(view.Id, out var parentResult) == false)//Знматчит, предка вида на итерации результаты фильтра не накапливаются, а фильттруется весь список видов со словарем пустого предка
 				{
 					builder.Add(view.Id, _productInstanceFilter.IsInstanceFiltered(
 						productInstanceFilters,
 						view.FilteringFamilies,
-						new ProductInstanceFilterResult(FilteringByFamilyResult.PassedFilter, _familyFilters)));
+						new ProductInstanceFilterResult(FilteringByFamilyResult.NotSet, _familyFilters)));
 				}
 				else
 				{

@@ -1,4 +1,3 @@
-using Eldeza.Bim.CacheControllers.GraphicRepresentation.CacheAccess;
 using Eldeza.Bim.Descriptions;
 using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;

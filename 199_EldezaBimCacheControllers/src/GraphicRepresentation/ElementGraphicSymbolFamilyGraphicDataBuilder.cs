@@ -1,3 +1,9 @@
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.DataCacheControllers;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.BasicData;
+
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
 /// <summary>

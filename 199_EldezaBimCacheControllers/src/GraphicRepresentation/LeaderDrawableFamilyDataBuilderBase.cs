@@ -1,3 +1,7 @@
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.DataCacheControllers;
+using Eldeza.ModelsRepository.DataCache;
+
 namespace Eldeza.Bim.CacheControllers.GraphicRepresentation;
 
 /// <summary>

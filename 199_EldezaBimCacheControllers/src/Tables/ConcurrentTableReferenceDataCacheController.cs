@@ -58,12 +58,9 @@ internal sealed class ConcurrentTableReferenceDataCacheController
 	{
 		Guard.ThrowIf.Argument.IsNull(router, nameof(router));
 
-		// Grip group facades are ignored as a dependency, because grips reach this data through
-		// the grip cache entries instead; without this, grip changes would also rebuild the table
-		// reference.
+		// Grips reach this data through the grip cache entries; the family router tracks no
+		// dependency on the grip group facades, so grip changes do not rebuild the table reference.
 		return ConstantList
-			.Create(router.ForViewFamiliesFromAllProducts<ITableReference>()
-			              .WhereLightweight(facade => facade.LightweightOptions
-			                                                .IgnoreDependency<GripGroupFamilyFacade>()));
+			.Create(router.ForViewFamiliesFromAllProducts<ITableReference>());
 	}
 }

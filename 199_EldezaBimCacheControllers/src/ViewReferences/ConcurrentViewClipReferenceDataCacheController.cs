@@ -57,7 +57,7 @@ internal sealed class ConcurrentViewClipReferenceDataCacheController
     // Returns a single router that covers view families from all products.
     return ConstantList.Create<IFamilyDescriptionRouter<FamilyFacadeWithPossibleUntrackedIndirectDependencies<IViewClipReference>>>(
       Eldeza.Bim.CacheControllers.GraphicRepresentation.RepositoryDescriptionRouterWithNoneDataExtension.ForViewFamiliesFromAllProducts<IViewClipReference>(router)
-        .WhereLightweight(data => data.Family().Description.ReferenceViewId != ViewId.Empty));
+        .WhereLightweight(data => data.Facade.SourceViewId != ViewId.Empty));
   }
 
   private IDataCacheEntry<IViewClipReferenceCyclicDependenciesData>? GetTargetViewCyclicDependenciesEntry(FamilyId familyId)
