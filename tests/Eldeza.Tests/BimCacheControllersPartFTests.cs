@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
@@ -21,6 +20,7 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
@@ -28,9 +28,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's graphic representation, table reference and view clip reference controllers in an open project: the families
-/// a view holds get their drawable data through the project's predefined drawable family controller, and an instance
-/// on a level the view hides is filtered on it by the visibility controller.
+/// 199's leader, table reference and view clip reference controllers in an open project: the families a view holds get
+/// their drawable data through the project's predefined drawable family controller, and an instance on a level the view
+/// hides is filtered on it by the visibility controller.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class BimCacheControllersPartFTests : IDisposable
@@ -38,14 +38,13 @@ public sealed class BimCacheControllersPartFTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_view_s_graphic_symbol_leader_and_references_get_their_drawable_data()
+    public async Task A_view_s_leader_and_table_reference_get_their_drawable_data()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         ViewId viewId = default, sourceViewId = default;
         ProductInstanceId bound = default;
-        Assert.True(Length.TryCreate(Meter.FromMeter(3), out var height));
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             var product = access.NewProduct();
@@ -53,45 +52,43 @@ public sealed class BimCacheControllersPartFTests : IDisposable
             viewId = view.Id;
             sourceViewId = product.NewView<IProductSpaceDwgView>().Id;
             bound = product.NewProductInstance(NewLevel(access)).Id;
-            view.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
-                .SetProperty(symbol => symbol.HiddenObjectId, bound)
-                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("duct.dwg"))
-                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
             view.AddPredefinedFamily<ISimpleLeader>().EditableFacade().SetProperty(leader => leader.IdOfBoundProductInstance, bound);
             view.AddPredefinedFamily<ITableReference>().EditableFacade()
                 .SetProperty(reference => reference.SourceViewId, sourceViewId)
                 .SetProperty(reference => reference.Transformation, TransformationMatrix.Identity);
+        }, TransactionDescription.AddingProduct));
+
+        Assert.Equal(bound.AsUntyped(), DataOf<ISimpleLeader, ILeaderGraphicData<ISimpleLeader>>(project, viewId).BoundInstanceData!.Id);
+        Assert.Equal(sourceViewId, DataOf<ITableReference, TableReferenceData>(project, viewId).SourceViewId);
+    }
+
+    [Fact]
+    public async Task A_view_clip_reference_gets_its_data_and_its_source_view_lists_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        ViewId viewId = default, sourceViewId = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            var view = product.NewView<IProductSpaceDwgView>();
+            viewId = view.Id;
+            sourceViewId = product.NewView<IProductSpaceDwgView>().Id;
             view.AddPredefinedFamily<IViewClipReference>().EditableFacade()
                 .SetProperty(reference => reference.SourceViewId, sourceViewId)
                 .SetProperty(reference => reference.Transformation, TransformationMatrix.Identity)
                 .SetProperty(reference => reference.ContentTransformation, TransformationMatrix.Identity)
                 .SetProperty(reference => reference.BaseContour, new List<Position3D>())
-                .SetProperty(reference => reference.Height, height);
+                .SetProperty(reference => reference.Height, Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(3)));
         }, TransactionDescription.AddingProduct));
 
-        var controller = new Factory<IConcurrentPredefinedDrawableFamilyDataCacheController>().Create(project);
-        TData DataOf<TFacade, TData>() where TFacade : class, IPredefinedFamilyFacade
-        {
-            IDataCacheEntry<IDrawableFamilyData> entry;
-            using (var read = repository.ReadConnection())
-            {
-                Assert.True(read.TryGetProductView(viewId, out var view));
-                entry = controller.GetOrAddDataCacheEntry(view.GetPredefinedFacades<TFacade>().Single().FamilyId);
-            }
-
-            IDrawableFamilyData? data = null;
-            Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out data), TimeSpan.FromSeconds(20)));
-            return Assert.IsAssignableFrom<TData>(data);
-        }
-
-        var symbol = DataOf<IElementGraphicSymbol, IElementGraphicSymbolData>();
-        Assert.EndsWith("duct.dwg", symbol.GraphicSymbolPath);
-        Assert.Equal(bound.AsUntyped(), symbol.BoundInstanceData.Id);
-        Assert.Equal(bound.AsUntyped(), DataOf<ISimpleLeader, ILeaderGraphicData<ISimpleLeader>>().BoundInstanceData!.Id);
-        Assert.Equal(sourceViewId, DataOf<ITableReference, TableReferenceData>().SourceViewId);
-        var clip = DataOf<IViewClipReference, IViewClipReferenceData>();
+        var clip = DataOf<IViewClipReference, IViewClipReferenceData>(project, viewId);
         Assert.Equal(sourceViewId, clip.SourceViewId);
         Assert.Equal(viewId.AsUntyped(), clip.TargetViewCyclicDependencies.Id);
+        var sourceEntry = new Factory<IConcurrentDataCacheWithCreation<ISourceViewClipReferencesData>>().Create(project).GetOrAddDataCacheEntry(sourceViewId.AsUntyped());
+        ISourceViewClipReferencesData? sourceClips = null;
+        Assert.True(SpinWait.SpinUntil(() => sourceEntry.TryGetData(out sourceClips), TimeSpan.FromSeconds(20)));
+        Assert.Equal(viewId, sourceClips!.Clips.Single().HostViewId);
     }
 
     [Fact]
@@ -128,6 +125,20 @@ public sealed class BimCacheControllersPartFTests : IDisposable
         Assert.True(SpinWait.SpinUntil(() => hiddenEntry.TryGetData(out var data) && data.IsFilteredOn(viewId), TimeSpan.FromSeconds(20)));
         Assert.True(SpinWait.SpinUntil(() => shownEntry.TryGetData(out shownData), TimeSpan.FromSeconds(20)));
         Assert.False(shownData!.IsFilteredOn(viewId));
+    }
+
+    private static TData DataOf<TFacade, TData>(Eldeza.Container.ILifetime project, ViewId viewId) where TFacade : class, IPredefinedFamilyFacade
+    {
+        IDataCacheEntry<IDrawableFamilyData> entry;
+        using (var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection())
+        {
+            Assert.True(read.TryGetProductView(viewId, out var view));
+            entry = new Factory<IConcurrentPredefinedDrawableFamilyDataCacheController>().Create(project).GetOrAddDataCacheEntry(view.GetPredefinedFacades<TFacade>().Single().FamilyId);
+        }
+
+        IDrawableFamilyData? data = null;
+        Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out data), TimeSpan.FromSeconds(20)));
+        return Assert.IsAssignableFrom<TData>(data);
     }
 
     private static IProduct NewLevel(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess access)

@@ -17,7 +17,7 @@ internal static partial class ClipReferenceViewsReadExtensions
     internal static IEnumerable<ViewWithClipReferences> EnumerateViewsWithClipReferences(this IRepositoryReadAccess readConnection)
     {
         Guard.ThrowIf.Argument.IsNull(readConnection, nameof(readConnection));
-        foreach (var product in readConnection.GetProducts(ObjectAccessStrategy.DoNotUseAccessTags))
+        foreach (var product in readConnection.GetProducts(ObjectAccessStrategy.Any))
         {
             // Products containing template families are skipped with all their views.
             if (product.ContainsPredefinedFamilies<ITemplateProduct>() == false)
