@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.BasicData.Tables;
@@ -30,7 +31,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 199's leader, table reference and view clip reference controllers in an open project: the families a view holds get
 /// their drawable data through the project's predefined drawable family controller, and an instance on a level the view
-/// hides is filtered on it by the visibility controller.
+/// hides is filtered on it by the visibility controller; a view's user-defined layer reaches its instance's layers.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class BimCacheControllersPartFTests : IDisposable
@@ -89,6 +90,31 @@ public sealed class BimCacheControllersPartFTests : IDisposable
         ISourceViewClipReferencesData? sourceClips = null;
         Assert.True(SpinWait.SpinUntil(() => sourceEntry.TryGetData(out sourceClips), TimeSpan.FromSeconds(20)));
         Assert.Equal(viewId, sourceClips!.Clips.Single().HostViewId);
+    }
+
+    [Fact]
+    public async Task A_view_s_user_defined_layer_reaches_its_instance_s_layers()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        ViewId viewId = default;
+        ProductInstanceId duct = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var room = access.NewProduct();
+            duct = room.NewProductInstance(access.NewProduct()).Id;
+            var view = room.NewView<IProductSpaceDwgView>();
+            viewId = view.Id;
+            view.AddPredefinedFamily<IProductInstanceUserDefinedLayer>().EditableFacade()
+                .SetProperty(layer => layer.ProductInstanceId, duct)
+                .SetProperty(layer => layer.LayerName, "Ducts");
+        }, TransactionDescription.AddingProduct));
+
+        var cache = new Factory<IConcurrentDataCache<ProductInstanceUserDefinedLayersData>>().Create(project);
+        ProductInstanceUserDefinedLayersData? layers = null;
+        Assert.True(SpinWait.SpinUntil(() => cache.GetCacheEntryOrNull(duct.AsUntyped()) is { } entry && entry.TryGetData(out layers), TimeSpan.FromSeconds(20)));
+        var ductLayer = layers!.Layers.Single();
+        Assert.Equal((viewId, "Ducts"), (ductLayer.ViewId, ductLayer.LayerName));
     }
 
     [Fact]
