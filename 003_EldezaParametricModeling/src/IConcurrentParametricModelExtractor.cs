@@ -13,4 +13,10 @@ public interface IConcurrentParametricModelExtractor
 	/// </summary>
 	IReadOnlyList<ShellEntity> ConvertToMeshes(CancellationToken cancellationToken, byte[] byteArray, Color color,
 		IReadOnlyDictionary<string, string> variablesValues);
+
+	/// <summary>
+	/// The names of the part's planar sketches; none when the part cannot be restored.
+	/// </summary>
+	IReadOnlyList<string> ExtractPlanarSketchesNames(CancellationToken cancellationToken, byte[] byteArray,
+		IReadOnlyDictionary<string, string> variablesValues);
 }

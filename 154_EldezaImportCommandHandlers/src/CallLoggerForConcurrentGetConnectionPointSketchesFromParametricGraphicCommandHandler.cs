@@ -6,7 +6,6 @@ using Eldeza.Interceptors;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Prisarix.Common.Logging;
-using Prisarix.Common.Logging.Utils;
 
 namespace Eldeza.Import.CommandHandlers;
 

@@ -20,7 +20,7 @@ namespace Eldeza.Import.CommandHandlers
         private readonly IFactory<RepositoryWriteAccess, IVariableFamilyFactory> _variableFamilyFactory;
 
         public ConcurrentAddTransformedMeshCommandHandler(IConcurrentRepository repository, ILifetime lifetime, IFactory<RepositoryWriteAccess, IVariableFamilyFactory> variableFamilyFactory)
-            : base(repository, new TransactionInfo(TransactionDescription.AddTransformedMeshCommandHandler))
+            : base(repository, new TransactionInfo(TransactionDescription.AddingGraphicObject, TransactionMode.Default))
         {
             Guard.ThrowIf.Argument.IsNull(repository);
             Guard.ThrowIf.Argument.IsNull(lifetime);
@@ -38,7 +38,7 @@ namespace Eldeza.Import.CommandHandlers
             Guard.ThrowIf.Argument.IsNull(command);
             Guard.ThrowIf.Argument.IsNull(product);
 
-            product.AddStaticGraphic(writeAccess, command.GraphicView.Entities);
+            product.AddStaticGraphic(writeAccess, command.GraphicView.Entities.ToReadOnly());
 
             // The variable family factory lives in its own short lifetime, disposed once the
             // parametric graphic has been added.

@@ -55,6 +55,6 @@ internal sealed class ConcurrentCompressAllGraphicsCommandHandler : IConcurrentR
                 }
 
             },
-            new TransactionInfo(TransactionDescription.CompressAllGraphicsCommandHandler));
+            new TransactionInfo(TransactionDescription.ConvertGraphics, TransactionMode.Default));
     }
 }

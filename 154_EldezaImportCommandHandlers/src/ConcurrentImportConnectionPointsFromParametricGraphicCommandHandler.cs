@@ -104,7 +104,7 @@ namespace Eldeza.Import.CommandHandlers
                 }
             },
             new TransactionInfo(
-                transactionDescription: TransactionDescription.ImportCP));
+                TransactionDescription.ImportConnectionPointsFromParametricGraphic, TransactionMode.Default));
         }
 
         /// <summary>
@@ -119,12 +119,12 @@ namespace Eldeza.Import.CommandHandlers
             var spaceGraphicModel = newConnectionPointProductInstance
                 .GetPredefinedFamilyOrThrow<ISpaceGraphicModel>();
 
-            // Doubled braces survive interpolation as {0}, {1}, {2} placeholders for string.Format
+            // Doubled braces survive interpolation as {0}, {1} placeholders for string.Format
             // below. The sketch name is inserted raw between quotes, so a quote inside it would
             // change the formula.
-            var getConnectionPointTransformationFormula = $"{{0}} * {{1}} * GetConnectionPointTransformation('{sketchName}', {{2}})";
-            // Composition order is the owner's transformation, then the graphic's transformation,
-            // then the point's local transformation from the graphic state.
+            var getConnectionPointTransformationFormula = $"{{0}} * GetConnectionPointTransformation('{sketchName}', {{1}})";
+            // Composition order is the graphic's placement (its space graphic model's transformation; the graphic
+            // has none of its own), then the point's local transformation from the graphic state.
             spaceGraphicModel.EditableFacade()
                 .SetFormulaValue(
                     c => c.Transformation,
@@ -133,7 +133,6 @@ namespace Eldeza.Import.CommandHandlers
                     (graphic, spaceGraphicModel) => string.Format(
                         getConnectionPointTransformationFormula,
                         spaceGraphicModel.Transformation,
-                        graphic.Transformation,
                         graphic.ParametricGraphicState));
 
             var getConnectionPointWidthFormula = $"GetConnectionPointWidth('{sketchName}', {{0}})";

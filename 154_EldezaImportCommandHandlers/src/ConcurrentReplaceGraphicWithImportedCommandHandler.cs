@@ -1,6 +1,7 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Import.Commands;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
@@ -51,7 +52,7 @@ namespace Eldeza.Import.CommandHandlers
                 {
                     _staticGraphicsReplacer.ReplaceStaticWithStaticCompressible(access, sourceProduct, input.Mesh, input.Color);
                 }
-            }, TransactionDescription.EditMirageMesh);
+            }, TransactionDescription.EditingGraphicObject);
 
             output = default;
             return true;

@@ -66,7 +66,7 @@ internal sealed class ConcurrentReplaceParametricGraphicCommandHandler : IConcur
             // Runs after the data is set, inside the same transaction, so the new data and the
             // variable families commit or fail together.
             AddVariablesFamilies( input, writeAccess, product );
-        }, new TransactionInfo( TransactionDescription.ReplaceParametricGraphic ) );
+        }, new TransactionInfo( TransactionDescription.ReplaceParametricGraphic, TransactionMode.Default ) );
     }
 
     private void AddVariablesFamilies( ReplaceParametricGraphicCommand command, RepositoryWriteAccess writeAccess, IProduct parametricGraphicProduct )

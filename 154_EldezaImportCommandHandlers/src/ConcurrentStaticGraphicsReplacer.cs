@@ -73,7 +73,7 @@ internal sealed class ConcurrentStaticGraphicsReplacer : IConcurrentStaticGraphi
 
         // Each context holding a reference to the product has its own property values, which are
         // copied separately from the product's own.
-        var contexts = _backwardReferenceProvider.GetAllContextsOfProduct( product.AsReadOnly(), access.ReadAccess );
+        var contexts = _backwardReferenceProvider.GetAllContextsOfProduct( product.AsReadOnly(), access.ReadAccess, ObjectAccessStrategy.Available );
 
         foreach ( var context in contexts )
         {
@@ -136,15 +136,15 @@ internal sealed class ConcurrentStaticGraphicsReplacer : IConcurrentStaticGraphi
         var evaluatedVertices = vertices.Evaluate();
         var evaluatedFaces = faces.Evaluate();
 
-        // Only constant or erroneous-expression values are accepted; an expression that evaluates
-        // normally cannot be frozen into a compressed mesh and fails the precondition.
-        Guard.ThrowIf.Precondition.Failed( evaluatedVertices.EvaluationState is PropertyEvaluationState.Constant or PropertyEvaluationState.ErrorneusExpression, "vertices property is not constant" );
-        Guard.ThrowIf.Precondition.Failed( evaluatedFaces.EvaluationState is PropertyEvaluationState.Constant or PropertyEvaluationState.ErrorneusExpression, "faces property is not constant" );
+        // Only constant (own or inherited) or erroneous-expression values are accepted; an expression that
+        // evaluates normally cannot be frozen into a compressed mesh and fails the precondition.
+        Guard.ThrowIf.Precondition.Failed( evaluatedVertices.EvaluationState is PropertyEvaluationState.Constant or PropertyEvaluationState.ConstantInherit or PropertyEvaluationState.CalculationError, "vertices property is not constant" );
+        Guard.ThrowIf.Precondition.Failed( evaluatedFaces.EvaluationState is PropertyEvaluationState.Constant or PropertyEvaluationState.ConstantInherit or PropertyEvaluationState.CalculationError, "faces property is not constant" );
 
         var destinationCompressedMesh = staticGraphicsCompressible.AsRepositoryObject().GetProperty( _newMeshId ).AsProperty<CompressedMesh>();
         // The compressed mesh is unlocked when either source part was unlocked, so an editable
         // vertex or face list stays editable.
-        destinationCompressedMesh.TrySetLockState( vertices.IsUnlocked || faces.IsUnlocked );
-        destinationCompressedMesh.TrySetValue( MeshCompressor.ToCompressedMesh( evaluatedVertices.Value.ToReadOnly(), evaluatedFaces.Value.ToReadOnly() ) );
+        PropertyInstanceCopier.TrySetLockState( destinationCompressedMesh, vertices.IsUnlocked || faces.IsUnlocked );
+        PropertyInstanceCopier.TrySetValue( destinationCompressedMesh, MeshCompressor.ToCompressedMesh( new Mesh.Mesh( evaluatedVertices.Value, evaluatedFaces.Value ) ) );
     }
 }

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
-using Eldeza.ModelsRepository.StructuralObject;
 using Eldeza.ServerUtils.ParametricGraphics;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
@@ -31,19 +30,15 @@ internal static class ProductExtensions
         {
             var staticGraphicProduct = writeAccess.NewNamedProduct(
                 Import.CommandHandlers.Resources.Strings.StaticGraphic,
-                ProductKind.Model3D);
+                ProductKind.Graphic);
 
             // The product needs the space graphic family so that the instance created below can
             // set its transformation through it.
             staticGraphicProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
             var staticGraphicFacade = staticGraphicProduct.AddFamilyOrThrow<IStaticGraphicCompressible>().EditableFacade();
 
-            var vertices = transformedEntity.Entity.Mesh.Vertices;
-            // Faces are turned into triangle indices because the compressor takes indices
-            // alongside the vertices.
-            var triangulatedIndices = ShellEntityFacesToTriangulatedFaces.CreateIndices(transformedEntity.Entity.Mesh.Faces);
-
-            var compressedMesh = MeshCompression.MeshCompressor.ToCompressedMesh(vertices.ToReadOnly(), triangulatedIndices.ToReadOnly());
+            // The mesh's faces are triangle indices already, so it is compressed whole.
+            var compressedMesh = MeshCompression.MeshCompressor.ToCompressedMesh(transformedEntity.Entity.Mesh);
 
             staticGraphicFacade
                 .SetProperty(m => m.CompressedMesh, compressedMesh)
@@ -86,7 +81,7 @@ internal static class ProductExtensions
                                                             parametricModel)
     {
         var parametricGraphicProduct =
-            writeAccess.NewNamedProduct(parametricModel.PartName, ProductKind.Model3D);
+            writeAccess.NewNamedProduct(parametricModel.PartName, ProductKind.Graphic);
 
         parametricGraphicProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
         var parametricGraphicFamily = parametricGraphicProduct.AddFamilyOrThrow<IParametricGraphic>();

@@ -25,7 +25,7 @@ namespace Eldeza.ModelsRepository.ObjectsProperties
             switch (valueToCopy.EvaluationState)
             {
                 // Plain values are copied untyped. Type checking is left to the target's setter.
-                case PropertyEvaluationState.ValueReady:
+                case PropertyEvaluationState.Constant:
                 {
                     copyTo.SetUntypedValue(valueToCopy.Value);
                     break;
@@ -34,7 +34,7 @@ namespace Eldeza.ModelsRepository.ObjectsProperties
                 // The formula is copied rather than its current result, so the target keeps
                 // recomputing from the same dependencies. Indirect dependencies are preferred. If
                 // there are none, direct ones must exist or the call throws.
-                case PropertyEvaluationState.ExpressionUsed:
+                case PropertyEvaluationState.Function:
                 {
                     var dependencies = valueToCopy.EvaluationDependencies;
                     // In this state missing dependency data is treated as a broken invariant, not
@@ -47,7 +47,7 @@ namespace Eldeza.ModelsRepository.ObjectsProperties
                     }
                     else
                     {
-                        var directDependencies = dependencies.ActualDependencies.GetDirectDependenciesOrThrow();
+                        var directDependencies = dependencies.ActualDependencies.GetDirectDependenciesOrThrow(allowConvertedFromIndirect: false);
                         copyTo.SetValueFormula(directDependencies, dependencies.Expression);
                     }
                     break;
@@ -55,13 +55,13 @@ namespace Eldeza.ModelsRepository.ObjectsProperties
 
                 // Every state without a value or formula to carry over returns false and leaves
                 // the target unchanged.
-                case PropertyEvaluationState.NoExpressionUsed:
-                case PropertyEvaluationState.ExpressionError:
-                case PropertyEvaluationState.Empty:
-                case PropertyEvaluationState.NullValue:
-                case PropertyEvaluationState.DependencyCollision:
-                case PropertyEvaluationState.LockedValue:
-                case PropertyEvaluationState.WrongValueType:
+                case PropertyEvaluationState.ConstantInherit:
+                case PropertyEvaluationState.FunctionInherit:
+                case PropertyEvaluationState.TransientlyCalculated:
+                case PropertyEvaluationState.CyclicDependency:
+                case PropertyEvaluationState.CalculationError:
+                case PropertyEvaluationState.DependenciesMissing:
+                case PropertyEvaluationState.IndirectDependenciesMissing:
                 {
                     return false;
                 }
