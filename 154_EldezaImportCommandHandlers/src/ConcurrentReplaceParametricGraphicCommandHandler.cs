@@ -92,8 +92,9 @@ internal sealed class ConcurrentReplaceParametricGraphicCommandHandler : IConcur
                 // The value is written to the first property of the new family, so the variable
                 // family must expose its value property first.
                 IPropertyInstance valueProperty = productFamily.GetProperties().First();
-                // Unlocked so the imported value can be set and later edited on the product.
-                valueProperty.SetUnlock( true );
+                // Unlocked where the description lets its lock change (a custom property's lock is fixed in this
+                // build), so the imported value can be edited later.
+                PropertyInstanceCopier.TrySetLockState( valueProperty, true );
                 valueProperty.SetUntypedValue( variable.Value );
             }
         }

@@ -34,13 +34,15 @@ internal static class FamilyFacadePropertiesSetterExtensions
 
         // A value that fails to evaluate is always overwritten, even if the stored raw value
         // matches.
-        if (propertyInstanceValue.EvaluationState == PropertyEvaluationState.Success &&
+        if (propertyInstanceValue.EvaluationState is not (PropertyEvaluationState.CyclicDependency or PropertyEvaluationState.CalculationError
+                or PropertyEvaluationState.DependenciesMissing or PropertyEvaluationState.IndirectDependenciesMissing) &&
             propertyInstanceValue.Value.Equals(value))
         {
             return;
         }
 
-        propertyInstance.SetUntypedValue(value);
+        // Written through the family's editable facade, which holds the value until the family is attached.
+        instance.GetTransientFamilyEvenIfNotAttached<TFacade>().EditableFacade().SetProperty(accessor, _ => value);
     }
 
     public static void ClearTransientPropertyIfSet<TFacade, TProperty>(
@@ -65,7 +67,7 @@ internal static class FamilyFacadePropertiesSetterExtensions
             return;
         }
 
-        propertyInstance.ClearInstanceValue();
+        instance.GetTransientFamilyEvenIfNotAttached<TFacade>().EditableFacade().ClearValue(accessor);
     }
 
     /// <summary>

@@ -119,8 +119,9 @@ internal static class ProductExtensions
             // The family comes from one variable, and the code uses its first property as that
             // variable's value.
             var property = variableFamily.GetProperties().First();
-            // The property is unlocked before its value is written, so the imported value is kept.
-            property.SetUnlock(true);
+            // The property is unlocked before its value is written, where the description lets its lock change (a
+            // custom property's lock is fixed in this build).
+            Eldeza.ModelsRepository.ObjectsProperties.PropertyInstanceCopier.TrySetLockState(property, true);
             property.SetUntypedValue(parametricGraphicVariable.Value);
         }
     }

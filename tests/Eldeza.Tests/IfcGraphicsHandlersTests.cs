@@ -7,6 +7,7 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Functional;
 using Eldeza.IfcImport.Primitives;
+using Eldeza.IfcMapping;
 using Eldeza.Import.Commands;
 using Eldeza.Mesh;
 using Eldeza.ModelsRepository;
@@ -17,6 +18,7 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Client;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
@@ -41,12 +43,20 @@ public sealed class IfcGraphicsHandlersTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var product = NewProduct(repository, (_, _) => { });
+        // The meshes go to a product placed in the exported one: the export merges a graphic into its parent's object.
+        ProductId product = default;
+        var exportedProduct = NewProduct(repository, (access, owner) =>
+        {
+            var placed = access.NewProduct();
+            placed.AddFamilyOrThrow<ISpaceGraphicModel>();
+            owner.NewProductInstance(placed);
+            product = placed.Id;
+        });
         var view = new TransformedGraphicView(new[] { new TransformedShellEntity(new ShellEntity(Triangle(1), Red), TransformationMatrix.Identity) });
 
         var added = await client.ExecuteCommandAsync(new AddTransformedMeshesCommand(product.ModelId, view,
             Array.Empty<AddTransformedMeshesCommand.ParametricModel>())).WaitAsync(TimeSpan.FromSeconds(60));
-        var exported = await client.ExecuteCommandAsync(new ExportProductToIfcCommand(product.ModelId,
+        var exported = await client.ExecuteCommandAsync(new ExportProductToIfcCommand(exportedProduct.ModelId,
             new IfcExportParameters(IfcVersion.Ifc4, ConstantSet<InstanceId>.Empty, ConstantSet<InstanceId>.Empty, Optional<IfcExportProfileSelection>.None),
             new IfcExportProgress())).WaitAsync(TimeSpan.FromSeconds(60));
 
@@ -114,6 +124,33 @@ public sealed class IfcGraphicsHandlersTests : IDisposable
         var compressed = replaced.Product.GetPredefinedFamilyOrThrow<IStaticGraphicCompressible>().Facade();
         Assert.Equal(Triangle(3).Vertices, compressed.CompressedMesh.Mesh.Vertices);
         Assert.Equal(Blue, compressed.Color);
+    }
+
+    [Fact]
+    public async Task A_replaced_parametric_graphic_takes_the_new_data_and_a_family_for_each_variable_set_by_value()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var product = NewProduct(repository, (_, product) => product.AddFamilyOrThrow<IParametricGraphic>().EditableFacade()
+            .SetProperty(graphic => graphic.Data, new byte[] { 1 }));
+        var variables = ConstantList.Create(new ParametricGraphicVariable("Width", "", "2,5", 2.5),
+            new ParametricGraphicVariable("Height", "", "Width * 2", 5));
+
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new ReplaceParametricGraphicCommand(product.ModelId, new byte[] { 7, 8 }, variables)).WaitAsync(TimeSpan.FromSeconds(60));
+
+        Assert.True(result.TryGetOutput(out _));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(product, out var replaced));
+        Assert.Equal(new byte[] { 7, 8 }, replaced.GetPredefinedFamilyOrThrow<IParametricGraphic>().Facade().Data);
+        // The variable set by a number gets its family (named like the graphic's, one property) holding the value; the one set
+        // by a function gets none.
+        var property = Assert.Single(replaced.AsFamilyComposition().Families
+            .Where(family => family.FamilyDescription.Name == Eldeza.ModelsRepository.BasicData.Resources.Strings.ParametricGraphic)
+            .Select(family => family.GetProperties().ToList()).Where(properties => properties.Count == 1)).Single();
+        Assert.Equal("Width", property.PropertyDescription.Name);
+        Assert.Equal(2.5, property.Evaluate().Value);
     }
 
     [Fact]

@@ -50,13 +50,13 @@ internal sealed partial class VariableFamilyFactory : IVariableFamilyFactory
 
         var cloningRepositoryAccess = writeAccess.GetCloningRepositoryAccess();
         var familyDescriptions = cloningRepositoryAccess
-            .GetRootObjects<ICustomFamilyDescription>(ObjectAccessStrategy.All);
+            .GetRootObjects<ICustomFamilyDescription>(ObjectAccessStrategy.Any);
 
         foreach (var familyDescription in familyDescriptions)
         {
             // A variable family is a parametric graphic element with the shared resource name and
             // exactly one property, whose name is the variable name.
-            var isParameterValue = familyDescription.OptionType == CustomOptionType.ParametricGraphicElement
+            var isParameterValue = familyDescription.OptionType == CustomOptionType.FromParametricGraphic
                                    && familyDescription.Name.Equals(Strings.ParametricGraphic, StringComparison.Ordinal);
             if (isParameterValue &&
                 familyDescription.Properties.TryGetSingle(out var propertyDescription))
