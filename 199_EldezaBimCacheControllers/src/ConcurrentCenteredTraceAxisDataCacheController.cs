@@ -3,7 +3,6 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ProductInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.DataCache.BasicData;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.Guard;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Eldeza.Bim.Descriptions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Bim.CacheControllers;
@@ -37,6 +38,39 @@ internal sealed class ConcurrentConnectionPointInstanceProviderByDescriptionData
         beginConnection = Nearest(connections, transformation.Transform(points[0]));
         endConnection = Nearest(connections, transformation.Transform(points[^1]));
         return !ReferenceEquals(beginConnection, endConnection);
+    }
+
+    public bool TryGetAxisConnectionPoints(
+        InstanceForCenteredTraceAxis trace,
+        out ConnectionPointParameters beginConnectionPoint,
+        out ConnectionPointParameters endConnectionPoint)
+    {
+        Guard.ThrowIf.Argument.IsNull(trace);
+
+        beginConnectionPoint = default;
+        endConnectionPoint = default;
+        if (!TryGetAxisConnectionPoints(trace.Trace, trace.InnerConnections, out var begin, out var end))
+        {
+            return false;
+        }
+
+        beginConnectionPoint = new ConnectionPointParameters(begin.GlobalTransformationMatrix.Transformation, begin.ConnectionPoint);
+        endConnectionPoint = new ConnectionPointParameters(end.GlobalTransformationMatrix.Transformation, end.ConnectionPoint);
+        return true;
+    }
+
+    public List<ConnectionPointInstance> AggregateConnectionInstances(
+        TransformationMatrix globalTransformation,
+        ISpaceConnectionPoint connectionPoint,
+        IEnumerable<IGlobalInstanceWithConnectionDescription> innerConnections)
+    {
+        Guard.ThrowIf.Argument.IsNull(globalTransformation);
+        Guard.ThrowIf.Argument.IsNull(connectionPoint);
+        Guard.ThrowIf.Argument.IsNull(innerConnections);
+
+        var instances = new List<ConnectionPointInstance> { new(globalTransformation, connectionPoint) };
+        instances.AddRange(innerConnections.Select(inner => new ConnectionPointInstance(inner.GlobalTransformationMatrix.Transformation, inner.ConnectionPoint)));
+        return instances;
     }
 
     private static IGlobalInstanceWithConnectionDescription Nearest(List<IGlobalInstanceWithConnectionDescription> connections, Position3D position)

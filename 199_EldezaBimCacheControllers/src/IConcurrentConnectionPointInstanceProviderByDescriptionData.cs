@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Bim.Descriptions;
+using Eldeza.ModelsRepository.BasicData;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Bim.CacheControllers;
 
@@ -19,4 +21,22 @@ public interface IConcurrentConnectionPointInstanceProviderByDescriptionData
         IEnumerable<IGlobalInstanceWithConnectionDescription> innerConnections,
         [MaybeNullWhen(false)] out IGlobalInstanceWithConnectionDescription beginConnection,
         [MaybeNullWhen(false)] out IGlobalInstanceWithConnectionDescription endConnection);
+
+    /// <summary>
+    /// The connection points at the begin and at the end of a trace's axis, taken from the trace's
+    /// inner connections as the overload above picks them; false when it finds none.
+    /// </summary>
+    bool TryGetAxisConnectionPoints(
+        InstanceForCenteredTraceAxis trace,
+        out ConnectionPointParameters beginConnectionPoint,
+        out ConnectionPointParameters endConnectionPoint);
+
+    /// <summary>
+    /// An instance's own connection point, placed by the instance's global transformation, followed
+    /// by the connection points of its inner connections, each placed by its own global transformation.
+    /// </summary>
+    List<ConnectionPointInstance> AggregateConnectionInstances(
+        TransformationMatrix globalTransformation,
+        ISpaceConnectionPoint connectionPoint,
+        IEnumerable<IGlobalInstanceWithConnectionDescription> innerConnections);
 }

@@ -10,6 +10,7 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Product.Gui;
 using Eldeza.Product.Gui.Sorting;
@@ -37,11 +38,10 @@ public sealed class ProductGuiTests : IDisposable
         var instance = Entry<IProductInstanceGuiDescriptor>(Facade.Of<IProductInstanceGuiDescriptor>(("Name", "Model"),
             ("Kind", ProductInstanceKind.IfcModelAggregatingProduct), ("InnerFamilies", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
             ("InnerProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty)));
-        var product = Entry<IProductGuiDescriptor>(Product(ConstantList.Create(family), instance));
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>(("GetOrAddDataCacheEntry", product)))));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var product = new Factory<IConcurrentDataCacheInternal<IProductGuiDescriptor>>().Create(project).PushData(Id(), Product(ConstantList.Create(family), instance));
         var store = new Factory<IConcurrentProductItemStore>().Create(project);
 
         var item = store.GetOrCreate(new ProductId(product.Id));
@@ -83,7 +83,8 @@ public sealed class ProductGuiTests : IDisposable
     }
 
     private static IProductGuiDescriptor Product(ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>> families, IDataCacheEntry<IProductInstanceGuiDescriptor> instance) =>
-        Facade.Of<IProductGuiDescriptor>(("Name", "Product"), ("Families", families), ("TopProductInstances", ConstantList.Create(instance)));
+        Facade.Of<IProductGuiDescriptor>(("Name", "Product"), ("Families", families), ("TopProductInstances", ConstantList.Create(instance)),
+            ("InnerCacheEntries", Array.Empty<IDataCacheEntry<object>>()));
 
     private static IDataCacheEntry<T> Entry<T>(T data) where T : class =>
         Facade.Of<IDataCacheEntry<T>>(("Id", Id()), ("GetData", data));

@@ -341,7 +341,8 @@ internal sealed class WorkingCopyController :IWorkingCopyController
 
     public ICollaborationProjectConfiguration GetCurrentServerConfiguration()
     {
-        return _serverController.GetCurrentConfiguration();
+        // A project attached to no server reads an empty configuration (as 219's empty VCS data holds).
+        return _serverController.AttachedToServer ? _serverController.GetCurrentConfiguration() : new CollaborationProjectConfiguration(false, string.Empty, string.Empty);
     }
 
     public ReadOnlySet<CommitId> GetServerCommitIds()

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductInstanceExplorer;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.VCS;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 199's product-of-instance and product GUI descriptor controllers and 219's VCS controllers in an open project: each
+/// fills its cache for what the repository gets.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class BimCacheControllersPartETests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_placed_instance_and_its_room_get_their_product_and_gui_descriptor_entries()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        ProductId fan = default, room = default;
+        ProductInstanceId instance = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var fanProduct = access.NewNamedProduct("Fan", null);
+            var roomProduct = access.NewNamedProduct("Room", null);
+            instance = roomProduct.NewProductInstance(fanProduct).Id;
+            (fan, room) = (fanProduct.Id, roomProduct.Id);
+        }, TransactionDescription.AddingProduct));
+
+        var ofInstance = new Factory<IConcurrentDataCacheWithCreation<IProductOfProductInstance>>().Create(project).GetOrAddDataCacheEntry(instance.AsUntyped());
+        IProductOfProductInstance? product = null;
+        Assert.True(SpinWait.SpinUntil(() => ofInstance.TryGetData(out product), TimeSpan.FromSeconds(20)));
+        Assert.Equal(fan.AsUntyped(), product!.ProductData!.Id);
+
+        var gui = new Factory<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>().Create(project).GetOrAddDataCacheEntry(room.AsUntyped());
+        IProductGuiDescriptor? descriptor = null;
+        Assert.True(SpinWait.SpinUntil(() => gui.TryGetData(out descriptor), TimeSpan.FromSeconds(20)));
+        Assert.Equal("Room", descriptor!.Name);
+        Assert.Equal(instance.AsUntyped(), Assert.Single(descriptor.TopProductInstances.ToArray()).Id);
+    }
+
+    [Fact]
+    public async Task A_commit_sent_through_the_command_bus_reaches_the_clients_vcs_data()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(
+            access => access.NewNamedProduct("Fan", null), TransactionDescription.AddingProduct));
+
+        await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new CreateCommitInNewBranchCommand("First", "Main")).WaitAsync(TimeSpan.FromSeconds(30));
+
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => client.GetVCSData().CurrentCommitMessage == "First", TimeSpan.FromSeconds(20)));
+        Assert.Single(client.GetVCSData().LocalCommits.ToArray());
+        Assert.False(client.GetVCSData().IsAttachedToServer);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
