@@ -75,6 +75,6 @@ internal sealed class ConcurrentConnectionPointInstanceProviderByDescriptionData
 
     private static IGlobalInstanceWithConnectionDescription Nearest(List<IGlobalInstanceWithConnectionDescription> connections, Position3D position)
     {
-        return connections.MinBy(connection => connection.GlobalTransformationMatrix.Transformation.Translation.DistanceTo(position).Meter)!;
+        return connections.MinBy(connection => connection.GlobalTransformationMatrix.Transformation.Translation.DistanceTo(position).Meter.Value)!;
     }
 }
