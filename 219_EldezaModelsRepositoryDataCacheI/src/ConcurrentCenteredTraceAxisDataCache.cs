@@ -1,4 +1,3 @@
-using Eldeza.DataCacheControllers;
 using System.Linq;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -12,15 +11,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
     /// One instance per project scope, holding each object's centered trace axis.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-    internal sealed class ConcurrentCenteredTraceAxisDataCache : ConcurrentDataCache<CenteredTraceAxis>, IConcurrentCacheAccess<CenteredTraceAxis>
+    internal sealed class ConcurrentCenteredTraceAxisDataCache : ConcurrentDataCache<CenteredTraceAxis>
     {
         public ConcurrentCenteredTraceAxisDataCache(
             IConcurrentEventPublisher eventPublisher)
             : base(eventPublisher)
         {
             Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-            // As its own cache access (no controller of it is built), an entry asked for is made here and stays empty.
-            DataCacheEntryRequested += args => EnsureCacheEntryCreated(args.Id);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Eldeza.DataCacheControllers;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
@@ -7,13 +6,11 @@ using System.Linq;
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
 
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCache<IProductInstanceVisibilityData>, IConcurrentCacheAccess<IProductInstanceVisibilityData>
+internal sealed class ConcurrentVisibilityByFamiliesDataCache : ConcurrentDataCache<IProductInstanceVisibilityData>
 {
     public ConcurrentVisibilityByFamiliesDataCache(IConcurrentEventPublisher eventPublisher) : base(eventPublisher)
     {
         Guard.ThrowIf.Argument.IsNull(eventPublisher);
-        // As its own cache access (no controller of it is built), an entry asked for is made here and stays empty.
-        DataCacheEntryRequested += args => EnsureCacheEntryCreated(args.Id);
     }
 
     /// <summary>
