@@ -8,9 +8,11 @@ internal readonly struct DependencyTag : IEquatable<DependencyTag>
 
     public static DependencyTag Create()
     {
-        // The checked cast throws OverflowException once more than 65535 tags exist. The counter
-        // is not synchronized, so concurrent calls may return equal tags.
-        return new(value: _tagIndex = checked((UInt16)(_tagIndex + 1)));
+        // Tags only tell apart the dependencies of one pipeline, and a project's pipeline is built
+        // anew at each open: the counter runs from 1 to 65535 and starts again, so a session that
+        // opens many projects does not run out of tags. The counter is not synchronized, so
+        // concurrent calls may return equal tags.
+        return new(value: _tagIndex = (UInt16)(_tagIndex % UInt16.MaxValue + 1));
     }
 
     private UInt16 Value { get; }

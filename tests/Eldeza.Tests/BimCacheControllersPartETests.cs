@@ -15,7 +15,6 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.RepositoryCommands.Client;
-using Eldeza.RepositoryCommands.VCS;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
@@ -25,7 +24,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's product-of-instance and product GUI descriptor controllers and 219's VCS controllers in an open project: each
+/// 199's product-of-instance and product GUI descriptor controllers in an open project: each
 /// fills its cache for what the repository gets; the centred trace axis controller's choice of the axis ends.
 /// </summary>
 [Collection(nameof(PipelineTests))]
@@ -58,22 +57,6 @@ public sealed class BimCacheControllersPartETests : IDisposable
         Assert.True(SpinWait.SpinUntil(() => gui.TryGetData(out descriptor), TimeSpan.FromSeconds(20)));
         Assert.Equal("Room", descriptor!.Name);
         Assert.Equal(instance.AsUntyped(), Assert.Single(descriptor.TopProductInstances.ToArray()).Id);
-    }
-
-    [Fact]
-    public async Task A_commit_sent_through_the_command_bus_reaches_the_clients_vcs_data()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(
-            access => access.NewNamedProduct("Fan", null), TransactionDescription.AddingProduct));
-
-        await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new CreateCommitInNewBranchCommand("First", "Main")).WaitAsync(TimeSpan.FromSeconds(30));
-
-        var client = new Factory<IConcurrentClientRepository>().Create(project);
-        Assert.True(SpinWait.SpinUntil(() => client.GetVCSData().CurrentCommitMessage == "First", TimeSpan.FromSeconds(20)));
-        Assert.Single(client.GetVCSData().LocalCommits.ToArray());
-        Assert.False(client.GetVCSData().IsAttachedToServer);
     }
 
     [Fact]

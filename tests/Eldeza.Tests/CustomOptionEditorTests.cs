@@ -19,7 +19,8 @@ using Eldeza.ModelsRepository.DataProvider.TypeDefinitions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ModelsRepository;
+using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -56,40 +57,41 @@ public sealed class CustomOptionEditorTests : IDisposable
     public async Task A_chosen_family_lists_its_visible_properties_and_a_renamed_one_is_sent_to_the_project()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application, out var handler);
-        var family = Option(FamilyAccessibility.Appendable, true, Property("W", PropertyEditMode.Editable), Property("H", PropertyEditMode.Hidden));
+        await using var project = await OpenProject(application);
+        var (optionId, propertyId) = await CreateOption(application, project);
+        var family = new Family(optionId, Option(FamilyAccessibility.Appendable, true, Property(propertyId, PropertyEditMode.Editable),
+            Property(new DataValueFieldId("H"), PropertyEditMode.Hidden)).Data);
 
         var viewModel = new Factory<IFamilyViewModel>().Create(project);
         viewModel.SelectedFamilyChanged(family);
         viewModel.Properties.Single().Name = "Width";
 
-        var command = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((new DataValueFieldId("W"), family.Id, "Width"), (command.PropertyId, command.FamilyDescriptionId, command.NewPropertyData.Name));
+        Assert.Equal("Width", await PropertyNameOnceChanged(project, "Mark"));
     }
 
     [Fact]
     public async Task A_property_keeps_its_name_when_read_only_or_given_an_empty_one()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application, out var handler);
-        var familyId = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        await using var project = await OpenProject(application);
+        var (familyId, propertyId) = await CreateOption(application, project);
         var factory = new Factory<IPropertyData, InstanceId, bool, IPropertyViewModel>();
-        IPropertyViewModel readOnly = factory.Create(project, Property("W", PropertyEditMode.Editable), familyId, false),
-            editable = factory.Create(project, Property("H", PropertyEditMode.Editable), familyId, true);
+        IPropertyViewModel readOnly = factory.Create(project, Property(propertyId, PropertyEditMode.Editable), familyId, false),
+            editable = factory.Create(project, Property(propertyId, PropertyEditMode.Editable), familyId, true);
 
         readOnly.Name = "Width";
         editable.Name = "";
-        Assert.Equal(("W", "H"), (readOnly.Name, editable.Name));
+        Assert.Equal(("Mark", "Mark"), (readOnly.Name, editable.Name));
 
         editable.Name = "Height";
-        Assert.Equal(new DataValueFieldId("H"), (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).PropertyId);
+        Assert.Equal("Height", await PropertyNameOnceChanged(project, "Mark"));
     }
 
     [Fact]
     public async Task The_option_editor_lists_the_appendable_families_editable_first_and_selects_one_the_project_gains()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application, out _);
+        await using var project = await OpenProject(application);
         var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
         Family hidden = Option(FamilyAccessibility.Hidden, true), fixedOne = Option(FamilyAccessibility.Appendable, false),
             editable = Option(FamilyAccessibility.Appendable, true), added = Option(FamilyAccessibility.Appendable, false);
@@ -117,39 +119,55 @@ public sealed class CustomOptionEditorTests : IDisposable
         }
     }
 
-    private ValueTask<IAsyncNestedLifetime> OpenProject(StartedApplication application, out UpdateHandler handler)
+    private ValueTask<IAsyncNestedLifetime> OpenProject(StartedApplication application)
     {
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        handler = new UpdateHandler();
         return application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+    }
+
+    // A user's option "Marks" with one text property "Mark", made through the project's command bus.
+    private static async Task<(InstanceId, DataValueFieldId)> CreateOption(StartedApplication application, IAsyncNestedLifetime project)
+    {
+        var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(application.Lifetime).GetTypeDefinition(typeof(string)).TypeDefinitionId;
+        var created = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new CreateCustomOptionCommand("Marks", [new CreateCustomOptionPropertyData("Mark", text)])).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out _));
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection(false);
+        var option = Assert.Single(read.CustomFamilyDescriptions, description => description.Name == "Marks");
+        return (option.GetObjectReflection().Id, Assert.Single(option.Properties).PropertyId);
+    }
+
+    private static async Task<string> PropertyNameOnceChanged(IAsyncNestedLifetime project, string oldName)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        for (var i = 0; ; i++)
+        {
+            using (var read = repository.ReadConnection(false))
+            {
+                var name = read.CustomFamilyDescriptions.Single(description => description.Name == "Marks").Properties.Single().Name;
+                if (name != oldName || i == 600)
+                {
+                    return name;
+                }
+            }
+
+            await Task.Delay(50);
+        }
     }
 
     private static Family Option(FamilyAccessibility accessibility, bool isEditable, params IPropertyData[] properties) =>
         new(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), new FamilyFacadeData("Option", false,
             accessibility, properties.ToConstantList(), new FamilyFacadeId(Guid.NewGuid()), isEditable, false, FamilyType.System));
 
-    private static IPropertyData Property(string id, PropertyEditMode editMode) =>
-        new PropertyData(id, "", new DataValueFieldId(id), new StringTypeDefinition(), "", [], editMode, null);
+    private static IPropertyData Property(DataValueFieldId id, PropertyEditMode editMode) =>
+        new PropertyData(editMode == PropertyEditMode.Hidden ? "H" : "Mark", "", id, new StringTypeDefinition(), "", [], editMode, null);
 
     private sealed record Family(InstanceId Id, IFamilyFacadeData Data) : IDataCacheEntry<IFamilyFacadeData>
     {
         public Type DataIfaceId => typeof(IFamilyFacadeData);
 
         public IFamilyFacadeData GetData() => Data;
-    }
-
-    private sealed class UpdateHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, UpdatePropertyInCustomOptionCommand>
-    {
-        public TaskCompletionSource<UpdatePropertyInCustomOptionCommand> Received { get; } = new();
-
-        public bool TryHandle(UpdatePropertyInCustomOptionCommand input, out EmptyOutput output)
-        {
-            Received.TrySetResult(input);
-            output = new EmptyOutput();
-            return true;
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Threading.Channels;
 using System.Threading.Tasks;
@@ -104,8 +105,9 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
 
         var first = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
         var second = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((NotificationLevel.Warning, Strings.ViewInfoNotFoundDuringExportingToDwg), (first.Level, first.Message));
-        Assert.Equal((NotificationLevel.Warning, Strings.CommandIsNotApplicable), (second.Level, second.Message));
+        // The two runs answer on their own threads, so their warnings may come in either order.
+        Assert.Equal(new[] { (NotificationLevel.Warning, Strings.CommandIsNotApplicable), (NotificationLevel.Warning, Strings.ViewInfoNotFoundDuringExportingToDwg) }
+            .OrderBy(n => n.Item2), new[] { (first.Level, first.Message), (second.Level, second.Message) }.OrderBy(n => n.Item2));
     }
 
     public void Dispose()
