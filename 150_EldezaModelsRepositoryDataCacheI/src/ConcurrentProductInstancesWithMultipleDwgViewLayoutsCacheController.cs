@@ -65,7 +65,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate
                                                    : ConstantDictionary.CreateBuilder<ProductInstanceId, ProductInstanceWithMultipleDwgViewLayoutsData>(0);
 
                 // The connection is disposed at the end of the lock block, after the cache push.
-                using var readConnection = _repository.ReadConnection(removeBlockInstancesLayouts: true);
+                using var readConnection = _repository.ReadConnection(true);
 
                 // If the view or its current template cannot be read, nothing is added or removed,
                 // and the existing view data is written back unchanged.
