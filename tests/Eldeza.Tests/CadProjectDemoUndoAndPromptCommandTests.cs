@@ -2,24 +2,32 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadContextMenu.MenuCommandParameters;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
 using Eldeza.CadProjectDemo.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Editor.Basic.Events.Erasing;
-using Eldeza.EventBroker;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Eldeza.ViewDocuments;
 using Xunit;
 using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product instance put into a view's product by 209's insert command, erased as its drawing reports the host's erase
-/// (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
+/// A product instance put into a view's product by 209's insert command, drawn into the view's drawing and erased there by
+/// the host (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
 /// 209's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
 /// move's selection prompt.
 /// </summary>
@@ -28,7 +36,7 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task An_inserted_product_instance_erased_as_its_drawing_reports_it_is_back_after_the_undo_command_and_gone_again_after_redo()
+    public async Task An_inserted_product_instance_erased_on_the_host_from_its_drawing_is_back_after_the_undo_command_and_gone_again_after_redo()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -44,9 +52,26 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
             inserted = Assert.Single(product.NestedInstances).Id;
         }
 
-        // What 164's product instance representation publishes when the host erases its drawn entity; 164's erase event
-        // collector sends it through the command bus to 205's erase handler.
-        new Factory<IConcurrentEventPublisher>().Create(project).Publish(typeof(EraseEventArgs), new EraseProductInstanceEventArgs(inserted));
+        // The instance drawn into the view's drawing, attached on the host, from the data its controllers make.
+        var instance = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project).GetOrAddDataCacheEntry(inserted.AsUntyped());
+        Assert.True(SpinWait.SpinUntil(() => instance.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(parameters.ViewId, "Plan.dwg", false), out var document));
+        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, parameters.ViewId);
+        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
+        attached.FullRefresh(environment, new FullRefreshDrawingData(
+            ConstantDictionary.Create((inserted.AsUntyped(), (IDataCacheEntry<IDrawableObjectData>)instance)), parameters.DwgViewDataEntry));
+        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(inserted.AsUntyped(), out var entityId));
+
+        // The host erases the drawn entity: its representation publishes the erase, 164's erase event collector sends it
+        // through the command bus to 205's erase handler.
+        Assert.True(application.Host.OpenCadObjectService.TryOpen(entityId, OpenMode.ForWrite, out SpaceRigidViewEntity? entity));
+        using (entity.ToCookie())
+        {
+            entity.Erase(true);
+        }
+
         await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);

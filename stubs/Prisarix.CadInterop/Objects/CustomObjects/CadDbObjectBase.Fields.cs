@@ -59,6 +59,21 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
 
         protected abstract void SubErase(bool erasing);
 
+        /// <summary>
+        /// The host asks a custom object first (false: the object handles the erase itself and stays), then tells it
+        /// before its erased flag changes.
+        /// </summary>
+        private protected sealed override bool OnErasing(bool erasing)
+        {
+            if (!PreErase(erasing))
+            {
+                return false;
+            }
+
+            SubErase(erasing);
+            return true;
+        }
+
         protected abstract void CopyFrom(ICadDbObject obj);
 
         /// <summary>

@@ -76,9 +76,19 @@ namespace Prisarix.CadInterop.Objects.Database
                 throw new InvalidOperationException("The object is not open for write.");
             }
 
+            if (!OnErasing(erasing))
+            {
+                return;
+            }
+
             IsErased = erasing;
             Notify(_application, (environment, reactor) => reactor.Erased(environment, this, erasing));
         }
+
+        /// <summary>
+        /// Asked before the object is erased or un-erased; false leaves it as it is.
+        /// </summary>
+        private protected virtual bool OnErasing(bool erasing) => true;
 
         public bool IsReadEnabled => _openCount > 0;
 
