@@ -19,6 +19,7 @@ using Prisarix.CadInterop.Services;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.Guard;
 using System.Windows;
+using Resources = Eldeza.Constructions.ClientCommands.Resources;
 
 namespace Eldeza.CadConstructions.CadIntegration.ConstructionsMenu;
 

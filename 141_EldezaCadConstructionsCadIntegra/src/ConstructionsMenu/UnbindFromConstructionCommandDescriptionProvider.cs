@@ -1,5 +1,6 @@
 using Eldeza.CadCommands;
 using Eldeza.Constructions.ClientCommands;
+using Resources = Eldeza.Constructions.ClientCommands.Resources;
 
 namespace Eldeza.CadConstructions.CadIntegration.ConstructionsMenu;
 
