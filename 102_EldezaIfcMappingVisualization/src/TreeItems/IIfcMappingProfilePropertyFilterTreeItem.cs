@@ -3,4 +3,4 @@ namespace Eldeza.IfcMapping.Visualization.TreeItems;
 /// <summary>
 /// A property filter of a family filter.
 /// </summary>
-public interface IIfcMappingProfilePropertyFilterTreeItem : IIfcMappingProfileTreeItem;
+public interface IIfcMappingProfilePropertyFilterTreeItem : IIfcMappingProfileCopyableTreeItem, IIfcMappingProfilePastingTargetTreeItem;

@@ -1,4 +1,5 @@
 using Eldeza.ContextMenu;
+using Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.IfcMapping.Visualization.TreeItems;
 
 namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu

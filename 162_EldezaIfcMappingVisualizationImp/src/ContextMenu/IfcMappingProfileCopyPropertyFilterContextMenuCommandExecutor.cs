@@ -1,4 +1,5 @@
 using Eldeza.ContextMenu;
+using Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.Core.Container;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems;
 using Eldeza.Core.Container.LifetimeScopes;

@@ -1,6 +1,7 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ContextMenu;
+using Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems;
 using System.Windows;
 

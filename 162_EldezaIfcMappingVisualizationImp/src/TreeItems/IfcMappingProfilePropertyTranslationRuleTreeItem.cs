@@ -37,7 +37,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.TreeItems
     /// </summary>
     internal sealed class IfcMappingProfilePropertyTranslationRuleTreeItem :
         TemplateConfigurationTreeViewItemBase<FilteringTreeViewItemNode>,
-        IIfcMappingProfilePropertyTranslationRuleTreeItem
+        IIfcMappingProfilePropertyTranslationRuleTreeItem, IIfcMappingProfileCopyableTreeItem, IIfcMappingProfilePastingTargetTreeItem
     {
         private readonly IConcurrentIfcMappingProfileTreeItemValidator _validator;
         private readonly IConcurrentIfcStandardDefinitionsProvider _ifcStandardDefinitionsProvider;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Eldeza.CommonValueObjects;
-using Eldeza.CommonValueObjects.NumberWithUnits;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.FamiliesExplorer.Interfaces;
