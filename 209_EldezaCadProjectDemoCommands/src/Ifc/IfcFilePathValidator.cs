@@ -28,7 +28,7 @@ internal sealed class IfcFilePathValidator : IIfcFilePathValidator
 
         if (!File.Exists(path.FullPath))
         {
-            return IfcFileStatus.NotFound;
+            return IfcFileStatus.FileNotFound;
         }
 
         try
@@ -39,9 +39,9 @@ internal sealed class IfcFilePathValidator : IIfcFilePathValidator
         }
         catch (Exception e) when (e is UnauthorizedAccessException or IOException)
         {
-            return IfcFileStatus.Inaccessible;
+            return IfcFileStatus.AccessDenied;
         }
 
-        return IfcFileStatus.NoError;
+        return IfcFileStatus.Ok;
     }
 }

@@ -54,7 +54,7 @@ internal sealed class IfcImportParametersSelector : IIfcImportParametersSelector
                 .Select(instance => instance.IfcObjectClass.Name)
                 .Distinct()
                 .Select(typeName =>
-                    new ImportedObjectDescription(typeName, categoryNames: null))
+                    new ImportedObjectDescription(typeName, categories: null))
                 .ToConstantList(),
             GetOrderedMappingProfiles(ifcModelDto.IfcVersion),
             initialExcludedTypes,

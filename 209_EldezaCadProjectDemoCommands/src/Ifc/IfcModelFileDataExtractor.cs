@@ -52,7 +52,7 @@ internal sealed class IfcModelFileDataExtractor : IIfcModelFileDataExtractor
         // depends on are released when the call ends.
         using var lifetime = _lifetime.CreateLifetime();
 
-        using IExtractIfcProductExternalProcess ifcProductExtractionProcess
+        IExtractIfcProductExternalProcess ifcProductExtractionProcess
             = _extractIfcProductExternalProcessFactory.Create(lifetime, filePath.FullPath);
 
         using var cancellationTokenSource = new CancellationTokenSource();
@@ -64,8 +64,7 @@ internal sealed class IfcModelFileDataExtractor : IIfcModelFileDataExtractor
             // because the caller touches the document.
             return await ifcProductExtractionProcess
                 .GetData(cancellationToken)
-                .ContinueOnCadThread(cancellationTokenSource)
-                .ConfigureAwait(true);
+                .ContinueOnCadThread(cancellationTokenSource);
         }
         catch (OperationCanceledException)
         {

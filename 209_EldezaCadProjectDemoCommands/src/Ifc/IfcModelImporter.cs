@@ -6,6 +6,7 @@ using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.Import.Commands;
+using Eldeza.Import.Commands.IfcModelConstructions;
 using Eldeza.ImportToProject.Visualization;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Notification;
@@ -65,7 +66,7 @@ internal sealed class IfcModelImporter : IIfcModelImporter
         // A non-default decimal separator only triggers a warning; the import still goes ahead.
         if (!CultureInfoHelper.IsDefaultNumberDecimalSeparator())
         {
-            _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(Strings.InvalidNumberDecimalSeparator, NotificationLevel.Warning));
+            _eventPublisher.PublishNotification(Strings.InvalidNumberDecimalSeparator, NotificationLevel.Warning);
         }
             
         IfcProjectDataTransferObject? ifcProject = await _ifcModelFileDataExtractor.ExtractAsync(ifcModelFilePath);
@@ -85,7 +86,9 @@ internal sealed class IfcModelImporter : IIfcModelImporter
 
         CreateProductFromIfcModelCommand command = new(
             productToInsertInstanceId,
-            new ImportIfcModelInfo(ifcModelFilePath, ifcProject, parameters));
+            new ImportIfcModelInfo(ifcModelFilePath, ifcProject, parameters),
+            Optional<IfcModelConstructionRootSource>.None,
+            Optional<ProductInstanceId>.None);
 
         ICommandResult<IFallibleCommandOutput<ImportedIfcProjectId>> commandResult =
             await _commandsClient.ExecuteCommandAsync(command).ContinueOnCadThread();

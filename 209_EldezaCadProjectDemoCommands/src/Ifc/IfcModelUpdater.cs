@@ -12,6 +12,7 @@ using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.Import.Commands;
+using Eldeza.Import.Commands.IfcModelConstructions;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using System.IO;
 
@@ -78,7 +79,8 @@ internal sealed class IfcModelUpdater : IIfcModelUpdater
 
         var commandResult = await _repositoryCommandsClient.ExecuteCommandAsync(new UpdateProductsFromIfcModelCommand(
             ifcProjectId,
-            importInfo)).ContinueOnCadThread();
+            importInfo,
+            Optional<IfcModelConstructionRootSource>.None)).ContinueOnCadThread();
 
         // Each command error is published as a warning. When no output can be obtained, one error
         // is published and nothing is stored, so the remembered file and options stay unchanged.
@@ -177,7 +179,7 @@ internal sealed class IfcModelUpdater : IIfcModelUpdater
         // it does not block the dialog.
         if (!CultureInfoHelper.IsDefaultNumberDecimalSeparator())
         {
-            _eventPublisher.Publish(typeof(object), new ShowNotificationEventArgs(Resources.Strings.InvalidNumberDecimalSeparator, NotificationLevel.Warning));
+            _eventPublisher.PublishNotification(Resources.Strings.InvalidNumberDecimalSeparator, NotificationLevel.Warning);
         }
 
         var mainWindow = new UpdateIfcModelFileWindow(viewModel);

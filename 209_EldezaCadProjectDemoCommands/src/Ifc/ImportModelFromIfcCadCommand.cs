@@ -138,7 +138,7 @@ internal sealed class ImportModelFromIfcCadCommand : IProjectCommand
         // A product can aggregate an IFC model without being in the ImportedFromIFC category, so
         // the client repository is checked as well. This matches the menu executor's
         // CanExecuteImpl.
-        IfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
+        IIfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
             .GetIfcModelAggregatingProductsData();
         if (ifcModelAggregatingProductsData.ContainsProduct(productId))
         {

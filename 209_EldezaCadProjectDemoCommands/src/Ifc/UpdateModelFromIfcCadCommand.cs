@@ -80,7 +80,7 @@ internal sealed class UpdateModelFromIfcCadCommand : IProjectCommand
     /// </summary>
     private bool TryResolveIfcProjectId(ProductId productId, out ImportedIfcProjectId ifcProjectId)
     {
-        IfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
+        IIfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
             .GetIfcModelAggregatingProductsData();
         if (ifcModelAggregatingProductsData.TryGetAggregatingProductData(productId,
             out IfcAggregatingProductData? ifcAggregatingProductData))
@@ -109,7 +109,7 @@ internal sealed class UpdateModelFromIfcCadCommand : IProjectCommand
         if(_documentContainer.TryGetDocument(currentDocument.Database.Id, out var referencedDocument) &&
            _viewDataCache.TryGetCachedData(referencedDocument.ViewId.AsUntyped(), out ISpaceDwgViewData? spaceViewData))
         {
-            IfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
+            IIfcModelAggregatingProductsData ifcModelAggregatingProductsData = _clientRepository
                 .GetIfcModelAggregatingProductsData();
             if (ifcModelAggregatingProductsData.ContainsProduct(spaceViewData.ProductId))
             {
