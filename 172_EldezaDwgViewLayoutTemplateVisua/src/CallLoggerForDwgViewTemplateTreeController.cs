@@ -18,13 +18,13 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation
     /// </summary>
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    internal sealed class CallLoggerForDwgViewTemplateTreeController : global::Eldeza.DwgViewLayoutTemplate.Visualization.IDwgViewTemplateTreeController
+    internal sealed class CallLoggerForDwgViewTemplateTreeController : global::Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.IDwgViewTemplateTreeController
     {
         /// <summary>
         /// This is the inner controller that receives every call. It is readonly, so the wrapper
         /// forwards to one target for its whole lifetime.
         /// </summary>
-        private readonly global::Eldeza.DwgViewLayoutTemplate.Visualization.IDwgViewTemplateTreeController __item0;
+        private readonly global::Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.IDwgViewTemplateTreeController __item0;
         private readonly global::Prisarix.Common.Logging.ILogger _logger;
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation
         /// takes the inner controller and the logger as they are and does not dispose either of
         /// them.
         /// </summary>
-        internal CallLoggerForDwgViewTemplateTreeController(global::Eldeza.DwgViewLayoutTemplate.Visualization.IDwgViewTemplateTreeController __value, global::Prisarix.Common.Logging.ILogger logger)
+        internal CallLoggerForDwgViewTemplateTreeController(global::Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.IDwgViewTemplateTreeController __value, global::Prisarix.Common.Logging.ILogger logger)
         {
             // Both dependencies are checked here, so no method below needs to null-check the inner
             // controller or the logger.

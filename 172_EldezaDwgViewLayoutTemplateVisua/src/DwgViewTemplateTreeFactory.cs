@@ -8,7 +8,7 @@ using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.DataProvider;
-using FamiliesExplorer.Interfaces;
+using Eldeza.FamiliesExplorer.Interfaces;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
@@ -22,9 +22,9 @@ internal sealed class DwgViewTemplateTreeFactory : IDwgViewTemplateTreeFactory
     private readonly IConcurrentDwgViewTemplateItemsFactory _itemsFactory;
     private readonly IConcurrentGraphicalLayoutConstraintsProvider _constraintsProvider;
     private readonly IConcurrentActualFamilyFacadesDataProvider _actualFamilyFacadesDataProvider;
-    private readonly IFamilyFacadeDataVisiblePropertiesOrderer _visiblePropertiesOrderer;
+    private readonly IVisibleOrReferencePropertiesOrderer _visiblePropertiesOrderer;
 
-    public DwgViewTemplateTreeFactory(IConcurrentDwgViewTemplateItemsFactory itemsFactory, IConcurrentGraphicalLayoutConstraintsProvider constraintsProvider, IConcurrentActualFamilyFacadesDataProvider actualFamilyFacadesDataProvider, IFamilyFacadeDataVisiblePropertiesOrderer visiblePropertiesOrderer)
+    public DwgViewTemplateTreeFactory(IConcurrentDwgViewTemplateItemsFactory itemsFactory, IConcurrentGraphicalLayoutConstraintsProvider constraintsProvider, IConcurrentActualFamilyFacadesDataProvider actualFamilyFacadesDataProvider, IVisibleOrReferencePropertiesOrderer visiblePropertiesOrderer)
     {
         Guard.ThrowIf.Argument.IsNull(visiblePropertiesOrderer);
         Guard.ThrowIf.Argument.IsNull(actualFamilyFacadesDataProvider);
@@ -124,7 +124,7 @@ internal sealed class DwgViewTemplateTreeFactory : IDwgViewTemplateTreeFactory
         // fields that are not visible are not shown.
         ConstantDictionary<DataValueFieldId, DwgViewTemplatePropertyFilter> propertyFilters = familyFilter.DwgViewTemplatePropertyFilters.ToConstantDictionary(filter => filter.FieldId);
 
-        foreach (IPropertyData propertyData in _visiblePropertiesOrderer.SelectAndOrderVisibleProperties(facadeData))
+        foreach (IPropertyData propertyData in _visiblePropertiesOrderer.SelectAndOrder(facadeData))
         {
             // Every visible property gets a row. Those without a stored filter get an empty one,
             // so the user can add a condition later.
@@ -196,7 +196,7 @@ internal sealed class DwgViewTemplateTreeFactory : IDwgViewTemplateTreeFactory
         if (filterRequirement == FilterRequirement.Forbidden)
             return familyFilterItem;
 
-        foreach (IPropertyData propertyData in _visiblePropertiesOrderer.SelectAndOrderVisibleProperties(facadeData))
+        foreach (IPropertyData propertyData in _visiblePropertiesOrderer.SelectAndOrder(facadeData))
             _itemsFactory.CreatePropertyFilterItem(familyFilterItem, propertyData, null);
 
         return familyFilterItem;

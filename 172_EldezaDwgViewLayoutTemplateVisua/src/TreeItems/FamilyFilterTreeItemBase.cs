@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.Editors.BasicData;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Resources;
 using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
 using Eldeza.ModelsRepository.BasicData;
@@ -40,7 +39,7 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
             InstanceFilterTreeItem parent,
             IConcurrentTemplateConfigurationTreeItemValidator validator,
             bool userDefined)
-                : base(id, facadeData, parent, validator)
+                : base(facadeData, id?.FamilyId(), parent, validator)
         {
             // The base constructor receives these arguments before this point, so these checks run
             // after the base has seen them.

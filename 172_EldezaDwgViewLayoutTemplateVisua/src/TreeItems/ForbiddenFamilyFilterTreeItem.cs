@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Eldeza.CommonValueObjects.Editors.BasicData;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Resources;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
@@ -57,7 +56,7 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
         {
             // A forbidden filter always requires the family to be absent. The setter ignores
             // writes, and the page shows the value read-only.
-            get { return FilterByFamilyCondition.Absent; }
+            get { return FilterByFamilyCondition.NotContains; }
             set { }
         }
 
@@ -70,9 +69,9 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
         [VisibilityFromItemPropertyInPropertyPage(nameof(AbsenceFamilyLocationVisibility))]
         public override AbsenceFamilyLocation AbsenceFamilyLocation
         {
-            // The location is fixed to Default for this kind. It is shown only when the base's
+            // The location is fixed to Self for this kind. It is shown only when the base's
             // AbsenceFamilyLocationVisibility allows it.
-            get { return AbsenceFamilyLocation.Default; }
+            get { return AbsenceFamilyLocation.Self; }
             set { }
         }
 

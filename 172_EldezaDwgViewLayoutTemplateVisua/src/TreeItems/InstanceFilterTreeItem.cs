@@ -10,7 +10,7 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
     /// <summary>
     /// Представляет элемент дерева конфигурации шаблона компоновочного вида, являющийся корнем поддерева фильтров по семейству, фильтров по свойству и при необходимости фильтров по экземпляру семейства.
     /// </summary>
-    internal sealed class InstanceFilterTreeItem 
+    internal sealed partial class InstanceFilterTreeItem 
         : TemplateConfigurationInstanceFilterItem <FamilyFilterTreeItemBase>, IDwgViewTemplateInstanceFilterTreeItem
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using Eldeza.CommonValueObjects.Editors.BasicData;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Resources;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
@@ -68,7 +67,7 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
         {
             // An obligatory filter always requires the family to exist. Writes are ignored, and
             // the page shows the value read-only.
-            get { return FilterByFamilyCondition.Exists; }
+            get { return FilterByFamilyCondition.Contains; }
             set { }
         }
 
@@ -81,9 +80,9 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
         [VisibilityFromItemPropertyInPropertyPage(nameof(FamilyLocationVisibility))]
         public override FamilyLocation FamilyLocation
         {
-            // The location is fixed to Default. It is shown only when the base's
+            // The location is fixed to Self. It is shown only when the base's
             // FamilyLocationVisibility allows it.
-            get { return FamilyLocation.Default; }
+            get { return FamilyLocation.Self; }
             set { }
         }
 

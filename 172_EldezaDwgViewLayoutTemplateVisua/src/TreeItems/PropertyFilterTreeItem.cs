@@ -81,5 +81,14 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems
         }
 
         #endregion TreeViewItemBase members
+
+        /// <summary>
+        /// Gives the instance filter nested under this (linked object) property filter, if it holds one.
+        /// </summary>
+        public bool TryGetChildFilter([System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out InstanceFilterTreeItem childFilter)
+        {
+            childFilter = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<InstanceFilterTreeItem>(Children));
+            return childFilter is not null;
+        }
     }
 }

@@ -1,0 +1,150 @@
+namespace Eldeza.DwgViewLayoutTemplate.Visualization.Resources {
+    using System;
+
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public partial class Strings {
+
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        /// <summary>
+        ///   Creates the resource class; its members are static.
+        /// </summary>
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Strings() {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Eldeza.DwgViewLayoutTemplate.Visualization.Resources.Strings", typeof(Strings).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Copy the family filter.
+        /// </summary>
+        public static string CopyFamilyFilter {
+            get {
+                return ResourceManager.GetString("CopyFamilyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(CopyFamilyFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Copy the instance filter.
+        /// </summary>
+        public static string CopyInstanceFilter {
+            get {
+                return ResourceManager.GetString("CopyInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(CopyInstanceFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Copy the property filter.
+        /// </summary>
+        public static string CopyPropertyFilter {
+            get {
+                return ResourceManager.GetString("CopyPropertyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(CopyPropertyFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste the family filter.
+        /// </summary>
+        public static string PasteFamilyFilter {
+            get {
+                return ResourceManager.GetString("PasteFamilyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PasteFamilyFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste the instance filter.
+        /// </summary>
+        public static string PasteInstanceFilter {
+            get {
+                return ResourceManager.GetString("PasteInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PasteInstanceFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste the property filter.
+        /// </summary>
+        public static string PastePropertyFilter {
+            get {
+                return ResourceManager.GetString("PastePropertyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PastePropertyFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing copied can be pasted into a family filter.
+        /// </summary>
+        public static string UnableToPasteToFamilyFilterDescription {
+            get {
+                return ResourceManager.GetString("UnableToPasteToFamilyFilterDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToFamilyFilterDescription)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing copied can be pasted into a graphical layout.
+        /// </summary>
+        public static string UnableToPasteToGraphicalLayoutDescription {
+            get {
+                return ResourceManager.GetString("UnableToPasteToGraphicalLayoutDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToGraphicalLayoutDescription)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing copied can be pasted into an instance filter.
+        /// </summary>
+        public static string UnableToPasteToInstanceFilterDescription {
+            get {
+                return ResourceManager.GetString("UnableToPasteToInstanceFilterDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToInstanceFilterDescription)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing copied can be pasted into a property filter.
+        /// </summary>
+        public static string UnableToPasteToPropertyFilterDescription {
+            get {
+                return ResourceManager.GetString("UnableToPasteToPropertyFilterDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToPropertyFilterDescription)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Nothing copied can be pasted into a filter by a linked object&#x27;s property.
+        /// </summary>
+        public static string UnableToPasteToReferencedPropertyFilterDescription {
+            get {
+                return ResourceManager.GetString("UnableToPasteToReferencedPropertyFilterDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToReferencedPropertyFilterDescription)} is null");
+            }
+        }
+    }
+}
