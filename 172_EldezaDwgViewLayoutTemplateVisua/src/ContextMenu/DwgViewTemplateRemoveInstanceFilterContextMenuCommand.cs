@@ -1,7 +1,7 @@
 using Eldeza.ContextMenu;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems;
-using Eldeza.DwgViewLayoutTemplate.Visualization.Resources;
+using Strings = Eldeza.DwgViewLayoutTemplate.Visualization.Resources.Strings;
 using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
 using Eldeza.Clipboard;
 using Eldeza.RepositoryCommands.Base;

@@ -146,5 +146,32 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Resources {
                 return ResourceManager.GetString("UnableToPasteToReferencedPropertyFilterDescription", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(UnableToPasteToReferencedPropertyFilterDescription)} is null");
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove the graphical layout.
+        /// </summary>
+        public static string RemoveLayout {
+            get {
+                return ResourceManager.GetString("RemoveLayout", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(RemoveLayout)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove the family filter.
+        /// </summary>
+        public static string RemoveFamilyFilter {
+            get {
+                return ResourceManager.GetString("RemoveFamilyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(RemoveFamilyFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove the instance filter.
+        /// </summary>
+        public static string RemoveInstanceFilter {
+            get {
+                return ResourceManager.GetString("RemoveInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(RemoveInstanceFilter)} is null");
+            }
+        }
     }
 }
