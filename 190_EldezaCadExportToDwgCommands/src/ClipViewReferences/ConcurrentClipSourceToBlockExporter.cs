@@ -12,6 +12,7 @@ using Eldeza.CadViewDocuments;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
 
 namespace Eldeza.CadExportToDwg.Commands.ClipViewReferences;
 

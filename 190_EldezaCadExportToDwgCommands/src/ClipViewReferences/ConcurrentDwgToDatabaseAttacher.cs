@@ -6,7 +6,6 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Infrastructure.Model.Exceptions;
-using Prisarix.CadInterop.Extensions;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 

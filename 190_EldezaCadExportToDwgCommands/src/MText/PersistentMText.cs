@@ -87,7 +87,7 @@ internal sealed class PersistentMText : Disposable, IMText
         return Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(_mText.ActualHeight / (double)_dwgScale));
     }
 
-    public void WorldDraw(IGiWorldDraw worldDraw)
+    public void WorldDraw(Prisarix.CadInterop.Objects.Primitives.IGiWorldDraw worldDraw)
     {
     }
 

@@ -1,7 +1,6 @@
 using Eldeza.CadExportToDwg.Commands.MText;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadObjectInheritors;
-using Eldeza.CadPlatform.CadViewRepresentations;
 using Eldeza.CadPlatform.Drawing;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.Layers;

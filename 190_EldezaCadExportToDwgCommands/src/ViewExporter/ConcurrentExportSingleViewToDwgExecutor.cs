@@ -7,6 +7,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
 
 namespace Eldeza.CadExportToDwg.Commands.ViewExporter;
 

@@ -16,12 +16,10 @@ using Eldeza.CadPlatform.Drawing;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.EntityTraitsConverters;
 using Eldeza.CadViewEntities.Layers;
-using Eldeza.CadViewEntities.Layers.Extensions;
 using Eldeza.ExportViewToDwg.BasicData;
 using Eldeza.CadExportToDwg.Commands.ViewRepresentationExporter;
 using Eldeza.Notification;
 using Eldeza.CadExportToDwg.Commands.WorldDraw;
-using Eldeza.CadExportToDwg.Commands.WorldDraw.Collectors;
 using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -202,16 +200,15 @@ namespace Eldeza.CadExportToDwg.Commands.ViewExporter
             // The capacity is the total object count. The result can be shorter when some objects
             // are skipped.
             var representationsBuilder = ConstantList.CreateBuilder<IViewRepresentation>(drawableObjects.Count);
-            // The same variable is passed by ref on every iteration, so the factory receives the
-            // previous result. Each successful iteration adds whatever the variable holds after
-            // the call.
+            // The same variable is reused on every iteration; each successful call sets it to the
+            // representation that is added.
             IViewRepresentation representation = null;
             foreach(var cacheEntry in drawableObjects)
             {
                 var productInstanceName = singleViewExportData.ProductInstanceNames.TryGetValue(new ProductInstanceId(cacheEntry.Id), out var name)
                     ? name
                     : string.Empty;
-                if(!_representationFactory.TryCreateViewRepresentation(singleViewExportData.ViewData, cacheEntry, representationCreationContext, ref representation))
+                if(!_representationFactory.TryCreateViewRepresentation(singleViewExportData.ViewData, cacheEntry, representationCreationContext, out representation))
                 {
                     context.ProgressTracker.OnItemProcessed(productInstanceName);
                     continue;

@@ -1,10 +1,9 @@
-using Prisarix.CadInterop.Extensions;
 using Prisarix.CadInterop.Objects.Primitives;
 using Eldeza.ModelsRepository.DataProvider;
 
 namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 {
-	internal static class ClipFilterBlockSpaceCalculator
+	internal static partial class ClipFilterBlockSpaceCalculator
 	{
 		/// <summary>
 		/// Threshold constant for the arbitrary axis calculation, equal to 1/64.

@@ -9,16 +9,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Eldeza.CadCommands.ObjectWrappers;
 using Eldeza.CadExportToDwg.Commands.SubEntityTraits;
-using Prisarix.CadInterop.Objects.ConvertersToCad;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.Geometry;
-using Prisarix.Common.ValueObjects.Geometry.Transformations;
 using Prisarix.Scaffolding;
 
 using Eldeza.CadGeometryConverters;
@@ -88,7 +86,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 			var blockSpaceDefinition = ClipFilterBlockSpaceCalculator.Calculate(clipBoundary, blockReferenceTransform);
 
 			var spatialFilterDefinition = new SpatialFilterDefinition(
-				blockSpaceDefinition.Contour.ToConstantList(position2D => ToCadPoint(position2D)),
+				blockSpaceDefinition.Contour.Select(position2D => ToCadPoint(position2D)).ToArray(),
 				ToCadVector(blockSpaceDefinition.Normal),
 				ToCadValue(blockSpaceDefinition.Elevation),
 				ToCadValue(blockSpaceDefinition.FrontClip),

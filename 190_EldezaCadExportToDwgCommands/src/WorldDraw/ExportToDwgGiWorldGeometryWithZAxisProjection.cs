@@ -14,7 +14,6 @@ using Eldeza.CadViewEntities;
 using JetBrains.Annotations;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Common.Collections.Extensions;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
@@ -22,7 +21,6 @@ using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Common.ValueObjects.Geometry;
 using Prisarix.Extensions;
 using Prisarix.StructLinq;
-using CircularArcParameters = Eldeza.CadViewEntities.CircularArcParameters;
 
 namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 {
@@ -112,7 +110,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 			Guard.ThrowIf.Argument.IsNull(radius, nameof(radius));
 
 			// Only simple arcs are supported; other arc types throw.
-			if (arcType != ArcType.ArcSimple)
+			if (arcType != ArcType.Simple)
 				throw new NotImplementedException();
 			// The start angle is measured from the start vector around the normal; the end is
 			// start plus sweep, so a negative sweep gives an end below the start.
@@ -123,7 +121,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 
 		public void CircularArc(Position3D firstPoint, Position3D secondPoint, Position3D thirdPoint, ArcType arcType)
 		{
-			if (arcType != ArcType.ArcSimple)
+			if (arcType != ArcType.Simple)
 				throw new NotImplementedException();
 
 			// Collinear or degenerate points give no arc, so the shape is drawn as two straight

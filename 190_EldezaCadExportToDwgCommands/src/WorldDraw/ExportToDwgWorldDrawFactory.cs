@@ -111,7 +111,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 			// The projection layer wraps the same geometry, so circles and arcs drawn through it
 			// also go through the polyline wrapper.
 			var giWorldGeometry = new GiWorldGeometryWithZAxisProjection(geometry, _spaceDwgViewData, _isolatedProjectionBuilder,
-				_exportProjectionProvider, _parametricMeshesProvider, topInstanceId, EntityDrawKind.Export, PrecisionRange.MinRange);
+				_exportProjectionProvider, _parametricMeshesProvider, topInstanceId, EntityDrawKind.RealObjectForExport, PrecisionRange.MinRange);
 			
 			// The outer world draw pairs the base draw with the projecting geometry.
 			return new GiWorldDrawWithZAxisProjection(giWorldDraw, giWorldGeometry, _spaceDwgViewData, _projectionOfGraphicCreator);

@@ -18,7 +18,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 		private static Angle GetRotation(in Vector3 normal, in SpaceVector direction)
 		{
 			// A zero direction becomes a zero vector rather than throwing.
-			var normalizedDirection = direction.Normalize(ZeroVectorStrategy.ReturnZero);
+			var normalizedDirection = direction.Normalize(ZeroVectorStrategy.DoNothing);
 			return GetRotation(normal, normalizedDirection);
 		}
 

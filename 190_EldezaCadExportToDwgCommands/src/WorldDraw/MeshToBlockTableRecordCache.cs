@@ -5,6 +5,8 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;
 using Eldeza.CadExportToDwg.Commands.SubEntityTraits;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using CadPoint3DList = Eldeza.CadViewEntities.CadPoint3dList;
 

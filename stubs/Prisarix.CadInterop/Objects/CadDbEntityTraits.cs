@@ -36,6 +36,12 @@ namespace Prisarix.CadInterop.Objects
 
 
 
+        /// <summary>The entity's colour.</summary>
+        public static Color Color(this ICadDbEntity entity) => Of(entity).Color;
+
+        /// <summary>The entity's line weight.</summary>
+        public static LineWeight LineWeight(this ICadDbEntity entity) => Of(entity).LineWeight;
+
         private static Traits Of(ICadDbEntity entity) => TraitsByEntity.GetValue(entity, _ => new Traits());
 
         private sealed class Traits

@@ -7,7 +7,7 @@ using Prisarix.CadInterop.Objects.Primitives.Table;
 
 namespace Prisarix.CadInterop.Objects
 {
-    public static class CadPrimitivesFactory
+    public static partial class CadPrimitivesFactory
     {
         /// <summary>
         /// Makes the entry a new text style of the given name.
@@ -56,7 +56,7 @@ namespace Prisarix.CadInterop.Objects
         /// <summary>
         /// Makes the entry a new block of the given name.
         /// </summary>
-        public static SymbolTableEntry<IDbBlockTableRecord> CreateBlockTableRecord(SymbolTableEntry<IDbBlockTableRecord> entry, string name)
+        public static SymbolTableEntry<IDbBlockTableRecord> CreateBlockTableRecord(this SymbolTableEntry<IDbBlockTableRecord> entry, string name)
         {
             ArgumentNullException.ThrowIfNull(entry);
             return entry.With(new DbBlockTableRecord(name));

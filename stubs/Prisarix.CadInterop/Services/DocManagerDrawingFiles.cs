@@ -33,5 +33,52 @@ namespace Prisarix.CadInterop.Services
             database = new TemporaryDatabase(new CadDatabaseCookie(id));
             return true;
         }
+
+        /// <summary>
+        /// Saves the database under the path: the file is made where it is missing, and the path reads from then on as
+        /// this database (a document open under the path still comes first).
+        /// </summary>
+        internal static void Save(CadDatabaseId database, string path)
+        {
+            ArgumentNullException.ThrowIfNull(path);
+            var fullPath = Path.GetFullPath(path);
+            if (!File.Exists(fullPath))
+            {
+                using (new FileStream(fullPath, FileMode.CreateNew)) { }
+            }
+
+            ReadDatabases[fullPath] = database;
+        }
+
+        /// <summary>
+        /// Inserts the drawing file into the destination as a new block of the name: the block takes copies of the model
+        /// space entities of the database the file reads as. The stand-in keeps no external references, so overlays are
+        /// never met. Throws when the file does not exist or the destination holds a block of the name.
+        /// </summary>
+        public static ObjectId InsertDwgAsBlockViaXref(this CadDatabaseCookie destination, string path, string blockName, bool overlaysAllowed)
+        {
+            ArgumentNullException.ThrowIfNull(destination);
+            ArgumentNullException.ThrowIfNull(blockName);
+            var fullPath = Path.GetFullPath(path ?? throw new ArgumentNullException(nameof(path)));
+            if (!File.Exists(fullPath))
+            {
+                throw new FileNotFoundException("The drawing file does not exist.", fullPath);
+            }
+
+            var source = new CadDatabaseCookie(ReadDatabases.GetOrAdd(fullPath, static _ => CadDatabaseId.New()));
+            var sourceDatabase = Objects.Database.CadDatabase.Of(source.Id);
+            var sourceModelSpace = sourceDatabase.Get<Objects.Database.DbBlockTableRecord>(
+                sourceDatabase.Get<Objects.Database.DbBlockTable>(sourceDatabase.BlockTableId).SpaceRecordId());
+            var destinationDatabase = Objects.Database.CadDatabase.Of(destination.Id);
+            var blockTable = destinationDatabase.Get<Objects.Database.DbBlockTable>(destinationDatabase.BlockTableId);
+            if (blockTable.Has(blockName))
+            {
+                throw new ArgumentException($"The drawing holds a block '{blockName}' already.", nameof(blockName));
+            }
+
+            var blockId = blockTable.Add(new Objects.Database.DbBlockTableRecord(blockName));
+            source.WblockCloneObjects(sourceModelSpace.NewIterator().ToArray(), blockId, destination, DuplicateRecordCloning.Ignore, false, false);
+            return blockId;
+        }
     }
 }

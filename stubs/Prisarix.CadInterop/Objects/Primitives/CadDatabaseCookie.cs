@@ -19,6 +19,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public ObjectId GetCurrentTextStyleId() => Database.CadDatabase.Of(Id).CurrentTextStyleId;
 
+        /// <summary>
+        /// Saves the database as the drawing file of the path (see <see cref="Services.DocManagerDrawingFiles"/>).
+        /// </summary>
+        public void SaveAs(string path) => Services.DocManagerDrawingFiles.Save(Id, path);
+
         public override string ToString() => Id.ToString();
 
         /// <summary>

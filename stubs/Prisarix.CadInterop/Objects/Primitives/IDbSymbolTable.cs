@@ -18,5 +18,8 @@ namespace Prisarix.CadInterop.Objects.Primitives
         ObjectId GetAt(string name, bool openErased);
 
         ObjectId GetAt(string name) => GetAt(name, false);
+
+        /// <summary>Whether the record of the id is one of the table's, not erased.</summary>
+        bool Has(ObjectId id) => System.Array.IndexOf(GetTableRecords(true), id) >= 0;
     }
 }
