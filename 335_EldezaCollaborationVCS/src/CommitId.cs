@@ -40,5 +40,15 @@ namespace Eldeza.Collaboration.VCS
     public override int GetHashCode() => Value.GetHashCode();
 
     public override string ToString() => Value.ToString();
+
+    /// <summary>
+    /// Идентификаторы равны по значению (прочитанный из файла пустой коммит равен <see cref="EmptyId"/>)
+    /// </summary>
+    public static bool operator ==(CommitId? left, CommitId? right) => Equals(left, right);
+
+    /// <summary>
+    /// Идентификаторы различны по значению
+    /// </summary>
+    public static bool operator !=(CommitId? left, CommitId? right) => !Equals(left, right);
   }
 }

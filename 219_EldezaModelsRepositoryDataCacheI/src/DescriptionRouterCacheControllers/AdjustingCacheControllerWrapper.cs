@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters;
@@ -22,7 +23,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
         public
             ConcurrentFamilyDataCacheControllerWrapper(
                 IConcurrentFamilyDataCacheController<TFamilyFacade, TCacheData> cacheController,
-                IConcurrentDataCacheInternal<TCacheData> dataCache) : base(cacheController, dataCache)
+                IConcurrentDataCacheInternal<TCacheData> dataCache,
+                IReadOnlyList<IConcurrentDependentCacheCreatedListener<TCacheData>> cacheCreatedListeners) : base(cacheController, dataCache, cacheCreatedListeners)
         {
             Guard.ThrowIf.Argument.IsNull(cacheController, nameof(cacheController));
             Guard.ThrowIf.Argument.IsNull(dataCache, nameof(dataCache));

@@ -25,10 +25,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
 
         protected ConcurrentDataCacheControllerWrapper(
             IConcurrentCacheController<TRouterData, TCacheData> cacheController,
-            IConcurrentDataCacheInternal<TCacheData> dataCache)
+            IConcurrentDataCacheInternal<TCacheData> dataCache,
+            IReadOnlyList<IConcurrentDependentCacheCreatedListener<TCacheData>> cacheCreatedListeners)
         {
             Guard.ThrowIf.Argument.IsNull(cacheController, nameof(cacheController));
             Guard.ThrowIf.Argument.IsNull(dataCache, nameof(dataCache));
+            Guard.ThrowIf.Argument.IsNull(cacheCreatedListeners, nameof(cacheCreatedListeners));
 
             _cacheController = cacheController;
             _dataCache = dataCache;
@@ -37,8 +39,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.DescriptionRouterCach
             // handled even before routers are configured. The handler is implemented in another
             // part of this partial class.
             _dataCache.DataCacheEntryRequested += OnDataCacheEntryRequested;
-            // A controller that reads its own cache gets it here, once the cache exists.
-            (cacheController as IConcurrentDependentCacheCreatedListener<TCacheData>)?.OnCacheCreated(this);
+            // A controller that reads its own cache, and any other that reads this one, gets it here, once the cache exists.
+            foreach (var listener in cacheCreatedListeners) listener.OnCacheCreated(this);
         }
 
         /// <summary>

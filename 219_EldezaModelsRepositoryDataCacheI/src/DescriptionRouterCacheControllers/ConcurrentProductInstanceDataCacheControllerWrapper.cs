@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ProductInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.DataProvider;
@@ -18,7 +19,8 @@ internal sealed class ConcurrentProductInstanceDataCacheControllerWrapper<TRoute
 
     public ConcurrentProductInstanceDataCacheControllerWrapper(
         IConcurrentProductInstanceCacheController<TRouterData, TCacheData> cacheController,
-        IConcurrentDataCacheInternal<TCacheData> dataCache) : base(cacheController, dataCache)
+        IConcurrentDataCacheInternal<TCacheData> dataCache,
+        IReadOnlyList<IConcurrentDependentCacheCreatedListener<TCacheData>> cacheCreatedListeners) : base(cacheController, dataCache, cacheCreatedListeners)
     {
         Guard.ThrowIf.Argument.IsNull(cacheController);
         Guard.ThrowIf.Argument.IsNull(dataCache);

@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.DataProvider;
@@ -23,7 +24,8 @@ internal sealed class ConcurrentRepositoryDataCacheControllerWrapper<TRouterData
     public ConcurrentRepositoryDataCacheControllerWrapper(
         IConcurrentRepositoryCacheController<TRouterData, TCacheData> cacheController,
         IConcurrentDataCacheInternal<TCacheData> dataCache,
-        IConcurrentServerRepository serverRepository) : base(cacheController, dataCache)
+        IConcurrentServerRepository serverRepository,
+        IReadOnlyList<IConcurrentDependentCacheCreatedListener<TCacheData>> cacheCreatedListeners) : base(cacheController, dataCache, cacheCreatedListeners)
     {
         Guard.ThrowIf.Argument.IsNull(cacheController);
         Guard.ThrowIf.Argument.IsNull(dataCache);

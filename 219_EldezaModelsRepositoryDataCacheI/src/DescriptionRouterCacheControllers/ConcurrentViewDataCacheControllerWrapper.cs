@@ -1,3 +1,4 @@
+using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.ViewDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.DataProvider;
@@ -17,7 +18,8 @@ internal sealed class ConcurrentViewDataCacheControllerWrapper<TRouterData, TCac
 
     public ConcurrentViewDataCacheControllerWrapper(
         IConcurrentViewCacheController<TRouterData, TCacheData> cacheController,
-        IConcurrentDataCacheInternal<TCacheData> dataCache) : base(cacheController, dataCache)
+        IConcurrentDataCacheInternal<TCacheData> dataCache,
+        IReadOnlyList<IConcurrentDependentCacheCreatedListener<TCacheData>> cacheCreatedListeners) : base(cacheController, dataCache, cacheCreatedListeners)
     {
         Guard.ThrowIf.Argument.IsNull(cacheController);
         Guard.ThrowIf.Argument.IsNull(dataCache);
