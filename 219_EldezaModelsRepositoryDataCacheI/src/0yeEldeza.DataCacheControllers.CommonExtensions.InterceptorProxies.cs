@@ -5,8 +5,6 @@ using Eldeza.DataCacheControllers;
 using Eldeza.Interceptors;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.TableView.TableViews;
-using Eldeza.DataCacheControllers.CommonExtensions;
 using Prisarix.Common.Logging;
 
 namespace Eldeza.ModelsRepository.DataCache.Implementation;
