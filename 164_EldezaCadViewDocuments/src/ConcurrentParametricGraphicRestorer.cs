@@ -8,6 +8,8 @@ using Eldeza.LongOperationProgress;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ParametricModeling.DataDefinition;
 using Eldeza.ParametricModeling.PersistentCaches;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.ParametricModeling;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
@@ -181,7 +183,7 @@ internal sealed class ConcurrentParametricGraphicRestorer : IConcurrentParametri
             .Append();
 
         using var newIdCookie = newId.ToCookie();
-        return newIdCookie.Object.ObjectId;
+        return newIdCookie.Object.Id;
     }
 
     /// <summary>
@@ -194,10 +196,12 @@ internal sealed class ConcurrentParametricGraphicRestorer : IConcurrentParametri
         IReadOnlyDictionary<string, string> variables,
         ObjectId blockTableRecordId)
     {
+        var partBlockTableRecordId = blockTableRecordId;
+        var partData = default(ParametricModelingImportResult);
         var isRestore3DPartFromBytes = partsManipulator.Restore3DPartFromBytes(
             parametricGraphic.Data,
-            blockTableRecordId,
-            out var partData);
+            ref partBlockTableRecordId,
+            ref partData);
         Guard.ThrowIf.Postcondition.Failed(isRestore3DPartFromBytes, "Restore3DPartFromBytes is false");
 
         var partId = partData.PartId;

@@ -24,7 +24,7 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.ValueObjects.Common;
 
-public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRepresentation<IElementGraphicSymbolData>
+public sealed partial class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRepresentation<IElementGraphicSymbolData>
 {
     private const string BlockTableRecordHardPointerName = "GraphicSymbolId";
     private readonly IConcurrentGraphicSymbolPartsProvider _graphicSymbolPartsProvider;
@@ -75,7 +75,7 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
 
     public bool ResizeToFit => DataCacheSlice?.ResizeToFit ?? false;
 
-    public GraphicSymbolResizeMode ResizeMode => DataCacheSlice?.ResizeMode ?? GraphicSymbolResizeMode.FixedScale;
+    public GraphicSymbolResizeMode ResizeMode => DataCacheSlice?.ResizeMode ?? GraphicSymbolResizeMode.MatchObjectDimensions;
 
     /// <summary>
     /// Always succeeds. Before the matrices are first initialised it returns identity.
@@ -109,7 +109,7 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
         // Reuses an existing block record for the path when one is present, and creates one
         // otherwise. Layer settings are applied through the callback.
         _blockTableRecordId = _graphicSymbolPartsProvider.GetOrAddBlockTableRecord(
-            cadController, graphicSymbolPath, GetShowProjection(), Layer.GraphicSymbols, 
+            cadController, graphicSymbolPath, GetShowProjection(), Layer.GraphicSymbol, 
             _graphicSymbolSpecificLayerSettings.ApplyLayerSettings);
     }
 
@@ -173,7 +173,7 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
         var id = this.Id.AsUntyped();
 
         var generalGrip = new DefaultCustomGripData(
-            new InstanceGrip(id, 0, Transformation.Translation, GripMode.AllModes),
+            new InstanceGrip(id, 0, Transformation.Translation, GripMode.Translation),
             GraphicSymbolGripDataTraits.Instance);
 
         var subEntitiesGrips = GetSubEntitiesGrips(entityController.OpenCadObjectService, id);
@@ -206,10 +206,11 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
             // Centres the unscaled symbol on the origin before scaling, so the connection-point
             // transformation places its centre between the points. A symbol without geometry stays
             // untranslated.
-            if (graphicSymbolBoundBoxWithoutScaling != BoundingBox3D.None)
+            if (!graphicSymbolBoundBoxWithoutScaling.IsNone())
             {
+                var center = graphicSymbolBoundBoxWithoutScaling.Center();
                 productInstanceTransformation = TransformationMatrixStruct.Identity.WithTranslation(
-                    -graphicSymbolBoundBoxWithoutScaling.Center());
+                    new Position3D(-center.X, -center.Y, -center.Z));
             }
         }
         else
@@ -298,7 +299,7 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
     {
         // Keeps azimuth and inclination plus the translation, and replaces the third angle with
         // zero.
-        originalTransformation.Extract(out var azimuth, out var inclination, out _);
+        EulerAngles.Extract(originalTransformation, out var azimuth, out var inclination, out _);
 
         var translation = originalTransformation.Translation;
 
@@ -310,7 +311,7 @@ public sealed class ElementGraphicSymbolViewRepresentation : GraphicSymbolViewRe
     {
         // Without a bound instance there is no root transformation, so no connection points can be
         // placed.
-        if (DataCacheSlice is not {BoundInstanceData.Data: { } graphicSymbolBoundInstanceData })
+        if (DataCacheSlice?.BoundInstanceData.GetData() is not { } graphicSymbolBoundInstanceData)
         {
             return Array.Empty<ConnectionPointWithPosition>();
         }

@@ -64,7 +64,7 @@ namespace Eldeza.CadViewDocuments
 
         protected BoundingBox3D GraphicSymbolBoundBox { get; set; }
         
-        protected override Layer DefaultLayer => Layer.IndependentOnLayers;
+        protected override Layer DefaultLayer => Layer.GraphicSymbol;
 
         protected sealed override void InvalidateGraphicPartsImpl(GraphicController graphicController)
         {

@@ -7,6 +7,7 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
@@ -61,10 +62,11 @@ internal sealed class LinearVolumeGraphicViewRepresentation : SpaceFamilyViewRep
             data.InHeight,
             data.OutWidth,
             data.OutHeight,
-            data.GetActualLength());
-        // The identifier is passed by reference; profiles, sizes and actual length together select
-        // the mesh, so volumes that match in all of them can share one mesh.
-        var (mesh, originalBoundingBox) = _meshProvider.GetMesh(ref meshIdentifier);
+            TransformationMatrixStruct.Identity,
+            TransformationMatrixStruct.Identity.WithTranslation(new Position3D(Meter.Zero, Meter.Zero, data.GetActualLength().Meter)));
+        // The in profile lies at the volume's origin and the out profile the actual length along its Z axis; profiles,
+        // sizes and actual length together select the mesh, so volumes that match in all of them can share one mesh.
+        var (mesh, originalBoundingBox) = _meshProvider.GetMesh(in meshIdentifier);
 
         // The box is moved into the same transformation the mesh is drawn with, so the bounds
         // match what is drawn on screen.

@@ -45,10 +45,9 @@ internal sealed class ParametricGraphicBoundingBoxProvider : SpecificGraphicFami
         // a scale of 50 gives a factor of 0.02.
         var scale = 1.0 / viewDataEntry.GetDwgScaleOrDefault();
         var visualExtent = graphicController.PartsManipulator.GetGeomExtents(partId);
-        var box = visualExtent.ToBoundingBox(scale);
-        // The box is taken in the facade's local frame and is then moved into place by the facade
-        // transformation.
-        boundingBox = box.TransformBy(facade.Transformation);
+        // The box is taken in the graphic's instance frame (the graphic has no transformation of
+        // its own).
+        boundingBox = visualExtent.ToBoundingBox(scale);
         return true;
     }
 }

@@ -14,10 +14,9 @@ internal sealed class StaticGraphicBoundingBoxProvider : BoundingBoxProviderForD
         // A mesh is built from the facade's vertices and faces on each call, so nothing is cached
         // between calls.
         var graphicMesh = new Eldeza.Mesh.Mesh(facade.Vertices , facade.Faces);
-        // Only the part of the mesh kept by the facade's cutting parameters is boxed, and the
-        // result is then transformed into place.
-        var box = graphicMesh.BoundingBoxForCutMesh(facade.GetMeshCuttingParameters());
-        boundingBox = box.TransformBy(facade.Transformation);
+        // Only the part of the mesh kept by the facade's cutting parameters is boxed; the graphic
+        // lies in its instance's frame (it has no transformation of its own).
+        boundingBox = graphicMesh.BoundingBoxForCutMesh(facade.GetMeshCuttingParameters());
         return true;
     }
 }

@@ -11,10 +11,9 @@ internal sealed class StaticGraphicCompressibleBoundingBoxProvider : BoundingBox
     protected override bool TryGetBoundingBox(IStaticGraphicCompressible facade , out Prisarix.Common.ValueObjects.Common.BoundingBox3D boundingBox)
     {
         Guard.ThrowIf.Argument.IsNull(facade , nameof(facade));
-        // Boxes the already decompressed mesh, limited by the cutting parameters, and then applies
-        // the facade transformation.
-        var box = facade.CompressedMesh.Mesh.BoundingBoxForCutMesh(facade.GetMeshCuttingParameters());
-        boundingBox = box.TransformBy(facade.Transformation);
+        // Boxes the already decompressed mesh, limited by the cutting parameters, in its instance's
+        // frame (the graphic has no transformation of its own).
+        boundingBox = facade.CompressedMesh.Mesh.BoundingBoxForCutMesh(facade.GetMeshCuttingParameters());
         return true;
     }
 }

@@ -12,5 +12,15 @@ namespace Prisarix.CadInterop.Objects
         /// The id of the block table record that owns the entity.
         /// </summary>
         ObjectId BlockId();
+
+        /// <summary>
+        /// The points the entity offers for a snap mode; a plain database entity of the stand-in has no geometry, so none.
+        /// </summary>
+        CadPoint3D[] GetOsnapPoints(OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D worldToDisplayTransformation) => [];
+
+        /// <summary>
+        /// The entity's grip points; a plain database entity of the stand-in has no geometry, so none.
+        /// </summary>
+        CadPoint3D[] GetGripPoints() => [];
     }
 }

@@ -16,6 +16,12 @@ namespace Prisarix.CadInterop.ParametricModeling
             ArgumentNullException.ThrowIfNull(worldDraw);
         }
 
+        /// <summary>The first part a block holds; the stand-in holds no parts, so none (an empty id).</summary>
+        public Guid GetFirstMcPartIdInBlockTableRecord(ObjectId blockTableRecordId) => Guid.Empty;
+
+        /// <summary>The extents of a part's geometry; the stand-in's parts have no geometry, so a point at the origin.</summary>
+        public DbExtents GetGeomExtents(Guid partId) => DbExtents.Zero;
+
         /// <summary>The entity that holds the part; the stand-in holds no parts.</summary>
         public ObjectId GetPartEntityId(Guid partId) => ObjectId.Null;
 

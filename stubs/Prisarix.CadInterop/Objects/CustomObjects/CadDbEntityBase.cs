@@ -64,6 +64,11 @@ namespace Prisarix.CadInterop.Objects.CustomObjects
             SubGetOsnapPoints(CreateGraphicController(), osnapMode, gsSelectionMark, pickPoint, lastPoint, worldToDisplayTransformation);
 
         /// <summary>
+        /// The host's grip entry: the entity's grip points.
+        /// </summary>
+        public CadPoint3D[] GetGripPoints() => SubGetGripPoints(CreateGraphicController());
+
+        /// <summary>
         /// The host's grip entry: the custom grips the entity shows.
         /// </summary>
         public ICustomGripData[] GetCustomGripPoints(double viewUnitSize, int gripSize, CadVector3D viewDirection, int bitFlags) =>

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Prisarix.CadInterop.Objects.Primitives;
+using Eldeza.ModelsRepository.DataCache;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 164's representations of linear volumes and element graphic symbols, made by the project's representation factory
+/// and drawn into a view's drawing opened on the host.
+/// </summary>
+public sealed class ViewRepresentationsPartBTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_linear_volume_of_a_view_s_product_is_drawn_into_the_view_opened_on_the_host_as_its_blue_prism()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = AddViewedProduct(project, product => product.AddFamilyOrThrow<ILinearVolume>().EditableFacade()
+            .SetProperty(volume => volume.Length, Length.CreateOrThrow(Meter.FromMeter(2)))
+            .SetProperty(volume => volume.TargetLength, (Distance)Length.CreateOrThrow(Meter.FromMeter(2)))
+            .SetProperty(volume => volume.InWidth, Length.CreateOrThrow(Meter.FromMeter(0.5)))
+            .SetProperty(volume => volume.InHeight, Length.CreateOrThrow(Meter.FromMeter(0.5)))
+            .SetProperty(volume => volume.OutWidth, Length.CreateOrThrow(Meter.FromMeter(0.5)))
+            .SetProperty(volume => volume.OutHeight, Length.CreateOrThrow(Meter.FromMeter(0.5))));
+
+        var draw = DrawOpenedView(application, project, viewId);
+
+        var shell = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Shell");
+        Assert.Equal(new Color(0, 0, 255), shell.Color);
+        var span = (X: shell.Points.Max(p => p.X) - shell.Points.Min(p => p.X), Z: shell.Points.Max(p => p.Z) - shell.Points.Min(p => p.Z));
+        Assert.Equal(4, span.Z / span.X, 6);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// A product with a space view and what the arrangement adds; waits until the project's data lists the view.
+    /// </summary>
+    private static ViewId AddViewedProduct(IAsyncNestedLifetime project, Action<IProduct> arrange)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Room", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(product, "View1").Id;
+            arrange(product);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.TryGetData(out var data) &&
+            data.Views.Any(v => new ViewId(v.Id).Equals(viewId) && v.TryGetData(out _))), TimeSpan.FromSeconds(20)));
+        return viewId;
+    }
+
+    /// <summary>
+    /// Opens the view's drawing on the host, waits for the project to draw its one entity and world-draws it.
+    /// </summary>
+    private static RecordingWorldDraw DrawOpenedView(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId)
+    {
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        ObjectId[] ids = [];
+        for (var i = 0; i < 400 && ids.Length == 0; i++)
+        {
+            Thread.Sleep(50);
+            application.Host.ContextExecutor.RunPending();
+            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+            ids = modelSpace.Object.NewIterator().ToArray();
+        }
+
+        Assert.True(environment.OpenCadObjectService.TryOpen(Assert.Single(ids), OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        var draw = new RecordingWorldDraw();
+        using (entity.ToCookie())
+        {
+            entity.WorldDraw(draw);
+        }
+
+        return draw;
+    }
+}
