@@ -1,12 +1,19 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
+using Eldeza.CachelessDataCacheEntryBuilding;
+using Eldeza.CachelessDataCacheEntryBuilding.FamiliesGraphicDataCreating;
 using Eldeza.CadViewDocuments;
+using Eldeza.CadViewDocuments.Stamps;
+using Eldeza.CadViewEntities.EntityTraitsConverters;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.CadViewEntities;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -54,6 +61,41 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
         Assert.Equal(4, span.Z / span.X, 6);
     }
 
+    [Fact]
+    public async Task A_linear_volume_nested_in_an_instance_that_holds_an_instance_with_graphic_is_hidden_and_unbounded()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            access.NewProduct().AddFamilyOrThrow<ILinearVolume>();
+            access.NewProduct().AddFamilyOrThrow<IStaticGraphic>();
+        }, TransactionDescription.AddingProduct));
+        using var read = repository.ReadConnection();
+        var products = read.GetProducts().Select(p => (IReadOnlyProductInstanceComposition)p).ToArray();
+        var creator = new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project);
+        var volume = creator.Create(products.Select(p => p.TryGetPredefinedFacade<ILinearVolume>(out var f) ? f : null).Single(f => f != null)!, read);
+        var graphic = creator.Create(products.Select(p => p.TryGetPredefinedFacade<IStaticGraphic>(out var f) ? f : null).Single(f => f != null)!, read);
+        var parent = Instance([Instance([], [graphic])], []);
+        var view = CachelessDataCacheEntry.FromData(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))),
+            DispatchProxy.Create<ISpaceDwgViewData, ViewDocumentModelDrawingTests.Defaults>());
+        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
+            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
+            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
+
+        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateNestedViewRepresentation(view, volume, parent, context,
+            out var representation));
+        var space = Assert.IsAssignableFrom<LinearVolumeGraphicViewRepresentation>(representation);
+        space.InvalidateGraphicParts(default);
+        var host = new RecordingWorldDraw();
+        space.DrawViewRepresentation(new GiWorldDraw(host, new GiWorldGeometry(host, new Prisarix.Common.InternationalSystemOfUnits.PositiveScalar(1000)), DummyLineTypeToObjectIdConverter.Instance),
+            default, GripOffsetsProvider<ICustomGripData>.Empty, EntityDrawContext.DwgExport());
+
+        Assert.Empty(host.Primitives);
+        Assert.True(space.GetBoundBox().IsNone());
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -61,6 +103,19 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
+
+    /// <summary>
+    /// A product instance's data holding the nested instances and drawable families, as 199's controller makes it.
+    /// </summary>
+    private static IDataCacheEntry<IProductInstanceData> Instance(IReadOnlyList<IDataCacheEntry<IProductInstanceData>> nested,
+        IReadOnlyList<IDataCacheEntry<IDrawableFamilyData>> families)
+    {
+        var id = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        return CachelessDataCacheEntry.FromData(id, (IProductInstanceData)new ProductInstanceData(CachelessDataCacheEntry.Empty<ISpaceGraphicModel>(id),
+            nested, CachelessDataCacheEntry.Empty<IProductInstanceVisibilityData>(id), families, [], [], null, null));
+    }
+
+    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
     /// <summary>
     /// A product with a space view and what the arrangement adds; waits until the project's data lists the view.
