@@ -1,6 +1,7 @@
 #nullable enable
 
 using Eldeza.CadViewEntities;
+using Eldeza.Geometry;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
 
@@ -42,6 +43,19 @@ namespace Eldeza.CadViewDocuments
 			// Vertex grips get default grip data; the vertex index and top flag do not affect the
 			// result.
 			return new DefaultCustomGripData(_grip);
+		}
+
+		/// <summary>
+		/// Visits a clip edge grip and returns custom grip data drawn along the edge's direction in
+		/// world coordinates.
+		/// </summary>
+		/// <returns>Newly created grip custom data.</returns>
+		public ICustomGripData VisitEdge(int firstVertexIndex, int lastVertexIndex, bool isTop)
+		{
+			// Top and bottom edges run parallel, so the direction is taken from the contour itself.
+			var first = _localToWorld.Transform(_contour[firstVertexIndex]);
+			var last = _localToWorld.Transform(_contour[lastVertexIndex]);
+			return new ClipEdgeCustomGripData(_grip, (last - first).ToVector3());
 		}
 
 		/// <summary>

@@ -14,6 +14,11 @@ using Prisarix.Common.ValueObjects.Common;
 using System;
 
 using Vector4 = System.Numerics.Vector4;
+using ICustomGripData = Eldeza.CadViewEntities.ICustomGripData;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiViewportGeometry = Eldeza.CadViewEntities.IGiViewportGeometry;
+using GiSubEntityTraitsCookie = Eldeza.CadViewEntities.GiSubEntityTraitsCookie;
 
 namespace Eldeza.CadViewDocuments
 {
@@ -84,7 +89,7 @@ namespace Eldeza.CadViewDocuments
 
 			using (GiSubEntityTraitsCookie subEntityTraitsCookie = giViewportDraw.SubEntityTraits().NewTraits())
 			{
-				subEntityTraitsCookie.SetFillType(FillType.Enable);
+				subEntityTraitsCookie.SetFillType(FillType.Always);
 				subEntityTraitsCookie.SetColor(GripDataTraits.ShellColor);
 				// Two triangles, 0-1-2 and 0-2-3, fill the quad.
 				viewportGeometry.Shell(
@@ -101,7 +106,7 @@ namespace Eldeza.CadViewDocuments
 			}
 			using (GiSubEntityTraitsCookie subEntityTraitsCookie = giViewportDraw.SubEntityTraits().NewTraits())
 			{
-				subEntityTraitsCookie.SetFillType(FillType.Disable);
+				subEntityTraitsCookie.SetFillType(FillType.Never);
 				subEntityTraitsCookie.SetLineWeight(GripDataTraits.LineWeight);
 				subEntityTraitsCookie.SetColor(GripDataTraits.EdgeColor);
 				// Repeating basePoint closes the outline.
@@ -125,7 +130,7 @@ namespace Eldeza.CadViewDocuments
 
 		private Vector3 GetAxisInViewPlane(in TransformationMatrixStruct viewPlaneToWorld)
 		{
-			Vector3 edgeDirectionNormalized = _edgeDirection.NormalizeIfNotZero();
+			Vector3 edgeDirectionNormalized = Vector3GeometryExtensions.NormalizeIfNotZero(in _edgeDirection);
 			double xComponent = edgeDirectionNormalized.DotProduct(viewPlaneToWorld.XAxis());
 			double yComponent = edgeDirectionNormalized.DotProduct(viewPlaneToWorld.YAxis());
 			double modulus = Math.Sqrt(xComponent * xComponent + yComponent * yComponent);

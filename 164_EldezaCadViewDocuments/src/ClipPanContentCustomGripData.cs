@@ -6,6 +6,12 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using System;
+using ICustomGripData = Eldeza.CadViewEntities.ICustomGripData;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiViewportDraw = Eldeza.CadViewEntities.IGiViewportDraw;
+using IGiViewportGeometry = Eldeza.CadViewEntities.IGiViewportGeometry;
+using IGiViewport = Eldeza.CadViewEntities.IGiViewport;
+using GiSubEntityTraitsCookie = Eldeza.CadViewEntities.GiSubEntityTraitsCookie;
 
 namespace Eldeza.CadViewDocuments;
 
@@ -22,7 +28,7 @@ public sealed class ClipPanContentCustomGripData : CustomGripDataBase
 	private static readonly IGripDataTraits GripDataTraits = DefaultCustomGripDataTraits.Instance;
 
 	public ClipPanContentCustomGripData(InstanceGrip grip)
-		: base(grip, recordDependencies: true)
+		: base(grip, isViewportSpecificGraphics: true)
 	{
 		Guard.ThrowIf.Argument.IsNull(grip, "grip");
 	}
@@ -45,17 +51,16 @@ public sealed class ClipPanContentCustomGripData : CustomGripDataBase
 		Guard.ThrowIf.Argument.IsNull(giViewportDraw, "giViewportDraw");
 		IGiViewportGeometry giViewportGeometry = giViewportDraw.ViewportGeometry();
 		IGiViewport giViewport = giViewportDraw.Viewport();
-		ref readonly Prisarix.Common.ValueObjects.Common.TransformationMatrixStruct identity = ref Prisarix.Common.ValueObjects.Common.TransformationMatrixStruct.Identity;
-		Prisarix.Common.ValueObjects.Common.TransformationMatrixStruct transformationMatrixStruct = Prisarix.Common.ValueObjects.Common.TransformationMatrixStructExtensions.WithTranslation(in identity, base.GripPoint);
-		using PushModelTransformationCookie outerTransform = GiGeometryExtensions.UsingModelTransform(giViewportGeometry, transformationMatrixStruct);
-		using PushModelTransformationCookie pushModelTransformationCookie = GiGeometryExtensions.UsingModelTransform(giViewportGeometry, giViewport.ViewDirection());
+		Prisarix.Common.ValueObjects.Common.TransformationMatrixStruct transformationMatrixStruct = Prisarix.Common.ValueObjects.Common.TransformationMatrixStruct.Identity.WithTranslation(base.GripPoint);
+		using PushModelTransformationCookie outerTransform = giViewportGeometry.UsingModelTransform(in transformationMatrixStruct);
+		using PushModelTransformationCookie pushModelTransformationCookie = giViewportGeometry.UsingModelTransform(giViewport.ViewDirection());
 		// Sizes are in pixels converted to meters, so the cross keeps its on-screen size at any
 		// zoom; e.g. at 0.01 m per pixel, halfWidth is 0.18 m and halfHeight 0.035 m.
 		Meter halfWidth = CrossGripSize * metersInPixel / 2d;
 		Meter halfHeight = CrossBarThickness * metersInPixel / 2d;
 		using (GiSubEntityTraitsCookie giSubEntityTraitsCookie = giViewportDraw.SubEntityTraits().NewTraits())
 		{
-			giSubEntityTraitsCookie.SetFillType(FillType.FillAlways);
+			giSubEntityTraitsCookie.SetFillType(FillType.Always);
 			giSubEntityTraitsCookie.SetColor(GripDataTraits.ShellColor);
 			DrawBar(giViewportGeometry, halfWidth, halfHeight);
 			// The same bar with its half-extents swapped gives the vertical arm, so the two bars
@@ -63,7 +68,7 @@ public sealed class ClipPanContentCustomGripData : CustomGripDataBase
 			DrawBar(giViewportGeometry, halfHeight, halfWidth);
 		}
 		using GiSubEntityTraitsCookie giSubEntityTraitsCookie2 = giViewportDraw.SubEntityTraits().NewTraits();
-		giSubEntityTraitsCookie2.SetFillType(FillType.Unset);
+		giSubEntityTraitsCookie2.SetFillType(FillType.Never);
 		giSubEntityTraitsCookie2.SetLineWeight(GripDataTraits.LineWeight);
 		giSubEntityTraitsCookie2.SetColor(GripDataTraits.EdgeColor);
 		DrawSilhouette(giViewportGeometry, halfWidth, halfHeight);

@@ -8,7 +8,7 @@ namespace Eldeza.CadViewDocuments;
 // Stores the bottom contour and the height measured along world +Z;
 // the top polygon is reconstructed by lifting each bottom vertex by the same height,
 // so the two faces stay parallel.
-readonly struct ViewClipReferenceOutline
+readonly partial struct ViewClipReferenceOutline
 {
     private readonly ConstantList<Position3D> _contour;   // bottom ring.
     private readonly Length _height;                      // height along world +Z.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading;
@@ -7,7 +8,6 @@ using Eldeza.CadViewEntities;
 using Eldeza.Editor.Basic.Events.Erasing;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
-using Eldeza.ModelsRepository.BasicData.ViewReferences.CyclicDependencies;
 using Eldeza.ModelsRepository.BasicData.Resources;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -24,6 +24,9 @@ using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using DrawableAttributes = Prisarix.CadInterop.Objects.CustomObjects.DrawableAttributes;
+using GraphicController = Eldeza.CadViewEntities.GraphicController;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
 namespace Eldeza.CadViewDocuments
 {
@@ -186,7 +189,7 @@ namespace Eldeza.CadViewDocuments
             // The snapshot is always marked as a preview and drawn as not a real object. The
             // contour is therefore validated as a preview and the content is not clipped while
             // dragging.
-            var snapshot = new ViewClipReferenceDrawSnapshot(contour, state.Height, state.ContentTransformation, ViewReferenceLabelPlacement.TryCreate(contour, state.Height), isEditPreview: true);
+            var snapshot = new ViewClipReferenceDrawSnapshot(contour, state.Height, state.ContentTransformation, ViewReferenceLabelPlacement.TryCreate(contour, state.Height), IsEditPreview: true);
             var drawer = NewDrawer();
             drawer.Draw(worldDraw, entityController, state, snapshot, isNotRealObject: true);
         }
@@ -199,13 +202,36 @@ namespace Eldeza.CadViewDocuments
             // With no grip being dragged, the snapshot is the saved data as is and is not marked
             // as a preview.
             if (gripOffsetsProvider.IsEmpty())
-                return new ViewClipReferenceDrawSnapshot(state.BaseContour, state.Height, state.ContentTransformation, state.LabelPlacement, isEditPreview: false);
+                return new ViewClipReferenceDrawSnapshot(state.BaseContour, state.Height, state.ContentTransformation, state.LabelPlacement, IsEditPreview: false);
 
             // Only the first grip offset is applied. Any further dragged grips are ignored for the
             // preview.
             var (grip, offset) = gripOffsetsProvider.First(geometry.GetWorldToModelTransform());
             var preview = ClipGripEdit.Apply(state.BaseContour, state.Height, state.ContentTransformation, grip.Index, offset);
-            return new ViewClipReferenceDrawSnapshot(preview.Contour, preview.Height, preview.ContentTransformation, ViewReferenceLabelPlacement.TryCreate(preview.Contour, preview.Height), isEditPreview: true);
+            return new ViewClipReferenceDrawSnapshot(preview.Contour, preview.Height, preview.ContentTransformation, ViewReferenceLabelPlacement.TryCreate(preview.Contour, preview.Height), IsEditPreview: true);
+        }
+
+        /// <summary>
+        /// One grip per grip position of the saved clip zone (vertices, edges, the pan grip), in world
+        /// coordinates; none while no state is built or the contour is empty.
+        /// </summary>
+        protected override IEnumerable<ICustomGripData> GetCustomGripPoints(EntityController entityController, in TransformationMatrixStruct ownerTransformation)
+        {
+            var data = DataCacheSlice;
+            var state = _state;
+            if (data == null || state == null || state.BaseContour.Count == 0)
+                return Array.Empty<ICustomGripData>();
+
+            var localToWorld = state.Transformation;
+            var result = new List<ICustomGripData>();
+            foreach (var grip in GetServerSideGrips(data, localToWorld))
+            {
+                var visitor = new ClipCustomGripDataVisitor(grip, state.BaseContour, in localToWorld);
+                if (ClipGripEdit.TryVisit<ClipCustomGripDataVisitor, ICustomGripData>(grip.Index, state.BaseContour.Count, visitor, out var gripData))
+                    result.Add(gripData);
+            }
+
+            return result;
         }
 
         private ViewClipReferenceDrawer NewDrawer() => new(_clipSourceBlockProvider, _labels);
@@ -257,7 +283,7 @@ namespace Eldeza.CadViewDocuments
             var bounds2D = ClipContourGeometry.GetContourBounds(state.BaseContour);
             var bottomZ = ClipContourGeometry.GetBottomZ(state.BaseContour);
 
-            var max = new Position3D(bounds2D.Max.X, bounds2D.Max.Y, bottomZ + state.Height);
+            var max = new Position3D(bounds2D.Max.X, bounds2D.Max.Y, bottomZ + state.Height.Meter);
             var min = new Position3D(bounds2D.Min.X, bounds2D.Min.Y, bottomZ);
 
             // The constructor takes max first and then min.
@@ -312,7 +338,7 @@ namespace Eldeza.CadViewDocuments
                 ClipContourValidationError contourValidationError = default;
                 // Only preview contours are validated here. The saved contour's validity was
                 // computed once at rebuild and is checked next.
-                if (snapshot.IsEditPreview && ClipContourGeometry.TryGetContourValidationError(snapshot.Contour, ref contourValidationError))
+                if (snapshot.IsEditPreview && ClipContourGeometry.TryGetContourValidationError(snapshot.Contour, out contourValidationError))
                 {
                     DrawInvalidPreview(worldDraw, in snapshot, contourValidationError);
                     return;
@@ -404,7 +430,7 @@ namespace Eldeza.CadViewDocuments
                 // The source view's 3D content is clipped to the footprint prism except during a grip-drag preview.
                 using var _ = isEditPreview
                     ? null
-                    : geometry.PushPrismClipBoundaryScoped(snapshot.Contour, bottomZ, bottomZ + snapshot.Height);
+                    : geometry.PushPrismClipBoundaryScoped(snapshot.Contour, bottomZ, bottomZ + snapshot.Height.Meter);
 
                 return content.TryDraw(worldDraw, entityController, snapshot.ContentTransformation);
             }

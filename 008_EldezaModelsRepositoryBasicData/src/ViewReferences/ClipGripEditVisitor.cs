@@ -54,7 +54,7 @@ internal readonly partial struct ClipGripEditVisitor : IClipGripVisitor<ClipGrip
         // Raising the bottom shrinks the height by the same amount, clamped at Length.MinValue.
         // For example, a height of 3 m with shift.Z of 1 m gives 2 m.
         Length minimumHeight = Length.CreateOrThrow(Meter.Max(
-            _height - _shift.Z, Length.MinValue.Meter));
+            _height.Meter - _shift.Z, Length.MinValue.Meter));
         // The vertex lift is taken from the clamped height rather than from shift.Z, so the top
         // plane stays at its old elevation even when clamping occurs.
         ConstantList<Position3D> gripVertices = ShiftGripVertices(
@@ -75,7 +75,7 @@ internal readonly partial struct ClipGripEditVisitor : IClipGripVisitor<ClipGrip
     {
         Meter deltaZ = Meter.Zero;
         Length height = Length.CreateOrThrow(Meter.Max(
-            _height + _shift.Z, Length.MinValue.Meter));
+            _height.Meter + _shift.Z, Length.MinValue.Meter));
         ConstantList<Position3D> gripVertices = ShiftGripVertices(
             firstVertexIndex,
             lastVertexIndex,

@@ -38,6 +38,6 @@ internal readonly partial struct ClipGripPositionVisitor : IClipGripVisitor<Posi
     /// </summary>
     private Position3D GetPositionOnPlane(Position3D bottomPosition, bool isTop) =>
         isTop
-            ? new Position3D(bottomPosition.X, bottomPosition.Y, bottomPosition.Z + _height)
+            ? new Position3D(bottomPosition.X, bottomPosition.Y, bottomPosition.Z + _height.Meter)
             : bottomPosition;
 }

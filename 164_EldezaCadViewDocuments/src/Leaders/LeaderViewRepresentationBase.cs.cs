@@ -18,6 +18,7 @@ using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Math = System.Math;
+using AttachmentPoint = Prisarix.CadInterop.Objects.Primitives.MText.AttachmentPoint;
 using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 
@@ -91,7 +92,7 @@ public abstract partial class LeaderViewRepresentationBase<T> :
         }
 
         var boundInstanceId = DataCacheSlice.Facade.IdOfBoundProductInstance;
-        if (!boundInstanceId.IsEmpty())
+        if (boundInstanceId != ProductInstanceId.Empty)
         {
             return BoundProductInstanceId.Valid(boundInstanceId);
         }
@@ -160,7 +161,7 @@ public abstract partial class LeaderViewRepresentationBase<T> :
         }
     }
 
-    protected override Layer DefaultLayer => Layer.Levels;
+    protected override Layer DefaultLayer => Layer.Leader;
 
     private TransformationMatrixStruct GetCameraRotation()
     {
@@ -221,9 +222,9 @@ public abstract partial class LeaderViewRepresentationBase<T> :
         // Five points so the polyline returns to its start and draws the fourth side of the frame.
         Span<Position3D> points = stackalloc Position3D[5]
         { // данные обязаны обходиться по каемочке рамки
-          framePoints.BottomLeft.ToPosition3D(), framePoints.BottomRight.ToPosition3D(), framePoints.TopRight.ToPosition3D(), framePoints.TopLeft.ToPosition3D(),
+          framePoints.BottomLeft.ToPosition3D(Meter.Zero), framePoints.BottomRight.ToPosition3D(Meter.Zero), framePoints.TopRight.ToPosition3D(Meter.Zero), framePoints.TopLeft.ToPosition3D(Meter.Zero),
           // полилиния обязует закрываться
-          framePoints.BottomLeft.ToPosition3D(),
+          framePoints.BottomLeft.ToPosition3D(Meter.Zero),
         };
 
         geometry.Polyline(points, Vector3.ZAxis);
@@ -236,10 +237,10 @@ public abstract partial class LeaderViewRepresentationBase<T> :
         // frame.
         var frameHeight = framePoints.TopLeft.Y - framePoints.BottomLeft.Y;
         var frameWidth = framePoints.BottomRight.X - framePoints.BottomLeft.X;
-        return CreateTextWipeoutData(frameWidth, frameHeight, MText.AttachmentPoint.MiddleRight);
+        return CreateTextWipeoutData(frameWidth, frameHeight, AttachmentPoint.MiddleRight);
     }
 
-    protected MTextData CreateTextWipeoutData(IMText mText, MText.AttachmentPoint attachmentPoint)
+    protected MTextData CreateTextWipeoutData(IMText mText, AttachmentPoint attachmentPoint)
     {
         Guard.ThrowIf.Argument.IsNull(mText, nameof(mText));
         var textHeight = mText.ActualHeight();
@@ -250,7 +251,7 @@ public abstract partial class LeaderViewRepresentationBase<T> :
     /// <param name="actualHeight">высота текста в МКС</param>
     /// <param name="actualWidth">КОРРЕКТНАЯ ширина текста в МКС</param>
     /// <param name="attachmentPoint">точка привязки внутри MText</param>
-    private MTextData CreateTextWipeoutData(Meter actualWidth, Meter actualHeight, MText.AttachmentPoint attachmentPoint)
+    private MTextData CreateTextWipeoutData(Meter actualWidth, Meter actualHeight, AttachmentPoint attachmentPoint)
     {
         var family = GetFamilyOrThrow();
         var textPoint = Position3D.Zero;
@@ -270,9 +271,9 @@ public abstract partial class LeaderViewRepresentationBase<T> :
     {
         Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
         // The mask is drawn only for the frame wipeout mode and only when a mask was created.
-        if (GetFamilyOrThrow().HideBackground == Wipeout.WithFrame && frameWipeout is not null)
+        if (GetFamilyOrThrow().HideBackground == Wipeout.WholeLeader && frameWipeout is not null)
         {
-            var transformation = TransformationMatrixStruct.Identity.WithTranslation(textPoint.ToPosition3D());
+            var transformation = TransformationMatrixStruct.Identity.WithTranslation(textPoint.ToPosition3D(Meter.Zero));
             // The model transform applies only inside this using scope, so later geometry is not
             // shifted by the text point.
             using var _ = worldDraw.Geometry().UsingModelTransform(transformation);

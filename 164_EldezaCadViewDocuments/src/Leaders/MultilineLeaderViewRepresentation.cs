@@ -8,13 +8,16 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using static Prisarix.CadInterop.Objects.Primitives.MText;
+using Prisarix.CadInterop.Objects.Primitives.MText;
 
 using Eldeza.CommonValueObjects;
 
 using Prisarix.Common.Extensions;
 using Prisarix.Common.Logging;
 using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
+using MTextCreator = Eldeza.CadViewEntities.MTextCreator;
+using MTextData = Eldeza.CadViewEntities.MTextData;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments.Leaders
@@ -23,7 +26,7 @@ namespace Eldeza.CadViewDocuments.Leaders
     /// Draws a multiline leader as one text cell per line stacked above a dividing line, with an
     /// optional frame, extension line and background wipeout.
     /// </summary>
-    internal sealed class MultilineLeaderViewRepresentation :
+    internal sealed partial class MultilineLeaderViewRepresentation :
         LeaderViewRepresentationBase<IMultilineLeader>
     {
         /// <summary>
@@ -68,8 +71,8 @@ namespace Eldeza.CadViewDocuments.Leaders
             // attaches at the right middle, and one on the right at the left middle.
             AttachmentPoint attachmentPoint = leader.DisplayMode switch
             {
-                LeaderDisplayMode.Left => AttachmentPoint.RightMiddle,
-                LeaderDisplayMode.Right => AttachmentPoint.LeftMiddle,
+                LeaderDisplayMode.Left => AttachmentPoint.MiddleRight,
+                LeaderDisplayMode.Right => AttachmentPoint.MiddleLeft,
                 _ => throw new ArgumentOutOfRangeException(
                     nameof(leader.DisplayMode), leader.DisplayMode, null)
             };
@@ -79,10 +82,10 @@ namespace Eldeza.CadViewDocuments.Leaders
             var hideBackground = leader.HideBackground;
             switch (hideBackground)
             {
-                case Wipeout.Text:
+                case Wipeout.TextOnly:
                     _mTextWipeouts = TryCreateMTextWipeouts(mTextFactory, attachmentPoint);
                     break;
-                case Wipeout.Frame:
+                case Wipeout.WholeLeader:
                     _frameWipeout = TryCreateFrameWipeout(mTextFactory, leader);
                     break;
                 case Wipeout.None:
@@ -105,7 +108,7 @@ namespace Eldeza.CadViewDocuments.Leaders
 
             // With text wipeouts, the bounds are measured from the wipeout objects rather than the
             // plain texts.
-            var hideLine = leader.HideBackground == Wipeout.Text;
+            var hideLine = leader.HideBackground == Wipeout.TextOnly;
 
             LeaderElementBoundingPoints dividingLinePoints = CalculateDividingLine(leaderPosition);
 
@@ -126,15 +129,15 @@ namespace Eldeza.CadViewDocuments.Leaders
             {
                 // The + merges the extension line end point into the box so that it encloses the
                 // extension line.
-                textPoints += new LeaderElementBoundingPoints(extensionLinePosition);
+                textPoints += new LeaderElementBoundingPoints(new[] { extensionLinePosition });
             }
 
             var boundingBoxBuilder = new BoundingBox3D.Builder();
 
-            boundingBoxBuilder.AddPoint(textPoints.BottomLeft.ToPosition3D());
-            boundingBoxBuilder.AddPoint(textPoints.BottomRight.ToPosition3D());
-            boundingBoxBuilder.AddPoint(textPoints.TopLeft.ToPosition3D());
-            boundingBoxBuilder.AddPoint(textPoints.TopRight.ToPosition3D());
+            boundingBoxBuilder.AddPoints(new[] { textPoints.BottomLeft.ToPosition3D(Meter.Zero) });
+            boundingBoxBuilder.AddPoints(new[] { textPoints.BottomRight.ToPosition3D(Meter.Zero) });
+            boundingBoxBuilder.AddPoints(new[] { textPoints.TopLeft.ToPosition3D(Meter.Zero) });
+            boundingBoxBuilder.AddPoints(new[] { textPoints.TopRight.ToPosition3D(Meter.Zero) });
 
             return boundingBoxBuilder.Build();
         }
@@ -167,8 +170,8 @@ namespace Eldeza.CadViewDocuments.Leaders
 
         private static void DrawDividingLine(IGiGeometry geometry, LeaderElementBoundingPoints dividingLinePoints)
         {
-            geometry.Line(dividingLinePoints.BottomLeft.ToPosition3D(),
-                dividingLinePoints.BottomRight.ToPosition3D(),
+            geometry.Line(dividingLinePoints.BottomLeft.ToPosition3D(Meter.Zero),
+                dividingLinePoints.BottomRight.ToPosition3D(Meter.Zero),
                 Prisarix.Common.ValueObjects.Common.Vector3.ZAxis);
         }
 
@@ -179,21 +182,20 @@ namespace Eldeza.CadViewDocuments.Leaders
         /// </summary>
         private LeaderElementBoundingPoints CalculateDividingLine(Position2D position)
         {
-            // Starting from the minimum distance means Max always yields a real text width
-            // whenever any text is non-null.
-            var maxLength = Prisarix.Common.ValueObjects.Common.Distance.MinValue;
+            // A width is never negative, so starting from zero Max yields the widest text.
+            var maxLength = Meter.Zero;
             foreach (IMText mText in _mTexts)
             {
                 if (mText != null)
                 {
-                    maxLength = Prisarix.Common.ValueObjects.Common.Distance.Max(maxLength, mText.ActualWidth());
+                    maxLength = Meter.Max(maxLength, mText.ActualWidth().Meter);
                 }
             }
 
             Meter width = maxLength + GetScaledIndent() * 2;
             var bottomLeftPoint = new Position2D(position.X - width / 2, position.Y);
             var bottomRightPoint = new Position2D(position.X + width / 2, position.Y);
-            return new LeaderElementBoundingPoints(bottomLeftPoint, bottomRightPoint);
+            return new LeaderElementBoundingPoints(new[] { bottomLeftPoint, bottomRightPoint });
         }
 
         /// <summary>

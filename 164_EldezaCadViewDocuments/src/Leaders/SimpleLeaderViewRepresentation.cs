@@ -14,7 +14,6 @@ using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 using AttachmentPoint = Prisarix.CadInterop.Objects.Primitives.MText.AttachmentPoint;
-using Exceptions = Eldeza.ModelsRepository.Exceptions.Exceptions;
 using Position2D = Prisarix.Common.ValueObjects.Common.Position2D;
 using Position3D = Prisarix.Common.ValueObjects.Common.Position3D;
 using IGiGeometry = Eldeza.CadViewEntities.IGiGeometry;
@@ -72,10 +71,10 @@ public sealed partial class SimpleLeaderViewRepresentation :
     // ReSharper disable once SwitchStatementMissingSomeEnumCasesNoDefault
     switch (simpleLeader.HideBackground)
     {
-      case Wipeout.Wipeout:
+      case Wipeout.TextOnly:
         SetTextWipeouts(mTextCreator);
         break;
-      case Wipeout.Frame:
+      case Wipeout.WholeLeader:
         SetFrameWipeout(mTextCreator,
                         simpleLeader);
         break;
@@ -93,7 +92,7 @@ public sealed partial class SimpleLeaderViewRepresentation :
   {
     var simpleLeader = GetFamilyOrThrow();
     var position = simpleLeader.Position;
-    var hideBackground = simpleLeader.HideBackground == Wipeout.Wipeout;
+    var hideBackground = simpleLeader.HideBackground == Wipeout.TextOnly;
     var dividingLineElementPoints = CalculateDividingLine(position);
 
     // The wipeout text is measured in place of the plain text when one exists, so the bounding box
@@ -148,14 +147,14 @@ public sealed partial class SimpleLeaderViewRepresentation :
     }
 
     var bbox3DBuilder = new BoundingBox3D.Builder();
-    bbox3DBuilder.AddPoint(totalPoints.BottomLeft
-                                      .ToPosition3D());
-    bbox3DBuilder.AddPoint(totalPoints.BottomRight
-                                      .ToPosition3D());
-    bbox3DBuilder.AddPoint(totalPoints.TopLeft
-                                      .ToPosition3D());
-    bbox3DBuilder.AddPoint(totalPoints.TopRight
-                                      .ToPosition3D());
+    bbox3DBuilder.AddPoints(new[] { totalPoints.BottomLeft
+                                      .ToPosition3D(Meter.Zero) });
+    bbox3DBuilder.AddPoints(new[] { totalPoints.BottomRight
+                                      .ToPosition3D(Meter.Zero) });
+    bbox3DBuilder.AddPoints(new[] { totalPoints.TopLeft
+                                      .ToPosition3D(Meter.Zero) });
+    bbox3DBuilder.AddPoints(new[] { totalPoints.TopRight
+                                      .ToPosition3D(Meter.Zero) });
     return bbox3DBuilder.Build();
   }
 
@@ -229,8 +228,8 @@ public sealed partial class SimpleLeaderViewRepresentation :
     Span<Position3D> dividingLinePoses =
        stackalloc Position3D[2]
        {
-         dividingLinePoints.BottomLeft.ToPosition3D(),
-         dividingLinePoints.BottomRight.ToPosition3D()
+         dividingLinePoints.BottomLeft.ToPosition3D(Meter.Zero),
+         dividingLinePoints.BottomRight.ToPosition3D(Meter.Zero)
        };
     geometry.Polyline(dividingLinePoses,
                       Vector3.ZAxis);
@@ -261,7 +260,7 @@ public sealed partial class SimpleLeaderViewRepresentation :
     // The wider of the two rows sets the line length. An empty or uncreated text counts as zero
     // width, so with no text the line is just twice the indent.
     Meter rowUnitsWidth =
-      Distance.Max(maxWidth, maxWidth1) + GetScaledIndent() * 2;
+      Meter.Max(maxWidth.Meter, maxWidth1.Meter) + GetScaledIndent() * 2;
 
     var bottomRightPoint = new Position2D(position.X + rowUnitsWidth / 2,
                                           position.Y);
@@ -339,7 +338,7 @@ public sealed partial class SimpleLeaderViewRepresentation :
       return;
     var worldGeometry = worldDraw.Geometry();
 
-    var transformationMatrix = new TransformationMatrix(textPoint.ToPosition3D(),
+    var transformationMatrix = new TransformationMatrix(textPoint.ToPosition3D(Meter.Zero),
                                                         Vector3.XAxis,
                                                         Vector3.YAxis,
                                                         Vector3.ZAxis);
@@ -347,7 +346,7 @@ public sealed partial class SimpleLeaderViewRepresentation :
     // returns.
     using var pushCookie = worldGeometry.UsingModelTransform(transformationMatrix);
     // Если фон скрыт и что-то нужно скрыть, рисуется фон
-    if (hideBackground == Wipeout.Wipeout && mTextWipeout != null)
+    if (hideBackground == Wipeout.TextOnly && mTextWipeout != null)
     {
       worldDraw.DrawMText(mTextWipeout);
     }
@@ -362,7 +361,7 @@ public sealed partial class SimpleLeaderViewRepresentation :
   {
     // The gap is how far the text's actual height exceeds one scaled line height. The box bottom
     // is raised by that gap and its top sits at full height above the text point.
-    var gap = mText.ActualHeight() - scaledTextHeight;
+    var gap = mText.ActualHeight().Meter - scaledTextHeight;
 
     return new LeaderElementBoundingPoints(
       new Position2D(textPoint.X, textPoint.Y + gap),
@@ -400,8 +399,8 @@ public sealed partial class SimpleLeaderViewRepresentation :
       extensionLineEdgePoint =
         simpleLeader.DisplayMode switch
         {
-          LeaderDisplayMode.LeaderOnLeft => totalPoints.BottomLeft,
-          LeaderDisplayMode.LeaderOnRight => totalPoints.BottomRight,
+          LeaderDisplayMode.Left => totalPoints.BottomLeft,
+          LeaderDisplayMode.Right => totalPoints.BottomRight,
           _ => throw new ArgumentOutOfRangeException(nameof(simpleLeader.DisplayMode),
                                                      simpleLeader.DisplayMode,
                                                      null)
@@ -412,8 +411,8 @@ public sealed partial class SimpleLeaderViewRepresentation :
       extensionLineEdgePoint =
         simpleLeader.DisplayMode switch
         {
-          LeaderDisplayMode.LeaderOnLeft => new Position2D(totalPoints.BottomLeft.X, leaderPoint.Y),
-          LeaderDisplayMode.LeaderOnRight => new Position2D(totalPoints.BottomRight.X, leaderPoint.Y),
+          LeaderDisplayMode.Left => new Position2D(totalPoints.BottomLeft.X, leaderPoint.Y),
+          LeaderDisplayMode.Right => new Position2D(totalPoints.BottomRight.X, leaderPoint.Y),
           _ => throw new ArgumentOutOfRangeException(nameof(simpleLeader.DisplayMode),
                                                      simpleLeader.DisplayMode,
                                                      null)

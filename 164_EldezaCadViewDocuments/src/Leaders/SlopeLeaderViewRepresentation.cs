@@ -11,6 +11,9 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using System;
+using MTextCreator = Eldeza.CadViewEntities.MTextCreator;
+using MTextData = Eldeza.CadViewEntities.MTextData;
+using Prisarix.Common.InternationalSystemOfUnits;
 
 namespace Eldeza.CadViewDocuments.Leaders;
 
@@ -18,7 +21,7 @@ namespace Eldeza.CadViewDocuments.Leaders;
 /// Draws a slope leader: the slope polyline, its text with an optional text or frame wipeout, the
 /// frame, and, when enabled, a dividing line plus extension line.
 /// </summary>
-internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBase<ISlopeLeader>
+internal sealed partial class SlopeLeaderViewRepresentation : LeaderViewRepresentationBase<ISlopeLeader>
 {
     private IMText? _mText;
     private IMText? _mTextWipeout;
@@ -44,8 +47,8 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         // display mode other than left or right throws.
         var attachmentPoint = leader.DisplayMode switch
         {
-            LeaderDisplayMode.LeftSide => AttachmentPoint.BottomLeft,
-            LeaderDisplayMode.RightSide => AttachmentPoint.BottomRight,
+            LeaderDisplayMode.Left => AttachmentPoint.BottomLeft,
+            LeaderDisplayMode.Right => AttachmentPoint.BottomRight,
             _ => throw new ArgumentOutOfRangeException(nameof(leader.DisplayMode), leader.DisplayMode, null)
         };
         var textData = new MTextData(leader.Text)
@@ -60,10 +63,10 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         // previous value, so readers check HideBackground before using a wipeout.
         switch (hideBackground)
         {
-            case Wipeout.Text:
+            case Wipeout.TextOnly:
                 _mTextWipeout = TryCreateTextWipeout(textCreator, attachmentPoint);
                 break;
-            case Wipeout.Frame:
+            case Wipeout.WholeLeader:
                 _frameWipeout = TryCreateFrameWipeout(leader, textCreator);
                 break;
             case Wipeout.None:
@@ -76,7 +79,7 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
     protected override BoundingBox3D GetBoundBoxImpl()
     {
         var leader = GetFamilyOrThrow();
-        var isTextWipeout = leader.HideBackground == Wipeout.Text;
+        var isTextWipeout = leader.HideBackground == Wipeout.TextOnly;
         (var elementBoundingPoints, _, _) = CalculateSlope(leader, leader.Position);
         // With a text wipeout the bounds are measured from the wipeout text, which can be larger
         // than the plain text, so the box covers the masked area.
@@ -90,10 +93,10 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
             leaderBoundingPoints += new LeaderElementBoundingPoints(new[] { leader.ExtensionLinePosition });
         }
         var builder = new BoundingBox3D.Builder();
-        builder.AddPoint(leaderBoundingPoints.BottomLeft.ToPosition3D());
-        builder.AddPoint(leaderBoundingPoints.BottomRight.ToPosition3D());
-        builder.AddPoint(leaderBoundingPoints.TopLeft.ToPosition3D());
-        builder.AddPoint(leaderBoundingPoints.TopRight.ToPosition3D());
+        builder.AddPoints(new[] { leaderBoundingPoints.BottomLeft.ToPosition3D(Meter.Zero) });
+        builder.AddPoints(new[] { leaderBoundingPoints.BottomRight.ToPosition3D(Meter.Zero) });
+        builder.AddPoints(new[] { leaderBoundingPoints.TopLeft.ToPosition3D(Meter.Zero) });
+        builder.AddPoints(new[] { leaderBoundingPoints.TopRight.ToPosition3D(Meter.Zero) });
         return builder.Build();
     }
 
@@ -129,9 +132,9 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         geometry.Polyline(
             stackalloc[]
             {
-                secondPoint.ToPosition3D(),
-                leaderPosition.ToPosition3D(),
-                topPoint.ToPosition3D()
+                secondPoint.ToPosition3D(Meter.Zero),
+                leaderPosition.ToPosition3D(Meter.Zero),
+                topPoint.ToPosition3D(Meter.Zero)
             },
             Vector3.ZAxis);
     }
@@ -146,13 +149,13 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         }
         var geometry = worldDraw.Geometry();
         using var _ = geometry.UsingModelTransform(new TransformationMatrix(
-            textPosition.ToPosition3D(),
+            textPosition.ToPosition3D(Meter.Zero),
             Vector3.XAxis,
             Vector3.YAxis,
             Vector3.ZAxis));
         // The wipeout is drawn before the text under the same transform so it masks the background
         // without covering the glyphs.
-        if (leader.HideBackground == Wipeout.Text && _mTextWipeout is not null)
+        if (leader.HideBackground == Wipeout.TextOnly && _mTextWipeout is not null)
         {
             worldDraw.DrawMText(_mTextWipeout);
         }
@@ -164,8 +167,8 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         geometry.Polyline(
             stackalloc[]
             {
-                dividingLinePoints.BottomLeft.ToPosition3D(),
-                dividingLinePoints.BottomRight.ToPosition3D()
+                dividingLinePoints.BottomLeft.ToPosition3D(Meter.Zero),
+                dividingLinePoints.BottomRight.ToPosition3D(Meter.Zero)
             },
             Vector3.ZAxis);
     }
@@ -178,8 +181,8 @@ internal sealed class SlopeLeaderViewRepresentation : LeaderViewRepresentationBa
         // attachment, so both switches must stay in step.
         var connectionPoint = leader.DisplayMode switch
         {
-            LeaderDisplayMode.LeftSide => leaderBoundingPoints.BottomLeft,
-            LeaderDisplayMode.RightSide => leaderBoundingPoints.BottomRight,
+            LeaderDisplayMode.Left => leaderBoundingPoints.BottomLeft,
+            LeaderDisplayMode.Right => leaderBoundingPoints.BottomRight,
             _ => throw new ArgumentOutOfRangeException(nameof(leader.DisplayMode), leader.DisplayMode, null)
         };
         DrawExtensionLineWithType(worldDraw, geometry, connectionPoint, extensionLinePoint);
