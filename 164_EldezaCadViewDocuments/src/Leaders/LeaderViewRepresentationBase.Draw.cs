@@ -5,6 +5,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Grips;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
@@ -70,7 +71,7 @@ public abstract partial class LeaderViewRepresentationBase<T>
 
     /// <summary>
     /// The extension line from the leader's edge to its end, marked at the end as the leader's
-    /// extension line type asks; the mark is one scaled text height long.
+    /// extension line type asks; the mark is as long as the view's leader arrows.
     /// </summary>
     protected void DrawExtensionLineWithType(IGiWorldDraw worldDraw, IGiGeometry geometry, Position2D edgePoint, Position2D endPoint)
     {
@@ -79,7 +80,18 @@ public abstract partial class LeaderViewRepresentationBase<T>
         var leader = GetFamilyOrThrow();
         geometry.Line(edgePoint.ToPosition3D(Meter.Zero), endPoint.ToPosition3D(Meter.Zero), Vector3.ZAxis);
 
-        Meter size = GetScaledTextHeight();
+        // The mark is as long as the view's leader arrows, in paper units scaled to the drawing.
+        if (!DwgViewDataEntry.TryGetData(out ISpaceDwgViewData? viewData))
+        {
+            return;
+        }
+
+        Meter size = viewData.GetLeaderArrowLength().Meter * (double)viewData.DocumentScale;
+        if (size <= Meter.Zero)
+        {
+            return;
+        }
+
         var ratioX = (endPoint.X - edgePoint.X) / size;
         var ratioY = (endPoint.Y - edgePoint.Y) / size;
         var norm = Math.Sqrt(ratioX * ratioX + ratioY * ratioY);
