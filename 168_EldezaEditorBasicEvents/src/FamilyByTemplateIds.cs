@@ -16,9 +16,9 @@ public readonly record struct FamilyByTemplateIds
         // Graphic symbols and leaders each accept either the view or the leader template kind.
         Guard.ThrowIf.Precondition.Failed(AreOfTemplateKinds(graphicSymbolIds, ViewOrLeaderTemplateKinds), $"Non templated graphic symbol id present");
         Guard.ThrowIf.Precondition.Failed(AreOfTemplateKinds(leaderIds, ViewOrLeaderTemplateKinds), $"Non templated leader id present");
-        // Stamp parts must carry the stamp kind; one wrong id anywhere in a list fails the whole
-        // constructor.
-        Guard.ThrowIf.Precondition.Failed(AreOfTemplateKinds(stampPartIds, FamilyByTemplateKind.Stamp), $"Not a stamp part id present");
+        // Stamp parts must be parts of a table placed in a stamp; one wrong id anywhere in a list
+        // fails the whole constructor.
+        Guard.ThrowIf.Precondition.Failed(stampPartIds.All(FamilyByTemplateIdProvider.IsFamilyByTableStampPart), $"Not a stamp part id present");
         GraphicSymbolIds = graphicSymbolIds;
         LeaderIds = leaderIds;
         StampPartIds = stampPartIds;
@@ -58,7 +58,7 @@ public readonly record struct FamilyByTemplateIds
     {
         foreach (var item in familyIds)
         {
-            if ((FamilyByTemplateIdProvider.GetTemplateKind(item) & allowedKinds) == FamilyByTemplateKind.None)
+            if ((FamilyByTemplateIdProvider.GetTemplateKind(item) & allowedKinds) == FamilyByTemplateKind.WithoutTemplate)
             {
                 return false;
             }
@@ -67,5 +67,5 @@ public readonly record struct FamilyByTemplateIds
         return true;
     }
 
-    const FamilyByTemplateKind ViewOrLeaderTemplateKinds = FamilyByTemplateKind.TemplateView | FamilyByTemplateKind.TemplateLeader;
+    const FamilyByTemplateKind ViewOrLeaderTemplateKinds = FamilyByTemplateKind.ByViewTemplate | FamilyByTemplateKind.ByLeaderTemplate;
 }

@@ -2299,5 +2299,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("FillProductPropertyFromIfcModelCommand", resourceCulture) ?? throw new System.NullReferenceException("Resource string FillProductPropertyFromIfcModelCommand is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Сброс свойств семейств по шаблону.
+        /// </summary>
+        public static string FamilyPropertiesByTemplateReset {
+            get {
+                return ResourceManager.GetString("FamilyPropertiesByTemplateReset", resourceCulture) ?? throw new System.NullReferenceException("Resource string FamilyPropertiesByTemplateReset is null");
+            }
+        }
     }
 }

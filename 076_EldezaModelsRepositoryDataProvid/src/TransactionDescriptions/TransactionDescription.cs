@@ -509,5 +509,11 @@ public enum TransactionDescription
     /// Update of the products of an imported IFC model from its file (154's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FillProductPropertyFromIfcModelCommand))]
-    FillProductPropertyFromIfcModelCommand = 210
+    FillProductPropertyFromIfcModelCommand = 210,
+
+    /// <summary>
+    /// Reset of families made by templates back to their templates (205's reset handlers).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.FamilyPropertiesByTemplateReset))]
+    FamilyPropertiesByTemplateReset = 211
 }

@@ -16,7 +16,7 @@ public sealed class ResetPositionForFamiliesByTemplateCommand : IResetFamiliesBy
 
     public string Name
     {
-        get { return Strings.ResetOptionPositionToTemplated; }
+        get { return Strings.ResetPositionToTemplated; }
     }
     
     public FamilyByTemplateIds FamiliesToReset { get; }

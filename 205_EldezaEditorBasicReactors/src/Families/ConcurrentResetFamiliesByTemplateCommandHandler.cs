@@ -45,13 +45,13 @@ internal abstract class ConcurrentResetFamiliesByTemplateCommandHandler<TResetCo
         var result = _repository.TryExecuteTransaction(
             access =>
             {
-                Reset(access, input.FamiliesToReset.LeaderIds,
+                Reset<ILeaderBase>(access, input.FamiliesToReset.LeaderIds,
                     ResetTemplatedLeader);
-                Reset(access, input.FamiliesToReset.GraphicSymbolIds,
+                Reset<ModelsRepository.BasicData.IGraphicSymbol>(access, input.FamiliesToReset.GraphicSymbolIds,
                     ResetTemplatedGraphicSymbol);
-                Reset(access, input.FamiliesToReset.StampPartIds,
+                Reset<IStamp>(access, input.FamiliesToReset.StampPartIds,
                     ResetStampPart);
-            }, new TransactionInfo(TransactionDescription.FamilyPropertiesByTemplateReset));
+            }, new TransactionInfo(TransactionDescription.FamilyPropertiesByTemplateReset, TransactionMode.Default));
 
         // The output carries no data. The result is the transaction's success flag.
         output = default;

@@ -24,5 +24,12 @@ namespace Eldeza.Editor.Basic.Reactors.FamilyPropertiesReset
             _resetStrategyExecutors = strategyExecutors
                 .ToConstantDictionary(executor => executor.ResetStrategyType, executor => executor);
         }
+
+        /// <inheritdoc />
+        public void ResetProperties<TResetStrategy>(PredefinedFamily<TFamily> family)
+            where TResetStrategy : IFamilyPropertiesResetStrategy<TFamily>
+        {
+            _resetStrategyExecutors[typeof(TResetStrategy)].ResetProperties(family);
+        }
     }
 }

@@ -30,7 +30,7 @@ internal sealed class ConcurrentSetProductPropertiesOrderCommandHandler
     public ConcurrentSetProductPropertiesOrderCommandHandler(IConcurrentRepository concurrentRepository)
         : base(concurrentRepository,
             new TransactionInfo(TransactionDescription.SetProductPropertiesOrder,
-                TransactionMode.OpenSeparatedConnection))
+                TransactionMode.Default))
     {
         Guard.ThrowIf.Argument.IsNull(concurrentRepository);
     }

@@ -8,7 +8,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.ModelsRepository.Views.GenericViewsAccess;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Eldeza.ViewDocuments;
@@ -23,7 +22,7 @@ internal sealed class ConcurrentSetSpecificationOrderCommandHandler : IConcurren
 {
     private static readonly TransactionInfo TransactionInfo = new (
         TransactionDescription.SetSpecificationOrder,
-        TransactionMode.EditMode
+        TransactionMode.Default
     );
 
     private readonly IConcurrentRepository _concurrentRepository;

@@ -53,5 +53,10 @@ namespace Eldeza.Editor.Basic.Events.Levels.Resources {
         ///   Looks up a localized string similar to Get the current level.
         /// </summary>
         internal static string GetCurrentLevelCommand => ResourceManager.GetString("GetCurrentLevelCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetCurrentLevelCommand is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Get the level's position.
+        /// </summary>
+        internal static string GetLevelPositionCommand => ResourceManager.GetString("GetLevelPositionCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetLevelPositionCommand is null");
     }
 }
