@@ -8,6 +8,7 @@ using Eldeza.Editor.Basic.Events;
 using Eldeza.Editor.Basic.Events.Families;
 using Eldeza.Editor.Basic.Events.Levels;
 using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Specification;
@@ -22,6 +23,7 @@ using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using BaseStrings = Eldeza.RepositoryCommands.Base.Resources.Strings;
+using EventStrings = Eldeza.Editor.Basic.Events.Resources.Strings;
 
 namespace Eldeza.Tests;
 
@@ -147,6 +149,45 @@ public sealed class EditorBasicReactorsHandlersPartETests : IDisposable
         Assert.True(placed.TryGetOutput(out var position));
         Assert.Equal(Point(4, 5), position);
         Assert.False(outside.TryGetOutput(out _));
+    }
+
+    [Fact]
+    public async Task A_products_3D_view_is_made_at_the_first_opening_and_reused_at_the_next()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        ProductId product = default;
+        Assert.True(repository.TryExecuteTransaction(access => product = access.NewProduct().Id, TransactionDescription.AddingProduct));
+
+        Assert.Equal(string.Empty, await Open3D(client, product));
+        Assert.Equal(string.Empty, await Open3D(client, product));
+
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(product, out var written));
+        var view = Assert.Single(written.ModelViewsRead.OfType<IReadOnlyProductSpaceDwgView>());
+        Assert.False(view.GetPredefinedFacadeOrThrow<ISpaceDwgViewParameters>().ShowProjection);
+    }
+
+    [Fact]
+    public async Task A_missing_product_gets_no_3D_view()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+        var error = await Open3D(client, new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))));
+
+        Assert.Equal(EventStrings.FailedToGetProduct, error);
+    }
+
+    private static async Task<string> Open3D(IConcurrentRepositoryCommandsClient client, ProductId product)
+    {
+        var result = await client.ExecuteCommandAsync(new Open3DViewCommand(product)).WaitAsync(TimeSpan.FromSeconds(30));
+        var errors = new List<string>();
+        result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _);
+        return string.Join("; ", errors);
     }
 
     private static (FamilyId Templated, RepositoryObjectId TemplateHides, RepositoryObjectId TemplatedHides) PlaceTemplatedSymbol(IConcurrentRepository repository)

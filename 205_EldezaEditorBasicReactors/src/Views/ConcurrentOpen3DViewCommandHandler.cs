@@ -52,14 +52,14 @@ internal sealed class ConcurrentOpen3DViewCommandHandler :
         DwgProductViewData? outVewData = null;
         output = FallibleCommandOutput.Success();
 
-        var applyStatus = RepositoryTransactionApplyStatus.Retry;
+        var applyStatus = RepositoryTransactionApplyStatus.RepositoryIsBusy;
 
-        // The loop repeats only while the transaction reports Retry; each pass opens a fresh
+        // The loop repeats only while the transaction reports the repository busy; each pass opens a fresh
         // connection and looks for an existing 3D view again, so a view added concurrently is
         // reused rather than duplicated.
         do
         {
-            using var connection = _repository.TransactionalConnection(skipActionOnNotReadyImmediately: true);
+            using var connection = _repository.TransactionalConnection();
             if (!connection.TryGetProduct(input.ProductId, out var product))
             {
                 output = FallibleCommandOutput.Fail(Events.Resources.Strings.FailedToGetProduct);
@@ -99,10 +99,10 @@ internal sealed class ConcurrentOpen3DViewCommandHandler :
                 outVewData = new DwgProductViewData(viewData.ViewId, viewData.DwgFileName);
             }
         }
-        while (applyStatus is RepositoryTransactionApplyStatus.Retry);
+        while (applyStatus is RepositoryTransactionApplyStatus.RepositoryIsBusy);
 
         // No event is published when the transaction ended in a status other than Success or
-        // Retry, because no view data was captured.
+        // RepositoryIsBusy, because no view data was captured.
         if (outVewData is not null)
         {
             var viewDescriptor = new ViewDwgDocumentDescriptor(outVewData.ViewId, outVewData.DwgFileName, false);
@@ -138,7 +138,8 @@ internal sealed class ConcurrentOpen3DViewCommandHandler :
                 throw new ArgumentException("Family IDwgViewParameters not found");
             }
         }).Apply(new ModelsRepository.DataProvider.TransactionDescriptions.TransactionInfo(
-            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.AddingView));
+            ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.AddingView,
+            ModelsRepository.DataProvider.TransactionDescriptions.TransactionMode.Default));
 
         productViewData = viewData;
         return status;
