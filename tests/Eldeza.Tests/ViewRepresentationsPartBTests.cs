@@ -53,7 +53,7 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
             .SetProperty(volume => volume.OutWidth, Length.CreateOrThrow(Meter.FromMeter(0.5)))
             .SetProperty(volume => volume.OutHeight, Length.CreateOrThrow(Meter.FromMeter(0.5))));
 
-        var draw = DrawOpenedView(application, project, viewId);
+        var draw = DrawOpenedView(application, project, viewId, drawn => drawn.Primitives.Any(primitive => primitive.Kind == "Shell"));
 
         var shell = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Shell");
         Assert.Equal(new Color(0, 0, 255), shell.Color);
@@ -137,28 +137,30 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
     }
 
     /// <summary>
-    /// Opens the view's drawing on the host, waits for the project to draw its one entity and world-draws it.
+    /// Opens the view's drawing on the host and world-draws its one entity until the project has drawn what is awaited into it.
     /// </summary>
-    private static RecordingWorldDraw DrawOpenedView(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId)
+    private static RecordingWorldDraw DrawOpenedView(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId,
+        Func<RecordingWorldDraw, bool> awaited)
     {
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        ObjectId[] ids = [];
-        for (var i = 0; i < 400 && ids.Length == 0; i++)
+        var draw = new RecordingWorldDraw();
+        for (var i = 0; i < 800 && !awaited(draw); i++)
         {
             Thread.Sleep(50);
             application.Host.ContextExecutor.RunPending();
             using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
             using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
-            ids = modelSpace.Object.NewIterator().ToArray();
-        }
-
-        Assert.True(environment.OpenCadObjectService.TryOpen(Assert.Single(ids), OpenMode.ForRead, out SpaceRigidViewEntity? entity));
-        var draw = new RecordingWorldDraw();
-        using (entity.ToCookie())
-        {
-            entity.WorldDraw(draw);
+            var ids = modelSpace.Object.NewIterator().ToArray();
+            draw = new RecordingWorldDraw();
+            if (ids.Length == 1 && environment.OpenCadObjectService.TryOpen(ids[0], OpenMode.ForRead, out SpaceRigidViewEntity? entity))
+            {
+                using (entity.ToCookie())
+                {
+                    entity.WorldDraw(draw);
+                }
+            }
         }
 
         return draw;
