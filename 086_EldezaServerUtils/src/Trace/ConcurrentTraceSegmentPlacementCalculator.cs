@@ -1,5 +1,6 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Geometry;
 using Eldeza.Geometry.Axes;
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Common.ValueObjects.Common;
@@ -93,7 +94,7 @@ internal sealed partial class ConcurrentTraceSegmentPlacementCalculator : IConcu
         // connector instead of the victim's.
         var axisPosition = jointElement is null
             ? connectionPoint
-            : connectionPoint.Translate(jointElement.Value.OffsetForTrace);
+            : connectionPoint.ChangeTranslation(connectionPoint.Position + jointElement.Value.OffsetForTrace);
         var offsetFromJointElement = jointElement is null ? victimConnection.ConnectionPoint : jointElement.Value.JointElement.To;
         var traceDirection = offsetFromJointElement.RevertZDirectionAroundY();
         var traceAxisDirection = traceGeometry.GetCenterAxisDirection();
@@ -131,7 +132,7 @@ internal sealed partial class ConcurrentTraceSegmentPlacementCalculator : IConcu
         if (traceDirection.IsCodirectional(reverseAxisDirection))
         {
             var length = traceGeometry.GetTraceLength();
-            return length.LessThanOrEqual(offset.Length());
+            return length.LessThanOrEqual(offset.Length(), Distance.Epsilon);
         }
 
         return false;

@@ -37,7 +37,7 @@ internal static class TraceAxesMatcher
         }
 
         // The victim's position comes from the matched kind, which may differ from the requested
-        // one after the reverted-Z resolution.
+        // one after the by-structure resolution.
         var victimAxis = new TraceAxisLine(
             Position: victimConnection.GetTraceAxisPosition(matchedAxisKind),
             Direction: victimConnection.ConnectionPoint.Direction);
@@ -49,10 +49,10 @@ internal static class TraceAxesMatcher
         // Parallel lines that are apart, or skew lines, are rejected here even when the axis kind
         // resolved.
         if (!LineIntersectionHelper.AreLinesIntersectOrCoincide(
-                position1: victimAxis.Position,
-                direction1: victimAxis.Direction,
-                position2: traceAxis.Position,
-                direction2: traceAxis.Direction))
+                first: victimAxis.Position,
+                firstDirection: victimAxis.Direction,
+                second: traceAxis.Position,
+                secondDirection: traceAxis.Direction))
         {
             return false;
         }
@@ -70,9 +70,9 @@ internal static class TraceAxesMatcher
         out TraceAxisKind matchedAxisKind,
         out Position3D traceAxisPosition)
     {
-        // Any kind other than RevertedZAxis is taken as given, with the caller's position and no
+        // Any kind other than ByStructureAxis is taken as given, with the caller's position and no
         // geometric search.
-        if (requestedAxisKind != TraceAxisKind.RevertedZAxis)
+        if (requestedAxisKind != TraceAxisKind.ByStructureAxis)
         {
             matchedAxisKind = requestedAxisKind;
             traceAxisPosition = requestedAxisPosition;
@@ -81,7 +81,7 @@ internal static class TraceAxesMatcher
         }
 
         var victimConnectionPoint = victimConnection.ConnectionPoint;
-        // For RevertedZAxis the trace point is turned about Y to reverse its Z direction, and the
+        // For ByStructureAxis the trace point is turned about Y to reverse its Z direction, and the
         // intersected axis and its position are then searched on the copies passed by ref.
         var traceConnectionPoint = traceConnection.RevertZDirectionAroundY();
 

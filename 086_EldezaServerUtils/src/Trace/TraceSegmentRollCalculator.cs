@@ -78,8 +78,8 @@ internal static partial class TraceSegmentRollCalculator
     {
         // Measures the angle from the rotated reference X axis to the trace X axis, signed about
         // the trace connection direction.
-        var result = GetRotatedReferenceTransformation(in referenceTraceConnection, referenceAngle).XAxis()
-            .AngleTo(traceConnection.Matrix.XAxis(), traceConnection.Direction, 1e-05);
+        var result = GetRotatedReferenceTransformation(in referenceTraceConnection, referenceAngle).XAxis
+            .AngleTo(traceConnection.Matrix.XAxis, traceConnection.Direction);
         // The sign is flipped when the center axis points against the connection direction, so the
         // roll is given about the center axis.
         return NormalizeToHalfTurn(centerAxisDirection.IsCodirectional(traceConnection.Direction, 1e-05)
