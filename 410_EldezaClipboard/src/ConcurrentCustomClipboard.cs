@@ -32,14 +32,14 @@ internal sealed class ConcurrentCustomClipboard : IConcurrentCustomClipboard
     {
         Guard.ThrowIf.Argument.IsNull(value, nameof(value));
 
-        return TryGetConverter(converter => converter.ValueType == value.GetType(), out _);
+        return TryGetConverter(converter => converter.ValueType.IsAssignableFrom(value.GetType()), out _);
     }
 
     /// <inheritdoc />
     public void SetData(object value, ISerializationContext? context)
     {
         Guard.ThrowIf.Argument.IsNull(value, nameof(value));
-        if (!TryGetConverter(converter => converter.ValueType == value.GetType(), out var valueConverter))
+        if (!TryGetConverter(converter => converter.ValueType.IsAssignableFrom(value.GetType()), out var valueConverter))
         {
             throw new ArgumentException($"No clipboard converter takes {value.GetType().Name}", nameof(value));
         }

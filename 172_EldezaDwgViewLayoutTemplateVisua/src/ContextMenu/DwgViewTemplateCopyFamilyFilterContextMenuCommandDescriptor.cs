@@ -1,7 +1,7 @@
 using System.Drawing;
 using Eldeza.ClientUI.CommonControls.Resources;
 using Eldeza.ContextMenu;
-using Eldeza.DwgViewLayoutTemplate.Visualization.Resources;
+using Strings = Eldeza.DwgViewLayoutTemplate.Visualization.Resources.Strings;
 using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
 
 namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.ContextMenu;

@@ -1,3 +1,4 @@
+using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
 using Eldeza.ContextMenu;

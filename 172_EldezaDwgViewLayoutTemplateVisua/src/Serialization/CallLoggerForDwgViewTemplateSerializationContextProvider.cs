@@ -16,11 +16,11 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Serializatio
 /// </summary>
 [InterceptorProxyClass]
 [DebuggerStepThrough]
-internal sealed class CallLoggerForDwgViewTemplateSerializationContextProvider : IDwgViewTemplateSerializationContextProvider, ITreeItemSerializationContextProvider<TreeItems.IDwgViewTemplateTreeItem>
+internal sealed class CallLoggerForDwgViewTemplateSerializationContextProvider : IDwgViewTemplateSerializationContextProvider, ITreeItemSerializationContextProvider<Visualization.TreeItems.IDwgViewTemplateTreeItem>
 {
     private readonly IDwgViewTemplateSerializationContextProvider __item0;
 
-    private readonly ITreeItemSerializationContextProvider<TreeItems.IDwgViewTemplateTreeItem> __item1;
+    private readonly ITreeItemSerializationContextProvider<Visualization.TreeItems.IDwgViewTemplateTreeItem> __item1;
 
     private readonly ILogger _logger;
 
@@ -34,15 +34,15 @@ internal sealed class CallLoggerForDwgViewTemplateSerializationContextProvider :
         Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
         _logger = logger;
         __item0 = (IDwgViewTemplateSerializationContextProvider)__value;
-        __item1 = (ITreeItemSerializationContextProvider<TreeItems.IDwgViewTemplateTreeItem>)__value;
+        __item1 = (ITreeItemSerializationContextProvider<Visualization.TreeItems.IDwgViewTemplateTreeItem>)__value;
     }
     
-    public ISerializationContext? GetSerializationContext(TreeItems.IDwgViewTemplateTreeItem itemToPasteTo, Type copyType)
+    public ISerializationContext? GetSerializationContext(Visualization.TreeItems.IDwgViewTemplateTreeItem itemToPasteTo, Type copyType)
     {
     	// The logged name is the wrapped class's method, not this proxy's.
     	var __methodFullName = "Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Serialization.DwgViewTemplateSerializationContextProvider.GetSerializationContext";
     	var __sb = new StringBuilder();
-    	__sb.Append("Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems.IDwgViewTemplateTreeItem itemToPasteTo = " + itemToPasteTo + " ");
+    	__sb.Append("Eldeza.DwgViewLayoutTemplate.Visualization.Visualization.TreeItems.IDwgViewTemplateTreeItem itemToPasteTo = " + itemToPasteTo + " ");
     	__sb.Append("System.Type copyType = " + copyType + " ");
     	_logger.Debug("{MethodName} is called {Arguments}", __methodFullName, __sb.ToString());
     	var __sw = Stopwatch.StartNew();
