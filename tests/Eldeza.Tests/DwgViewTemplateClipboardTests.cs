@@ -12,6 +12,7 @@ using Eldeza.DwgViewLayoutTemplate;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Serialization;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Serialization.Dto.Converters;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
