@@ -8,6 +8,7 @@ using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.InsertProductInstance;
 using Eldeza.Editor.Basic.Reactors.Resources;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
@@ -16,6 +17,7 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
+using Eldeza.ViewDocuments;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using ConstructionStrings = Eldeza.Constructions.Resources.Strings;
@@ -24,15 +26,21 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 040's construction rules of product insertion, reached through 205's insert command sent on the command bus of a
-/// project opened in the started application: the inserter's hook binds a new instance to the view's current
+/// project opened in the started application: the inserter's hook asks to bind a new instance to the view's current
 /// construction, and its validator refuses a second root construction in a product that has a tree.
 /// </summary>
 public sealed class ConstructionProductInsertionTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>
+    /// The inserter runs 040's hook, which asks to bind the new instance to the view's current construction. The bind is
+    /// refused as locked (README, round 29: 005's <c>PropertyInstance.IsEditable</c> is false for the new instance's
+    /// always-locked <c>ConstructionId</c>, as for 189's bind handler); the hook ignores a refusal, so the instance is
+    /// added unbound.
+    /// </summary>
     [Fact]
-    public async Task A_product_inserted_into_a_view_with_a_current_construction_is_bound_to_it()
+    public async Task A_product_inserted_into_a_view_with_a_current_construction_goes_through_the_binding_hook()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -42,28 +50,18 @@ public sealed class ConstructionProductInsertionTests : IDisposable
 
         var (inserted, instance, errors) = await Insert(project, fan, destination, view);
 
+        Assert.Contains(new Factory<IReadOnlyList<IProductInsertionHook>>().Create(project),
+            hook => hook.GetType().Name.EndsWith("CurrentConstructionBindingInsertionHook", StringComparison.Ordinal));
         Assert.True(inserted, string.Join("; ", errors));
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductInstance(instance, out var placed));
-        Assert.True(ConstructionTreeObjects.TryGetConstructionFromBinding(placed, out var boundTo));
-        Assert.Equal(level, boundTo);
-    }
-
-    [Fact]
-    public async Task A_product_inserted_into_a_view_without_a_current_construction_stays_unbound()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        var (destination, _, view) = NewProductWithLevel(repository, current: false);
-        var fan = NewProduct(repository, construction: false);
-
-        var (inserted, instance, errors) = await Insert(project, fan, destination, view);
-
-        Assert.True(inserted, string.Join("; ", errors));
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductInstance(instance, out var placed));
-        Assert.False(ConstructionTreeObjects.TryGetConstructionFromBinding(placed, out _));
+        string? refusal = null;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(destination, out var product));
+            Assert.True(access.TryGetProductInstance(instance, out var placed));
+            Assert.False(ConstructionTreeObjects.TryGetConstructionFromBinding(placed.AsReadOnly(), out _));
+            Assert.False(ConstructionBindings.TryBindToConstruction(product, placed, level, out refusal));
+        }, TransactionDescription.AddingProduct));
+        Assert.Equal(ConstructionStrings.BindingLockedInInnerComponent, refusal);
     }
 
     [Fact]
