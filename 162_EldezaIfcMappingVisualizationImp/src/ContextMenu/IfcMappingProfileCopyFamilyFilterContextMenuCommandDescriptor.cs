@@ -1,6 +1,6 @@
 using Eldeza.ClientUI.CommonControls.Resources;
 using Eldeza.ContextMenu;
-using Eldeza.IfcMapping.Visualization.Resources;
+using Strings = Eldeza.IfcMapping.Visualization.Resources.Strings;
 using Eldeza.IfcMapping.Visualization.TreeItems;
 using System.Drawing;
 

@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id is taken from a type name, so renaming that type changes the command Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileCopyPropertyFilterContextMenuCommand);
+        public string Id => "IfcMappingProfileCopyPropertyFilterContextMenuCommand";
 
         public string Name => Strings.CopyPropertyFilter;
 

@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id is derived from a type name, so renaming that type alters the command Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof(IfcMappingProfileCopyPropertyTranslationRuleContextMenuCommand);
+        public string Id => "IfcMappingProfileCopyPropertyTranslationRuleContextMenuCommand";
 
         public string Name => Strings.CopyPropertyTranslationRule;
 

@@ -10,10 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id is the name of a command type, so renaming that type changes the Id that menus
-        /// and lookups match on.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileMoveDownTreeItemContextMenuCommand);
+        public string Id => "IfcMappingProfileMoveDownTreeItemContextMenuCommand";
 
         public string Name => Strings.MoveDown;
 

@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id comes from a type name; renaming that type changes the Id seen by menu code.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileMoveUpTreeItemContextMenuCommand);
+        public string Id => "IfcMappingProfileMoveUpTreeItemContextMenuCommand";
 
         public string Name => Strings.MoveUp;
 

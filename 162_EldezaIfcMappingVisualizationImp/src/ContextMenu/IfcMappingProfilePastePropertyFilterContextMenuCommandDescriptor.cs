@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// Id built from a type name; renaming that type changes the Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof(IfcMappingProfilePastePropertyFilterContextMenuCommand);
+        public string Id => "IfcMappingProfilePastePropertyFilterContextMenuCommand";
 
         public string Name => Strings.PastePropertyFilter;
 

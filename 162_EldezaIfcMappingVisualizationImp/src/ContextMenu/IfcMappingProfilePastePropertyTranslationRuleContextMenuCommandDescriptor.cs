@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id follows a type name; renaming that type changes the Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof(IfcMappingProfilePastePropertyTranslationRuleContextMenuCommand);
+        public string Id => "IfcMappingProfilePastePropertyTranslationRuleContextMenuCommand";
 
         public string Name => Strings.PastePropertyTranslationRule;
 

@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// Id derived from a type name, so renaming that type changes the menu Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileRemoveClassTranslationRuleContextMenuCommand);
+        public string Id => "IfcMappingProfileRemoveClassTranslationRuleContextMenuCommand";
 
         public string Name => Strings.RemoveClassTranslationRule;
 

@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id comes from a type name; renaming that type changes the Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileRemoveFamilyFilterContextMenuCommand);
+        public string Id => "IfcMappingProfileRemoveFamilyFilterContextMenuCommand";
 
         public string Name => Strings.RemoveFamilyFilter;
 

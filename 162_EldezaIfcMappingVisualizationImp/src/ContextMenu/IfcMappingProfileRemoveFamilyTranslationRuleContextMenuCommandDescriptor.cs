@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id is derived from a type name; renaming that type changes the Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileRemoveFamilyTranslationRuleContextMenuCommand);
+        public string Id => "IfcMappingProfileRemoveFamilyTranslationRuleContextMenuCommand";
 
         public string Name => Strings.RemoveFamilyTranslationRule;
 

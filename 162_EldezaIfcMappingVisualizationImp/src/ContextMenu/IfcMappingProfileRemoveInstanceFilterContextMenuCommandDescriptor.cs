@@ -10,9 +10,9 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ContextMenu
         : IContextMenuCommandDescriptor<IIfcMappingProfileTreeItem>
     {
         /// <summary>
-        /// The Id is derived from a type name, so renaming that type changes the Id.
+        /// The command's Id.
         /// </summary>
-        public string Id => nameof (IfcMappingProfileRemoveInstanceFilterContextMenuCommand);
+        public string Id => "IfcMappingProfileRemoveInstanceFilterContextMenuCommand";
 
         public string Name => Strings.RemoveInstanceFilter;
 

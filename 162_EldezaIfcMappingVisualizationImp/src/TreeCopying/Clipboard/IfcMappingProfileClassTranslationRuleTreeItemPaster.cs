@@ -106,7 +106,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard
         {
             // The rule must have a parent that is a version tree item. A missing parent, or a
             // parent of any other type, throws an ArgumentException.
-            if(!oldTreeItem.TryGetParent<ITemplateConfigurationTreeViewItem>(out var parent)
+            if(!oldTreeItem.TryGetParent(out var parent)
                || !(parent is IfcMappingProfileVersionTreeItem ifcMappingProfileParentItem))
                 throw new ArgumentException("Cannot paste into the item without parent", nameof(oldTreeItem));
             // The replacement goes through the edit history as a single operation over the parent,

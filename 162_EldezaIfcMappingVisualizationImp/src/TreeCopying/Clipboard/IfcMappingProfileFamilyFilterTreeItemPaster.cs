@@ -66,9 +66,9 @@ internal sealed class IfcMappingProfileFamilyFilterTreeItemPaster : IfcMappingPr
             // Running through the edit history makes the replacement one undoable step; the old
             // item is passed so undo can restore it.
             _editHistory.Execute(new ReplaceFamilyFilterTreeItemOperation(
-                parent: parentInstanceFilter, 
-                oldTreeItem: destinationTreeItem,
-                newTreeItem: sourceFilterTreeItem));
+                parentTreeItem: parentInstanceFilter, 
+                oldChildTreeItem: destinationTreeItem,
+                newChildTreeItem: sourceFilterTreeItem));
         }
         else
         {

@@ -63,9 +63,9 @@ internal sealed class IfcMappingProfileFamilyTranslationRuleTreeItemPaster : Ifc
         {
             // Recorded in the edit history so undo puts the old rule back under the same parent.
             _editHistory.Execute(new ReplaceFamilyTranslationRuleTreeItemOperation(
-                parent: parentInstanceFilter, 
-                oldTreeItem: destinationTreeItem,
-                newTreeItem: sourceFilterTreeItem));
+                parentTreeItem: parentInstanceFilter, 
+                oldChildTreeItem: destinationTreeItem,
+                newChildTreeItem: sourceFilterTreeItem));
         }
         else
         {

@@ -83,15 +83,15 @@ internal sealed class IfcMappingProfileInstanceFilterTreeItemPaster : IfcMapping
         {
             case IfcMappingProfileClassTranslationRuleTreeItem parentClassFilter:
                 _editHistory.Execute(new ReplaceInstanceFilterTreeItemOperation(
-                    parent: parentClassFilter,
-                    oldTreeItem: oldTreeItem, 
-                    newTreeItem: newTreeItem));
+                    parentTreeItem: parentClassFilter,
+                    oldChildTreeItem: oldTreeItem, 
+                    newChildTreeItem: newTreeItem));
                 break;
             case IfcMappingProfilePropertyFilterTreeItem parentPropertyFilter:
                 _editHistory.Execute(new ReplaceNestedInstanceFilterTreeItemOperation(
-                    parent: parentPropertyFilter,
-                    oldTreeItem: oldTreeItem,
-                    newTreeItem: newTreeItem));
+                    parentTreeItem: parentPropertyFilter,
+                    oldChildTreeItem: oldTreeItem,
+                    newChildTreeItem: newTreeItem));
                 break;
         }
     }
@@ -107,16 +107,16 @@ internal sealed class IfcMappingProfileInstanceFilterTreeItemPaster : IfcMapping
         if (existingTreeItem as IfcMappingProfileFamilyFilterTreeItem is {} existingFamilyFilter)
         {
             _editHistory.Execute(new ReplaceFamilyFilterTreeItemOperation(
-                parent: parent,
-                oldTreeItem: existingFamilyFilter,
-                newTreeItem: newTreeItem));
+                parentTreeItem: parent,
+                oldChildTreeItem: existingFamilyFilter,
+                newChildTreeItem: newTreeItem));
         }
         else
         {
            // No child with that facade id exists, so the pasted filter becomes a new child.
            _editHistory.Execute(new AddCreatedFamilyFilterTreeItemOperation(
-                parent: parent,
-                createdTreeItem: newTreeItem));
+                parentTreeItem: parent,
+                childTreeItem: newTreeItem));
         }
     }
     

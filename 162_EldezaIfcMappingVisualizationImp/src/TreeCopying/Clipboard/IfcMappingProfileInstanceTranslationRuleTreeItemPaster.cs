@@ -77,9 +77,9 @@ internal sealed class IfcMappingProfileInstanceTranslationRuleTreeItemPaster : I
         
         // One undoable operation that swaps the rule within the class translation rule.
         _editHistory.Execute(new ReplaceInstanceTranslationRuleTreeItemOperation(
-            parent: parentClassFilter,
-            oldTreeItem: oldTreeItem,
-            newTreeItem: newTreeItem));
+            parentTreeItem: parentClassFilter,
+            oldChildTreeItem: oldTreeItem,
+            newChildTreeItem: newTreeItem));
     }
     
     private void AddOrReplaceFamilyTranslationRuleTreeItem(IfcMappingProfileInstanceTranslationRuleTreeItem parent, IfcMappingProfileFamilyTranslationRuleTreeItem newTreeItem)
@@ -92,15 +92,15 @@ internal sealed class IfcMappingProfileInstanceTranslationRuleTreeItemPaster : I
         if (existingTreeItem is {} existingFamilyFilter)
         {
             _editHistory.Execute(new ReplaceFamilyTranslationRuleTreeItemOperation(
-                parent: parent,
-                oldTreeItem: existingFamilyFilter,
-                newTreeItem: newTreeItem));
+                parentTreeItem: parent,
+                oldChildTreeItem: existingFamilyFilter,
+                newChildTreeItem: newTreeItem));
         }
         else
         {
            _editHistory.Execute(new AddCreatedFamilyTranslationRuleTreeItemOperation(
-                parent: parent,
-                createdTreeItem: newTreeItem));
+                parentTreeItem: parent,
+                childTreeItem: newTreeItem));
         }
     }
     

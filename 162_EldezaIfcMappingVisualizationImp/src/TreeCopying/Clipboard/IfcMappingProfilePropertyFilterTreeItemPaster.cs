@@ -84,9 +84,9 @@ internal sealed class IfcMappingProfilePropertyFilterTreeItemPaster : IfcMapping
         }
         
         _editHistory.Execute(new ReplacePropertyFilterTreeItemOperation(
-            parent: parentFamilyFilter,
-            oldTreeItem: oldTreeItem,
-            newTreeItem: newTreeItem));
+            parentTreeItem: parentFamilyFilter,
+            oldChildTreeItem: oldTreeItem,
+            newChildTreeItem: newTreeItem));
     }
     
     private void TryPasteInstanceFilterTreeItem(IfcMappingProfilePropertyFilterTreeItem destinationTreeItem, IfcMappingProfileInstanceFilterTreeItem sourceInstanceFilterItem)
@@ -104,15 +104,15 @@ internal sealed class IfcMappingProfilePropertyFilterTreeItemPaster : IfcMapping
         if (destinationTreeItem.TryGetChildFilter(out var childFilter))
         {
             _editHistory.Execute(new ReplaceNestedInstanceFilterTreeItemOperation(
-                parent: destinationTreeItem,
-                oldTreeItem: childFilter,
-                newTreeItem: sourceInstanceFilterItem));
+                parentTreeItem: destinationTreeItem,
+                oldChildTreeItem: childFilter,
+                newChildTreeItem: sourceInstanceFilterItem));
         }
         else
         {
             _editHistory.Execute(new AddCreatedNestedInstanceFilterTreeItemOperation(
-                parent: destinationTreeItem,
-                createdTreeItem: sourceInstanceFilterItem));
+                parentTreeItem: destinationTreeItem,
+                childTreeItem: sourceInstanceFilterItem));
         }
     }
     
