@@ -35,9 +35,9 @@ public static partial class ViewportCameraExtensions
 
 	private static bool IsStrictTopView(in Vector3 viewDirection, double viewTwist)
 	{
-		// A near-zero direction becomes a constant vector instead of failing; such input is
+		// A near-zero direction is kept as it is instead of failing; such input is
 		// already rejected in TryReadValidViewParameters.
-		var normalizedViewDirection = viewDirection.Normalize(ZeroVectorStrategy.ConstantVector, 1e-5);
+		var normalizedViewDirection = viewDirection.Normalize(ZeroVectorStrategy.DoNothing, 1e-5);
 		var isDirectionTopView = Math.Abs(normalizedViewDirection.X) < 1e-5 && Math.Abs(normalizedViewDirection.Y) < 1e-5 && normalizedViewDirection.Z > 0;
 
 		// Reduces the twist into the range [-π, π], so 2π counts as no twist.

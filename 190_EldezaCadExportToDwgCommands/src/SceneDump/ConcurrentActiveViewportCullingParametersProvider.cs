@@ -82,10 +82,10 @@ sealed class ConcurrentActiveViewportCullingParametersProvider : IConcurrentActi
     {
         // Example: corners (5, 1) and (2, 8) give the bottom-left corner (2, 1) and the top-right
         // corner (5, 8). Z is ignored.
-        Meter left = Min(in first.X, in second.X);
-        Meter right = Max(in first.X, in second.X);
-        Meter bottom = Min(in first.Y, in second.Y);
-        Meter top = Max(in first.Y, in second.Y);
+        Meter left = Min(first.X, second.X);
+        Meter right = Max(first.X, second.X);
+        Meter bottom = Min(first.Y, second.Y);
+        Meter top = Max(first.Y, second.Y);
         return (new Position2D(left, bottom), new Position2D(right, top));
     }
 

@@ -104,7 +104,7 @@ internal sealed class DumpViewportSceneCadCommand : IProjectDocumentCommand
         }
         catch (Exception e) when (e is IOException or UnauthorizedAccessException)
         {
-            _eventPublisher.PublishNotification(Strings.DumpViewportSceneWriteFailed(e.Message), NotificationLevel.Fatal);
+            _eventPublisher.PublishNotification(Strings.DumpViewportSceneWriteFailed(e.Message), NotificationLevel.Error);
             return CadTask.CompletedTask;
         }
 

@@ -110,5 +110,10 @@ namespace Prisarix.CadInterop.Objects.Database
         /// How many undo recording cookies keep the database's undo recording off.
         /// </summary>
         public int UndoRecordingOffCount { get; internal set; }
+
+        /// <summary>
+        /// The viewport the drawing is shown in (the host's active viewport); none (a null id) until set.
+        /// </summary>
+        public ObjectId ActiveViewportId { get; set; }
     }
 }
