@@ -92,12 +92,12 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands {
 				// point itself.
 				var targetId = _targetReactor.GetTarget(provider.CadEnvironment);
 				if(targetId == null) {
-					_eventPublisher.PublishWarningNotification(Strings.NoObjectConnectionPointAtSpecifiedPoint);
+					_eventPublisher.PublishNotification(Strings.NoObjectConnectionPointAtSpecifiedPoint, NotificationLevel.Warning);
 					continue;
 				}
 
 				var connectionPointParameters =
-					await _connectionPointProvider.TryGetTraceConnectionPointAsync(targetId.Value, point);
+					await _connectionPointProvider.TryGetTraceConnectionPointAsync(targetId.Value, point, null);
 
 				// Surface connections are rejected, so only point connections can serve as route
 				// terminals.
@@ -105,7 +105,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands {
 					return connectionPointParameters.ConnectionForJointElement;
 				}
 
-				_eventPublisher.PublishWarningNotification(Strings.NoObjectConnectionPointAtSpecifiedPoint);
+				_eventPublisher.PublishNotification(Strings.NoObjectConnectionPointAtSpecifiedPoint, NotificationLevel.Warning);
 			}
 		}
 	}

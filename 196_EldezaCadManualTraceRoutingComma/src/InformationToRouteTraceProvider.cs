@@ -9,6 +9,7 @@ using Eldeza.CadManualTraceRouting.Commands.Resources;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.CadTraceRouting.Common;
+using Eldeza.CadTraceRouting.Common.JointElementSelectionProfile;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Geometry.Axes;
@@ -68,7 +69,7 @@ namespace Eldeza.CadManualTraceRouting.Commands
             _connectionPointProvider = connectionPointProvider;
             _jointElementsCatalog = jointElementsCatalog;
             _tracesCatalog = tracesCatalog;
-            _allowedJointElementInfosInPriorityOrder = GetAllowedJointElementInfosInPriorityOrder(RoutedProductFilter.AnyProductAllowed, JointElementSelectionProfile.JointElementProductsByProfileRulePriorityComparer.AllProductsEqual);
+            _allowedJointElementInfosInPriorityOrder = GetAllowedJointElementInfosInPriorityOrder(RoutedProductFilter.AnyProductAllowed, JointElementProductsByProfileRulePriorityComparer.AllProductsEqual);
         }
 
         public ConstantList<JointElementForJig> GetCompatibleJointElementsInPriorityOrderForPreviousTraceConnection()
@@ -150,12 +151,12 @@ namespace Eldeza.CadManualTraceRouting.Commands
         }
 
         /// <summary>
-        /// Only the center axis needs an axis position on the connection; the other axis kinds can
+        /// Only the structure axis needs an axis position on the connection; the other axis kinds can
         /// always be resolved.
         /// </summary>
         private bool CanDetermineEndTracePosition()
         {
-            return _traceAxisKind != TraceAxisKind.TraceCenterAxis ||
+            return _traceAxisKind != TraceAxisKind.ByStructureAxis ||
                    _previousTraceConnection is
                    {
                        ConnectionForJointElement: { AxisPosition: not null }
@@ -198,7 +199,7 @@ namespace Eldeza.CadManualTraceRouting.Commands
         }
 
         public void UpdateAllowedJointElements(IRoutedProductFilter productFilter,
-            JointElementSelectionProfile.JointElementProductsByProfileRulePriorityComparer productsByPriorityComparer)
+            JointElementProductsByProfileRulePriorityComparer productsByPriorityComparer)
         {
             Guard.ThrowIf.Argument.IsNull(productFilter, nameof(productFilter));
             Guard.ThrowIf.Argument.IsNull(productsByPriorityComparer, nameof(productsByPriorityComparer));
@@ -236,7 +237,7 @@ namespace Eldeza.CadManualTraceRouting.Commands
             if (_previousTraceConnection?.ConnectionForJointElement is null)
                 return; // _endTracePosition shall not be reset
 
-            // When the center axis has no axis position, the end position becomes null, which also
+            // When the structure axis has no axis position, the end position becomes null, which also
             // blocks any fittings.
             _endTracePosition = CanDetermineEndTracePosition() ?
                 _previousTraceConnection.ConnectionForJointElement.GetTraceAxisPosition(_traceAxisKind) :
@@ -256,7 +257,7 @@ namespace Eldeza.CadManualTraceRouting.Commands
 
         private ConstantList<JointElementInfo> GetAllowedJointElementInfosInPriorityOrder(
             IRoutedProductFilter productFilter,
-            JointElementSelectionProfile.JointElementProductsByProfileRulePriorityComparer productsByPriorityComparer)
+            JointElementProductsByProfileRulePriorityComparer productsByPriorityComparer)
         {
             var allowedJointElementInfos = new List<JointElementInfo>();
             foreach ((var productId, var jointElementInfo) in _jointElementsCatalog.JointElementInfos)

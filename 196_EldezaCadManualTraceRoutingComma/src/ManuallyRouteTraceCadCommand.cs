@@ -13,6 +13,7 @@ using Eldeza.CadManualTraceRouting.Commands.Views;
 using Prisarix.CadInterop.Services;
 using Prisarix.CadInterop.Jiging;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.Extensions;
 using Prisarix.Common.Extensions;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -112,9 +113,9 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
             var traceRouteInfo = await _routeTraceInfoCreator.CreateAsync(new ProductId(parameters.ProductDataEntry.Id), parameters.ViewId);
             // No trace systems for this product and view: the user is warned and the command ends
             // without opening any window.
-            if (traceRouteInfo.TraceSystemsInfo.TraceSystems.IsEmpty())
+            if (traceRouteInfo.TraceSystemsInfo.TraceSystems.Count == 0)
             {
-                _ = _eventPublisher.PublishWarningNotification(Resources.Strings.NoSystemToRouteTraceFound);
+                _eventPublisher.PublishNotification(Resources.Strings.NoSystemToRouteTraceFound, NotificationLevel.Warning);
             }
             else
             {
@@ -123,15 +124,14 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
                     = _traceRoutingViewModelFactory.Create(localLifetime, provider, parameters, traceRouteInfo, constructionCandidates);
                 if (!traceRoutingViewModel.HasAnyTraceProducts)
                 {
-                    _ = _eventPublisher.PublishWarningNotification(Resources.Strings.NoMatchingComponentsToRouteTraceFound);
+                    _eventPublisher.PublishNotification(Resources.Strings.NoMatchingComponentsToRouteTraceFound, NotificationLevel.Warning);
                 }
                 else
                 {
                     var jointElementForJigSelector = _jointElementForJigSelectorFactory.Create(localLifetime, traceRoutingViewModel);
-                    var window = new ManualTraceRoutingSettingsWindow(traceRoutingViewModel, _handleProvider);
+                    var closeSettingsWindow = ShowSettingsWindow(traceRoutingViewModel);
                     try
                     {
-                        _nonModalWindowService.ShowOnOwner(window);
                         while (await TryRouteTraceAsync(parameters, provider, traceRoutingViewModel, jointElementForJigSelector))
                         {
                         }
@@ -140,13 +140,34 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
                     {
                         // The settings window is non-modal, so it is closed here whatever way the
                         // routing loop ends, including by exception.
-                        window.Close();
+                        closeSettingsWindow();
                     }
                 }
             }
         }
     }
     
+    /// <summary>
+    /// Shows the settings window and gives the way to close it. The window is made in this method, not in
+    /// <see cref="InvokeAsync"/>, so that the command's own state names no WPF type and its paths that open
+    /// no window run where WPF does not load.
+    /// </summary>
+    private Action ShowSettingsWindow(IConcurrentManualTraceRoutingViewModel traceRoutingViewModel)
+    {
+        var window = new ManualTraceRoutingSettingsWindow(traceRoutingViewModel, _handleProvider);
+        try
+        {
+            _nonModalWindowService.ShowOnOwner(window);
+        }
+        catch
+        {
+            window.Close();
+            throw;
+        }
+
+        return window.Close;
+    }
+
     private async CadTask<ViewCurrentConstructionCandidates> SelectConstructionCandidatesAsync(ViewId viewIdToTraceInsert)
     {
         var candidatesCommandResult = await _commandsClient.ExecuteCommandAsync(
@@ -179,7 +200,7 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
         // after the warning the user is asked for a start point again.
         if (traceRoutingViewModel.SelectedProduct?.TraceProduct is null)
         {
-            _ = _eventPublisher.PublishWarningNotification(Resources.Strings.NoConstructiveSelected);
+            _eventPublisher.PublishNotification(Resources.Strings.NoConstructiveSelected, NotificationLevel.Warning);
             return true;
         }
         traceRoutingViewModel.IsRouting = true;
@@ -225,7 +246,7 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
             }
             if (traceRoutingViewModel.SelectedProduct?.TraceProduct is null)
             {
-                _ = _eventPublisher.PublishWarningNotification(Resources.Strings.NoConstructiveSelected);
+                _eventPublisher.PublishNotification(Resources.Strings.NoConstructiveSelected, NotificationLevel.Warning);
                 continue;
             }
             // A segment of zero length, within Meter.Epsilon, is ignored rather than inserted.
@@ -310,7 +331,7 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
             var closingJointElementIds = closingTraceSegmentConnectionsData.JointElementIds;
             if (closingJointElementIds.IsEmpty)
             {
-                _ = _eventPublisher.PublishWarningNotification(Resources.Strings.NoJointElementToCloseTraceRoute);
+                _eventPublisher.PublishNotification(Resources.Strings.NoJointElementToCloseTraceRoute, NotificationLevel.Warning);
                 return false;
             }
             var closingJointElementProducts = traceRoutingViewModel
@@ -352,7 +373,7 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
     /// </summary>
     private bool TryGetCommandData<T>(ICommandResult<IFallibleCommandOutput<T>> commandResult, [MaybeNullWhen(false)] out T data)
     {
-        return commandResult.TryGetAndHandleCommandOutput(error => _eventPublisher.PublishWarningNotification(error), out data);
+        return commandResult.TryGetAndHandleCommandOutput(error => _eventPublisher.PublishNotification(error, NotificationLevel.Warning), out data);
     }
 
     /// <summary>
@@ -406,7 +427,7 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
     {
         // A null id gives a whitelist that allows no joint element at all, not one that allows
         // every joint element.
-        return jointElementId.HasValue ? JointElementProductsWhitelist.CreateAllowingOnly(jointElementId.Value) : JointElementProductsWhitelist.CreateAllowingNone();
+        return jointElementId.HasValue ? JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet.Create(jointElementId.Value)) : JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet<ModelId>.Empty);
     }
     
     private async CadTask<bool> AskToChooseSystemAndConstructionIfNeededAsync(
@@ -436,7 +457,8 @@ internal sealed partial class ManuallyRouteTraceCadCommand : IProjectDocumentCom
             Resources.Strings.SystemAndConstructionDontMatch,
             MessageBoxButton.YesNoCancel,
             MessageBoxImage.None,
-            MessageBoxResult.None);
+            MessageBoxResult.None,
+            owner: null);
         if (messageBoxResult is MessageBoxResult.Yes)
         {
             traceRoutingViewModel.SetSelectedSystemAndConstruction(systemAndConstructionFromSelectedTrace);

@@ -42,6 +42,15 @@ public sealed class ViewCurrentConstructionCandidates
     public ConstantList<ConstructionCandidate> Candidates { get; }
 
     /// <summary>
+    /// The view's current construction, when it has one.
+    /// </summary>
+    public bool TryGetCurrentConstructionId(out ProductInstanceId currentConstructionId)
+    {
+        currentConstructionId = _currentConstructionId.ValueOrDefault(ProductInstanceId.Empty);
+        return _currentConstructionId.HasValue;
+    }
+
+    /// <summary>
     /// A shared instance with no candidates and no current construction. Because the type exposes
     /// nothing mutable, it is safe to reuse it for every empty result.
     /// </summary>

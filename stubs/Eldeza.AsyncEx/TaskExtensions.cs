@@ -17,6 +17,12 @@ namespace Eldeza.AsyncEx
             Nito.AsyncEx.Synchronous.TaskExtensions.WaitAndUnwrapException(task);
 
         /// <summary>
+        /// Waits for <paramref name="task"/> and returns its result.
+        /// </summary>
+        public static T WaitAndUnwrapException<T>(this Task<T> task) =>
+            Nito.AsyncEx.Synchronous.TaskExtensions.WaitAndUnwrapException(task);
+
+        /// <summary>
         /// Waits for <paramref name="task"/> and returns its result; the wait ends on <paramref name="cancellationToken"/>.
         /// </summary>
         public static T WaitAndUnwrapException<T>(this Task<T> task, CancellationToken cancellationToken) =>

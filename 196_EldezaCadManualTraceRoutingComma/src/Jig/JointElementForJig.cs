@@ -4,7 +4,6 @@ using Eldeza.Geometry.Axes;
 using Eldeza.Geometry;
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
-using Eldeza.Geometry.Extensions;
 
 namespace Eldeza.CadManualTraceRouting.Commands.Jig
 {
@@ -85,7 +84,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
 
             // With the structure axis, a rotated fitting is rejected when it no longer fits the
             // inserted trace description. This keeps rotation from yielding an invalid placement.
-            if (traceAxisKind == TraceAxisKind.StructureAxis &&
+            if (traceAxisKind == TraceAxisKind.ByStructureAxis &&
                 !rotatedAxialJointElement.JointElement.VerifyTraceDescriptionByStructureAxis(connectionForJointElement, traceToInsert))
             {
                 return false;
@@ -116,7 +115,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
 
             // Only the structure axis needs the trace geometry; every other axis kind uses the
             // joint element and connection alone.
-            if (traceAxisKind == TraceAxisKind.StructureAxis)
+            if (traceAxisKind == TraceAxisKind.ByStructureAxis)
             {
                 return CreateJointElementByStructureAxis(axialJointElement, connectionForJointElement, traceToInsert.Geometry);
             }
@@ -133,7 +132,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
             Position3D endJointElementPositionOriginal = jointElement.To.Position;
             Vector3 beginJointElementDirection = jointElement.From.Direction;
             TransformationMatrix originalZ = traceGeometry.BeginConnectionPoint.Matrix;
-            Vector3 beginTraceDirectionOriginal = originalZ.ZAxis();
+            Vector3 beginTraceDirectionOriginal = originalZ.ZAxis;
 
             // Parallel lines have no single intersection, so the fitting's end position is kept as
             // it is.
@@ -144,11 +143,11 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
 
             // Finds where a line through the fitting's end, along its entry direction, crosses the
             // trace axis through the begin point.
-            return LineIntersectionHelper.GetSingleIntersectionPointForTwoLines(
+            return LineIntersectionHelper.GetSingleIntersectionPointForTwoRays(
                 endJointElementPositionOriginal,
                 beginJointElementDirection,
                 originalZ.Translation,
-                originalZ.ZAxis());
+                originalZ.ZAxis);
         }
     }
 }

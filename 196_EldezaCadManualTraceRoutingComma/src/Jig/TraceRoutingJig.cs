@@ -14,14 +14,14 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
     /// Owns a jig for dragging a trace axis together with its temporary view representation;
     /// disposing the instance releases the jig.
     /// </summary>
-    internal sealed class TraceRoutingJig : Disposable
+    internal sealed partial class TraceRoutingJig : Disposable
     {
         private const JigCursorType CursorType = JigCursorType.Traverse;
 
         private const UserInputControls InputControls = UserInputControls.EmptyInputIsOk;
 
         private readonly PredefinedDatabaseProvider _databaseProvider;
-        private readonly IJig<JigSpaceViewEntity> _jig;
+        private readonly Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> _jig;
         private readonly ProjectDocumentCommandParameters _parameters;
         private readonly LineTraceAxisJigRepresentation _representation;
         private readonly ITemporaryViewRepresentationMediator<LineTraceAxisJigRepresentation> _mediator;

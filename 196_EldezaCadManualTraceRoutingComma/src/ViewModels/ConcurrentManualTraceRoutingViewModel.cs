@@ -11,13 +11,13 @@ using Eldeza.CadManualTraceRouting.Commands.Resources;
 using Eldeza.CadManualTraceRouting.Commands.Views;
 using Eldeza.CadTraceRouting.Common.JointElementSelectionProfile;
 using Eldeza.Constructions.ClientCommands;
+using Eldeza.Constructions.Commands;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.Editor.Pipe.Events;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Geometry.Axes;
 using Eldeza.JointElementsSelectionProfile.Data;
@@ -58,7 +58,7 @@ sealed partial class ConcurrentManualTraceRoutingViewModel
     private const int TraceProductsCapacity = 15;
     private static readonly ConstructionItem NoConstructionItem = new(
         Strings.NoConstruction,
-        constructionPathText: null,
+        PathInTree: null,
         ProductInstanceId.Empty);
     
     private readonly IModalWindowService _modalWindowService;
@@ -410,7 +410,7 @@ sealed partial class ConcurrentManualTraceRoutingViewModel
         // id. TraceSystems must not be empty, or First throws.
         SelectedTraceSystem = TraceSystems.First();
         
-        _productsInfoUpdateManager.UpdateData(_clientRepository.GetProductsWithSystemOptionData().Products.ToReadOnly());
+        _productsInfoUpdateManager.UpdateProjectProducts(_clientRepository.GetProductsWithSystemOptionData().Products);
         
         UpdateSelectedTraceSystem(previouslySelectedAndValidSystemId);
     }
@@ -477,6 +477,17 @@ sealed partial class ConcurrentManualTraceRoutingViewModel
         // The dictionary indexer throws when traceId is not in the catalog. Callers check
         // ContainsProduct first or pass ids already filtered by it.
         return new TraceProductViewModel(_tracesCatalog.TraceProductInfos[traceId].ProductData, RemoveRecentTraceProduct);
+    }
+
+    /// <summary>
+    /// A trace product the user removes from the recent list is no longer offered there.
+    /// </summary>
+    private void RemoveRecentTraceProduct(TraceProductViewModel traceProduct)
+    {
+        if (traceProduct.ProductId is { } productId)
+        {
+            _availableTraceProducts.Remove(productId);
+        }
     }
 
     private void GetParametersFromOtherTraceCommand(object obj)

@@ -45,6 +45,11 @@ namespace Eldeza.JointElementsSelectionProfile.Commands.Resources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Get the products a joint elements selection profile allows.
+        /// </summary>
+        internal static string GetJointElementsSelectionProfileMatchingProductsCommand => ResourceManager.GetString("GetJointElementsSelectionProfileMatchingProductsCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetJointElementsSelectionProfileMatchingProductsCommand is null");
+
+        /// <summary>
         ///   Looks up a localized string similar to Get the joint elements selection profiles.
         /// </summary>
         internal static string GetJointElementsSelectionProfilesCommand => ResourceManager.GetString("GetJointElementsSelectionProfilesCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetJointElementsSelectionProfilesCommand is null");

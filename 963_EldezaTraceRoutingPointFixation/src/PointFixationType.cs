@@ -1,0 +1,18 @@
+namespace Eldeza.TraceRouting.PointFixation;
+
+/// <summary>
+/// The kinds of point fixation the manual routing offers; the routing settings store the chosen one.
+/// Written from its callers (196's settings and state restorer); no file of the first commit holds it.
+/// </summary>
+public enum PointFixationType
+{
+    /// <summary>
+    /// Points are taken where the user gives them.
+    /// </summary>
+    Free,
+
+    /// <summary>
+    /// Points keep the route's elevation above the construction's base point.
+    /// </summary>
+    Elevation
+}
