@@ -60,7 +60,7 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileMatchingProducts
 	/// </summary>
 	protected override bool TryExecute(
 			GetJointElementsSelectionProfileMatchingProductsCommand command,
-			IRepositoryReadConnection readConnection,
+			IRepositoryReadAccess readConnection,
 			out ConstantDictionary<ProductId, JointElementsProfileMatch> output,
 			[MaybeNullWhen(true)] out IReadOnlyList<string> errorMessages)
 	{

@@ -66,7 +66,7 @@ internal sealed class ConcurrentGetJointElementsSelectionProfilesCommandHandler 
 	/// </summary>
 	protected override bool TryExecute(
 			GetJointElementsSelectionProfilesCommand command,
-			IRepositoryReadConnection readConnection,
+			IRepositoryReadAccess readConnection,
 			[MaybeNullWhen(false)] out JointElementsSelectionProfilesData output,
 			[MaybeNullWhen(true)] out IReadOnlyList<string> errorMessages)
 	{
