@@ -32,8 +32,7 @@ public sealed class ManuallyRouteTraceCadCommandTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     /// <summary>
-    /// The command is run no further here: the routing information it first asks for reads the project's joint elements
-    /// selection profiles, whose handler (113's) is not in the build, so the bus refuses that command.
+    /// The command's run from the host's table is in JointElementsSelectionProfileHandlersTests.
     /// </summary>
     [Fact]
     public async Task The_command_is_on_the_host_s_command_table_and_among_the_project_s_document_commands_for_a_model_view()
