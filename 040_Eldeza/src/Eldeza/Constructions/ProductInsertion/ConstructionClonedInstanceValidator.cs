@@ -60,7 +60,11 @@ internal sealed class ConstructionClonedInstanceValidator :
                 cloneCandidates,
                 out var warning))
         {
-            _eventPublisher.PublishNotification(warning, NotificationLevel.Warning);
+            _eventPublisher.Publish(
+                typeof(object),
+                new ShowNotificationEventArgs(
+                    warning,
+                    NotificationLevel.Warning));
         }
 
         return true;

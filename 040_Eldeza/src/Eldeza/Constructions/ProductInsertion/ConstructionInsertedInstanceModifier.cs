@@ -77,7 +77,7 @@ internal sealed class ConstructionInsertedInstanceModifier :
         {
             var nestedInstanceIdInCopy = GetIdInCopy(insertedInstance, sourceNestedInstanceId);
 
-            if (!insertedInstance.TryGetNestedInstance(
+            if (!((IProductInstanceComposition)insertedInstance).TryGetNestedInstance(
                     nestedInstanceIdInCopy,
                     out var nestedInstance))
             {
@@ -101,7 +101,7 @@ internal sealed class ConstructionInsertedInstanceModifier :
             var nestedInstanceIdInCopy =
                 GetIdInCopy(insertedInstance, target.SourceNestedInstanceId);
 
-            if (!insertedInstance.TryGetNestedInstance(
+            if (!((IProductInstanceComposition)insertedInstance).TryGetNestedInstance(
                     nestedInstanceIdInCopy,
                     out var nestedInstance))
             {
@@ -127,7 +127,9 @@ internal sealed class ConstructionInsertedInstanceModifier :
 
     private void PublishWarning(string message)
     {
-        _eventPublisher.PublishNotification(message, NotificationLevel.Warning);
+        _eventPublisher.Publish(
+            typeof(object),
+            new ShowNotificationEventArgs(message, NotificationLevel.Warning));
     }
 
     /// <summary>

@@ -9,8 +9,7 @@ namespace Eldeza.Constructions.ProductInsertion;
 
 /// <summary>
 /// Insertion validation defers entirely to ConstructionInsertionRules.CanInsert, keeping cloning
-/// and insertion checks in one place. The inserter hands its validators no insertion details, so the
-/// rules are asked with none.
+/// and insertion checks in one place.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class ConstructionInsertionValidator :
@@ -19,15 +18,17 @@ internal sealed class ConstructionInsertionValidator :
     public bool CanAddProduct(
         IReadOnlyProduct destinationProduct,
         IReadOnlyProduct newProduct,
+        InsertionDetails details,
         [NotNullWhen(false)] out string? errorDescription)
     {
         Guard.ThrowIf.Argument.IsNull(destinationProduct);
         Guard.ThrowIf.Argument.IsNull(newProduct);
+        Guard.ThrowIf.Argument.IsNull(details);
 
         return ConstructionInsertionRules.CanInsert(
             destinationProduct,
             newProduct,
-            InsertionDetails.Empty,
+            details,
             out errorDescription);
     }
 }
