@@ -1,5 +1,5 @@
+using Eldeza.Geometry;
 using Eldeza.ModelsRepository.BasicData;
-using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ServerUtils.Trace;
@@ -24,8 +24,8 @@ internal static partial class TraceSegmentRollCalculator
         }
 
         var center = referenceTraceConnection.Position;
-        var kindOffset = ToVector(center, referenceTraceConnection.GetTraceAxisPosition(traceAxisKind));
-        var traceOffset = ToVector(center, traceAxisPosition);
+        var kindOffset = (referenceTraceConnection.GetTraceAxisPosition(traceAxisKind) - center).ToVector3();
+        var traceOffset = (traceAxisPosition - center).ToVector3();
         if (kindOffset.IsZero() || traceOffset.IsZero())
         {
             return Angle.Zero;
@@ -34,12 +34,5 @@ internal static partial class TraceSegmentRollCalculator
         // The rotated reference's axes turn by the opposite of the angle given (TransformationMatrix.RotateCoordinateSystem),
         // so the angle that turns the kind's point onto the trace axis is given negated.
         return -kindOffset.AngleTo(traceOffset, referenceTraceConnection.Direction);
-    }
-
-    private static Vector3 ToVector(Position3D from, Position3D to)
-    {
-        var meter = ValueObjectsAccess.Meter;
-        return new Vector3(meter.ValueInMeter(to.X) - meter.ValueInMeter(from.X), meter.ValueInMeter(to.Y) - meter.ValueInMeter(from.Y),
-            meter.ValueInMeter(to.Z) - meter.ValueInMeter(from.Z));
     }
 }
