@@ -9,7 +9,7 @@ namespace Eldeza.Geometry;
 /// <summary>
 /// How two connection points stand to each other.
 /// </summary>
-public static class ConnectionPointsHelper
+public static partial class ConnectionPointsHelper
 {
     /// <summary>
     /// The two ends of a straight run: equal geometry, opposite directions, each on the other's axis.

@@ -13,15 +13,15 @@ namespace Eldeza.ServerUtils.Trace;
 /// </summary>
 internal static class AxialJointElementSelector
 {
-	public static AxialJointElement? GetMoreSuitableJointElement(IEnumerable<AxialJointElement> axialJointElements, 
+	public static AxialJointElement? GetMoreSuitableJointElement(this IEnumerable<AxialJointElement> axialJointElements, 
 	                                                             TraceAxisKind traceAxisKind, in ConnectionPointParameters traceConnectionPoint)
 	{
 		Guard.ThrowIf.Argument.IsNull(axialJointElements);
 		Guard.ThrowIf.Argument.IsStructNotInitialized(traceConnectionPoint.IsInitialized);
 
-		// For any axis kind other than Convergede the first element is taken as is; an empty input
-		// gives null.
-		if (traceAxisKind != TraceAxisKind.Convergede)
+		// For any axis kind other than the one found by intersection (by structure axis) the first
+		// element is taken as is; an empty input gives null.
+		if (traceAxisKind != TraceAxisKind.ByStructureAxis)
 			return axialJointElements.FirstOrDefault();
 
 		AxialJointElement? moreSuitable = null;
@@ -41,10 +41,10 @@ internal static class AxialJointElementSelector
 			var anotherConnectionPoint = axialJointElement.JointElement.To;
 			// The axis taken from the far connection point depends on whether it is on the same
 			// side as the trace point: Y when it is, X when it is not.
-			Vector3 axis = anotherConnectionPoint.SideEquals(traceConnectionPoint) ? anotherConnectionPoint.Matrix.YAxis() : anotherConnectionPoint.Matrix.XAxis();
+			Vector3 axis = anotherConnectionPoint.SideEquals(traceConnectionPoint) ? anotherConnectionPoint.Matrix.YAxis : anotherConnectionPoint.Matrix.XAxis;
 			// A piece whose axis points the same way as the trace point's Y axis is preferred; if
 			// none does, the first element is kept.
-			if (traceConnectionPoint.Matrix.YAxis().IsCodirectional(axis))
+			if (traceConnectionPoint.Matrix.YAxis.IsCodirectional(axis))
 			{
 				moreSuitable = axialJointElement;
 				break;

@@ -75,7 +75,7 @@ namespace Eldeza.ServerUtils.Trace
         /// Unlike the other two queries, this one also takes the whitelist, and it is logged with
         /// the arguments.
         /// </summary>
-        public bool TrySelectJointElement(IRepositoryReadAccess readAccess, ConnectionForJointElement victimConnectionPoint, TraceGeometry traceGeometry, TraceAxisKind traceAxisKind, Position3D traceAxisPosition, JointElementProductsWhitelist jointElementProductsWhitelist, bool canRotateTrace, out JointElementPlacement? selectedJointElement)
+        public bool TrySelectJointElement(IRepositoryReadAccess readAccess, ConnectionForJointElement victimConnectionPoint, TraceGeometry traceGeometry, TraceAxisKind traceAxisKind, Position3D traceAxisPosition, JointElementProductsWhitelist jointElementProductsWhitelist, bool canRotateTrace, out JointElementPlacement selectedJointElement)
         {
             var __operation = $"Eldeza.ServerUtils.Trace.ConcurrentTraceConnectionsProvider.{nameof(TrySelectJointElement)}";
 

@@ -45,7 +45,7 @@ internal sealed partial class ConcurrentAxialJointElementCandidateProvider : ICo
 		foreach (var jointElementComponent in _jointElementProductProvider.GetJointElementComponents(readAccess, in victimConnectionPoint, traceGeometry, traceConnectionPoint, jointElementProductsWhitelist))
 		{
 			var jointElement = jointElementComponent.JointElement;
-			var jointElementTo = jointElementComponent.JointElement.To;
+			var jointElementTo = jointElementComponent.JointElement.JointElement.To;
 			var victimDirection = victimConnectionPoint.ConnectionPoint.Direction;
 
 			var expectedToDirection = GetExpectedToDirection(in jointElementComponent);
@@ -74,8 +74,8 @@ internal sealed partial class ConcurrentAxialJointElementCandidateProvider : ICo
 
 			// A transverse incut point skips the translation check. Only end connections must
 			// allow the "from" side to be moved onto the trace axis.
-			if (!traceConnectionPoint.IsTransverseIncutPoint() &&
-				!CanTranslateJointElement(jointElement.From, traceConnectionPoint, victimDirection, traceAxisPosition, traceAxisKind))
+			if (!victimConnectionPoint.IsTransverseIncutPoint() &&
+				!CanTranslateJointElement(jointElement.JointElement.From, traceConnectionPoint, victimDirection, traceAxisPosition, traceAxisKind))
 			{
 				continue;
 			}
@@ -127,6 +127,6 @@ internal sealed partial class ConcurrentAxialJointElementCandidateProvider : ICo
 		// the current one. The element then turns around that axis with its "from" axis position
 		// fixed.
 		var rotationAngle = expectedDirectionForTo.AngleTo(jointElementTo.Direction, in victimDirection);
-		return axialJointElement.TryRotateAxialJointElementWithFixedFromAxisPosition(rotationAngle, out result);
+		return AxialJointElementHelper.TryRotateAxialJointElementWithFixedFromAxisPosition(axialJointElement, rotationAngle, out result);
 	}
 }
