@@ -22,8 +22,12 @@ internal static class JointElementOffsetsCalculator
 		Guard.ThrowIf.Argument.IsNull(candidate);
 
 		var jointElement = candidate.JointElement;
+		// The victim's axis point may lie anywhere on its axis; the one in the From side's plane gives the To side's
+		// axis point in its own plane, where the trace starts.
+		var fromAxisPosition = jointElement.From.Position +
+			(axes.VictimAxis.Position - jointElement.From.Position).GetPerpendicularComponentToAxis(jointElement.From.Direction);
 		var toAxisPosition = TraceAxisKindHelper.GetSecondAxisPosition(jointElement.From,
-			jointElement.To.RevertZDirectionAroundY(), axes.VictimAxis.Position);
+			jointElement.To.RevertZDirectionAroundY(), fromAxisPosition);
 		var offsetForVictimTrace = GetOffsetAlongVictimAxis(toAxisPosition - axes.TraceAxis.Position,
 			axes.VictimAxis.Direction, axes.TraceAxis.Direction);
 
