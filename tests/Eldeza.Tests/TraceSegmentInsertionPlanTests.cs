@@ -26,7 +26,9 @@ namespace Eldeza.Tests;
 /// connections provider and the joint element candidates of the project's products), asked of a project opened in the
 /// started application, after a duct segment from 0 to 3 m along X: a segment going straight on from the segment's end
 /// joins it directly; one turning there is joined through the elbow the whitelist allows, the segment's end pulled
-/// back and the new segment starting at the elbow's outlet; with a whitelist allowing none it is refused.
+/// back and the new segment starting at the elbow's outlet; with a whitelist allowing none it is refused. Points join
+/// directly when they face each other at one place, their sides turned as their sections allow unless the new segment
+/// may turn about its axis.
 /// </summary>
 public sealed class TraceSegmentInsertionPlanTests : IDisposable
 {
@@ -70,6 +72,24 @@ public sealed class TraceSegmentInsertionPlanTests : IDisposable
         Assert.True(fitting.Value.OffsetForVictimTrace.Equals(new SpaceVector(Meter.FromMeter(-0.3), Meter.FromMeter(0),
             Meter.FromMeter(0)), Meter.FromMeter(1e-6)));
         Assert.True(plan?.Placement?.AxisPlacement.Start.Equals(At(3, 0.3), Meter.FromMeter(1e-6)) == true);
+    }
+
+    [Fact]
+    public void Points_are_connected_facing_each_other_at_one_place_with_sides_turned_as_allowed_unless_the_second_may_turn()
+    {
+        // Rectangular 0.4 x 0.2 m sections: their sides may meet only unturned or turned half round.
+        ConnectionPointParameters Rectangle(double x, Vector3 side, Vector3 direction) => new(
+            new TransformationMatrix(At(x, 0), side, direction.CrossProduct(side), direction), PipeProfileType.Rect,
+            Length.CreateOrThrow(Meter.FromMeter(0.4)), Length.CreateOrThrow(Meter.FromMeter(0.2)), 0);
+        var end = Rectangle(3, Vector3.YAxis, Vector3.XAxis);
+        var facing = Rectangle(3, -Vector3.YAxis, -Vector3.XAxis);
+        var quarterTurned = Rectangle(3, Vector3.ZAxis, -Vector3.XAxis);
+
+        Assert.True(Geometry.ConnectionPointsHelper.ArePointsConnected(in end, in facing));
+        Assert.False(Geometry.ConnectionPointsHelper.ArePointsConnected(in end, in quarterTurned));
+        Assert.True(Geometry.ConnectionPointsHelper.ArePointsConnected(in end, in quarterTurned, canRotateSecond: true));
+        Assert.False(Geometry.ConnectionPointsHelper.ArePointsConnected(in end, Rectangle(3.1, -Vector3.YAxis, -Vector3.XAxis), true));
+        Assert.False(Geometry.ConnectionPointsHelper.ArePointsConnected(in end, Rectangle(3, Vector3.YAxis, Vector3.XAxis), true));
     }
 
     /// <summary>
