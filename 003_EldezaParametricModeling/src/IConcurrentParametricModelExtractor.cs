@@ -1,5 +1,7 @@
 using Eldeza.CommonValueObjects;
 using Eldeza.Mesh;
+using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.ParametricModeling;
 
@@ -18,5 +20,17 @@ public interface IConcurrentParametricModelExtractor
 	/// The names of the part's planar sketches; none when the part cannot be restored.
 	/// </summary>
 	IReadOnlyList<string> ExtractPlanarSketchesNames(CancellationToken cancellationToken, byte[] byteArray,
+		IReadOnlyDictionary<string, string> variablesValues);
+
+	/// <summary>
+	/// The part's connection points by their sketch names.
+	/// </summary>
+	IReadOnlyDictionary<string, ConnectionPointInfo> ExtractConnectionPoints(CancellationToken cancellationToken, byte[] byteArray,
+		IReadOnlyDictionary<string, string> variablesValues);
+
+	/// <summary>
+	/// The part's surface area.
+	/// </summary>
+	Area ExtractSurfaceArea(CancellationToken cancellationToken, byte[] byteArray,
 		IReadOnlyDictionary<string, string> variablesValues);
 }

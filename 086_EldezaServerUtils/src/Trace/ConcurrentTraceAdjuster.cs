@@ -20,7 +20,7 @@ namespace Eldeza.ServerUtils.Trace
     /// </summary>
     [IReadOnly]
     [InstancePerMatchingLifetimeScopeAttribute(typeof(IProjectLifetimeTag))]
-    internal sealed class ConcurrentTraceAdjuster : IConcurrentTraceAdjuster
+    internal sealed partial class ConcurrentTraceAdjuster : IConcurrentTraceAdjuster
     {
         private readonly ISpaceObjectCloneService _spaceObjectCloneService;
         private readonly IConcurrentTraceAxisResetter _traceAxisResetter;
