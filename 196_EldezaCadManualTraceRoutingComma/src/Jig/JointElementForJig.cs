@@ -16,7 +16,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
         private readonly Position3D _traceAxesIntersection;
 
         private JointElementForJig(
-            AxialJointElement axialJointElement,
+            AxialJointElement? axialJointElement,
             in SpaceVector offsetFromStartPosition,
             in SpaceVector offsetToTraceCenter,
             in SpaceVector offsetToEndPosition,

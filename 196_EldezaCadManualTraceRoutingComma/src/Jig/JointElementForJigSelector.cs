@@ -212,7 +212,8 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
                 traceId,
                 connectionPointParameters, connectionPointParameters,
                 connectionPointParameters.Position.DistanceTo(beginAxis), connectionPointParameters.Position.DistanceTo(endAxis),
-                connectionPointParameters.Position
+                connectionPointParameters.Position,
+                movableConnection: true
             );
 
             return true;
@@ -315,7 +316,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
             var transformationMatrix = baseConnectionPoint.Matrix;
             TransformationMatrix transform = new TransformationMatrix(
                 translation,
-                transformationMatrix.XAxis(), transformationMatrix.YAxis(), transformationMatrix.ZAxis()
+                transformationMatrix.XAxis, transformationMatrix.YAxis, transformationMatrix.ZAxis
             );
             return new ConnectionPointParameters(
                 transform, baseConnectionPoint.Profile,

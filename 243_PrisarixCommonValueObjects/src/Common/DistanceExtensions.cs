@@ -14,6 +14,11 @@ public static class DistanceExtensions
         /// </summary>
         public static Distance Epsilon => Distance.CreateOrThrow(Meter.Epsilon);
 
+        /// <summary>
+        /// Наибольшее расстояние: <see cref="Meter.MaxValue"/>.
+        /// </summary>
+        public static Distance MaxValue => Distance.CreateOrThrow(Meter.MaxValue);
+
         public static SquareMeter operator *(Distance left, Distance right) => left.Meter * right.Meter;
 
         public static Distance operator +(Distance left, Distance right) => Distance.CreateOrThrow(left.Meter + right.Meter);
