@@ -35,7 +35,7 @@ sealed class CallLoggerForConcurrentJointElementInserter : IConcurrentJointEleme
     }
 
     public bool TryInsert(TargetProductInfo target, RepositoryWriteAccess writeAccess,
-        JointElement jointElement, ConnectionForJointElement victimConnection,
+        JointElement jointElement, ConnectionForJointElement? victimConnection,
         [MaybeNullWhen(false)] out IProductInstance jointElementInstance)
     {
         const string __methodName = "Eldeza.ServerUtils.Trace.ConcurrentJointElementInserter.TryInsert";

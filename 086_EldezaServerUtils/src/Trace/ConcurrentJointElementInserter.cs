@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Geometry;
 using Eldeza.Geometry.Axes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
@@ -155,7 +156,7 @@ internal sealed partial class ConcurrentJointElementInserter : IConcurrentJointE
 		if (offsetDirection.IsCodirectional(-traceConnection.ConnectionPoint.Direction))
 		{
 			var traceLength = traceConnection.MovableTraceLength;
-			return traceLength.LessThanOrEqual(offsetAlongTrace.Length());
+			return traceLength.LessThanOrEqual(offsetAlongTrace.Length(), Distance.Epsilon);
 		}
 
 		return false;

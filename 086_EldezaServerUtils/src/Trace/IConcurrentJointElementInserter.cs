@@ -20,7 +20,7 @@ public interface IConcurrentJointElementInserter
 	/// <param name="jointElement"> Соединительный элемент. </param>
 	/// <param name="victimConnection"> Сторона трубопровода, которая атакуется. </param>
 	/// <param name="jointElementInstance"> Вставленный экземпляр соединительного элемента. </param>
-	bool TryInsert(TargetProductInfo target, RepositoryWriteAccess writeAccess, JointElement jointElement, ConnectionForJointElement victimConnection, [MaybeNullWhen(false)] out IProductInstance jointElementInstance);
+	bool TryInsert(TargetProductInfo target, RepositoryWriteAccess writeAccess, JointElement jointElement, ConnectionForJointElement? victimConnection, [MaybeNullWhen(false)] out IProductInstance jointElementInstance);
 
 	/// <summary>
 	/// Вставить соединительный элемент между двумя трассами.
