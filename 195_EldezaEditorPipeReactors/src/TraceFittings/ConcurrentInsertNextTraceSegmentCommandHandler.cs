@@ -30,7 +30,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             IConcurrentTraceConnectionPointProvider traceConnectionPointProvider,
             IConcurrentTraceSegmentInsertionPlanCalculator traceSegmentInsertionPlanCalculator,
             IConcurrentTraceSegmentInserter traceSegmentInserter) : base(
-            repository, new TransactionInfo(TransactionDescription.TraceRouting, TransactionMode.Local))
+            repository, new TransactionInfo(TransactionDescription.RoutingPipe, TransactionMode.Default))
         {
             ThrowIf.Argument.IsNull(repository, nameof(repository));
             ThrowIf.Argument.IsNull(viewForTraceRoutingConfigurator, nameof(viewForTraceRoutingConfigurator));

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.ModelsRepository.Views.Extensions;
 using Eldeza.Repeater;
 using Eldeza.RouteTrace;
 using Eldeza.ServerUtils.Trace;
@@ -102,7 +101,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             // Keeps the rotation set up just above but moves its origin to zero, so that position
             // comes only from the axis points.
             repeaterFamily.EditableFacade().SetProperty(repeater => repeater.Transformation, oldValue =>
-                new TransformationMatrix(Position3D.Zero, oldValue.XAxis(), oldValue.YAxis(), oldValue.ZAxis()));
+                new TransformationMatrix(Position3D.Zero, oldValue.XAxis, oldValue.YAxis, oldValue.ZAxis));
         }
     }
 }

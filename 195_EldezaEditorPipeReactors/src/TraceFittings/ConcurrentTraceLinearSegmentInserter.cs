@@ -180,8 +180,8 @@ internal sealed partial class ConcurrentTraceLinearSegmentInserter : IConcurrent
 
 	private static bool HasConnectionPoints(IReadOnlyProductInstanceComposition trace)
 	{
-		// Only predefined connection points count; points added by other families are ignored.
-		var instances = trace.GetInstancesOfFamily<ISpaceConnectionPoint>(onlyPredefined: true);
+		// The connection points are searched through the nested instances too (a repeater holds them in its copies).
+		var instances = trace.GetInstancesOfFamily<ISpaceConnectionPoint>(depthSearch: true);
 
 		return !instances.IsEmpty();
 	}

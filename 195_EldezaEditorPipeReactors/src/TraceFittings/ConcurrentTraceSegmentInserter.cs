@@ -105,8 +105,7 @@ internal sealed class ConcurrentTraceSegmentInserter : IConcurrentTraceSegmentIn
 			writeAccess,
 			jointElementToInsert.Value,
 			victimConnection,
-			out insertedJointElement,
-			true);
+			out insertedJointElement);
 	}
 
 	private bool TryInsertLinearTraceSegment(
