@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Pipe.Events;
+using Eldeza.Editor.Pipe.Reactors.Resources;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.Ventilation.Commands;
+using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// Issue 18's duct trace routed by hand, segment by segment, from given points: 196's <c>ELDEZA_ADDTRACE</c> sends
+/// <see cref="InsertNextTraceSegmentCommand"/> through the project's command bus, each segment starting from the
+/// connection the previous one answered; 195's handler plans it on 086's calculators and inserts the fitting, the
+/// straight segment (a repeater of the duct product on the points given) and merges a straight continuation.
+/// </summary>
+public sealed class HandRoutedTraceTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_trace_routed_by_hand_turning_at_a_point_holds_both_segments_and_the_elbow_between_them()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (repository, client, model) = await Seed(project);
+
+        var first = await Insert(client, model, None, null, At(0, 0), At(3, 0));
+        var second = await Insert(client, model, ConstantSet.Create(model.Elbow), Continued(first), At(3, 0), At(3, 3));
+
+        Continued(second);
+        var products = NestedProducts(repository, model);
+        Assert.Equal(3, products.Length);
+        Assert.Single(products, product => product == model.Elbow);
+    }
+
+    [Fact]
+    public async Task A_turn_with_no_joint_element_allowed_is_refused_and_a_straight_continuation_is_merged_into_the_segment_before()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (repository, client, model) = await Seed(project);
+        var first = Continued(await Insert(client, model, None, null, At(0, 0), At(3, 0)));
+
+        var turn = await Insert(client, model, None, first, At(3, 0), At(3, 3));
+        var straight = await Insert(client, model, None, first, At(3, 0), At(5, 0));
+
+        Assert.False(turn.TryGetFallibleCommandOutput(out var errors, out _));
+        Assert.Equal(new[] { Strings.CanNotPlaceTheTraceSegment }, errors);
+        Continued(straight);
+        Assert.Single(NestedProducts(repository, model));
+    }
+
+
+    private static readonly ConstantSet<ModelId> None = ConstantSet<ModelId>.Empty;
+
+    /// <summary>
+    /// The segment's command as 196's <c>ManuallyRouteTraceCadCommand</c> builds it (a whitelist of the one joint element
+    /// chosen or of none, the previous connection answered, the axis from the points given, the view's system).
+    /// </summary>
+    private static Task<ICommandResult<IFallibleCommandOutput<InsertedTraceSegmentData>>> Insert(IConcurrentRepositoryCommandsClient client,
+        Model model, ConstantSet<ModelId> allowed, TraceConnectionPointParameters? previous, Position3D start, Position3D end) =>
+        client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View, JointElementProductsWhitelist.CreateAllowingGiven(allowed),
+                previous, model.Duct, new TraceAxisPlacement(start, end, TraceAxisKind.MiddleCenter, null),
+                new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+    private static TraceConnectionPointParameters Continued(ICommandResult<IFallibleCommandOutput<InsertedTraceSegmentData>> result)
+    {
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output.InsertedTraceConnection;
+    }
+
+    private static ModelId[] NestedProducts(IConcurrentRepository repository, Model model)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(model.Host, out var host));
+        return ((IReadOnlyProductInstanceComposition)host).NestedInstances.Select(instance => instance.Product.Id.ModelId).ToArray();
+    }
+
+    /// <summary>
+    /// A host with a view, a duct product (a linear volume between its two connection points along X, updated by 089's
+    /// handler, carrying its axis so that it is inserted as it is) and an elbow turning from X to Y, as
+    /// <see cref="ManualTraceRoutingCommandsTests"/> makes them.
+    /// </summary>
+    private static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        Model model = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            void Point(IProduct owner, Position3D at, Vector3 x, Vector3 z)
+            {
+                var component = access.NewProduct();
+                component.AddFamilyOrThrow<ISpaceGraphicModel>();
+                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+                owner.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, z.CrossProduct(x), z));
+            }
+
+            var host = access.NewProduct();
+            host.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var duct = access.NewProduct();
+            Point(duct, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(duct, At(3, 0), -Vector3.YAxis, Vector3.XAxis);
+            duct.AddFamilyOrThrow<ILinearVolume>();
+            duct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            duct.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(axis => axis.TraceSegmentInterpolation, TraceSegmentInterpolation.Linear)
+                .SetProperty(axis => axis.InterpolationPoints, new[] { At(0, 0), At(3, 0) });
+            var graphic = access.NewProduct();
+            graphic.AddFamilyOrThrow<IParametricGraphic>();
+            duct.NewProductInstance(graphic);
+            var elbow = access.NewProduct();
+            elbow.AddFamilyOrThrow<ISpaceGraphicModel>();
+            Point(elbow, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
+            Point(elbow, At(0.3, 0.3), Vector3.XAxis, Vector3.YAxis);
+            model = new Model(host.Id.ModelId, host.NewView<IProductSpaceDwgView>().Id, duct.Id.ModelId, elbow.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+        var updated = await client.ExecuteCommandAsync(new UpdateLinearVolumeCommand(ConstantList.Create(model.Duct))).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(updated.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
+        return (repository, client, model);
+    }
+
+    private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+
+    private readonly record struct Model(ModelId Host, ViewId View, ModelId Duct, ModelId Elbow);
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
