@@ -10,7 +10,7 @@ namespace Eldeza.ServerUtils.Trace;
 /// <summary>
 /// Вращение системы координат трассы вдоль центральной инерциальной (продольной) оси
 /// </summary>
-public readonly record struct TraceCenterAxisRoll
+public readonly partial record struct TraceCenterAxisRoll
 {
     private readonly Angle _rollAngle;
 

@@ -46,7 +46,7 @@ internal sealed partial class ConcurrentAutomaticTraceElementInserter : IConcurr
 
     public bool TryInsertInnerElement(in AutomaticTraceElement traceElement, TargetProductInfo target,
         RepositoryWriteAccess writeAccess) {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(traceElement.IsValid);
+        Guard.ThrowIf.Argument.IsNull(traceElement);
         Guard.ThrowIf.Argument.IsStructNotInitialized(target.IsInitialized);
 
         // A straight element takes precedence; an element that is neither straight nor joint is
@@ -58,7 +58,7 @@ internal sealed partial class ConcurrentAutomaticTraceElementInserter : IConcurr
         if (traceElement.TryGetJointElement(out var typedJointElement)) {
             // Inner joints have no existing run to attach to, so no victim connection is passed.
             return _jointElementInserter.TryInsert(target, writeAccess, typedJointElement.JointElement, null,
-                out var jointElement, !typedJointElement.IsTypeLinear());
+                out var jointElement);
         }
 
         return false;
@@ -67,7 +67,7 @@ internal sealed partial class ConcurrentAutomaticTraceElementInserter : IConcurr
     public bool TryInsertEndpointElement(in AutomaticTraceElement traceElement,
         ConnectionForJointElement? traceRouteStartConnection, ConnectionForJointElement? traceRouteEndConnection,
         TraceAxisKind traceAxisKind, TargetProductInfo target, RepositoryWriteAccess writeAccess) {
-        Guard.ThrowIf.Argument.IsStructNotInitialized(traceElement.IsValid);
+        Guard.ThrowIf.Argument.IsNull(traceElement);
         Guard.ThrowIf.Argument.IsStructNotInitialized(target.IsInitialized);
 
         if (traceElement.TryGetStraightElement(out var straightElement)) {
@@ -116,8 +116,7 @@ internal sealed partial class ConcurrentAutomaticTraceElementInserter : IConcurr
         var victimTraceConnection = GetJointElementVictimConnection(
             traceRouteStartConnection ?? traceRouteEndConnection, jointElement, writeAccess.ReadAccess);
 
-        return _jointElementInserter.TryInsert(target, writeAccess, jointElement, victimTraceConnection, out _,
-            !typedJointElement.IsTypeLinear());
+        return _jointElementInserter.TryInsert(target, writeAccess, jointElement, victimTraceConnection, out _);
     }
 
     private bool TryInsertStraightElement(StraightElement straightElement, TargetProductInfo target,
@@ -125,12 +124,12 @@ internal sealed partial class ConcurrentAutomaticTraceElementInserter : IConcurr
         // Set before any early return so the out value is always assigned, and it stays empty on
         // failure.
         insertedTraceId = ProductInstanceId.Empty;
-        if (!writeAccess.TryGetProduct(straightElement.ProductId, out var traceProduct, ObjectAccessStrategy.None)) {
+        if (!writeAccess.TryGetProduct(straightElement.ProductId, out var traceProduct)) {
             return false;
         }
 
-        if (!_traceLinearSegmentInserter.TryInsertWithMiddleCenterAxis(target, writeAccess, traceProduct,
-            straightElement.Length, straightElement.BeginConnectionPoint.RevertZDirectionAroundY().Matrix,
+        var axis = new TraceAxisPlacement(straightElement.AxisStart, straightElement.AxisEnd, TraceAxisKind.MiddleCenter, null);
+        if (!_traceLinearSegmentInserter.TryInsert(target, writeAccess, traceProduct, axis, TraceCenterAxisRoll.Zero,
             out var insertedTraceSegment)) {
             return false;
         }

@@ -16,8 +16,8 @@ using Prisarix.Common.Guard;
 namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
 {
     /// <summary>
-    /// One handler per project lifetime scope; each command runs in a local trace-routing
-    /// transaction that the base class rolls back whenever TryExecute returns false.
+    /// One handler per project lifetime scope; each command runs in a pipe routing transaction that the
+    /// base class rolls back whenever TryExecute returns false.
     /// </summary>
     [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
     internal sealed class ConcurrentInsertClosingTraceSegmentCommandHandler :
@@ -34,7 +34,7 @@ namespace Eldeza.Editor.Pipe.Reactors.TraceFittings
             IConcurrentTraceSegmentInsertionPlanCalculator traceSegmentInsertionPlanCalculator,
             IConcurrentTraceSegmentInserter traceSegmentInserter,
             IConcurrentClosingTraceSegmentConnector closingTraceSegmentConnector) : base(
-            repository, new TransactionInfo(TransactionDescription.TraceRouting, TransactionMode.Local))
+            repository, new TransactionInfo(TransactionDescription.RoutingPipe, TransactionMode.Default))
         {
             ThrowIf.Argument.IsNull(repository, nameof(repository));
             ThrowIf.Argument.IsNull(viewForTraceRoutingConfigurator, nameof(viewForTraceRoutingConfigurator));

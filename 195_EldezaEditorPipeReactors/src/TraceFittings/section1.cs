@@ -7,10 +7,8 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Editor.Pipe.Events;
 using Eldeza.Editor.Pipe.Reactors.Resources;
 using Eldeza.Geometry.Axes;
-using Eldeza.Geometry.Trace;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
-using Eldeza.ModelsRepository.BasicData.TraceRoutingTypes;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
@@ -22,7 +20,6 @@ using Eldeza.RouteTrace;
 using Eldeza.ServerUtils.Trace;
 using Eldeza.ServerUtils.Trace.Merge;
 using Prisarix.Collections.WriteProtected.Constant.Set;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Editor.Pipe.Reactors.TraceFittings;
@@ -32,23 +29,23 @@ internal sealed class ConcurrentGetClosingTraceSegmentConnectionsCommandHandler(
     IConcurrentRepository repository,
     IConcurrentTraceSegmentInsertionPlanCalculator traceSegmentInsertionPlanCalculator,
     IConcurrentClosingTraceSegmentConnector closingTraceSegmentConnector)
-    : ConcurrentFallibleReadCommandHandler<ClosingTraceSegmentConnectionsData, GetClosingTraceSegmentConnectionsCommand>(repository.AssertNotNull(nameof(repository)))
+    : ConcurrentFallibleReadCommandHandler<ClosingTraceSegmentConnectionsData, GetClosingTraceSegmentConnectionsCommand>(Guard.ThrowIf.Argument.IsNull(repository))
 {
     private readonly IConcurrentTraceSegmentInsertionPlanCalculator _traceSegmentInsertionPlanCalculator
-        = traceSegmentInsertionPlanCalculator.AssertNotNull(nameof(traceSegmentInsertionPlanCalculator));
+        = Guard.ThrowIf.Argument.IsNull(traceSegmentInsertionPlanCalculator);
 
     private readonly IConcurrentClosingTraceSegmentConnector _closingTraceSegmentConnector
-        = closingTraceSegmentConnector.AssertNotNull(nameof(closingTraceSegmentConnector));
+        = Guard.ThrowIf.Argument.IsNull(closingTraceSegmentConnector);
 
 
     protected override bool TryExecute(
         GetClosingTraceSegmentConnectionsCommand command,
-        IRepositoryReadConnection readConnection,
+        IRepositoryReadAccess readConnection,
         [NotNullWhen(true)] out ClosingTraceSegmentConnectionsData? output,
         [NotNullWhen(false)] out IReadOnlyList<string>? errorMessages)
     {
-        command.AssertNotNull();
-        readConnection.AssertNotNull();
+        Guard.ThrowIf.Argument.IsNull(command);
+        Guard.ThrowIf.Argument.IsNull(readConnection);
 
         // This read handler never fails: when no plan can be made it returns NoConnections as data
         // rather than error messages.
@@ -64,7 +61,7 @@ internal sealed class ConcurrentGetClosingTraceSegmentConnectionsCommandHandler(
     /// placement and whether a connection to the previous trace was made.
     /// </summary>
     private ClosingTraceSegmentConnectionsData GetClosingConnections(GetClosingTraceSegmentConnectionsCommand command,
-                                                                     IRepositoryReadConnection readConnection)
+                                                                     IRepositoryReadAccess readConnection)
         => TryPlanSegmentInsertion(command, readConnection, out var segmentInsertionPlan)
             ? _closingTraceSegmentConnector.GetConnections(readConnection, command.TraceToInsertId,
                                                            command.TraceAxis, segmentInsertionPlan,
@@ -73,7 +70,7 @@ internal sealed class ConcurrentGetClosingTraceSegmentConnectionsCommandHandler(
 
 
     private bool TryPlanSegmentInsertion(GetClosingTraceSegmentConnectionsCommand command,
-                                         IRepositoryReadConnection readConnection,
+                                         IRepositoryReadAccess readConnection,
                                          out TraceSegmentInsertionPlan plan)
         => _traceSegmentInsertionPlanCalculator.TryPlanSegmentInsertion(readConnection, command.TraceToInsertId,
             command.TraceAxis, command.PreviousTraceConnection, command.JointElementProductsWhitelist, out plan);
@@ -85,15 +82,15 @@ internal sealed class ConcurrentInsertAutomaticTraceRouteCommandHandler(
     IConcurrentRepository repository,
     IConcurrentViewForTraceRoutingConfigurator viewForTraceRoutingConfigurator,
     IConcurrentAutomaticTraceRouteInserter traceRouteInserter)
-    : ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, InsertAutomaticTraceRouteCommand>(repository.AssertNotNull(nameof(repository)),
-                                                                                                new TransactionInfo(TransactionDescription.InsertTraceRoute,
+    : ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, InsertAutomaticTraceRouteCommand>(Guard.ThrowIf.Argument.IsNull(repository),
+                                                                                                new TransactionInfo(TransactionDescription.RoutingPipe,
                                                                                                                     TransactionMode.Default))
 {
     private readonly IConcurrentViewForTraceRoutingConfigurator _viewForTraceRoutingConfigurator
-        = viewForTraceRoutingConfigurator.AssertNotNull(nameof(viewForTraceRoutingConfigurator));
+        = Guard.ThrowIf.Argument.IsNull(viewForTraceRoutingConfigurator);
 
     private readonly IConcurrentAutomaticTraceRouteInserter _traceRouteInserter
-        = traceRouteInserter.AssertNotNull(nameof(traceRouteInserter));
+        = Guard.ThrowIf.Argument.IsNull(traceRouteInserter);
 
 
     protected override bool TryExecute(InsertAutomaticTraceRouteCommand command,
@@ -101,7 +98,7 @@ internal sealed class ConcurrentInsertAutomaticTraceRouteCommandHandler(
                                        out EmptyOutput output,
                                        [NotNullWhen(false)] out IReadOnlyList<string>? errorMessages)
     {
-        command.AssertNotNull();
+        Guard.ThrowIf.Argument.IsNull(command);
 
         // Assigned up front because every early failure return must leave the out parameter set.
         output = default;
@@ -150,9 +147,9 @@ internal sealed partial class ConcurrentAutomaticTraceRouteInserter : IConcurren
                                                  IConcurrentTraceDescriptionProvider traceDescriptionProvider,
                                                  IConcurrentTraceAdjuster traceAdjuster)
     {
-        traceDescriptionProvider.AssertNotNull();
-        traceAdjuster.AssertNotNull();
-        traceElementInserter.AssertNotNull();
+        Guard.ThrowIf.Argument.IsNull(traceDescriptionProvider);
+        Guard.ThrowIf.Argument.IsNull(traceAdjuster);
+        Guard.ThrowIf.Argument.IsNull(traceElementInserter);
 
         _traceElementInserter = traceElementInserter;
         _traceDescriptionProvider = traceDescriptionProvider;
@@ -162,9 +159,9 @@ internal sealed partial class ConcurrentAutomaticTraceRouteInserter : IConcurren
 
     public bool TryInsertTraceRoute(AutomaticTraceRoute traceRoute, TargetProductInfo target, RepositoryWriteAccess writeAccess)
     {
-        traceRoute.AssertNotNull();
+        Guard.ThrowIf.Argument.IsNull(traceRoute);
 
-        target.IsInitialized.AssertStructOf(target);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(target.IsInitialized);
 
         if (traceRoute.Elements.IsEmpty)
         {
@@ -262,34 +259,34 @@ internal sealed class ConcurrentClosingTraceSegmentConnector(
     IConcurrentParametricUpdater parametricUpdater) : IConcurrentClosingTraceSegmentConnector
 {
     private readonly IConcurrentTraceConnectionsProvider _traceConnectionsProvider
-        = traceConnectionsProvider.AssertNotNull(nameof(traceConnectionsProvider));
+        = Guard.ThrowIf.Argument.IsNull(traceConnectionsProvider);
 
     private readonly IConcurrentTraceDescriptionProvider _traceDescriptionProvider
-        = traceDescriptionProvider.AssertNotNull(nameof(traceDescriptionProvider));
+        = Guard.ThrowIf.Argument.IsNull(traceDescriptionProvider);
 
     private readonly IConcurrentTraceSegmentPlacementCalculator _traceSegmentPlacementCalculator
-        = traceSegmentPlacementCalculator.AssertNotNull(nameof(traceSegmentPlacementCalculator));
+        = Guard.ThrowIf.Argument.IsNull(traceSegmentPlacementCalculator);
 
     private readonly IConcurrentTraceConnectionPointProvider _traceConnectionPointProvider
-        = traceConnectionPointProvider.AssertNotNull(nameof(traceConnectionPointProvider));
+        = Guard.ThrowIf.Argument.IsNull(traceConnectionPointProvider);
 
     private readonly IConcurrentJointElementInserter _jointElementInserter
-        = jointElementInserter.AssertNotNull(nameof(jointElementInserter));
+        = Guard.ThrowIf.Argument.IsNull(jointElementInserter);
 
     private readonly IConcurrentTraceMerger _traceMerger
-        = traceMerger.AssertNotNull(nameof(traceMerger));
+        = Guard.ThrowIf.Argument.IsNull(traceMerger);
 
     private readonly IConcurrentParametricUpdater _parametricUpdater
-        = parametricUpdater.AssertNotNull(nameof(parametricUpdater));
+        = Guard.ThrowIf.Argument.IsNull(parametricUpdater);
 
 
     public ClosingTraceSegmentConnectionsData GetConnections(IRepositoryReadAccess readAccess, ModelId traceToInsertId,
                                                              TraceAxisPlacement traceAxis, TraceSegmentInsertionPlan plan,
                                                              TraceConnectionPointParameters endTraceConnection)
     {
-        readAccess.AssertNotNull();
-        traceAxis.IsInitialized.AssertStructOf(traceAxis);
-        endTraceConnection.AssertNotNull();
+        Guard.ThrowIf.Argument.IsNull(readAccess);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(traceAxis.IsInitialized);
+        Guard.ThrowIf.Argument.IsNull(endTraceConnection);
 
         // Without a victim connection at the end or a planned placement there is nothing to join
         // to, so an empty result is returned rather than an error.
@@ -332,10 +329,10 @@ internal sealed class ConcurrentClosingTraceSegmentConnector(
                            TraceAxisPlacement traceAxis, TraceConnectionPointParameters endTraceConnection,
                            ModelId? endJointElementId, bool canRotateTrace)
     {
-        target.IsInitialized.AssertStructOf(target);
-        traceToClose.AssertNotNull();
-        traceAxis.IsInitialized.AssertStructOf(traceAxis);
-        endTraceConnection.AssertNotNull();
+        Guard.ThrowIf.Argument.IsStructNotInitialized(target.IsInitialized);
+        Guard.ThrowIf.Argument.IsNull(traceToClose);
+        Guard.ThrowIf.Argument.IsStructNotInitialized(traceAxis.IsInitialized);
+        Guard.ThrowIf.Argument.IsNull(endTraceConnection);
 
         if (!_traceDescriptionProvider.TryGetTraceInstanceDescription(traceToClose.AsReadOnly(),
                 writeAccess.ReadAccess, out var traceDescription))
@@ -388,7 +385,7 @@ internal sealed class ConcurrentClosingTraceSegmentConnector(
                 segmentGeometry,
                 traceAxis.Kind,
                 traceAxis.End,
-                JointElementProductsWhitelist.CreateAllowingGiven(endJointElementId.AsSingletonSet()),
+                JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet.Create(endJointElementId)),
                 canRotateTrace,
                 out var jointElement))
         {
@@ -484,10 +481,8 @@ internal sealed class ConcurrentClosingTraceSegmentConnector(
         // The segment connection nearest to the axis end is used, then adjusted so its position
         // matches the fixed axis end position for the given axis kind.
         var nearestConnection = segmentGeometry.GetNearestConnectionPoint(endTraceAxisPosition);
-        var connectionToAlign = nearestConnection.AdjustConnectionByFixedTraceAxisPosition(
-            segmentGeometry.GetConnectionPointToFindTraceAxisPosition(nearestConnection),
-            endTraceAxisPosition,
-            traceAxisKind);
+        var connectionToAlign = segmentGeometry.GetConnectionPointToFindTraceAxisPosition(nearestConnection)
+            .AdjustConnectionByFixedTraceAxisPosition(endTraceAxisPosition, traceAxisKind);
 
         // The reference uses an empty instance id because it describes planned geometry, not an
         // existing instance. The two distances are from the nearest point to the segment's begin
