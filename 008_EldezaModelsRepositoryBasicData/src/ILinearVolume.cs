@@ -24,13 +24,13 @@ namespace Eldeza.ModelsRepository.BasicData
         /// <summary>
         /// Получает значения длины, к которой надо растянуть линейный объем.
         /// </summary>
-        [FamilyProperty("TargetLength", "TargetLength", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("TargetLength", "TargetLength", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysUnlockOnEmptyContext)]
         Distance TargetLength { get; }
 
         /// <summary>
         /// Получает признак того, что линейный объем помещен в последний элемент.
         /// </summary>
-        [FamilyProperty("IsLastElement", "IsLastElement", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("IsLastElement", "IsLastElement", "Geometry", PropertyEditMode.ReadOnly, null, LockState.AlwaysUnlockOnEmptyContext)]
         bool IsLastElement { get; }
 
         /// <summary>

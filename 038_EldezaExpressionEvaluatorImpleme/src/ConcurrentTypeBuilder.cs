@@ -465,15 +465,20 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
     /// no conversion table, so for each custom function this type gets the overloads that take the parameter value
     /// types a value type converter turns into the function's parameter types: each converts them through the
     /// conversion method and calls the function's own method. Example: "Minimum({1}, {2})" over a Length and a
-    /// Distance calls Minimum(Meter, Meter). A signature a function already has is not repeated.
+    /// Distance calls Minimum(Meter, Meter). The function parameter types the parameter values convert into count as
+    /// value types too, since the value objects' arithmetic gives them: "IntervalsCount(AxisLength(...) - {2}, {3})"
+    /// over Distances takes a Meter into IntervalsCount(Distance, Length). A signature a function already has is not
+    /// repeated.
     /// </summary>
     private static void EmitConvertingOverloadsForCustomFunctions(TypeBuilder typeBuilder, Type baseType, TypeCreationRequest request)
     {
         ConstantList<Type> parameterValueTypes = request.EvaluationContext.ParameterTypes;
-        Type[] valueTypes = Enumerable.Range(0, parameterValueTypes.Count).Select(i => parameterValueTypes[i]).Distinct().ToArray();
+        var functions = request.CustomFunctions.Cast<IDocumentableFunction>().ToArray();
+        Type[] parameterTypesOfValues = Enumerable.Range(0, parameterValueTypes.Count).Select(i => parameterValueTypes[i]).Distinct().ToArray();
+        Type[] valueTypes = parameterTypesOfValues.Concat(functions.SelectMany(f => f.ParameterTypes)
+            .Where(t => parameterTypesOfValues.Any(v => request.ConvertersCollection.CanConvert(v, t)))).Distinct().ToArray();
         MethodInfo? conversionMethod = baseType.GetMethod(request.CustomConversionMethodName);
         Guard.ThrowIf.Variable.IsNull(conversionMethod);
-        var functions = request.CustomFunctions.Cast<IDocumentableFunction>().ToArray();
         var signatures = functions.Select(f => (f.Name, string.Join(",", f.ParameterTypes.Select(t => t.AssemblyQualifiedName)))).ToHashSet();
 
         foreach (IDocumentableFunction function in functions)

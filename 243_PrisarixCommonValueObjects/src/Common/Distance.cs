@@ -56,6 +56,11 @@ public readonly struct Distance : IEquatable<Distance>
 
     public static Meter operator -(Distance left, Distance right) => left.Meter - right.Meter;
 
+    /// <summary>
+    /// A formula's Meter result taken as a Distance property's value (the repeater's TargetLength formula).
+    /// </summary>
+    public static explicit operator Distance(Meter meter) => new(meter);
+
     public bool Equals(Distance other) => Meter.Equals(other.Meter);
 
     public override bool Equals(object? obj) => obj is Distance other && Equals(other);
