@@ -10,6 +10,7 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
@@ -28,7 +29,8 @@ namespace Eldeza.Tests;
 /// The end of a hand-routed trace (issue 18), through the command bus of a project opened in the started application, as
 /// 196's <c>ELDEZA_ADDTRACE</c> sends it: the closing segment's connections asked for a segment ending on an inserted
 /// segment's free end (going straight on it meets it directly, turning there only through the whitelisted elbow); a closing
-/// segment that the elbow at its start would take up whole is refused as too short.
+/// segment that the elbow at its start would take up whole is refused as too short; one going straight on onto the free
+/// end is joined to it and merged into it.
 /// </summary>
 public sealed class ClosingTraceSegmentTests : IDisposable
 {
@@ -74,9 +76,34 @@ public sealed class ClosingTraceSegmentTests : IDisposable
         Assert.Equal(new[] { Strings.CanNotCloseTooShortTraceSegment }, errors);
     }
 
+    [Fact]
+    public async Task A_closing_segment_going_straight_on_onto_an_inserted_segment_s_free_end_is_joined_and_merged_with_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (repository, client, model) = await Seed(project);
+        var none = JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet<ModelId>.Empty);
+        var freeEnd = Output(await client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View, none, null,
+            model.Duct, new TraceAxisPlacement(At(0, 0), At(3, 0), TraceAxisKind.MiddleCenter, null), NoSystem))).InsertedTraceConnection;
+
+        var result = await client.ExecuteCommandAsync(new InsertClosingTraceSegmentCommand(model.Host, model.View, none, null, freeEnd,
+            model.Duct, new TraceAxisPlacement(At(6, 0), At(3, 0), TraceAxisKind.MiddleCenter, null), NoSystem, null));
+
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(model.Host, out var host));
+        var trace = Assert.Single(((IReadOnlyProductInstanceComposition)host).NestedInstances);
+        var points = trace.GetPredefinedFacadeOrThrow<IAxis>().InterpolationPoints;
+        var transformation = trace.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation;
+        var (begin, end) = (transformation.Transform(points[0]), transformation.Transform(points[^1]));
+        var tolerance = Prisarix.Common.InternationalSystemOfUnits.Meter.Epsilon;
+        Assert.True(begin.Equals(At(0, 0), tolerance) && end.Equals(At(6, 0), tolerance), $"{begin} {end}");
+    }
+
     /// <summary>
     /// A host with a view, a round duct product (a linear volume between its two connection points, along X, updated by
-    /// 089's handler) and an elbow of 0.3 m legs turning from X to Y.
+    /// 089's handler; the points stand on the ends of the duct's axis, so they follow the axis each segment is given) and
+    /// an elbow of 0.3 m legs turning from X to Y.
     /// </summary>
     private static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)
     {
@@ -85,24 +112,31 @@ public sealed class ClosingTraceSegmentTests : IDisposable
         Model model = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            void Point(IProduct owner, Position3D at, Vector3 x, Vector3 z)
+            ProductInstancePredefinedFamily<ISpaceGraphicModel> NewPoint(IProduct owner)
             {
                 var component = access.NewProduct();
                 component.AddFamilyOrThrow<ISpaceGraphicModel>();
                 component.AddFamilyOrThrow<ISpaceConnectionPoint>();
-                owner.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, z.CrossProduct(x), z));
+                return owner.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>();
             }
+
+            void Point(IProduct owner, Position3D at, Vector3 x, Vector3 z) => NewPoint(owner).EditableFacade()
+                .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, z.CrossProduct(x), z));
 
             var host = access.NewProduct();
             host.AddFamilyOrThrow<ISpaceGraphicModel>();
             var duct = access.NewProduct();
-            Point(duct, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
-            Point(duct, At(3, 0), -Vector3.YAxis, Vector3.XAxis);
+            var axis = duct.AddFamilyOrThrow<IAxis>();
+            axis.EditableFacade().SetProperty(a => a.TraceSegmentInterpolation, TraceSegmentInterpolation.Linear)
+                .SetProperty(a => a.InterpolationPoints, new[] { At(0, 0), At(3, 0) });
+            // The duct's ends stand on its axis' ends wherever the axis is placed, facing out along it: the frame on the
+            // axis (X along it) turned a quarter about its Y (Asin(1.0)), back at the start and forth at the end.
+            NewPoint(duct).EditableFacade().SetFormulaValue(graphic => graphic.Transformation, axis.AsPresence(), a =>
+                $"PositionOnAxis({a.TraceSegmentInterpolation}, {a.InterpolationPoints}, Meter(0.0)) * TransformationFromRotation(Asin(0.0), Asin(-1.0), Asin(0.0))");
+            NewPoint(duct).EditableFacade().SetFormulaValue(graphic => graphic.Transformation, axis.AsPresence(), a =>
+                $"PositionOnAxis({a.TraceSegmentInterpolation}, {a.InterpolationPoints}, AxisLength({a.TraceSegmentInterpolation}, {a.InterpolationPoints}) - {a.EndOffset}) * TransformationFromRotation(Asin(0.0), Asin(1.0), Asin(0.0))");
             duct.AddFamilyOrThrow<ILinearVolume>();
             duct.AddFamilyOrThrow<ISpaceGraphicModel>();
-            duct.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(axis => axis.TraceSegmentInterpolation, TraceSegmentInterpolation.Linear)
-                .SetProperty(axis => axis.InterpolationPoints, new[] { At(0, 0), At(3, 0) });
             var graphic = access.NewProduct();
             graphic.AddFamilyOrThrow<IParametricGraphic>();
             duct.NewProductInstance(graphic);
