@@ -105,7 +105,7 @@ public sealed class ClosingTraceSegmentTests : IDisposable
     /// 089's handler; the points stand on the ends of the duct's axis, so they follow the axis each segment is given) and
     /// an elbow of 0.3 m legs turning from X to Y.
     /// </summary>
-    private static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)
+    internal static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
@@ -159,7 +159,7 @@ public sealed class ClosingTraceSegmentTests : IDisposable
         return output;
     }
 
-    private readonly record struct Model(ModelId Host, ViewId View, ModelId Duct, ModelId Elbow);
+    internal readonly record struct Model(ModelId Host, ViewId View, ModelId Duct, ModelId Elbow);
 
     public void Dispose()
     {

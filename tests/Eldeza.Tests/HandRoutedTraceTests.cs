@@ -39,12 +39,13 @@ public sealed class HandRoutedTraceTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (repository, client, model) = await Seed(project);
+        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
 
         var first = await Insert(client, model, None, null, At(0, 0), At(3, 0));
         var second = await Insert(client, model, ConstantSet.Create(model.Elbow), Continued(first), At(3, 0), At(3, 3));
 
-        Continued(second);
+        var end = Continued(second).Center;
+        Assert.True(end.Equals(At(3, 3), Prisarix.Common.InternationalSystemOfUnits.Meter.Epsilon), $"{end}");
         var products = NestedProducts(repository, model);
         Assert.Equal(3, products.Length);
         Assert.Single(products, product => product == model.Elbow);
@@ -55,7 +56,7 @@ public sealed class HandRoutedTraceTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (repository, client, model) = await Seed(project);
+        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
         var first = Continued(await Insert(client, model, None, null, At(0, 0), At(3, 0)));
 
         var turn = await Insert(client, model, None, first, At(3, 0), At(3, 3));
@@ -75,7 +76,7 @@ public sealed class HandRoutedTraceTests : IDisposable
     /// chosen or of none, the previous connection answered, the axis from the points given, the view's system).
     /// </summary>
     private static Task<ICommandResult<IFallibleCommandOutput<InsertedTraceSegmentData>>> Insert(IConcurrentRepositoryCommandsClient client,
-        Model model, ConstantSet<ModelId> allowed, TraceConnectionPointParameters? previous, Position3D start, Position3D end) =>
+        ClosingTraceSegmentTests.Model model, ConstantSet<ModelId> allowed, TraceConnectionPointParameters? previous, Position3D start, Position3D end) =>
         client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View, JointElementProductsWhitelist.CreateAllowingGiven(allowed),
                 previous, model.Duct, new TraceAxisPlacement(start, end, TraceAxisKind.MiddleCenter, null),
                 new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)))
@@ -87,60 +88,14 @@ public sealed class HandRoutedTraceTests : IDisposable
         return output.InsertedTraceConnection;
     }
 
-    private static ModelId[] NestedProducts(IConcurrentRepository repository, Model model)
+    private static ModelId[] NestedProducts(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
     {
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(model.Host, out var host));
         return ((IReadOnlyProductInstanceComposition)host).NestedInstances.Select(instance => instance.Product.Id.ModelId).ToArray();
     }
 
-    /// <summary>
-    /// A host with a view, a duct product (a linear volume between its two connection points along X, updated by 089's
-    /// handler, carrying its axis so that it is inserted as it is) and an elbow turning from X to Y, as
-    /// <see cref="ManualTraceRoutingCommandsTests"/> makes them.
-    /// </summary>
-    private static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)
-    {
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        Model model = default;
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            void Point(IProduct owner, Position3D at, Vector3 x, Vector3 z)
-            {
-                var component = access.NewProduct();
-                component.AddFamilyOrThrow<ISpaceGraphicModel>();
-                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
-                owner.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                    .SetProperty(graphic => graphic.Transformation, new TransformationMatrix(at, x, z.CrossProduct(x), z));
-            }
-
-            var host = access.NewProduct();
-            host.AddFamilyOrThrow<ISpaceGraphicModel>();
-            var duct = access.NewProduct();
-            Point(duct, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
-            Point(duct, At(3, 0), -Vector3.YAxis, Vector3.XAxis);
-            duct.AddFamilyOrThrow<ILinearVolume>();
-            duct.AddFamilyOrThrow<ISpaceGraphicModel>();
-            duct.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(axis => axis.TraceSegmentInterpolation, TraceSegmentInterpolation.Linear)
-                .SetProperty(axis => axis.InterpolationPoints, new[] { At(0, 0), At(3, 0) });
-            var graphic = access.NewProduct();
-            graphic.AddFamilyOrThrow<IParametricGraphic>();
-            duct.NewProductInstance(graphic);
-            var elbow = access.NewProduct();
-            elbow.AddFamilyOrThrow<ISpaceGraphicModel>();
-            Point(elbow, At(0, 0), Vector3.YAxis, -Vector3.XAxis);
-            Point(elbow, At(0.3, 0.3), Vector3.XAxis, Vector3.YAxis);
-            model = new Model(host.Id.ModelId, host.NewView<IProductSpaceDwgView>().Id, duct.Id.ModelId, elbow.Id.ModelId);
-        }, TransactionDescription.AddingProduct));
-        var updated = await client.ExecuteCommandAsync(new UpdateLinearVolumeCommand(ConstantList.Create(model.Duct))).WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.True(updated.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-        return (repository, client, model);
-    }
-
     private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
-
-    private readonly record struct Model(ModelId Host, ViewId View, ModelId Duct, ModelId Elbow);
 
     public void Dispose()
     {
