@@ -22,7 +22,7 @@ internal sealed partial class ConcurrentJointElementInserter
 	private static Meter GetOffsetAlongVictim(ConnectionForJointElement victimConnection, in ConnectionPointParameters jointElementSide)
 	{
 		var offset = jointElementSide.Position - victimConnection.ConnectionPoint.Position;
-		return ValueObjectsAccess.Meter.FromMeter(offset.ToVector3().DotProduct(GetVictimDirection(victimConnection)));
+		return offset.DotProduct(GetVictimDirection(victimConnection));
 	}
 
 	/// <summary>
