@@ -41,6 +41,7 @@ internal sealed class StartedApplication : IDisposable
     private readonly IRootLifetimeManager _rootLifetimeManager;
     private readonly IAsyncNestedLifetime _applicationLifetime;
     private readonly INestedLifetime _servicesLifetime;
+    private readonly ConcurrentExceptionLogger _exceptionLogger;
 
     public StartedApplication(string dataFolder)
     {
@@ -65,7 +66,9 @@ internal sealed class StartedApplication : IDisposable
                 isDefault: true),
             new InstanceRegistration<IApplicationLifetimeTag>(new CallingThreadDispatcherManager()),
         };
-        registrations.AddRange(ExceptionLoggerInstances(dataFolder, generalLogger, jsonSerializerProvider).Select(i => new InstanceRegistration<IApplicationLifetimeTag>(i)));
+        var exceptionLoggerInstances = ExceptionLoggerInstances(dataFolder, generalLogger, jsonSerializerProvider);
+        _exceptionLogger = exceptionLoggerInstances.OfType<ConcurrentExceptionLogger>().Single();
+        registrations.AddRange(exceptionLoggerInstances.Select(i => new InstanceRegistration<IApplicationLifetimeTag>(i)));
         registrations.Add(new InstanceRegistration<IApplicationLifetimeTag>(jsonSerializerProvider));
 
         var builder = new RootLifetimeBuilder(generalLogger);
@@ -126,6 +129,8 @@ internal sealed class StartedApplication : IDisposable
         _servicesLifetime.Dispose();
         _applicationLifetime.DisposeAsync().AsTask().GetAwaiter().GetResult();
         _rootLifetimeManager.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        // As 096's DllMain: the exception logger goes last, and its loop gives its pool thread back.
+        _exceptionLogger.DisposeAsync().AsTask().GetAwaiter().GetResult();
     }
 
     /// <summary>
