@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadBuilding.Commands.ViewModels;
 using Eldeza.CadLevel.Commands.ViewModels;
@@ -15,13 +16,13 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Building;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ViewDocuments;
 using Prisarix.Common.ValueObjects.Common;
+using Eldeza.ModelsRepository.SpaceModel;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 
@@ -29,8 +30,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The repository commands 123's add-level and 135's add-building commands send, answered by the project's command
-/// bus: a level or building that cannot be placed is refused with the handler's error.
+/// bus: a level or building that cannot be placed is refused with the handler's error; the products their windows offer.
 /// </summary>
+[Collection(nameof(PipelineTests))]
 public sealed class CadLevelAndBuildingCommandsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
@@ -100,28 +102,33 @@ public sealed class CadLevelAndBuildingCommandsTests : IDisposable
     }
 
     [Fact]
-    public async Task The_add_level_and_add_building_windows_find_no_products_until_the_option_data_is_computed_then_the_client_repository_answers_it()
+    public async Task The_add_level_and_add_building_windows_offer_the_model_s_level_and_building_products_by_name()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var model = new ModelId(Guid.NewGuid());
+        ModelId model = default;
+        ProductId level = default, building = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            model = access.NewProduct().Id.ModelId;
+            var levelProduct = access.NewNamedProduct("Storey", null);
+            levelProduct.AddFamilyOrThrow<ILevel>();
+            levelProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var buildingProduct = access.NewNamedProduct("Block", null);
+            buildingProduct.AddFamilyOrThrow<IBuilding>();
+            buildingProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            (level, building) = (levelProduct.Id, buildingProduct.Id);
+        }, TransactionDescription.AddingProduct));
         var client = new Factory<IConcurrentClientRepository>().Create(project);
-        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
 
-        // Made by the project's factories as the commands make them: with nothing computed they list no product, and the
-        // commands print their "no components" line before any window.
+        // 199's option controllers list the products from the model; the windows read them as the commands make them.
+        static bool Named(IProductsWithFamilyData data) => data.Products.Count == 1 && data.Products[0].TryGetData(out _);
+        Assert.True(SpinWait.SpinUntil(() => Named(client.GetProductsWithLevelOptionData()) && Named(client.GetProductsWithBuildingOptionData()), TimeSpan.FromSeconds(20)));
         var addLevel = new Factory<IFactory<ModelId, IConcurrentAddLevelViewModel>>().Create(project).Create(project, model);
         var addBuilding = new Factory<IFactory<ModelId, IConcurrentAddBuildingViewModel>>().Create(project).Create(project, model);
-        Assert.Equal((0, 0), (addLevel.AllLevelProducts.Count(), addBuilding.AllBuildingProducts.Count()));
-        Assert.Equal((null, null), (addLevel.SelectedLevelProduct, addBuilding.SelectedBuildingProduct));
 
-        // In place of 199's option cache controllers: the option data pushed as they compute it.
-        var levels = new ProductsWithLevelOptionData([]);
-        var buildings = new ProductsWithBuildingOptionData([]);
-        new Factory<IConcurrentDataCacheInternal<IProductsWithLevelOptionData>>().Create(project).PushData(repositoryId, levels);
-        new Factory<IConcurrentDataCacheInternal<IProductsWithBuildingOptionData>>().Create(project).PushData(repositoryId, buildings);
-        Assert.Same(levels, client.GetProductsWithLevelOptionData());
-        Assert.Same(buildings, client.GetProductsWithBuildingOptionData());
+        Assert.Equal((level.AsUntyped().DataObjectId, "Storey"), (addLevel.SelectedLevelProduct!.RepositoryObjectId, addLevel.SelectedLevelProduct.Data));
+        Assert.Equal((building.AsUntyped().DataObjectId, "Block"), (addBuilding.SelectedBuildingProduct!.RepositoryObjectId, addBuilding.SelectedBuildingProduct.Data));
     }
 
     public void Dispose()

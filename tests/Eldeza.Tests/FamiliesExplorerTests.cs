@@ -1,36 +1,49 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.FamiliesExplorer;
 using Eldeza.FamiliesExplorer.Interfaces;
-using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
-using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 021: the family facades snapshot the application lifetime keeps for the family pickers, and which families a picker allows.
+/// 021: the names and value types the project's property info provider tells for the model's families (through 219's
+/// project families data), and which families a picker allows.
 /// </summary>
+[Collection(nameof(PipelineTests))]
 public sealed class FamiliesExplorerTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public void The_snapshot_set_through_the_holder_is_what_the_provider_gives_until_reset()
+    public async Task A_family_added_to_the_model_is_named_with_its_property_and_its_value_type_told_by_the_project_s_provider()
     {
         using var application = new StartedApplication(_dataFolder);
-        var provider = new Factory<IConcurrentActualFamilyFacadesDataProvider>().Create(application.Lifetime);
-        var snapshot = new ActualFamilyFacadesData(ConstantDictionary<FamilyFacadeId, IFamilyFacadeData>.Empty);
+        await using var project = await application.OpenProject(_dataFolder);
+        var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(string)).TypeDefinitionId;
+        FamilyFieldIdInHierarchy mark = null!;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var marks = access.NewCustomFamilyDescription("Marks");
+            mark = new FamilyFieldIdInHierarchy(marks.FacadeId, marks.AddPropertyDescription("Mark", text).PropertyId, new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0));
+        }, TransactionDescription.AddingProduct));
+        var provider = new Factory<IConcurrentClientPropertyInfoProvider>().Create(project);
 
-        new Factory<IConcurrentActualFamilyFacadesDataHolder>().Create(application.Lifetime).SetData(snapshot);
-        var set = provider.GetActualFamilyFacadesData();
-        new Factory<IConcurrentActualFamilyFacadesDataHolder>().Create(application.Lifetime).ResetData();
+        string? name = null;
+        for (var i = 0; i < 400 && !provider.TryProvideName(mark, out name); i++)
+        {
+            await Task.Delay(50);
+        }
 
-        Assert.Same(snapshot, set);
-        Assert.NotSame(snapshot, provider.GetActualFamilyFacadesData());
-        Assert.Empty(provider.GetActualFamilyFacadesData().Values);
+        Assert.Equal("Marks.Mark ⇑(∞)", name);
+        Assert.True(provider.ValueInfoProvider.TryProvidePropertyValueType(mark, out var type));
+        Assert.Equal(typeof(string), type);
+        Assert.False(provider.IsIdentifierValid(new FamilyFieldIdInHierarchy(mark.FacadeId, new DataValueFieldId("Other"), FamilyLocationInHierarchy.Self)));
     }
 
     [Fact]

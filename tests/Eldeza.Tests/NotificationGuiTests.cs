@@ -26,17 +26,20 @@ public sealed class NotificationGuiTests : IDisposable
     public NotificationGuiTests() => _application = new StartedApplication(_dataFolder);
 
     [Fact]
-    public void The_started_log_view_model_reads_the_applications_log()
+    public void The_started_log_view_model_clears_the_one_time_messages_of_the_applications_log_and_keeps_the_ongoing_one()
     {
         var catcher = new Catcher();
         using var _ = _application.CreateLifetime(ConstantList.Create<IRegistration>(
             new InstanceRegistration<IDllMainLifetimeTag>(catcher),
             new SingletonRegistration<IDllMainLifetimeTag>(typeof(LogCatcher), isDefault: true)));
-        Assert.False(catcher.ViewModel.ClearCommand.CanExecute(null));
-
         catcher.Log.ShowOneTimeMessage(new OneTimeNotificationMessage("Saved", NotificationLevel.Information, DateTime.Now));
+        using var ongoing = catcher.Log.ShowOngoingMessage(new OngoingNotificationMessage("Syncing", NotificationLevel.Warning, DateTime.Now));
 
-        Assert.True(catcher.ViewModel.ClearCommand.CanExecute(null));
+        catcher.ViewModel.ClearCommand.Execute(null);
+
+        Assert.Empty(catcher.Log.OneTimeMessages);
+        Assert.Equal(new[] { "Syncing" }, catcher.Log.OngoingMessages.Select(m => m.Message));
+        Assert.False(catcher.ViewModel.ClearCommand.CanExecute(null));
     }
 
     [Fact]

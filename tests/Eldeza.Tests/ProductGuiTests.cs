@@ -2,59 +2,61 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Container.Registration;
-using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ProjectScope;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
-using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.Product.Gui;
 using Eldeza.Product.Gui.Sorting;
 using Eldeza.Product.Gui.ViewModels;
-using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository.SpaceModel;
 using Xunit;
-using static Eldeza.Tests.TableViewProfileDataBuildingTests;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 073: the product structure tree items as a project lifetime's item store makes them from the data cache and keeps them
-/// in step with it; the order its sorting strategies give.
+/// 073: the product structure tree items as a project lifetime's item store makes them from the model (through 199's
+/// product, family and instance GUI descriptor controllers) and keeps them in step with it; the order its sorting
+/// strategies give.
 /// </summary>
+[Collection(nameof(PipelineTests))]
 public sealed class ProductGuiTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_store_makes_a_products_tree_and_drops_a_family_the_cache_no_longer_holds()
+    public async Task The_store_makes_a_products_tree_from_the_model_and_drops_a_family_the_product_no_longer_has()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var family = Entry<IFamilyGuiDescriptor>(Facade.Of<IFamilyGuiDescriptor>(("Name", "Family")));
-        var instance = Entry<IProductInstanceGuiDescriptor>(Facade.Of<IProductInstanceGuiDescriptor>(("Name", "Model"),
-            ("Kind", ProductInstanceKind.IfcModelAggregatingProduct), ("InnerFamilies", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
-            ("InnerProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty)));
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        var product = new Factory<IConcurrentDataCacheInternal<IProductGuiDescriptor>>().Create(project).PushData(Id(), Product(ConstantList.Create(family), instance));
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId room = default;
+        FamilyId square = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var roomProduct = access.NewNamedProduct("Room", null);
+            var family = roomProduct.AddPredefinedFamily<ISpaceSquare>();
+            family.EditableFacade().SetProperty(f => f.Name, "Floor plate");
+            roomProduct.NewProductInstance(access.NewNamedProduct("Fan", null));
+            (room, square) = (roomProduct.Id, family.Id);
+        }, TransactionDescription.AddingProduct));
         var store = new Factory<IConcurrentProductItemStore>().Create(project);
 
-        var item = store.GetOrCreate(new ProductId(product.Id));
+        var item = store.GetOrCreate(room);
 
-        Assert.Equal(new[] { "Family", "Model" }, item.Items.Select(i => i.Name.Text).Order());
-        Assert.True(item.Items.Single(i => i.Id.IsProductInstanceId()).IsInstanceOfIfcModelAggregatingProduct);
-        ProductItemStoreChangedEventArgs? changed = null;
-        store.ItemStoreChanged += (_, e) => changed = e;
-        ((Facade)(object)product.GetData()).Values["Families"] = ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty;
-        await ((IConcurrentEventSubscriber<IDataCacheEntry<IProductGuiDescriptor>, TopLevelDataCacheChangedEventArgs, IPublicationOnPause200MsInEventStormingStrategy,
-            IUIThreadRaiseExecutorStrategy>)store).OnRaise(EventPack.Create(new EventMessage<TopLevelDataCacheChangedEventArgs>(new(product.Id))));
-        Assert.Equal("Model", Assert.Single(item.Items).Name.Text);
-        Assert.Same(item, Assert.Single(changed!.ChangedItems));
+        await Until(() => item.Name.Text == "Room" && item.Items.Count() == 2);
+        Assert.Equal("Floor plate", item.Items.Single(i => !i.Id.IsProductInstanceId()).Name.Text);
+        Assert.StartsWith("Fan", item.Items.Single(i => i.Id.IsProductInstanceId()).Name.Text);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(room, out var product));
+            Assert.True(product.TryRemoveFamily(square.AsUntyped().DataObjectId));
+        }, TransactionDescription.Default));
+        await Until(() => item.Items.Count() == 1);
+        Assert.True(Assert.Single(item.Items).Id.IsProductInstanceId());
     }
 
     [Fact]
@@ -82,12 +84,15 @@ public sealed class ProductGuiTests : IDisposable
         }
     }
 
-    private static IProductGuiDescriptor Product(ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>> families, IDataCacheEntry<IProductInstanceGuiDescriptor> instance) =>
-        Facade.Of<IProductGuiDescriptor>(("Name", "Product"), ("Families", families), ("TopProductInstances", ConstantList.Create(instance)),
-            ("InnerCacheEntries", Array.Empty<IDataCacheEntry<object>>()));
+    private static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 400 && !condition(); i++)
+        {
+            await Task.Delay(50);
+        }
 
-    private static IDataCacheEntry<T> Entry<T>(T data) where T : class =>
-        Facade.Of<IDataCacheEntry<T>>(("Id", Id()), ("GetData", data));
+        Assert.True(condition());
+    }
 
     private static InstanceId Id() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
 }

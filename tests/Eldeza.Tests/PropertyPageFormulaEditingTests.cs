@@ -22,7 +22,12 @@ using Eldeza.ExpressionEditor.Visualization.Serialization.Dto.Converters;
 using Eldeza.FamiliesExplorer;
 using Eldeza.FamiliesExplorer.Interfaces;
 using Eldeza.Functional;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Specification;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
@@ -36,6 +41,7 @@ using Eldeza.PropertyPage.FormulaEditing.ViewModels;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository.SpaceModel;
 using Xunit;
 using static Eldeza.Tests.TableViewProfileDataBuildingTests;
 
@@ -43,9 +49,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 074: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
-/// dependency dialogs' view models (dependent field, formula) sending the dependency they set. The selected objects' description cache the dialog's
-/// selection client reads (219's) is not in the build, so the test's lifetime gives an empty one; the dialog is made with the
-/// project's tree selector, selection client and schema, and a commands client that keeps what is sent.
+/// dependency dialogs' view models (dependent field, formula) sending the dependency they set. The dialog is made for a
+/// product of the model with the project's tree selector, selection client and schema, and a commands client that keeps
+/// what is sent.
 /// </summary>
 public sealed class PropertyPageFormulaEditingTests : IDisposable
 {
@@ -55,7 +61,7 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     public async Task An_indirect_formula_splits_into_named_properties_and_a_pasted_property_is_bound_to_the_editors_instance()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProject(application);
+        await using var project = await application.OpenProject(_dataFolder);
         var (families, flow) = Families(new Factory<IConcurrentTypeDefinitionSchema>().Create(project));
         var converter = new Factory<IConcurrentIndirectFormulaRepresentationConverter>().Create(project);
         var dtoConverter = new Factory<IReadOnlyList<IExpressionSubstringDtoConverter>>().Create(project)
@@ -97,10 +103,10 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
-        await using var project = await OpenDialogProject(application);
-        var owner = new FamilyId(Id());
+        await using var project = await application.OpenProject(_dataFolder);
+        var (product, owner) = ProductWithFamily(project);
         var edited = Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)));
-        var viewModel = new ConcurrentDependentFieldSettingViewModel(project, Facade.Of<IDataCacheEntry<IProductData>>(("Id", Id())),
+        var viewModel = new ConcurrentDependentFieldSettingViewModel(project, product,
             new SingleFamilyProperty(owner, edited), new Factory<IConcurrentProductStructureTreeSelector>().Create(project),
             new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands, new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
             new Factory<IConcurrentUIDispatcherManager>().Create(project));
@@ -119,10 +125,10 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
-        await using var project = await OpenDialogProject(application);
-        var owner = new FamilyId(Id());
+        await using var project = await application.OpenProject(_dataFolder);
+        var (product, owner) = ProductWithFamily(project);
         var viewModel = new ConcurrentFormulaFieldSettingViewModel(project, new Factory<IConcurrentSelectedObjectsClient>(),
-            Facade.Of<IDataCacheEntry<IProductData>>(("Id", Id())), new SingleFamilyProperty(owner,
+            product, new SingleFamilyProperty(owner,
                 Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)))),
             new Factory<IConcurrentProductStructureTreeSelector>().Create(project), new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands,
             new Factory<IConcurrentExpressionEvaluator>().Create(project), new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
@@ -152,20 +158,20 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         }
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application, params IRegistration[] registrations)
+    /// <summary>
+    /// A product of the model with a family, the product's entry as the project's product data cache hands it out.
+    /// </summary>
+    private static (IDataCacheEntry<IProductData> Product, FamilyId Family) ProductWithFamily(IAsyncNestedLifetime project)
     {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(new IRegistration[] { new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation) }.Concat(registrations).ToConstantList());
+        ProductId product = default;
+        FamilyId family = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var duct = access.NewNamedProduct("Duct", null);
+            (product, family) = (duct.Id, duct.GetOrAddFamily<ISpecificationProject>().Id);
+        }, TransactionDescription.AddingProduct));
+        return (new Factory<IConcurrentDataCacheWithCreation<IProductData>>().Create(project).GetOrAddDataCacheEntry(product.AsUntyped()), family);
     }
-
-    private Task<IAsyncNestedLifetime> OpenDialogProject(StartedApplication application) => OpenProject(application,
-        new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCache<SelectedObjectsDescriptionData>>()),
-        new InstanceRegistration<IProjectLifetimeTag>(Facade.Of<IConcurrentDataCacheWithCreation<IProductGuiDescriptor>>(("GetOrAddDataCacheEntry",
-            Facade.Of<IDataCacheEntry<IProductGuiDescriptor>>(("Id", Id()), ("GetData", Facade.Of<IProductGuiDescriptor>(("Name", "Product"),
-                ("Families", ConstantList<IDataCacheEntry<IFamilyGuiDescriptor>>.Empty),
-                ("TopProductInstances", ConstantList<IDataCacheEntry<IProductInstanceGuiDescriptor>>.Empty))))))));
 
     private static (IActualFamilyFacadesData Families, IndirectInstanceFieldId Flow) Families(IConcurrentTypeDefinitionSchema schema)
     {

@@ -41,7 +41,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view entity factory: the model's objects (a level, a product instance) drawn into a view's drawing opened on the host.
+/// 164's view entity factory: the model's objects (a level, a product instance) drawn into a view's drawing opened on the host,
+/// with the representation context and associativity service the project lifetime hands to a view's document.
 /// </summary>
 public sealed class ViewDocumentModelDrawingTests : IDisposable
 {
@@ -55,15 +56,13 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
         var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         var (view, level) = SpaceViewAndLevel(project, viewId);
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager, new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
+        var context = new Factory<IConcurrentRepresentationCreationContextProvider>().Create(project).Context;
         Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(view, level, context, out var representation));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
         var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
             document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
-            Default<IAssociativityCadObjectService>());
+            new Factory<IAssociativityCadObjectService>().Create(project));
 
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
@@ -88,15 +87,13 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
         var point = new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(4));
         var (instance, level) = LevelInstance(project, point);
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager, new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
+        var context = new Factory<IConcurrentRepresentationCreationContextProvider>().Create(project).Context;
         Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(view, instance, context, out var representation));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
         var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
             document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
-            Default<IAssociativityCadObjectService>());
+            new Factory<IAssociativityCadObjectService>().Create(project));
 
         Assert.True(environment.OpenCadObjectService.TryOpen(entities[0].ObjectId, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
         var draw = new RecordingWorldDraw();
@@ -175,10 +172,8 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
             new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read));
     }
 
-    private static T Default<T>() => DispatchProxy.Create<T, Defaults>();
-
     /// <summary>
-    /// The services the level's drawing does not call, answering every call with its type's default.
+    /// Answers every call with its type's default (other test classes' stand-in for services a drawing does not call).
     /// </summary>
     public class Defaults : DispatchProxy
     {
