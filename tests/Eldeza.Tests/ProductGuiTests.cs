@@ -47,9 +47,10 @@ public sealed class ProductGuiTests : IDisposable
 
         var item = store.GetOrCreate(room);
 
-        await Until(() => item.Name.Text == "Room" && item.Items.Count() == 2);
-        Assert.Equal("Floor plate", item.Items.Single(i => !i.Id.IsProductInstanceId()).Name.Text);
-        Assert.StartsWith("Fan", item.Items.Single(i => i.Id.IsProductInstanceId()).Name.Text);
+        // The items show the cache's names once 199's controllers have made them from the model.
+        bool Shown(ProductStructureItem i, string name) => i.Name.Text.StartsWith(name, StringComparison.Ordinal);
+        await Until(() => Shown(item, "Room") && item.Items.Count() == 2 &&
+            Shown(item.Items.Single(i => !i.Id.IsProductInstanceId()), "Floor plate") && Shown(item.Items.Single(i => i.Id.IsProductInstanceId()), "Fan"));
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             Assert.True(access.TryGetProduct(room, out var product));
