@@ -62,7 +62,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
 
         var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
             document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
-            new Factory<IAssociativityCadObjectService>().Create(project));
+            Associativity(project, viewId));
 
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
@@ -93,7 +93,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
 
         var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, viewId).AddObjectViews(environment,
             document.Database, ConstantList.Create(representation), view.GetData()!, new Factory<IResettableSceneGraphicsController>().Create(project),
-            new Factory<IAssociativityCadObjectService>().Create(project));
+            Associativity(project, viewId));
 
         Assert.True(environment.OpenCadObjectService.TryOpen(entities[0].ObjectId, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
         var draw = new RecordingWorldDraw();
@@ -135,6 +135,13 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
             [new Factory<IConcurrentDrawableFamiliesDataCreator>().Create(project).Create(level, read)], [], [], null, null);
         return (CachelessDataCacheEntry.FromData(id.AsUntyped(), (IProductInstanceData)data), level);
     }
+
+    /// <summary>
+    /// The associativity service as a view's document makes it: for the view, on the document's object id map.
+    /// </summary>
+    private static IAssociativityCadObjectService Associativity(IAsyncNestedLifetime project, ViewId viewId) =>
+        new Factory<IFactory<IConcurrentReadOnlyDwgViewDocumentObjectIdMap, ViewId, IAssociativityCadObjectService>>().Create(project)
+            .Create(project, new Factory<IConcurrentDwgViewDocumentObjectIdMap>().Create(project), viewId);
 
     public void Dispose()
     {
