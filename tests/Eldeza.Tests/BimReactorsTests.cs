@@ -25,7 +25,7 @@ public sealed class BimReactorsTests : IDisposable
     [Fact]
     public async Task An_instance_of_a_product_with_a_space_model_gets_its_global_transformation_attached()
     {
-        using var application = new StartedApplication(_dataFolder);
+        using var application = new StartedApplication(_dataFolder, ModelsRepositoryImplementationTests.OpenProjectRepository.Registration);
         Directory.CreateDirectory(_dataFolder);
         var project = new ProjectConfiguration(false, _dataFolder, "Project1");
         Assert.True((await application.Services.ProjectManager.NewAsync(project)).IsSuccess);

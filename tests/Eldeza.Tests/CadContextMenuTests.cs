@@ -2,54 +2,75 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Eldeza.Application;
 using Eldeza.CadContextMenu;
-using Eldeza.CadContextMenu.Attributes;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.MenuCommands;
 using IEditorUIContextMenu = Eldeza.CadPlatform.MenuCommands.IEditorUIContextMenu;
+using Eldeza.CadProjectDemo.Commands.Layers;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewDocuments.Stamps;
+using Eldeza.CadViewEntities;
+using Eldeza.CadViewEntities.AssociativityObjectTransformation;
+using Eldeza.CadViewEntities.GraphicDetailLevels;
+using Eldeza.CadViewEntities.Layers;
+using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.CadInterop.EditorContextMenu;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 158's editor context menu, as 001's registrator hands it out in the application lifetime: the
-/// open project's command builders fill it for the document's selection.
+/// 158's editor context menu, as 001's registrator hands it out in the application lifetime: the open project's
+/// command builders (209's) fill the host's menu for the document's selection, and a chosen item sends its command with
+/// its parameters.
 /// </summary>
 public sealed class CadContextMenuTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_open_project_s_builders_fill_the_menu_for_the_selection_and_a_chosen_item_sends_its_command_with_its_parameters()
+    public async Task The_project_s_builders_offer_the_drawing_s_layers_for_a_selected_instance_and_the_chosen_one_is_sent_with_the_layer_command()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        Assert.True((await application.Services.ProjectManager.NewAsync(new ProjectConfiguration(false, _dataFolder, "Project1"))).IsSuccess);
-        var document = application.Host.DocManager.Open("menu.dwg");
-        var database = CadDatabase.Of(document.DatabaseId);
-        var entity = new CadDbEntity();
-        database.Get<DbBlockTableRecord>(database.Get<DbBlockTable>(database.BlockTableId).SpaceRecordId()).AppendEntity(entity);
-        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entity.Id, [])]));
-        var menu = Assert.Single(new Factory<IReadOnlyCollection<IEditorUIContextMenu>>().Create(application.Lifetime).OfType<ICommonContextMenu>());
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (instance, _) = ViewDocumentModelDrawingTests.LevelInstance(project, new Position3D(Meter.FromMeter(1), Meter.FromMeter(1), Meter.FromMeter(0)));
+        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
+            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
+            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
+        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(parameters.DwgViewDataEntry, instance, context, out var representation));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, parameters.ViewId).AddObjectViews(environment,
+            parameters.Document.Database, ConstantList.Create(representation), parameters.DwgViewDataEntry.GetData()!,
+            new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
+        var database = CadDatabase.Of(parameters.Document.Database.Id);
+        database.Get<DbLayerTable>(database.LayerTableId).Add(new DbLayerTableRecord("Ducts"));
+        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entities[0].ObjectId, [])]));
+        var menu = Assert.Single(new Factory<IReadOnlyCollection<IEditorUIContextMenu>>().Create(application.Lifetime).OfType<ICommonContextMenu>());
 
         var built = menu.GetMenuContextForActualSelectionSet(environment);
-        menu.OnCommand(environment, built.Items[0].Index);
+        var layers = Assert.Single(built.Items, item => item.Label == DemoStrings.SetLayer).Popup!.Items;
+        menu.OnCommand(environment, Assert.Single(layers, item => item.Label == "Ducts").Index);
 
-        Assert.Equal([(40001u, "Run"), (0u, "More")], built.Items.Select(i => (i.Index, i.Label)));
-        Assert.Equal((40002u, "Again"), (built.Items[1].Popup!.Items[0].Index, built.Items[1].Popup!.Items[0].Label));
-        Assert.Equal("_ELDEZA_TEST_COMMAND\n", application.Host.DocManager.SentStrings.Single().String);
-        Assert.True(new Factory<IConcurrentMenuCommandParametersManager>().Create(application.Lifetime).TryPopParameters(out SelectionParameters? parameters));
-        Assert.Equal(1, parameters.Count);
+        var drawingLayers = parameters.Document.Database.GetAvailableLayersNames(application.Host.OpenCadObjectService).AsEnumerable();
+        Assert.Equal(drawingLayers.Order(), layers.Select(item => item.Label!).Order());
+        Assert.Equal("_ELDEZA_SET_LAYER\n", application.Host.DocManager.SentStrings[^1].String);
+        Assert.True(new Factory<IConcurrentMenuCommandParametersManager>().Create(application.Lifetime).TryPopParameters(out SetProductInstancesLayerCadCommandParameters? chosen));
+        Assert.Equal(new SetProductInstancesLayerCadCommandParameters("Ducts", true), chosen);
     }
 
     [Fact]
@@ -71,6 +92,8 @@ public sealed class CadContextMenuTests : IDisposable
         StartedApplication.DeleteDataFolder(_dataFolder);
     }
 
+    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
+
     private record Builder(string Name) : ICommandBuilder
     {
         public IEnumerable<MenuCommand> GetSupportedContextMenuCommands(ConstantList<ObjectSelectionItem> objectSelectionItems, MenuCommandDocumentParameters parameters) => [];
@@ -78,20 +101,3 @@ public sealed class CadContextMenuTests : IDisposable
 
     private sealed record GroupedBuilder(string Name, string Group) : Builder(Name), IGroupedCommandBuilder;
 }
-
-/// <summary>
-/// A project's menu command builder, as the plug-in's builders declare themselves.
-/// </summary>
-[MenuCommandBuilder]
-internal sealed class SelectionCommandBuilder : CommandBuilderForTopLevelObjectsOnly
-{
-    public override string Name => "ELDEZA_TEST_MENU";
-
-    protected override IEnumerable<MenuCommand> GetSupportedContextMenuCommandsInternal(SelectedCadObjectsCollection objects)
-    {
-        yield return new MenuCommand("ELDEZA_TEST_COMMAND", "Run", null, new SelectionParameters(objects.CadDbObjects.Count()));
-        yield return new MenuCommand("ELDEZA_TEST_COMMAND", "Again", "More");
-    }
-}
-
-internal sealed record SelectionParameters(int Count) : IMenuCommandParameters;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,56 +9,27 @@ using Eldeza.CadPlatform.Implementation.Reactors.ObjectReactors;
 using Eldeza.CadPlatform.Reactors.ObjectReactors;
 using Eldeza.CadPlatform.Services;
 using Eldeza.Container;
-using Eldeza.Container.Registration;
-using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Container.Implementation;
 using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 001's object reactors as 203's registrator registers them and its managers attach them to the
-/// objects of a database of the host stand-in.
+/// 001's platform services over the objects of a database of the host stand-in, as the started application hands
+/// them out. (001's object reactors, as 203's registrator registers them and their managers attach them: 042's layer
+/// reactor in CadLayerModifiedReactorTests.)
 /// </summary>
 public sealed class CadPlatformObjectReactorTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public void Registered_layer_reactor_attached_by_its_manager_hears_a_layer_modified_and_erased_through_the_host()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        var host = application.Host;
-        var database = CadDatabase.Of(host.DocManager.Open("reactors.dwg").DatabaseId);
-        var layerName = "Layer-" + Guid.NewGuid().ToString("N");
-        var layerId = database.Get<DbLayerTable>(database.LayerTableId).Add(new DbLayerTableRecord(layerName));
-        var services = new PlatformServices();
-        using var _ = Catch(application, services);
-        var manager = Assert.Single(services.Managers);
-        var cookie = new CadDatabaseReadonlyCookie(database.Id);
-
-        manager.AddReactorForObjectsInDatabase(services.EnvironmentFactory.Create(host.CreateEnvironment()), cookie);
-        Assert.True(host.OpenCadObjectService.TryOpen(layerId, OpenMode.ForWrite, out DbLayerTableRecord? layer));
-        layer.IsOff = true;
-        layer.Close();
-        Assert.True(host.OpenCadObjectService.TryOpen(layerId, OpenMode.ForWrite, out layer));
-        layer.Erase();
-        layer.Close();
-        manager.RemoveReactorForObjectsInDatabase(services.EnvironmentFactory.Create(host.CreateEnvironment()), cookie);
-
-        Assert.Equal(new[] { "added", "opened", "modified off", "opened", "erased True", "modified off", "removed" },
-            LayerReactor.Events.Where(e => e.Layer == layerName).Select(e => e.Event));
-    }
-
-    [Fact]
     public void Model_space_provider_follows_only_the_entities_of_model_space()
     {
         using var application = new StartedApplication(_dataFolder);
-        var services = new PlatformServices();
-        using var _ = Catch(application, services);
         var database = CadDatabase.Of(application.Host.DocManager.Open("entities.dwg").DatabaseId);
         var blockTable = database.Get<DbBlockTable>(database.BlockTableId);
         var inModelSpace = new CadDbEntity();
@@ -69,7 +39,7 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
         var inBlock = new CadDbEntity();
         block.AppendEntity(inBlock);
         var provider = new ObservableDbEntitiesInModelSpaceProvider<CadDbEntity>();
-        var environment = services.EnvironmentFactory.Create(application.Host.CreateEnvironment());
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
         var cookie = new CadDatabaseReadonlyCookie(database.Id);
         var followed = new List<ObjectId>();
 
@@ -121,14 +91,13 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
     public void Locked_current_document_is_current_and_locked_until_the_cookie_is_disposed()
     {
         using var application = new StartedApplication(_dataFolder);
-        var services = new PlatformServices();
-        using var _ = Catch(application, services);
+        var lockedDocumentSwitcher = new Factory<ICurrentLockedDocumentSwitcher>().Create(application.Lifetime);
         var switcher = application.Host.CurrentDocumentSwitcher;
         var first = application.Host.DocManager.Open("first.dwg");
         var second = application.Host.DocManager.Open("second.dwg");
         using (switcher.WorkWith(first))
         {
-            using (services.LockedDocumentSwitcher.WorkWithAndLock(switcher, second))
+            using (lockedDocumentSwitcher.WorkWithAndLock(switcher, second))
             {
                 Assert.Same(second, switcher.Current);
                 Assert.Equal(1, second.LockCount);
@@ -168,68 +137,11 @@ public sealed class CadPlatformObjectReactorTests : IDisposable
         Assert.Equal(preselected, id);
     }
 
-    private static INestedLifetime Catch(StartedApplication application, PlatformServices services)
-    {
-        return application.CreateLifetime(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IDllMainLifetimeTag>(services),
-            new SingletonRegistration<IDllMainLifetimeTag>(typeof(PlatformServicesCatcher), isDefault: true)));
-    }
-
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-}
-
-/// <summary>
-/// A layer reactor of the loaded modules, registered by 203's registrator for the application lifetime.
-/// </summary>
-[DbObjectReactor(typeof(IApplicationLifetimeTag))]
-internal sealed class LayerReactor : DbObjectReactorBase<IDbLayerTableRecord>,
-    IRegisterableDatabaseScopedDbObjectReactor<IDbLayerTableRecord, ApplicationLifetimeLayerRecordsProvider>
-{
-    public static ConcurrentQueue<(string Layer, string Event)> Events { get; } = new();
-
-    public override void ThisReactorWasAddedForExistingObject(CadEnvironment cadEnvironment, IDbLayerTableRecord dbObject) => Events.Enqueue((dbObject.Name, "added"));
-
-    public override void ThisReactorWasRemovedForObject(CadEnvironment cadEnvironment, IDbLayerTableRecord dbObject) => Events.Enqueue((dbObject.Name, "removed"));
-
-    public override void OpenedForModify(CadEnvironment cadEnvironment, IDbLayerTableRecord dbObject) => Events.Enqueue((dbObject.Name, "opened"));
-
-    public override void Modified(CadEnvironment cadEnvironment, IDbLayerTableRecord dbObject) => Events.Enqueue((dbObject.Name, "modified " + (dbObject.IsOff ? "off" : "on")));
-
-    public override void Erased(CadEnvironment cadEnvironment, IDbLayerTableRecord dbObject, bool erased) => Events.Enqueue((dbObject.Name, "erased " + erased));
-}
-
-internal sealed class PlatformServices : IPlatformServicesSink
-{
-    public IReadOnlyList<IConcurrentDatabaseScopedDbObjectReactorManager> Managers { get; private set; } = null!;
-
-    public IConcurrentCadEnvironmentFactory EnvironmentFactory { get; private set; } = null!;
-
-    public ICurrentLockedDocumentSwitcher LockedDocumentSwitcher { get; private set; } = null!;
-
-    public void Take(IReadOnlyList<IConcurrentDatabaseScopedDbObjectReactorManager> managers, IConcurrentCadEnvironmentFactory environmentFactory, ICurrentLockedDocumentSwitcher lockedDocumentSwitcher)
-    {
-        Managers = managers;
-        EnvironmentFactory = environmentFactory;
-        LockedDocumentSwitcher = lockedDocumentSwitcher;
-    }
-}
-
-internal interface IPlatformServicesSink
-{
-    void Take(IReadOnlyList<IConcurrentDatabaseScopedDbObjectReactorManager> managers, IConcurrentCadEnvironmentFactory environmentFactory, ICurrentLockedDocumentSwitcher lockedDocumentSwitcher);
-}
-
-internal sealed class PlatformServicesCatcher
-{
-    public PlatformServicesCatcher(IPlatformServicesSink sink, IReadOnlyList<IConcurrentDatabaseScopedDbObjectReactorManager> managers,
-        IConcurrentCadEnvironmentFactory environmentFactory, ICurrentLockedDocumentSwitcher lockedDocumentSwitcher)
-    {
-        sink.Take(managers, environmentFactory, lockedDocumentSwitcher);
     }
 }

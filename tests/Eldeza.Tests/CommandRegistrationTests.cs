@@ -1,72 +1,77 @@
 using System;
-using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Eldeza.CadCommands;
 using Eldeza.CadCommands.Implementation;
-using Eldeza.CadCommands.Implementation.Project;
 using Eldeza.CadLoader;
-using Eldeza.CadPlatform;
-using Eldeza.CadPlatform.ApplicationLifetimeReactors;
 using Eldeza.CadPlatform.Implementation;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Prisarix.CadInterop;
 using Prisarix.CadInterop.Commands;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The application reactors' start and end on the host stand-in: the command registration applier
-/// hands the commands known at start to the host and takes them back at Uninit.
+/// The application reactors' start and end on the host stand-in: the command registration applier hands the loaded
+/// modules' commands to the host at start and takes them back at Uninit; the mapper's rules.
 /// </summary>
-public sealed class CommandRegistrationTests
+public sealed class CommandRegistrationTests : IDisposable
 {
-    private readonly CadApplication _host = new();
-    private readonly ConcurrentCadCommandMapper _mapper = new(new ConcurrentEventBroker(Array.Empty<IConcurrentPublishStrategyProvider>()));
-
-    public CommandRegistrationTests()
-    {
-        // What ProjectCommandDescriptionRegister does at application start for each loaded project
-        // command.
-        var provider = new ConcurrentProjectDummyCadCommandProvider(new ProjectCadCommandDescription(
-            TestProjectCommand.Group, TestProjectCommand.Name, typeof(TestProjectCommandDescriptionProvider), ModalCadCommandType.Modal));
-        _ = new ProjectCommandDescriptionRegister(_mapper, new[] { provider });
-    }
+    private const string Group = "ELDEZA_COMMON";
+    private const string Undo = "Eldeza_UNDO";
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public void Initialized_reactor_registers_the_commands_with_the_host_and_deinitialized_reactor_removes_them()
+    public void The_started_application_hands_the_host_its_commands_and_Uninit_takes_them_back()
     {
-        IConcurrentApplicationLifetimeReactor reactor = new ConcurrentCommandRegistrationApplier(_mapper);
-        var extendedCadEnvironment = new ExtendedCadEnvironment(_host.CreateEnvironment());
+        using var application = new StartedApplication(_dataFolder);
+        var host = application.Host;
 
-        reactor.OnInitialize(default, extendedCadEnvironment);
+        var command = Assert.IsType<ModalCadCommand>(Assert.Single(host.CadCommandManager.Commands, c => (c.Group, c.Name) == (Group, Undo)));
+        Assert.Equal((DemoStrings.Undo, ModalCadCommandType.Modal), (command.Description, command.Type));
 
-        var command = Assert.IsType<ModalCadCommand>(Assert.Single(_host.CadCommandManager.Commands));
-        Assert.Equal((TestProjectCommand.Group, TestProjectCommand.Name, "Test command", ModalCadCommandType.Modal),
-            (command.Group, command.Name, command.Description, command.Type));
-
-        // Uninit: the deinitializer runs every reactor's end when it is created in the DllMain
-        // lifetime.
-        var cadEnvironment = _host.CreateEnvironment();
-        using (var environmentProvider = new DllMainCadEnvironmentProvider(cadEnvironment))
+        // Uninit: DllMain resolves the reactors' deinitializer in a DllMain lifetime of the application lifetime.
+        using (var environmentProvider = new DllMainCadEnvironmentProvider(host.CreateEnvironment()))
         {
-            _ = new ApplicationReactorDeinitializer(environmentProvider, new ConcurrentExtendedCadEnvironmentFactory(), new[] { reactor });
+            using var _ = application.CreateLifetime(ConstantList.Create<IRegistration>(
+                new InstanceRegistration<IDllMainLifetimeTag>(environmentProvider),
+                new SingletonRegistration<IDllMainLifetimeTag>(typeof(ApplicationReactorDeinitializer), isDefault: true)));
         }
 
-        Assert.Empty(_host.CadCommandManager.Commands);
+        Assert.Empty(host.CadCommandManager.Commands);
     }
 
     [Fact]
-    public void After_registration_the_mapper_refuses_new_commands_and_a_second_registration()
+    public void After_the_start_the_mapper_refuses_new_commands_and_a_second_registration()
     {
-        _mapper.RegisterCommands(_host.CadCommandManager);
+        using var application = new StartedApplication(_dataFolder);
+        var mapper = new Factory<IConcurrentCadCommandMapper>().Create(application.Lifetime);
 
-        Assert.Throws<InvalidOperationException>(() => _mapper.AddDescription("ELDEZA_TESTS", "ELDEZA_LATE_COMMAND", "Late", ModalCadCommandType.Modal));
-        Assert.Throws<InvalidOperationException>(() => _mapper.RegisterCommands(_host.CadCommandManager));
+        Assert.Throws<InvalidOperationException>(() => mapper.AddDescription(Group, "ELDEZA_LATE_COMMAND", "Late", ModalCadCommandType.Modal));
+        Assert.Throws<InvalidOperationException>(() => mapper.RegisterCommands(application.Host.CadCommandManager));
     }
 
     [Fact]
     public void A_second_description_of_one_command_is_refused()
     {
+        var mapper = new ConcurrentCadCommandMapper(new ConcurrentEventBroker(Array.Empty<IConcurrentPublishStrategyProvider>()));
+        mapper.AddDescription(Group, Undo, DemoStrings.Undo, ModalCadCommandType.Modal);
+
         Assert.Throws<Eldeza.CadCommands.Implementation.Exceptions.CommandAlreadyRegisteredException>(
-            () => _mapper.AddDescription(TestProjectCommand.Group, TestProjectCommand.Name, "Again", ModalCadCommandType.Modal));
+            () => mapper.AddDescription(Group, Undo, "Again", ModalCadCommandType.Modal));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
     }
 }

@@ -12,20 +12,24 @@ namespace Eldeza.Tests;
 /// <summary>
 /// The start's types provider over the same Eldeza assemblies, taking the types that load on this
 /// machine: the WPF views of the plug-in assembly can't load where WPF does not run, and
-/// EldezaTypesProvider refuses an assembly whose types don't all load.
+/// EldezaTypesProvider refuses an assembly whose types don't all load. As 096's assemblies loader, it
+/// leaves out an assembly whose name holds "Tests": the program's assemblies only, never this one.
 /// </summary>
 internal sealed class LoadableTypesProvider : IEldezaTypesProvider
 {
-    public LoadableTypesProvider()
+    /// <param name="givenComponents">Components the start hands in itself, in place of Init's WPF ones (the test's UI
+    /// dispatcher manager): a class whose constructor takes a service only they give is built here.</param>
+    public LoadableTypesProvider(params Type[] givenComponents)
     {
         Assemblies = AppDomain.CurrentDomain.GetAssemblies()
-            .Where(a => a.GetName().Name is { } name && (name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase) || name.Equals("Eldeza", StringComparison.OrdinalIgnoreCase)))
+            .Where(a => a.GetName().Name is { } name && (name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase) || name.Equals("Eldeza", StringComparison.OrdinalIgnoreCase)) &&
+                !name.Contains("Tests", StringComparison.OrdinalIgnoreCase))
             .ToConstantList();
         var types = Assemblies.AsEnumerable()
             .SelectMany(LoadableTypes)
             .Where(t => !t.IsDefined(typeof(InterceptorProxyClassAttribute), false))
             .ToList();
-        Types = WithoutClassesNeedingWpfToConstruct(types).ToConstantList();
+        Types = WithoutClassesNeedingWpfToConstruct(types, givenComponents).ToConstantList();
     }
 
     public ConstantList<Assembly> Assemblies { get; }
@@ -45,7 +49,7 @@ internal sealed class LoadableTypesProvider : IEldezaTypesProvider
     /// reads its constructors, which can't load here; a class whose constructor takes a service only
     /// such classes give can't be built here either (the project lifetime activates its singletons).
     /// </summary>
-    private static List<Type> WithoutClassesNeedingWpfToConstruct(List<Type> types)
+    private static List<Type> WithoutClassesNeedingWpfToConstruct(List<Type> types, Type[] givenComponents)
     {
         var parameters = new Dictionary<Type, Type[]>();
         foreach (var type in types)
@@ -66,7 +70,7 @@ internal sealed class LoadableTypesProvider : IEldezaTypesProvider
         while (true)
         {
             var unavailable = kept.Where(type => parameters[type].Any(parameter => parameter.IsInterface &&
-                dropped.Any(parameter.IsAssignableFrom) && !kept.Any(other => !other.IsInterface && !other.IsAbstract && parameter.IsAssignableFrom(other)))).ToList();
+                dropped.Any(parameter.IsAssignableFrom) && !kept.Concat(givenComponents).Any(other => !other.IsInterface && !other.IsAbstract && parameter.IsAssignableFrom(other)))).ToList();
             if (unavailable.Count == 0)
             {
                 return kept;

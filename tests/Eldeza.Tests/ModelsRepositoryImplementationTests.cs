@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Eldeza.CollaborationClient.Implementation;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Core.Container.Attributes;
+using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
@@ -46,7 +46,7 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
 
     public ModelsRepositoryImplementationTests()
     {
-        _application = new StartedApplication(_dataFolder);
+        _application = new StartedApplication(_dataFolder, OpenProjectRepository.Registration);
         Directory.CreateDirectory(_dataFolder);
     }
 
@@ -175,12 +175,14 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
     }
 
     /// <summary>
-    /// The repository each project lifetime holds, by the project's file.
+    /// The repository each project lifetime holds, by the project's file: a test's own project component, made with each
+    /// project lifetime of the application it is registered with.
     /// </summary>
-    [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
     internal sealed class OpenProjectRepository
     {
         private static readonly ConcurrentDictionary<string, IConcurrentRepository> Repositories = new();
+
+        public static IRegistration Registration => new SingletonRegistration<IProjectLifetimeTag>(typeof(OpenProjectRepository), isDefault: true);
 
         public OpenProjectRepository(IProjectLocation location, IConcurrentRepository repository) => Repositories[location.FullPath] = repository;
 

@@ -6,8 +6,11 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -19,35 +22,43 @@ namespace Eldeza.Tests;
 /// <summary>
 /// A project command on the host's command table (107's mapper): with no project open the host runs the mapper's
 /// placeholder, which refuses it with a warning; an open project's command register swaps the project's command in
-/// and puts the placeholder back when the project closes. (123's and 135's document commands are not on the table
-/// yet; the test project's command stands for them.)
+/// (209's undo, run on the project's contents) and puts the placeholder back when the project closes.
 /// </summary>
 public sealed class ProjectCommandRegisterTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_host_refuses_a_project_command_with_no_project_and_runs_the_project_s_own_while_one_is_open()
+    public async Task The_host_refuses_a_project_command_with_no_project_and_runs_the_project_s_own_on_its_contents_while_one_is_open()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
         var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
         var host = application.Host;
-        void Run() => host.CadCommandManager.Invoke(TestProjectCommand.Group, TestProjectCommand.Name, host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
+        var document = host.DocManager.Open("Drawing1.dwg");
+        void Undo() => host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", host.CreateEnvironment(), document);
 
-        Run();
+        Undo();
         Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
 
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using (await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation))))
+        await using (var project = await application.OpenProject(_dataFolder))
         {
-            Run();
+            var repository = new Factory<IConcurrentRepository>().Create(project);
+            ProductId added = default;
+            Assert.True(repository.TryExecuteTransaction(access => added = access.NewProduct().Id, TransactionDescription.AddingProduct));
+
+            Undo();
+
+            for (var i = 0; i < 200 && Holds(repository, added); i++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.False(Holds(repository, added));
         }
 
-        Run();
+        Undo();
         Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
         Assert.False(notifications.TryRead(out _));
     }
@@ -72,6 +83,12 @@ public sealed class ProjectCommandRegisterTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
+    }
+
+    private static bool Holds(IConcurrentRepository repository, ProductId product)
+    {
+        using var read = repository.ReadConnection(false);
+        return read.TryGetProduct(product, out _);
     }
 
     private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>

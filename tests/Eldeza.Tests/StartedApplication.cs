@@ -43,7 +43,11 @@ internal sealed class StartedApplication : IDisposable
     private readonly INestedLifetime _servicesLifetime;
     private readonly ConcurrentExceptionLogger _exceptionLogger;
 
-    public StartedApplication(string dataFolder)
+    /// <summary>
+    /// Starts the application; a test's own registrations (a component of its own in a lifetime the program makes) go
+    /// in with the start's, as DllMain's registrations do.
+    /// </summary>
+    public StartedApplication(string dataFolder, params IRegistration[] testRegistrations)
     {
         _ = typeof(ApplicationReactorInitializer).Assembly;
         _ = typeof(RootLifetimeConfigurator).Assembly;
@@ -51,7 +55,7 @@ internal sealed class StartedApplication : IDisposable
         var initParameters = new InitParameters(1049, Host.CreateEnvironment(), Host.ContextExecutor, Host.CommandLineManager);
         var loggerSettings = new ConfigurationSettings(Path.Combine(dataFolder, "loggerConfiguration.txt"), Path.Combine(dataFolder, "logs", "log.txt"));
         var generalLogger = RootLogger.GetInstance(loggerSettings);
-        var typesProvider = new LoadableTypesProvider();
+        var typesProvider = new LoadableTypesProvider(typeof(CallingThreadDispatcherManager));
         var jsonSerializerProvider = new ConcurrentJsonSerializerProvider(typesProvider);
 
         var registrations = new List<IRegistration>
@@ -70,6 +74,7 @@ internal sealed class StartedApplication : IDisposable
         _exceptionLogger = exceptionLoggerInstances.OfType<ConcurrentExceptionLogger>().Single();
         registrations.AddRange(exceptionLoggerInstances.Select(i => new InstanceRegistration<IApplicationLifetimeTag>(i)));
         registrations.Add(new InstanceRegistration<IApplicationLifetimeTag>(jsonSerializerProvider));
+        registrations.AddRange(testRegistrations);
 
         var builder = new RootLifetimeBuilder(generalLogger);
         new RootLifetimeConfigurator(generalLogger).Configure(

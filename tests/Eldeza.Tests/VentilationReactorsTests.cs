@@ -109,7 +109,7 @@ public sealed class VentilationReactorsTests : IDisposable
     [Fact]
     public async Task The_air_consumption_of_an_outlet_is_written_to_the_trunk_when_the_duct_network_is_recalculated()
     {
-        using var application = new StartedApplication(_dataFolder);
+        using var application = new StartedApplication(_dataFolder, ModelsRepositoryImplementationTests.OpenProjectRepository.Registration);
         Directory.CreateDirectory(_dataFolder);
         var project = new ProjectConfiguration(false, _dataFolder, "Project1");
         Assert.True((await application.Services.ProjectManager.NewAsync(project).WaitAsync(TimeSpan.FromSeconds(60))).IsSuccess);

@@ -19,7 +19,7 @@ public sealed class ViewDocumentsImplementationTests : IDisposable
 
     public ViewDocumentsImplementationTests()
     {
-        _application = new StartedApplication(_dataFolder);
+        _application = new StartedApplication(_dataFolder, ModelsRepositoryImplementationTests.OpenProjectRepository.Registration);
         Directory.CreateDirectory(_dataFolder);
     }
 
