@@ -36,9 +36,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 075's connection points command: the started application hands it to the host through 107's
-/// mapper. 107's project half (and 164's view documents it needs) is not in the build, so the host
-/// runs the mapper's "no project" placeholder in its place; the command's own run is followed with
-/// the project document parameters 107 would hand it.
+/// mapper, whose placeholder refuses it with no project open. Past its pick the command's run needs
+/// its WPF dialog and 205's convert handler (out of the build), so the run is followed with the
+/// project document parameters 107 hands it, a stand-in pick and a stand-in client.
 /// </summary>
 public sealed class CadConnectionPointsCommandTests : IDisposable
 {
