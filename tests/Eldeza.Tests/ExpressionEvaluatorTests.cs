@@ -1,72 +1,107 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Container.Registration;
-using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ExpressionEvaluator;
-using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 038: the expression evaluator as the container the start builds hands it out; the function
-/// and converter schemas (018, not in the build yet) are given by the test's lifetime.
+/// 038: the rules the evaluator's formulas rest on, through the evaluator the started application hands out, with
+/// 018's functions and converters as the start registers them.
 /// </summary>
-public sealed class ExpressionEvaluatorTests : IDisposable
+public sealed class ExpressionEvaluatorTests : IClassFixture<ExpressionEvaluatorTests.StartedEvaluator>
 {
-    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly IConcurrentExpressionEvaluator _evaluator;
 
-    [Fact]
-    public void The_evaluator_evaluates_a_formula_with_a_custom_function()
+    public ExpressionEvaluatorTests(StartedEvaluator started)
     {
-        Assert.True(Evaluate("Twice({0}) + 1", out var result));
-        Assert.Equal(6.0, result);
+        _evaluator = started.Evaluator;
     }
 
     [Fact]
-    public void The_evaluator_refuses_a_formula_with_an_unknown_name()
+    public void A_custom_function_takes_a_primitive_argument_of_another_type_and_an_unknown_name_is_refused()
     {
-        Assert.False(Evaluate("Thrice({0})", out _));
-        Assert.True(Evaluate("Twice({0})", out _));
+        Assert.True(_evaluator.TryEvaluate("Sqrt(4) + {0}", Context(0.5), typeof(double), out var result));
+        Assert.Equal(2.5, result);
+        Assert.False(_evaluator.TryEvaluate("Thrice({0})", Context(0.5), typeof(double), out _));
     }
 
-    private bool Evaluate(string formula, out object? result)
+    [Fact]
+    public void A_built_in_function_is_evaluated()
     {
-        using var application = new StartedApplication(_dataFolder);
-        using var lifetime = application.CreateLifetime(ConstantList.Create<IRegistration>(new InstanceRegistration<IDllMainLifetimeTag>(new Schemas())));
-        var evaluator = new Factory<IConcurrentExpressionEvaluator>().Create(lifetime);
-        var parameters = new ExpressionParameters.Builder(1);
-        parameters.Add(2.5, typeof(double));
-        return evaluator.TryEvaluate(formula, new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null), typeof(double), out result);
+        Assert.True(_evaluator.TryEvaluate("if({0} > 1, \"big\", \"small\")", Context(3.0), typeof(string), out var result));
+        Assert.Equal("big", result);
     }
 
-    public void Dispose()
+    [Fact]
+    public void One_formula_compiles_for_each_set_of_parameter_types()
     {
-        if (Directory.Exists(_dataFolder))
+        Assert.True(_evaluator.TryEvaluate("{0} * 2", Context(3), typeof(double), out var fromInt));
+        Assert.True(_evaluator.TryEvaluate("{0} * 2", Context(2.5), typeof(double), out var fromDouble));
+        Assert.Equal((6.0, 5.0), (fromInt, fromDouble));
+    }
+
+    [Fact]
+    public void A_result_not_of_the_target_type_is_refused()
+    {
+        Assert.False(_evaluator.TryCompile("'text'", Context(), typeof(double)));
+        Assert.True(_evaluator.TryCompile(" ", Context(), typeof(string)));
+        Assert.False(_evaluator.TryCompile(" ", Context(), typeof(double)));
+    }
+
+    [Fact]
+    public void An_infinite_result_and_a_placeholder_past_the_values_are_refused()
+    {
+        Assert.False(_evaluator.TryEvaluate("{0} / 0", Context(3.0), typeof(double), out var result));
+        Assert.Null(result);
+        Assert.False(_evaluator.TryEvaluate("{1}", Context(3.0), typeof(double), out _));
+    }
+
+    [Fact]
+    public void A_function_call_at_the_root_is_reported_with_its_name()
+    {
+        Assert.True(_evaluator.TryGetLogicalExpression("Sqrt(4)", out var function));
+        Assert.Equal("Sqrt", Assert.IsAssignableFrom<IFunction>(function).Identifier);
+        Assert.True(_evaluator.TryGetLogicalExpression("1 + 2", out var usual));
+        Assert.IsAssignableFrom<IUsualExpression>(usual);
+        Assert.False(_evaluator.TryGetLogicalExpression("1 +", out _));
+    }
+
+    private static ExpressionEvaluationContext Context(params object[] values)
+    {
+        var parameters = new ExpressionParameters.Builder(values.Length);
+        foreach (var value in values)
         {
-            StartedApplication.DeleteDataFolder(_dataFolder);
+            parameters.Add(value, value.GetType());
+        }
+
+        return new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null);
+    }
+
+    /// <summary>
+    /// One started application for the class's rules, freed after its last test.
+    /// </summary>
+    public sealed class StartedEvaluator : IDisposable
+    {
+        private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly StartedApplication _application;
+
+        public StartedEvaluator()
+        {
+            _application = new StartedApplication(_dataFolder);
+            Evaluator = new Factory<IConcurrentExpressionEvaluator>().Create(_application.Lifetime);
+        }
+
+        public IConcurrentExpressionEvaluator Evaluator { get; }
+
+        public void Dispose()
+        {
+            _application.Dispose();
+            if (Directory.Exists(_dataFolder))
+            {
+                StartedApplication.DeleteDataFolder(_dataFolder);
+            }
         }
     }
-
-    private sealed class Schemas : IConcurrentCustomFunctionsSchema, IValueTypeConvertersSchema
-    {
-        public ConstantList<ICustomFunction> CustomFunctions { get; } = ConstantList.Create<ICustomFunction>(new TwiceFunction());
-
-        public IReadOnlyList<IValueTypeConverter> Converters { get; } = Array.Empty<IValueTypeConverter>();
-    }
-}
-
-/// <summary>
-/// A custom function as 018's are: public, so the formula's generated state type may call it.
-/// </summary>
-public sealed class TwiceFunction : ICustomFunction<double, double>
-{
-    public string Name => "Twice";
-
-    public string Description => "Twice the value.";
-
-    public double Evaluate(ExpressionEvaluationContext evaluationContext, double value) => value * 2;
 }
