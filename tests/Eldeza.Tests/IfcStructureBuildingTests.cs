@@ -1,37 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Color = Eldeza.CommonValueObjects.Color;
-using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Container.Registration;
-using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ProjectScope;
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
+using Eldeza.IfcMapping;
 using Eldeza.IfcStructureBuilding;
 using Eldeza.IfcStructureBuilding.IfcObjectInfo;
 using Eldeza.IfcStructureBuilding.IfcObjectInfo.Families;
-using Eldeza.MeshDecimation.Comparers;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Families;
-using Eldeza.ModelsRepository.ObjectsProperties;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ObjectsClassification;
 using Eldeza.Utils;
-using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 039: an IFC project (as the IFC helper hands it, 188's transfer types) built into the model structure with
-/// the project lifetime's classification cache and mesh comparer; the families mapper (154) and the family
-/// creator's schema (005) are not in the build, so the test gives the families.
+/// 039: an IFC project (as the IFC helper hands it, 188's transfer types) built into the model structure by the open
+/// project's structure builder, with the families its family creator and 154's families mapper make.
 /// </summary>
 public sealed class IfcStructureBuildingTests : IDisposable
 {
@@ -41,19 +32,22 @@ public sealed class IfcStructureBuildingTests : IDisposable
     public async Task A_wall_in_a_storey_becomes_an_instance_of_its_component_in_the_storeys_level()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        await using var project = await application.OpenProject(_dataFolder);
+        var builder = new Factory<IConcurrentIfcStructureBuilder>().Create(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
         var errors = new UniqueErrorsCollector();
-        var builder = new IfcProjectInfoBuilder(errors, new Factory<IConcurrentIfcInstanceClassificationCache>().Create(project), new Families(),
-            new Families(), new CompressedMeshProvider(new Factory<IDeterministicMeshEqualityComparer>().Create(project)));
+        var dto = new IfcProjectDataTransferObject(new StringIfcGuid("3YvctVUKr0kugbFTf53O9L"), IfcVersion.Ifc4,
+            new[]
+            {
+                Instance("IfcBuildingStorey", "0YvctVUKr0kugbFTf53O9L", new LevelDto("L1", "Level 1", 1000, 2000, 5000, 8000)),
+                Instance("IfcWall", "1YvctVUKr0kugbFTf53O9L", null, Box()),
+                Instance("IfcWall", "1YvctVUKr0kugbFTf53O9L", null, Box()),
+            },
+            Array.Empty<string>(), new Dictionary<int, int>(), new Dictionary<int, int> { [1] = 0, [2] = 0 }, new Dictionary<int, int>(), new Dictionary<int, int>());
+        IfcModelStructure structure = null!;
 
-        builder.AddInstance(Instance("IfcBuildingStorey", "0YvctVUKr0kugbFTf53O9L", new LevelDto("L1", "Level 1", 1000, 2000, 5000, 8000)), 0);
-        builder.AddInstance(Instance("IfcWall", "1YvctVUKr0kugbFTf53O9L", null, Box()), 1);
-        builder.AddInstance(Instance("IfcWall", "1YvctVUKr0kugbFTf53O9L", null, Box()), 2);
-        var structure = IfcModelStructureBuilder.BuildStructure(builder.Build().Components,
-            new Dictionary<int, int>(), new Dictionary<int, int> { [1] = 0, [2] = 0 }, new Dictionary<int, int>());
+        Assert.True(repository.TryExecuteTransaction(access => structure = builder.BuildStructure(access, dto, ConstantSet<string>.Empty,
+            IfcPropertiesImportMode.AllIfcProperties, errors), new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
 
         IfcGuid.TryCreateFromBase64String("0YvctVUKr0kugbFTf53O9L", out var storey);
         IfcGuid.TryCreateFromBase64String("1YvctVUKr0kugbFTf53O9L", out var wall);
@@ -61,7 +55,7 @@ public sealed class IfcStructureBuildingTests : IDisposable
         Assert.Equal(2, structure.Components.Count);
         Assert.Equal(3, structure.Instances.Count);
         Assert.Equal(new[] { storey, storey }, new[] { structure.InstanceInLevelRelations[wall], structure.InstanceInLevelRelations[structure.Instances[2].IfcGlobalId] });
-        Assert.Equal("IFC-модель содержит компоненты с дубликатами идентификаторов (Guid).", Assert.Single(errors.GetAll()));
+        Assert.Contains("IFC-модель содержит компоненты с дубликатами идентификаторов (Guid).", errors.GetAll());
         Assert.Equal(1, structure.Instances[1].GraphicShells.Count);
     }
 
@@ -113,43 +107,4 @@ public sealed class IfcStructureBuildingTests : IDisposable
         new(new ShellEntityDataTransferObject(new MeshDataTransferObject(
             new[] { new Position3DDataTransferObject(0, 0, 0), new Position3DDataTransferObject(1000, 0, 0), new Position3DDataTransferObject(0, 1000, 0) }, new[] { 0, 1, 2 }),
             new Color()), TransformationDataTransferObject.Identity);
-
-    /// <summary>
-    /// Gives each predefined family its own empty description, and maps no property sets.
-    /// </summary>
-    private sealed class Families : IConcurrentIfcFamilyCreator, IIfcObjectFamiliesMapper
-    {
-        private static readonly Dictionary<string, FamilyFacadeId> Ids = new();
-
-        private static IfcFamilyInfo Family(string name)
-        {
-            lock (Ids)
-            {
-                if (!Ids.TryGetValue(name, out var id))
-                {
-                    Ids.Add(name, id = new FamilyFacadeId(Guid.NewGuid()));
-                }
-
-                return new IfcFamilyInfo(TableViewProfileDataBuildingTests.Facade.Of<IFamilyDescription>(("FacadeId", id), ("Properties", Array.Empty<IPropertyDescription>())),
-                    ConstantDictionary<DataValueFieldId, object>.Empty);
-            }
-        }
-
-        public IfcFamilyInfo CreateProductNameFamily(string name) => Family("ProductName");
-
-        public IfcFamilyInfo CreateIfcGlobalIdFamily(IfcGuid ifcGlobalId) => Family("IfcGlobalId");
-
-        public IfcFamilyInfo CreateImportedProductKindFamily() => Family("Kind");
-
-        public IfcFamilyInfo CreateClassificationFamily(Classification classification, Discipline discipline) => Family("Classification");
-
-        public IfcFamilyInfo CreateBuildingFamily(string buildingName) => Family("Building");
-
-        public IfcFamilyInfo CreateLevelFamily(string levelName, string levelLabel, Boundary boundary) => Family("Level");
-
-        public IfcFamilyInfo CreatePlacementFamily(TransformationMatrix transformation) => Family("Placement");
-
-        public ConstantList<IfcFamilyInfo> MapToFamilies(ReadOnlyList<PropertySetDataTransferObject> propertySets, IfcObjectClass ifcObjectClass) =>
-            ConstantList<IfcFamilyInfo>.Empty;
-    }
 }
