@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
@@ -63,6 +64,9 @@ internal sealed class MergeConflictsPackHandler
         var readAccess = repositoryAccess.DataAccess.ReadAccess();
         var transactionsBefore = readAccess.UndoStackCount;
         _resolver.Resolve(repositoryAccess, resolutionData);
+        // The resolution's writes are committed as a transaction of their own here, so that they are counted, and undone
+        // with it, apart from the rest of the merge transaction.
+        repositoryAccess.DataAccess.WriteAccess().CommitTransaction(new TransactionInfo(TransactionDescription.MergeConflictsResolving, TransactionMode.Default));
         _resolutions.Push((conflictId, readAccess.UndoStackCount - transactionsBefore));
     }
 

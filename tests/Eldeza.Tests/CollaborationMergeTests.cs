@@ -2,129 +2,137 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Diagnostics.CodeAnalysis;
-using System.Reflection;
 using System.Threading.Tasks;
-using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Merge;
 using Eldeza.Collaboration.Merge.Data;
 using Eldeza.Collaboration.Merge.Data.Conflicts.OverlappingOperations.Value;
 using Eldeza.Collaboration.Merge.Data.Resolutions;
 using Eldeza.Collaboration.VCS;
-using Eldeza.Collaboration.VCS.Strip;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
-using Eldeza.ModelsRepository.DataProviderAccess;
-using Eldeza.ModelsRepository.DataProviderAccess.EventPublisher;
-using Eldeza.ModelsRepository.Merge;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.VCS;
+using Eldeza.RepositoryCommands.VCS.Merge;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.Set;
-using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
-using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Collections.WriteProtected.ReadOnly.Set;
-using Eldeza.ModelsRepository.DataProvider.Fields;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 070's merge controller of a project lifetime of the started application, on a model whose name was
-/// set apart on two branches: the session (070), its conflicts packs (379), 041's resolver and
-/// 137's detectors and implicit resolution checker as the container builds them.
+/// 070's merge as the open project's command bus runs it (032's merge handlers, the repository's merge controller with
+/// 379's conflicts packs, 041's resolver and 137's detectors): a family description renamed apart on two branches of
+/// the project's repository (120's working copy), the branch "other" merged into "local", the names read back.
 /// </summary>
 public sealed class CollaborationMergeTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
-    private static readonly RepositoryObjectId Duct = new(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()));
-    private static readonly DataValueFieldId Name = new("Name");
 
     [Fact]
-    public Task A_merge_is_started_its_conflict_resolved_and_the_merge_finished() => InProject(async (controller, branches) =>
+    public Task A_merge_is_started_its_conflict_resolved_and_the_merge_committed_with_the_resolved_name() => InProject(async branches =>
     {
-        var start = controller.StartMerge(branches.Other, branches.Access);
-        Assert.True(controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out var conflicts));
+        var start = await branches.Send(new StartMergeCommand(branches.Other));
+        var conflicts = await branches.Send(new GetUnresolvedConflictsCommand(start.SessionId));
         Assert.Equal(MergeConflictsCategory.OverlappingOperations, conflicts.Category);
-        Assert.IsType<SetVsSetValueConflict>(conflicts.Conflicts[0]);
+        var conflict = Assert.IsType<SetVsSetValueConflict>(Assert.Single(conflicts.Conflicts.AsReadOnly()));
+        Assert.Equal(("local", "other"), (conflict.LocalOperation.NewValue, conflict.OtherOperation.NewValue));
 
-        controller.ResolveConflict(start.SessionId, conflicts.Conflicts[0].ConflictId, new SetValueResolutionData(Duct, Name, typeof(string), "b"), branches.Access);
+        await branches.Send(new ResolveMergeConflictCommand(start.SessionId, conflict.ConflictId, branches.Resolution(conflict, "merged")));
 
-        Assert.False(controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out _));
-        Assert.True(controller.TryFinishMerge(start.SessionId, branches.Access));
-        Assert.Equal(new[] { $"Checkout {branches.Other}", $"Checkout {branches.Local}", $"Merge {branches.Other}", "b", "Merge" }, branches.Log);
-        await Task.CompletedTask;
+        Assert.True(await branches.Send(new TryFinishMergeCommand(start.SessionId)));
+        Assert.Equal("merged", branches.Name());
+        using var vcs = branches.Repository.VCSReadConnection();
+        var merge = vcs.GetCommit(vcs.GetCurrentCommitId());
+        Assert.Equal((branches.Local, branches.Other), (merge.ParentId, merge.SecondParentId));
     });
 
     [Fact]
-    public Task A_rollback_undoes_the_resolutions_and_strips_the_merge_commit() => InProject(async (controller, branches) =>
+    public Task A_rollback_undoes_the_resolutions_and_strips_the_merge_commit() => InProject(async branches =>
     {
-        var start = controller.StartMerge(branches.Other, branches.Access);
-        controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out var conflicts);
-        controller.ResolveConflict(start.SessionId, conflicts.Conflicts[0].ConflictId, new SetValueResolutionData(Duct, Name, typeof(string), "b"), branches.Access);
+        var start = await branches.Send(new StartMergeCommand(branches.Other));
+        var conflict = (await branches.Send(new GetUnresolvedConflictsCommand(start.SessionId))).Conflicts[0];
+        await branches.Send(new ResolveMergeConflictCommand(start.SessionId, conflict.ConflictId, branches.Resolution((SetVsSetValueConflict)conflict, "merged")));
 
-        controller.Rollback(start.SessionId, branches.Access);
+        await branches.Send(new RollbackMergeCommand(start.SessionId));
 
-        Assert.Equal(new[] { "b", "Undo", $"Checkout {branches.Local}", $"Strip {branches.MergeCommit}" }, branches.Log.SkipWhile(e => e != "b"));
-        await Task.CompletedTask;
+        Assert.Equal("local", branches.Name());
+        using var vcs = branches.Repository.VCSReadConnection();
+        Assert.Equal(branches.Local, vcs.GetCurrentCommitId());
+        Assert.Equal(branches.CommitCount, vcs.GetCommits().Count);
     });
 
     [Fact]
-    public Task An_undone_resolution_opens_its_conflict_again() => InProject(async (controller, branches) =>
+    public Task An_undone_resolution_opens_its_conflict_again() => InProject(async branches =>
     {
-        var start = controller.StartMerge(branches.Other, branches.Access);
-        controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out var conflicts);
-        controller.ResolveConflict(start.SessionId, conflicts.Conflicts[0].ConflictId, new SetValueResolutionData(Duct, Name, typeof(string), "b"), branches.Access);
+        var start = await branches.Send(new StartMergeCommand(branches.Other));
+        var conflict = (await branches.Send(new GetUnresolvedConflictsCommand(start.SessionId))).Conflicts[0];
+        await branches.Send(new ResolveMergeConflictCommand(start.SessionId, conflict.ConflictId, branches.Resolution((SetVsSetValueConflict)conflict, "merged")));
 
-        controller.UndoResolutionsInCurrentConflictsPack(start.SessionId, 1, branches.Access);
+        await branches.Send(new UndoResolutionsInCurrentConflictsPackCommand(start.SessionId, 1));
 
-        Assert.Equal("Undo", branches.Log[^1]);
-        Assert.True(controller.TryGetUnresolvedConflicts(start.SessionId, branches.Access, out var again));
-        Assert.Equal(conflicts.Conflicts[0].ConflictId, again.Conflicts[0].ConflictId);
-        controller.Rollback(start.SessionId, branches.Access);
-        await Task.CompletedTask;
+        var again = await branches.Send(new GetUnresolvedConflictsCommand(start.SessionId));
+        Assert.Equal(conflict.ConflictId, Assert.Single(again.Conflicts.AsReadOnly()).ConflictId);
+        Assert.False(await branches.Send(new TryFinishMergeCommand(start.SessionId)));
+        await branches.Send(new RollbackMergeCommand(start.SessionId));
     });
 
     [Fact]
-    public Task A_working_copy_that_cannot_merge_is_refused_before_anything_changes() => InProject(async (controller, branches) =>
+    public Task A_working_copy_with_uncommitted_changes_is_refused_before_anything_changes() => InProject(async branches =>
     {
-        branches.CanMerge = false;
+        branches.Rename("uncommitted");
 
-        var start = controller.StartMerge(branches.Other, branches.Access);
+        var start = await branches.Send(new StartMergeCommand(branches.Other));
 
         Assert.True(start.IsFailed);
         Assert.True(start.Notifications.TryGetErrors(out var errors));
         Assert.Equal(nameof(TransactionsMergeFailureReason.DirtyWorkingCopy), errors[0]);
-        Assert.Empty(branches.Log);
-        await Task.CompletedTask;
+        using var vcs = branches.Repository.VCSReadConnection();
+        Assert.Equal((branches.Local, branches.CommitCount), (vcs.GetCurrentCommitId(), vcs.GetCommits().Count));
     });
 
     [Fact]
-    public Task A_failed_precondition_refuses_the_merge_after_both_commits_were_examined() => InProject(async (controller, branches) =>
+    public Task A_failed_precondition_refuses_the_merge_after_both_commits_were_examined() => InProject(async branches =>
     {
-        var start = controller.StartMerge(branches.Other, branches.Access);
+        var start = await branches.Send(new StartMergeCommand(branches.Other));
 
         Assert.True(start.IsFailed);
-        Assert.Equal(new[] { "examined local", $"Checkout {branches.Other}", "examined other", $"Checkout {branches.Local}" }, branches.Log);
-        await Task.CompletedTask;
+        Assert.True(start.Notifications.TryGetErrors(out var errors));
+        Assert.Equal("cycle", Assert.Single(errors.AsReadOnly()));
+        Assert.Equal(new[] { "examined local", "examined other" }, branches.Validator!.Log);
+        using var vcs = branches.Repository.VCSReadConnection();
+        Assert.Equal((branches.Local, branches.CommitCount), (vcs.GetCurrentCommitId(), vcs.GetCommits().Count));
+        Assert.Equal("local", branches.Name());
     }, new RefusingValidator());
 
-    private async Task InProject(Func<IMergeController, Branches, Task> test, params object[] registrations)
+    /// <summary>
+    /// Opens a project and makes its two branches: a family description committed on "main", renamed "other" in a
+    /// second commit there, and renamed "local" in a commit of the branch "local" made from the first; "local" is
+    /// checked out.
+    /// </summary>
+    private async Task InProject(Func<Branches, Task> test, RefusingValidator? validator = null)
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(
-            registrations.Append(configuration).Append(configuration.ProjectLocation).Select(r => (IRegistration)new InstanceRegistration<IProjectLifetimeTag>(r)).ToConstantList());
-        using var dataProvider = new Factory<IIsolatedLifetimeFactory<IDataProviderLifetimeTag, ILifetime>>().Create(application.Lifetime).Create(configuration);
-        var branches = new Branches(new Factory<IRepositoryEventPublisherController>().Create(dataProvider.Value));
-        if (registrations.OfType<RefusingValidator>().FirstOrDefault() is { } validator) validator.Log = branches.Log;
+        var registrations = new List<object> { configuration, configuration.ProjectLocation };
+        if (validator is not null)
+        {
+            registrations.Add(validator);
+        }
 
-        await test(new Factory<IMergeController>().Create(project), branches);
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(
+            registrations.Select(r => (IRegistration)new InstanceRegistration<IProjectLifetimeTag>(r)).ToConstantList());
+        var branches = new Branches(new Factory<IConcurrentRepository>().Create(project), new Factory<IConcurrentRepositoryCommandsClient>().Create(project), validator);
+        await branches.Make();
+
+        await test(branches);
     }
 
     public void Dispose()
@@ -137,7 +145,7 @@ public sealed class CollaborationMergeTests : IDisposable
 
     private sealed class RefusingValidator : IMergePreconditionValidator
     {
-        public List<string> Log { get; set; } = new();
+        public List<string> Log { get; } = new();
 
         public void ExamineLocalCommit(IRepositoryReadAccess readAccess, MergeInitializationNotificationsBuilder notificationsBuilder) => Log.Add("examined local");
 
@@ -146,118 +154,66 @@ public sealed class CollaborationMergeTests : IDisposable
         public void ExamineCollectedInfo(MergeInitializationNotificationsBuilder notificationsBuilder) => notificationsBuilder.AddError("cycle");
     }
 
-    /// <summary>
-    /// A model with a local and an other branch, each with one transaction setting the duct's name;
-    /// what the merge asks of it is written to the log.
-    /// </summary>
-    private sealed class Branches
+    private sealed class Branches(IConcurrentRepository repository, IConcurrentRepositoryCommandsClient client, RefusingValidator? validator)
     {
-        public Branches(IRepositoryEventPublisherController events)
+        private InstanceId _description;
+
+        public IConcurrentRepository Repository => repository;
+
+        public RefusingValidator? Validator => validator;
+
+        public CommitId Local { get; private set; } = null!;
+
+        public CommitId Other { get; private set; } = null!;
+
+        /// <summary>
+        /// The commits the repository holds once both branches are made.
+        /// </summary>
+        public int CommitCount { get; private set; }
+
+        public async Task Make()
         {
-            Current = Local;
-            var data = Proxy<IRepositoryConnectionDataAccess>(m => m == "ReadAccess" ? Read : Write);
-            var read = Proxy<IMergeRepositoryReadAccess>(m => m == "get_DataAccess" ? Read : Proxy<IRepositoryReadAccess>(_ => null));
-            Access = Proxy<IMergeRepositoryWriteAccess>(m => m switch
-            {
-                "get_ReadAccess" => read,
-                "get_DataAccess" => data,
-                "get_EventPublisherController" => events,
-                _ => Proxy<IRepositoryAccess>(n => n == "get_ReadAccess" ? Proxy<IRepositoryReadAccess>(_ => null) : null),
-            });
+            Assert.True(repository.TryExecuteTransaction(access => _description = access.NewCustomFamilyDescription("Marks").Id,
+                new TransactionInfo(TransactionDescription.Default, TransactionMode.Default)));
+            await Send(new CreateCommitInNewBranchCommand("Marks", "main"));
+            var first = CurrentCommit();
+            Rename("other");
+            await Send(new CreateCommitCommand("Other name"));
+            Other = CurrentCommit();
+            await Send(new CheckoutCommand(first));
+            Rename("local");
+            await Send(new CreateCommitInNewBranchCommand("Local name", "local"));
+            Local = CurrentCommit();
+            using var vcs = repository.VCSReadConnection();
+            CommitCount = vcs.GetCommits().Count;
         }
 
-        public CommitId Local { get; } = new();
-        public CommitId Other { get; } = new();
-        public CommitId MergeCommit { get; } = new();
-        public CommitId Current { get; private set; }
-        public bool CanMerge { get; set; } = true;
-        public int Undoable { get; private set; }
-        public List<string> Log { get; } = new();
-        public IMergeRepositoryWriteAccess Access { get; }
-
-        private IDataProviderReadAccess Read => new ReadAccess(this);
-
-        private IDataProviderWriteAccess Write => Proxy<IDataProviderWriteAccess>((m, a) =>
+        public void Rename(string name) => Assert.True(repository.TryExecuteTransaction(access =>
         {
-            Log.Add(m switch { "SetValue" => (string)a[2]!, "Checkout" or "TryStrip" or "Merge" => $"{m.Replace("Try", "")} {a[0]}", "AmendCurrentCommit" => (string)a[0]!, _ => m });
-            Undoable += m switch { "SetValue" => 1, "Undo" => -1, _ => 0 };
-            if (m == "Checkout") Current = (CommitId)a[0]!;
-            if (m != "Merge") return m == "TryStrip" ? StripResult.Success : null;
-            Current = MergeCommit;
-            return new TransactionsMergeResult(MergeCommit, new MergedTransactions(Branch("a"), Branch("b")));
-        });
+            Assert.True(access.TryGetCustomFamilyDescription(_description, out var description));
+            description.Name = name;
+        }, new TransactionInfo(TransactionDescription.Default, TransactionMode.Default)));
 
-        private static ConstantList<Transaction> Branch(string name) =>
-            ConstantList.Create(new Transaction(new Operation[] { new SetValueOperation<string>(Duct, Name, name) }, new TransactionId(), TransactionDescription.Default));
-    }
-
-    private sealed class ReadAccess(Branches branches) : IDataProviderReadAccess
-    {
-        public bool CanUndo => branches.Undoable > 0;
-        public bool CanRedo => false;
-        public int UndoStackCount => branches.Undoable;
-        public CommitId GetCurrentCommitId() => branches.Current;
-        public ReadOnlyList<Transaction> GetLastTransactions(int count) => Array.Empty<Transaction>();
-
-        public bool CanMerge(CommitId commitId, out TransactionsMergeFailureReason failureReason)
+        public string Name()
         {
-            failureReason = TransactionsMergeFailureReason.DirtyWorkingCopy;
-            return branches.CanMerge;
+            using var read = repository.ReadConnection(false);
+            return read.CustomFamilyDescriptions.Single(d => d.Id.Equals(_description)).Name;
         }
 
-        // The merge reads none of these.
-        public int RedoStackCount => throw new NotSupportedException();
-        public IEnumerable<RepositoryObjectId> GetModelsIds() => throw new NotSupportedException();
-        public bool IsModel(ModelId modelId) => throw new NotSupportedException();
-        public RepositoryObjectId GetRootModelId(ModelId modelId) => throw new NotSupportedException();
-        public bool IsObject(InstanceId instanceId) => throw new NotSupportedException();
-        public DataTypeId GetDataTypeId(InstanceId instanceId) => throw new NotSupportedException();
-        public IEnumerable<RepositoryObjectId> GetObjectsIdsOfDataTypes(ModelId modelId, ConstantSet<DataTypeId> dataTypeIds) => throw new NotSupportedException();
-        public T GetValue<T>(RepositoryObjectId objectId, DataValueFieldId fieldId) => throw new NotSupportedException();
-        public RepositoryObjectId? GetReferenceId(RepositoryObjectId objectId, DataReferenceFieldId fieldId) => throw new NotSupportedException();
-        public ReadOnlySet<RepositoryObjectId> GetReferenceIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
-        public bool ContainsInReferencesIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId itemId) => throw new NotSupportedException();
-        public int GetReferencesCount(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
-        public IEnumerable<RepositoryObjectId> GetReferenceIdsFromDictionary(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
-        public ReadOnlyDictionary<TKey, RepositoryObjectId> GetReferenceDictionaryIds<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
-        public bool TryGetDictionaryReferenceId<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId, TKey key, out RepositoryObjectId referencedId) => throw new NotSupportedException();
-        public int GetReferenceDictionaryIdsCount(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId) => throw new NotSupportedException();
-        public ReadOnlySet<RepositoryObjectId> GetBackwardReferenceIds(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId) => throw new NotSupportedException();
-        public ReadOnlySet<RepositoryObjectId> GetBackwardReferenceIds(RepositoryObjectId objectId, DataReferenceFieldId fieldId) => throw new NotSupportedException();
-        public bool TryGetReferenceIdFromCache<TKey>(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, TKey key, out RepositoryObjectId referencedId) => throw new NotSupportedException();
-        public void PutReferenceIdToCache<TKey>(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, TKey key, RepositoryObjectId referencedId) => throw new NotSupportedException();
-        public ReadOnlyDictionary<InstanceFieldId, IDataField> GetCurrentContextInstanceValues(RepositoryObjectId objectId) => throw new NotSupportedException();
-        public ReadOnlySet<InstanceFieldId> GetCurrentContextOpenedFields(RepositoryObjectId objectId) => throw new NotSupportedException();
-        public bool TryGetCurrentContextInstanceValue<T>(InstanceFieldId fieldId, [MaybeNullWhen(false)] out T value) => throw new NotSupportedException();
-        public bool IsInstanceValueOpened(InstanceFieldId fieldId) => throw new NotSupportedException();
-        public IEnumerable<FieldValue<T>> GetFieldsOfType<T>(ModelId modelId) => throw new NotSupportedException();
-        public T GetFieldDefaultValue<T>() => throw new NotSupportedException();
-        public ConstantList<Commit> GetCommits() => throw new NotSupportedException();
-        public Commit GetCommit(CommitId commitId) => throw new NotSupportedException();
-        public ConstantList<Branch> GetBranches() => throw new NotSupportedException();
-        public Branch GetBranch(BranchId branchId) => throw new NotSupportedException();
-        public ConstantList<Transaction> LocalUncommittedChanges() => throw new NotSupportedException();
-        public ReadOnlySet<CommitId> GetServerCommitIds() => throw new NotSupportedException();
-        public bool CanCommitToCurrentBranch() => throw new NotSupportedException();
-        public bool CanAmendCurrentCommit() => throw new NotSupportedException();
-        public bool CanAmendCurrentCommitInNewBranch() => throw new NotSupportedException();
-        public bool IsAttachedToServer() => throw new NotSupportedException();
-        public ICollaborationProjectConfiguration GetCurrentServerConfiguration() => throw new NotSupportedException();
-    }
+        public SetValueResolutionData Resolution(SetVsSetValueConflict conflict, string name) =>
+            new(conflict.LocalOperation.ObjectId, conflict.LocalOperation.FieldId, typeof(string), name);
 
-    private static T Proxy<T>(Func<string, object?> answer) => Proxy<T>((m, _) => answer(m));
+        public async Task<TOutput> Send<TOutput>(IRepositoryCommand<TOutput> command)
+        {
+            var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+            Assert.True(result.TryGetOutput(out var output), command.Name);
+            return output;
+        }
 
-    private static T Proxy<T>(Func<string, object?[], object?> answer)
-    {
-        var proxy = DispatchProxy.Create<T, Answering>();
-        ((Answering)(object)proxy!).Answer = answer;
-        return proxy;
-    }
-
-    public class Answering : DispatchProxy
-    {
-        internal Func<string, object?[], object?> Answer { get; set; } = null!;
-
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => Answer(targetMethod!.Name, args!);
+        private CommitId CurrentCommit()
+        {
+            using var vcs = repository.VCSReadConnection();
+            return vcs.GetCurrentCommitId();
+        }
     }
 }
