@@ -17,8 +17,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Prisarix.Common.Logging;
 using Xunit;
 
-// The crash report and feedback tests each point the process-wide BugzServiceUrl at their own
-// tracker, so they run one at a time.
+// The feedback tests each point the process-wide BugzServiceUrl at their own tracker, so they run
+// one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Eldeza.CrashReport.Tests;
