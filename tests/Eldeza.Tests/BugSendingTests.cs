@@ -31,7 +31,7 @@ public sealed class BugSendingTests : IDisposable
         await using WebApplication tracker = BugTrackerProgram.Build(new[] { "--urls", "http://127.0.0.1:0" });
         await tracker.StartAsync();
         Environment.SetEnvironmentVariable(UrlVariable, tracker.Urls.Single() + BugTrackerProgram.ServicePath);
-        var application = new StartedApplication(_dataFolder);
+        var application = new StartedApplication(_dataFolder, new[] { typeof(FailingProjectCommand) });
         try
         {
             await using var project = await application.OpenProject(_dataFolder);
@@ -61,9 +61,9 @@ public sealed class BugSendingTests : IDisposable
 }
 
 /// <summary>
-/// A project command of a loaded module whose body fails.
+/// A project command of the test's own whose body fails.
 /// </summary>
-[ProjectCadCommand(Group, Name, typeof(TestProjectCommandDescriptionProvider), ModalCadCommandType.Modal)]
+[ProjectCadCommand(Group, Name, typeof(FailingProjectCommandDescriptionProvider), ModalCadCommandType.Modal)]
 internal sealed class FailingProjectCommand : IProjectCommand
 {
     public const string Group = "ELDEZA_TESTS";
@@ -72,4 +72,12 @@ internal sealed class FailingProjectCommand : IProjectCommand
 
     public CadTask InvokeAsync(CadCommandEnvironmentProvider commandEnvironment, CadDocumentCookie currentDocument) =>
         throw new InvalidOperationException(Message);
+}
+
+/// <summary>
+/// The description the host shows for the failing command.
+/// </summary>
+public sealed class FailingProjectCommandDescriptionProvider : ICommandDescriptionProvider
+{
+    public string Description => "Failing command";
 }

@@ -41,7 +41,7 @@ public sealed class InitRegistrationsTests : IDisposable
         var initParameters = new InitParameters(1049, host.CreateEnvironment(), host.ContextExecutor, host.CommandLineManager);
         var loggerSettings = new ConfigurationSettings(Path.Combine(_dataFolder, "loggerConfiguration.txt"), Path.Combine(_dataFolder, "logs", "log.txt"));
         var generalLogger = RootLogger.GetInstance(loggerSettings);
-        var typesProvider = new LoadableTypesProvider();
+        var typesProvider = new LoadableTypesProvider(Type.EmptyTypes);
 
         // CadComponentsRegistrator's registrations of the host's services (the UI dispatcher one
         // needs WPF), then the JSON serializer provider, as Init adds them.

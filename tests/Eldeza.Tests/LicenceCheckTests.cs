@@ -58,7 +58,7 @@ public sealed class LicenceCheckTests : IDisposable
     public void Start_finds_the_checker_as_a_reactor_and_outside_the_EvviVel_host_registers_the_status_only_which_says_not_licensed()
     {
         _ = typeof(ApplicationReactorInitializer).Assembly;
-        var typesProvider = new LoadableTypesProvider();
+        var typesProvider = new LoadableTypesProvider(Type.EmptyTypes);
 
         var reactors = new ApplicationLifetimeReactorRegistrator().GetRegistrations(typesProvider);
         Assert.Contains(reactors, r => r.ComponentType == typeof(ConcurrentPrisarixLicenseChecker));

@@ -17,9 +17,10 @@ namespace Eldeza.Tests;
 /// </summary>
 internal sealed class LoadableTypesProvider : IEldezaTypesProvider
 {
+    /// <param name="testTypes">A test's own classes, taken with the program's types.</param>
     /// <param name="givenComponents">Components the start hands in itself, in place of Init's WPF ones (the test's UI
     /// dispatcher manager): a class whose constructor takes a service only they give is built here.</param>
-    public LoadableTypesProvider(params Type[] givenComponents)
+    public LoadableTypesProvider(Type[] testTypes, params Type[] givenComponents)
     {
         Assemblies = AppDomain.CurrentDomain.GetAssemblies()
             .Where(a => a.GetName().Name is { } name && (name.StartsWith("Eldeza.", StringComparison.OrdinalIgnoreCase) || name.Equals("Eldeza", StringComparison.OrdinalIgnoreCase)) &&
@@ -27,6 +28,7 @@ internal sealed class LoadableTypesProvider : IEldezaTypesProvider
             .ToConstantList();
         var types = Assemblies.AsEnumerable()
             .SelectMany(LoadableTypes)
+            .Concat(testTypes)
             .Where(t => !t.IsDefined(typeof(InterceptorProxyClassAttribute), false))
             .ToList();
         Types = WithoutClassesNeedingWpfToConstruct(types, givenComponents).ToConstantList();

@@ -40,7 +40,7 @@ public sealed class NameConvectionValidationTests
     {
         var parameters = new RootLifetimeConfigurationParameters(Array.Empty<IRegistration>(), Array.Empty<string>(), false);
 
-        new RootLifetimeConfigurator(new SilentLogger()).Configure(new TypesWith(new LoadableTypesProvider(), addedComponent), new RegistrationsProbe(), parameters);
+        new RootLifetimeConfigurator(new SilentLogger()).Configure(new TypesWith(new LoadableTypesProvider(Type.EmptyTypes), addedComponent), new RegistrationsProbe(), parameters);
     }
 
     public interface ICounter

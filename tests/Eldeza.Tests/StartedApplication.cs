@@ -48,6 +48,15 @@ internal sealed class StartedApplication : IDisposable
     /// in with the start's, as DllMain's registrations do.
     /// </summary>
     public StartedApplication(string dataFolder, params IRegistration[] testRegistrations)
+        : this(dataFolder, Type.EmptyTypes, testRegistrations)
+    {
+    }
+
+    /// <summary>
+    /// Starts the application with a test's own classes (a command of its own) taken with the program's types, as the
+    /// types of a loaded module are.
+    /// </summary>
+    public StartedApplication(string dataFolder, Type[] testTypes, params IRegistration[] testRegistrations)
     {
         _ = typeof(ApplicationReactorInitializer).Assembly;
         _ = typeof(RootLifetimeConfigurator).Assembly;
@@ -55,7 +64,7 @@ internal sealed class StartedApplication : IDisposable
         var initParameters = new InitParameters(1049, Host.CreateEnvironment(), Host.ContextExecutor, Host.CommandLineManager);
         var loggerSettings = new ConfigurationSettings(Path.Combine(dataFolder, "loggerConfiguration.txt"), Path.Combine(dataFolder, "logs", "log.txt"));
         var generalLogger = RootLogger.GetInstance(loggerSettings);
-        var typesProvider = new LoadableTypesProvider(typeof(CallingThreadDispatcherManager));
+        var typesProvider = new LoadableTypesProvider(testTypes, typeof(CallingThreadDispatcherManager));
         var jsonSerializerProvider = new ConcurrentJsonSerializerProvider(typesProvider);
 
         var registrations = new List<IRegistration>

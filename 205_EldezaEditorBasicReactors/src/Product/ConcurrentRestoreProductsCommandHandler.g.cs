@@ -60,14 +60,14 @@ internal sealed class ConcurrentRestoreProductsCommandHandler
             {
                 foreach (var productId in input.ProductIds)
                 {
-                    if (!writeAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.IncludeDeprecated))
+                    if (!writeAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.Any))
                     {
                         restorationOfNonDeprecatedWasPerformed = true;
                     }
                     else
                     {
                         _deprecatableRestorer.Restore(writeAccess.GetCloningRepositoryAccess(), product,
-                            DeprecatableRestoringStrategy.Minimalistic);
+                            DeprecatableRestoringStrategy.OnlyCurrent);
                     }
                 }
             },
