@@ -17,7 +17,7 @@ namespace Prisarix.CadInterop
     /// The host application kept in memory: one instance of every host service, the command table,
     /// the context executor and the command line.
     /// </summary>
-    public sealed class CadApplication
+    public sealed class CadApplication : IDisposable
     {
         public CadApplication()
         {
@@ -30,6 +30,11 @@ namespace Prisarix.CadInterop
         }
 
         public DocManager DocManager { get; }
+
+        /// <summary>
+        /// The host's exit, after its plug-ins are unloaded: every drawing it holds is freed.
+        /// </summary>
+        public void Dispose() => DocManager.Dispose();
 
         public CadCommandManager CadCommandManager { get; }
 

@@ -131,6 +131,8 @@ internal sealed class StartedApplication : IDisposable
         _rootLifetimeManager.DisposeAsync().AsTask().GetAwaiter().GetResult();
         // As 096's DllMain: the exception logger goes last, and its loop gives its pool thread back.
         _exceptionLogger.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        // The host exits after the plug-in's Uninit: the drawings of the test's documents and databases are freed.
+        Host.Dispose();
     }
 
     /// <summary>

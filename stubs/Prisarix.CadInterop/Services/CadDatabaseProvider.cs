@@ -7,13 +7,13 @@ namespace Prisarix.CadInterop.Services
     public sealed class CadDatabaseProvider
     {
         /// <summary>
-        /// The handle of the database with the id; every id names an in-memory database in the stand-in.
+        /// The handle of the database with the id; false when no database of the id is open (it was freed).
         /// </summary>
         public bool TryProvide(CadDatabaseId id, out CadDatabaseCookie database)
         {
             ArgumentNullException.ThrowIfNull(id);
             database = new CadDatabaseCookie(id);
-            return true;
+            return Objects.Database.CadDatabase.IsOpen(id);
         }
     }
 }

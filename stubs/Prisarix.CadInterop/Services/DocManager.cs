@@ -7,14 +7,16 @@ using Prisarix.CadInterop.Objects.Primitives;
 namespace Prisarix.CadInterop.Services
 {
     /// <summary>
-    /// The open documents, the last opened one active.
+    /// The open documents, the last opened one active. The databases it opens are held while a document
+    /// or a caller holds them (see <see cref="Objects.Database.CadDatabase"/>) and freed at the host's exit.
     /// </summary>
-    public sealed class DocManager
+    public sealed class DocManager : IDisposable
     {
         private readonly List<CadDocumentCookie> _documents = new();
         private readonly List<(CadDocumentCookie Document, string String)> _sentStrings = new();
         private readonly object _syncRoot = new();
         private readonly Dictionary<string, CadDatabaseId> _databasesByPath = new();
+        private readonly List<CadDatabaseId> _heldDatabases = new();
 
         public IReadOnlyList<CadDocumentCookie> Documents
         {
@@ -42,6 +44,7 @@ namespace Prisarix.CadInterop.Services
             lock (_syncRoot)
             {
                 _documents.Add(document);
+                Hold(document.DatabaseId);
             }
 
             return document;
@@ -88,14 +91,17 @@ namespace Prisarix.CadInterop.Services
                 {
                     id = CadDatabaseId.New();
                     _databasesByPath.Add(path, id);
+                    Hold(id);
                 }
 
+                Hold(id);
                 return id;
             }
         }
 
         /// <summary>
-        /// Keeps the database under the path, where the next <see cref="OpenOrCreateDatabase"/> of that path finds it.
+        /// Keeps the database under the path, where the next <see cref="OpenOrCreateDatabase"/> of that path finds it,
+        /// and lets go of the caller's hold on it.
         /// </summary>
         public void WriteAndReleaseDatabase(CadDatabaseCookie database, string path)
         {
@@ -103,7 +109,17 @@ namespace Prisarix.CadInterop.Services
             ArgumentNullException.ThrowIfNull(path);
             lock (_syncRoot)
             {
+                if (!_databasesByPath.TryGetValue(path, out var written) || !written.Equals(database.Id))
+                {
+                    Hold(database.Id);
+                    if (written is not null)
+                    {
+                        LetGo(written);
+                    }
+                }
+
                 _databasesByPath[path] = database.Id;
+                LetGo(database.Id);
             }
         }
 
@@ -122,6 +138,12 @@ namespace Prisarix.CadInterop.Services
             }
 
             TellReactors(reactor => reactor.DocumentDestroyed(Application!.CreateEnvironment(), document.FileName));
+            lock (_syncRoot)
+            {
+                _zooms.Remove(document);
+                LetGo(document.DatabaseId);
+            }
+
             return true;
         }
 
@@ -243,10 +265,16 @@ namespace Prisarix.CadInterop.Services
         /// <summary>
         /// Makes a new empty database with no document and no path.
         /// </summary>
-        public CadDatabaseId CreateEmptyDatabase() => CadDatabaseId.New();
+        public CadDatabaseId CreateEmptyDatabase()
+        {
+            var id = CadDatabaseId.New();
+            Hold(id);
+            return id;
+        }
 
         /// <summary>
-        /// Lets go of a database opened without a document: no path opens it again.
+        /// Lets go of a database opened without a document: no path opens it again, and it is freed unless a
+        /// document or another caller holds it.
         /// </summary>
         public void ReleaseDatabase(CadDatabaseCookie database)
         {
@@ -256,7 +284,55 @@ namespace Prisarix.CadInterop.Services
                 foreach (var path in _databasesByPath.Where(pair => pair.Value.Equals(database.Id)).Select(pair => pair.Key).ToArray())
                 {
                     _databasesByPath.Remove(path);
+                    LetGo(database.Id);
                 }
+
+                LetGo(database.Id);
+            }
+        }
+
+        /// <summary>
+        /// Holds the database for one of this manager's documents, callers or paths.
+        /// </summary>
+        internal void Hold(CadDatabaseId id)
+        {
+            lock (_syncRoot)
+            {
+                Objects.Database.CadDatabase.Hold(id);
+                _heldDatabases.Add(id);
+            }
+        }
+
+        /// <summary>
+        /// Lets go of one hold this manager took on the database; a database it does not hold is left alone.
+        /// </summary>
+        internal void LetGo(CadDatabaseId id)
+        {
+            lock (_syncRoot)
+            {
+                if (_heldDatabases.Remove(id))
+                {
+                    Objects.Database.CadDatabase.LetGo(id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The host's exit: its documents are gone and every database this manager still holds is freed.
+        /// </summary>
+        public void Dispose()
+        {
+            lock (_syncRoot)
+            {
+                foreach (var id in _heldDatabases)
+                {
+                    Objects.Database.CadDatabase.LetGo(id);
+                }
+
+                _heldDatabases.Clear();
+                _documents.Clear();
+                _databasesByPath.Clear();
+                _zooms.Clear();
             }
         }
         /// <summary>

@@ -10,11 +10,14 @@ namespace Prisarix.CadInterop.Services
     /// <summary>
     /// Reads a drawing file into a database without opening a document. The stand-in keeps no drawing
     /// format: an existing file reads as the database of the document open under that path, else as
-    /// the database the path was first read into (empty at first).
+    /// the database last saved under it (kept as the file's content while the file exists), else as
+    /// the database it is read into (empty at first, freed when its last reader disposes it).
     /// </summary>
     public static class DocManagerDrawingFiles
     {
         private static readonly ConcurrentDictionary<string, CadDatabaseId> ReadDatabases = new(StringComparer.OrdinalIgnoreCase);
+        private static readonly ConcurrentDictionary<string, CadDatabaseId> SavedDatabases = new(StringComparer.OrdinalIgnoreCase);
+        private static readonly object FilesRoot = new();
 
         public static bool TryReadDatabase(this DocManager docManager, string path, out TemporaryDatabase database)
         {
@@ -29,9 +32,50 @@ namespace Prisarix.CadInterop.Services
             var fullPath = Path.GetFullPath(path);
             var document = docManager.Documents.FirstOrDefault(
                 document => string.Equals(Path.GetFullPath(document.Name), fullPath, StringComparison.OrdinalIgnoreCase));
-            var id = document?.DatabaseId ?? ReadDatabases.GetOrAdd(fullPath, static _ => CadDatabaseId.New());
-            database = new TemporaryDatabase(new CadDatabaseCookie(id));
+            CadDatabaseId id;
+            lock (FilesRoot)
+            {
+                id = document?.DatabaseId ?? ContentOf(fullPath);
+                docManager.Hold(id);
+            }
+
+            database = new TemporaryDatabase(new CadDatabaseCookie(id), () =>
+            {
+                lock (FilesRoot)
+                {
+                    docManager.LetGo(id);
+                    ForgetIfFreed(fullPath, id);
+                }
+            });
             return true;
+        }
+
+        /// <summary>
+        /// The database the file reads as when no document has it open: the one saved under it, else the one it is
+        /// read into. Saved files deleted since are let go first.
+        /// </summary>
+        private static CadDatabaseId ContentOf(string fullPath)
+        {
+            foreach (var (savedPath, savedId) in SavedDatabases)
+            {
+                if (!File.Exists(savedPath) && SavedDatabases.TryRemove(new(savedPath, savedId)))
+                {
+                    Objects.Database.CadDatabase.LetGo(savedId);
+                }
+            }
+
+            return SavedDatabases.TryGetValue(fullPath, out var saved) ? saved : ReadDatabases.GetOrAdd(fullPath, static _ => CadDatabaseId.New());
+        }
+
+        /// <summary>
+        /// Drops the path's read database once it is freed, so the next read starts from an empty one.
+        /// </summary>
+        private static void ForgetIfFreed(string fullPath, CadDatabaseId id)
+        {
+            if (!Objects.Database.CadDatabase.IsOpen(id))
+            {
+                ReadDatabases.TryRemove(new(fullPath, id));
+            }
         }
 
         /// <summary>
@@ -47,7 +91,18 @@ namespace Prisarix.CadInterop.Services
                 using (new FileStream(fullPath, FileMode.CreateNew)) { }
             }
 
-            ReadDatabases[fullPath] = database;
+            lock (FilesRoot)
+            {
+                if (!SavedDatabases.TryGetValue(fullPath, out var previous) || !previous.Equals(database))
+                {
+                    Objects.Database.CadDatabase.Hold(database);
+                    SavedDatabases[fullPath] = database;
+                    if (previous is not null)
+                    {
+                        Objects.Database.CadDatabase.LetGo(previous);
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -65,7 +120,29 @@ namespace Prisarix.CadInterop.Services
                 throw new FileNotFoundException("The drawing file does not exist.", fullPath);
             }
 
-            var source = new CadDatabaseCookie(ReadDatabases.GetOrAdd(fullPath, static _ => CadDatabaseId.New()));
+            CadDatabaseCookie source;
+            lock (FilesRoot)
+            {
+                source = new CadDatabaseCookie(ContentOf(fullPath));
+                Objects.Database.CadDatabase.Hold(source.Id);
+            }
+
+            try
+            {
+                return InsertAsBlock(source, destination, blockName);
+            }
+            finally
+            {
+                lock (FilesRoot)
+                {
+                    Objects.Database.CadDatabase.LetGo(source.Id);
+                    ForgetIfFreed(fullPath, source.Id);
+                }
+            }
+        }
+
+        private static ObjectId InsertAsBlock(CadDatabaseCookie source, CadDatabaseCookie destination, string blockName)
+        {
             var sourceDatabase = Objects.Database.CadDatabase.Of(source.Id);
             var sourceModelSpace = sourceDatabase.Get<Objects.Database.DbBlockTableRecord>(
                 sourceDatabase.Get<Objects.Database.DbBlockTable>(sourceDatabase.BlockTableId).SpaceRecordId());

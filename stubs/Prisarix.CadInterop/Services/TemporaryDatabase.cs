@@ -5,16 +5,19 @@ using Prisarix.CadInterop.Objects.Primitives;
 namespace Prisarix.CadInterop.Services
 {
     /// <summary>
-    /// A database the document manager read from a drawing file, open until disposed.
+    /// A database the document manager read from a drawing file, held until disposed: a database read with
+    /// no document open on it is freed then, unless another reader holds it or it is a saved file's content.
     /// </summary>
     public sealed class TemporaryDatabase : IDisposable
     {
         private readonly CadDatabaseCookie _database;
+        private readonly Action _letGo;
         private bool _disposed;
 
-        internal TemporaryDatabase(CadDatabaseCookie database)
+        internal TemporaryDatabase(CadDatabaseCookie database, Action letGo)
         {
             _database = database;
+            _letGo = letGo;
         }
 
         public CadDatabaseCookie Get()
@@ -23,6 +26,13 @@ namespace Prisarix.CadInterop.Services
             return _database;
         }
 
-        public void Dispose() => _disposed = true;
+        public void Dispose()
+        {
+            if (!_disposed)
+            {
+                _disposed = true;
+                _letGo();
+            }
+        }
     }
 }

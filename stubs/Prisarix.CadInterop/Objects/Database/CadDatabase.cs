@@ -10,7 +10,9 @@ namespace Prisarix.CadInterop.Objects.Database
     /// The objects of one drawing database, kept in memory by handle. A new database holds the
     /// block table with its model space, the layer table with layer "0", the line type table
     /// (ByBlock, ByLayer, Continuous), the text style table (Standard) and the named objects
-    /// dictionary. Databases are known by id for the life of the process.
+    /// dictionary. A database is known by id while it is held: by an open document, by a caller that opened or
+    /// read it, or as the content of a drawing file saved from it; the last holder letting go frees it, as
+    /// the host frees a drawing when its document closes or its database is disposed.
     /// </summary>
     public sealed class CadDatabase
     {
@@ -18,7 +20,10 @@ namespace Prisarix.CadInterop.Objects.Database
 
         private static readonly ConcurrentDictionary<CadDatabaseId, CadDatabase> Databases = new();
 
+        private static readonly object HoldRoot = new();
+
         private readonly Dictionary<long, CadDbObject> _objects = new();
+        private int _holdCount;
         private readonly object _syncRoot = new();
         private long _lastHandle;
 
@@ -60,6 +65,44 @@ namespace Prisarix.CadInterop.Objects.Database
         {
             ArgumentNullException.ThrowIfNull(id);
             return Databases.GetOrAdd(id, static databaseId => new CadDatabase(databaseId));
+        }
+
+        /// <summary>
+        /// Whether the database of the id is open (held, or made by <see cref="Of"/> and not freed).
+        /// </summary>
+        public static bool IsOpen(CadDatabaseId id)
+        {
+            ArgumentNullException.ThrowIfNull(id);
+            return Databases.ContainsKey(id);
+        }
+
+        /// <summary>
+        /// Keeps the database of the id for one more holder.
+        /// </summary>
+        internal static void Hold(CadDatabaseId id)
+        {
+            lock (HoldRoot)
+            {
+                Of(id)._holdCount++;
+            }
+        }
+
+        /// <summary>
+        /// One holder lets go of the database; it is freed when none is left. True when it is freed.
+        /// </summary>
+        internal static bool LetGo(CadDatabaseId id)
+        {
+            ArgumentNullException.ThrowIfNull(id);
+            lock (HoldRoot)
+            {
+                if (Databases.TryGetValue(id, out var database) && --database._holdCount > 0)
+                {
+                    return false;
+                }
+
+                Databases.TryRemove(id, out _);
+                return true;
+            }
         }
 
         /// <summary>
