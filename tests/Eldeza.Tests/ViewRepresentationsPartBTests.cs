@@ -33,7 +33,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's representations of linear volumes and element graphic symbols, made by the project's representation factory
+/// 164's representations of linear volumes, space squares and element graphic symbols, made by the project's representation factory
 /// and drawn into a view's drawing opened on the host.
 /// </summary>
 public sealed class ViewRepresentationsPartBTests : IDisposable
@@ -59,6 +59,24 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
         Assert.Equal(new Color(0, 0, 255), shell.Color);
         var span = (X: shell.Points.Max(p => p.X) - shell.Points.Min(p => p.X), Z: shell.Points.Max(p => p.Z) - shell.Points.Min(p => p.Z));
         Assert.Equal(4, span.Z / span.X, 6);
+    }
+
+    [Fact]
+    public async Task A_space_square_of_a_view_s_product_is_drawn_into_the_view_opened_on_the_host_as_its_cube()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = AddViewedProduct(project, product => product.AddPredefinedFamily<ISpaceSquare>().EditableFacade()
+            .SetProperty(square => square.SideLength, Length.CreateOrThrow(Meter.FromMeter(2))));
+
+        var draw = DrawOpenedView(application, project, viewId, drawn => drawn.Primitives.Any(primitive => primitive.Kind == "Shell"));
+
+        var shell = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Shell");
+        Assert.Equal(8, shell.Points.Length);
+        var spanX = shell.Points.Max(p => p.X) - shell.Points.Min(p => p.X);
+        Assert.True(spanX > 0);
+        Assert.Equal(1, (shell.Points.Max(p => p.Y) - shell.Points.Min(p => p.Y)) / spanX, 6);
+        Assert.Equal(1, (shell.Points.Max(p => p.Z) - shell.Points.Min(p => p.Z)) / spanX, 6);
     }
 
     [Fact]

@@ -6,6 +6,8 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
+using Prisarix.CadInterop.Collections;
+using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
@@ -227,7 +229,7 @@ internal sealed class ConcurrentStampPartsProvider : IConcurrentStampPartsProvid
         string blockName, out ObjectId blockId)
     {
         using var blockTableCookie = openCadObjectService.OpenBlockTableOrThrow(database, OpenMode.ForRead);
-        if (!blockTableCookie.Object.TryOpenTableRecordByName(openCadObjectService, blockName, OpenMode.ForRead,
+        if (!openCadObjectService.TryOpenTableRecordByName(blockName, blockTableCookie.Object, OpenMode.ForRead,
                 out var block))
         {
             blockId = ObjectId.Null;
@@ -235,7 +237,7 @@ internal sealed class ConcurrentStampPartsProvider : IConcurrentStampPartsProvid
         }
 
         using var blockCookie = block.ToCookie();
-        blockId = block.ObjectId;
+        blockId = block.Id;
         return true;
     }
 
@@ -250,7 +252,7 @@ internal sealed class ConcurrentStampPartsProvider : IConcurrentStampPartsProvid
             blockTableCookie.Object.NewBlockTableEntry<IDbBlockTableRecord>(), blockName);
 
         using var blockCookie = newBlock.Append().ToCookie();
-        return blockCookie.Object.ObjectId;
+        return blockCookie.Object.Id;
     }
 
     #endregion
