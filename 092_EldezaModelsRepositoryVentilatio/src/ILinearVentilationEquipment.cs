@@ -18,12 +18,6 @@ namespace Eldeza.ModelsRepository.VentilationData
     public interface ILinearVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
-        /// The element's placement: the start connection point's, turned to face along the element.
-        /// </summary>
-        [FamilyProperty(nameof(Transformation), "Transformation", "LinearVentilationEquipment", PropertyEditMode.Hidden, lockState: LockState.LockDefault)]
-        TransformationMatrix Transformation { get; }
-
-        /// <summary>
         /// Эквивалентный диаметр
         /// </summary>
         [FamilyProperty(nameof(EquivalentDiameter), "EquivalentDiameter", "LinearVentilationEquipment", PropertyEditMode.ReadOnly)]

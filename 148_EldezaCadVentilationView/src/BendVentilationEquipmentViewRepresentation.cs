@@ -6,6 +6,7 @@ using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.VentilationData;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.ValueObjects.Common;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadVentilationView
 {
@@ -44,7 +45,7 @@ namespace Eldeza.CadVentilationView
         protected override bool WorldDrawInner(IGiWorldDraw worldDraw, IDuctBendVentilationEquipment equipment)
         {
             Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
-            worldDraw.Geometry().CircularArc(_firstPoint, _middlePoint, _secondPoint);
+            worldDraw.Geometry().CircularArc(_firstPoint, _middlePoint, _secondPoint, ArcType.Simple);
             // Returning true reports the geometry as fully drawn in world draw.
             return true;
         }

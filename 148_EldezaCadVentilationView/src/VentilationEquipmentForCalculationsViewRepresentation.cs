@@ -9,8 +9,8 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.CadVentilationView;
 
 /// <summary>
-/// Shared base for ventilation equipment: sets green colour, ventilation line type and default line
-/// weight, then hands drawing to a subclass.
+/// Shared base for ventilation equipment: sets green colour and default line weight (the line type is the
+/// layer's), then hands drawing to a subclass.
 /// </summary>
 internal abstract class VentilationEquipmentForCalculationsViewRepresentation<T> : SpaceFamilyViewRepresentationBase<T> where T : class, ISpaceDrawable
 {
@@ -41,12 +41,11 @@ internal abstract class VentilationEquipmentForCalculationsViewRepresentation<T>
         if (ShouldDrawVentilationEquipment() == false)
             return true;
 
-        ICadGiSubEntityTraits subEntityTraits = worldDraw.SubEntityTraits();
+        IGiSubEntityTraits subEntityTraits = worldDraw.SubEntityTraits();
         using GiSubEntityTraitsCookie cookie = subEntityTraits.NewTraits();
         cookie.SetColor(new Prisarix.CadInterop.Objects.Primitives.Color(0, 255, 0, Prisarix.CadInterop.Objects.Primitives.ColorMode.ByLayer));
-        cookie.SetLineType(Eldeza.CadPlatform.Drawing.LineType.Ventilation);
 
-        cookie.SetLineWeight(new Prisarix.CadInterop.Objects.Primitives.LineWeight(Prisarix.CadInterop.Objects.Primitives.LineWeightValue.Default, Prisarix.CadInterop.Objects.Primitives.LineWeightMode.Default));
+        cookie.SetLineWeight(new Prisarix.CadInterop.Objects.Primitives.LineWeight(Prisarix.CadInterop.Objects.Primitives.LineWeightValue.ByDefault, Prisarix.CadInterop.Objects.Primitives.LineWeightMode.Default));
 
         return WorldDrawInner(worldDraw, familyData);
     }

@@ -1,8 +1,6 @@
-using Eldeza.CadPlatform.ExtensionsForGi;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.EventBroker;
-using Eldeza.Mesh;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -18,7 +16,7 @@ internal abstract class
     VentilationEquipmentWithOnePointViewRepresentation<T> : VentilationEquipmentForCalculationsViewRepresentation<T> where T : class, ISpaceDrawable
 {
     private readonly ISphereTessellator _sphereTessellator;
-    private Mesh _mesh = Mesh.Empty;
+    private Mesh.Mesh _mesh = Mesh.Mesh.Empty;
     /// <summary>
     /// Radius is 5% of the equivalent diameter, e.g. 200 gives a radius of 10.
     /// </summary>
@@ -74,7 +72,7 @@ internal abstract class
     /// </summary>
     protected override BoundingBox3D GetBoundBoxImpl(T familyData)
     {
-        Length radius = Radius ?? Length.Default;
+        var radius = (Radius ?? Length.Default).Meter;
 
         Position3D center = Transformation.Translation;
 

@@ -1,4 +1,3 @@
-using Eldeza.CadPlatform.ExtensionsForGi;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.EventBroker;

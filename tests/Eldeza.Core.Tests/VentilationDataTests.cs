@@ -53,5 +53,6 @@ public sealed class VentilationDataTests
         : IFixturesVentilationEquipment
     {
         public FamilyId FamilyId => default;
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
     }
 }

@@ -32,6 +32,7 @@ public sealed class VentilationReactorsTests
         public FamilyId FamilyId { get; } = new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         public ProductInstanceId Id { get; } = new(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))));
         public List<EquipmentConnectionPoint> Points => points.Select((p, i) => new EquipmentConnectionPoint((ConnectionPointTag)i, At(p.X, p.Y))).ToList();
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
     }
 
     private sealed class Enter() : Part((0, 0)), ISystemEnterVentilationEquipment

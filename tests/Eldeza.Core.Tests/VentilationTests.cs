@@ -138,15 +138,13 @@ public sealed class VentilationTests
     private abstract record Facade : IVentilationEquipmentForCalculations
     {
         public FamilyId FamilyId => default;
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
     }
 
     private sealed record TeeFacade(PrincipalAngle BranchAngle, Length TrunkLength, Length BranchLength, Distance DistanceToIntersection)
         : Facade, ITeeVentilationEquipment;
 
-    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment
-    {
-        public TransformationMatrix Transformation => TransformationMatrix.Identity;
-    }
+    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment;
 
     private sealed record Bend(Length RoundingRadius, PrincipalAngle Angle, Length ProfileHeight, Length ProfileWidth)
         : Facade, IDuctBendVentilationEquipment;

@@ -44,6 +44,7 @@ public sealed class VentilationReactorsTests : IDisposable
         public FamilyId FamilyId { get; } = new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         public ProductInstanceId Id { get; } = new(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))));
         public TransformationMatrix At { get; init; } = Place(0, 0, new Vector3(1, 0, 0));
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
     }
 
     private sealed class Enter : Part, ISystemEnterVentilationEquipment
@@ -57,7 +58,6 @@ public sealed class VentilationReactorsTests : IDisposable
 
     private sealed class Duct(double length) : Part, ILinearVentilationEquipment
     {
-        public TransformationMatrix Transformation => TransformationMatrix.Identity;
         public Length EquivalentDiameter => default;
         public Length AbsoluteRoughness => default;
         public Distance Length => Distance.CreateOrThrow(Meter.FromMeter(length));

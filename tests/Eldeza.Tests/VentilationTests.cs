@@ -71,6 +71,7 @@ public sealed class VentilationTests : IDisposable
     private abstract record Facade
     {
         public FamilyId FamilyId => default;
+        public TransformationMatrix Transformation => TransformationMatrix.Identity;
     }
 
     private sealed record Enter : Facade, ISystemEnterVentilationEquipment
@@ -82,10 +83,7 @@ public sealed class VentilationTests : IDisposable
         public IReadOnlyList<SpeedColorPair> ColorTable => [];
     }
 
-    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment
-    {
-        public TransformationMatrix Transformation => TransformationMatrix.Identity;
-    }
+    private sealed record Duct(Length EquivalentDiameter, Length AbsoluteRoughness, Distance Length) : Facade, ILinearVentilationEquipment;
 
     private sealed record Bend(Length RoundingRadius, PrincipalAngle Angle, Length ProfileHeight, Length ProfileWidth)
         : Facade, IDuctBendVentilationEquipment;

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.VentilationData;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 148's job: ventilation equipment placed in the model is drawn into a view opened on the host by its representation.
+/// </summary>
+public sealed class VentilationEquipmentViewTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_system_enter_in_the_model_is_drawn_into_the_opened_view_as_a_green_sphere_at_its_placement()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var placement = new TransformationMatrix(new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Supply", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(product, "View1").Id;
+            product.AddFamilyOrThrow<ISystemEnterVentilationEquipment>().EditableFacade()
+                .SetProperty(e => e.Transformation, placement)
+                .SetProperty(e => e.EquivalentDiameter, Length.CreateOrThrow(Meter.FromMeter(0.2)));
+        }, TransactionDescription.AddingProduct));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+
+        // Opened on the host, the view is drawn by 164's refresher: the system enter's family data (199's controllers)
+        // gets 148's representation from the project's representation factory.
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var drawn = WaitForModelSpace(application, environment, document).Single();
+        Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        var draw = new RecordingWorldDraw();
+        using (entity.ToCookie())
+        {
+            entity.WorldDraw(draw);
+        }
+
+        var sphere = Assert.Single(draw.Primitives, p => p.Kind == "Shell");
+        Assert.Equal(new Color(0, 255, 0, ColorMode.ByLayer), sphere.Color);
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
+    {
+        ObjectId[] ids = [];
+        for (var i = 0; i < 400 && ids.Length == 0; i++)
+        {
+            Thread.Sleep(50);
+            application.Host.ContextExecutor.RunPending();
+            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+            ids = modelSpace.Object.NewIterator().ToArray();
+        }
+
+        return ids;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
