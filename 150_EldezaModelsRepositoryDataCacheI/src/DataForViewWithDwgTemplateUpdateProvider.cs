@@ -1,5 +1,4 @@
 using Eldeza.DwgViewLayoutTemplate;
-using Eldeza.ModelsRepository.BasicData.DwgViewLayoutComposition;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.DataProvider;

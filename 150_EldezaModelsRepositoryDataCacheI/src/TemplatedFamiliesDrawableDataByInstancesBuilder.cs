@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.DwgViewLayoutComposition;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Common.Guard;

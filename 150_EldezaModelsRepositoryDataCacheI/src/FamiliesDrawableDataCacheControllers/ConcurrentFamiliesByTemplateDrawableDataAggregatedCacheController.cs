@@ -1,6 +1,7 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.DataProvider.Events;
@@ -31,4 +32,42 @@ internal class ConcurrentFamiliesByTemplateDrawableDataAggregatedCacheController
         // for it.
         _controllers = controllers.ToConstantDictionary(c => c.FamilyFacadeType);
     }
+
+    /// <summary>
+    /// The family's data is built and pushed by the controller of the facade type the family implements.
+    /// </summary>
+    public IDataCacheEntry<TData> PushDataAndGetAs<TData>(IDrawable family) where TData : class, IDrawableFamilyData
+    {
+        Guard.ThrowIf.Argument.IsNull(family);
+        return (IDataCacheEntry<TData>)GetController(family).PushData(family);
+    }
+
+    /// <summary>
+    /// A changed family whose data one of the controllers holds is read again and its data pushed anew.
+    /// </summary>
+    Task IConcurrentEventSubscriber<IProductView, InstancePropertyChangedEventArgs, IPublicationOnPause200MsInEventStormingStrategy, IAnyThreadExecutorStrategy>.OnRaise(
+        EventPack<InstancePropertyChangedEventArgs> pack)
+    {
+        Guard.ThrowIf.Argument.IsNull(pack);
+        var changedFamilies = pack.Select(message => message.EventArgs.FieldId.FamilyId)
+            .Where(familyId => _controllers.Values.Any(controller => controller.Contains(familyId))).Distinct().ToList();
+        if (changedFamilies.Count == 0)
+        {
+            return Task.CompletedTask;
+        }
+
+        using var connection = _repository.ReadConnection();
+        foreach (var familyId in changedFamilies)
+        {
+            if (connection.TryGetPredefinedFamily(familyId, out var family) && family.TryCast<IDrawable>(out var drawable))
+            {
+                GetController(drawable).PushData(drawable);
+            }
+        }
+
+        return Task.CompletedTask;
+    }
+
+    private IConcurrentFamilyByTemplateDrawableDataCacheController GetController(IDrawable family) =>
+        _controllers.Values.First(controller => controller.FamilyFacadeType.IsInstanceOfType(family));
 }

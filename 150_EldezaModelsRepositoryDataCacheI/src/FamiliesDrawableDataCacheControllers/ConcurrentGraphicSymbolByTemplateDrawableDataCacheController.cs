@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using Eldeza.DataCacheControllers;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate.FamiliesDrawableDataFactories;

@@ -37,7 +37,7 @@ internal abstract class ConcurrentLeaderDataFactoryBase<TLeader, TLeaderData>
 
         // A leader that is not bound to a product instance gets a null entry, so subclasses must
         // accept a null transformation entry.
-        var boundInstanceTransformationEntry = boundInstanceId.IsEmpty()
+        var boundInstanceTransformationEntry = !boundInstanceId.IsValid
             ? null
             : _boundProductInstanceDataCacheAccess.GetOrAddDataCacheEntry(boundInstanceId.AsUntyped());
             

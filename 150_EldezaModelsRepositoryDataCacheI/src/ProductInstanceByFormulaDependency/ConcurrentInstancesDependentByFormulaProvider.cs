@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Immutable;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Formulas;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Connection;
 using Prisarix.Collections.WriteProtected.Constant.Set;
