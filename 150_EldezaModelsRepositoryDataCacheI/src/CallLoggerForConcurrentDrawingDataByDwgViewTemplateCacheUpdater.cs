@@ -68,7 +68,7 @@ internal sealed class CallLoggerForConcurrentDrawingDataByDwgViewTemplateCacheUp
         }
     }
 
-    public void UpdateForWholeViewWithForceCacheEntryCreation(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
+    public void UpdateForWholeViewWithForceCacheEntryCreation(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
     {
         string __MethodName__ = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(FamiliesByTemplate)}." +
             $"{nameof(ConcurrentDrawingDataByDwgViewTemplateCacheUpdater)}.{nameof(UpdateForWholeViewWithForceCacheEntryCreation)}";
@@ -96,7 +96,7 @@ internal sealed class CallLoggerForConcurrentDrawingDataByDwgViewTemplateCacheUp
         }
     }
 
-    public void UpdateForWholeView(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
+    public void UpdateForWholeView(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
     {
         string __MethodName__ = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(FamiliesByTemplate)}." +
             $"{nameof(ConcurrentDrawingDataByDwgViewTemplateCacheUpdater)}.{nameof(UpdateForWholeView)}";
@@ -121,7 +121,7 @@ internal sealed class CallLoggerForConcurrentDrawingDataByDwgViewTemplateCacheUp
         }
     }
 
-    public void UpdateForChangedInstances(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider, Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ProductInstanceId> changedInstancesIds)
+    public void UpdateForChangedInstances(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider, Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ProductInstanceId> changedInstancesIds)
     {
         string __MethodName__ = $"{nameof(Eldeza)}.{nameof(ModelsRepository)}.{nameof(DataCache)}.{nameof(Implementation)}.{nameof(FamiliesByTemplate)}." +
             $"{nameof(ConcurrentDrawingDataByDwgViewTemplateCacheUpdater)}.{nameof(UpdateForChangedInstances)}";

@@ -29,7 +29,7 @@ using Prisarix.Collections.WriteProtected.Constant;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Extensions.StructEnumerableToCollectionExtensions;
+using static Prisarix.Collections.WriteProtected.Extensions.StructEnumerableToCollectionExtensions;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Prisarix.Extensions;

@@ -417,4 +417,15 @@ internal sealed class ConcurrentDrawingDataByDwgViewTemplateCacheUpdater : BaseD
     /// filter for a partial one.
     /// </summary>
     private delegate ConstantSet<ProductInstanceId> InstancesForUpdateSelector(ConstantSet<ProductInstanceId> allInstancesInProduct);
+
+    /// <summary>
+    /// The updater holds nothing to free; an update running under the lock finishes first.
+    /// </summary>
+    protected override ValueTask FreeManagedResourcesAsync()
+    {
+        lock (_syncRoot)
+        {
+            return ValueTask.CompletedTask;
+        }
+    }
 }

@@ -50,7 +50,7 @@ internal sealed class GuardFromConcurrentDisposeForConcurrentDrawingDataByDwgVie
         await __DisposeAsync__.DisposeAsync().ConfigureAwait(false);
     }
 
-    public void UpdateForWholeViewWithForceCacheEntryCreation(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
+    public void UpdateForWholeViewWithForceCacheEntryCreation(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
     {
         using DisposeBlockerScope disposeBlockerScope = _disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow();
 
@@ -59,14 +59,14 @@ internal sealed class GuardFromConcurrentDisposeForConcurrentDrawingDataByDwgVie
         __Interface__.UpdateForWholeViewWithForceCacheEntryCreation(viewWithDwgTemplateId, dataForUpdateProvider);
     }
 
-    public void UpdateForWholeView(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
+    public void UpdateForWholeView(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider)
     {
         using DisposeBlockerScope disposeBlockerScope = _disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow();
 
         __Interface__.UpdateForWholeView(viewWithDwgTemplateId, dataForUpdateProvider);
     }
 
-    public void UpdateForChangedInstances(ViewId viewWithDwgTemplateId, DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider, Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ProductInstanceId> changedInstancesIds)
+    public void UpdateForChangedInstances(ViewId viewWithDwgTemplateId, in DataForViewWithDwgTemplateUpdateProvider dataForUpdateProvider, Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ProductInstanceId> changedInstancesIds)
     {
         using DisposeBlockerScope disposeBlockerScope = _disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow();
 

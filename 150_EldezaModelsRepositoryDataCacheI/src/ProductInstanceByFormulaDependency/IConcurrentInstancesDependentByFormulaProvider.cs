@@ -9,7 +9,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate.Pr
 /// <summary>
 /// Gives a product's changed instances with the instances nested in them, for changes named by <typeparamref name="TId"/>.
 /// </summary>
-internal interface IConcurrentInstancesDependentByFormulaProvider<in TId> where TId : struct
+internal interface IConcurrentInstancesDependentByFormulaProvider<in TId>
 {
     /// <summary>
     /// The changed instances of the product and every instance nested in them.

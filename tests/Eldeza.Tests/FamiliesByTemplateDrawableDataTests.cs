@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CommonValueObjects;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate.FamiliesDrawableDataCacheControllers;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 150's families placed by a template: a family's drawable data built by the controller of its facade type and pushed
+/// into its cache, as the template drawing data updaters push it, and pushed again when the family changes.
+/// </summary>
+public sealed class FamiliesByTemplateDrawableDataTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_templated_graphic_symbol_s_data_is_built_on_its_product_instance_and_built_again_on_a_change()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductInstanceId hidden = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            hidden = product.NewProductInstance(access.NewProduct()).Id;
+            var view = product.NewView<IProductSpaceDwgView>();
+            viewId = view.Id;
+            view.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, hidden)
+                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("damper.dwg"))
+                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+        }, TransactionDescription.AddingProduct));
+
+        IElementGraphicSymbol symbol;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProductView(viewId, out var view));
+            symbol = view.GetPredefinedFacades<IElementGraphicSymbol>().Single();
+        }
+
+        var entry = new Factory<IConcurrentFamiliesByTemplateDrawableDataAggregatedCacheController>().Create(project)
+            .PushDataAndGetAs<IGraphicSymbolData>(symbol);
+
+        var data = Assert.IsAssignableFrom<IElementGraphicSymbolData>(entry.GetData());
+        Assert.Equal(symbol.FamilyId.AsUntyped(), entry.Id);
+        Assert.Equal((hidden.AsUntyped(), hidden.AsUntyped()), (data.NestedInstanceData.Id, data.BoundInstanceData.Id));
+        Assert.EndsWith("damper.dwg", data.GraphicSymbolPath);
+
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetPredefinedFamily(symbol.FamilyId, out var family));
+            family.AsEditable<IElementGraphicSymbol>().SetProperty(s => s.GraphicSymbol, new GraphicSymbolPath("valve.dwg"));
+        }, TransactionDescription.AddingProduct));
+
+        var cache = new Factory<IConcurrentDataCache<IElementGraphicSymbolData>>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => cache.TryGetCachedData(symbol.FamilyId.AsUntyped(), out var changed) &&
+            changed.GraphicSymbolPath.EndsWith("valve.dwg", StringComparison.Ordinal), TimeSpan.FromSeconds(20)));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
