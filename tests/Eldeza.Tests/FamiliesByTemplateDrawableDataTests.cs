@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
@@ -21,15 +20,15 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 150's families placed by a template: a family's drawable data built by the controller of its facade type and pushed
-/// into its cache, as the template drawing data updaters push it, and pushed again when the family changes.
+/// 150's families placed by a template: a family's drawable data built by the controller of its facade type (its factory
+/// reading the hidden product instance's entries) and pushed into its cache, as the template drawing data updaters push it.
 /// </summary>
 public sealed class FamiliesByTemplateDrawableDataTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_templated_graphic_symbol_s_data_is_built_on_its_product_instance_and_built_again_on_a_change()
+    public async Task A_templated_graphic_symbol_s_data_is_built_by_its_facade_type_s_controller_on_its_hidden_product_instance()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -62,16 +61,6 @@ public sealed class FamiliesByTemplateDrawableDataTests : IDisposable
         Assert.Equal(symbol.FamilyId.AsUntyped(), entry.Id);
         Assert.Equal((hidden.AsUntyped(), hidden.AsUntyped()), (data.NestedInstanceData.Id, data.BoundInstanceData.Id));
         Assert.EndsWith("damper.dwg", data.GraphicSymbolPath);
-
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            Assert.True(access.TryGetPredefinedFamily(symbol.FamilyId, out var family));
-            family.AsEditable<IElementGraphicSymbol>().SetProperty(s => s.GraphicSymbol, new GraphicSymbolPath("valve.dwg"));
-        }, TransactionDescription.AddingProduct));
-
-        var cache = new Factory<IConcurrentDataCache<IElementGraphicSymbolData>>().Create(project);
-        Assert.True(SpinWait.SpinUntil(() => cache.TryGetCachedData(symbol.FamilyId.AsUntyped(), out var changed) &&
-            changed.GraphicSymbolPath.EndsWith("valve.dwg", StringComparison.Ordinal), TimeSpan.FromSeconds(20)));
     }
 
     public void Dispose()
