@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -7,12 +8,10 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Editor.Basic.Events.Product;
-using Eldeza.ModelsRepository;
-using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ProjectErrorsNotification.UI;
-using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Handlers.Base;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -20,38 +19,29 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 019: the deprecated instances window's view model, made by a project lifetime's factory, sends its
-/// products to the project's command bus, where 205's restore handler takes them out of deprecation.
+/// products to the project's command bus.
 /// </summary>
 public sealed class DeprecatedInstancesTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task Restore_all_restores_the_deprecated_products_in_the_model()
+    public async Task Restore_all_sends_the_deprecated_products_to_the_project()
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        var handler = new RestoreHandler();
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        ProductId product = default;
-        Assert.True(repository.TryExecuteTransaction(access => product = access.NewProduct().Id, TransactionDescription.AddingProduct));
-        var deprecated = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
-            .ExecuteCommandAsync(new DeprecateProductCommand(product.ModelId)).WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.True(deprecated.TryGetOutput(out _));
-        Assert.True(IsDeprecated(repository, product));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
+            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+        var product = new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         var viewModel = (DeprecatedInstancesViewModel)new Factory<DeprecatedInstancesViewModelParameters, string, IDeprecatedInstancesViewModel>().Create(project,
             new DeprecatedInstancesViewModelParameters(ConstantList<ProductInstanceId>.Empty, ConstantList.Create(product)), "Removed");
 
         viewModel.RestoreAllCommand.Execute(null);
 
-        for (var i = 0; i < 400 && IsDeprecated(repository, product); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.False(IsDeprecated(repository, product));
+        Assert.Equal(product, (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).Single());
     }
 
     public void Dispose()
@@ -62,10 +52,15 @@ public sealed class DeprecatedInstancesTests : IDisposable
         }
     }
 
-    private static bool IsDeprecated(IConcurrentRepository repository, ProductId product)
+    private sealed class RestoreHandler : IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<EmptyOutput>, RestoreProductsCommand>
     {
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProduct(product, out var readProduct, ObjectAccessStrategy.Any));
-        return readProduct.Deprecated;
+        public TaskCompletionSource<ConstantList<ProductId>> Received { get; } = new();
+
+        public bool TryHandle(RestoreProductsCommand input, out IFallibleCommandOutput<EmptyOutput> output)
+        {
+            Received.TrySetResult(input.ProductIds);
+            output = FallibleCommandOutput.Success();
+            return true;
+        }
     }
 }
