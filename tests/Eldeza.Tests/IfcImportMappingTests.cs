@@ -300,14 +300,16 @@ public sealed class IfcImportMappingTests : IDisposable
     /// <summary>
     /// The helper's answer to ExtractProducts for the shipped duct file, read as 171 reads it: the plug-in's side listens on
     /// the pipe, the helper, started as a process with 171's arguments, connects and writes. The helper is a Windows program:
-    /// here it runs on the base runtime alone (the paths it takes touch no WinForms type), as its own tests run it.
+    /// here it runs on the base runtime alone (the paths it takes touch no WinForms type), as its own tests run it, with
+    /// the ASP.NET Core framework beside it: this test assembly references that framework (the bug tracker's stand-in),
+    /// so the libraries it holds (Microsoft.Extensions.ObjectPool) are not copied beside the helper.
     /// </summary>
     private async Task<IfcProjectDataTransferObject> ExtractProducts()
     {
         Directory.CreateDirectory(_dataFolder);
         var runtimeConfig = Path.Combine(_dataFolder, "helper.runtimeconfig.json");
         File.WriteAllText(runtimeConfig, """
-            {"runtimeOptions":{"tfm":"net10.0","framework":{"name":"Microsoft.NETCore.App","version":"10.0.0"},
+            {"runtimeOptions":{"tfm":"net10.0","frameworks":[{"name":"Microsoft.NETCore.App","version":"10.0.0"},{"name":"Microsoft.AspNetCore.App","version":"10.0.0"}],
              "configProperties":{"System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization":true}}}
             """);
         var pipeName = new PipeName(Guid.NewGuid().ToString("N"));
