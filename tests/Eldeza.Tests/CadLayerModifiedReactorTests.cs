@@ -125,19 +125,3 @@ public sealed class CadLayerModifiedReactorTests : IDisposable
         layer.Close();
     }
 }
-
-/// <summary>
-/// The layer records the test assembly's application-lifetime layer reactor (CadPlatformObjectReactorTests) follows: all, as
-/// 001's provider gives them. A provider type of its own, so that 203's registrator makes that reactor a manager type other
-/// than the one of 042's project-lifetime layer reactor (the container registers a type once).
-/// </summary>
-public sealed class ApplicationLifetimeLayerRecordsProvider : IDbObjectReactorObservableObjectsProvider<IDbLayerTableRecord>
-{
-    private readonly ObservableLayerTableRecordsProvider _layers = new();
-
-    public bool IsObjectAssumingSubscription(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, IDbLayerTableRecord objectToCheck) =>
-        _layers.IsObjectAssumingSubscription(cadEnvironment, database, objectToCheck);
-
-    public void ForeachObjectAssumingSubscription(CadEnvironment cadEnvironment, CadDatabaseReadonlyCookie database, CadEnvironmentAction<IDbLayerTableRecord> objectAssumingSubscriptionAction) =>
-        _layers.ForeachObjectAssumingSubscription(cadEnvironment, database, objectAssumingSubscriptionAction);
-}
