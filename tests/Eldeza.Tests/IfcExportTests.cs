@@ -100,6 +100,57 @@ public sealed class IfcExportTests : IDisposable
     }
 
     [Fact]
+    public async Task Without_a_profile_every_family_s_properties_go_under_the_mapping_file_s_names_and_the_placement_families_stay_out()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var userFolder = new Factory<Eldeza.Application.IApplicationInformation>().Create(application.Lifetime).LocalAppDataFolder;
+        Directory.CreateDirectory(userFolder);
+        File.WriteAllText(Path.Combine(userFolder, "ifcMap.json"), """
+            {"Mappings":{"IfcDuctSegment":[[{"FamilyName":"Ducts","PropertiesMappings":{"Mark":{"PropertySet":"Pset_Eldeza","Property":"Reference"}}}]]}}
+            """);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(string)).TypeDefinitionId;
+        ProductId model = default;
+        ProductInstanceId duct = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var ducts = access.NewCustomFamilyDescription("Ducts");
+            var mark = ducts.AddPropertyDescription("Mark", text).PropertyId;
+            var note = ducts.AddPropertyDescription("Note", text).PropertyId;
+            var modelProduct = access.NewProduct();
+            modelProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var ductProduct = access.NewProduct();
+            ductProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            ductProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Supply duct");
+            Assert.True(ductProduct.TryAddFamily(ducts.AsReadOnly(), out var family));
+            family.GetProperty(mark).SetUntypedValue("D-1");
+            family.GetProperty(note).SetUntypedValue("Insulated");
+            model = modelProduct.Id;
+            duct = modelProduct.NewProductInstance(ductProduct).Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        var placement = new Factory<IConcurrentFamilyFacadeSchema>().Create(project).GetPredefinedFamilyDescription(typeof(ISpaceGraphicModel))!
+            .Properties.Select(property => property.Name).ToList();
+
+        var exported = Output(await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new ExportProductToIfcCommand(
+            model.ModelId, new IfcExportParameters(IfcVersion.Ifc4, ConstantSet<InstanceId>.Empty, ConstantSet<InstanceId>.Empty,
+                Optional<IfcExportProfileSelection>.None), new ExportProgress())).WaitAsync(TimeSpan.FromSeconds(60)));
+
+        var ductObject = Assert.Single(exported.ObjectInstances, o => o.IfcGlobalId.ToString() == IfcGuid.CreateFromInstanceId(duct).ToBase64String());
+        var properties = ductObject.PropertySets.Concat(ductObject.ObjectType?.PropertySets ?? [])
+            .SelectMany(set => set.Properties.Select(property => (Set: set.Name, property.Name, Value: property.DtoValue))).ToList();
+        var described = string.Join(", ", properties);
+        Assert.Equal(("IfcDuctSegment", "Supply duct"), (ductObject.IfcObjectClass.Name, ductObject.InstanceName));
+        // The mapped property under the file's set and name (once), the other one under its own name.
+        Assert.Single(properties, property => property is { Set: "Pset_Eldeza", Name: "Reference" } && Equals(property.Value, "D-1"));
+        Assert.DoesNotContain(properties, property => property.Name == "Mark");
+        Assert.Contains(properties, property => property.Name == "Note" && Equals(property.Value, "Insulated"));
+        Assert.DoesNotContain(properties, property => placement.Contains(property.Name));
+        Assert.NotEmpty(placement);
+        Assert.True(properties.Count > 0, described);
+    }
+
+    [Fact]
     public async Task The_ifc_name_a_profile_gives_fills_each_object_s_first_empty_slots_and_is_evaluated_once_and_only_for_one()
     {
         using var application = new StartedApplication(_dataFolder);
