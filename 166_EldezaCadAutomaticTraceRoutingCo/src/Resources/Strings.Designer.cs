@@ -60,6 +60,11 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.Resources {
         internal static string NoObjectConnectionPointAtSpecifiedPoint => ResourceManager.GetString("NoObjectConnectionPointAtSpecifiedPoint", resourceCulture) ?? throw new NullReferenceException("Resource string NoObjectConnectionPointAtSpecifiedPoint is null");
 
         /// <summary>
+        ///   Looks up a localized string similar to Route a trace automatically.
+        /// </summary>
+        internal static string RouteTraceAutomatically => ResourceManager.GetString("RouteTraceAutomatically", resourceCulture) ?? throw new NullReferenceException("Resource string RouteTraceAutomatically is null");
+
+        /// <summary>
         ///   Looks up a localized string similar to Select the end connection point.
         /// </summary>
         internal static string SelectEndConnectionPoint => ResourceManager.GetString("SelectEndConnectionPoint", resourceCulture) ?? throw new NullReferenceException("Resource string SelectEndConnectionPoint is null");

@@ -3,7 +3,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.TraceVariantsSorting;
 /// <summary>
 /// The direction in which the variant selection window sorts route variants.
 /// </summary>
-internal enum SortingOrder
+public enum SortingOrder
 {
     ByAscending,
     ByDescending

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Eldeza.CadAutomaticTraceRouting.Commands.Resources;
+using Eldeza.Geometry;
 using Eldeza.Geometry.Axes;
 using Eldeza.JointElementsSelectionProfile.Data;
 using Eldeza.TraceRouting.Controls;
@@ -59,7 +60,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.ViewModels
 
 				// A straight product is offered only when the filter allows it and its geometry
 				// has mirrored endpoints.
-				if (productFilter.IsProductAllowed(productId) && traceGeometry.AreEndpointsMirrored())
+				if (productFilter.IsProductAllowed(productId) && traceGeometry.BeginConnectionPoint.ArePointsMirrored(traceGeometry.EndConnectionPoint))
 				{
 					var productViewModel =
 						new TraceRoutingProductViewModel(new TraceRoutingNamedProduct(productId, traceInfo.ProductName), onProductCheckChanged);

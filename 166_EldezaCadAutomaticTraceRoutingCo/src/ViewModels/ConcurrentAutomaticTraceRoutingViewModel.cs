@@ -22,6 +22,7 @@ using Eldeza.RepositoryCommands.Client;
 using Eldeza.TraceRouting.Controls;
 using Eldeza.TraceRouting.DataCache;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -129,7 +130,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.ViewModels
             {
                 // A rejected parameter set is reported as a non-blocking warning, and no routing
                 // request or window is started.
-                _eventPublisher.PublishWarningNotification(error);
+                _eventPublisher.PublishNotification(error, NotificationLevel.Warning);
                 return;
             }
             // Cancellation is reported separately from the route list so that an empty result from
@@ -178,7 +179,11 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.ViewModels
             // token after the await. A cancelled search can therefore still return a route list,
             // usually empty, instead of throwing. The using block disposes the source only after
             // that flag has been read.
-            var traceRoutes = await _traceRoutesProvider.ProvideRoutesAsync(terminalConnections, traceRoutesParameters, selectedProductTypeIds, cancellationToken)
+            // The checked straight sections are the only straight elements allowed, and the checked joint elements the
+            // only joint elements.
+            var traceRoutes = await _traceRoutesProvider.ProvideRoutesAsync(terminalConnections, traceRoutesParameters,
+                                                            RoutedProductFilter.AnyProductAllowed.AddExplicitlyAllowedProductsFiltering(selectedProductTypeIds),
+                                                            selectedProductTypeIds, cancellationToken)
                                                         .ContinueOnCadThread(cancellationTokenSource);
             return new AutomaticTraceRoutesGettingResult(traceRoutes, cancellationToken.IsCancellationRequested);
         }
@@ -210,7 +215,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.ViewModels
             // an earlier choice.
             var preservedDistanceFromConnectionToBoundary = cutToNearestBoundary
                 ? StartAndEndStraightElementCuttingSettingsViewModel.PreservedDistanceFromConnectionToBoundary
-                : null;
+                : (Length?)null;
             // The provider is asked for at most MaxTraceRoutesCount variants, so the selection
             // window shows no more than 15.
             traceRoutesParameters = new AutomaticTraceRoutesParameters(MaxTraceRoutesCount, preservedDistanceFromConnectionToBoundary);
@@ -234,7 +239,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.ViewModels
             // class.
             var commandResult = await _commandsClient.ExecuteCommandAsync(command)
                                                      .ContinueOnCadThread();
-            commandResult.HandleCommandOutput(error => _eventPublisher.PublishWarningNotification(error));
+            commandResult.HandleCommandOutput(error => _eventPublisher.PublishNotification(error, NotificationLevel.Warning));
         }
 
         private void OnPropertyChanged([CallerMemberName] string? propertyName = null)

@@ -1,6 +1,5 @@
 using Eldeza.AutomaticTraceRouting.DataDefinition;
 using Eldeza.CadCommands;
-using Eldeza.CadPlatform.Graphics.Visualization.EntityEdition;
 using Eldeza.AutomaticTraceRouting.BasicData;
 using Eldeza.Interceptors;
 

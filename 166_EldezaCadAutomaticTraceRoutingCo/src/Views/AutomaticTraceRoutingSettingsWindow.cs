@@ -40,7 +40,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.Views {
 
             _contentLoaded = true;
             var resourceLocater = new Uri("/Eldeza.CadAutomaticTraceRouting.Commands;component/views/automatictraceroutingsettingswindow.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
+            System.Windows.Application.LoadComponent(this, resourceLocater);
         }
 
         [DebuggerNonUserCode]

@@ -23,7 +23,7 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.Views {
 
 			_contentLoaded = true;
 			var resourceLocater = new Uri("/Eldeza.CadAutomaticTraceRouting.Commands;component/views/automatictracevariantcontrol.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocater);
+			System.Windows.Application.LoadComponent(this, resourceLocater);
 		}
 		[GeneratedCode("PresentationBuildTasks", "10.0.14.0"), DebuggerNonUserCode]
 		internal Delegate _CreateDelegate(Type delegateType, string handler) {

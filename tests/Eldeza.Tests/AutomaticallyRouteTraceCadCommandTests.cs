@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.AutomaticTraceRouting;
+using Eldeza.AutomaticTraceRouting.DataDefinition;
+using Eldeza.CadAutomaticTraceRouting.Commands;
+using Eldeza.CadAutomaticTraceRouting.Commands.ViewModels;
+using Eldeza.CadCommands;
+using Eldeza.CadPlatform;
+using Eldeza.CadCommands.Implementation.Project;
+using Eldeza.CadTraceRouting.Common;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Editor.Pipe.Events;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.JointElementsSelectionProfile.Data;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.Notification;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.TraceRouting.DataCache;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using CommandStrings = Eldeza.CadAutomaticTraceRouting.Commands.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 166's automatic trace routing command, on the host's command table through 107's mapper, and the route it inserts
+/// between two connection points: the route trace information 180 gathers for the view, the trace parameters of the two
+/// traces (166), the routes 191 finds on the products the routing view model's tree holds checked, and the chosen route
+/// inserted by 195's handler. Its settings window and its variant selection window are WPF and are not run here.
+/// </summary>
+public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_command_is_on_the_host_and_the_route_between_two_segment_ends_is_inserted_as_straight_segments_and_an_elbow()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
+            .Single(p => p.CommandDescription.Name == "ELDEZA_AUTOROUTETRACE").ProjectDocumentCommand;
+        Assert.IsType<AutomaticallyRouteTraceCadCommand>(command);
+        Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_AUTOROUTETRACE"));
+        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
+        var start = await Segment(client, model, At(0, 0), At(3, 0));
+        var end = await Segment(client, model, At(6, 6), At(6, 3));
+        var connections = new AutomaticTraceRouteTerminalConnections(start, end);
+
+        // The command's steps after its two picks, as it takes them.
+        var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
+        var traceParameters = await new Factory<IConcurrentAutomaticTraceParametersProvider>().Create(project).TryGetParametersAsync(connections);
+        var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
+        var checkedProducts = viewModel.AvailableTraceRoutingProductsViewModel.GetCheckedProductIds();
+        var routes = await new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutesProvider>().Create(project, info).ProvideRoutesAsync(connections,
+            new AutomaticTraceRoutesParameters(15, null), RoutedProductFilter.AnyProductAllowed.AddExplicitlyAllowedProductsFiltering(checkedProducts),
+            checkedProducts, CancellationToken.None);
+        Assert.NotNull(traceParameters);
+        Assert.False(routes.IsEmpty);
+        var inserted = await client.ExecuteCommandAsync(new InsertAutomaticTraceRouteCommand(routes[0], traceParameters.SystemAndConstruction, model.View, model.Host))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(inserted.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
+        var products = NestedProducts(repository, model);
+        Assert.Single(products, product => product == model.Elbow);
+        Assert.True(products.Count(product => product == model.Duct) >= 2, string.Join(", ", products));
+    }
+
+    /// <summary>
+    /// Start and end on one trace with cutting to the nearest boundary (the settings' default) would cut that same trace
+    /// at both ends: the view model warns and asks for no route.
+    /// </summary>
+    [Fact]
+    public async Task Both_ends_on_one_trace_with_cutting_to_the_boundary_are_refused_with_a_warning_before_any_routing()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
+        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var start = await Segment(client, model, At(0, 0), At(3, 0));
+        var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
+        var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
+        viewModel.StartAndEndStraightElementCuttingSettingsViewModel.CutToNearestBoundary = true;
+        using var provider = new CadCommandEnvironmentProvider(
+            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
+
+        await viewModel.GetTraceRoutesAndAskToSelectOneVariantAsync(provider, parameters, new AutomaticTraceRouteTerminalConnections(start, start),
+            new AutomaticTraceParameters(new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)));
+
+        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Warning, CommandStrings.TheStartAndEndConnectionPointsMustBelongToDistinctObjects), (notification.Level, notification.Message));
+    }
+
+    /// <summary>
+    /// The products offered for routing: the straight sections first, holding the duct (its ends mirror each other), then
+    /// the joint elements; all checked.
+    /// </summary>
+    [Fact]
+    public async Task The_straight_sections_lead_the_products_offered_and_every_product_starts_checked()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (repository, _, model) = await ClosingTraceSegmentTests.Seed(project);
+        var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
+
+        var groups = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info).AvailableTraceRoutingProductsViewModel.ProductGroups;
+
+        Assert.Equal(CommandStrings.StraightSection, groups[0].Name);
+        Assert.Equal(model.Duct, Assert.Single(groups[0].Products).Product.ProductId.ModelId);
+        Assert.Contains(groups.Skip(1).SelectMany(group => group.Products), product => product.Product.ProductId.ModelId == model.Elbow);
+        Assert.All(groups, group => Assert.True(group.IsChecked));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// A duct segment inserted as 196's command inserts it; the connection at its end, where a route can start or end.
+    /// </summary>
+    private static async Task<ConnectionForJointElement> Segment(IConcurrentRepositoryCommandsClient client, ClosingTraceSegmentTests.Model model, Position3D from, Position3D to)
+    {
+        var result = await client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View,
+                JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet<ModelId>.Empty), null, model.Duct,
+                new TraceAxisPlacement(from, to, TraceAxisKind.MiddleCenter, null), new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return Assert.IsType<ConnectionForJointElement>(output.InsertedTraceConnection.ConnectionForJointElement);
+    }
+
+    private static ProductId HostId(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(model.Host, out var host));
+        return host.Id;
+    }
+
+    private static ModelId[] NestedProducts(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
+    {
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(model.Host, out var host));
+        return ((IReadOnlyProductInstanceComposition)host).NestedInstances.Select(instance => instance.Product.Id.ModelId).ToArray();
+    }
+
+    private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}
