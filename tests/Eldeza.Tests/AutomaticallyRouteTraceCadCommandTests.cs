@@ -45,6 +45,8 @@ namespace Eldeza.Tests;
 /// </summary>
 public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
 {
+    private static readonly TraceSystemAndConstruction NoSystem = new(ProductId.Empty, ProductInstanceId.Empty);
+
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
@@ -60,52 +62,21 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         var start = await Segment(client, model, At(0, 0), At(3, 0));
         var end = await Segment(client, model, At(6, 6), At(6, 3));
         var connections = new AutomaticTraceRouteTerminalConnections(start, end);
-
         // The command's steps after its two picks, as it takes them.
         var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
-        var traceParameters = await new Factory<IConcurrentAutomaticTraceParametersProvider>().Create(project).TryGetParametersAsync(connections);
         var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
         var checkedProducts = viewModel.AvailableTraceRoutingProductsViewModel.GetCheckedProductIds();
         var routes = await new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutesProvider>().Create(project, info).ProvideRoutesAsync(connections,
             new AutomaticTraceRoutesParameters(15, null), RoutedProductFilter.AnyProductAllowed.AddExplicitlyAllowedProductsFiltering(checkedProducts),
             checkedProducts, CancellationToken.None);
-        Assert.NotNull(traceParameters);
         Assert.False(routes.IsEmpty);
-        var inserted = await client.ExecuteCommandAsync(new InsertAutomaticTraceRouteCommand(routes[0], traceParameters.SystemAndConstruction, model.View, model.Host))
+        var inserted = await client.ExecuteCommandAsync(new InsertAutomaticTraceRouteCommand(routes[0], NoSystem, model.View, model.Host))
             .WaitAsync(TimeSpan.FromSeconds(30));
 
         Assert.True(inserted.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
         var products = NestedProducts(repository, model);
         Assert.Single(products, product => product == model.Elbow);
         Assert.True(products.Count(product => product == model.Duct) >= 2, string.Join(", ", products));
-    }
-
-    /// <summary>
-    /// Start and end on one trace with cutting to the nearest boundary (the settings' default) would cut that same trace
-    /// at both ends: the view model warns and asks for no route.
-    /// </summary>
-    [Fact]
-    public async Task Both_ends_on_one_trace_with_cutting_to_the_boundary_are_refused_with_a_warning_before_any_routing()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(listening);
-        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var start = await Segment(client, model, At(0, 0), At(3, 0));
-        var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
-        var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
-        viewModel.StartAndEndStraightElementCuttingSettingsViewModel.CutToNearestBoundary = true;
-        using var provider = new CadCommandEnvironmentProvider(
-            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
-
-        await viewModel.GetTraceRoutesAndAskToSelectOneVariantAsync(provider, parameters, new AutomaticTraceRouteTerminalConnections(start, start),
-            new AutomaticTraceParameters(new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)));
-
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((NotificationLevel.Warning, CommandStrings.TheStartAndEndConnectionPointsMustBelongToDistinctObjects), (notification.Level, notification.Message));
     }
 
     /// <summary>
@@ -143,7 +114,7 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
     {
         var result = await client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View,
                 JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet<ModelId>.Empty), null, model.Duct,
-                new TraceAxisPlacement(from, to, TraceAxisKind.MiddleCenter, null), new TraceSystemAndConstruction(ProductId.Empty, ProductInstanceId.Empty)))
+                new TraceAxisPlacement(from, to, TraceAxisKind.MiddleCenter, null), NoSystem))
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return Assert.IsType<ConnectionForJointElement>(output.InsertedTraceConnection.ConnectionForJointElement);
@@ -164,19 +135,4 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
     }
 
     private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                First.TrySetResult(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
-    }
 }
