@@ -62,7 +62,9 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         var start = await Segment(client, model, At(0, 0), At(3, 0));
         var end = await Segment(client, model, At(6, 6), At(6, 3));
         var connections = new AutomaticTraceRouteTerminalConnections(start, end);
-        // The command's steps after its two picks, as it takes them.
+        // What the command and its routing view model do once the two connection points are picked. The system and
+        // construction are those the segments were inserted with: 195's trace settings handler answers only for a trace
+        // holding a repeater, and the segments its next-segment handler inserts hold none.
         var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
         var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
         var checkedProducts = viewModel.AvailableTraceRoutingProductsViewModel.GetCheckedProductIds();
@@ -75,8 +77,9 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
 
         Assert.True(inserted.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
         var products = NestedProducts(repository, model);
-        Assert.Single(products, product => product == model.Elbow);
-        Assert.True(products.Count(product => product == model.Duct) >= 2, string.Join(", ", products));
+        // The route's straight elements go on the two segments' free ends and are merged into them.
+        Assert.Equal(3, routes[0].Elements.Count);
+        Assert.Equal(["duct", "duct", "elbow"], products.Select(product => product == model.Duct ? "duct" : product == model.Elbow ? "elbow" : "other").Order());
     }
 
     /// <summary>
