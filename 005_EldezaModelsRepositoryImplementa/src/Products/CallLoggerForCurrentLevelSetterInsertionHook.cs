@@ -31,7 +31,7 @@ internal sealed class CallLoggerForCurrentLevelSetterInsertionHook : IProductIns
     /// The method returns void, so the success entry carries only the elapsed time and no return
     /// value.
     /// </summary>
-    public void OnProductAdding(IProductInstance productInstance, IProductView productView)
+    public void OnProductAdding(IProduct destinationProduct, IProductInstance productInstance, IProductView productView)
     {
         string methodName = "Eldeza.ModelsRepository.Implementation.Products.CurrentLevelSetterInsertionHook.OnProductAdding";
         StringBuilder arguments = new StringBuilder();
@@ -41,7 +41,7 @@ internal sealed class CallLoggerForCurrentLevelSetterInsertionHook : IProductIns
         Stopwatch stopwatch = Stopwatch.StartNew();
         try
         {
-            _decorated.OnProductAdding(productInstance, productView);
+            _decorated.OnProductAdding(destinationProduct, productInstance, productView);
             stopwatch.Stop();
             _logger.Debug("{MethodName} returns for {ElapsedTime} ms", methodName, stopwatch.ElapsedMilliseconds);
         }

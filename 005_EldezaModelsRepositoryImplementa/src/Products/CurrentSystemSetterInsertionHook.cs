@@ -14,7 +14,7 @@ namespace Eldeza.ModelsRepository.Implementation.Products;
 internal sealed class CurrentSystemSetterInsertionHook : IProductInsertionHook
 {
 	/// <inheritdoc />
-	public void OnProductAdding(IProductInstance productInstance, IProductView productView)
+	public void OnProductAdding(IProduct destinationProduct, IProductInstance productInstance, IProductView productView)
 	{
 		Guard.ThrowIf.Argument.IsNull(productView);
 		Guard.ThrowIf.Argument.IsNull(productInstance);

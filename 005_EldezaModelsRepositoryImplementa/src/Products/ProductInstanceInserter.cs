@@ -54,16 +54,16 @@ internal sealed class ProductInstanceInserter : IProductInstanceInserter
         productInstance = destinationProduct.NewProductInstance(instantiatedProduct);
         // Hooks run after creation and see the instance that now exists. An exception thrown by a
         // hook leaves the instance in place.
-        HandleInsertedProductInstance(productInstance, productView);
+        HandleInsertedProductInstance(destinationProduct, productInstance, productView);
         errorDescription = null;
         return true;
     }
 
-    private void HandleInsertedProductInstance(IProductInstance instantiatedProductInstance, IProductView productView)
+    private void HandleInsertedProductInstance(IProduct destinationProduct, IProductInstance instantiatedProductInstance, IProductView productView)
     {
         foreach (var insertionHook in _insertionHooks)
         {
-            insertionHook.OnProductAdding(instantiatedProductInstance, productView);
+            insertionHook.OnProductAdding(destinationProduct, instantiatedProductInstance, productView);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Eldeza.ModelsRepository.Products;
 public interface IProductInsertionHook
 {
     /// <summary>
-    /// Called with the instance just created and the view it was added from.
+    /// Called with the product the instance was added to, the instance just created and the view it was added from.
     /// </summary>
-    void OnProductAdding(IProductInstance productInstance, IProductView productView);
+    void OnProductAdding(IProduct destinationProduct, IProductInstance productInstance, IProductView productView);
 }

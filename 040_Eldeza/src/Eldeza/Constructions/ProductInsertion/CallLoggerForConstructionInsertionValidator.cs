@@ -34,7 +34,7 @@ namespace Eldeza.Constructions.ProductInsertion
             this.__item0 = __value;
         }
 
-        public bool CanAddProduct(IReadOnlyProduct destinationProduct, IReadOnlyProduct newProduct, InsertionDetails details, [MaybeNullWhen(true)] out string errorDescription)
+        public bool CanAddProduct(IReadOnlyProduct destinationProduct, IReadOnlyProduct newProduct, [MaybeNullWhen(true)] out string errorDescription)
         {
             // The name recorded is the inner validator's method so the log points at the code that
             // decides.
@@ -42,14 +42,13 @@ namespace Eldeza.Constructions.ProductInsertion
             var __parametersSb = new StringBuilder();
             __parametersSb.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProduct destinationProduct = {destinationProduct} ");
             __parametersSb.Append($"Eldeza.ModelsRepository.Products.IReadOnlyProduct newProduct = {newProduct} ");
-            __parametersSb.Append($"Eldeza.ModelsRepository.DataProvider.InsertionDetails details = {details} ");
             this._logger.Debug("{MethodName} is called {Arguments}", __methodName, __parametersSb.ToString());
             var __stopWatch = Stopwatch.StartNew();
             try
             {
                 // The error description set by the inner validator flows out unchanged and is
                 // never written to the log.
-                var __returnValue = this.__item0.CanAddProduct(destinationProduct, newProduct, details, out errorDescription);
+                var __returnValue = this.__item0.CanAddProduct(destinationProduct, newProduct, out errorDescription);
                 __stopWatch.Stop();
                 this._logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName, __returnValue, __stopWatch.ElapsedMilliseconds);
                 return __returnValue;

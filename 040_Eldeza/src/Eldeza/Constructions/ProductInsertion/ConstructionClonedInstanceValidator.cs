@@ -60,11 +60,7 @@ internal sealed class ConstructionClonedInstanceValidator :
                 cloneCandidates,
                 out var warning))
         {
-            _eventPublisher.Publish(
-                typeof(object),
-                new ShowNotificationEventArgs(
-                    warning,
-                    NotificationLevel.Warning));
+            _eventPublisher.PublishNotification(warning, NotificationLevel.Warning);
         }
 
         return true;

@@ -77,7 +77,7 @@ internal sealed class ConstructionInsertedInstanceModifier :
         {
             var nestedInstanceIdInCopy = GetIdInCopy(insertedInstance, sourceNestedInstanceId);
 
-            if (!((IProductInstanceComposition)insertedInstance).TryGetNestedInstance(
+            if (!insertedInstance.TryGetNestedInstance(
                     nestedInstanceIdInCopy,
                     out var nestedInstance))
             {
@@ -101,7 +101,7 @@ internal sealed class ConstructionInsertedInstanceModifier :
             var nestedInstanceIdInCopy =
                 GetIdInCopy(insertedInstance, target.SourceNestedInstanceId);
 
-            if (!((IProductInstanceComposition)insertedInstance).TryGetNestedInstance(
+            if (!insertedInstance.TryGetNestedInstance(
                     nestedInstanceIdInCopy,
                     out var nestedInstance))
             {
@@ -127,9 +127,7 @@ internal sealed class ConstructionInsertedInstanceModifier :
 
     private void PublishWarning(string message)
     {
-        _eventPublisher.Publish(
-            typeof(object),
-            new ShowNotificationEventArgs(message, NotificationLevel.Warning));
+        _eventPublisher.PublishNotification(message, NotificationLevel.Warning);
     }
 
     /// <summary>

@@ -290,7 +290,7 @@ internal static class ConstructionInsertionRules
         foreach (var nested in ConstructionBindings.SelectNestedBindingsWrittenInHost(
                      boundInstance.AsReadOnly()))
         {
-            if (((IProductInstanceComposition)boundInstance).TryGetNestedInstance(
+            if (boundInstance.TryGetNestedInstance(
                     nested.BoundInstance.Id,
                     out var nestedInstance))
             {

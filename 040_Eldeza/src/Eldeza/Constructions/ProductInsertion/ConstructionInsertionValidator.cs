@@ -9,7 +9,8 @@ namespace Eldeza.Constructions.ProductInsertion;
 
 /// <summary>
 /// Insertion validation defers entirely to ConstructionInsertionRules.CanInsert, keeping cloning
-/// and insertion checks in one place.
+/// and insertion checks in one place. The inserter hands its validators no insertion details, so the
+/// rules are asked with none.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class ConstructionInsertionValidator :
@@ -18,17 +19,15 @@ internal sealed class ConstructionInsertionValidator :
     public bool CanAddProduct(
         IReadOnlyProduct destinationProduct,
         IReadOnlyProduct newProduct,
-        InsertionDetails details,
         [NotNullWhen(false)] out string? errorDescription)
     {
         Guard.ThrowIf.Argument.IsNull(destinationProduct);
         Guard.ThrowIf.Argument.IsNull(newProduct);
-        Guard.ThrowIf.Argument.IsNull(details);
 
         return ConstructionInsertionRules.CanInsert(
             destinationProduct,
             newProduct,
-            details,
+            InsertionDetails.Empty,
             out errorDescription);
     }
 }

@@ -25,7 +25,7 @@ internal sealed class CurrentConstructionBindingInsertionHook :
 
         var currentConstructionId =
             ConstructionViewFamilies.GetCurrentConstructionId(productView.AsReadOnly());
-        if (currentConstructionId.IsEmpty())
+        if (!currentConstructionId.IsValid)
         {
             return;
         }
