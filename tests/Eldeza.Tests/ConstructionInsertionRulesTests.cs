@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadContextMenu.MenuCommandParameters;
+using Eldeza.CadProjectDemo.Commands;
+using Eldeza.Constructions;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.Notification;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using ConstructionStrings = Eldeza.Constructions.Resources.Strings;
+using InsertStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 040's construction rules of insertion on 209's insert command, run on a view's drawing as 107's register runs it
+/// (CadProjectDemoInsertCommandTests.Run): 040's validator is among the inserter's validators, its modifier among 205's
+/// insert handler's modifiers.
+/// </summary>
+public sealed class ConstructionInsertionRulesTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_level_inserted_by_the_insert_command_becomes_the_view_product_s_root_and_a_second_level_is_refused_with_the_rule_s_message()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var first = NewLevel(repository, "1");
+        var second = NewLevel(repository, "2");
+
+        await Insert(application, project, parameters, first);
+        await Insert(application, project, parameters, second);
+
+        var refusal = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal((NotificationLevel.Warning, InsertStrings.CantInsertComponentInstance(ConstructionStrings.RootConstructionCannotBeAddedToProductWithTree)),
+            (refusal.Level, refusal.Message));
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
+        Assert.Equal(first, Assert.Single(destination.NestedInstances).Product.Id);
+        // The modifier gave the view, whose product now holds a construction tree, the construction view families.
+        Assert.True(read.TryGetProductView(parameters.ViewId, out var view));
+        Assert.True(view.TryGetPredefinedFacade(out IViewCurrentConstruction? _));
+    }
+
+    [Fact]
+    public async Task A_product_with_its_own_level_tree_inserted_by_the_insert_command_is_mapped_to_the_view_product_s_level()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var level = NewLevel(repository, "1");
+        var hostLevel = AddRootLevel(repository, parameters.ProductId, level);
+        AddRootLevel(repository, component.ModelId, level);
+
+        // 189's handler resolves the view product's one level as the place; 040's modifier maps the instance to it.
+        await Insert(application, project, parameters, component);
+
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
+        var inserted = Assert.Single(destination.NestedInstances, i => i.Product.Id == component);
+        Assert.True(ConstructionMappings.TryGetConstructionFromMapping(inserted, out var mappedTo));
+        Assert.Equal(hostLevel, mappedTo);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static async Task Insert(StartedApplication application, IAsyncNestedLifetime project,
+        Eldeza.CadCommands.ProjectDocumentCommandParameters parameters, ProductId product)
+    {
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(product));
+        application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
+        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
+    }
+
+    private static ProductId NewLevel(IConcurrentRepository repository, string number)
+    {
+        ProductId id = default;
+        Assert.True(repository.TryExecuteTransaction(
+            access => id = ConstructionProductFactory.Create(access, ConstructionKind.Level, "Level", number).Id,
+            new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id;
+    }
+
+    private static ProductInstanceId AddRootLevel(IConcurrentRepository repository, ModelId host, ProductId level)
+    {
+        ProductInstanceId id = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(host, out var hostProduct));
+            Assert.True(access.TryGetProduct(level.ModelId, out var levelProduct));
+            Assert.True(ConstructionInsertions.TryInsertAsRootConstruction(hostProduct, levelProduct, TransformationMatrix.Identity,
+                out var root, out var error), error);
+            id = root.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id;
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                First.TrySetResult(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+}
