@@ -38,13 +38,28 @@ namespace Prisarix.CadInterop.Context
         public void Execute(CadEnvironmentAction action, CancellationToken cancellationToken)
         {
             ArgumentNullException.ThrowIfNull(action);
-            if (cancellationToken.IsCancellationRequested)
+
+            // The main thread is waited for as the host's dispatcher waits: a cancelled token ends the wait.
+            var entered = false;
+            while (!entered && !cancellationToken.IsCancellationRequested)
+            {
+                entered = Monitor.TryEnter(_mainThread, 50);
+            }
+
+            if (!entered)
             {
                 ActionCancelled?.Invoke(new ActionCancelledEventArgs(action));
                 return;
             }
 
-            Run(action);
+            try
+            {
+                Run(action);
+            }
+            finally
+            {
+                Monitor.Exit(_mainThread);
+            }
         }
 
         /// <summary>
