@@ -111,7 +111,7 @@ internal sealed class ConcurrentOutdatedLinearVolumeNotifier
     {
         var notification = new OngoingNotificationMessage(
             message,
-            NotificationLevel.WarningImportant,
+            NotificationLevel.Warning,
             DateTime.Now,
             new NotificationMessageResolveAction(
                 () =>

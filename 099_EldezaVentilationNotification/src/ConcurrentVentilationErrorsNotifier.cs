@@ -148,7 +148,7 @@ public abstract class ConcurrentVentilationErrorsNotifier<TData, TProductData, T
     private IHideable ShowNotification(TData badData)
     {
         var notification =
-            new OngoingNotificationMessage(GetMessage(badData), NotificationLevel.WarningMedium, DateTime.Now);
+            new OngoingNotificationMessage(GetMessage(badData), NotificationLevel.Warning, DateTime.Now);
 
         return _notificationLog.ShowOngoingMessage(notification);
     }

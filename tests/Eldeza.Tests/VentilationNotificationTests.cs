@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.VentilationData;
+using Eldeza.Notification;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 099: errors of a project's ventilation network, as 112's controllers list them in the client repository's data,
+/// shown by the project's notifiers as ongoing warnings with the position in millimetres, and hidden once mended.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class VentilationNotificationTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task An_enter_at_each_end_of_a_duct_is_a_bad_connection_shown_until_the_second_enter_is_removed()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        ProductId network = default;
+        ProductInstanceId secondEnter = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = Named(access.NewProduct(), "Network");
+            Place(product.NewProductInstance(Enter(access.NewProduct(), "First enter")), 0);
+            Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
+            secondEnter = Place(product.NewProductInstance(Enter(access.NewProduct(), "Second enter")), 2).Id;
+            network = product.Id;
+        }, TransactionDescription.AddingProduct));
+        bool Shown() => log.OngoingMessages.Any(message =>
+            message.NotificationLevel == NotificationLevel.Warning && message.Message.Contains("MultipleRootsInTree")
+            && message.Message.Contains("Second enter") && message.Message.Contains("X: 2000, Y: 0, Z: 0"));
+
+        await Until(Shown);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(network, out var product));
+            Assert.True(product.RemoveProductInstance(product.NestedInstances.Single(instance => instance.Id.Equals(secondEnter))));
+        }, TransactionDescription.Default));
+
+        await Until(() => !log.OngoingMessages.Any(message => message.Message.Contains("MultipleRootsInTree")));
+    }
+
+    [Fact]
+    public async Task The_open_end_of_a_duct_is_a_system_break_shown_when_the_network_checks_for_breaks()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = Named(access.NewProduct(), "Network");
+            product.GetOrAddFamily<IChecks>().EditableFacade().SetProperty(checks => checks.CheckVentilationSystemBreak, true);
+            Place(product.NewProductInstance(Enter(access.NewProduct(), "Enter")), 0);
+            Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
+        }, TransactionDescription.AddingProduct));
+
+        await Until(() => log.OngoingMessages.Any(message => message.Message.Contains("Duct")
+            && message.Message.Contains("Network") && message.Message.Contains("X: 2000, Y: 0, Z: 0")));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static IProduct Named(IProduct product, string name)
+    {
+        product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, name);
+        product.GetOrAddFamily<ISpaceGraphicModel>();
+        return product;
+    }
+
+    private static IProduct Enter(IProduct product, string name)
+    {
+        Named(product, name).AddFamilyOrThrow<ISystemEnterVentilationEquipment>();
+        return product;
+    }
+
+    private static IProduct Duct(IProduct product)
+    {
+        Named(product, "Duct").AddFamilyOrThrow<ILinearVentilationEquipment>().EditableFacade()
+            .SetProperty(duct => duct.Length, Distance.CreateOrThrow(Meter.FromMeter(2)));
+        return product;
+    }
+
+    private static IProductInstance Place(IProductInstance instance, double x)
+    {
+        instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, new TransformationMatrix(
+            new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
+        return instance;
+    }
+
+    private static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 400 && !condition(); i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.True(condition());
+    }
+}
