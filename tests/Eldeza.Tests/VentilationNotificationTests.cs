@@ -20,7 +20,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 099: errors of a project's ventilation network, as 112's controllers list them in the client repository's data,
-/// shown by the project's notifiers as ongoing warnings with the position in millimetres, and hidden once mended.
+/// shown by the project's notifiers as ongoing warnings with the position in millimetres, and hidden once mended; an
+/// outdated linear volume's warning, whose action sends 089's update command through the command bus.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class VentilationNotificationTests : IDisposable
@@ -75,6 +76,46 @@ public sealed class VentilationNotificationTests : IDisposable
 
         await Until(() => log.OngoingMessages.Any(message => message.Message.Contains("Duct")
             && message.Message.Contains("Network") && message.Message.Contains("X: 2000, Y: 0, Z: 0")));
+    }
+
+    [Fact]
+    public async Task An_outdated_linear_volume_is_named_in_a_warning_whose_update_all_action_mends_it_and_hides_the_warning()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        ModelId model = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = Named(access.NewProduct(), "Volume");
+            product.AddFamilyOrThrow<ILinearVolume>();
+            var component = access.NewProduct();
+            component.AddFamilyOrThrow<ISpaceGraphicModel>();
+            component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+            // Two mirrored points: the begin point at the origin facing -X, the end point 2 m on facing +X.
+            foreach (var (x, xAxis, zAxis) in new[] { (0.0, Vector3.ZAxis, -Vector3.XAxis), (2.0, -Vector3.ZAxis, Vector3.XAxis) })
+            {
+                product.NewProductInstance(component).GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(
+                    graphic => graphic.Transformation,
+                    new TransformationMatrix(new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), xAxis, Vector3.YAxis, zAxis));
+            }
+
+            var graphic = access.NewProduct();
+            graphic.AddFamilyOrThrow<IParametricGraphic>();
+            product.NewProductInstance(graphic);
+            model = product.Id.ModelId;
+        }, TransactionDescription.AddingProduct));
+        OngoingNotificationMessage? Warning() => log.OngoingMessages.FirstOrDefault(message => message.Message.Contains("\"Volume\""));
+
+        await Until(() => Warning()?.ResolveAction?.Action != null);
+        Warning()!.ResolveAction!.Action!();
+
+        await Until(() => Warning() == null);
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(model, out var mended));
+        Assert.True(((IReadOnlyProductInstanceComposition)mended).TryGetPredefinedFacade<ILinearVolume>(out var volume));
+        Assert.Equal(Length.CreateOrThrow(Meter.FromMeter(2)), volume.Length);
     }
 
     public void Dispose()
