@@ -23,8 +23,8 @@ namespace Eldeza.Constructions.Reactors
     sealed class ConcurrentNewLevelElevationMarkCalculator : IConcurrentRepositoryDescriptionRouterSubscriber
     {
         private readonly IConcurrentCustomPropertyInstanceValueSetterProvider _valueSetterProvider;
-        private readonly FieldId _levelElevationMarkFieldId;
-        private readonly FamilyId _levelParametersFamilyId;
+        private readonly DataValueFieldId _levelElevationMarkFieldId;
+        private readonly RepositoryObjectId _levelParametersFamilyId;
 
         public ConcurrentNewLevelElevationMarkCalculator(
             IConcurrentCustomPropertyInstanceValueSetterProvider valueSetterProvider,

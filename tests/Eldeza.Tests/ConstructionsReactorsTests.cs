@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.Constructions.Commands;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.PropertyPage;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.ObjectsProperties;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Services;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
+/// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
+/// the level in the building.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class ConstructionsReactorsTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_new_level_s_elevation_mark_written_on_the_property_page_moves_the_level_in_its_building()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
+        var levelInstance = SingleInstanceOf(project, building);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
+        var elevationMark = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project)
+            .FromPredefinedFacade<IAdditionalNewLevelParameters, Meter>(f => f.LevelElevationMark);
+        var levelParameters = new FamilyId(schema.GetPredefinedTransientFamilyId<IAdditionalNewLevelParameters>(), levelInstance.ToContextId());
+        var setters = new Factory<IConcurrentCustomPropertyInstanceValueSetterProvider>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => setters.TryGetCustomValueSetter(new InstanceFieldId(levelParameters, elevationMark), out _), TimeSpan.FromSeconds(20)));
+
+        var changed = await Client(project).ExecuteCommandAsync(new PropertyValuesChangedCommand([levelParameters], elevationMark, new Meter(3.5)));
+
+        Assert.True(changed.TryGetOutput(out _));
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.True(read.TryGetProductInstance(levelInstance, out var moved));
+        Assert.True(moved.TryGetPredefinedFacade<ISpaceGraphicModel>(out var spaceModel));
+        Assert.Equal(new Position3D(Meter.Zero, Meter.Zero, new Meter(3.5)), spaceModel.Transformation.Translation);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
+        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
+    {
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
+    }
+
+    private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
+    {
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.True(read.TryGetProduct(product, out var read_product));
+        return Assert.Single(read_product.NestedInstances).Id;
+    }
+}
