@@ -37,6 +37,25 @@ public static class ConstructionKinds
         throw new InvalidOperationException("A construction product holds a construction kind's family");
     }
 
+    /// <summary>
+    /// The kind of a construction product whose construction family is of the given type (as a product description's
+    /// construction presence gives it).
+    /// </summary>
+    public static ConstructionKind GetKind(Type constructionFamilyType)
+    {
+        Guard.ThrowIf.Argument.IsNull(constructionFamilyType);
+
+        foreach (KindFamily kindFamily in KindFamilies)
+        {
+            if (kindFamily.FamilyType.IsAssignableFrom(constructionFamilyType))
+            {
+                return kindFamily.Kind;
+            }
+        }
+
+        throw new InvalidOperationException("A construction product holds a construction kind's family");
+    }
+
     private sealed class KindFamily
     {
         private KindFamily(
