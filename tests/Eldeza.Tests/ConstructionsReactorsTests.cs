@@ -10,6 +10,8 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Services;
@@ -24,7 +26,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
 /// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
-/// the level in the building.
+/// the level in the building; a new level in any product gets its elevation mark parameters.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -56,6 +58,24 @@ public sealed class ConstructionsReactorsTests : IDisposable
         Assert.Equal(new Position3D(Meter.Zero, Meter.Zero, new Meter(3.5)), spaceModel.Transformation.Translation);
     }
 
+    [Fact]
+    public async Task A_new_level_inserted_into_a_product_that_is_no_construction_gets_its_elevation_mark_parameters()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var host = NewModelProduct(project);
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(host, level, TransformationMatrix.Identity)));
+        var levelInstance = SingleInstanceOf(project, host);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection();
+            return read.TryGetProductInstance(levelInstance, out var attached) && attached.FirstOrDefaultFamily(typeof(IAdditionalNewLevelParameters)) != null;
+        }, TimeSpan.FromSeconds(20)));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -71,6 +91,18 @@ public sealed class ConstructionsReactorsTests : IDisposable
     {
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return output;
+    }
+
+    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
+    {
+        ProductId id = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            id = product.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id.ModelId;
     }
 
     private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
