@@ -26,7 +26,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
 /// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
-/// the level in the building; a new level in any product gets its elevation mark parameters.
+/// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -40,7 +40,10 @@ public sealed class ConstructionsReactorsTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
-        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
+        var translation = new Position3D(new Meter(2), new Meter(1), new Meter(0.5));
+        var (xAxis, yAxis, zAxis) = (new Vector3(0, 1, 0), new Vector3(-1, 0, 0), new Vector3(0, 0, 1));
+        var placement = new TransformationMatrix(in translation, in xAxis, in yAxis, in zAxis);
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, placement)));
         var levelInstance = SingleInstanceOf(project, building);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
         var elevationMark = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project)
@@ -55,7 +58,8 @@ public sealed class ConstructionsReactorsTests : IDisposable
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProductInstance(levelInstance, out var moved));
         Assert.True(moved.TryGetPredefinedFacade<ISpaceGraphicModel>(out var spaceModel));
-        Assert.Equal(new Position3D(Meter.Zero, Meter.Zero, new Meter(3.5)), spaceModel.Transformation.Translation);
+        Assert.Equal(new Position3D(new Meter(2), new Meter(1), new Meter(3.5)), spaceModel.Transformation.Translation);
+        Assert.Equal((xAxis, yAxis, zAxis), (spaceModel.Transformation.XAxis, spaceModel.Transformation.YAxis, spaceModel.Transformation.ZAxis));
     }
 
     [Fact]
