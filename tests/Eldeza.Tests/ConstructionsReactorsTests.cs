@@ -112,7 +112,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
     private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
     {
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        Assert.True(read.TryGetProduct(product, out var read_product));
-        return Assert.Single(read_product.NestedInstances).Id;
+        Assert.True(read.TryGetProduct(product, out var owner));
+        return Assert.Single(owner.NestedInstances).Id;
     }
 }
