@@ -16,7 +16,7 @@ internal sealed partial class BoundExtensionLeaderTransformStrategy : ILeaderTra
 	/// This is the key under which ConcurrentLeaderTransformationHelper finds this strategy, so
 	/// another strategy reporting the same kind would collide with it.
 	/// </summary>
-	public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.BoundExtensionLine;
+	public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.ExtensionLineOnly;
 
 	/// <summary>
 	/// The explicit implementation keeps this off the public surface of the class. It forwards the

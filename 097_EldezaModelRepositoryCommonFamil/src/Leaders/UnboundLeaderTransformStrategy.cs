@@ -15,7 +15,7 @@ internal sealed partial class UnboundLeaderTransformStrategy : ILeaderTransformS
 	/// This is the key under which ConcurrentLeaderTransformationHelper finds this strategy, so it
 	/// must differ from every other strategy's kind.
 	/// </summary>
-	public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.Unbound;
+	public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.None;
 
 	/// <summary>
 	/// The explicit implementation forwards to the class's own method with unchanged arguments.

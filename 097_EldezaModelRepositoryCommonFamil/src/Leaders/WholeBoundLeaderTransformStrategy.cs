@@ -6,10 +6,8 @@ using Prisarix.Common.ValueObjects.Common;
 
 using Eldeza.Core.Container;
 using Prisarix.Common.CodeConventions.Attributes;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.InternationalSystemOfUnits;
 
-using LeaderBase = Eldeza.ModelsRepository.BasicData.Leaders.LeaderBase;
 
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.Attributes;
@@ -21,9 +19,9 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.Leaders
         ILeaderTransformStrategy
     {
         /// <summary>
-        /// This strategy is picked for leaders whose position binding kind is WholeBound.
+        /// This strategy is picked for leaders whose position binding kind is WholeLeader.
         /// </summary>
-        public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.WholeBound;
+        public LeaderPositionBindingKind LeaderPositionBindingKind => LeaderPositionBindingKind.WholeLeader;
 
         /// <summary>
         /// Explicit interface member forwarding to the class's own GetGlobalLeaderPositions; the in

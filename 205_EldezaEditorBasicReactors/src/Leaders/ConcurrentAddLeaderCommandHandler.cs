@@ -44,7 +44,7 @@ internal sealed class ConcurrentAddLeaderCommandHandler :
 				input.LeaderType,
 				input.BoundProductInstanceId,
 				input.PositionParameters);
-		}, new TransactionInfo(WriteTransactionDescriptions.CreateLeader, default));
+		}, new TransactionInfo(TransactionDescription.AddingGraphicObject, default));
 
 		// Output carries no data; the returned flag reflects only whether the transaction
 		// succeeded, not whether a leader was created.

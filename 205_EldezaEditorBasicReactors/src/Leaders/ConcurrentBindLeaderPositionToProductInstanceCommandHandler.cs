@@ -1,5 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Editor.Basic.Events.Leaders;
@@ -13,7 +15,7 @@ using Eldeza.RepositoryCommands.Handlers.Base;
 namespace Eldeza.Editor.Basic.Reactors.Leaders;
 
 /// <summary>
-/// Binds an unbound leader's position to a product instance using absolute binding.
+/// Binds an unbound leader's position to a product instance, the whole leader following it.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentBindLeaderPositionToProductInstanceCommandHandler :
@@ -34,11 +36,11 @@ internal sealed class ConcurrentBindLeaderPositionToProductInstanceCommandHandle
 	{
 		Guard.ThrowIf.Argument.IsNull(input);
 
-		FallibleCommandOutput<EmptyOutput>? outputResult = null;
+		IFallibleCommandOutput<EmptyOutput>? outputResult = null;
 
 		// Execute's result is only read when the transaction reports success.
 		var success = _repository.TryExecuteTransaction(access => { outputResult = Execute(access, input); },
-			WriteTransactionDescriptions.BindLeader);
+			new TransactionInfo(TransactionDescription.EditingGraphicObject, TransactionMode.Default));
 
 		if (success)
 		{
@@ -59,7 +61,7 @@ internal sealed class ConcurrentBindLeaderPositionToProductInstanceCommandHandle
 	private readonly IConcurrentRepository _repository;
 	private readonly IConcurrentLeaderTransformer _leaderTransformer;
 
-	private FallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
+	private IFallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
 		BindLeaderPositionToProductInstanceCommand input)
 	{
 		if (!access.TryGetPredefinedFamily(input.LeaderId, out var family))
@@ -90,7 +92,7 @@ internal sealed class ConcurrentBindLeaderPositionToProductInstanceCommandHandle
 		// default for that argument applies.
 		_leaderTransformer.BindLeaderPositionToProductInstance(access.ReadAccess,
 			family.AsPredefined<ILeaderBase>(),
-			LeaderPositionBindingKind.Absolute,
+			LeaderPositionBindingKind.WholeLeader,
 			input.ProductInstanceId);
 		
 		return FallibleCommandOutput.Success();

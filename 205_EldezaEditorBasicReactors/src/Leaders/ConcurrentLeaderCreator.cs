@@ -5,6 +5,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Families;
 using Eldeza.ModelsRepository.LeadersTransformation;
 using Eldeza.ModelsRepository.Views;
@@ -81,7 +82,7 @@ internal sealed class ConcurrentLeaderCreator : IConcurrentLeaderCreator
             _leaderTransformer.BindLeaderPositionToProductInstance(
                 access,
                 predefinedLeader.AsPredefined(),
-                LeaderPositionBindingKind.Parent,
+                LeaderPositionBindingKind.WholeLeader,
                 boundProductInstanceId,
                 in position);
             return;
