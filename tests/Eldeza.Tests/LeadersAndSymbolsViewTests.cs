@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Leaders;
+using Eldeza.ModelRepository.CommonFamilyHelpers.Leaders;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// Leaders put on a view through 205's handler and drawn in the view opened on the host (164's leader
+/// representations over 199's leader data, placed by 097's transformation helper); the rules of 097's leader
+/// transformation by binding kind.
+/// </summary>
+public sealed class LeadersAndSymbolsViewTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_slope_leader_added_through_the_command_bus_is_drawn_in_the_opened_view_at_its_position()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Supply", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(product, "View1").Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var position = new Position2D(Meters(1), Meters(2));
+
+        var added = await client.ExecuteCommandAsync(new AddLeaderCommand(viewId, new LeaderPositionParameters(position, position, Meter.Zero),
+            ProductInstanceId.Empty, LeaderType.Slope)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(added.TryGetOutput(out _));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var drawn = WaitForModelSpace(application, environment, document).Single();
+        Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        var draw = new RecordingWorldDraw();
+        using (entity.ToCookie())
+        {
+            entity.WorldDraw(draw);
+        }
+
+        // The slope sign's middle vertex is the leader's position.
+        var sign = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Polyline" && primitive.Points.Length == 3);
+        Assert.Equal(new CadPoint3D(1, 2, 0), sign.Points[1]);
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task A_moved_instance_carries_the_whole_leader_only_the_extension_line_end_or_nothing_as_the_binding_kind_says()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var helper = new Factory<IConcurrentLeaderTransformationHelper>().Create(project);
+        var instance = Shift(10, 0, 0);
+        var move = Shift(0, 5, 0);
+        var global = new LeaderPositionParameters(new Position2D(Meters(11), Meters(2)), new Position2D(Meters(13), Meters(4)), Meters(1));
+        var expected = new Dictionary<LeaderPositionBindingKind, (Position2D Leader, Position2D ExtensionLine)>
+        {
+            [LeaderPositionBindingKind.None] = (new(Meters(11), Meters(2)), new(Meters(13), Meters(4))),
+            [LeaderPositionBindingKind.ExtensionLineOnly] = (new(Meters(11), Meters(2)), new(Meters(13), Meters(9))),
+            [LeaderPositionBindingKind.WholeLeader] = (new(Meters(11), Meters(7)), new(Meters(13), Meters(9))),
+        };
+
+        foreach (var (kind, (leaderPoint, extensionLinePoint)) in expected)
+        {
+            // Stored against the instance, then read back with the instance moved: each kind follows the move as far
+            // as it is bound, and an unmoved read gives back the global positions it was stored from.
+            var stored = helper.ConvertGlobalLeaderPositionsToPositionsProperties(kind, global, instance, TransformationMatrixStruct.Identity);
+            var leader = Leader(kind, stored);
+            var unmoved = helper.GetGlobalPositions(leader, instance, TransformationMatrixStruct.Identity, TransformationMatrixStruct.Identity);
+            var moved = helper.GetGlobalPositions(leader, instance, move, TransformationMatrixStruct.Identity);
+
+            Assert.Equal(global, unmoved);
+            Assert.Equal((leaderPoint, extensionLinePoint), (moved.LeaderPosition, moved.ExtensionLinePosition));
+        }
+
+        // The whole leader is stored in the instance's coordinates; an unbound one as it is.
+        Assert.Equal(new Position2D(Meters(1), Meters(2)),
+            helper.ConvertGlobalLeaderPositionsToPositionsProperties(LeaderPositionBindingKind.WholeLeader, global, instance, TransformationMatrixStruct.Identity).LeaderPosition);
+        Assert.Equal(global.LeaderPosition,
+            helper.ConvertGlobalLeaderPositionsToPositionsProperties(LeaderPositionBindingKind.None, global, instance, TransformationMatrixStruct.Identity).LeaderPosition);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static Meter Meters(double value) => ValueObjectsAccess.Meter.FromMeter(value);
+
+    private static TransformationMatrixStruct Shift(double x, double y, double z) =>
+        new(new Position3D(Meters(x), Meters(y), Meters(z)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+
+    /// <summary>
+    /// A leader of the binding kind with the stored positions; a bound kind is bound to some instance.
+    /// </summary>
+    private static ILeaderBase Leader(LeaderPositionBindingKind kind, LeaderFamilyPositionProperties stored)
+    {
+        var leader = DispatchProxy.Create<ILeaderBase, Answering>();
+        ((Answering)(object)leader).Values = new Dictionary<string, object?>
+        {
+            ["get_PositionBindingKind"] = kind,
+            ["get_IdOfBoundProductInstance"] = kind == LeaderPositionBindingKind.None
+                ? ProductInstanceId.Empty
+                : new ProductInstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))),
+            ["get_Position"] = stored.LeaderPosition,
+            ["get_ExtensionLinePosition"] = stored.ExtensionLinePosition,
+            ["get_PositionHeight"] = stored.LeaderPositionHeight,
+        };
+        return leader;
+    }
+
+    public class Answering : DispatchProxy
+    {
+        public Dictionary<string, object?> Values { get; set; } = [];
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
+            Values.TryGetValue(targetMethod!.Name, out var value) ? value : throw new InvalidOperationException($"{targetMethod.Name} was not to be called.");
+    }
+
+    private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
+    {
+        ObjectId[] ids = [];
+        for (var i = 0; i < 400 && ids.Length == 0; i++)
+        {
+            Thread.Sleep(50);
+            application.Host.ContextExecutor.RunPending();
+            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+            ids = modelSpace.Object.NewIterator().ToArray();
+        }
+
+        return ids;
+    }
+}
