@@ -12,7 +12,9 @@ using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.CommonValueObjects;
 using Eldeza.Editor.Basic.Events.Leaders;
+using Eldeza.GraphicSymbol;
 using Eldeza.ModelRepository.CommonFamilyHelpers.Leaders;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
@@ -21,6 +23,7 @@ using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -72,6 +75,46 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         // The slope sign's middle vertex is the leader's position.
         var sign = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Polyline" && primitive.Points.Length == 3);
         Assert.Equal(new CadPoint3D(1, 2, 0), sign.Points[1]);
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task A_graphic_symbol_on_the_product_s_view_is_drawn_in_the_opened_view_as_its_drawing_s_block()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var folder = new Factory<IGraphicSymbolFolderProvider>().Create(project).ModelFolder;
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "Damper.dwg"), []);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Supply", null);
+            var view = ViewEntitiesPasteTests.NewSpaceView(product, "View1");
+            viewId = view.Id;
+            var damper = product.NewProductInstance(access.NewNamedProduct("Damper", null)).Id;
+            ((IProductView)view).AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, damper)
+                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("Damper.dwg"));
+        }, TransactionDescription.AddingGraphicObject));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+
+        // 199's symbol data names the drawing in the project's symbol folder; 164's representation clones its model
+        // space into the view's drawing as a block and draws that block.
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var draw = new RecordingWorldDraw();
+        foreach (var drawn in WaitForModelSpace(application, environment, document))
+        {
+            Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+            using (entity.ToCookie())
+            {
+                entity.WorldDraw(draw);
+            }
+        }
+
+        Assert.Single(draw.Primitives, primitive => primitive.Kind == "Block");
         Assert.True(application.Host.DocManager.Close(document));
     }
 
