@@ -22,6 +22,7 @@ using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
@@ -119,6 +120,40 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
     }
 
     [Fact]
+    public async Task A_leader_bound_to_an_instance_through_the_command_bus_keeps_its_place_stored_in_the_instance_s_coordinates()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductInstanceId fan = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(room, "View1").Id;
+            var fanProduct = access.NewNamedProduct("Fan", null);
+            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var instance = room.NewProductInstance(fanProduct);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                .SetProperty(model => model.Transformation, (TransformationMatrix)Shift(10, 0, 0));
+            fan = instance.Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var global = new LeaderPositionParameters(new Position2D(Meters(11), Meters(2)), new Position2D(Meters(13), Meters(4)), Meter.Zero);
+        var added = await client.ExecuteCommandAsync(new AddLeaderCommand(viewId, global, ProductInstanceId.Empty, LeaderType.Simple))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(added.TryGetOutput(out _));
+        var leaderId = ReadLeaders(repository, viewId).Single().FamilyId;
+
+        var bound = await client.ExecuteCommandAsync(new BindLeaderPositionToProductInstanceCommand(leaderId, fan)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(bound.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
+        var leader = ReadLeaders(repository, viewId).Single();
+        Assert.Equal((fan, LeaderPositionBindingKind.WholeLeader), (leader.IdOfBoundProductInstance, leader.PositionBindingKind));
+        Assert.Equal((new Position2D(Meters(1), Meters(2)), new Position2D(Meters(3), Meters(4))), (leader.Position, leader.ExtensionLinePosition));
+    }
+
+    [Fact]
     public async Task A_moved_instance_carries_the_whole_leader_only_the_extension_line_end_or_nothing_as_the_binding_kind_says()
     {
         using var application = new StartedApplication(_dataFolder);
@@ -192,6 +227,17 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
 
         protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) =>
             Values.TryGetValue(targetMethod!.Name, out var value) ? value : throw new InvalidOperationException($"{targetMethod.Name} was not to be called.");
+    }
+
+    private static List<ISimpleLeader> ReadLeaders(IConcurrentRepository repository, ViewId viewId)
+    {
+        var leaders = new List<ISimpleLeader>();
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProductView(viewId, out var view));
+            leaders.AddRange(view.GetPredefinedFamilies<ISimpleLeader>().Select(family => family.Facade()));
+        }, TransactionDescription.Default));
+        return leaders;
     }
 
     private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
