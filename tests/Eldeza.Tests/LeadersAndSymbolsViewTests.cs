@@ -105,13 +105,19 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         // space into the view's drawing as a block and draws that block.
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        // The damper instance and its symbol reach the drawing one after the other: the model space is drawn until the
+        // symbol's block shows.
         var draw = new RecordingWorldDraw();
-        foreach (var drawn in WaitForModelSpace(application, environment, document))
+        for (var i = 0; i < 400 && !draw.Primitives.Any(primitive => primitive.Kind == "Block"); i++)
         {
-            Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
-            using (entity.ToCookie())
+            draw = new RecordingWorldDraw();
+            foreach (var drawn in WaitForModelSpace(application, environment, document))
             {
-                entity.WorldDraw(draw);
+                Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+                using (entity.ToCookie())
+                {
+                    entity.WorldDraw(draw);
+                }
             }
         }
 
