@@ -22,6 +22,7 @@ using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.LeadersTransformation;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
@@ -126,7 +127,7 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
     }
 
     [Fact]
-    public async Task A_leader_bound_to_an_instance_through_the_command_bus_keeps_its_place_stored_in_the_instance_s_coordinates()
+    public async Task A_leader_bound_to_an_instance_through_the_command_bus_keeps_its_place_stored_in_the_instance_s_coordinates_and_a_grip_moves_one_point()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -157,6 +158,17 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         var leader = ReadLeaders(repository, viewId).Single();
         Assert.Equal((fan, LeaderPositionBindingKind.WholeLeader), (leader.IdOfBoundProductInstance, leader.PositionBindingKind));
         Assert.Equal((new Position2D(Meters(1), Meters(2)), new Position2D(Meters(3), Meters(4))), (leader.Position, leader.ExtensionLinePosition));
+
+        // The leader point's grip dragged by one metre moves that point alone, still stored against the instance.
+        var transformer = new Factory<IConcurrentLeaderTransformer>().Create(project);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProductView(viewId, out var view));
+            var shift = new SpaceVector(Meter.Zero, Meters(1), Meter.Zero);
+            transformer.TransformLeaderPosition(access.ReadAccess, view.GetPredefinedFamilies<ISimpleLeader>().Single().AsPredefined(), in shift);
+        }, TransactionDescription.ObjectGripping));
+        leader = ReadLeaders(repository, viewId).Single();
+        Assert.Equal((new Position2D(Meters(1), Meters(3)), new Position2D(Meters(3), Meters(4))), (leader.Position, leader.ExtensionLinePosition));
     }
 
     [Fact]
