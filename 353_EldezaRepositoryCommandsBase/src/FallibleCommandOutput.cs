@@ -28,6 +28,17 @@ public static class FallibleCommandOutput
     }
 
     /// <summary>
+    /// A succeeded answer carrying the command's output and the warnings met on the way (205's restore handler).
+    /// </summary>
+    public static IFallibleCommandOutput<TOutput> Success<TOutput>(TOutput data, IReadOnlyList<string> warnings)
+    {
+        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(data);
+        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(warnings);
+
+        return new FallibleCommandOutput<TOutput>(true, data, warnings);
+    }
+
+    /// <summary>
     /// A failed answer of a command whose output is <typeparamref name="TOutput"/>.
     /// </summary>
     public static IFallibleCommandOutput<TOutput> Fail<TOutput>(string error)

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -8,10 +7,12 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ProjectErrorsNotification.UI;
-using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -19,29 +20,38 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 019: the deprecated instances window's view model, made by a project lifetime's factory, sends its
-/// products to the project's command bus.
+/// products to the project's command bus, where 205's restore handler restores them.
 /// </summary>
 public sealed class DeprecatedInstancesTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task Restore_all_sends_the_deprecated_products_to_the_project()
+    public async Task Restore_all_restores_the_deprecated_products_of_the_project()
     {
         using var application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        var handler = new RestoreHandler();
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(handler)));
-        var product = new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId product = default;
+        Assert.True(repository.TryExecuteTransaction(access => product = access.NewProduct().Id, TransactionDescription.AddingProduct));
+        var deprecation = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new DeprecateProductCommand(product.ModelId)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(deprecation.TryGetOutput(out _));
+        Assert.True(IsDeprecated(repository, product));
         var viewModel = (DeprecatedInstancesViewModel)new Factory<DeprecatedInstancesViewModelParameters, string, IDeprecatedInstancesViewModel>().Create(project,
             new DeprecatedInstancesViewModelParameters(ConstantList<ProductInstanceId>.Empty, ConstantList.Create(product)), "Removed");
 
         viewModel.RestoreAllCommand.Execute(null);
 
-        Assert.Equal(product, (await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(30))).Single());
+        for (var i = 0; i < 600 && IsDeprecated(repository, product); i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.False(IsDeprecated(repository, product));
     }
 
     public void Dispose()
@@ -52,15 +62,10 @@ public sealed class DeprecatedInstancesTests : IDisposable
         }
     }
 
-    private sealed class RestoreHandler : IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<EmptyOutput>, RestoreProductsCommand>
+    private static bool IsDeprecated(IConcurrentRepository repository, ProductId product)
     {
-        public TaskCompletionSource<ConstantList<ProductId>> Received { get; } = new();
-
-        public bool TryHandle(RestoreProductsCommand input, out IFallibleCommandOutput<EmptyOutput> output)
-        {
-            Received.TrySetResult(input.ProductIds);
-            output = FallibleCommandOutput.Success();
-            return true;
-        }
+        using var read = repository.ReadConnection(false);
+        Assert.True(read.TryGetProduct(product, out var readProduct, ObjectAccessStrategy.Any));
+        return readProduct.Deprecated;
     }
 }

@@ -1,13 +1,16 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container;
+using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
-using Eldeza.Editor.Basic.Events.ProjectImport;
-using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
@@ -15,27 +18,34 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 208's project template importer, started with each project the application opens: a project made from a
-/// template sends the template's import through the project's command bus (the handler is the test's: 205's is not in).
+/// template sends the template's import through the project's command bus to 205's import handler.
 /// </summary>
 public sealed class ImportCommandsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_project_made_from_a_template_imports_the_template_when_it_opens()
+    public async Task A_project_made_from_a_template_imports_the_template_products_when_it_opens()
     {
         Directory.CreateDirectory(_dataFolder);
         using var application = new StartedApplication(_dataFolder);
-        var handler = new ImportHandler();
-        var template = new ProjectLocation(_dataFolder, "Template");
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1", templateProjectLocation: template);
+        var templateConfiguration = new ProjectConfiguration(false, _dataFolder, "Template");
+        ModelId templateProduct = default;
+        await using (var template = await OpenAsync(application, templateConfiguration))
+        {
+            Assert.True(new Factory<IConcurrentRepository>().Create(template).TryExecuteTransaction(
+                access => templateProduct = access.NewProduct().Id.ModelId, TransactionDescription.AddingProduct));
+        }
 
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(handler)));
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1", templateProjectLocation: templateConfiguration.ProjectLocation);
+        await using var project = await OpenAsync(application, configuration);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
 
-        Assert.Equal(template.FullPath, await handler.Path.Task.WaitAsync(TimeSpan.FromSeconds(30)));
+        await Until(() =>
+        {
+            using var read = repository.ReadConnection(false);
+            return read.GetProducts(ObjectAccessStrategy.Any).Any(product => product.Id.ModelId.Equals(templateProduct));
+        });
     }
 
     public void Dispose()
@@ -46,15 +56,18 @@ public sealed class ImportCommandsTests : IDisposable
         }
     }
 
-    private sealed class ImportHandler : IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<EmptyOutput>, ImportObjectsFromExternalToNewRepositoryCommand>
-    {
-        public TaskCompletionSource<string> Path { get; } = new();
+    private static ValueTask<IAsyncNestedLifetime> OpenAsync(StartedApplication application, ProjectConfiguration configuration) =>
+        application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration),
+            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
 
-        public bool TryHandle(ImportObjectsFromExternalToNewRepositoryCommand input, out IFallibleCommandOutput<EmptyOutput> output)
+    private static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 600 && !condition(); i++)
         {
-            Path.TrySetResult(input.ExternalProjectPath);
-            output = FallibleCommandOutput.Success();
-            return true;
+            await Task.Delay(50);
         }
+
+        Assert.True(condition());
     }
 }

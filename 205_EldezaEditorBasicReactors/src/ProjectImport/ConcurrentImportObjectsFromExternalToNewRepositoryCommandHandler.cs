@@ -135,7 +135,8 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
                             objectsToImport.productsToImport),
                     repositoryConnection,
                     new CloningParameters().WithReimportStrategyMap(
-                        new ReimportStrategyMap(default(ReimportStrategy))));
+                        new ReimportStrategyMap(default(ReimportStrategy))),
+                    ImportStrategy.RestoreOrCloneObject);
 
                 // Custom families are imported after products, within the same transaction.
                 _importHelper.ImportFrom(
@@ -145,7 +146,8 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
                             .customFamiliesToImport),
                     repositoryConnection,
                     new CloningParameters().WithReimportStrategyMap(
-                        new ReimportStrategyMap(default(ReimportStrategy))));
+                        new ReimportStrategyMap(default(ReimportStrategy))),
+                    ImportStrategy.RestoreOrCloneObject);
             },
             TransactionDescription.ImportObjectsFromExternalRepository);
 

@@ -43,7 +43,7 @@ internal static class RepositoryObjectsSelector
         var selectedProductDescriptions = ConstantList.CreateBuilder<ImportedRepositoryObjectDescription>();
         // Products are listed through the same access strategy that the other lookups in this
         // class use.
-        foreach (var productDescription in connection.GetProducts(this_access_strategy))
+        foreach (var productDescription in connection.GetProducts(Available))
         {
             // It really seems to be a hacky way, which directly checks presence of predefined families
             // in lieu of measuring of appropriate filter that excludes such products in advance.
@@ -61,9 +61,9 @@ internal static class RepositoryObjectsSelector
             // Each entry keeps the product's untyped id, so its typed product id has to be rebuilt
             // from that untyped id when it is looked up again.
             selectedProductDescriptions.Add(new ImportedRepositoryObjectDescription(
-                productName: productDescription.GetProductName(), 
+                name: productDescription.GetProductName(), 
                 id: productDescription.Id.AsUntyped(), 
-                categoryHierarchy: categoryHierarchy.Hierarchy.AsReadOnly()));
+                categories: categoryHierarchy.Hierarchy.AsReadOnly()));
         }
 
         return selectedProductDescriptions.MoveToConstant();
@@ -92,7 +92,7 @@ internal static class RepositoryObjectsSelector
     /// </summary>
     /// <typeparam name="TObject">Requested type of objects.</typeparam>
     public static IEnumerable<TObject> Select<TObject>(
-        ICloningRepositoryReadAccess sourceRepositoryConnection, 
+        this ICloningRepositoryReadAccess sourceRepositoryConnection, 
         ConstantList<InstanceId> sourceObjectsIds)
         where TObject: class, IReadOnlyRepositoryObject
     {
@@ -107,7 +107,7 @@ internal static class RepositoryObjectsSelector
         {
             // Ids that are missing from the repository, or that hold an object of another type,
             // are skipped without any error, so the result can be shorter than the input.
-            if (sourceRepositoryConnection.TryGetObject<TObject>(sourceObjectId, out var sourceObject, this_access_strategy))
+            if (sourceRepositoryConnection.TryGetObject<TObject>(sourceObjectId, out var sourceObject, Available))
             {
                 yield return sourceObject;
             }
@@ -136,7 +136,7 @@ internal static class RepositoryObjectsSelector
             extended.Add(sourceObjectId);
             // The untyped id is wrapped as a product id; if the lookup fails, no companions are
             // added for that id.
-            if (sourceConnection.TryGetProduct(new(sourceObjectId), out var product, this_access_strategy))
+            if (sourceConnection.TryGetProduct(new ProductId(sourceObjectId), out var product, Available))
             {
                 foreach (var companionProductId in companionProductsAggregator.GetCompanionProducts(sourceConnection, product))
                 {
