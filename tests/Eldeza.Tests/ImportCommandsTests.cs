@@ -30,21 +30,22 @@ public sealed class ImportCommandsTests : IDisposable
         Directory.CreateDirectory(_dataFolder);
         using var application = new StartedApplication(_dataFolder);
         var templateConfiguration = new ProjectConfiguration(false, _dataFolder, "Template");
-        ModelId templateProduct = default;
         await using (var template = await OpenAsync(application, templateConfiguration))
         {
             Assert.True(new Factory<IConcurrentRepository>().Create(template).TryExecuteTransaction(
-                access => templateProduct = access.NewProduct().Id.ModelId, TransactionDescription.AddingProduct));
+                access => access.NewProduct().NewProductInstance(access.NewProduct()), TransactionDescription.AddingProduct));
         }
 
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1", templateProjectLocation: templateConfiguration.ProjectLocation);
         await using var project = await OpenAsync(application, configuration);
         var repository = new Factory<IConcurrentRepository>().Create(project);
 
+        // The template's room and the fan placed in it are copied, the room's instance pointing at a copied fan.
         await Until(() =>
         {
             using var read = repository.ReadConnection(false);
-            return read.GetProducts(ObjectAccessStrategy.Any).Any(product => product.Id.ModelId.Equals(templateProduct));
+            var products = read.GetProducts(ObjectAccessStrategy.Any);
+            return products.Any(room => room.NestedInstances.Any(instance => products.Any(fan => fan.Id.Equals(instance.Product.Id))));
         });
     }
 

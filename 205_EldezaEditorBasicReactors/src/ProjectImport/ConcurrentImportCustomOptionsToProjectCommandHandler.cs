@@ -47,7 +47,8 @@ public sealed class ConcurrentImportCustomOptionsToProjectCommandHandler :
                 sourceRepositoryConnection =>
                     sourceRepositoryConnection.Select<IReadOnlyCustomFamilyDescription>(input.SourceObjectsIds),
                 connection.GetCloningRepositoryAccess(),
-                new CloningParameters().WithReimportStrategyMap(input.ReimportStrategyMap)),
+                new CloningParameters().WithReimportStrategyMap(input.ReimportStrategyMap),
+                    ImportStrategy.RestoreOrCloneObject),
             TransactionDescription.CustomOptionsImport);
 
         // The output is always a success here; whether the transaction ran is told only by the

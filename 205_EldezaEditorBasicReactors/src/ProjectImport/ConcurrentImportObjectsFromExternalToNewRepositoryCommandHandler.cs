@@ -136,7 +136,7 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
                     repositoryConnection,
                     new CloningParameters().WithReimportStrategyMap(
                         new ReimportStrategyMap(default(ReimportStrategy))),
-                    ImportStrategy.RestoreOrCloneObject);
+                    ImportStrategy.SkipObjectIfExist);
 
                 // Custom families are imported after products, within the same transaction.
                 _importHelper.ImportFrom(
@@ -147,7 +147,7 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
                     repositoryConnection,
                     new CloningParameters().WithReimportStrategyMap(
                         new ReimportStrategyMap(default(ReimportStrategy))),
-                    ImportStrategy.RestoreOrCloneObject);
+                    ImportStrategy.SkipObjectIfExist);
             },
             TransactionDescription.ImportObjectsFromExternalRepository);
 
