@@ -18,8 +18,8 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
     internal sealed partial class RepositoryDataProvider
     {
         /// <summary>
-        /// Objects looked up by a key of their owner's collection; dropped when a transaction ends or is undone, since
-        /// writes change what a key finds.
+        /// Objects looked up by a key of their owner's collection; dropped when a collection changes and when a
+        /// transaction ends or is undone, since writes change what a key finds.
         /// </summary>
         private readonly Dictionary<(RepositoryObjectId, DataReferenceCollectionFieldId, object?), RepositoryObjectId> _referenceIdsCache = new();
 

@@ -40,12 +40,18 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
         public void SetReferenceId(RepositoryObjectId objectId, DataReferenceFieldId fieldId, RepositoryObjectId? referencedId) =>
             WorkingCopy.ApplyOperation(new SetReferenceIdOperation(objectId, fieldId, referencedId!));
 
-        public void AddReferenceIdToCollectionField(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId referencedId) =>
+        public void AddReferenceIdToCollectionField(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId, RepositoryObjectId referencedId)
+        {
             WorkingCopy.ApplyOperation(new AddReferenceIdToCollectionOperation(objectId, fieldId, referencedId));
+            _referenceIdsCache.Clear();
+        }
 
         public void RemoveReferenceIdFromCollectionField(RepositoryObjectId objectId, DataReferenceCollectionFieldId fieldId,
-            RepositoryObjectId referencedId) =>
+            RepositoryObjectId referencedId)
+        {
             WorkingCopy.ApplyOperation(new RemoveReferenceIdFromCollectionOperation(objectId, fieldId, referencedId));
+            _referenceIdsCache.Clear();
+        }
 
         public void SetReferenceIdToDictionaryField<TKey>(RepositoryObjectId objectId, DataReferenceDictionaryFieldId fieldId, TKey key,
             RepositoryObjectId referencedId) =>
