@@ -28,11 +28,11 @@ public static class FallibleCommandOutput
     }
 
     /// <summary>
-    /// A succeeded answer carrying the command's output and the warnings met on the way (205's restore handler).
+    /// A succeeded answer carrying the command's output and the warnings met on the way (205's restore handler, 089's
+    /// graphic cutting, whose output is empty).
     /// </summary>
     public static IFallibleCommandOutput<TOutput> Success<TOutput>(TOutput data, IReadOnlyList<string> warnings)
     {
-        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(data);
         Prisarix.Common.Guard.ThrowIf.Argument.IsNull(warnings);
 
         return new FallibleCommandOutput<TOutput>(true, data, warnings);
