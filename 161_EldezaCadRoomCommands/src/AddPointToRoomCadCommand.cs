@@ -98,7 +98,7 @@ internal sealed class AddPointToRoomCadCommand : IProjectDocumentCommand
         // units.
         if (!inputManager1.TryGetPoint(
                 parameters.Document,
-                dwgScale.Value,
+                dwgScale,
                 Strings.SelectNewPosition,
                 out var point,
                 out _))
