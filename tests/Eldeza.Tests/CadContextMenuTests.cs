@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,8 +21,13 @@ using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.CadViewEntities.Layers;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
 using Prisarix.CadInterop.EditorContextMenu;
 using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -35,15 +41,15 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 158's editor context menu, as 001's registrator hands it out in the application lifetime: the open project's
-/// command builders (209's) fill the host's menu for the document's selection, and a chosen item sends its command with
-/// its parameters.
+/// command builders (209's) fill the host's menu for the document's selection, a chosen item sends its command with its
+/// parameters, and the host runs it on the drawing; the menu's order is the project's builders as 031's ordering file sorts them.
 /// </summary>
 public sealed class CadContextMenuTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_project_s_builders_offer_the_drawing_s_layers_for_a_selected_instance_and_the_chosen_one_is_sent_with_the_layer_command()
+    public async Task The_project_s_builders_offer_the_drawing_s_layers_for_a_selected_instance_and_the_chosen_one_is_set_on_the_instance_by_the_command_the_host_is_sent()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -68,23 +74,51 @@ public sealed class CadContextMenuTests : IDisposable
 
         var drawingLayers = parameters.Document.Database.GetAvailableLayersNames(application.Host.OpenCadObjectService).AsEnumerable();
         Assert.Equal(drawingLayers.Order(), layers.Select(item => item.Label!).Order());
-        Assert.Equal("_ELDEZA_SET_LAYER\n", application.Host.DocManager.SentStrings[^1].String);
-        Assert.True(new Factory<IConcurrentMenuCommandParametersManager>().Create(application.Lifetime).TryPopParameters(out SetProductInstancesLayerCadCommandParameters? chosen));
-        Assert.Equal(new SetProductInstancesLayerCadCommandParameters("Ducts", true), chosen);
+        var sent = application.Host.DocManager.SentStrings[^1].String;
+        Assert.Equal("_ELDEZA_SET_LAYER\n", sent);
+
+        // The host runs the command line it was sent on the drawing; the command takes the item's parameters and sends the
+        // layer through the command bus.
+        await CadProjectDemoInsertCommandTests.Run(application, project, sent.Trim('_', '\n'), parameters);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var clock = Stopwatch.StartNew();
+        while (Layers(repository, parameters.ViewId) is not [var set] || set != (instance.Id, "Ducts"))
+        {
+            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The chosen layer did not reach the view.");
+            await Task.Delay(50);
+        }
     }
 
     [Fact]
-    public void Without_an_ordering_file_a_group_gathers_where_it_first_stands_and_the_file_s_order_and_groups_come_first_once_written()
+    public async Task Without_an_ordering_file_the_project_s_grouped_builders_gather_where_their_group_first_stands_and_the_file_s_order_and_groups_come_first_once_written()
     {
         using var application = new StartedApplication(_dataFolder);
-        var settings = Directory.CreateDirectory(Path.Combine(new ApplicationInformation(_dataFolder).GetCommonSettingsFolder(), "settings")).FullName;
+        await using var project = await application.OpenProject(_dataFolder);
+        var orderingFile = Path.Combine(new ApplicationInformation(_dataFolder).GetCommonSettingsFolder(), "settings", "CadContextMenuOrder.xml");
+        File.Delete(orderingFile);
+        // The project's builders by name: the view template assignment builders' three groups stand apart in that order.
+        var builders = new Factory<IReadOnlyList<ICommandBuilder>>().Create(project).OrderBy(b => b.Name, StringComparer.Ordinal).ToDictionary(b => b.Name);
         var sorter = new Factory<IConcurrentMenuBuildersSorter>().Create(application.Lifetime);
-        var builders = new[] { new GroupedBuilder("A", "g"), new Builder("B"), new GroupedBuilder("C", "g") }.ToDictionary(b => b.Name, b => (ICommandBuilder)b);
 
-        Assert.Equal(["A g", "C g", "B "], sorter.Sort(builders).Select(b => b.Builder.Name + " " + b.Group));
-        File.WriteAllText(Path.Combine(settings, "CadContextMenuOrder.xml"), "<Items><Item>B</Item><Group Name=\"h\"><Item>A</Item><Item>Gone</Item></Group></Items>");
-        Assert.Equal(["B ", "A h", "C g"], sorter.Sort(builders).Select(b => b.Builder.Name + " " + b.Group));
-        Assert.Contains("<Item>C</Item>", File.ReadAllText(Path.Combine(settings, "CadContextMenuOrder.xml")));
+        var sorted = sorter.Sort(builders).Select(b => b.Builder.Name + " " + b.Group).ToArray();
+        Assert.Equal(builders.Keys.Where(name => builders[name] is not IGroupedCommandBuilder).Select(name => name + " "), sorted.Where(b => b.EndsWith(' ')));
+        Assert.Equal(
+        [
+            "AssignGraphicSymbolByViewTemplateCadCommandBuilder GraphicSymbolsAssignmentByViewTemplate",
+            "DoNotAssignGraphicSymbolByViewTemplateCadCommandBuilder GraphicSymbolsAssignmentByViewTemplate",
+            "AssignLeadersAndGraphicSymbolByViewTemplateCadCommandBuilder LeadersAndGraphicSymbolsAssignmentByViewTemplate",
+            "DoNotAssignLeadersAndGraphicSymbolByViewTemplateCadCommandBuilder LeadersAndGraphicSymbolsAssignmentByViewTemplate",
+            "AssignLeadersByViewTemplateCadCommandBuilder LeadersAssignmentByViewTemplate",
+            "DoNotAssignLeadersByViewTemplateCadCommandBuilder LeadersAssignmentByViewTemplate",
+        ], sorted.SkipWhile(b => b.EndsWith(' ')).Take(6));
+
+        File.WriteAllText(orderingFile, "<Items><Item>SetProductInstancesLayerCadCommandBuilder</Item><Group Name=\"h\">" +
+            "<Item>DoNotAssignLeadersByViewTemplateCadCommandBuilder</Item><Item>Gone</Item></Group></Items>");
+        Assert.Equal(["SetProductInstancesLayerCadCommandBuilder ", "DoNotAssignLeadersByViewTemplateCadCommandBuilder h"],
+            sorter.Sort(builders).Select(b => b.Builder.Name + " " + b.Group).Take(2));
+        var rewritten = File.ReadAllText(orderingFile);
+        Assert.Contains("<Item>ShowComponentCadCommandBuilder</Item>", rewritten);
+        Assert.DoesNotContain("Gone", rewritten);
     }
 
     public void Dispose()
@@ -94,10 +128,10 @@ public sealed class CadContextMenuTests : IDisposable
 
     private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
-    private record Builder(string Name) : ICommandBuilder
+    private static (InstanceId, string)[] Layers(IConcurrentRepository repository, ViewId viewId)
     {
-        public IEnumerable<MenuCommand> GetSupportedContextMenuCommands(ConstantList<ObjectSelectionItem> objectSelectionItems, MenuCommandDocumentParameters parameters) => [];
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProductView(viewId, out var view));
+        return view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>().Select(layer => (layer.ProductInstanceId.AsUntyped(), layer.LayerName)).ToArray();
     }
-
-    private sealed record GroupedBuilder(string Name, string Group) : Builder(Name), IGroupedCommandBuilder;
 }
