@@ -54,9 +54,9 @@ namespace Eldeza.ProjectDemo
             {
                 switch (output.State)
                 {
-                    case ProductDeprecateState.Success:
+                    case ProductDeprecateState.Deleted:
                         break;
-                    case ProductDeprecateState.Conflict:
+                    case ProductDeprecateState.InstancesInOtherProductsExist:
                         // Blocking products missing from the cache are skipped, so the list shown
                         // can be shorter than BlockingProducts, or even empty.
                         var blockingProductNames = new List<string>(output.BlockingProducts.Count);
