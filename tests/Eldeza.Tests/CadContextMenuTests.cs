@@ -94,8 +94,8 @@ public sealed class CadContextMenuTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var orderingFile = Path.Combine(new ApplicationInformation(_dataFolder).GetCommonSettingsFolder(), "settings", "CadContextMenuOrder.xml");
-        File.Delete(orderingFile);
+        var settings = Directory.CreateDirectory(Path.Combine(new ApplicationInformation(_dataFolder).GetCommonSettingsFolder(), "settings")).FullName;
+        var orderingFile = Path.Combine(settings, "CadContextMenuOrder.xml");
         // The project's builders by name: the view template assignment builders' three groups stand apart in that order.
         var builders = new Factory<IReadOnlyList<ICommandBuilder>>().Create(project).OrderBy(b => b.Name, StringComparer.Ordinal).ToDictionary(b => b.Name);
         var sorter = new Factory<IConcurrentMenuBuildersSorter>().Create(application.Lifetime);
@@ -117,7 +117,7 @@ public sealed class CadContextMenuTests : IDisposable
         Assert.Equal(["SetProductInstancesLayerCadCommandBuilder ", "DoNotAssignLeadersByViewTemplateCadCommandBuilder h"],
             sorter.Sort(builders).Select(b => b.Builder.Name + " " + b.Group).Take(2));
         var rewritten = File.ReadAllText(orderingFile);
-        Assert.Contains("<Item>ShowComponentCadCommandBuilder</Item>", rewritten);
+        Assert.Contains("<Item>AssignLeadersByViewTemplateCadCommandBuilder</Item>", rewritten);
         Assert.DoesNotContain("Gone", rewritten);
     }
 
