@@ -13,9 +13,10 @@ using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.CadProjectDemo.Commands;
 
 [ProjectCadCommand(
-    Groups.Common,
-    Name,
-    typeof(ConvertGraphicsDescriptionProvider))]
+    "ELDEZA_COMMON",
+    "ELDEZA_CONVERT_GRAPHICS",
+    typeof(ConvertGraphicsDescriptionProvider),
+    ModalCadCommandType.Modal)]
 internal sealed partial class ConvertGraphicsCadCommand : IProjectCommand
 {
     /// <summary>
@@ -34,7 +35,7 @@ internal sealed partial class ConvertGraphicsCadCommand : IProjectCommand
     /// The command is sent and the task completes immediately, so no result of the conversion is
     /// awaited or checked here.
     /// </summary>
-    public CadTask InvokeAsync(in CadCommandEnvironmentProvider provider, in CadDocumentCookie currentDocument)
+    public CadTask InvokeAsync(CadCommandEnvironmentProvider provider, CadDocumentCookie currentDocument)
     {
         _commandsClient.SendCommand(new ConvertGraphicsCommand());
 

@@ -6,6 +6,7 @@ using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 using Eldeza.Import.Commands;
 using Eldeza.RepositoryCommands;
 using Eldeza.RepositoryCommands.Client;
+using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
 
 namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
@@ -16,7 +17,8 @@ namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 [ProjectCadCommand(
     "ELDEZA_COMMON",
     "ELDEZA_COMPRESS_GRAPHICS",
-    typeof(CompressAllGraphicsCommandDescriptionProvider))]
+    typeof(CompressAllGraphicsCommandDescriptionProvider),
+    ModalCadCommandType.Modal)]
 public sealed class CompressAllGraphicsCadCommand : IProjectCommand
 {
     /// <summary>
