@@ -22,6 +22,7 @@ using System.Collections.Generic;
 using Eldeza.CadPlatform.Tasks;
 using Prisarix.CadInterop.Objects.Primitives;
 using Eldeza.CadProjectDemo.Commands;
+using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 
 namespace Eldeza.CadProjectDemo.Commands;
 

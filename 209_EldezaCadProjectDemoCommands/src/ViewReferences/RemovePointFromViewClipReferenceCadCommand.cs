@@ -58,7 +58,7 @@ internal sealed class RemovePointFromViewClipReferenceCadCommand: IProjectDocume
         var objectId = ObjectId.Null;
         // Uses the current selection if there is one, otherwise prompts; a cancelled or failed
         // pick ends the command without side effects.
-        if (!parameters.Document.SelectionSetManager.TrySelectOneTopLevelEntityIfNotSelected(Strings.SelectEntity, ref objectId))
+        if (!parameters.Document.SelectionSetManager.TrySelectOneTopLevelEntityIfNotSelected(Strings.SelectEntity, out objectId))
             return CadTask.CompletedTask;
 
         // Any picked entity that is not a view clip reference is ignored silently.
@@ -69,7 +69,7 @@ internal sealed class RemovePointFromViewClipReferenceCadCommand: IProjectDocume
         // fewer than three vertices, which no longer encloses an area.
         if (!ClipContourVertexEdit.CanRemoveVertex(viewClipReferenceRepresentation.ContourVertexCount))
         {
-            _eventPublisher.PublishNotification(ClipContourValidationError.AtLeastThreePointsRequired.ToMessage(), NotificationLevel.Warning);
+            _eventPublisher.PublishNotification(ClipContourValidationError.TooFewVertices.ToMessage(), NotificationLevel.Warning);
             return CadTask.CompletedTask;
         }
 
@@ -80,8 +80,8 @@ internal sealed class RemovePointFromViewClipReferenceCadCommand: IProjectDocume
         if (!provider.CadEnvironment.InputManager.TryGetPoint(parameters.Document,
                                                               parameters.DwgViewDataEntry.GetDwgScaleOrDefault(),
                                                               Strings.SpecifyPointToRemove,
-                                                              ref pointToRemove,
-                                                              ref monitorData))
+                                                              out pointToRemove,
+                                                              out monitorData))
         {
             return CadTask.CompletedTask;
         }
