@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -138,12 +139,14 @@ public sealed class CadTableViewTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         var (view, _) = ViewDocumentModelDrawingTests.SpaceViewAndLevel(project, viewId);
-        var (tableViewId, _) = TableView(project);
-        // The table view's content and rows are built in the background; the reference is drawn once they are.
+        var (tableViewId, _) = TableView(project, marked: true);
+        // The table view's content and rows are built in the background; the reference is drawn once they are: a row for
+        // each of the view's two marked instances.
         var contentProvider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
         var rowsProvider = new Factory<IConcurrentTableViewDocumentRowsProvider>().Create(project);
         Assert.True(SpinWait.SpinUntil(() => contentProvider.GetContent(tableViewId).TryGetValue(out var content)
-            && content.TableTemplate.TryGetData(out _) && rowsProvider.GetDocumentRows(content, CancellationToken.None).TryGetValue(out _), TimeSpan.FromSeconds(20)));
+            && content.TableTemplate.TryGetData(out _) && rowsProvider.GetDocumentRows(content, CancellationToken.None).TryGetValue(out var rows)
+            && rows.Rows.Count == 2, TimeSpan.FromSeconds(20)));
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var placement = new TransformationMatrix(new Position3D(Meter.FromMeter(2), Meter.FromMeter(3), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
         Assert.True(repository.TryExecuteTransaction(access => access.NewProduct().AddPredefinedFamily<ITableReference>().EditableFacade()
@@ -178,8 +181,10 @@ public sealed class CadTableViewTests : IDisposable
         // The block drawn is the reference's mirror: a record of the drawing holding the host's table.
         var database = CadDatabase.Of(document.DatabaseId);
         var blocks = database.Get<DbBlockTable>(database.BlockTableId);
-        Assert.Contains(blocks.GetTableRecords(true).Where(id => id != blocks.SpaceRecordId())
-            .SelectMany(id => database.Get<DbBlockTableRecord>(id).NewIterator(skipErased: true)), id => database.Get<CadDbObject>(id) is McTable);
+        var table = Assert.Single(blocks.GetTableRecords(true).Where(id => id != blocks.SpaceRecordId())
+            .SelectMany(id => database.Get<DbBlockTableRecord>(id).NewIterator(skipErased: true)).Select(id => database.Get<CadDbObject>(id)).OfType<McTable>());
+        // The rows hold the instances' marks, sorted ascending by the column's reflection.
+        Assert.Equal(["D-1", "D-2"], table.Content!.Sections.SelectMany(section => section.Cells).Select(cell => cell.Text).Where(text => !string.IsNullOrEmpty(text)));
     }
 
     public void Dispose()
@@ -192,9 +197,12 @@ public sealed class CadTableViewTests : IDisposable
 
     /// <summary>
     /// A table view showing a profile ("Ducts": a column shown in documents; two columns of its template and a data row).
+    /// Marked, the profile's group reflects the user's "Marks.Mark" into the column, sorted ascending, and the view's
+    /// product holds two instances marked "D-2" and "D-1".
     /// </summary>
-    private static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project)
+    private static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project, bool marked = false)
     {
+        var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(string)).TypeDefinitionId;
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
         ViewId viewId = default;
@@ -212,11 +220,32 @@ public sealed class CadTableViewTests : IDisposable
             }
             profile.AddPredefinedFamily<ITableTemplateRow>().EditableFacade().SetProperty(r => r.TemplateId, root.Id)
                 .SetProperty(r => r.SectionKind, TableSectionKind.Data).SetProperty(r => r.Height, Millimeters(8));
-            profile.AddPredefinedFamily<ITableViewColumnInfo>().EditableFacade().SetProperty(c => c.Index, 0)
+            var column = profile.AddPredefinedFamily<ITableViewColumnInfo>();
+            column.EditableFacade().SetProperty(c => c.Index, 0)
                 .SetProperty(c => c.ColumnWidth, ValueObjectsAccess.PositiveScalar.CreateOrThrow(1))
                 .SetProperty(c => c.DisplayMode, ColumnDisplayMode.DisplayInTableViewAndDocument);
             profileId = profile.Id;
-            var view = access.NewProduct().NewView<ITableView>();
+            var model = access.NewProduct();
+            if (marked)
+            {
+                var marks = access.NewCustomFamilyDescription("Marks");
+                var mark = marks.AddPropertyDescription("Mark", text).PropertyId;
+                var group = profile.AddPredefinedFamily<ITableViewGroup>();
+                group.EditableFacade().SetProperty(g => g.Index, 0);
+                profile.AddPredefinedFamily<ITableViewColumnReflection>().EditableFacade().SetProperty(r => r.GroupId, group.Id.AsUntyped())
+                    .SetProperty(r => r.ColumnId, column.Id.AsUntyped()).SetProperty(r => r.Mask, "{p.0}").SetProperty(r => r.SortingType, SortingType.Ascending)
+                    .SetProperty(r => r.FamilyFieldIdentifiers, (IReadOnlyList<FamilyFieldIdInHierarchy>)[new FamilyFieldIdInHierarchy(marks.FacadeId, mark,
+                        new FamilyLocationInHierarchy(FamilyLocation.AnyLevel, 0))]);
+                foreach (var value in new[] { "D-2", "D-1" })
+                {
+                    var component = access.NewProduct();
+                    Assert.True(component.TryAddFamily(marks.AsReadOnly(), out var family));
+                    family.GetProperty(mark).SetUntypedValue(value);
+                    model.NewProductInstance(component);
+                }
+            }
+
+            var view = model.NewView<ITableView>();
             view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade().SetProperty(p => p.ProfileProductId, profileId);
             viewId = view.Id;
         }, TransactionDescription.AddingTableView));

@@ -29,7 +29,11 @@ internal sealed class ConcurrentFamilyFacadesCreator : IConcurrentFamilyFacadesC
     {
         Guard.ThrowIf.Argument.IsNull(family, nameof(family));
 
+        // A user's custom family has a facade id of its own and no creator under it: the user-defined facade's creator
+        // makes its facade, as the schema gives it the user-defined facade's type.
         facade = _predefinedFamiliesCreators.TryGetValue(family.FamilyDescription.FacadeId, out var creator)
+                 || family.FamilyDescription is IReadOnlyCustomFamilyDescription
+                 && _predefinedFamiliesCreators.TryGetValue(IUserDefinedCustomFamilyFacade.FacadeId, out creator)
             ? creator.CreateInstance(family) as T
             : null;
         return facade != null;
