@@ -38,7 +38,7 @@ internal sealed class ConcurrentLeaderFamilyCustomPropertySetterReactor : IConcu
     private readonly IConcurrentDataCache<DrawingDataByLeaderTemplate> _drawingDataByLeaderTemplateCache;
     private readonly IConcurrentDataCache<DrawingDataByDwgViewTemplate> _drawingDataByDwgViewTemplateCache;
     private readonly IConcurrentRepository _repository;
-    private readonly IFamilyFacadeFieldId _positionBindingKindFieldId;
+    private readonly DataValueFieldId _positionBindingKindFieldId;
     public ConcurrentLeaderFamilyCustomPropertySetterReactor(IConcurrentCustomPropertyInstanceValueSetterProvider valueSetterProvider, IConcurrentLeaderTransformer? leaderTransformer,
                                                              IConcurrentFamilyFacadeFieldIdProvider fieldIdProvider, IConcurrentDataCache<DrawingDataByLeaderTemplate> drawingDataByLeaderTemplateCache,
                                                              IConcurrentDataCache<DrawingDataByDwgViewTemplate> drawingDataByDwgViewTemplateCache, IConcurrentRepository repository)
