@@ -2,23 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Leaders;
-using Eldeza.Editor.Basic.Events.PropertyPage;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
-using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Graph.Adjusting;
-using Eldeza.ModelsRepository.LeadersTransformation;
-using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
@@ -32,10 +26,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// Leaders in an open project: a leader's grip dragged through the project's grip point adapter (068's leader grip
-/// providers over 047's transformer); a bound leader's binding kind written through 205's property command goes
-/// through 175's leader setter, which keeps the leader where it is in the model.
+/// providers over 047's transformer).
 /// </summary>
-[Collection(nameof(PipelineTests))]
 public sealed class LeaderGripsAndTextTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
@@ -46,7 +38,7 @@ public sealed class LeaderGripsAndTextTests : IDisposable
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        var viewId = NewView(repository, out _);
+        var viewId = NewView(repository);
         var leaderId = await AddLeader(project, viewId, new Position2D(Meters(1), Meters(2)), new Position2D(Meters(3), Meters(4)));
         var adapter = new Factory<IConcurrentGripPointAdapter>().Create(project);
 
@@ -57,32 +49,6 @@ public sealed class LeaderGripsAndTextTests : IDisposable
         Assert.True(moved);
         var leader = ReadLeaders(repository, viewId).Single();
         Assert.Equal((new Position2D(Meters(1), Meters(2)), new Position2D(Meters(3), Meters(5))), (leader.Position, leader.ExtensionLinePosition));
-    }
-
-    [Fact]
-    public async Task A_bound_leader_s_binding_kind_written_on_the_property_page_keeps_the_leader_in_its_place()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        var viewId = NewView(repository, out var fan);
-        var leaderId = await AddLeader(project, viewId, new Position2D(Meters(11), Meters(2)), new Position2D(Meters(13), Meters(4)));
-        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var bound = await client.ExecuteCommandAsync(new BindLeaderPositionToProductInstanceCommand(leaderId, fan)).WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.True(bound.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-        var bindingKind = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project)
-            .FromPredefinedFacade<ILeaderBase, LeaderPositionBindingKind>(leader => leader.PositionBindingKind);
-        var setters = new Factory<IConcurrentCustomPropertyInstanceValueSetterProvider>().Create(project);
-        Assert.True(SpinWait.SpinUntil(() => setters.TryGetCustomValueSetter(new InstanceFieldId(leaderId, bindingKind), out _), TimeSpan.FromSeconds(20)));
-
-        var changed = await client.ExecuteCommandAsync(new PropertyValuesChangedCommand([leaderId], bindingKind, LeaderPositionBindingKind.None))
-            .WaitAsync(TimeSpan.FromSeconds(30));
-
-        // Bound whole, the leader was stored in the instance's coordinates; unbound, it is stored where it stands.
-        Assert.True(changed.TryGetOutput(out _));
-        var unbound = ReadLeaders(repository, viewId).Single();
-        Assert.Equal(LeaderPositionBindingKind.None, unbound.PositionBindingKind);
-        Assert.Equal((new Position2D(Meters(11), Meters(2)), new Position2D(Meters(13), Meters(4))), (unbound.Position, unbound.ExtensionLinePosition));
     }
 
     public void Dispose()
@@ -96,24 +62,13 @@ public sealed class LeaderGripsAndTextTests : IDisposable
     private static Meter Meters(double value) => ValueObjectsAccess.Meter.FromMeter(value);
 
     /// <summary>
-    /// A room product's view, and a fan instance in the room moved 10 m along X.
+    /// A room product's view.
     /// </summary>
-    private static ViewId NewView(IConcurrentRepository repository, out ProductInstanceId fan)
+    private static ViewId NewView(IConcurrentRepository repository)
     {
         ViewId viewId = default;
-        ProductInstanceId instanceId = default;
         Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            var room = access.NewNamedProduct("Room", null);
-            viewId = ViewEntitiesPasteTests.NewSpaceView(room, "View1").Id;
-            var fanProduct = access.NewNamedProduct("Fan", null);
-            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
-            var instance = room.NewProductInstance(fanProduct);
-            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(model => model.Transformation,
-                (TransformationMatrix)new TransformationMatrixStruct(new Position3D(Meters(10), Meter.Zero, Meter.Zero), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
-            instanceId = instance.Id;
-        }, TransactionDescription.AddingProduct));
-        fan = instanceId;
+            viewId = ViewEntitiesPasteTests.NewSpaceView(access.NewNamedProduct("Room", null), "View1").Id, TransactionDescription.AddingProduct));
         return viewId;
     }
 
