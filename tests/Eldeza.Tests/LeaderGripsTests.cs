@@ -28,7 +28,7 @@ namespace Eldeza.Tests;
 /// Leaders in an open project: a leader's grip dragged through the project's grip point adapter (068's leader grip
 /// providers over 047's transformer).
 /// </summary>
-public sealed class LeaderGripsAndTextTests : IDisposable
+public sealed class LeaderGripsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
