@@ -228,12 +228,12 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate
         {
             Guard.ThrowIf.Argument.IsNull(pack);
 
-            // Families react only when they are table-kind template families. The template state
+            // Families react only when they are families placed by a view template. The template state
             // is not checked here, only that the product is a known template.
             return UpdateAffectedViewsIfChangedFamiliesAreFromDwgTemplateView(
                 pack,
                 (familyId, _)
-                    => familyId.ToTemplateFamilyId().TemplateKind == FamilyByTemplateKind.Table);
+                    => FamilyByTemplateIdProvider.GetTemplateKind(familyId) == FamilyByTemplateKind.ByViewTemplate);
         }
 
         Task IConcurrentEventSubscriber<DataCache.IDataCacheEntry<ViewDesignTemplate>,
@@ -548,7 +548,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate
                         .Where(pair => pair.Value is not null)
                         .ToConstantDictionary(
                             keySelector: pair => pair.Key,
-                            elementSelector: pair => pair.Value!.Value.MoveToConstant()),
+                            valueSelector: pair => pair.Value!.Value.MoveToConstant()),
                     Views: _viewsToSynchronizeBuilder!.Value.MoveToConstant());
                 // The fields are cleared so a second MoveToConstant, or an append after building,
                 // throws instead of reusing builders already moved into constants.
@@ -598,7 +598,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate
                 // entry. A later call for the same product will try again.
                 if (!connection
                         .TryGetProduct(modelId, out IReadOnlyProduct? product,
-                            ObjectAccessStrategy.ClientData))
+                            ObjectAccessStrategy.Available))
                 {
                     return;
                 }

@@ -162,7 +162,7 @@ internal sealed class ConcurrentDrawingDataByDwgViewTemplateCacheUpdater : BaseD
             );
             
             familyByViewTemplateCreationResult = _familyByViewTemplateCreator.Create(access, creationContext);
-        }, TransactionDescription.UpdateDrawingDataByDwgViewTemplate);
+        }, TransactionDescription.ApplyDwgViewTemplate);
 
         // Если не получили семейства графических символов и лучей выноски вообще -
         // ничего записывать не надо, остаётся предыдущее значение.

@@ -84,14 +84,14 @@ internal sealed class ConcurrentInstancesDependentByFormulaProvider:
                             // twice.
                             if (productInstancesIdsToUpdateBuilder.Add(nestedProductInstance.Id) == false)
                             {
-                                return PreOrderTraverseControlFlowStatement.NextTreeBranch;
+                                return PreOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes;
                             }
 
-                            return PreOrderTraverseControlFlowStatement.Continue;
+                            return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
                         }
                         // Nodes that are not product instances are not collected, but the walk
                         // goes on into their children.
-                        return PreOrderTraverseControlFlowStatement.Continue;
+                        return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
                     });
             }
         }
