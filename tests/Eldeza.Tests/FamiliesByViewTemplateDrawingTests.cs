@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadViewDocuments;
+using Eldeza.CommonValueObjects;
+using Eldeza.Container.Implementation;
+using Eldeza.DwgViewLayoutTemplate;
+using Eldeza.Editor.Basic.Events.Views;
+using Eldeza.ExportViewToDwg.BasicData;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.ViewDocuments;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 150's DWG view template drawing data: a view whose current DWG view template matches a placed product instance to a
+/// layout gets, when opened on the host, the template's graphic symbol placed on that instance by 212's creator (150's
+/// updater, driven by 199's template subscriber and the open drawing view command's cache synchronizers), its drawable
+/// data built by 150's factories into the view's template drawing data that 164's refresher draws.
+/// </summary>
+public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_view_opened_on_the_host_draws_its_template_s_graphic_symbol_on_the_matched_instance()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
+        var named = schema.GetPredefinedFamilyDescription(typeof(IProductName))!.FacadeId;
+        ProductId template = default;
+        ProductInstanceId layout = default, placed = default;
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var templateProduct = access.NewProduct();
+            Assert.True(templateProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplate))!, out _));
+            templateProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Plans");
+            var layoutProduct = access.NewProduct();
+            Assert.True(layoutProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplateGraphicalLayout))!, out _));
+            layoutProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Front");
+            layout = templateProduct.NewProductInstance(layoutProduct).Id;
+            var templateView = templateProduct.NewView<IProductSpaceDwgView>();
+            templateView.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
+            templateView.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
+                .SetProperty(symbol => symbol.HiddenObjectId, layout)
+                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("damper.dwg"))
+                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
+            template = templateProduct.Id;
+            // The template's one matcher sends every instance holding a product name to its layout.
+            var matcher = Add<IDwgViewTemplateGraphicalLayoutMatcher>(templateProduct, schema, out var matcherId);
+            matcher.SetProperty(m => m.GraphicalLayoutId, layout).SetProperty(m => m.SerialNumberInViewTemplate, 0);
+            Add<IDwgViewTemplateInstanceFilter>(templateProduct, schema, out var filterId)
+                .SetProperty(f => f.GraphicalLayoutMatcherId, matcherId.AsUntyped()).SetProperty(f => f.SerialNumberInGraphicalLayoutMatcher, 0);
+            Add<IDwgViewTemplateFamilyFilter>(templateProduct, schema, out _)
+                .SetProperty(f => f.OwningInstanceFilterId, filterId.AsUntyped())
+                .SetProperty(f => f.SelectedFamilyFacadeId, named)
+                .SetProperty(f => f.FamilyCondition, FilterByFamilyCondition.Contains)
+                .SetProperty(f => f.FamilyLocation, FamilyLocation.Self)
+                .SetProperty(f => f.AbsenceFamilyLocation, AbsenceFamilyLocation.Self);
+
+            var room = access.NewProduct();
+            var damper = access.NewProduct();
+            damper.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Damper");
+            placed = room.NewProductInstance(damper).Id;
+            var view = room.NewView<IProductSpaceDwgView>();
+            Assert.True(view.TryAddPredefinedFamily<IViewPath>(out var path));
+            path.EditableFacade().SetProperty(p => p.ViewName, "Plan");
+            view.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
+            view.AddPredefinedFamilyOrThrow<ISpaceDwgViewParameters>();
+            Assert.True(view.TryAddPredefinedFamily<ICurrentDwgViewTemplate>(out var current));
+            current.EditableFacade().SetProperty(t => t.TemplateProductId, templateProduct.Id);
+            viewId = view.Id;
+        }, TransactionDescription.AddingProduct));
+        var drawingData = new Factory<IConcurrentDataCacheWithCreation<DrawingDataByDwgViewTemplate>>().Create(project);
+        Assert.False(drawingData.TryGetCachedData(viewId.AsUntyped(), out _));
+
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "Plan.dwg", false), out var document));
+        // The open drawing's caches are synchronized by the command 164's refresher sends for a view it opens.
+        Assert.True((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new OpenDrawingViewCommand(ConstantList.Create(viewId))).WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out _));
+        IDataCacheEntry<IGraphicSymbolData>? drawn = null;
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            application.Host.ContextExecutor.RunPending();
+            drawn = drawingData.TryGetCachedData(viewId.AsUntyped(), out var data)
+                ? data.GraphicSymbolsData.AllDataCacheEntries.FirstOrDefault(e => e.GetData() is IElementGraphicSymbolData)
+                : null;
+            return drawn is not null;
+        }, TimeSpan.FromSeconds(30)));
+
+        Assert.EndsWith("damper.dwg", Assert.IsAssignableFrom<IElementGraphicSymbolData>(drawn!.GetData()).GraphicSymbolPath);
+
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    private static IFamilyFacadePropertiesSetter<TFacade> Add<TFacade>(IProduct product, IConcurrentFamilyFacadeSchema schema, out FamilyId id)
+        where TFacade : class, IPredefinedFamilyFacade
+    {
+        Assert.True(product.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(TFacade))!, out var family));
+        id = family.Id;
+        return Assert.IsAssignableFrom<IPredefinedFamily>(family.AsRepositoryObject()).AsEditable<TFacade>();
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
