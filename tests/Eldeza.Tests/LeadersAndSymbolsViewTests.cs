@@ -66,12 +66,17 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var drawn = WaitForModelSpace(application, environment, document).Single();
-        Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+        // The view's entity can reach the drawing before the leader's representation does: it is drawn until the sign shows.
         var draw = new RecordingWorldDraw();
-        using (entity.ToCookie())
+        for (var i = 0; i < 400 && !draw.Primitives.Any(primitive => primitive.Kind == "Polyline" && primitive.Points.Length == 3); i++)
         {
-            entity.WorldDraw(draw);
+            draw = new RecordingWorldDraw();
+            var drawn = WaitForModelSpace(application, environment, document).Single();
+            Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+            using (entity.ToCookie())
+            {
+                entity.WorldDraw(draw);
+            }
         }
 
         // The slope sign's middle vertex is the leader's position.

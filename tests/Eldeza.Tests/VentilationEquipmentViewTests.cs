@@ -53,12 +53,16 @@ public sealed class VentilationEquipmentViewTests : IDisposable
         // gets 148's representation from the project's representation factory.
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        var drawn = WaitForModelSpace(application, environment, document).Single();
-        Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
         var draw = new RecordingWorldDraw();
-        using (entity.ToCookie())
+        for (var i = 0; i < 400 && !draw.Primitives.Any(p => p.Kind == "Shell"); i++)
         {
-            entity.WorldDraw(draw);
+            draw = new RecordingWorldDraw();
+            var drawn = WaitForModelSpace(application, environment, document).Single();
+            Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+            using (entity.ToCookie())
+            {
+                entity.WorldDraw(draw);
+            }
         }
 
         var sphere = Assert.Single(draw.Primitives, p => p.Kind == "Shell");
