@@ -14,6 +14,7 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.CommonValueObjects;
 using Eldeza.Editor.Basic.Events.Leaders;
+using Eldeza.Editor.Basic.Events.PropertyChanging;
 using Eldeza.GraphicSymbol;
 using Eldeza.ModelRepository.CommonFamilyHelpers.Leaders;
 using Eldeza.ModelsRepository;
@@ -24,6 +25,8 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.LeadersTransformation;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Services;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
@@ -38,7 +41,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// Leaders put on a view through 205's handler and drawn in the view opened on the host (164's leader
-/// representations over 199's leader data, placed by 097's transformation helper); the rules of 097's leader
+/// representations over 199's leader data, placed by 097's transformation helper, their texts formulas over the bound
+/// instance's product); the rules of 097's leader
 /// transformation by binding kind.
 /// </summary>
 public sealed class LeadersAndSymbolsViewTests : IDisposable
@@ -82,6 +86,54 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         // The slope sign's middle vertex is the leader's position.
         var sign = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Polyline" && primitive.Points.Length == 3);
         Assert.Equal(new CadPoint3D(1, 2, 0), sign.Points[1]);
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task A_leader_bound_to_an_instance_is_drawn_in_the_opened_view_with_its_text_computed_from_the_instance_s_product()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var fieldIds = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project);
+        ViewId viewId = default;
+        ProductInstanceId fan = default;
+        ProductId fanProductId = default;
+        InstanceFieldId fanName = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(room, "View1").Id;
+            var fanProduct = access.NewNamedProduct("Fan", null);
+            fanProductId = fanProduct.Id;
+            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var instance = room.NewProductInstance(fanProduct);
+            fan = instance.Id;
+            fanName = new InstanceFieldId(instance.GetPredefinedFamilyOrThrow<IProductName>().Id, fieldIds.FromPredefinedFacade<IProductName, string>(name => name.Name));
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var position = new Position2D(Meters(1), Meters(2));
+        var added = await client.ExecuteCommandAsync(new AddLeaderCommand(viewId, new LeaderPositionParameters(position, position, Meter.Zero),
+            fan, LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(added.TryGetOutput(out _));
+        var numerator = new InstanceFieldId(ReadLeaders(repository, viewId).Single().FamilyId,
+            fieldIds.FromPredefinedFacade<ISimpleLeader, string?>(leader => leader.NumeratorText));
+
+        // The numerator is the formula dialog's formula over the bound instance's product name.
+        await client.ExecuteCommandAsync(new SetFormulaPropertyCommand(numerator, ConstantList.Create(fanName), "{0}")).WaitAsync(TimeSpan.FromSeconds(30));
+
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        Assert.Contains("Fan", DrawUntilText(application, environment, document, "Fan"));
+
+        // The product renamed, the drawn leader follows.
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(fanProductId, out var product));
+            product.GetPredefinedFamilyOrThrow<IProductName>().EditableFacade().SetProperty(name => name.Name, "Exhaust fan");
+        }, TransactionDescription.ChangeInstanceProperty));
+        Assert.Contains("Exhaust fan", DrawUntilText(application, environment, document, "Exhaust fan"));
         Assert.True(application.Host.DocManager.Close(document));
     }
 
@@ -261,6 +313,28 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
             leaders.AddRange(view.GetPredefinedFamilies<ISimpleLeader>().Select(family => family.Facade()));
         }, TransactionDescription.Default));
         return leaders;
+    }
+
+    /// <summary>
+    /// The texts drawn by the drawing's model space, drawn again until the text shows (the view is updated asynchronously).
+    /// </summary>
+    private static List<string> DrawUntilText(StartedApplication application, CadEnvironment environment, CadDocumentCookie document, string text)
+    {
+        var draw = new RecordingWorldDraw();
+        for (var i = 0; i < 400 && !draw.Texts.Contains(text); i++)
+        {
+            draw = new RecordingWorldDraw();
+            foreach (var drawn in WaitForModelSpace(application, environment, document))
+            {
+                Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
+                using (entity.ToCookie())
+                {
+                    entity.WorldDraw(draw);
+                }
+            }
+        }
+
+        return draw.Texts;
     }
 
     private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)

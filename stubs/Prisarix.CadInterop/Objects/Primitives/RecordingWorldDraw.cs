@@ -19,6 +19,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
         /// </summary>
         public List<(string Kind, CadPoint3D[] Points, Color Color)> Primitives { get; } = new();
 
+        /// <summary>
+        /// The content of each text drawn, in drawing order.
+        /// </summary>
+        public List<string> Texts { get; } = new();
+
         public Color Color { get; set; }
 
         public Transparency Transparency { get; set; }
@@ -49,7 +54,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public bool TryDrawBlockTableRecord(ObjectId blockTableRecordId) => Add("Block");
 
-        public void DrawMText(MTextCookie text) => Add("MText", text.Data.Location);
+        public void DrawMText(MTextCookie text)
+        {
+            Texts.Add(text.Data.Text);
+            Add("MText", text.Data.Location);
+        }
 
         public CadMatrix3D GetModelToWorldTransform() => _transforms.TryPeek(out var matrix) ? matrix : new(CadPoint3D.Zero, CadVector3D.XAxis, CadVector3D.YAxis, CadVector3D.ZAxis);
 
@@ -107,7 +116,11 @@ namespace Prisarix.CadInterop.Objects.Primitives
 
         public void Shell(ReadOnlySpan<CadPoint3D> vertices, ReadOnlySpan<int> indices) => Add("Shell", vertices.ToArray());
 
-        public void Text(CadPoint3D position, CadVector3D normal, CadVector3D direction, double height, double width, double oblique, string text) => Add("Text", position);
+        public void Text(CadPoint3D position, CadVector3D normal, CadVector3D direction, double height, double width, double oblique, string text)
+        {
+            Texts.Add(text);
+            Add("Text", position);
+        }
 
         public void XLine(CadPoint3D firstPoint, CadPoint3D secondPoint) => Add("XLine", firstPoint, secondPoint);
 
