@@ -41,6 +41,7 @@ using Eldeza.PropertyPage.FormulaEditing.ViewModels;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Eldeza.ModelsRepository.SpaceModel;
 using Xunit;
 using static Eldeza.Tests.TableViewProfileDataBuildingTests;
@@ -99,25 +100,38 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     }
 
     [Fact]
-    public async Task The_dependent_field_dialog_sends_the_selected_property_as_the_origin_of_the_edited_one()
+    public async Task The_dependent_field_dialog_opened_for_a_property_of_the_page_makes_it_take_the_selected_property_s_value_in_the_model()
     {
         using var application = new StartedApplication(_dataFolder);
-        var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
         await using var project = await application.OpenProject(_dataFolder);
-        var (product, owner) = ProductWithFamily(project);
-        var edited = Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)));
-        var viewModel = new ConcurrentDependentFieldSettingViewModel(project, product,
-            new SingleFamilyProperty(owner, edited), new Factory<IConcurrentProductStructureTreeSelector>().Create(project),
-            new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands, new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
-            new Factory<IConcurrentUIDispatcherManager>().Create(project));
-        var origin = new InstanceFieldId(new FamilyId(Id()), new DataValueFieldId("Area"));
+        var (productId, familyId) = ProductWithFamily(project);
+        // As the property page reads the product's families: through a selected objects client the controllers answer.
+        var page = new Factory<IConcurrentSelectedObjectsClient>().Create(project);
+        await page.SetObjectToMonitorAsync(productId.Id);
+        var family = await Poll(() => page.CurrentData?.Families.Select(f => f.GetData())
+            .FirstOrDefault(f => f?.TryGetPropertyDescription(new DataValueFieldId("Comment"), out _) == true));
+        family.TryGetPropertyDescription(new DataValueFieldId("Comment"), out var comment);
+        var owners = family.OwnerFamilyIds;
+        // As 169's menu item: the product of the family's model, among the products the project's cache holds.
+        var product = await Poll(() => new Factory<IConcurrentClientRepository>().Create(project).GetProductsData().Products
+            .FirstOrDefault(p => p.Id.DataObjectId.ModelId == owners[0].TopObjectId.ModelId));
+        await using var dialogLifetime = project.CreateAsyncLifetime();
+        var viewModel = new Factory<IFactory<IDataCacheEntry<IProductData>, SingleFamilyProperty, IConcurrentDependentFieldSettingViewModel>>()
+            .Create(project).Create(dialogLifetime, product, new SingleFamilyProperty(owners[0], comment!));
 
-        Assert.False(viewModel.SetDependencyCommand.CanExecute(null));
-        viewModel.SelectedProperty = new PropertyDescriptionDataViewModel(origin);
+        await viewModel.SelectionChangedAsync(ConstantSet.Create(productId.Id));
+        viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
         viewModel.SetDependencyCommand.Execute(null);
 
-        var sent = Assert.IsType<SetDependentPropertyCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
-        Assert.Equal((origin, new InstanceFieldId(owner, new DataValueFieldId("Flow"))), (sent.OriginFieldId, sent.DependentFieldId));
+        Assert.Equal(familyId, owners.Single());
+        Assert.DoesNotContain(viewModel.Properties, p => p.DisplayName == "Comment");
+        Assert.Equal("Duct", await Poll(() =>
+        {
+            string? value = null;
+            new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+                value = access.GetPredefinedFamily(familyId).AsPredefined<ISpecificationProject>().Facade().Comment, TransactionDescription.Default);
+            return value;
+        }));
     }
 
     [Fact]
@@ -156,6 +170,21 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
+    }
+
+    /// <summary>
+    /// Polls until the read gives a value (the caches are filled by their controllers, asynchronously).
+    /// </summary>
+    private static async Task<T> Poll<T>(Func<T?> read) where T : class
+    {
+        var until = DateTime.UtcNow.AddSeconds(30);
+        T? value;
+        while ((value = read()) is null)
+        {
+            Assert.True(DateTime.UtcNow < until, "Timed out");
+            await Task.Delay(50);
+        }
+        return value;
     }
 
     /// <summary>
