@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -31,6 +30,7 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies.Enums;
 using Eldeza.Product.Gui;
 using Eldeza.PropertyPage.FormulaEditing.IndirectFormulaEditing;
@@ -50,9 +50,10 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 074: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
-/// dependency dialogs' view models (dependent field, formula) sending the dependency they set. The dialog is made for a
-/// product of the model with the project's tree selector, selection client and schema, and a commands client that keeps
-/// what is sent.
+/// dependency dialogs (dependent field, formula) as 169's menu items open them: their view models made by the project's
+/// factories for a property the property page's controllers describe, the other object's properties listed by 219's
+/// controller when it is picked in the product tree, and the dependency set sent to 205's handlers and read back from
+/// the model.
 /// </summary>
 public sealed class PropertyPageFormulaEditingTests : IDisposable
 {
@@ -104,64 +105,44 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (productId, familyId) = ProductWithFamily(project);
-        // As the property page reads the product's families: through a selected objects client the controllers answer.
-        var page = new Factory<IConcurrentSelectedObjectsClient>().Create(project);
-        await page.SetObjectToMonitorAsync(productId.Id);
-        var family = await Poll(() => page.CurrentData?.Families.Select(f => f.GetData())
-            .FirstOrDefault(f => f?.TryGetPropertyDescription(new DataValueFieldId("Comment"), out _) == true));
-        family.TryGetPropertyDescription(new DataValueFieldId("Comment"), out var comment);
-        var owners = family.OwnerFamilyIds;
-        // As 169's menu item: the product of the family's model, among the products the project's cache holds.
-        var product = await Poll(() => new Factory<IConcurrentClientRepository>().Create(project).GetProductsData().Products
-            .FirstOrDefault(p => p.Id.DataObjectId.ModelId == owners[0].TopObjectId.ModelId));
+        var (product, family, comment) = await PagePropertyAsync(project);
         await using var dialogLifetime = project.CreateAsyncLifetime();
         var viewModel = new Factory<IFactory<IDataCacheEntry<IProductData>, SingleFamilyProperty, IConcurrentDependentFieldSettingViewModel>>()
-            .Create(project).Create(dialogLifetime, product, new SingleFamilyProperty(owners[0], comment!));
+            .Create(project).Create(dialogLifetime, product, comment);
 
-        await viewModel.SelectionChangedAsync(ConstantSet.Create(productId.Id));
+        await viewModel.SelectionChangedAsync(ConstantSet.Create(product.Id));
         viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
         viewModel.SetDependencyCommand.Execute(null);
 
-        Assert.Equal(familyId, owners.Single());
         Assert.DoesNotContain(viewModel.Properties, p => p.DisplayName == "Comment");
-        Assert.Equal("Duct", await Poll(() =>
-        {
-            string? value = null;
-            new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-                value = access.GetPredefinedFamily(familyId).AsPredefined<ISpecificationProject>().Facade().Comment, TransactionDescription.Default);
-            return value;
-        }));
+        Assert.Equal("Duct", await Poll(() => ReadComment(project, family, p => p.Evaluate().Value is "Duct" ? "Duct" : null)));
     }
 
     [Fact]
-    public async Task The_formula_dialog_puts_a_dependency_at_the_caret_or_the_end_and_sends_the_formula_with_its_dependencies()
+    public async Task The_formula_dialog_puts_a_dependency_in_place_of_the_selected_text_and_the_formula_is_written_to_the_model()
     {
         using var application = new StartedApplication(_dataFolder);
-        var commands = DispatchProxy.Create<IConcurrentRepositoryCommandsClient, SentCommands>();
         await using var project = await application.OpenProject(_dataFolder);
-        var (product, owner) = ProductWithFamily(project);
-        var viewModel = new ConcurrentFormulaFieldSettingViewModel(project, new Factory<IConcurrentSelectedObjectsClient>(),
-            product, new SingleFamilyProperty(owner,
-                Facade.Of<IPropertyDescriptionData>(("PropertyId", new DataValueFieldId("Flow")), ("ValueType", typeof(double)))),
-            new Factory<IConcurrentProductStructureTreeSelector>().Create(project), new Factory<IConcurrentSelectedObjectsClient>().Create(project), commands,
-            new Factory<IConcurrentExpressionEvaluator>().Create(project), new Factory<IConcurrentTypeDefinitionSchema>().Create(project),
-            new Factory<IConcurrentFunctionsViewModel>().Create(project), new Factory<IConcurrentUIDispatcherManager>().Create(project),
-            new Factory<INonModalWindowService>().Create(project));
-        var area = new PropertyDescriptionDataViewModel(new InstanceFieldId(new FamilyId(Id()), new DataValueFieldId("Area")));
-        viewModel.Dependencies.Add(area);
-        viewModel.SelectedDependency = area;
+        var (product, family, comment) = await PagePropertyAsync(project);
+        await using var dialogLifetime = project.CreateAsyncLifetime();
+        var viewModel = new Factory<IFactory<IDataCacheEntry<IProductData>, SingleFamilyProperty, IConcurrentFormulaFieldSettingViewModel>>()
+            .Create(project).Create(dialogLifetime, product, comment);
+        await viewModel.SelectionChangedAsync(ConstantSet.Create(product.Id));
+        viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
+        viewModel.AddDependencyCommand.Execute(null);
+        var name = await Poll(() => viewModel.Dependencies.FirstOrDefault());
+        viewModel.SelectedDependency = name;
 
-        viewModel.Expression = "2 * ";
-        viewModel.AddDependencyToExpression(false);
-        (viewModel.SelectionStart, viewModel.SelectionLength) = (0, 1);
+        viewModel.Expression = "ToUpper(x)";
+        (viewModel.SelectionStart, viewModel.SelectionLength) = (8, 1);
         viewModel.AddDependencyToExpression(true);
         viewModel.SetDependencyCommand.Execute(null);
 
-        Assert.Equal(("{0} * {0}", 3), (viewModel.Expression, viewModel.SelectionStart));
-        var sent = Assert.IsType<SetFormulaPropertyCommand>(Assert.Single(((SentCommands)(object)commands).Sent));
-        Assert.Equal((new InstanceFieldId(owner, new DataValueFieldId("Flow")), "{0} * {0}"), (sent.DependentFieldId, sent.Expression));
-        Assert.Equal(new[] { area.FieldId }, sent.Variables.AsEnumerable());
+        Assert.Equal(("ToUpper({0})", 11), (viewModel.Expression, viewModel.SelectionStart));
+        Assert.Equal("DUCT", await Poll(() => ReadComment(project, family, p => p.Evaluate().Value is "DUCT" ? "DUCT" : null)));
+        var formula = ReadComment(project, family, p => p.Evaluate().EvaluationDependencies)!;
+        Assert.Equal("ToUpper({0})", formula.Expression);
+        Assert.Equal(new[] { name.FieldId }, formula.ActualDependencies.GetDirectDependenciesOrEmpty(allowConvertedFromIndirect: false).AsEnumerable());
     }
 
     public void Dispose()
@@ -188,18 +169,37 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     }
 
     /// <summary>
-    /// A product of the model with a family, the product's entry as the project's product data cache hands it out.
+    /// A product of the model with a family, and its Comment as the property page's menu items hand it to a dialog: the
+    /// family's description read through a selected objects client (the controllers answer it), the product the one of
+    /// the family's model among the products the project's cache holds.
     /// </summary>
-    private static (IDataCacheEntry<IProductData> Product, FamilyId Family) ProductWithFamily(IAsyncNestedLifetime project)
+    private static async Task<(IDataCacheEntry<IProductData> Product, FamilyId Family, SingleFamilyProperty Comment)> PagePropertyAsync(IAsyncNestedLifetime project)
     {
-        ProductId product = default;
-        FamilyId family = default;
+        ProductId productId = default;
+        FamilyId familyId = default;
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
         {
             var duct = access.NewNamedProduct("Duct", null);
-            (product, family) = (duct.Id, duct.GetOrAddFamily<ISpecificationProject>().Id);
+            (productId, familyId) = (duct.Id, duct.GetOrAddFamily<ISpecificationProject>().Id);
         }, TransactionDescription.AddingProduct));
-        return (new Factory<IConcurrentDataCacheWithCreation<IProductData>>().Create(project).GetOrAddDataCacheEntry(product.AsUntyped()), family);
+        var page = new Factory<IConcurrentSelectedObjectsClient>().Create(project);
+        await page.SetObjectToMonitorAsync(productId.AsUntyped());
+        var family = await Poll(() => page.CurrentData?.Families.Select(f => f.GetData())
+            .FirstOrDefault(f => f?.TryGetPropertyDescription(new DataValueFieldId("Comment"), out _) == true));
+        family.TryGetPropertyDescription(new DataValueFieldId("Comment"), out var comment);
+        var owner = family.OwnerFamilyIds.Single();
+        var product = await Poll(() => new Factory<IConcurrentClientRepository>().Create(project).GetProductsData().Products
+            .FirstOrDefault(p => p.Id.DataObjectId.ModelId == owner.TopObjectId.ModelId));
+        Assert.Equal(familyId, owner);
+        return (product, familyId, new SingleFamilyProperty(owner, comment!));
+    }
+
+    private static T? ReadComment<T>(IAsyncNestedLifetime project, FamilyId family, Func<IReadOnlyPropertyInstance, T?> read) where T : class
+    {
+        T? value = null;
+        new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+            value = read(access.GetPredefinedFamily(family).GetProperty(new DataValueFieldId("Comment")).ToReadOnly()), TransactionDescription.Default);
+        return value;
     }
 
     private static (IActualFamilyFacadesData Families, IndirectInstanceFieldId Flow) Families(IConcurrentTypeDefinitionSchema schema)
@@ -212,15 +212,4 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
     }
 
     private static InstanceId Id() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-
-    public class SentCommands : DispatchProxy
-    {
-        public List<object?> Sent { get; } = new();
-
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
-        {
-            Sent.Add(args![0]);
-            return null;
-        }
-    }
 }
