@@ -50,7 +50,7 @@ namespace Eldeza.CadViewDocuments
 
             // Published after the add succeeds and outside the dictionary lock, so subscribers can
             // look the new document up without contending for that lock.
-            _eventPublisher.Publish(typeof(IConcurrentDwgViewDocumentContainer), new ViewDocumentAddedEventArgs(viewId));
+            _eventPublisher.Publish(typeof(IConcurrentReadOnlyDwgViewDocumentContainer), new ViewDocumentAddedEventArgs(viewId));
             documentReference = new DwgViewDocumentReference(document);
             return true;
         }
