@@ -1,6 +1,5 @@
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;
-using Eldeza.ModelsRepository.DataProvider.Constrains.Documentation;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -32,7 +31,7 @@ internal sealed partial class StampLayout
         if (parts.FrameBlockId.IsNull)
             return null;
 
-        if (!graphicController.OpenCadObjectService.TryOpen(parts.FrameBlockId, out IDbBlockTableRecord? frameBlock))
+        if (!graphicController.OpenCadObjectService.TryOpen(parts.FrameBlockId, OpenMode.ForRead, out IDbBlockTableRecord? frameBlock))
             return null;
 
         // Keeps the frame block open for the whole draw-state build.
@@ -51,7 +50,7 @@ internal sealed partial class StampLayout
     /// </summary>
     private static BoundingBox3D CalculateBlockBoundBox(GraphicController graphicController, ObjectId blockId)
     {
-        if (blockId.IsNull || !graphicController.OpenCadObjectService.TryOpen(blockId, out IDbBlockTableRecord? block))
+        if (blockId.IsNull || !graphicController.OpenCadObjectService.TryOpen(blockId, OpenMode.ForRead, out IDbBlockTableRecord? block))
             return BoundingBox3D.None;
 
         using var _ = block.ToCookie();

@@ -48,11 +48,11 @@ public static class StampMarkerValues
         StampSourceTexts stampTexts) =>
         entry.Owner switch
         {
-            StampMarkerOwner.Copied => string.Empty,
-            StampMarkerOwner.Sheet => sheetTexts.GetText(entry.FieldId),
-            StampMarkerOwner.Sorts => setTexts.GetText(entry.FieldId),
-            StampMarkerOwner.Project => projectTexts.GetText(entry.FieldId),
-            StampMarkerOwner.Template => stampTexts.GetText(entry.FieldId),
+            StampMarkerOwner.None or StampMarkerOwner.Frame => string.Empty,
+            StampMarkerOwner.DocumentationSheet => sheetTexts.GetText(entry.FieldId),
+            StampMarkerOwner.DocumentationSet => setTexts.GetText(entry.FieldId),
+            StampMarkerOwner.DocumentationProject => projectTexts.GetText(entry.FieldId),
+            StampMarkerOwner.Stamp => stampTexts.GetText(entry.FieldId),
             _ => throw new ArgumentOutOfRangeException(nameof(entry), entry.Owner, null)
         };
 }

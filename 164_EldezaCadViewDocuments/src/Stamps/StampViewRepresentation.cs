@@ -13,6 +13,7 @@ using Eldeza.Notification;
 
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.ValueObjects.Common;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
 namespace Eldeza.CadViewDocuments.Stamps;
 
@@ -137,6 +138,12 @@ internal sealed class StampViewRepresentation :
 			stampData?.StampTexts.GetData());
 	}
 
+	/// <summary>
+	/// Lays the page out from the parts prepared in InvalidateCadPartsInner, at the stamp's placement.
+	/// </summary>
+	protected override void InvalidateGraphicPartsInner(GraphicController graphicController, IStamp familyData) =>
+		_page.InvalidateGraphicParts(graphicController, Transformation, DwgViewDataEntry.GetDwgScaleOrDefault());
+
 	protected override bool WorldDrawImpl(
 		IGiWorldDraw worldDraw, EntityController entityController, EntityDrawContext drawContext, IStamp familyData)
 	{
@@ -172,7 +179,7 @@ internal sealed class StampViewRepresentation :
 	protected override bool TryGetGripsImpl(out ViewRepresentationGripPack grips)
 	{
 		grips = new ViewRepresentationGripPack(
-			Prisarix.Collections.WriteProtected.Constant.List.ConstantList.Create(new InstanceGrip(Id.AsUntyped(), 0, Transformation.Translation, GripMode.Move)));
+			Prisarix.Collections.WriteProtected.Constant.List.ConstantList.Create(new InstanceGrip(Id.AsUntyped(), 0, Transformation.Translation, GripMode.Translation)));
 
 		return true;
 	}

@@ -59,7 +59,7 @@ internal sealed class ConcurrentStampDataCacheController : IConcurrentFamilyData
 		// Null when the family has no owner, so StampData must accept a missing sheet-sources
 		// entry.
 		var sheetSources = GetSheetSourcesEntry(familyId);
-		return new StampData(gripGroups, stamp, texts, sheetSources);
+		return new StampData(gripGroups, stamp, texts, sheetSources, ownerStamp: null, isPlacementOverridden: false);
 	}
 
 	/// <summary>

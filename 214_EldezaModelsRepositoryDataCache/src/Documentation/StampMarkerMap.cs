@@ -25,6 +25,12 @@ public sealed class StampMarkerMap {
 
   public ConstantSet<int> Markers { get; }
 
+  /// <summary>
+  /// The binding of the marker number, if it has one.
+  /// </summary>
+  public bool TryGetEntry(int markerNumber, [System.Diagnostics.CodeAnalysis.MaybeNullWhen(false)] out StampMarkerMapEntry entry)
+    => _entriesByMarker.TryGetValue(markerNumber, out entry);
+
   public static StampMarkerMap Create(
       ReadOnlyList<ITableTemplate> templateRoots,
       ReadOnlyList<IStampTemplateMarkerCell> markerCells,

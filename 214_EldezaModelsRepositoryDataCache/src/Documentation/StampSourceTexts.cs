@@ -23,4 +23,10 @@ public sealed class StampSourceTexts
 		Guard.ThrowIf.Argument.IsStructNotInitialized(textsByField.IsValid, nameof(textsByField));
 		_textsByField = textsByField;
 	}
+
+	/// <summary>
+	/// The text of the field, empty when the source has none for it.
+	/// </summary>
+	public string GetText(DataValueFieldId fieldId)
+		=> _textsByField.TryGetValue(fieldId, out var text) ? text : string.Empty;
 }

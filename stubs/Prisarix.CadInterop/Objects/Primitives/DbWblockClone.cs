@@ -136,6 +136,7 @@ namespace Prisarix.CadInterop.Objects.Primitives
                 Location = text.Location, Normal = text.Normal, Direction = text.Direction, TextHeight = text.TextHeight
             },
             DbBlockReference reference => CopyOf(reference, destination),
+            DbAttributeDefinition definition => new DbAttributeDefinition(definition.Tag!, definition.Position, definition.Rotation),
             _ => null
         };
 
