@@ -14,7 +14,7 @@ namespace Eldeza.CadViewDocuments.Stamps;
 /// Creates table reference representations, giving each one its own cutter built from the factories
 /// and layout writer of the current creation context.
 /// </summary>
-[InstancePerRequest<IApplicationLifetimeTag>]
+[InstancePerRequest(typeof(IApplicationLifetimeTag))]
 internal sealed class TableReferenceInStampViewRepresentationCreator : RepresentationCreator<ISpaceDwgViewData, ITableReferenceInStampData>
 {
     private readonly IConcurrentEventPublisher _eventPublisher;
