@@ -9,7 +9,7 @@ namespace Eldeza.Product.Gui
     /// <summary>
     /// The project's product structure tree items, made from the data cache and kept up to date.
     /// </summary>
-    public interface IConcurrentProductItemStore
+    public interface IConcurrentProductItemStore : IConcurrentProductStructureSortingConfigurator
     {
         event EventHandler<ProductItemStoreChangedEventArgs>? ItemStoreChanged;
 

@@ -128,8 +128,8 @@ namespace Eldeza.ProjectExplorer.Models
                 if (productId.HasValue)
                 {
                     // The null-conditional skips the call when no structure view model is
-                    // attached, as after disposal; the returned task is not awaited.
-                    _ = _projectExplorerViewModelProvider.ProjectExplorerViewModel.ProductStructureViewModel?.OnProductSelected(new ProductId(productId.Value));
+                    // attached, as after disposal.
+                    _projectExplorerViewModelProvider.ProjectExplorerViewModel.ProductStructureViewModel?.OnProductSelected(new ProductId(productId.Value));
                 }
 
                 return Task.CompletedTask;

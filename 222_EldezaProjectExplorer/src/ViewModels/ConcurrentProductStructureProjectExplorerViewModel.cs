@@ -114,7 +114,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
 			}
 		}
 
-		public SelectionMode SelectionMode => SelectionMode.Extended;
+		public SelectionMode SelectionMode => SelectionMode.Multiple;
 		private readonly FilteringTreeProvider<ProductStructureItem> _filterProviderImp =
 			new FilteringTreeProvider<ProductStructureItem>(true);
 		public IFilterProvider FilterProvider => _filterProviderImp;

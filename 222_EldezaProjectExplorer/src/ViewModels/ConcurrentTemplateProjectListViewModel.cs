@@ -147,17 +147,21 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // is not caught and does not trigger the reset to the default directory.
             var templateDirectory = _projectTemplateDirectoryManager.GetProjectTemplateDirectory();
 
+            // The manager gives an empty path when no template directory exists, as the template
+            // list reactor reads it: there are no templates then.
+            if (string.IsNullOrWhiteSpace(templateDirectory))
+            {
+                TemplateProjects = Array.Empty<ContextMenuItem>();
+                return;
+            }
+
             try
             {
                 TemplateProjects = GetTemplateProjects(templateDirectory);
             }
             catch (Exception exception)
             {
-                _modalWindowService.ShowMessageBox(
-                    Strings.FailedToGetProjectTemplatesDueToTheReason(exception.Message),
-                    Strings.FailedToGetProjectTemplates,
-                    MessageBoxButton.OK,
-                    MessageBoxImage.Warning);
+                ShowFailedToGetProjectTemplates(exception);
 
                 // The list is cleared before the reset, so the menu is empty rather than holding
                 // commands tied to a directory that failed.
@@ -170,6 +174,19 @@ namespace Eldeza.ProjectExplorer.ViewModels
                 // файла параметров пользователя, что крайне неудобно.
                 _projectTemplateDirectoryManager.SetDefaultProjectTemplateDirectory();
             }
+        }
+
+        /// <summary>
+        /// Shows the warning that the templates could not be read, with the reason. The message
+        /// box's types are met only here, when the warning shows.
+        /// </summary>
+        private void ShowFailedToGetProjectTemplates(Exception exception)
+        {
+            _modalWindowService.ShowMessageBox(
+                Strings.FailedToGetProjectTemplatesDueToTheReason(exception.Message),
+                Strings.FailedToGetProjectTemplates,
+                MessageBoxButton.OK,
+                MessageBoxImage.Warning);
         }
 
         /// <summary>
@@ -232,9 +249,9 @@ namespace Eldeza.ProjectExplorer.ViewModels
             var newProjectFromTemplateCommand = _newProjectFromTemplateCommandFactory.Create(
                 _menuItemCommandsLifetime,
                 new ProjectConfiguration(
-                    isProject: true,
-                    location: templateProjectFilePath,
-                    saveAllowed: true));
+                    openExisting: true,
+                    fullPath: templateProjectFilePath,
+                    isReadOnly: false));
 
             return new ContextMenuItem(templateProjectName, newProjectFromTemplateCommand);
         }

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Eldeza.Container.Lifetime;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
