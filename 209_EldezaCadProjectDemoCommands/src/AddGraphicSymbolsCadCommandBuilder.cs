@@ -4,21 +4,15 @@ using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;
-using Eldeza.Editor.Basic.Events.Icons;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Client;
-using Prisarix.CadInterop.Core.Application;
-using Prisarix.CadInterop.Utils;
 using Eldeza.CadCommands.Utils;
 using Eldeza.ContextMenu;
 using Eldeza.CadContextMenu;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.RepositoryCommands.Base.ObjectById;
-using Eldeza.RepositoryCommands.Base.ObjectById.Dwg;
-using Eldeza.RepositoryCommands.Base.ObjectById.Product;
 
 namespace Eldeza.CadProjectDemo.Commands
 {
@@ -50,7 +44,7 @@ namespace Eldeza.CadProjectDemo.Commands
 		/// </summary>
 		protected override bool IsAnyValidProductInstanceViewRepresentation(ObjectSelectionItem objectSelectionItem, ViewId viewId)
 		{
-			if (!objectSelectionItem.TryGetAnyLevelViewRepresentations<ProductInstanceViewRepresentation>(out var viewRepresentations))
+			if (!SelectionUtils.TryGetAnyLevelViewRepresentations<ProductInstanceViewRepresentation>(objectSelectionItem, out var viewRepresentations))
 			{
 				// Items with no product instance representation cannot take a symbol.
 				return false;

@@ -1,20 +1,18 @@
 using Eldeza.CadPlatform;
-using Eldeza.CadPlatform.Interceptors;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.CadCommands;
 using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 using Eldeza.CadViewDocuments;
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.CadInterop.Primitives;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.ModelsRepository.BasicData;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
 [ProjectDocumentCadCommand(
-    Groups.Common,
-    Name,
+    "ELDEZA_COMMON",
+    CadCommandNames.DoNotResizeGraphicSymbolsCadCommandName,
     typeof(DoNotResizeGraphicSymbolsCommandDescriptionProvider),
     ModalCadCommandType.Available)]
 public sealed partial class DoNotResizeGraphicSymbolsCadCommand : IProjectDocumentCommand
@@ -34,19 +32,19 @@ public sealed partial class DoNotResizeGraphicSymbolsCadCommand : IProjectDocume
     /// Selection and resizing happen inside the resizer; this method only passes the parameters
     /// along.
     /// </summary>
-    public CadTask InvokeAsync(in CadCommandEnvironmentProvider provider, in ProjectDocumentCommandParameters parameters)
+    public CadTask InvokeAsync(CadCommandEnvironmentProvider provider, ProjectDocumentCommandParameters parameters)
     {
         Guard.ThrowIf.Argument.IsNull(parameters, nameof(parameters));
         Guard.ThrowIf.Argument.IsNull(provider, nameof(provider));
 
         _graphicSymbolResizer.SelectAndResizeGraphicSymbols(provider.CadEnvironment, parameters,
-            new GraphicSymbolResizeParameters(false,GraphicSymbolResizeMode.Scale ));
+            new GraphicSymbolResizeParameters(false,GraphicSymbolResizeMode.MatchObjectDimensions ));
 
         return CadTask.CompletedTask;
     }
 
     /// <inheritdoc />
-    public bool CanExecute(in ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
+    public bool CanExecute(ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
     {
         errorString = string.Empty;
 

@@ -1,6 +1,6 @@
 using Eldeza.CadContextMenu.Attributes;
 using Eldeza.CadViewDocuments;
-using Resources = Eldeza.Editor.Basic.Events.Resources.Strings;
+using EventStrings = Eldeza.Editor.Basic.Events.Resources.Strings;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -14,7 +14,7 @@ internal sealed class DoNotResizeGraphicSymbolsCadCommandBuilder : ResizeGraphic
     public override string Name => nameof(DoNotResizeGraphicSymbolsCadCommandBuilder);
 
     /// <inheritdoc />
-    protected override string CadCommandName => DoNotResizeGraphicSymbolsCadCommand.Name;
+    protected override string CadCommandName => CadCommandNames.DoNotResizeGraphicSymbolsCadCommandName;
 
     /// <inheritdoc />
     protected override string GetLabel(string checkSymbol)
@@ -22,7 +22,7 @@ internal sealed class DoNotResizeGraphicSymbolsCadCommandBuilder : ResizeGraphic
         // checkSymbol is inserted into the label to mark an option that is already applied.
         Guard.ThrowIf.Argument.IsNull(checkSymbol, nameof(checkSymbol));
 
-        return Resources.DoNotResizeGraphicSymbol(checkSymbol);
+        return EventStrings.DoNotResizeGraphicSymbol(checkSymbol);
     }
 
     /// <inheritdoc />

@@ -33,9 +33,9 @@ internal abstract class ResizeGraphicSymbolsCommandBuilder : CommandBuilderForTo
             yield return
                 new MenuCommand
                 (
-                    cadCommandName:     CadCommandName,
-                    displayText:        label,
-                    tooltipText:        Editor.Basic.Events.Resources.Strings.ResizeGraphicSymbol
+                    commandName:        CadCommandName,
+                    label:              label,
+                    parent:             Editor.Basic.Events.Resources.Strings.ResizeGraphicSymbol
                 );
         }
     }

@@ -11,10 +11,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// </summary>
 [ProjectDocumentCadCommand
 (
-    module1:                                    "ELDEZA_COMMON",
-    module2:                                    "ELDEZA_RESIZE_GRAPHIC_SYMBOL_TO_MATCH_CONNECTION_POINTS",
-    descriptionProvider:                        typeof( ResizeGraphicSymbolsToMatchConnectionPointsCommandDescriptionProvider ),
-    modality:                                   ModalCadCommandType.Automodal
+    "ELDEZA_COMMON",
+    "ELDEZA_RESIZE_GRAPHIC_SYMBOL_TO_MATCH_CONNECTION_POINTS",
+    typeof( ResizeGraphicSymbolsToMatchConnectionPointsCommandDescriptionProvider ),
+    ModalCadCommandType.Automodal
 )]
 public sealed class ResizeGraphicSymbolsToMatchConnectionPointsCadCommand : IProjectDocumentCommand
 {
@@ -38,7 +38,7 @@ public sealed class ResizeGraphicSymbolsToMatchConnectionPointsCadCommand : IPro
         (
             provider.CadEnvironment,
             parameters,
-            new GraphicSymbolResizeParameters( true, ModelsRepository.BasicData.GraphicSymbolResizeMode.ConnectionPointCoordinates )
+            new GraphicSymbolResizeParameters( true, ModelsRepository.BasicData.GraphicSymbolResizeMode.MatchConnectionPoints )
         );
 
         return CadTask.CompletedTask;

@@ -31,6 +31,6 @@ internal sealed class ResizeGraphicSymbolsToMatchConnectionPointsCadCommandBuild
         // applied here.
         return representation != null &&
                representation.ResizeToFit &&
-               representation.ResizeMode == ModelsRepository.BasicData.GraphicSymbolResizeMode.ConnectionPointCoordinates;
+               representation.ResizeMode == ModelsRepository.BasicData.GraphicSymbolResizeMode.MatchConnectionPoints;
     }
 }

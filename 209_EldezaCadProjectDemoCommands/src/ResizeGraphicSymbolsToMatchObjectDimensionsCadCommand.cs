@@ -11,10 +11,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// </summary>
 [ProjectDocumentCadCommand
 (
-    module1:                                    "ELDEZA_COMMON",
-    module2:                                    "ELDEZA_RESIZE_GRAPHIC_SYMBOL_TO_MATCH_OBJECT_DIMENSIONS",
-    descriptionProvider:                        typeof( ResizeGraphicSymbolsToMatchObjectDimensionsCommandDescriptionProvider ),
-    modality:                                   ModalCadCommandType.Automodal
+    "ELDEZA_COMMON",
+    "ELDEZA_RESIZE_GRAPHIC_SYMBOL_TO_MATCH_OBJECT_DIMENSIONS",
+    typeof( ResizeGraphicSymbolsToMatchObjectDimensionsCommandDescriptionProvider ),
+    ModalCadCommandType.Automodal
 )]
 public sealed class ResizeGraphicSymbolsToMatchObjectDimensionsCadCommand : IProjectDocumentCommand
 {
@@ -38,7 +38,7 @@ public sealed class ResizeGraphicSymbolsToMatchObjectDimensionsCadCommand : IPro
         (
             provider.CadEnvironment,
             parameters,
-            new GraphicSymbolResizeParameters( true, ModelsRepository.BasicData.GraphicSymbolResizeMode.ObjectDimensions )
+            new GraphicSymbolResizeParameters( true, ModelsRepository.BasicData.GraphicSymbolResizeMode.MatchObjectDimensions )
         );
 
         return CadTask.CompletedTask;

@@ -29,6 +29,6 @@ internal sealed class ResizeGraphicSymbolsToMatchObjectDimensionsCadCommandBuild
         // Resize-to-fit on with connection-point mode does not count as applied for this item.
         return representation != null &&
                representation.ResizeToFit &&
-               representation.ResizeMode == ModelsRepository.BasicData.GraphicSymbolResizeMode.ObjectDimensions;
+               representation.ResizeMode == ModelsRepository.BasicData.GraphicSymbolResizeMode.MatchObjectDimensions;
     }
 }

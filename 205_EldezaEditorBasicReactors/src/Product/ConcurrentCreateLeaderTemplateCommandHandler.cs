@@ -29,16 +29,20 @@ internal sealed class ConcurrentCreateLeaderTemplateCommandHandler : ConcurrentC
     private static readonly Position2D DefaultLeaderExtensionToLeaderOffset = new Position2D(Meter.Zero, Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(0.2));
 
     /// <summary>
-    /// Built once from the two defaults above and passed by in reference to every leader created.
+    /// Built once from the two defaults above (the leader at the extension line's point shifted by the offset, at its
+    /// height) and passed by in reference to every leader created.
     /// </summary>
-    private static readonly ModelsRepository.BasicData.LeaderPositionParameters DefaultLeaderPosition = new ModelsRepository.BasicData.LeaderPositionParameters(DefaultLeaderExtensionLinePosition3D, DefaultLeaderExtensionToLeaderOffset);
+    private static readonly ModelsRepository.BasicData.LeaderPositionParameters DefaultLeaderPosition = new ModelsRepository.BasicData.LeaderPositionParameters(
+        new Position2D(DefaultLeaderExtensionLinePosition3D.X + DefaultLeaderExtensionToLeaderOffset.X, DefaultLeaderExtensionLinePosition3D.Y + DefaultLeaderExtensionToLeaderOffset.Y),
+        new Position2D(DefaultLeaderExtensionLinePosition3D.X, DefaultLeaderExtensionLinePosition3D.Y),
+        DefaultLeaderExtensionLinePosition3D.Z);
 
     private readonly IConcurrentDwgViewCreator _viewCreator;
 
     private readonly IConcurrentLeaderCreator _leaderCreator;
 
     public ConcurrentCreateLeaderTemplateCommandHandler(IConcurrentRepository repository, IConcurrentDwgViewCreator viewCreator, IConcurrentLeaderCreator leaderCreator)
-        : base(repository, TransactionDescription.AddingProduct, ProductKind.Base)
+        : base(repository, TransactionDescription.AddingProduct, null)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
         Guard.ThrowIf.Argument.IsNull(viewCreator);

@@ -5,27 +5,27 @@ namespace Eldeza.CadProjectDemo.Commands.Leaders;
 internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.ModelsRepository.BasicData.LeaderParameters>
 {
     /// <summary>
-    ///     <inheritdoc cref="Prisarix.CadInterop.Objects.Primitives.PromptKeyword" path="/summary" />
+    ///     <inheritdoc cref="Prisarix.CadInterop.Jiging.PromptKeyword" path="/summary" />
     /// </summary>
-    private static readonly Prisarix.CadInterop.Objects.Primitives.PromptKeyword SimpleKeyword =
+    private static readonly Prisarix.CadInterop.Jiging.PromptKeyword SimpleKeyword =
         new(
             char.Parse(Eldeza.CadProjectDemo.Commands.Resources.Strings.SimpleLeaderKey),
             Eldeza.CadProjectDemo.Commands.Resources.Strings.SimpleLeader
         );
 
     /// <summary>
-    ///     <inheritdoc cref="Prisarix.CadInterop.Objects.Primitives.PromptKeyword" path="/summary" />
+    ///     <inheritdoc cref="Prisarix.CadInterop.Jiging.PromptKeyword" path="/summary" />
     /// </summary>
-    private static readonly Prisarix.CadInterop.Objects.Primitives.PromptKeyword MultilineKeyword =
+    private static readonly Prisarix.CadInterop.Jiging.PromptKeyword MultilineKeyword =
         new(
             char.Parse(Eldeza.CadProjectDemo.Commands.Resources.Strings.MultilineLeaderKey),
             Eldeza.CadProjectDemo.Commands.Resources.Strings.MultilineLeader
         );
 
     /// <summary>
-    ///     <inheritdoc cref="Prisarix.CadInterop.Objects.Primitives.PromptKeyword" path="/summary" />
+    ///     <inheritdoc cref="Prisarix.CadInterop.Jiging.PromptKeyword" path="/summary" />
     /// </summary>
-    private static readonly Prisarix.CadInterop.Objects.Primitives.PromptKeyword SlopeKeyword =
+    private static readonly Prisarix.CadInterop.Jiging.PromptKeyword SlopeKeyword =
         new(
             char.Parse(Eldeza.CadProjectDemo.Commands.Resources.Strings.SlopeLeaderKey),
             Eldeza.CadProjectDemo.Commands.Resources.Strings.SlopeLeader
@@ -48,7 +48,7 @@ internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.
         _executionValidator = executionValidator;
         // Maps each prompt keyword to the jig that collects that leader type; SimpleKeyword is
         // also passed to the base constructor as the default choice.
-        GetParametersActions = new System.Collections.Generic.Dictionary<Prisarix.CadInterop.Objects.Primitives.PromptKeyword, GetParametersDelegate>
+        GetParametersActions = new System.Collections.Generic.Dictionary<Prisarix.CadInterop.Jiging.PromptKeyword, GetParametersDelegate>
         {
             { SimpleKeyword, this.TryGetSimpleLeaderParameters },
             { MultilineKeyword, this.TryGetMultilineLeaderParameters },
@@ -57,7 +57,7 @@ internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.
     }
 
     /// <inheritdoc />
-    protected override System.Collections.Generic.IReadOnlyDictionary<Prisarix.CadInterop.Objects.Primitives.PromptKeyword, GetParametersDelegate> GetParametersActions { get; }
+    protected override System.Collections.Generic.IReadOnlyDictionary<Prisarix.CadInterop.Jiging.PromptKeyword, GetParametersDelegate> GetParametersActions { get; }
 
     /// <inheritdoc />
     public override bool CanExecute(Eldeza.CadCommands.ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)

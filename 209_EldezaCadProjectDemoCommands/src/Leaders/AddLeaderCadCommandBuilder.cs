@@ -10,7 +10,7 @@ internal sealed class AddLeaderCadCommandBuilder : Eldeza.CadContextMenu.IComman
     /// <inheritdoc />
     public System.Collections.Generic.IEnumerable<Eldeza.CadContextMenu.MenuCommand>? GetSupportedContextMenuCommands(
         Prisarix.Collections.WriteProtected.Constant.List.ConstantList<Eldeza.CadContextMenu.ObjectSelectionItem> objectSelectionItems,
-        Eldeza.CadContextMenu.MenuCommandDocumentParameters? parameters)
+        Eldeza.CadContextMenu.MenuCommandDocumentParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(objectSelectionItems.IsValid, nameof(objectSelectionItems));
 

@@ -1,3 +1,7 @@
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Tasks;
+using Eldeza.CadViewDocuments.Leaders;
+
 namespace Eldeza.CadProjectDemo.Commands.Leaders;
 
 [Eldeza.CadCommands.Attributes.ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_BIND_LEADER_POSITION_TO_PRODUCT_INSTANCE", typeof(BindLeaderPositionToProductInstanceCommandDescriptionProvider), Prisarix.CadInterop.Commands.ModalCadCommandType.Modal)]
@@ -28,7 +32,7 @@ internal sealed class BindLeaderPositionToProductInstanceCadCommand : Eldeza.Cad
         Prisarix.CadInterop.Objects.Primitives.ObjectId leaderObjectId = default;
         // Uses the current selection if present, otherwise prompts; a cancelled prompt ends the
         // command with no message.
-        if (!selectionSetManagerCookie.TrySelectOneTopLevelEntityIfNotSelected(Eldeza.CadProjectDemo.Commands.Resources.Strings.SelectLeader, ref leaderObjectId))
+        if (!selectionSetManagerCookie.TrySelectOneTopLevelEntityIfNotSelected(Eldeza.CadProjectDemo.Commands.Resources.Strings.SelectLeader, out leaderObjectId))
         {
             return;
         }
@@ -60,7 +64,7 @@ internal sealed class BindLeaderPositionToProductInstanceCadCommand : Eldeza.Cad
         Prisarix.CadInterop.Objects.Primitives.SelectionItem selectionItem = default;
         // Unlike the leader pick, this always prompts, so the leader chosen above is never reused
         // as the target entity.
-        if (!selectionSetManagerCookie.SelectOneAnyLevelEntity(Eldeza.CadProjectDemo.Commands.Resources.Strings.SelectEntity, ref selectionItem))
+        if (!selectionSetManagerCookie.SelectOneAnyLevelEntity(Eldeza.CadProjectDemo.Commands.Resources.Strings.SelectEntity, out selectionItem))
         {
             return;
         }
@@ -69,7 +73,7 @@ internal sealed class BindLeaderPositionToProductInstanceCadCommand : Eldeza.Cad
         if (!Eldeza.CadCommands.Utils.SelectionUtils.TryGetSingleAnyLevelProductInstanceId(
                 provider.CadEnvironment.OpenCadObjectService,
                 selectionItem,
-                ref productInstance))
+                out productInstance))
         {
             provider.CadEnvironment.InputManager.Print(Eldeza.CadProjectDemo.Commands.Resources.Strings.ProductInstanceMustBeSelected);
             return;

@@ -173,5 +173,14 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Resources {
                 return ResourceManager.GetString("RemoveInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(RemoveInstanceFilter)} is null");
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to load the view template.
+        /// </summary>
+        public static string FailedToLoadViewTemplate {
+            get {
+                return ResourceManager.GetString("FailedToLoadViewTemplate", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(FailedToLoadViewTemplate)} is null");
+            }
+        }
     }
 }
