@@ -44,7 +44,7 @@ internal sealed class LeaderTemplateMatchingInfoProvider : ILeaderTemplateMatchi
 
         // Only products carrying the leader template family are considered. Ones that fail the
         // single-view, single-leader check are skipped silently.
-        var leaderTemplates = readAccess.GetProducts(ObjectAccessStrategy.ReadWithSymbolDefinitionExtractedModel)
+        var leaderTemplates = readAccess.GetProducts(ObjectAccessStrategy.Available)
             .Where((Func<IReadOnlyProduct, bool>)(p => p.ContainsPredefinedFamilies<ILeaderTemplate>()));
 
         foreach (var leaderTemplate in leaderTemplates)
