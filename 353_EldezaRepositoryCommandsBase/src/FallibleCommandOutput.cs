@@ -47,4 +47,14 @@ public static class FallibleCommandOutput
 
         return new FallibleCommandOutput<TOutput>(false, default, new[] { error });
     }
+
+    /// <summary>
+    /// A failed answer carrying every error met (205's leader templates query: the instance messages and its own).
+    /// </summary>
+    public static IFallibleCommandOutput<TOutput> Fail<TOutput>(IReadOnlyList<string> errors)
+    {
+        Prisarix.Common.Guard.ThrowIf.Argument.IsNull(errors);
+
+        return new FallibleCommandOutput<TOutput>(false, default, errors);
+    }
 }

@@ -20,6 +20,13 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Prisarix.CadInterop.Objects.Primitives;
 using Xunit;
 
@@ -28,7 +35,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's graphic symbol commands typed on the host's command table while a project's view is open as a drawing: 107's
 /// register hands them the view's parameters, 209's selector takes the picked symbol drawn by 164's representation, and
-/// 205's handler writes the symbol's resizing back to the model.
+/// 205's handler writes the symbol's resizing back to the model; 205's leader template creation answering the command bus.
 /// </summary>
 public sealed class GraphicSymbolCadCommandsTests : IDisposable
 {
@@ -94,6 +101,25 @@ public sealed class GraphicSymbolCadCommandsTests : IDisposable
 
         Assert.Equal((true, GraphicSymbolResizeMode.MatchConnectionPoints), resizing);
         Assert.True(host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task A_leader_template_created_through_the_command_bus_is_one_view_holding_one_leader_of_its_type()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+        var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(created.TryGetOutput(out var productId));
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.True(read.TryGetProduct(productId, out var template));
+        Assert.True(template.ContainsPredefinedFamilies<ILeaderTemplate>());
+        var leader = Assert.Single(Assert.Single(template.ModelViewsRead).GetPredefinedFamilies<ISimpleLeader>()).Facade();
+        // The leader stands 0.2 m above its extension line's point at the origin, bound to no instance.
+        Assert.Equal((new Position2D(Meter.Zero, ValueObjectsAccess.Meter.FromMeter(0.2)), Position2D.Zero, ProductInstanceId.Empty),
+            (leader.Position, leader.ExtensionLinePosition, leader.IdOfBoundProductInstance));
     }
 
     public void Dispose()
