@@ -20,7 +20,10 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.Editor.Basic.Events.Leaders;
 using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.RepositoryCommands.Base;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.BasicData.Leaders.Enums;
 using Eldeza.RepositoryCommands.Client;
@@ -35,7 +38,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's graphic symbol commands typed on the host's command table while a project's view is open as a drawing: 107's
 /// register hands them the view's parameters, 209's selector takes the picked symbol drawn by 164's representation, and
-/// 205's handler writes the symbol's resizing back to the model; 205's leader template creation answering the command bus.
+/// 205's handler writes the symbol's resizing back to the model; 205's leader template creation and matching query answering the command bus.
 /// </summary>
 public sealed class GraphicSymbolCadCommandsTests : IDisposable
 {
@@ -104,7 +107,7 @@ public sealed class GraphicSymbolCadCommandsTests : IDisposable
     }
 
     [Fact]
-    public async Task A_leader_template_created_through_the_command_bus_is_one_view_holding_one_leader_of_its_type()
+    public async Task A_leader_template_created_through_the_command_bus_is_one_view_holding_one_leader_and_is_offered_for_an_instance()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -113,13 +116,34 @@ public sealed class GraphicSymbolCadCommandsTests : IDisposable
         var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
 
         Assert.True(created.TryGetOutput(out var productId));
-        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        Assert.True(read.TryGetProduct(productId, out var template));
-        Assert.True(template.ContainsPredefinedFamilies<ILeaderTemplate>());
-        var leader = Assert.Single(Assert.Single(template.ModelViewsRead).GetPredefinedFamilies<ISimpleLeader>()).Facade();
-        // The leader stands 0.2 m above its extension line's point at the origin, bound to no instance.
-        Assert.Equal((new Position2D(Meter.Zero, ValueObjectsAccess.Meter.FromMeter(0.2)), Position2D.Zero, ProductInstanceId.Empty),
-            (leader.Position, leader.ExtensionLinePosition, leader.IdOfBoundProductInstance));
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId templateViewId;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(productId, out var template));
+            Assert.True(template.ContainsPredefinedFamilies<ILeaderTemplate>());
+            var templateView = Assert.Single(template.ModelViewsRead);
+            templateViewId = templateView.Id;
+            var leader = Assert.Single(templateView.GetPredefinedFamilies<ISimpleLeader>()).Facade();
+            // The leader stands 0.2 m above its extension line's point at the origin, bound to no instance.
+            Assert.Equal((new Position2D(Meter.Zero, ValueObjectsAccess.Meter.FromMeter(0.2)), Position2D.Zero, ProductInstanceId.Empty),
+                (leader.Position, leader.ExtensionLinePosition, leader.IdOfBoundProductInstance));
+        }
+
+        // Asked for an instance on another product's view, 205's query offers the template by its view and name.
+        ViewId viewId = default;
+        ProductInstanceId damper = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Supply", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(product, "View1").Id;
+            damper = product.NewProductInstance(access.NewNamedProduct("Damper", null)).Id;
+        }, TransactionDescription.AddingProduct));
+        var offered = await client.ExecuteCommandAsync(new GetLeaderTemplatesWithMatchingInfoCommand(ConstantList.Create(damper), viewId))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(offered.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out LeaderTemplatesMatchingInfo matching));
+        Assert.Equal(1, matching.Templates.Count);
+        Assert.Equal((templateViewId, "Tag"), (matching.Templates[0].ViewId, matching.Templates[0].TemplateProductName));
     }
 
     public void Dispose()
