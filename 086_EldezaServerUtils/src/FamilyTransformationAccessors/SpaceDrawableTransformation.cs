@@ -7,7 +7,7 @@ namespace Eldeza.ServerUtils.FamilyTransformationAccessors;
 internal static class SpaceDrawableTransformation
 {
     public static void TransformBy(
-        PredefinedFamily<ISpaceDrawable> family,
+        this PredefinedFamily<ISpaceDrawable> family,
         TransformationMatrix transformationMatrix)
     {
         Guard.ThrowIf.Argument.IsNull(transformationMatrix);

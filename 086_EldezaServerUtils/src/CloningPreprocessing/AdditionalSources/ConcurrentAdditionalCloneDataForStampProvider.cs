@@ -109,7 +109,7 @@ internal sealed class ConcurrentAdditionalCloneDataForStampProvider : IConcurren
 	    {
 		    if (tableInStamp.Facade().StampId == stamp.Id)
 		    {
-			    yield return new AdditionalCloneSource(new CloneSource(tableInStamp.AsRepositoryObject(), transformBy), stamp);
+			    yield return new AdditionalCloneSource(new CloneSourceWithTransformation(tableInStamp.AsRepositoryObject(), transformBy), stamp);
 		    }
 	    }
     }

@@ -29,6 +29,6 @@ internal sealed class ConcurrentAdditionalCloneDataForTableInStampProvider : ICo
         
         // The table itself becomes the clone source, tied to its stamp so the two are cloned
         // together.
-        return AdditionalCloneData.WithSources(new AdditionalCloneSource(new CloneSource(family, transformBy), stamp));
+        return AdditionalCloneData.WithSources(new[] { new AdditionalCloneSource(new CloneSourceWithTransformation(family, transformBy), stamp) });
     }
 }
