@@ -200,5 +200,15 @@ namespace Eldeza.ServerUtils.Resources {
             if (value == null) throw new NullReferenceException("Resource string ViewFamilyCannotBeClonedToAnotherView is null");
             return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(value, new System.Collections.Generic.Dictionary<string,int>(){ { "optionName", 0 } }), optionName);
         }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Нельзя заимствовать семейство документации &quot;{familyName}&quot; в другой вид..
+        /// </summary>
+        public static string DocumentationFamilyCannotBeClonedToAnotherView(object familyName) {
+            Guard.ThrowIf.Argument.IsNull(familyName, nameof(familyName));
+            string value = ResourceManager.GetString("DocumentationFamilyCannotBeClonedToAnotherView", resourceCulture);
+            if (value == null) throw new NullReferenceException("Resource string DocumentationFamilyCannotBeClonedToAnotherView is null");
+            return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(value, new System.Collections.Generic.Dictionary<string,int>(){ { "familyName", 0 } }), familyName);
+        }
     }
 }
