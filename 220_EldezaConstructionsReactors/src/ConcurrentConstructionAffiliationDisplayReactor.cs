@@ -45,7 +45,7 @@ internal sealed class ConcurrentConstructionAffiliationDisplayReactor : IConcurr
 		MappingDisplayIdAccessor = Expression.Lambda<Func<IConstructionMappingDisplay, ProductInstanceId>>(Expression.Property(mappingDisplayFacadeParameter, nameof(IConstructionMappingDisplay.ConstructionId)), mappingDisplayFacadeParameter);
 
 		var levelHeightDisplayFacadeParameter = Expression.Parameter(typeof(IConstructionLevelHeightDisplay), "facade");
-		LevelHeightDisplayHeightAccessor = Expression.Lambda<Func<IConstructionLevelHeightDisplay, Meter?>>(Expression.Property(levelHeightDisplayFacadeParameter, nameof(IConstructionLevelHeightDisplay.HeightFromLevel)), levelHeightDisplayFacadeParameter);
+		LevelHeightDisplayHeightAccessor = Expression.Lambda<Func<IConstructionLevelHeightDisplay, Meter>>(Expression.Property(levelHeightDisplayFacadeParameter, nameof(IConstructionLevelHeightDisplay.HeightFromLevel)), levelHeightDisplayFacadeParameter);
 	}
 
 	public ConcurrentConstructionAffiliationDisplayReactor(IConcurrentCustomPropertyInstanceValueSetterProvider valueSetterProvider, IConcurrentProductInstanceTransformationProvider transformationProvider, IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider, IConcurrentFamilyFacadeSchema familiesSchema)
@@ -57,7 +57,7 @@ internal sealed class ConcurrentConstructionAffiliationDisplayReactor : IConcurr
 
 		// The field and family ids are resolved once per project scope, because the accessor
 		// expression and family schema do not change while the project is open.
-		_heightFromLevelFieldId = familyFacadeFieldIdProvider.FromPredefinedFacade<IConstructionLevelHeightDisplay, Meter?>(LevelHeightDisplayHeightAccessor);
+		_heightFromLevelFieldId = familyFacadeFieldIdProvider.FromPredefinedFacade<IConstructionLevelHeightDisplay, Meter>(LevelHeightDisplayHeightAccessor);
 		_levelHeightDisplayFamilyId = familiesSchema.GetPredefinedTransientFamilyId<IConstructionLevelHeightDisplay>();
 	}
 
@@ -139,8 +139,7 @@ internal sealed class ConcurrentConstructionAffiliationDisplayReactor : IConcurr
 
 	private static void AttachLevelHeightDisplay(ConstructionDisplayValues displayValues, IAttachable<IConstructionLevelHeightDisplay> attachable)
 	{
-		// Height is written even when it is null, since TryGetLevelHeight succeeding is the only
-		// condition.
+		// The facade is attached only when there is a height to show.
 		if (!displayValues.TryGetLevelHeight(out var height))
 			return;
 
@@ -174,8 +173,8 @@ internal sealed class ConcurrentConstructionAffiliationDisplayReactor : IConcurr
 	private readonly IConcurrentCustomPropertyInstanceValueSetterProvider _valueSetterProvider;
 	private readonly IConcurrentProductInstanceTransformationProvider _transformationProvider;
 
-	private readonly FamilyFacadeFieldId<Meter?> _heightFromLevelFieldId;
-	private readonly ProductDescriptionDeclarationId _levelHeightDisplayFamilyId;
+	private readonly DataValueFieldId _heightFromLevelFieldId;
+	private readonly RepositoryObjectId _levelHeightDisplayFamilyId;
 
 	private static readonly Expression<Func<IConstructionBindingDisplay, string?>> BindingDisplayNameAccessor;
 	private static readonly Expression<Func<IConstructionBindingDisplay, string?>> BindingDisplayPathAccessor;
@@ -186,5 +185,5 @@ internal sealed class ConcurrentConstructionAffiliationDisplayReactor : IConcurr
 	private static readonly Expression<Func<IConstructionMappingDisplay, string?>> MappingDisplayPathAccessor;
 	private static readonly Expression<Func<IConstructionMappingDisplay, ProductInstanceId>> MappingDisplayIdAccessor;
 
-	private static readonly Expression<Func<IConstructionLevelHeightDisplay, Meter?>> LevelHeightDisplayHeightAccessor;
+	private static readonly Expression<Func<IConstructionLevelHeightDisplay, Meter>> LevelHeightDisplayHeightAccessor;
 }

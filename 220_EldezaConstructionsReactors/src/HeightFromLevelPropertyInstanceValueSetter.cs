@@ -72,9 +72,9 @@ internal sealed class HeightFromLevelPropertyInstanceValueSetter
 
                         // The axes are copied unchanged so that the element's orientation is kept
                         // and only its height relative to the level moves.
-                        var xAxis = placement.XAxis();
-                        var yAxis = placement.YAxis();
-                        var zAxis = placement.ZAxis();
+                        var xAxis = placement.XAxis;
+                        var yAxis = placement.YAxis;
+                        var zAxis = placement.ZAxis;
 
                         return new(translation, xAxis, yAxis, zAxis);
                     });

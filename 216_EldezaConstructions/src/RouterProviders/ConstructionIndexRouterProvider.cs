@@ -1,0 +1,31 @@
+using Eldeza.Bim.Descriptions;
+using Eldeza.Constructions.Descriptions;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.DescriptionRouters.DescriptionRouters;
+
+namespace Eldeza.Constructions.RouterProviders;
+
+/// <summary>
+/// Indexes each product's constructions from its instances' descriptions: the named instances with their placements,
+/// the instances that are constructions and those that are new levels.
+/// </summary>
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
+public sealed class ConstructionIndexRouterProvider : IConstructionIndexRouterProvider
+{
+    public IProductDescriptionRouter<ProductWithConstructionIndex> Provide(IRepositoryDescriptionRouterWithNoneData router)
+    {
+        Guard.ThrowIf.Argument.IsNull(router, nameof(router));
+
+        return router
+            .ForProducts<IAnyProductDescription>()
+            .With(selector => selector.SelectInstances<INamedInstanceWithTransformationDescription>())
+            .With(selector => selector.SelectInstances<IConstructionInstanceDescription>())
+            .With(selector => selector.SelectInstances<INewLevelInstanceDescription>())
+            .Select(static data =>
+            {
+                var (levels, (constructions, (instances, (_, product)))) = data;
+                return new ProductWithConstructionIndex(product.Id, ConstructionIndex.Create(instances, constructions, levels));
+            });
+    }
+}
