@@ -15,6 +15,8 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Services;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -26,7 +28,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
 /// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
-/// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters.
+/// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters;
+/// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -80,6 +83,29 @@ public sealed class ConstructionsReactorsTests : IDisposable
         }, TimeSpan.FromSeconds(20)));
     }
 
+    [Fact]
+    public async Task A_product_bound_to_a_level_of_the_model_s_building_shows_that_level_as_its_construction()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
+        var levelInBuilding = SingleInstanceOf(project, building);
+        var model = NewModelProduct(project);
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
+
+        var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId()));
+
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection();
+            return read.TryGetProductInstance(element, out var bound) && bound.TryGetPredefinedFacade<IConstructionBindingDisplay>(out var display)
+                && display.Name.StartsWith("Level 1", StringComparison.Ordinal);
+        }, TimeSpan.FromSeconds(20)));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -114,5 +140,29 @@ public sealed class ConstructionsReactorsTests : IDisposable
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProduct(product, out var owner));
         return Assert.Single(owner.NestedInstances).Id;
+    }
+
+    private static TransformationMatrix At(Meter height)
+    {
+        var translation = new Position3D(new Meter(1), new Meter(2), height);
+        var (xAxis, yAxis, zAxis) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+        return new TransformationMatrix(in translation, in xAxis, in yAxis, in zAxis);
+    }
+
+    private static ProductInstanceId NewElement(IAsyncNestedLifetime project, ModelId owner, TransformationMatrix placement, ProductInstanceId level)
+    {
+        ProductInstanceId id = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var part = access.NewNamedProduct("Element", null);
+            part.AddFamilyOrThrow<ISpaceGraphicModel>();
+            Assert.True(access.TryGetProduct(owner, out IProduct? product, ObjectAccessStrategy.Available));
+            var instance = product.NewProductInstance(part);
+            Assert.True(instance.TryGetPredefinedFamily<ISpaceGraphicModel>(out var spaceModel));
+            spaceModel.EditableFacade().SetProperty(model => model.Transformation, placement);
+            instance.GetTransientFamilyEvenIfNotAttached<IConstructionBinding>().EditableFacade().SetProperty(binding => binding.ConstructionId, level);
+            id = instance.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id;
     }
 }

@@ -9,7 +9,7 @@ namespace Eldeza.Constructions.RouterProviders;
 /// <summary>
 /// The constructions a product holds at any depth, by instance id: each with its path of construction names, its
 /// product, whether it belongs to the product's own construction tree (it and all its owners are constructions) and,
-/// for a level, the level's plane in the product; and the instances that are no construction but hold a construction
+/// for a level (a construction of the new level family), the level's plane in the product; and the instances that are no construction but hold a construction
 /// tree of their own (an inserted product with constructions).
 /// </summary>
 public sealed class ConstructionIndex
@@ -35,14 +35,11 @@ public sealed class ConstructionIndex
     /// </summary>
     /// <param name="instances">The product's named instances, with their placements in their owners.</param>
     /// <param name="constructions">The instances that are constructions.</param>
-    /// <param name="levels">The instances that are new levels.</param>
     public static ConstructionIndex Create(IReadOnlyCollection<INamedInstanceWithTransformationDescription> instances,
-        IReadOnlyCollection<IConstructionInstanceDescription> constructions,
-        IReadOnlyCollection<INewLevelInstanceDescription> levels)
+        IReadOnlyCollection<IConstructionInstanceDescription> constructions)
     {
         Guard.ThrowIf.Argument.IsNull(instances, nameof(instances));
         Guard.ThrowIf.Argument.IsNull(constructions, nameof(constructions));
-        Guard.ThrowIf.Argument.IsNull(levels, nameof(levels));
 
         var placements = new Dictionary<ProductInstanceId, TransformationMatrix>();
         foreach (var instance in instances)
@@ -50,7 +47,6 @@ public sealed class ConstructionIndex
             placements[instance.Id] = instance.SpaceGraphicModel.Transformation;
         }
 
-        var levelIds = levels.Select(level => level.Id).ToHashSet();
         var entries = new Dictionary<ProductInstanceId, ConstructionEntry>();
         var instancesWithTree = new HashSet<ProductInstanceId>();
         var rootConstructionsCount = 0;
@@ -81,7 +77,7 @@ public sealed class ConstructionIndex
             }
 
             LevelPlane? levelPlane = null;
-            if (levelIds.Contains(id))
+            if (typeof(INewLevel).IsAssignableFrom(construction.Construction.ActualFamilyType))
             {
                 LevelPlane.TryCreate((TransformationMatrix)PlacementInProduct(placements, id), out levelPlane);
             }

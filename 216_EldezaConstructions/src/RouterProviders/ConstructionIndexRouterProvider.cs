@@ -8,7 +8,7 @@ namespace Eldeza.Constructions.RouterProviders;
 
 /// <summary>
 /// Indexes each product's constructions from its instances' descriptions: the named instances with their placements,
-/// the instances that are constructions and those that are new levels.
+/// and the instances that are constructions.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 public sealed class ConstructionIndexRouterProvider : IConstructionIndexRouterProvider
@@ -21,11 +21,10 @@ public sealed class ConstructionIndexRouterProvider : IConstructionIndexRouterPr
             .ForProducts<IAnyProductDescription>()
             .With(selector => selector.SelectInstances<INamedInstanceWithTransformationDescription>())
             .With(selector => selector.SelectInstances<IConstructionInstanceDescription>())
-            .With(selector => selector.SelectInstances<INewLevelInstanceDescription>())
             .Select(static data =>
             {
-                var (levels, (constructions, (instances, (_, product)))) = data;
-                return new ProductWithConstructionIndex(product.Id, ConstructionIndex.Create(instances, constructions, levels));
+                var (constructions, (instances, (_, product))) = data;
+                return new ProductWithConstructionIndex(product.Id, ConstructionIndex.Create(instances, constructions));
             });
     }
 }
