@@ -46,8 +46,21 @@ public sealed class PropertyPageTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var grid = new Factory<IConcurrentProjectPropertyGridViewModel>().Create(project);
 
-        new Factory<IConcurrentEventPublisher>().Create(project).Publish(typeof(object), new SelectionSetChangedEventArgs(productId.AsUntyped(), this));
-        var comment = await PollAsync(() => grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.DisplayName == "Comment"));
+        // The explorer's tree, rebuilt for the new product, resets the selection when it ends its change session: the
+        // product is selected again until the page shows it.
+        var publisher = new Factory<IConcurrentEventPublisher>().Create(project);
+        var selectedAt = DateTime.MinValue;
+        var comment = await PollAsync(() =>
+        {
+            var shown = grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.DisplayName == "Comment");
+            if (shown is null && DateTime.UtcNow - selectedAt > TimeSpan.FromSeconds(2))
+            {
+                publisher.Publish(typeof(object), new SelectionSetChangedEventArgs(productId.AsUntyped(), this));
+                selectedAt = DateTime.UtcNow;
+            }
+
+            return shown;
+        });
         var shown = comment.GetValue();
         comment.SetValue("Supply fan");
 
