@@ -21,4 +21,18 @@ public static class PropertyDescription
                 initParameters => new ValueProviderPropertyDescription(displayName, initParameters, valueProvider));
         }
     }
+    /// <summary>
+    /// Descriptions that show an object description as an expandable node.
+    /// </summary>
+    public static class Expandable
+    {
+        public static PropertyDescriptionBuilder<ExpandablePropertyDescription> New(string displayName, ObjectDescription objectDescription)
+        {
+            Guard.ThrowIf.Argument.IsNull(displayName, nameof(displayName));
+            Guard.ThrowIf.Argument.IsNull(objectDescription, nameof(objectDescription));
+
+            return new PropertyDescriptionBuilder<ExpandablePropertyDescription>(
+                initParameters => new ExpandablePropertyDescription(displayName, initParameters, objectDescription));
+        }
+    }
 }
