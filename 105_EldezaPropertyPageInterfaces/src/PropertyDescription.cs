@@ -35,4 +35,24 @@ public static class PropertyDescription
                 initParameters => new ExpandablePropertyDescription(displayName, initParameters, objectDescription));
         }
     }
+    /// <summary>
+    /// Descriptions that edit a collection as a list of element wrappers.
+    /// </summary>
+    public static class CollectionController
+    {
+        public static PropertyDescriptionBuilder<CollectionModifierPropertyDescription<TOriginalCollectionElement, TCollectionElementWrapper>> New<TOriginalCollectionElement, TCollectionElementWrapper>(
+            IPropertyDescription originalPropertyDescription,
+            Func<IReadOnlyList<TCollectionElementWrapper>> cloneFunc,
+            Func<TCollectionElementWrapper> addObjectFunc,
+            Func<TCollectionElementWrapper, ObjectDescription> convertFunc,
+            Type collectionSubType)
+            where TCollectionElementWrapper : ICollectionElementValueProvider<TOriginalCollectionElement>
+        {
+            Guard.ThrowIf.Argument.IsNull(originalPropertyDescription, nameof(originalPropertyDescription));
+
+            return new PropertyDescriptionBuilder<CollectionModifierPropertyDescription<TOriginalCollectionElement, TCollectionElementWrapper>>(
+                initParameters => new CollectionModifierPropertyDescription<TOriginalCollectionElement, TCollectionElementWrapper>(
+                    initParameters, originalPropertyDescription, cloneFunc, addObjectFunc, convertFunc, collectionSubType));
+        }
+    }
 }
