@@ -16,6 +16,11 @@ public readonly struct Pressure : IEquatable<Pressure>
     /// </summary>
     public static readonly Pressure Default = new(Pascal.Zero);
 
+    /// <summary>
+    /// Нулевое давление.
+    /// </summary>
+    public static Pressure Zero => Default;
+
     private Pressure(Pascal pascal)
     {
         Pascal = pascal;
