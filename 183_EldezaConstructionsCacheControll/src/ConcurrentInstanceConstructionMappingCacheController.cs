@@ -10,6 +10,7 @@ using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataCache.Constructions;
 
 using Prisarix.Collections.WriteProtected.Constant.Set;
+using Eldeza.Constructions.Reactors;
 using Eldeza.Constructions.RouterProviders;
 using Eldeza.ModelsRepository.DataProvider;
 

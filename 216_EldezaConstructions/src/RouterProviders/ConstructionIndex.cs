@@ -16,13 +16,15 @@ public sealed class ConstructionIndex
 {
     private readonly IReadOnlyDictionary<ProductInstanceId, ConstructionEntry> _constructions;
     private readonly IReadOnlySet<ProductInstanceId> _instancesWithTree;
+    private readonly IReadOnlyList<ProductInstanceId> _rootConstructions;
 
     private ConstructionIndex(IReadOnlyDictionary<ProductInstanceId, ConstructionEntry> constructions,
-        IReadOnlySet<ProductInstanceId> instancesWithTree, int rootConstructionsCount)
+        IReadOnlySet<ProductInstanceId> instancesWithTree, IReadOnlyList<ProductInstanceId> rootConstructions)
     {
         _constructions = constructions;
         _instancesWithTree = instancesWithTree;
-        RootConstructionsCount = rootConstructionsCount;
+        _rootConstructions = rootConstructions;
+        RootConstructionsCount = rootConstructions.Count;
     }
 
     /// <summary>
@@ -49,7 +51,7 @@ public sealed class ConstructionIndex
 
         var entries = new Dictionary<ProductInstanceId, ConstructionEntry>();
         var instancesWithTree = new HashSet<ProductInstanceId>();
-        var rootConstructionsCount = 0;
+        var rootConstructions = new List<ProductInstanceId>();
         // Owners come before what they hold, so an owner's path is known when its nested constructions are indexed.
         foreach (var construction in constructions.OrderBy(construction => construction.Id.ContextId.Length))
         {
@@ -59,7 +61,7 @@ public sealed class ConstructionIndex
             bool isInProductConstructionTree;
             if (id.IsContextEmpty)
             {
-                rootConstructionsCount++;
+                rootConstructions.Add(id);
                 path = ConstructionPath.CreateRoot(name);
                 isInProductConstructionTree = true;
             }
@@ -82,10 +84,54 @@ public sealed class ConstructionIndex
                 LevelPlane.TryCreate((TransformationMatrix)PlacementInProduct(placements, id), out levelPlane);
             }
 
-            entries[id] = new ConstructionEntry(construction.Construction.Id.ModelId, path, isInProductConstructionTree, levelPlane);
+            TransformationMatrix? placement = placements.ContainsKey(id) ? PlacementInProduct(placements, id) : null;
+
+            entries[id] = new ConstructionEntry(construction.Construction.Id.ModelId, path, isInProductConstructionTree,
+                levelPlane, placement);
         }
 
-        return new ConstructionIndex(entries, instancesWithTree, rootConstructionsCount);
+        return new ConstructionIndex(entries, instancesWithTree, rootConstructions);
+    }
+
+    /// <summary>
+    /// The product's only root construction, if it has exactly one.
+    /// </summary>
+    public bool TryGetSingleRootConstruction(out ProductInstanceId rootInstanceId)
+    {
+        rootInstanceId = _rootConstructions.Count == 1 ? _rootConstructions[0] : default;
+        return _rootConstructions.Count == 1;
+    }
+
+    /// <summary>
+    /// The top-level instances that are no construction but hold a construction tree of their own.
+    /// </summary>
+    public IEnumerable<ProductInstanceId> SelectTopInstancesWithTree() =>
+        _instancesWithTree.Where(instanceId => instanceId.IsContextEmpty);
+
+    /// <summary>
+    /// All indexed constructions in tree order: each construction followed by those it holds, depth first.
+    /// </summary>
+    public IReadOnlyList<(ProductInstanceId InstanceId, ConstructionEntry Entry)> SelectConstructionsInTreeOrder()
+    {
+        var children = _constructions.Keys
+            .Where(id => !id.IsContextEmpty && _constructions.ContainsKey(OwnerOf(id)))
+            .ToLookup(OwnerOf);
+        var result = new List<(ProductInstanceId, ConstructionEntry)>(_constructions.Count);
+        var pending = new Stack<ProductInstanceId>(_constructions.Keys
+            .Where(id => id.IsContextEmpty || !_constructions.ContainsKey(OwnerOf(id)))
+            .OrderByDescending(id => _constructions[id].Path, ConstructionPath.Comparer));
+        while (pending.Count > 0)
+        {
+            var id = pending.Pop();
+            result.Add((id, _constructions[id]));
+            foreach (var child in children[id].OrderByDescending(child => _constructions[child].Path,
+                         ConstructionPath.Comparer))
+            {
+                pending.Push(child);
+            }
+        }
+
+        return result;
     }
 
     /// <summary>
@@ -134,13 +180,25 @@ public sealed class ConstructionIndex
     public sealed class ConstructionEntry
     {
         private readonly LevelPlane? _levelPlane;
+        private readonly TransformationMatrix? _placement;
 
-        internal ConstructionEntry(ModelId product, ConstructionPath path, bool isInProductConstructionTree, LevelPlane? levelPlane)
+        internal ConstructionEntry(ModelId product, ConstructionPath path, bool isInProductConstructionTree,
+            LevelPlane? levelPlane, TransformationMatrix? placement)
         {
             Product = product;
             Path = path;
             IsInProductConstructionTree = isInProductConstructionTree;
             _levelPlane = levelPlane;
+            _placement = placement;
+        }
+
+        /// <summary>
+        /// The construction's placement in the product, when the product's instances give it.
+        /// </summary>
+        public bool TryGetPlacement([MaybeNullWhen(false)] out TransformationMatrix placement)
+        {
+            placement = _placement;
+            return placement is not null;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Eldeza.Bim.Descriptions;
 using Eldeza.Constructions.Descriptions;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -7,7 +6,7 @@ using Eldeza.DescriptionRouters.DescriptionRouters;
 namespace Eldeza.Constructions.RouterProviders;
 
 /// <summary>
-/// Indexes each product's constructions from its instances' descriptions: the named instances with their placements,
+/// Indexes each non-construction product's constructions from its instances' descriptions: the named instances with their placements,
 /// and the instances that are constructions.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
@@ -18,13 +17,14 @@ public sealed class ConstructionIndexRouterProvider : IConstructionIndexRouterPr
         Guard.ThrowIf.Argument.IsNull(router, nameof(router));
 
         return router
-            .ForProducts<IAnyProductDescription>()
+            .ForProducts<INonConstructionProductDescription>()
             .With(selector => selector.SelectInstances<INamedInstanceWithTransformationDescription>())
             .With(selector => selector.SelectInstances<IConstructionInstanceDescription>())
             .Select(static data =>
             {
                 var (constructions, (instances, (_, product))) = data;
-                return new ProductWithConstructionIndex(product.Id, ConstructionIndex.Create(instances, constructions));
+                return new ProductWithConstructionIndex(product.Id, product.ProductName.Name,
+                    ConstructionIndex.Create(instances, constructions));
             });
     }
 }
