@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Eldeza.Constructions.Commands;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
@@ -13,6 +15,9 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ProjectExplorer.ViewModels;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ViewDocuments;
 using Xunit;
 
@@ -20,7 +25,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The project explorer's view model (222): the open project's tree, which the project's explorer model fills from the
-/// repository and keeps up to date.
+/// repository and keeps up to date; construction products (made through 189's handlers) show with their kind, number and
+/// name from 183's construction data.
 /// </summary>
 public sealed class ProjectExplorerViewModelTests : IDisposable
 {
@@ -58,6 +64,35 @@ public sealed class ProjectExplorerViewModelTests : IDisposable
         Assert.True(repository.TryExecuteTransaction(access => NewTemplate(access, "Sections"), TransactionDescription.AddingProduct));
 
         Assert.True(SpinWait.SpinUntil(() => Names().SequenceEqual(["Plans", "Sections"]), TimeSpan.FromSeconds(20)), string.Join(", ", Names()));
+    }
+
+    [Fact]
+    public async Task The_explorer_shows_a_building_with_its_level_made_through_the_command_bus_and_a_level_added_later()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var building = Output(await client.ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await client.ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await client.ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
+        var explorer = new Factory<IConcurrentProjectExplorerViewModelProvider>().Create(project).ProjectExplorerViewModel;
+
+        string[] Constructions() => explorer.RepositoryItem?.GetModelItems()
+            .Select(item => item.ConstructionData is { } data ? $"{data.Kind} {data.Number} {data.Name}" : null)
+            .OfType<string>().Order().ToArray() ?? [];
+        Assert.True(SpinWait.SpinUntil(() => Constructions().SequenceEqual(["Building 1 Building A", "Level 1 Level 1"]),
+            TimeSpan.FromSeconds(20)), string.Join(", ", Constructions()));
+
+        Output(await client.ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 2", "2")));
+
+        Assert.True(SpinWait.SpinUntil(() => Constructions().SequenceEqual(["Building 1 Building A", "Level 1 Level 1", "Level 2 Level 2"]),
+            TimeSpan.FromSeconds(20)), string.Join(", ", Constructions()));
+    }
+
+    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
+    {
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
     }
 
     public void Dispose()
