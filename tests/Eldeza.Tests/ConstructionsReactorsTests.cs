@@ -130,6 +130,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         {
             var product = access.NewProduct();
             product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Model");
             id = product.Id;
         }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         return id.ModelId;
