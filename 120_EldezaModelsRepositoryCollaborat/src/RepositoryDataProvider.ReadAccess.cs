@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Collaboration.Core.State;
 using Eldeza.Collaboration.VCS;
@@ -19,9 +20,10 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider
     {
         /// <summary>
         /// Objects looked up by a key of their owner's collection; dropped when a collection changes and when a
-        /// transaction ends or is undone, since writes change what a key finds.
+        /// transaction ends or is undone, since writes change what a key finds. Read connections on several threads
+        /// share it.
         /// </summary>
-        private readonly Dictionary<(RepositoryObjectId, DataReferenceCollectionFieldId, object?), RepositoryObjectId> _referenceIdsCache = new();
+        private readonly ConcurrentDictionary<(RepositoryObjectId, DataReferenceCollectionFieldId, object?), RepositoryObjectId> _referenceIdsCache = new();
 
         private IRepositoryState State => WorkingCopy.RepositoryState;
 
