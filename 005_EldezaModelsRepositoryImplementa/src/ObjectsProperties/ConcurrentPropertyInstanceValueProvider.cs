@@ -421,8 +421,8 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                 else
                 {
                     // The evaluation context gets the generated id of the root path element at the
-                    // level where the formula was found.
-                    var parameter = new ExpressionEvaluationContext(parameters, fieldId.FamilyId.GetRootPathElement(depth).GeneratedId);
+                    // level where the formula was found, and the family the field belongs to.
+                    var parameter = new ExpressionEvaluationContext(parameters, fieldId.FamilyId.GetRootPathElement(depth).GeneratedId, fieldId.FamilyId);
                     if (!_expressionEvaluator.TryEvaluate(formulaValue.Expression, parameter, targetType, out value))
                     {
                         value = GetFieldDefaultValue(targetType);

@@ -506,6 +506,28 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions.Resources {
             }
         }
         
+        public static string SheetOrDocumentNumberDescription {
+            get {
+                string value = ResourceManager.GetString("SheetOrDocumentNumberDescription", resourceCulture);
+                if (value is null)
+                {
+                    throw new System.NullReferenceException("Resource string SheetOrDocumentNumberDescription is null");
+                }
+                return value;
+            }
+        }
+        
+        public static string DocumentationNumberingDescription {
+            get {
+                string value = ResourceManager.GetString("DocumentationNumberingDescription", resourceCulture);
+                if (value is null)
+                {
+                    throw new System.NullReferenceException("Resource string DocumentationNumberingDescription is null");
+                }
+                return value;
+            }
+        }
+        
         public static string StageInWordsDescription {
             get {
                 string value = ResourceManager.GetString("StageInWordsDescription", resourceCulture);
