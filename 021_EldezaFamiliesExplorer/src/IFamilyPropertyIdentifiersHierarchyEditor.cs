@@ -12,5 +12,12 @@ namespace Eldeza.FamiliesExplorer
         bool TryAskUserToEditHierarchy(ConstantList<FamilyFieldIdInHierarchy> initialHierarchy,
                                        out ConstantList<PropertyInHierarchyData> result,
                                        Window parent);
+
+        /// <summary>
+        /// The same, starting from a single property.
+        /// </summary>
+        bool TryAskUserToEditHierarchy(FamilyFieldIdInHierarchy initialHierarchy,
+                                       out ConstantList<PropertyInHierarchyData> result,
+                                       Window parent);
     }
 }

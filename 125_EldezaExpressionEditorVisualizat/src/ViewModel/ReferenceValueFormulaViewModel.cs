@@ -243,7 +243,7 @@ internal sealed class ReferenceValueFormulaViewModel : IReferenceValueFormulaVie
 
         // Compiled against the edited property type, so a formula whose result does not fit that
         // type fails even if its syntax is correct.
-        if (!_expressionEvaluator.TryCompile(CurrentFormula.Formula, new ExpressionEvaluationContext(builder.MoveToExpressionParameters()), _editedPropertyType))
+        if (!_expressionEvaluator.TryCompile(CurrentFormula.Formula, new ExpressionEvaluationContext(builder.MoveToExpressionParameters(), null), _editedPropertyType))
         {
             return Strings.FormulaIsNotCompiled(_localizedTargetTypeName);
         }
