@@ -8,22 +8,20 @@ using Eldeza.CadViewDocuments;
 using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
 using Eldeza.DwgViewLayoutTemplate;
-using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.ExportViewToDwg.BasicData;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
 using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.RepositoryCommands.Client;
 using Eldeza.ViewDocuments;
-using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
@@ -78,14 +76,14 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
                 .SetProperty(f => f.FamilyLocation, FamilyLocation.Self)
                 .SetProperty(f => f.AbsenceFamilyLocation, AbsenceFamilyLocation.Self);
 
-            var room = access.NewProduct();
+            var room = access.NewNamedProduct("Room", null);
             var damper = access.NewProduct();
             damper.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Damper");
             placed = room.NewProductInstance(damper).Id;
             var view = room.NewView<IProductSpaceDwgView>();
             Assert.True(view.TryAddPredefinedFamily<IViewPath>(out var path));
             path.EditableFacade().SetProperty(p => p.ViewName, "Plan");
-            view.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
+            view.AddPredefinedFamilyOrThrow<IDwgViewParameters>().EditableFacade().SetProperty(p => p.DwgFileName, "Plan.dwg");
             view.AddPredefinedFamilyOrThrow<ISpaceDwgViewParameters>();
             Assert.True(view.TryAddPredefinedFamily<ICurrentDwgViewTemplate>(out var current));
             current.EditableFacade().SetProperty(t => t.TemplateProductId, templateProduct.Id);
@@ -94,11 +92,15 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
         var drawingData = new Factory<IConcurrentDataCacheWithCreation<DrawingDataByDwgViewTemplate>>().Create(project);
         Assert.False(drawingData.TryGetCachedData(viewId.AsUntyped(), out _));
 
+        // Opened as the project explorer opens a view it lists (199's controllers fill the project's data): by its data's
+        // drawing file name; 164's refresher then asks for the drawing's caches through 168's open drawing view command.
+        var projectData = new Factory<IConcurrentClientRepository>().Create(project);
+        ISpaceDwgViewData? viewData = null;
+        Assert.True(SpinWait.SpinUntil(() => projectData.GetProductsData().Products.Any(p => p.TryGetData(out var data) &&
+            data.Views.Any(v => new ViewId(v.Id).Equals(viewId) && v.TryGetData(out var d) && (viewData = d as ISpaceDwgViewData) is not null)),
+            TimeSpan.FromSeconds(20)));
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
-            new ViewDwgDocumentDescriptor(viewId, "Plan.dwg", false), out var document));
-        // The open drawing's caches are synchronized by the command 164's refresher sends for a view it opens.
-        Assert.True((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
-            .ExecuteCommandAsync(new OpenDrawingViewCommand(ConstantList.Create(viewId))).WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out _));
+            new ViewDwgDocumentDescriptor(viewId, viewData!.DwgFileName, viewData.ShowProjection), out var document));
         IDataCacheEntry<IGraphicSymbolData>? drawn = null;
         Assert.True(SpinWait.SpinUntil(() =>
         {
