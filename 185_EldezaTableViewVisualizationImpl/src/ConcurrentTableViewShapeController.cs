@@ -1,8 +1,24 @@
 #nullable enable
 
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
+using Eldeza.Container;
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Wpf;
+using Eldeza.FamiliesExplorer.FamilySelection;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.TableView.Visualization.Implementation.TreeItems;
+using Eldeza.TemplateConfigurationTreeView;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Collections.WriteProtected.ReadOnly.List;
+using Prisarix.Common.Guard;
+using Prisarix.Extensions;
 
 namespace Eldeza.TableView.Visualization.Implementation;
 
@@ -57,7 +73,7 @@ internal sealed class ConcurrentTableViewShapeController : IConcurrentTableViewS
 			// Single assumes each group's reflection list holds exactly one entry per column id. A
 			// missing or duplicated reflection throws here, after the column has already been
 			// removed from the shape.
-			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.ColumnId == item.Id);
+			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.Column == item.Id);
 			group.ReflectionItem.Remove(reflectionTreeItem);
 			// A removed column's id must also leave the group's sorting order, or the order would
 			// name a column that no longer exists. The record is replaced with a copy through
@@ -81,7 +97,7 @@ internal sealed class ConcurrentTableViewShapeController : IConcurrentTableViewS
 		shapeTreeItem.MoveUp(item);
 		UpdateGroups(group =>
 		{
-			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.ColumnId == item.Id);
+			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.Column == item.Id);
 			group.ReflectionItem.MoveUp(reflectionTreeItem);
 		}, shapeTreeItem.Parent.TableStructureTreeItem);
 	}
@@ -94,7 +110,7 @@ internal sealed class ConcurrentTableViewShapeController : IConcurrentTableViewS
 		shapeTreeItem.MoveDown(item);
 		UpdateGroups(group =>
 		{
-			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.ColumnId == item.Id);
+			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.Column == item.Id);
 			group.ReflectionItem.MoveDown(reflectionTreeItem);
 		}, shapeTreeItem.Parent.TableStructureTreeItem);
 	}
@@ -404,7 +420,7 @@ internal sealed class ConcurrentTableViewShapeController : IConcurrentTableViewS
 		var shapeItem = columnItem.GetParentOrThrow<TableShapeTreeItem>();
 		UpdateGroups(group =>
 		{
-			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.ColumnId == columnItem.Id);
+			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.Column == columnItem.Id);
 			reflectionTreeItem.ColumnName = columnItem.ColumnName;
 		}, shapeItem.Parent.TableStructureTreeItem);
 	}
@@ -414,7 +430,7 @@ internal sealed class ConcurrentTableViewShapeController : IConcurrentTableViewS
 		var shapeItem = columnItem.GetParentOrThrow<TableShapeTreeItem>();
 		UpdateGroups(group =>
 		{
-			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.ColumnId == columnItem.Id);
+			var reflectionTreeItem = group.ReflectionItem.Items.Single(x => x.Column == columnItem.Id);
 			reflectionTreeItem.Icon = columnItem.Icon;
 		}, shapeItem.Parent.TableStructureTreeItem);
 	}

@@ -70,5 +70,70 @@ namespace Eldeza.TableView.Visualization.Resources {
         internal static string InvalidSpecialSymbolInProperty(object property, object symbol) => string.Format(
             ResourceManager.GetString("InvalidSpecialSymbolInProperty", resourceCulture) ?? throw new NullReferenceException("Resource string InvalidSpecialSymbolInProperty is null"),
             property, symbol);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add column.
+        /// </summary>
+        internal static string AddColumn => ResourceManager.GetString("AddColumn", resourceCulture) ?? throw new NullReferenceException("Resource string AddColumn is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add option.
+        /// </summary>
+        internal static string AddOption => ResourceManager.GetString("AddOption", resourceCulture) ?? throw new NullReferenceException("Resource string AddOption is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add filter.
+        /// </summary>
+        internal static string AddFilter => ResourceManager.GetString("AddFilter", resourceCulture) ?? throw new NullReferenceException("Resource string AddFilter is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add group.
+        /// </summary>
+        internal static string AddGroup => ResourceManager.GetString("AddGroup", resourceCulture) ?? throw new NullReferenceException("Resource string AddGroup is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add subgroup.
+        /// </summary>
+        internal static string AddSubgroup => ResourceManager.GetString("AddSubgroup", resourceCulture) ?? throw new NullReferenceException("Resource string AddSubgroup is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Copy column data.
+        /// </summary>
+        internal static string CopyColumnData => ResourceManager.GetString("CopyColumnData", resourceCulture) ?? throw new NullReferenceException("Resource string CopyColumnData is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Copy group.
+        /// </summary>
+        internal static string CopyGroup => ResourceManager.GetString("CopyGroup", resourceCulture) ?? throw new NullReferenceException("Resource string CopyGroup is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste column data.
+        /// </summary>
+        internal static string PasteColumnData => ResourceManager.GetString("PasteColumnData", resourceCulture) ?? throw new NullReferenceException("Resource string PasteColumnData is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Paste group.
+        /// </summary>
+        internal static string PasteGroup => ResourceManager.GetString("PasteGroup", resourceCulture) ?? throw new NullReferenceException("Resource string PasteGroup is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove column.
+        /// </summary>
+        internal static string RemoveColumn => ResourceManager.GetString("RemoveColumn", resourceCulture) ?? throw new NullReferenceException("Resource string RemoveColumn is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove option.
+        /// </summary>
+        internal static string RemoveOption => ResourceManager.GetString("RemoveOption", resourceCulture) ?? throw new NullReferenceException("Resource string RemoveOption is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove filter.
+        /// </summary>
+        internal static string RemoveFilter => ResourceManager.GetString("RemoveFilter", resourceCulture) ?? throw new NullReferenceException("Resource string RemoveFilter is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Remove group.
+        /// </summary>
+        internal static string RemoveGroup => ResourceManager.GetString("RemoveGroup", resourceCulture) ?? throw new NullReferenceException("Resource string RemoveGroup is null");
     }
 }

@@ -2,6 +2,7 @@ namespace Eldeza.TableView.Visualization.Implementation.ContextMenu
 {
     using System.Drawing;
     using Eldeza.ContextMenu;
+    using Strings = Eldeza.TableView.Visualization.Implementation.Resources.Strings;
     using Eldeza.TableView.Visualization.Implementation.Resources;
     using Eldeza.TableView.Visualization.Resources;
     using Eldeza.TableView.Visualization.TreeItems;

@@ -3,6 +3,7 @@ namespace Eldeza.TableView.Visualization.Implementation.ContextMenu
     using System.Drawing;
     using Eldeza.ClientUI.CommonControls.Resources;
     using Eldeza.ContextMenu;
+    using Strings = Eldeza.ClientUI.CommonControls.Resources.Strings;
     using Eldeza.TableView.Visualization.Resources;
     using Eldeza.TableView.Visualization.TreeItems;
 

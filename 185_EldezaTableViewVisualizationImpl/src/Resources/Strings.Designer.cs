@@ -277,5 +277,23 @@ namespace Eldeza.TableView.Visualization.Implementation.Resources {
                 return ResourceManager.GetString("MaskContainsUnavailableElements", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(MaskContainsUnavailableElements)} is null");
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Copy filter.
+        /// </summary>
+        public static string CopyFilter {
+            get {
+                return ResourceManager.GetString("CopyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(CopyFilter)} is null");
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Paste filter.
+        /// </summary>
+        public static string PasteFilter {
+            get {
+                return ResourceManager.GetString("PasteFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PasteFilter)} is null");
+            }
+        }
     }
 }
