@@ -463,7 +463,9 @@ public static class ConstructionBindings
 
     private static bool IsBindingEditable(ReadOnlyProductInstancePredefinedFamily<IConstructionBinding> binding)
     {
-        return binding.AsRepositoryObject().GetProperty(ConstructionIdFieldId).IsEditable;
+        // A top-level object holds its binding in its own context: no inner component can lock it.
+        return binding.Id.GetBottomInstanceId().IsContextEmpty
+            || binding.AsRepositoryObject().GetProperty(ConstructionIdFieldId).IsEditable;
     }
 
     private static bool HasInheritedBinding(ProductInstanceId instanceId, ProductInstanceId boundConstructionId,

@@ -15,16 +15,16 @@ namespace Eldeza.Constructions.ClientCommands.AddNewConstruction
     internal sealed class ConcurrentCreateConstructionViewModel : IConcurrentCreateConstructionViewModel
     {
         public event PropertyChangedEventHandler? PropertyChanged;
-        private ConstructionKind _kind = ConstructionKind.Primary;
+        private ConstructionKind _kind = ConstructionKind.Building;
         private string _constructionName = string.Empty;
         private string _constructionNumber = string.Empty;
 
         /// <summary>
-        /// The list order is the order shown in the combo box; Primary comes first and is also the
+        /// The list order is the order shown in the combo box; Building comes first and is also the
         /// default kind.
         /// </summary>
         private static readonly IReadOnlyList<ConstructionKind> KindsInDialogOrder =
-            new[] { ConstructionKind.Primary, ConstructionKind.Advance };
+            new[] { ConstructionKind.Building, ConstructionKind.BuildingSection, ConstructionKind.Level, ConstructionKind.Custom };
 
         public IReadOnlyList<ConstructionKind> Kinds => KindsInDialogOrder;
 

@@ -35,10 +35,9 @@ public sealed class ConstructionKindConverter : IValueConverter
       // Возвращаем результат
       return kind switch
       {
-         ConstructionKind.Site => Resources.Strings.SiteKind,
          ConstructionKind.Building => Resources.Strings.BuildingKind,
          ConstructionKind.BuildingSection => Resources.Strings.BuildingSectionKind,
-         ConstructionKind.Floor => Resources.Strings.LevelKind,
+         ConstructionKind.Level => Resources.Strings.LevelKind,
          ConstructionKind.Custom => Resources.Strings.CustomTypeKind,
          _ => throw new InvalidEnumArgumentException(nameof(value), (int)kind, typeof(ConstructionKind))
       };

@@ -35,7 +35,7 @@ public sealed class ObjectStateRow
 			? _state.Name
 			: Strings.ObjectNotFound;
 
-	public bool IsSuitable => _state.Kind == ObjectConstructionStateKind.Current;
+	public bool IsSuitable => _state.Kind == ObjectConstructionStateKind.Bindable;
 
 	/// <summary>
 	/// Only objects of kind Current can be bound. Such an object already sitting on the selected
@@ -55,13 +55,13 @@ public sealed class ObjectStateRow
 	public TextWithNames Tail =>
 		_state.Kind switch
 		{
-			ObjectConstructionStateKind.Current => DescribeCurrentConstruction(),
-			ObjectConstructionStateKind.Inherited when _state.TryGetInheritedBinding(out var boundConstruction) =>
+			ObjectConstructionStateKind.Bindable => DescribeCurrentConstruction(),
+			ObjectConstructionStateKind.InheritedBinding when _state.TryGetInheritedBinding(out var boundConstruction) =>
 				DescribeInheritedBinding(boundConstruction),
 			ObjectConstructionStateKind.BoundThroughOwner when _state.TryGetBoundThroughOwner(out var boundOwnerName, out _) =>
 				TextWithNames.Format(Strings.BindConstructionSetByOwner, TextWithNames.Name(boundOwnerName)),
-			ObjectConstructionStateKind.Isolated => TextWithNames.Plain(Strings.ConstructionNotBindable),
-			ObjectConstructionStateKind.NoRootConstruction => TextWithNames.Plain(Strings.InstanceWithTreeNotBindable),
+			ObjectConstructionStateKind.Construction => TextWithNames.Plain(Strings.ConstructionNotBindable),
+			ObjectConstructionStateKind.InstanceWithTree => TextWithNames.Plain(Strings.InstanceWithTreeNotBindable),
 			ObjectConstructionStateKind.NotFound => TextWithNames.Empty,
 			_ => throw new InvalidOperationException("The object state does not hold the data of its kind")
 		};
@@ -73,13 +73,13 @@ public sealed class ObjectStateRow
 	public TextWithNames Hint =>
 		_state.Kind switch
 		{
-			ObjectConstructionStateKind.Current => TextWithNames.Empty,
-			ObjectConstructionStateKind.Inherited => TextWithNames.Plain(Strings.InheritedBindingHint),
+			ObjectConstructionStateKind.Bindable => TextWithNames.Empty,
+			ObjectConstructionStateKind.InheritedBinding => TextWithNames.Plain(Strings.InheritedBindingHint),
 			ObjectConstructionStateKind.BoundThroughOwner when _state.TryGetBoundThroughOwner(
 				out var boundOwnerName, out var boundConstruction) =>
 				DescribeBoundOwner(boundOwnerName, boundConstruction),
-			ObjectConstructionStateKind.Isolated => TextWithNames.Plain(Strings.ConstructionNotBindableHint),
-			ObjectConstructionStateKind.NoRootConstruction => TextWithNames.Plain(Strings.InstanceWithTreeNotBindableHint),
+			ObjectConstructionStateKind.Construction => TextWithNames.Plain(Strings.ConstructionNotBindableHint),
+			ObjectConstructionStateKind.InstanceWithTree => TextWithNames.Plain(Strings.InstanceWithTreeNotBindableHint),
 			ObjectConstructionStateKind.NotFound => TextWithNames.Plain(_state.Name),
 			_ => throw new InvalidOperationException("The object state does not hold the data of its kind")
 		};

@@ -15,7 +15,7 @@ namespace Eldeza.Constructions.ClientCommands.BindToConstruction;
 /// <summary>
 /// Построение сборки изделия, показываемое в окне привязки.
 /// </summary>
-internal sealed class SelectableConstructionTree : INotifyPropertyChanged
+internal sealed partial class SelectableConstructionTree : INotifyPropertyChanged
 {
 	private readonly ConstantList<ConstructionPath> _allPaths;
 	private readonly ConstantDictionary<ProductInstanceId, ConstructionPath> _pathByConstruction;

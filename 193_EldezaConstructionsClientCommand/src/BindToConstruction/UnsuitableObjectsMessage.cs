@@ -29,7 +29,7 @@ public static class UnsuitableObjectsMessage
 		{
 			// Current objects are suitable, so passing one here breaks the caller's contract.
 			ThrowIf.Invariant.Failed(
-				state.Kind != ObjectConstructionStateKind.Current,
+				state.Kind != ObjectConstructionStateKind.Bindable,
 				"The message describes unsuitable objects only");
 
 			var stateKind = (int)state.Kind;
@@ -70,10 +70,10 @@ public static class UnsuitableObjectsMessage
 	private static string DescribeReason(ObjectConstructionStateKind kind) =>
 		kind switch
 		{
-			ObjectConstructionStateKind.Inherited => Strings.InheritedBindingHint,
+			ObjectConstructionStateKind.InheritedBinding => Strings.InheritedBindingHint,
 			ObjectConstructionStateKind.BoundThroughOwner => Strings.BoundThroughOwnerHint,
-			ObjectConstructionStateKind.Isolated => Strings.ConstructionNotBindableHint,
-			ObjectConstructionStateKind.NoRootConstruction => Strings.InstanceWithTreeNotBindableHint,
+			ObjectConstructionStateKind.Construction => Strings.ConstructionNotBindableHint,
+			ObjectConstructionStateKind.InstanceWithTree => Strings.InstanceWithTreeNotBindableHint,
 			ObjectConstructionStateKind.NotFound => Strings.ObjectNotFound,
 			_ => throw new ArgumentOutOfRangeException(nameof(kind), kind, null)
 		};

@@ -63,5 +63,15 @@ namespace Eldeza.Constructions.ClientCommands.Resources {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        public static System.Drawing.Bitmap AddNewConstruction {
+            get {
+                object obj = ResourceManager.GetObject("AddNewConstruction", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
