@@ -66,6 +66,7 @@ public sealed class ConstructionClientCommandsTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_BIND_TO_CONSTRUCTION"));
         var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
@@ -73,6 +74,7 @@ public sealed class ConstructionClientCommandsTests : IDisposable
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model);
 
+        // What 141's bind command does around its window: the tree and object states, the window's view model, the user's pick, the binding.
         var states = Output(await Client(project).ExecuteCommandAsync(new SelectConstructionTreeAndObjectStatesCommand(model, ConstantSet.Create(element))));
         Assert.True(states.TryGetTree(out var tree, out var objectStates));
         var viewModel = new BindToConstructionViewModel(tree, objectStates);
