@@ -40,7 +40,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.MaskEditing
 
 			for (var index = 0; index < _dependencies.Count; ++index)
 			{
-				if (ReferenceEquals(_dependencies[index], dependency) || _dependencies[index].Equals(dependency))
+				if (ReferenceEquals(_dependencies[index], dependency) || _dependencies[index].HasSameKey(dependency))
 				{
 					_expression.Append('{').Append(index).Append('}');
 					return;

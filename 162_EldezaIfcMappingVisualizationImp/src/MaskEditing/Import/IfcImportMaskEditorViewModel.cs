@@ -60,6 +60,6 @@ internal sealed class IfcImportMaskEditorViewModel : IfcMaskEditorViewModel, IIf
 	{
 		// Static because it runs inside the base constructor call, before the null checks on the
 		// parameters; a null context fails here with a NullReferenceException instead.
-		return new IfcMaskEditorContext(context.Mask.Mask, context.Mask.Dependencies.ToConstantList(dependency => IfcImportMaskDependency.Create(dependency)));
+		return new IfcMaskEditorContext(context.Mask.Mask, context.Mask.Dependencies.ToConstantList(dependency => (IfcMaskDependency)IfcImportMaskDependency.Create(dependency)));
 	}
 }
