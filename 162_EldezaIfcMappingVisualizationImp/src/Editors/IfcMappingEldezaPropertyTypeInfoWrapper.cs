@@ -11,15 +11,15 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
     /// </summary>
     internal sealed class IfcMappingEldezaPropertyTypeInfoWrapper : IEquatable<IfcMappingEldezaPropertyTypeInfoWrapper>
     {
-        public IfcMappingEldezaPropertyTypeInfoWrapper(global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfo value, string stringRepresentation)
+        public IfcMappingEldezaPropertyTypeInfoWrapper(global::Eldeza.IfcMapping.Visualization.IfcMappingEldezaPropertyTypeInfo value, string stringRepresentation)
         {
-            Guard.ThrowIf.Argument.IsNull<global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfo>(value, "value");
+            Guard.ThrowIf.Argument.IsNull<global::Eldeza.IfcMapping.Visualization.IfcMappingEldezaPropertyTypeInfo>(value, "value");
             Guard.ThrowIf.Argument.IsNull<string>(stringRepresentation, "stringRepresentation");
             Value = value;
             Representation = stringRepresentation;
         }
 
-        public global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfo Value { get; }
+        public global::Eldeza.IfcMapping.Visualization.IfcMappingEldezaPropertyTypeInfo Value { get; }
         public string Representation { get; }
 
         public bool Equals(IfcMappingEldezaPropertyTypeInfoWrapper? other)
