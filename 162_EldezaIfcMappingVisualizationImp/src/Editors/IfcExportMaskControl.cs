@@ -7,6 +7,7 @@ using Eldeza.Windows.Input;
 
 using Eldeza.IfcMapping.Visualization.Implementation.MaskEditing.Export;
 using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors;
+using Eldeza.Xceed.Wpf.Toolkit.TextBlockWithButton.Implementation;
 
 #nullable enable
 

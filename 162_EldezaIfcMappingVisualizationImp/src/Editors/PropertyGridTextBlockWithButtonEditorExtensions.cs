@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Prisarix.Common.Guard;
 using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors;
+using Eldeza.Xceed.Wpf.Toolkit.TextBlockWithButton.Implementation;
 
 namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
 {
