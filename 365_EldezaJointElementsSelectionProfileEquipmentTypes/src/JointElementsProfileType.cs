@@ -1,4 +1,6 @@
+using System;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Families;
 
 namespace Eldeza.JointElementsSelectionProfile.EquipmentTypes;
@@ -16,5 +18,15 @@ public readonly record struct JointElementsProfileType(FamilyFacadeId FacadeId)
     {
         Guard.ThrowIf.Argument.IsNull(familyDescription, nameof(familyDescription));
         return new JointElementsProfileType(familyDescription.FacadeId);
+    }
+
+    /// <summary>
+    /// The type of the profiles whose family has the given facade interface in the schema.
+    /// </summary>
+    public static JointElementsProfileType Create(IConcurrentFamilyFacadeSchema facadeSchema, Type profileFacadeType)
+    {
+        Guard.ThrowIf.Argument.IsNull(facadeSchema, nameof(facadeSchema));
+        Guard.ThrowIf.Argument.IsNull(profileFacadeType, nameof(profileFacadeType));
+        return Create(facadeSchema.GetPredefinedFamilyDescription(profileFacadeType));
     }
 }

@@ -16,7 +16,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 public abstract class ConcurrentCreateJointElementsSelectionProfileCommandHandler<TProfileType, TCommand> : ConcurrentCreateProductCommandHandlerBase<TCommand> where TProfileType : class, IJointElementsSelectionProfile, ISingleFamilyFacade where TCommand : CreateJointElementsSelectionProfileCommand
 {
     protected ConcurrentCreateJointElementsSelectionProfileCommandHandler(IConcurrentRepository repository)
-        : base(repository, TransactionDescription.AddingProduct, ProductKind.Base)
+        : base(repository, TransactionDescription.AddingProduct, null)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
     }
