@@ -3,6 +3,7 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.JointElementsSelectionProfile.Commands;
 using Eldeza.JointElementsSelectionProfile.Data;
+using Eldeza.JointElementsSelectionProfile.EquipmentTypes;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
@@ -27,6 +28,7 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileMatchingProducts
 {
 	#region Private fields
 
+	private readonly IConcurrentJointElementsEquipmentTypesProvider _equipmentTypesProvider;
 	private readonly IConcurrentJointElementsSelectionProfileBuilder _profileBuilder;
 	private readonly IConcurrentJointElementsSelectionProfileMatcher _profileMatcher;
 
@@ -39,14 +41,17 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileMatchingProducts
 	/// </summary>
 	public ConcurrentGetJointElementsSelectionProfileMatchingProductsCommandHandler(
 			IConcurrentRepository repository,
+			IConcurrentJointElementsEquipmentTypesProvider equipmentTypesProvider,
 			IConcurrentJointElementsSelectionProfileBuilder profileBuilder,
 			IConcurrentJointElementsSelectionProfileMatcher profileMatcher)
 			: base(repository)
 	{
 		Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
+		Guard.ThrowIf.Argument.IsNull(equipmentTypesProvider, nameof(equipmentTypesProvider));
 		Guard.ThrowIf.Argument.IsNull(profileBuilder, nameof(profileBuilder));
 		Guard.ThrowIf.Argument.IsNull(profileMatcher, nameof(profileMatcher));
 
+		_equipmentTypesProvider = equipmentTypesProvider;
 		_profileBuilder = profileBuilder;
 		_profileMatcher = profileMatcher;
 	}
@@ -76,8 +81,7 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileMatchingProducts
 			return false;
 		}
 
-		// Only membership in the selection-profile family is checked here; unlike the editing
-		// handler, no single profile type is required.
+		// A product with no selection-profile family is refused before its profile type is read.
 		if (!profileProduct.ContainsPredefinedFamilies<IJointElementsSelectionProfile>())
 		{
 			errorMessages =
@@ -85,10 +89,22 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileMatchingProducts
 			return false;
 		}
 
-		// Structure warnings are discarded because this command returns only the match result, not
-		// issues.
-		JointElementsSelectionProfileData profile =
-			_profileBuilder.Build(profileProduct, DummyJointElementsSelectionProfileStructureIssuesCollector.Instance);
+		// The profile is built for the element types of its own profile type.
+		if (!profileProduct.TryGetProfileType(out JointElementsProfileType profileType))
+		{
+			errorMessages =
+				new[] { Resources.Strings.ProfileTypeNotDetermined };
+			return false;
+		}
+
+		if (!_equipmentTypesProvider.TryGetEquipmentTypes(profileType, out ConstantList<SelectionProfileJointElementType> jointElementTypes))
+		{
+			errorMessages =
+				new[] { Resources.Strings.EquipmentTypesNotDetermined };
+			return false;
+		}
+
+		JointElementsSelectionProfileData profile = _profileBuilder.BuildNormalized(profileProduct, jointElementTypes);
 
 		// The result maps each matching product id to its match; its content is decided entirely
 		// by the matcher.

@@ -73,7 +73,7 @@ internal sealed class ConcurrentJointElementSizeFilterSignaturesProvider : IConc
     /// </summary>
     private static bool IsTrunkPoint(ConnectionPointTag connectionPointTag)
     {
-        return connectionPointTag == ConnectionPointTag.Inlet || connectionPointTag == ConnectionPointTag.Outlet;
+        return connectionPointTag == ConnectionPointTag.TrunkStartPoint || connectionPointTag == ConnectionPointTag.TrunkEndPoint;
     }
 
     private static JointElementConnectionSizeFilterSignature ToSignature(ConnectionPointTag connectionPointTag, JointElementConnectionSizeBound bound)

@@ -7,7 +7,6 @@ using Eldeza.ModelsRepository.BasicData.Specification;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Services;
-using Prisarix.Common.BIM.ValueObjects.SpecificationItems;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.JointElementsSelectionProfile;

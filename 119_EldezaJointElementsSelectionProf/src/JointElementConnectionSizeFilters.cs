@@ -56,7 +56,7 @@ internal static class JointElementConnectionSizeFilters
         // instead of failing a cast.
         if (constantValue.Type != typeof(Length))
         {
-            length = null;
+            length = default;
             return false;
         }
 

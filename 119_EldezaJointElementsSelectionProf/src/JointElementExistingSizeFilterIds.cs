@@ -36,4 +36,20 @@ internal sealed class JointElementExistingSizeFilterIds
     }
 
     public JointElementProductFilterId? ProductFilterId { get; }
+
+    /// <summary>
+    /// The stored connection filter of the tag; null when none is stored.
+    /// </summary>
+    public JointElementConnectionFilterId? GetConnectionFilterIdOrNull(ConnectionPointTag connectionPointTag)
+    {
+        return _connectionFilterIds.TryGetValue(connectionPointTag, out var id) ? id : null;
+    }
+
+    /// <summary>
+    /// The stored size filter of the signature; null when none is stored.
+    /// </summary>
+    public JointElementFamilyPropertyFilterId? GetPropertyFilterIdOrNull(JointElementConnectionSizeFilterSignature signature)
+    {
+        return _propertyFilterIds.TryGetValue(signature, out var id) ? id : null;
+    }
 }

@@ -22,7 +22,7 @@ internal static class JointElementProductEquipmentTypeExtensions
 
         if (!product.GetPredefinedFamilies<IEquipment>().TryGetSingle(out var family))
         {
-            equipmentType = null;
+            equipmentType = default;
             return false;
         }
 

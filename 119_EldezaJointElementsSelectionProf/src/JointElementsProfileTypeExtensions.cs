@@ -20,7 +20,7 @@ public static class JointElementsProfileTypeExtensions
 
         if (!product.GetPredefinedFamilies<IJointElementsSelectionProfile>().TryGetSingle(out var family))
         {
-            profileType = null;
+            profileType = default;
             return false;
         }
 

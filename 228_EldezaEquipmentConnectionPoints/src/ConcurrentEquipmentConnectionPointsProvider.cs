@@ -1,3 +1,4 @@
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.HVAC.ValueObjects;
@@ -36,6 +37,14 @@ internal sealed class ConcurrentEquipmentConnectionPointsProvider
         Guard.ThrowIf.Argument.IsNull(facade);
         return (Find(facade) ?? throw new InvalidOperationException($"No connection points calculator for {facade.GetType()}"))
             .GetPoints(facade, transformation);
+    }
+
+    public ConstantSet<ConnectionPointTag> GetConnectionPointTagsOrThrow(Type familyFacadeType)
+    {
+        Guard.ThrowIf.Argument.IsNull(familyFacadeType);
+        return (_calculators.FirstOrDefault(c => c.FamilyFacadeType.IsAssignableFrom(familyFacadeType))
+                ?? throw new InvalidOperationException($"No connection points calculator for {familyFacadeType}"))
+            .ConnectionPointTags;
     }
 
     public bool TryGetLength(IPredefinedFamilyFacade facade, ConnectionPointTag startTag, ConnectionPointTag endTag,

@@ -1,3 +1,5 @@
+using Eldeza.HVAC.ValueObjects;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Prisarix.Common.ValueObjects.Common;
 
@@ -21,4 +23,10 @@ public interface IConcurrentEquipmentConnectionPointsProvider
     /// </summary>
     List<EquipmentConnectionPoint> GetPointsOrThrow(IPredefinedFamilyFacade facade,
         in TransformationMatrixStruct transformation);
+
+    /// <summary>
+    /// Возвращает теги точек подключения семейств с фасадом указанного типа или бросает исключение, если для него
+    /// нет вычислителя точек подключения.
+    /// </summary>
+    ConstantSet<ConnectionPointTag> GetConnectionPointTagsOrThrow(Type familyFacadeType);
 }
