@@ -44,6 +44,9 @@ public sealed class ConnectionTreeTests
 
         public List<EquipmentConnectionPoint> GetPointsOrThrow(IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation) => ((Part)facade).Points;
 
+        public Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ConnectionPointTag> GetConnectionPointTagsOrThrow(System.Type familyFacadeType) =>
+            throw new System.InvalidOperationException("The connection trees read no tags by facade type.");
+
         public bool TryGetLength(IPredefinedFamilyFacade facade, ConnectionPointTag startTag, ConnectionPointTag endTag, out Distance length)
         {
             length = Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(startTag == endTag ? 0 : ((Part)facade).Length ?? 0));

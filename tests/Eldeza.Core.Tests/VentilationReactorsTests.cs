@@ -53,6 +53,9 @@ public sealed class VentilationReactorsTests
         }
 
         public List<EquipmentConnectionPoint> GetPointsOrThrow(IPredefinedFamilyFacade facade, in TransformationMatrixStruct transformation) => ((Part)facade).Points;
+
+        public Prisarix.Collections.WriteProtected.Constant.Set.ConstantSet<ConnectionPointTag> GetConnectionPointTagsOrThrow(System.Type familyFacadeType) =>
+            throw new System.InvalidOperationException("The connection trees read no tags by facade type.");
     }
 
     private static readonly Color Green = Color.FromSRgb(0, 255, 0, 255);
