@@ -245,5 +245,13 @@ internal sealed partial class ConcurrentJointElementsSelectionProfileEditsApplie
 
 			return new OriginalRules(rulesById.MoveToConstant());
 		}
+
+		/// <summary>
+		/// The original rule of the id; null for a new rule (no id) or an id the original profile does not hold.
+		/// </summary>
+		public JointElementSelectionRule? GetRuleOrNull(JointElementSelectionRuleId? ruleId)
+		{
+			return ruleId is { } id && _rulesById.TryGetValue(id, out JointElementSelectionRule? rule) ? rule : null;
+		}
 	}
 }
