@@ -4,6 +4,6 @@ namespace Eldeza.ModelsRepository.BasicData;
 
 /// <summary>
 /// Facade of a family that makes its product a template (a view template's graphical layout, a table
-/// view profile).
+/// view profile); a product holds one such family.
 /// </summary>
-public interface ITemplateProduct : IPredefinedFamilyFacade;
+public interface ITemplateProduct : ISingleFamilyFacade;

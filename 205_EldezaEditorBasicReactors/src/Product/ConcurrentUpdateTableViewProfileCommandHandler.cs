@@ -11,6 +11,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Handlers.Base;
@@ -50,8 +51,8 @@ namespace Eldeza.Editor.Basic.Reactors.Product
                 ProductPredefinedFamily<ITableViewProfile> currentProfile = default;
                 // Both the name family and the profile family must already exist on the product;
                 // otherwise nothing is written.
-                if (!profileProduct.TryGetPredefinedFamily(ref productNameFields) ||
-                    !profileProduct.TryGetPredefinedFamily(ref currentProfile))
+                if (!profileProduct.TryGetPredefinedFamily(out productNameFields) ||
+                    !profileProduct.TryGetPredefinedFamily(out currentProfile))
                     return;
 
                 var modelProfile = input.Profile;
@@ -77,12 +78,23 @@ namespace Eldeza.Editor.Basic.Reactors.Product
                 currentProfile.UpdatePropertyIfNeed(p => p.TitlePageTemplate, modelProfile.TitlePageTemplate);
                 currentProfile.UpdatePropertyIfNeed(p => p.FirstPageTemplate, modelProfile.FirstPageTemplate);
                 currentProfile.UpdatePropertyIfNeed(p => p.SubsequentPagesTemplate, modelProfile.SubsequentPagesTemplate);
-            }, TransactionDescriptions.UpdateTableViewProfileTransactionDescription);
+            }, TransactionDescription.UpdatingTableViewProfile);
 
             // The map is built inside the transaction but trimmed and returned after it, whether
             // or not the transaction body ran to the end.
             output = TrimTranslatingMap(translatingMap);
             return true;
+        }
+
+        /// <summary>
+        /// Keeps only the ids the save changed: an id stored under itself needs no translation, and
+        /// readers of the map keep an id they don't find in it.
+        /// </summary>
+        private static TableViewTranslationMap TrimTranslatingMap(Dictionary<InstanceId, InstanceId> translatingMap)
+        {
+            return new TableViewTranslationMap(translatingMap
+                .Where(pair => !pair.Key.Equals(pair.Value))
+                .ToConstantDictionary(pair => pair.Key, pair => pair.Value));
         }
 
         private static InstanceId GetContentControlGroupOrEmpty
