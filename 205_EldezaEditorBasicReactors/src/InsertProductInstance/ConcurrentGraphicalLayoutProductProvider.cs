@@ -80,7 +80,7 @@ internal sealed class ConcurrentGraphicalLayoutProductProvider : IConcurrentGrap
         foreach (var productDescription in productDescriptions)
         {
             if (!_importHelper.TryGetOrImportProgramProduct(productDescription.ProductId.ModelId, cloningAccess, out var product)
-                || !product.TryGetPredefinedFamily(in predefinedFamily))
+                || !product.TryGetPredefinedFamily(out predefinedFamily))
             {
                 // A single failed import, or a product without the family, ends the search with
                 // false, even if a later product would match.

@@ -22,7 +22,7 @@ public abstract class ConcurrentCreateProductCommandHandlerBase<TCommand> : ICon
 
     private readonly ProductKind? _productKind;
 
-    protected ConcurrentCreateProductCommandHandlerBase(IConcurrentRepository repository, TransactionDescription transactionDescription, ProductKind? productKind)
+    protected ConcurrentCreateProductCommandHandlerBase(IConcurrentRepository repository, TransactionDescription transactionDescription, ProductKind? productKind = null)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
         _repository = repository;

@@ -51,7 +51,7 @@ public sealed class ConcurrentCreateTableViewProfileCommandHandler
             .SetProperty(p => p.ControlElementsFiltering, false)
             .SetProperty(p => p.ControlElementsDuplication, false)
             .SetProperty(p => p.HideEmptyColumnsInEditor, false)
-            .SetProperty(p => p.ExportToWordTemplate, new FilePath(FileExtensions.Docx))
+            .SetProperty(p => p.ExportToWordTemplate, new FilePath(FileExtensions.Dotx))
             .SetProperty(p => p.ExportToDwgTemplate, new FilePath(FileExtensions.Dwg))
             .SetProperty(p => p.TitlePageTemplate, new FilePath(FileExtensions.Dwg))
             .SetProperty(p => p.FirstPageTemplate, new FilePath(FileExtensions.Dwg))
