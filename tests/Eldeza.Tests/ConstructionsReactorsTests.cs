@@ -84,7 +84,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
     }
 
     [Fact]
-    public async Task A_product_bound_to_a_level_of_the_model_s_building_shows_that_level_as_its_construction()
+    public async Task A_product_bound_to_a_level_of_the_model_s_building_shows_that_level_as_its_construction_and_its_height_from_it()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -95,14 +95,17 @@ public sealed class ConstructionsReactorsTests : IDisposable
         var model = NewModelProduct(project);
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
 
-        var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId()));
+        var levelInModel = levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId());
+
+        var element = NewElement(project, model, At(new Meter(4.5)), levelInModel);
 
         var repository = new Factory<IConcurrentRepository>().Create(project);
         Assert.True(SpinWait.SpinUntil(() =>
         {
             using var read = repository.ReadConnection();
             return read.TryGetProductInstance(element, out var bound) && bound.TryGetPredefinedFacade<IConstructionBindingDisplay>(out var display)
-                && display.Name.StartsWith("Level 1", StringComparison.Ordinal);
+                && display.Name.StartsWith("Level 1", StringComparison.Ordinal) && display.ConstructionId.Equals(levelInModel)
+                && bound.TryGetPredefinedFacade<IConstructionLevelHeightDisplay>(out var height) && height.HeightFromLevel.Equals(new Meter(1.5));
         }, TimeSpan.FromSeconds(20)));
     }
 

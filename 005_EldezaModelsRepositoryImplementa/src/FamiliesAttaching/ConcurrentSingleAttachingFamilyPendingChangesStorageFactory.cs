@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 using NonBlocking;
 
 using Eldeza.Core.Container.Attributes;
@@ -25,10 +26,15 @@ internal sealed class ConcurrentSingleAttachingFamilyPendingChangesStorageFactor
 	/// </summary>
 	private readonly ConcurrentDictionary<System.Type, ITransientFamilyFacadePropertiesSetterProvider> _propertiesSetterProvidersByFamilyType = new();
 
-	public ConcurrentSingleAttachingFamilyPendingChangesStorageFactory(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider)
+	private readonly IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider                        _serializedAsDifferentTypeProvider;
+
+	public ConcurrentSingleAttachingFamilyPendingChangesStorageFactory(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,
+		IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider serializedAsDifferentTypeProvider)
 	{
 		Guard.ThrowIf.Argument.IsNull( familyFacadeFieldIdProvider );
+		Guard.ThrowIf.Argument.IsNull( serializedAsDifferentTypeProvider );
 		_familyFacadeFieldIdProvider = familyFacadeFieldIdProvider;
+		_serializedAsDifferentTypeProvider = serializedAsDifferentTypeProvider;
 	}
 
 	public IAttachFamilyProcessingContext<TFamily> CreateAttachFamilyProcessing<TFamily>(
@@ -38,10 +44,10 @@ internal sealed class ConcurrentSingleAttachingFamilyPendingChangesStorageFactor
 		// Each attach gets its own storage, which is also handed to the attaching context.
 		var transientFamilyPendingChangesStorage = new TransientFamilyPendingChangesStorage<TFamily>();
 
-		// The static lambda takes the field id provider as state instead of capturing it. Under a
+		// The static lambda takes the providers as state instead of capturing it. Under a
 		// race it may build extra providers, but every caller gets the stored one.
-		var propertiesSetterProvider = _propertiesSetterProvidersByFamilyType.GetOrAdd( typeof(TFamily), static (_, familyFacadeFieldIdProvider) =>
-			new TransientFamilyFacadePropertiesSetterProvider<TFamily>( familyFacadeFieldIdProvider ), _familyFacadeFieldIdProvider
+		var propertiesSetterProvider = _propertiesSetterProvidersByFamilyType.GetOrAdd( typeof(TFamily), static (_, providers) =>
+			new TransientFamilyFacadePropertiesSetterProvider<TFamily>( providers.Item1, providers.Item2 ), (_familyFacadeFieldIdProvider, _serializedAsDifferentTypeProvider)
 		);
 		var attachingContext = new AttachingContext( propertiesSetterProvider, transientFamilyPendingChangesStorage );
 

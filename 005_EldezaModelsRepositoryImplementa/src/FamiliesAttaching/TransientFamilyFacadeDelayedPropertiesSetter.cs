@@ -1,3 +1,4 @@
+using Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 using System.Linq.Expressions;
 using Eldeza.ModelsRepository.Implementation.FamilyFacades;
 using Eldeza.ModelsRepository.PredefinedFamilies;
@@ -22,12 +23,15 @@ internal sealed class TransientFamilyFacadeDelayedPropertiesSetter<TFacade> :
 {
     private readonly IConcurrentFamilyFacadeFieldIdProvider _familyFacadeFieldIdProvider;
     private readonly ITransientFamilyPendingChangesStorage _pendingChangesStorage;
+    private readonly IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider _serializedAsDifferentTypeProvider;
 
     public TransientFamilyFacadeDelayedPropertiesSetter(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,
-        ITransientFamilyPendingChangesStorage pendingChangesStorage)
+        ITransientFamilyPendingChangesStorage pendingChangesStorage,
+        IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider serializedAsDifferentTypeProvider)
     {
         _familyFacadeFieldIdProvider = familyFacadeFieldIdProvider;
         _pendingChangesStorage = pendingChangesStorage;
+        _serializedAsDifferentTypeProvider = serializedAsDifferentTypeProvider;
     }
 
     protected override ITransientFamilyFacadePropertiesSetter<TFacade> This => this;
@@ -39,7 +43,7 @@ internal sealed class TransientFamilyFacadeDelayedPropertiesSetter<TFacade> :
     protected override void SetValueInternal<TProperty>(Expression<Func<TFacade, TProperty>> accessor, TProperty newValue)
     {
         DataValueFieldId fieldId = _familyFacadeFieldIdProvider.FromPredefinedFacade<TFacade, TProperty>(accessor);
-        _pendingChangesStorage.SetPendingChange(fieldId, new TransientFamilyPendingChange.Value<TProperty>(newValue));
+        _pendingChangesStorage.SetPendingChange(fieldId, new TransientFamilyPendingChange.Value<TProperty>(newValue, _serializedAsDifferentTypeProvider));
     }
 
     protected override void TrySetValueInternal<TProperty>(Expression<Func<TFacade, TProperty>> accessor, TProperty newValue, out bool propertySet)
@@ -47,7 +51,7 @@ internal sealed class TransientFamilyFacadeDelayedPropertiesSetter<TFacade> :
         DataValueFieldId fieldId = _familyFacadeFieldIdProvider.FromPredefinedFacade<TFacade, TProperty>(accessor);
         // Whether the value lands depends on editability at apply time, which is unknown here.
         // That is why propertySet is always reported as false.
-        _pendingChangesStorage.SetPendingChange(fieldId, new TransientFamilyPendingChange.ValueIfEditable<TProperty>(newValue));
+        _pendingChangesStorage.SetPendingChange(fieldId, new TransientFamilyPendingChange.ValueIfEditable<TProperty>(newValue, _serializedAsDifferentTypeProvider));
         propertySet = false;
     }
 

@@ -1,4 +1,5 @@
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Implementation.ObjectsProperties;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
@@ -19,29 +20,32 @@ internal abstract class TransientFamilyPendingChange
     public sealed class Value<T> : TransientFamilyPendingChange
     {
         private readonly T _value;
+        private readonly IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider _serializedAsDifferentTypeProvider;
 
-        public Value(T value)
+        public Value(T value, IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider serializedAsDifferentTypeProvider)
         {
             _value = value;
+            _serializedAsDifferentTypeProvider = serializedAsDifferentTypeProvider;
         }
 
         /// <summary>
-        /// The cast expects the property's value type to be T. A property of another type throws
-        /// InvalidCastException.
+        /// A property stored as another type than T is written through the schema's converter.
         /// </summary>
         public override void Apply(IPropertyInstance property)
         {
-            ((IPropertyInstance<T>)property).SetTransientValue(_value);
+            AsPropertyOf<T>(property, _serializedAsDifferentTypeProvider).SetTransientValue(_value);
         }
     }
 
     public sealed class ValueIfEditable<T> : TransientFamilyPendingChange
     {
         private readonly T _value;
+        private readonly IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider _serializedAsDifferentTypeProvider;
 
-        public ValueIfEditable(T value)
+        public ValueIfEditable(T value, IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider serializedAsDifferentTypeProvider)
         {
             _value = value;
+            _serializedAsDifferentTypeProvider = serializedAsDifferentTypeProvider;
         }
 
         /// <summary>
@@ -49,7 +53,7 @@ internal abstract class TransientFamilyPendingChange
         /// </summary>
         public override void Apply(IPropertyInstance property)
         {
-            var actualProperty = (IPropertyInstance<T>)property;
+            var actualProperty = AsPropertyOf<T>(property, _serializedAsDifferentTypeProvider);
             if (actualProperty.IsEditable)
             {
                 actualProperty.SetTransientValue(_value);
@@ -90,4 +94,12 @@ internal abstract class TransientFamilyPendingChange
     }
 
     public abstract void Apply(IPropertyInstance property);
+
+    private static IPropertyInstance<T> AsPropertyOf<T>(IPropertyInstance property,
+        IConcurrentPropertyInstanceSerializedAsDifferentTypeProvider serializedAsDifferentTypeProvider)
+    {
+        return property.ValueType == typeof(T)
+            ? (IPropertyInstance<T>)property
+            : serializedAsDifferentTypeProvider.GetPropertyInstance<T>(property);
+    }
 }
