@@ -24,7 +24,7 @@ namespace Eldeza.Bim.Reactors;
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentRangeValidValuesForCurrentDwgViewTemplateSetter : IConcurrentRepositoryDescriptionRouterSubscriber
 {
-    private readonly FamilyFieldId _currentFieldId;
+    private readonly DataValueFieldId _currentFieldId;
     private readonly IConcurrentPropertyRangeValidValuesProvider _rangeValidValuesProvider;
 
     public ConcurrentRangeValidValuesForCurrentDwgViewTemplateSetter(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,

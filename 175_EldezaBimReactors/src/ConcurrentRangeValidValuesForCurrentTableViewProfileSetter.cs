@@ -25,7 +25,7 @@ namespace Eldeza.Bim.Reactors;
 internal sealed class ConcurrentRangeValidValuesForCurrentTableViewProfileSetter : IConcurrentRepositoryDescriptionRouterSubscriber
 {
     private readonly IConcurrentPropertyRangeValidValuesProvider _rangeValidValuesProvider;
-    private readonly FamilyFieldId _currentProfileFieldId;
+    private readonly DataValueFieldId _currentProfileFieldId;
 
     public ConcurrentRangeValidValuesForCurrentTableViewProfileSetter(IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,
         IConcurrentPropertyRangeValidValuesProvider rangeValidValuesProvider)

@@ -6,6 +6,7 @@ using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
 using Eldeza.ModelsRepository.BasicData.Specification;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ViewDocuments;
 using Prisarix.Common.Guard;
 using None = Eldeza.Functional.None;
 
