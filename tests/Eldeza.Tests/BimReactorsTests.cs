@@ -1,14 +1,20 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Services;
+using Eldeza.ViewDocuments;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -44,6 +50,33 @@ public sealed class BimReactorsTests : IDisposable
         Assert.True((await application.Services.ProjectManager.CloseAsync()).IsSuccess);
     }
 
+    [Fact]
+    public async Task A_view_s_current_template_property_offers_the_drawing_view_templates_sorted_by_name()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var dwgViewTemplate = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime).GetPredefinedFamilyDescription(typeof(IDwgViewTemplate))!;
+        var field = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project).FromPredefinedFacade((ICurrentDwgViewTemplate t) => t.TemplateProductId);
+        var rangeProvider = new Factory<IConcurrentPropertyRangeValidValuesProvider>().Create(project);
+        var view = default(ViewId);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            foreach (var name in new[] { "Plan 10", "Plan 9" })
+            {
+                var template = access.NewProduct();
+                Assert.True(template.TryAddFamily(dwgViewTemplate, out _));
+                template.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, name);
+            }
+
+            var dwgView = access.NewProduct().NewView<IProductSpaceDwgView>();
+            Assert.True(dwgView.TryAddPredefinedFamily<ICurrentDwgViewTemplate>(out _));
+            view = dwgView.Id;
+        }, TransactionDescription.AddingProduct));
+
+        Assert.True(SpinWait.SpinUntil(() => TemplateNames(repository, rangeProvider, view, field) == "Plan 9|Plan 10", TimeSpan.FromSeconds(20)));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -56,5 +89,17 @@ public sealed class BimReactorsTests : IDisposable
     {
         using var connection = repository.ReadConnection(false);
         return connection.TryGetProductInstance(instance, out var read) && read.FirstOrDefaultFamily(typeof(IGlobalTransformationMatrix)) != null;
+    }
+
+    private static string TemplateNames(IConcurrentRepository repository, IConcurrentPropertyRangeValidValuesProvider rangeProvider, ViewId view, DataValueFieldId field)
+    {
+        using var connection = repository.ReadConnection(false);
+        if (!connection.TryGetProductView(view, out var read) || !read.TryGetPredefinedFamily<ICurrentDwgViewTemplate>(out var current))
+        {
+            return string.Empty;
+        }
+
+        var range = rangeProvider.GetRangeValidValues(current.AsRepositoryObject().GetProperty(field));
+        return range.Inverse ? string.Empty : string.Join("|", range.Values.OfType<RepositoryObjectIdSuggestion>().Select(s => s.Name));
     }
 }
