@@ -60,7 +60,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
 
             var productId = productInstanceId.DataObjectId.ModelId;
             var readAccess = writeAccess.ReadAccess;
-            if (!readAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.ByParent))
+            if (!readAccess.TryGetProduct(productId, out var product))
             {
                 return false;
             }
@@ -159,7 +159,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
                 var traceInstanceDescriptions = _traceDescriptionProvider.GetTraceInstanceDescriptions(productInstance, readAccess);
                 foreach (var traceInstanceDescription in traceInstanceDescriptions)
                 {
-                    if (traceInstanceDescription.TryGetNormalAtSurfacePoint(in traceSurfacePoint, ref normal))
+                    if (traceInstanceDescription.TryGetNormalAtSurfacePoint(in traceSurfacePoint, out normal))
                     {
                         traceId = traceInstanceDescription.Id.GetTopInstanceId();
                         return true;
@@ -234,16 +234,16 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
             if (availableAngles != null)
             {
                 var otherZAxis = thisConnection.Direction;
-                var directionZAxis = otherMatrix.ZAxis();
+                var directionZAxis = otherMatrix.ZAxis;
                 // When the directions match, the allowed angle nearest the absolute signed angle
                 // between the Y axes is chosen. For example, a 100° difference picks π/2 from
                 // {π/2, 3π/2}. Otherwise the first allowed angle is taken.
                 if (otherZAxis.IsCodirectional(in directionZAxis))
                 {
                     var min = Radian.MaxValue;
-                    var xAxis = otherMatrix.YAxis();
-                    var targetXAxis = thisMatrix.YAxis();
-                    var matrixAngle = xAxis.SignedAngleTo(in targetXAxis);
+                    var xAxis = otherMatrix.YAxis;
+                    var targetXAxis = thisMatrix.YAxis;
+                    var matrixAngle = xAxis.AngleTo(in targetXAxis, in otherZAxis);
                     foreach (var angle in availableAngles.Value)
                     {
                         var diff = Radian.Abs(angle.Radian - Radian.Abs(matrixAngle.Radian));
@@ -268,7 +268,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
             {
                 var transformationMatrix = _productInstanceTransformer.GetTransformationMatrix(targetProductInstance.AsReadOnly());
                 var otherTranslation = otherMatrix.Translation;
-                var otherZAxis = otherMatrix.ZAxis();
+                var otherZAxis = otherMatrix.ZAxis;
                 var newMatrix = transformationMatrix.RotateCoordinateSystem(otherTranslation,
                     otherZAxis,
                     optimalAngle.Value);
@@ -295,9 +295,9 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
         private static TransformationMatrix RevertDirection(TransformationMatrix matrix)
         {
             var translation = matrix.Translation;
-            var xAxis = matrix.XAxis();
-            var yAxis = matrix.YAxis();
-            var zAxis = matrix.ZAxis();
+            var xAxis = matrix.XAxis;
+            var yAxis = matrix.YAxis;
+            var zAxis = matrix.ZAxis;
 
             var revertedX = -xAxis;
             var revertedZ = -zAxis;
@@ -315,7 +315,7 @@ namespace Eldeza.ModelsRepository.Graph.Adjusting
             foreach (var gripInstanceId in grips)
             {
                 var familyId = new FamilyId(gripInstanceId.Id);
-                if (readAccess.TryGetPredefinedFamily(familyId, ref family) &&
+                if (readAccess.TryGetPredefinedFamily(familyId, out family) &&
                     typeof(ISpaceConnectionPoint).IsAssignableFrom(family.FamilyDescription.FamilyType))
                 {
                     return familyId;

@@ -46,9 +46,9 @@ internal sealed class ConcurrentProductInstanceSpaceObjectGripsMover : IConcurre
         Guard.ThrowIf.Argument.IsStructNotInitialized(grips.IsValid, nameof(grips));
         Guard.ThrowIf.Argument.IsNull(transform, nameof(transform));
 
-        // Handled only when every grip is in Transform mode. A mix of modes, or any other mode,
+        // Handled only when every grip is in Translation mode. A mix of modes, or any other mode,
         // does nothing. An empty list passes All and is handled.
-        if (grips.All(x => x.Mode == GripMode.Transform))
+        if (grips.All(x => x.Mode == GripMode.Translation))
         {
             GripTransformMoved(repositoryAccess, instanceId, viewId, grips, transform);
         }

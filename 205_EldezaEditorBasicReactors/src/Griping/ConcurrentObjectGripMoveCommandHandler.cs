@@ -12,6 +12,8 @@ using Eldeza.ServerUtils.Moving;
 using Eldeza.ServerUtils.Moving.DependencyProviders;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository.BasicData;
 using System.Linq;
 
 namespace Eldeza.Editor.Basic.Reactors.Griping
@@ -57,45 +59,23 @@ namespace Eldeza.Editor.Basic.Reactors.Griping
             return _repository.TryExecuteTransaction(
                 writeAccess =>
                 {
-                    // The moved grip is resolved inside the transaction so it reflects the same
-                    // state that is then changed.
-                    var movedGripEventArgs = _gripPointAdapter
-                        .GetMovedGrip(writeAccess, input.Grip, input.Transformation);
+                    foreach (var gripEvent in input.GripEvents)
+                    {
+                        // A server-side grip is moved by its grip group's provider; the other
+                        // grips move their object by the grip's offset.
+                        if (gripEvent.Grips.Any(g => g.Mode == GripMode.ServerSideGrip))
+                        {
+                            foreach (var grip in gripEvent.Grips)
+                                _gripPointAdapter.TryMoveGripPoint(writeAccess, new FamilyId(grip.Id), grip.Index, gripEvent.Offset);
+                            continue;
+                        }
 
-                    // The grip's own object moves first; propagation below starts from these event
-                    // args.
-                    _spaceObjectGripsMover.ProcessGripMoved(writeAccess, movedGripEventArgs);
-
-                    DoProcessGripMove(writeAccess, new GripMoveResult(input.Transformation, movedGripEventArgs, input.AdditionalParameters));
+                        var transform = new TransformationMatrix(Position3D.Zero + gripEvent.Offset, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+                        foreach (var moved in _dependencyProvider.GetOrderedMovedObjectsWithDependencies(ConstantList.Create(gripEvent.Id), writeAccess.ReadAccess))
+                            _spaceObjectGripsMover.GripMoved(writeAccess, moved.Id, gripEvent.ViewId, gripEvent.Grips, transform, moved.AdditionalParameters);
+                    }
                 },
-                TransactionDescription.MoveGrip);
-        }
-
-        /// <summary>
-        /// Propagates the move recursively to dependent objects; the additional parameters choose
-        /// the propagation handler.
-        /// </summary>
-        private void DoProcessGripMove(RepositoryWriteAccess writeAccess, GripMoveResult gripMoveResult)
-        {
-            var propagatingHandler = _dependencyProvider.BuildMovePropagatingHandler(gripMoveResult.AdditionalParameters);
-
-            var changedInstanceIds = propagatingHandler.ProcessObjectsMoveRecursively(writeAccess,
-                    [
-                        gripMoveResult.EventArgs,
-                    ]
-                );
-
-            // A set, so an object changed through several paths is counted once.
-            var changedIds = changedInstanceIds
-                .Select(e => e.Id)
-                .ToHashSet();
-
-            var movedEntities = gripMoveResult.EventArgs.Select(e => e.Id).ToArray();
-
-            // Objects changed only by propagation, not moved directly by the grip.
-            var notMovedEntities = changedIds
-                .Except(movedEntities)
-                .ToArray();
+                TransactionDescription.ObjectGripping);
         }
     }
 }
