@@ -65,7 +65,7 @@ namespace Eldeza.Editor.Basic.Reactors.Griping
                         // grips move their object by the grip's offset.
                         if (gripEvent.Grips.Any(g => g.Mode == GripMode.ServerSideGrip))
                         {
-                            foreach (var grip in gripEvent.Grips)
+                            foreach (var grip in gripEvent.Grips.Where(g => g.Mode == GripMode.ServerSideGrip))
                                 _gripPointAdapter.TryMoveGripPoint(writeAccess, new FamilyId(grip.Id), grip.Index, gripEvent.Offset);
                             continue;
                         }
