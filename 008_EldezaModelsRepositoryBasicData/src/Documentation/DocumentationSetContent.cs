@@ -15,4 +15,9 @@ public sealed class DocumentationSetContent
     Guard.ThrowIf.Argument.IsStructNotInitialized( subtypes.IsValid );
     _subtypes = subtypes;
   }
+
+  /// <summary>
+  /// True when the set holds both main set sheets and main set documents, which one set must not mix.
+  /// </summary>
+  public bool IsMixed => _subtypes.Contains( DocumentationSubtype.MainSetSheet ) && _subtypes.Contains( DocumentationSubtype.MainSetDocument );
 }
