@@ -35,7 +35,7 @@ public sealed class SelectTemplateProductViewModel : INotifyPropertyChanged
 			.ToList();
 
 		var filteringSortedListStorage = new ObservableFilteredSortedListStorage<TemplateProductViewModel>(
-			filterCriteria: _ => true,
+			filter: _ => true,
 			capacity: 4,
 			comparer);
 
