@@ -9,8 +9,6 @@ namespace Eldeza.CadSpecificationPaletteSet {
 
     using Eldeza.EventBroker;
     using Eldeza.EventBroker.Strategies;
-    using TViewId = Eldeza.ModelsRepository.DataProvider.ISpecificationViewId;
-    using TData = Eldeza.ModelsRepository.DataCache.ProductSpecifications.ISpecificationViewData;
 
     /// <summary>
     /// Logs calls to the handler for specification-opened events. Only OnRaise is exposed here, and
