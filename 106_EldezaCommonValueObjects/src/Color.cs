@@ -57,6 +57,11 @@ public sealed class Color : IEquatable<Color>
     public bool IsByLayer { get; init; }
     
     /// <summary>
+    /// Half-transparent gray, the color previews are drawn in.
+    /// </summary>
+    public static Color TranslucentGray { get; } = FromSRgb(128, 128, 128, 128);
+
+    /// <summary>
     /// Compares two colors by value (not by memory location).
     /// </summary>
     /// <param name="other">Color to compare with.</param>

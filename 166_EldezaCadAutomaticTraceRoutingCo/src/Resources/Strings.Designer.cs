@@ -90,9 +90,9 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands.Resources {
         internal static string TheStartAndEndConnectionPointsMustBelongToDistinctObjects => ResourceManager.GetString("TheStartAndEndConnectionPointsMustBelongToDistinctObjects", resourceCulture) ?? throw new NullReferenceException("Resource string TheStartAndEndConnectionPointsMustBelongToDistinctObjects is null");
 
         /// <summary>
-        ///   Looks up a localized string similar to The trace preview is unavailable.
+        ///   Looks up a localized string similar to The trace preview is unavailable: {0}.
         /// </summary>
-        internal static string TracePreviewIsUnavailable => ResourceManager.GetString("TracePreviewIsUnavailable", resourceCulture) ?? throw new NullReferenceException("Resource string TracePreviewIsUnavailable is null");
+        internal static string TracePreviewIsUnavailable(object reason) => string.Format(resourceCulture, ResourceManager.GetString("TracePreviewIsUnavailable", resourceCulture) ?? throw new NullReferenceException("Resource string TracePreviewIsUnavailable is null"), reason);
 
         /// <summary>
         ///   Looks up a localized string similar to Warning.

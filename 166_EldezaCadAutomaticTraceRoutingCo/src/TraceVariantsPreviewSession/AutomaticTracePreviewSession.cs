@@ -1,4 +1,5 @@
 using Eldeza.CadCommands;
+using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;

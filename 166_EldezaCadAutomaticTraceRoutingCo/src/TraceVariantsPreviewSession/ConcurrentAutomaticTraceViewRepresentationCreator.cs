@@ -26,22 +26,26 @@ internal sealed class ConcurrentAutomaticTraceViewRepresentationCreator : IConcu
     private readonly IConcurrentTextStyleToObjectIdConverter _textStyleToObjectIdConverter;
     private readonly IConcurrentClipSourceBlockProvider _clipSourceBlockProvider;
     private readonly IConcurrentJointElementGripsProvider _jointElementGripsProvider;
+    private readonly IConcurrentRepresentationCreationContextProvider _representationCreationContextProvider;
 
     public ConcurrentAutomaticTraceViewRepresentationCreator(
         IConcurrentRepresentationFactory representationFactory,
         IConcurrentTextStyleToObjectIdConverter textStyleToObjectIdConverter,
         IConcurrentClipSourceBlockProvider clipSourceBlockProvider,
-        IConcurrentJointElementGripsProvider jointElementGripsProvider)
+        IConcurrentJointElementGripsProvider jointElementGripsProvider,
+        IConcurrentRepresentationCreationContextProvider representationCreationContextProvider)
     {
         ThrowIf.Argument.IsNull(clipSourceBlockProvider);
         ThrowIf.Argument.IsNull(textStyleToObjectIdConverter);
         ThrowIf.Argument.IsNull(representationFactory);
         ThrowIf.Argument.IsNull(jointElementGripsProvider);
+        ThrowIf.Argument.IsNull(representationCreationContextProvider);
 
         _representationFactory = representationFactory;
         _textStyleToObjectIdConverter = textStyleToObjectIdConverter;
         _clipSourceBlockProvider = clipSourceBlockProvider;
         _jointElementGripsProvider = jointElementGripsProvider;
+        _representationCreationContextProvider = representationCreationContextProvider;
     }
 
     public IAutomaticTraceViewRepresentation CreateAndInvalidate(
@@ -59,12 +63,15 @@ internal sealed class ConcurrentAutomaticTraceViewRepresentationCreator : IConcu
         var elementRepresentationsBuilder =
             ConstantList.CreateBuilder<IViewRepresentation>(traceDrawingData.Entries.Count);
 
-        // Layer overrides are disabled and placed table blocks are unsupported in preview; only
-        // clip source blocks and joint element grips come from injected providers.
+        // Layer overrides are disabled in preview; the table block preparers are the project's, a
+        // route holding no tables.
+        var projectContext = _representationCreationContextProvider.Context;
         var context = new RepresentationCreationContext(
             NullProductInstanceLayerProvider.Instance,
             _clipSourceBlockProvider,
-            NotSupportedPlacedTableBlockPreparerFactory.Instance,
+            projectContext.TableReferenceBlockPreparerFactory,
+            projectContext.DocumentationRegisterBlockPreparerFactory,
+            projectContext.TableInStampLayoutWriter,
             _jointElementGripsProvider);
 
         // Entries the factory cannot represent are skipped, so the composite may contain fewer

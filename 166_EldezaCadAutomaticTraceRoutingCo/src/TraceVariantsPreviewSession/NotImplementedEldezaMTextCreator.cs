@@ -4,6 +4,7 @@ using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
+using MTextData = Prisarix.CadInterop.Objects.Primitives.MText.MTextData;
 
 namespace Eldeza.CadAutomaticTraceRouting.Commands.TraceVariantsPreviewSession;
 

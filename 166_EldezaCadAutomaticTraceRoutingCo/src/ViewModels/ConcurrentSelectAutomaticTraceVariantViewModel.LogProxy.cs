@@ -2,7 +2,6 @@
 #nullable enable
 using Eldeza.AutomaticTraceRouting.DataDefinition;
 using Eldeza.CadCommands;
-using Eldeza.CadPlatform.Graphics.Visualization.EntityEdition;
 using Eldeza.AutomaticTraceRouting.BasicData;
 using Eldeza.Interceptors;
 using Prisarix.Collections.WriteProtected.Constant.List;

@@ -3,7 +3,6 @@ using Eldeza.Notification;
 using Eldeza.AutomaticTraceRouting;
 using Eldeza.EventBroker;
 using Eldeza.TraceRouting.DataCache;
-using Eldeza.CadPlatform.Graphics.Visualization.EntityEdition;
 using Eldeza.Interceptors;
 
 using Prisarix.Scaffolding;
@@ -119,7 +118,8 @@ internal sealed class ConcurrentSelectAutomaticTraceVariantViewModel : BaseDispo
             var traceLength = traceLengthCalculator.CalculateLength(traceRoute);
             
             AutomaticTraceVariantViewModel traceVariant;
-            if (drawingDataBuildResult.TryGetDrawingData(out var drawingData, out var errorMessage))
+            AutomaticTraceDrawingData? drawingData = null;
+            if (drawingDataBuildResult.TryGetDrawingData(ref drawingData, out var errorMessage))
             {
                 traceVariant = AutomaticTraceVariantViewModel.CreateWithVariantPreviewData(traceRoute, routeTraceInfo, traceLength, previewIndex);
 
@@ -150,7 +150,7 @@ internal sealed class ConcurrentSelectAutomaticTraceVariantViewModel : BaseDispo
         }
         else
         {
-            _eventPublisher.PublishWarningNotification(Strings.TracePreviewIsUnavailable(errorMessage));
+            _eventPublisher.PublishNotification(Strings.TracePreviewIsUnavailable(errorMessage), NotificationLevel.Warning);
         }
     }
 
