@@ -23,6 +23,7 @@ using Eldeza.JointElementsSelectionProfile.Data;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Base;
@@ -31,6 +32,16 @@ using Eldeza.TraceRouting.DataCache;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.ValueObjects.Common;
+using Eldeza.CadAutomaticTraceRouting.Commands.TraceVariantsPreviewSession;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.Ventilation.Commands;
+using Eldeza.ModelsRepository.Connection;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Views;
+using Prisarix.CadInterop.Objects.Primitives;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using CommandStrings = Eldeza.CadAutomaticTraceRouting.Commands.Resources.Strings;
@@ -102,6 +113,79 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         Assert.All(groups, group => Assert.True(group.IsChecked));
     }
 
+    /// <summary>
+    /// The command typed on the host in the view's drawing stops at its settings window (WPF, which does not load here); the
+    /// run goes on as its routing view model runs it once the points are picked, in a lifetime of its own: the variants
+    /// found are previewed in the view's drawing by 166's selection view model (one preview entity, drawing the selected
+    /// variant, erased when the selection ends), the variant chosen is inserted, and the joint elements selection profile
+    /// the run was left with is the one the next run's view model starts with.
+    /// </summary>
+    [Fact]
+    public async Task The_variants_are_previewed_in_the_view_the_chosen_one_is_inserted_and_the_profile_left_is_restored_for_the_next_routing()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (repository, client, model) = await ClosingTraceSegmentTests.Seed(project);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(model.Host, out IProduct? host, ObjectAccessStrategy.Available));
+            // The route's joints are drawn from their products' nested instances, each placed by its space model: the
+            // duct's graphic gets one.
+            access.GetProducts().Single(product => product.GetPredefinedFacades<IParametricGraphic>().Any()).AddFamilyOrThrow<ISpaceGraphicModel>();
+            // The preview draws the straights with the points' profile: 0.3 m round.
+            foreach (var product in access.GetProducts())
+            {
+                if (product.TryGetPredefinedFamily<ISpaceConnectionPoint>(out var point))
+                {
+                    point.EditableFacade().SetProperty(p => p.Width, Length.CreateOrThrow(Meter.FromMeter(0.3)))
+                        .SetProperty(p => p.Height, Length.CreateOrThrow(Meter.FromMeter(0.3)));
+                }
+            }
+
+            Assert.True(host.TryAddPredefinedFamily<IProductName>(out var name));
+            name.EditableFacade().SetProperty(n => n.Name, "Supply");
+            var view = (IProductView)host.ModelViews.Single();
+            view.AddPredefinedFamilyOrThrow<IDwgViewParameters>().EditableFacade().SetProperty(p => p.DwgFileName, "View1.dwg");
+            view.AddPredefinedFamilyOrThrow<ISpaceDwgViewParameters>();
+            view.AddPredefinedFamilyOrThrow<IViewPath>().EditableFacade().SetProperty(p => p.ViewName, "View1");
+        }, TransactionDescription.AddingProduct));
+        Assert.True((await client.ExecuteCommandAsync(new CreateVentilationJointElementsSelectionProfileCommand("Round ducts"))
+            .WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out var profileId));
+        var connections = new AutomaticTraceRouteTerminalConnections(await Segment(client, model, At(0, 0), At(3, 0)), await Segment(client, model, At(6, 6), At(6, 3)));
+        var viewEntry = new Factory<IConcurrentDataCacheWithCreation<ISpaceDwgViewData>>().Create(project).GetOrAddDataCacheEntry(model.View.AsUntyped());
+        var productEntry = new Factory<IConcurrentDataCacheWithCreation<IProductData>>().Create(project).GetOrAddDataCacheEntry(HostId(repository, model).AsUntyped());
+        Assert.True(SpinWait.SpinUntil(() => viewEntry.TryGetData(out _) && productEntry.TryGetData(out var data) && data.CategoryHierarchy.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), model.View, viewEntry, productEntry);
+        var typed = await Record.ExceptionAsync(() => CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_AUTOROUTETRACE", parameters));
+        Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(typed).Message);
+        var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
+        AutomaticTraceRoute chosen;
+        using (var run = project.CreateLifetime())
+        {
+            var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(run, info);
+            var checkedProducts = viewModel.AvailableTraceRoutingProductsViewModel.GetCheckedProductIds();
+            var routes = await new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutesProvider>().Create(run, info).ProvideRoutesAsync(connections,
+                new AutomaticTraceRoutesParameters(15, null), RoutedProductFilter.AnyProductAllowed.AddExplicitlyAllowedProductsFiltering(checkedProducts),
+                checkedProducts, CancellationToken.None);
+            chosen = PreviewAndChooseLast(application, run, routes, info, parameters);
+            var inserted = await client.ExecuteCommandAsync(new InsertAutomaticTraceRouteCommand(chosen, NoSystem, parameters.ViewId, parameters.ProductId))
+                .WaitAsync(TimeSpan.FromSeconds(30));
+            Assert.True(inserted.TryGetFallibleCommandOutput(out var errors, out _), string.Join("; ", errors));
+            viewModel.JointElementsSelectionProfilesViewModel.SetSelectedProfileOrDefault(profileId);
+        }
+
+        using (var next = project.CreateLifetime())
+        {
+            var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(next, info);
+            Assert.Equal(profileId, viewModel.JointElementsSelectionProfilesViewModel.SelectedProfile.Id);
+        }
+
+        // One fitting for each of the chosen route's joint elements, the straights as duct segments.
+        var products = NestedProducts(repository, model);
+        Assert.True(products.Count(product => product == model.Duct) > 2);
+        Assert.Equal(chosen.Elements.AsReadOnly().Count(element => element.IsJointElement()), products.Count(product => product == model.Elbow));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -135,6 +219,57 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(model.Host, out var host));
         return ((IReadOnlyProductInstanceComposition)host).NestedInstances.Select(instance => instance.Product.Id.ModelId).ToArray();
+    }
+
+    /// <summary>
+    /// The selection's run while its window is open, with the environment the command hands on (it holds the address of
+    /// the host's environment, so it is used in one frame): the first variant previewed, the last one chosen and
+    /// previewed, the preview erased when the selection's lifetime ends. The chosen route.
+    /// </summary>
+    private static AutomaticTraceRoute PreviewAndChooseLast(StartedApplication application, ILifetime run, ConstantList<AutomaticTraceRoute> routes,
+        RouteTraceInfo info, ProjectDocumentCommandParameters parameters)
+    {
+        using var environment = new CadCommandEnvironmentProvider(
+            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
+        AutomaticTraceRoute chosen;
+        using (var selection = run.CreateLifetime())
+        {
+            var variants = new Factory<ConstantList<AutomaticTraceRoute>, RouteTraceInfo, CadCommandEnvironmentProvider, ProjectDocumentCommandParameters,
+                IConcurrentSelectAutomaticTraceVariantViewModel>().Create(selection, routes, info, environment, parameters);
+            Assert.NotEmpty(PreviewPrimitives(environment, parameters)!);
+            variants.SelectedTraceVariant = variants.TraceVariants[variants.TraceVariants.Count - 1];
+            variants.IsSelectionCanceled = false;
+            Assert.NotEmpty(PreviewPrimitives(environment, parameters)!);
+            chosen = variants.SelectedTraceVariant.TraceRoute;
+        }
+
+        Assert.Null(PreviewPrimitives(environment, parameters));
+        return chosen;
+    }
+
+    /// <summary>
+    /// What the preview entity in the drawing's model space draws; null when the drawing holds none.
+    /// </summary>
+    private static List<(string Kind, CadPoint3D[] Points, Prisarix.CadInterop.Objects.Primitives.Color Color)>? PreviewPrimitives(
+        CadCommandEnvironmentProvider environment, ProjectDocumentCommandParameters parameters)
+    {
+        var open = environment.CadEnvironment.OpenCadObjectService;
+        using var blockTable = open.OpenBlockTableOrThrow(parameters.Document.Database);
+        using var modelSpace = open.OpenModelSpaceOrThrow(blockTable.Object);
+        foreach (var id in modelSpace.Object.NewIterator().ToArray())
+        {
+            if (open.TryOpen(id, OpenMode.ForRead, out AutomaticTracePreviewEntity? entity))
+            {
+                using (entity.ToCookie())
+                {
+                    var draw = new RecordingWorldDraw();
+                    entity.WorldDraw(draw);
+                    return draw.Primitives;
+                }
+            }
+        }
+
+        return null;
     }
 
     private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
