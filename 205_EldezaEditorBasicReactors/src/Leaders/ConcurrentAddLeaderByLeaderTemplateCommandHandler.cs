@@ -31,15 +31,18 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 	IConcurrentRepositoryCommandHandler<IFallibleCommandOutput<EmptyOutput>, AddLeaderByLeaderTemplateCommand>
 {
 	public ConcurrentAddLeaderByLeaderTemplateCommandHandler(IConcurrentRepository repository,
-		IConcurrentLeaderTransformer leaderTransformer, IFamilyByTemplateTranslator familyByTemplateTranslator)
+		IConcurrentLeaderTransformer leaderTransformer, IFamilyByTemplateTranslator familyByTemplateTranslator,
+		IConcurrentFamilyFacadeSchema familyFacadeSchema)
 	{
 		Guard.ThrowIf.Argument.IsNull(leaderTransformer);
 		Guard.ThrowIf.Argument.IsNull(familyByTemplateTranslator);
 		Guard.ThrowIf.Argument.IsNull(repository);
+		Guard.ThrowIf.Argument.IsNull(familyFacadeSchema);
 
 		this._repository = repository;
 		this._familyByTemplateTranslator = familyByTemplateTranslator;
 		this._leaderTransformer = leaderTransformer;
+		this._familyFacadeSchema = familyFacadeSchema;
 	}
 
 	public bool TryHandle(AddLeaderByLeaderTemplateCommand input,
@@ -47,12 +50,12 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 	{
 		Guard.ThrowIf.Argument.IsNull(input);
 
-		FallibleCommandOutput<EmptyOutput>? outputResult = null;
+		IFallibleCommandOutput<EmptyOutput>? outputResult = null;
 
 		// Execute runs inside the write transaction; outputResult is only meaningful when the
 		// transaction reports success.
 		var success = _repository.TryExecuteTransaction(access => { outputResult = Execute(access, input); },
-			WriteTransactionDescriptions.CreateLeader);
+			TransactionDescription.AddingGraphicObject);
 
 		if (success)
 		{
@@ -75,6 +78,7 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 	private readonly IConcurrentRepository _repository;
 	private readonly IConcurrentLeaderTransformer _leaderTransformer;
 	private readonly IFamilyByTemplateTranslator _familyByTemplateTranslator;
+	private readonly IConcurrentFamilyFacadeSchema _familyFacadeSchema;
 
 	private static bool IsDwgViewTemplateProduct(IRepositoryReadAccess readAccess, ModelId productId)
 	{
@@ -82,7 +86,7 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 		       && product.ContainsPredefinedFamilies<IDwgViewTemplate>();
 	}
 
-	private FallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
+	private IFallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
 		AddLeaderByLeaderTemplateCommand input)
 	{
 		if (!access.TryGetProductInstance(input.ProductInstanceToAttachLeader, out var productInstanceComposition))
@@ -103,7 +107,7 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 			input.PositionParameters);
 	}
 
-	private FallibleCommandOutput<EmptyOutput> AddLeaderBySelectedTemplate(
+	private IFallibleCommandOutput<EmptyOutput> AddLeaderBySelectedTemplate(
 		RepositoryWriteAccess access,
 		in OwnersOfNewLeader ownersOfNewLeader,
 		ViewId selectedLeaderTemplateViewId,
@@ -202,9 +206,10 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 		}
 		
 		// The reference is written before properties are unlocked and the position is bound, all
-		// in the caller's transaction.
-		view
-			.AddPredefinedFamily<ITemplateLeaderReference>()
+		// in the caller's transaction; the facade is no single family, a view holds one per
+		// template leader and instance.
+		var referenceFamily = view.AddFamilyOrThrow(_familyFacadeSchema.GetPredefinedFamilyDescription(typeof(ITemplateLeaderReference))!);
+		new ViewPredefinedFamily<ITemplateLeaderReference>(access.GetPredefinedFamily(referenceFamily.Id))
 			.EditableFacade()
 			.SetProperty(l => l.TemplateLeaderId, originalLeader.Id)
 			.SetProperty(l => l.ProductInstanceId, productInstance.Id);
@@ -220,7 +225,7 @@ internal sealed class ConcurrentAddLeaderByLeaderTemplateCommandHandler :
 		// Instances from a DWG view template product always get absolute binding; others keep the
 		// template leader's own binding kind.
 		var bindingKind = IsDwgViewTemplateProduct(access.ReadAccess, currentDwgTemplateModelId)
-			? LeaderPositionBindingKind.Absolute
+			? LeaderPositionBindingKind.WholeLeader
 			: originalLeader.Facade().PositionBindingKind;
 
 		_leaderTransformer.BindLeaderPositionToProductInstance(access.ReadAccess,

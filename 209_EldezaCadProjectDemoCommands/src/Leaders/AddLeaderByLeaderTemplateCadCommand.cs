@@ -22,6 +22,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Commands;
+using Prisarix.CadInterop.Jiging;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
@@ -225,7 +226,7 @@ namespace Eldeza.CadProjectDemo.Commands.Leaders
 
 			if (!documentCookie.SelectionSetManager.TrySelectOneAnyLevelEntityIfNotSelected(
 					Strings.SelectObject,
-					ref selectionItem))
+					out selectionItem))
 			{
 				return false;
 			}

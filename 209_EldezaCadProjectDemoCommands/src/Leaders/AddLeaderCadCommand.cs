@@ -1,3 +1,6 @@
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadViewDocuments;
+
 namespace Eldeza.CadProjectDemo.Commands.Leaders;
 
 /// <inheritdoc cref="PromptExpectingJigCadCommand{TJigParameters}" />
@@ -153,7 +156,7 @@ internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.
         // selection set before retrying.
         if (!parameters.Document.SelectionSetManager.TrySelectOneAnyLevelEntityIfNotSelected(
                 Eldeza.CadProjectDemo.Commands.Resources.Strings.SelectProductInstanceToBindLeader,
-                ref selectionItem))
+                out selectionItem))
         {
             boundInstanceId = Eldeza.ModelsRepository.DataProvider.ProductInstanceId.Empty;
             return true;
@@ -163,7 +166,7 @@ internal sealed class AddLeaderCadCommand : PromptExpectingJigCadCommand<Eldeza.
         if (!Eldeza.CadCommands.Utils.SelectionUtils.TryGetSingleAnyLevelProductInstanceId(
                 environment.OpenCadObjectService,
                 selectionItem,
-                ref boundInstanceId))
+                out boundInstanceId))
         {
             return false;
         }

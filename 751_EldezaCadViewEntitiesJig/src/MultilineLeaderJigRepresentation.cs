@@ -1,0 +1,17 @@
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+
+namespace Eldeza.CadViewEntities.Jig;
+
+/// <summary>
+/// The preview of a multiline leader while its extension line point and leader point are picked.
+/// Written from its caller (209's AddLeaderCadCommand).
+/// </summary>
+public sealed class MultilineLeaderJigRepresentation : LeaderJigRepresentation
+{
+    public MultilineLeaderJigRepresentation(IDataCacheEntry<ISpaceDwgViewData> dwgViewDataEntry)
+        : base(dwgViewDataEntry, LeaderType.Multiline)
+    {
+    }
+}
