@@ -71,7 +71,17 @@ namespace Prisarix.CadInterop.Jiging
 
             if (answer is TValue typed)
             {
-                sampler(typed);
+                // The dragged entity, in no database yet, is open for write while it is sampled.
+                _entity.OpenNew(null);
+                try
+                {
+                    sampler(typed);
+                }
+                finally
+                {
+                    _entity.Close();
+                }
+
                 value = typed;
                 return new DragResult(DragStatus.Normal);
             }
