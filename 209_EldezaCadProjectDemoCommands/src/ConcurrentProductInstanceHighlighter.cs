@@ -1,4 +1,5 @@
 using Eldeza.CadCommands;
+using Eldeza.CadCommands.Utils;
 using Eldeza.CadPlatform;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;

@@ -108,12 +108,12 @@ internal sealed class ShowBoundProductInstancesCadCommand : IProjectDocumentComm
         BoundProductInstanceId id = representationWithBoundInstance.GetBoundProductInstanceId();
         boundProductInstanceId = id.Value;
         switch (id.Status) {
-            case StatusOfBoundProductInstanceId.Success:
+            case StatusOfBoundProductInstanceId.Valid:
                 return true;
-            case StatusOfBoundProductInstanceId.NoBoundProductInstance:
+            case StatusOfBoundProductInstanceId.NoBoundInstance:
                 errorDescription = Strings.NoLeaderBoundProductInstance;
                 return false;
-            case StatusOfBoundProductInstanceId.FailedToGetInformationAboutTheBoundProductInstance:
+            case StatusOfBoundProductInstanceId.NoInfoAboutBoundInstance:
                 errorDescription = Strings.FailedToGetInformationAboutTheBoundProductInstance;
                 return false;
             // Any status added later must get its own case here, otherwise the command throws
