@@ -23,8 +23,8 @@ using Eldeza.ProductSelectionSet;
 using Eldeza.RepositoryCommands.Client;
 using static Guard.ThrowIf;
 using Prisarix.CadInterop.Services;
+using Prisarix.Extensions;
 using Eldeza.CadCommands.Utils;
-using Eldeza.RepositoryCommands.Client.Extensions;
 
 namespace Eldeza.CadRoom.Commands;
 
@@ -35,7 +35,8 @@ namespace Eldeza.CadRoom.Commands;
 [ProjectDocumentCadCommand(
     "ELDEZA_COMMON",
     "ELDEZA_ADD_ROOM",
-    typeof(AddRoomCommandDescriptionProvider))]
+    typeof(AddRoomCommandDescriptionProvider),
+    Prisarix.CadInterop.Commands.ModalCadCommandType.None)]
 internal sealed class AddRoomCadCommand : IProjectDocumentCommand
 {
     private readonly IAsyncLifetime _lifetime;
@@ -129,7 +130,7 @@ internal sealed class AddRoomCadCommand : IProjectDocumentCommand
 
             if (!inputManager1.TryGetPoint(
                     parameters.Document,
-                    dwgScale.Value,
+                    (double)dwgScale,
                     Strings.SelectStartPoint,
                     out var startPoint,
                     out _))

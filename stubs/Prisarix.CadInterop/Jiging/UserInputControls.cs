@@ -17,6 +17,7 @@ namespace Prisarix.CadInterop.Jiging
         NoZeroResponseAccepted = 16,
         NullResponseAccepted = 32,
         UseBasePoint = 64,
-        UseBasePointElevationSettingDisabled = 128
+        UseBasePointElevationSettingDisabled = 128,
+        Accept3dCoordinates = 256
     }
 }
