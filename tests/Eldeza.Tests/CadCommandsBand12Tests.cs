@@ -74,8 +74,10 @@ public sealed class CadCommandsBand12Tests : IDisposable
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment());
 
-        // The damper and its symbol reach the drawing one after the other: the model space is read until both show.
+        // The damper and its symbol reach the drawing one after the other: the view's document is read until the damper
+        // stands in its object map and the symbol shows its binding.
         var openService = environment.OpenCadObjectService;
+        var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
         ObjectId symbolId = default, damperObjectId = default;
         for (var i = 0; i < 400 && (symbolId.IsNull || damperObjectId.IsNull); i++)
         {
@@ -83,12 +85,14 @@ public sealed class CadCommandsBand12Tests : IDisposable
             host.ContextExecutor.RunPending();
             using var blockTable = openService.OpenBlockTableOrThrow(document.Database);
             using var modelSpace = openService.OpenModelSpaceOrThrow(blockTable.Object);
-            var ids = modelSpace.Object.NewIterator().ToList();
-            symbolId = ids.FirstOrDefault(id =>
-                ViewRepresentationProvider.TryGetViewRepresentation<ElementGraphicSymbolViewRepresentation>(openService, id, out _));
-            damperObjectId = ids.FirstOrDefault(id =>
-                ViewRepresentationProvider.TryGetViewRepresentation<ProductInstanceViewRepresentation>(openService, id, out var instance) &&
-                instance.Id.GetProductInstanceId().Equals(damper));
+            symbolId = modelSpace.Object.NewIterator().FirstOrDefault(id =>
+                ViewRepresentationProvider.TryGetViewRepresentation<ElementGraphicSymbolViewRepresentation>(openService, id, out var symbol) &&
+                symbol.GetBoundProductInstanceId().IsValid());
+            if (!documents.TryGetDocument(viewId, out var attached) ||
+                !attached.DwgViewDocumentObjectIdMap.TryGetObjectId(damper.AsUntyped(), out damperObjectId))
+            {
+                damperObjectId = default;
+            }
         }
 
         Assert.False(symbolId.IsNull || damperObjectId.IsNull);
