@@ -29,7 +29,8 @@ namespace Eldeza.Tests;
 /// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
 /// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
 /// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters;
-/// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction.
+/// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction,
+/// and the height from the level shown on it is measured again when the level's elevation mark changes in the building.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -109,6 +110,31 @@ public sealed class ConstructionsReactorsTests : IDisposable
         }, TimeSpan.FromSeconds(20)));
     }
 
+    [Fact]
+    public async Task A_level_s_elevation_mark_changed_in_its_building_remeasures_the_height_shown_on_the_product_bound_to_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
+        var levelInBuilding = SingleInstanceOf(project, building);
+        var model = NewModelProduct(project);
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
+        var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId()));
+        Assert.True(SpinWait.SpinUntil(() => HeightFromLevel(project, element).Equals(new Meter(1.5)), TimeSpan.FromSeconds(20)));
+        var elevationMark = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project)
+            .FromPredefinedFacade<IAdditionalNewLevelParameters, Meter>(f => f.LevelElevationMark);
+        var levelParameters = new FamilyId(new Factory<IConcurrentFamilyFacadeSchema>().Create(project)
+            .GetPredefinedTransientFamilyId<IAdditionalNewLevelParameters>(), levelInBuilding.ToContextId());
+        var setters = new Factory<IConcurrentCustomPropertyInstanceValueSetterProvider>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => setters.TryGetCustomValueSetter(new InstanceFieldId(levelParameters, elevationMark), out _), TimeSpan.FromSeconds(20)));
+
+        Assert.True((await Client(project).ExecuteCommandAsync(new PropertyValuesChangedCommand([levelParameters], elevationMark, new Meter(4)))).TryGetOutput(out _));
+
+        Assert.True(SpinWait.SpinUntil(() => HeightFromLevel(project, element).Equals(new Meter(0.5)), TimeSpan.FromSeconds(20)));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -144,6 +170,13 @@ public sealed class ConstructionsReactorsTests : IDisposable
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProduct(product, out var owner));
         return Assert.Single(owner.NestedInstances).Id;
+    }
+
+    private static Meter? HeightFromLevel(IAsyncNestedLifetime project, ProductInstanceId element)
+    {
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        return read.TryGetProductInstance(element, out var bound) && bound.TryGetPredefinedFacade<IConstructionLevelHeightDisplay>(out var height)
+            ? height.HeightFromLevel : null;
     }
 
     private static TransformationMatrix At(Meter height)
