@@ -23,8 +23,8 @@ namespace Eldeza.Constructions.Reactors
     {
         private readonly ConcurrentDictionary<RepositoryObjectId, ViewSelectionFields> _fieldsByView = new();
         private readonly IConcurrentPropertyRangeValidValuesProvider _rangeValidValuesProvider;
-        private readonly FieldId _currentConstructionFieldId;
-        private readonly FieldId _hiddenConstructionsFieldId;
+        private readonly DataValueFieldId _currentConstructionFieldId;
+        private readonly DataValueFieldId _hiddenConstructionsFieldId;
 
         public ConcurrentConstructionSelectionsRangeValuesReactor(
             IConcurrentFamilyFacadeFieldIdProvider familyFacadeFieldIdProvider,

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Constructions.Commands;
@@ -17,6 +18,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ViewDocuments;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.InternationalSystemOfUnits;
@@ -30,7 +32,8 @@ namespace Eldeza.Tests;
 /// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
 /// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters;
 /// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction,
-/// and the height from the level shown on it is measured again when the level's elevation mark changes in the building.
+/// and the height from the level shown on it is measured again when the level's elevation mark changes in the building;
+/// a drawing view of a product with a building offers the building and its level, by path, as the view's current construction.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -133,6 +136,39 @@ public sealed class ConstructionsReactorsTests : IDisposable
         Assert.True((await Client(project).ExecuteCommandAsync(new PropertyValuesChangedCommand([levelParameters], elevationMark, new Meter(4)))).TryGetOutput(out _));
 
         Assert.True(SpinWait.SpinUntil(() => HeightFromLevel(project, element).Equals(new Meter(0.5)), TimeSpan.FromSeconds(20)));
+    }
+
+    [Fact]
+    public async Task A_drawing_view_of_a_product_with_a_building_offers_the_building_s_constructions_as_its_current_construction()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
+        var model = NewModelProduct(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var view = default(ViewId);
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(model, out IProduct? product, ObjectAccessStrategy.Available));
+            view = product.NewView<IProductSpaceDwgView>().Id;
+        }, TransactionDescription.AddingProduct));
+
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
+
+        var field = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project).FromPredefinedFacade((IViewCurrentConstruction c) => c.ConstructionId);
+        var rangeProvider = new Factory<IConcurrentPropertyRangeValidValuesProvider>().Create(project);
+        var choices = string.Empty;
+        SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection();
+            choices = read.TryGetProductView(view, out var readView) && readView.TryGetPredefinedFamily<IViewCurrentConstruction>(out var current)
+                ? string.Join("|", rangeProvider.GetRangeValidValues(current.AsRepositoryObject().GetProperty(field)).Values.OfType<InstanceIdSuggestion>().Select(s => s.Name))
+                : string.Empty;
+            return choices.Contains('|');
+        }, TimeSpan.FromSeconds(20));
+        Assert.Equal("Building A 1|Building A 1 / Level 1 1", choices);
     }
 
     public void Dispose()
