@@ -5,7 +5,6 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.RepositoryDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
-using Eldeza.DescriptionRouters.Predefined.ContentSelectors;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Constructions;

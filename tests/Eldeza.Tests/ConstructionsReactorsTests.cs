@@ -10,6 +10,8 @@ using Eldeza.Editor.Basic.Events.PropertyPage;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
@@ -33,7 +35,8 @@ namespace Eldeza.Tests;
 /// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters;
 /// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction,
 /// and the height from the level shown on it is measured again when the level's elevation mark changes in the building;
-/// a drawing view of a product with a building offers the building and its level, by path, as the view's current construction.
+/// a drawing view of a product with a building offers the building and its level, by path, as the view's current construction;
+/// a product with an element bound to a level outside its construction tree is listed in the project's bindings outside tree (183).
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable
@@ -169,6 +172,26 @@ public sealed class ConstructionsReactorsTests : IDisposable
             return choices.Contains('|');
         }, TimeSpan.FromSeconds(20));
         Assert.Equal("Building A 1|Building A 1 / Level 1 1", choices);
+    }
+
+    [Fact]
+    public async Task A_product_with_an_element_bound_to_a_level_outside_its_construction_tree_is_listed_among_the_project_s_bindings_outside_tree()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
+        var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
+        var levelInBuilding = SingleInstanceOf(project, building);
+        var model = NewModelProduct(project);
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
+
+        var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding);
+
+        var entry = new Factory<IConcurrentDataCacheWithCreation<ProjectConstructionBindingsOutsideTreeData>>().Create(project)
+            .GetOrAddDataCacheEntry(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId);
+        Assert.True(SpinWait.SpinUntil(() => entry.TryGetData(out var data)
+            && data.ProductsWithBindingsOutsideTree.Any(p => p.Name == "Model" && p.BoundOutsideTreeObjects.Contains(element)), TimeSpan.FromSeconds(20)));
     }
 
     public void Dispose()
