@@ -2,7 +2,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.Localization;
 using Eldeza.ModelsRepository.DataCache;
@@ -14,6 +13,7 @@ using Eldeza.Sorter;
 using Eldeza.TableView.DataProvider;
 using Eldeza.TableView.DataVisualisation.ContextMenu;
 using Eldeza.Windows.Input;
+using TableViewContextMenuItem = Eldeza.Specification.Visualization.ViewModel.TableViewContextMenuItem;
 using Prisarix.Collections.WriteProtected;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -98,13 +98,13 @@ namespace Eldeza.TableView.DataVisualisation
 			IsColumnDisplayedInDocument = GetIsColumnDisplayedInDocument;
 			ActivateViewCommand = new RelayCommand(
 				canExecute: _ => DataLoaded,
-				action: _ => SetViewActive());
+				execute: _ => SetViewActive());
 			GenerateExcelReportCommand = new RelayCommand(
 				canExecute: _ => DataLoaded,
-				action: _ => GenerateExcelReport());
+				execute: _ => GenerateExcelReport());
 			GenerateWordReportCommand = new RelayCommand(
 				canExecute: _ => DataLoaded,
-				action: _ => GenerateWordReport());
+				execute: _ => GenerateWordReport());
 			SelectItemsCommand = new DelegateCommand(value =>
 			{
 				// Anything that is not an object sequence, including null, is ignored.
@@ -120,8 +120,8 @@ namespace Eldeza.TableView.DataVisualisation
 			});
 			_messageForStatus = new (TableViewContentControlStatus Status, string Message)[]
 			{
-				(TableViewContentControlStatus.DiscrepancyBetweenDataAndContentControl, DataProvider.Resources.Strings.DiscrepancyBetweenDataAndContentControl),
-				(TableViewContentControlStatus.DuplicationInTableViewFound, DataProvider.Resources.Strings.DuplicationInTableViewFoundMessage)
+				(TableViewContentControlStatus.LostInstances, DataProvider.Resources.Strings.DiscrepancyBetweenDataAndContentControl),
+				(TableViewContentControlStatus.DuplicatedRows, DataProvider.Resources.Strings.DuplicationInTableViewFoundMessage)
 			};
 			// Menu items are built once in sorted provider order. Providers added later are not
 			// picked up.
@@ -532,9 +532,9 @@ namespace Eldeza.TableView.DataVisualisation
 
 		private void ProcessReportResult(ReportGeneratingResult result)
 		{
-			// Success shows nothing. Every other result is shown to the user as a localized error
+			// Ok shows nothing. Every other result is shown to the user as a localized error
 			// message box.
-			if (result is not ReportGeneratingResult.Success)
+			if (result is not ReportGeneratingResult.Ok)
 			{
 				_modalWindowService.ShowMessageBox(
 					_enumConverter.Convert(result),
