@@ -11,16 +11,16 @@ public sealed class CategoryFromResourceInPropertyPageAttribute : System.Attribu
     /// <summary>
     /// The text is read at display time from the resource class by the key.
     /// </summary>
-    public CategoryFromResourceInPropertyPageAttribute(string resourceKey, System.Type resourceType)
+    public CategoryFromResourceInPropertyPageAttribute(string category, System.Type resourceType)
     {
-        ThrowIf.Argument.IsNull(resourceKey, nameof(resourceKey));
+        ThrowIf.Argument.IsNull(category, nameof(category));
         ThrowIf.Argument.IsNull(resourceType, nameof(resourceType));
 
-        ResourceKey = resourceKey;
+        Category = category;
         ResourceType = resourceType;
     }
 
-    public string ResourceKey { get; }
+    public string Category { get; }
 
     public System.Type ResourceType { get; }
 }

@@ -7,7 +7,7 @@ namespace Eldeza.PropertyPage.CustomDescription;
 /// (description) in the property page.
 /// </summary>
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
-public sealed class ClarificationFromItemPropertyInPropertyPageAttribute : System.Attribute
+public sealed class ClarificationFromItemPropertyInPropertyPageAttribute : ClarificationInPropertyPageAttribute
 {
     public ClarificationFromItemPropertyInPropertyPageAttribute(string nameOfPropertyProvidingClarification)
     {

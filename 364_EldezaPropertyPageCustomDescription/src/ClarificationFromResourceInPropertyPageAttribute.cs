@@ -6,21 +6,21 @@ namespace Eldeza.PropertyPage.CustomDescription;
 /// Gives the property's clarification (description) in the property page from a resource string.
 /// </summary>
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
-public sealed class ClarificationFromResourceInPropertyPageAttribute : System.Attribute
+public sealed class ClarificationFromResourceInPropertyPageAttribute : ClarificationInPropertyPageAttribute
 {
     /// <summary>
     /// The text is read at display time from the resource class by the key.
     /// </summary>
-    public ClarificationFromResourceInPropertyPageAttribute(string resourceKey, System.Type resourceType)
+    public ClarificationFromResourceInPropertyPageAttribute(string resourceName, System.Type resourceType)
     {
-        ThrowIf.Argument.IsNull(resourceKey, nameof(resourceKey));
+        ThrowIf.Argument.IsNull(resourceName, nameof(resourceName));
         ThrowIf.Argument.IsNull(resourceType, nameof(resourceType));
 
-        ResourceKey = resourceKey;
+        ResourceName = resourceName;
         ResourceType = resourceType;
     }
 
-    public string ResourceKey { get; }
+    public string ResourceName { get; }
 
     public System.Type ResourceType { get; }
 }

@@ -8,12 +8,12 @@ namespace Eldeza.PropertyPage.CustomDescription;
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
 public sealed class DiscardToDefaultValueFromItemPropertyInPropertyPageAttribute : System.Attribute
 {
-    public DiscardToDefaultValueFromItemPropertyInPropertyPageAttribute(string defaultValuePropertyName)
+    public DiscardToDefaultValueFromItemPropertyInPropertyPageAttribute(string nameOfPropertyProvidingDefaultValue)
     {
-        ThrowIf.Argument.IsNull(defaultValuePropertyName, nameof(defaultValuePropertyName));
+        ThrowIf.Argument.IsNull(nameOfPropertyProvidingDefaultValue, nameof(nameOfPropertyProvidingDefaultValue));
 
-        DefaultValuePropertyName = defaultValuePropertyName;
+        NameOfPropertyProvidingDefaultValue = nameOfPropertyProvidingDefaultValue;
     }
 
-    public string DefaultValuePropertyName { get; }
+    public string NameOfPropertyProvidingDefaultValue { get; }
 }

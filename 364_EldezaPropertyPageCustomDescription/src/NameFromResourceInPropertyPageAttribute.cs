@@ -11,16 +11,16 @@ public sealed class NameFromResourceInPropertyPageAttribute : System.Attribute
     /// <summary>
     /// The text is read at display time from the resource class by the key.
     /// </summary>
-    public NameFromResourceInPropertyPageAttribute(string resourceKey, System.Type resourceType)
+    public NameFromResourceInPropertyPageAttribute(string name, System.Type resourceType)
     {
-        ThrowIf.Argument.IsNull(resourceKey, nameof(resourceKey));
+        ThrowIf.Argument.IsNull(name, nameof(name));
         ThrowIf.Argument.IsNull(resourceType, nameof(resourceType));
 
-        ResourceKey = resourceKey;
+        Name = name;
         ResourceType = resourceType;
     }
 
-    public string ResourceKey { get; }
+    public string Name { get; }
 
     public System.Type ResourceType { get; }
 }

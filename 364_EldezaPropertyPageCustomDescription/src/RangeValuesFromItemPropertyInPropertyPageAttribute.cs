@@ -9,12 +9,12 @@ namespace Eldeza.PropertyPage.CustomDescription;
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
 public sealed class RangeValuesFromItemPropertyInPropertyPageAttribute : System.Attribute
 {
-    public RangeValuesFromItemPropertyInPropertyPageAttribute(string rangeValuesPropertyName)
+    public RangeValuesFromItemPropertyInPropertyPageAttribute(string rangeValidValuesPropertyName)
     {
-        ThrowIf.Argument.IsNull(rangeValuesPropertyName, nameof(rangeValuesPropertyName));
+        ThrowIf.Argument.IsNull(rangeValidValuesPropertyName, nameof(rangeValidValuesPropertyName));
 
-        RangeValuesPropertyName = rangeValuesPropertyName;
+        RangeValidValuesPropertyName = rangeValidValuesPropertyName;
     }
 
-    public string RangeValuesPropertyName { get; }
+    public string RangeValidValuesPropertyName { get; }
 }

@@ -9,12 +9,12 @@ namespace Eldeza.PropertyPage.CustomDescription;
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
 public sealed class ReadOnlyInPropertyPageWhenAttribute : System.Attribute
 {
-    public ReadOnlyInPropertyPageWhenAttribute(string conditionPropertyName)
+    public ReadOnlyInPropertyPageWhenAttribute(string nameOfPropertyProvidingReadOnlyState)
     {
-        ThrowIf.Argument.IsNull(conditionPropertyName, nameof(conditionPropertyName));
+        ThrowIf.Argument.IsNull(nameOfPropertyProvidingReadOnlyState, nameof(nameOfPropertyProvidingReadOnlyState));
 
-        ConditionPropertyName = conditionPropertyName;
+        NameOfPropertyProvidingReadOnlyState = nameOfPropertyProvidingReadOnlyState;
     }
 
-    public string ConditionPropertyName { get; }
+    public string NameOfPropertyProvidingReadOnlyState { get; }
 }

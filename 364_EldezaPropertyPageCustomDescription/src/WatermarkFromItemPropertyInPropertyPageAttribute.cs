@@ -7,14 +7,14 @@ namespace Eldeza.PropertyPage.CustomDescription;
 /// the property's empty editor.
 /// </summary>
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
-public sealed class WatermarkFromItemPropertyInPropertyPageAttribute : System.Attribute
+public sealed class WatermarkFromItemPropertyInPropertyPageAttribute : WatermarkInPropertyPageAttribute
 {
-    public WatermarkFromItemPropertyInPropertyPageAttribute(string watermarkPropertyName)
+    public WatermarkFromItemPropertyInPropertyPageAttribute(string nameOfPropertyProvidingWatermark)
     {
-        ThrowIf.Argument.IsNull(watermarkPropertyName, nameof(watermarkPropertyName));
+        ThrowIf.Argument.IsNull(nameOfPropertyProvidingWatermark, nameof(nameOfPropertyProvidingWatermark));
 
-        WatermarkPropertyName = watermarkPropertyName;
+        NameOfPropertyProvidingWatermark = nameOfPropertyProvidingWatermark;
     }
 
-    public string WatermarkPropertyName { get; }
+    public string NameOfPropertyProvidingWatermark { get; }
 }

@@ -6,21 +6,21 @@ namespace Eldeza.PropertyPage.CustomDescription;
 /// Gives the watermark the property's editor shows while no value is set, from a resource string.
 /// </summary>
 [System.AttributeUsage(System.AttributeTargets.Property, Inherited = false)]
-public sealed class WatermarkFromResourceInPropertyPageAttribute : System.Attribute
+public sealed class WatermarkFromResourceInPropertyPageAttribute : WatermarkInPropertyPageAttribute
 {
     /// <summary>
     /// The text is read at display time from the resource class by the key.
     /// </summary>
-    public WatermarkFromResourceInPropertyPageAttribute(string resourceKey, System.Type resourceType)
+    public WatermarkFromResourceInPropertyPageAttribute(string resourceName, System.Type resourceType)
     {
-        ThrowIf.Argument.IsNull(resourceKey, nameof(resourceKey));
+        ThrowIf.Argument.IsNull(resourceName, nameof(resourceName));
         ThrowIf.Argument.IsNull(resourceType, nameof(resourceType));
 
-        ResourceKey = resourceKey;
+        ResourceName = resourceName;
         ResourceType = resourceType;
     }
 
-    public string ResourceKey { get; }
+    public string ResourceName { get; }
 
     public System.Type ResourceType { get; }
 }

@@ -11,6 +11,7 @@ using Eldeza.PropertyPage;
 using Eldeza.PropertyPage.CustomDescription;
 using Eldeza.PropertyPage.Interfaces;
 using Eldeza.ResourceHelpers;
+using Eldeza.Windows.Input.ContextMenu;
 using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Commands;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;

@@ -10,7 +10,7 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.Default;
 
 /// <summary>
 /// Writes the interceptor's using directives and the namespaces of the interfaces the class
-/// implements, each once and in order.
+/// implements and of its type parameters' constraint types, each once and in order.
 /// </summary>
 [Localizable(false)]
 internal sealed class DefaultUsingDirectivesEmitter : IUsingDirectivesEmitter
@@ -19,7 +19,10 @@ internal sealed class DefaultUsingDirectivesEmitter : IUsingDirectivesEmitter
     public void EmitUsingDirectives(StringBuilder source, ClassDeclarationSyntax interceptableClass, SemanticModel semanticModel, ImmutableArray<string> usingDirectives)
     {
         var classSymbol = (INamedTypeSymbol)semanticModel.GetDeclaredSymbol(interceptableClass)!;
-        var namespaces = classSymbol.AllInterfaces.Cast<ISymbol>().GetUsingDirectives(classSymbol);
+        // The constraint clauses are copied from the class's syntax, so their types' namespaces are imported too.
+        var namespaces = classSymbol.AllInterfaces.Cast<ISymbol>()
+            .Concat(classSymbol.TypeParameters.SelectMany(typeParameter => typeParameter.ConstraintTypes))
+            .GetUsingDirectives(classSymbol);
         namespaces.UnionWith(usingDirectives);
         foreach (var @namespace in namespaces)
         {
