@@ -16,6 +16,15 @@ namespace Microsoft.Expression.Interactivity.Core
             _action = action ?? throw new ArgumentNullException(nameof(action));
         }
 
+        /// <summary>
+        /// A command that runs the given action, whatever its parameter.
+        /// </summary>
+        public ActionCommand(Action action)
+        {
+            ArgumentNullException.ThrowIfNull(action);
+            _action = _ => action();
+        }
+
         public event EventHandler CanExecuteChanged
         {
             add { }

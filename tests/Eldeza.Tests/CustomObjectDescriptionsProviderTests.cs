@@ -7,6 +7,7 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.ExpressionEditor;
 using Eldeza.ExpressionEditor.Visualization;
+using Eldeza.ExpressionEditor.Visualization.ViewModel;
 using Eldeza.ModelsRepository.BasicData.Resources;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.PropertyPage.Interfaces;
@@ -16,8 +17,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 125: an editor's item on the property page, as the project's descriptions provider describes it from the annotations
-/// on the item's properties (364), with each edit on the page written back to the item.
+/// 125: a filter condition on its property grid, as the project's descriptions provider describes it from the
+/// annotations on the condition item's properties (364), with each edit on the grid written back to the condition.
 /// </summary>
 public sealed class CustomObjectDescriptionsProviderTests : IDisposable
 {
@@ -32,12 +33,14 @@ public sealed class CustomObjectDescriptionsProviderTests : IDisposable
             ComparisonOperator.Equal, new DataValueFieldId("Flow"), new Factory<IConcurrentValueObjectsComparatorsProvider>().Create(project),
             ReferenceValueFormulaOfTreeItem.Empty);
         var provider = new Factory<ICustomObjectDescriptionsProvider<PropertyFilterConditionItem>>().Create(project);
+        // The condition's view model, as the conditions' view model makes it, puts the item's description in its grid.
+        var condition = new Factory<PropertyFilterConditionItem, IPropertyFilterConditionViewModel>().Create(project, item);
 
-        var description = provider.GetOrAddObjectDescription(item);
+        var description = condition.PropertyGridViewModel.ObjectDescription;
         var (operatorRow, typeRow, valueRow, formulaRow) = (description.PropertyDescriptions[0], description.PropertyDescriptions[1],
             description.PropertyDescriptions[2], description.PropertyDescriptions[3]);
 
-        Assert.Same(description, provider.GetOrAddObjectDescription(item));
+        Assert.Same(provider.GetOrAddObjectDescription(item), provider.GetOrAddObjectDescription(item));
         Assert.Equal(new[] { Strings.ComparisonOperator, Strings.ReferenceValueType, Strings.ReferenceValue, Strings.ReferenceValue },
             description.PropertyDescriptions.Select(row => row.DisplayName));
         Assert.Equal((Strings.TableViewFilterByProperty, Strings.ComparisonOperatorDescription), (operatorRow.CategoryName, operatorRow.Description));
@@ -47,7 +50,7 @@ public sealed class CustomObjectDescriptionsProviderTests : IDisposable
         valueRow.SetValue(2.5);
         typeRow.SetValue(ReferenceValueType.Formula);
 
-        Assert.Equal(new TypedObject(2.5, typeof(double)), item.ToPropertyFilterCondition().ReferenceValue.ConstantValue);
+        Assert.Equal(new TypedObject(2.5, typeof(double)), ((EditorPropertyFilterCondition)condition.GetCondition()).ReferenceValue.ConstantValue);
         Assert.Equal(ReferenceValueType.Formula, item.ReferenceValueType);
         // The rows' visibility follows the item's flags on its change notification.
         Assert.Equal((false, true), (valueRow.IsBrowsable, formulaRow.IsBrowsable));
