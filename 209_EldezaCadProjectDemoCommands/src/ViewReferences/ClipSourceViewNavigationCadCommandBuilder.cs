@@ -2,7 +2,6 @@ using Eldeza.CadContextMenu;
 using Eldeza.CadContextMenu.Attributes;
 using Eldeza.CadCommands.Utils;
 using Eldeza.CadContextMenu.MenuCommandParameters;
-using Eldeza.CadPlatform.Extensions;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;
 using Prisarix.CadInterop.Objects.Primitives;

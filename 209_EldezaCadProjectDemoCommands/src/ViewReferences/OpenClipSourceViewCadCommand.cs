@@ -3,7 +3,6 @@ using Eldeza.CadCommands.Attributes;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Tasks;
-using Eldeza.CadPlatform.Extensions;
 using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadCommands.Utils;

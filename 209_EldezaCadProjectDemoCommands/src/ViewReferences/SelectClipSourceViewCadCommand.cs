@@ -50,7 +50,7 @@ internal sealed class SelectClipSourceViewCadCommand: IProjectDocumentCommand
         Guard.ThrowIf.Argument.IsNull(parameters, nameof(parameters));
 
         var objectId = ObjectId.Null;
-        if (!parameters.Document.SelectionSetManager.TrySelectOneTopLevelEntityIfNotSelected(Strings.SelectEntity, ref objectId))
+        if (!parameters.Document.SelectionSetManager.TrySelectOneTopLevelEntityIfNotSelected(Strings.SelectEntity, out objectId))
             return CadTask.CompletedTask;
 
         // Entities that are not view clip references end the command without a message.

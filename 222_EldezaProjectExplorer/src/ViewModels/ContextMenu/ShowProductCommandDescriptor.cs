@@ -1,3 +1,6 @@
+using System.Drawing;
+using Eldeza.ContextMenu;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 /// <summary>

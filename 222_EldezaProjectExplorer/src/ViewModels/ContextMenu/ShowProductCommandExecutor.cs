@@ -1,3 +1,8 @@
+using System.Windows;
+using Eldeza.ContextMenu;
+using Eldeza.Product.Gui.ViewModels;
+using Eldeza.ProductViewsNavigation;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 [ContextMenuCommand(typeof(ShowProductCommandDescriptor), typeof(IProjectLifetimeTag))]

@@ -1,0 +1,20 @@
+using Eldeza.ModelsRepository.DataProvider;
+
+namespace Eldeza.ProductViewsNavigation;
+
+/// <summary>
+/// Takes the user to the view a table view takes its rows from.
+/// </summary>
+public interface IConcurrentTableSourceViewNavigator
+{
+    /// <summary>
+    /// Opens (or brings to the front) the source view's drawing; false when the view is not a
+    /// space drawing view of the project.
+    /// </summary>
+    bool TryOpenSourceView(ViewId sourceViewId);
+
+    /// <summary>
+    /// Selects the source view in the project tree; false when the view is not in the project.
+    /// </summary>
+    bool TrySelectSourceViewInTree(ViewId sourceViewId);
+}
