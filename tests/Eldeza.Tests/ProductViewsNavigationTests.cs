@@ -10,6 +10,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Prisarix.CadInterop.Objects.Primitives;
