@@ -56,5 +56,23 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Resources {
                 return ResourceManager.GetString("NewInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(NewInstanceFilter)} is null");
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Point-based layout.
+        /// </summary>
+        public static string PointBased {
+            get {
+                return ResourceManager.GetString("PointBased", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PointBased)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Linear layout.
+        /// </summary>
+        public static string Linear {
+            get {
+                return ResourceManager.GetString("Linear", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(Linear)} is null");
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.DwgViewLayoutTemplate;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.Resources;
+using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeItems;
 using Eldeza.DwgViewLayoutTemplate.Visualization.TreeItems;
 using Eldeza.DwgViewLayoutTemplate.Visualization.ViewModel;

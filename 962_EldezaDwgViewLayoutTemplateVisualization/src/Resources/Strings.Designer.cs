@@ -182,5 +182,75 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Resources {
                 return ResourceManager.GetString("FailedToLoadViewTemplate", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(FailedToLoadViewTemplate)} is null");
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Failed to load the view template editor: {0}.
+        /// </summary>
+        public static string FailedToLoadDwgViewTemplateEditor(string errors) {
+            return string.Format(resourceCulture, ResourceManager.GetString("FailedToLoadDwgViewTemplateEditor", resourceCulture) ?? throw new NullReferenceException("Resource string FailedToLoadDwgViewTemplateEditor is null"), errors);
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to View template.
+        /// </summary>
+        public static string EditViewTemplateTitle {
+            get {
+                return ResourceManager.GetString("EditViewTemplateTitle", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(EditViewTemplateTitle)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Save the changes to the view template?.
+        /// </summary>
+        public static string SaveViewTemplateChangesQuestion {
+            get {
+                return ResourceManager.GetString("SaveViewTemplateChangesQuestion", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(SaveViewTemplateChangesQuestion)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The view template has errors..
+        /// </summary>
+        public static string ViewTemplateHasErrors {
+            get {
+                return ResourceManager.GetString("ViewTemplateHasErrors", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(ViewTemplateHasErrors)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add a point-based layout.
+        /// </summary>
+        public static string PointBasedLayout {
+            get {
+                return ResourceManager.GetString("PointBasedLayout", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(PointBasedLayout)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add a linear layout.
+        /// </summary>
+        public static string LinearLayout {
+            get {
+                return ResourceManager.GetString("LinearLayout", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(LinearLayout)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add an instance filter.
+        /// </summary>
+        public static string AddInstanceFilter {
+            get {
+                return ResourceManager.GetString("AddInstanceFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(AddInstanceFilter)} is null");
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Add a family filter.
+        /// </summary>
+        public static string AddFamilyFilter {
+            get {
+                return ResourceManager.GetString("AddFamilyFilter", resourceCulture) ?? throw new NullReferenceException($"Resource string {nameof(AddFamilyFilter)} is null");
+            }
+        }
     }
 }

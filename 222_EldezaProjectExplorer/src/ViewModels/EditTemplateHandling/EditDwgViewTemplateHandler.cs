@@ -10,10 +10,10 @@ using Eldeza.EventBroker;
 using Eldeza.FamiliesExplorer;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
 using Eldeza.Project;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.RepositoryCommands.Client;
-using Eldeza.Wpf.Controls.Helper;
 
 namespace Eldeza.ProjectExplorer.ViewModels.EditTemplateHandling;
 
