@@ -17,7 +17,7 @@ namespace Eldeza.TableView.Visualization.Implementation
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [Eldeza.Interceptors.InterceptorProxyClassAttribute()]
-    internal sealed class CallLoggerForConcurrentEditTableViewProfileViewModel : Eldeza.TableView.Visualization.ViewModels.IConcurrentEditTableViewProfileViewModel, Eldeza.TemplateConfigurationTreeView.IConcurrentEditTemplateConfigurationTreeViewModel, System.ComponentModel.INotifyPropertyChanged, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber
+    internal sealed class CallLoggerForConcurrentEditTableViewProfileViewModel : Eldeza.TableView.Visualization.ViewModels.IConcurrentEditTableViewProfileViewModel, Eldeza.TemplateConfigurationTreeView.IConcurrentEditTemplateConfigurationTreeViewModel, System.ComponentModel.INotifyPropertyChanged, Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>, Eldeza.EventBroker.IConcurrentEventSubscriber
     {
         /// <summary>
         /// The five fields all point to the same instance, cast to each interface once in the
@@ -26,7 +26,7 @@ namespace Eldeza.TableView.Visualization.Implementation
         private readonly Eldeza.TableView.Visualization.ViewModels.IConcurrentEditTableViewProfileViewModel __item0;
         private readonly Eldeza.TemplateConfigurationTreeView.IConcurrentEditTemplateConfigurationTreeViewModel __item1;
         private readonly Eldeza.EventBroker.IConcurrentEventSubscriber __item2;
-        private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy> __item3;
+        private readonly Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy> __item3;
         private readonly System.ComponentModel.INotifyPropertyChanged __item4;
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace Eldeza.TableView.Visualization.Implementation
             __item0 = (Eldeza.TableView.Visualization.ViewModels.IConcurrentEditTableViewProfileViewModel)__value;
             __item1 = (Eldeza.TemplateConfigurationTreeView.IConcurrentEditTemplateConfigurationTreeViewModel)__value;
             __item2 = (Eldeza.EventBroker.IConcurrentEventSubscriber)__value;
-            __item3 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.CadStrategies.IUIThreadRaiseExecutorStrategy>)__value;
+            __item3 = (Eldeza.EventBroker.IConcurrentEventSubscriber<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<Eldeza.TableView.TableViewProfile>, Eldeza.ModelsRepository.DataCache.TopLevelDataCacheChangedEventArgs, Eldeza.EventBroker.Strategies.IPublicationOnPause200MsInEventStormingStrategy, Eldeza.EventBroker.Strategies.IUIThreadRaiseExecutorStrategy>)__value;
             __item4 = (System.ComponentModel.INotifyPropertyChanged)__value;
             // From here the wrapped object holds a reference to the wrapper through this handler.
             // Nothing shown detaches it, so the wrapper stays reachable for as long as the wrapped

@@ -6,7 +6,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
@@ -812,14 +811,14 @@ internal sealed partial class ConcurrentEditTableViewProfileViewModel :
             // by reference equality.
             return new TemplateConfigurationState(
                 isChanged: !_comparer.Equals(_oldProfile, newProfile),
-                hasErrors: rootItem.HasError,
-                saveChangesAction: () => UpdateProfile(newProfile));
+                hasError: rootItem.HasError,
+                saveAction: () => UpdateProfile(newProfile));
         }
 
         return new TemplateConfigurationState(
             isChanged: false,
-            hasErrors: false,
-            saveChangesAction: () => { });
+            hasError: false,
+            saveAction: () => { });
     }
     #endregion
 

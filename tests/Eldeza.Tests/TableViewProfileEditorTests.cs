@@ -1,32 +1,81 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.TableView;
+using Eldeza.TableView.DataVisualisation;
 using Eldeza.TableView.Visualization.Implementation;
 using Eldeza.TableView.Visualization.Implementation.TreeItems;
 using Eldeza.TableView.Visualization.TreeItems;
+using Eldeza.TableView.Visualization.ViewModels;
+using Eldeza.ViewDocuments;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 185: the profile editor's shape controller, which the tree's context menu commands call, moving groups. The editor's
-/// items factory, which the controller takes to add columns, takes WPF value converters that don't load where WPF does
-/// not run: the tree is built here item by item, and the controller's group moves use none of what it takes.
+/// 185: the table view profile editor. Its items factory takes WPF value converters, which don't load where WPF does not
+/// run: the project holds the factory without them (the columns it makes take only its validator).
 /// </summary>
 public sealed class TableViewProfileEditorTests : IDisposable
 {
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
     private StartedApplication? _application;
+
+    /// <summary>
+    /// The editor opened on a table view's profile as its window opens it, a column added by the tree's context menu on
+    /// the table shape and the profile saved: the table view's document rows hold the column. The save sends what the
+    /// editor's state saves (the profile of its tree); the state's check of the tree builds a WPF Binding of each column
+    /// name, which doesn't load here.
+    /// </summary>
+    [Fact]
+    public async Task A_column_added_through_the_editor_s_context_menu_and_saved_is_a_column_of_the_table_view_s_rows()
+    {
+        var itemsFactory = (ConcurrentTableViewItemsFactory)RuntimeHelpers.GetUninitializedObject(typeof(ConcurrentTableViewItemsFactory));
+        await using var project = await OpenProject(new InstanceRegistration<IProjectLifetimeTag>(itemsFactory));
+        Validator(itemsFactory) = new Factory<IConcurrentTreeItemValidator>().Create(project);
+        var (viewId, profileId) = TableView(project);
+        var contents = new Factory<IConcurrentTableViewContentProvider>().Create(project);
+        var rows = new Factory<IConcurrentTableViewDocumentRowsProvider>().Create(project);
+        ConstantList<string>? ColumnNames() => contents.GetContent(viewId).TryGetValue(out var content)
+            && rows.GetDocumentRows(content, CancellationToken.None).TryGetValue(out var built) ? built.ColumnNames : null;
+        Assert.True(SpinWait.SpinUntil(() => ColumnNames() is { Count: 1 }, Wait));
+
+        await using var window = project.CreateAsyncLifetime();
+        var editor = new Factory<ProductId, IConcurrentEditTableViewProfileViewModel>().Create(window, profileId);
+        Assert.True(editor.DataLoaded);
+        var root = Assert.IsType<TableViewProfileRootTreeItem>(Assert.Single(editor.Profiles));
+        editor.ContextMenuProvider.Invalidate([root.TableShapeTreeItem]);
+        var addColumn = editor.ContextMenuProvider.ContextMenuItems.Single(item => item.Name == Eldeza.TableView.Visualization.Resources.Strings.AddColumn);
+        Assert.True(addColumn.Command!.CanExecute(null));
+        addColumn.Command.Execute(null);
+
+        var added = root.TableShapeTreeItem.Items[1];
+        var profile = new Factory<ITableViewTreeItemToDtoConverter>().Create(window).CreateProfile(root);
+        Assert.True((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(
+            new UpdateTableViewProfileCommand(profileId, profile)).WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out _));
+        Assert.True(SpinWait.SpinUntil(() => ColumnNames() is { Count: 2 } names && names[1] == added.ColumnName, Wait));
+    }
 
     [Fact]
     public async Task A_group_moves_one_place_among_its_siblings_at_the_top_level_or_inside_a_group_but_not_past_either_end()
@@ -58,14 +107,42 @@ public sealed class TableViewProfileEditorTests : IDisposable
         }
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
+    private async Task<IAsyncNestedLifetime> OpenProject(params IRegistration[] registrations)
     {
         var application = _application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(new IRegistration[]
+            {
+                new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)
+            }.Concat(registrations).ToConstantList());
+    }
+
+    [UnsafeAccessor(UnsafeAccessorKind.Field, Name = "_validator")]
+    private static extern ref IConcurrentTreeItemValidator Validator(ConcurrentTableViewItemsFactory factory);
+
+    /// <summary>
+    /// A table view showing a profile of one column.
+    /// </summary>
+    private static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
+        ViewId viewId = default;
+        ProductId profileId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var profile = access.NewNamedProduct("Ducts", null);
+            Assert.True(profile.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(ITableViewProfile))!, out _));
+            profile.AddPredefinedFamily<ITableViewColumnInfo>().EditableFacade().SetProperty(c => c.Index, 0)
+                .SetProperty(c => c.ColumnWidth, ValueObjectsAccess.PositiveScalar.CreateOrThrow(1))
+                .SetProperty(c => c.DisplayMode, ColumnDisplayMode.DisplayInTableViewAndDocument);
+            profileId = profile.Id;
+            var view = access.NewProduct().NewView<ITableView>();
+            view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade().SetProperty(p => p.ProfileProductId, profileId);
+            viewId = view.Id;
+        }, TransactionDescription.AddingTableView));
+        return (viewId, profileId);
     }
 
     private static TableViewConsiderableGroupTreeItem Group(IConcurrentTreeItemValidator validator, ITableViewTreeItem parent)
