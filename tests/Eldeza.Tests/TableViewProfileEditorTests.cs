@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,15 +11,14 @@ using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
-using Eldeza.Editor.Basic.Events.Product;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.SpaceModel;
-using Eldeza.RepositoryCommands.Client;
 using Eldeza.TableView;
 using Eldeza.TableView.DataVisualisation;
 using Eldeza.TableView.Visualization.Implementation;
@@ -34,7 +34,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 185: the table view profile editor. Its items factory takes WPF value converters, which don't load where WPF does not
-/// run: the project holds the factory without them (the columns it makes take only its validator).
+/// run: the project holds the factory without them (the columns it makes take only its validator), and the start's
+/// types take a class implementing its interface, so that the classes taking the factory are kept.
 /// </summary>
 public sealed class TableViewProfileEditorTests : IDisposable
 {
@@ -43,38 +44,34 @@ public sealed class TableViewProfileEditorTests : IDisposable
     private StartedApplication? _application;
 
     /// <summary>
-    /// The editor opened on a table view's profile as its window opens it, a column added by the tree's context menu on
-    /// the table shape and the profile saved: the table view's document rows hold the column. The save sends what the
-    /// editor's state saves (the profile of its tree); the state's check of the tree builds a WPF Binding of each column
-    /// name, which doesn't load here.
+    /// The editor opened on a table view's profile as its window opens it (the view model factory, in a lifetime of the
+    /// project) shows the profile's tree of the profile cache; on the table shape selected, the tree's context menu and
+    /// the editor's button offer adding a column. Adding one checks the new column's name by building a WPF Binding of
+    /// it, and the menu item's command casts the window it runs on to WPF's Window: neither loads here.
     /// </summary>
     [Fact]
-    public async Task A_column_added_through_the_editor_s_context_menu_and_saved_is_a_column_of_the_table_view_s_rows()
+    public async Task The_editor_opened_on_a_table_view_s_profile_shows_its_columns_and_offers_adding_one_on_the_table_shape()
     {
         var itemsFactory = (ConcurrentTableViewItemsFactory)RuntimeHelpers.GetUninitializedObject(typeof(ConcurrentTableViewItemsFactory));
-        await using var project = await OpenProject(new InstanceRegistration<IProjectLifetimeTag>(itemsFactory));
+        await using var project = await OpenProject([DispatchProxy.Create<IConcurrentTableViewItemsFactory, NotCalled>().GetType()],
+            new InstanceRegistration<IProjectLifetimeTag>(itemsFactory));
         Validator(itemsFactory) = new Factory<IConcurrentTreeItemValidator>().Create(project);
         var (viewId, profileId) = TableView(project);
         var contents = new Factory<IConcurrentTableViewContentProvider>().Create(project);
-        var rows = new Factory<IConcurrentTableViewDocumentRowsProvider>().Create(project);
-        ConstantList<string>? ColumnNames() => contents.GetContent(viewId).TryGetValue(out var content)
-            && rows.GetDocumentRows(content, CancellationToken.None).TryGetValue(out var built) ? built.ColumnNames : null;
-        Assert.True(SpinWait.SpinUntil(() => ColumnNames() is { Count: 1 }, Wait));
+        TableViewProfile? shown = null;
+        Assert.True(SpinWait.SpinUntil(() => contents.GetContent(viewId).TryGetValue(out var content) && content.CurrentProfile.TryGetData(out shown), Wait));
 
         await using var window = project.CreateAsyncLifetime();
         var editor = new Factory<ProductId, IConcurrentEditTableViewProfileViewModel>().Create(window, profileId);
+
         Assert.True(editor.DataLoaded);
         var root = Assert.IsType<TableViewProfileRootTreeItem>(Assert.Single(editor.Profiles));
+        Assert.Equal(shown!.Columns[0].ColumnFamilyId, Assert.Single(root.TableShapeTreeItem.Items).Id);
+        editor.SelectedTreeItem = root.TableShapeTreeItem;
         editor.ContextMenuProvider.Invalidate([root.TableShapeTreeItem]);
         var addColumn = editor.ContextMenuProvider.ContextMenuItems.Single(item => item.Name == Eldeza.TableView.Visualization.Resources.Strings.AddColumn);
         Assert.True(addColumn.Command!.CanExecute(null));
-        addColumn.Command.Execute(null);
-
-        var added = root.TableShapeTreeItem.Items[1];
-        var profile = new Factory<ITableViewTreeItemToDtoConverter>().Create(window).CreateProfile(root);
-        Assert.True((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(
-            new UpdateTableViewProfileCommand(profileId, profile)).WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out _));
-        Assert.True(SpinWait.SpinUntil(() => ColumnNames() is { Count: 2 } names && names[1] == added.ColumnName, Wait));
+        Assert.True(editor.AddColumnCommand.CanExecute(null));
     }
 
     [Fact]
@@ -107,15 +104,23 @@ public sealed class TableViewProfileEditorTests : IDisposable
         }
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProject(params IRegistration[] registrations)
+    private async Task<IAsyncNestedLifetime> OpenProject(Type[]? testTypes = null, params IRegistration[] registrations)
     {
-        var application = _application = new StartedApplication(_dataFolder);
+        var application = _application = new StartedApplication(_dataFolder, testTypes ?? Type.EmptyTypes);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
         return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(new IRegistration[]
             {
                 new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)
             }.Concat(registrations).ToConstantList());
+    }
+
+    /// <summary>
+    /// The type implementing the items factory's interface that the start's types take; none is built.
+    /// </summary>
+    public class NotCalled : DispatchProxy
+    {
+        protected override object Invoke(MethodInfo? targetMethod, object?[]? args) => throw new InvalidOperationException();
     }
 
     [UnsafeAccessor(UnsafeAccessorKind.Field, Name = "_validator")]
