@@ -20,6 +20,7 @@ using Eldeza.WPF.Controls.MultiSelectTreeView;
 using Guard;
 using Eldeza.IfcMapping.Commands;
 using Eldeza.IfcMapping.Visualization.Implementation.TreeItems;
+using Eldeza.IfcMapping.Visualization.Implementation.TreeCopying.Clipboard;
 using Eldeza.Xceed.Wpf.Toolkit.Resources;
 
 namespace Eldeza.IfcMapping.Visualization.Implementation.ViewModel

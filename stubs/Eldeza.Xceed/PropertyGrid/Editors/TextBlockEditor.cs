@@ -27,5 +27,13 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 
         /// <summary>The tooltip converter given, if any.</summary>
         protected override IValueConverter? CreateTooltipConverter() => _tooltipConverter;
+
+        private readonly object? _convertedValue;
+
+        /// <summary>Shows the value through the converter; the given converted value is the text shown until the value is bound.</summary>
+        public TextBlockEditor(IValueConverter? converter, object? convertedValue) : this(converter) => _convertedValue = convertedValue;
+
+        /// <summary>The text shown before the value binding takes over.</summary>
+        protected override void SetControlProperties(PropertyItem propertyItem) => Editor!.Text = _convertedValue?.ToString();
     }
 }
