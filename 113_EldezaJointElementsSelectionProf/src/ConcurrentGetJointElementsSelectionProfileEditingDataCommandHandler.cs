@@ -71,7 +71,7 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileEditingDataComma
 	/// </summary>
 	protected override bool TryExecute(
 			GetJointElementsSelectionProfileEditingDataCommand command,
-			IRepositoryReadConnection readConnection,
+			IRepositoryReadAccess readConnection,
 			[MaybeNullWhen(false)] out JointElementsSelectionProfileEditingData output,
 			[MaybeNullWhen(true)] out IReadOnlyList<string> errorMessages)
 	{
@@ -114,17 +114,14 @@ internal sealed class ConcurrentGetJointElementsSelectionProfileEditingDataComma
 		JointElementsProductsCatalog productsCatalog = _productsProvider.GetAvailableJointProducts(readConnection, jointElementTypes);
 		JointElementTypeNames typeNames = JointElementTypeNamesFactory.Create(_facadeSchema, jointElementTypes);
 
-		// One collector is shared by the builder and the simplifier so that warnings from both
-		// stages end up in a single list, in the order they were reported.
 		var issuesCollector = new JointElementsSelectionProfileIssuesCollector(typeNames);
 
 		JointElementsSelectionProfileData profile =
-			_profileBuilder.Build(profileProduct, issuesCollector);
+			_profileBuilder.BuildNormalized(profileProduct, jointElementTypes);
 
-		// Simplification must follow building: it works on the built profile and adds its own
-		// warnings to the same collector.
+		// Simplification must follow building: it works on the built profile.
 		JointElementsSelectionProfileSimplifiedForEditor simplifiedProfile =
-			_profileSimplifier.Simplify(profile, jointElementTypes, issuesCollector);
+			_profileSimplifier.Simplify(profile, jointElementTypes);
 
 		// Must run after simplification, because the master product ids are read from the
 		// simplified rules; only those ids are looked up for the unavailable catalog.

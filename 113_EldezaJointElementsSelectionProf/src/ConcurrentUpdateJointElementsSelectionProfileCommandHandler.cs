@@ -11,6 +11,7 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Base.Resources;
 using Eldeza.RepositoryCommands.Handlers.Base;
+using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.JointElementsSelectionProfile.CommandHandlers;
 
@@ -39,7 +40,7 @@ internal sealed class ConcurrentUpdateJointElementsSelectionProfileCommandHandle
 			IConcurrentJointElementsSelectionProfileBuilder profileBuilder,
 			IConcurrentJointElementsSelectionProfileEditsApplier editsApplier,
 			IConcurrentJointElementsSelectionProfileUpdater profileUpdater)
-			: base(repository, TransactionDescription.UpdateJointElementsSelectionProfile)
+			: base(repository, new TransactionInfo(TransactionDescription.UpdatingJointElementsSelectionProfile, TransactionMode.Default))
 	{
 		Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
 		Guard.ThrowIf.Argument.IsNull(profileBuilder, nameof(profileBuilder));
@@ -87,10 +88,11 @@ internal sealed class ConcurrentUpdateJointElementsSelectionProfileCommandHandle
 			return false;
 		}
 
-		// The current stored profile is rebuilt so that the edits are applied against it; the
-		// editor sends only a simplified form, and parts it lacks come from here.
-		JointElementsSelectionProfileData profile =
-			_profileBuilder.Build(profileProduct.AsReadOnly(), DummyJointElementsSelectionProfileStructureIssuesCollector.Instance);
+		// The current stored profile is rebuilt, for the element types the editor was given, so
+		// that the edits are applied against it; the editor sends only a simplified form, and parts
+		// it lacks come from here.
+		JointElementsSelectionProfileData profile = _profileBuilder.BuildNormalized(
+			profileProduct.AsReadOnly(), profileSimplified.OrderedMatchers.ToConstantList(matcher => matcher.ElementType));
 
 		JointElementsSelectionProfileData updatedProfile = _editsApplier.Apply(profileSimplified, profile);
 

@@ -43,7 +43,7 @@ internal sealed class ConcurrentJointElementsProductsProvider : IConcurrentJoint
         // with an empty list.
         var byEquipmentType = equipmentTypes.ToDictionary(equipmentType => equipmentType, _ => ConstantList.CreateBuilder<JointElementProductInfo>());
 
-        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Default).ToReadOnly())
+        foreach (var product in readAccess.GetProducts(ObjectAccessStrategy.Available).ToReadOnly())
         {
             // Template products, products without an equipment type and products of a type that
             // was not requested are left out.
@@ -92,8 +92,8 @@ internal sealed class ConcurrentJointElementsProductsProvider : IConcurrentJoint
                                                  out UnavailableJointElementProduct unavailableProduct)
     {
         // The current-version lookup has to come first; a product found only among old versions is
-        // reported as an imported old product.
-        if (readAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.Default))
+        // reported as deleted.
+        if (readAccess.TryGetProduct(productId, out var product, ObjectAccessStrategy.Available))
         {
             if (product.TryGetEquipmentType(out var equipmentType) && equipmentTypes.Contains(equipmentType))
             {
@@ -103,18 +103,18 @@ internal sealed class ConcurrentJointElementsProductsProvider : IConcurrentJoint
             
             // The product exists but has no requested equipment type, so the reason is found from
             // its equipment families.
-            unavailableProduct = new UnavailableJointElementProduct(GetUnavailabilityReason(product), product.GetProductName());
+            unavailableProduct = new UnavailableJointElementProduct(product.GetProductName(), GetUnavailabilityReason(product));
             return true;
         }
 
-        if (readAccess.TryGetProduct(productId, out var oldProduct, ObjectAccessStrategy.IncludeOldVersions))
+        if (readAccess.TryGetProduct(productId, out var oldProduct, ObjectAccessStrategy.Any))
         {
-            unavailableProduct = new UnavailableJointElementProduct(JointElementProductUnavailabilityReason.ImportedOldProduct, oldProduct.GetProductName());
+            unavailableProduct = new UnavailableJointElementProduct(oldProduct.GetProductName(), JointElementProductUnavailabilityReason.Deleted);
             return true;
         }
         
         // Found in neither current nor old versions, so there is no name to show.
-        unavailableProduct = new UnavailableJointElementProduct(JointElementProductUnavailabilityReason.DeletedOrIncompatibleProduct, string.Empty);
+        unavailableProduct = new UnavailableJointElementProduct(string.Empty, JointElementProductUnavailabilityReason.NotFound);
         return true;
     }
 
@@ -125,10 +125,10 @@ internal sealed class ConcurrentJointElementsProductsProvider : IConcurrentJoint
         // ambiguous; one or none means it is simply not connectable.
         if (equipmentFamily.Skip(1).Any())
         {
-            return JointElementProductUnavailabilityReason.BadEquipmentConnectionsTable;
+            return JointElementProductUnavailabilityReason.HasSeveralEquipmentTypes;
         }
 
-        return JointElementProductUnavailabilityReason.NotConnectable;
+        return JointElementProductUnavailabilityReason.IsNotJointElement;
     }
     
     private JointElementProductInfo CreateProductInfo(IReadOnlyProduct product)

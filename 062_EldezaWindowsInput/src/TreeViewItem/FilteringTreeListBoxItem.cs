@@ -50,7 +50,7 @@ public abstract class FilteringTreeListBoxItem<T>
         _items.MoveDown(item);
     }
 
-    protected void MoveTo(T item, int newIndex)
+    public void MoveTo(T item, int newIndex)
     {
         Guard.ThrowIf.Argument.IsNull(item);
         _items.MoveTo(item, newIndex);

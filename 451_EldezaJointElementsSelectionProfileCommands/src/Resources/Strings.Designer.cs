@@ -53,5 +53,15 @@ namespace Eldeza.JointElementsSelectionProfile.Commands.Resources {
         ///   Looks up a localized string similar to Get the joint elements selection profiles.
         /// </summary>
         internal static string GetJointElementsSelectionProfilesCommand => ResourceManager.GetString("GetJointElementsSelectionProfilesCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetJointElementsSelectionProfilesCommand is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Get the joint elements selection profile to edit.
+        /// </summary>
+        internal static string GetJointElementsSelectionProfileEditingDataCommand => ResourceManager.GetString("GetJointElementsSelectionProfileEditingDataCommand", resourceCulture) ?? throw new NullReferenceException("Resource string GetJointElementsSelectionProfileEditingDataCommand is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Update the joint elements selection profile.
+        /// </summary>
+        internal static string UpdateJointElementsSelectionProfileCommand => ResourceManager.GetString("UpdateJointElementsSelectionProfileCommand", resourceCulture) ?? throw new NullReferenceException("Resource string UpdateJointElementsSelectionProfileCommand is null");
     }
 }
