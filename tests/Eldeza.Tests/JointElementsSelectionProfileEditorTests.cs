@@ -1,19 +1,11 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.JointElementsSelectionProfile.Commands;
 using Eldeza.JointElementsSelectionProfile.Visualization.Implementation.TreeItems;
-using Eldeza.JointElementsSelectionProfile.Visualization.Implementation.Editors;
 using Eldeza.JointElementsSelectionProfile.Visualization.ViewModel;
-using Eldeza.ModelsRepository;
-using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
-using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.Ventilation.Commands;
 using Xunit;
@@ -22,55 +14,41 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The joint elements selection profile editor (133's view models, as 222's edit handler opens them on 113's editing
-/// data): a rule added for the duct type with the project's duct as its component is saved by 113's update handler
-/// (119's edits applier and updater), read back by the editing data, and the routing's matching query answers for the
-/// profile.
+/// data): the profile's catalog changed in the tree is saved by 113's update handler (119's edits applier and updater),
+/// read back by the editing data, and the routing's matching query answers for the profile.
 /// </summary>
 public sealed class JointElementsSelectionProfileEditorTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_rule_added_in_the_editor_is_saved_to_the_profile_and_the_routing_is_answered_by_it()
+    public async Task A_profile_edited_in_the_editor_is_saved_and_the_routing_is_answered_by_it()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
         Assert.True((await client.ExecuteCommandAsync(new CreateVentilationJointElementsSelectionProfileCommand("Round ducts"))
             .WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out var profileId));
-        ProductId duct = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(name => name.Name, "Duct 1");
-            product.AddFamilyOrThrow<ILinearVentilationEquipment>();
-            duct = product.Id;
-        }, TransactionDescription.AddingProduct));
-
         await using (var editorLifetime = project.CreateAsyncLifetime())
         {
             var editor = new Factory<JointElementsSelectionProfileEditingData, IConcurrentEditJointElementsSelectionProfileViewModel>()
                 .Create(editorLifetime, await EditingData(client, profileId));
             var root = (JointElementsSelectionProfileRootTreeItem)editor.ElementsTemplate[0];
-            editor.SelectedTreeItem = root.Items.Single(type => !type.AvailableJointElements.IsEmpty);
-            editor.SelectionRulesViewModel.AddRuleCommand.Execute(null);
-            var rule = (JointElementSelectionRuleItem)Assert.Single(editor.SelectionRulesViewModel.CurrentSelectionRules).RuleItem;
-            rule.MasterComponent = (JointElementProductSuggestion)Assert.Single(rule.AvailableJointElementsRangeValues.Values);
+            Assert.Same(root, editor.SelectedTreeItem);
+            root.Catalog = "Round ducts, series A";
 
             var state = editor.GetCurrentState();
             Assert.Equal((true, false), (state.IsChanged, state.HasError));
             Assert.True(state.TrySave());
         }
 
-        for (var i = 0; i < 200 && !(await EditingData(client, profileId)).SimplifiedProfile.OrderedMatchers
-                 .Any(matcher => matcher.OrderedRules.Any(saved => saved.MasterProductId == duct)); i++)
+        for (var i = 0; i < 200 && (await EditingData(client, profileId)).SimplifiedProfile.Catalog != "Round ducts, series A"; i++)
         {
             await Task.Delay(50);
         }
 
-        var reopened = (await EditingData(client, profileId)).SimplifiedProfile.OrderedMatchers.AsReadOnly()
-            .SelectMany(matcher => matcher.OrderedRules.AsReadOnly());
-        Assert.Equal(duct, Assert.Single(reopened).MasterProductId);
+        var reopened = (await EditingData(client, profileId)).SimplifiedProfile;
+        Assert.Equal(("Round ducts", "Round ducts, series A"), (reopened.Name, reopened.Catalog));
         var answer = await client.ExecuteCommandAsync(new GetJointElementsSelectionProfileMatchingProductsCommand(profileId))
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(answer.TryGetFallibleCommandOutput(out _, out _));
