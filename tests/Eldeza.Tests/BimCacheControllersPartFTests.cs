@@ -86,9 +86,10 @@ public sealed class BimCacheControllersPartFTests : IDisposable
         var clip = DataOf<IViewClipReference, IViewClipReferenceData>(project, viewId);
         Assert.Equal(sourceViewId, clip.SourceViewId);
         Assert.Equal(viewId.AsUntyped(), clip.TargetViewCyclicDependencies.Id);
-        var sourceEntry = new Factory<IConcurrentDataCacheWithCreation<ISourceViewClipReferencesData>>().Create(project).GetOrAddDataCacheEntry(sourceViewId.AsUntyped());
+        // The collector pushes the source view's entry once it has the clip, as 164's redraw scheduler reads it.
+        var sources = new Factory<IConcurrentDataCache<ISourceViewClipReferencesData>>().Create(project);
         ISourceViewClipReferencesData? sourceClips = null;
-        Assert.True(SpinWait.SpinUntil(() => sourceEntry.TryGetData(out sourceClips), TimeSpan.FromSeconds(20)));
+        Assert.True(SpinWait.SpinUntil(() => sources.TryGetCachedData(sourceViewId.AsUntyped(), out sourceClips), TimeSpan.FromSeconds(20)));
         Assert.Equal(viewId, sourceClips!.Clips.Single().HostViewId);
     }
 
