@@ -1,0 +1,36 @@
+// Stands in for MeterUpDownEditor of the maker's copy of the Xceed WPF toolkit (Eldeza.Xceed, not served).
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+using Eldeza.Xceed.Wpf.Toolkit.NumericUpDown.Implementation;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.InternationalSystemOfUnits;
+
+namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
+{
+    /// <summary>
+    /// Edits a length in meters (the SI unit itself) in millimeters with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// </summary>
+    public class MeterUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    {
+        public bool IsReadOnly { get; set; }
+
+        protected override void SetControlProperties(PropertyItem propertyItem)
+        {
+            base.SetControlProperties(propertyItem);
+            Editor!.IsEnabled = !IsReadOnly;
+        }
+
+        protected override IValueConverter CreateValueConverter() => new UnitConverter();
+
+        private sealed class UnitConverter : IValueConverter
+        {
+            public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture) =>
+                value is Meter meter ? ValueObjectsAccess.Meter.ValueInMillimeter(meter) : null;
+
+            public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) =>
+                value is double number ? ValueObjectsAccess.Meter.FromMillimeter(number) : DependencyProperty.UnsetValue;
+        }
+    }
+}
