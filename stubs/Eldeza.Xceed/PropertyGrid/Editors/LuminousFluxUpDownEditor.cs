@@ -1,0 +1,51 @@
+// Stands in for LuminousFluxUpDownEditor of the maker's copy of the Xceed WPF toolkit (Eldeza.Xceed, not served).
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+using Eldeza.Xceed.Wpf.Toolkit.NumericUpDown.Implementation;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Lighting;
+
+namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
+{
+    /// <summary>
+    /// Edits a luminous flux in lumens with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// </summary>
+    public class LuminousFluxUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    {
+        public bool IsReadOnly { get; set; }
+
+        protected override void SetControlProperties(PropertyItem propertyItem)
+        {
+            base.SetControlProperties(propertyItem);
+            Editor!.IsEnabled = !IsReadOnly;
+        }
+
+        protected override IValueConverter CreateValueConverter() => new UnitConverter();
+
+        private sealed class UnitConverter : IValueConverter
+        {
+            public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture) =>
+                value is LuminousFlux luminousFlux ? ValueObjectsAccess.Lumen.ValueInLumen(luminousFlux.Lumen) : null;
+
+            public object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)
+            {
+                if (value is not double number)
+                {
+                    return DependencyProperty.UnsetValue;
+                }
+
+                try
+                {
+                    return LuminousFlux.CreateOrThrow(ValueObjectsAccess.Lumen.FromLumen(number));
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    // A number the value object refuses leaves the property as it was.
+                    return DependencyProperty.UnsetValue;
+                }
+            }
+        }
+    }
+}
