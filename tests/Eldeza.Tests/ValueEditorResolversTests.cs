@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.Container.Implementation;
+using Eldeza.EventBroker;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData.Levels;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ProductSelectionSet;
+using Eldeza.PropertyPage.Gui.PropertyGrid;
+using Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.ValueObjects.Common;
+using Prisarix.Common.ValueObjects.Electricity;
+using Prisarix.Common.ValueObjects.HVAC;
+using Prisarix.Common.ValueObjects.Lighting;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 215's unit value editors as the property grids take them (the editor resolvers 496's registrator puts in the
+/// container): the type of a unit property of a product selected on the property page, and each other unit value
+/// type the resolvers handle, is answered by its own registered resolver, which answers for that type only.
+/// </summary>
+[Collection(nameof(PipelineTests))]
+public sealed class ValueEditorResolversTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_unit_properties_of_a_selected_product_get_their_unit_editor_resolver()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId productId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Fan", null);
+            product.GetOrAddFamily<IHeightFromLevelMark>();
+            productId = product.Id;
+        }, TransactionDescription.AddingProduct));
+        var grid = new Factory<IConcurrentProjectPropertyGridViewModel>().Create(project);
+        var resolvers = new Factory<IReadOnlyList<IEditorResolver>>().Create(project);
+
+        var publisher = new Factory<IConcurrentEventPublisher>().Create(project);
+        var selectedAt = DateTime.MinValue;
+        var height = await PollAsync(() =>
+        {
+            var shown = grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.GetPropertyType() == typeof(Meter));
+            if (shown is null && DateTime.UtcNow - selectedAt > TimeSpan.FromSeconds(2))
+            {
+                publisher.Publish(typeof(object), new SelectionSetChangedEventArgs(productId.AsUntyped(), this));
+                selectedAt = DateTime.UtcNow;
+            }
+
+            return shown;
+        });
+
+        var unitTypes = new[]
+        {
+            height.GetPropertyType(), typeof(Pascal), typeof(Kilogram), typeof(SquareMeter), typeof(Angle), typeof(Speed),
+            typeof(VolumetricFlow), typeof(Power), typeof(Time), typeof(Current), typeof(LinearWeight), typeof(Luminance),
+            typeof(LuminousFlux), typeof(WireResistivity)
+        };
+        // Some other resolvers' checks touch WPF types, which do not load here: each unit type's own resolver is found
+        // by name among the registered ones and asked.
+        foreach (var type in unitTypes)
+        {
+            var resolver = Assert.Single(resolvers, r => r.GetType().Name == type.Name + "EditorResolver");
+            Assert.True(resolver.IsSupport(type));
+            Assert.False(resolver.IsSupport(typeof(Length)));
+        }
+    }
+
+    private static async Task<T> PollAsync<T>(Func<T?> read) where T : class
+    {
+        var until = DateTime.UtcNow.AddSeconds(30);
+        T? value;
+        while ((value = read()) is null)
+        {
+            Assert.True(DateTime.UtcNow < until, "Timed out");
+            await Task.Delay(50);
+        }
+        return value;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
