@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository;
@@ -68,7 +69,7 @@ public sealed class ValueEditorResolversTests : IDisposable
         {
             height.GetPropertyType(), typeof(Pascal), typeof(Kilogram), typeof(SquareMeter), typeof(Angle), typeof(Speed),
             typeof(VolumetricFlow), typeof(Power), typeof(Time), typeof(Current), typeof(LinearWeight), typeof(Luminance),
-            typeof(LuminousFlux), typeof(WireResistivity)
+            typeof(LuminousFlux), typeof(WireResistivity), typeof(OptionalLength), typeof(Money)
         };
         // Some other resolvers' checks touch WPF types, which do not load here: each unit type's own resolver is found
         // by name among the registered ones and asked.
