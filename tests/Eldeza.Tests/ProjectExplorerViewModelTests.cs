@@ -56,8 +56,8 @@ public sealed class ProjectExplorerViewModelTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var explorer = new Factory<IConcurrentProjectExplorerViewModelProvider>().Create(project).ProjectExplorerViewModel;
 
-        string[] Names() => explorer.RepositoryItem?.GetModelItems().Select(item => item.Name.Text).Order().ToArray() ?? [];
-        Assert.True(SpinWait.SpinUntil(() => explorer.RepositoryItem?.GetModelItems().Any(item => item.Id == plans && item.Views.Any(v => v.Id == view)) ?? false,
+        string[] Names() => ReadTree(() => explorer.RepositoryItem?.GetModelItems().Select(item => item.Name.Text).Order().ToArray() ?? [], []);
+        Assert.True(SpinWait.SpinUntil(() => ReadTree(() => explorer.RepositoryItem?.GetModelItems().Any(item => item.Id == plans && item.Views.Any(v => v.Id == view)) ?? false, false),
             TimeSpan.FromSeconds(20)), string.Join(", ", Names()));
         Assert.Equal("Project1", explorer.RepositoryItem!.Name.Text);
 
@@ -77,9 +77,9 @@ public sealed class ProjectExplorerViewModelTests : IDisposable
         Output(await client.ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
         var explorer = new Factory<IConcurrentProjectExplorerViewModelProvider>().Create(project).ProjectExplorerViewModel;
 
-        string[] Constructions() => explorer.RepositoryItem?.GetModelItems()
+        string[] Constructions() => ReadTree(() => explorer.RepositoryItem?.GetModelItems()
             .Select(item => item.ConstructionData is { } data ? $"{data.Kind} {data.Number} {data.Name}" : null)
-            .OfType<string>().Order().ToArray() ?? [];
+            .OfType<string>().Order().ToArray() ?? [], []);
         Assert.True(SpinWait.SpinUntil(() => Constructions().SequenceEqual(["Building 1 Building A", "Level 1 Level 1"]),
             TimeSpan.FromSeconds(20)), string.Join(", ", Constructions()));
 
@@ -87,6 +87,22 @@ public sealed class ProjectExplorerViewModelTests : IDisposable
 
         Assert.True(SpinWait.SpinUntil(() => Constructions().SequenceEqual(["Building 1 Building A", "Level 1 Level 1", "Level 2 Level 2"]),
             TimeSpan.FromSeconds(20)), string.Join(", ", Constructions()));
+    }
+
+    /// <summary>
+    /// Reads the explorer's tree from the test's thread: a read that meets the tree being updated (the program reads and
+    /// updates it on the UI thread) is taken as not there yet, and read again.
+    /// </summary>
+    private static T ReadTree<T>(Func<T> read, T notYet)
+    {
+        try
+        {
+            return read();
+        }
+        catch (InvalidOperationException)
+        {
+            return notYet;
+        }
     }
 
     private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
