@@ -8,7 +8,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Services;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using static Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.DescriptionRouters.DescriptionRouters;
 
 #nullable enable
 namespace Eldeza.Bim.Reactors.Documentation;
@@ -39,7 +39,7 @@ internal sealed class ConcurrentManualParticipantCustomPropertySetterReactor : I
             Participant3(fieldIdProvider),
             Participant4(fieldIdProvider),
             Participant5(fieldIdProvider),
-            Participant6(fieldIdProvider));
+            Participant6(fieldIdProvider)).AsReadOnly();
     }
 
     /// <summary>

@@ -13,14 +13,22 @@ using Eldeza.ModelsRepository.Services;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.Guard;
 using NaturalSort.Extension;
-using static Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
-using static Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
+using Eldeza.DescriptionRouters.DescriptionRouters;
 
 namespace Eldeza.Bim.Reactors.Documentation
 {
 	[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 	internal sealed partial class ConcurrentRangeValidValuesForDocumentationRegisterTemplatesSetter : IConcurrentRepositoryDescriptionRouterSubscriber
 	{
+		private static readonly NaturalSortComparer NameComparer;
+		private static readonly IComparer<RepositoryObjectIdSuggestion> SuggestionByNameComparer;
+
+		private readonly DataValueFieldId _sheetsTemplateFieldId;
+		private readonly DataValueFieldId _documentsTemplateFieldId;
+		private readonly DataValueFieldId _registerTemplateFieldId;
+		private readonly IConcurrentPropertyRangeValidValuesProvider _rangeValidValuesProvider;
+
 		/// <summary>
 		/// Resolves the field ids once per project scope; each Subscribe callback reuses them
 		/// instead of looking them up per product.

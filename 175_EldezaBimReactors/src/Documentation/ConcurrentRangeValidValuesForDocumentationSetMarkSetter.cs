@@ -8,14 +8,17 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.Services;
 using Prisarix.Common.Guard;
-using static Eldeza.DescriptionRouters.DescriptionRouters;
-using static Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
+using Eldeza.DescriptionRouters.DescriptionRouters;
+using Eldeza.DescriptionRouters.DescriptionRouters.ContentSelectors;
 
 namespace Eldeza.Bim.Reactors.Documentation
 {
 	[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
 	internal sealed partial class ConcurrentRangeValidValuesForDocumentationSetMarkSetter : IConcurrentRepositoryDescriptionRouterSubscriber
 	{
+		private readonly DataValueFieldId _markFieldId;
+		private readonly IConcurrentPropertyRangeValidValuesProvider _rangeValidValuesProvider;
+
 		/// <summary>
 		/// The mark field id is resolved once here and shared by every documentation set handled in
 		/// this scope.

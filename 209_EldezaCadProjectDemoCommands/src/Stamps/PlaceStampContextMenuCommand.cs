@@ -49,7 +49,7 @@ namespace Eldeza.CadProjectDemo.Commands.Stamps
 			Guard.ThrowIf.Argument.IsNull(item, nameof(item));
 
 			// The menu entry is offered only for documentation sheet views.
-			if (item.ViewData is not IDocumentationSheetViewData productViewData)
+			if (item.ViewData is not DocumentationSheetViewData productViewData)
 			{
 				return false;
 			}
