@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits an angle in degrees with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits an angle in degrees with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class AngleUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class AngleUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits an area in square meters with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits an area in square meters with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class AreaUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class AreaUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

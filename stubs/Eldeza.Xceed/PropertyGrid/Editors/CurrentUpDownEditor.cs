@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Electricity;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits an electric current in amperes with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits an electric current in amperes with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class CurrentUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class CurrentUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

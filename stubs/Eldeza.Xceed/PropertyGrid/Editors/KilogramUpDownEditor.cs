@@ -10,18 +10,10 @@ using Prisarix.Common.InternationalSystemOfUnits;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a mass in kilograms (the SI unit itself) with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a mass in kilograms (the SI unit itself) with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class KilogramUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class KilogramUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Lighting;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a luminance in candelas per square meter with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a luminance in candelas per square meter with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class LuminanceUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class LuminanceUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -10,18 +10,10 @@ using Prisarix.Common.InternationalSystemOfUnits;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a length in meters (the SI unit itself) in millimeters with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a length in meters (the SI unit itself) in millimeters with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class MeterUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class MeterUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

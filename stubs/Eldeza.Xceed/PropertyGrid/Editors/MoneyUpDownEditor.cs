@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits an amount of money in conventional units with a <see cref="DecimalUpDown"/>; disabled when read-only.
+    /// Edits an amount of money in conventional units with a <see cref="DecimalUpDown"/>.
     /// </summary>
-    public class MoneyUpDownEditor : UpDownEditor<DecimalUpDown, decimal?>
+    public class MoneyUpDownEditor : UnitUpDownEditor<DecimalUpDown, decimal?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -14,16 +14,8 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// Edits an optional length in millimeters with a <see cref="DoubleUpDown"/>: no number is a length not set;
     /// disabled when read-only.
     /// </summary>
-    public class OptionalLengthUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class OptionalLengthUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -11,18 +11,10 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a speed in meters per second with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a speed in meters per second with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class SpeedUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class SpeedUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.HVAC;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a volumetric flow in cubic meters per hour with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a volumetric flow in cubic meters per hour with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class VolumetricFlowUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class VolumetricFlowUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter

@@ -10,18 +10,10 @@ using Prisarix.Common.ValueObjects.Electricity;
 namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
 {
     /// <summary>
-    /// Edits a wire resistivity in ohms per meter with a <see cref="DoubleUpDown"/>; disabled when read-only.
+    /// Edits a wire resistivity in ohms per meter with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class WireResistivityUpDownEditor : UpDownEditor<DoubleUpDown, double?>
+    public class WireResistivityUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
     {
-        public bool IsReadOnly { get; set; }
-
-        protected override void SetControlProperties(PropertyItem propertyItem)
-        {
-            base.SetControlProperties(propertyItem);
-            Editor!.IsEnabled = !IsReadOnly;
-        }
-
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
         private sealed class UnitConverter : IValueConverter
