@@ -78,11 +78,14 @@ internal sealed class ConcurrentBatchedByPauseInEventStormingPublisherDispatcher
   private void JoinThreadIfNecessary()
   {
     using var _ = _processingThreadLock.UsingWriteLock();
-    using var __ = _publisherRegistryLock.UsingReadLock();
 
-    if (!_isRunning) return;
-    // Another publisher registered meanwhile, so the thread stays alive.
-    if (_publisherRegistry.Count > 0) return;
+    // Released before the join: the loop takes this read lock, which waits behind a registering writer.
+    using (_publisherRegistryLock.UsingReadLock())
+    {
+      if (!_isRunning) return;
+      // Another publisher registered meanwhile, so the thread stays alive.
+      if (_publisherRegistry.Count > 0) return;
+    }
 
     _isRunning = false;
     // Wakes the loop so it sees _isRunning false promptly and Join returns.
