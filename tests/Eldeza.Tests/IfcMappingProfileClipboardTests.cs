@@ -43,6 +43,7 @@ public sealed class IfcMappingProfileClipboardTests : IDisposable
 
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
     private StartedApplication? _application;
+    private IAsyncNestedLifetime? _project;
 
     [Fact]
     public async Task A_class_rule_copied_through_the_context_menu_is_pasted_over_a_rule_of_another_version()
@@ -150,7 +151,7 @@ public sealed class IfcMappingProfileClipboardTests : IDisposable
         var application = _application = new StartedApplication(_dataFolder);
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+        var project = _project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
             new InstanceRegistration<IProjectLifetimeTag>(configuration),
             new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
         return await project.CreateAsyncLifetime(ConstantList.Create<IRegistration>(new InstanceRegistration<IProjectLifetimeTag>(new ConcurrentEditHistory())));
@@ -158,6 +159,7 @@ public sealed class IfcMappingProfileClipboardTests : IDisposable
 
     public void Dispose()
     {
+        _project?.DisposeAsync().AsTask().GetAwaiter().GetResult();
         _application?.Dispose();
         if (Directory.Exists(_dataFolder))
         {
