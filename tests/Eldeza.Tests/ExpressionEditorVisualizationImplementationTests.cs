@@ -21,8 +21,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 091: a property filter expression prepared by the project lifetime's preparer and evaluated for a
-/// property value. The splitter the preparer takes asks for condition texts, whose converter (091's) is not in
-/// the build: the test's lifetime gives them.
+/// property value. The preparer's splitter takes the conditions' texts from
+/// 091's converter.
 /// </summary>
 public sealed class ExpressionEditorVisualizationImplementationTests : IDisposable
 {
@@ -35,8 +35,7 @@ public sealed class ExpressionEditorVisualizationImplementationTests : IDisposab
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(new ConditionText())));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
         var evaluator = new ConcurrentPropertyFilterExpressionEvaluator<EditorPropertyFilterCondition, ExpressionConditionId>(
             new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime),
             new Factory<IFilterExpressionToEvaluationPreparer<EditorPropertyFilterCondition, ExpressionConditionId>>().Create(project));
@@ -57,13 +56,4 @@ public sealed class ExpressionEditorVisualizationImplementationTests : IDisposab
 
     private static EditorPropertyFilterCondition Condition(ComparisonOperator @operator, int value) => new(ExpressionConditionId.NewId(), new DataValueFieldId("Flow"),
         new ReferenceValue(ReferenceValueType.Constant, new TypedObject(value, typeof(int)), ReferenceValueFormula.Empty), @operator);
-
-    private sealed class ConditionText : IPropertyFilterConditionToStringConverter
-    {
-        public bool TryConvert(IFilterExpressionCondition condition, out string converted)
-        {
-            converted = condition.Operator.ToString();
-            return true;
-        }
-    }
 }

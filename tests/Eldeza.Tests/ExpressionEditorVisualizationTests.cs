@@ -26,10 +26,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 125: the property filter expression window's view model as the project lifetime hands it out. 091's
-/// filter evaluator and condition texts are not in the build (their preparer and formula texts need members
-/// the code lacks), so the test's lifetime gives them: the evaluator compiles the expression through the
-/// program's expression evaluator with every condition taken as false, as 091's CanEvaluate does.
+/// 125: the property filter expression window's view model as the project lifetime hands it out, checking
+/// expressions through 091's filter evaluator. The splitter is shown with condition texts of its own.
 /// </summary>
 public sealed class ExpressionEditorVisualizationTests : IDisposable
 {
@@ -42,9 +40,7 @@ public sealed class ExpressionEditorVisualizationTests : IDisposable
         Directory.CreateDirectory(_dataFolder);
         var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
         await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation),
-            new InstanceRegistration<IProjectLifetimeTag>(new FalseConditionsEvaluator(new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime))),
-            new InstanceRegistration<IProjectLifetimeTag>(new OperatorAndValueText())));
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
         var property = new PropertyData("Flow", "", new DataValueFieldId("Flow"), new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(int)),
             "", Array.Empty<CustomEnumValue>(), PropertyEditMode.Visible, null);
         var conditions = new Factory<IPropertyData, IEnumerable<EditorPropertyFilterCondition>, ITemplateConfigurationTreeViewPropertyFilterItem, IPropertyFilterConditionsViewModel>()
@@ -90,25 +86,6 @@ public sealed class ExpressionEditorVisualizationTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private sealed class FalseConditionsEvaluator(IConcurrentExpressionEvaluator evaluator)
-        : IConcurrentFilterExpressionEvaluator<EditorPropertyFilterCondition, ExpressionConditionId>
-    {
-        public bool CanEvaluate(IFilterExpression<EditorPropertyFilterCondition> expression)
-        {
-            var parameters = new ExpressionParameters.Builder(expression.Conditions.Count);
-            foreach (var _ in expression.Conditions)
-            {
-                parameters.Add(false, typeof(bool));
-            }
-
-            return evaluator.TryCompile(expression.FormatString, new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null), typeof(bool));
-        }
-
-        public bool Evaluate(object propertyValue, IFilterExpression<EditorPropertyFilterCondition> expression,
-            Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily.IObjectWithEveryFamily objectWithEveryFamily, uint? generatedId) =>
-            CanEvaluate(expression);
     }
 
     private sealed class OperatorAndValueText : IPropertyFilterConditionToStringConverter
