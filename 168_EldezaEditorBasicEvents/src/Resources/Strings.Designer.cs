@@ -130,6 +130,16 @@ namespace Eldeza.Editor.Basic.Events.Resources {
             }
         }
 
+        public static string AddSpecificationViewCommand {
+            get {
+                string value = ResourceManager.GetString("AddSpecificationViewCommand", resourceCulture);
+                if ((value == null)) {
+                    throw new System.NullReferenceException("Resource string AddSpecificationViewCommand is null");
+                }
+                return ((string)(value));
+            }
+        }
+
         public static string AddTableViewCommand {
             get {
                 string value = ResourceManager.GetString("AddTableViewCommand", resourceCulture);

@@ -5,7 +5,6 @@ namespace Eldeza.Editor.Basic.Reactors.Views
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using Eldeza.CommonValueObjects;
-    using Eldeza.Core.Container.ApplicationInfo;
     using Eldeza.Core.Container.Attributes;
     using Eldeza.Core.Container.LifetimeScopes;
     using Eldeza.Editor.Basic.Events.Views;

@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Diagnostics.CodeAnalysis;
+using ElementProportion = Eldeza.ModelsRepository.DataCache.ElementProportion;
 
 namespace Eldeza.Editor.Basic.Reactors.Views;
 
@@ -57,10 +58,10 @@ internal sealed class ConcurrentGetSpecificationViewDataCommandHandler : IConcur
 
 		ConstantList<SpecificationElementContent> elements = GetElements(connection, product);
 
-		// Missing facades fall back to an empty order, no specification type and no equipment
-		// types, so a view without them still yields content.
+		// Missing facades fall back to an empty order, the default specification type and no
+		// equipment types, so a view without them still yields content.
 		IReadOnlyDictionary<InstanceId, int> order = view.TryGetPredefinedFacade(out ISpecificationOrder? o2) ? o2.Order : ImmutableDictionary<InstanceId, int>.Empty;
-		int type = (int)(view.TryGetPredefinedFacade(out ISpecificationType? o1) ? o1.Type : SpecificationType.WithoutSpecification);
+		int type = (int)(view.TryGetPredefinedFacade(out ISpecificationType? o1) ? o1.Type : default(SpecificationType));
 		var specificationEquipmentTypes = view.TryGetCustomFacade(out ISpecificationEquipmentTypesOrder? o) ? o.EquipmentTypes : Array.Empty<CustomEnumValue>();
 
 		output = new SpecificationContent(elements, order, (SpecificationType)type, specificationEquipmentTypes);
@@ -71,14 +72,14 @@ internal sealed class ConcurrentGetSpecificationViewDataCommandHandler : IConcur
 	private ConstantList<SpecificationElementContent> GetElements(IRepositoryReadAccess readAccess, IReadOnlyProduct product)
 	{
 		// The builder starts empty and grows as the traversal adds elements, in pre-order.
-		ConstantList<SpecificationElementContent>.Builder? elements = ConstantList.CreateBuilder<SpecificationElementContent>(0);
+		ConstantList<SpecificationElementContent>.Builder elements = ConstantList.CreateBuilder<SpecificationElementContent>(0);
 
 		PreOrderTraverseFlowController controller = (IReadOnlyProductInstanceComposition composition) =>
 		{
 			// Compositions that are not instances, or lack either specification facade, are passed
 			// through so their descendants are still searched.
 			if (!TryGetSpecificationItem(composition, out IReadOnlyProductInstance? instance, out ISpecificationProject? specificationProject, out ISpecificationCatalog? catalog))
-				return PreOrderTraverseControlFlowStatement.Continue;
+				return PreOrderTraverseControlFlowStatement.VisitNestedNodes;
 
 			if (specificationProject.IncludeInSpecification)
 			{
@@ -87,7 +88,7 @@ internal sealed class ConcurrentGetSpecificationViewDataCommandHandler : IConcur
 
 			// A marked instance is never descended into, so nested items inside it are not listed
 			// separately, whether or not it is included in the specification.
-			return PreOrderTraverseControlFlowStatement.TraverseWithoutDescendants;
+			return PreOrderTraverseControlFlowStatement.SkipCurrentWithNestedNodes;
 		};
 
 		_productTraverser.PreorderTraversal(product, controller);
@@ -139,9 +140,9 @@ internal sealed class ConcurrentGetSpecificationViewDataCommandHandler : IConcur
 				// An empty selection does not stop the search; the next enclosing instance is
 				// tried. The first non-empty selection ends it, even if its system cannot be
 				// resolved, giving null.
-				if (!selection.SystemId.IsEmpty())
+				if (!selection.SystemId.Equals(RepositoryObjectId.Empty))
 				{
-					return readAccess.TryGetProduct(selection.SystemId, out IReadOnlyProduct? system, ObjectAccessStrategy.BaseReferenceOnly) &&
+					return readAccess.TryGetProduct(selection.SystemId.ModelId, out IReadOnlyProduct? system, ObjectAccessStrategy.Available) &&
 								system.TryGetPredefinedFacade(out ISystem? s) ? s : null;
 				}
 			}
