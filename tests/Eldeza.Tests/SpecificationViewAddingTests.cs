@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CommonValueObjects;
+using Eldeza.ContextMenu;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.ModelsRepository;
@@ -19,6 +21,9 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.ViewDocuments;
@@ -30,7 +35,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// A specification view added to a project through the command bus (205's handler, which takes the equipment types
 /// family from the program options repository that 086's import helper finds) and read back from the model and the
-/// data cache (the view's description); and a specification's data read through 205's get-data handler.
+/// data cache (the view's description); a specification's data read through 205's get-data handler; and 173's
+/// explorer command that adds the view, offered on components only.
 /// </summary>
 public sealed class SpecificationViewAddingTests : IDisposable
 {
@@ -116,6 +122,21 @@ public sealed class SpecificationViewAddingTests : IDisposable
         Assert.False(missing.TryGetOutput(out _));
     }
 
+    [Fact]
+    public async Task Adding_a_specification_view_is_offered_on_components_only()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var clickHandler = new Factory<IProductItemClickHandler>().Create(project);
+        var command = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project)
+            .Single(c => c.Id == "AddSpecificationViewContextMenuCommand");
+
+        bool Offered(CategoryName category) =>
+            command.CanExecute([new ProductItem("Fan", ProductId.Empty, clickHandler, new(ConstantList.Create(category)), new RepositoryItemComparer())]);
+
+        Assert.Equal([true, false, false], new[] { BuiltInCategories.Components, BuiltInCategories.DocumentationSets, BuiltInCategories.Template }.Select(Offered));
+    }
+
     /// <summary>
     /// The program options repository (under the program's local data folder) holding the equipment types family of
     /// the specification, whose range offers the given types.
@@ -127,9 +148,9 @@ public sealed class SpecificationViewAddingTests : IDisposable
         Directory.CreateDirectory(programOptions);
         await using var other = await application.OpenProject(Path.Combine(_dataFolder, "other"));
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(other);
-        var list = new Factory<IConcurrentTypeDefinitionSchema>().Create(other).GetTypeDefinition(typeof(System.Collections.Generic.IReadOnlyList<CustomEnumValue>)).TypeDefinitionId;
+        var list = new Factory<IConcurrentTypeDefinitionSchema>().Create(other).GetTypeDefinition(typeof(IReadOnlyList<CustomEnumValue>)).TypeDefinitionId;
         var field = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(other)
-            .FromCustomFacade<ISpecificationEquipmentTypesOrder, System.Collections.Generic.IReadOnlyList<CustomEnumValue>?>(order => order.EquipmentTypes);
+            .FromCustomFacade<ISpecificationEquipmentTypesOrder, IReadOnlyList<CustomEnumValue>?>(order => order.EquipmentTypes);
         using var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(other)
             .Create(other, Path.Combine(programOptions, "StandardProgramOptions.repository"));
         Assert.True(repository.TryExecuteTransaction(access =>
