@@ -21,6 +21,16 @@ public static class MeshExtensions
         return cutter.CutMeshAndShiftTailMesh(mesh);
     }
 
+    /// <summary>
+    /// The box of every vertex of the mesh; none for an empty mesh.
+    /// </summary>
+    public static BoundingBox3D BoundingBox(this Mesh mesh)
+    {
+        mesh.ThrowIf().Argument.IsNull();
+
+        return BoundingBox3D.Create(mesh.Vertices);
+    }
+
     public static BoundingBox3D BoundingBoxForCutMesh(this Mesh mesh, MeshCuttingParameters cuttingParameters)
     {
         mesh.ThrowIf().Argument.IsNull();

@@ -10,10 +10,16 @@ using Prisarix.Common.ValueObjects.Common;
 using System.Diagnostics.CodeAnalysis;
 
 using MeshCuttingParameters = Eldeza.Mesh.MeshCuttingParameters;
+using GraphicDetailLevels = Eldeza.CadViewEntities.GraphicDetailLevels;
+using MeshDetailLevelsStoring = Eldeza.CadViewEntities.MeshDetailLevelsStoring;
 
 namespace Eldeza.CadViewDocuments;
 
-internal abstract class VolumeMeshViewRepresentationBase<TStaticGraphicFamily> : SpaceFamilyViewRepresentationBase<TStaticGraphicFamily> where TStaticGraphicFamily : class, IStaticGraphicBase
+/// <summary>
+/// A static graphic has no transformation of its own: it lies in its product instance's frame, which the instance's
+/// representation pushes, so the mesh is drawn and bounded with the representation's own (identity) transformation.
+/// </summary>
+internal abstract class VolumeMeshViewRepresentationBase<TStaticGraphicFamily> : SpaceFamilyViewRepresentationWithDefaultGrips<TStaticGraphicFamily> where TStaticGraphicFamily : class, IStaticGraphicBase
 {
     /// <summary>
     /// Replaced as a whole on each invalidation and read once into a local by every reader, so a
@@ -71,9 +77,9 @@ internal abstract class VolumeMeshViewRepresentationBase<TStaticGraphicFamily> :
         // local and get the transformation at draw time.
         _state = new VolumeMeshDrawState(
             graphic.Color,
-            graphic.Transformation,
+            Transformation,
             detailLevels,
-            meshCutBoundingBox.TransformBy(graphic.Transformation));
+            meshCutBoundingBox.TransformBy(Transformation));
     }
 
     public override bool HasGraphicDetailLevels => _state != null;
@@ -123,7 +129,7 @@ internal abstract class VolumeMeshViewRepresentationBase<TStaticGraphicFamily> :
 
         // The outputs start as "nothing found", with distance at the maximum, so the first plane
         // found always counts as nearer.
-        plane = null;
+        plane = default;
         vertices = Array.Empty<Position3D>();
         indices = Array.Empty<int>();
         distToEdge = Meter.MaxValue;
@@ -146,7 +152,7 @@ internal abstract class VolumeMeshViewRepresentationBase<TStaticGraphicFamily> :
     }
 
     private static bool FindNearestPlaneForMesh(Eldeza.Mesh.Mesh mesh, TransformationMatrixStruct transformation, Plane3D viewPlane,
-        ref Plane3D? plane, ref Position3D[] vertices, ref int[] indices, ref Meter distToEdge)
+        ref Plane3D plane, ref Position3D[] vertices, ref int[] indices, ref Meter distToEdge)
     {
         // Vertices are moved into world space with the stored transformation so the distances can
         // be compared against the view plane.

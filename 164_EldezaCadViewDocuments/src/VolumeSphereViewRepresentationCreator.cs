@@ -25,15 +25,12 @@ namespace Eldeza.CadViewDocuments
 
     public VolumeSphereViewRepresentationCreator(
       IConcurrentEventPublisher eventPublisher,
-      ILifetime lifetime,
-      IFactory<int, int, ISphereTessellator> sphereTessellatorFactory)
+      IConcurrentSphereTessellatorFactory sphereTessellatorFactory)
     {
       Guard.ThrowIf.Argument.IsNull(eventPublisher, nameof(eventPublisher));
-      Guard.ThrowIf.Argument.IsNull(lifetime, nameof(lifetime));
       Guard.ThrowIf.Argument.IsNull(sphereTessellatorFactory, nameof(sphereTessellatorFactory));
 
       _eventPublisher = eventPublisher;
-      _lifetime = lifetime;
       _sphereTessellatorFactory = sphereTessellatorFactory;
     }
 
@@ -51,11 +48,10 @@ namespace Eldeza.CadViewDocuments
         _eventPublisher,
         objectData,
         viewData,
-        _sphereTessellatorFactory.Create(_lifetime, HorizontalLines, VerticalLines));
+        _sphereTessellatorFactory.Create(HorizontalLines, VerticalLines));
     }
 
     private readonly IConcurrentEventPublisher _eventPublisher;
-    private readonly ILifetime _lifetime;
-    private readonly IFactory<int, int,  ISphereTessellator> _sphereTessellatorFactory;
+    private readonly IConcurrentSphereTessellatorFactory _sphereTessellatorFactory;
   }
 }
