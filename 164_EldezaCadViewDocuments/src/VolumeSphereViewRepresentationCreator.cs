@@ -10,7 +10,7 @@ using Eldeza.CadViewEntities;
 namespace Eldeza.CadViewDocuments
 {
   /// <summary>
-  /// Builds sphere representations for space views, giving each one a new tessellator.
+  /// Builds sphere representations for space views, each with the project's tessellator for the creator's resolution.
   /// </summary>
   [InstancePerRequest(typeof(IApplicationLifetimeTag))]
   internal sealed class VolumeSphereViewRepresentationCreator
