@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Eldeza.Common.Geometry.Extensions;
 using Eldeza.MeshGeometry;
-using Eldeza.ModelsRepository.PredefinedFamilies.Representation;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;

@@ -26,10 +26,10 @@ using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDefaultGrips<IRoom>
 {
     private static readonly Color RoomColor = new(
-        red: RoomGeometry.DefaultColor.Red,
-        green: RoomGeometry.DefaultColor.Green,
-        blue: RoomGeometry.DefaultColor.Blue,
-        mode: ColorMode.Indexed);
+        RoomGeometry.DefaultColor.Red,
+        RoomGeometry.DefaultColor.Green,
+        RoomGeometry.DefaultColor.Blue,
+        ColorMode.ByColor);
 
     private static readonly Transparency RoomTransparency = new(RoomGeometry.DefaultColor.Alpha);
 
@@ -187,8 +187,8 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
         }
 
         var builder = new BoundingBox3D.Builder();
-        builder.AddPoints(state.BottomPoints.Points);
-        builder.AddPoints(state.TopPoints.Points);
+        builder.AddPoints(state.BottomPoints.Points.AsEnumerable());
+        builder.AddPoints(state.TopPoints.Points.AsEnumerable());
         return builder.Build();
     }
 
@@ -205,16 +205,16 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
             var serverSideGrip = serverSideGrips[i];
 
             // Bottom
-            yield return new DefaultCustomGripData(serverSideGrip.Location, serverSideGrip.Index);
+            yield return new DefaultCustomGripData(serverSideGrip);
 
             // Top
-            var heightLength = room.Height ?? Length.MinValue;
+            var heightLength = room.Height.Meter;
             var topStartingPoint = new Position3D(
                 serverSideGrip.Location.X,
                 serverSideGrip.Location.Y,
                 serverSideGrip.Location.Z + heightLength);
 
-            yield return new DefaultCustomGripData(topStartingPoint, serverSideGrips.Count + serverSideGrip.Index);
+            yield return new DefaultCustomGripData(new InstanceGrip(serverSideGrip.Id, serverSideGrips.Count + serverSideGrip.Index, topStartingPoint, serverSideGrip.Mode));
         }
     }
 
@@ -232,7 +232,7 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
         var dataCacheSlice = DataCacheSlice;
 
         // Snaps from the vertices
-        if (osnapMode == OsnapMode.osModeEndp && dataCacheSlice is not null)
+        if (osnapMode == OsnapMode.End && dataCacheSlice is not null)
         {
             var height = room.Height;
             var serverSideGrips = GetServerSideGrips(dataCacheSlice, Transformation).ToList();
@@ -247,7 +247,7 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
                 osnapPoints[index + serverSideGrips.Count] = new Position3D(
                     serverSideGrip.Location.X,
                     serverSideGrip.Location.Y,
-                    serverSideGrip.Location.Z + (height ?? Length.MinValue));
+                    serverSideGrip.Location.Z + height.Meter);
             }
 
             return osnapPoints;
@@ -268,7 +268,7 @@ public sealed class RoomViewRepresentation : SpaceFamilyViewRepresentationWithDe
         Guard.ThrowIf.Argument.IsNull(viewPlane);
 
         // Defaults returned when no state exists or no mesh plane is found.
-        plane = null;
+        plane = default;
         vertices = [];
         indices = [];
         distToEdge = Meter.MaxValue;

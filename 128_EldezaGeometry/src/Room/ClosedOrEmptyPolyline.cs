@@ -21,5 +21,10 @@ public readonly struct ClosedOrEmptyPolyline
 
   public ConstantList<Position3D> Points => _points;
 
+  /// <summary>
+  /// The same points as a closed polyline; an empty polyline has no closed form and fails its closure check.
+  /// </summary>
+  public ClosedPolyline AsClosed() => new ClosedPolyline(_points);
+
   public static readonly ClosedOrEmptyPolyline Empty = new ClosedOrEmptyPolyline(ConstantList<Position3D>.Empty);
 }

@@ -9,7 +9,7 @@ namespace Eldeza.Geometry.Room;
 /// <summary>
 /// Построение сетки помещения по контуру пола: пол (он же потолок, сдвинутый на высоту) и стены.
 /// </summary>
-public static class RoomGeometry
+public static partial class RoomGeometry
 {
     /// <summary>
     /// Цвет помещения по умолчанию: светло-голубой, полупрозрачный.
