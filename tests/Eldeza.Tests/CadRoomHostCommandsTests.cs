@@ -27,8 +27,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 161's add point and remove point room commands typed on the host's command table while a project's view is open as a
 /// drawing: 107's register hands them the view's parameters, 165's model validator lets them run, and a picked object
-/// that draws no room ends them with a message, the repository untouched. (A room itself is drawn by 164's room
-/// representation, out of the build, so no drawn room can be picked.)
+/// that draws no room ends them with a message, the repository untouched.
 /// </summary>
 public sealed class CadRoomHostCommandsTests : IDisposable
 {
