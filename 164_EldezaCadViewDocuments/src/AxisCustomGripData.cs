@@ -17,7 +17,7 @@ namespace Eldeza.CadViewDocuments;
 /// Grip data for an axis; a grip that is not an arrow tip is passed to the base as true, arrow tips
 /// as false.
 /// </summary>
-public sealed class AxisCustomGripData : CustomGripDataBase
+public sealed partial class AxisCustomGripData : CustomGripDataBase
 {
     private const double ArrowGripSize = 30;
 
@@ -68,7 +68,7 @@ public sealed class AxisCustomGripData : CustomGripDataBase
     {
         using (var traits = giWorldDraw.SubEntityTraits().NewTraits())
         {
-            traits.SetFillType(FillType.FillAlways);
+            traits.SetFillType(FillType.Always);
             traits.SetColor(_gripDataTraits.ShellColor);
 
             // Two triangles sharing the first point: the face list is count-prefixed, so 0 marks
@@ -88,7 +88,7 @@ public sealed class AxisCustomGripData : CustomGripDataBase
 
         using (var traits = giWorldDraw.SubEntityTraits().NewTraits())
         {
-            traits.SetFillType(FillType.FillNever);
+            traits.SetFillType(FillType.Never);
             traits.SetColor(_gripDataTraits.EdgeColor);
             traits.SetLineWeight(_gripDataTraits.LineWeight);
 

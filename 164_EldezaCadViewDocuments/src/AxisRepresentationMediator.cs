@@ -21,9 +21,9 @@ public sealed class AxisRepresentationMediator : SpaceFamilyViewRepresentationWi
     /// <summary>
     /// Axis colour is fixed RGB drawn at half transparency (alpha 128 of 255).
     /// </summary>
-    private static readonly Color AxisColor = new(r: 255, g: 200, b: 0, ColorMode.ColorByRgb);
+    private static readonly Color AxisColor = new(R: 255, G: 200, B: 0, ColorMode.ByColor);
 
-    private static readonly Transparency AxisTransparency = new(alpha: 128);
+    private static readonly Transparency AxisTransparency = new(Alpha: 128);
 
     /// <summary>
     /// Keyed by interpolation type; ToDictionary throws if two representations share one
@@ -84,8 +84,8 @@ public sealed class AxisRepresentationMediator : SpaceFamilyViewRepresentationWi
         {
             traits.SetColor(AxisColor);
             traits.SetTransparency(AxisTransparency);
-            traits.SetLineType(LineType.Type2);
-            traits.SetLineWeight(new LineWeight(LineWeightValue.LW000, default));
+            traits.SetLineType(LineType.ChainThinLine);
+            traits.SetLineWeight(new LineWeight(LineWeightValue.Thin000, default));
 
             var geometry = worldDraw.Geometry();
 

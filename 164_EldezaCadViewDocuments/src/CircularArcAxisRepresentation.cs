@@ -8,9 +8,9 @@ namespace Eldeza.CadViewDocuments;
 internal sealed class CircularArcAxisRepresentation : CircularArcRepresentation, IAxisRepresentation
 {
     /// <summary>
-    /// Trace segments of this axis are interpolated by working radius.
+    /// Trace segments of this axis are interpolated by circular arcs.
     /// </summary>
-    public TraceSegmentInterpolation TraceSegmentInterpolation => TraceSegmentInterpolation.WorkRadius;
+    public TraceSegmentInterpolation TraceSegmentInterpolation => TraceSegmentInterpolation.CircularArc;
 
     public BoundingBox3D GetBoundBox(IAxis axis)
     {

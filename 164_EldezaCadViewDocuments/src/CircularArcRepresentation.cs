@@ -129,7 +129,7 @@ namespace Eldeza.CadViewDocuments
 		{
 			foreach ((Position3D StartPoint, Position3D MidPoint, Position3D EndPoint) in points.GetArcSegments())
 			{
-				geometry.CircularArc(StartPoint, MidPoint, EndPoint, Prisarix.CadInterop.Objects.Primitives.ArcType.Open);
+				geometry.CircularArc(StartPoint, MidPoint, EndPoint, Prisarix.CadInterop.Objects.Primitives.ArcType.Simple);
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace Eldeza.CadViewDocuments
 		/// <summary>
 		/// Gets the trace segment interpolation mode.
 		/// </summary>
-		public TraceSegmentInterpolation TraceSegmentInterpolation => TraceSegmentInterpolation.Arc;
+		public TraceSegmentInterpolation TraceSegmentInterpolation => TraceSegmentInterpolation.CircularArc;
 
 		/// <summary>
 		/// Gets the bounding box of the trace graphic symbol.
@@ -100,11 +100,10 @@ namespace Eldeza.CadViewDocuments
 		{
 			var result = new List<Position3D>();
 			// Only the first offsetPoints.Count points are offset, and the rest are copied
-			// unchanged. Each offset point is shifted by the step from the previous interpolation
-			// point, and that lookup uses index i - 1.
+			// unchanged. Each interpolation point is shifted by its offset point.
 			if (interpolationPoints.Count > offsetPoints.Count)
 			{
-				result.AddRange(offsetPoints.Select((x, i) => x + (interpolationPoints[i] - interpolationPoints[i - 1])));
+				result.AddRange(offsetPoints.Select((x, i) => interpolationPoints[i] + x));
 				for (int i = offsetPoints.Count; i < interpolationPoints.Count; ++i)
 				{
 					result.Add(interpolationPoints[i]);
@@ -112,9 +111,9 @@ namespace Eldeza.CadViewDocuments
 			}
 			else
 			{
-				// Offsets cover every interpolation point, so each result equals the matching
-				// offset point. Any extra offset points are ignored.
-				result.AddRange(interpolationPoints.Select((x, i) => x + offsetPoints[i] - interpolationPoints[i]));
+				// Offsets cover every interpolation point, so each one is shifted by its offset
+				// point. Any extra offset points are ignored.
+				result.AddRange(interpolationPoints.Select((x, i) => x + offsetPoints[i]));
 			}
 			return result;
 		}

@@ -25,7 +25,7 @@ internal sealed partial class LinearTraceGraphicSymbolRepresentation
 {
     // Straight segments take a single span.
     public TraceSegmentInterpolation TraceSegmentInterpolation
-        => TraceSegmentInterpolation.Simple;
+        => TraceSegmentInterpolation.Linear;
 
     public BoundingBox3D GetBoundBox(IAxis axis, ITraceGraphicSymbolData traceGraphicSymbolData)
     {
@@ -66,41 +66,6 @@ internal sealed partial class LinearTraceGraphicSymbolRepresentation
         Position3D firstPoint = GetFirstPoint(interpolationPoints, offsetPoints);
         Position3D lastPoint = GetLastPoint(interpolationPoints, offsetPoints);
         LineRepresentation.Draw([firstPoint, lastPoint], geometry);
-    }
-
-    public void DrawHighlight(IAxis axis, ITraceGraphicSymbolData traceGraphicSymbolData, IGiGeometry geometry, bool isFill, double highlightRatio)
-    {
-        Guard.ThrowIf.Argument.IsNull(axis);
-        Guard.ThrowIf.Argument.IsNull(traceGraphicSymbolData);
-        Guard.ThrowIf.Argument.IsNull(geometry);
-        // The style is resolved before the point-count guard, so it is computed even when nothing
-        // is drawn.
-        HighlightStyle style = RepresentationTraitsScope.ResolveHighlightStyle(isFill, highlightRatio);
-
-        IReadOnlyList<Position3D> interpolationPoints = axis.InterpolationPoints;
-        IReadOnlyList<Position3D> offsetPoints = traceGraphicSymbolData.OffsetPoints;
-        if (interpolationPoints.Count < 2)
-        {
-            return;
-        }
-
-        Position3D firstPoint = GetFirstPoint(interpolationPoints, offsetPoints);
-        Position3D lastPoint = GetLastPoint(interpolationPoints, offsetPoints);
-        if (isFill)
-        {
-            // The fill spans exactly the drawn endpoints, with no world offset.
-            TryProjectHighlight(geometry, HighlightFill.Span(firstPoint, lastPoint, worldOffset: null));
-            return;
-        }
-        // The line highlight is a fixed base of 2.0 scaled by the style, so a multiplier of 1.5
-        // gives a thickness of 3.0.
-        LineRepresentation.Draw(
-            [firstPoint, lastPoint],
-            geometry,
-            HighlightColorResolver.Resolve(geometry.GetColors()),
-            linePattern: null,
-            thicknessScale: 2.0 * style.ThicknessMultiplier,
-            applySyntheticWidth: false);
     }
 
     /// <summary>

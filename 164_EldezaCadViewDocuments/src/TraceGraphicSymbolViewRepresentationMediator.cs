@@ -15,7 +15,7 @@ namespace Eldeza.CadViewDocuments
     /// Draws a trace symbol along its axis family, picking the drawing strategy by the axis's
     /// segment interpolation.
     /// </summary>
-    internal sealed class TraceGraphicSymbolViewRepresentationMediator :
+    internal sealed partial class TraceGraphicSymbolViewRepresentationMediator :
         GraphicSymbolViewRepresentation<ITraceGraphicSymbolData>
     {
         private IAxis? _axisFamily;

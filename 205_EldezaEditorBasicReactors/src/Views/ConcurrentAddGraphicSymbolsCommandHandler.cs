@@ -2,7 +2,6 @@ namespace Eldeza.Editor.Basic.Reactors.Views
 {
     using System.Linq;
     using Eldeza.CommonValueObjects;
-    using Eldeza.Core.Container.ApplicationInfo;
     using Eldeza.Core.Container.Attributes;
     using Eldeza.Core.Container.LifetimeScopes;
     using Eldeza.Editor.Basic.Events.Views;
@@ -68,7 +67,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
                         containedElements.Add(graphicSymbolHiddenObjectId);
                     }
                 },
-                new(TransactionDescription.AddingGraphicObject));
+                new(TransactionDescription.AddingGraphicObject, default));
 
             // The list is filled inside the transaction callback; when the view is missing it
             // comes back empty while the transaction result is still returned as is.
@@ -83,7 +82,7 @@ namespace Eldeza.Editor.Basic.Reactors.Views
             // Transformation is unlocked before it is set, so the order of these two calls
             // matters.
             graphicSymbolFamily.EditableFacade()
-                .SetUnlock(f => f.Transformation, w: true)
+                .SetUnlock(f => f.Transformation, isUnlock: true)
                 .SetProperty(f => f.Transformation, transformationMatrix)
                 .SetProperty(f => f.HiddenObjectId, hiddenProductInstance.Id)
                 .SetProperty(f => f.GraphicSymbol, path);

@@ -66,7 +66,7 @@ internal sealed class ConcurrentAddTraceGraphicSymbolsCommandHandler :
                     }
                 }
             },
-            new TransactionInfo(TransactionDescription.CreateViewObjectExternal, default));
+            new TransactionInfo(TransactionDescription.AddingGraphicObject, default));
         // The builder is filled inside the transaction callback, so the output holds whatever was
         // added even when the result is false or the view was missing (then it is empty).
         output = graphicSymbolIds.MoveToConstant();
@@ -91,19 +91,19 @@ internal sealed class ConcurrentAddTraceGraphicSymbolsCommandHandler :
     }
 
     /// <summary>
-    /// All offsets start at zero; only the count depends on the interpolation mode, e.g. an axis
-    /// with five interpolation points gets five zero offsets, a sampling axis always gets two.
+    /// All offsets start at zero; only the count depends on the interpolation mode, e.g. an arc axis
+    /// with five interpolation points gets five zero offsets, a linear axis always gets two.
     /// </summary>
     private static IReadOnlyList<Prisarix.Common.ValueObjects.Common.Position3D> GetInitialOffsetPoints(IAxis axis)
     {
         var points = new List<Prisarix.Common.ValueObjects.Common.Position3D>();
         switch (axis.TraceSegmentInterpolation)
         {
-            case TraceSegmentInterpolation.Sampling:
+            case TraceSegmentInterpolation.Linear:
                 points.Add(Prisarix.Common.ValueObjects.Common.Position3D.Zero);
                 points.Add(Prisarix.Common.ValueObjects.Common.Position3D.Zero);
                 break;
-            case TraceSegmentInterpolation.InterpolationPoints:
+            case TraceSegmentInterpolation.CircularArc:
                 points.AddRange(axis.InterpolationPoints.Select(_ => Prisarix.Common.ValueObjects.Common.Position3D.Zero));
                 break;
             default:
