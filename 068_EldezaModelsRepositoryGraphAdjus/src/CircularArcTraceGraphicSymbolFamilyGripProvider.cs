@@ -5,13 +5,12 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.BasicData.Grips;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.Graph.TraceGraphicSymbol;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 
 namespace Eldeza.ModelsRepository.Graph.Adjusting
 {
     [TraceGraphicSymbolFamilyGripProvider]
-    sealed class CircularArcTraceGraphicSymbolFamilyGripProvider : ITraceGraphicSymbolFamilyGripProvider
+    sealed partial class CircularArcTraceGraphicSymbolFamilyGripProvider : ITraceGraphicSymbolFamilyGripProvider
     {
         private readonly IConcurrentProductInstanceTransformationProvider _instanceTransformationProvider;
 

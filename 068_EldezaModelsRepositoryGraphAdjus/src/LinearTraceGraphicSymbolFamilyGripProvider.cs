@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Grips;
-using Eldeza.ModelsRepository.BasicData.TraceGraphicSymbols;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.SpaceModel;
 using Prisarix.Common.ValueObjects.Common;
@@ -13,7 +12,7 @@ using Prisarix.Common.Guard;
 namespace Eldeza.ModelsRepository.Graph.Adjusting;
 
 [TraceGraphicSymbolFamilyGripProvider]
-internal sealed class LinearTraceGraphicSymbolFamilyGripProvider : ITraceGraphicSymbolFamilyGripProvider
+internal sealed partial class LinearTraceGraphicSymbolFamilyGripProvider : ITraceGraphicSymbolFamilyGripProvider
 {
     private readonly IConcurrentProductInstanceTransformationProvider _instanceTransformationProvider;
 
