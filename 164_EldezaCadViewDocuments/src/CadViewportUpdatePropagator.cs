@@ -193,7 +193,7 @@ internal sealed class CadViewportUpdatePropagator
         {
             // A source document that is not open is skipped, so its key is not in placedKeys and
             // its earlier controller is retracted below.
-            if (!_documentContainer.TryGetDocument(placement.SourceViewId, out DwgViewDocumentReference? source))
+            if (!_documentContainer.TryGetDocument(placement.SourceViewId, out var source))
             {
                 continue;
             }
@@ -267,7 +267,7 @@ internal sealed class CadViewportUpdatePropagator
         // The index entry is removed even when the source document is no longer open; only the
         // controller removal needs the document.
         if (_sourceViewByPlacedKey.Remove(key, out ViewId sourceViewId)
-            && _documentContainer.TryGetDocument(sourceViewId, out DwgViewDocumentReference? source))
+            && _documentContainer.TryGetDocument(sourceViewId, out var source))
         {
             source.SceneGraphicsController.RemoveClipReferenceDetailsController(key);
         }

@@ -48,7 +48,7 @@ internal sealed class ConcurrentInsertViewClipReferenceCommandHandler
     {
         Guard.ThrowIf.Argument.IsNull(input, nameof(input));
 
-        FallibleCommandOutput<EmptyOutput> outputResult = null;
+        IFallibleCommandOutput<EmptyOutput>? outputResult = null;
         var result = _repository.TryExecuteTransaction(access =>
         {
             outputResult = Execute(access, input);
@@ -73,7 +73,7 @@ internal sealed class ConcurrentInsertViewClipReferenceCommandHandler
     /// The checks run in order: target view, source view, sheet placement, then contour. Only the
     /// first error found is reported, and nothing is written before all checks pass.
     /// </summary>
-    private static FallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
+    private static IFallibleCommandOutput<EmptyOutput> Execute(RepositoryWriteAccess access,
                                                               InsertViewClipReferenceCommand input)
     {
         if (!access.TryGetProductView(input.TargetViewId, out var targetView))

@@ -2,7 +2,6 @@ using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.CadCommands.ExecutionValidator;
 using Eldeza.CadCommands.Utils;
-using Eldeza.CadContextMenu.Proxy;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Tasks;

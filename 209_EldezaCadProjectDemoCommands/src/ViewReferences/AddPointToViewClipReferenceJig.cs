@@ -5,10 +5,12 @@ using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.TemporaryEntity;
+using Eldeza.ModelsRepository.BasicData.ViewReferences;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.CadInterop.Jiging;
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 using Prisarix.Common.ValueObjects.Common;
 using Prisarix.Scaffolding;
 
@@ -134,5 +136,30 @@ namespace Eldeza.CadProjectDemo.Commands.ViewReferences
 		/// Координаты курсора мыши в МСК.
 		/// </summary>
 		public Position3D? Cursor { get; set; }
+
+		/// <summary>
+		/// Draws the reference with the cursor inserted into its contour at the nearest edge, as the
+		/// add-point command will insert it; without a cursor the contour is drawn as it is.
+		/// </summary>
+		public void SubWorldDraw(IGiWorldDraw worldDraw, EntityController entityController)
+		{
+			Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
+
+			// A reference not yet built from its data has no contour to preview.
+			if (_clipRepresentation.Slice is not { } slice)
+			{
+				return;
+			}
+
+			var contour = slice.BaseContour;
+			// The cursor is in world coordinates and the contour in the reference's own, as the
+			// command handler turns the picked point.
+			if (Cursor is { } cursor && !contour.IsEmpty)
+			{
+				contour = ClipContourVertexEdit.InsertAtNearestEdge(contour, slice.Transformation.Inverse().Transform(cursor));
+			}
+
+			_clipRepresentation.DrawEditPreview(worldDraw, entityController, contour);
+		}
 	}
 }

@@ -2,7 +2,6 @@ using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.CadCommands.ExecutionValidator;
 using Eldeza.CadContextMenu.MenuCommandParameters;
-using Eldeza.CadContextMenu.Proxy;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.CadProjectDemo.Commands.CommandDescriptionProviders;

@@ -5,7 +5,6 @@ using Eldeza.CadGeometryConverters;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
-using Eldeza.CadPlatform.Extensions;
 using Eldeza.CadPlatform.Jiging;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.CadProjectDemo.Commands.Resources;
@@ -48,7 +47,7 @@ internal sealed partial class AddViewClipReferenceJig : Disposable
 
     private readonly PredefinedDatabaseProvider _databaseProvider;
     private readonly ProjectDocumentCommandParameters _parameters;
-    private readonly IJig<JigSpaceViewEntity> _jig;
+    private readonly Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> _jig;
     private readonly ViewClipReferenceJigRepresentation _jigRepresentation;
     private readonly ITemporaryViewRepresentationMediator<ViewClipReferenceJigRepresentation> _mediator;
     private readonly IConcurrentEventPublisher _eventPublisher;
@@ -146,7 +145,7 @@ internal sealed partial class AddViewClipReferenceJig : Disposable
             // keep it, and RemoveAt would remove it instead of the last accepted point.
             DropCursorPoint(committedCount);
 
-            if (result.DragStatus == DragStatus.OK)
+            if (result.DragStatus == DragStatus.Normal)
             {
                 // the acquired point is pinned onto the insertion elevation
 

@@ -12,6 +12,8 @@ using Eldeza.ModelsRepository.DefaultFamilyParameters;
 using Eldeza.Utils;
 
 using Prisarix.CadInterop.Objects.Primitives;
+using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
+using IGiWorldGeometry = Eldeza.CadViewEntities.IGiWorldGeometry;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadProjectDemo.Commands.ViewReferences;
@@ -75,10 +77,10 @@ internal sealed class ViewClipReferenceJigRepresentation: ITemporaryViewRepresen
                 if (!TryDrawAvailableSourceContent(worldDraw, entityController, content))
                     DrawUnavailableSourceLabel(worldDraw.Geometry(), Strings.InvalidViewClipReferenceLabel);
                 break;
-            case ClipSourceViewContentStatus.Unavailable:
+            case ClipSourceViewContentStatus.SourceBlockUnavailable:
                 DrawUnavailableSourceLabel(worldDraw.Geometry(), Strings.InvalidViewClipReferenceLabel);
                 break;
-            case ClipSourceViewContentStatus.Cyclic:
+            case ClipSourceViewContentStatus.ReentrantDraw:
                 DrawUnavailableSourceLabel(worldDraw.Geometry(), Strings.CyclicViewClipReferenceLabel);
                 break;
             default:

@@ -12,7 +12,8 @@ namespace Prisarix.CadInterop.Jiging
     /// Each drag shows its prompt and takes the user's next answer: a point (CadPoint3D) or a
     /// number (angle in radians or distance) is dragged to, passed to the sampler with the entity,
     /// and ends the drag normally; a text naming one of the prompt's keywords, by its key or its
-    /// name, ends it with that keyword; anything else, or no answer, cancels it.
+    /// name, ends it with that keyword; an empty text (Enter) on a point drag that accepts a null
+    /// response ends it with no point (Exit); anything else, or no answer, cancels it.
     /// </summary>
     internal sealed class HostJig<T> : IJig<T> where T : CadDbEntityBase
     {
@@ -38,7 +39,7 @@ namespace Prisarix.CadInterop.Jiging
             ArgumentNullException.ThrowIfNull(documentCookie);
             _databaseId = documentCookie.DatabaseId;
             var data = monitorData = new MonitorData(Array.Empty<ObjectId>());
-            return Drag(prompt, (CadPoint3D value) => sampler(_entity, value, data), out point);
+            return Drag(prompt, (CadPoint3D value) => sampler(_entity, value, data), out point, inputControls.HasFlag(UserInputControls.NullResponseAccepted));
         }
 
         public DragResult AcquirePoint(out CadPoint3D point, out MonitorData monitorData, CadDocumentCookie documentCookie, CadPoint3D basePoint, DragPrompt prompt, JigCursorType cursorType, UserInputControls inputControls, Action<T, CadPoint3D, MonitorData> sampler)
@@ -59,7 +60,7 @@ namespace Prisarix.CadInterop.Jiging
 
         public void Dispose() => _disposed = true;
 
-        private DragResult Drag<TValue>(DragPrompt prompt, Action<TValue> sampler, out TValue value)
+        private DragResult Drag<TValue>(DragPrompt prompt, Action<TValue> sampler, out TValue value, bool nullResponseAccepted = false)
         {
             ArgumentNullException.ThrowIfNull(prompt);
             ObjectDisposedException.ThrowIf(_disposed, this);
@@ -84,6 +85,11 @@ namespace Prisarix.CadInterop.Jiging
 
                 value = typed;
                 return new DragResult(DragStatus.Normal);
+            }
+
+            if (answer is string { Length: 0 } && nullResponseAccepted)
+            {
+                return new DragResult(DragStatus.Exit);
             }
 
             if (answer is string text)

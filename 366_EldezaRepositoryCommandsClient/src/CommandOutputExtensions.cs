@@ -6,7 +6,7 @@ namespace Eldeza.RepositoryCommands.Client;
 /// <summary>
 /// Reads the output of a fallible repository command and hands on its errors.
 /// </summary>
-public static class FallibleCommandOutputHandlingExtensions
+public static class CommandOutputExtensions
 {
     /// <summary>
     /// True with the output when the command was executed and succeeded; each error the command answered with is
