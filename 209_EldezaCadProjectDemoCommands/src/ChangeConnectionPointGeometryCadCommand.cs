@@ -13,7 +13,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Commands;
-using Prisarix.CadInterop.Objects.Exceptions;
+using Prisarix.CadInterop.Jiging;
 using Prisarix.CadInterop.Objects.Primitives;
 
 namespace Eldeza.CadProjectDemo.Commands;

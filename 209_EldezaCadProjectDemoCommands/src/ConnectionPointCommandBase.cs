@@ -5,7 +5,7 @@ using Eldeza.CadViewEntities.Jig;
 using Eldeza.CadViewEntities.TemporaryEntity;
 using Eldeza.ModelsRepository.BasicData;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Jiging;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -38,12 +38,12 @@ public abstract class ConnectionPointCommandBase : PromptExpectingJigCadCommand<
     /// Availability is decided entirely by the injected validator; this class adds no extra
     /// conditions.
     /// </summary>
-    public override bool CanExecute(in ProjectDocumentCommandCanExecuteParameters canExecuteParameters,
+    public override bool CanExecute(ProjectDocumentCommandCanExecuteParameters canExecuteParameters,
         out string errorString) =>
         _validator.CanExecute(canExecuteParameters, out errorString);
 
-    protected bool TryGetCircleByPoint(in CadEnvironment environment,
-        in ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
+    protected bool TryGetCircleByPoint(CadEnvironment environment,
+        ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, nameof(environment));
         Guard.ThrowIf.Argument.IsNull(documentParameters, nameof(documentParameters));
@@ -56,8 +56,8 @@ public abstract class ConnectionPointCommandBase : PromptExpectingJigCadCommand<
         return TryGetJigResult(environment, documentParameters, viewRepresentation, prompts, out parameters);
     }
 
-    protected bool TryGetRectangleByThreePoint(in CadEnvironment environment,
-        in ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
+    protected bool TryGetRectangleByThreePoint(CadEnvironment environment,
+        ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, nameof(environment));
         Guard.ThrowIf.Argument.IsNull(documentParameters, nameof(documentParameters));
@@ -73,8 +73,8 @@ public abstract class ConnectionPointCommandBase : PromptExpectingJigCadCommand<
         return TryGetJigResult(environment, documentParameters, viewRepresentation, prompts, out parameters);
     }
 
-    protected bool TryGetCircleByThreePoint(in CadEnvironment environment,
-        in ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
+    protected bool TryGetCircleByThreePoint(CadEnvironment environment,
+        ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, nameof(environment));
         Guard.ThrowIf.Argument.IsNull(documentParameters, nameof(documentParameters));
@@ -89,8 +89,8 @@ public abstract class ConnectionPointCommandBase : PromptExpectingJigCadCommand<
         return TryGetJigResult(environment, documentParameters, viewRepresentation, prompts, out parameters);
     }
 
-    protected bool TryGetEllipseByCenterAndHalfAxis(in CadEnvironment environment,
-        in ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
+    protected bool TryGetEllipseByCenterAndHalfAxis(CadEnvironment environment,
+        ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, nameof(environment));
         Guard.ThrowIf.Argument.IsNull(documentParameters, nameof(documentParameters));
@@ -106,8 +106,8 @@ public abstract class ConnectionPointCommandBase : PromptExpectingJigCadCommand<
         return TryGetJigResult(environment, documentParameters, viewRepresentation, prompts, out parameters);
     }
 
-    protected bool TryGetEllipseByAxisAndHalfAxis(in CadEnvironment environment,
-        in ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
+    protected bool TryGetEllipseByAxisAndHalfAxis(CadEnvironment environment,
+        ProjectDocumentCommandParameters documentParameters, out ConnectionPointParameters parameters)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(environment.IsInitialized, nameof(environment));
         Guard.ThrowIf.Argument.IsNull(documentParameters, nameof(documentParameters));

@@ -26,7 +26,7 @@ internal abstract class ConnectionPointCommandBuilder : CommandBuilderForTopLeve
     {
         // Zero or several selected objects, or an object that is not a rigid view entity, both
         // give no menu.
-        if (objects.Count != 1 || objects.CadDbObjects.First() is not SpaceRigidViewEntity entity)
+        if (objects.CadDbObjects.Count() != 1 || objects.CadDbObjects.First() is not SpaceRigidViewEntity entity)
         {
             return false;
         }

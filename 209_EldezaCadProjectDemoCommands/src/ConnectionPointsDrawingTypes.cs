@@ -1,5 +1,5 @@
-using Prisarix.CadInterop.Objects.Primitives;
-using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
+using Prisarix.CadInterop.Jiging;
+using Strings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -13,18 +13,18 @@ public static class ConnectionPointsDrawingTypes
     /// Because these are static properties with initializers, a bad resource breaks every keyword,
     /// not only this one.
     /// </summary>
-    public static PromptKeyword CircleByPointKeyword { get; } = new(char.Parse(Resources.CircleByPointKey),
-        Resources.CircleByPoint);
+    public static PromptKeyword CircleByPointKeyword { get; } = new(char.Parse(Strings.CircleByPointKey),
+        Strings.CircleByPoint);
 
-    public static PromptKeyword RectangularKeyword { get; } = new(char.Parse(Resources.RectangleKey),
-        Resources.RectangleBy3Points);
+    public static PromptKeyword RectangularKeyword { get; } = new(char.Parse(Strings.RectangleKey),
+        Strings.RectangleBy3Points);
 
-    public static PromptKeyword CircleBy3PointsKeyword { get; } = new(char.Parse(Resources.CircleBy3PointsKey),
-        Resources.CircleBy3Point);
+    public static PromptKeyword CircleBy3PointsKeyword { get; } = new(char.Parse(Strings.CircleBy3PointsKey),
+        Strings.CircleBy3Point);
 
-    public static PromptKeyword EllipseByHalfAxisKeyword { get; } = new(char.Parse(Resources.EllipseByCenterKey),
-        Resources.EllipseByCenterAndHalfAxis);
+    public static PromptKeyword EllipseByHalfAxisKeyword { get; } = new(char.Parse(Strings.EllipseByCenterKey),
+        Strings.EllipseByCenterAndHalfAxis);
 
-    public static PromptKeyword EllipseByAxisAndHalfAxisKeyword { get; } = new(char.Parse(Resources.EllipseByAxisKey),
-        Resources.EllipseByAxisAndHalfAxis);
+    public static PromptKeyword EllipseByAxisAndHalfAxisKeyword { get; } = new(char.Parse(Strings.EllipseByAxisKey),
+        Strings.EllipseByAxisAndHalfAxis);
 }

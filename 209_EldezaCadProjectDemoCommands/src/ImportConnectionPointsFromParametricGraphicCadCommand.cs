@@ -20,10 +20,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// The command name here must match the one the menu builder yields.
 /// </summary>
 [ProjectDocumentCadCommand(
-    ContextKind.AttributableTo.Common,
+    "ELDEZA_COMMON",
     "ELDEZA_IMPORT_CONNECTION_POINTS_FROM_PARAMETRIC_GRAPHIC",
     typeof(ImportConnectionPointsFromParametricGraphicCommandDescriptionProvider),
-    CadCommandType: ModalCadCommandType.GlobalRecursive
+    ModalCadCommandType.GlobalRecursive
 )]
 internal sealed class ImportConnectionPointsFromParametricGraphicCadCommand : IProjectDocumentCommand
 {

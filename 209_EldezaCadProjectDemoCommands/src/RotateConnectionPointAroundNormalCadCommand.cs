@@ -85,6 +85,6 @@ internal sealed class RotateConnectionPointAroundNormalCadCommand : IProjectDocu
 			.ExecuteCommandAsync(new RotateConnectionPointAroundNormalCommand(productInstanceId, angle))
 			.ContinueOnCadThread();
 		
-		commandResult.HandleCommandOutput(environment.InputManager);
+		commandResult.HandleCommandOutput(provider.CadEnvironment.InputManager);
 	}
 }

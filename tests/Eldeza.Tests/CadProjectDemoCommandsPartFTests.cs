@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadViewDocuments;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Services;
+using Eldeza.ModelsRepository.SpaceModel;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 209's connection point commands typed on the host's command table over a view opened on the host: the connection
+/// point instance is picked, the new geometry drawn through 751's connection point jig representations or the angle
+/// answered, and 205's handlers change the instance in the model.
+/// </summary>
+public sealed class CadProjectDemoCommandsPartFTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task The_geometry_command_places_the_picked_connection_point_on_the_circle_through_three_answered_points()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (document, point) = ViewWithConnectionPoint(application, project);
+        // The circle through (3, 2), (2, 3) and (1, 2): centred at (2, 2), of radius 1.
+        application.Host.InputManager.Answer(new CadPoint3D(3, 2, 0));
+        application.Host.InputManager.Answer(new CadPoint3D(2, 3, 0));
+        application.Host.InputManager.Answer(new CadPoint3D(1, 2, 0));
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_CHANGE_CONNECTION_POINT_GEOMETRY", application.Host.CreateEnvironment(), document);
+
+        var changed = Poll(project, point, p => p.Point.Width.Meter.ValueInMeter() > 1);
+        Assert.Equal((PipeProfileType.Ellipse, 2d, 2d), (changed.Point.Profile, Math.Round(changed.Point.Width.Meter.ValueInMeter(), 6), Math.Round(changed.Point.Height.Meter.ValueInMeter(), 6)));
+        Assert.True(changed.Matrix.Translation.Equals(Point(2, 2, 0), Meter.Epsilon));
+        Assert.True(changed.Matrix.ZAxis.Equals(Vector3.ZAxis, 1e-9) && changed.Matrix.XAxis.Equals(Vector3.XAxis, 1e-9));
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task The_reverse_command_turns_the_picked_connection_point_s_normal_the_other_way()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (document, point) = ViewWithConnectionPoint(application, project);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_REVERSE_CONNECTION_POINT_NORMAL", application.Host.CreateEnvironment(), document);
+
+        var reversed = Poll(project, point, p => p.Matrix.ZAxis.Equals(-Vector3.ZAxis, 1e-9));
+        Assert.True(reversed.Matrix.Translation.Equals(Point(5, 0, 0), Meter.Epsilon));
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task The_rotate_command_turns_the_picked_connection_point_about_its_normal_by_the_answered_angle()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (document, point) = ViewWithConnectionPoint(application, project);
+        application.Host.InputManager.Answer(Math.PI / 2);
+
+        application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_ROTATE_CONNECTION_POINT_AROUND_NORMAL", application.Host.CreateEnvironment(), document);
+
+        var rotated = Poll(project, point, p => !p.Matrix.XAxis.Equals(Vector3.XAxis, 1e-9));
+        Assert.True(rotated.Matrix.ZAxis.Equals(Vector3.ZAxis, 1e-9));
+        Assert.True(rotated.Matrix.XAxis.Equals(Vector3.YAxis, 1e-9) || rotated.Matrix.XAxis.Equals(-Vector3.YAxis, 1e-9));
+        Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private static Position3D Point(double x, double y, double z) =>
+        new(ValueObjectsAccess.Meter.FromMeter(x), ValueObjectsAccess.Meter.FromMeter(y), ValueObjectsAccess.Meter.FromMeter(z));
+
+    /// <summary>
+    /// A room's view holding an instance, at (5, 0, 0) along the world axes, of a connection point's product; the view's
+    /// drawing opened on the host, the instance's entity drawn and selected.
+    /// </summary>
+    private static (CadDocumentCookie Document, ProductInstanceId Point) ViewWithConnectionPoint(StartedApplication application, IAsyncNestedLifetime project)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        (ViewId View, ProductInstanceId Point) created = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            var viewId = ViewEntitiesPasteTests.NewSpaceView(room, "View1").Id;
+            var pointProduct = access.NewNamedProduct("Point", null);
+            pointProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            pointProduct.AddFamilyOrThrow<ISpaceConnectionPoint>();
+            var instance = room.NewProductInstance(pointProduct);
+            instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                .SetProperty(m => m.Transformation, new TransformationMatrix(Point(5, 0, 0), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+            created = (viewId, instance.Id);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.TryGetData(out var data) &&
+            data.Views.Any(v => new ViewId(v.Id).Equals(created.View) && v.TryGetData(out _))), TimeSpan.FromSeconds(20)));
+        var host = application.Host;
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
+            new ViewDwgDocumentDescriptor(created.View, "View1.dwg", false), out var document));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment());
+        ObjectId entity = default;
+        for (var i = 0; i < 400 && entity.IsNull; i++)
+        {
+            Thread.Sleep(50);
+            host.ContextExecutor.RunPending();
+            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
+            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+            entity = modelSpace.Object.NewIterator().ToArray().FirstOrDefault(id =>
+                environment.OpenCadObjectService.TryGetViewRepresentation<ProductInstanceViewRepresentation>(id, out var representation)
+                && representation.ProductInstanceData.TryGetData(out var data)
+                && data.DrawableFamiliesData.Any(f => f.IsEntryOfDrawableFamilyData<ISpaceConnectionPoint>()));
+        }
+
+        Assert.False(entity.IsNull);
+        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entity, [])]));
+        return (document, created.Point);
+    }
+
+    /// <summary>
+    /// The connection point instance's placement and sizes, read until they meet the condition.
+    /// </summary>
+    private static (TransformationMatrix Matrix, ISpaceConnectionPoint Point) Poll(IAsyncNestedLifetime project, ProductInstanceId point,
+        Func<(TransformationMatrix Matrix, ISpaceConnectionPoint Point), bool> condition)
+    {
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        (TransformationMatrix, ISpaceConnectionPoint) read = default;
+        for (var i = 0; i < 400; i++)
+        {
+            using (var connection = repository.ReadConnection())
+            {
+                Assert.True(connection.TryGetProductInstance(point, out var instance));
+                read = (instance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation, instance.GetPredefinedFacadeOrThrow<ISpaceConnectionPoint>());
+            }
+
+            if (condition(read))
+            {
+                return read;
+            }
+
+            Thread.Sleep(50);
+        }
+
+        Assert.Fail("The connection point was not changed.");
+        return read;
+    }
+}
