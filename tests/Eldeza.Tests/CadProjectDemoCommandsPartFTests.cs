@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Eldeza.CadCommands.Utils;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadViewDocuments;
@@ -120,16 +121,16 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
         var host = application.Host;
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
             new ViewDwgDocumentDescriptor(created.View, "View1.dwg", false), out var document));
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment());
+        var openService = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment()).OpenCadObjectService;
         ObjectId entity = default;
         for (var i = 0; i < 400 && entity.IsNull; i++)
         {
             Thread.Sleep(50);
             host.ContextExecutor.RunPending();
-            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
-            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
+            using var blockTable = openService.OpenBlockTableOrThrow(document.Database);
+            using var modelSpace = openService.OpenModelSpaceOrThrow(blockTable.Object);
             entity = modelSpace.Object.NewIterator().ToArray().FirstOrDefault(id =>
-                environment.OpenCadObjectService.TryGetViewRepresentation<ProductInstanceViewRepresentation>(id, out var representation)
+                openService.TryGetViewRepresentation<ProductInstanceViewRepresentation>(id, out var representation)
                 && representation.ProductInstanceData.TryGetData(out var data)
                 && data.DrawableFamiliesData.Any(f => f.IsEntryOfDrawableFamilyData<ISpaceConnectionPoint>()));
         }
