@@ -19,4 +19,17 @@ public static class StructEnumerableToSystemCollectionExtensions
 
         return result;
     }
+
+    public static HashSet<T> ToHashSet<T, TEnumerator>(this StructEnumerable<T, TEnumerator> enumerable)
+        where TEnumerator : IEnumerator<T>
+    {
+        var result = new HashSet<T>();
+        using var enumerator = enumerable.GetEnumerator();
+        while (enumerator.MoveNext())
+        {
+            result.Add(enumerator.Current);
+        }
+
+        return result;
+    }
 }

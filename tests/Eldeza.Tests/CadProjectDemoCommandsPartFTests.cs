@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -17,6 +18,13 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.ViewDocuments;
+using Eldeza.ModelsRepository.DataCache.PropertyPage;
+using Eldeza.Editor.Basic.Events.TraceAxis;
+using Eldeza.PropertyPage.Gui.PropertyGrid;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
@@ -28,7 +36,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's connection point commands typed on the host's command table over a view opened on the host: the connection
 /// point instance is picked, the new geometry drawn through 751's connection point jig representations or the angle
-/// answered, and 205's handlers change the instance in the model.
+/// answered, and 205's handlers change the instance in the model; the repeat along axis command's grid (496) describing the
+/// repeater 205's repeat handler made.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartFTests : IDisposable
 {
@@ -82,6 +91,48 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
         Assert.True(rotated.Matrix.ZAxis.Equals(Vector3.ZAxis, 1e-9));
         Assert.True(rotated.Matrix.XAxis.Equals(Vector3.YAxis, 1e-9) || rotated.Matrix.XAxis.Equals(-Vector3.YAxis, 1e-9));
         Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task The_repeat_command_s_grid_describes_the_repeater_the_repeat_made()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        (ModelId Host, ViewId View, ProductInstanceId Fan) created = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            product.AddFamilyOrThrow<IAxis>().EditableFacade()
+                .SetProperty(axis => axis.TraceSegmentInterpolation, TraceSegmentInterpolation.Linear)
+                .SetProperty(axis => axis.InterpolationPoints, new[] { Point(0, 0, 0), Point(10, 0, 0) });
+            var fan = access.NewNamedProduct("Fan", null);
+            fan.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var instance = product.NewProductInstance(fan);
+            created = (product.Id.ModelId, product.NewView<IProductSpaceDwgView>().Id, instance.Id);
+        }, TransactionDescription.AddingProduct));
+        // The command's repeat, sent as the typed command sends it; its window is WPF, so its grid is followed alone.
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new RepeatAlongAxisCommand(created.Host, ConstantSet.Create(created.Fan), created.View)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(result.TryGetOutput(out var output) && output.IsSuccessful);
+        var grid = new Factory<IConcurrentDisplaySpecificPropertyGridViewModel>().Create(project);
+
+        var tuples = new HashSet<SelectionSetTuple>();
+        foreach (var ids in output.FamilyIds)
+        {
+            tuples.Add(new SelectionSetTuple(ConstantSet.Create<InstanceId>(ids.AxisId.AsUntyped(), ids.RepeatAlongAxisParameters.AsUntyped())));
+        }
+
+        await grid.CreateNewObjectDescriptionFromIdsAsync(tuples);
+
+        // The grid shows a loading description until the objects' data is read.
+        for (var i = 0; i < 400 && grid.ObjectDescription?.EmptyLabel is not null; i++)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.NotNull(grid.ObjectDescription);
+        Assert.Null(grid.ObjectDescription.EmptyLabel);
     }
 
     public void Dispose()

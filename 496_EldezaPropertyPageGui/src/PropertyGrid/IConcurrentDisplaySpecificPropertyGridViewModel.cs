@@ -1,0 +1,16 @@
+using Eldeza.ModelsRepository.DataCache.PropertyPage;
+
+namespace Eldeza.PropertyPage.Gui.PropertyGrid;
+
+/// <summary>
+/// A property grid that shows the properties of objects given by their ids (not the project's selection), as 209's
+/// repeat along axis command shows the repeaters it made.
+/// </summary>
+public interface IConcurrentDisplaySpecificPropertyGridViewModel : IConcurrentPropertyGridViewModel
+{
+    /// <summary>
+    /// Starts showing the properties of the given sets of objects in place of the earlier ones; the description is set
+    /// once the objects' data is read.
+    /// </summary>
+    Task CreateNewObjectDescriptionFromIdsAsync(IReadOnlySet<SelectionSetTuple> selectionSetTuples);
+}
