@@ -14,4 +14,9 @@ public static class SheetStampRules
         => subtype is DocumentationSubtype.MainSetDocument
             or DocumentationSubtype.AttachedDocument
             or DocumentationSubtype.ReferenceDocument;
+
+    /// <summary>
+    /// Whether a stamp of <paramref name="form"/> may carry a table: a title stamp may not.
+    /// </summary>
+    public static bool CanCarryTable(StampTitleBlockForm form) => form.GetRole() != StampRole.Title;
 }

@@ -19,9 +19,7 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Common.InternationalSystemOfUnits;
 using System.Diagnostics.CodeAnalysis;
-using Prisarix.Common.InternationalSystemOfUnits.Units;
 using Prisarix.Common.ValueObjects.Common;
-using Eldeza.ModelsRepository.DataCache.ScalarUtils;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.RepositoryCommands.Base;
 
@@ -66,7 +64,7 @@ internal sealed class ConcurrentTablePlacementJig : IConcurrentTablePlacementJig
         bool stampModeAvailable = IsStampModeAvailable(parameters.DwgViewDataEntry.GetData());
         PositiveScalar viewportScale = parameters.DwgViewDataEntry.GetDwgScaleOrDefault();
         bool stampMode = false;
-        using IJig<JigSpaceViewEntity> jig = environment.JigFactory.Create<JigSpaceViewEntity>();
+        using Eldeza.CadPlatform.Jiging.IJig<JigSpaceViewEntity> jig = environment.JigFactory.Create<JigSpaceViewEntity>();
         FamilyId stampId;
         // Loops until a point is placed, a suitable stamp is picked, or input is cancelled; a
         // refused stamp keeps prompting instead of ending the command.
@@ -75,7 +73,7 @@ internal sealed class ConcurrentTablePlacementJig : IConcurrentTablePlacementJig
             var result = jig.AcquirePoint(parameters.Document, viewportScale,
                 GetPrompt(stampModeAvailable, stampMode),
                 cursorType: stampMode ? JigCursorType.NoArrows : JigCursorType.ConstraintXyz,
-                userInputControls: UserInputControls.UseBasePointElevationSettingDisabled,
+                inputControls: UserInputControls.UseBasePointElevationSettingDisabled,
                 (_, _, _) => { },
                 out Prisarix.Common.ValueObjects.Common.Position3D worldPoint,
                 out MonitorData monitorData);
@@ -109,7 +107,7 @@ internal sealed class ConcurrentTablePlacementJig : IConcurrentTablePlacementJig
     }
 
     private static bool IsStampModeAvailable(ISpaceDwgViewData viewData)
-        => viewData is IDocumentationSheetViewData sheetViewData
+        => viewData is DocumentationSheetViewData sheetViewData
             && SheetStampRules.AllowsSeveralStamps(sheetViewData.Subtype);
 
     private static DragPrompt GetPrompt(bool stampModeAvailable, bool stampMode)
