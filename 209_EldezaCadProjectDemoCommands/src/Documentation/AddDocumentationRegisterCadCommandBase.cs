@@ -64,7 +64,7 @@ namespace Eldeza.CadProjectDemo.Commands.Documentation
             // nothing is placed.
             if (!_parametersManager.TryPopParameters<AddDocumentationRegisterCadCommandParameters>(out var addParameters))
             {
-                _eventPublisher.PublishNotification(Strings.DocumentationRegisterPlacedFromSetMenu, NotificationLevel.Critical);
+                _eventPublisher.PublishNotification(Strings.DocumentationRegisterPlacedFromSetMenu, NotificationLevel.Error);
 
                 return;
             }
@@ -73,7 +73,7 @@ namespace Eldeza.CadProjectDemo.Commands.Documentation
             // in the tree; a mismatch aborts with a critical notification.
             if (addParameters.DocumentationSetId != parameters.ViewId.ModelId)
             {
-                _eventPublisher.PublishNotification(Strings.DocumentationRegisterPlacedOnOwnSetSheet, NotificationLevel.Critical);
+                _eventPublisher.PublishNotification(Strings.DocumentationRegisterPlacedOnOwnSetSheet, NotificationLevel.Error);
 
                 return;
             }
@@ -94,7 +94,7 @@ namespace Eldeza.CadProjectDemo.Commands.Documentation
 
             void PublishError(string error)
             {
-                _eventPublisher.PublishNotification(error, NotificationLevel.Critical);
+                _eventPublisher.PublishNotification(error, NotificationLevel.Error);
             }
         }
     }
