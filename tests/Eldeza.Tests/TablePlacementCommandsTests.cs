@@ -3,15 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Utils;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadPlatform;
+using Eldeza.CadProjectDemo.Commands.Documentation;
 using Eldeza.CadProjectDemo.Commands.Tables;
 using Eldeza.CadViewDocuments;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
@@ -25,6 +31,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.Notification;
 using Eldeza.TableView;
 using Eldeza.ViewDocuments;
 using Prisarix.CadInterop.Objects.Database;
@@ -32,8 +39,10 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Objects.Primitives.Table;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
@@ -97,6 +106,40 @@ public sealed class TablePlacementCommandsTests : IDisposable
         }
 
         Assert.Equal(["D-1", "D-2"], texts);
+        Assert.True(host.DocManager.Close(document));
+    }
+
+    /// <summary>
+    /// A documentation register goes only on a sheet of the set chosen in the project tree: typed on a sheet of another
+    /// set, the working drawings register command places nothing and says so.
+    /// </summary>
+    [Fact]
+    public async Task A_register_typed_on_a_sheet_of_another_set_than_the_menu_s_is_refused()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        var sheetId = Sheet(project);
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.IsEntryOfGivenCategoryProduct(BuiltInCategories.DocumentationSets)), TimeSpan.FromSeconds(20)));
+        var host = application.Host;
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
+            new ViewDwgDocumentDescriptor(sheetId, "Sheet1.dwg", false), out var document));
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddDocumentationRegisterCadCommandParameters(new ModelId(Guid.NewGuid())));
+
+        host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_ADD_WORKING_DRAWINGS_REGISTER", host.CreateEnvironment(), document);
+
+        // Opening the sheet's drawing may warn first (the host stand-in has no line types to load).
+        NotificationEventArgs notification;
+        do
+        {
+            notification = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        }
+        while (notification.Level == NotificationLevel.Warning);
+
+        Assert.Equal((NotificationLevel.Error, DemoStrings.DocumentationRegisterPlacedOnOwnSetSheet), (notification.Level, notification.Message));
         Assert.True(host.DocManager.Close(document));
     }
 
@@ -178,5 +221,20 @@ public sealed class TablePlacementCommandsTests : IDisposable
             viewId = view.Id;
         }, TransactionDescription.AddingTableView));
         return (viewId, profileId);
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                Messages.Writer.TryWrite(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
+        }
     }
 }
