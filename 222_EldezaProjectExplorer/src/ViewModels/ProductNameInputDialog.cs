@@ -1,4 +1,3 @@
-using Eldeza.Container.Lifetime;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 

@@ -1,10 +1,8 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
-using Eldeza.Container.Lifetime;
 using Eldeza.Container;
 using Eldeza.ProjectExplorer.Views;
-using Prisarix.DisposablePattern;
 using Prisarix.Collections.WriteProtected.Constant.List;
 
 namespace Eldeza.ProjectExplorer.ViewModels;

@@ -10,7 +10,7 @@ namespace Eldeza.ProjectExplorer.ViewModels.TreeItems;
 /// A leaf tree item for a documentation project, always filed under the documentation projects
 /// category.
 /// </summary>
-public sealed class DocumentationProjectItem : CategorizedTreeItem
+public sealed class DocumentationProjectItem : CategorizedTreeItem, IProjectExplorerTreeItem
 {
     /// <summary>
     /// Does not notify about changes, since this item is readonly right now.
