@@ -11,6 +11,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ProjectExplorer.ClientLogic;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
@@ -22,7 +23,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 222's context menu entries of the explorer's Templates node that ask the product name dialog for a name and add a
-/// template product: offered as the program builds the menu, and their executors, given the name the dialog
+/// template product (a view template, a table view profile, a joint elements selection profile): offered as the program builds the menu, and their executors, given the name the dialog
 /// returns, sending the creation command through the project's command bus, read back from the model.
 /// </summary>
 public sealed class ExplorerAddNewItemsTests : IDisposable
@@ -61,14 +62,16 @@ public sealed class ExplorerAddNewItemsTests : IDisposable
         await Execute(new AddNewViewTemplateCommandExecutor(client, new AnsweringDialog(null)), templates);
         await Execute(new AddNewViewTemplateCommandExecutor(client, new AnsweringDialog("Plans")), templates);
         await Execute(new AddNewTableViewProfileCommandExecutor(client, new AnsweringDialog("Ducts")), templates);
+        await Execute(new AddNewJointElementsSelectionProfileCommandExecutor(client, new AnsweringDialog("Joints"),
+            new Factory<IJointElementsSelectionProfileCreationCommandFactory>().Create(project)), templates);
 
         // The executors only send the commands: the test reads the model until the command bus has applied them.
-        for (var waited = 0; Products(repository).Length < 2 && waited < 30_000; waited += 50)
+        for (var waited = 0; Products(repository).Length < 3 && waited < 30_000; waited += 50)
         {
             await Task.Delay(50);
         }
 
-        Assert.Equal([("Ducts", false, true), ("Plans", true, false)], Products(repository));
+        Assert.Equal([("Ducts", false, true), ("Joints", false, false), ("Plans", true, false)], Products(repository));
     }
 
     private static (string Name, bool ViewTemplate, bool TableViewProfile)[] Products(IConcurrentRepository repository)
