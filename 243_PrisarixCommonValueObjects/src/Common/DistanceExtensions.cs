@@ -19,6 +19,11 @@ public static class DistanceExtensions
         /// </summary>
         public static Distance MaxValue => Distance.CreateOrThrow(Meter.MaxValue);
 
+        /// <summary>
+        /// Наименьшее расстояние: <see cref="Meter.MinValue"/>.
+        /// </summary>
+        public static Distance MinValue => Distance.CreateOrThrow(Meter.MinValue);
+
         public static SquareMeter operator *(Distance left, Distance right) => left.Meter * right.Meter;
 
         public static Distance operator +(Distance left, Distance right) => Distance.CreateOrThrow(left.Meter + right.Meter);

@@ -21,6 +21,16 @@ public readonly struct Pressure : IEquatable<Pressure>
     /// </summary>
     public static Pressure Zero => Default;
 
+    /// <summary>
+    /// Наименьшее давление: <see cref="Pascal.MinValue"/>.
+    /// </summary>
+    public static readonly Pressure MinValue = new(Pascal.MinValue);
+
+    /// <summary>
+    /// Наибольшее давление: <see cref="Pascal.MaxValue"/>.
+    /// </summary>
+    public static readonly Pressure MaxValue = new(Pascal.MaxValue);
+
     private Pressure(Pascal pascal)
     {
         Pascal = pascal;

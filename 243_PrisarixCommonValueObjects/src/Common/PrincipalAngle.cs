@@ -16,6 +16,16 @@ public readonly struct PrincipalAngle : IEquatable<PrincipalAngle>
     /// </summary>
     public static readonly PrincipalAngle Default = new(Radian.Zero);
 
+    /// <summary>
+    /// Наименьшее главное значение: ближайшее к -π число больше -π.
+    /// </summary>
+    public static readonly PrincipalAngle MinValue = CreateOrThrow(new Radian(Math.BitIncrement(-Radian.Pi.Value)));
+
+    /// <summary>
+    /// Наибольшее главное значение: π.
+    /// </summary>
+    public static readonly PrincipalAngle MaxValue = CreateOrThrow(Radian.Pi);
+
     private PrincipalAngle(Radian radian)
     {
         Radian = radian;

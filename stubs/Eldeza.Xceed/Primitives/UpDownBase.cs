@@ -42,9 +42,14 @@ namespace Eldeza.Xceed.Wpf.Toolkit.Primitives
             }
         }
 
+        /// <summary>
+        /// The text a value is shown as.
+        /// </summary>
+        protected virtual string? ToText(T value) => Converter.ConvertToString(null, CultureInfo.CurrentCulture, value);
+
         private void OnValueChanged(T? value)
         {
-            var text = value is null ? string.Empty : Converter.ConvertToString(null, CultureInfo.CurrentCulture, value);
+            var text = value is null ? string.Empty : ToText(value);
             if (text != Text)
             {
                 Text = text;

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits an angle in degrees with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class AngleUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class AngleUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

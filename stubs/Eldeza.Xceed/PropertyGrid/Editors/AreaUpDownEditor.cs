@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits an area in square meters with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class AreaUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class AreaUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

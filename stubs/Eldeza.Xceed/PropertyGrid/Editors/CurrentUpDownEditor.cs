@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits an electric current in amperes with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class CurrentUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class CurrentUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a mass in kilograms (the SI unit itself) with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class KilogramUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class KilogramUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

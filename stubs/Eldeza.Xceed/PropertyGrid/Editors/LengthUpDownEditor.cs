@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a length in millimeters (as the distance editor) with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class LengthUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class LengthUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a linear weight in kilograms per meter with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class LinearWeightUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class LinearWeightUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a luminance in candelas per square meter with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class LuminanceUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class LuminanceUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a luminous flux in lumens with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class LuminousFluxUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class LuminousFluxUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

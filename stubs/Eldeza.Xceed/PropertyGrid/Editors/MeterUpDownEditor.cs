@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a length in meters (the SI unit itself) in millimeters with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class MeterUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class MeterUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

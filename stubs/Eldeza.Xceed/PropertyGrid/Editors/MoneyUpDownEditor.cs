@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits an amount of money in conventional units with a <see cref="DecimalUpDown"/>.
     /// </summary>
-    public class MoneyUpDownEditor : UnitUpDownEditor<DecimalUpDown, decimal?>
+    public class MoneyUpDownEditor : UpDownEditor<DecimalUpDown, decimal?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

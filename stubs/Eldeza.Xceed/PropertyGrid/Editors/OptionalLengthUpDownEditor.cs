@@ -14,7 +14,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// Edits an optional length in millimeters with a <see cref="DoubleUpDown"/>: no number is a length not set;
     /// disabled when read-only.
     /// </summary>
-    public class OptionalLengthUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class OptionalLengthUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

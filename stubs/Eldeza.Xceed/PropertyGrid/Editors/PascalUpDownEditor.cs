@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a pressure in pascals (the SI unit itself) with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class PascalUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class PascalUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

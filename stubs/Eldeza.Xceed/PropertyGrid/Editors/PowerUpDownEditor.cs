@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a power in watts with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class PowerUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class PowerUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

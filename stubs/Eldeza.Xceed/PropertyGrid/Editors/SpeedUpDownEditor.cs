@@ -13,7 +13,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a speed in meters per second with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class SpeedUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class SpeedUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

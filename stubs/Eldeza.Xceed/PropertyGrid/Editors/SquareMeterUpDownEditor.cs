@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits an area in square meters (the SI unit itself) with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class SquareMeterUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class SquareMeterUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a time in seconds with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class TimeUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class TimeUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

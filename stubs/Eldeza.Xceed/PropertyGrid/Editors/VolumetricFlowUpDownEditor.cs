@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a volumetric flow in cubic meters per hour with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class VolumetricFlowUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class VolumetricFlowUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

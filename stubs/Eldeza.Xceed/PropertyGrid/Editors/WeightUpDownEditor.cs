@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a weight in kilograms with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class WeightUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class WeightUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 

@@ -12,7 +12,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors
     /// <summary>
     /// Edits a wire resistivity in ohms per meter with a <see cref="DoubleUpDown"/>.
     /// </summary>
-    public class WireResistivityUpDownEditor : UnitUpDownEditor<DoubleUpDown, double?>
+    public class WireResistivityUpDownEditor : UpDownEditor<DoubleUpDown, double?>
     {
         protected override IValueConverter CreateValueConverter() => new UnitConverter();
 
