@@ -25,5 +25,12 @@ public enum FilterByFamilyCondition
 	///</summary>
 	[DataEnumConstantName(1)]
 	[LocalizeEnumMember("ElementDoesNotContainThisOption")]
-	NotContains = 1
+	NotContains = 1,
+
+	///<summary>
+	/// The family gives the properties a reference value formula may read.
+	///</summary>
+	[DataEnumConstantName(2)]
+	[LocalizeEnumMember("ElementProvidesReferenceValueFormulaProperties")]
+	ReferenceValueFormulaProvider = 2
 }

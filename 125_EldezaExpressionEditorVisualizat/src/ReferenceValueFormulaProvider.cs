@@ -7,6 +7,7 @@ using Eldeza.ExpressionEditor.Visualization.View;
 using Eldeza.ExpressionEditor.Visualization.ViewModel;
 using Eldeza.FamiliesExplorer;
 using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.TemplateConfigurationTreeView;
 using Eldeza.Xceed.Wpf.Toolkit.TextBoxWithAtomics;
 using System.Diagnostics.CodeAnalysis;

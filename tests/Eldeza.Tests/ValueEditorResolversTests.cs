@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
 using Eldeza.EventBroker;
+using Eldeza.ExpressionEditor.Visualization;
+using Eldeza.MeshCompression;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.DataProvider;
@@ -26,9 +28,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215's unit value editors as the property grids take them (the editor resolvers 496's registrator puts in the
-/// container): the type of a unit property of a product selected on the property page, and each other unit value
-/// type the resolvers handle, is answered by its own registered resolver, which answers for that type only.
+/// 215's value editors as the property grids take them (the editor resolvers 496's registrator puts in the
+/// container): the type of a unit property of a product selected on the property page, and each other value type the
+/// resolvers handle (units, scalars, optional dates, graphic state, mesh, a tree item's formula), is
+/// answered by its own registered resolver, which answers for that type only.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ValueEditorResolversTests : IDisposable
@@ -36,7 +39,7 @@ public sealed class ValueEditorResolversTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_unit_properties_of_a_selected_product_get_their_unit_editor_resolver()
+    public async Task The_unit_properties_of_a_selected_product_and_each_other_value_type_get_their_own_editor_resolver()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -69,13 +72,22 @@ public sealed class ValueEditorResolversTests : IDisposable
         {
             height.GetPropertyType(), typeof(Pascal), typeof(Kilogram), typeof(SquareMeter), typeof(Angle), typeof(Speed),
             typeof(VolumetricFlow), typeof(Power), typeof(Time), typeof(Current), typeof(LinearWeight), typeof(Luminance),
-            typeof(LuminousFlux), typeof(WireResistivity), typeof(OptionalLength), typeof(Money)
+            typeof(LuminousFlux), typeof(WireResistivity), typeof(OptionalLength), typeof(Money), typeof(Distance), typeof(Pressure),
+            typeof(PrincipalAngle), typeof(NonNegativeScalar), typeof(PositiveScalar), typeof(ZeroToOneScalar), typeof(Resistance),
+            typeof(CalendarTimeInterval), typeof(ParametricGraphicState), typeof(CompressedMesh)
         };
-        // Some other resolvers' checks touch WPF types, which do not load here: each unit type's own resolver is found
+        // Some other resolvers' checks touch WPF types, which do not load here: each value type's own resolver is found
         // by name among the registered ones and asked.
-        foreach (var type in unitTypes)
+        var resolverTypes = unitTypes.Select(type => (Type: type, Resolver: type.Name + "EditorResolver")).Concat(new[]
         {
-            var resolver = Assert.Single(resolvers, r => r.GetType().Name == type.Name + "EditorResolver");
+            (typeof(NullableWrapperOfStruct<DateTime>), "NullableWrapperOfStructDateTimeEditorResolver"),
+            (typeof(NullableWrapperOfStruct<MonthYearDate>), "NullableWrapperOfStructMonthYearDateEditorResolver"),
+            (typeof(NullableWrapperOfStruct<YearDate>), "NullableWrapperOfStructYearDateEditorResolver"),
+            (typeof(ReferenceValueFormulaOfTreeItem), "ReferenceValueFormulaEditorResolver")
+        });
+        foreach (var (type, name) in resolverTypes)
+        {
+            var resolver = Assert.Single(resolvers, r => r.GetType().Name == name);
             Assert.True(resolver.IsSupport(type));
             Assert.False(resolver.IsSupport(typeof(Length)));
         }
