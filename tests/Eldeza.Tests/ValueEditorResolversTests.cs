@@ -30,8 +30,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 215's value editors as the property grids take them (the editor resolvers 496's registrator puts in the
 /// container): the type of a unit property of a product selected on the property page, and each other value type the
-/// resolvers handle (units, scalars, optional dates, graphic state, mesh, a tree item's formula), is
-/// answered by its own registered resolver, which answers for that type only.
+/// resolvers handle (units, scalars, optional dates and lengths, graphic state, mesh, a tree item's formula, a graphic
+/// symbol), is answered by its own registered resolver, which answers for that type only.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ValueEditorResolversTests : IDisposable
@@ -74,7 +74,7 @@ public sealed class ValueEditorResolversTests : IDisposable
             typeof(VolumetricFlow), typeof(Power), typeof(Time), typeof(Current), typeof(LinearWeight), typeof(Luminance),
             typeof(LuminousFlux), typeof(WireResistivity), typeof(OptionalLength), typeof(Money), typeof(Distance), typeof(Pressure),
             typeof(PrincipalAngle), typeof(NonNegativeScalar), typeof(PositiveScalar), typeof(ZeroToOneScalar), typeof(Resistance),
-            typeof(CalendarTimeInterval), typeof(ParametricGraphicState), typeof(CompressedMesh)
+            typeof(CalendarTimeInterval), typeof(ParametricGraphicState), typeof(CompressedMesh), typeof(OptionalLengthRange)
         };
         // Some other resolvers' checks touch WPF types, which do not load here: each value type's own resolver is found
         // by name among the registered ones and asked.
@@ -83,7 +83,8 @@ public sealed class ValueEditorResolversTests : IDisposable
             (typeof(NullableWrapperOfStruct<DateTime>), "NullableWrapperOfStructDateTimeEditorResolver"),
             (typeof(NullableWrapperOfStruct<MonthYearDate>), "NullableWrapperOfStructMonthYearDateEditorResolver"),
             (typeof(NullableWrapperOfStruct<YearDate>), "NullableWrapperOfStructYearDateEditorResolver"),
-            (typeof(ReferenceValueFormulaOfTreeItem), "ReferenceValueFormulaEditorResolver")
+            (typeof(ReferenceValueFormulaOfTreeItem), "ReferenceValueFormulaEditorResolver"),
+            (typeof(GraphicSymbolPath), "GraphicSymbolEditorResolver")
         });
         foreach (var (type, name) in resolverTypes)
         {

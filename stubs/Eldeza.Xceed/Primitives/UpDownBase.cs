@@ -47,8 +47,14 @@ namespace Eldeza.Xceed.Wpf.Toolkit.Primitives
         /// </summary>
         protected virtual string? ToText(T value) => Converter.ConvertToString(null, CultureInfo.CurrentCulture, value);
 
+        /// <summary>
+        /// Raised when the value changes.
+        /// </summary>
+        public event EventHandler? ValueChanged;
+
         private void OnValueChanged(T? value)
         {
+            ValueChanged?.Invoke(this, EventArgs.Empty);
             var text = value is null ? string.Empty : ToText(value);
             if (text != Text)
             {
