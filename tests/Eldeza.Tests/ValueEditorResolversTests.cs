@@ -31,7 +31,7 @@ namespace Eldeza.Tests;
 /// 215's value editors as the property grids take them (the editor resolvers 496's registrator puts in the
 /// container): the type of a unit property of a product selected on the property page, and each other value type the
 /// resolvers handle (units, scalars, optional dates and lengths, graphic state, mesh, a tree item's formula, a graphic
-/// symbol), is answered by its own registered resolver, which answers for that type only.
+/// symbol, a file path), is answered by its own registered resolver, which answers for that type only.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ValueEditorResolversTests : IDisposable
@@ -74,7 +74,8 @@ public sealed class ValueEditorResolversTests : IDisposable
             typeof(VolumetricFlow), typeof(Power), typeof(Time), typeof(Current), typeof(LinearWeight), typeof(Luminance),
             typeof(LuminousFlux), typeof(WireResistivity), typeof(OptionalLength), typeof(Money), typeof(Distance), typeof(Pressure),
             typeof(PrincipalAngle), typeof(NonNegativeScalar), typeof(PositiveScalar), typeof(ZeroToOneScalar), typeof(Resistance),
-            typeof(CalendarTimeInterval), typeof(ParametricGraphicState), typeof(CompressedMesh), typeof(OptionalLengthRange)
+            typeof(CalendarTimeInterval), typeof(ParametricGraphicState), typeof(CompressedMesh), typeof(OptionalLengthRange),
+            typeof(FilePath)
         };
         // Some other resolvers' checks touch WPF types, which do not load here: each value type's own resolver is found
         // by name among the registered ones and asked.

@@ -13,10 +13,22 @@ namespace Eldeza.Xceed.Wpf.Toolkit.TextBlockWithButton.Implementation
         public static readonly DependencyProperty ButtonClickCommandProperty = DependencyProperty.Register(
             nameof(ButtonClickCommand), typeof(ICommand), typeof(TextBlockWithButton));
 
+        public static readonly DependencyProperty ButtonClickCommandParameterProperty = DependencyProperty.Register(
+            nameof(ButtonClickCommandParameter), typeof(object), typeof(TextBlockWithButton));
+
         public ICommand? ButtonClickCommand
         {
             get => (ICommand?)GetValue(ButtonClickCommandProperty);
             set => SetValue(ButtonClickCommandProperty, value);
+        }
+
+        /// <summary>
+        /// The parameter the button hands its command.
+        /// </summary>
+        public object? ButtonClickCommandParameter
+        {
+            get => GetValue(ButtonClickCommandParameterProperty);
+            set => SetValue(ButtonClickCommandParameterProperty, value);
         }
 
         protected override void OnTextChanged(string? text)
