@@ -42,9 +42,20 @@ namespace Eldeza.Xceed.Wpf.Toolkit.Primitives
             }
         }
 
+        /// <summary>
+        /// The text a value is shown as.
+        /// </summary>
+        protected virtual string? ToText(T value) => Converter.ConvertToString(null, CultureInfo.CurrentCulture, value);
+
+        /// <summary>
+        /// Raised when the value changes.
+        /// </summary>
+        public event EventHandler? ValueChanged;
+
         private void OnValueChanged(T? value)
         {
-            var text = value is null ? string.Empty : Converter.ConvertToString(null, CultureInfo.CurrentCulture, value);
+            ValueChanged?.Invoke(this, EventArgs.Empty);
+            var text = value is null ? string.Empty : ToText(value);
             if (text != Text)
             {
                 Text = text;
