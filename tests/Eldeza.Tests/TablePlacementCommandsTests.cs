@@ -102,7 +102,7 @@ public sealed class TablePlacementCommandsTests : IDisposable
             var blocks = database.Get<DbBlockTable>(database.BlockTableId);
             texts = blocks.GetTableRecords(true).Where(id => id != blocks.SpaceRecordId())
                 .SelectMany(id => database.Get<DbBlockTableRecord>(id).NewIterator(skipErased: true)).Select(id => database.Get<CadDbObject>(id)).OfType<McTable>()
-                .SelectMany(table => table.Content!.Sections.SelectMany(section => section.Cells)).Select(cell => cell.Text).Where(text => !string.IsNullOrEmpty(text)).ToArray();
+                .Where(table => table.Content is not null).SelectMany(table => table.Content!.Sections.SelectMany(section => section.Cells)).Select(cell => cell.Text).Where(text => !string.IsNullOrEmpty(text)).ToArray();
         }
 
         Assert.Equal(["D-1", "D-2"], texts);
