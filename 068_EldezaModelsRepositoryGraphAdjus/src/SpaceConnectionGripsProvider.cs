@@ -8,7 +8,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 
 using Prisarix.Common.Guard;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Metric;
+using Eldeza.ModelsRepository.Connection;
 
 namespace Eldeza.ModelsRepository.Graph.Adjusting
 {

@@ -33,7 +33,7 @@ internal sealed partial class ConnectionViewGeometry
     public BoundingBox3D GetBoundingBox()
     {
         // The box is computed lazily and cached. None marks it as not computed yet.
-        if (_boundingBox == BoundingBox3D.None)
+        if (_boundingBox.IsNone())
         {
             var boundingBoxBuilder = new BoundingBox3D.Builder();
             foreach (var vertexGroup in VerticesGroups)

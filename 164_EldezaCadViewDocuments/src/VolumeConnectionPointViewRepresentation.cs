@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.EventBroker;
+using Eldeza.GripsCalculators;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
@@ -23,7 +24,7 @@ namespace Eldeza.CadViewDocuments
     {
         private const double UpDirectionGlyphScale = 0.125;
 
-        private static readonly Color UpGlyphColor = new(128, 128, 128, ColorMode.Aci);
+        private static readonly Color UpGlyphColor = new(128, 128, 128, ColorMode.ByAci);
 
         private readonly IConcurrentSpaceConnectionCalculatorProvider _calculatorProvider;
         private readonly NonPumpingConcurrentLruCache<GeometryIdentifier, ConnectionViewGeometry> _geometryCache;
@@ -55,8 +56,8 @@ namespace Eldeza.CadViewDocuments
             Guard.ThrowIf.Argument.IsNull(connectionPoint, nameof(connectionPoint));
             Guard.ThrowIf.Argument.IsNull(worldDraw, nameof(worldDraw));
 
-            // Temporal drawing and views that hide auxiliary graphics draw nothing but still
-            // report success.
+            // Fast view draws (which leave auxiliary graphics out) and views that hide auxiliary
+            // graphics draw nothing but still report success.
             if (ShouldHideConnectionPoints(drawContext.EntityDrawKind))
                 return true;
 
@@ -75,9 +76,9 @@ namespace Eldeza.CadViewDocuments
 
             if (gripOffsetsProvider.IsEmpty())
             {
-                // With no grip offsets, editing UI falls back to the base grip drawing and every
-                // other kind uses the plain draw path.
-                return drawContext.EntityDrawKind != EntityDrawKind.EditingUI
+                // With no grip offsets, the moved-object preview falls back to the base grip
+                // drawing and every other kind uses the plain draw path.
+                return drawContext.EntityDrawKind != EntityDrawKind.PreviewForMovedObject
                     ? WorldDraw(worldDraw, entityController, drawContext)
                     : base.WorldDrawImpl(worldDraw, entityController, gripOffsetsProvider, drawContext, connectionPoint);
             }
@@ -110,7 +111,7 @@ namespace Eldeza.CadViewDocuments
 
         private bool ShouldHideConnectionPoints(EntityDrawKind drawKind)
         {
-            return drawKind == EntityDrawKind.Temporal || DwgViewDataEntry.GetHideAuxiliaryGraphics();
+            return drawKind == EntityDrawKind.FastView || DwgViewDataEntry.GetHideAuxiliaryGraphics();
         }
 
         private ConnectionViewGeometry GetOrCreateConnectionViewGeometry(in ConnectionPointParameters connectionPointParameters)

@@ -76,6 +76,38 @@ public sealed class VolumeViewRepresentationTests : IDisposable
         Assert.All(shell.Points, point => Assert.Equal(0.5, Math.Sqrt(point.X * point.X + point.Y * point.Y + point.Z * point.Z), 6));
     }
 
+    [Fact]
+    public async Task A_space_connection_point_instanced_in_a_view_s_product_is_drawn_into_the_opened_view_as_its_slotted_outline_and_normal()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var viewId = AddViewedProduct(project, (access, product) =>
+        {
+            var point = access.NewNamedProduct("Point", null);
+            point.AddFamilyOrThrow<ISpaceGraphicModel>();
+            point.AddFamilyOrThrow<ISpaceConnectionPoint>().EditableFacade()
+                .SetProperty(facade => facade.Profile, PipeProfileType.Rect)
+                .SetProperty(facade => facade.Width, Length.CreateOrThrow(Meter.FromMeter(0.4)))
+                .SetProperty(facade => facade.Height, Length.CreateOrThrow(Meter.FromMeter(0.2)))
+                .SetProperty(facade => facade.AlignmentSlotCount, 2u);
+            product.NewProductInstance(point);
+        });
+
+        var draw = DrawOpenedView(application, project, viewId, _ => true, "Polygon");
+
+        // Height along X, width along Y; two slots cut the outline's two long sides, each closed by a half circle.
+        var polylines = draw.Primitives.Where(primitive => primitive.Kind == "Polyline").Select(primitive => primitive.Points).ToArray();
+        var slots = polylines.Where(points => points.Length == 17).ToArray();
+        Assert.Equal(2, slots.Length);
+        Assert.All(slots, slot => Assert.Equal(0.02, Math.Round(Math.Sqrt(Math.Pow(slot[0].X - slot[^1].X, 2) + Math.Pow(slot[0].Y - slot[^1].Y, 2)) / 2, 6)));
+        var outline = polylines.Where(points => points.Length != 17 && points.Any(p => p.Z == 0 && Math.Abs(p.X) > 0)).SelectMany(points => points).ToArray();
+        Assert.Equal((-0.1, 0.1, -0.2, 0.2), (Math.Round(outline.Min(p => p.X), 6), Math.Round(outline.Max(p => p.X), 6), Math.Round(outline.Min(p => p.Y), 6), Math.Round(outline.Max(p => p.Y), 6)));
+        Assert.Contains(polylines, points => points.Select(p => (Math.Round(p.X, 6), Math.Round(p.Y, 6), Math.Round(p.Z, 6))).SequenceEqual([(0d, 0d, 0d), (0, 0, 0.2)]));
+        var upGlyph = Assert.Single(draw.Primitives, primitive => primitive.Kind == "Polygon");
+        Assert.Equal(new Color(128, 128, 128, ColorMode.ByAci), upGlyph.Color);
+        Assert.All(upGlyph.Points, p => Assert.True(p.X >= 0.1 - 1e-9));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -100,17 +132,17 @@ public sealed class VolumeViewRepresentationTests : IDisposable
     }
 
     /// <summary>
-    /// Opens the view's drawing on the host and world-draws its one entity until the awaited shell is drawn into it, at the
+    /// Opens the view's drawing on the host and world-draws its one entity until the awaited shell (or primitive of the awaited kind) is drawn into it, at the
     /// coarsest precision, as a viewport far off asks for it (the host stand-in has no viewport to choose one).
     /// </summary>
     private static RecordingWorldDraw DrawOpenedView(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId,
-        Func<(string Kind, CadPoint3D[] Points, Color Color), bool> awaited)
+        Func<(string Kind, CadPoint3D[] Points, Color Color), bool> awaited, string awaitedKind = "Shell")
     {
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
         var draw = new RecordingWorldDraw();
-        for (var i = 0; i < 800 && !draw.Primitives.Any(primitive => primitive.Kind == "Shell" && awaited(primitive)); i++)
+        for (var i = 0; i < 800 && !draw.Primitives.Any(primitive => primitive.Kind == awaitedKind && awaited(primitive)); i++)
         {
             Thread.Sleep(50);
             application.Host.ContextExecutor.RunPending();

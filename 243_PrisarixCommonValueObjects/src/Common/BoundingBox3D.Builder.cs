@@ -24,6 +24,15 @@ public readonly partial struct BoundingBox3D
         }
 
         /// <summary>
+        /// Расширяет габарит до указанной точки.
+        /// </summary>
+        public void AddPoint(in Position3D position)
+        {
+            var box = new BoundingBox3D(position, position);
+            _box = _box.AddBoundingBox(in box);
+        }
+
+        /// <summary>
         /// Габарит добавленных точек.
         /// </summary>
         public BoundingBox3D Build() => _box;
