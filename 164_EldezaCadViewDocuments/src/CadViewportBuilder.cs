@@ -3,21 +3,22 @@ using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Common.InternationalSystemOfUnits;
+using DefaultViewParameters = Eldeza.ModelsRepository.DefaultFamilyParameters.DefaultViewParameters;
 
 namespace Eldeza.CadViewDocuments;
 
 internal static class CadViewportBuilder
 {
-    public static CadViewport Build(in ViewProps viewProps, PositiveScalar dwgScale)
+    public static CadViewport Build(in ViewProps viewProps, PositiveScalar? dwgScale)
     {
         // Drawing units are divided by the drawing scale; for example a scale of 50 gives a factor
-        // of 0.02.
-        double uniformScale = 1.0 / dwgScale.Value;
+        // of 0.02. A view without a scale takes the default view scale.
+        double uniformScale = 1.0 / (dwgScale ?? DefaultViewParameters.DwgScale);
 
         var frame = new ViewportFrame(
-            projectionToViewport: viewProps.WorldToEye.ToMatrix(uniformScale),
-            viewportLowerLeft: viewProps.VpLowerLeft.ToPosition(uniformScale),
-            viewportUpperRight: viewProps.VpUpperRight.ToPosition(uniformScale));
+            WorldToEyeTransformation: viewProps.WorldToEye.ToMatrix(uniformScale),
+            LowerLeftDcCorner: viewProps.VpLowerLeft.ToPosition(uniformScale),
+            UpperRightDcCorner: viewProps.VpUpperRight.ToPosition(uniformScale));
 
         // The pixel size comes from the size of a pixel in the unit square, not from the screen
         // size.

@@ -4,7 +4,6 @@ using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.ViewReactors;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CommonValueObjects.Mappers;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
@@ -61,7 +60,7 @@ namespace Eldeza.CadViewDocuments
 
             // A view without cached data is built with a null scale, which the viewport builder
             // has to accept.
-            var dwgScale = _dwgViewDataCache.TryGetCachedData(viewId.AsUntyped(), out var spaceDwgView)
+            PositiveScalar? dwgScale = _dwgViewDataCache.TryGetCachedData(viewId.AsUntyped(), out var spaceDwgView)
                 ? spaceDwgView.GetDwgScaleOrDefault()
                 : null;
 

@@ -11,6 +11,12 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadProjectDemo.Commands.ViewReferences;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
+using Prisarix.CadInterop.Services;
+using Prisarix.CadInterop.Objects.Database;
+using Eldeza.ViewDocuments;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.CadViewEntities.GraphicDetailLevels;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.ViewReferences;
@@ -87,6 +93,79 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
         Assert.Empty(view.GetPredefinedFacades<IViewClipReference>());
     }
 
+    /// <summary>
+    /// The sheet's opened drawing draws the clip as its source view's block; a view update of the sheet's drawing reaches
+    /// the source view's scene as the clip's viewport (164's notifier and propagator), and a product added to the source
+    /// view is added to the block the clip draws.
+    /// </summary>
+    [Fact]
+    public async Task A_clip_on_an_open_sheet_draws_its_source_s_block_which_follows_the_source_s_content_and_the_sheet_s_viewport()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (roomId, sourceViewId, sheetViewId) = RoomAndPositionedSheet(project);
+        var sheetEntry = new Factory<IConcurrentDataCacheWithCreation<ISpaceDwgViewData>>().Create(project).GetOrAddDataCacheEntry(sheetViewId.AsUntyped());
+        Assert.True(SpinWait.SpinUntil(() => sheetEntry.TryGetData(out _), TimeSpan.FromSeconds(20)));
+        var host = application.Host;
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
+            new ViewDwgDocumentDescriptor(sheetViewId, "Sheet1.dwg", false), out var document));
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(
+            new InsertViewClipReferenceCommand(sourceViewId, sheetViewId, TransformationMatrix.Identity, ConstantList.Create(Point(0, 0), Point(10, 0), Point(10, 10)),
+                Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(3)), TransformationMatrix.Identity)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(result.TryGetAndHandleCommandOutput(e => Assert.Fail(e), out EmptyOutput _));
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment());
+        var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
+
+        var draw = new RecordingWorldDraw();
+        for (var i = 0; i < 400 && !draw.Primitives.Any(primitive => primitive.Kind == "Block"); i++)
+        {
+            Thread.Sleep(50);
+            host.ContextExecutor.RunPending();
+            draw = new RecordingWorldDraw();
+            foreach (var id in Entities(document.DatabaseId))
+            {
+                if (environment.OpenCadObjectService.TryOpen(id, OpenMode.ForRead, out SpaceRigidViewEntity? entity))
+                {
+                    using (entity.ToCookie())
+                    {
+                        entity.WorldDraw(draw);
+                    }
+                }
+            }
+        }
+
+        Assert.Single(draw.Primitives, primitive => primitive.Kind == "Block");
+        Assert.True(documents.TryGetDocument(sourceViewId, out var source));
+        var sourceDatabaseId = source.DwgDatabaseId;
+        var before = Entities(sourceDatabaseId).Length;
+
+        var viewProps = new ViewProps(7, new CadMatrix3D(CadPoint3D.Zero, CadVector3D.XAxis, CadVector3D.YAxis, CadVector3D.ZAxis),
+            new CadPoint2D(0, 0), new CadPoint2D(400, 300), new CadPoint2D(4, 4));
+        foreach (var reactor in host.ViewReactorManager.Reactors)
+        {
+            reactor.ViewUpdated(document, viewProps);
+        }
+
+        Assert.True(SpinWait.SpinUntil(() => ClipViewportTargets(documents, sourceViewId).Contains((nuint)7), TimeSpan.FromSeconds(20)));
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(roomId, out var room));
+            var fan = access.NewNamedProduct("Fan", null);
+            fan.AddFamilyOrThrow<ISpaceGraphicModel>();
+            room.NewProductInstance(fan);
+        }, TransactionDescription.AddingProduct));
+        var after = before;
+        for (var i = 0; i < 400 && after == before; i++)
+        {
+            Thread.Sleep(50);
+            host.ContextExecutor.RunPending();
+            after = Entities(sourceDatabaseId).Length;
+        }
+
+        Assert.Equal(before + 1, after);
+        Assert.True(host.DocManager.Close(document));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -113,6 +192,47 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
             var sheet = ViewEntitiesPasteTests.NewSpaceView(set, "Sheet1");
             ((IProductView)sheet).AddPredefinedFamilyOrThrow<IMainSetSheet>();
             created = (plan, sheet.Id);
+        }, TransactionDescription.AddingProduct));
+        return created;
+    }
+
+    /// <summary>
+    /// The ids in a drawing's model space.
+    /// </summary>
+    private static ObjectId[] Entities(CadDatabaseId databaseId)
+    {
+        var database = CadDatabase.Of(databaseId);
+        var blocks = database.Get<DbBlockTable>(database.BlockTableId);
+        return database.Get<DbBlockTableRecord>(blocks.SpaceRecordId()).NewIterator(skipErased: true).ToArray();
+    }
+
+    /// <summary>
+    /// The target viewports of the clip viewports the source view's scene holds.
+    /// </summary>
+    private static nuint[] ClipViewportTargets(IConcurrentReadOnlyDwgViewDocumentContainer documents, ViewId sourceViewId)
+    {
+        return documents.TryGetDocument(sourceViewId, out var source)
+            ? source.SceneGraphicsController.ClipReferenceViewportsInformationCollector.ViewportInformations.Keys.Select(key => key.TargetCadViewportId).ToArray()
+            : [];
+    }
+
+    /// <summary>
+    /// A room with a plan view, and a documentation set with a sheet view placed in the set (so that its view data is
+    /// built).
+    /// </summary>
+    private static (ProductId Room, ViewId Plan, ViewId Sheet) RoomAndPositionedSheet(IAsyncNestedLifetime project)
+    {
+        (ProductId, ViewId, ViewId) created = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            var plan = ViewEntitiesPasteTests.NewSpaceView(room, "Plan").Id;
+            var set = access.NewNamedProduct("Set", null);
+            set.AddFamilyOrThrow<IDocumentationSet>();
+            var sheet = ViewEntitiesPasteTests.NewSpaceView(set, "Sheet1");
+            ((IProductView)sheet).AddPredefinedFamilyOrThrow<IMainSetSheet>();
+            ((IProductView)sheet).AddPredefinedFamilyOrThrow<IDocumentationSetViewPosition>();
+            created = (room.Id, plan, sheet.Id);
         }, TransactionDescription.AddingProduct));
         return created;
     }
