@@ -45,7 +45,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// View clip references: 205's insert handler answering the command bus, storing a clip of a room's plan on a
 /// documentation sheet under the source's name, with its contour kept relative to its placement, and refusing a target
-/// that is no documentation sheet.
+/// that is no documentation sheet; a clip on an open sheet drawn as its source's block, which follows the source's
+/// content, its viewport handed to the source's scene.
 /// </summary>
 public sealed class ViewClipReferenceCommandsTests : IDisposable
 {
@@ -128,7 +129,10 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
                 {
                     using (entity.ToCookie())
                     {
-                        entity.WorldDraw(draw);
+                        if (entity.RepresentationMediator?.ViewRepresentation is ViewClipReferenceRepresentation)
+                        {
+                            entity.WorldDraw(draw);
+                        }
                     }
                 }
             }
