@@ -2,12 +2,13 @@ namespace Eldeza.CadProjectDemo.Commands;
 
 using System.Drawing;
 using Eldeza.CadCommands;
-using Eldeza.CadCommands.Controllers.ProjectExplorer;
 using Eldeza.CadPlatform;
 using Eldeza.CadProjectDemo.Commands.Resources;
 using Eldeza.ContextMenu;
 using Eldeza.ProjectExplorer.Resources;
 using Eldeza.ProjectExplorer.ViewModels.ContextMenu;
+using Images = Eldeza.ProjectExplorer.Resources.Images;
+using Strings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 /// <summary>
 /// Project tree context menu item that builds a projection; it sits at the root of the menu.

@@ -18,6 +18,8 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using System.Diagnostics.CodeAnalysis;
+using System.Threading;
+using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -93,7 +95,8 @@ internal sealed class BuildProjectionContextMenuCommandExecutor : ProjectExplore
                 {
                     env.InputManager.Print(Resources.Strings.UnableToGetProjectionParameters);
                 }
-            });
+            },
+            CancellationToken.None);
 
         // Identity transformation is the fallback, so a projection is still requested even without
         // stored parameters.
@@ -116,7 +119,8 @@ internal sealed class BuildProjectionContextMenuCommandExecutor : ProjectExplore
                     {
                         env.InputManager.Print(error);
                     }
-                });
+                },
+                CancellationToken.None);
 
             return;
         }
@@ -147,7 +151,8 @@ internal sealed class BuildProjectionContextMenuCommandExecutor : ProjectExplore
                     // window once the drawing opens.
                     env.DocManager.ZoomTo(document, projectionParameters.ZoomExtents, 1);
                 }
-            });
+            },
+            CancellationToken.None);
     }
 
     /// <summary>

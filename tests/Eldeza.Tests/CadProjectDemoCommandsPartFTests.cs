@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadCommands.Utils;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadViewDocuments;
+using Eldeza.ContextMenu;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
@@ -23,6 +25,10 @@ using Eldeza.ViewDocuments;
 using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.Editor.Basic.Events.TraceAxis;
 using Eldeza.PropertyPage.Gui.PropertyGrid;
+using Eldeza.ProjectExplorer;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Prisarix.CadInterop.Objects.Database;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -133,6 +139,55 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
 
         Assert.NotNull(grid.ObjectDescription);
         Assert.Null(grid.ObjectDescription.EmptyLabel);
+    }
+
+    [Fact]
+    public async Task Build_projection_adds_the_view_as_the_drawing_s_active_viewport_sees_it_and_opens_its_drawing_zoomed_to_the_viewport()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        (ProductId Room, ViewId View) created = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            created = (room.Id, ViewEntitiesPasteTests.NewSpaceView(room, "View1").Id);
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        IDataCacheEntry<IViewData>? viewEntry = null;
+        Assert.True(SpinWait.SpinUntil(() => (viewEntry = client.GetProductsData().Products.SelectMany(p => p.TryGetData(out var data) ? data.Views : [])
+            .FirstOrDefault(v => new ViewId(v.Id).Equals(created.View) && v.TryGetData(out _))) is not null, TimeSpan.FromSeconds(20)));
+        var host = application.Host;
+        var opener = new Factory<IConcurrentOpenDwgExecutor>().Create(project);
+        Assert.True(opener.TryActivateOrOpenOrCreateDwg(host.DocManager, new ViewDwgDocumentDescriptor(created.View, "View1.dwg", false), out var document));
+        // The drawing is looked at from the front: the world's X to the right, its Z up; 400 by 100 around (300, 200).
+        var database = CadDatabase.Of(document.Database.Id);
+        database.ActiveViewportId = database.Add(new DbViewportTableRecord { ViewDirection = new CadVector3D(0, -1, 0), CenterPoint = new CadPoint2D(300, 200), Width = 400, Height = 100 }, default);
+        var item = new Factory<IConcurrentViewItemBuilder>().Create(project).Build(viewEntry!, BuiltInCategories.Components);
+
+        var command = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project).Single(c => c.Id == "BuildProjectionContextMenuCommand");
+        Assert.True(command.CanExecute([item]));
+        // 167's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
+        // registered executor's own step for one item.
+        var executor = command.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(command)!;
+        await ((Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+            .Single(m => m.Name == "ExecuteAsync").Invoke(executor, [item])!).WaitAsync(TimeSpan.FromSeconds(30));
+
+        ViewDwgDocumentDescriptor projection;
+        using (var read = repository.ReadConnection(false))
+        {
+            Assert.True(read.TryGetProduct(created.Room, out var room));
+            var view = Assert.Single(room.ModelViewsRead.OfType<IReadOnlyProductSpaceDwgView>(), v => v.GetPredefinedFacadeOrThrow<ISpaceDwgViewParameters>().ShowProjection);
+            projection = new ViewDwgDocumentDescriptor(view.Id, view.GetPredefinedFacadeOrThrow<IDwgViewParameters>().DwgFileName, false);
+            var matrix = view.GetPredefinedFacadeOrThrow<IIsometricDwgViewParameters>().ProjectionTransformationMatrix.Matrix;
+            Assert.True(matrix.Transform(Point(0, 0, 1)).Equals(Point(0, 1, 0), Meter.Epsilon));
+            Assert.True(matrix.Transform(Point(1, 0, 0)).Equals(Point(1, 0, 0), Meter.Epsilon));
+        }
+
+        Assert.True(opener.TryGetActiveOrOpenedDocument(host.DocManager, projection, out var projectionDocument));
+        Assert.Equal((new DbExtents(new CadPoint3D(500, 250, 0), new CadPoint3D(100, 150, 0)), 1d), host.DocManager.ZoomedTo(projectionDocument));
+        Assert.True(host.DocManager.Close(projectionDocument));
+        Assert.True(host.DocManager.Close(document));
     }
 
     public void Dispose()
