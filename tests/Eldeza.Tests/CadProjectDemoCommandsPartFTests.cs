@@ -29,6 +29,8 @@ using Eldeza.ProjectExplorer;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Prisarix.CadInterop.Objects.Database;
+using Prisarix.CadInterop.Commands;
+using Eldeza.CustomOption.Editor.ViewModels;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.CadInterop.Objects.Primitives;
@@ -188,6 +190,20 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
         Assert.Equal((new DbExtents(new CadPoint3D(500, 250, 0), new CadPoint3D(100, 150, 0)), 1d), host.DocManager.ZoomedTo(projectionDocument));
         Assert.True(host.DocManager.Close(projectionDocument));
         Assert.True(host.DocManager.Close(document));
+    }
+
+    [Fact]
+    public async Task Edit_options_is_on_the_host_s_table_and_makes_the_option_editor_the_window_takes_in_a_lifetime_of_the_project()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var command = Assert.IsType<ModalCadCommand>(Assert.Single(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "Eldeza_EditOptions")));
+        Assert.Equal((Eldeza.CadProjectDemo.Commands.Resources.Strings.EditOptions, ModalCadCommandType.Modal), (command.Description, command.Type));
+        await using var project = await application.OpenProject(_dataFolder);
+
+        // The window is WPF, which cannot load here: the command is followed up to the editor it hands the window.
+        var editor = new Factory<IFactory<IConcurrentFamilyEditorViewModel>>().Create(project);
+        await using var nested = project.CreateAsyncLifetime();
+        Assert.NotNull(editor.Create(nested).FamilyViewModel);
     }
 
     public void Dispose()
