@@ -131,11 +131,17 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
         viewModel.AddDependencyCommand.Execute(null);
         var name = await Poll(() => viewModel.Dependencies.FirstOrDefault());
-        viewModel.SelectedDependency = name;
 
         viewModel.Expression = "ToUpper(x)";
-        (viewModel.SelectionStart, viewModel.SelectionLength) = (8, 1);
-        viewModel.AddDependencyToExpression(true);
+        // A dependency's item is replaced when its family's description arrives, which drops a selection of the item
+        // before it: the dependency is selected and put in until the expression takes it.
+        await Poll(() =>
+        {
+            viewModel.SelectedDependency = viewModel.Dependencies.FirstOrDefault();
+            (viewModel.SelectionStart, viewModel.SelectionLength) = (8, 1);
+            viewModel.AddDependencyToExpression(true);
+            return viewModel.Expression == "ToUpper(x)" ? null : viewModel.Expression;
+        });
         viewModel.SetDependencyCommand.Execute(null);
 
         Assert.Equal(("ToUpper({0})", 11), (viewModel.Expression, viewModel.SelectionStart));
