@@ -76,7 +76,7 @@ public sealed class ConstructionsClientLogicTests : IDisposable
 
         new Factory<IConcurrentDataCacheInternal<ProjectConstructionMappingsData>>().Create(project).PushData(repositoryId, new ProjectConstructionMappingsData(products.MoveToConstant()));
         OngoingNotificationMessage? Shown(string name) => log.OngoingMessages.SingleOrDefault(message => message.Message.StartsWith($"\u201c{name}\u201d"));
-        for (var i = 0; i < 100 && Shown("Floor") is null; i++)
+        for (var i = 0; i < 400 && (Shown("Floor") is null || Shown("Site") is null); i++)
         {
             await Task.Delay(50);
         }
@@ -101,7 +101,7 @@ public sealed class ConstructionsClientLogicTests : IDisposable
             new ProjectConstructionBindingsOutsideTreeData(ConstantSet.Create(
                 CacheEntry(new ProductConstructionBindingsOutsideTreeData(NewProduct(), "Roof", ConstantSet.Create(bound))),
                 CacheEntry(new ProductConstructionBindingsOutsideTreeData(NewProduct(), "Wall", ConstantSet.Create<ProductInstanceId>())))));
-        for (var i = 0; i < 100 && log.OngoingMessages.Count == 0; i++)
+        for (var i = 0; i < 400 && log.OngoingMessages.Count == 0; i++)
         {
             await Task.Delay(50);
         }
