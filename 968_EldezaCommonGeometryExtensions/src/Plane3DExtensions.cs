@@ -3,6 +3,7 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
 
 using System;
+using Eldeza.Geometry;
 
 namespace Eldeza.Common.Geometry.Extensions;
 
@@ -19,7 +20,7 @@ public static class Plane3DExtensions
         /// </summary>
         public static bool TryCreate(in Position3D first, in Position3D second, in Position3D third, out Plane3D plane)
         {
-            var normal = ToVector(second - first).CrossProduct(ToVector(third - first));
+            var normal = (second - first).ToVector3().CrossProduct((third - first).ToVector3());
             if (normal.Length() < double.Epsilon)
             {
                 plane = default;
@@ -46,11 +47,8 @@ public static class Plane3DExtensions
                 return false;
             }
 
-            distance = ValueObjectsAccess.Meter.FromMeter(ToVector(plane.Origin - ray.Origin).DotProduct(plane.Normal) / approach);
+            distance = ValueObjectsAccess.Meter.FromMeter((plane.Origin - ray.Origin).ToVector3().DotProduct(plane.Normal) / approach);
             return true;
         }
     }
-
-    private static Vector3 ToVector(SpaceVector vector) =>
-        new(ValueObjectsAccess.Meter.ValueInMeter(vector.X), ValueObjectsAccess.Meter.ValueInMeter(vector.Y), ValueObjectsAccess.Meter.ValueInMeter(vector.Z));
 }
