@@ -13,7 +13,18 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.ProductViews;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.Product.Gui;
+using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
+using Eldeza.RepositoryCommands.Client;
+using System.Threading;
+using ExplorerStrings = Eldeza.ProjectExplorer.Resources.Strings;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
@@ -73,6 +84,60 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
 
         Assert.Equal(2, addView.Length);
         Assert.Equal([true, false, false], new[] { BuiltInCategories.Components, BuiltInCategories.DocumentationSets, BuiltInCategories.Template }.Select(Offered));
+    }
+
+    [Fact]
+    public async Task Apply_view_template_is_offered_on_projected_component_views_and_applies_the_project_template_picked_in_its_window_s_model()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await OpenProject(application);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId target = default, section = default;
+        ProductId plans = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            target = ProjectedView(access.NewNamedProduct("Fan", null), "Fan view").Id;
+            var template = access.NewNamedProduct("Plans", null);
+            template.AddFamilyOrThrow<IDwgViewTemplate>();
+            ProjectedView(template, "Plan");
+            plans = template.Id;
+            var unprojected = access.NewNamedProduct("Sections", null);
+            unprojected.AddFamilyOrThrow<IDwgViewTemplate>();
+            section = ViewEntitiesPasteTests.NewSpaceView(unprojected, "Section").Id;
+        }, TransactionDescription.AddingProduct));
+        var client = new Factory<IConcurrentClientRepository>().Create(project);
+        IViewData? ViewData(ViewId id) => client.GetProductsData().Products.SelectMany(p => p.TryGetData(out var data) ? data.Views : [])
+            .FirstOrDefault(v => new ViewId(v.Id).Equals(id)) is { } entry && entry.TryGetData(out var viewData) ? viewData : null;
+        Assert.True(SpinWait.SpinUntil(() => ViewData(target) != null && ViewData(section) != null, TimeSpan.FromSeconds(20)));
+        ViewItem Item(ViewId id, CategoryName category) => new(ViewData(id), id, category,
+            new Factory<IConcurrentViewIconProvider>().Create(project), new Factory<IConcurrentViewItemClickHandler>().Create(project));
+
+        var command = Commands(project).Single(c => c.Id == "ApplyDwgViewTemplateContextMenuCommand");
+        Assert.Equal([true, false, false], new[] { Item(target, BuiltInCategories.Components), Item(section, BuiltInCategories.Components),
+            Item(target, BuiltInCategories.Template) }.Select(item => command.CanExecute([item])));
+
+        // The executor shows the view model in a WPF window, which cannot load here; it then sends the picked template.
+        IApplyDwgViewTemplateViewModel viewModel = null!;
+        Assert.True(SpinWait.SpinUntil(() => (viewModel = new Factory<IApplyDwgViewTemplateViewModel>().Create(project)).Templates
+            .Any(t => t.CategoryName == ExplorerStrings.ProjectTemplates), TimeSpan.FromSeconds(20)));
+        viewModel.SelectedTemplate = Assert.Single(viewModel.Templates, t => t.CategoryName == ExplorerStrings.ProjectTemplates);
+        Assert.Equal("Plans", viewModel.SelectedTemplate.Value.Name);
+        new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .SendCommand(new ApplyDwgViewTemplateCommand(target, viewModel.SelectedTemplate.Value.ProductId));
+
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection(false);
+            return read.TryGetProductView(target, out var view) && view.TryGetPredefinedFacade<ICurrentDwgViewTemplate>(out var current) &&
+                current.TemplateProductId.Equals(plans);
+        }, TimeSpan.FromSeconds(20)));
+    }
+
+    private static IProductSpaceDwgView ProjectedView(Eldeza.ModelsRepository.Products.IProduct product, string name)
+    {
+        var view = ViewEntitiesPasteTests.NewSpaceView(product, name);
+        ((IProductView)view).GetPredefinedFamilyOrThrow<ISpaceDwgViewParameters>().EditableFacade().SetProperty(p => p.ShowProjection, true);
+        return view;
     }
 
     private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
