@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics.CodeAnalysis;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -46,5 +47,24 @@ namespace Eldeza.Constructions.Commands
         /// Gets the source objects in this group.
         /// </summary>
         public ConstantList<BoundObject> Objects { get; }
+
+        /// <summary>
+        /// The name of the product instance whose inserted tree holds the bound construction, when it has one.
+        /// </summary>
+        public bool TryGetInstanceWithTreeName([NotNullWhen(true)] out string? name)
+            => _instanceWithTreeName.TryGetValue(out name);
+
+        /// <summary>
+        /// The level of the tree the objects' height falls on, when one is found; the id is left as given otherwise.
+        /// </summary>
+        public bool TryGetLevelByHeight(ref ProductInstanceId levelId)
+        {
+            if (!_levelByHeightId.HasValue)
+            {
+                return false;
+            }
+            levelId = _levelByHeightId.Value;
+            return true;
+        }
     }
 }

@@ -50,4 +50,17 @@ public sealed class ConstructionChoice : INotifyPropertyChanged
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedCandidate)));
         }
     }
+
+    /// <summary>
+    /// The text of a candidate as an option: its path, with a note when it holds a mapped instance of the
+    /// product already (as 193's copy rows describe their candidates).
+    /// </summary>
+    public string Describe(ConstructionCandidate candidate)
+    {
+        Guard.ThrowIf.Argument.IsNull(candidate);
+
+        return candidate.HasMappedInstanceOfSameProduct
+            ? string.Format(Resources.Strings.CandidateHasMappedInstanceOfProduct, candidate.Path.Text, ProductName)
+            : candidate.Path.Text;
+    }
 }

@@ -121,6 +121,9 @@ namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix
                         ? ClientCommands.Resources.Strings.FixOutcomeSuggestedByHeight
                         : string.Empty;
 
+        /// <summary>Number of the objects bound together in the row.</summary>
+        internal int ObjectsCount => _objectIds.Count;
+
         /// <summary>Whether the selected option changes anything about the binding.</summary>
         internal bool WillBeFixed => !_selectedOption.KeepsAsIs;
 

@@ -4,7 +4,6 @@ using System.Text;
 
 using Eldeza.Constructions.ClientLogic;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 
 using Prisarix.Common.Logging;

@@ -7,7 +7,6 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.CadStrategies;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataProvider;
 using JetBrains.Annotations;
@@ -66,9 +65,9 @@ namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix
         private Task FixAsync(ProductId productId, ConstructionFix fix)
             => fix switch
             {
-                ConstructionFix.Mappings => _mappingsFix.FixAsync(productId),
-                ConstructionFix.Bindings => _bindingsFix.FixAsync(productId),
-                ConstructionFix.Root => _rootConstructionAddition.AddAsync(productId),
+                ConstructionFix.RemapInstances => _mappingsFix.FixAsync(productId),
+                ConstructionFix.RebindObjects => _bindingsFix.FixAsync(productId),
+                ConstructionFix.AddRootConstruction => _rootConstructionAddition.AddAsync(productId),
                 _ => throw new ArgumentOutOfRangeException(nameof(fix), fix, null)
             };
 

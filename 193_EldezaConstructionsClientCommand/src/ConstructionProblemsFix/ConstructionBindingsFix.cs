@@ -3,12 +3,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using System.Windows;
 using Eldeza.Constructions.ClientCommands.Resources;
-using Eldeza.Constructions.ClientCommands.Utils;
 using Eldeza.Constructions.ClientLogic;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
-using Eldeza.Core.Wpf.Windows;
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Constructions;
@@ -16,6 +14,7 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using JetBrains.Annotations;
+using NotNull = JetBrains.Annotations.NotNullAttribute;
 
 namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix
 {
@@ -58,7 +57,7 @@ namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix
         public async Task FixAsync(ProductId productId)
         {
             // Rejects a default ProductId before the cache or server is touched.
-            Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid, nameof(productId));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty(), nameof(productId));
             // A product missing from the cache, or a cache with no data for this repository, is
             // treated as nothing to fix, not as an error.
             if (!TryFindProductBindings(productId, out var productBindings))

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using Eldeza.Constructions.ClientCommands.BindToConstruction;
 using Eldeza.Constructions.ClientCommands.Resources;
 using Eldeza.Constructions.Commands;
 using Eldeza.ModelsRepository.BasicData;

@@ -1,5 +1,4 @@
 using System.Windows;
-using Eldeza.Constructions.ClientCommands.Utils;
 using JetBrains.Annotations;
 
 namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix

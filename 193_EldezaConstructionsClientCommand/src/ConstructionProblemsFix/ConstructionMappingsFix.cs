@@ -53,7 +53,7 @@ namespace Eldeza.Constructions.ClientCommands.ConstructionProblemsFix
         /// </summary>
         public async Task FixAsync(ProductId productId)
         {
-            Guard.ThrowIf.Argument.IsStructNotInitialized(productId.IsValid, nameof(productId));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!productId.IsEmpty(), nameof(productId));
 
             // False means the project or this product has no mappings at all, which differs from
             // having mappings with no instance to remap.

@@ -116,9 +116,9 @@ internal static class PlacementChangeTexts
     // rotation alone and ignores any shift.
     TransformationMatrix objectOfTargetPlacement = new(
       placement.Translation,
-      targetPlacement.XAxis(),
-      targetPlacement.YAxis(),
-      targetPlacement.ZAxis());
+      targetPlacement.XAxis,
+      targetPlacement.YAxis,
+      targetPlacement.ZAxis);
 
     return !ConstructionPlacements.AlignsWith(placement, objectOfTargetPlacement);
   }
