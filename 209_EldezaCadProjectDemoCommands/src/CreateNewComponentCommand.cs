@@ -1,3 +1,4 @@
+using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
@@ -8,14 +9,15 @@ using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Primitives;
-using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
+using Strings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
 [ProjectCadCommand(
-    Groups.Common,
-    Name,
-    typeof(CreateNewComponentCommandDescriptionProvider))]
+    "ELDEZA_COMMON",
+    CadCommandNames.CreateNewComponentCommandName,
+    typeof(CreateNewComponentCommandDescriptionProvider),
+    ModalCadCommandType.Modal)]
 internal sealed partial class CreateNewComponentCommand : IProjectCommand
 {
     /// <summary>
@@ -43,9 +45,9 @@ internal sealed partial class CreateNewComponentCommand : IProjectCommand
     /// A product is created only when the dialog returns a name; if the user cancels, nothing is
     /// sent.
     /// </summary>
-    public CadTask InvokeAsync(in CadCommandEnvironmentProvider provider, in CadDocumentCookie currentDocument)
+    public CadTask InvokeAsync(CadCommandEnvironmentProvider provider, CadDocumentCookie currentDocument)
     {
-        if (_productNameInputDialog.TryGetProductName(Resources.NewComponentCreation, out string name))
+        if (_productNameInputDialog.TryGetProductName(Strings.NewComponentCreation, out string name))
         {
             // Sending the command does not wait for it, so the returned task is already complete
             // even though creation may still be in progress.

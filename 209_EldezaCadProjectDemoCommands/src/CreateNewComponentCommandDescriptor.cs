@@ -1,7 +1,7 @@
 using Eldeza.ContextMenu;
 using Eldeza.ProjectExplorer.ViewModels.ContextMenu;
-using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
-using CommandResources = Eldeza.CadProjectDemo.Commands.Resources.Images;
+using Strings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
+using CommandResources = Eldeza.ProjectExplorer.Resources.Images;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -18,8 +18,8 @@ public sealed class CreateNewComponentCommandDescriptor : ProjectExplorerTreeIte
     public override ILocation Location { get; } = new RootLocation();
 
     /// <inheritdoc />
-    public override string Name { get; } = Resources.CreateNewComponent;
+    public override string Name { get; } = Strings.CreateNewComponent;
 
     /// <inheritdoc />
-    public override System.Drawing.Bitmap? Icon { get; } = CommandResources.CreateNewComponent;
+    public override System.Drawing.Bitmap? Icon { get; } = CommandResources.AddNewProduct;
 }

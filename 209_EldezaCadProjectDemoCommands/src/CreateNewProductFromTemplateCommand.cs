@@ -19,9 +19,10 @@ using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.CadProjectDemo.Commands;
 
 [ProjectCadCommand(
-    Groups.Common,
-    Name,
-    typeof(CreateNewProductFromTemplateCommandDescriptionProvider))]
+    "ELDEZA_COMMON",
+    CadCommandNames.CreateNewComponentFromTemplateCommandName,
+    typeof(CreateNewProductFromTemplateCommandDescriptionProvider),
+    ModalCadCommandType.Modal)]
 internal sealed partial class CreateNewProductFromTemplateCommand : IProjectCommand
 {
     /// <summary>
@@ -52,7 +53,7 @@ internal sealed partial class CreateNewProductFromTemplateCommand : IProjectComm
     }
 
     /// <inheritdoc />
-    public CadTask InvokeAsync(in CadCommandEnvironmentProvider provider, in CadDocumentCookie currentDocument)
+    public CadTask InvokeAsync(CadCommandEnvironmentProvider provider, CadDocumentCookie currentDocument)
     {
         // The template list is read once, before the window opens; templates added while it is
         // open will not appear.

@@ -1,7 +1,7 @@
 using Eldeza.ContextMenu;
 using Eldeza.ProjectExplorer.ViewModels.ContextMenu;
-using Resources = Eldeza.CadProjectDemo.Commands.Resources.Strings;
-using CommandResources = Eldeza.CadProjectDemo.Commands.Resources.Images;
+using Strings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
+using CommandResources = Eldeza.ProjectExplorer.Resources.Images;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -18,8 +18,8 @@ public sealed class CreateNewProductFromTemplateCommandDescriptor : ProjectExplo
     public override ILocation Location { get; } = new RootLocation();
 
     /// <inheritdoc />
-    public override string Name { get; } = Resources.CreateNewComponentFromTemplate;
+    public override string Name { get; } = Strings.CreateNewComponentFromTemplate;
 
     /// <inheritdoc />
-    public override System.Drawing.Bitmap? Icon { get; } = CommandResources.CreateNewComponentFromTemplate;
+    public override System.Drawing.Bitmap? Icon { get; } = CommandResources.AddNewProductFromTemplate;
 }

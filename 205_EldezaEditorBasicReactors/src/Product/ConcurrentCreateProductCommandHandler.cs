@@ -13,7 +13,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 [global::Eldeza.Core.Container.Attributes.InstancePerMatchingLifetimeScope(typeof(global::Eldeza.Core.Container.LifetimeScopes.IProjectLifetimeTag))]
 public sealed class ConcurrentCreateProductCommandHandler : ConcurrentCreateProductCommandHandlerBase<CreateProductCommand>
 {
-    public ConcurrentCreateProductCommandHandler(IConcurrentRepository repository) : base(repository, TransactionDescription.AddingProduct, ProductKind.Base)
+    public ConcurrentCreateProductCommandHandler(IConcurrentRepository repository) : base(repository, TransactionDescription.AddingProduct, null)
     {
         Guard.ThrowIf.Argument.IsNull(repository);
     }

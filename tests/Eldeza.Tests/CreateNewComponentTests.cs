@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ContextMenu;
+using Eldeza.CadCommands;
+using Eldeza.CadPlatform;
+using Eldeza.CadProjectDemo.Commands;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ProjectExplorer.ViewModels;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+using Eldeza.RepositoryCommands.Client;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// 209's "create new component" entry of the project explorer: offered on the Components node, it sends its CAD command
+/// (on the host's command table) to the host's command line, and the command, given the product name dialog's answer,
+/// sends 168's product creation command, which 205's handler applies to the open project's model.
+/// </summary>
+public sealed class CreateNewComponentTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_component_created_from_the_explorer_s_menu_is_in_the_project_s_model_under_the_name_typed_in_the_dialog()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var document = application.Host.DocManager.Open("Drawing1.dwg");
+        var commands = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project);
+        var create = commands.Single(c => c.Id == "AddNewProductCommand");
+        var fromTemplate = commands.Single(c => c.Id == "AddNewProductFromTemplateCommand");
+        var components = new ProjectExplorerHierarchyTreeItem(BuiltInCategories.Components, new RepositoryItemComparer());
+        var templates = new ProjectExplorerHierarchyTreeItem(BuiltInCategories.Template, new RepositoryItemComparer());
+
+        Assert.Equal([true, false, true, false], new[] { create.CanExecute([components]), create.CanExecute([templates]),
+            fromTemplate.CanExecute([components]), fromTemplate.CanExecute([templates]) });
+        // 167's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
+        // registered executor's own step for one item; the host runs the action it was sent.
+        var executor = create.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(create)!;
+        await (Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+            .Single(m => m.Name == "ExecuteAsync").Invoke(executor, [components])!;
+        application.Host.ContextExecutor.RunPending();
+        var sent = application.Host.DocManager.SentStrings[^1].String;
+
+        // The command line names the command 107's register put on the host's command table; the WPF window behind the
+        // registered name dialog cannot open here, so the command is run as the project makes it, given the dialog's
+        // answer: a cancel first, then a name.
+        Assert.Equal("_ELDEZA_CREATE_NEW_COMPONENT\n", sent);
+        Assert.Equal(2, application.Host.CadCommandManager.Commands.Count(c => c.Group == "ELDEZA_COMMON" &&
+            c.Name is "ELDEZA_CREATE_NEW_COMPONENT" or "ELDEZA_CREATE_NEW_COMPONENT_FROM_TEMPLATE"));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        using var provider = new CadCommandEnvironmentProvider(
+            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
+        await new CreateNewComponentCommand(client, new AnsweringDialog(null)).InvokeAsync(provider, document);
+        await new CreateNewComponentCommand(client, new AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
+
+        // The command only sends the creation command: the test reads the model until the command bus has applied it.
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        for (var waited = 0; Components(repository).Length == 0 && waited < 30_000; waited += 50)
+        {
+            await Task.Delay(50);
+        }
+
+        Assert.Equal([("Supply fan", true)], Components(repository));
+    }
+
+    /// <summary>
+    /// The model's products: each one's name and whether it holds the space graphic model a component is drawn with.
+    /// </summary>
+    private static (string Name, bool SpaceGraphicModel)[] Components(IConcurrentRepository repository)
+    {
+        using var read = repository.ReadConnection();
+        return read.GetProducts().Select(p => (p.GetProductName(), p.GetPredefinedFamilies<ISpaceGraphicModel>().Any())).ToArray();
+    }
+
+    /// <summary>
+    /// The product name dialog's answer: the name the user confirms, or a cancel for <see langword="null"/>.
+    /// </summary>
+    private sealed class AnsweringDialog(string? name) : IProductNameInputDialog
+    {
+        public bool TryGetProductName(string windowTitle, out string productName)
+        {
+            productName = name ?? string.Empty;
+            return name is not null;
+        }
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
