@@ -13,6 +13,13 @@ using Eldeza.CadProjectDemo.Commands;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Implementation;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.Application;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.RepositoryCommands.Client;
@@ -23,7 +30,8 @@ namespace Eldeza.Tests;
 /// <summary>
 /// 209's "create new component" entry of the project explorer: offered on the Components node, it sends its CAD command
 /// (on the host's command table) to the host's command line, and the command, given the product name dialog's answer,
-/// sends 168's product creation command, which 205's handler applies to the open project's model.
+/// sends 168's product creation command, which 205's handler applies to the open project's model; and its "from
+/// template" command's list of the program's template components, whose picked template 205's handler copies in.
 /// </summary>
 public sealed class CreateNewComponentTests : IDisposable
 {
@@ -71,6 +79,40 @@ public sealed class CreateNewComponentTests : IDisposable
         }
 
         Assert.Equal([("Supply fan", true)], Components(repository));
+    }
+
+    [Fact]
+    public async Task A_template_picked_from_the_program_s_template_components_is_copied_into_the_project()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var programOptions = Path.Combine(new Factory<IApplicationInformation>().Create(application.Lifetime).LocalAppDataFolder, "common", "ProgramOptions");
+        Directory.CreateDirectory(programOptions);
+        ModelId template = default;
+        await using (var other = await application.OpenProject(Path.Combine(_dataFolder, "other")))
+        {
+            using var templates = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(other)
+                .Create(other, Path.Combine(programOptions, "TemplateComponents.repository"));
+            Assert.True(templates.TryExecuteTransaction(access => { template = access.NewNamedProduct("Supply unit", null).ProductId; },
+                new TransactionInfo(TransactionDescription.Default, TransactionMode.Default)));
+        }
+
+        await using var project = await application.OpenProject(Path.Combine(_dataFolder, "project"));
+        var clientRepository = new Factory<IConcurrentClientRepository>().Create(project);
+        for (var waited = 0; clientRepository.GetTemplateProductsData().Products.Count == 0 && waited < 30_000; waited += 50)
+        {
+            await Task.Delay(50);
+        }
+
+        // The template command's steps around its WPF window: the window's view model over the client repository's
+        // template list, its preselected template, and the copy command sent with that template's id.
+        var viewModel = new SelectTemplateProductViewModel(clientRepository.GetTemplateProductsData().Products);
+        Assert.Equal(template, viewModel.SelectedTemplateProduct!.ProductId);
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new CreateProductFromTemplateCommand(viewModel.SelectedTemplateProduct.ProductId)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out _));
+        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
+        Assert.Equal("Supply unit", Assert.Single(read.GetProducts()).GetProductName());
     }
 
     /// <summary>
