@@ -20,4 +20,10 @@ public sealed class IfcMappingProfilesByVersion
 
     _profiles = profiles;
   }
+
+  /// <summary>
+  /// The profiles that support the version; none for a version the dictionary does not hold.
+  /// </summary>
+  public ConstantList<ProductInfo> GetProfiles(IfcVersion version) =>
+    _profiles.TryGetValue(version, out var profiles) ? profiles : ConstantList<ProductInfo>.Empty;
 }

@@ -48,7 +48,7 @@ internal sealed class VisibleProductInstancesSelector : IVisibleProductInstances
         using var blockTableCookie = openCadObjectSerice.OpenBlockTableOrThrow(readonlyDbCookie);
         using var modelSpaceCookie = openCadObjectSerice.OpenModelSpaceOrThrow(blockTableCookie.Object);
 
-        var instanceIds = new ConstantSet<InstanceId>.Builder();
+        var instanceIds = ConstantSet.CreateBuilder<InstanceId>();
         foreach (var objectId in modelSpaceCookie.Object) {
             // Model-space entities without a product instance view representation are ignored.
             if (!openCadObjectSerice.TryGetViewRepresentation<ProductInstanceViewRepresentation>(

@@ -120,7 +120,7 @@ internal sealed class ExportModelToIfcCadCommand : IProjectCommand
         IfcProjectDataTransferObject exportedIfcProjectDataTransferObject = default!;
         // Errors carried in the command output go straight to the notification callback. The
         // warning below is added on top of them whenever no data set comes back.
-        if (!commandResult.TryGetAndHandleCommandOutput(errorMessage => _eventPublisher.PublishNotification(errorMessage, NotificationLevel.Error), ref exportedIfcProjectDataTransferObject))
+        if (!commandResult.TryGetAndHandleCommandOutput(errorMessage => _eventPublisher.PublishNotification(errorMessage, NotificationLevel.Error), out exportedIfcProjectDataTransferObject))
         {
             _eventPublisher.PublishNotification(Resources.Strings.UnableToExportComponentToIfc, NotificationLevel.Warning);
             return;
@@ -183,7 +183,7 @@ internal sealed class ExportModelToIfcCadCommand : IProjectCommand
         DwgViewDocumentReference viewDocumentReference = default;
         // Falls back to the product shown in the current DWG view. All three lookups must succeed,
         // otherwise the caller reports that no component info was found.
-        if (_documentContainer.TryGetDocument(((CadDatabaseReadonlyCookie)currentDocument.Database).Id, ref viewDocumentReference)
+        if (_documentContainer.TryGetDocument(((CadDatabaseReadonlyCookie)currentDocument.Database).Id, out viewDocumentReference)
             && _viewDataCache.TryGetCacheEntry(viewDocumentReference.ViewId.AsUntyped(), out var viewData)
             && viewData.TryGetData(out ISpaceDwgViewData spaceDwgViewData))
         {
@@ -228,7 +228,7 @@ internal sealed class ExportModelToIfcCadCommand : IProjectCommand
         DwgViewDocumentReference documentReference = default;
         // A visible-object selector is offered only when the current document shows the same model
         // that is being exported. Otherwise the dialog is built without one.
-        if (_documentContainer.TryGetDocument(((CadDatabaseReadonlyCookie)document.Database).Id, ref documentReference) && documentReference.ViewId.ModelId == productId)
+        if (_documentContainer.TryGetDocument(((CadDatabaseReadonlyCookie)document.Database).Id, out documentReference) && documentReference.ViewId.ModelId == productId)
         {
             visibleProductInstancesSelector = new VisibleProductInstancesSelector(provider, document);
             return true;
@@ -258,7 +258,7 @@ internal sealed class ExportModelToIfcCadCommand : IProjectCommand
         using var scopedLifetime = _lifetime.CreateLifetime();
         var productInstancesToExportTry = await _commandsClient.ExecuteCommandAsync(new GetProductInstancesToExportCommand(productId)).ContinueOnCadThread();
         ProductInstancesToExport productInstancesToExport = default!;
-        if (!productInstancesToExportTry.TryGetOutput(ref productInstancesToExport))
+        if (!productInstancesToExportTry.TryGetOutput(out productInstancesToExport))
         {
             return null;
         }

@@ -11,6 +11,11 @@ internal sealed class ExcludedObjectsToIfcExportKey
     private const string Prefix = "ExcludedObjectsToIfcExport_";
     private readonly global::Eldeza.ModelsRepository.DataProvider.ModelId _modelId;
 
+    /// <summary>
+    /// The key's name in the user data: the prefix and the model's id.
+    /// </summary>
+    public override string ToString() => Prefix + _modelId;
+
     public ExcludedObjectsToIfcExportKey(global::Eldeza.ModelsRepository.DataProvider.ModelId modelId)
     {
         _modelId = modelId;

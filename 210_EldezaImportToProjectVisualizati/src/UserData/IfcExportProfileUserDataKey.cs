@@ -16,5 +16,10 @@ namespace Eldeza.ImportToProject.Visualization.UserData
 		public IfcExportProfileUserDataKey(ModelId modelId) => _modelId = modelId;
 
 		private readonly ModelId _modelId;
+
+		/// <summary>
+		/// The key's name in the user data: the prefix and the model's id.
+		/// </summary>
+		public override string ToString() => Prefix + _modelId;
 	}
 }
