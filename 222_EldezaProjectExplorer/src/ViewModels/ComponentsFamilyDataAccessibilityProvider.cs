@@ -21,8 +21,8 @@ public sealed class ComponentsFamilyDataAccessibilityProvider : IFamilyDataAcces
 	{
 		Guard.ThrowIf.Argument.IsNull(facadeData);
 
-		// Only the Normal accessibility value grants access. Every other value denies it.
-		return facadeData.Accessibility == FamilyAccessibility.Normal;
+		// Only the Appendable accessibility value grants access. Every other value denies it.
+		return facadeData.Accessibility == FamilyAccessibility.Appendable;
 	}
 
 	/// <summary>

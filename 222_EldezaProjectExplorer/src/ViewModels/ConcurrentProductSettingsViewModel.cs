@@ -15,13 +15,8 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
-using Eldeza.ProjectExplorer.ViewModels.TreeItems.FamilyHierarchy;
-using Eldeza.ProjectExplorer.ViewModels.TreeItems.FamilyHierarchy.RepositoryFamiliesHierarchy;
-using Eldeza.ProjectExplorer.ViewModels.TreeItems.ProductFamiliesHierarchy.ComponentFamiliesHierarchy;
 using Eldeza.Windows.Input.TreeViewItem.Filtering;
 using Eldeza.FamiliesExplorer;
-using Eldeza.ModelsRepository.BasicData.Family.Identifiers;
-using Eldeza.ModelsRepository.DataCache.Providers.ByRequest.ProductFamilies.ProductFamilyList;
 using Eldeza.EventBroker;
 using Eldeza.EventBroker.Strategies;
 using Eldeza.RepositoryCommands.Base;
@@ -29,12 +24,6 @@ using Eldeza.RepositoryCommands.Client;
 using Eldeza.WPF.Controls.MultiSelectTreeView;
 using Eldeza.Windows.Input;
 using Eldeza.Windows.Input.TreeViewItem;
-using Eldeza.Windows.Input.NotifyableUsingDelegate;
-using Eldeza.Editor.Basic.Events.Explorer;
-using Eldeza.Windows.Input.TreeViewItem.Filtering.Nested;
-using Eldeza.EventBroker.Strategies.Subscribe;
-using Eldeza.ModelsRepository.DataCache.Data;
-using Eldeza.ModelsRepository.DataCache.Initialization;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 
 namespace Eldeza.ProjectExplorer.ViewModels
@@ -223,20 +212,24 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // the Program root below. The product tree has neither.
             _repositoryFamiliesHierarchy = new FamiliesCategoriesMapBuilder()
                 .With(
+                [
                     BuildInFamiliesCategories.System,
                     BuildInFamiliesCategories.CreatedByUser,
                     BuildInFamiliesCategories.IFC,
                     BuildInFamiliesCategories.ParametricGraphic,
                     BuildInFamiliesCategories.NotAppliedInTheProject,
-                    BuildInFamiliesCategories.AppliedInTheProject)
+                    BuildInFamiliesCategories.AppliedInTheProject
+                ])
                 .Build();
 
             _componentFamiliesHierarchy = new FamiliesCategoriesMapBuilder()
                 .With(
+                [
                     BuildInFamiliesCategories.System,
                     BuildInFamiliesCategories.CreatedByUser,
                     BuildInFamiliesCategories.IFC,
-                    BuildInFamiliesCategories.ParametricGraphic)
+                    BuildInFamiliesCategories.ParametricGraphic
+                ])
                 .Build();
 
             _productId = productId;
@@ -255,13 +248,17 @@ namespace Eldeza.ProjectExplorer.ViewModels
                 _repositoryFamiliesHierarchy[BuildInFamiliesCategories.System],
                 new FamilyRootCategoryTreeItem(
                     BuildInFamiliesCategories.Program,
-                    _repositoryFamiliesHierarchy[BuildInFamiliesCategories.AppliedInTheProject],
-                    _repositoryFamiliesHierarchy[BuildInFamiliesCategories.NotAppliedInTheProject]),
+                    [
+                        _repositoryFamiliesHierarchy[BuildInFamiliesCategories.AppliedInTheProject],
+                        _repositoryFamiliesHierarchy[BuildInFamiliesCategories.NotAppliedInTheProject]
+                    ]),
                 new FamilyRootCategoryTreeItem(
                     BuildInFamiliesCategories.User,
-                    _repositoryFamiliesHierarchy[BuildInFamiliesCategories.CreatedByUser],
-                    _repositoryFamiliesHierarchy[BuildInFamiliesCategories.IFC],
-                    _repositoryFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic])
+                    [
+                        _repositoryFamiliesHierarchy[BuildInFamiliesCategories.CreatedByUser],
+                        _repositoryFamiliesHierarchy[BuildInFamiliesCategories.IFC],
+                        _repositoryFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic]
+                    ])
             });
             RepositoryFamilyHierarchies = repositoryFamilyHierirchiesStorage.FilteredObservableListView;
             RepositoryFilterProvider.SetTree(repositoryFamilyHierirchiesStorage);
@@ -272,9 +269,11 @@ namespace Eldeza.ProjectExplorer.ViewModels
                 _componentFamiliesHierarchy[BuildInFamiliesCategories.System],
                 new FamilyRootCategoryTreeItem(
                     BuildInFamiliesCategories.User,
-                    _componentFamiliesHierarchy[BuildInFamiliesCategories.CreatedByUser],
-                    _componentFamiliesHierarchy[BuildInFamiliesCategories.IFC],
-                    _componentFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic])
+                    [
+                        _componentFamiliesHierarchy[BuildInFamiliesCategories.CreatedByUser],
+                        _componentFamiliesHierarchy[BuildInFamiliesCategories.IFC],
+                        _componentFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic]
+                    ])
             });
             ComponentFamilyHierarchies = componentFamilyHierirchiesStorage.FilteredObservableListView;
             ComponentFilterProvider.SetTree(componentFamilyHierirchiesStorage);
@@ -310,10 +309,10 @@ namespace Eldeza.ProjectExplorer.ViewModels
             return familyType switch
             {
                 FamilyType.System => BuildInFamiliesCategories.System,
-                FamilyType.Temporary => BuildInFamiliesCategories.CreatedByUser,
-                FamilyType.Ifc => BuildInFamiliesCategories.IFC,
+                FamilyType.User => BuildInFamiliesCategories.CreatedByUser,
+                FamilyType.IFC => BuildInFamiliesCategories.IFC,
                 FamilyType.ParametricGraphic => BuildInFamiliesCategories.ParametricGraphic,
-                FamilyType.NonInstantiable => BuildInFamiliesCategories.NotAppliedInTheProject,
+                FamilyType.Program => BuildInFamiliesCategories.NotAppliedInTheProject,
                 _ => throw new ArgumentOutOfRangeException(nameof(familyType), familyType, null)
             };
         }
@@ -432,7 +431,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
 
             // The item is invalidated only while the family is still in the repository's facade
             // list. The filter is re-applied in either case.
-            if (_clientRepository.GetFamiliesData().Facades.Any(dataCache => dataCache.InstanceId.Equals(familyId)))
+            if (_clientRepository.GetFamiliesData().Facades.Any(dataCache => dataCache.Id.Equals(familyId)))
             {
                 repositoryFamilyHierarchiesItem.Invalidate();
             }
@@ -447,7 +446,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // families data is not loaded yet, or when that data no longer lists the family.
             if (!_componentFamilies.TryGetValue(familyId, out List<FamilyTreeItem>? componentFamilyHierarchiesItem) ||
                 !_productFamiliesCacheEntry.TryGetData(out IProductFamiliesData? productFamiliesData) ||
-                !productFamiliesData.Facades.Any(f => f.InstanceId.Equals(familyId)))
+                !productFamiliesData.Facades.Any(f => f.Id.Equals(familyId)))
             {
                 return;
             }

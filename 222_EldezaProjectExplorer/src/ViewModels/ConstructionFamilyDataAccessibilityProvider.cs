@@ -1,31 +1,38 @@
 namespace Eldeza.ProjectExplorer.ViewModels
 {
     using Eldeza.ModelsRepository.BasicData;
+    using Eldeza.ModelsRepository.BasicData.Constructions;
     using Eldeza.ModelsRepository.PredefinedFamilies;
-    using Prisarix.Scaffolding;
 
     /// <inheritdoc cref="IFamilyDataAccessibilityProvider" />
     public sealed class ConstructionFamilyDataAccessibilityProvider : IFamilyDataAccessibilityProvider
     {
+        /// <summary>
+        /// Tells the families used as constructions.
+        /// </summary>
+        private readonly IConcurrentConstructionFamilyClassifier _constructionFamilyClassifier;
+
+        public ConstructionFamilyDataAccessibilityProvider(IConcurrentConstructionFamilyClassifier constructionFamilyClassifier)
+        {
+            Guard.ThrowIf.Argument.IsNull(constructionFamilyClassifier);
+
+            _constructionFamilyClassifier = constructionFamilyClassifier;
+        }
+
         /// <inheritdoc />
         public bool IsFamilyDataAccessible(IFamilyFacadeData facadeData)
         {
             Guard.ThrowIf.Argument.IsNull(facadeData);
 
-            // Only construction collections and construction families may be edited; every other
-            // type is rejected before accessibility is checked.
-            switch (facadeData.Type)
+            // Only construction families may be edited; every other family is rejected before
+            // accessibility is checked.
+            if (!_constructionFamilyClassifier.IsConstructionFamily(facadeData.FacadeId))
             {
-                case FamilyType.ConstructionCollection:
-                case FamilyType.ConstructionFamily:
-                    break;
-
-                default:
-                    return false;
+                return false;
             }
 
-            // Among construction types, only public ones are accessible.
-            return facadeData.Accessibility is FamilyAccessibility.Public;
+            // Among construction families, only appendable ones are accessible.
+            return facadeData.Accessibility is FamilyAccessibility.Appendable;
         }
 
         /// <inheritdoc />

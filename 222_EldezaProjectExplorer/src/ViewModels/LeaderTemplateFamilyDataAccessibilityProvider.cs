@@ -34,7 +34,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
             Guard.ThrowIf.Argument.IsNull(facadeData);
 
             // Запрещена модификация любых общих семейств и семейств конструкций.
-            if ((facadeData.Accessibility is FamilyAccessibility.Common) ||
+            if ((facadeData.Accessibility is not FamilyAccessibility.Appendable) ||
                 (_constructionFamilyClassifier.IsConstructionFamily(facadeData.FacadeId)))
             {
                 return false;

@@ -12,6 +12,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using Eldeza.CustomOption.Editor.ViewsSettings;
 using Eldeza.WPF.Controls.MultiSelectTreeView;
+using Eldeza.Windows.Input.TreeViewItem;
 
 namespace Eldeza.ProjectExplorer.Views
 {
@@ -117,7 +118,7 @@ namespace Eldeza.ProjectExplorer.Views
 
         private static void RefocusSelection(MultiSelectTreeView tree)
         {
-            if (tree.SelectedItemEx == null)
+            if (tree.SelectedItemEx is not ITreeListBoxItem selectedItem)
             {
                 return;
             }
@@ -127,7 +128,7 @@ namespace Eldeza.ProjectExplorer.Views
             //событие Expanded не возникает и изменение IsExpanded не возможно.
             //Для остальных случаев (выбор элемента с которого возможно снять фокус), например при авто-выборе элемента,
             //это не является критичным, поэтому восстановим его, в противном случае, не пройдут тесты при автоматическом запуске.
-            tree.BringIntoView(tree.SelectedItemEx);
+            tree.BringIntoView(selectedItem);
         }
     }
 }

@@ -1,3 +1,7 @@
+using System.Drawing;
+using Eldeza.ContextMenu;
+using Eldeza.ProjectExplorer.Resources;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 /// <summary>

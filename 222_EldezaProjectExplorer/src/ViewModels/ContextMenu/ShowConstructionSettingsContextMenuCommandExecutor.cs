@@ -1,14 +1,24 @@
+using Eldeza.ContextMenu;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ProjectExplorer.Resources;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 [ContextMenuCommand(typeof(ShowConstructionSettingsContextMenuCommandDescriptor), typeof(IProjectLifetimeTag))]
 public sealed class ShowConstructionSettingsContextMenuCommandExecutor : ProjectExplorerAvailableModelItemContextMenuCommandExecutor
 {
     private readonly IProductSettingsWindowOpener _productSettingsWindowOpener;
+    private readonly IConcurrentConstructionFamilyClassifier _constructionFamilyClassifier;
     
-    public ShowConstructionSettingsContextMenuCommandExecutor(IProductSettingsWindowOpener productSettingsWindowOpener)
+    public ShowConstructionSettingsContextMenuCommandExecutor(IProductSettingsWindowOpener productSettingsWindowOpener,
+        IConcurrentConstructionFamilyClassifier constructionFamilyClassifier)
     {
         Guard.ThrowIf.Argument.IsNull(productSettingsWindowOpener);
+        Guard.ThrowIf.Argument.IsNull(constructionFamilyClassifier);
         _productSettingsWindowOpener = productSettingsWindowOpener;
+        _constructionFamilyClassifier = constructionFamilyClassifier;
     }
 
     /// <summary>
@@ -29,7 +39,7 @@ public sealed class ShowConstructionSettingsContextMenuCommandExecutor : Project
     {
         Guard.ThrowIf.Argument.IsNull(item);
         
-        var familyDataAccessibilityProvider = new ConstructionFamilyDataAccessibilityProvider();
+        var familyDataAccessibilityProvider = new ConstructionFamilyDataAccessibilityProvider(_constructionFamilyClassifier);
         
         await _productSettingsWindowOpener.OpenAsync(item.Id, familyDataAccessibilityProvider, Strings.ConstructionConfigurator, Strings.ConstructionConfiguration).ConfigureAwait(false);
     }

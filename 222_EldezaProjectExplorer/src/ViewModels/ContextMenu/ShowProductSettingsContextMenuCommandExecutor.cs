@@ -1,3 +1,9 @@
+using Eldeza.ContextMenu;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Constructions;
+using Eldeza.ProjectExplorer.Resources;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 [ContextMenuCommand(typeof(ShowProductSettingsContextMenuCommandDescriptor), typeof(IProjectLifetimeTag))]
