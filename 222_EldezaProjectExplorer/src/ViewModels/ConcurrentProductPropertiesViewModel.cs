@@ -69,12 +69,13 @@ namespace Eldeza.ProjectExplorer.ViewModels
             _propertyGroupFilterProvider.SetTree(_propertiesGroups);
 
             // Selection changes may arrive on any thread, so the update is marshalled to the UI
-            // dispatcher.
+            // dispatcher. The update reads the data the event carries: the client's last event
+            // comes as it is disposed, with no data.
             _client.SelectedObjectsDataChanged.Add(
-                (_, _) => dispatcherManager.InvokeAsync(OnRaise)
+                (_, data) => dispatcherManager.InvokeAsync(() => OnRaise(data))
             );
 
-            UpdatePropertiesGroups();
+            UpdatePropertiesGroups(_client.CurrentData);
 
             MoveDownCommand = new RelayCommand(_ => CanMove(toUp: false), _ => Move(toUp: false));
             MoveUpCommand = new RelayCommand(_ => CanMove(toUp: true), _ => Move(toUp: true));
@@ -172,14 +173,14 @@ namespace Eldeza.ProjectExplorer.ViewModels
             return !toUp ? propertiesGroup.Items.LastOrDefault() != property : propertiesGroup.Items.FirstOrDefault() != property;
         }
 
-        private void UpdatePropertiesGroups()
+        private void UpdatePropertiesGroups(SelectedObjectsDescriptionData? selectedData)
         {
             var newPropertiesGroups = new List<PropertyGroupTreeItem>();
             _categoriesOrder.Clear();
 
             // Groups are created in order of each category's first appearance in the sorted
             // sequence, so _categoriesOrder indexes match newPropertiesGroups.
-            foreach ((FamilyId familyId, IPropertyDescriptionData propertyData) in _productPropertiesSorter.GetSortedProductProperties(_client.CurrentData))
+            foreach ((FamilyId familyId, IPropertyDescriptionData propertyData) in _productPropertiesSorter.GetSortedProductProperties(selectedData))
             {
                 if (!_categoriesOrder.TryGetValue(propertyData.CategoryName, out int index))
                 {
@@ -341,11 +342,11 @@ namespace Eldeza.ProjectExplorer.ViewModels
         /// and then the filter is applied again, because the rebuilt list has not yet been
         /// filtered.
         /// </summary>
-        private void OnRaise()
+        private void OnRaise(SelectedObjectsDescriptionData? selectedData)
         {
             ITreeListBoxItem? selectedItem = SelectedItem;
 
-            UpdatePropertiesGroups();
+            UpdatePropertiesGroups(selectedData);
 
             UpdateSelectedItem(selectedItem);
 
