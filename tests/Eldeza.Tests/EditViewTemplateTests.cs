@@ -1,52 +1,62 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Channels;
 using System.Threading.Tasks;
-using Eldeza.CachelessDataCacheEntryBuilding;
-using Eldeza.CadCommands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DwgViewLayoutTemplate;
 using Eldeza.Editor.Basic.Events;
+using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
-using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Views;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
+using CommandsStrings = Eldeza.CadCommands.Resources.Strings;
 using TemplateStrings = Eldeza.DwgViewLayoutTemplate.Visualization.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's edit view template command typed on a template's drawing, through 222's edit handler to 172's editor, and the
-/// query the handler loads the template with (168, 205). The editor's tree takes the property filter expression
-/// converter, a WPF value converter, and its window is WPF: neither loads here, so the typed command ends where the
-/// editor opens.
+/// 209's edit view template command typed on the host's command table in a template's drawing opened as the program
+/// opens it (107's parameters provider gives the template's product): 222's edit handler loads the template (168, 205)
+/// for 172's editor. The editor's tree takes the property filter expression converter, a WPF value converter, and its
+/// window is WPF: neither loads here, so the typed command stops there, and 107's register posts that failure to 056's
+/// exception logger, which writes it to the log.
 /// </summary>
 public sealed class EditViewTemplateTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_typed_edit_command_loads_the_template_and_opens_its_editor()
+    public async Task The_edit_command_typed_on_a_template_s_drawing_loads_the_template_and_stops_where_its_WPF_editor_loads()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var view = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project).Parameters;
-        var template = AddTemplate(project, "Plans", "Front");
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        var (template, viewId) = await AddTemplate(project, "Plans", "Front");
+        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId);
+        Assert.Equal(template.AsUntyped(), parameters.ProductDataEntry.Id);
 
-        var typed = await Record.ExceptionAsync(() => CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", Parameters(view, template)));
-        Assert.Contains("PresentationFramework", typed!.ToString());
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", parameters.Document);
+
+        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("EditDwgViewTemplate")),
+            TimeSpan.FromSeconds(20)), string.Join("\n", LoggedErrors().Concat(application.Host.InputManager.Transcript).Concat(Drain(notifications))));
         Assert.DoesNotContain(TemplateStrings.FailedToLoadViewTemplate, application.Host.InputManager.Transcript);
 
         // The template as the handler loads it for the editor: its name and its layout's matcher.
@@ -54,70 +64,70 @@ public sealed class EditViewTemplateTests : IDisposable
         Assert.Equal((template, "Plans"), (loaded.TemplateId, loaded.TemplateName));
         var matcher = Assert.Single(loaded.OrderedMatchers.AsEnumerable());
         Assert.Equal(("Front", GraphicalLayoutKind.PointBased), (matcher.GraphicalLayoutInstanceName, matcher.GraphicalLayoutKind));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
+    /// <summary>
+    /// Typed on a view that is no template's, 165's validator refuses the command with its warning and nothing is loaded;
+    /// the template query fails for a product the project does not hold.
+    /// </summary>
     [Fact]
-    public async Task The_edit_command_on_a_product_the_project_does_not_hold_prints_that_the_template_failed_to_load()
+    public async Task The_edit_command_typed_on_a_view_of_no_template_is_refused_and_the_template_query_fails_for_a_product_the_project_does_not_hold()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", parameters.Document);
+
+        NotificationEventArgs notification;
+        do
+        {
+            notification = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        }
+        while (notification.Message != CommandsStrings.Only2DViewTemplateViewsSupports);
+
+        Assert.Equal(NotificationLevel.Warning, notification.Level);
+        Assert.DoesNotContain(LoggedErrors(), error => error.Contains("EditDwgViewTemplate"));
         var missing = new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_EDIT_2D_VIEW_TEMPLATE",
-            Parameters(CadProjectDemoInsertCommandTests.ViewAndComponent(application, project).Parameters, missing));
-
-        Assert.Contains(TemplateStrings.FailedToLoadViewTemplate, application.Host.InputManager.Transcript);
         Assert.False((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new GetDwgViewTemplateByIdCommand(missing)))
             .TryGetFallibleCommandOutput(out var errors, out _));
         Assert.NotEmpty(errors);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
-    private static async Task<ViewDesignTemplate> Load(IConcurrentRepositoryCommandsClient client, ProductId template)
+    internal static async Task<ViewDesignTemplate> Load(IConcurrentRepositoryCommandsClient client, ProductId template)
     {
         Assert.True((await client.ExecuteCommandAsync(new GetDwgViewTemplateByIdCommand(template))).TryGetFallibleCommandOutput(out _, out var loaded));
         return loaded!;
     }
 
     /// <summary>
-    /// A view template product with one point-based layout placed in it and the layout's matcher.
+    /// A view template created as 222's explorer creates one (205's handler: the template's family and its 2D view), with
+    /// one point-based layout placed in it and the layout's matcher; the template and its view.
     /// </summary>
-    private static ProductId AddTemplate(IAsyncNestedLifetime project, string name, string layoutName)
+    internal static async Task<(ProductId Template, ViewId View)> AddTemplate(IAsyncNestedLifetime project, string name, string layoutName)
     {
-        ProductId template = default;
+        var created = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new CreateViewTemplateCommand(name)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out var template));
+        ViewId viewId = default;
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
         {
-            var templateProduct = access.NewProduct();
-            templateProduct.AddFamilyOrThrow<IDwgViewTemplate>();
-            templateProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, name);
-            var layoutProduct = access.NewProduct();
+            Assert.True(access.TryGetProduct(template, out var templateProduct));
+            viewId = templateProduct.ModelViews.Single().Id;
+            var layoutProduct = access.NewNamedProduct(layoutName, null);
             layoutProduct.AddFamilyOrThrow<IDwgViewTemplateGraphicalLayout>().EditableFacade().SetProperty(l => l.GraphicalLayoutKind, GraphicalLayoutKind.PointBased);
-            layoutProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, layoutName);
             var layout = templateProduct.NewProductInstance(layoutProduct).Id;
-            var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
             Assert.True(templateProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplateGraphicalLayoutMatcher))!, out var matcher));
             Assert.IsAssignableFrom<IPredefinedFamily>(matcher.AsRepositoryObject()).AsEditable<IDwgViewTemplateGraphicalLayoutMatcher>()
                 .SetProperty(m => m.GraphicalLayoutId, layout).SetProperty(m => m.SerialNumberInViewTemplate, 0);
-            template = templateProduct.Id;
         }, TransactionDescription.AddingProduct));
-        return template;
-    }
-
-    /// <summary>
-    /// The parameters 107's register hands a command typed on a drawing of the template: a view's drawing, and the
-    /// template's product as the product cache holds it (in the view templates' category).
-    /// </summary>
-    private static ProjectDocumentCommandParameters Parameters(ProjectDocumentCommandParameters view, ProductId template) =>
-        new(view.Document, view.ViewId, view.DwgViewDataEntry,
-            CachelessDataCacheEntry.FromData(template.AsUntyped(), (IProductData)new TemplateProduct(template.AsUntyped())));
-
-    private sealed record TemplateProduct(InstanceId Id) : IProductData, IProductName
-    {
-        public IProductName ProductName => this;
-        public string Name => "Plans";
-        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => CachelessDataCacheEntry.FromData(Id, new CategoryHierarchy(ConstantList.Create(BuiltInCategories.DwgViewTemplates)));
-        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
-        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
-        public FamilyId FamilyId => default;
+        return (template, viewId);
     }
 
     public void Dispose()
@@ -125,6 +135,54 @@ public sealed class EditViewTemplateTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// The errors the application's log holds (the exception logger writes each posted exception as one).
+    /// </summary>
+    private string[] LoggedErrors()
+    {
+        var log = Path.Combine(_dataFolder, "logs", "log.txt");
+        if (!File.Exists(log))
+        {
+            return [];
+        }
+
+        try
+        {
+            using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            return reader.ReadToEnd().Split("[Error]").Skip(1).ToArray();
+        }
+        catch (IOException)
+        {
+            return [];
+        }
+    }
+
+    private static string[] Drain(ChannelReader<NotificationEventArgs> reader)
+    {
+        var list = new System.Collections.Generic.List<string>();
+        while (reader.TryRead(out var item))
+        {
+            list.Add(item.Level + ": " + item.Message);
+        }
+
+        return list.ToArray();
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                Messages.Writer.TryWrite(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
         }
     }
 }

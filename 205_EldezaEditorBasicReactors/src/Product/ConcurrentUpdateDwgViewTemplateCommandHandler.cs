@@ -12,15 +12,12 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.Leaders;
-using Eldeza.ModelsRepository.BasicData.ProductInstanceNaming;
-using Eldeza.ModelsRepository.BasicData.Reactors;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.ModelsRepository.Services.ProductInstanceNaming;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
@@ -34,15 +31,19 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
 {
     private readonly IConcurrentRepository _repository;
     private readonly IConcurrentGraphicalLayoutProductProvider _graphicalLayoutProductProvider;
+    private readonly IConcurrentFamilyFacadeSchema _familyFacadeSchema;
 
     public ConcurrentUpdateDwgViewTemplateCommandHandler( IConcurrentRepository repository,
-                                                          IConcurrentGraphicalLayoutProductProvider graphicalLayoutProductProvider )
+                                                          IConcurrentGraphicalLayoutProductProvider graphicalLayoutProductProvider,
+                                                          IConcurrentFamilyFacadeSchema familyFacadeSchema )
     {
+        Guard.ThrowIf.Argument.IsNull( familyFacadeSchema, nameof( familyFacadeSchema ) );
         Guard.ThrowIf.Argument.IsNull( graphicalLayoutProductProvider, nameof( graphicalLayoutProductProvider ) );
         Guard.ThrowIf.Argument.IsNull( repository, nameof( repository ) );
 
         _repository = repository;
         _graphicalLayoutProductProvider = graphicalLayoutProductProvider;
+        _familyFacadeSchema = familyFacadeSchema;
     }
 
     public bool TryHandle( UpdateDwgViewTemplateCommand input, out EmptyOutput output )
@@ -57,12 +58,11 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
              if( !access.TryGetProduct( input.ViewTemplateComponentId, out var viewTemplateProduct ) )
                  return;
 
-             ProductPredefinedFamily<IDwgViewTemplate> viewTemplateFamily = default;
-             if( !viewTemplateProduct.TryGetPredefinedFamily( ref viewTemplateFamily ) )
+             if( !viewTemplateProduct.TryGetPredefinedFamily( out ProductPredefinedFamily<IDwgViewTemplate> _ ) )
                  return;
 
              var dwgViewTemplate = input.DwgViewTemplate;
-             using var updater = new DwgViewTemplateUpdater( viewTemplateProduct, access, _graphicalLayoutProductProvider );
+             using var updater = new DwgViewTemplateUpdater( viewTemplateProduct, access, _graphicalLayoutProductProvider, _familyFacadeSchema );
              updater.UpdateViewTemplate( dwgViewTemplate );
          }, TransactionDescription.UpdatingDwgViewTemplate );
 
@@ -82,10 +82,14 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
 
     private readonly ref partial struct DwgViewTemplateUpdater
     {
-        private readonly MultipleFamiliesProvider<IDwgViewTemplateGraphicalLayoutMatcher, DwgViewTemplateGraphicalLayoutMatcherId> _currentMatchers;
+        /// <summary>
+        /// Matchers and property filters are neither single nor multiple families (008), so they are
+        /// found and added by their families' descriptions.
+        /// </summary>
+        private readonly DescribedFamiliesProvider<IDwgViewTemplateGraphicalLayoutMatcher, DwgViewTemplateGraphicalLayoutMatcherId> _currentMatchers;
         private readonly MultipleFamiliesProvider<IDwgViewTemplateInstanceFilter, DwgViewTemplateInstanceFilterId> _currentInstanceFilters;
         private readonly MultipleFamiliesProvider<IDwgViewTemplateFamilyFilter, DwgViewTemplateFamilyFilterId> _currentFamilyFilters;
-        private readonly MultipleFamiliesProvider<IDwgViewTemplatePropertyFilter, DwgViewTemplatePropertyFilterId> _currentPropertyFilters;
+        private readonly DescribedFamiliesProvider<IDwgViewTemplatePropertyFilter, DwgViewTemplatePropertyFilterId> _currentPropertyFilters;
         /// <summary>
         /// Filters by referenced object share the instance filter id type but are held in their own
         /// provider, separate from top-level instance filters.
@@ -96,8 +100,10 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
         private readonly RepositoryWriteAccess _writeAccess;
         private readonly IConcurrentGraphicalLayoutProductProvider _graphicalLayoutProductProvider;
 
-        public DwgViewTemplateUpdater( IProduct viewTemplateProduct, RepositoryWriteAccess writeAccess, IConcurrentGraphicalLayoutProductProvider graphicalLayoutProductProvider )
+        public DwgViewTemplateUpdater( IProduct viewTemplateProduct, RepositoryWriteAccess writeAccess, IConcurrentGraphicalLayoutProductProvider graphicalLayoutProductProvider,
+                                       IConcurrentFamilyFacadeSchema familyFacadeSchema )
         {
+            Guard.ThrowIf.Argument.IsNull( familyFacadeSchema, nameof( familyFacadeSchema ) );
             Guard.ThrowIf.Argument.IsNull( graphicalLayoutProductProvider, nameof( graphicalLayoutProductProvider ) );
             Guard.ThrowIf.Argument.IsNull( viewTemplateProduct, nameof( viewTemplateProduct ) );
 
@@ -107,8 +113,9 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
             // Matchers are the only providers given a removal callback, so dropping a matcher also
             // deletes its layout instance and the symbols and leaders bound to it; filter families
             // get no such cleanup here.
-            _currentMatchers = new MultipleFamiliesProvider<IDwgViewTemplateGraphicalLayoutMatcher, DwgViewTemplateGraphicalLayoutMatcherId>(
+            _currentMatchers = new DescribedFamiliesProvider<IDwgViewTemplateGraphicalLayoutMatcher, DwgViewTemplateGraphicalLayoutMatcherId>(
                 viewTemplateProduct,
+                familyFacadeSchema,
                 id => new DwgViewTemplateGraphicalLayoutMatcherId( id ),
                 ( family, product ) => RemoveLayoutInstanceWithLinkedFamilies( family, product ) );
 
@@ -120,8 +127,9 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
                 viewTemplateProduct,
                 id => new DwgViewTemplateFamilyFilterId( id ) );
 
-            _currentPropertyFilters = new MultipleFamiliesProvider<IDwgViewTemplatePropertyFilter, DwgViewTemplatePropertyFilterId>(
+            _currentPropertyFilters = new DescribedFamiliesProvider<IDwgViewTemplatePropertyFilter, DwgViewTemplatePropertyFilterId>(
                 viewTemplateProduct,
+                familyFacadeSchema,
                 id => new DwgViewTemplatePropertyFilterId( id ) );
 
             _currentFiltersByReferenceObject = new MultipleFamiliesProvider<IDwgViewTemplateFilterByReferencedObject, DwgViewTemplateInstanceFilterId>(
@@ -275,7 +283,9 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
             if( productInstance is null )
                 return;
 
-            productInstance
+            // 008's product name is always locked on an instance: the layout instance is named by its
+            // product's name, which 083's template builder reads through the instance.
+            productInstance.Product
                 .GetPredefinedFamilyOrThrow<IProductName>()
                 .UpdatePropertyIfNeed( a => a.Name, name );
         }
