@@ -43,7 +43,7 @@ using ReactorsStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// View clip references: 205's insert handler answering the command bus, storing a clip of a room's plan on a
+/// View clip references: 209's clip command typed on an open sheet, 205's insert handler storing a clip of a room's plan on a
 /// documentation sheet under the source's name, with its contour kept relative to its placement, and refusing a target
 /// that is no documentation sheet; a clip on an open sheet drawn as its source's block, which follows the source's
 /// content, its viewport handed to the source's scene.
@@ -52,26 +52,46 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
+    /// <summary>
+    /// 209's clip command typed on the host's command table in the sheet's drawing (a sheet placed in its documentation
+    /// set, so that its data is built and 107's provider gives its parameters): the source picked in the explorer, the
+    /// insertion point and the contour answered at the jig's prompts.
+    /// </summary>
     [Fact]
-    public async Task A_clip_inserted_through_the_command_bus_is_stored_on_the_sheet_with_its_source_s_name_and_its_contour()
+    public async Task A_clip_typed_on_an_open_sheet_is_stored_on_the_sheet_with_its_source_s_name_and_its_contour()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (sourceViewId, sheetViewId) = RoomAndSheet(project);
-        var placement = new TransformationMatrix(Point(100, 50), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        var (_, sourceViewId, sheetViewId) = RoomAndPositionedSheet(project);
+        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, sheetViewId);
+        new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddViewClipReferenceCadCommandParameters(sourceViewId));
+        var input = application.Host.InputManager;
+        foreach (var answer in new object[] { new CadPoint3D(100, 50, 0), new CadPoint3D(100, 50, 0), new CadPoint3D(110, 50, 0), new CadPoint3D(110, 60, 0), "" })
+        {
+            input.Answer(answer);
+        }
 
-        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(
-            new InsertViewClipReferenceCommand(sourceViewId, sheetViewId, placement, ConstantList.Create(Point(0, 0), Point(10, 0), Point(10, 10)),
-                Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(3)), TransformationMatrix.Identity)).WaitAsync(TimeSpan.FromSeconds(30));
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_VIEW_CLIP_REFERENCE", parameters.Document);
 
-        Assert.True(result.TryGetAndHandleCommandOutput(e => Assert.Fail(e), out EmptyOutput _));
-        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        Assert.True(read.TryGetProductView(sheetViewId, out var view));
-        var clip = Assert.Single(view.GetPredefinedFacades<IViewClipReference>());
-        Assert.Equal((sourceViewId, "Room/Plan", 3d), (clip.SourceViewId, clip.Name, clip.Height.Meter.Value));
-        Assert.Equal([(0d, 0d), (10d, 0d), (10d, 10d)], clip.BaseContour.Select(p => (p.X.Value, p.Y.Value)));
-        var inserted = clip.Transformation.Transform(clip.BaseContour[0]);
-        Assert.Equal((100d, 50d), (inserted.X.Value, inserted.Y.Value));
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        (ViewId Source, string Name, (double X, double Y)[] Contour, (double X, double Y) Inserted)? clip = null;
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            using var read = repository.ReadConnection();
+            var stored = read.TryGetProductView(sheetViewId, out var view) ? view.GetPredefinedFacades<IViewClipReference>().SingleOrDefault() : null;
+            if (stored is null)
+            {
+                return false;
+            }
+
+            var inserted = stored.Transformation.Transform(stored.BaseContour[0]);
+            clip = (stored.SourceViewId, stored.Name, stored.BaseContour.Select(p => (p.X.Value, p.Y.Value)).ToArray(), (inserted.X.Value, inserted.Y.Value));
+            return true;
+        }, TimeSpan.FromSeconds(20)), string.Join("\n", input.Transcript));
+        Assert.Equal((sourceViewId, "Room/Plan"), (clip!.Value.Source, clip.Value.Name));
+        Assert.Equal([(0d, 0d), (10d, 0d), (10d, 10d)], clip.Value.Contour);
+        Assert.Equal((100d, 50d), clip.Value.Inserted);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
