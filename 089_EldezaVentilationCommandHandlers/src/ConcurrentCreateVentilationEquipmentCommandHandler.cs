@@ -56,9 +56,22 @@ internal sealed class ConcurrentCreateVentilationEquipmentCommandHandler
 				return;
 			}
 
-			result = creator.Create(product, input.EquipmentCreationParameters);
+			// The connections keep the order of the picked points, which each creator reads by index.
+			var connections = new EquipmentConnection[input.ConnectionPoints.Count];
+			for (var i = 0; i < connections.Length; i++)
+			{
+				if (!EquipmentConnection.TryCreateById(input.ConnectionPoints[i], access, out var connection, out var failure))
+				{
+					result = failure;
+					return;
+				}
+
+				connections[i] = connection;
+			}
+
+			result = creator.Create(product, connections, input.EquipmentCreationParameters);
 		},
-		TransactionDescription.VentilationEquipment);
+		TransactionDescription.EditingPipe);
 
 		Guard.ThrowIf.Variable.IsNull(result);
 

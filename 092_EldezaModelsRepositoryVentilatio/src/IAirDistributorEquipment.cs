@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(AirDistributorEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface IAirDistributorEquipment : IVentilationEquipmentForCalculations
+    public interface IAirDistributorEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
         /// Потерь напора при подаче воздуха на входе в воздухораспределитель

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(CrossVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface ICrossVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface ICrossVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
         /// Угол ответвления

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(DiffuserVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface IDiffuserVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface IDiffuserVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
         /// Длина

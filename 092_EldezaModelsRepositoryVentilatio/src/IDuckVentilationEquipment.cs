@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(DuckVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface IDuckVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface IDuckVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
     {
         /// <summary>
         /// Длина

@@ -14,7 +14,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(PlugVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface IPlugVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface IPlugVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
 
 {
         /// <summary>

@@ -15,7 +15,7 @@ namespace Eldeza.ModelsRepository.VentilationData
     //в атрибуте указать тип компаратора который будет переопределять сравнение фасадов
     [FacadeComparer(typeof(TeeVentilationEquipmentEqualityComparer))]
     [TsInterface(Kind = TsInterfaceKind.EntityFacade)]
-    public interface ITeeVentilationEquipment : IVentilationEquipmentForCalculations
+    public interface ITeeVentilationEquipment : IVentilationEquipmentForCalculations, ISingleFamilyFacade
 {
         /// <summary>
         /// Угол ответвления

@@ -1,5 +1,6 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.RepositoryCommands.Base;
@@ -17,7 +18,7 @@ internal sealed class AirDistributorEquipmentCreator : IVentilationEquipmentCrea
     public Ventilation.Commands.VentilationEquipmentType EquipmentType => Ventilation.Commands.VentilationEquipmentType.AirDistributor;
     #region Implementation of IVentilationEquipmentCreator
 
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, Ventilation.Commands.EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, Ventilation.Commands.EquipmentCreationParameters parameters)
     {
         Guard.ThrowIf.Argument.IsNull(product, nameof(product));
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));

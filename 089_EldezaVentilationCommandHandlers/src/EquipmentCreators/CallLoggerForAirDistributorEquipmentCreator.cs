@@ -31,7 +31,7 @@ internal sealed class CallLoggerForAirDistributorEquipmentCreator : IVentilation
     _inner = inner;
   }
 
-  public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
+  public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
     EquipmentCreationParameters parameters)
   {
     // The logged name points at AirDistributorEquipmentCreator, not at the proxy class, so log
@@ -113,7 +113,7 @@ internal sealed class CallLoggerForVentilationBendCreator : IVentilationEquipmen
     _inner = inner;
   }
 
-  public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
+  public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
     EquipmentCreationParameters parameters)
   {
     const string methodName = "Eldeza.Ventilation.CommandHandlers.EquipmentCreators.VentilationBendCreator.Create";

@@ -37,7 +37,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
         /// and then rethrown unchanged, so callers see the same behaviour as calling the wrapped
         /// creator directly.
         /// </summary>
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             // The logged name is that of the wrapped creator, not this wrapper, so log entries can
             // be searched by the real implementation's name.
@@ -131,7 +131,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             // This constant must match the wrapped class's full name for the log entries to be
             // attributed correctly.
@@ -204,7 +204,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             // The name is written with the wrapped type's spelling as it stands, so searches over
             // the logs must use that exact text.
@@ -274,7 +274,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             const string __methodName = "Eldeza.Ventilation.CommandHandlers.EquipmentCreators.VentilationFixturesCreator.Create";
             var __arguments = new System.Text.StringBuilder();
@@ -355,7 +355,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item1 = (IVentilationLinearEquipmentCreator) __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             // Although the wrapped object also implements the linear interface, Create is reached
             // only through the general creator interface.
@@ -426,7 +426,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             const string __methodName = "Eldeza.Ventilation.CommandHandlers.EquipmentCreators.VentilationPlugCreator.Create";
             var __arguments = new System.Text.StringBuilder();
@@ -495,7 +495,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             const string __methodName = "Eldeza.Ventilation.CommandHandlers.EquipmentCreators.VentilationSystemEnterCreator.Create";
             var __arguments = new System.Text.StringBuilder();
@@ -564,7 +564,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators
             __item0 = __value;
         }
 
-        public Eldeza.RepositoryCommands.Base.FallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
+        public Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<Eldeza.RepositoryCommands.Base.EmptyOutput> Create(Eldeza.ModelsRepository.Products.IProduct product, Prisarix.Collections.WriteProtected.ReadOnly.List.ReadOnlyList<EquipmentConnection> connections, Eldeza.Ventilation.Commands.EquipmentCreationParameters parameters)
         {
             const string __methodName = "Eldeza.Ventilation.CommandHandlers.EquipmentCreators.VentilationTeeCreator.Create";
             var __arguments = new System.Text.StringBuilder();

@@ -87,19 +87,43 @@ internal static class EquipmentConnectionExtensions
         return false;
     }
 
+    /// <summary>
+    /// The two points face opposite ways on two parallel axes that are not one line, as the ends of a duck do.
+    /// </summary>
+    internal static bool IsReversedAndNotCoaxialWith(this EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
+    {
+        Guard.ThrowIf.Argument.IsNull(first, nameof(first));
+        Guard.ThrowIf.Argument.IsNull(second, nameof(second));
+
+        if (!first.Matrix.ZAxis.IsCodirectional(-second.Matrix.ZAxis, 1e-5))
+        {
+            result = ConnectionPointsAreNotReversed;
+            return false;
+        }
+
+        if (first.IsCoaxialAndReversed(second))
+        {
+            result = ConnectionPointsAreCoaxial;
+            return false;
+        }
+
+        result = null;
+        return true;
+    }
+
     ///<summary>
     /// Проверяет, имеют ли объекты <see cref="EquipmentConnection"/> соответствующее количество.
     /// </summary>
     /// <param name="connections">Список <see cref="EquipmentConnection"/>.</param>
-    /// <param name="expectedCount">Требуемое количество.</param>
+    /// <param name="expectedConnectionCount">Требуемое количество.</param>
     /// <param name="result">Результат проверки.</param>
     internal static bool IsConnectionCountConsistency(
         this ReadOnlyList<EquipmentConnection> connections,
-        int expectedCount,
+        int expectedConnectionCount,
         [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
-        if(connections.Count == expectedCount)
+        if(connections.Count == expectedConnectionCount)
         {
             result = null;
             return true;

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Geometry;
-using Eldeza.HVAC.ValueObjects.Operations;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
@@ -21,7 +20,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators;
 /// A new instance is created per request within the project lifetime scope. The class keeps no
 /// state, so nothing carries over between calls.
 /// </summary>
-[InstancePerRequest<IProjectLifetimeTag>]
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class VentilationBendCreator : IVentilationEquipmentCreator
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Bend;
@@ -30,7 +29,7 @@ internal sealed class VentilationBendCreator : IVentilationEquipmentCreator
     /// Returns a failure output rather than throwing when the chosen points cannot form a
     /// symmetrical bend. Only null or uninitialized arguments throw.
     /// </summary>
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
         Guard.ThrowIf.Argument.IsNull(product, nameof(product));
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
@@ -93,7 +92,7 @@ internal sealed class VentilationBendCreator : IVentilationEquipmentCreator
     /// </summary>
     private static bool CheckConnectionsConsistencyForBend(
         ReadOnlyList<EquipmentConnection> connections,
-        [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+        [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         if (!connections.IsConnectionCountConsistency(expectedConnectionCount: 2, out result))
         {
@@ -126,10 +125,10 @@ internal sealed class VentilationBendCreator : IVentilationEquipmentCreator
     private static bool CanCreateRoundingRadius(
         EquipmentConnection first,
         EquipmentConnection second,
-        [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+        [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         var angleBetweenConnections =
-            first.Matrix.ZAxis().AngleTo(second.Matrix.ZAxis(), epsilon: 1e-5) / 2d;
+            first.Matrix.ZAxis.AngleTo(second.Matrix.ZAxis, epsilon: 1e-5) / 2d;
 
         var distanceBetweenConnection = first.Matrix.Translation.DistanceTo(second.Matrix.Translation);
 
@@ -147,16 +146,16 @@ internal sealed class VentilationBendCreator : IVentilationEquipmentCreator
     /// Each connection is extended backwards along its reversed Z axis, into the fitting. Without a
     /// single meeting point, the directions cannot form a bend.
     /// </summary>
-    private static bool AreConnectionsEquidistantFromAxesIntersection(EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    private static bool AreConnectionsEquidistantFromAxesIntersection(EquipmentConnection first, EquipmentConnection second, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         Position3D intersection = default;
 
         if (!LineIntersectionHelper.TryGetSingleIntersectionPointForTwoRays(
                 first.Matrix.Translation,
-                -first.Matrix.ZAxis(),
+                -first.Matrix.ZAxis,
                 second.Matrix.Translation,
-                -second.Matrix.ZAxis(),
-                ref intersection))
+                -second.Matrix.ZAxis,
+                out intersection))
         {
             result = FallibleCommandOutput.Fail(Strings.IncorrectDirectionOfConnectionPoints);
             return false;

@@ -17,20 +17,20 @@ using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators;
 
-[InstancePerRequest<IProjectLifetimeTag>]
+[InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCreator
 {
     /// <summary>
     /// These failure outputs are shared static instances, reused by every call instead of being
     /// built each time.
     /// </summary>
-    private static readonly FallibleCommandOutput<EmptyOutput>
+    private static readonly IFallibleCommandOutput<EmptyOutput>
         CrossNotSymmetrical = FallibleCommandOutput.Fail(Strings.TheCrossNotSymmetrical);
 
-    private static readonly FallibleCommandOutput<EmptyOutput>
+    private static readonly IFallibleCommandOutput<EmptyOutput>
         ConnectionPointsDoNotIntersect = FallibleCommandOutput.Fail(Strings.ConnectionPointsDoNotIntersect);
 
-    private static readonly FallibleCommandOutput<EmptyOutput> PositionsOfTheConnectionPointsAreTheSame =
+    private static readonly IFallibleCommandOutput<EmptyOutput> PositionsOfTheConnectionPointsAreTheSame =
         FallibleCommandOutput.Fail(Strings.PositionsOfTheConnectionPointsAreTheSame);
 
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Cross;
@@ -39,7 +39,7 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
     /// Returns a failure output rather than throwing when the four points cannot form a symmetrical
     /// cross. Only null or uninitialized arguments throw.
     /// </summary>
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
         Guard.ThrowIf.Argument.IsNull(product, nameof(product));
         Guard.ThrowIf.Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
@@ -104,7 +104,7 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
     /// The checks must stay in this order. The count check guards the four indexed reads in
     /// CrossConnections, and the intersection check must pass before BranchLengthInMeter runs.
     /// </summary>
-    private static bool CheckConnectionsConsistencyForCross(ReadOnlyList<EquipmentConnection> connections, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    private static bool CheckConnectionsConsistencyForCross(ReadOnlyList<EquipmentConnection> connections, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         if (!connections.IsConnectionCountConsistency(expectedConnectionCount: 4, out result))
         {
@@ -145,7 +145,7 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
     /// A length that Length rejects is reported with the same-positions message, since that is how
     /// a zero distance reaches this point.
     /// </summary>
-    private static bool CanCreateBranchAndTrunkLength(CrossConnections cross, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    private static bool CanCreateBranchAndTrunkLength(CrossConnections cross, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         if (!Length.TryCreate(cross.BranchLengthInMeter(), out _)
             || !Length.TryCreate(cross.TrunkLengthInMeter(), out _))
@@ -158,7 +158,7 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
         return true;
     }
 
-    private static bool IsIntersectionPointOfBranchesWithTrunkCorrect(CrossConnections cross, [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    private static bool IsIntersectionPointOfBranchesWithTrunkCorrect(CrossConnections cross, [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
     {
         var trunkBeginMatrix = cross.BeginTrunk.Matrix;
         var trunkEndMatrix = cross.EndTrunk.Matrix;
@@ -170,10 +170,10 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
         // axes.
         if (!LineIntersectionHelper.TryGetSingleIntersectionPointForTwoRays(
                 trunkBeginMatrix.Translation,
-                -trunkBeginMatrix.ZAxis(),
+                -trunkBeginMatrix.ZAxis,
                 branchMatrix.Translation,
-                -branchMatrix.ZAxis(),
-                ref intersectionPoint))
+                -branchMatrix.ZAxis,
+                out intersectionPoint))
         {
             result = ConnectionPointsDoNotIntersect;
             return false;
@@ -232,9 +232,9 @@ internal sealed partial class VentilationCrossCreator : IVentilationEquipmentCre
 
             var intersection = LineIntersectionHelper.GetSingleIntersectionPointForTwoRays(
                 beginTrunkMatrix.Translation,
-                -beginTrunkMatrix.ZAxis(),
+                -beginTrunkMatrix.ZAxis,
                 firstBranchMatrix.Translation,
-                -firstBranchMatrix.ZAxis());
+                -firstBranchMatrix.ZAxis);
 
             return firstBranchMatrix.Translation.DistanceTo(intersection).Meter;
         }

@@ -19,7 +19,7 @@ internal sealed class VentilationDiffuserCreator : IVentilationEquipmentCreator
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Diffuser;
 
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
         Argument.IsNull(product, nameof(product));
         Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));
@@ -57,7 +57,7 @@ internal sealed class VentilationDiffuserCreator : IVentilationEquipmentCreator
         return FallibleCommandOutput.Success();
     }
 
-    private static bool CheckConnectionsConsistencyForDiffuser(ReadOnlyList<EquipmentConnection> connections, out FallibleCommandOutput<EmptyOutput> result)
+    private static bool CheckConnectionsConsistencyForDiffuser(ReadOnlyList<EquipmentConnection> connections, out IFallibleCommandOutput<EmptyOutput> result)
     {
         // Checks run in order and stop at the first failure, so result carries only that failure's
         // message.

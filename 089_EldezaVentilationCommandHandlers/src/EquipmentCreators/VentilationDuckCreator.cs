@@ -5,13 +5,11 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.Ventilation.CommandHandlers.Commands;
 using Eldeza.Ventilation.Commands;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Common.ValueObjects.Geometry.Geometry2D.Angle;
 using Prisarix.Extensions;
 
 using AngleExtensions = Prisarix.Common.ValueObjects.Common.AngleExtensions;
@@ -27,7 +25,7 @@ internal sealed class VentilationDuckCreator : IVentilationEquipmentCreator
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Duck;
 
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
         // Only this creator reads parameters, so only here must it be non-null.
         Argument.IsNull(parameters, nameof(parameters));
@@ -64,14 +62,14 @@ internal sealed class VentilationDuckCreator : IVentilationEquipmentCreator
                 secondConnection.GraphicModel.AsPresence(),
                 (first, second) =>
                     $"Distance(GetTranslation({second.Transformation}), NearestPointAtLine(GetTranslation({second.Transformation}), GetTranslation({first.Transformation}), GetZAxis({first.Transformation})))")
-            .SetProperty(b => b.Angle, AngleExtensions.ToPrincipalAngle(parameters.Angle, AngleConversionStrategy.DegreeToRadian))
+            .SetProperty(b => b.Angle, AngleExtensions.ToPrincipalAngle(parameters.Angle, AngleConversionStrategy.Trim))
             .SetValueDependent(b => b.ProfileHeight, firstConnection.Connection, connectionPoint => connectionPoint.Height)
             .SetValueDependent(b => b.ProfileWidth, firstConnection.Connection, connectionPoint => connectionPoint.Width);
 
         return FallibleCommandOutput.Success();
     }
 
-    private static bool CheckConnectionsConsistencyForDuck(ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters, out FallibleCommandOutput<EmptyOutput> result)
+    private static bool CheckConnectionsConsistencyForDuck(ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters, out IFallibleCommandOutput<EmptyOutput> result)
     {
         if (!connections.IsConnectionCountConsistency(2, out result))
         {
@@ -99,11 +97,11 @@ internal sealed class VentilationDuckCreator : IVentilationEquipmentCreator
     /// <summary>
     /// Checks that the axial run is long enough to make the offset at the requested angle.
     /// </summary>
-    private static bool CheckDuckParametersConsistency(ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters, out FallibleCommandOutput<EmptyOutput> result)
+    private static bool CheckDuckParametersConsistency(ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters, out IFallibleCommandOutput<EmptyOutput> result)
     {
         var firstTransformation = connections[0].Matrix;
         var secondTransformation = connections[1].Matrix;
-        var nearestOnFirstAxis = secondTransformation.Translation.NearestPointAtLine(firstTransformation.Translation, firstTransformation.ZAxis());
+        var nearestOnFirstAxis = secondTransformation.Translation.NearestPointAtLine(firstTransformation.Translation, firstTransformation.ZAxis);
         var distanceFromFirst = firstTransformation.Translation.DistanceTo(nearestOnFirstAxis).Meter;
         var distanceFromSecond = secondTransformation.Translation.DistanceTo(nearestOnFirstAxis).Meter;
 

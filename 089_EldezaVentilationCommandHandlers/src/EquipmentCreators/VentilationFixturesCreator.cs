@@ -4,7 +4,6 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
 using Eldeza.RepositoryCommands.Base;
-using Eldeza.Ventilation.CommandHandlers.Commands;
 using Eldeza.Ventilation.Commands;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Prisarix.Common.Guard;
@@ -20,7 +19,7 @@ internal sealed class VentilationFixturesCreator : IVentilationEquipmentCreator
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Fixtures;
 
-    public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
+    public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections, EquipmentCreationParameters parameters)
     {
         Argument.IsNull(product, nameof(product));
         Argument.IsStructNotInitialized(connections.IsValid, nameof(connections));

@@ -15,7 +15,7 @@ namespace Eldeza.Ventilation.CommandHandlers.EquipmentCreators;
 /// IVentilationLinearEquipmentCreator, not the general creator interface.
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
-internal sealed class VentilationLinearEquipmentCreator : IVentilationLinearEquipmentCreator
+internal sealed class VentilationLinearEquipmentCreator : IVentilationLinearEquipmentCreator, IVentilationEquipmentCreator
 {
     public VentilationEquipmentType EquipmentType => VentilationEquipmentType.LinearElement;
 

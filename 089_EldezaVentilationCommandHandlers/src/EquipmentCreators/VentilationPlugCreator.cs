@@ -22,7 +22,7 @@ internal sealed class VentilationPlugCreator : IVentilationEquipmentCreator
 {
   public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Plug;
 
-  public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
+  public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
     EquipmentCreationParameters parameters)
   {
     Guard.ThrowIf.Argument.IsNull(product);
@@ -44,7 +44,7 @@ internal sealed class VentilationPlugCreator : IVentilationEquipmentCreator
       .SetValueDependent(x => x.Transformation, connection.GraphicModel, graphicModel => graphicModel.Transformation)
       .SetFormulaValue(x => x.EquivalentDiameter, connection.Connection.AsPresence(),
         point => string.Format("4 * (Area({0}, {1}, {2}) / Perimeter({3}, {4}, {5}))",
-          point.Profile, point.Width, point.Height, point.Profile, point.Width, point.Height));
+          new object[] { point.Profile, point.Width, point.Height, point.Profile, point.Width, point.Height }));
 
     return FallibleCommandOutput.Success();
   }

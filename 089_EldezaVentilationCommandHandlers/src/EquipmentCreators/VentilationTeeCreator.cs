@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Geometry.Extensions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.VentilationData;
@@ -25,7 +24,7 @@ internal sealed class VentilationTeeCreator : IVentilationEquipmentCreator
 {
   public VentilationEquipmentType EquipmentType => VentilationEquipmentType.Tee;
 
-  public FallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
+  public IFallibleCommandOutput<EmptyOutput> Create(IProduct product, ReadOnlyList<EquipmentConnection> connections,
     EquipmentCreationParameters parameters)
   {
     Guard.ThrowIf.Argument.IsNull(product);
@@ -96,7 +95,7 @@ internal sealed class VentilationTeeCreator : IVentilationEquipmentCreator
   /// and the position check comes before the intersection, which needs distinct points.
   /// </summary>
   private static bool CheckConnectionsConsistencyForTee(ReadOnlyList<EquipmentConnection> connections,
-    [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
   {
     if (!connections.IsConnectionCountConsistency(3, out result))
     {
@@ -125,7 +124,7 @@ internal sealed class VentilationTeeCreator : IVentilationEquipmentCreator
   /// can be evaluated.
   /// </summary>
   private static bool CanCreateTrunkAndBranchLength(TeeConnections teeConnections,
-    [MaybeNullWhen(true)] out FallibleCommandOutput<EmptyOutput> result)
+    [MaybeNullWhen(true)] out IFallibleCommandOutput<EmptyOutput> result)
   {
     var beginTrunkMatrix = teeConnections.BeginTrunk.Matrix;
     var endTrunkMatrix = teeConnections.EndTrunk.Matrix;
@@ -135,9 +134,9 @@ internal sealed class VentilationTeeCreator : IVentilationEquipmentCreator
     // with no single intersection, such as parallel rays, creation fails.
     if (!Geometry.LineIntersectionHelper.TryGetSingleIntersectionPointForTwoRays(
           beginTrunkMatrix.Translation,
-          -beginTrunkMatrix.ZAxis(),
+          -beginTrunkMatrix.ZAxis,
           branchMatrix.Translation,
-          -branchMatrix.ZAxis(),
+          -branchMatrix.ZAxis,
           out var trunkPointOnIntersection))
     {
       result = FallibleCommandOutput.Fail<EmptyOutput>(Strings.ConnectionPointsDoNotIntersect);

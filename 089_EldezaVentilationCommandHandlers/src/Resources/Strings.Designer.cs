@@ -295,6 +295,16 @@ namespace Eldeza.Ventilation.CommandHandlers.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No creator is registered for the equipment type {equipmentType}..
+        /// </summary>
+        public static string CantFindCreatorForEquipmentType(object equipmentType) {
+            Guard.ThrowIf.Argument.IsNull(equipmentType, nameof(equipmentType));
+            return string.Format(global::Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(GetRequiredString("CantFindCreatorForEquipmentType"), new System.Collections.Generic.Dictionary<string, Int32>() {
+                {"equipmentType", 0}
+            }), equipmentType);
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Number of parametric graphics is not equal to one..
         /// </summary>
         public static string NumberOfParametricGraphicsIsNotEqualToOne {

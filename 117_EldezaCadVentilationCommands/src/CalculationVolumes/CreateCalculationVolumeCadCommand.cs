@@ -10,6 +10,7 @@ using Eldeza.CadVentilation.Commands.CalculationVolumes.CalculatedVolumeViewMode
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.Core.Wpf;
 using Eldeza.Ventilation.Commands;
+using Prisarix.CadInterop.Commands;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Guard;
 
@@ -20,7 +21,7 @@ namespace Eldeza.CadVentilation.Commands.CalculationVolumes
     /// strings must stay identical.
     /// </summary>
     [ProjectDocumentCadCommand("ELDEZA_COMMON", "ELDEZA_CREATE_CALCULATION_VOLUME",
-        typeof(CreateCalculationVolumeCadCommandDescriptionProvider))]
+        typeof(CreateCalculationVolumeCadCommandDescriptionProvider), ModalCadCommandType.None)]
     public sealed class CreateCalculationVolumeCadCommand : IProjectDocumentCommand
     {
         public CreateCalculationVolumeCadCommand(IConcurrentCreateCalculationVolumeViewModel viewModel,

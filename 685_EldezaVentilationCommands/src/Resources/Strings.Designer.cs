@@ -63,5 +63,15 @@ namespace Eldeza.Ventilation.Commands.Resources {
         ///   Looks up a localized string similar to Add duct properties.
         /// </summary>
         public static string AddPipePropertiesCommand => ResourceManager.GetString("AddPipePropertiesCommand", resourceCulture) ?? throw new NullReferenceException("Resource string AddPipePropertiesCommand is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Create ventilation equipment.
+        /// </summary>
+        public static string CreateVentilationEquipmentCommand => ResourceManager.GetString("CreateVentilationEquipmentCommand", resourceCulture) ?? throw new NullReferenceException("Resource string CreateVentilationEquipmentCommand is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to Create a calculation volume.
+        /// </summary>
+        public static string CreateCalculationVolume => ResourceManager.GetString("CreateCalculationVolume", resourceCulture) ?? throw new NullReferenceException("Resource string CreateCalculationVolume is null");
     }
 }
