@@ -8,7 +8,7 @@ using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Eldeza.ServerUtils;
 
-using Resources = Eldeza.Editor.Basic.Reactors.Resources.Strings;
+using Strings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 
 
 namespace Eldeza.Editor.Basic.Reactors;
@@ -44,7 +44,7 @@ internal sealed class ConcurrentCreateNewExternalRepositoryCommandHandler : ICon
             return true;
         }
 
-        output = FallibleCommandOutput.Fail<ExternalWriteAccessRepositoryDescriptor>(Resources.FailedToCreateExternalRepositoryForTheReason(error));
+        output = FallibleCommandOutput.Fail<ExternalWriteAccessRepositoryDescriptor>(Strings.FailedToCreateExternalRepositoryForTheReason(error));
 
         // True means the command was handled, not that creation succeeded.
         return true;

@@ -7,7 +7,7 @@ using Eldeza.Editor.Basic.Events;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 
-using Resources = Eldeza.Editor.Basic.Reactors.Resources.Strings;
+using Strings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 
 
 namespace Eldeza.Editor.Basic.Reactors;
@@ -28,7 +28,7 @@ internal sealed class ConcurrentDeleteRepositoryFromFileSystemCommandHandler : I
         // nothing was deleted.
         if (!Directory.Exists(directory))
         {
-            String message = Resources.FailedToClearRepositoryFilesForTheReason(input.RepositoryName, Resources.FailedToFindProjectDirectory);
+            String message = Strings.FailedToClearRepositoryFilesForTheReason(input.RepositoryName, Strings.FailedToFindProjectDirectory);
 
             output = FallibleCommandOutput.Fail(message);
 
@@ -43,7 +43,7 @@ internal sealed class ConcurrentDeleteRepositoryFromFileSystemCommandHandler : I
         }
         catch (Exception)
         {
-            String message = Resources.FailedToClearRepositoryFilesForTheReason(input.RepositoryName, Resources.FailedToDeleteProjectDirectoryOrSomeOfItsContents);
+            String message = Strings.FailedToClearRepositoryFilesForTheReason(input.RepositoryName, Strings.FailedToDeleteProjectDirectoryOrSomeOfItsContents);
 
             output = FallibleCommandOutput.Fail(message);
 

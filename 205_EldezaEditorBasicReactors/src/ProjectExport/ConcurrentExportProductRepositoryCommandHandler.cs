@@ -66,7 +66,7 @@ internal sealed class ConcurrentExportProductRepositoryCommandHandler : IConcurr
             productFound = true;
             destinationRepository.TryExecuteTransaction((RepositoryWriteAccess destinationConnection) =>
             {
-                using IRepositoryReadConnection readConnection = _currentRepository.ReadConnection(sealedModelAccess: true);
+                using IRepositoryReadConnection readConnection = _currentRepository.ReadConnection();
                 if (!readConnection.TryGetProduct(input.ExportedProductId, out IReadOnlyProduct product))
                 {
                     productFound = false;
@@ -82,7 +82,7 @@ internal sealed class ConcurrentExportProductRepositoryCommandHandler : IConcurr
                     // cloned again, so repeated exports do not duplicate them.
                     if (!IsAlreadyInDestination(destinationFamilyVersionsAccess, companionProduct))
                     {
-                        _cloner.RestoreOrCloneModel(destinationFamilyVersionsAccess, companionProduct, restoreIfPossible: false, new CloningParameters());
+                        _cloner.RestoreOrCloneModel(destinationFamilyVersionsAccess, companionProduct, forceGeneratingNewId: true, new CloningParameters());
                     }
                 }
             }, new TransactionInfo(TransactionDescription.ComponentExport, TransactionMode.Default));
