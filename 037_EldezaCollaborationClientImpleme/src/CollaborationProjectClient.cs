@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
+using System.Net.Http.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Collaboration.Server.Shared;
@@ -37,6 +39,24 @@ namespace Eldeza.CollaborationClient.Implementation
                 var text = await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false);
                 throw new ServerApiException(string.IsNullOrWhiteSpace(text) ? response.ReasonPhrase ?? response.StatusCode.ToString() : text);
             }
+        }
+
+        /// <summary>
+        ///     Читает маршрут api/projects: имена проектов сервера списком JSON
+        /// </summary>
+        public async Task<IReadOnlyList<string>> GetProjectsAsync(string serverUrl, CancellationToken cancellationToken)
+        {
+            Guard.ThrowIf.Argument.IsNull(serverUrl, nameof(serverUrl));
+
+            using var request = new HttpRequestMessage(HttpMethod.Get, $"{serverUrl.TrimEnd('/')}/api/projects");
+            using var response = await _httpClientProvider.Provide().SendAsync(request, cancellationToken).ConfigureAwait(false);
+            if (!response.IsSuccessStatusCode)
+            {
+                var text = await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false);
+                throw new ServerApiException(string.IsNullOrWhiteSpace(text) ? response.ReasonPhrase ?? response.StatusCode.ToString() : text);
+            }
+
+            return await response.Content.ReadFromJsonAsync<List<string>>(cancellationToken).ConfigureAwait(false) ?? new List<string>();
         }
 
         private readonly IConcurrentHttpClientProvider _httpClientProvider;

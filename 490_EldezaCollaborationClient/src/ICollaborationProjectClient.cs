@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -13,5 +14,10 @@ namespace Eldeza.CollaborationClient
         ///     ответ сервера с ошибкой — ServerApiException
         /// </summary>
         Task CreateProjectAsync(string serverUrl, string projectName, CancellationToken cancellationToken);
+
+        /// <summary>
+        ///     Имена проектов сервера <paramref name="serverUrl"/>; ответ сервера с ошибкой — ServerApiException
+        /// </summary>
+        Task<IReadOnlyList<string>> GetProjectsAsync(string serverUrl, CancellationToken cancellationToken);
     }
 }

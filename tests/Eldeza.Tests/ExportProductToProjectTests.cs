@@ -15,6 +15,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ProjectExplorer;
+using Eldeza.ProjectExplorer.Resources;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
@@ -30,7 +31,8 @@ namespace Eldeza.Tests;
 /// 222's "export to project" entry of the explorer's context menu: offered on a product outside the documentation sets,
 /// its dialog's view models (made by the factories the executor takes) naming the new project after the product in the
 /// user's folder, and the commands the executor sends once the dialog is confirmed (205's new external repository and
-/// export handlers) leaving a project repository there that holds the product.
+/// export handlers) leaving a project repository there that holds the product; and the new-project dialog's view
+/// models on the same location settings.
 /// </summary>
 public sealed class ExportProductToProjectTests : IDisposable
 {
@@ -96,6 +98,21 @@ public sealed class ExportProductToProjectTests : IDisposable
             using var read = exported.ReadConnection();
             Assert.Contains("Ducts", read.GetProducts().Select(p => p.GetProductName()));
         }
+    }
+
+    [Fact]
+    public void The_new_project_dialog_names_a_project_in_the_chosen_folder_and_a_collaboration_server_needs_an_address()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(_dataFolder, "projects")).FullName;
+        using var application = new StartedApplication(_dataFolder);
+        var dialog = new Factory<ICreateNewProjectViewModel>().Create(application.Lifetime);
+
+        dialog.ProjectLocationSettingsViewModel.Path = folder;
+        Assert.Equal((Strings.NewProjectName.Trim(), true), (dialog.ProjectLocationSettingsViewModel.Name, dialog.AllSettingsCorrect));
+        dialog.UseCollaborationServer = true;
+        Assert.Equal((Strings.ServerUrlIsNotDefined, false), (dialog.CollaborationServerSettingsViewModel.ServerErrorText, dialog.AllSettingsCorrect));
+        dialog.UseCollaborationServer = false;
+        Assert.True(dialog.AllSettingsCorrect);
     }
 
     private static bool TryGetProductId(IConcurrentRepository repository, string name, out ProductId productId)

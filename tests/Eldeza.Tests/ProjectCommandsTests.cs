@@ -67,5 +67,8 @@ public sealed class ProjectCommandsTests : IDisposable
     {
         public Task CreateProjectAsync(string serverUrl, string projectName, CancellationToken cancellationToken) =>
             throw new ServerApiException(projectName + " exists");
+
+        public Task<System.Collections.Generic.IReadOnlyList<string>> GetProjectsAsync(string serverUrl, CancellationToken cancellationToken) =>
+            throw new ServerApiException("no projects");
     }
 }
