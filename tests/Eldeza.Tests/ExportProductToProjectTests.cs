@@ -31,8 +31,8 @@ namespace Eldeza.Tests;
 /// 222's "export to project" entry of the explorer's context menu: offered on a product outside the documentation sets,
 /// its dialog's view models (made by the factories the executor takes) naming the new project after the product in the
 /// user's folder, and the commands the executor sends once the dialog is confirmed (205's new external repository and
-/// export handlers) leaving a project repository there that holds the product; and the new-project dialog's view
-/// models on the same location settings.
+/// export handlers) leaving a project repository there that holds the product, or, when the export fails, its files
+/// deleted; and the new-project dialog's view models on the same location settings.
 /// </summary>
 public sealed class ExportProductToProjectTests : IDisposable
 {
@@ -98,6 +98,29 @@ public sealed class ExportProductToProjectTests : IDisposable
             using var read = exported.ReadConnection();
             Assert.Contains("Ducts", read.GetProducts().Select(p => p.GetProductName()));
         }
+    }
+
+    [Fact]
+    public async Task An_export_of_a_product_the_project_does_not_hold_fails_and_the_new_repositorys_files_are_deleted()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var source = await application.OpenProject(Path.Combine(_dataFolder, "source"));
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(source);
+        var location = new ProjectLocation(Path.Combine(_dataFolder, "exports", "Lost"), "Lost.repository");
+        using (var dialogLifetime = source.CreateLifetime())
+        {
+            var created = await client.ExecuteCommandAsync(new CreateNewExternalRepositoryCommand(dialogLifetime, location.FullPath));
+            Assert.True(created.TryGetOutput(out var createdOutput));
+            Assert.True(createdOutput.TryGetData(out var descriptor, out _));
+            var exported = await client.ExecuteCommandAsync(new ExportProductRepositoryCommand(descriptor, default));
+            Assert.True(exported.TryGetOutput(out var exportedOutput));
+            Assert.False(exportedOutput.TryGetData(out _, out var errors));
+            Assert.Equal([Eldeza.RepositoryCommands.Base.Resources.Strings.CannotAccessProduct], errors);
+        }
+
+        var deleted = await client.ExecuteCommandAsync(new DeleteRepositoryFromFileSystemCommand(location, "Lost"));
+        Assert.True(deleted.TryGetOutput(out var deletedOutput) && deletedOutput.IsSuccessWithoutErrors());
+        Assert.False(Directory.Exists(location.Directory));
     }
 
     [Fact]
