@@ -13,7 +13,7 @@ using Eldeza.Editor.Basic.Reactors.Product;
 namespace Eldeza.Editor.Basic.Reactors.Documentation
 {
 	/// <summary>
-	/// Creates a product of the common kind that carries only the register template family, with no
+	/// Creates a product without categorization that carries only the register template family, with no
 	/// properties set.
 	/// </summary>
 	[InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
@@ -21,8 +21,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
 		: ConcurrentCreateProductCommandHandlerBase<CreateDocumentationRegisterTemplateCommand>
 	{
 		public ConcurrentCreateDocumentationRegisterTemplateCommandHandler(IConcurrentRepository repository)
-			: base(repository, TransactionDescription.CreateDocumentationRegisterTemplateCommandFarmHandle,
-				  ProductKind.Common)
+			: base(repository, TransactionDescription.AddingProduct, null)
 		{
 			Guard.ThrowIf.Argument.IsNull(repository);
 		}

@@ -3,6 +3,7 @@ using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -22,7 +23,7 @@ internal sealed class ConcurrentCreateStampTemplateCommandHandler
     : ConcurrentCreateProductCommandHandlerBase<CreateStampTemplateCommand>
 {
     public ConcurrentCreateStampTemplateCommandHandler(IConcurrentRepository repository)
-        : base(repository, TransactionDescriptions.TransactionDescription.InsertStampTemplateTransaction, ProductKind.Unspecified)
+        : base(repository, TransactionDescription.AddingProduct, null)
     {
         Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
     }

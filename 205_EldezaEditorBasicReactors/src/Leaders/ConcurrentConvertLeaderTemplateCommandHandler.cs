@@ -9,7 +9,7 @@ using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
-using Eldeza.ModelsRepository.Families.Utils;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
@@ -50,7 +50,7 @@ internal sealed class ConcurrentConvertLeaderTemplateCommandHandler : IConcurren
     private void ConvertLeaderTemplates(RepositoryWriteAccess connection)
     {
         var products = connection
-            .GetProducts(ObjectAccessStrategy.Modification)
+            .GetProducts(ObjectAccessStrategy.Available)
             .ToReadOnly();
 
         foreach (var product in products)
@@ -114,9 +114,9 @@ internal sealed class ConcurrentConvertLeaderTemplateCommandHandler : IConcurren
     {
         var cloneMap = _cloner.CloneModel(connection.GetCloningRepositoryAccess(), sourceProduct.AsReadOnly(), new CloningParameters());
 
-        var clonedProduct = cloneMap.GetClone(sourceProduct);
-        var viewId = cloneMap.GetClone(view).Id;
-        var leaderId = cloneMap.GetClone(leader).Id;
+        var clonedProduct = cloneMap.GetClone<IProduct>(sourceProduct);
+        var viewId = cloneMap.GetClone<IProductView>(view).Id;
+        var leaderId = cloneMap.GetClone<IPredefinedFamily>(leader).Id;
 
         ClearProductExceptViewAndLeader(clonedProduct, viewId, leaderId);
     }
