@@ -10,7 +10,9 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ProjectExplorer.ViewModels;
 using Eldeza.ProjectExplorer.ViewModels.ContextMenu;
@@ -85,6 +87,30 @@ public sealed class TemplateCreationHandlersTests : IDisposable
             Assert.Contains(templates, p => p.Id == templateId);
             Assert.All(templates, p => Assert.Single(Assert.Single(p.ModelViewsRead).GetPredefinedFamilies<ILeaderBase>()));
         }
+    }
+
+    [Fact]
+    public async Task Converting_a_leader_template_without_a_leader_deprecates_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out var templateId));
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(templateId, out var template));
+            var view = Assert.Single(template.ModelViews);
+            Assert.True(view.RemoveFamily(Assert.Single(view.GetPredefinedFamilies<ILeaderBase>()).Id));
+        }, TransactionDescription.Default));
+
+        var converted = await client.ExecuteCommandAsync(new ConvertLeaderTemplatesCommand()).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(converted.TryGetOutput(out _));
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(templateId, out var product, ObjectAccessStrategy.Any));
+        Assert.True(product.Deprecated);
     }
 
     /// <summary>
