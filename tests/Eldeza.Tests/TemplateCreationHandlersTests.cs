@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Leaders;
 using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.Editor.Basic.Events.Views;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
@@ -87,6 +88,33 @@ public sealed class TemplateCreationHandlersTests : IDisposable
             Assert.Contains(templates, p => p.Id == templateId);
             Assert.All(templates, p => Assert.Single(Assert.Single(p.ModelViewsRead).GetPredefinedFamilies<ILeaderBase>()));
         }
+    }
+
+    [Fact]
+    public async Task Converting_a_leader_template_with_leaders_in_two_views_leaves_each_template_one_view()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out var templateId));
+        var view = await client.ExecuteCommandAsync(new AddDwgViewToProductCommand(templateId.ModelId, new ProductDwgViewCreationData("View2", true)))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(view.TryGetOutput(out var secondView));
+        var position = new Position2D(Meter.Zero, Meter.Zero);
+        var added = await client.ExecuteCommandAsync(new AddLeaderCommand(secondView.ViewId, new LeaderPositionParameters(position, position, Meter.Zero),
+            ProductInstanceId.Empty, LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(added.TryGetOutput(out _));
+
+        var converted = await client.ExecuteCommandAsync(new ConvertLeaderTemplatesCommand()).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(converted.TryGetOutput(out _));
+        using var read = repository.ReadConnection();
+        var templates = read.GetProducts().Where(p => p.GetPredefinedFamilies<ILeaderTemplate>().Any()).ToArray();
+        Assert.Equal(2, templates.Length);
+        Assert.All(templates, p => Assert.Single(Assert.Single(p.ModelViewsRead).GetPredefinedFamilies<ILeaderBase>()));
+        Assert.NotEqual(secondView.ViewId, Assert.Single(templates.Single(p => p.Id == templateId).ModelViewsRead).Id);
     }
 
     [Fact]
