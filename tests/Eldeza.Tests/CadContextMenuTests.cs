@@ -53,19 +53,12 @@ public sealed class CadContextMenuTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var (instance, _) = ViewDocumentModelDrawingTests.LevelInstance(project, new Position3D(Meter.FromMeter(1), Meter.FromMeter(1), Meter.FromMeter(0)));
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
-        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(parameters.DwgViewDataEntry, instance, context, out var representation));
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+        var (instance, entityId) = CadProjectDemoInsertCommandTests.PlaceAndDraw(application, project, parameters, component);
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, parameters.ViewId).AddObjectViews(environment,
-            parameters.Document.Database, ConstantList.Create(representation), parameters.DwgViewDataEntry.GetData()!,
-            new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
         var database = CadDatabase.Of(parameters.Document.Database.Id);
         database.Get<DbLayerTable>(database.LayerTableId).Add(new DbLayerTableRecord("Ducts"));
-        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entities[0].ObjectId, [])]));
+        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entityId, [])]));
         var menu = Assert.Single(new Factory<IReadOnlyCollection<IEditorUIContextMenu>>().Create(application.Lifetime).OfType<ICommonContextMenu>());
 
         var built = menu.GetMenuContextForActualSelectionSet(environment);
@@ -79,14 +72,16 @@ public sealed class CadContextMenuTests : IDisposable
 
         // The host runs the command line it was sent on the drawing; the command takes the item's parameters and sends the
         // layer through the command bus.
-        await CadProjectDemoInsertCommandTests.Run(application, project, sent.Trim('_', '\n'), parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, sent.Trim('_', '\n'), parameters.Document);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var clock = Stopwatch.StartNew();
-        while (Layers(repository, parameters.ViewId) is not [var set] || set != (instance.Id, "Ducts"))
+        while (Layers(repository, parameters.ViewId) is not [var set] || set != (instance.AsUntyped(), "Ducts"))
         {
             Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The chosen layer did not reach the view.");
             await Task.Delay(50);
         }
+
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -125,8 +120,6 @@ public sealed class CadContextMenuTests : IDisposable
     {
         StartedApplication.DeleteDataFolder(_dataFolder);
     }
-
-    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
     private static (InstanceId, string)[] Layers(IConcurrentRepository repository, ViewId viewId)
     {

@@ -28,8 +28,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's view template assignment commands (`AssignmentByViewTemplate/`) on a product instance drawn into a view's drawing,
-/// run as 107's register runs them: the exclusion is sent through the command bus to 205's handler, which puts it on the view.
+/// 209's view template assignment commands (`AssignmentByViewTemplate/`) typed on the host in a view's drawing opened as the
+/// program opens it, on a product instance the program drew there: the exclusion is sent through the command bus to 205's handler, which puts it on the view.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartDTests : IDisposable
 {
@@ -40,21 +40,14 @@ public sealed class CadProjectDemoCommandsPartDTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var (instance, _) = ViewDocumentModelDrawingTests.LevelInstance(project, new Position3D(Meter.FromMeter(1), Meter.FromMeter(1), Meter.FromMeter(0)));
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
-        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(parameters.DwgViewDataEntry, instance, context, out var representation));
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, parameters.ViewId).AddObjectViews(environment,
-            parameters.Document.Database, ConstantList.Create(representation), parameters.DwgViewDataEntry.GetData()!,
-            new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
-        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entities[0].ObjectId, ImmutableList<FullSubentityPath>.Empty)]));
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+        var (_, entityId) = CadProjectDemoInsertCommandTests.PlaceAndDraw(application, project, parameters, component);
+        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entityId, ImmutableList<FullSubentityPath>.Empty)]));
         var repository = new Factory<IConcurrentRepository>().Create(project);
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_DO_NOT_ASSIGN_LEADERS_AND_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_DO_NOT_ASSIGN_LEADERS_AND_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", parameters.Document);
         await WaitFor(() => Excluded(repository, parameters.ViewId) == (true, true));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
@@ -72,8 +65,6 @@ public sealed class CadProjectDemoCommandsPartDTests : IDisposable
         return (view.GetPredefinedFacades<IProductInstanceExcludeFromApplyingLeadersByViewTemplate>().Any(),
             view.GetPredefinedFacades<IProductInstanceExcludeFromApplyingGraphicSymbolByViewTemplate>().Any());
     }
-
-    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
     private static async Task WaitFor(Func<bool> condition)
     {

@@ -163,9 +163,25 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     }
 
     /// <summary>
+    /// An instance of the component put into the view's product: its id and the drawing's object the program draws for it.
+    /// </summary>
+    internal static (ProductInstanceId Instance, ObjectId Entity) PlaceAndDraw(StartedApplication application, IAsyncNestedLifetime project,
+        ProjectDocumentCommandParameters parameters, ProductId component)
+    {
+        ProductInstanceId placed = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(parameters.ProductId, out var view));
+            Assert.True(access.TryGetProduct(component, out var componentProduct));
+            placed = view.NewProductInstance(componentProduct).Id;
+        }, TransactionDescription.AddingProduct));
+        return (placed, DrawnObject(application, project, parameters.ViewId, placed));
+    }
+
+    /// <summary>
     /// The drawing's object of the instance, once the program has drawn it.
     /// </summary>
-    private static ObjectId DrawnObject(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId, ProductInstanceId instance)
+    internal static ObjectId DrawnObject(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId, ProductInstanceId instance)
     {
         var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
         ObjectId objectId = default;

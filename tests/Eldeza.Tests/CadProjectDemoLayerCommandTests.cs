@@ -36,7 +36,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's layer commands on a product instance drawn into a view's drawing: the layer chosen in the context menu is sent
+/// 209's layer commands typed on the host in a view's drawing opened as the program opens it, on a product instance the
+/// program drew there: the layer chosen in the context menu is sent
 /// through the command bus to 205's handler, and the view keeps it for the instance until the reset command; the colour
 /// command's change (its dialog is WPF, followed through its code) answered by 205's handler through the command bus.
 /// </summary>
@@ -49,25 +50,18 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var (instance, _) = ViewDocumentModelDrawingTests.LevelInstance(project, new Position3D(Meter.FromMeter(1), Meter.FromMeter(1), Meter.FromMeter(0)));
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
-        Assert.True(new Factory<IConcurrentRepresentationFactory>().Create(project).TryCreateViewRepresentation(parameters.DwgViewDataEntry, instance, context, out var representation));
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        var entities = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, parameters.ViewId).AddObjectViews(environment,
-            parameters.Document.Database, ConstantList.Create(representation), parameters.DwgViewDataEntry.GetData()!,
-            new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
-        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entities[0].ObjectId, ImmutableList<FullSubentityPath>.Empty)]));
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+        var (instance, entityId) = CadProjectDemoInsertCommandTests.PlaceAndDraw(application, project, parameters, component);
+        parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entityId, ImmutableList<FullSubentityPath>.Empty)]));
         var repository = new Factory<IConcurrentRepository>().Create(project);
 
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new SetProductInstancesLayerCadCommandParameters("Ducts", true));
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_SET_LAYER", parameters);
-        await WaitFor(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.Id, "Ducts"));
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SET_LAYER", parameters.Document);
+        await WaitFor(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_RESET_LAYER", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_RESET_LAYER", parameters.Document);
         await WaitFor(() => Layers(repository, parameters.ViewId).Length == 0);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -106,8 +100,6 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
         Assert.True(read.TryGetProductView(viewId, out var view));
         return view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>().Select(layer => (layer.ProductInstanceId.AsUntyped(), layer.LayerName)).ToArray();
     }
-
-    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
     private static async Task WaitFor(Func<bool> condition)
     {
