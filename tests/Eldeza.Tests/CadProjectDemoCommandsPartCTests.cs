@@ -27,8 +27,8 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's trace graphic symbol and graphic symbol property page commands on a view's drawing, run as 107's
-/// document command register runs them (CadProjectDemoInsertCommandTests.Run), with answers given at their prompts; and
+/// 209's trace graphic symbol and graphic symbol property page commands typed on the host in a view's drawing opened as
+/// the program opens it (CadProjectDemoInsertCommandTests.OpenView), with answers given at their prompts; and
 /// the trace axis command's place among the project's commands; the mesh graphic reading the graphic import rests on.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartCTests : IDisposable
@@ -44,7 +44,7 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
         var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
             .Single(p => p.CommandDescription.Name == "ELDEZA_ADD_TRACE_AXIS").ProjectDocumentCommand;
@@ -52,6 +52,7 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
         Assert.IsType<AddTraceAxisCadCommand>(command);
         Assert.True(command.CanExecute(new ProjectDocumentCommandCanExecuteParameters(parameters.ProductDataEntry), out _));
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_ADD_TRACE_AXIS"));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -59,12 +60,13 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         parameters.Document.SelectionSetManager.Answer(new SelectionSet([]));
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_TRACE_GRAPHIC_SYMBOL", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_TRACE_GRAPHIC_SYMBOL", parameters.Document);
 
         Assert.Equal([DemoStrings.SelectObjectsToAttachGraphicSymbol], parameters.Document.SelectionSetManager.Prompts);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -72,19 +74,21 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
         var notifications = new Factory<NotificationCatcher>().Create(listening);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
         var entityId = AddViewEntity(application, parameters.Document);
         parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entityId, [])]));
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_TRACE_GRAPHIC_SYMBOL", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_TRACE_GRAPHIC_SYMBOL", parameters.Document);
 
         var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
         Assert.Equal((NotificationLevel.Information, DemoStrings.UnableToAttachGraphicSymbolToSomeSelectedObjects), (notification.Level, notification.Message));
         parameters.Document.SelectionSetManager.GetSelectionSet(out var selection);
         Assert.Equal([entityId], selection.Items.Select(item => item.Id));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -92,20 +96,22 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
         var notifications = new Factory<NotificationCatcher>().Create(listening);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters.Document);
         var none = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
         notifications.First = new();
         parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(AddViewEntity(application, parameters.Document), [])]));
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters.Document);
         var other = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
 
         Assert.Equal((NotificationLevel.Error, DemoStrings.ExactlyOneObjectMustBeSelected), (none.Level, none.Message));
         Assert.Equal((NotificationLevel.Error, DemoStrings.SelectedObjectMustBeGraphicSymbol), (other.Level, other.Message));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]

@@ -26,7 +26,8 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product instance put into a view's product by 209's insert command, drawn into the view's drawing and erased there by
+/// A product instance put into a view's product by 209's insert command typed on the host in the view's drawing opened as
+/// the program opens it, drawn there by the program and erased there by
 /// the host (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
 /// 209's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
 /// move's selection prompt.
@@ -40,11 +41,12 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(component));
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters.Document);
         var repository = new Factory<IConcurrentRepository>().Create(project);
+        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
         ProductInstanceId inserted;
         using (var read = repository.ReadConnection())
         {
@@ -52,17 +54,7 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
             inserted = Assert.Single(product.NestedInstances).Id;
         }
 
-        // The instance drawn into the view's drawing, attached on the host, from the data its controllers make.
-        var instance = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project).GetOrAddDataCacheEntry(inserted.AsUntyped());
-        Assert.True(SpinWait.SpinUntil(() => instance.TryGetData(out _), TimeSpan.FromSeconds(20)));
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
-            new ViewDwgDocumentDescriptor(parameters.ViewId, "Plan.dwg", false), out var document));
-        new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, parameters.ViewId);
-        Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
-        attached.FullRefresh(environment, new FullRefreshDrawingData(
-            ConstantDictionary.Create((inserted.AsUntyped(), (IDataCacheEntry<IDrawableObjectData>)instance)), parameters.DwgViewDataEntry));
-        Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(inserted.AsUntyped(), out var entityId));
+        var entityId = CadProjectDemoInsertCommandTests.DrawnObject(application, project, parameters.ViewId, inserted);
 
         // The host erases the drawn entity: its representation publishes the erase, 164's erase event collector sends it
         // through the command bus to 205's erase handler.
@@ -79,6 +71,7 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
         await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -86,13 +79,14 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         parameters.Document.SelectionSetManager.Answer(new SelectionSet([]));
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ASSOCIATIVE_MOVE", parameters.Document);
 
         Assert.Equal([DemoStrings.SelectEntities], parameters.Document.SelectionSetManager.Prompts);
         Assert.DoesNotContain(DemoStrings.SelectBasePointOr, application.Host.InputManager.Transcript);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
