@@ -114,7 +114,8 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
     }
 
     /// <summary>
-    /// The command typed on the host in the view's drawing stops at its settings window (WPF, which does not load here); the
+    /// The command typed on the host in the view's drawing opened as the program opens it stops at its settings window (WPF,
+    /// which does not load here; 107's register posts the failure to the exception logger, which writes it to the log); the
     /// run goes on as its routing view model runs it once the points are picked, in a lifetime of its own: the variants
     /// found are previewed in the view's drawing by 166's selection view model (one preview entity, drawing the selected
     /// variant, erased when the selection ends), the variant chosen is inserted, and the joint elements selection profile
@@ -152,12 +153,10 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         Assert.True((await client.ExecuteCommandAsync(new CreateVentilationJointElementsSelectionProfileCommand("Round ducts"))
             .WaitAsync(TimeSpan.FromSeconds(30))).TryGetOutput(out var profileId));
         var connections = new AutomaticTraceRouteTerminalConnections(await Segment(client, model, At(0, 0), At(3, 0)), await Segment(client, model, At(6, 6), At(6, 3)));
-        var viewEntry = new Factory<IConcurrentDataCacheWithCreation<ISpaceDwgViewData>>().Create(project).GetOrAddDataCacheEntry(model.View.AsUntyped());
-        var productEntry = new Factory<IConcurrentDataCacheWithCreation<IProductData>>().Create(project).GetOrAddDataCacheEntry(HostId(repository, model).AsUntyped());
-        Assert.True(SpinWait.SpinUntil(() => viewEntry.TryGetData(out _) && productEntry.TryGetData(out var data) && data.CategoryHierarchy.TryGetData(out _), TimeSpan.FromSeconds(20)));
-        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), model.View, viewEntry, productEntry);
-        var typed = await Record.ExceptionAsync(() => CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_AUTOROUTETRACE", parameters));
-        Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(typed).Message);
+        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, model.View);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_AUTOROUTETRACE", parameters.Document);
+        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("AutomaticallyRouteTrace")),
+            TimeSpan.FromSeconds(20)), string.Join("\n", LoggedErrors()));
         var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
         AutomaticTraceRoute chosen;
         using (var run = project.CreateLifetime())
@@ -184,6 +183,7 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         var products = NestedProducts(repository, model);
         Assert.True(products.Count(product => product == model.Duct) > 2);
         Assert.Equal(chosen.Elements.AsReadOnly().Count(element => element.IsJointElement()), products.Count(product => product == model.Elbow));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
@@ -205,6 +205,21 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return Assert.IsType<ConnectionForJointElement>(output.InsertedTraceConnection.ConnectionForJointElement);
+    }
+
+    /// <summary>
+    /// The errors 056's exception logger wrote to the log.
+    /// </summary>
+    private string[] LoggedErrors()
+    {
+        var log = Path.Combine(_dataFolder, "logs", "log.txt");
+        if (!File.Exists(log))
+        {
+            return [];
+        }
+
+        using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+        return reader.ReadToEnd().Split("[Error]").Skip(1).ToArray();
     }
 
     private static ProductId HostId(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)

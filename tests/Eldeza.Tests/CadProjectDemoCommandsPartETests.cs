@@ -56,9 +56,10 @@ public sealed class CadProjectDemoCommandsPartETests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
+        // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         await using var listening = await Listen(application);
         var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
-        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
         var host = application.Host;
 
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new UpdateFromIfcCadCommandParameters(component));
@@ -69,6 +70,7 @@ public sealed class CadProjectDemoCommandsPartETests : IDisposable
 
         Assert.Equal((NotificationLevel.Warning, DemoStrings.ComponentInfoNotFoundDuringUpdatingIfcModel), (notAggregating.Level, notAggregating.Message));
         Assert.Equal((NotificationLevel.Information, DemoStrings.ComponentInfoNotFoundDuringUpdatingIfcModel), (noProduct.Level, noProduct.Message));
+        Assert.True(host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
