@@ -1,20 +1,25 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
-using Eldeza.CadCommands;
-using Eldeza.CadCommands.Implementation.Project;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
+using Eldeza.Container.Registration;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.Notification;
+using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 using CommandStrings = Eldeza.CadCommands.Resources.Strings;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's commands on a view's drawing, as the open project hands them to 107's register: the register asks the command
-/// with the view's product before running it, and the clip reference's point removal refuses a space view with its
+/// 209's commands typed on the host's command table in a view's drawing opened as the program opens it: 107's register
+/// asks the command with the view's product its parameters provider gives before running it, and the clip reference's point removal refuses a space view with its
 /// validator's warning (it wants a documentation sheet). Past the validator the removal asks for a clip reference and a
 /// point on the sheet.
 /// </summary>
@@ -27,12 +32,16 @@ public sealed class CadProjectDemoViewCommandsTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
-            .Single(p => p.CommandDescription.Name == "ELDEZA_REMOVE_POINT_FROM_VIEW_CLIP_REFERENCE").ProjectDocumentCommand;
+        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
+            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
-        Assert.False(command.CanExecute(new ProjectDocumentCommandCanExecuteParameters(parameters.ProductDataEntry), out var error));
-        Assert.Equal(CommandStrings.OnlyDocumentationSheetsSupports, error);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_REMOVE_POINT_FROM_VIEW_CLIP_REFERENCE", parameters.Document);
+
+        Assert.True(SpinWait.SpinUntil(() => notifications.All.Any(n => (n.Level, n.Message) == (NotificationLevel.Warning,
+            CommandStrings.OnlyDocumentationSheetsSupports)), TimeSpan.FromSeconds(30)));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
@@ -40,6 +49,21 @@ public sealed class CadProjectDemoViewCommandsTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
+    {
+        public ConcurrentQueue<NotificationEventArgs> All { get; } = new();
+
+        public Task OnRaise(EventPack<NotificationEventArgs> pack)
+        {
+            foreach (var message in pack)
+            {
+                All.Enqueue(message.EventArgs);
+            }
+
+            return Task.CompletedTask;
         }
     }
 }
