@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadProjectDemo.Commands;
@@ -27,8 +29,8 @@ using InsertStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 040's construction rules of insertion on 209's insert command, run on a view's drawing as 107's register runs it
-/// (CadProjectDemoInsertCommandTests.Run): 040's validator is among the inserter's validators, its modifier among 205's
+/// 040's construction rules of insertion on 209's insert command, typed on the host's command table in a view's drawing
+/// opened as the program opens it (CadProjectDemoInsertCommandTests.OpenViewAndComponent, TypeOnHost): 040's validator is among the inserter's validators, its modifier among 205's
 /// insert handler's modifiers.
 /// </summary>
 public sealed class ConstructionInsertionRulesTests : IDisposable
@@ -43,17 +45,16 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
         await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
         var notifications = new Factory<NotificationCatcher>().Create(listening);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var first = NewLevel(repository, "1");
         var second = NewLevel(repository, "2");
 
-        await Insert(application, project, parameters, first);
-        await Insert(application, project, parameters, second);
+        Insert(application, project, parameters, first);
+        Insert(application, project, parameters, second);
 
-        var refusal = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((NotificationLevel.Warning, InsertStrings.CantInsertComponentInstance(ConstructionStrings.RootConstructionCannotBeAddedToProductWithTree)),
-            (refusal.Level, refusal.Message));
+        Assert.True(SpinWait.SpinUntil(() => notifications.All.Any(n => (n.Level, n.Message) == (NotificationLevel.Warning,
+            InsertStrings.CantInsertComponentInstance(ConstructionStrings.RootConstructionCannotBeAddedToProductWithTree))), TimeSpan.FromSeconds(30)));
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
         Assert.Equal(first, Assert.Single(destination.NestedInstances).Product.Id);
@@ -67,14 +68,14 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, component) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var level = NewLevel(repository, "1");
         var hostLevel = AddRootLevel(repository, parameters.ProductId, level);
         AddRootLevel(repository, component.ModelId, level);
 
         // 189's handler resolves the view product's one level as the place; 040's modifier maps the instance to it.
-        await Insert(application, project, parameters, component);
+        Insert(application, project, parameters, component);
 
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
@@ -91,12 +92,12 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
         }
     }
 
-    private static async Task Insert(StartedApplication application, IAsyncNestedLifetime project,
+    private static void Insert(StartedApplication application, IAsyncNestedLifetime project,
         Eldeza.CadCommands.ProjectDocumentCommandParameters parameters, ProductId product)
     {
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(product));
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters.Document);
     }
 
     private static ProductId NewLevel(IConcurrentRepository repository, string number)
@@ -124,13 +125,13 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
 
     private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
     {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+        public ConcurrentQueue<NotificationEventArgs> All { get; } = new();
 
         public Task OnRaise(EventPack<NotificationEventArgs> pack)
         {
             foreach (var message in pack)
             {
-                First.TrySetResult(message.EventArgs);
+                All.Enqueue(message.EventArgs);
             }
 
             return Task.CompletedTask;
