@@ -46,7 +46,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 190's dump of the active viewport's scene: the scene of a view with a drawn product written to the file picked, as the
-/// command joins its parts; the command, as 107's document command register runs it, refuses a drawing with no active
+/// command joins its parts; the command, typed on the host's command table in the view's drawing, refuses a drawing with no active
 /// viewport; the top-view rule and rectangle the viewport gives, and the writer's cancelled and failed writes.
 /// </summary>
 public sealed class DumpViewportSceneTests : IDisposable
@@ -99,7 +99,7 @@ public sealed class DumpViewportSceneTests : IDisposable
         var notifications = new Factory<NotificationCatcher>().Create(listening);
         var parameters = ViewWithVolume(application, project);
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, CommandName, parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, CommandName, parameters.Document);
 
         var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
         Assert.Equal((NotificationLevel.Error, ExportStrings.DumpViewportSceneNoActiveViewportCamera), (notification.Level, notification.Message));
@@ -152,8 +152,8 @@ public sealed class DumpViewportSceneTests : IDisposable
     }
 
     /// <summary>
-    /// A product with a linear volume and a space view showing projection, the view's drawing opened on the host and drawn
-    /// into; the command parameters 107's register hands a command on that drawing.
+    /// A product with a linear volume and a space view showing projection, the view's drawing opened as the program opens it
+    /// and drawn into; the command parameters 107's provider gives a command typed on that drawing.
     /// </summary>
     private static ProjectDocumentCommandParameters ViewWithVolume(StartedApplication application, IAsyncNestedLifetime project)
     {
@@ -173,13 +173,8 @@ public sealed class DumpViewportSceneTests : IDisposable
                 .SetProperty(volume => volume.OutWidth, Length.CreateOrThrow(Meter.FromMeter(0.5)))
                 .SetProperty(volume => volume.OutHeight, Length.CreateOrThrow(Meter.FromMeter(0.5)));
         }, TransactionDescription.AddingProduct));
-        var client = new Factory<IConcurrentClientRepository>().Create(project);
-        IDataCacheEntry<IProductData>? productEntry = null;
-        IViewData? viewData = null;
-        Assert.True(SpinWait.SpinUntil(() => (productEntry = client.GetProductsData().Products.FirstOrDefault(p => p.TryGetData(out var data) &&
-            data.Views.Any(v => new ViewId(v.Id).Equals(viewId) && v.TryGetData(out viewData)))) != null, TimeSpan.FromSeconds(20)));
-        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
-            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId);
+        var document = parameters.Document;
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
         var drawn = false;
         for (var i = 0; i < 800 && !drawn; i++)
@@ -204,8 +199,7 @@ public sealed class DumpViewportSceneTests : IDisposable
         }
 
         Assert.True(drawn);
-        return new ProjectDocumentCommandParameters(document, viewId, CachelessDataCacheEntry.FromData(viewId.AsUntyped(), (ISpaceDwgViewData)viewData!),
-            productEntry!);
+        return parameters;
     }
 
     /// <summary>
