@@ -90,7 +90,7 @@ public sealed class JointElementForJigSelectorTests : IDisposable
     private static async Task<(IJointElementForJigSelector Selector, IConcurrentManualTraceRoutingViewModel ViewModel, ProductId Elbow)>
         RoutingFromDuctEnd(StartedApplication application, IAsyncNestedLifetime project)
     {
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         ProductId duct = default, elbow = default;
         Assert.True(repository.TryExecuteTransaction(access =>
