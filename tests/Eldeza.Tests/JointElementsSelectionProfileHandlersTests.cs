@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadCommands.Implementation.Project;
 using Eldeza.Container;
@@ -17,7 +20,8 @@ using RoutingStrings = Eldeza.CadManualTraceRouting.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 196's manual trace routing command getting past its first step (180's route trace information, which asks 113 for
+/// 196's manual trace routing command, typed on the host's command table in a view's drawing opened as the program opens
+/// it, getting past its first step (180's route trace information, which asks 113 for
 /// the profiles).
 /// </summary>
 public sealed class JointElementsSelectionProfileHandlersTests : IDisposable
@@ -37,12 +41,13 @@ public sealed class JointElementsSelectionProfileHandlersTests : IDisposable
         await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
         var notifications = new Factory<NotificationCatcher>().Create(listening);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ADDTRACE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADDTRACE", parameters.Document);
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((NotificationLevel.Warning, RoutingStrings.NoMatchingComponentsToRouteTraceFound), (notification.Level, notification.Message));
+        Assert.True(SpinWait.SpinUntil(() => notifications.All.Any(n => (n.Level, n.Message) == (NotificationLevel.Warning,
+            RoutingStrings.NoMatchingComponentsToRouteTraceFound)), TimeSpan.FromSeconds(30)));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
@@ -55,13 +60,13 @@ public sealed class JointElementsSelectionProfileHandlersTests : IDisposable
 
     private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
     {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
+        public ConcurrentQueue<NotificationEventArgs> All { get; } = new();
 
         public Task OnRaise(EventPack<NotificationEventArgs> pack)
         {
             foreach (var message in pack)
             {
-                First.TrySetResult(message.EventArgs);
+                All.Enqueue(message.EventArgs);
             }
 
             return Task.CompletedTask;
