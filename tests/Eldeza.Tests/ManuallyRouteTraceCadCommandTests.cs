@@ -39,7 +39,7 @@ public sealed class ManuallyRouteTraceCadCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
         var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
             .Single(p => p.CommandDescription.Name == "ELDEZA_ADDTRACE").ProjectDocumentCommand;
@@ -47,6 +47,7 @@ public sealed class ManuallyRouteTraceCadCommandTests : IDisposable
         Assert.IsType<ManuallyRouteTraceCadCommand>(command);
         Assert.True(command.CanExecute(new ProjectDocumentCommandCanExecuteParameters(parameters.ProductDataEntry), out _));
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_ADDTRACE"));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
