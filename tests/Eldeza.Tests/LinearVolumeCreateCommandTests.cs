@@ -1,17 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using Eldeza.CadPlatform;
 using Eldeza.CadViewDocuments;
-using Eldeza.CadViewDocuments.Stamps;
-using Eldeza.CadViewDocuments.Synchronization;
 using Eldeza.CadViewEntities;
-using Eldeza.CadViewEntities.AssociativityObjectTransformation;
-using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CadViewEntities.Layers;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
@@ -21,7 +14,6 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
 using Prisarix.CadInterop.Objects.Primitives;
-using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
@@ -30,9 +22,9 @@ using Strings = Eldeza.CadVentilation.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 117's create-linear-volume command run from the project's command register on two connection points drawn into a
-/// view's drawing: their data made by 199's product instance data controller (with their connection point facades in
-/// the project's facade cache, which the command reads), both picks accepted as mirrored points of one profile. The
+/// 117's create-linear-volume command typed on the host's command table in a view's drawing opened as the program opens
+/// it, on two connection points of the view's product the program draws there, both picks accepted as mirrored points of
+/// one profile. The
 /// command then asks in a WPF message box whether pipe properties are added, which cannot be shown or answered here.
 /// </summary>
 public sealed class LinearVolumeCreateCommandTests : IDisposable
@@ -44,22 +36,40 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.ViewAndComponent(application, project);
-        var ids = PlaceMirroredPoints(new Factory<IConcurrentRepository>().Create(project));
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+        var ids = PlaceMirroredPoints(new Factory<IConcurrentRepository>().Create(project), parameters.ProductId);
+        var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
+        var drawn = new ObjectId[2];
+        for (var i = 0; i < 400 && drawn.Any(id => id.IsNull); i++)
+        {
+            Thread.Sleep(50);
+            application.Host.ContextExecutor.RunPending();
+            for (var index = 0; index < 2 && documents.TryGetDocument(parameters.ViewId, out var attached); index++)
+            {
+                attached.DwgViewDocumentObjectIdMap.TryGetObjectId(ids[index].AsUntyped(), out drawn[index]);
+            }
+        }
+
+        Assert.DoesNotContain(drawn, id => id.IsNull);
+        // The command reads the picked points' connection point facades from the project's facade cache.
         var instances = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project);
         var points = new Factory<IConcurrentDataCache<ISpaceConnectionPoint>>().Create(project);
-        var entries = ids.Select(id => instances.GetOrAddDataCacheEntry(id.AsUntyped())).ToArray();
-        Assert.True(SpinWait.SpinUntil(() => entries.All(entry => entry.TryGetData(out var data) && data.DrawableFamiliesData.Any(family =>
-            points.TryGetCacheEntry(family.Id, out var point) && point.TryGetData(out var facade) && facade.Width.Equals(Width(0.3)))),
-            TimeSpan.FromSeconds(30)));
-        Draw(application, project, parameters, entries);
+        Assert.True(SpinWait.SpinUntil(() => ids.All(id => instances.GetOrAddDataCacheEntry(id.AsUntyped()).TryGetData(out var data) &&
+            data.DrawableFamiliesData.Any(family => points.TryGetCacheEntry(family.Id, out var point) && point.TryGetData(out var facade) &&
+                facade.Width.Equals(Width(0.3)))), TimeSpan.FromSeconds(30)));
+        foreach (var id in drawn)
+        {
+            parameters.Document.SelectionSetManager.Answer(new SelectionSet([new SelectionItem(id, [])]));
+        }
 
-        var stop = await Record.ExceptionAsync(() => CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_CREATE_LINEAR_VOLUME", parameters));
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CREATE_LINEAR_VOLUME", parameters.Document);
 
         Assert.Equal([Strings.SelectFirstConnectionPoint, Strings.SelectSecondConnectionPoint, Strings.SelectGraphicsForAutoCuttingIfNecessary],
             parameters.Document.SelectionSetManager.Prompts);
-        // Next the command asks whether pipe properties are added, in WPF's message box (330), which does not load here.
-        Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(stop).Message);
+        // Next the command asks whether pipe properties are added, in WPF's message box (330), which does not load here:
+        // 107's register posts that failure to the exception logger, which writes it to the log.
+        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Contains("PresentationFramework"), TimeSpan.FromSeconds(20)));
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     public void Dispose()
@@ -71,14 +81,14 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
     }
 
     /// <summary>
-    /// Two instances of one connection point component (0.3 m wide) in a product: at the origin facing -X and 2 m on facing +X.
+    /// Two instances of one connection point component (0.3 m wide) in the view's product: at the origin facing -X and 2 m on facing +X.
     /// </summary>
-    private static ProductInstanceId[] PlaceMirroredPoints(IConcurrentRepository repository)
+    private static ProductInstanceId[] PlaceMirroredPoints(IConcurrentRepository repository, ModelId view)
     {
         var ids = new ProductInstanceId[2];
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            var product = access.NewProduct();
+            Assert.True(access.TryGetProduct(view, out var product));
             var component = access.NewProduct();
             component.AddFamilyOrThrow<ISpaceGraphicModel>();
             component.AddFamilyOrThrow<ISpaceConnectionPoint>().EditableFacade().SetProperty(point => point.Width, Width(0.3));
@@ -95,31 +105,20 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
     }
 
     /// <summary>
-    /// The instances drawn into the command's view drawing by 164's representation and view entity factories.
+    /// The application log's text (the exception logger writes each posted exception to it).
     /// </summary>
-    private static void Draw(StartedApplication application, IAsyncNestedLifetime project, Eldeza.CadCommands.ProjectDocumentCommandParameters parameters,
-        IDataCacheEntry<IProductInstanceData>[] entries)
+    private string LoggedErrors()
     {
-        var context = new RepresentationCreationContext(Default<IConcurrentProductInstanceLayerProvider>(), Default<IConcurrentClipSourceBlockProvider>(),
-            Default<IConcurrentTableReferenceBlockPreparerFactory>(), Default<IConcurrentDocumentationRegisterBlockPreparerFactory>(),
-            Default<IConcurrentTableInStampLayoutWriter>(), Default<IConcurrentJointElementGripsProvider>());
-        var factory = new Factory<IConcurrentRepresentationFactory>().Create(project);
-        var representations = entries.Select(entry =>
+        try
         {
-            Assert.True(factory.TryCreateViewRepresentation(parameters.DwgViewDataEntry, entry, context, out var representation));
-            return representation;
-        }).ToArray();
-        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-        var drawn = new Factory<IFactory<ViewId, IViewEntityFactory>>().Create(project).Create(project, parameters.ViewId).AddObjectViews(environment,
-            parameters.Document.Database, ConstantList.Create(representations[0], representations[1]), parameters.DwgViewDataEntry.GetData()!,
-            new Factory<IResettableSceneGraphicsController>().Create(project), Default<IAssociativityCadObjectService>());
-        foreach (var entity in drawn)
+            using var reader = new StreamReader(new FileStream(Path.Combine(_dataFolder, "logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            return reader.ReadToEnd();
+        }
+        catch (IOException)
         {
-            parameters.Document.SelectionSetManager.Answer(new SelectionSet([new SelectionItem(entity.ObjectId, [])]));
+            return string.Empty;
         }
     }
-
-    private static T Default<T>() => DispatchProxy.Create<T, ViewDocumentModelDrawingTests.Defaults>();
 
     private static Length Width(double meters) => Length.CreateOrThrow(Meter.FromMeter(meters));
 }
