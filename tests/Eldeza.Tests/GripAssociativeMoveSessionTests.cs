@@ -34,6 +34,7 @@ using Prisarix.CadInterop.Objects.CustomObjects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
 
@@ -43,7 +44,8 @@ namespace Eldeza.Tests;
 /// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the drag's start opens the view
 /// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
 /// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
-/// schematic trace, and the session's close takes the preview away. The
+/// schematic trace, and the session's close takes the preview away; the associative move command, typed on the host's
+/// command table in a view's drawing opened as the program opens it, moves a product the program drew there. The
 /// product list is 199's project data controller's; the traces graph is pushed into its cache as 199's controller would fill it.
 /// </summary>
 public sealed class GripAssociativeMoveSessionTests : IDisposable
@@ -56,7 +58,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
         var environment = Environment(application);
-        var (document, service, product, productEntity, _, _) = ProductAndDuctDrawn(application, project, environment);
+        var (document, service, product, productEntity, _) = ProductAndDuctDrawn(application, project, environment);
         var openService = environment.OpenCadObjectService;
 
         var drawn = ModelSpace(environment, document);
@@ -85,7 +87,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
         var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
         var environment = Environment(application);
-        var (document, _, product, productEntity, scale, _) = ProductAndDuctDrawn(application, project, environment);
+        var (document, _, product, productEntity, scale) = ProductAndDuctDrawn(application, project, environment);
         document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
 
         // The host drags on its main thread, while no scene update of the view runs.
@@ -137,19 +139,51 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
             ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
         var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
-        var environment = Environment(application);
-        var (document, _, product, productEntity, scale, parameters) = ProductAndDuctDrawn(application, project, environment);
-        var drawn = ModelSpace(environment, document);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ViewId viewId = default;
+        ProductInstanceId product = default, duct = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var model = access.NewNamedProduct("Model", null);
+            viewId = ViewEntitiesPasteTests.NewSpaceView(model, "View1").Id;
+            IProductInstance Place(Position3D at)
+            {
+                var component = access.NewProduct();
+                component.AddFamilyOrThrow<ISpaceGraphicModel>();
+                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+                var instance = model.NewProductInstance(component);
+                instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
+                    .SetProperty(m => m.Transformation, new TransformationMatrix(at, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
+                return instance;
+            }
+
+            product = Place(P(2, 0)).Id;
+            var ductInstance = Place(P(0, 0));
+            ductInstance.Product.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { P(0, 0), P(2, 0) }.ToList());
+            duct = ductInstance.Id;
+        }, TransactionDescription.AddingProduct));
+        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId);
+        ListedProductWithGraph(project, parameters.ProductDataEntry.Id, Graph((new Trace(duct, P(0, 0), P(2, 0)), new[] { new Joint(product, P(2, 0)) })));
+        var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
+        ObjectId productEntity = default;
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            application.Host.ContextExecutor.RunPending();
+            return documents.TryGetDocument(viewId, out var attached) && attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.AsUntyped(), out productEntity);
+        }, TimeSpan.FromSeconds(20)));
+        var (document, scale) = (parameters.Document, parameters.DwgViewDataEntry.GetDwgScaleOrDefault());
+        var drawn = ModelSpace(Environment(application), document);
         document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
         application.Host.InputManager.Answer(new CadPoint3D(2 * scale, 0, 0));
         application.Host.InputManager.Answer(new CadPoint3D(3 * scale, scale, 0));
 
-        await CadProjectDemoInsertCommandTests.Run(application, project, "ELDEZA_ASSOCIATIVE_MOVE", parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ASSOCIATIVE_MOVE", document);
 
         var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((product.Id, V(1, 1)), (Assert.Single(moved.Joints).Id.AsUntyped(), moved.Joints[0].Offset));
+        Assert.Equal((product.AsUntyped(), V(1, 1)), (Assert.Single(moved.Joints).Id.AsUntyped(), moved.Joints[0].Offset));
         Assert.Equal((P(0, 1), P(3, 1)), (Assert.Single(moved.Traces).BeginAxis, moved.Traces[0].EndAxis));
         Assert.Equal(drawn, ModelSpace(Environment(application), document));
+        Assert.True(application.Host.DocManager.Close(document));
     }
 
     public void Dispose()
@@ -166,7 +200,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
     /// at the product) in its cache.
     /// </summary>
     private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,
-        ObjectId ProductEntity, double Scale, ProjectDocumentCommandParameters Parameters) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
+        ObjectId ProductEntity, double Scale) ProductAndDuctDrawn(StartedApplication application, IAsyncNestedLifetime project, CadEnvironment environment)
     {
         ProductId model = default;
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access => { model = access.NewNamedProduct("Model", null).Id; },
@@ -190,8 +224,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         Assert.True(new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project).TryGetDocument(document.Database.Id, out var attached));
         attached.FullRefresh(environment, new FullRefreshDrawingData(ConstantDictionary.Create((product.Id, product), (duct.Id, duct)), view));
         Assert.True(attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.Id, out var productEntity));
-        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault(),
-            new ProjectDocumentCommandParameters(document, viewId, view, productData));
+        return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault());
     }
 
     private static CadEnvironment Environment(StartedApplication application) =>
