@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using Eldeza.CadCommands;
@@ -36,9 +37,10 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 075's connection points command: the started application hands it to the host through 107's
-/// mapper, whose placeholder refuses it with no project open. Past its pick the command's run needs
-/// its WPF dialog and 205's convert handler (out of the build), so the run is followed with the
-/// project document parameters 107 hands it, a stand-in pick and a stand-in client.
+/// mapper, whose placeholder refuses it with no project open. Typed in a view's drawing the program
+/// opened, its pick names its WPF dialog, which does not load here, and 205's convert handler is out
+/// of the build, so past the pick the run is followed on the parameters 107's provider gives the
+/// drawing, with a stand-in pick and a stand-in client.
 /// </summary>
 public sealed class CadConnectionPointsCommandTests : IDisposable
 {
@@ -75,9 +77,17 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
     public async Task The_command_asks_for_a_component_for_the_view_s_product_and_sends_only_a_chosen_one_for_conversion()
     {
         using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
+
+        // Typed on the host, 107's register hands the command the view's parameters; the program's pick names its WPF
+        // window, which does not load here: the register posts that failure to the log.
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CONVERT_CONNECTION_POINTS", parameters.Document);
+        Assert.True(SpinWait.SpinUntil(() => Logged() is var log && log.Contains("PresentationFramework") &&
+            log.Contains("ConnectionPointProductProvider.TryGetConnectionPointProductIdAsync"), TimeSpan.FromSeconds(20)), Logged());
+
+        // Past the pick, followed on the same parameters with a stand-in pick and client.
         var environmentFactory = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime);
-        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("Drawing1.dwg"), viewId, new Entry<ISpaceDwgViewData>(), new Entry<IProductData>());
         var chosen = new ModelId(Guid.NewGuid());
         var client = new CommandsClient();
         var productProvider = new ProductProvider();
@@ -89,8 +99,9 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
             await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters);
         }
 
-        Assert.Equal(viewId.DataObjectId.ModelId, productProvider.Target);
+        Assert.Equal(parameters.ProductId, productProvider.Target);
         Assert.Equal(chosen, Assert.IsType<ConvertConnectionPointsCommand>(Assert.Single(client.Sent)).ConnectionProductId);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
@@ -125,6 +136,19 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         }
     }
 
+    private string Logged()
+    {
+        try
+        {
+            using var reader = new StreamReader(new FileStream(Path.Combine(_dataFolder, "logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            return reader.ReadToEnd();
+        }
+        catch (IOException)
+        {
+            return string.Empty;
+        }
+    }
+
     private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
     {
         public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
@@ -151,15 +175,6 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
         public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
         public FamilyId FamilyId => default;
-    }
-
-    private sealed class Entry<T> : IDataCacheEntry<T> where T : class
-    {
-        public InstanceId Id => default;
-
-        public Type DataIfaceId => typeof(T);
-
-        public T GetData() => null!;
     }
 
     private sealed class ProductProvider : IConnectionPointProductProvider
