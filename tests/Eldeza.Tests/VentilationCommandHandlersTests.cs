@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Eldeza.CachelessDataCacheEntryBuilding;
-using Eldeza.CadCommands;
-using Eldeza.CadCommands.Implementation.Project;
-using Eldeza.CadPlatform;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.HVAC.ValueObjects;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
@@ -34,8 +29,8 @@ namespace Eldeza.Tests;
 /// command bus: the linear volumes updated from their connection points (086's segment calculator), a new one refused
 /// before it is set, the system enters given the default colour table; a created one sets its end point by a formula
 /// over the begin point and the volume's length (each instance reads its families in its own context). 117's create
-/// command runs from the project's command table. The project's family facades (086's creator through 219's controllers,
-/// which 117's connection point picks and the families views read) are built at open.
+/// command is typed on the host in a view's drawing the program opened. The project's family facades (086's creator
+/// through 219's controllers, which 117's connection point picks and the families views read) are built at open.
 /// </summary>
 public sealed class VentilationCommandHandlersTests : IDisposable
 {
@@ -149,18 +144,13 @@ public sealed class VentilationCommandHandlersTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var viewId = new ViewId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), viewId,
-            CachelessDataCacheEntry.Empty<ISpaceDwgViewData>(viewId.AsUntyped()), CachelessDataCacheEntry.Empty<IProductData>(viewId.AsUntyped()));
-        var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
-            .Single(p => p.CommandDescription.Name == "ELDEZA_CREATE_LINEAR_VOLUME").ProjectDocumentCommand;
-        using var provider = new CadCommandEnvironmentProvider(
-            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
+        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
-        await command.InvokeAsync(provider, parameters);
+        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CREATE_LINEAR_VOLUME", parameters.Document);
 
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_CREATE_LINEAR_VOLUME"));
         Assert.Equal([Eldeza.CadVentilation.Commands.Resources.Strings.SelectFirstConnectionPoint], parameters.Document.SelectionSetManager.Prompts);
+        Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
     [Fact]
