@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Eldeza.CachelessDataCacheEntryBuilding;
 using Eldeza.CadCommands;
-using Eldeza.CadCommands.Implementation.Project;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
@@ -20,7 +17,6 @@ using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
@@ -226,62 +222,5 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    /// <summary>
-    /// A space view's product and a component's product added to the project, the view's data as 199's space view cache
-    /// controller makes it, and the view's drawing opened on the host: the parameters 107's register hands a command run on
-    /// the drawing, and the component's id.
-    /// </summary>
-    internal static (ProjectDocumentCommandParameters Parameters, ProductId Component) ViewAndComponent(StartedApplication application, IAsyncNestedLifetime project)
-    {
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        ViewId viewId = default;
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            var view = access.NewProduct();
-            viewId = view.NewView<IProductSpaceDwgView>().Id;
-            Assert.True(view.TryAddPredefinedFamily<IViewPath>(out _) && view.TryAddPredefinedFamily<IDwgViewParameters>(out _) &&
-                view.TryAddPredefinedFamily<ISpaceDwgViewParameters>(out _));
-            access.NewProduct().AddFamilyOrThrow<ISpaceGraphicModel>();
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        using var read = repository.ReadConnection();
-        var products = read.GetProducts().ToArray();
-        var product = products.Single(p => ((IReadOnlyProductInstanceComposition)p).TryGetPredefinedFacade<IViewPath>(out _));
-        var facades = (IReadOnlyProductInstanceComposition)product;
-        Assert.True(facades.TryGetPredefinedFacade<IViewPath>(out var path));
-        Assert.True(facades.TryGetPredefinedFacade<IDwgViewParameters>(out var dwg));
-        Assert.True(facades.TryGetPredefinedFacade<ISpaceDwgViewParameters>(out var space));
-        var view = CachelessDataCacheEntry.FromData(viewId.AsUntyped(), (ISpaceDwgViewData)new SpaceDwgViewData(path, CategoryHierarchy.Empty, product.Id, [], dwg, space, null));
-        var parameters = new ProjectDocumentCommandParameters(application.Host.DocManager.Open("View1.dwg"), viewId, view,
-            CachelessDataCacheEntry.FromData(product.Id.AsUntyped(), (IProductData)new ViewProduct(product.Id.AsUntyped())));
-        return (parameters, products.Single(p => p != product).Id);
-    }
-
-    /// <summary>
-    /// The project's document command of that name, as the project resolves it for 107's register, run as the register
-    /// runs it once it has the parameters.
-    /// </summary>
-    internal static async Task Run(StartedApplication application, IAsyncNestedLifetime project, string name, ProjectDocumentCommandParameters parameters)
-    {
-        var command = new Factory<IReadOnlyCollection<IConcurrentProjectDocumentCadCommandProvider>>().Create(project)
-            .Single(p => p.CommandDescription.Name == name).ProjectDocumentCommand;
-        Assert.True(command.CanExecute(new ProjectDocumentCommandCanExecuteParameters(parameters.ProductDataEntry), out _));
-        using var provider = new CadCommandEnvironmentProvider(
-            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
-        await command.InvokeAsync(provider, parameters);
-    }
-
-    /// <summary>
-    /// The view's product (a model's: in no category) as the product cache holds it, for the command parameters 107 hands the command.
-    /// </summary>
-    private sealed record ViewProduct(InstanceId Id) : IProductData, IProductName
-    {
-        public IProductName ProductName => this;
-        public string Name => "View";
-        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => CachelessDataCacheEntry.FromData(Id, Eldeza.ModelsRepository.BasicData.CategoryHierarchy.Empty);
-        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
-        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
-        public FamilyId FamilyId => default;
     }
 }
