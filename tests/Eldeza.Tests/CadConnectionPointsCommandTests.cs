@@ -11,6 +11,7 @@ using Eldeza.CadConnectionPoints.Commands.ViewModels;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.Container;
+using Eldeza.Core;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -119,13 +120,22 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         new Factory<IConcurrentDataCacheInternal<IProductsWithConnectionPointOptionData>>().Create(project)
             .PushData(repositoryId, new ProductsWithConnectionPointOptionData([target, point]));
 
-        for (var i = 0; i < 100 && !viewModel.AllConnectionPointsProducts.ProjectContainsItem(point.Id.DataObjectId.Id); i++)
+        // The view model changes its collection on the UI thread, where the window reads it.
+        var dispatcher = new Factory<IConcurrentUIDispatcherManager>().Create(project);
+        (bool Point, bool Target) Listed()
+        {
+            (bool, bool) listed = default;
+            dispatcher.Invoke(() => listed = (viewModel.AllConnectionPointsProducts.ProjectContainsItem(point.Id.DataObjectId.Id),
+                viewModel.AllConnectionPointsProducts.ProjectContainsItem(target.Id.DataObjectId.Id)));
+            return listed;
+        }
+
+        for (var i = 0; i < 100 && !Listed().Point; i++)
         {
             await Task.Delay(50);
         }
 
-        Assert.Equal((true, false), (viewModel.AllConnectionPointsProducts.ProjectContainsItem(point.Id.DataObjectId.Id),
-            viewModel.AllConnectionPointsProducts.ProjectContainsItem(target.Id.DataObjectId.Id)));
+        Assert.Equal((true, false), Listed());
     }
 
     public void Dispose()
