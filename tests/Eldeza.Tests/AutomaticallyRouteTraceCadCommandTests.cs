@@ -155,8 +155,8 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         var connections = new AutomaticTraceRouteTerminalConnections(await Segment(client, model, At(0, 0), At(3, 0)), await Segment(client, model, At(6, 6), At(6, 3)));
         var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, model.View);
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_AUTOROUTETRACE", parameters.Document);
-        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("AutomaticallyRouteTrace")),
-            TimeSpan.FromSeconds(20)), string.Join("\n", LoggedErrors()));
+        Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("AutomaticallyRouteTrace")),
+            TimeSpan.FromSeconds(20)), string.Join("\n", application.LoggedErrors()));
         var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
         AutomaticTraceRoute chosen;
         using (var run = project.CreateLifetime())
@@ -205,21 +205,6 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return Assert.IsType<ConnectionForJointElement>(output.InsertedTraceConnection.ConnectionForJointElement);
-    }
-
-    /// <summary>
-    /// The errors 056's exception logger wrote to the log.
-    /// </summary>
-    private string[] LoggedErrors()
-    {
-        var log = Path.Combine(_dataFolder, "logs", "log.txt");
-        if (!File.Exists(log))
-        {
-            return [];
-        }
-
-        using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-        return reader.ReadToEnd().Split("[Error]").Skip(1).ToArray();
     }
 
     private static ProductId HostId(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)

@@ -84,8 +84,9 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         // Typed on the host, 107's register hands the command the view's parameters; the program's pick names its WPF
         // window, which does not load here: the register posts that failure to the log.
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CONVERT_CONNECTION_POINTS", parameters.Document);
-        Assert.True(SpinWait.SpinUntil(() => Logged() is var log && log.Contains("PresentationFramework") &&
-            log.Contains("ConnectionPointProductProvider.TryGetConnectionPointProductIdAsync"), TimeSpan.FromSeconds(20)), Logged());
+        Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework") &&
+            error.Contains("ConnectionPointProductProvider.TryGetConnectionPointProductIdAsync")), TimeSpan.FromSeconds(20)),
+            string.Join("\n", application.LoggedErrors()));
 
         // Past the pick, followed on the same parameters with a stand-in pick and client.
         var environmentFactory = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime);
@@ -143,19 +144,6 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private string Logged()
-    {
-        try
-        {
-            using var reader = new StreamReader(new FileStream(Path.Combine(_dataFolder, "logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-            return reader.ReadToEnd();
-        }
-        catch (IOException)
-        {
-            return string.Empty;
         }
     }
 

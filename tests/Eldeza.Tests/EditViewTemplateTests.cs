@@ -55,8 +55,8 @@ public sealed class EditViewTemplateTests : IDisposable
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", parameters.Document);
 
-        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("EditDwgViewTemplate")),
-            TimeSpan.FromSeconds(20)), string.Join("\n", LoggedErrors().Concat(application.Host.InputManager.Transcript).Concat(Drain(notifications))));
+        Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("EditDwgViewTemplate")),
+            TimeSpan.FromSeconds(20)), string.Join("\n", application.LoggedErrors().Concat(application.Host.InputManager.Transcript).Concat(Drain(notifications))));
         Assert.DoesNotContain(TemplateStrings.FailedToLoadViewTemplate, application.Host.InputManager.Transcript);
 
         // The template as the handler loads it for the editor: its name and its layout's matcher.
@@ -91,7 +91,7 @@ public sealed class EditViewTemplateTests : IDisposable
         while (notification.Message != CommandsStrings.Only2DViewTemplateViewsSupports);
 
         Assert.Equal(NotificationLevel.Warning, notification.Level);
-        Assert.DoesNotContain(LoggedErrors(), error => error.Contains("EditDwgViewTemplate"));
+        Assert.DoesNotContain(application.LoggedErrors(), error => error.Contains("EditDwgViewTemplate"));
         var missing = new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
         Assert.False((await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(new GetDwgViewTemplateByIdCommand(missing)))
             .TryGetFallibleCommandOutput(out var errors, out _));
@@ -135,28 +135,6 @@ public sealed class EditViewTemplateTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    /// <summary>
-    /// The errors the application's log holds (the exception logger writes each posted exception as one).
-    /// </summary>
-    private string[] LoggedErrors()
-    {
-        var log = Path.Combine(_dataFolder, "logs", "log.txt");
-        if (!File.Exists(log))
-        {
-            return [];
-        }
-
-        try
-        {
-            using var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-            return reader.ReadToEnd().Split("[Error]").Skip(1).ToArray();
-        }
-        catch (IOException)
-        {
-            return [];
         }
     }
 

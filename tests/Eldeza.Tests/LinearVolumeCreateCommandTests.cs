@@ -68,7 +68,7 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
             parameters.Document.SelectionSetManager.Prompts);
         // Next the command asks whether pipe properties are added, in WPF's message box (330), which does not load here:
         // 107's register posts that failure to the exception logger, which writes it to the log.
-        Assert.True(SpinWait.SpinUntil(() => LoggedErrors().Contains("PresentationFramework"), TimeSpan.FromSeconds(20)));
+        Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework")), TimeSpan.FromSeconds(20)));
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -102,22 +102,6 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
             }
         }, TransactionDescription.AddingProduct));
         return ids;
-    }
-
-    /// <summary>
-    /// The application log's text (the exception logger writes each posted exception to it).
-    /// </summary>
-    private string LoggedErrors()
-    {
-        try
-        {
-            using var reader = new StreamReader(new FileStream(Path.Combine(_dataFolder, "logs", "log.txt"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-            return reader.ReadToEnd();
-        }
-        catch (IOException)
-        {
-            return string.Empty;
-        }
     }
 
     private static Length Width(double meters) => Length.CreateOrThrow(Meter.FromMeter(meters));

@@ -42,6 +42,7 @@ internal sealed class StartedApplication : IDisposable
     private readonly IAsyncNestedLifetime _applicationLifetime;
     private readonly INestedLifetime _servicesLifetime;
     private readonly ConcurrentExceptionLogger _exceptionLogger;
+    private readonly string _logFile;
 
     /// <summary>
     /// Starts the application; a test's own registrations (a component of its own in a lifetime the program makes) go
@@ -62,7 +63,8 @@ internal sealed class StartedApplication : IDisposable
         _ = typeof(RootLifetimeConfigurator).Assembly;
 
         var initParameters = new InitParameters(1049, Host.CreateEnvironment(), Host.ContextExecutor, Host.CommandLineManager);
-        var loggerSettings = new ConfigurationSettings(Path.Combine(dataFolder, "loggerConfiguration.txt"), Path.Combine(dataFolder, "logs", "log.txt"));
+        _logFile = Path.Combine(dataFolder, "logs", "log.txt");
+        var loggerSettings = new ConfigurationSettings(Path.Combine(dataFolder, "loggerConfiguration.txt"), _logFile);
         var generalLogger = RootLogger.GetInstance(loggerSettings);
         var typesProvider = new LoadableTypesProvider(testTypes, typeof(CallingThreadDispatcherManager));
         var jsonSerializerProvider = new ConcurrentJsonSerializerProvider(typesProvider);
@@ -147,6 +149,23 @@ internal sealed class StartedApplication : IDisposable
         _exceptionLogger.DisposeAsync().AsTask().GetAwaiter().GetResult();
         // The host exits after the plug-in's Uninit: the drawings of the test's documents and databases are freed.
         Host.Dispose();
+    }
+
+    /// <summary>
+    /// The errors the application's log holds (the exception logger writes each exception posted to it as one), such as
+    /// a typed command's failure that 107's register posts.
+    /// </summary>
+    public string[] LoggedErrors()
+    {
+        try
+        {
+            using var reader = new StreamReader(new FileStream(_logFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            return reader.ReadToEnd().Split("[Error]").Skip(1).ToArray();
+        }
+        catch (IOException)
+        {
+            return [];
+        }
     }
 
     /// <summary>
