@@ -27,6 +27,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
+using Eldeza.Notification;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -62,6 +63,10 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         ProductConstructionBindingsOutsideTreeData? listed = null;
         Assert.True(SpinWait.SpinUntil(() => cache.TryGetCachedData(repositoryId, out var data)
             && (listed = data.ProductsWithBindingsOutsideTree.FirstOrDefault(p => p.Product.ModelId == model)) != null, TimeSpan.FromSeconds(20)));
+        // 153's notifier shows the model's problem with the Fix button that publishes the request.
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => log.OngoingMessages.Any(m => m.Message.Contains("Model") &&
+            (m.NotificationLevel, m.ResolveAction?.Title) == (NotificationLevel.Error, "Fix")), TimeSpan.FromSeconds(20)));
         var analysis = Output(await Client(project).ExecuteCommandAsync(new AnalyzeConstructionBindingsOutsideTreeCommand(model, listed!.BoundOutsideTreeObjects)));
         var viewModel = new ConstructionBindingsFixViewModel(model, "Model", analysis);
         var row = Assert.Single(viewModel.Rows);

@@ -85,32 +85,6 @@ public sealed class ConstructionsClientLogicTests : IDisposable
         Assert.Equal((NotificationLevel.Error, null), (Shown("Site")!.NotificationLevel, Shown("Site")!.ResolveAction));
     }
 
-    [Fact]
-    public async Task A_product_with_objects_bound_outside_its_tree_is_shown_with_a_fix_and_one_without_is_not()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
-        var log = new Factory<IConcurrentNotificationLog>().Create(project);
-        var bound = new ProductInstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-
-        new Factory<IConcurrentDataCacheInternal<ProjectConstructionBindingsOutsideTreeData>>().Create(project).PushData(repositoryId,
-            new ProjectConstructionBindingsOutsideTreeData(ConstantSet.Create(
-                CacheEntry(new ProductConstructionBindingsOutsideTreeData(NewProduct(), "Roof", ConstantSet.Create(bound))),
-                CacheEntry(new ProductConstructionBindingsOutsideTreeData(NewProduct(), "Wall", ConstantSet.Create<ProductInstanceId>())))));
-        for (var i = 0; i < 400 && log.OngoingMessages.Count == 0; i++)
-        {
-            await Task.Delay(50);
-        }
-
-        var shown = Assert.Single(log.OngoingMessages);
-        Assert.Equal((NotificationLevel.Error, "Fix"), (shown.NotificationLevel, shown.ResolveAction!.Title));
-        Assert.Contains("Roof", shown.Message);
-    }
-
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
