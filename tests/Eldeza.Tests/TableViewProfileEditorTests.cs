@@ -70,8 +70,8 @@ public sealed class TableViewProfileEditorTests : IDisposable
         editor.SelectedTreeItem = root.TableShapeTreeItem;
         editor.ContextMenuProvider.Invalidate([root.TableShapeTreeItem]);
         var addColumn = editor.ContextMenuProvider.ContextMenuItems.Single(item => item.Name == Eldeza.TableView.Visualization.Resources.Strings.AddColumn);
-        Assert.True(addColumn.Command!.CanExecute(null));
-        Assert.True(editor.AddColumnCommand.CanExecute(null));
+        // The editor takes the selection's state from its tree as the profile's data arrives: wait for it, as the other reads do.
+        Assert.True(SpinWait.SpinUntil(() => addColumn.Command!.CanExecute(null) && editor.AddColumnCommand.CanExecute(null), Wait));
     }
 
     [Fact]
