@@ -16,8 +16,6 @@ using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Editor.Basic.Events.ConnectionPoint;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
@@ -54,12 +52,11 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         var command = Assert.IsType<ModalCadCommand>(application.Host.CadCommandManager.Commands.Single(c => c.Name == "ELDEZA_CONVERT_CONNECTION_POINTS"));
         Assert.Equal(("ELDEZA_COMMON", CommandStrings.ConvertConnectionPoints, ModalCadCommandType.ModalProhibited), (command.Group, command.Description, command.Type));
 
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var lifetime = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_CONVERT_CONNECTION_POINTS", application.Host.CreateEnvironment(), application.Host.DocManager.Open("Drawing1.dwg"));
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal((NotificationLevel.Warning, MapperStrings.ProjectNotOpenWarning), (notification.Level, notification.Message));
     }
 
@@ -144,21 +141,6 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                First.TrySetResult(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
         }
     }
 

@@ -1,14 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Prisarix.CadInterop.Commands;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -28,9 +25,8 @@ public sealed class CadLevelAndBuildingHostCommandsTests : IDisposable
     public async Task The_host_holds_the_add_level_and_add_building_commands_and_refuses_them_with_no_project_open()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
+        await using var lifetime = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         var host = application.Host;
         Assert.Equal((ModalCadCommandType.ExclusiveMode, ModalCadCommandType.ModalAndNonModalToExecute),
             (Assert.IsType<ModalCadCommand>(host.CadCommandManager.Commands.Single(c => c.Name == "Eldeza_AddStorey")).Type,
@@ -39,7 +35,7 @@ public sealed class CadLevelAndBuildingHostCommandsTests : IDisposable
         foreach (var name in new[] { "Eldeza_AddStorey", "ELDEZA_ADD_BUILDING" })
         {
             host.CadCommandManager.Invoke("ELDEZA_COMMON", name, host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
-            Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
+            Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.Next(n => n.Level == NotificationLevel.Warning)).Message);
         }
     }
 
@@ -48,24 +44,6 @@ public sealed class CadLevelAndBuildingHostCommandsTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                if (message.EventArgs.Level == NotificationLevel.Warning)
-                {
-                    Messages.Writer.TryWrite(message.EventArgs);
-                }
-            }
-
-            return Task.CompletedTask;
         }
     }
 }

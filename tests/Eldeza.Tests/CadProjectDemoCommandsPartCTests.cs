@@ -14,8 +14,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -76,15 +74,14 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var listening = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(listening);
         var entityId = AddViewEntity(application, parameters.Document);
         parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(entityId, [])]));
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_TRACE_GRAPHIC_SYMBOL", parameters.Document);
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal((NotificationLevel.Information, DemoStrings.UnableToAttachGraphicSymbolToSomeSelectedObjects), (notification.Level, notification.Message));
         parameters.Document.SelectionSetManager.GetSelectionSet(out var selection);
         Assert.Equal([entityId], selection.Items.Select(item => item.Id));
@@ -98,16 +95,14 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var listening = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(listening);
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters.Document);
-        var none = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        notifications.First = new();
+        var none = await notifications.Next();
         parameters.Document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(AddViewEntity(application, parameters.Document), [])]));
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SHOW_GRAPHIC_SYMBOL_PROPERTY_PAGE", parameters.Document);
-        var other = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var other = await notifications.Next();
 
         Assert.Equal((NotificationLevel.Error, DemoStrings.ExactlyOneObjectMustBeSelected), (none.Level, none.Message));
         Assert.Equal((NotificationLevel.Error, DemoStrings.SelectedObjectMustBeGraphicSymbol), (other.Level, other.Message));
@@ -187,20 +182,5 @@ public sealed class CadProjectDemoCommandsPartCTests : IDisposable
         using var modelSpace = openService.OpenModelSpaceOrThrow(blockTable.Object, OpenMode.ForWrite);
         using var entity = CadPrimitivesFactory.CreateEntity(modelSpace.Object.NewEntry<SpaceRigidViewEntity>()).Append().ToCookie();
         return entity.Object.ObjectId;
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; set; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                First.TrySetResult(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadProjectDemo.Commands;
@@ -9,8 +8,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.ImportToProject.Visualization;
 using Eldeza.Notification;
@@ -37,13 +34,13 @@ public sealed class CadProjectDemoCommandsPartETests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await Listen(application);
-        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        await using var listening = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
         var host = application.Host;
 
         host.CadCommandManager.Invoke(Group, CadCommandNames.ImportModelFromIFC, host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
 
-        var notification = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal((NotificationLevel.Information, DemoStrings.ComponentInfoNotFoundDuringImportingFromIFC), (notification.Level, notification.Message));
     }
 
@@ -58,15 +55,15 @@ public sealed class CadProjectDemoCommandsPartETests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         // Listening once the view's drawing is open: opening it warns that the line types file (an installed one) is missing.
         var (parameters, component) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
-        await using var listening = await Listen(application);
-        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        await using var listening = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
         var host = application.Host;
 
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new UpdateFromIfcCadCommandParameters(component));
         host.CadCommandManager.Invoke(Group, CadCommandNames.UpdateModelFromIFC, host.CreateEnvironment(), parameters.Document);
-        var notAggregating = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        var notAggregating = await notifications.Next();
         host.CadCommandManager.Invoke(Group, CadCommandNames.UpdateModelFromIFC, host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
-        var noProduct = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        var noProduct = await notifications.Next();
 
         Assert.Equal((NotificationLevel.Warning, DemoStrings.ComponentInfoNotFoundDuringUpdatingIfcModel), (notAggregating.Level, notAggregating.Message));
         Assert.Equal((NotificationLevel.Information, DemoStrings.ComponentInfoNotFoundDuringUpdatingIfcModel), (noProduct.Level, noProduct.Message));
@@ -99,24 +96,5 @@ public sealed class CadProjectDemoCommandsPartETests : IDisposable
     {
         Assert.True(IfcModelFilePath.TryCreate(path, out var filePath));
         return filePath;
-    }
-
-    private static ValueTask<IAsyncNestedLifetime> Listen(StartedApplication application) =>
-        application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                Messages.Writer.TryWrite(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -8,8 +7,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
@@ -32,15 +29,14 @@ public sealed class CadProjectDemoViewCommandsTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var listening = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(listening);
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_REMOVE_POINT_FROM_VIEW_CLIP_REFERENCE", parameters.Document);
 
-        Assert.True(SpinWait.SpinUntil(() => notifications.All.Any(n => (n.Level, n.Message) == (NotificationLevel.Warning,
-            CommandStrings.OnlyDocumentationSheetsSupports)), TimeSpan.FromSeconds(30)));
+        await notifications.Next(n => (n.Level, n.Message) == (NotificationLevel.Warning,
+            CommandStrings.OnlyDocumentationSheetsSupports));
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -49,21 +45,6 @@ public sealed class CadProjectDemoViewCommandsTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public ConcurrentQueue<NotificationEventArgs> All { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                All.Enqueue(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -11,8 +10,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Constructions;
 using Eldeza.ModelsRepository.DataProvider;
@@ -42,8 +39,7 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var listening = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(listening);
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         var repository = new Factory<IConcurrentRepository>().Create(project);
@@ -53,8 +49,8 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
         Insert(application, project, parameters, first);
         Insert(application, project, parameters, second);
 
-        Assert.True(SpinWait.SpinUntil(() => notifications.All.Any(n => (n.Level, n.Message) == (NotificationLevel.Warning,
-            InsertStrings.CantInsertComponentInstance(ConstructionStrings.RootConstructionCannotBeAddedToProductWithTree))), TimeSpan.FromSeconds(30)));
+        await notifications.Next(n => (n.Level, n.Message) == (NotificationLevel.Warning,
+            InsertStrings.CantInsertComponentInstance(ConstructionStrings.RootConstructionCannotBeAddedToProductWithTree)));
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProduct(parameters.ProductId, out var destination));
         Assert.Equal(first, Assert.Single(destination.NestedInstances).Product.Id);
@@ -121,20 +117,5 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
             id = root.Id;
         }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         return id;
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public ConcurrentQueue<NotificationEventArgs> All { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                All.Enqueue(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
     }
 }

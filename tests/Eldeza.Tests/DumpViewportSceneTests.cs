@@ -19,8 +19,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
@@ -94,14 +92,14 @@ public sealed class DumpViewportSceneTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var listening = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(listening);
         var parameters = ViewWithVolume(application, project);
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, CommandName, parameters.Document);
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        // Opening the view's drawing warns first (the host stand-in has no line types to load).
+        var notification = await notifications.Next(n => n.Level != NotificationLevel.Warning);
         Assert.Equal((NotificationLevel.Error, ExportStrings.DumpViewportSceneNoActiveViewportCamera), (notification.Level, notification.Message));
     }
 
@@ -220,21 +218,6 @@ public sealed class DumpViewportSceneTests : IDisposable
         {
             destination.WriteByte(1);
             throw new IOException("The disk is full.");
-        }
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack.Where(message => message.EventArgs.Level != NotificationLevel.Warning))
-            {
-                First.TrySetResult(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -11,8 +10,6 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.DwgViewLayoutTemplate;
 using Eldeza.Editor.Basic.Events;
 using Eldeza.Editor.Basic.Events.Product;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
@@ -46,9 +43,8 @@ public sealed class EditViewTemplateTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        await using var listening = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
         var (template, viewId) = await AddTemplate(project, "Plans", "Front");
         var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId);
         Assert.Equal(template.AsUntyped(), parameters.ProductDataEntry.Id);
@@ -56,7 +52,7 @@ public sealed class EditViewTemplateTests : IDisposable
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", parameters.Document);
 
         Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework") && error.Contains("EditDwgViewTemplate")),
-            TimeSpan.FromSeconds(20)), string.Join("\n", application.LoggedErrors().Concat(application.Host.InputManager.Transcript).Concat(Drain(notifications))));
+            TimeSpan.FromSeconds(20)), string.Join("\n", application.LoggedErrors().Concat(application.Host.InputManager.Transcript).Concat(notifications.Drain().Select(n => n.Level + ": " + n.Message))));
         Assert.DoesNotContain(TemplateStrings.FailedToLoadViewTemplate, application.Host.InputManager.Transcript);
 
         // The template as the handler loads it for the editor: its name and its layout's matcher.
@@ -76,9 +72,8 @@ public sealed class EditViewTemplateTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        await using var listening = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_EDIT_2D_VIEW_TEMPLATE", parameters.Document);
@@ -86,7 +81,7 @@ public sealed class EditViewTemplateTests : IDisposable
         NotificationEventArgs notification;
         do
         {
-            notification = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+            notification = await notifications.Next();
         }
         while (notification.Message != CommandsStrings.Only2DViewTemplateViewsSupports);
 
@@ -135,32 +130,6 @@ public sealed class EditViewTemplateTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    private static string[] Drain(ChannelReader<NotificationEventArgs> reader)
-    {
-        var list = new System.Collections.Generic.List<string>();
-        while (reader.TryRead(out var item))
-        {
-            list.Add(item.Level + ": " + item.Message);
-        }
-
-        return list.ToArray();
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                Messages.Writer.TryWrite(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
         }
     }
 }

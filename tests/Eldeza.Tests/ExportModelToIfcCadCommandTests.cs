@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -118,8 +117,8 @@ public sealed class ExportModelToIfcCadCommandTests : IDisposable
             Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(refused).Message);
         }
 
-        Assert.Equal(IfcDataExtractResult.Done, (await RunHelper("SaveProducts", file, exported!)).ImportIfcDataExtractResult);
-        var answer = Assert.IsType<IfcProjectDataTransferObject>((await RunHelper("ExtractProducts", file, null)).Data);
+        Assert.Equal(IfcDataExtractResult.Done, (await IfcExportTests.RunHelper(_dataFolder, "SaveProducts", file, exported!)).ImportIfcDataExtractResult);
+        var answer = Assert.IsType<IfcProjectDataTransferObject>((await IfcExportTests.RunHelper(_dataFolder, "ExtractProducts", file, null)).Data);
         var objects = answer.ObjectInstances.ToList();
         var ductIndex = objects.FindIndex(o => o.IfcObjectClass.Name == "IfcDuctSegment");
         var storeyIndex = objects.FindIndex(o => o.IfcObjectClass.Name == "IfcBuildingStorey");
@@ -206,46 +205,5 @@ public sealed class ExportModelToIfcCadCommandTests : IDisposable
             created.Duct = instance.Id;
         }, TransactionDescription.AddingProduct));
         return created;
-    }
-
-    /// <summary>
-    /// The helper run with 171's arguments (-f file -p pipe -c command) on the base runtime with the ASP.NET Core framework
-    /// beside it, while the plug-in's side of the pipe writes the data and reads the answer (see IfcExportTests).
-    /// </summary>
-    private async Task<IfcImportResult> RunHelper(string command, string file, object? data)
-    {
-        var runtimeConfig = Path.Combine(_dataFolder, "helper.runtimeconfig.json");
-        File.WriteAllText(runtimeConfig, """
-            {"runtimeOptions":{"tfm":"net10.0","frameworks":[{"name":"Microsoft.NETCore.App","version":"10.0.0"},{"name":"Microsoft.AspNetCore.App","version":"10.0.0"}],
-             "configProperties":{"System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization":true}}}
-            """);
-        var pipeName = new PipeName(Guid.NewGuid().ToString("N"));
-        using var cancellation = new CancellationTokenSource(TimeSpan.FromSeconds(60));
-        var server = new ServerDataTransferThroughPipe();
-        var write = data is null ? Task.FromResult(true) : server.WriteDataAsync(pipeName, data, cancellation.Token);
-        var answer = server.ReadDataAsync(pipeName, cancellation.Token);
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var argument in new[] { "exec", "--runtimeconfig", runtimeConfig, Path.Combine(AppContext.BaseDirectory, "Eldeza.IfcImportTool.Xbim5.dll"),
-                     "-f", file, "-p", pipeName.BaseName, "-c", command })
-        {
-            start.ArgumentList.Add(argument);
-        }
-
-        using var helper = Process.Start(start)!;
-        try
-        {
-            Assert.True(await write);
-            var result = Assert.IsType<IfcImportResult>(await answer);
-            await helper.WaitForExitAsync(cancellation.Token);
-            Assert.Equal(0, helper.ExitCode);
-            return result;
-        }
-        finally
-        {
-            if (!helper.HasExited)
-            {
-                helper.Kill(true);
-            }
-        }
     }
 }

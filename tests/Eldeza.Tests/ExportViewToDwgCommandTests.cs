@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.IO;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.CadContextMenu.MenuCommandParameters;
 using Eldeza.CadExportToDwg.Commands;
@@ -13,7 +12,6 @@ using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.DataCache.Tables;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.Notification;
@@ -45,8 +43,7 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
     public async Task Clip_sources_missing_from_the_export_data_and_failed_sources_are_published_as_one_warning()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var lifetime = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         var collector = new ExportToDwgReportCollector();
         ViewId exported = NewViewId(), failed = NewViewId(), withoutData = NewViewId();
@@ -63,7 +60,7 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
         collector.UnavailableTableWasMet(PlacedTableUnavailableReason.ProfileNotFound, "Schedule");
         new Factory<IConcurrentExportToDwgReportPublisher>().Create(application.Lifetime).PublishIfHasProblems(collector.CreateReport());
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal(NotificationLevel.Warning, notification.Level);
         Assert.Equal(string.Join(Environment.NewLine,
             Strings.ExportToDwgReportHeader,
@@ -77,14 +74,13 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var lifetime = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         var host = application.Host;
 
         host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_EXPORT_TABLE_TEMPLATE_TO_DWG", host.CreateEnvironment(), host.DocManager.Open("Drawing1.dwg"));
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal((NotificationLevel.Warning, Strings.NoTableViewProfileSelected), (notification.Level, notification.Message));
     }
 
@@ -93,8 +89,7 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+        await using var lifetime = await application.ListenToNotifications();
         var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         var host = application.Host;
         var drawing = host.DocManager.Open("Drawing1.dwg");
@@ -103,8 +98,8 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
         new Factory<IConcurrentMenuCommandParametersManager>().Create(application.Lifetime).PushParameters(new ExportToDwgMenuCommandParameters(NewViewId(), null!));
         host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_EXPORT_PARAMETRIC_GRAPHIC_TO_DWG", host.CreateEnvironment(), drawing);
 
-        var first = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
-        var second = await notifications.Received.Reader.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+        var first = await notifications.Next();
+        var second = await notifications.Next();
         // The two runs answer on their own threads, so their warnings may come in either order.
         Assert.Equal(new[] { (NotificationLevel.Warning, Strings.CommandIsNotApplicable), (NotificationLevel.Warning, Strings.ViewInfoNotFoundDuringExportingToDwg) }
             .OrderBy(n => n.Item2), new[] { (first.Level, first.Message), (second.Level, second.Message) }.OrderBy(n => n.Item2));
@@ -119,22 +114,4 @@ public sealed class ExportViewToDwgCommandTests : IDisposable
     }
 
     private static ViewId NewViewId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
-
-        public Channel<NotificationEventArgs> Received { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                First.TrySetResult(message.EventArgs);
-                Received.Writer.TryWrite(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
-    }
 }

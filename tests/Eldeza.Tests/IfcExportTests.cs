@@ -82,8 +82,8 @@ public sealed class IfcExportTests : IDisposable
             new IfcExportParameters(IfcVersion.Ifc4, ConstantSet<InstanceId>.Empty, ConstantSet<InstanceId>.Empty, Optional<IfcExportProfileSelection>.None),
             new ExportProgress())).WaitAsync(TimeSpan.FromSeconds(60)));
         var file = Path.Combine(_dataFolder, "model.ifc");
-        var saved = await RunHelper("SaveProducts", file, exported);
-        var read = await RunHelper("ExtractProducts", file, null);
+        var saved = await RunHelper(_dataFolder, "SaveProducts", file, exported);
+        var read = await RunHelper(_dataFolder, "ExtractProducts", file, null);
 
         Assert.Equal(IfcDataExtractResult.Done, saved.ImportIfcDataExtractResult);
         var answer = Assert.IsType<IfcProjectDataTransferObject>(read.Data);
@@ -234,13 +234,15 @@ public sealed class IfcExportTests : IDisposable
     /// <summary>
     /// Runs the helper with 171's arguments (-f file -p pipe -c command) while the plug-in's side of the pipe writes the
     /// data (SaveProducts) and reads the answer, as 171's RunTaskAndWriteData and RunTaskAndReadData do. The helper is a
-    /// Windows program: here it runs on the base runtime alone, with the ASP.NET Core framework beside it (see
-    /// IfcImportMappingTests); it is ended if it outlives the exchange.
+    /// Windows program: here it runs on the base runtime alone (the paths it takes touch no WinForms type), with the
+    /// ASP.NET Core framework beside it: this test assembly references that framework (the bug tracker's stand-in), so the
+    /// libraries it holds (Microsoft.Extensions.ObjectPool) are not copied beside the helper. It is ended if it outlives
+    /// the exchange.
     /// </summary>
-    private async Task<IfcImportResult> RunHelper(string command, string file, object? data)
+    internal static async Task<IfcImportResult> RunHelper(string dataFolder, string command, string file, object? data)
     {
-        Directory.CreateDirectory(_dataFolder);
-        var runtimeConfig = Path.Combine(_dataFolder, "helper.runtimeconfig.json");
+        Directory.CreateDirectory(dataFolder);
+        var runtimeConfig = Path.Combine(dataFolder, "helper.runtimeconfig.json");
         File.WriteAllText(runtimeConfig, """
             {"runtimeOptions":{"tfm":"net10.0","frameworks":[{"name":"Microsoft.NETCore.App","version":"10.0.0"},{"name":"Microsoft.AspNetCore.App","version":"10.0.0"}],
              "configProperties":{"System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization":true}}}

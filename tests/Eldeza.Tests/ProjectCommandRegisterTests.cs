@@ -1,17 +1,14 @@
 using System;
 using System.IO;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
@@ -32,15 +29,15 @@ public sealed class ProjectCommandRegisterTests : IDisposable
     public async Task The_host_refuses_a_project_command_with_no_project_and_runs_the_project_s_own_on_its_contents_while_one_is_open()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
+        await using var lifetime = await application.ListenToNotifications();
+        // Warnings only: opening a project on this machine also reports the missing program repository folder as an error.
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         var host = application.Host;
         var document = host.DocManager.Open("Drawing1.dwg");
         void Undo() => host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", host.CreateEnvironment(), document);
 
         Undo();
-        Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
+        Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.Next(n => n.Level == NotificationLevel.Warning)).Message);
 
         await using (var project = await application.OpenProject(_dataFolder))
         {
@@ -59,22 +56,21 @@ public sealed class ProjectCommandRegisterTests : IDisposable
         }
 
         Undo();
-        Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
-        Assert.False(notifications.TryRead(out _));
+        Assert.Equal(MapperStrings.ProjectNotOpenWarning, (await notifications.Next(n => n.Level == NotificationLevel.Warning)).Message);
+        Assert.DoesNotContain(notifications.Drain(), n => n.Level == NotificationLevel.Warning);
     }
 
     [Fact]
     public async Task An_open_project_s_document_command_is_refused_on_a_drawing_that_is_no_project_view()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(lifetime).Messages.Reader;
+        await using var lifetime = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(lifetime);
         await using var project = await application.OpenProject(_dataFolder);
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_CONVERT_CONNECTION_POINTS", application.Host.CreateEnvironment(), application.Host.DocManager.Open("Drawing1.dwg"));
 
-        Assert.Equal(MapperStrings.ProjectDocumentNotOpenWarning, (await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30))).Message);
+        Assert.Equal(MapperStrings.ProjectDocumentNotOpenWarning, (await notifications.Next(n => n.Level == NotificationLevel.Warning)).Message);
     }
 
     public void Dispose()
@@ -89,24 +85,5 @@ public sealed class ProjectCommandRegisterTests : IDisposable
     {
         using var read = repository.ReadConnection(false);
         return read.TryGetProduct(product, out _);
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            // Only warnings: opening a project on this machine also reports the missing program repository folder as an error.
-            foreach (var message in pack)
-            {
-                if (message.EventArgs.Level == NotificationLevel.Warning)
-                {
-                    Messages.Writer.TryWrite(message.EventArgs);
-                }
-            }
-
-            return Task.CompletedTask;
-        }
     }
 }

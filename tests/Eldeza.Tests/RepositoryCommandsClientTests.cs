@@ -7,7 +7,6 @@ using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Container.ProjectScope;
 using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.Notification;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
@@ -62,7 +61,7 @@ public sealed class RepositoryCommandsClientTests : IDisposable
 
         Client(project).SendCommand(new EchoCommand(""));
 
-        var notification = await notifications.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
+        var notification = await notifications.Next();
         Assert.Equal((NotificationLevel.Error, "The command \"Echo\" was not executed."), (notification.Level, notification.Message));
     }
 
@@ -124,21 +123,6 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         {
             output = input.Text + "!";
             return input.Text == "throw" ? throw new InvalidOperationException(input.Text) : input.Text.Length > 0;
-        }
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public TaskCompletionSource<NotificationEventArgs> First { get; } = new();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                First.TrySetResult(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
         }
     }
 }

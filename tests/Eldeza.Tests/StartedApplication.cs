@@ -129,6 +129,14 @@ internal sealed class StartedApplication : IDisposable
     public IAsyncLifetime ApplicationLifetime => _applicationLifetime;
 
     /// <summary>
+    /// A lifetime of the application's in which a <see cref="NotificationCatcher"/> takes what the program publishes until
+    /// it ends.
+    /// </summary>
+    public ValueTask<IAsyncNestedLifetime> ListenToNotifications() =>
+        _applicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(ConstantList.Create<IRegistration>(
+            new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+
+    /// <summary>
     /// A project lifetime in the application lifetime, as 006's project lifetime manager makes one, for a project kept in
     /// the given folder.
     /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Threading.Channels;
 using System.Threading.Tasks;
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Utils;
@@ -16,8 +15,6 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Container.Registration;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.EventBroker;
-using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Documentation;
@@ -118,9 +115,8 @@ public sealed class TablePlacementCommandsTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        await using var listening = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
-        var notifications = new Factory<NotificationCatcher>().Create(listening).Messages.Reader;
+        await using var listening = await application.ListenToNotifications();
+        var notifications = new Factory<NotificationCatcher>().Create(listening);
         var sheetId = Sheet(project);
         var client = new Factory<IConcurrentClientRepository>().Create(project);
         Assert.True(SpinWait.SpinUntil(() => client.GetProductsData().Products.Any(p => p.IsEntryOfGivenCategoryProduct(BuiltInCategories.DocumentationSets)), TimeSpan.FromSeconds(20)));
@@ -135,7 +131,7 @@ public sealed class TablePlacementCommandsTests : IDisposable
         NotificationEventArgs notification;
         do
         {
-            notification = await notifications.ReadAsync().AsTask().WaitAsync(TimeSpan.FromSeconds(30));
+            notification = await notifications.Next();
         }
         while (notification.Level == NotificationLevel.Warning);
 
@@ -221,20 +217,5 @@ public sealed class TablePlacementCommandsTests : IDisposable
             viewId = view.Id;
         }, TransactionDescription.AddingTableView));
         return (viewId, profileId);
-    }
-
-    private sealed class NotificationCatcher : IConcurrentEventSubscriber<object, NotificationEventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>
-    {
-        public Channel<NotificationEventArgs> Messages { get; } = Channel.CreateUnbounded<NotificationEventArgs>();
-
-        public Task OnRaise(EventPack<NotificationEventArgs> pack)
-        {
-            foreach (var message in pack)
-            {
-                Messages.Writer.TryWrite(message.EventArgs);
-            }
-
-            return Task.CompletedTask;
-        }
     }
 }
