@@ -55,6 +55,7 @@ internal sealed class ConcurrentUniqueIdViolationsDataCacheController :
                                                                        IConcurrentDataCacheInternal<IProductUniqueIdViolationData>  productIdViolationDataCache,
                                                                        IConcurrentDataCacheInternal<IFamilyUniqueIdViolationData>   familyIdViolationDataCache,
                                                                        IConcurrentCacheAccess<IProductName>                   productNameCacheAccess,
+                                                                       IConcurrentFamilyCacheAccessComposition                familyCacheAccessComposition,
                                                                        IConcurrentFamilyFacadeDataController                  familyFacadeDataController,
                                                                        IConcurrentEventPublisher                              eventPublisher)
     {
@@ -62,6 +63,9 @@ internal sealed class ConcurrentUniqueIdViolationsDataCacheController :
         ThrowIf.Argument.IsNull(familyFacadeDataController);
         ThrowIf.Argument.IsNull(eventPublisher);
         ThrowIf.Argument.IsNull(productNameCacheAccess);
+        // Taken only to be made first: its constructor registers the handler that creates the name cache's entries
+        // asked for below.
+        ThrowIf.Argument.IsNull(familyCacheAccessComposition);
         ThrowIf.Argument.IsNull(productIdViolationDataCache);
         ThrowIf.Argument.IsNull(projectIdViolationsCache);
         ThrowIf.Argument.IsNull(serverRepository);
