@@ -26,9 +26,9 @@ namespace Eldeza.Constructions
             ConstantList<OldConstruction> oldConstructions,
             ConstantList<InsertionOwner> insertionOwners)
         {
-            // All three arguments are structs, so validity is checked through IsValid; empty lists
+            // All three arguments are structs: the product id is checked through IsEmpty, the lists through IsValid; empty lists
             // pass, and only default instances are rejected.
-            Guard.ThrowIf.Argument.IsStructNotInitialized(oldRootProduct.IsValid, nameof(oldRootProduct));
+            Guard.ThrowIf.Argument.IsStructNotInitialized(!oldRootProduct.IsEmpty(), nameof(oldRootProduct));
             Guard.ThrowIf.Argument.IsStructNotInitialized(oldConstructions.IsValid, nameof(oldConstructions));
             Guard.ThrowIf.Argument.IsStructNotInitialized(insertionOwners.IsValid, nameof(insertionOwners));
 

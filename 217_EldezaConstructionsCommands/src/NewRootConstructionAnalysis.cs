@@ -14,7 +14,7 @@ namespace Eldeza.Constructions.Commands;
 public sealed class NewRootConstructionAnalysis
 {
 	/// <summary>
-	/// Kept private with no accessor on this class.
+	/// Пары мест текущего и нового дерева, если анализ их нашёл.
 	/// </summary>
 	private readonly Optional<ConstantDictionary<ProductInstanceId, NewTreePlace>> _samePlacePairs;
 
@@ -44,6 +44,17 @@ public sealed class NewRootConstructionAnalysis
 	/// Места в составе новой корневой конструкции.
 	/// </summary>
 	public ConstantList<NewPlace> NewPlaces { get; }
+
+	/// <summary>
+	/// Пары из мест текущего дерева и мест нового дерева, содержащие совпадающие с текущим деревом вложенные объекты.
+	/// </summary>
+	/// <param name="samePlacePairs">Пары, если анализ их нашёл; иначе неинициализированный словарь.</param>
+	/// <returns>Анализ нашёл пары; иначе false.</returns>
+	public bool TryGetSamePlacePairs(out ConstantDictionary<ProductInstanceId, NewTreePlace> samePlacePairs)
+	{
+		samePlacePairs = _samePlacePairs.ValueOrDefault(default);
+		return _samePlacePairs.HasValue;
+	}
 
 
 	/// <summary>

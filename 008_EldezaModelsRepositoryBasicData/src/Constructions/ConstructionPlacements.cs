@@ -30,5 +30,20 @@ namespace Eldeza.ModelsRepository.BasicData.Constructions
                 && placement.YAxis.Equals(targetPlacement.YAxis, EpsilonForVector3)
                 && placement.ZAxis.Equals(targetPlacement.ZAxis, EpsilonForVector3);
         }
+
+        /// <summary>
+        /// Размещение владельца, при котором вставка с размещением <paramref name="insertionPlacement"/> во владельце
+        /// оказывается в <paramref name="targetPlacement"/>.
+        /// </summary>
+        /// <param name="insertionPlacement"> Размещение вставки относительно владельца. </param>
+        /// <param name="targetPlacement"> Размещение, которое должна занять вставка. </param>
+        public static TransformationMatrix GetOwnerPlacementPuttingInsertionAt(TransformationMatrix insertionPlacement,
+            TransformationMatrix targetPlacement)
+        {
+            Guard.ThrowIf.Argument.IsNull(insertionPlacement, nameof(insertionPlacement));
+            Guard.ThrowIf.Argument.IsNull(targetPlacement, nameof(targetPlacement));
+
+            return targetPlacement * insertionPlacement.Inverse();
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace Eldeza.Constructions.ClientCommands.ReplaceRootConstruction
 
             // Only the X and Y parts of the X axis are used, so any tilt out of the plan plane is
             // ignored.
-            Vector3 baseX = placement.XAxis();
+            Vector3 baseX = placement.XAxis;
 
             // Atan2 returns -180 to 180. For example, an axis of (0, -1) gives -90, which becomes
             // 270.
@@ -57,10 +57,11 @@ namespace Eldeza.Constructions.ClientCommands.ReplaceRootConstruction
             Position3D translation = new Position3D(x, y, z);
             Vector3 baseX = new Vector3(cos, sin, 0.0);
             Vector3 baseY = new Vector3(-sin, cos, 0.0);
+            Vector3 baseZ = Vector3.ZAxis;
 
             // The Z axis stays vertical, so this matrix holds only a rotation in plan plus a
             // translation.
-            return new TransformationMatrix(ref translation, ref baseX, ref baseY, ref Vector3.ZAxis);
+            return new TransformationMatrix(ref translation, ref baseX, ref baseY, ref baseZ);
         }
     }
 }
