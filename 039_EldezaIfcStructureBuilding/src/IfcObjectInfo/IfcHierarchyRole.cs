@@ -11,14 +11,15 @@ internal enum IfcHierarchyRole
     ProjectElement,
 
     /// <summary>
-    /// An element of a building.
+    /// A building: the helper gives an object's building only on the building itself, so the project info builder's
+    /// role for an instance with a building is the one the level-in-building relations look for.
     /// </summary>
     BuildingElement,
 
     /// <summary>
-    /// A building.
+    /// A building (the role the project info builder names <see cref="BuildingElement"/>).
     /// </summary>
-    Building,
+    Building = BuildingElement,
 
     /// <summary>
     /// A level (storey) of a building.
