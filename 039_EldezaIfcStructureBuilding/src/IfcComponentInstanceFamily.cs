@@ -32,13 +32,14 @@ public sealed class IfcComponentInstanceFamily
     public IEnumerable<IfcProperty> Properties => GetProperties ();
 
     /// <summary>
-    /// Yields the component's properties unchanged, so the instance's own values do not appear
-    /// here.
+    /// Yields the component's properties, each with the instance's own value where it has one.
     /// </summary>
     private IEnumerable<IfcProperty> GetProperties ()
     {
         foreach (IfcProperty property in _componentFamily.Properties) {
-            yield return property;
+            yield return _ownValues.TryGetValue (property.PropertyId, out object? ownValue)
+                ? new IfcProperty (property.PropertyId, ownValue, property.IsUnlocked)
+                : property;
         }
     }
 }

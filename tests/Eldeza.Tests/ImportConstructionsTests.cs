@@ -57,7 +57,9 @@ public sealed class ImportConstructionsTests : IDisposable
         var building = Assert.Single(model.NestedInstances, instance => instance.TryGetPredefinedFacade<IBuilding>(out _));
         Assert.Equal("Tower", building.GetPredefinedFamilyOrThrow<IBuilding>().Facade().BuildingName);
         var levels = model.NestedInstances.Where(instance => instance.TryGetPredefinedFacade<ILevel>(out _)).ToList();
-        Assert.Equal(2, levels.Count);
+        // The storeys share one component: each level keeps the number and name the file gives it.
+        Assert.Equal(new[] { "L1 Level 1", "L2 Level 2" }, levels.Select(level => level.GetPredefinedFamilyOrThrow<ILevel>().Facade())
+            .Select(level => $"{level.Label} {level.LevelName}").Order());
         Assert.All(levels, level => Assert.Equal(building.GetPredefinedFamilyOrThrow<IBuilding>().Id.AsUntyped(),
             level.GetTransientFamilyEvenIfNotAttached<ICurrentBuildingSelection>().Facade().BuildingId));
     }
