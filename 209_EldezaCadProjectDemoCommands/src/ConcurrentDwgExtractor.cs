@@ -23,7 +23,7 @@ internal sealed class ConcurrentDwgExtractor : IConcurrentDwgExtractor
     /// Block references can yield several meshes while other entities yield at most one; meshes
     /// without vertices are dropped, so an entity that cannot be meshed gives an empty list.
     /// </summary>
-    public IReadOnlyList<Mesh> Extract(
+    public IReadOnlyList<Prisarix.CadInterop.Objects.Primitives.Mesh> Extract(
         EntityToMeshConverter entityToMeshConverter,
         ICadDbEntity entity,
         IFaceterSettings faceterSettings)
@@ -31,7 +31,7 @@ internal sealed class ConcurrentDwgExtractor : IConcurrentDwgExtractor
         Guard.ThrowIf.Argument.IsNull(entity);
         Guard.ThrowIf.Argument.IsNull(faceterSettings);
 
-        var result = new List<Mesh>();
+        var result = new List<Prisarix.CadInterop.Objects.Primitives.Mesh>();
 
         if (entity is IDbBlockReference blockReference)
         {

@@ -10,7 +10,7 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// </summary>
 public interface IConcurrentDwgExtractor
 {
-    IReadOnlyList<Mesh> Extract(
+    IReadOnlyList<Prisarix.CadInterop.Objects.Primitives.Mesh> Extract(
         EntityToMeshConverter entityToMeshConverter,
         ICadDbEntity entity,
         IFaceterSettings faceterSettings);

@@ -21,6 +21,7 @@ using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using System.Collections.Generic;
+using InputManager = Eldeza.CadPlatform.Services.InputManager;
 
 namespace Eldeza.CadProjectDemo.Commands;
 
@@ -93,7 +94,7 @@ internal sealed class ImportMeshFromEntityMenuCommandExecutor : ProjectExplorerT
 
             SelectedObjectIdsCollection selectedIds = default;
             var selectionResult = activeDoc.SelectionSetManager.SelectManyTopLevelEntities(
-                Strings.SelectEntities, false, ref selectedIds);
+                Strings.SelectEntities, false, out selectedIds);
 
             // A cancelled or failed selection ends the command without changing the model.
             if (selectionResult == false) {
@@ -151,7 +152,7 @@ internal sealed class ImportMeshFromEntityMenuCommandExecutor : ProjectExplorerT
             acadMeshes.AddRange(_dwgExtractor.Extract(entityToMeshConverter, entity, faceterSettings));
         }
 
-        var transformedShellEntities = acadMeshes.ToConstantList(m => MeshConverter.Convert(m));
+        var transformedShellEntities = acadMeshes.Select(m => MeshConverter.Convert(m)).ToList();
 
         var mergeMeshes = false;
         // The merge question is asked only when there are two or more meshes; with one or none,

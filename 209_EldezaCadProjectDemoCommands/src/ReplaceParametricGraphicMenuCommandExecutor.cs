@@ -128,7 +128,7 @@ internal sealed class ReplaceParametricGraphicMenuCommandExecutor : ProjectExplo
 
         var activeDocument = docManager.ActiveDocument();
 
-        if ( activeDocument.IsNull() )
+        if ( activeDocument is null )
         {
             return false;
         }
@@ -142,11 +142,14 @@ internal sealed class ReplaceParametricGraphicMenuCommandExecutor : ProjectExplo
 
         // Color and transparency are read out but not carried into the command; only the bytes and
         // the import variables are used.
+        var beColor = default( Prisarix.CadInterop.Objects.Primitives.Color );
+        var beTransparency = default( Transparency );
+
         if (!partsManipulator.Save3DPartToBytes( beCookie,
-                                                out data,
-                                                out Prisarix.CadInterop.Objects.Primitives.Color beColor,
-                                                out Transparency beTransparency,
-                                                out importResult ) )
+                                                ref data,
+                                                ref beColor,
+                                                ref beTransparency,
+                                                ref importResult ) )
         {
             return false;
         }

@@ -16,4 +16,15 @@ public static class ModalWindowServiceOwnedMessageBoxExtensions
 
         return modalWindowService.ShowMessageBox(messageBoxText, caption, MessageBoxButton.OK, MessageBoxImage.None, MessageBoxResult.None, owner);
     }
+
+    /// <summary>
+    /// The message box with the buttons and no icon, owned by <paramref name="owner" /> when there is one.
+    /// </summary>
+    public static MessageBoxResult ShowMessageBox(this IModalWindowService modalWindowService, string messageBoxText, string caption,
+        MessageBoxButton button, Window? owner)
+    {
+        Guard.ThrowIf.Argument.IsNull(modalWindowService);
+
+        return modalWindowService.ShowMessageBox(messageBoxText, caption, button, MessageBoxImage.None, MessageBoxResult.None, owner);
+    }
 }

@@ -30,4 +30,14 @@ public static class VistaOpenFileDialogExtensions
 
         return new SelectedFileDescriptor(dialog.FileName, File.Exists(dialog.FileName));
     }
+
+    /// <summary>
+    /// The files chosen in <paramref name="dialog" /> (several where it allows several), each with whether it exists.
+    /// </summary>
+    public static IReadOnlyList<SelectedFileDescriptor> GetSelectedFilesDescriptors(this VistaOpenFileDialog dialog)
+    {
+        Guard.ThrowIf.Argument.IsNull(dialog);
+
+        return dialog.FileNames.Select(fileName => new SelectedFileDescriptor(fileName, File.Exists(fileName))).ToList();
+    }
 }

@@ -26,6 +26,11 @@ namespace Ookii.Dialogs.Wpf
         public string FileName { get; set; } = string.Empty;
 
         /// <summary>
+        /// Выбранные файлы (несколько, если <see cref="Multiselect" />); пусто, пока файл не выбран.
+        /// </summary>
+        public string[] FileNames { get; private set; } = [];
+
+        /// <summary>
         /// Показывает диалог модально над <paramref name="owner" />.
         /// </summary>
         /// <returns> true, если файл выбран; false или null, если диалог отменен. </returns>
@@ -34,6 +39,7 @@ namespace Ookii.Dialogs.Wpf
             var dialog = new OpenFileDialog { Multiselect = Multiselect, Filter = Filter, FileName = FileName };
             bool? result = dialog.ShowDialog(owner);
             FileName = dialog.FileName;
+            FileNames = dialog.FileNames;
             return result;
         }
 
@@ -45,6 +51,7 @@ namespace Ookii.Dialogs.Wpf
             var dialog = new OpenFileDialog { Multiselect = Multiselect, Filter = Filter, FileName = FileName };
             bool? result = dialog.ShowDialog();
             FileName = dialog.FileName;
+            FileNames = dialog.FileNames;
             return result;
         }
     }

@@ -7,6 +7,7 @@ using Eldeza.Import.Commands;
 using Eldeza.Mesh;
 using Eldeza.RepositoryCommands;
 using Eldeza.RepositoryCommands.Client;
+using Prisarix.CadInterop.Commands;
 
 namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 
@@ -14,9 +15,10 @@ namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 /// Команда добавления графики.
 /// </summary>
 [ProjectDocumentCadCommand(
-    RibbonTabId: "ELDEZA_COMMON",
-    Name: "ELDEZA_IMPORT_GRAPHIC",
-    CommandDescriptionProviderType: typeof(ImportGraphicCommandDescriptionProvider))]
+    "ELDEZA_COMMON",
+    "ELDEZA_IMPORT_GRAPHIC",
+    typeof(ImportGraphicCommandDescriptionProvider),
+    ModalCadCommandType.Unspecified)]
 public sealed class AddImportedGraphicCommand : ImportGraphicCommandBase
 {
     /// <summary>

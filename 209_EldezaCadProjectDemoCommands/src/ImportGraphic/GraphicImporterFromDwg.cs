@@ -4,9 +4,8 @@ using Eldeza.CadPlatform.CadInteropServicesExtensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.Container;
-using Eldeza.Container.Attributes;
 using Eldeza.Core.Wpf;
-using Eldeza.Import.Commands.AddTransformedMeshesCommand;
+using static Eldeza.Import.Commands.AddTransformedMeshesCommand;
 using Eldeza.Mesh;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.ParametricModeling;
@@ -91,7 +90,7 @@ namespace Eldeza.CadProjectDemo.Commands.ImportGraphic
             // list.
             var graphicView = meshes.IsEmpty()
                 ? TransformedGraphicView.Empty
-                : new(meshes.ToConstantList(MeshConverter.Convert));
+                : new(meshes.Select(MeshConverter.Convert).ToList());
 
             return new(graphicView, parametricModels);
         }

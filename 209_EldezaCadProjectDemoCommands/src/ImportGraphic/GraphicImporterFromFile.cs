@@ -1,6 +1,5 @@
 using Eldeza.CadCommands;
 using Eldeza.CadPlatform.Tasks;
-using Eldeza.Container.Attributes;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
@@ -19,7 +18,7 @@ namespace Eldeza.CadProjectDemo.Commands.ImportGraphic
     /// One instance per request inside the project lifetime scope, so the extension map and filter
     /// are built per request.
     /// </summary>
-    [InstancePerRequest(tag: typeof(IProjectLifetimeTag))]
+    [InstancePerRequest(typeof(IProjectLifetimeTag))]
     public sealed class GraphicImporterFromFile : IGraphicImporterFromFile
     {
         private readonly IModalWindowService _modalWindowService;

@@ -5,7 +5,7 @@ using Eldeza.Container;
 using Eldeza.Core.Wpf;
 using Eldeza.IfcImport.ExternalProcess;
 using Eldeza.IfcImport.Primitives;
-using Guard;
+using Prisarix.Common.Guard;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
@@ -60,8 +60,8 @@ public sealed class GraphicImporterFromIfc : GraphicImporterBase
         if (!CultureInfoHelper.IsDefaultNumberDecimalSeparator())
         {
             _eventPublisher.Publish(typeof(object),
-                new Notification.ShowNotificationEventArgs(Resources.Strings.InvalidNumberDecimalSeparator,
-                    Notification.NotificationLevel.Warning));
+                new Notification.NotificationEventArgs(Resources.Strings.InvalidNumberDecimalSeparator,
+                    Notification.NotificationLevel.Warning, DateTime.Now));
         }
 
         TransformedGraphicView graphicView;

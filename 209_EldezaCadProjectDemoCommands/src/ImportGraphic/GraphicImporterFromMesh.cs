@@ -9,6 +9,7 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows;
 using Eldeza.CadPlatform.Tasks;
+using Prisarix.Common.Guard;
 
 namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 

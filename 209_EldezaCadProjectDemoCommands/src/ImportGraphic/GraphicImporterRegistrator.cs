@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Container.Registration;
+using LifetimeScopes = Eldeza.Core.Container.LifetimeScopes;
 
 namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 

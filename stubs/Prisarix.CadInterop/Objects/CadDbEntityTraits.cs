@@ -39,6 +39,9 @@ namespace Prisarix.CadInterop.Objects
         /// <summary>The entity's colour.</summary>
         public static Color Color(this ICadDbEntity entity) => Of(entity).Color;
 
+        /// <summary>The entity's transparency.</summary>
+        public static Transparency Transparency(this ICadDbEntity entity) => Of(entity).Transparency;
+
         /// <summary>The entity's line weight.</summary>
         public static LineWeight LineWeight(this ICadDbEntity entity) => Of(entity).LineWeight;
 

@@ -14,6 +14,11 @@ namespace Prisarix.CadInterop.Objects
         ObjectId BlockId();
 
         /// <summary>
+        /// The entity's id (<see cref="ICadDbObject.Id" />).
+        /// </summary>
+        ObjectId ObjectId => Id;
+
+        /// <summary>
         /// The points the entity offers for a snap mode; a plain database entity of the stand-in has no geometry, so none.
         /// </summary>
         CadPoint3D[] GetOsnapPoints(OsnapMode osnapMode, GsMarker gsSelectionMark, CadPoint3D pickPoint, CadPoint3D lastPoint, CadMatrix3D worldToDisplayTransformation) => [];

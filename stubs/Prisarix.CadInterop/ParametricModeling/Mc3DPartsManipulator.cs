@@ -63,6 +63,13 @@ namespace Prisarix.CadInterop.ParametricModeling
             return false;
         }
 
+        /// <summary>
+        /// Saves the part the object holds to bytes, with its colour, transparency, name and variables; false for an object
+        /// that holds no part. The stand-in holds no parts, so no object holds one and nothing is saved.
+        /// </summary>
+        public bool Save3DPartToBytes(ObjectId objectId, ref byte[] bytes, ref Color color, ref Transparency transparency,
+            ref ParametricModelingImportResult importResult) => false;
+
         /// <summary>A part's planar sketch; the stand-in holds no parts.</summary>
         public bool TryGetPlanarSketch(Guid planarSketchId, ref PlanarSketch planarSketch) => false;
     }

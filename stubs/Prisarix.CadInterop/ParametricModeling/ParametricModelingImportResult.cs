@@ -11,6 +11,9 @@ namespace Prisarix.CadInterop.ParametricModeling
     {
         public Guid PartId { get; set; }
 
+        /// <summary>The part's name.</summary>
+        public string PartName { get; set; }
+
         public IReadOnlyList<Variable> Variables { get; set; }
 
         public IReadOnlyList<PlanarSketchReference> PlanarSketches { get; set; }

@@ -13,5 +13,11 @@ namespace Prisarix.CadInterop.ParametricModeling
         public string Name { get; set; }
 
         public string Expression { get; set; }
+
+        /// <summary>What the variable is for, as the part's author wrote it.</summary>
+        public string Description { get; set; }
+
+        /// <summary>The value the expression gave when the part was last rebuilt.</summary>
+        public double Value { get; set; }
     }
 }

@@ -20,6 +20,14 @@ namespace Prisarix.CadInterop.Services
         }
 
         /// <summary>
+        /// Opens the object for read when it exists, is not erased and is a <typeparamref name="T"/>.
+        /// </summary>
+        public bool TryOpen<T>(ObjectId id, [NotNullWhen(true)] out T? dbObject) where T : class, ICadDbObject
+        {
+            return TryOpen(id, OpenMode.ForRead, false, out dbObject);
+        }
+
+        /// <summary>
         /// Opens the object when it exists, is not erased and is a <typeparamref name="T"/>.
         /// </summary>
         public bool TryOpen<T>(ObjectId id, OpenMode openMode, [NotNullWhen(true)] out T? dbObject) where T : class, ICadDbObject
