@@ -98,7 +98,12 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         var newRoot = SingleConstructionOf(project, host);
 
         // What the mappings fix does around its window: the instances to remap (the project's mappings), the analysis, the view model.
-        var toRemap = ConstantList.Create(new InstanceToRemap(instance, "Component"));
+        var mappings = new Factory<IProductConstructionMappingsProvider>().Create(project);
+        var toRemap = ConstantList<InstanceToRemap>.Empty;
+        Assert.True(SpinWait.SpinUntil(() => mappings.TryFindProjectMappings(out var projectMappings)
+            && projectMappings.ProductMappings.FirstOrDefault(p => p.ProductId.ModelId == host).Mappings is { } hostMappings
+            && (toRemap = ConstructionRemapping.SelectInstancesToRemap(projectMappings, hostMappings, out _)).Count > 0, TimeSpan.FromSeconds(20)));
+        Assert.Equal(instance, Assert.Single(toRemap.AsReadOnly()).Id);
         var analysis = Output(await Client(project).ExecuteCommandAsync(new AnalyzeConstructionMappingsCommand(host, ConstantSet.Create(instance))));
         var viewModel = new ConstructionMappingsFixViewModel(host, "Host", analysis.Instances, analysis.MappedInstances, toRemap);
         var row = Assert.Single(viewModel.Rows);

@@ -2,26 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Constructions.ClientCommands.AddRootConstruction;
+using Eldeza.Constructions.ClientLogic;
+using Eldeza.Constructions.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Container.Registration;
 using Eldeza.ContextMenu;
-using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
-using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.Constructions;
-using Eldeza.ModelsRepository.DataCache.Implementation;
-using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ProjectExplorer.ViewModels.MouseClickHandling;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
-using Prisarix.Collections.WriteProtected.Constant.Dictionary;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.List;
-using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
@@ -40,32 +40,29 @@ public sealed class ConstructionsClientCommandsTests : IDisposable
     public async Task A_root_construction_is_offered_on_a_component_product_without_one()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProjectAsync(application);
-        ProductId withRoot = NewProduct(), withoutRoot = NewProduct();
-        var products = ConstantDictionary.CreateBuilder<ProductId, IDataCacheEntry<ProductConstructionMappingsData>>(1);
-        products.Add(withRoot, CacheEntry(new ProductConstructionMappingsData("Floor", 1,
-            new RootConstructionData(NewProduct().ModelId, TransformationMatrix.Identity), ConstantSet.Create<IDataCacheEntry<InstanceConstructionMappingData>>())));
-        new Factory<IConcurrentDataCacheInternal<ProjectConstructionMappingsData>>().Create(project)
-            .PushData(new Factory<IConcurrentServerRepository>().Create(project).RepositoryId, new ProjectConstructionMappingsData(products.MoveToConstant()));
+        await using var project = await application.OpenProject(_dataFolder);
+        ProductId withRoot = NewModelProduct(project), withoutRoot = NewModelProduct(project);
+        var section = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section", "1")));
+        Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(withRoot.ModelId, section, TransformationMatrix.Identity)));
         var addRoot = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project).Single(c => c.Id == "AddRootConstructionCommand");
         var clickHandler = new Factory<IProductItemClickHandler>().Create(project);
         bool Offered(ProductId id, CategoryName category) =>
             addRoot.CanExecute([new ProductItem("Fan", id, clickHandler, new(ConstantList.Create(category)), new RepositoryItemComparer())]);
 
-        Assert.Equal([true, false, false], [Offered(withoutRoot, BuiltInCategories.Components), Offered(withRoot, BuiltInCategories.Components),
-            Offered(withoutRoot, BuiltInCategories.Constructions)]);
+        // The project's mappings (183's controller) tell the product's root once they are built of the model.
+        Assert.True(SpinWait.SpinUntil(() => !Offered(withRoot, BuiltInCategories.Components), TimeSpan.FromSeconds(20)));
+        Assert.Equal([true, false], [Offered(withoutRoot, BuiltInCategories.Components), Offered(withoutRoot, BuiltInCategories.Constructions)]);
     }
 
     [Fact]
     public async Task The_insertion_lists_the_other_constructions_by_kind_then_name_and_places_at_the_offset()
     {
         using var application = new StartedApplication(_dataFolder);
-        await using var project = await OpenProjectAsync(application);
-        ModelId host = new(Guid.NewGuid()), roof = new(Guid.NewGuid()), floor = new(Guid.NewGuid()), house = new(Guid.NewGuid());
-        new Factory<IConcurrentDataCacheInternal<ProductsWithConstructionData>>().Create(project).PushData(
-            new Factory<IConcurrentServerRepository>().Create(project).RepositoryId, new ProductsWithConstructionData(ConstantList.Create(
-                Construction(house, "House", ConstructionKind.Building), Construction(roof, "Roof", ConstructionKind.Level),
-                Construction(host, "Host", ConstructionKind.Custom), Construction(floor, "Floor", ConstructionKind.Level))));
+        await using var project = await application.OpenProject(_dataFolder);
+        var (house, roof, host, floor) = (await Create(project, ConstructionKind.Building, "House"), await Create(project, ConstructionKind.Level, "Roof"),
+            await Create(project, ConstructionKind.Custom, "Host"), await Create(project, ConstructionKind.Level, "Floor"));
+        var products = new Factory<IConcurrentConstructionProductsProvider>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => products.GetConstructionProductsExcept(host).Count == 3, TimeSpan.FromSeconds(20)));
 
         var viewModel = new Factory<IFactory<ModelId, IConcurrentInsertRootConstructionViewModel>>().Create(project).Create(project, host);
         viewModel.X = new Meter(2);
@@ -83,30 +80,27 @@ public sealed class ConstructionsClientCommandsTests : IDisposable
         }
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProjectAsync(StartedApplication application)
+    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
+        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+    private static async Task<ModelId> Create(IAsyncNestedLifetime project, ConstructionKind kind, string name) =>
+        Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(kind, name, "1")));
+
+    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
     {
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
     }
 
-    private static ProductWithConstruction Construction(ModelId id, string name, ConstructionKind kind) => new(new Product(id, name), kind);
-
-    private static ProductId NewProduct() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-
-    private static IDataCacheEntry<T> CacheEntry<T>(T data) where T : class =>
-        new DataCacheEntry<T>(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), data, _ => { });
-
-    private sealed record Product(ModelId Model, string Name) : IDataCacheEntry<IProductData>, IProductData, IProductName
+    private static ProductId NewModelProduct(IAsyncNestedLifetime project)
     {
-        public InstanceId Id => new(new RepositoryObjectId(Model, new ModelObjectId(Guid.NewGuid())));
-        public Type DataIfaceId => typeof(IProductData);
-        public IProductData GetData() => this;
-        public IProductName ProductName => this;
-        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => null!;
-        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
-        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
-        public FamilyId FamilyId => default;
+        ProductId id = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct("Fan", null);
+            product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            id = product.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id;
     }
 }

@@ -1,88 +1,72 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Constructions.ClientLogic;
+using Eldeza.Constructions.Commands;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
-using Eldeza.Container.Registration;
-using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.Core.Container.ProjectScope;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Constructions;
-using Eldeza.ModelsRepository.DataCache;
-using Eldeza.ModelsRepository.DataCache.Constructions;
-using Eldeza.ModelsRepository.DataCache.Implementation;
-using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.Notification;
-using Prisarix.Collections.WriteProtected.Constant.Dictionary;
-using Prisarix.Collections.WriteProtected.Constant.Set;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.ValueObjects.Common;
-using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 153: in an open project, the construction products provider lists the construction products the project's cache
-/// holds (as 183's controller pushes them), but the excluded one and those whose data has not loaded; its mapping
-/// problems notifier shows the products' mapping problems.
+/// 153 in an open project: the construction products provider lists the construction products of the model (as 183's
+/// controller caches them) but the excluded one; its mapping problems notifier shows the products' mapping problems from
+/// the mappings 183's controllers build of the model.
 /// </summary>
 public sealed class ConstructionsClientLogicTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task The_construction_products_of_the_project_are_listed_but_the_excluded_one_and_those_not_loaded()
+    public async Task The_construction_products_of_the_project_are_listed_but_the_excluded_one()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
+        await using var project = await application.OpenProject(_dataFolder);
         var provider = new Factory<IConcurrentConstructionProductsProvider>().Create(project);
-        Entry house = new("House"), storey = new("Storey"), loading = new(null);
-        Assert.Empty(provider.GetConstructionProductsExcept(house.Model));
+        var house = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "House", "1")));
+        var storey = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Storey", "1")));
 
-        new Factory<IConcurrentDataCacheInternal<ProductsWithConstructionData>>().Create(project).PushData(repositoryId, new ProductsWithConstructionData(
-            ConstantList.Create(new ProductWithConstruction(house, ConstructionKind.Building), new ProductWithConstruction(storey, ConstructionKind.Level),
-                new ProductWithConstruction(loading, ConstructionKind.Custom))));
-
-        var listed = Assert.Single(provider.GetConstructionProductsExcept(house.Model));
-        Assert.Equal((storey.Model, "Storey", ConstructionKind.Level), (listed.Id, listed.Name, listed.Kind));
-        Assert.True(provider.IsConstructionProduct(loading.Model));
-        Assert.False(provider.IsConstructionProduct(new ModelId(Guid.NewGuid())));
+        Assert.True(SpinWait.SpinUntil(() => provider.GetConstructionProductsExcept(house).Any(), TimeSpan.FromSeconds(20)));
+        var listed = Assert.Single(provider.GetConstructionProductsExcept(house));
+        Assert.Equal((storey, ConstructionKind.Level), (listed.Id, listed.Kind));
+        Assert.Equal([true, false], new[] { house, new ModelId(Guid.NewGuid()) }.Select(provider.IsConstructionProduct));
     }
 
     [Fact]
     public async Task A_product_with_several_roots_and_one_with_an_unmapped_object_are_shown_as_errors_the_second_with_a_fix()
     {
         using var application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-        var repositoryId = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
-        var log = new Factory<IConcurrentNotificationLog>().Create(project);
-        ProductId twoRoots = NewProduct(), unmapped = NewProduct();
-        var instance = CacheEntry<InstanceConstructionMappingData>(new("Duct", unmapped, TransformationMatrix.Identity, ConstructionMappingState.NotMapped));
-        var products = ConstantDictionary.CreateBuilder<ProductId, IDataCacheEntry<ProductConstructionMappingsData>>(2);
-        products.Add(twoRoots, CacheEntry(new ProductConstructionMappingsData("Site", 2, null, ConstantSet.Create<IDataCacheEntry<InstanceConstructionMappingData>>())));
-        products.Add(unmapped, CacheEntry(new ProductConstructionMappingsData("Floor", 1,
-            new RootConstructionData(unmapped.ModelId, TransformationMatrix.Identity), ConstantSet.Create(instance))));
-
-        new Factory<IConcurrentDataCacheInternal<ProjectConstructionMappingsData>>().Create(project).PushData(repositoryId, new ProjectConstructionMappingsData(products.MoveToConstant()));
-        OngoingNotificationMessage? Shown(string name) => log.OngoingMessages.SingleOrDefault(message => message.Message.StartsWith($"\u201c{name}\u201d"));
-        for (var i = 0; i < 400 && (Shown("Floor") is null || Shown("Site") is null); i++)
+        await using var project = await application.OpenProject(_dataFolder);
+        var section = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section", "1")));
+        ModelId site = NewModelProduct(project, "Site"), floor = NewModelProduct(project, "Floor"), duct = NewModelProduct(project, "Duct");
+        foreach (var product in new[] { site, floor, duct })
         {
-            await Task.Delay(50);
+            Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(product, section, TransformationMatrix.Identity)));
         }
+
+        NewInstanceOf(project, site, section);
+        NewInstanceOf(project, floor, duct);
+        var log = new Factory<IConcurrentNotificationLog>().Create(project);
+        OngoingNotificationMessage? Shown(string name) => log.OngoingMessages.SingleOrDefault(message => message.Message.StartsWith($"\u201c{name}\u201d"));
+        Assert.True(SpinWait.SpinUntil(() => Shown("Floor") is not null && Shown("Site") is not null, TimeSpan.FromSeconds(20)));
 
         Assert.Equal((NotificationLevel.Error, "Fix"), (Shown("Floor")!.NotificationLevel, Shown("Floor")!.ResolveAction!.Title));
         Assert.Equal((NotificationLevel.Error, null), (Shown("Site")!.NotificationLevel, Shown("Site")!.ResolveAction));
+        Assert.Null(Shown("Duct"));
     }
 
     public void Dispose()
@@ -93,22 +77,35 @@ public sealed class ConstructionsClientLogicTests : IDisposable
         }
     }
 
-    private static ProductId NewProduct() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
+        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
 
-    private static IDataCacheEntry<T> CacheEntry<T>(T data) where T : class =>
-        new DataCacheEntry<T>(new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), data, _ => { });
-
-    private sealed record Entry(string? Name) : IDataCacheEntry<IProductData>, IProductData, IProductName
+    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
     {
-        public InstanceId Id { get; } = new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
-        public ModelId Model => Id.DataObjectId.ModelId;
-        public Type DataIfaceId => typeof(IProductData);
-        public IProductData GetData() => Name is null ? null! : this;
-        public IProductName ProductName => this;
-        public IDataCacheEntry<CategoryHierarchy> CategoryHierarchy => null!;
-        public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
-        public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
-        public FamilyId FamilyId => default;
-        string IProductName.Name => Name!;
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
     }
+
+    /// <summary>
+    /// A component as the program creates one: named, with a space graphic model.
+    /// </summary>
+    private static ModelId NewModelProduct(IAsyncNestedLifetime project, string name)
+    {
+        ProductId id = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var product = access.NewNamedProduct(name, null);
+            product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            id = product.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id.ModelId;
+    }
+
+    private static void NewInstanceOf(IAsyncNestedLifetime project, ModelId host, ModelId component) =>
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(host, out var hostProduct));
+            Assert.True(access.TryGetProduct(component, out var componentProduct));
+            hostProduct.NewProductInstance(componentProduct);
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
 }
