@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
@@ -30,6 +31,30 @@ internal sealed class CustomConversionTableWithFixedMethodName : ICustomConversi
         _conversionMethodName = conversionMethodName;
         // Duplicate (From, To) pairs from several converters collapse into one allowed conversion.
         _allowedConversions = converters.ToConstantSet(c => (c.From, c.To));
+    }
+
+    /// <summary>
+    /// The context type's conversion method closed over the pair; false for a pair no converter
+    /// supplies.
+    /// </summary>
+    public bool TryGetConversionMethod(Type from, Type to, Type contextType, [NotNullWhen(true)] out MethodInfo? conversionMethod)
+    {
+        Guard.ThrowIf.Argument.IsNull(from, nameof(from));
+        Guard.ThrowIf.Argument.IsNull(to, nameof(to));
+        Guard.ThrowIf.Argument.IsNull(contextType, nameof(contextType));
+
+        if (!_allowedConversions.Contains((from, to)))
+        {
+            conversionMethod = null;
+            return false;
+        }
+
+        conversionMethod = _conversionMethodInfos.GetOrAdd(new TypesTrio(from, to, contextType),
+            static (types, methodName) => (types.ContextType.GetMethod(methodName) ??
+                    throw new InvalidOperationException($"{types.ContextType} has no method {methodName}"))
+                .MakeGenericMethod(types.FromType, types.ToType),
+            _conversionMethodName);
+        return true;
     }
 
     private readonly record struct TypesTrio(Type FromType, Type ToType, Type ContextType);

@@ -23,7 +23,7 @@ where TState: class
         Func<TState, TReturn?>? lambda;
         try
         {
-           lambda = expression.ToLambda<TState, TReturn>();
+           lambda = expression.ToLambdaWithConversions<TState, TReturn>();
         }
         catch (Exception)
         {

@@ -1,11 +1,13 @@
 // Stands in for the members the NCalc build the expression evaluator was written against adds to
 // NCalc.Expression and NCalc.EvaluateOptions; CoreCLR-NCalc has neither.
+using System;
 using System.Runtime.CompilerServices;
+using L = System.Linq.Expressions;
 
 namespace NCalc
 {
     /// <summary>
-    /// The custom conversion table of an expression and the bitwise shift option.
+    /// The custom conversion table of an expression, the lambda that reads it, and the bitwise shift option.
     /// </summary>
     public static class ExpressionConversions
     {
@@ -14,13 +16,34 @@ namespace NCalc
         extension(Expression expression)
         {
             /// <summary>
-            /// The table the expression was given; CoreCLR-NCalc's ToLambda converts only between
-            /// primitive types and does not read it.
+            /// The table the expression was given, which <see cref="ToLambdaWithConversions{TContext, TResult}"/>
+            /// reads; CoreCLR-NCalc's ToLambda converts only between primitive types.
             /// </summary>
             public ICustomConversionTable? CustomConversionTable
             {
                 get => Tables.TryGetValue(expression, out var table) ? table : null;
-                set => Tables.AddOrUpdate(expression, value ?? throw new System.ArgumentNullException(nameof(value)));
+                set => Tables.AddOrUpdate(expression, value ?? throw new ArgumentNullException(nameof(value)));
+            }
+
+            /// <summary>
+            /// The expression as a function of a context object: NCalc's own lambda where it builds one;
+            /// where it cannot (an argument or the result needs one of the table's conversions, an
+            /// operator of a value type takes a widened number, strings are joined) and the expression
+            /// parses and has a table, the lambda <see cref="ConvertingLambdaBuilder"/> builds.
+            /// </summary>
+            public Func<TContext, TResult> ToLambdaWithConversions<TContext, TResult>()
+            {
+                try
+                {
+                    return expression.ToLambda<TContext, TResult>();
+                }
+                catch (Exception) when (expression.CustomConversionTable is not null && !expression.HasErrors())
+                {
+                    var context = L.Expression.Parameter(typeof(TContext), "ctx");
+                    var body = new ConvertingLambdaBuilder(context, expression.CustomConversionTable)
+                        .BuildResult(expression.ParsedExpression, typeof(TResult));
+                    return L.Expression.Lambda<Func<TContext, TResult>>(body, context).Compile();
+                }
             }
         }
 

@@ -1,5 +1,9 @@
 // Stands in for the custom conversion table of the NCalc build the expression evaluator was written
-// against; CoreCLR-NCalc has none. No member of it is called in the build.
+// against; CoreCLR-NCalc has none.
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Reflection;
+
 namespace NCalc
 {
     /// <summary>
@@ -7,5 +11,10 @@ namespace NCalc
     /// </summary>
     public interface ICustomConversionTable
     {
+        /// <summary>
+        /// The method of the context type that turns a value of <paramref name="from"/> into
+        /// <paramref name="to"/>; false when the table does not allow the pair.
+        /// </summary>
+        bool TryGetConversionMethod(Type from, Type to, Type contextType, [NotNullWhen(true)] out MethodInfo? conversionMethod);
     }
 }

@@ -45,4 +45,8 @@ public readonly struct Area : IEquatable<Area>
     public override int GetHashCode() => SquareMeter.GetHashCode();
 
     public override string ToString() => SquareMeter.ToString();
+
+    // In the type, as formulas divide an area by a length (the equivalent diameter "4 * (Area(...) / Perimeter(...))"):
+    // a formula's expression tree finds only the operators its operands' types declare.
+    public static Meter operator /(Area area, Length length) => area.SquareMeter / length.Meter;
 }
