@@ -10,9 +10,9 @@ namespace NCalc
 {
     /// <summary>
     /// Builds the body of a lambda over a context object from a parsed expression, as NCalc's ToLambda
-    /// does, and besides applies the conversion table's conversions to function arguments and to the
-    /// result, widens a number to double where an operator of a value type takes a double, and joins
-    /// strings with +.
+    /// does, and besides turns the result into the lambda's type through the conversion table, widens a
+    /// number to double where an operator of a value type takes a double, and joins strings with +.
+    /// Function arguments are matched as NCalc matches them: the same type or a widened number.
     /// </summary>
     internal sealed class ConvertingLambdaBuilder
     {
@@ -44,7 +44,15 @@ namespace NCalc
         public L.Expression BuildResult(LogicalExpression expression, Type resultType)
         {
             var body = Build(expression);
-            return body.Type == resultType ? body : ConvertTo(body, resultType) ?? L.Expression.Convert(body, resultType);
+            if (body.Type == resultType)
+            {
+                return body;
+            }
+
+            return WidenTo(body, resultType) ??
+                (_conversionTable.TryGetConversionMethod(body.Type, resultType, _context.Type, out var conversion)
+                    ? L.Expression.Call(_context, conversion, body)
+                    : L.Expression.Convert(body, resultType));
         }
 
         private L.Expression Build(LogicalExpression expression) => expression switch
@@ -141,7 +149,7 @@ namespace NCalc
             }
         }
 
-        private L.Expression BuildCondition(L.Expression test, L.Expression ifTrue, L.Expression ifFalse)
+        private static L.Expression BuildCondition(L.Expression test, L.Expression ifTrue, L.Expression ifFalse)
         {
             if (ifTrue.Type != ifFalse.Type)
             {
@@ -152,10 +160,6 @@ namespace NCalc
                     var type = NumberTypes[Math.Min(trueIndex, falseIndex)];
                     (ifTrue, ifFalse) = (Widen(ifTrue, type), Widen(ifFalse, type));
                 }
-                else
-                {
-                    ifFalse = ConvertTo(ifFalse, ifTrue.Type) ?? ifFalse;
-                }
             }
 
             return L.Expression.Condition(test, ifTrue, ifFalse);
@@ -163,7 +167,7 @@ namespace NCalc
 
         /// <summary>
         /// "if" as NCalc's; else the context's public method of the name (any case) whose parameters
-        /// take the arguments as they are, widened or through the table, the fewest converted.
+        /// take the arguments as they are or widened, the fewest widened.
         /// </summary>
         private L.Expression BuildFunction(Function function)
         {
@@ -178,7 +182,7 @@ namespace NCalc
                     !method.IsGenericMethodDefinition && method.GetParameters().Length == arguments.Length)
                 .Select(method => (Method: method, Arguments: PrepareArguments(method.GetParameters(), arguments)))
                 .Where(candidate => candidate.Arguments is not null)
-                .OrderBy(candidate => candidate.Arguments!.Count(pair => pair.Converted))
+                .OrderBy(candidate => candidate.Arguments!.Count(pair => pair.Widened))
                 .FirstOrDefault();
             if (call.Method is null)
             {
@@ -188,7 +192,7 @@ namespace NCalc
             return L.Expression.Call(_context, call.Method, call.Arguments!.Select(pair => pair.Argument));
         }
 
-        private (L.Expression Argument, bool Converted)[]? PrepareArguments(ParameterInfo[] parameters, L.Expression[] arguments)
+        private static (L.Expression Argument, bool Widened)[]? PrepareArguments(ParameterInfo[] parameters, L.Expression[] arguments)
         {
             var prepared = new (L.Expression, bool)[arguments.Length];
             for (int i = 0; i < arguments.Length; i++)
@@ -200,7 +204,7 @@ namespace NCalc
                     continue;
                 }
 
-                var converted = ConvertTo(arguments[i], parameterType);
+                var converted = WidenTo(arguments[i], parameterType);
                 if (converted is null)
                 {
                     return null;
@@ -213,21 +217,13 @@ namespace NCalc
         }
 
         /// <summary>
-        /// A number widened to a number type earlier in NCalc's order, or the table's conversion of the
-        /// pair; null where neither applies.
+        /// A number widened to a number type earlier in NCalc's order; null for other types.
         /// </summary>
-        private L.Expression? ConvertTo(L.Expression value, Type type)
+        private static L.Expression? WidenTo(L.Expression value, Type type)
         {
             int valueIndex = Array.IndexOf(NumberTypes, value.Type);
             int typeIndex = Array.IndexOf(NumberTypes, type);
-            if (valueIndex >= 0 && typeIndex >= 0 && typeIndex < valueIndex)
-            {
-                return Widen(value, type);
-            }
-
-            return _conversionTable.TryGetConversionMethod(value.Type, type, _context.Type, out var conversion)
-                ? L.Expression.Call(_context, conversion, value)
-                : null;
+            return valueIndex >= 0 && typeIndex >= 0 && typeIndex < valueIndex ? Widen(value, type) : null;
         }
 
         private static L.Expression Widen(L.Expression value, Type type) => value.Type == type ? value : L.Expression.Convert(value, type);

@@ -27,7 +27,7 @@ namespace NCalc
 
             /// <summary>
             /// The expression as a function of a context object: NCalc's own lambda where it builds one;
-            /// where it cannot (an argument or the result needs one of the table's conversions, an
+            /// where it cannot (the result needs one of the table's conversions, an
             /// operator of a value type takes a widened number, strings are joined) and the expression
             /// parses and has a table, the lambda <see cref="ConvertingLambdaBuilder"/> builds.
             /// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
+using Eldeza.ExpressionEvaluator;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
@@ -20,7 +21,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 685's create-ventilation-equipment command through the command bus: 089's plug creator gives the plug the equivalent
-/// diameter formula "4 * (Area(...) / Perimeter(...))" of its connection point's profile, which 038 evaluates.
+/// diameter formula "4 * (Area(...) / Perimeter(...))" of its connection point's profile, which 038 evaluates; and the
+/// rules that formula rests on in 038's evaluator: an int meets a value type's double operator, and the result turns into
+/// the target type through a value type converter (none turns a length into an area).
 /// </summary>
 public sealed class VentilationEquipmentCreationTests : IDisposable
 {
@@ -55,6 +58,24 @@ public sealed class VentilationEquipmentCreationTests : IDisposable
         Assert.True(read.TryGetProduct(model, out var plugProduct));
         Assert.True(((IReadOnlyProductInstanceComposition)plugProduct).TryGetPredefinedFacade<IPlugVentilationEquipment>(out var plug));
         Assert.Equal(4 * 0.02 / 0.6, Meter.ValueInMeter(plug.EquivalentDiameter.Meter), 9);
+    }
+
+    [Fact]
+    public void A_formula_joins_strings_with_plus_and_a_length_times_an_int_converts_into_a_length()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var evaluator = new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime);
+        var parameters = new ExpressionParameters.Builder(2);
+        parameters.Add("A", typeof(string));
+        parameters.Add(Length.CreateOrThrow(Meter.FromMeter(0.5)), typeof(Length));
+        var context = new ExpressionEvaluationContext(parameters.MoveToExpressionParameters(), null);
+
+        Assert.True(evaluator.TryEvaluate("{0} + \"-\" + {0}", context, typeof(string), out var joined));
+        Assert.True(evaluator.TryEvaluate("{1} * 3", context, typeof(Length), out var tripled));
+        Assert.False(evaluator.TryEvaluate("{1} * 3", context, typeof(Area), out _));
+
+        Assert.Equal("A-A", joined);
+        Assert.Equal(1.5, Meter.ValueInMeter(((Length)tripled!).Meter), 9);
     }
 
     public void Dispose()
