@@ -44,9 +44,9 @@ namespace Eldeza.Tests;
 /// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the drag's start opens the view
 /// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
 /// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
-/// schematic trace, and the session's close takes the preview away; the associative move command, typed on the host's
-/// command table in a view's drawing opened as the program opens it, moves a product the program drew there. The
-/// product list is 199's project data controller's; the traces graph is pushed into its cache as 199's controller would fill it.
+/// schematic trace, and the session's close takes the preview away. The product list is 199's project data controller's;
+/// the traces graph is pushed into its cache as 199's controller would fill it (the associative move command on routed
+/// ducts, with the graph 199's controller builds, is <see cref="GripObjectMoveTests"/>').
 /// </summary>
 public sealed class GripAssociativeMoveSessionTests : IDisposable
 {
@@ -131,61 +131,6 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         }
     }
 
-    [Fact]
-    public async Task The_associative_move_command_run_on_a_drawn_product_moves_it_and_stretches_its_duct_and_erases_its_preview_copy()
-    {
-        using var application = new StartedApplication(_dataFolder);
-        await using var project = await application.OpenProject(_dataFolder);
-        await using var lifetime = await application.ApplicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(
-            ConstantList.Create<IRegistration>(new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(AssociativeMoveCatcher))));
-        var moves = new Factory<AssociativeMoveCatcher>().Create(lifetime);
-        var repository = new Factory<IConcurrentRepository>().Create(project);
-        ViewId viewId = default;
-        ProductInstanceId product = default, duct = default;
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            var model = access.NewNamedProduct("Model", null);
-            viewId = ViewEntitiesPasteTests.NewSpaceView(model, "View1").Id;
-            IProductInstance Place(Position3D at)
-            {
-                var component = access.NewProduct();
-                component.AddFamilyOrThrow<ISpaceGraphicModel>();
-                component.AddFamilyOrThrow<ISpaceConnectionPoint>();
-                var instance = model.NewProductInstance(component);
-                instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade()
-                    .SetProperty(m => m.Transformation, new TransformationMatrix(at, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
-                return instance;
-            }
-
-            product = Place(P(2, 0)).Id;
-            var ductInstance = Place(P(0, 0));
-            ductInstance.Product.AddFamilyOrThrow<IAxis>().EditableFacade().SetProperty(a => a.InterpolationPoints, new[] { P(0, 0), P(2, 0) }.ToList());
-            duct = ductInstance.Id;
-        }, TransactionDescription.AddingProduct));
-        var parameters = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId);
-        ListedProductWithGraph(project, parameters.ProductDataEntry.Id, Graph((new Trace(duct, P(0, 0), P(2, 0)), new[] { new Joint(product, P(2, 0)) })));
-        var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
-        ObjectId productEntity = default;
-        Assert.True(SpinWait.SpinUntil(() =>
-        {
-            application.Host.ContextExecutor.RunPending();
-            return documents.TryGetDocument(viewId, out var attached) && attached.DwgViewDocumentObjectIdMap.TryGetObjectId(product.AsUntyped(), out productEntity);
-        }, TimeSpan.FromSeconds(20)));
-        var (document, scale) = (parameters.Document, parameters.DwgViewDataEntry.GetDwgScaleOrDefault());
-        var drawn = ModelSpace(Environment(application), document);
-        document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(productEntity, [])]));
-        application.Host.InputManager.Answer(new CadPoint3D(2 * scale, 0, 0));
-        application.Host.InputManager.Answer(new CadPoint3D(3 * scale, scale, 0));
-
-        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ASSOCIATIVE_MOVE", document);
-
-        var moved = await moves.First.Task.WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.Equal((product.AsUntyped(), V(1, 1)), (Assert.Single(moved.Joints).Id.AsUntyped(), moved.Joints[0].Offset));
-        Assert.Equal((P(0, 1), P(3, 1)), (Assert.Single(moved.Traces).BeginAxis, moved.Traces[0].EndAxis));
-        Assert.Equal(drawn, ModelSpace(Environment(application), document));
-        Assert.True(application.Host.DocManager.Close(document));
-    }
-
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -227,10 +172,10 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         return (document, attached.AssociativityCadObjectService, product, productEntity, view.GetDwgScaleOrDefault());
     }
 
-    private static CadEnvironment Environment(StartedApplication application) =>
+    internal static CadEnvironment Environment(StartedApplication application) =>
         new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
-    private static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
+    internal static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
     {
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);

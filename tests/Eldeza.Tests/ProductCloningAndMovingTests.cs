@@ -26,7 +26,7 @@ namespace Eldeza.Tests;
 /// finds the repository under the program options folder, and 205's handler answers the command bus with the copy; and
 /// a product instance copied within its view, whose user-defined layer binding 086's preprocessing clones with it.
 /// (A product pasted on the host is shown by <see cref="ViewEntitiesPasteTests"/>, a product moved with its duct by
-/// <see cref="GripAssociativeMoveSessionTests"/>.)
+/// <see cref="GripObjectMoveTests"/>.)
 /// </summary>
 public sealed class ProductCloningAndMovingTests : IDisposable
 {
