@@ -1,15 +1,10 @@
 using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Grips;
-using Eldeza.ModelsRepository.BasicData.Interactions;
 using Eldeza.ModelsRepository.BasicData.ViewReferences;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.PredefinedFamilies;
-using Eldeza.ModelsRepository.SpaceModel.BasicData;
-using Eldeza.ModelsRepository.SpaceModel.Composition;
-using Eldeza.ModelsRepository.SpaceModel.Geometry;
-using Eldeza.ModelsRepository.SpaceModel.Geometry.Direct;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.CodeConventions.Attributes;
 using System;

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.ConnectionPoint;
 using Eldeza.Editor.Basic.Events.Families;
+using Eldeza.Editor.Basic.Events.Griping;
 using Eldeza.Editor.Basic.Events.Tables;
 using Eldeza.Editor.Basic.Events.ViewReferences;
 using Eldeza.Editor.Basic.Reactors.Resources;
@@ -99,6 +100,23 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
 
         Assert.Equal([Strings.PointToRemoveNotFound, Strings.CannotAccessFamily], errors);
         Assert.Equal(4, Outline(repository, clip).Count);
+    }
+
+    [Fact]
+    public async Task A_base_vertex_grip_of_a_placed_clip_reference_dragged_moves_that_vertex_of_its_outline()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var (clip, _) = PlaceClipReference(repository);
+        var offset = new SpaceVector(Meter.FromMeter(2), Meter.FromMeter(1), Meter.FromMeter(0));
+
+        // The clip's grips are the server's (068's provider): the first is its outline's first base vertex.
+        await Send(client, new GripObjectMoveCommand(ConstantList.Create(new GripSpaceObjectMovedEventArgs(new ProductInstanceOrFamilyId(clip),
+            default, offset, ConstantList.Create(new InstanceGrip(clip.AsUntyped(), 0, Point(0, 0), GripMode.ServerSideGrip))))));
+
+        Assert.Equal([Point(2, 1), Point(10, 0), Point(10, 10), Point(0, 10)], Outline(repository, clip));
     }
 
     [Fact]
