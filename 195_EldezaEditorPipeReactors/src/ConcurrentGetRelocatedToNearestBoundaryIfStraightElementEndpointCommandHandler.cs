@@ -45,7 +45,7 @@ internal sealed class
 
 	protected override bool TryExecute(
 		GetRelocatedToNearestBoundaryIfStraightElementEndpointCommand command,
-		IRepositoryReadConnection readConnection,
+		IRepositoryReadAccess readConnection,
 		[MaybeNullWhen(returnValue: false)] out ConnectionForJointElement output,
 		[MaybeNullWhen(returnValue: true)] out IReadOnlyList<string> errorMessages)
 	{
@@ -66,7 +66,7 @@ internal sealed class
 		// The relocator is expected to keep the point's direction; the codirectional check below
 		// throws if it does not.
 		output = NewConnectionWithRelocatedConnectionPoint(connection,
-			_repeaterEndpointRelocator.RelocateAlongAxisToNearestBoundary(connection.ConnectionPoint, repeaterInstance, repeaterDescription.Geometry, command.PreservedDistanceToBoundary),
+			_repeaterEndpointRelocator.RelocateAlongAxisToNearestBoundary(connection.ConnectionPoint, repeaterInstance, repeaterDescription.Geometry, (Distance)command.PreservedDistanceToBoundary),
 			repeaterDescription);
 		return true;
 	}
