@@ -1,5 +1,7 @@
 using Eldeza.AsyncEx;
 using Eldeza.CadGeometryConverters;
+using Eldeza.CadGeometryConverters.CadPrimitives.Points.Extensions;
+using Eldeza.CadGeometryConverters.CadPrimitives.Vectors.Extensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.InputPointFilters;
@@ -155,7 +157,7 @@ internal sealed class InputPointFilter :
 	/// placed at Z = 0.
 	/// </summary>
 	private static void DrawOrthoGlyph(
-		Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw viewportDraw,
+		IGiViewportDraw viewportDraw,
 		CadPoint3D position)
 	{
 		// Half the glyph size in world units: for example, at 30 pixels per unit the scale is
@@ -182,18 +184,18 @@ internal sealed class InputPointFilter :
 			position.Y - horizonOffset,
 			0);
 
-		viewportDraw.Geometry().WorldLine(topLeft, rightBottom);
-		viewportDraw.Geometry().WorldLine(topRight, bottomLeft);
+		viewportDraw.ViewportGeometry().WorldLine(topLeft, rightBottom);
+		viewportDraw.ViewportGeometry().WorldLine(topRight, bottomLeft);
 	}
 
 	/// <summary>
 	/// Returns world units per pixel, measured at the view origin and using the larger axis so the
 	/// glyph does not exceed its pixel size.
 	/// </summary>
-	private static double GetViewPortScale(Prisarix.CadInterop.Objects.Primitives.IGiViewport giViewport)
+	private static double GetViewPortScale(IGiViewport giViewport)
 	{
 		var origin = CadPoint3D.Zero;
-		var squareSizeInPixels = giViewport.GetNumPixelsInUnitSquare(origin, false);
+		var squareSizeInPixels = giViewport.GetNumPixelsInUnitSquare(viewCoordPoint: origin, cameraCoords: false);
 		return 1 / Math.Max(squareSizeInPixels.X, squareSizeInPixels.Y);
 	}
 
