@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -107,30 +106,10 @@ public sealed class ImportConstructionsTests : IDisposable
         """;
 
     /// <summary>
-    /// The helper's answer to ExtractProducts for the file, read as 171 reads it (see IfcImportMappingTests).
+    /// The helper's answer to ExtractProducts for the file, read as 171 reads it (see IfcExportTests.RunHelper).
     /// </summary>
-    private async Task<IfcProjectDataTransferObject> ExtractProducts(string path)
-    {
-        var runtimeConfig = Path.Combine(_dataFolder, "helper.runtimeconfig.json");
-        File.WriteAllText(runtimeConfig, """
-            {"runtimeOptions":{"tfm":"net10.0","frameworks":[{"name":"Microsoft.NETCore.App","version":"10.0.0"},{"name":"Microsoft.AspNetCore.App","version":"10.0.0"}],
-             "configProperties":{"System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization":true}}}
-            """);
-        var pipeName = new PipeName(Guid.NewGuid().ToString("N"));
-        using var cancellation = new CancellationTokenSource(TimeSpan.FromSeconds(60));
-        var answer = new ServerDataTransferThroughPipe().ReadDataAsync(pipeName, cancellation.Token);
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet") { UseShellExecute = false };
-        foreach (var argument in new[] { "exec", "--runtimeconfig", runtimeConfig, Path.Combine(AppContext.BaseDirectory, "Eldeza.IfcImportTool.Xbim5.dll"),
-                     "-f", path, "-p", pipeName.BaseName, "-c", "ExtractProducts" })
-        {
-            start.ArgumentList.Add(argument);
-        }
-
-        using var helper = Process.Start(start)!;
-        var result = Assert.IsType<IfcImportResult>(await answer);
-        await helper.WaitForExitAsync(cancellation.Token);
-        return Assert.IsType<IfcProjectDataTransferObject>(result.Data);
-    }
+    private async Task<IfcProjectDataTransferObject> ExtractProducts(string path) =>
+        Assert.IsType<IfcProjectDataTransferObject>((await IfcExportTests.RunHelper(_dataFolder, "ExtractProducts", path, null)).Data);
 
     public void Dispose()
     {
