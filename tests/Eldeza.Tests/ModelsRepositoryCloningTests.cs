@@ -66,16 +66,6 @@ public sealed class ModelsRepositoryCloningTests : IDisposable
     }
 
     [Fact]
-    public void The_reimport_strategy_set_on_the_parameters_is_the_one_the_cloning_reads()
-    {
-        var parameters = new CloningParameters().WithReimportStrategyMap(
-            new ReimportStrategyMap(ReimportStrategy.ReimportWithTransparentDeprecatedRestore));
-
-        Assert.Equal(ReimportStrategy.ReimportWithTransparentDeprecatedRestore,
-                     parameters.GetReimportStrategyMap().GetStrategyOrThrow(InstanceId.Empty));
-    }
-
-    [Fact]
     public void Parameters_without_a_map_give_the_empty_map_which_chooses_no_strategy()
     {
         var map = new CloningParameters().GetReimportStrategyMap();

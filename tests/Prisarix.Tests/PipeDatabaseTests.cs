@@ -58,25 +58,15 @@ namespace Prisarix.Tests
         }
 
         [Fact]
-        public void OldBaseGetsOuterDiameterFromBoreAndWall()
+        public void OnlyAnOldBaseGetsOuterDiameterFromBoreAndWall()
         {
-            var db = new DataSource(PipeTypes, 20);
-            IDataObject row = db.DataTypedSources[typeof(DbPipe)].AddNewDataObject();
-            var pipe = (DbPipe)row.Object;
-            pipe.Diameter = 20;
-            pipe.WallThickness = 2.5;
-            pipe.OutDiameter = 0;
-            row.SaveObject(pipe);
-
-            db.RunConverters();
-
-            Assert.Equal(25, ((DbPipe)row.Object).OutDiameter);
+            Assert.Equal(25, OuterDiameterAfterConverters(20));
+            Assert.Equal(0, OuterDiameterAfterConverters(21));
         }
 
-        [Fact]
-        public void CurrentBaseKeepsOuterDiameter()
+        private static double OuterDiameterAfterConverters(int baseVersion)
         {
-            var db = new DataSource(PipeTypes, 21);
+            var db = new DataSource(PipeTypes, baseVersion);
             IDataObject row = db.DataTypedSources[typeof(DbPipe)].AddNewDataObject();
             var pipe = (DbPipe)row.Object;
             pipe.Diameter = 20;
@@ -86,7 +76,7 @@ namespace Prisarix.Tests
 
             db.RunConverters();
 
-            Assert.Equal(0, ((DbPipe)row.Object).OutDiameter);
+            return ((DbPipe)row.Object).OutDiameter;
         }
     }
 }
