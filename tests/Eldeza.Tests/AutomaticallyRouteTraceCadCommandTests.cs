@@ -197,7 +197,7 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
     /// <summary>
     /// A duct segment inserted as 196's command inserts it; the connection at its end, where a route can start or end.
     /// </summary>
-    private static async Task<ConnectionForJointElement> Segment(IConcurrentRepositoryCommandsClient client, ClosingTraceSegmentTests.Model model, Position3D from, Position3D to)
+    internal static async Task<ConnectionForJointElement> Segment(IConcurrentRepositoryCommandsClient client, ClosingTraceSegmentTests.Model model, Position3D from, Position3D to)
     {
         var result = await client.ExecuteCommandAsync(new InsertNextTraceSegmentCommand(model.Host, model.View,
                 JointElementProductsWhitelist.CreateAllowingGiven(ConstantSet<ModelId>.Empty), null, model.Duct,
@@ -207,14 +207,14 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         return Assert.IsType<ConnectionForJointElement>(output.InsertedTraceConnection.ConnectionForJointElement);
     }
 
-    private static ProductId HostId(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
+    internal static ProductId HostId(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
     {
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(model.Host, out var host));
         return host.Id;
     }
 
-    private static ModelId[] NestedProducts(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
+    internal static ModelId[] NestedProducts(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
     {
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(model.Host, out var host));
