@@ -17,6 +17,7 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using ConstructionStrings = Eldeza.Constructions.Resources.Strings;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -94,9 +95,6 @@ public sealed class BuildingSectionAdditionTests : IDisposable
         }
     }
 
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
     /// <summary>
     /// The commands the root dialog hands the bus for a building section: its creation, then its insertion at the origin.
     /// </summary>
@@ -105,23 +103,5 @@ public sealed class BuildingSectionAdditionTests : IDisposable
         var section = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, name, "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(host, section, TransformationMatrix.Identity)));
         return section;
-    }
-
-    private static T Output<T>(ICommandResult<Eldeza.RepositoryCommands.Base.IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
-
-    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
-    {
-        ProductId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.AddFamilyOrThrow<ISpaceGraphicModel>();
-            id = product.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id.ModelId;
     }
 }

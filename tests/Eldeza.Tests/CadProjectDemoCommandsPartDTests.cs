@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Immutable;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -46,7 +45,7 @@ public sealed class CadProjectDemoCommandsPartDTests : IDisposable
         var repository = new Factory<IConcurrentRepository>().Create(project);
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_DO_NOT_ASSIGN_LEADERS_AND_GRAPHIC_SYMBOL_BY_VIEW_TEMPLATE", parameters.Document);
-        await WaitFor(() => Excluded(repository, parameters.ViewId) == (true, true));
+        await Poll.Until(() => Excluded(repository, parameters.ViewId) == (true, true));
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -64,15 +63,5 @@ public sealed class CadProjectDemoCommandsPartDTests : IDisposable
         Assert.True(read.TryGetProductView(viewId, out var view));
         return (view.GetPredefinedFacades<IProductInstanceExcludeFromApplyingLeadersByViewTemplate>().Any(),
             view.GetPredefinedFacades<IProductInstanceExcludeFromApplyingGraphicSymbolByViewTemplate>().Any());
-    }
-
-    private static async Task WaitFor(Func<bool> condition)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!condition())
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The command's change did not reach the view.");
-            await Task.Delay(50);
-        }
     }
 }

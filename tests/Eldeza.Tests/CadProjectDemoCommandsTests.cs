@@ -43,13 +43,13 @@ public sealed class CadProjectDemoCommandsTests : IDisposable
         var document = host.DocManager.Open("Drawing1.dwg");
 
         host.CadCommandManager.Invoke(Group, "Eldeza_UNDO", host.CreateEnvironment(), document);
-        var afterUndo = await Until(() => !Exists(repository, placed));
+        var afterUndo = await Poll.Whether(() => !Exists(repository, placed));
         host.CadCommandManager.Invoke(Group, "Eldeza_REDO", host.CreateEnvironment(), document);
-        var afterRedo = await Until(() => Exists(repository, placed));
+        var afterRedo = await Poll.Whether(() => Exists(repository, placed));
         host.CadCommandManager.Invoke(Group, "Eldeza_REDO", host.CreateEnvironment(), document);
 
         Assert.Equal((true, true), (afterUndo, afterRedo));
-        Assert.True(await Until(() => host.InputManager.Transcript.Contains(Strings.NothingToRedo)));
+        Assert.True(await Poll.Whether(() => host.InputManager.Transcript.Contains(Strings.NothingToRedo)));
     }
 
     [Fact]
@@ -67,7 +67,7 @@ public sealed class CadProjectDemoCommandsTests : IDisposable
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_TOGGLE_DEBUG_BOUNDING_BOXES", parameters.Document);
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_TOGGLE_DEBUG_NORMALS", parameters.Document);
 
-        Assert.True(await Until(() => host.DocManager.SentStrings.Skip(sentBefore).Count(s => s.Document == parameters.Document) == 3));
+        Assert.True(await Poll.Whether(() => host.DocManager.SentStrings.Skip(sentBefore).Count(s => s.Document == parameters.Document) == 3));
         Assert.Equal((normals, !boxes), (configurator.NormalDrawingSettings.ShowNormals, configurator.ShowBoundingBoxes));
         Assert.Equal([Regen, Regen, Regen], host.DocManager.SentStrings.Skip(sentBefore).Where(s => s.Document == parameters.Document).Select(s => s.String));
         Assert.True(host.DocManager.Close(parameters.Document));
@@ -85,15 +85,5 @@ public sealed class CadProjectDemoCommandsTests : IDisposable
     {
         using var read = repository.ReadConnection(false);
         return read.TryGetProductInstance(id, out _);
-    }
-
-    private static async Task<bool> Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 200 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        return condition();
     }
 }

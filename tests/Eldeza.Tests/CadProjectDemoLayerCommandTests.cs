@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Immutable;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,10 +56,10 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
 
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new SetProductInstancesLayerCadCommandParameters("Ducts", true));
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SET_LAYER", parameters.Document);
-        await WaitFor(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
+        await Poll.Until(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_RESET_LAYER", parameters.Document);
-        await WaitFor(() => Layers(repository, parameters.ViewId).Length == 0);
+        await Poll.Until(() => Layers(repository, parameters.ViewId).Length == 0);
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -99,15 +98,5 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProductView(viewId, out var view));
         return view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>().Select(layer => (layer.ProductInstanceId.AsUntyped(), layer.LayerName)).ToArray();
-    }
-
-    private static async Task WaitFor(Func<bool> condition)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!condition())
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The command's change did not reach the repository.");
-            await Task.Delay(50);
-        }
     }
 }

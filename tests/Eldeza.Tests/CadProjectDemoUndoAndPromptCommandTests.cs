@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -46,7 +45,7 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters.Document);
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+        await Poll.Until(() => InstanceCount(repository, parameters.ProductId) == 1);
         ProductInstanceId inserted;
         using (var read = repository.ReadConnection())
         {
@@ -64,13 +63,13 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
             entity.Erase(true);
         }
 
-        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+        await Poll.Until(() => InstanceCount(repository, parameters.ProductId) == 0);
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_UNDO", application.Host.CreateEnvironment(), parameters.Document);
-        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 1);
+        await Poll.Until(() => InstanceCount(repository, parameters.ProductId) == 1);
 
         application.Host.CadCommandManager.Invoke("ELDEZA_COMMON", "Eldeza_REDO", application.Host.CreateEnvironment(), parameters.Document);
-        await WaitFor(() => InstanceCount(repository, parameters.ProductId) == 0);
+        await Poll.Until(() => InstanceCount(repository, parameters.ProductId) == 0);
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -102,18 +101,5 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProduct(productId, out var product));
         return product.NestedInstances.Count();
-    }
-
-    /// <summary>
-    /// The host runs a command's task on without waiting for it: the condition is polled until it holds, for 30 s at most.
-    /// </summary>
-    private static async Task WaitFor(Func<bool> condition)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!condition())
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The command's change did not reach the repository.");
-            await Task.Delay(50);
-        }
     }
 }

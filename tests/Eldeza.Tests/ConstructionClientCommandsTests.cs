@@ -24,6 +24,7 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -70,7 +71,7 @@ public sealed class ConstructionClientCommandsTests : IDisposable
         var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, TransformationMatrix.Identity)));
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model);
 
@@ -95,28 +96,6 @@ public sealed class ConstructionClientCommandsTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
-
-    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
-    {
-        ProductId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.AddFamilyOrThrow<ISpaceGraphicModel>();
-            product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Model");
-            id = product.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id.ModelId;
     }
 
     private static ProductInstanceId NewElement(IAsyncNestedLifetime project, ModelId owner)

@@ -18,6 +18,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using ConstructionStrings = Eldeza.Constructions.Resources.Strings;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -99,9 +100,6 @@ public sealed class ConstructionMappingToHostTests : IDisposable
         }
     }
 
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
     private static InstanceConstructionMapping Mapping(ProductInstanceId instance, ProductInstanceId construction) =>
         new(instance, construction,
             new NestedConstructionBindingTargets(ConstantList<NestedConstructionBindingTarget>.Empty),
@@ -146,23 +144,5 @@ public sealed class ConstructionMappingToHostTests : IDisposable
         Assert.True(hostProduct.TryGetDirectNestedInstance(instance.DataObjectId, out var mapped));
         ConstructionMappings.TryGetConstructionFromMapping(mapped, out var construction);
         return construction;
-    }
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
-
-    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
-    {
-        ProductId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.AddFamilyOrThrow<ISpaceGraphicModel>();
-            id = product.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id.ModelId;
     }
 }

@@ -29,6 +29,7 @@ using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.Notification;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -53,7 +54,7 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
         var levelInBuilding = SingleInstanceOf(project, building);
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model, levelInBuilding);
 
@@ -83,10 +84,10 @@ public sealed class ConstructionProblemsFixTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var host = NewModelProduct(project);
+        var host = NewModelProduct(project, "Model");
         var section = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.BuildingSection, "Section A", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(host, section, TransformationMatrix.Identity)));
-        var component = NewModelProduct(project);
+        var component = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(component, section, TransformationMatrix.Identity)));
         var instance = NewInstanceOf(project, host, component);
         var oldRoot = SingleConstructionOf(project, host);
@@ -122,33 +123,11 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         }
     }
 
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
-
     private static TransformationMatrix At(Meter height)
     {
         var translation = new Position3D(new Meter(1), new Meter(2), height);
         var (xAxis, yAxis, zAxis) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
         return new TransformationMatrix(in translation, in xAxis, in yAxis, in zAxis);
-    }
-
-    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
-    {
-        ProductId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.AddFamilyOrThrow<ISpaceGraphicModel>();
-            product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Model");
-            id = product.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id.ModelId;
     }
 
     private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)

@@ -19,6 +19,7 @@ using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -75,15 +76,6 @@ public sealed class ConstructionsClientLogicTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
     }
 
     /// <summary>

@@ -26,6 +26,7 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -77,7 +78,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var host = NewModelProduct(project);
+        var host = NewModelProduct(project, "Model");
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(host, level, TransformationMatrix.Identity)));
         var levelInstance = SingleInstanceOf(project, host);
@@ -99,7 +100,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
         var levelInBuilding = SingleInstanceOf(project, building);
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
 
         var levelInModel = levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId());
@@ -125,7 +126,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
         var levelInBuilding = SingleInstanceOf(project, building);
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding.AppendToTop(SingleInstanceOf(project, model).ToContextId()));
         Assert.True(SpinWait.SpinUntil(() => HeightFromLevel(project, element).Equals(new Meter(1.5)), TimeSpan.FromSeconds(20)));
@@ -149,7 +150,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var view = default(ViewId);
         Assert.True(repository.TryExecuteTransaction(access =>
@@ -183,7 +184,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
         Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
         var levelInBuilding = SingleInstanceOf(project, building);
-        var model = NewModelProduct(project);
+        var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
 
         var element = NewElement(project, model, At(new Meter(4.5)), levelInBuilding);
@@ -200,28 +201,6 @@ public sealed class ConstructionsReactorsTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
-
-    private static ModelId NewModelProduct(IAsyncNestedLifetime project)
-    {
-        ProductId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            var product = access.NewProduct();
-            product.AddFamilyOrThrow<ISpaceGraphicModel>();
-            product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Model");
-            id = product.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id.ModelId;
     }
 
     private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)

@@ -41,7 +41,7 @@ public sealed class ImportCommandsTests : IDisposable
         var repository = new Factory<IConcurrentRepository>().Create(project);
 
         // The template's room and the fan placed in it are copied, the room's instance pointing at a copied fan.
-        await Until(() =>
+        await Poll.Until(() =>
         {
             using var read = repository.ReadConnection(false);
             var products = read.GetProducts(ObjectAccessStrategy.Any);
@@ -61,14 +61,4 @@ public sealed class ImportCommandsTests : IDisposable
         application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
             new InstanceRegistration<IProjectLifetimeTag>(configuration),
             new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 600 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
-    }
 }

@@ -337,10 +337,13 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         return draw.Texts;
     }
 
-    private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
+    /// <summary>
+    /// The drawing's model space once the host has drawn into it (anything, or <paramref name="count"/> entities), 20 s at most.
+    /// </summary>
+    internal static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document, int? count = null)
     {
         ObjectId[] ids = [];
-        for (var i = 0; i < 400 && ids.Length == 0; i++)
+        for (var i = 0; i < 400 && (count is null ? ids.Length == 0 : ids.Length != count); i++)
         {
             Thread.Sleep(50);
             application.Host.ContextExecutor.RunPending();

@@ -45,14 +45,14 @@ public sealed class NotificationNotifiersTests : IDisposable
         }, TransactionDescription.AddingProduct));
         bool Shown() => log.OngoingMessages.Any(message => message.Message.Contains("Duct") && names.All(message.Message.Contains));
 
-        await Until(Shown);
+        await Poll.Until(Shown);
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             Assert.True(access.TryGetProduct(duct, out var product));
             Assert.True(product.TryRemoveFamily(linear.AsUntyped().DataObjectId));
         }, TransactionDescription.Default));
 
-        await Until(() => !Shown());
+        await Poll.Until(() => !Shown());
     }
 
     public void Dispose()
@@ -61,15 +61,5 @@ public sealed class NotificationNotifiersTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 400 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
     }
 }

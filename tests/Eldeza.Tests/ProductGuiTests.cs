@@ -49,14 +49,14 @@ public sealed class ProductGuiTests : IDisposable
 
         // The items show the cache's names once 199's controllers have made them from the model.
         bool Shown(ProductStructureItem i, string name) => i.Name.Text.StartsWith(name, StringComparison.Ordinal);
-        await Until(() => Shown(item, "Room") && item.Items.Count() == 2 &&
+        await Poll.Until(() => Shown(item, "Room") && item.Items.Count() == 2 &&
             Shown(item.Items.Single(i => !i.Id.IsProductInstanceId()), "Floor plate") && Shown(item.Items.Single(i => i.Id.IsProductInstanceId()), "Fan"));
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             Assert.True(access.TryGetProduct(room, out var product));
             Assert.True(product.TryRemoveFamily(square.AsUntyped().DataObjectId));
         }, TransactionDescription.Default));
-        await Until(() => item.Items.Count() == 1);
+        await Poll.Until(() => item.Items.Count() == 1);
         Assert.True(Assert.Single(item.Items).Id.IsProductInstanceId());
     }
 
@@ -83,16 +83,6 @@ public sealed class ProductGuiTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 400 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
     }
 
     private static InstanceId Id() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));

@@ -65,7 +65,7 @@ public sealed class ProductSettingsTests : IDisposable
         Assert.Equal(product, opener.ProductId);
         Assert.IsType<ComponentsFamilyDataAccessibilityProvider>(opener.AccessibilityProvider);
         var families = Families(repository, product);
-        await Poll(() => Shown(properties).Select(p => p.OwnerFamilyId).Distinct().Count() == 2 && ComponentFamilies(settings).SequenceEqual(families));
+        await Poll.Whether(() => Shown(properties).Select(p => p.OwnerFamilyId).Distinct().Count() == 2 && ComponentFamilies(settings).SequenceEqual(families));
         Assert.Equal(families, ComponentFamilies(settings));
         Assert.Equal([specification, point], Shown(properties).Select(p => p.OwnerFamilyId).Distinct().OrderBy(id => id == point));
         Assert.All(Shown(properties), p => Assert.Contains(p.PropertyData.PropertyId, Fields(repository, p.OwnerFamilyId)));
@@ -80,7 +80,7 @@ public sealed class ProductSettingsTests : IDisposable
         properties.MoveDownCommand.Execute(null);
 
         var written = expected.Select((p, position) => (p.OwnerFamilyId, p.PropertyData.PropertyId, position)).ToList();
-        await Poll(() => Order(repository, specification, point).SequenceEqual(written));
+        await Poll.Whether(() => Order(repository, specification, point).SequenceEqual(written));
         Assert.Equal(written, Order(repository, specification, point));
     }
 
@@ -113,17 +113,6 @@ public sealed class ProductSettingsTests : IDisposable
                 ? family.PropertiesOrder.Select(pair => (id, pair.Key, pair.Value))
                 : [])
             .OrderBy(order => order.Value).ToList();
-    }
-
-    /// <summary>
-    /// The views are filled as the data caches load: the test waits for them.
-    /// </summary>
-    private static async Task Poll(Func<bool> condition)
-    {
-        for (var waited = 0; !condition() && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
     }
 
     /// <summary>

@@ -42,14 +42,14 @@ public sealed class ProjectErrorsListTests : IDisposable
             (duct, linear) = (product.Id, product.AddFamilyOrThrow<ILinearVentilationEquipment>().Id);
         }, TransactionDescription.AddingProduct));
 
-        await Until(() => errors.FilteredMessages.Any(message => message.NotificationLevel == NotificationLevel.Error && message.Message.Contains("Duct")));
+        await Poll.Until(() => errors.FilteredMessages.Any(message => message.NotificationLevel == NotificationLevel.Error && message.Message.Contains("Duct")));
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             Assert.True(access.TryGetProduct(duct, out var product));
             Assert.True(product.TryRemoveFamily(linear.AsUntyped().DataObjectId));
         }, TransactionDescription.Default));
 
-        await Until(() => errors.FilteredMessages.Count == 0);
+        await Poll.Until(() => errors.FilteredMessages.Count == 0);
     }
 
     public void Dispose()
@@ -58,15 +58,5 @@ public sealed class ProjectErrorsListTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 400 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
     }
 }

@@ -53,31 +53,19 @@ public sealed class PropertyGridViewModelsTests : IDisposable
         descriptions.ObjectDescriptionChanged += (_, e) => grid.ObjectDescription = e.ObjectDescription;
 
         await descriptions.CreateNewObjectDescriptionAsync(new HashSet<SelectionSetTuple> { new(ConstantSet.Create(productId.AsUntyped())) });
-        var comment = await PollAsync(() => grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.DisplayName == "Comment"));
+        var comment = await Poll.Value(() => grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.DisplayName == "Comment"));
         var shown = comment.GetValue();
         comment.SetValue("Supply fan");
 
         Assert.Equal("Old", shown);
         Assert.Contains(nameof(IConcurrentTableViewPropertyGridViewModel.ObjectDescription), changes);
-        Assert.Equal("Supply fan", await PollAsync(() =>
+        Assert.Equal("Supply fan", await Poll.Value(() =>
         {
             string? value = null;
             repository.TryExecuteTransaction(access => value = access.GetPredefinedFamily(familyId).AsPredefined<ISpecificationProject>().Facade().Comment,
                 TransactionDescription.Default);
             return value == "Supply fan" ? value : null;
         }));
-    }
-
-    private static async Task<T> PollAsync<T>(Func<T?> read) where T : class
-    {
-        var until = DateTime.UtcNow.AddSeconds(30);
-        T? value;
-        while ((value = read()) is null)
-        {
-            Assert.True(DateTime.UtcNow < until, "Timed out");
-            await Task.Delay(50);
-        }
-        return value;
     }
 
     public void Dispose()

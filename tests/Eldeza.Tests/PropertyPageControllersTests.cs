@@ -40,13 +40,13 @@ public sealed class PropertyPageControllersTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var client = new Factory<IConcurrentClientRepository>().Create(project);
 
-        Assert.True(await PollAsync(() => Marks(client) == "AR,OV"));
+        Assert.True(await Poll.Whether(() => Marks(client) == "AR,OV"));
 
         Assert.True(repository.TryExecuteTransaction(access =>
             access.GetPredefinedFamily(first).AsPredefined<IDocumentationSet>().EditableFacade().SetProperty(f => f.Mark, "VK"),
             TransactionDescription.Default));
 
-        Assert.True(await PollAsync(() => Marks(client) == "AR,OV,VK"));
+        Assert.True(await Poll.Whether(() => Marks(client) == "AR,OV,VK"));
     }
 
     private static FamilyId AddSet(RepositoryWriteAccess access, string mark)
@@ -57,22 +57,6 @@ public sealed class PropertyPageControllersTests : IDisposable
     }
 
     private static string Marks(IConcurrentClientRepository client) => string.Join(",", client.GetProjectDocumentationSetMarksData().Marks.AsEnumerable());
-
-    private static async Task<bool> PollAsync(Func<bool> read)
-    {
-        var until = DateTime.UtcNow.AddSeconds(30);
-        while (!read())
-        {
-            if (DateTime.UtcNow > until)
-            {
-                return false;
-            }
-
-            await Task.Delay(50);
-        }
-
-        return true;
-    }
 
     public void Dispose()
     {

@@ -111,11 +111,11 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
             .Create(project).Create(dialogLifetime, product, comment);
 
         await viewModel.SelectionChangedAsync(ConstantSet.Create(product.Id));
-        viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
+        viewModel.SelectedProperty = await Poll.Value(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
         viewModel.SetDependencyCommand.Execute(null);
 
         Assert.DoesNotContain(viewModel.Properties, p => p.DisplayName == "Comment");
-        Assert.Equal("Duct", await Poll(() => ReadComment(project, family, p => p.Evaluate().Value is "Duct" ? "Duct" : null)));
+        Assert.Equal("Duct", await Poll.Value(() => ReadComment(project, family, p => p.Evaluate().Value is "Duct" ? "Duct" : null)));
     }
 
     [Fact]
@@ -128,14 +128,14 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         var viewModel = new Factory<IFactory<IDataCacheEntry<IProductData>, SingleFamilyProperty, IConcurrentFormulaFieldSettingViewModel>>()
             .Create(project).Create(dialogLifetime, product, comment);
         await viewModel.SelectionChangedAsync(ConstantSet.Create(product.Id));
-        viewModel.SelectedProperty = await Poll(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
+        viewModel.SelectedProperty = await Poll.Value(() => viewModel.Properties.FirstOrDefault(p => Equals(p.Value, "Duct")));
         viewModel.AddDependencyCommand.Execute(null);
-        var name = await Poll(() => viewModel.Dependencies.FirstOrDefault());
+        var name = await Poll.Value(() => viewModel.Dependencies.FirstOrDefault());
 
         viewModel.Expression = "ToUpper(x)";
         // A dependency's item is replaced when its family's description arrives, which drops a selection of the item
         // before it: the dependency is selected and put in until the expression takes it.
-        await Poll(() =>
+        await Poll.Value(() =>
         {
             viewModel.SelectedDependency = viewModel.Dependencies.FirstOrDefault();
             (viewModel.SelectionStart, viewModel.SelectionLength) = (8, 1);
@@ -145,7 +145,7 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         viewModel.SetDependencyCommand.Execute(null);
 
         Assert.Equal(("ToUpper({0})", 11), (viewModel.Expression, viewModel.SelectionStart));
-        Assert.Equal("DUCT", await Poll(() => ReadComment(project, family, p => p.Evaluate().Value is "DUCT" ? "DUCT" : null)));
+        Assert.Equal("DUCT", await Poll.Value(() => ReadComment(project, family, p => p.Evaluate().Value is "DUCT" ? "DUCT" : null)));
         var formula = ReadComment(project, family, p => p.Evaluate().EvaluationDependencies)!;
         Assert.Equal("ToUpper({0})", formula.Expression);
         Assert.Equal(new[] { name.FieldId }, formula.ActualDependencies.GetDirectDependenciesOrEmpty(allowConvertedFromIndirect: false).AsEnumerable());
@@ -157,21 +157,6 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    /// <summary>
-    /// Polls until the read gives a value (the caches are filled by their controllers, asynchronously).
-    /// </summary>
-    private static async Task<T> Poll<T>(Func<T?> read) where T : class
-    {
-        var until = DateTime.UtcNow.AddSeconds(30);
-        T? value;
-        while ((value = read()) is null)
-        {
-            Assert.True(DateTime.UtcNow < until, "Timed out");
-            await Task.Delay(50);
-        }
-        return value;
     }
 
     /// <summary>
@@ -190,11 +175,11 @@ public sealed class PropertyPageFormulaEditingTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var page = new Factory<IConcurrentSelectedObjectsClient>().Create(project);
         await page.SetObjectToMonitorAsync(productId.AsUntyped());
-        var family = await Poll(() => page.CurrentData?.Families.Select(f => f.GetData())
+        var family = await Poll.Value(() => page.CurrentData?.Families.Select(f => f.GetData())
             .FirstOrDefault(f => f?.TryGetPropertyDescription(new DataValueFieldId("Comment"), out _) == true));
         family.TryGetPropertyDescription(new DataValueFieldId("Comment"), out var comment);
         var owner = family.OwnerFamilyIds.Single();
-        var product = await Poll(() => new Factory<IConcurrentClientRepository>().Create(project).GetProductsData().Products
+        var product = await Poll.Value(() => new Factory<IConcurrentClientRepository>().Create(project).GetProductsData().Products
             .FirstOrDefault(p => p.Id.DataObjectId.ModelId == owner.TopObjectId.ModelId));
         Assert.Equal(familyId, owner);
         return (product, familyId, new SingleFamilyProperty(owner, comment!));

@@ -50,7 +50,7 @@ public sealed class PropertyPageTests : IDisposable
         // product is selected again until the page shows it.
         var publisher = new Factory<IConcurrentEventPublisher>().Create(project);
         var selectedAt = DateTime.MinValue;
-        var comment = await PollAsync(() =>
+        var comment = await Poll.Value(() =>
         {
             var shown = grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.DisplayName == "Comment");
             if (shown is null && DateTime.UtcNow - selectedAt > TimeSpan.FromSeconds(2))
@@ -65,25 +65,13 @@ public sealed class PropertyPageTests : IDisposable
         comment.SetValue("Supply fan");
 
         Assert.Equal("Old", shown);
-        Assert.Equal("Supply fan", await PollAsync(() =>
+        Assert.Equal("Supply fan", await Poll.Value(() =>
         {
             string? value = null;
             repository.TryExecuteTransaction(access => value = access.GetPredefinedFamily(familyId).AsPredefined<ISpecificationProject>().Facade().Comment,
                 TransactionDescription.Default);
             return value == "Supply fan" ? value : null;
         }));
-    }
-
-    private static async Task<T> PollAsync<T>(Func<T?> read) where T : class
-    {
-        var until = DateTime.UtcNow.AddSeconds(30);
-        T? value;
-        while ((value = read()) is null)
-        {
-            Assert.True(DateTime.UtcNow < until, "Timed out");
-            await Task.Delay(50);
-        }
-        return value;
     }
 
     public void Dispose()

@@ -140,7 +140,7 @@ public sealed class TraceGraphicSymbolViewTests : IDisposable
         for (var i = 0; i < 400 && !draw.Primitives.Any(primitive => primitive.Kind == "Block"); i++)
         {
             draw = new RecordingWorldDraw();
-            foreach (var drawn in WaitForModelSpace(application, environment, document))
+            foreach (var drawn in LeadersAndSymbolsViewTests.WaitForModelSpace(application, environment, document))
             {
                 Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
                 using (entity.ToCookie())
@@ -222,7 +222,7 @@ public sealed class TraceGraphicSymbolViewTests : IDisposable
         ObjectId found = default;
         for (var i = 0; i < 400 && found.IsNull; i++)
         {
-            foreach (var id in WaitForModelSpace(application, environment, document))
+            foreach (var id in LeadersAndSymbolsViewTests.WaitForModelSpace(application, environment, document))
             {
                 if (found.IsNull && environment.OpenCadObjectService.TryGetViewRepresentation<T>(id, out _))
                 {
@@ -233,20 +233,5 @@ public sealed class TraceGraphicSymbolViewTests : IDisposable
 
         Assert.False(found.IsNull);
         return found;
-    }
-
-    private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
-    {
-        ObjectId[] ids = [];
-        for (var i = 0; i < 400 && ids.Length == 0; i++)
-        {
-            Thread.Sleep(50);
-            application.Host.ContextExecutor.RunPending();
-            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
-            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
-            ids = modelSpace.Object.NewIterator().ToArray();
-        }
-
-        return ids;
     }
 }

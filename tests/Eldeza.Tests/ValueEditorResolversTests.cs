@@ -56,7 +56,7 @@ public sealed class ValueEditorResolversTests : IDisposable
 
         var publisher = new Factory<IConcurrentEventPublisher>().Create(project);
         var selectedAt = DateTime.MinValue;
-        var height = await PollAsync(() =>
+        var height = await Poll.Value(() =>
         {
             var shown = grid.ObjectDescription?.PropertyDescriptions.FirstOrDefault(p => p.GetPropertyType() == typeof(Meter));
             if (shown is null && DateTime.UtcNow - selectedAt > TimeSpan.FromSeconds(2))
@@ -93,18 +93,6 @@ public sealed class ValueEditorResolversTests : IDisposable
             Assert.True(resolver.IsSupport(type));
             Assert.False(resolver.IsSupport(typeof(Length)));
         }
-    }
-
-    private static async Task<T> PollAsync<T>(Func<T?> read) where T : class
-    {
-        var until = DateTime.UtcNow.AddSeconds(30);
-        T? value;
-        while ((value = read()) is null)
-        {
-            Assert.True(DateTime.UtcNow < until, "Timed out");
-            await Task.Delay(50);
-        }
-        return value;
     }
 
     public void Dispose()

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.CadInteropServicesExtensions;
@@ -57,7 +56,7 @@ public sealed class VentilationEquipmentViewTests : IDisposable
         for (var i = 0; i < 400 && !draw.Primitives.Any(p => p.Kind == "Shell"); i++)
         {
             draw = new RecordingWorldDraw();
-            var drawn = WaitForModelSpace(application, environment, document).Single();
+            var drawn = LeadersAndSymbolsViewTests.WaitForModelSpace(application, environment, document).Single();
             Assert.True(environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity));
             using (entity.ToCookie())
             {
@@ -68,21 +67,6 @@ public sealed class VentilationEquipmentViewTests : IDisposable
         var sphere = Assert.Single(draw.Primitives, p => p.Kind == "Shell");
         Assert.Equal(new Color(0, 255, 0, ColorMode.ByLayer), sphere.Color);
         Assert.True(application.Host.DocManager.Close(document));
-    }
-
-    private static ObjectId[] WaitForModelSpace(StartedApplication application, CadEnvironment environment, CadDocumentCookie document)
-    {
-        ObjectId[] ids = [];
-        for (var i = 0; i < 400 && ids.Length == 0; i++)
-        {
-            Thread.Sleep(50);
-            application.Host.ContextExecutor.RunPending();
-            using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
-            using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
-            ids = modelSpace.Object.NewIterator().ToArray();
-        }
-
-        return ids;
     }
 
     public void Dispose()

@@ -49,14 +49,14 @@ public sealed class VentilationNotificationTests : IDisposable
             message.NotificationLevel == NotificationLevel.Warning && message.Message.Contains("MultipleRootsInTree")
             && message.Message.Contains("Second enter") && message.Message.Contains("X: 2000, Y: 0, Z: 0"));
 
-        await Until(Shown);
+        await Poll.Until(Shown);
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             Assert.True(access.TryGetProduct(network, out var product));
             Assert.True(product.RemoveProductInstance(product.NestedInstances.Single(instance => instance.Id.Equals(secondEnter))));
         }, TransactionDescription.Default));
 
-        await Until(() => !log.OngoingMessages.Any(message => message.Message.Contains("MultipleRootsInTree")));
+        await Poll.Until(() => !log.OngoingMessages.Any(message => message.Message.Contains("MultipleRootsInTree")));
     }
 
     [Fact]
@@ -74,7 +74,7 @@ public sealed class VentilationNotificationTests : IDisposable
             Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
         }, TransactionDescription.AddingProduct));
 
-        await Until(() => log.OngoingMessages.Any(message => message.Message.Contains("Duct")
+        await Poll.Until(() => log.OngoingMessages.Any(message => message.Message.Contains("Duct")
             && message.Message.Contains("Network") && message.Message.Contains("X: 2000, Y: 0, Z: 0")));
     }
 
@@ -108,10 +108,10 @@ public sealed class VentilationNotificationTests : IDisposable
         }, TransactionDescription.AddingProduct));
         OngoingNotificationMessage? Warning() => log.OngoingMessages.FirstOrDefault(message => message.Message.Contains("\"Volume\""));
 
-        await Until(() => Warning()?.ResolveAction?.Action != null);
+        await Poll.Until(() => Warning()?.ResolveAction?.Action != null);
         Warning()!.ResolveAction!.Action!();
 
-        await Until(() => Warning() == null);
+        await Poll.Until(() => Warning() == null);
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(model, out var mended));
         Assert.True(((IReadOnlyProductInstanceComposition)mended).TryGetPredefinedFacade<ILinearVolume>(out var volume));
@@ -151,15 +151,5 @@ public sealed class VentilationNotificationTests : IDisposable
         instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, new TransformationMatrix(
             new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
         return instance;
-    }
-
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 400 && !condition(); i++)
-        {
-            await Task.Delay(50);
-        }
-
-        Assert.True(condition());
     }
 }

@@ -1,0 +1,55 @@
+using Eldeza.Container;
+using Eldeza.Container.Implementation;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.RepositoryCommands.Base;
+using Eldeza.RepositoryCommands.Client;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// Commands handed to a project's command bus as its clients hand them, and the model products they work on (taken in
+/// with <c>using static</c>).
+/// </summary>
+internal static class ProjectCommands
+{
+    /// <summary>
+    /// The project's repository commands client.
+    /// </summary>
+    public static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
+        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+
+    /// <summary>
+    /// The output of a command that must succeed; fails the test with the command's errors otherwise.
+    /// </summary>
+    public static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
+    {
+        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
+        return output;
+    }
+
+    /// <summary>
+    /// A new product with a space graphic model, named when a name is given.
+    /// </summary>
+    public static ModelId NewModelProduct(IAsyncNestedLifetime project, string? name = null)
+    {
+        ProductId id = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            product.AddFamilyOrThrow<ISpaceGraphicModel>();
+            if (name is not null)
+            {
+                product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, name);
+            }
+
+            id = product.Id;
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
+        return id.ModelId;
+    }
+}
