@@ -17,7 +17,7 @@ namespace Eldeza.CadPlatform.Implementation.Jiging;
 ///    Jig with projection correction.
 /// </summary>
 /// <typeparam name="T">Type of CAD-entity to modify.</typeparam>
-internal sealed class JigWithProjectionCorrection<T> : Disposable, IJig<T>
+internal sealed class JigWithProjectionCorrection<T> : Disposable, Eldeza.CadPlatform.Jiging.IJig<T>
    where T : class, ICadDbEntity
 {
    #region Fields
@@ -26,7 +26,7 @@ internal sealed class JigWithProjectionCorrection<T> : Disposable, IJig<T>
    /// Inner jig that does the actual dragging; it receives display-space (DCS) coordinates and is
    /// never given world (WCS) points by this class.
    /// </summary>
-   private readonly IJig<T> _jigImplementation;
+   private readonly Eldeza.CadPlatform.Jiging.IJig<T> _jigImplementation;
    private readonly IProjectedPositionProvider _projectedPositionProvider;
    private readonly IConcurrentSpaceRigidViewEntity2DViewOsnapProvider _entity2DViewOsnapProvider;
 
@@ -35,7 +35,7 @@ internal sealed class JigWithProjectionCorrection<T> : Disposable, IJig<T>
    #endregion Fields
    #region Construction and destruction
 
-   public JigWithProjectionCorrection(IJig<T> jigImplementation,
+   public JigWithProjectionCorrection(Eldeza.CadPlatform.Jiging.IJig<T> jigImplementation,
                                       IProjectedPositionProvider projectedPositionProvider,
                                       IConcurrentSpaceRigidViewEntity2DViewOsnapProvider entity2DViewOsnapProvider,
                                       IConcurrentInputPointFilterConfigurator configurator)

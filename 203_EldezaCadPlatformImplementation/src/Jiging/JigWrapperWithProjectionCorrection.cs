@@ -52,7 +52,7 @@ internal sealed class JigWrapperWithProjectionCorrection : IJigWrapper
    /// Order matters here. The inner wrapper wraps the jig first, and the correcting jig goes
    /// outermost, so clients see only WCS points while everything inside works in DCS.
    /// </summary>
-   public IJig<T> Wrap<T>(IJig<T> jig) where T : class, ICadDbEntity
+   public Eldeza.CadPlatform.Jiging.IJig<T> Wrap<T>(Prisarix.CadInterop.Jiging.IJig<T> jig) where T : class, ICadDbEntity
    {
       Guard.ThrowIf.Argument.IsNull(jig);
 

@@ -1,7 +1,5 @@
 using Eldeza.AsyncEx;
 using Eldeza.CadGeometryConverters;
-using Eldeza.CadGeometryConverters.CadPrimitives.Points.Extensions;
-using Eldeza.CadGeometryConverters.CadPrimitives.Vectors.Extensions;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.InputPointFilters;
@@ -157,7 +155,7 @@ internal sealed class InputPointFilter :
 	/// placed at Z = 0.
 	/// </summary>
 	private static void DrawOrthoGlyph(
-		IGiViewportDraw viewportDraw,
+		Prisarix.CadInterop.Objects.Primitives.IGiViewportDraw viewportDraw,
 		CadPoint3D position)
 	{
 		// Half the glyph size in world units: for example, at 30 pixels per unit the scale is
@@ -184,18 +182,18 @@ internal sealed class InputPointFilter :
 			position.Y - horizonOffset,
 			0);
 
-		viewportDraw.ViewportGeometry().WorldLine(topLeft, rightBottom);
-		viewportDraw.ViewportGeometry().WorldLine(topRight, bottomLeft);
+		viewportDraw.Geometry().WorldLine(topLeft, rightBottom);
+		viewportDraw.Geometry().WorldLine(topRight, bottomLeft);
 	}
 
 	/// <summary>
 	/// Returns world units per pixel, measured at the view origin and using the larger axis so the
 	/// glyph does not exceed its pixel size.
 	/// </summary>
-	private static double GetViewPortScale(IGiViewport giViewport)
+	private static double GetViewPortScale(Prisarix.CadInterop.Objects.Primitives.IGiViewport giViewport)
 	{
 		var origin = CadPoint3D.Zero;
-		var squareSizeInPixels = giViewport.GetNumPixelsInUnitSquare(viewCoordPoint: origin, cameraCoords: false);
+		var squareSizeInPixels = giViewport.GetNumPixelsInUnitSquare(origin, false);
 		return 1 / Math.Max(squareSizeInPixels.X, squareSizeInPixels.Y);
 	}
 
