@@ -16,13 +16,16 @@ namespace Eldeza.CadCommands
         private readonly IntPtr _cadEnvironmentPtr;
 
         public CadCommandEnvironmentProvider(
-            CadEnvironment cadEnvironment)
+            in CadEnvironment cadEnvironment)
         {
             // A default, uninitialized environment is rejected before its address is stored.
             Guard.ThrowIf.Argument.IsStructNotInitialized(cadEnvironment.IsInitialized,
                 nameof(cadEnvironment));
 
-            _cadEnvironmentPtr = new IntPtr(&cadEnvironment);
+            // The caller's environment is taken by reference, so the address stays valid (and its
+            // references seen by the GC) while the caller's frame runs.
+            fixed (CadEnvironment* environment = &cadEnvironment)
+                _cadEnvironmentPtr = new IntPtr(environment);
         }
 
         public CadEnvironment CadEnvironment

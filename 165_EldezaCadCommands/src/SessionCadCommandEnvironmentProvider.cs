@@ -13,10 +13,11 @@ namespace Eldeza.CadCommands
         private readonly IntPtr _cadEnvironmentPtr;
 
         public SessionCadCommandEnvironmentProvider(
-            SessionCommandCadEnvironment cadEnvironment)
+            in SessionCommandCadEnvironment cadEnvironment)
         {
             // No initialization check is made here, unlike the non-session provider.
-            _cadEnvironmentPtr = new IntPtr(&cadEnvironment);
+            fixed (SessionCommandCadEnvironment* environment = &cadEnvironment)
+                _cadEnvironmentPtr = new IntPtr(environment);
         }
 
         public SessionCommandCadEnvironment SessionCadEnvironment
