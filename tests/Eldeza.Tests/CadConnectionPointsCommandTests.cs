@@ -86,7 +86,6 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
             string.Join("\n", application.LoggedErrors()));
 
         // Past the pick, followed on the same parameters with a stand-in pick and client.
-        var environmentFactory = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime);
         var chosen = new ModelId(Guid.NewGuid());
         var client = new CommandsClient();
         var productProvider = new ProductProvider();
@@ -94,8 +93,8 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         foreach (var choice in new ModelId?[] { null, chosen })
         {
             productProvider.Choice = choice;
-            using var provider = new CadCommandEnvironmentProvider(environmentFactory.Create(application.Host.CreateEnvironment()));
-            await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters);
+            await application.RunCommand(async provider =>
+                await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters));
         }
 
         Assert.Equal(parameters.ProductId, productProvider.Target);

@@ -66,10 +66,11 @@ public sealed class CreateNewComponentTests : IDisposable
         Assert.Equal(2, application.Host.CadCommandManager.Commands.Count(c => c.Group == "ELDEZA_COMMON" &&
             c.Name is "ELDEZA_CREATE_NEW_COMPONENT" or "ELDEZA_CREATE_NEW_COMPONENT_FROM_TEMPLATE"));
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        using var provider = new CadCommandEnvironmentProvider(
-            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
-        await new CreateNewComponentCommand(client, new AnsweringDialog(null)).InvokeAsync(provider, document);
-        await new CreateNewComponentCommand(client, new AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
+        await application.RunCommand(async provider =>
+        {
+            await new CreateNewComponentCommand(client, new AnsweringDialog(null)).InvokeAsync(provider, document);
+            await new CreateNewComponentCommand(client, new AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
+        });
 
         // The command only sends the creation command: the test reads the model until the command bus has applied it.
         var repository = new Factory<IConcurrentRepository>().Create(project);

@@ -78,9 +78,7 @@ public sealed class ExportModelToIfcCadCommandTests : IDisposable
         // The command's body names WPF's message box types, which do not load here: it stops before its first step.
         var command = new Factory<IReadOnlyCollection<IConcurrentProjectCadCommandProvider>>().Create(project)
             .Single(p => p.CommandDescription.Name == "ELDEZA_EXPORT_TO_IFC").ProjectCommand;
-        using var provider = new CadCommandEnvironmentProvider(
-            new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(host.CreateEnvironment()));
-        var stop = await Record.ExceptionAsync(async () => await command.InvokeAsync(provider, document));
+        var stop = await Record.ExceptionAsync(() => application.RunCommand(async provider => await command.InvokeAsync(provider, document)));
         Assert.Contains("PresentationFramework", Assert.IsType<FileNotFoundException>(stop).Message);
 
         // Its steps, as it takes them: the view's model, its instances, the dialog's view model made with the visible
@@ -88,16 +86,18 @@ public sealed class ExportModelToIfcCadCommandTests : IDisposable
         Assert.True(documents.TryGetDocument(document.Database.Id, out var viewDocument));
         Assert.Equal(model.ModelId, viewDocument.ViewId.ModelId);
         Assert.True((await client.ExecuteCommandAsync(new GetProductInstancesToExportCommand(model.ModelId))).TryGetOutput(out var toExport));
-        IfcExportParameters parameters;
-        using (var dialog = project.CreateLifetime())
+        IfcExportParameters parameters = null!;
+        await application.RunCommand(provider =>
         {
+            using var dialog = project.CreateLifetime();
             var viewModel = new Factory<IFactory<ProductInstancesToExport, ConstantList<ProductInfo>, IfcMappingProfilesByVersion, IVisibleProductInstancesSelector,
                 IConcurrentIfcExportParametersViewModel>>().Create(project).Create(dialog, toExport!, ConstantList<ProductInfo>.Empty,
                 IfcMappingProfilesByVersion.Empty, new VisibleProductInstancesSelector(provider, document));
             viewModel.ElementsFilter.SelectVisibleCommand.Execute(null);
             Assert.Equal(duct.AsUntyped(), Assert.Single(viewModel.ElementsFilter.RootItem.Items, item => item.IsChecked).Id);
             parameters = viewModel.GetExportParametersAndSave();
-        }
+            return Task.CompletedTask;
+        });
 
         Assert.Equal((IfcVersion.Ifc4, 0, false), (parameters.IfcVersion, parameters.ExcludedObjects.Count, parameters.ProfileSelection.HasValue));
         IfcProjectDataTransferObject exported;

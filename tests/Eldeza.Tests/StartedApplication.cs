@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Eldeza.CadCommands;
 using Eldeza.CadLoader;
+using Eldeza.CadPlatform;
 using Eldeza.CadPlatform.Implementation;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -135,6 +137,17 @@ internal sealed class StartedApplication : IDisposable
     public ValueTask<IAsyncNestedLifetime> ListenToNotifications() =>
         _applicationLifetime.CreateAsyncLifetime<IDllMainLifetimeTag>(ConstantList.Create<IRegistration>(
             new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
+
+    /// <summary>
+    /// Runs a command's body with an environment provider over a new environment of the host, as 107's registers run a
+    /// command: the provider holds the address of an environment on a frame that waits for the body to end.
+    /// </summary>
+    public Task RunCommand(Func<CadCommandEnvironmentProvider, Task> body) => Task.Run(() =>
+    {
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(_servicesLifetime).Create(Host.CreateEnvironment());
+        using var provider = new CadCommandEnvironmentProvider(environment);
+        body(provider).GetAwaiter().GetResult();
+    });
 
     /// <summary>
     /// A project lifetime in the application lifetime, as 006's project lifetime manager makes one, for a project kept in
