@@ -128,10 +128,7 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
             return listed;
         }
 
-        for (var i = 0; i < 100 && !Listed().Point; i++)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => Listed().Point);
 
         Assert.Equal((true, false), Listed());
     }

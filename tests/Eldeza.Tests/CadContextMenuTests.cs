@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -74,12 +73,7 @@ public sealed class CadContextMenuTests : IDisposable
         // layer through the command bus.
         CadProjectDemoInsertCommandTests.TypeOnHost(application, sent.Trim('_', '\n'), parameters.Document);
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        var clock = Stopwatch.StartNew();
-        while (Layers(repository, parameters.ViewId) is not [var set] || set != (instance.AsUntyped(), "Ducts"))
-        {
-            Assert.True(clock.Elapsed < TimeSpan.FromSeconds(30), "The chosen layer did not reach the view.");
-            await Task.Delay(50);
-        }
+        await Poll.Until(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
 
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }

@@ -89,25 +89,9 @@ public sealed class CadLayerModifiedReactorTests : IDisposable
         new Factory<IConcurrentDwgDocumentAttacher>().Create(project).AttachToDocumentOrThrow(environment, document, viewId);
         Assert.True(Task.Run(() => Change(host, layerId, layer => layer.Name = "Ducts")).Wait(TimeSpan.FromSeconds(30)));
 
-        for (var attempt = 0; attempt < 100 && LayerNames(repository, viewId) is not ["Ducts"]; attempt++)
-        {
-            await Task.Delay(100);
-        }
+        await Poll.Whether(() => CadLayersReactorsTests.LayerNames(repository, viewId) is ["Ducts"]);
 
-        Assert.Equal(new[] { "Ducts" }, LayerNames(repository, viewId));
-    }
-
-    private static List<string> LayerNames(IConcurrentRepository repository, ViewId viewId)
-    {
-        var names = new List<string>();
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductView(viewId, out var view));
-        foreach (var layer in view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>())
-        {
-            names.Add(layer.LayerName);
-        }
-
-        return names;
+        Assert.Equal(new[] { "Ducts" }, CadLayersReactorsTests.LayerNames(repository, viewId));
     }
 
     public void Dispose()

@@ -42,10 +42,7 @@ public sealed class CadLayersReactorsTests : IDisposable
 
         await Task.Run(() => new Factory<IConcurrentUserDefinedLayerReferencesUpdater>().Create(project).UpdateReferencesOnRenamedLayer(viewId, "WALLS", "Ducts")).WaitAsync(TimeSpan.FromSeconds(30));
 
-        for (var attempt = 0; attempt < 100 && LayerNames(repository, viewId) is not ["Ducts"]; attempt++)
-        {
-            await Task.Delay(100);
-        }
+        await Poll.Whether(() => LayerNames(repository, viewId) is ["Ducts"]);
 
         Assert.Equal(new[] { "Ducts" }, LayerNames(repository, viewId));
     }
@@ -58,7 +55,7 @@ public sealed class CadLayersReactorsTests : IDisposable
         }
     }
 
-    private static List<string> LayerNames(IConcurrentRepository repository, ViewId viewId)
+    internal static List<string> LayerNames(IConcurrentRepository repository, ViewId viewId)
     {
         var names = new List<string>();
         using var read = repository.ReadConnection(false);

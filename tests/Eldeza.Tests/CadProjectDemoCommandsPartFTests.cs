@@ -134,10 +134,7 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
         await grid.CreateNewObjectDescriptionFromIdsAsync(tuples);
 
         // The grid shows a loading description until the objects' data is read.
-        for (var i = 0; i < 400 && grid.ObjectDescription?.EmptyLabel is not null; i++)
-        {
-            await Task.Delay(50);
-        }
+        await Eldeza.Tests.Poll.Whether(() => grid.ObjectDescription?.EmptyLabel is null);
 
         Assert.NotNull(grid.ObjectDescription);
         Assert.Null(grid.ObjectDescription.EmptyLabel);

@@ -22,6 +22,7 @@ using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using Strings = Eldeza.Ventilation.CommandHandlers.Resources.Strings;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -123,14 +124,5 @@ public sealed class CalculationVolumeCommandTests : IDisposable
             point = instance.Id;
         }, TransactionDescription.AddingProduct));
         return point;
-    }
-
-    private static async Task<List<string>> Send(IAsyncNestedLifetime project, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        var errors = new List<string>();
-        result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _);
-        return errors;
     }
 }

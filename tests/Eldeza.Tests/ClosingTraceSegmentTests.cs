@@ -22,6 +22,7 @@ using Prisarix.Collections.WriteProtected.Constant.Set;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -152,12 +153,6 @@ public sealed class ClosingTraceSegmentTests : IDisposable
     }
 
     private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
 
     internal readonly record struct Model(ModelId Host, ViewId View, ModelId Duct, ModelId Elbow);
 

@@ -14,6 +14,7 @@ using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -61,11 +62,5 @@ public sealed class ConstructionsCacheControllersTests : IDisposable
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access => id = access.NewProduct().Id,
             new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         return id.ModelId;
-    }
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
     }
 }

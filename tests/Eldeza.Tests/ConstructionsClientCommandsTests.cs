@@ -25,6 +25,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -80,17 +81,8 @@ public sealed class ConstructionsClientCommandsTests : IDisposable
         }
     }
 
-    private static IConcurrentRepositoryCommandsClient Client(IAsyncNestedLifetime project) =>
-        new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-
     private static async Task<ModelId> Create(IAsyncNestedLifetime project, ConstructionKind kind, string name) =>
         Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(kind, name, "1")));
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
-    }
 
     private static ProductId NewModelProduct(IAsyncNestedLifetime project)
     {

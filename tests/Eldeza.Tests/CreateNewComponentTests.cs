@@ -73,10 +73,7 @@ public sealed class CreateNewComponentTests : IDisposable
 
         // The command only sends the creation command: the test reads the model until the command bus has applied it.
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        for (var waited = 0; Components(repository).Length == 0 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => Components(repository).Length != 0);
 
         Assert.Equal([("Supply fan", true)], Components(repository));
     }
@@ -98,10 +95,7 @@ public sealed class CreateNewComponentTests : IDisposable
 
         await using var project = await application.OpenProject(Path.Combine(_dataFolder, "project"));
         var clientRepository = new Factory<IConcurrentClientRepository>().Create(project);
-        for (var waited = 0; clientRepository.GetTemplateProductsData().Products.Count == 0 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => clientRepository.GetTemplateProductsData().Products.Count != 0);
 
         // The template command's steps around its WPF window: the window's view model over the client repository's
         // template list, its preselected template, and the copy command sent with that template's id.

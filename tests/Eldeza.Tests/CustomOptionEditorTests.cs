@@ -103,10 +103,7 @@ public sealed class CustomOptionEditorTests : IDisposable
         Assert.Same(editable, editor.SelectedOption);
 
         cache.UpdateData(entry, new ProjectFamilyFacadesData([hidden, fixedOne, editable, added]));
-        for (var i = 0; i < 100 && editor.SelectedOption != added; i++)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => editor.SelectedOption == added);
 
         Assert.Same(added, editor.SelectedOption);
     }

@@ -46,10 +46,7 @@ public sealed class DeprecatedInstancesTests : IDisposable
 
         viewModel.RestoreAllCommand.Execute(null);
 
-        for (var i = 0; i < 600 && IsDeprecated(repository, product); i++)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => !IsDeprecated(repository, product));
 
         Assert.False(IsDeprecated(repository, product));
     }

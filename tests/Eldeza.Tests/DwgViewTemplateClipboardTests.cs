@@ -78,15 +78,7 @@ public sealed class DwgViewTemplateClipboardTests : IDisposable
     private static DwgViewTemplateRootTreeItem NewRoot() =>
         new(new ProductId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid()))), "Template");
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
-    {
-        var application = _application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
+    private Task<IAsyncNestedLifetime> OpenProject() => (_application = new StartedApplication(_dataFolder)).OpenProject(_dataFolder);
 
     public void Dispose()
     {

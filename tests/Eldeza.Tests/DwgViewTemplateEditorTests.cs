@@ -87,15 +87,7 @@ public sealed class DwgViewTemplateEditorTests : IDisposable
     private static PropertyFilterCondition Condition(ComparisonOperator @operator, int value) =>
         new(new ReferenceValue(ReferenceValueType.Constant, new TypedObject(value, typeof(int)), ReferenceValueFormula.Empty), @operator);
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
-    {
-        var application = _application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
+    private Task<IAsyncNestedLifetime> OpenProject() => (_application = new StartedApplication(_dataFolder)).OpenProject(_dataFolder);
 
     public void Dispose()
     {

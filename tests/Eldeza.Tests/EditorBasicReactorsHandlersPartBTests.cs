@@ -100,7 +100,7 @@ public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable
         Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
     }
 
-    private static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
+    internal static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
     {
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProductInstance(id, out var instance));

@@ -54,7 +54,7 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
             .WaitAsync(TimeSpan.FromSeconds(30));
 
         Assert.True(moved.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-        Assert.Equal(Shift(3, 4, 1, xAxis: 1).Translation, Transformation(repository, instance).Translation);
+        Assert.Equal(Shift(3, 4, 1, xAxis: 1).Translation, EditorBasicReactorsHandlersPartBTests.Transformation(repository, instance).Translation);
     }
 
     [Fact]
@@ -83,7 +83,7 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
         using var read = repository.ReadConnection(false);
         Assert.True(read.TryGetProduct(destination, out var product));
         Assert.Equal([instance], product.NestedInstances.Select(nested => nested.Id));
-        Assert.Equal(Shift(2, 3, 0, xAxis: 1).Translation, Transformation(repository, instance).Translation);
+        Assert.Equal(Shift(2, 3, 0, xAxis: 1).Translation, EditorBasicReactorsHandlersPartBTests.Transformation(repository, instance).Translation);
     }
 
     [Fact]
@@ -134,7 +134,7 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
         await client.ExecuteCommandAsync(new ClearInstanceValueCommand([family], new DataValueFieldId("Transformation")))
             .WaitAsync(TimeSpan.FromSeconds(30));
 
-        Assert.Equal(TransformationMatrix.Identity.Translation, Transformation(repository, instance).Translation);
+        Assert.Equal(TransformationMatrix.Identity.Translation, EditorBasicReactorsHandlersPartBTests.Transformation(repository, instance).Translation);
     }
 
     [Fact]
@@ -190,13 +190,6 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
         var translation = new Position3D(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(z));
         var (xVector, yVector, zVector) = (new Vector3(xAxis, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
         return new TransformationMatrix(in translation, in xVector, in yVector, in zVector);
-    }
-
-    private static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
-    {
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductInstance(id, out var instance));
-        return instance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation;
     }
 
     public void Dispose()

@@ -45,9 +45,9 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var point = PlaceInstance(repository, withConnectionPoint: true);
 
         await Send(client, new ReverseConnectionPointNormalCommand(point));
-        var reversed = Transformation(repository, point);
+        var reversed = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
         await Send(client, new RotateConnectionPointAroundNormalCommand(point, Angle.HalfPi));
-        var turned = Transformation(repository, point);
+        var turned = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
 
         Assert.Equal((Vector3.XAxis, -Vector3.ZAxis), (reversed.XAxis, reversed.ZAxis));
         Assert.Equal((0, 1, -1), (Math.Round(turned.XAxis.X, 9), Math.Round(Math.Abs(turned.XAxis.Y), 9), Math.Round(turned.ZAxis.Z, 9)));
@@ -66,7 +66,7 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var errors = new[] { await Errors(client, new ReverseConnectionPointNormalCommand(missing)), await Errors(client, new ReverseConnectionPointNormalCommand(plain)) };
 
         Assert.Equal([Strings.CannotAccessProductInstance, Strings.CannotAccessConnectionPoint], errors);
-        Assert.Equal(Vector3.ZAxis, Transformation(repository, plain).ZAxis);
+        Assert.Equal(Vector3.ZAxis, EditorBasicReactorsHandlersPartBTests.Transformation(repository, plain).ZAxis);
     }
 
     [Fact]
@@ -223,13 +223,6 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
     {
         var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-    }
-
-    private static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
-    {
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductInstance(id, out var instance));
-        return instance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation;
     }
 
     public void Dispose()

@@ -67,10 +67,7 @@ public sealed class ExplorerAddNewItemsTests : IDisposable
             new Factory<IJointElementsSelectionProfileCreationCommandFactory>().Create(project)), templates);
 
         // The executors only send the commands: the test reads the model until the command bus has applied them.
-        for (var waited = 0; Products(repository).Length < 3 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => Products(repository).Length >= 3);
 
         Assert.Equal([("Ducts", false, true), ("Joints", false, false), ("Plans", true, false)], Products(repository));
     }

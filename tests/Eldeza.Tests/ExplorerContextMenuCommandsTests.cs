@@ -58,10 +58,7 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         await (Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Single(m => m.Name == "ExecuteAsync").Invoke(executor, [item])!;
 
         // The executor only sends the command: the test reads the model until the command bus has applied it.
-        for (var waited = 0; AddedViews(repository, product).Length == 0 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => AddedViews(repository, product).Length != 0);
         Assert.Equal([("2D view", true)], AddedViews(repository, product));
     }
 

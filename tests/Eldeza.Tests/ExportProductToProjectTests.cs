@@ -48,10 +48,7 @@ public sealed class ExportProductToProjectTests : IDisposable
         var repository = new Factory<IConcurrentRepository>().Create(source);
         client.SendCommand(new CreateTableViewProfileCommand("Ducts"));
         ProductId productId = default;
-        for (var waited = 0; !TryGetProductId(repository, "Ducts", out productId) && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => TryGetProductId(repository, "Ducts", out productId));
 
         var item = new ProductItem("Ducts", productId, new Factory<IProductItemClickHandler>().Create(source),
             new(ConstantList.Create(BuiltInCategories.Template)), new RepositoryItemComparer());

@@ -100,7 +100,7 @@ public sealed class ExpressionEditorFormulaTests : IDisposable
     /// A text property of the facades the project gathers from its model, set in the holder the formula editor reads, as
     /// the template editors do before they open.
     /// </summary>
-    private static (IFamilyFacadeData Facade, IPropertyData Property) StringProperty(IAsyncNestedLifetime project)
+    internal static (IFamilyFacadeData Facade, IPropertyData Property) StringProperty(IAsyncNestedLifetime project)
     {
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         var facades = new Factory<IConcurrentActualFamilyFacadesDataProvider>().Create(project).GatherFacades(read);
@@ -108,7 +108,7 @@ public sealed class ExpressionEditorFormulaTests : IDisposable
         return facades.Values.SelectMany(f => f.Properties.AsEnumerable().Select(p => (f, p))).First(x => x.p.Type.ValueType == typeof(string));
     }
 
-    private sealed class Selection : ISelectGuaranteedOrAnyFamilyViewModelFactory, ISelectGuaranteedOrAnyFamilyViewModel
+    internal sealed class Selection : ISelectGuaranteedOrAnyFamilyViewModelFactory, ISelectGuaranteedOrAnyFamilyViewModel
     {
         public Action<ConstantList<PropertyInHierarchyData>>? AddNestedProperty { get; private set; }
 

@@ -35,10 +35,7 @@ public sealed class FamiliesExplorerTests : IDisposable
         var provider = new Factory<IConcurrentClientPropertyInfoProvider>().Create(project);
 
         string? name = null;
-        for (var i = 0; i < 400 && !provider.TryProvideName(mark, out name); i++)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => provider.TryProvideName(mark, out name));
 
         Assert.Equal("Marks.Mark ⇑(∞)", name);
         Assert.True(provider.ValueInfoProvider.TryProvidePropertyValueType(mark, out var type));

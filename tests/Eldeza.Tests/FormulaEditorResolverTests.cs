@@ -43,7 +43,7 @@ public sealed class FormulaEditorResolverTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (facade, property) = StringProperty(project);
+        var (facade, property) = ExpressionEditorFormulaTests.StringProperty(project);
         var item = new PropertyFilterConditionItem(ExpressionConditionId.NewId(), ReferenceValueType.Formula, new TypedObject("Fan", typeof(string)),
             ComparisonOperator.Equal, new DataValueFieldId("Name"), new Factory<IConcurrentValueObjectsComparatorsProvider>().Create(project),
             ReferenceValueFormulaOfTreeItem.Empty);
@@ -53,7 +53,7 @@ public sealed class FormulaEditorResolverTests : IDisposable
 
         // The formula window's view model, as the provider makes it for the row's value, with a property inserted from
         // the family selection and the formula checked.
-        var selection = new Selection();
+        var selection = new ExpressionEditorFormulaTests.Selection();
         await using var dialog = await project.CreateAsyncLifetime(ConstantList.Create<IRegistration>(new InstanceRegistration<IProjectLifetimeTag>(selection)));
         var viewModel = new Factory<ReferenceValueFormulaViewModelInitialData, IReferenceValueFormulaViewModel>()
             .Create(dialog, new ReferenceValueFormulaViewModelInitialData(item.ReferenceValueFormula.Formula, typeof(string), new FamilyAllowabilityFilter.Builder().MoveToFilter()));
@@ -85,32 +85,6 @@ public sealed class FormulaEditorResolverTests : IDisposable
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
-        }
-    }
-
-    /// <summary>
-    /// A text property of the facades the project gathers from its model, set in the holder the formula editor reads.
-    /// </summary>
-    private static (IFamilyFacadeData Facade, IPropertyData Property) StringProperty(IAsyncNestedLifetime project)
-    {
-        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        var facades = new Factory<IConcurrentActualFamilyFacadesDataProvider>().Create(project).GatherFacades(read);
-        new Factory<IConcurrentActualFamilyFacadesDataHolder>().Create(project).SetData(new ActualFamilyFacadesData(facades));
-        return facades.Values.SelectMany(f => f.Properties.AsEnumerable().Select(p => (f, p))).First(x => x.p.Type.ValueType == typeof(string));
-    }
-
-    private sealed class Selection : ISelectGuaranteedOrAnyFamilyViewModelFactory, ISelectGuaranteedOrAnyFamilyViewModel
-    {
-        public Action<ConstantList<PropertyInHierarchyData>>? AddNestedProperty { get; private set; }
-
-        public ITreeListBoxItem SelectedItem { get; set; } = null!;
-
-        public ISelectGuaranteedOrAnyFamilyViewModel Create(Func<IEnumerable<IFamilyFacadeData>> familiesProvider, IFamilyAllowabilityFilter familyFilter,
-            ICommand doubleClickCommand = null!, Action<FamilyLocationInHierarchy> addPropertyWithFamilyLocation = null!,
-            Action<ConstantList<PropertyInHierarchyData>> addNestedProperty = null!)
-        {
-            AddNestedProperty = addNestedProperty;
-            return this;
         }
     }
 }

@@ -43,8 +43,8 @@ public sealed class GraphicalLayoutSelectionTests : IDisposable
         var template = new ViewDesignTemplate(new ProductId(new InstanceId(NewId().DataObjectId)), "template", ConstantList.Create(
             Matcher(null, "none", had), Matcher(first, "first", missing), Matcher(second, "second", had), Matcher(third, "third", had)));
 
-        var withFamily = selector.SelectGraphicalLayout(new Instance(had), null, template);
-        var withoutFamily = selector.SelectGraphicalLayout(new Instance(null), null, template);
+        var withFamily = selector.SelectGraphicalLayout(new InstanceWithEveryFamilyFilterTests.Instance(had, null), null, template);
+        var withoutFamily = selector.SelectGraphicalLayout(new InstanceWithEveryFamilyFilterTests.Instance(null, null), null, template);
 
         Assert.True(withFamily.TryGetSelectedGraphicalLayoutId(out var selected));
         Assert.Equal(second, selected);
@@ -98,42 +98,5 @@ public sealed class GraphicalLayoutSelectionTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    /// <summary>
-    /// An object holding one family without values (or none).
-    /// </summary>
-    private sealed class Instance(FamilyFacadeId? family) : IInstanceWithEveryFamily, IFamilyPropertyValuesProvider, IPropertyValuesProvider
-    {
-        public IFamilyPropertyValuesProvider FamiliesPropertyValuesProvider => this;
-
-        public bool TryGetParentObject([MaybeNullWhen(false)] out IObjectWithEveryFamily parentObject)
-        {
-            parentObject = null;
-            return false;
-        }
-
-        public IEnumerable<KeyValuePair<FamilyFacadeId, IPropertyValuesProvider>> PropertyValues =>
-            family is null ? [] : [new(family, this)];
-
-        public bool TryGetValues(FamilyFacadeId facadeId, [MaybeNullWhen(false)] out IPropertyValuesProvider valuesProvider)
-        {
-            valuesProvider = facadeId.Equals(family) ? this : null;
-            return valuesProvider is not null;
-        }
-
-        public bool TryGetValue(FamilyFieldIdInHierarchy familyFieldId, [MaybeNullWhen(false)] out object value)
-        {
-            value = null;
-            return false;
-        }
-
-        public bool TryGetValue(DataValueFieldId dataValueFieldId, [MaybeNullWhen(false)] out object value)
-        {
-            value = null;
-            return false;
-        }
-
-        public IEnumerable<KeyValuePair<DataValueFieldId, object>> Values => [];
     }
 }

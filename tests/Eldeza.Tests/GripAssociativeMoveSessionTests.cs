@@ -113,14 +113,12 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
 
         // 205's handler commits the move 164's collector sends: the product at its new place, the duct's axis stretched.
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        var committed = false;
-        for (var wait = 0; wait < 300 && !committed; wait++)
+        await Poll.Whether(() =>
         {
-            await Task.Delay(100);
             using var read = repository.ReadConnection();
             Assert.True(read.TryGetProductInstance(new ProductInstanceId(product.Id.DataObjectId), out var movedProduct));
-            committed = movedProduct.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1));
-        }
+            return movedProduct.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation.Translation.Equals(P(3, 1));
+        });
 
         using (var read = repository.ReadConnection())
         {

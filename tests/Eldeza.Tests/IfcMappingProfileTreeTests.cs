@@ -104,15 +104,7 @@ public sealed class IfcMappingProfileTreeTests : IDisposable
     private static IfcClassEntry Entry(IfcMappingProfileClassTranslationRuleTreeItem rule, IfcObjectClass objectClass) =>
         rule.AvailableIfcClasses.Values.OfType<IfcClassEntry>().Single(entry => entry.Class.Equals(objectClass));
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
-    {
-        var application = _application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
+    private Task<IAsyncNestedLifetime> OpenProject() => (_application = new StartedApplication(_dataFolder)).OpenProject(_dataFolder);
 
     private static ProductId NewProductId() => new(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
 

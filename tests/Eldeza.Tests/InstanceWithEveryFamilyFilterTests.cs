@@ -63,7 +63,7 @@ public sealed class InstanceWithEveryFamilyFilterTests : IDisposable
     /// <summary>
     /// An object holding one family without values (or none), under a parent (or none).
     /// </summary>
-    private sealed class Instance(FamilyFacadeId? family, IObjectWithEveryFamily? parent) : IInstanceWithEveryFamily, IFamilyPropertyValuesProvider, IPropertyValuesProvider
+    internal sealed class Instance(FamilyFacadeId? family, IObjectWithEveryFamily? parent) : IInstanceWithEveryFamily, IFamilyPropertyValuesProvider, IPropertyValuesProvider
     {
         public IFamilyPropertyValuesProvider FamiliesPropertyValuesProvider => this;
 

@@ -66,15 +66,7 @@ public sealed class JointElementsSelectionProfileVisualizationTests : IDisposabl
 
     private StartedApplication? _application;
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
-    {
-        var application = _application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
+    private Task<IAsyncNestedLifetime> OpenProject() => (_application = new StartedApplication(_dataFolder)).OpenProject(_dataFolder);
 
     private static EditorJointElementsProductsCatalog Catalog() => EditorJointElementsProductsCatalog.CreateFrom(
         new JointElementsProductsCatalog(new[]

@@ -47,7 +47,7 @@ public sealed class LeaderGripsTests : IDisposable
             new SpaceVector(Meter.Zero, Meters(1), Meter.Zero)), TransactionDescription.ObjectGripping));
 
         Assert.True(moved);
-        var leader = ReadLeaders(repository, viewId).Single();
+        var leader = LeadersAndSymbolsViewTests.ReadLeaders(repository, viewId).Single();
         Assert.Equal((new Position2D(Meters(1), Meters(2)), new Position2D(Meters(3), Meters(5))), (leader.Position, leader.ExtensionLinePosition));
     }
 
@@ -78,17 +78,6 @@ public sealed class LeaderGripsTests : IDisposable
             new AddLeaderCommand(viewId, new LeaderPositionParameters(leader, extensionLine, Meter.Zero), ProductInstanceId.Empty, LeaderType.Simple))
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(added.TryGetOutput(out _));
-        return ReadLeaders(new Factory<IConcurrentRepository>().Create(project), viewId).Single().FamilyId;
-    }
-
-    private static List<ISimpleLeader> ReadLeaders(IConcurrentRepository repository, ViewId viewId)
-    {
-        var leaders = new List<ISimpleLeader>();
-        Assert.True(repository.TryExecuteTransaction(access =>
-        {
-            Assert.True(access.TryGetProductView(viewId, out var view));
-            leaders.AddRange(view.GetPredefinedFamilies<ISimpleLeader>().Select(family => family.Facade()));
-        }, TransactionDescription.Default));
-        return leaders;
+        return LeadersAndSymbolsViewTests.ReadLeaders(new Factory<IConcurrentRepository>().Create(project), viewId).Single().FamilyId;
     }
 }

@@ -304,7 +304,7 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
             Values.TryGetValue(targetMethod!.Name, out var value) ? value : throw new InvalidOperationException($"{targetMethod.Name} was not to be called.");
     }
 
-    private static List<ISimpleLeader> ReadLeaders(IConcurrentRepository repository, ViewId viewId)
+    internal static List<ISimpleLeader> ReadLeaders(IConcurrentRepository repository, ViewId viewId)
     {
         var leaders = new List<ISimpleLeader>();
         Assert.True(repository.TryExecuteTransaction(access =>

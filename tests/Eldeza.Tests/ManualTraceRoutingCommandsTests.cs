@@ -22,6 +22,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -248,12 +249,6 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
         repeater.AddFamilyOrThrow<IRepeatAlongAxisParameters>();
         repeater.NewProductInstance(repeated);
         return repeater;
-    }
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
     }
 
     public void Dispose()

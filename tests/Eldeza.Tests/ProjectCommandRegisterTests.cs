@@ -47,10 +47,7 @@ public sealed class ProjectCommandRegisterTests : IDisposable
 
             Undo();
 
-            for (var i = 0; i < 200 && Holds(repository, added); i++)
-            {
-                await Task.Delay(50);
-            }
+            await Poll.Whether(() => !Holds(repository, added));
 
             Assert.False(Holds(repository, added));
         }

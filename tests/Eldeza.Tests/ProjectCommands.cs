@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.ModelsRepository;
@@ -31,6 +34,18 @@ internal static class ProjectCommands
     {
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return output;
+    }
+
+    /// <summary>
+    /// Hands the command to the project's command bus and gives the errors it ends with (none when it succeeds); fails
+    /// the test when the command does not end within 30 s.
+    /// </summary>
+    public static async Task<List<string>> Send(IAsyncNestedLifetime project, IFallibleRepositoryCommand<EmptyOutput> command)
+    {
+        var result = await Client(project).ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+        var errors = new List<string>();
+        result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _);
+        return errors;
     }
 
     /// <summary>

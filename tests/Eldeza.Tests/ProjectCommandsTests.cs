@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
@@ -34,11 +33,7 @@ public sealed class ProjectCommandsTests : IDisposable
 
         var created = await new Factory<INewProjectCreator>().Create(application.Lifetime).CreateProjectAsync(new ProjectConfiguration(false, _dataFolder, "Project1"));
         Assert.True(created.IsSuccess);
-        var watch = Stopwatch.StartNew();
-        while (!commands.CloseProjectCommand.CanExecute(null) && watch.Elapsed < TimeSpan.FromSeconds(20))
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => commands.CloseProjectCommand.CanExecute(null));
 
         Assert.True(commands.CloseProjectCommand.CanExecute(null));
         await new Factory<IProjectManagerCloseCommand>().Create(application.Lifetime).ExecuteCommandAsync();

@@ -20,6 +20,7 @@ using Eldeza.RepositoryCommands.Client;
 using Prisarix.Common.ValueObjects.Common;
 using Eldeza.ViewDocuments;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -103,12 +104,6 @@ public sealed class ProjectExplorerViewModelTests : IDisposable
         {
             return notYet;
         }
-    }
-
-    private static T Output<T>(ICommandResult<IFallibleCommandOutput<T>> result)
-    {
-        Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
-        return output;
     }
 
     public void Dispose()

@@ -14,6 +14,7 @@ using Eldeza.RepositoryCommands.Client.Implementation;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -88,8 +89,6 @@ public sealed class RepositoryCommandsClientTests : IDisposable
         await using var project = await OpenProject(application);
         return await Client(project).ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
     }
-
-    private static IConcurrentRepositoryCommandsClient Client(ILifetime project) => new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
 
     private async Task<IAsyncNestedLifetime> OpenProject(StartedApplication application)
     {

@@ -80,15 +80,7 @@ public sealed class TableViewProfileValidationTests : IDisposable
         Assert.True(root.HasError);
     }
 
-    private async Task<IAsyncNestedLifetime> OpenProject()
-    {
-        var application = _application = new StartedApplication(_dataFolder);
-        Directory.CreateDirectory(_dataFolder);
-        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
-        return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
-            new InstanceRegistration<IProjectLifetimeTag>(configuration),
-            new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
-    }
+    private Task<IAsyncNestedLifetime> OpenProject() => (_application = new StartedApplication(_dataFolder)).OpenProject(_dataFolder);
 
     /// <summary>
     /// The root keeps the editor's copier for its copy and paste commands, which these tests don't run;

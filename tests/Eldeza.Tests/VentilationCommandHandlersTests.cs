@@ -21,6 +21,7 @@ using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using Strings = Eldeza.Ventilation.CommandHandlers.Resources.Strings;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -221,15 +222,6 @@ public sealed class VentilationCommandHandlersTests : IDisposable
             }
         }, TransactionDescription.AddingProduct));
         return model;
-    }
-
-    private static async Task<List<string>> Send(IAsyncNestedLifetime project, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        var errors = new List<string>();
-        result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _);
-        return errors;
     }
 
     private static TFacade Facade<TFacade>(IConcurrentRepository repository, ModelId model)

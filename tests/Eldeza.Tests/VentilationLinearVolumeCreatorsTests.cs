@@ -15,6 +15,7 @@ using Eldeza.Ventilation.Commands;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -87,14 +88,5 @@ public sealed class VentilationLinearVolumeCreatorsTests : IDisposable
                 product.NewProductInstance(graphic).Id);
         }, TransactionDescription.AddingProduct));
         return result;
-    }
-
-    private static async Task<List<string>> Send(IAsyncNestedLifetime project, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        var errors = new List<string>();
-        result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _);
-        return errors;
     }
 }

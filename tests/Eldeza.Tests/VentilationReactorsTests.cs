@@ -134,10 +134,7 @@ public sealed class VentilationReactorsTests : IDisposable
             Place(network.NewProductInstance(outlet), 2);
         }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
 
-        for (var wait = 0; wait < 200 && CalculatedAirConsumption(repository, trunk) == null; wait++)
-        {
-            await Task.Delay(100);
-        }
+        await Poll.Whether(() => CalculatedAirConsumption(repository, trunk) != null);
 
         Assert.Equal(0.1, CalculatedAirConsumption(repository, trunk) ?? double.NaN, 9);
         Assert.True((await application.Services.ProjectManager.CloseAsync().WaitAsync(TimeSpan.FromSeconds(60))).IsSuccess);
