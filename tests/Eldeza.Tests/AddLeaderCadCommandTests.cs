@@ -169,7 +169,7 @@ public sealed class AddLeaderCadCommandTests : IDisposable
         return created;
     }
 
-    private static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
+    internal static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
     {
         using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
         using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);

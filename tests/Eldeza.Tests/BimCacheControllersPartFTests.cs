@@ -168,7 +168,7 @@ public sealed class BimCacheControllersPartFTests : IDisposable
         return Assert.IsAssignableFrom<TData>(data);
     }
 
-    private static IProduct NewLevel(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess access)
+    internal static IProduct NewLevel(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess access)
     {
         var level = access.NewProduct();
         level.AddFamilyOrThrow<ILevel>();

@@ -115,7 +115,7 @@ public sealed class CadContextMenuTests : IDisposable
         StartedApplication.DeleteDataFolder(_dataFolder);
     }
 
-    private static (InstanceId, string)[] Layers(IConcurrentRepository repository, ViewId viewId)
+    internal static (InstanceId, string)[] Layers(IConcurrentRepository repository, ViewId viewId)
     {
         using var read = repository.ReadConnection();
         Assert.True(read.TryGetProductView(viewId, out var view));

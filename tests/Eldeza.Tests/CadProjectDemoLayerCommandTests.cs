@@ -56,10 +56,10 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
 
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new SetProductInstancesLayerCadCommandParameters("Ducts", true));
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_SET_LAYER", parameters.Document);
-        await Poll.Until(() => Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
+        await Poll.Until(() => CadContextMenuTests.Layers(repository, parameters.ViewId) is [var set] && set == (instance.AsUntyped(), "Ducts"));
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_RESET_LAYER", parameters.Document);
-        await Poll.Until(() => Layers(repository, parameters.ViewId).Length == 0);
+        await Poll.Until(() => CadContextMenuTests.Layers(repository, parameters.ViewId).Length == 0);
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }
 
@@ -91,12 +91,5 @@ public sealed class CadProjectDemoLayerCommandTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static (InstanceId, string)[] Layers(IConcurrentRepository repository, ViewId viewId)
-    {
-        using var read = repository.ReadConnection();
-        Assert.True(read.TryGetProductView(viewId, out var view));
-        return view.GetPredefinedFacades<IProductInstanceUserDefinedLayer>().Select(layer => (layer.ProductInstanceId.AsUntyped(), layer.LayerName)).ToArray();
     }
 }

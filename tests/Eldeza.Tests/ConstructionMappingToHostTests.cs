@@ -125,7 +125,7 @@ public sealed class ConstructionMappingToHostTests : IDisposable
         return component;
     }
 
-    private static ProductInstanceId NewInstanceOf(IAsyncNestedLifetime project, ModelId host, ModelId component)
+    internal static ProductInstanceId NewInstanceOf(IAsyncNestedLifetime project, ModelId host, ModelId component)
     {
         ProductInstanceId id = default;
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
@@ -137,7 +137,7 @@ public sealed class ConstructionMappingToHostTests : IDisposable
         return id;
     }
 
-    private static ProductInstanceId MappedConstruction(IAsyncNestedLifetime project, ModelId host, ProductInstanceId instance)
+    internal static ProductInstanceId MappedConstruction(IAsyncNestedLifetime project, ModelId host, ProductInstanceId instance)
     {
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProduct(host, out var hostProduct));

@@ -52,8 +52,8 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         Assert.IsType<ConcurrentConstructionFixRequestHandler>(new Factory<IConcurrentEventSubscriber<object, ConstructionFixRequestedEventArgs, IStraightPublishStrategy, IUIThreadRaiseExecutorStrategy>>().Create(project));
         var building = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Building, "Building A", "1")));
         var level = Output(await Client(project).ExecuteCommandAsync(new CreateConstructionCommand(ConstructionKind.Level, "Level 1", "1")));
-        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, At(new Meter(3)))));
-        var levelInBuilding = SingleInstanceOf(project, building);
+        Output(await Client(project).ExecuteCommandAsync(new InsertConstructionAsStructureChildCommand(building, level, ConstructionsReactorsTests.At(new Meter(3)))));
+        var levelInBuilding = ConstructionsReactorsTests.SingleInstanceOf(project, building);
         var model = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model, levelInBuilding);
@@ -89,7 +89,7 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(host, section, TransformationMatrix.Identity)));
         var component = NewModelProduct(project, "Model");
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(component, section, TransformationMatrix.Identity)));
-        var instance = NewInstanceOf(project, host, component);
+        var instance = ConstructionMappingToHostTests.NewInstanceOf(project, host, component);
         var oldRoot = SingleConstructionOf(project, host);
         Output(await Client(project).ExecuteCommandAsync(new MapToHostConstructionCommand(new InstanceConstructionMapping(instance, oldRoot,
             new NestedConstructionBindingTargets(ConstantList<NestedConstructionBindingTarget>.Empty),
@@ -112,7 +112,7 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         Output(await Client(project).ExecuteCommandAsync(viewModel.BuildCommand()));
 
         Assert.Equal((FixRowStatus.WillBeFixed, true), (row.Status, viewModel.CanAccept));
-        Assert.Equal(newRoot, MappedConstruction(project, host, instance));
+        Assert.Equal(newRoot, ConstructionMappingToHostTests.MappedConstruction(project, host, instance));
     }
 
     public void Dispose()
@@ -121,20 +121,6 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static TransformationMatrix At(Meter height)
-    {
-        var translation = new Position3D(new Meter(1), new Meter(2), height);
-        var (xAxis, yAxis, zAxis) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
-        return new TransformationMatrix(in translation, in xAxis, in yAxis, in zAxis);
-    }
-
-    private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
-    {
-        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        Assert.True(read.TryGetProduct(product, out var owner));
-        return Assert.Single(owner.NestedInstances).Id;
     }
 
     private static ProductInstanceId SingleConstructionOf(IAsyncNestedLifetime project, ModelId product)
@@ -157,21 +143,9 @@ public sealed class ConstructionProblemsFixTests : IDisposable
             Assert.True(access.TryGetProduct(owner, out IProduct? product, ObjectAccessStrategy.Available));
             var instance = product.NewProductInstance(part);
             Assert.True(instance.TryGetPredefinedFamily<ISpaceGraphicModel>(out var spaceModel));
-            spaceModel.EditableFacade().SetProperty(model => model.Transformation, At(new Meter(4.5)));
+            spaceModel.EditableFacade().SetProperty(model => model.Transformation, ConstructionsReactorsTests.At(new Meter(4.5)));
             instance.GetTransientFamilyEvenIfNotAttached<IConstructionBinding>().EditableFacade().SetProperty(binding => binding.ConstructionId, construction);
             id = instance.Id;
-        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
-        return id;
-    }
-
-    private static ProductInstanceId NewInstanceOf(IAsyncNestedLifetime project, ModelId host, ModelId component)
-    {
-        ProductInstanceId id = default;
-        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
-        {
-            Assert.True(access.TryGetProduct(host, out var hostProduct));
-            Assert.True(access.TryGetProduct(component, out var componentProduct));
-            id = hostProduct.NewProductInstance(componentProduct).Id;
         }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default)));
         return id;
     }
@@ -190,14 +164,5 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProductInstance(element, out var bound));
         return bound.GetTransientFamilyEvenIfNotAttached<IConstructionBinding>().Facade().ConstructionId;
-    }
-
-    private static ProductInstanceId MappedConstruction(IAsyncNestedLifetime project, ModelId host, ProductInstanceId instance)
-    {
-        using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
-        Assert.True(read.TryGetProduct(host, out var hostProduct));
-        Assert.True(hostProduct.TryGetDirectNestedInstance(instance.DataObjectId, out var mapped));
-        ConstructionMappings.TryGetConstructionFromMapping(mapped, out var construction);
-        return construction;
     }
 }

@@ -203,7 +203,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
         }
     }
 
-    private static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
+    internal static ProductInstanceId SingleInstanceOf(IAsyncNestedLifetime project, ModelId product)
     {
         using var read = new Factory<IConcurrentRepository>().Create(project).ReadConnection();
         Assert.True(read.TryGetProduct(product, out var owner));
@@ -217,7 +217,7 @@ public sealed class ConstructionsReactorsTests : IDisposable
             ? height.HeightFromLevel : null;
     }
 
-    private static TransformationMatrix At(Meter height)
+    internal static TransformationMatrix At(Meter height)
     {
         var translation = new Position3D(new Meter(1), new Meter(2), height);
         var (xAxis, yAxis, zAxis) = (new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));

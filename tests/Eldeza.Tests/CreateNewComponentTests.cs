@@ -68,8 +68,8 @@ public sealed class CreateNewComponentTests : IDisposable
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
         using var provider = new CadCommandEnvironmentProvider(
             new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment()));
-        await new CreateNewComponentCommand(client, new AnsweringDialog(null)).InvokeAsync(provider, document);
-        await new CreateNewComponentCommand(client, new AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
+        await new CreateNewComponentCommand(client, new ExplorerAddNewItemsTests.AnsweringDialog(null)).InvokeAsync(provider, document);
+        await new CreateNewComponentCommand(client, new ExplorerAddNewItemsTests.AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
 
         // The command only sends the creation command: the test reads the model until the command bus has applied it.
         var repository = new Factory<IConcurrentRepository>().Create(project);
@@ -116,18 +116,6 @@ public sealed class CreateNewComponentTests : IDisposable
     {
         using var read = repository.ReadConnection();
         return read.GetProducts().Select(p => (p.GetProductName(), p.GetPredefinedFamilies<ISpaceGraphicModel>().Any())).ToArray();
-    }
-
-    /// <summary>
-    /// The product name dialog's answer: the name the user confirms, or a cancel for <see langword="null"/>.
-    /// </summary>
-    private sealed class AnsweringDialog(string? name) : IProductNameInputDialog
-    {
-        public bool TryGetProductName(string windowTitle, out string productName)
-        {
-            productName = name ?? string.Empty;
-            return name is not null;
-        }
     }
 
     public void Dispose()

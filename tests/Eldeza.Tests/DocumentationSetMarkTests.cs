@@ -54,7 +54,7 @@ public sealed class DocumentationSetMarkTests : IDisposable
         }
     }
 
-    private static FamilyId AddSet(RepositoryWriteAccess access, string mark)
+    internal static FamilyId AddSet(RepositoryWriteAccess access, string mark)
     {
         var set = access.NewNamedProduct("Set " + mark, null).AddFamilyOrThrow<IDocumentationSet>();
         set.EditableFacade().SetProperty(f => f.Mark, mark);

@@ -24,6 +24,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -210,20 +211,6 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
     }
 
     private static Position3D Point(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
-
-    private static async Task<string> Errors(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        var errors = new List<string>();
-        Assert.False(result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
-        return string.Join("; ", errors);
-    }
-
-    private static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-    }
 
     public void Dispose()
     {

@@ -90,7 +90,7 @@ public sealed class ExplorerAddNewItemsTests : IDisposable
     /// <summary>
     /// The product name dialog's answer: the name the user confirms, or a cancel for <see langword="null"/>.
     /// </summary>
-    private sealed class AnsweringDialog(string? name) : IProductNameInputDialog
+    internal sealed class AnsweringDialog(string? name) : IProductNameInputDialog
     {
         public bool TryGetProductName(string windowTitle, out string productName)
         {

@@ -50,8 +50,8 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
             var product = access.NewProduct();
             room = product.Id.ModelId;
             viewId = product.NewView<IProductSpaceDwgView>().Id;
-            hidden = product.NewProductInstance(NewLevel(access)).Id;
-            shown = product.NewProductInstance(NewLevel(access)).Id;
+            hidden = product.NewProductInstance(BimCacheControllersPartFTests.NewLevel(access)).Id;
+            shown = product.NewProductInstance(BimCacheControllersPartFTests.NewLevel(access)).Id;
         }, TransactionDescription.AddingProduct));
         InstanceId hiddenLevel;
         using (var read = repository.ReadConnection())
@@ -92,8 +92,8 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
             room = product.Id.ModelId;
             var view = product.NewView<IProductSpaceDwgView>();
             viewId = view.Id;
-            exported = product.NewProductInstance(NewLevel(access)).Id;
-            var notExported = product.NewProductInstance(NewLevel(access)).Id;
+            exported = product.NewProductInstance(BimCacheControllersPartFTests.NewLevel(access)).Id;
+            var notExported = product.NewProductInstance(BimCacheControllersPartFTests.NewLevel(access)).Id;
             view.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
                 .SetProperty(symbol => symbol.HiddenObjectId, exported)
                 .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("duct.dwg"))
@@ -137,13 +137,5 @@ public sealed class ExportViewToDwgDataBuildingTests : IDisposable
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
-    }
-
-    private static IProduct NewLevel(Eldeza.ModelsRepository.Connection.RepositoryWriteAccess access)
-    {
-        var level = access.NewProduct();
-        level.AddFamilyOrThrow<ILevel>();
-        level.AddFamilyOrThrow<ISpaceGraphicModel>();
-        return level;
     }
 }

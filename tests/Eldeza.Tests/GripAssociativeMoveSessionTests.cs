@@ -61,11 +61,11 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         var (document, service, product, productEntity, _) = ProductAndDuctDrawn(application, project, environment);
         var openService = environment.OpenCadObjectService;
 
-        var drawn = ModelSpace(environment, document);
+        var drawn = AddLeaderCadCommandTests.ModelSpace(environment, document);
         service.OpenSession(new SelectedObjectIdsCollection([productEntity]));
         Assert.True(service.GetSession().TryTransformFakeObjects(openService, document.Database, product.Id, P(2, 0), V(1, 1), 1));
 
-        var preview = ModelSpace(environment, document).Except(drawn).ToArray();
+        var preview = AddLeaderCadCommandTests.ModelSpace(environment, document).Except(drawn).ToArray();
         Assert.Equal(2, preview.Length);
         Assert.Contains(preview, id => openService.TryOpen(id, OpenMode.ForRead, out SchematicTraceEntity? _));
         var copy = preview.Single(id => openService.TryOpen(id, OpenMode.ForRead, out SpaceRigidViewEntity? _));
@@ -75,7 +75,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         }
 
         service.CloseSession(openService);
-        Assert.Empty(ModelSpace(environment, document).Intersect(preview));
+        Assert.Empty(AddLeaderCadCommandTests.ModelSpace(environment, document).Intersect(preview));
     }
 
     [Fact]
@@ -172,13 +172,6 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
 
     internal static CadEnvironment Environment(StartedApplication application) =>
         new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
-
-    internal static ObjectId[] ModelSpace(CadEnvironment environment, CadDocumentCookie document)
-    {
-        using var blockTable = environment.OpenCadObjectService.OpenBlockTableOrThrow(document.Database);
-        using var modelSpace = environment.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object);
-        return modelSpace.Object.NewIterator().ToArray();
-    }
 
     /// <summary>
     /// Catches the associative moves the session publishes when a drag is dropped.

@@ -85,7 +85,7 @@ public sealed class GripObjectMoveTests : IDisposable
             return documents.TryGetDocument(model.View, out var attached) && attached.DwgViewDocumentObjectIdMap.TryGetObjectId(elbow.AsUntyped(), out elbowEntity);
         }, TimeSpan.FromSeconds(20)));
         var (document, scale) = (parameters.Document, parameters.DwgViewDataEntry.GetDwgScaleOrDefault());
-        var drawn = GripAssociativeMoveSessionTests.ModelSpace(GripAssociativeMoveSessionTests.Environment(application), document);
+        var drawn = AddLeaderCadCommandTests.ModelSpace(GripAssociativeMoveSessionTests.Environment(application), document);
         document.SelectionSetManager.SetSelectionSet(new SelectionSet([new SelectionItem(elbowEntity, [])]));
         application.Host.InputManager.Answer(new CadPoint3D(placed.X.Value * scale, placed.Y.Value * scale, 0));
         application.Host.InputManager.Answer(new CadPoint3D((placed.X.Value + 1) * scale, placed.Y.Value * scale, 0));
@@ -103,7 +103,7 @@ public sealed class GripObjectMoveTests : IDisposable
         var before = Assert.Single(ductsBefore, axis => axis[^1].Y.Value > 1);
         Assert.Equal((2.7, 1), (Math.Round(carried[^1].Y.Value - carried[0].Y.Value, 6), Math.Round(Distance(before[0], carried[0]), 6)));
         // The preview's copies are erased: the drawing holds what it held before the command.
-        Assert.Equal(drawn, GripAssociativeMoveSessionTests.ModelSpace(GripAssociativeMoveSessionTests.Environment(application), document));
+        Assert.Equal(drawn, AddLeaderCadCommandTests.ModelSpace(GripAssociativeMoveSessionTests.Environment(application), document));
         Assert.True(application.Host.DocManager.Close(document));
     }
 

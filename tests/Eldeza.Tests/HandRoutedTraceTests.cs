@@ -46,7 +46,7 @@ public sealed class HandRoutedTraceTests : IDisposable
 
         var end = Continued(second).Center;
         Assert.True(end.Equals(At(3, 3), Prisarix.Common.InternationalSystemOfUnits.Meter.Epsilon), $"{end}");
-        var products = NestedProducts(repository, model);
+        var products = AutomaticallyRouteTraceCadCommandTests.NestedProducts(repository, model);
         Assert.Equal(3, products.Length);
         Assert.Single(products, product => product == model.Elbow);
     }
@@ -65,7 +65,7 @@ public sealed class HandRoutedTraceTests : IDisposable
         Assert.False(turn.TryGetFallibleCommandOutput(out var errors, out _));
         Assert.Equal(new[] { Strings.CanNotPlaceTheTraceSegment }, errors);
         Continued(straight);
-        Assert.Single(NestedProducts(repository, model));
+        Assert.Single(AutomaticallyRouteTraceCadCommandTests.NestedProducts(repository, model));
     }
 
 
@@ -86,13 +86,6 @@ public sealed class HandRoutedTraceTests : IDisposable
     {
         Assert.True(result.TryGetFallibleCommandOutput(out var errors, out var output), string.Join("; ", errors));
         return output.InsertedTraceConnection;
-    }
-
-    private static ModelId[] NestedProducts(IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)
-    {
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProduct(model.Host, out var host));
-        return ((IReadOnlyProductInstanceComposition)host).NestedInstances.Select(instance => instance.Product.Id.ModelId).ToArray();
     }
 
     private static Position3D At(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));

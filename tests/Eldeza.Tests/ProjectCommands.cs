@@ -49,6 +49,27 @@ internal static class ProjectCommands
     }
 
     /// <summary>
+    /// Hands the command to the client and fails the test with its errors unless it succeeds within 30 s.
+    /// </summary>
+    public static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
+    {
+        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
+    }
+
+    /// <summary>
+    /// Hands the command to the client and gives its errors joined; fails the test when the command succeeds or does not
+    /// end within 30 s.
+    /// </summary>
+    public static async Task<string> Errors(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
+    {
+        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
+        var errors = new List<string>();
+        Assert.False(result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
+        return string.Join("; ", errors);
+    }
+
+    /// <summary>
     /// A new product with a space graphic model, named when a name is given.
     /// </summary>
     public static ModelId NewModelProduct(IAsyncNestedLifetime project, string? name = null)

@@ -34,9 +34,9 @@ public sealed class PropertyPageControllersTests : IDisposable
         FamilyId first = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            first = AddSet(access, "OV");
-            AddSet(access, "AR");
-            AddSet(access, "OV");
+            first = DocumentationSetMarkTests.AddSet(access, "OV");
+            DocumentationSetMarkTests.AddSet(access, "AR");
+            DocumentationSetMarkTests.AddSet(access, "OV");
         }, TransactionDescription.AddingProduct));
         var client = new Factory<IConcurrentClientRepository>().Create(project);
 
@@ -47,13 +47,6 @@ public sealed class PropertyPageControllersTests : IDisposable
             TransactionDescription.Default));
 
         Assert.True(await Poll.Whether(() => Marks(client) == "AR,OV,VK"));
-    }
-
-    private static FamilyId AddSet(RepositoryWriteAccess access, string mark)
-    {
-        var set = access.NewNamedProduct("Set " + mark, null).AddFamilyOrThrow<IDocumentationSet>();
-        set.EditableFacade().SetProperty(f => f.Mark, mark);
-        return set.Id;
     }
 
     private static string Marks(IConcurrentClientRepository client) => string.Join(",", client.GetProjectDocumentationSetMarksData().Marks.AsEnumerable());

@@ -40,9 +40,9 @@ public sealed class VentilationNotificationTests : IDisposable
         Assert.True(repository.TryExecuteTransaction(access =>
         {
             var product = Named(access.NewProduct(), "Network");
-            Place(product.NewProductInstance(Enter(access.NewProduct(), "First enter")), 0);
-            Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
-            secondEnter = Place(product.NewProductInstance(Enter(access.NewProduct(), "Second enter")), 2).Id;
+            VentilationReactorsTests.Place(product.NewProductInstance(Enter(access.NewProduct(), "First enter")), 0);
+            VentilationReactorsTests.Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
+            secondEnter = VentilationReactorsTests.Place(product.NewProductInstance(Enter(access.NewProduct(), "Second enter")), 2).Id;
             network = product.Id;
         }, TransactionDescription.AddingProduct));
         bool Shown() => log.OngoingMessages.Any(message =>
@@ -70,8 +70,8 @@ public sealed class VentilationNotificationTests : IDisposable
         {
             var product = Named(access.NewProduct(), "Network");
             product.GetOrAddFamily<IChecks>().EditableFacade().SetProperty(checks => checks.CheckVentilationSystemBreak, true);
-            Place(product.NewProductInstance(Enter(access.NewProduct(), "Enter")), 0);
-            Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
+            VentilationReactorsTests.Place(product.NewProductInstance(Enter(access.NewProduct(), "Enter")), 0);
+            VentilationReactorsTests.Place(product.NewProductInstance(Duct(access.NewProduct())), 0);
         }, TransactionDescription.AddingProduct));
 
         await Poll.Until(() => log.OngoingMessages.Any(message => message.Message.Contains("Duct")
@@ -144,12 +144,5 @@ public sealed class VentilationNotificationTests : IDisposable
         Named(product, "Duct").AddFamilyOrThrow<ILinearVentilationEquipment>().EditableFacade()
             .SetProperty(duct => duct.Length, Distance.CreateOrThrow(Meter.FromMeter(2)));
         return product;
-    }
-
-    private static IProductInstance Place(IProductInstance instance, double x)
-    {
-        instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, new TransformationMatrix(
-            new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
-        return instance;
     }
 }

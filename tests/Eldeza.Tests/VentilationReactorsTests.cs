@@ -155,7 +155,7 @@ public sealed class VentilationReactorsTests : IDisposable
         return ((IPredefinedFamily)family.AsRepositoryObject()).AsEditable<T>();
     }
 
-    private static IProductInstance Place(IProductInstance instance, double x)
+    internal static IProductInstance Place(IProductInstance instance, double x)
     {
         instance.GetPredefinedFamilyOrThrow<ISpaceGraphicModel>().EditableFacade().SetProperty(m => m.Transformation, new TransformationMatrix(
             new Position3D(Meter.FromMeter(x), Meter.FromMeter(0), Meter.FromMeter(0)), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1)));
