@@ -68,16 +68,13 @@ public sealed class CreateNewComponentTests : IDisposable
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
         await application.RunCommand(async provider =>
         {
-            await new CreateNewComponentCommand(client, new AnsweringDialog(null)).InvokeAsync(provider, document);
-            await new CreateNewComponentCommand(client, new AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
+            await new CreateNewComponentCommand(client, new ExplorerAddNewItemsTests.AnsweringDialog(null)).InvokeAsync(provider, document);
+            await new CreateNewComponentCommand(client, new ExplorerAddNewItemsTests.AnsweringDialog("Supply fan")).InvokeAsync(provider, document);
         });
 
         // The command only sends the creation command: the test reads the model until the command bus has applied it.
         var repository = new Factory<IConcurrentRepository>().Create(project);
-        for (var waited = 0; Components(repository).Length == 0 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => Components(repository).Length != 0);
 
         Assert.Equal([("Supply fan", true)], Components(repository));
     }
@@ -99,10 +96,7 @@ public sealed class CreateNewComponentTests : IDisposable
 
         await using var project = await application.OpenProject(Path.Combine(_dataFolder, "project"));
         var clientRepository = new Factory<IConcurrentClientRepository>().Create(project);
-        for (var waited = 0; clientRepository.GetTemplateProductsData().Products.Count == 0 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => clientRepository.GetTemplateProductsData().Products.Count != 0);
 
         // The template command's steps around its WPF window: the window's view model over the client repository's
         // template list, its preselected template, and the copy command sent with that template's id.
@@ -123,18 +117,6 @@ public sealed class CreateNewComponentTests : IDisposable
     {
         using var read = repository.ReadConnection();
         return read.GetProducts().Select(p => (p.GetProductName(), p.GetPredefinedFamilies<ISpaceGraphicModel>().Any())).ToArray();
-    }
-
-    /// <summary>
-    /// The product name dialog's answer: the name the user confirms, or a cancel for <see langword="null"/>.
-    /// </summary>
-    private sealed class AnsweringDialog(string? name) : IProductNameInputDialog
-    {
-        public bool TryGetProductName(string windowTitle, out string productName)
-        {
-            productName = name ?? string.Empty;
-            return name is not null;
-        }
     }
 
     public void Dispose()

@@ -24,6 +24,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
+using static Eldeza.Tests.ProjectCommands;
 
 namespace Eldeza.Tests;
 
@@ -45,9 +46,9 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var point = PlaceInstance(repository, withConnectionPoint: true);
 
         await Send(client, new ReverseConnectionPointNormalCommand(point));
-        var reversed = Transformation(repository, point);
+        var reversed = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
         await Send(client, new RotateConnectionPointAroundNormalCommand(point, Angle.HalfPi));
-        var turned = Transformation(repository, point);
+        var turned = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
 
         Assert.Equal((Vector3.XAxis, -Vector3.ZAxis), (reversed.XAxis, reversed.ZAxis));
         Assert.Equal((0, 1, -1), (Math.Round(turned.XAxis.X, 9), Math.Round(Math.Abs(turned.XAxis.Y), 9), Math.Round(turned.ZAxis.Z, 9)));
@@ -66,7 +67,7 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var errors = new[] { await Errors(client, new ReverseConnectionPointNormalCommand(missing)), await Errors(client, new ReverseConnectionPointNormalCommand(plain)) };
 
         Assert.Equal([Strings.CannotAccessProductInstance, Strings.CannotAccessConnectionPoint], errors);
-        Assert.Equal(Vector3.ZAxis, Transformation(repository, plain).ZAxis);
+        Assert.Equal(Vector3.ZAxis, EditorBasicReactorsHandlersPartBTests.Transformation(repository, plain).ZAxis);
     }
 
     [Fact]
@@ -210,27 +211,6 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
     }
 
     private static Position3D Point(double x, double y) => new(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(0));
-
-    private static async Task<string> Errors(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        var errors = new List<string>();
-        Assert.False(result.TryGetAndHandleCommandOutput(errors.Add, out EmptyOutput _));
-        return string.Join("; ", errors);
-    }
-
-    private static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
-    {
-        var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
-        Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
-    }
-
-    private static TransformationMatrix Transformation(IConcurrentRepository repository, ProductInstanceId id)
-    {
-        using var read = repository.ReadConnection(false);
-        Assert.True(read.TryGetProductInstance(id, out var instance));
-        return instance.GetPredefinedFacadeOrThrow<ISpaceGraphicModel>().Transformation;
-    }
 
     public void Dispose()
     {

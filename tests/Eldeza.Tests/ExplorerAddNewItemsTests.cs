@@ -67,10 +67,7 @@ public sealed class ExplorerAddNewItemsTests : IDisposable
             new Factory<IJointElementsSelectionProfileCreationCommandFactory>().Create(project)), templates);
 
         // The executors only send the commands: the test reads the model until the command bus has applied them.
-        for (var waited = 0; Products(repository).Length < 3 && waited < 30_000; waited += 50)
-        {
-            await Task.Delay(50);
-        }
+        await Poll.Whether(() => Products(repository).Length >= 3);
 
         Assert.Equal([("Ducts", false, true), ("Joints", false, false), ("Plans", true, false)], Products(repository));
     }
@@ -93,7 +90,7 @@ public sealed class ExplorerAddNewItemsTests : IDisposable
     /// <summary>
     /// The product name dialog's answer: the name the user confirms, or a cancel for <see langword="null"/>.
     /// </summary>
-    private sealed class AnsweringDialog(string? name) : IProductNameInputDialog
+    internal sealed class AnsweringDialog(string? name) : IProductNameInputDialog
     {
         public bool TryGetProductName(string windowTitle, out string productName)
         {
