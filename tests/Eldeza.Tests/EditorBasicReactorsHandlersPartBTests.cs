@@ -39,11 +39,11 @@ public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable
         var fan = PlaceFan(repository, point);
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
 
-        await Send(client, new RotateAroundConnectionPointCommand(fan, point, Angle.HalfPi));
+        await SendSucceeding(client, new RotateAroundConnectionPointCommand(fan, point, Angle.HalfPi));
         var turned = Transformation(repository, fan);
-        await Send(client, new RepositoryUndoCommand());
+        await SendSucceeding(client, new RepositoryUndoCommand());
         var undone = Transformation(repository, fan);
-        await Send(client, new RepositoryRedoCommand());
+        await SendSucceeding(client, new RepositoryRedoCommand());
         var redone = Transformation(repository, fan);
 
         Assert.Equal((point, point, point), (turned.Translation, undone.Translation, redone.Translation));

@@ -45,9 +45,9 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
         var point = PlaceInstance(repository, withConnectionPoint: true);
 
-        await Send(client, new ReverseConnectionPointNormalCommand(point));
+        await SendSucceeding(client, new ReverseConnectionPointNormalCommand(point));
         var reversed = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
-        await Send(client, new RotateConnectionPointAroundNormalCommand(point, Angle.HalfPi));
+        await SendSucceeding(client, new RotateConnectionPointAroundNormalCommand(point, Angle.HalfPi));
         var turned = EditorBasicReactorsHandlersPartBTests.Transformation(repository, point);
 
         Assert.Equal((Vector3.XAxis, -Vector3.ZAxis), (reversed.XAxis, reversed.ZAxis));
@@ -79,7 +79,7 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
         var (clip, _) = PlaceClipReference(repository);
 
-        await Send(client, new RemovePointFromViewClipReferenceCommand(clip, Point(110, 10)));
+        await SendSucceeding(client, new RemovePointFromViewClipReferenceCommand(clip, Point(110, 10)));
 
         Assert.Equal([Point(0, 0), Point(10, 0), Point(0, 10)], Outline(repository, clip));
     }
@@ -114,7 +114,7 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var offset = new SpaceVector(Meter.FromMeter(2), Meter.FromMeter(1), Meter.FromMeter(0));
 
         // The clip's grips are the server's (068's provider): the first is its outline's first base vertex.
-        await Send(client, new GripObjectMoveCommand(ConstantList.Create(new GripSpaceObjectMovedEventArgs(new ProductInstanceOrFamilyId(clip),
+        await SendSucceeding(client, new GripObjectMoveCommand(ConstantList.Create(new GripSpaceObjectMovedEventArgs(new ProductInstanceOrFamilyId(clip),
             default, offset, ConstantList.Create(new InstanceGrip(clip.AsUntyped(), 0, Point(0, 0), GripMode.ServerSideGrip))))));
 
         Assert.Equal([Point(2, 1), Point(10, 0), Point(10, 10), Point(0, 10)], Outline(repository, clip));

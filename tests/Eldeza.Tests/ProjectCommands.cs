@@ -51,7 +51,7 @@ internal static class ProjectCommands
     /// <summary>
     /// Hands the command to the client and fails the test with its errors unless it succeeds within 30 s.
     /// </summary>
-    public static async Task Send(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
+    public static async Task SendSucceeding(IConcurrentRepositoryCommandsClient client, IFallibleRepositoryCommand<EmptyOutput> command)
     {
         var result = await client.ExecuteCommandAsync(command).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(result.TryGetAndHandleCommandOutput(error => Assert.Fail(error), out EmptyOutput _));
