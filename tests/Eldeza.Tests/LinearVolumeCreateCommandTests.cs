@@ -38,6 +38,12 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
         var ids = PlaceMirroredPoints(new Factory<IConcurrentRepository>().Create(project), parameters.ProductId);
+        // The command reads the picked points' connection point facades from the project's facade cache.
+        var instances = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project);
+        var points = new Factory<IConcurrentDataCache<ISpaceConnectionPoint>>().Create(project);
+        Assert.True(SpinWait.SpinUntil(() => ids.All(id => instances.GetOrAddDataCacheEntry(id.AsUntyped()).TryGetData(out var data) &&
+            data.DrawableFamiliesData.Any(family => points.TryGetCacheEntry(family.Id, out var point) && point.TryGetData(out var facade) &&
+                facade.Width.Equals(Width(0.3)))), TimeSpan.FromSeconds(30)));
         var documents = new Factory<IConcurrentReadOnlyDwgViewDocumentContainer>().Create(project);
         var drawn = new ObjectId[2];
         for (var i = 0; i < 400 && drawn.Any(id => id.IsNull); i++)
@@ -51,12 +57,6 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
         }
 
         Assert.DoesNotContain(drawn, id => id.IsNull);
-        // The command reads the picked points' connection point facades from the project's facade cache.
-        var instances = new Factory<IConcurrentDataCacheWithCreation<IProductInstanceData>>().Create(project);
-        var points = new Factory<IConcurrentDataCache<ISpaceConnectionPoint>>().Create(project);
-        Assert.True(SpinWait.SpinUntil(() => ids.All(id => instances.GetOrAddDataCacheEntry(id.AsUntyped()).TryGetData(out var data) &&
-            data.DrawableFamiliesData.Any(family => points.TryGetCacheEntry(family.Id, out var point) && point.TryGetData(out var facade) &&
-                facade.Width.Equals(Width(0.3)))), TimeSpan.FromSeconds(30)));
         foreach (var id in drawn)
         {
             parameters.Document.SelectionSetManager.Answer(new SelectionSet([new SelectionItem(id, [])]));
@@ -64,6 +64,8 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
 
         CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CREATE_LINEAR_VOLUME", parameters.Document);
 
+        // A command that stopped before its third prompt tells why in the log.
+        Assert.True(parameters.Document.SelectionSetManager.Prompts.Count == 3, string.Join("\n", application.LoggedErrors()));
         Assert.Equal([Strings.SelectFirstConnectionPoint, Strings.SelectSecondConnectionPoint, Strings.SelectGraphicsForAutoCuttingIfNecessary],
             parameters.Document.SelectionSetManager.Prompts);
         // Next the command asks whether pipe properties are added, in WPF's message box (330), which does not load here:
