@@ -16,15 +16,7 @@ internal static class Poll
     /// <summary>
     /// Waits until the condition holds; fails the test when it does not within the timeout.
     /// </summary>
-    public static async Task Until(Func<bool> condition)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!condition())
-        {
-            Assert.True(clock.Elapsed < Timeout, "Timed out");
-            await Task.Delay(50);
-        }
-    }
+    public static async Task Until(Func<bool> condition) => Assert.True(await Whether(condition), "Timed out");
 
     /// <summary>
     /// Waits until the condition holds, for the timeout at most: whether it held.
