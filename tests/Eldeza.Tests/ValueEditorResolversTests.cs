@@ -7,6 +7,7 @@ using Eldeza.CommonValueObjects;
 using Eldeza.Container.Implementation;
 using Eldeza.EventBroker;
 using Eldeza.ExpressionEditor.Visualization;
+using Eldeza.HVAC.ValueObjects;
 using Eldeza.MeshCompression;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Levels;
@@ -31,7 +32,8 @@ namespace Eldeza.Tests;
 /// 215's value editors as the property grids take them (the editor resolvers 496's registrator puts in the
 /// container): the type of a unit property of a product selected on the property page, and each other value type the
 /// resolvers handle (units, scalars, optional dates and lengths, graphic state, mesh, a tree item's formula, a graphic
-/// symbol, a file path), is answered by its own registered resolver, which answers for that type only.
+/// symbol, a file path, a list of speed-pressure or flow-pressure pairs), is answered by its own registered resolver, which
+/// answers for that type only.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ValueEditorResolversTests : IDisposable
@@ -85,7 +87,9 @@ public sealed class ValueEditorResolversTests : IDisposable
             (typeof(NullableWrapperOfStruct<MonthYearDate>), "NullableWrapperOfStructMonthYearDateEditorResolver"),
             (typeof(NullableWrapperOfStruct<YearDate>), "NullableWrapperOfStructYearDateEditorResolver"),
             (typeof(ReferenceValueFormulaOfTreeItem), "ReferenceValueFormulaEditorResolver"),
-            (typeof(GraphicSymbolPath), "GraphicSymbolEditorResolver")
+            (typeof(GraphicSymbolPath), "GraphicSymbolEditorResolver"),
+            (typeof(List<SpeedPressurePair>), "SpeedPressurePairEditorResolver"),
+            (typeof(VolumetricFlowPressurePair[]), "VolumetricFlowPressurePairEditorResolver")
         });
         foreach (var (type, name) in resolverTypes)
         {
