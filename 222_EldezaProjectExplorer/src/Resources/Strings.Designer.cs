@@ -1435,6 +1435,32 @@ namespace Eldeza.ProjectExplorer.Resources {
         }
         
         /// <summary>
+        ///   Ищет локализованную строку, похожую на http://сервер:порт.
+        /// </summary>
+        public static string CollaborationServerUrlWatermark {
+            get {
+                string e = ResourceManager.GetString("CollaborationServerUrlWatermark", resourceCulture);
+                if (e == null) {
+                    throw new System.NullReferenceException("Resource string CollaborationServerUrlWatermark is null");
+                }
+                return e;
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Имя проекта на сервере.
+        /// </summary>
+        public static string CollaborationRemoteProjectNameWatermark {
+            get {
+                string e = ResourceManager.GetString("CollaborationRemoteProjectNameWatermark", resourceCulture);
+                if (e == null) {
+                    throw new System.NullReferenceException("Resource string CollaborationRemoteProjectNameWatermark is null");
+                }
+                return e;
+            }
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Модуль КОМПАС-3D не загружен..
         /// </summary>
         public static string C3dModuleNotLoaded {
