@@ -1,3 +1,23 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Eldeza.Collaboration.Server.Shared;
+using Eldeza.CollaborationClient;
+using Eldeza.Container;
+using Eldeza.ContextMenu;
+using Eldeza.Core.Container.LifetimeScopes;
+using Eldeza.Core.Container.ProjectScope;
+using Eldeza.Core.Wpf;
+using Eldeza.Infrastructure.Model.UserData;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ProjectExplorer.Resources;
+using Eldeza.ProjectExplorer.UserData;
+using Eldeza.ProjectExplorer.ViewModels.TreeItems;
+using Eldeza.ProjectExplorer.Views;
+using Eldeza.RepositoryCommands.Client;
+using Eldeza.RepositoryCommands.VCS;
+
 namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu;
 
 [ContextMenuCommand(typeof(SetupCollaborationServerCommandDescriptor), typeof(IProjectLifetimeTag))]
