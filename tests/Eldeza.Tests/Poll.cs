@@ -42,14 +42,8 @@ internal static class Poll
     /// </summary>
     public static async Task<T> Value<T>(Func<T?> read) where T : class
     {
-        var clock = Stopwatch.StartNew();
-        T? value;
-        while ((value = read()) is null)
-        {
-            Assert.True(clock.Elapsed < Timeout, "Timed out");
-            await Task.Delay(50);
-        }
-
-        return value;
+        T? value = null;
+        Assert.True(await Whether(() => (value = read()) is not null), "Timed out");
+        return value!;
     }
 }
