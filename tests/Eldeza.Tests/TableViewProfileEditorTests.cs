@@ -67,11 +67,20 @@ public sealed class TableViewProfileEditorTests : IDisposable
         Assert.True(editor.DataLoaded);
         var root = Assert.IsType<TableViewProfileRootTreeItem>(Assert.Single(editor.Profiles));
         Assert.Equal(shown!.Columns[0].ColumnFamilyId, Assert.Single(root.TableShapeTreeItem.Items).Id);
-        editor.SelectedTreeItem = root.TableShapeTreeItem;
-        editor.ContextMenuProvider.Invalidate([root.TableShapeTreeItem]);
-        var addColumn = editor.ContextMenuProvider.ContextMenuItems.Single(item => item.Name == Eldeza.TableView.Visualization.Resources.Strings.AddColumn);
-        // The editor takes the selection's state from its tree as the profile's data arrives: wait for it, as the other reads do.
-        Assert.True(SpinWait.SpinUntil(() => addColumn.Command!.CanExecute(null) && editor.AddColumnCommand.CanExecute(null), Wait));
+        // A change of the profile's cache entry that arrives later rebuilds the tree and clears its selection: the table
+        // shape is selected again on the tree shown, as a user would, until both offer adding a column.
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            if (editor.Profiles.Single() is not TableViewProfileRootTreeItem { TableShapeTreeItem: var shape })
+            {
+                return false;
+            }
+
+            editor.SelectedTreeItem = shape;
+            editor.ContextMenuProvider.Invalidate([shape]);
+            var addColumn = editor.ContextMenuProvider.ContextMenuItems.Single(item => item.Name == Eldeza.TableView.Visualization.Resources.Strings.AddColumn);
+            return addColumn.Command!.CanExecute(null) && editor.AddColumnCommand.CanExecute(null);
+        }, Wait));
     }
 
     [Fact]
