@@ -43,8 +43,8 @@ namespace Eldeza.FamiliesExplorer
             Dictionary<FamilyFacadeId, FamilyTreeItem> programFamily = new Dictionary<FamilyFacadeId, FamilyTreeItem>();
             Dictionary<FamilyFacadeId, FamilyTreeItem> userFamilies = new Dictionary<FamilyFacadeId, FamilyTreeItem>();
 
-            // Input order matters: a Reference seen after a matching program-by-rule family moves
-            // that node into Program, but a program-by-rule family seen after the Reference
+            // Input order matters: a program family seen after a matching user family moves
+            // that node into Program, but a user family seen after the program family
             // replaces the Program node instead.
             foreach (var family in families)
             {
@@ -79,7 +79,7 @@ namespace Eldeza.FamiliesExplorer
                 case FamilyType.System:
                     familiesMap[BuildInFamiliesCategories.System].AddItem(node);
                     break;
-                case FamilyType.Reference:
+                case FamilyType.Program:
                     // A user node already added for this id is moved into Program, and the earlier
                     // node is kept in place of the new one.
                     if (userFamilies.Remove(family.FacadeId, out FamilyTreeItem? oldUserFamilyNode))
@@ -88,14 +88,14 @@ namespace Eldeza.FamiliesExplorer
                         node = oldUserFamilyNode;
                     }
 
-                    // Add throws on a second Reference with the same facade id.
+                    // Add throws on a second program family with the same facade id.
                     programFamilies.Add(family.FacadeId, node);
                     familiesMap[BuildInFamiliesCategories.Program].AddItem(node);
                     break;
-                case FamilyType.ProgramByRuleProbe:
-                case FamilyType.ProgramByRuleLibrary:
-                case FamilyType.ProgramByRuleIfc:
-                    // A matching Reference already sits in Program, so this family's node takes
+                case FamilyType.User:
+                case FamilyType.IFC:
+                case FamilyType.ParametricGraphic:
+                    // A matching program family already sits in Program, so this family's node takes
                     // its place there and is not listed under User.
                     if (programFamilies.TryGetValue(family.FacadeId, out FamilyTreeItem? oldProgramFamilyNode))
                     {
@@ -104,8 +104,8 @@ namespace Eldeza.FamiliesExplorer
                         break;
                     }
 
-                    // Add throws on a second program-by-rule family with the same id and no
-                    // matching Reference.
+                    // Add throws on a second user family with the same id and no matching
+                    // program family.
                     userFamilies.Add(family.FacadeId, node);
                     familiesMap[BuildInFamiliesCategories.User].AddItem(node);
                     break;

@@ -37,7 +37,7 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 			// family with nothing to pick.
 			var familyWithAllowedPropertiesTreeViewItems = GetAllowedFamilies(clientRepository);
 			var familiesStorage =
-					new ObservableFilteredListStorage<FilteringTreeViewItemNode>(count: familyWithAllowedPropertiesTreeViewItems.Count);
+					new ObservableFilteredListStorage<FilteringTreeViewItemNode>(capacity: familyWithAllowedPropertiesTreeViewItems.Count);
 			familiesStorage.AddRange(familyWithAllowedPropertiesTreeViewItems);
 			var filterApplier = new FilteringTreeProvider<FilteringTreeViewItemNode>();
 			// The filter provider works on the same storage whose filtered view is exposed below,
@@ -85,9 +85,9 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 				// list.
 				if (familyData.TryGetData(out var familyFacadeData) && IsFamilyAllowed(familyFacadeData)) {
 					var familyTreeItem = new FamilyTreeItem(
-							data: familyFacadeData,
-							hasAllowedPropertyPredicate: property => property.IsVisibleOrReference(),
-							propertyCreator: (propertyData, parent) => new FamilyPropertyTreeItem(parent, propertyData));
+							familyFacadeData,
+							property => property.IsVisibleOrReference(),
+							(propertyData, parent) => new FamilyPropertyTreeItem(parent, propertyData));
 					families.Add(familyTreeItem);
 				}
 			}
@@ -96,7 +96,7 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 		}
 
 		private static bool IsFamilyAccessible([NotNull] IFamilyFacadeData familyData) {
-			return familyData.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.InvisibleForSelection;
+			return familyData.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.Hidden;
 		}
 
 		/// <summary>

@@ -13,5 +13,12 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 			InitializeComponent();
 			DataContext = viewModel;
 		}
+
+		/// <summary>
+		/// Confirms the dialog; the caller reads the hierarchy's properties from the view model.
+		/// </summary>
+		private void OnOkClick(object sender, RoutedEventArgs e) {
+			DialogResult = true;
+		}
 	}
 }

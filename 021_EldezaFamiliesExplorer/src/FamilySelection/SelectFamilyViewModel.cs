@@ -38,12 +38,12 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 			var familiesHierarchy =
 					FamiliesHierarchyInitializer.CategorizeFamilies(
 							familyFacadesData
-									.Where(data => data.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.InvisibleForSelection),
+									.Where(data => data.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.Hidden),
 							family => new FamilyTreeItem(
 									family,
 									property => property.EditMode.IsVisible(),
 									(propertyData, parent) => new FamilyPropertyTreeItem(parent, propertyData, null, null, null, parent.IsEnabled)));
-			_families = new ObservableFilteredListStorage<FilteringTreeViewItemNode>(count: familiesHierarchy.Count);
+			_families = new ObservableFilteredListStorage<FilteringTreeViewItemNode>(capacity: familiesHierarchy.Count);
 			// The storage is filled before SetTree so the filter provider sees the full hierarchy.
 			_families.AddRange(familiesHierarchy.Values);
 			_repositoryFilterProvider.SetTree(_families);

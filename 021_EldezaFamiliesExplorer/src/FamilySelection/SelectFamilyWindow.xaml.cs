@@ -26,5 +26,12 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 				Close();
 			}
 		}
+
+		/// <summary>
+		/// Confirms the dialog; the caller reads the selected family from the view model.
+		/// </summary>
+		private void OnOkClick(object sender, RoutedEventArgs e) {
+			DialogResult = true;
+		}
 	}
 }

@@ -54,7 +54,7 @@ namespace Eldeza.FamiliesExplorer.FamilySelection {
 		}
 
 		private static bool IsFamilyAccessible(IFamilyFacadeData familyData) {
-			return familyData.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.InvisibleForSelection;
+			return familyData.Accessibility != ModelsRepository.PredefinedFamilies.FamilyAccessibility.Hidden;
 		}
 
 		/// <summary>
