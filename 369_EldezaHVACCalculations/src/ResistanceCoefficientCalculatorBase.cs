@@ -40,11 +40,16 @@ public abstract class ResistanceCoefficientCalculatorBase<TFacade> : IResistance
     /// <param name="parameters">Параметры воздуха на участке элемента.</param>
     /// <param name="neighborParameters">Параметры воздуха соседних элементов.</param>
     /// <param name="resistanceCoefficient">Коэффициент местного сопротивления.</param>
-    /// <returns>True, если расчёт выполнен.</returns>
-    protected abstract bool TryCalculate(TFacade item,
-                                         ConnectionPointTag startPoint,
-                                         ConnectionPointTag endPoint,
-                                         VentilationSegmentParameters parameters,
-                                         IReadOnlyDictionary<ConnectionPointTag, NeighborElementParameters> neighborParameters,
-                                         out double resistanceCoefficient);
+    /// <returns>True, если расчёт выполнен; у семейства, не задающего своего расчёта, — false и нулевой коэффициент.</returns>
+    protected virtual bool TryCalculate(TFacade item,
+                                        ConnectionPointTag startPoint,
+                                        ConnectionPointTag endPoint,
+                                        VentilationSegmentParameters parameters,
+                                        IReadOnlyDictionary<ConnectionPointTag, NeighborElementParameters> neighborParameters,
+                                        out double resistanceCoefficient)
+    {
+        // A family that adds no calculation of its own has no coefficient: the pressure loss calculators take that as no loss.
+        resistanceCoefficient = 0;
+        return false;
+    }
 }

@@ -142,14 +142,14 @@ public sealed class VentilationReactorsTests : IDisposable
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
 
-    private static IProduct Named(IProduct product)
+    internal static IProduct Named(IProduct product)
     {
         product.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Network part");
         product.GetOrAddFamily<ISpaceGraphicModel>();
         return product;
     }
 
-    private static IFamilyFacadePropertiesSetter<T> Equipment<T>(IConcurrentFamilyFacadeSchema schema, IProduct product) where T : class, IVentilationEquipmentForCalculations
+    internal static IFamilyFacadePropertiesSetter<T> Equipment<T>(IConcurrentFamilyFacadeSchema schema, IProduct product) where T : class, IVentilationEquipmentForCalculations
     {
         Assert.True(product.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(T))!, out var family));
         return ((IPredefinedFamily)family.AsRepositoryObject()).AsEditable<T>();
