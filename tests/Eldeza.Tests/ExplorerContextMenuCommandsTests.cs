@@ -145,7 +145,7 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         return await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(all.ToConstantList());
     }
 
-    private static IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>> Commands(ILifetime project) =>
+    internal static IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>> Commands(ILifetime project) =>
         new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project);
 
     public void Dispose()

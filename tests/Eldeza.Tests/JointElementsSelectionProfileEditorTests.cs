@@ -54,7 +54,7 @@ public sealed class JointElementsSelectionProfileEditorTests : IDisposable
         Assert.True(answer.TryGetFallibleCommandOutput(out _, out _));
     }
 
-    private static async Task<JointElementsSelectionProfileEditingData> EditingData(IConcurrentRepositoryCommandsClient client, ProductId profileId)
+    internal static async Task<JointElementsSelectionProfileEditingData> EditingData(IConcurrentRepositoryCommandsClient client, ProductId profileId)
     {
         var answer = await client.ExecuteCommandAsync(new GetJointElementsSelectionProfileEditingDataCommand(profileId)).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(answer.TryGetFallibleCommandOutput(out var errors, out var data), string.Join("; ", errors ?? []));

@@ -154,6 +154,35 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Resources {
         }
         
         /// <summary>
+        ///   Ищет локализованную строку, похожую на "Joint elements selection profile".
+        /// </summary>
+        public static string EditJointElementsSelectionProfileTitle {
+            get {
+                string value = ResourceManager.GetString("EditJointElementsSelectionProfileTitle", resourceCulture);
+                if ((value == null)) {
+                    throw new System.NullReferenceException("Resource string EditJointElementsSelectionProfileTitle is null");
+                }
+                return ((string)(value));
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на "Failed to load the joint elements selection profile editor: {errors}".
+        /// </summary>
+        public static string FailedToLoadJointElementsSelectionProfileEditor(object errors) {
+            Guard.ThrowIf.Argument.IsNull(errors, nameof(errors));
+            
+            string resourceFormat = ResourceManager.GetString("FailedToLoadJointElementsSelectionProfileEditor", resourceCulture);
+            if ((resourceFormat == null)) {
+                throw new System.NullReferenceException("Resource string FailedToLoadJointElementsSelectionProfileEditor is null");
+            }
+            global::System.Collections.Generic.Dictionary<string, int> ResourceKysFormatNameDict = new global::System.Collections.Generic.Dictionary<string, int>(){
+                        {"errors", 0}
+                    };
+            return string.Format(global::Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(resourceFormat, ResourceKysFormatNameDict), errors);
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на "Height".
         /// </summary>
         public static string Height {
@@ -229,6 +258,19 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Resources {
                 string value = ResourceManager.GetString("JointElementsProfileNameDescription", resourceCulture);
                 if ((value == null)) {
                     throw new System.NullReferenceException("Resource string JointElementsProfileNameDescription is null");
+                }
+                return ((string)(value));
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на "The joint elements selection profile has errors.".
+        /// </summary>
+        public static string JointElementsSelectionProfileHasErrors {
+            get {
+                string value = ResourceManager.GetString("JointElementsSelectionProfileHasErrors", resourceCulture);
+                if ((value == null)) {
+                    throw new System.NullReferenceException("Resource string JointElementsSelectionProfileHasErrors is null");
                 }
                 return ((string)(value));
             }
@@ -331,6 +373,19 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.Resources {
                 string value = ResourceManager.GetString("RuleIsNotUniqueError", resourceCulture);
                 if ((value == null)) {
                     throw new System.NullReferenceException("Resource string RuleIsNotUniqueError is null");
+                }
+                return ((string)(value));
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на "Save the changes to the joint elements selection profile?".
+        /// </summary>
+        public static string SaveJointElementsSelectionProfileChangesQuestion {
+            get {
+                string value = ResourceManager.GetString("SaveJointElementsSelectionProfileChangesQuestion", resourceCulture);
+                if ((value == null)) {
+                    throw new System.NullReferenceException("Resource string SaveJointElementsSelectionProfileChangesQuestion is null");
                 }
                 return ((string)(value));
             }

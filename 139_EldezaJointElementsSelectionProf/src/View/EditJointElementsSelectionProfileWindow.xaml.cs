@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using Eldeza.JointElementsSelectionProfile.Visualization.ViewModel;
+using Eldeza.TemplateConfigurationTreeView;
 using Prisarix.Common.Guard;
 
 namespace Eldeza.JointElementsSelectionProfile.Visualization.View
@@ -19,6 +20,16 @@ namespace Eldeza.JointElementsSelectionProfile.Visualization.View
 
             InitializeComponent();
             DataContext = viewModel;
+            // The issues are read once with the profile; a constant list is no collection a binding can list.
+            ProfileIssuesList.ItemsSource = viewModel.ProfileIssues.AsReadOnly();
+        }
+
+        /// <summary>
+        /// The tree's selection is the view model's selected tree item (a tree view's selected item takes no binding).
+        /// </summary>
+        private void OnSelectedTreeItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            ((IConcurrentEditJointElementsSelectionProfileViewModel)DataContext).SelectedTreeItem = e.NewValue as ITemplateConfigurationTreeViewItem;
         }
     }
 }

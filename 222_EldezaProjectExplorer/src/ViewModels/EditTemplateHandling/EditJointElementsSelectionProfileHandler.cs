@@ -7,12 +7,11 @@ using Eldeza.EventBroker;
 using Eldeza.JointElementsSelectionProfile.Commands;
 using Eldeza.JointElementsSelectionProfile.Visualization.View;
 using Eldeza.JointElementsSelectionProfile.Visualization.ViewModel;
-using Eldeza.JointElementsSelectionProfile.Visualization.ViewModel.Converters;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.RepositoryCommands.Client;
-using Eldeza.Wpf.Controls.Helper;
 
 namespace Eldeza.ProjectExplorer.ViewModels.EditTemplateHandling;
 
