@@ -9,7 +9,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
     /// Drop-down item collection that maps property type infos to wrappers and back; creating
     /// wrappers and applying the selection are handed to the owning editor.
     /// </summary>
-    internal sealed class IfcMappingEldezaPropertyTypeInfoObservableCollection : Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors.ComboBoxObservableCollectionBase<global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfo, global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfoWrapper>
+    internal sealed class IfcMappingEldezaPropertyTypeInfoObservableCollection : Xceed.Wpf.Toolkit.PropertyGrid.Implementation.Editors.ComboBoxObservableCollectionBase<global::Eldeza.IfcMapping.Visualization.IfcMappingEldezaPropertyTypeInfo, global::Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfoWrapper>
     {
         private readonly Func<IfcMappingEldezaPropertyTypeInfo, IfcMappingEldezaPropertyTypeInfoWrapper> _wrapperCreator;
         private readonly Action<IfcMappingEldezaPropertyTypeInfoWrapper> _updateCurrentValue;
@@ -44,7 +44,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
         /// </summary>
         protected override IfcMappingEldezaPropertyTypeInfoWrapper CreateWrapper(IfcMappingEldezaPropertyTypeInfo wrapper)
         {
-            Guard.ThrowIf.Argument.IsNull<Eldeza.IfcMapping.Visualization.Implementation.Editors.IfcMappingEldezaPropertyTypeInfo>(wrapper, "wrapper");
+            Guard.ThrowIf.Argument.IsNull<Eldeza.IfcMapping.Visualization.IfcMappingEldezaPropertyTypeInfo>(wrapper, "wrapper");
             return _wrapperCreator.Invoke(wrapper);
         }
     }
