@@ -45,10 +45,10 @@ public sealed class MultilineStringEditorResolver : IEditorResolver
 
     /// <summary>
     /// Shared by every editor this resolver creates; these converters hold no state in the shown
-    /// code.
+    /// code. They are made when the first editor is, not with the resolver.
     /// </summary>
-    private readonly MultilineStringToListStringConverter _multilineStringToListStringConverter = new();
-    private readonly MultilineStringToStringConverter _multilineStringToStringConverter = new();
+    private static readonly MultilineStringToListStringConverter _multilineStringToListStringConverter = new();
+    private static readonly MultilineStringToStringConverter _multilineStringToStringConverter = new();
 }
 
 /// <summary>

@@ -17,9 +17,10 @@ namespace Eldeza.CommonValueObjects.Editors.Resolvers
     internal sealed class SurfaceIncutPointsEditorResolver : IEditorResolver
     {
         /// <summary>
-        /// One converter per resolver instance, shared by the editors for both modes.
+        /// One converter, shared by the editors for both modes; it is made when the first editor is, not with the
+        /// resolver.
         /// </summary>
-        private readonly SurfaceIncutPointsToStringConverter _converter = new SurfaceIncutPointsToStringConverter();
+        private static readonly SurfaceIncutPointsToStringConverter _converter = new SurfaceIncutPointsToStringConverter();
 
         public bool IsSupport(Type type)
         {

@@ -46,9 +46,9 @@ public class ConcurrentColoredObjectDescriptionFromPropertiesCreator : Concurren
 	private static ValueProviderPropertyDescription BuildColorDescription(IPropertyDescription propertyDescription, ColoredObject coloredObject)
 	{
 		// Uses the WPF media colour type; a null from the editor clears the colour.
-		return PropertyDescription.ValueProvider.New(Editors.Resources.Strings.Color, new ConcurrentExpandableObjectValueProvider(propertyDescription, typeof(Color?), () => coloredObject.Color, delegate(object? value)
+		return PropertyDescription.ValueProvider.New(Editors.Resources.Strings.Color, new ConcurrentExpandableObjectValueProvider(propertyDescription, typeof(global::System.Windows.Media.Color?), () => coloredObject.Color, delegate(object? value)
 		{
-			coloredObject.Color = (Color?)value;
+			coloredObject.Color = (global::System.Windows.Media.Color?)value;
 		})).WithPropertyOrder(new PropertyOrder(0, UsageContextEnum.Add))
 			.WithValueEditorReadonlyState(propertyDescription.IsValueEditorReadOnly)
 			.WithBrowsableState(propertyDescription.IsBrowsable)

@@ -58,7 +58,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects.ObjectDescriptionC
 
             return PropertyDescription.ValueProvider.New(Strings.VolumetricFlow,
                                                          concurrentExpandableObjectValueProvider)
-                .WithDescription(Strings.VolumetricFlow).WithPropertyOrder(new PropertyOrder(0))
+                .WithDescription(Strings.VolumetricFlow).WithPropertyOrder(new PropertyOrder(0, UsageContextEnum.Default))
                 .WithValueEditorReadonlyState(propertyDescription.IsValueEditorReadOnly)
                 .WithBrowsableState(propertyDescription.IsBrowsable)
                 .Build();
@@ -79,7 +79,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects.ObjectDescriptionC
 
             return PropertyDescription.ValueProvider.New(Strings.Pressure,
                                                          concurrentExpandableObjectValueProvider)
-                .WithDescription(Strings.Pressure).WithPropertyOrder(new PropertyOrder(1))
+                .WithDescription(Strings.Pressure).WithPropertyOrder(new PropertyOrder(1, UsageContextEnum.Default))
                 .WithValueEditorReadonlyState(propertyDescription.IsValueEditorReadOnly)
                 .WithBrowsableState(propertyDescription.IsBrowsable)
                 .Build();
