@@ -18,7 +18,9 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Views;
 using Eldeza.TableView;
 using Eldeza.TableView.DataVisualisation;
 using Eldeza.TableView.Visualization.Implementation;
@@ -52,10 +54,7 @@ public sealed class TableViewProfileEditorTests : IDisposable
     [Fact]
     public async Task The_editor_opened_on_a_table_view_s_profile_shows_its_columns_and_offers_adding_one_on_the_table_shape()
     {
-        var itemsFactory = (ConcurrentTableViewItemsFactory)RuntimeHelpers.GetUninitializedObject(typeof(ConcurrentTableViewItemsFactory));
-        await using var project = await OpenProject([DispatchProxy.Create<IConcurrentTableViewItemsFactory, NotCalled>().GetType()],
-            new InstanceRegistration<IProjectLifetimeTag>(itemsFactory));
-        Validator(itemsFactory) = new Factory<IConcurrentTreeItemValidator>().Create(project);
+        await using var project = await OpenEditorProject();
         var (viewId, profileId) = TableView(project);
         var contents = new Factory<IConcurrentTableViewContentProvider>().Create(project);
         TableViewProfile? shown = null;
@@ -113,6 +112,18 @@ public sealed class TableViewProfileEditorTests : IDisposable
         }
     }
 
+    /// <summary>
+    /// A project whose lifetime holds the items factory without its WPF value converters, its validator the project's.
+    /// </summary>
+    internal async Task<IAsyncNestedLifetime> OpenEditorProject()
+    {
+        var itemsFactory = (ConcurrentTableViewItemsFactory)RuntimeHelpers.GetUninitializedObject(typeof(ConcurrentTableViewItemsFactory));
+        var project = await OpenProject([DispatchProxy.Create<IConcurrentTableViewItemsFactory, NotCalled>().GetType()],
+            new InstanceRegistration<IProjectLifetimeTag>(itemsFactory));
+        Validator(itemsFactory) = new Factory<IConcurrentTreeItemValidator>().Create(project);
+        return project;
+    }
+
     private async Task<IAsyncNestedLifetime> OpenProject(Type[]? testTypes = null, params IRegistration[] registrations)
     {
         var application = _application = new StartedApplication(_dataFolder, testTypes ?? Type.EmptyTypes);
@@ -138,7 +149,7 @@ public sealed class TableViewProfileEditorTests : IDisposable
     /// <summary>
     /// A table view showing a profile of one column.
     /// </summary>
-    private static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project)
+    internal static (ViewId View, ProductId Profile) TableView(IAsyncNestedLifetime project)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);
@@ -153,6 +164,7 @@ public sealed class TableViewProfileEditorTests : IDisposable
                 .SetProperty(c => c.DisplayMode, ColumnDisplayMode.DisplayInTableViewAndDocument);
             profileId = profile.Id;
             var view = access.NewProduct().NewView<ITableView>();
+            ((IProductView)view).AddPredefinedFamilyOrThrow<IViewPath>().EditableFacade().SetProperty(p => p.ViewName, "Ducts");
             view.AddPredefinedFamilyOrThrow<ICurrentTableViewProfile>().EditableFacade().SetProperty(p => p.ProfileProductId, profileId);
             viewId = view.Id;
         }, TransactionDescription.AddingTableView));

@@ -7,20 +7,14 @@ using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ProjectExplorer.ViewModels.TreeItems;
 using Eldeza.RepositoryCommands.Client;
-using Eldeza.TableView.Core.Commands;
-using Eldeza.TableView.Core.ViewModels;
-using Eldeza.Wpf.Controls.Helper;
-using Eldeza.TableView.Visualization.View;
+using Eldeza.TableView.Visualization;
+using Eldeza.Editor.Basic.Events;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Project;
 using Dict = Prisarix.Collections.WriteProtected.Constant.Dictionary.ConstantDictionary<
 	Eldeza.ModelsRepository.DataProvider.FamilyFacadeId, Eldeza.ModelsRepository.BasicData.IFamilyFacadeData>;
 using Eldeza.TableView.Visualization.ViewModels;
 using System.Runtime.CompilerServices;
-using Eldeza.Core.Container.Abstraction;
-using Eldeza.FamiliesExplorer.Commands;
-using Eldeza.ProductCategorization.Data.Queries.DesignTemplateProfiles;
-using Eldeza.ModelsRepository.DataCache.Locators;
 
 namespace Eldeza.ProjectExplorer.ViewModels.EditTemplateHandling;
 
@@ -69,29 +63,36 @@ internal sealed class EditTableViewProfileHandler: IEditTableViewProfileHandler
 	}
 
 	/// <summary>
-	/// The editor opens even when facade data fails to load. In that case it gets an empty
-	/// dictionary and no error notification is published.
+	/// The editor opens even when facade data fails to load. In that case the actual facade data
+	/// is empty while it is open and no error notification is published.
 	/// </summary>
 	public async Task ExecuteAsync(ProductId templateId)
 	{
 		Dict? facadeDatas = null;
 		// ConfigureAwait(true) keeps the window construction below on the UI thread.
-		var actualFacadesResult = await _commandsClient.ExecuteCommandAsync(new GetFamilyFacadesDataCommand()).ConfigureAwait(true);
+		var actualFacadesResult = await _commandsClient.ExecuteCommandAsync(new GetActualFamilyFacadeDatasCommand()).ConfigureAwait(true);
 		// Only a successful output fills facadeDatas. Any other result leaves it null.
-		if (actualFacadesResult.TryGetSuccessfulCommandOutput(out var datas))
+		if (actualFacadesResult.TryGetOutput(out var datas))
 		{
-			facadeDatas = new Dict(datas);
+			facadeDatas = datas;
 		}
-		await using (var lifetime = _lifetime.CreateAsyncLifetime())
+
+		// The editor's filter texts read the facade data fetched here while its window is open.
+		_actualFamilyFacadesDataHolder.SetData(new ActualFamilyFacadesData(facadeDatas ?? Dict.Empty));
+		try
 		{
-
-			// The view model receives only the profile id, so loading the profile itself is up to
-			// the view model.
-			var viewModel = _profileViewModelFactory.Create(lifetime, templateId);
-			// The window always gets a non-null dictionary, and the undo depth is 50.
-			var window = new EditTableViewProfileWindow(_actualFamilyFacadesDataHolder, viewModel, 50, facadeDatas ?? new Dict([]), _eventPublisher);
-			_windowService.ShowDialogOnOwner(window);
-
+			await using (var lifetime = _lifetime.CreateAsyncLifetime())
+			{
+				// The view model receives only the profile id, so loading the profile itself is up
+				// to the view model.
+				var viewModel = _profileViewModelFactory.Create(lifetime, templateId);
+				var window = new EditTableViewProfileWindow(viewModel);
+				_windowService.ShowDialogOnOwner(window);
+			}
 		}
-    }
+		finally
+		{
+			_actualFamilyFacadesDataHolder.ResetData();
+		}
+	}
 }
