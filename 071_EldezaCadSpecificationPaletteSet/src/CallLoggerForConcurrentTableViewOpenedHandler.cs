@@ -9,7 +9,6 @@ namespace Eldeza.CadSpecificationPaletteSet {
 
     using Eldeza.EventBroker;
     using Eldeza.EventBroker.Strategies;
-    using TViewId = Eldeza.ModelsRepository.DataProvider.ITableViewId;
     using TData = Eldeza.ModelsRepository.DataCache.ProductViews.ITableViewData;
 
     /// <summary>

@@ -1,4 +1,5 @@
 using Eldeza.CadPalettes;
+using Eldeza.CadPalettes.Implementation;
 using Eldeza.CadPlatform;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;

@@ -59,7 +59,7 @@ public sealed class TableViewBand12Tests : IDisposable
     /// A table view showing a profile whose one column reflects the user's "Marks.Mark", sorted ascending; the view's
     /// product holds two instances marked "D-2" and "D-1".
     /// </summary>
-    private static ViewId TableView(IAsyncNestedLifetime project)
+    internal static ViewId TableView(IAsyncNestedLifetime project)
     {
         var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(string)).TypeDefinitionId;
         var repository = new Factory<IConcurrentRepository>().Create(project);
