@@ -42,7 +42,7 @@ internal sealed class AddGenericDocumentationSheetContextMenuCommandExecutor :
     /// <summary>
     /// Вид документального представления.
     /// </summary>
-    protected override DocumentationSubtype Kind => DocumentationSubtype.GenericDocumentationDiagram;
+    protected override DocumentationSubtype Kind => DocumentationSubtype.Generic;
 
 
     /// <summary>

@@ -41,7 +41,7 @@ internal sealed class AddMainSetSheetContextMenuCommandExecutor :
     /// <summary>
     /// Вид документального представления.
     /// </summary>
-    protected override DocumentationSubtype Kind => DocumentationSubtype.MainSetDiagram;
+    protected override DocumentationSubtype Kind => DocumentationSubtype.MainSetSheet;
 
 
     /// <summary>

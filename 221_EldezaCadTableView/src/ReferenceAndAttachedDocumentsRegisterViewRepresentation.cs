@@ -10,7 +10,6 @@ using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
-using Prisarix.Common.BIM.ValueObjects;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadTableView;

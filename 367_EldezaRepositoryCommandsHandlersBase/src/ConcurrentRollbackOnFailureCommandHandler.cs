@@ -32,6 +32,17 @@ public abstract class ConcurrentRollbackOnFailureCommandHandler<TOutput, TComman
         _transactionInfo = transactionInfo;
     }
 
+    /// <summary>
+    /// Initializes a new instance of the <see cref="ConcurrentRollbackOnFailureCommandHandler{TOutput,TCommand}"/> class
+    /// whose transactions run in the default mode.
+    /// </summary>
+    /// <param name="repository">The repository the transactions run on.</param>
+    /// <param name="transactionDescription">The description of the transaction.</param>
+    protected ConcurrentRollbackOnFailureCommandHandler(IConcurrentRepository repository, TransactionDescription transactionDescription)
+        : this(repository, new TransactionInfo(transactionDescription, TransactionMode.Default))
+    {
+    }
+
     /// <inheritdoc />
     public bool TryHandle(TCommand input, [MaybeNullWhen(false)] out IFallibleCommandOutput<TOutput> output)
     {

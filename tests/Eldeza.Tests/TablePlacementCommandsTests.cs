@@ -154,7 +154,7 @@ public sealed class TablePlacementCommandsTests : IDisposable
     /// <summary>
     /// A documentation set's main set sheet.
     /// </summary>
-    private static ViewId Sheet(IAsyncNestedLifetime project)
+    internal static ViewId Sheet(IAsyncNestedLifetime project)
     {
         ViewId sheetId = default;
         Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
@@ -174,7 +174,7 @@ public sealed class TablePlacementCommandsTests : IDisposable
     /// "Marks.Mark" sorted ascending; its template of one column and a data row); the model holds two instances marked
     /// "D-2" and "D-1".
     /// </summary>
-    private static (ViewId View, ProductId Profile) MarkedTableView(IAsyncNestedLifetime project)
+    internal static (ViewId View, ProductId Profile) MarkedTableView(IAsyncNestedLifetime project)
     {
         var text = new Factory<IConcurrentTypeDefinitionSchema>().Create(project).GetTypeDefinition(typeof(string)).TypeDefinitionId;
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(project);

@@ -81,5 +81,38 @@ namespace Eldeza.ModelsRepository.BasicData.Documentation
             editMode: Editable
         )]
         string Customer { get; }
+
+        /// <summary>
+        /// The project's stage in words (a formula over <see cref="Stage"/>)
+        /// </summary>
+        [FamilyProperty(
+            nameof(StageInWords),
+            nameof(FamilyElementPresentationTexts.ProjectStageInWords),
+            nameof(FamilyElementPresentationTexts.DocumentationProject),
+            editMode: ReadOnly
+        )]
+        string StageInWords { get; }
+
+        /// <summary>
+        /// Work type of the fifth participant, the standards control
+        /// </summary>
+        [FamilyProperty(
+            nameof(Participant5WorkType),
+            nameof(FamilyElementPresentationTexts.WorkType),
+            nameof(FamilyElementPresentationTexts.ProjectParticipant5),
+            editMode: Editable
+        )]
+        string Participant5WorkType { get; }
+
+        /// <summary>
+        /// Work type of the sixth participant, the chief project engineer
+        /// </summary>
+        [FamilyProperty(
+            nameof(Participant6WorkType),
+            nameof(FamilyElementPresentationTexts.WorkType),
+            nameof(FamilyElementPresentationTexts.ProjectParticipant6),
+            editMode: Editable
+        )]
+        string Participant6WorkType { get; }
     }
 }

@@ -21,6 +21,9 @@ public static class DocumentationProjectEqualityComparer
                Equals(x.BuildingName, y.BuildingName) &&
                Equals(x.Stage, y.Stage) &&
                Equals(x.DeveloperOrganization, y.DeveloperOrganization) &&
-               Equals(x.Customer, y.Customer);
+               Equals(x.Customer, y.Customer) &&
+               Equals(x.StageInWords, y.StageInWords) &&
+               Equals(x.Participant5WorkType, y.Participant5WorkType) &&
+               Equals(x.Participant6WorkType, y.Participant6WorkType);
     }
 }

@@ -6815,5 +6815,41 @@ namespace Eldeza.ModelsRepository.BasicData.Resources {
                     return ret;
             }
         }
+
+        public static string ProjectStageInWords
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("ProjectStageInWords", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string ProjectStageInWords is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string ReferenceDocumentsSectionTitle
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("ReferenceDocumentsSectionTitle", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string ReferenceDocumentsSectionTitle is null");
+                else
+                    return ret;
+            }
+        }
+
+        public static string AttachedDocumentsSectionTitle
+        {
+            get
+            {
+                var ret = ResourceManager.GetString("AttachedDocumentsSectionTitle", resourceCulture);
+                if (ret is null)
+                    throw new NullReferenceException("Resource string AttachedDocumentsSectionTitle is null");
+                else
+                    return ret;
+            }
+        }
     }
 }

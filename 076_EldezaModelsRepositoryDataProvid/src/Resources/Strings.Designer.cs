@@ -2308,5 +2308,32 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("FamilyPropertiesByTemplateReset", resourceCulture) ?? throw new System.NullReferenceException("Resource string FamilyPropertiesByTemplateReset is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Размещение таблицы в штампе.
+        /// </summary>
+        public static string PlaceTableInStamp {
+            get {
+                return ResourceManager.GetString("PlaceTableInStamp", resourceCulture) ?? throw new System.NullReferenceException("Resource string PlaceTableInStamp is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Вставка ведомости документации.
+        /// </summary>
+        public static string InsertDocumentationRegisterTransaction {
+            get {
+                return ResourceManager.GetString("InsertDocumentationRegisterTransaction", resourceCulture) ?? throw new System.NullReferenceException("Resource string InsertDocumentationRegisterTransaction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Раскладка таблиц в штампах.
+        /// </summary>
+        public static string SetLayouts {
+            get {
+                return ResourceManager.GetString("SetLayouts", resourceCulture) ?? throw new System.NullReferenceException("Resource string SetLayouts is null");
+            }
+        }
     }
 }

@@ -515,5 +515,23 @@ public enum TransactionDescription
     /// Reset of families made by templates back to their templates (205's reset handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FamilyPropertiesByTemplateReset))]
-    FamilyPropertiesByTemplateReset = 211
+    FamilyPropertiesByTemplateReset = 211,
+
+    /// <summary>
+    /// Placing of a table in a stamp of a documentation sheet (205's place table in stamp handlers).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.PlaceTableInStamp))]
+    PlaceTableInStamp = 212,
+
+    /// <summary>
+    /// Insertion of a documentation register on a view (205's insert register handlers).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.InsertDocumentationRegisterTransaction))]
+    InsertDocumentationRegisterTransaction = 213,
+
+    /// <summary>
+    /// Setting of the layouts of the tables in stamps (205's set table in stamp layouts handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.SetLayouts))]
+    SetLayouts = 214
 }

@@ -2,6 +2,7 @@ using Eldeza.DataCacheControllers;
 using Eldeza.DataCacheControllers.FamilyInstanceDataCacheControllers;
 using Eldeza.DescriptionRouters.DescriptionRouters;
 using Eldeza.ModelsRepository.BasicData.Documentation;
+using Eldeza.ModelsRepository.BasicData.Grips;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -54,6 +55,12 @@ internal abstract partial class ConcurrentDocumentationRegisterDataCacheControll
 		return CreateRegisterData(gripGroups, _contentCacheAccess.GetOrAddDataCacheEntry(setId),
 			_templatesCacheAccess.GetOrAddDataCacheEntry(setId), register);
 	}
+
+	/// <summary>
+	/// Makes the data of <paramref name="register"/>; a register of no documentation set gets null contents and templates.
+	/// </summary>
+	protected abstract TData CreateRegisterData(IReadOnlyList<IDataCacheEntry<GripGroup>> grips,
+		IDataCacheEntry<DocumentationRegisterContent> content, IDataCacheEntry<TTemplates> templates, TRegister register);
 
 	public ConstantList<IFamilyDescriptionRouter<FamilyFacadeWithPossibleUntrackedIndirectDependencies<TRegister>>> ConfigureRouters(
 		IRepositoryDescriptionRouterWithNoneData router)

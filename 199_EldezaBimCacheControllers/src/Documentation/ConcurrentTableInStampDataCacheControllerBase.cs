@@ -173,40 +173,6 @@ internal sealed class ConcurrentTableReferenceInStampDataCacheController
 }
 
 [FamilyDataCacheController]
-internal sealed class ConcurrentWorkingDrawingsRegisterDataCacheController
-	: ConcurrentDocumentationRegisterDataCacheControllerBase<IWorkingDrawingsRegister, WorkingDrawingsRegisterTemplateEntries,
-		IWorkingDrawingsRegisterData>
-{
-	#region Constructors
-
-	public ConcurrentWorkingDrawingsRegisterDataCacheController(IConcurrentGripGroupDataCacheController gripGroupDataCacheController,
-		IConcurrentCacheAccess<DocumentationRegisterContent> contentCacheAccess,
-		IConcurrentCacheAccess<WorkingDrawingsRegisterTemplateEntries> templatesCacheAccess)
-		: base(gripGroupDataCacheController, contentCacheAccess, templatesCacheAccess)
-	{
-		ThrowIf.Argument.IsNull(gripGroupDataCacheController);
-		ThrowIf.Argument.IsNull(contentCacheAccess);
-		ThrowIf.Argument.IsNull(templatesCacheAccess);
-	}
-
-	#endregion
-
-	/// <summary>
-	/// Content and templates are passed on without null checks; only grips and the register are
-	/// required.
-	/// </summary>
-	protected override IWorkingDrawingsRegisterData CreateRegisterData(IReadOnlyList<IDataCacheEntry<GripGroup>> grips,
-		IDataCacheEntry<DocumentationRegisterContent> content, IDataCacheEntry<WorkingDrawingsRegisterTemplateEntries> templates,
-		IWorkingDrawingsRegister register)
-	{
-		ThrowIf.Argument.IsNull(grips);
-		ThrowIf.Argument.IsNull(register);
-
-		return new WorkingDrawingsRegisterData(grips, content, templates, register);
-	}
-}
-
-[FamilyDataCacheController]
 internal sealed class ConcurrentWorkingDrawingsRegisterInStampDataCacheController
 	: ConcurrentDocumentationRegisterInStampDataCacheControllerBase<IWorkingDrawingsRegisterInStamp,
 		WorkingDrawingsRegisterTemplateEntries, IWorkingDrawingsRegisterInStampData>

@@ -14,6 +14,7 @@ using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.Views;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
+using Eldeza.ViewDocuments;
 
 namespace Eldeza.Editor.Basic.Reactors.Documentation
 {
@@ -79,7 +80,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
 					throw new ValueCannotBeSetException(Resources.Strings.FailedToCloneView);
 
 				viewPath.AddCopyPostfixToConstantName(_fieldIdProvider);
-			}, TransactionDescription.CopyViewCommand);
+			}, TransactionDescription.AddingReferenceDocumentCopy);
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
 		/// the common kind.
 		/// </summary>
 		public ConcurrentCreateDocumentationProjectCommandHandler(IConcurrentRepository repository)
-			: base(repository, TransactionDescription.CreateDocumentationProjectCommandFarmHandle,
+			: base(repository, TransactionDescription.AddingDocumentationProject,
 				  productKind: null)
 		{
 			Guard.ThrowIf.Argument.IsNull(repository);

@@ -19,11 +19,11 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation;
 /// </summary>
 internal abstract class ConcurrentInsertDocumentationRegisterCommandHandlerBase<TRegister, TCommand>
     : ConcurrentRollbackOnFailureCommandHandler<EmptyOutput, TCommand>
-    where TRegister : class, IDocumentationRegister
+    where TRegister : class, IDocumentationRegister, IMultipleFamilyFacade
     where TCommand : InsertDocumentationRegisterCommand
 {
     protected ConcurrentInsertDocumentationRegisterCommandHandlerBase(IConcurrentRepository repository)
-        : base(repository, TransactionDescriptions.TransactionDescription.InsertDocumentationRegisterTransaction)
+        : base(repository, ModelsRepository.DataProvider.TransactionDescriptions.TransactionDescription.InsertDocumentationRegisterTransaction)
     {
         Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
     }
@@ -53,11 +53,9 @@ internal abstract class ConcurrentInsertDocumentationRegisterCommandHandlerBase<
             return false;
         }
 
-        // The view's model id names the owning documentation set; the original repository is
-        // checked before the change set so that a set created in the same transaction is also
-        // found.
+        // The view's model id names the owning documentation set, which must be available.
         if (!writeAccess.TryGetProduct(command.TargetViewId.ModelId,
-            out var documentationSet, ObjectAccessStrategy.CheckOriginalRepositoryAndThenChangeSet))
+            out var documentationSet, ObjectAccessStrategy.Available))
         {
             errorMessages = [RepositoryCommands.Base.Resources.Strings.CannotAccessProduct];
             return false;

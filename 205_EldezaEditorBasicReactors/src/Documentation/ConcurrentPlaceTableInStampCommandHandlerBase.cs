@@ -60,7 +60,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
 
             // The set is resolved only after validation has passed. Its id is handed to SetSource
             // for those subclasses that store it.
-            if (writeAccess.TryGetProduct(command.SheetId.ModelId, out IProduct? documentationSet, ObjectAccessStrategy.Shareable) == false)
+            if (writeAccess.TryGetProduct(command.SheetId.ModelId, out IProduct? documentationSet, ObjectAccessStrategy.Available) == false)
             {
                 errorMessages = new[] { RepositoryCommands.Base.Resources.Strings.CannotAccessProduct };
                 return false;
@@ -83,7 +83,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
         /// </summary>
         private static bool TryGetStampError(IReadOnlyProductView sheet, Eldeza.ModelsRepository.DataProvider.FamilyId stampId, [MaybeNullWhen(false)] out string error)
         {
-            if (DocumentationSubtypeReader.TryRead<IDocumentationSheet>(sheet, out DocumentationSubtype? sheetSubtype) == false ||
+            if (DocumentationSubtypeReader.TryRead<IDocumentationSheet>(sheet, out DocumentationSubtype sheetSubtype) == false ||
                 SheetStampRules.AllowsSeveralStamps(sheetSubtype) == false)
             {
                 error = Strings.TableCanBePlacedInStampOnlyOnDocument;

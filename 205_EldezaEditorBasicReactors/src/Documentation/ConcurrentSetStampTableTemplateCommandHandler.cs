@@ -26,9 +26,9 @@ internal sealed class ConcurrentSetStampTableTemplateCommandHandler : Concurrent
 {
     public ConcurrentSetStampTableTemplateCommandHandler(
         IConcurrentRepository repository)
-        : base(repository, TransactionDescription.SetTemplate)
+        : base(repository, TransactionDescription.SettingTableTemplate)
     {
-        Throw.IfNull(repository);
+        Guard.ThrowIf.Argument.IsNull(repository);
     }
 
     protected override bool TryExecute(
@@ -37,7 +37,7 @@ internal sealed class ConcurrentSetStampTableTemplateCommandHandler : Concurrent
         out EmptyOutput output,
         [MaybeNullWhen(true)] out IReadOnlyList<string> errorMessages)
     {
-        Throw.IfNull(command);
+        Guard.ThrowIf.Argument.IsNull(command);
 
         output = default;
         errorMessages = null;

@@ -29,7 +29,7 @@ internal sealed class ConcurrentSetTableInStampLayoutsCommandHandler : Concurren
         IConcurrentRepository repository)
         : base(repository, TransactionDescription.SetLayouts)
     {
-        Throw.IfNull(repository);
+        Guard.ThrowIf.Argument.IsNull(repository);
     }
 
     protected override bool TryExecute(
@@ -38,7 +38,7 @@ internal sealed class ConcurrentSetTableInStampLayoutsCommandHandler : Concurren
         out EmptyOutput output,
         [MaybeNullWhen(true)] out IReadOnlyList<string> errorMessages)
     {
-        Throw.IfNull(command);
+        Guard.ThrowIf.Argument.IsNull(command);
 
         // Tables that cannot be found or are not product-owned stamp tables are skipped silently,
         // so the command still succeeds.
@@ -151,7 +151,7 @@ internal sealed class ConcurrentSetTableInStampLayoutsCommandHandler : Concurren
         part.MakeAllPropertiesAutoUnlockable();
 
         part.AsTransientEditable<IStamp>()
-            .SetProperty(stamp => stamp.TitleBlockForm, StampTitleBlockForm.Extended)
+            .SetProperty(stamp => stamp.TitleBlockForm, StampTitleBlockForm.Form6)
             .SetProperty(stamp => stamp.Transformation, placement)
             .SetProperty(stamp => stamp.SheetNumberOverride, string.Empty)
             .SetProperty(stamp => stamp.PageNumberOverride, string.Empty)

@@ -11,7 +11,7 @@ namespace Eldeza.Editor.Basic.Reactors.Documentation
     /// </summary>
     internal static class DocumentationSubtypeReader
     {
-        public static bool TryRead<TFacade>(IReadOnlyProductView view, out DocumentationSubtype subtype) where TFacade : class, IDocumentationSetView
+        public static bool TryRead<TFacade>(IReadOnlyProductView view, out DocumentationSubtype subtype) where TFacade : class, IPredefinedFamilyFacade
         {
             Guard.ThrowIf.Argument.IsNull(view, nameof(view));
 
