@@ -1,9 +1,12 @@
 #nullable enable
 
+using Eldeza.Core.Container.Attributes;
+using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.Documentation;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Documentation;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.Notification;
 
 namespace Eldeza.ProjectErrorsNotification;
 
@@ -63,15 +66,15 @@ internal sealed class ConcurrentSheetStampViolationsNotifier
 		// must be added to this switch.
 		return violation.Kind switch
 		{
-			SheetStampViolationKind.SeveralStampsNotAllowed => Resources.Strings.SeveralStampsNotAllowed(place),
-			SheetStampViolationKind.ContinuationStampNotAllowed => Resources.Strings.ContinuationStampNotAllowed(place),
-			SheetStampViolationKind.TitleNotAllowed => Resources.Strings.TitleNotAllowed(place),
-			SheetStampViolationKind.SeveralMainStampsNotAllowed => Resources.Strings.SeveralMainStampsNotAllowed(place),
-			SheetStampViolationKind.ContinuationStampWithoutMainStampNotAllowed => Resources.Strings.ContinuationStampWithoutMainStampNotAllowed(place),
-			SheetStampViolationKind.SeveralTitlesNotAllowed => Resources.Strings.SeveralTitlesNotAllowed(place),
-			SheetStampViolationKind.SeveralTablesInOneStampNotAllowed => Resources.Strings.SeveralTablesInOneStampNotAllowed(place),
-			SheetStampViolationKind.TableInTitleStampNotAllowed => Resources.Strings.TableInTitleStampNotAllowed(place),
-			SheetStampViolationKind.TableOverflowsStamp => Resources.Strings.TableOverflowsStamp(place),
+			SheetStampViolationKind.SeveralStampsOnSingleStampSheet => Resources.Strings.SeveralStampsNotAllowed(place),
+			SheetStampViolationKind.ContinuationOnSingleStampSheet => Resources.Strings.ContinuationStampNotAllowed(place),
+			SheetStampViolationKind.TitleOnMainSetSheet => Resources.Strings.TitleNotAllowed(place),
+			SheetStampViolationKind.SeveralMainStamps => Resources.Strings.SeveralMainStampsNotAllowed(place),
+			SheetStampViolationKind.ContinuationWithoutMainStamp => Resources.Strings.ContinuationStampWithoutMainStampNotAllowed(place),
+			SheetStampViolationKind.SeveralTitles => Resources.Strings.SeveralTitlesNotAllowed(place),
+			SheetStampViolationKind.SeveralTablesInOneStamp => Resources.Strings.SeveralTablesInOneStampNotAllowed(place),
+			SheetStampViolationKind.TitleStampWithTable => Resources.Strings.TableInTitleStampNotAllowed(place),
+			SheetStampViolationKind.TableOverflowingStamp => Resources.Strings.TableOverflowsStamp(place),
 			_ => throw new ArgumentOutOfRangeException(nameof(violation), violation.Kind, null),
 		};
 	}
@@ -84,7 +87,7 @@ internal sealed class ConcurrentSheetStampViolationsNotifier
 	{
 		return violation.Subtype switch
 		{
-			DocumentationSubtype.GenericSheet => Resources.Strings.OnGenericSheet(violation.Name),
+			DocumentationSubtype.Generic => Resources.Strings.OnGenericSheet(violation.Name),
 			DocumentationSubtype.MainSetSheet => Resources.Strings.OnMainSetSheet(violation.Name),
 			DocumentationSubtype.MainSetDocument => Resources.Strings.InMainSetDocument(violation.Name),
 			DocumentationSubtype.AttachedDocument => Resources.Strings.InAttachedDocument(violation.Name),
