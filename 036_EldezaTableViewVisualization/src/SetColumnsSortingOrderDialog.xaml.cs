@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Eldeza.TableView.Visualization.Extensions;
 using Eldeza.TableView.Visualization.ViewModels;
 
 namespace Eldeza.TableView.Visualization;
@@ -21,6 +20,14 @@ public sealed partial class SetColumnsSortingOrderDialog : Window
 
         DataContext = viewModel;
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// The OK button closes the dialog as accepted.
+    /// </summary>
+    private void OnOkClick(object sender, RoutedEventArgs e)
+    {
+        DialogResult = true;
     }
 
     /// <summary>

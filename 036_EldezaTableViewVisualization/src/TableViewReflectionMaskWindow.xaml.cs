@@ -93,6 +93,14 @@ public sealed partial class TableViewReflectionMaskWindow : Window
         return TableViewMaskInline.Create(NestedPropertyMaskSubstring.Create(name, nestedFamilyFieldIdInHierarchy));
     }
 
+    /// <summary>
+    /// The OK button closes the dialog as accepted.
+    /// </summary>
+    private void OnOkClick(object sender, RoutedEventArgs e)
+    {
+        DialogResult = true;
+    }
+
     /// <inheritdoc/>
     protected override void OnClosing(CancelEventArgs e)
     {

@@ -58,6 +58,14 @@ public sealed partial class TableViewSummationParametersWindow : Window
         _viewModel.MaskIsChanged();
     }
 
+    /// <summary>
+    /// The OK button closes the dialog as accepted.
+    /// </summary>
+    private void OnOkClick(object sender, RoutedEventArgs e)
+    {
+        DialogResult = true;
+    }
+
     /// <inheritdoc/>
     protected override void OnClosing(CancelEventArgs e)
     {

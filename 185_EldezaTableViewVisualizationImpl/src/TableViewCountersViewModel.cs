@@ -2,7 +2,10 @@ using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.TableView.Visualization.ViewModels;
 using Prisarix.StructLinq;
+using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 using Eldeza.Windows.Input;
+using Eldeza.ModelsRepository.DataProvider;
+using TreeViewItem = Eldeza.Windows.Input.TreeViewItem;
 
 namespace Eldeza.TableView.Visualization.Implementation;
 

@@ -1,4 +1,3 @@
-using Eldeza.ClientUI.CommonControls.Dialogs;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;

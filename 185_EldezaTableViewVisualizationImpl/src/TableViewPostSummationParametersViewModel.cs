@@ -1,10 +1,8 @@
-using Eldeza.ClientUI.CommonControls.Dialogs;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.Core.Wpf;
 using Eldeza.CustomFunctions.UI;
 using Eldeza.ExpressionEvaluator;
-using Eldeza.ExpressionEvaluator.UserTypes;
 using Eldeza.Functional;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataProvider;
@@ -241,13 +239,13 @@ internal sealed class TableViewPostSummationParametersViewModel :
     private PostSummationMaskStatus TryCompileMask(out string error)
     {
         if (!_maskToExpressionConverter.GetOrCreateExpressionByMask(_maskWithDependencies)
-                                       .TryFinishConversion(Optional<object>.None, GetSumType(SummationKind), out var transformedExpression, out var parameters))
+                                       .TryFinishConversion(GetCheckedSum(SummationKind), GetSumType(SummationKind), out var transformedExpression, out var parameters))
         {
             error = GetErrorString();
             return PostSummationMaskStatus.Invalid;
         }
 
-        if (!_expressionEvaluator.TryCompile(transformedExpression, new ExpressionEvaluationContext(parameters), typeof(string)))
+        if (!_expressionEvaluator.TryCompile(transformedExpression, new ExpressionEvaluationContext(parameters, null), typeof(string)))
         {
             error = GetErrorString();
             return PostSummationMaskStatus.Invalid;
@@ -263,15 +261,32 @@ internal sealed class TableViewPostSummationParametersViewModel :
     }
 
     /// <summary>
-    /// NoSumming gives a string-typed sum; every other kind gives double.
+    /// A textual summation gives a string-typed sum; every other kind gives double.
     /// </summary>
     private static Type GetSumType(SummationKind summationKind)
     {
         return summationKind switch
         {
-            SummationKind.NoSumming => typeof(string),
+            SummationKind.Text => typeof(string),
             _ => typeof(double)
         };
+    }
+
+    /// <summary>
+    /// The sum the check compiles the mask with: an empty text or zero, of the kind's sum type; only its type takes part
+    /// in the check.
+    /// </summary>
+    private static object GetCheckedSum(SummationKind summationKind)
+    {
+        return summationKind == SummationKind.Text ? string.Empty : 0d;
+    }
+
+    /// <summary>
+    /// Whether the mask takes pieces of the given kind: counters, line breaks, the sum and text.
+    /// </summary>
+    public bool CanHandle<TMaskSubstring>() where TMaskSubstring : Visualization.Substrings.IMaskSubstring
+    {
+        return HandleableMaskSubstrings.Contains(typeof(TMaskSubstring));
     }
 
     /// <summary>

@@ -258,6 +258,11 @@ namespace Eldeza.TableView.Visualization.Implementation
 			typeof(TextMaskSubstring)
 		);
 
+		/// <summary>
+		/// Whether the mask takes pieces of the given kind: counters, properties, nested properties, line breaks and text.
+		/// </summary>
+		public bool CanHandle<TMaskSubstring>() where TMaskSubstring : IMaskSubstring => HandleableMaskSubstrings.Contains(typeof(TMaskSubstring));
+
 		private bool CanCheckMask() => _maskIsChanged;
 
 		/// <summary>
@@ -307,7 +312,7 @@ namespace Eldeza.TableView.Visualization.Implementation
 
 			// The compiled expression must yield a string, because the mask produces a column's
 			// text value.
-			IsMaskValid = _expressionEvaluator.TryCompile(expression, new ExpressionEvaluationContext(context), typeof(string));
+			IsMaskValid = _expressionEvaluator.TryCompile(expression, new ExpressionEvaluationContext(context, null), typeof(string));
 			if (!IsMaskValid)
 			{
 				Error = global::Eldeza.TableView.Visualization.Resources.Strings.MaskIsInvalid;

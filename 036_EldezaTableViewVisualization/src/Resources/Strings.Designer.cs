@@ -72,6 +72,18 @@ namespace Eldeza.TableView.Visualization.Resources {
             property, symbol);
 
         /// <summary>
+        ///   Looks up a localized string similar to The mask is invalid.
+        /// </summary>
+        internal static string MaskIsInvalid => ResourceManager.GetString("MaskIsInvalid", resourceCulture) ?? throw new NullReferenceException("Resource string MaskIsInvalid is null");
+
+        /// <summary>
+        ///   Looks up a localized string similar to The post-summation mask does not give a text for a sum of type {sumType}.
+        /// </summary>
+        internal static string PostSummationMaskIsInvalid(object sumType) => string.Format(
+            ResourceManager.GetString("PostSummationMaskIsInvalid", resourceCulture) ?? throw new NullReferenceException("Resource string PostSummationMaskIsInvalid is null"),
+            sumType);
+
+        /// <summary>
         ///   Looks up a localized string similar to Add column.
         /// </summary>
         internal static string AddColumn => ResourceManager.GetString("AddColumn", resourceCulture) ?? throw new NullReferenceException("Resource string AddColumn is null");

@@ -49,10 +49,10 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItemValidators
             // with a string result. A failure at either step gives the same error.
             if (!_maskToExpressionConverter
                 .GetOrCreateExpressionByMask(new MaskWithDependencies(postSummationMask))
-                .TryFinishConversion(Optional<object>.None, GetSumType(postSummationMask.SummationKind), out var expressionString, out var parameters)
+                .TryFinishConversion(GetCheckedSum(postSummationMask.SummationKind), GetSumType(postSummationMask.SummationKind), out var expressionString, out var parameters)
                 || !_expressionEvaluator.TryCompile(
                     expressionString,
-                    new(parameters),
+                    new(parameters, null),
                     typeof(string)))
             {
                 // The error names the expected result type, so it has to be built from the same
@@ -79,9 +79,18 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItemValidators
         {
             return summationKind switch
             {
-                SummationKind.None => typeof(string),
+                SummationKind.Text => typeof(string),
                 _ => typeof(double),
             };
+        }
+
+        /// <summary>
+        /// The sum the mask is compiled with: an empty text or zero, of the kind's sum type; only its type takes part in
+        /// the check.
+        /// </summary>
+        private static object GetCheckedSum(SummationKind summationKind)
+        {
+            return summationKind == SummationKind.Text ? string.Empty : 0d;
         }
     }
 }
