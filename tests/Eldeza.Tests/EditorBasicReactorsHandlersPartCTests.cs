@@ -185,7 +185,7 @@ public sealed class EditorBasicReactorsHandlersPartCTests : IDisposable
         return (destination, fan, view);
     }
 
-    private static TransformationMatrix Shift(double x, double y, double z, double xAxis)
+    internal static TransformationMatrix Shift(double x, double y, double z, double xAxis)
     {
         var translation = new Position3D(Meter.FromMeter(x), Meter.FromMeter(y), Meter.FromMeter(z));
         var (xVector, yVector, zVector) = (new Vector3(xAxis, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));

@@ -2308,5 +2308,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("FamilyPropertiesByTemplateReset", resourceCulture) ?? throw new System.NullReferenceException("Resource string FamilyPropertiesByTemplateReset is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Обновление состояния параметрической графики.
+        /// </summary>
+        public static string UpdateParametricGraphicState {
+            get {
+                return ResourceManager.GetString("UpdateParametricGraphicState", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateParametricGraphicState is null");
+            }
+        }
     }
 }

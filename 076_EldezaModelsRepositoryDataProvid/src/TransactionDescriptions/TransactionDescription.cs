@@ -515,5 +515,11 @@ public enum TransactionDescription
     /// Reset of families made by templates back to their templates (205's reset handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FamilyPropertiesByTemplateReset))]
-    FamilyPropertiesByTemplateReset = 211
+    FamilyPropertiesByTemplateReset = 211,
+
+    /// <summary>
+    /// Update of a parametric graphic instance's state: its connection points and surface area (219's state setter).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateParametricGraphicState))]
+    UpdateParametricGraphicState = 212
 }

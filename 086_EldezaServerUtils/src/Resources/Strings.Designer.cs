@@ -210,5 +210,15 @@ namespace Eldeza.ServerUtils.Resources {
             if (value == null) throw new NullReferenceException("Resource string DocumentationFamilyCannotBeClonedToAnotherView is null");
             return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(value, new System.Collections.Generic.Dictionary<string,int>(){ { "familyName", 0 } }), familyName);
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Нельзя заимствовать объект в шаблон &quot;{templateName}&quot;: шаблон принимает только условные обозначения, выноски и фильтры шаблона вида..
+        /// </summary>
+        public static string NotAllowedInTemplate(object templateName) {
+            Guard.ThrowIf.Argument.IsNull(templateName, nameof(templateName));
+            string value = ResourceManager.GetString("NotAllowedInTemplate", resourceCulture);
+            if (value == null) throw new NullReferenceException("Resource string NotAllowedInTemplate is null");
+            return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(value, new System.Collections.Generic.Dictionary<string,int>(){ { "templateName", 0 } }), templateName);
+        }
     }
 }

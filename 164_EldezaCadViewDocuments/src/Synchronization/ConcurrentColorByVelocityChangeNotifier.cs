@@ -8,8 +8,6 @@ using Eldeza.EventBroker.Strategies;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.Formulas;
-using Prisarix.Common.BIM.ValueObjects;
 
 namespace Eldeza.CadViewDocuments.Synchronization
 {

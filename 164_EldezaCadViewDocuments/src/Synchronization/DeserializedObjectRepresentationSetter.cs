@@ -3,7 +3,6 @@ using Eldeza.CadPlatform.Reactors;
 using Eldeza.CadPlatform.Reactors.DeserializationReactors;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.GraphicDetailLevels;
-using Eldeza.CadViewEntities.SceneRepresentation;
 using Eldeza.Container;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;

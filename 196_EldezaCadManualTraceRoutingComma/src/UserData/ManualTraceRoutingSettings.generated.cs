@@ -22,6 +22,6 @@ namespace Eldeza.CadManualTraceRouting.Commands.UserData
         /// </summary>
         public bool RouteAndIncutUsingOnlyExistingAngles { get; init; } = true;
         
-        public TraceAxisKind SelectedTraceAxisKind { get; init; } = TraceAxisKind.JoinVectors;
+        public TraceAxisKind SelectedTraceAxisKind { get; init; } = TraceAxisKind.MiddleCenter;
     }
 }

@@ -1,4 +1,3 @@
-using Eldeza.ModelsRepository.BasicData.Tables.Views;
 
 using IDataCacheEntries = System.Collections.Generic.IEnumerable<Eldeza.ModelsRepository.DataCache.IDataCacheEntry<object>>;
 

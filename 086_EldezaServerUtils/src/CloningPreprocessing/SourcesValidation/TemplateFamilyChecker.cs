@@ -48,7 +48,7 @@ internal sealed class TemplateFamilyChecker : IFamilyCloningValidator
 		if (!_allowedFamilies.Any(allowedFamily => newFamily.FamilyDescription.FamilyType.IsAssignableTo(allowedFamily)))
 		{
 			// The error names the template root, not the rejected family.
-			errorDescription = Resources.NotAllowedInTemplate(templateProduct.RootOf.FamilyDescription.Name);
+			errorDescription = Resources.Strings.NotAllowedInTemplate(templateProduct.AsRepositoryObject().FamilyDescription.Name);
 			return false;
 		}
 

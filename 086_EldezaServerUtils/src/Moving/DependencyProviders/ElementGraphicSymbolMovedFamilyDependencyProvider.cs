@@ -63,7 +63,7 @@ Guard.ThrowIf.Argument.IsNull(connection);
         // center; every other symbol keeps the base transformation of the bound instance.
         if (facade == null
             || facade.ResizeToFit is false
-            || facade.ResizeMode != GraphicSymbolResizeMode.ConstrainProportions)
+            || facade.ResizeMode != GraphicSymbolResizeMode.MatchConnectionPoints)
         {
             return base.GetMovedObjectAdditionalParameters(connection, facade, boundProductInstanceId);
         }
