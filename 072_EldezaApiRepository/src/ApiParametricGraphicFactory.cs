@@ -34,7 +34,7 @@ public sealed class ApiParametricGraphicFactory
     {
         Guard.ThrowIf.Argument.IsNull(definition, nameof(definition));
 
-        IProduct product = access.NewNamedProduct(definition.Name, ProductKind.ParametricGraphic);
+        IProduct product = access.NewNamedProduct(definition.Name, ProductKind.Graphic);
         product.AddFamilyOrThrow<ISpaceGraphicModel>();
         IFamilyFacadePropertiesSetter<IParametricGraphic> parametricGraphic = product.AddFamilyOrThrow<IParametricGraphic>().EditableFacade();
         parametricGraphic.SetProperty(p => p.Data, definition.Data);
@@ -59,7 +59,7 @@ public sealed class ApiParametricGraphicFactory
         ICustomFamilyDescription familyDescription = variableFamilyFactory.CreateVariableFamily(variable);
         // A family that cannot be added throws, leaving the product already created in the store
         // with only part of its families.
-        if (!product.TryAddFamily(familyDescription.AsReadOnly(), out ProductFamily? productFamily))
+        if (!product.TryAddFamily(familyDescription.AsReadOnly(), out ProductFamily productFamily))
             throw new InvalidOperationException($"Can't add parametric graphic variable '{variable.Name}'");
         // Assumes the variable family's first property holds the value; it is unlocked before
         // being set so the value can be edited later.

@@ -60,7 +60,7 @@ public sealed class ApiParametricLinearSegmentFactory
         // The segment carries the space graphic model and linear volume families itself, but its
         // graphics live only in a nested instance; the repeater factory rejects a segment that has
         // its own graphics.
-        var segment = access.NewNamedProduct(definition.Name, ProductKind.Model);
+        var segment = access.NewNamedProduct(definition.Name, ProductKind.Designed);
         segment.AddFamilyOrThrow<ISpaceGraphicModel>();
         segment.AddFamilyOrThrow<ILinearVolume>()
                .SetSegmentParameters(segmentParameters);
