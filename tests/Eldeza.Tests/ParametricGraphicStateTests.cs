@@ -13,7 +13,6 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ParametricModeling.DataDefinition;
 using Eldeza.ParametricModeling.PersistentCaches;
-using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
@@ -56,7 +55,7 @@ public sealed class ParametricGraphicStateTests : IDisposable
         {
             using var read = repository.ReadConnection(false);
             return read.TryGetProductInstance(instance, out var placed)
-                   && (state = placed.GetTransientFamilyEvenIfNotAttached<IParametricGraphic>().Facade().ParametricGraphicState) is not null;
+                   && (state = placed.GetTransientFamilyEvenIfNotAttached<IParametricGraphic>().Facade().ParametricGraphicState) is { ConnectionPoints.Count: > 0 };
         }, TimeSpan.FromSeconds(20)));
         Assert.Equal(["in"], state!.ConnectionPoints.Keys);
         Assert.Equal(placement.Translation, state.ConnectionPoints["in"].Transformation.Translation);
