@@ -2335,5 +2335,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("SetLayouts", resourceCulture) ?? throw new System.NullReferenceException("Resource string SetLayouts is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Обновление состояния параметрической графики.
+        /// </summary>
+        public static string UpdateParametricGraphicState {
+            get {
+                return ResourceManager.GetString("UpdateParametricGraphicState", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateParametricGraphicState is null");
+            }
+        }
     }
 }

@@ -533,5 +533,11 @@ public enum TransactionDescription
     /// Setting of the layouts of the tables in stamps (205's set table in stamp layouts handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.SetLayouts))]
-    SetLayouts = 214
+    SetLayouts = 214,
+
+    /// <summary>
+    /// Update of a parametric graphic instance's state: its connection points and surface area (219's state setter).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateParametricGraphicState))]
+    UpdateParametricGraphicState = 215
 }
