@@ -4,12 +4,9 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using Eldeza.CadCommands;
-using Eldeza.CadCommands.ExecutionValidator;
 using Eldeza.CadConnectionPoints.Commands;
 using Eldeza.CadConnectionPoints.Commands.ViewModels;
 using Eldeza.CadPlatform;
-using Eldeza.CadPlatform.Tasks;
 using Eldeza.Container;
 using Eldeza.Core;
 using Eldeza.Container.Implementation;
@@ -28,7 +25,14 @@ using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Commands;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.SpaceModel;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
+using static Eldeza.Tests.ProjectCommands;
+using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess;
 using CommandStrings = Eldeza.CadConnectionPoints.Commands.Resources.Strings;
 using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
 
@@ -36,10 +40,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 075's connection points command: the started application hands it to the host through 107's
-/// mapper, whose placeholder refuses it with no project open. Typed in a view's drawing the program
-/// opened, its pick names its WPF dialog, which does not load here, and 205's convert handler is out
-/// of the build, so past the pick the run is followed on the parameters 107's provider gives the
-/// drawing, with a stand-in pick and a stand-in client.
+/// mapper, whose placeholder refuses it with no project open. Its pick's method names its WPF dialog,
+/// so it does not load here (its "no components" notice neither); followed through its code, the
+/// component chosen is sent for conversion, which 205's handler answers on the project's bus.
 /// </summary>
 public sealed class CadConnectionPointsCommandTests : IDisposable
 {
@@ -72,34 +75,35 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
     }
 
     [Fact]
-    public async Task The_command_asks_for_a_component_for_the_view_s_product_and_sends_only_a_chosen_one_for_conversion()
+    public async Task A_product_s_connection_point_converted_with_a_chosen_component_becomes_an_instance_of_it_in_its_place()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var (parameters, _) = CadProjectDemoInsertCommandTests.OpenViewAndComponent(application, project);
-
-        // Typed on the host, 107's register hands the command the view's parameters; the program's pick names its WPF
-        // window, which does not load here: the register posts that failure to the log.
-        CadProjectDemoInsertCommandTests.TypeOnHost(application, "ELDEZA_CONVERT_CONNECTION_POINTS", parameters.Document);
-        Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework") &&
-            error.Contains("ConnectionPointProductProvider.TryGetConnectionPointProductIdAsync")), TimeSpan.FromSeconds(20)),
-            string.Join("\n", application.LoggedErrors()));
-
-        // Past the pick, followed on the same parameters with a stand-in pick and client.
-        var chosen = new ModelId(Guid.NewGuid());
-        var client = new CommandsClient();
-        var productProvider = new ProductProvider();
-
-        foreach (var choice in new ModelId?[] { null, chosen })
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var placement = new TransformationMatrix(new Position3D(Meter.FromMeter(1), Meter.FromMeter(2), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
+        var width = Length.CreateOrThrow(Meter.FromMeter(0.3));
+        (ModelId Component, ModelId Target) ids = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
         {
-            productProvider.Choice = choice;
-            await application.RunCommand(async provider =>
-                await new ConvertConnectionPointsCadCommand(client, productProvider, new Validator()).InvokeAsync(provider, parameters));
-        }
+            var component = access.NewNamedProduct("Point", null);
+            component.AddFamilyOrThrow<ISpaceGraphicModel>();
+            component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+            var target = access.NewNamedProduct("Fan", null);
+            target.AddPredefinedFamily<ISpaceConnection>().EditableFacade().SetProperty(c => c.Transformation, placement).SetProperty(c => c.Width, width);
+            ids = (component.Id.ModelId, target.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
 
-        Assert.Equal(parameters.ProductId, productProvider.Target);
-        Assert.Equal(chosen, Assert.IsType<ConvertConnectionPointsCommand>(Assert.Single(client.Sent)).ConnectionProductId);
-        Assert.True(application.Host.DocManager.Close(parameters.Document));
+        // The command's pick (its WPF window, followed through its code) gives the chosen component; the command sends this.
+        var result = await Client(project).ExecuteCommandAsync(new ConvertConnectionPointsCommand(ids.Component)).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out _));
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(ids.Target, out var converted));
+        Assert.Empty(converted.GetPredefinedFacades<ISpaceConnection>());
+        var instance = Assert.Single(((IReadOnlyProductInstanceComposition)converted).NestedInstances);
+        Assert.Equal(ids.Component, instance.Product.Id.ModelId);
+        Assert.Equal(placement, instance.GetPredefinedFacades<ISpaceGraphicModel>().Single().Transformation);
+        Assert.Equal(width, instance.GetPredefinedFacades<ISpaceConnectionPoint>().Single().Width);
     }
 
     [Fact]
@@ -151,41 +155,5 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         public IReadOnlyList<IDataCacheEntry<IViewData>> Views => [];
         public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries => [];
         public FamilyId FamilyId => default;
-    }
-
-    private sealed class ProductProvider : IConnectionPointProductProvider
-    {
-        public ModelId? Choice { get; set; }
-
-        public ModelId Target { get; private set; }
-
-        public CadTask<ModelId?> TryGetConnectionPointProductIdAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId)
-        {
-            Target = targetProductId;
-            return CadTask.FromResult(Choice);
-        }
-
-        public CadTask<IReadOnlyDictionary<string, ModelId>> GetConnectionPointProductIdsForSketchesAsync(CadCommandEnvironmentProvider provider, ModelId targetProductId, IReadOnlyList<string> sketchNames) =>
-            throw new InvalidOperationException();
-    }
-
-    private sealed class CommandsClient : IConcurrentRepositoryCommandsClient
-    {
-        public List<object> Sent { get; } = [];
-
-        public Task<ICommandResult<TOutput>> ExecuteCommandAsync<TOutput>(IRepositoryCommand<TOutput> command) => throw new InvalidOperationException();
-
-        public void SendCommand<TOutput>(IRepositoryCommand<TOutput> command) => Sent.Add(command);
-
-        public void SendCommand<TOutput>(IRepositoryCommand<IFallibleCommandOutput<TOutput>> command) => Sent.Add(command);
-    }
-
-    private sealed class Validator : IConcurrentModelProjectDocumentCommandExecutionValidator
-    {
-        public bool CanExecute(ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
-        {
-            errorString = "";
-            return true;
-        }
     }
 }

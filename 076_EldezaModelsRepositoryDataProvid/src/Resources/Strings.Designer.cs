@@ -2308,5 +2308,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("FamilyPropertiesByTemplateReset", resourceCulture) ?? throw new System.NullReferenceException("Resource string FamilyPropertiesByTemplateReset is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Размещение оси трассы.
+        /// </summary>
+        public static string PlacingNewTraceAxis {
+            get {
+                return ResourceManager.GetString("PlacingNewTraceAxis", resourceCulture) ?? throw new System.NullReferenceException("Resource string PlacingNewTraceAxis is null");
+            }
+        }
     }
 }

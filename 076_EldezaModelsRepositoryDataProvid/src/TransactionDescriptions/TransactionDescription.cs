@@ -515,5 +515,11 @@ public enum TransactionDescription
     /// Reset of families made by templates back to their templates (205's reset handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FamilyPropertiesByTemplateReset))]
-    FamilyPropertiesByTemplateReset = 211
+    FamilyPropertiesByTemplateReset = 211,
+
+    /// <summary>
+    /// A trace axis placed in a component (205's add trace axis handler).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.PlacingNewTraceAxis))]
+    PlacingNewTraceAxis = 212
 }

@@ -3,21 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Eldeza.Core.Container;
 using Eldeza.Core.Container.Attributes;
-using Eldeza.Core.Container.Components.Dependencies.ComponentFactory;
 using Eldeza.Core.Container.LifetimeScopes;
-using Eldeza.CoreDataBinding.Events.Base;
-using Eldeza.Editor.Basic.BsonData.EntityFamilies.Base;
-using Eldeza.Editor.Basic.BsonData.HvacSupplementaryFamiliesSystems.Curtains;
-using Eldeza.Editor.Basic.BsonData.ProductInstancingNode.Base;
 using Eldeza.Editor.Basic.Events;
 using Eldeza.Editor.Basic.Events.ConnectionPoint;
-using Eldeza.Editor.Basic.Events.ModelGraphics;
-using Eldeza.Editor.Basic.Events.ProductFamilyCategorization;
-using Eldeza.Editor.Basic.Reactors.LeaderSymbol;
-using Eldeza.Editor.BasicData.BsonData.ManualAutomaticDataInputFamilies;
-using Eldeza.Editor.BasicData.BsonData.ModelGraphics.Base;
-using Eldeza.Editor.BasicData.BsonData.ProductFamilyCategorization;
-using Eldeza.InteractionDataModel.HighLevelValueObjects.Products;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
@@ -31,14 +19,12 @@ using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
-using Eldeza.ProductCategorization.Data.Products;
 using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Handlers.Base;
 using Eldeza.ServerUtils.ProgramRepository;
 using Prisarix.Collections.WriteProtected.Constant.List;
 using Prisarix.Collections.WriteProtected.ReadOnly.Dictionary;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
-using Prisarix.Common.Collections.Enumerators;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.Editor.Basic.Reactors.ConnectionPoint;
@@ -76,7 +62,7 @@ internal sealed class ConcurrentConvertConnectionPointsHandler
     public bool TryHandle(ConvertConnectionPointsCommand input, out EmptyOutput output)
     {
         Guard.ThrowIf.Argument.IsNull(input);
-        output = EmptyOutput.Value;
+        output = new EmptyOutput();
         return _repository.TryExecuteTransaction(access =>
             {
                 if (!_programRepositoriesImportHelper
@@ -147,7 +133,7 @@ internal sealed class ConcurrentConvertConnectionPointsHandler
                         }
                     }
                 }
-            }, (TransactionDescription)ProjectChangeDescription.ConvertConnectionPointsCommand);
+            }, TransactionDescription.ConvertConnectionPoints);
     }
 
     /// <summary>
@@ -210,7 +196,7 @@ internal sealed class ConcurrentConvertConnectionPointsHandler
             }
             valueSource = delegateValue.ValueSource;
         }
-        instance.AsRepositoryObject()
+        instance
             .GetObjectReflection()
             .SetInstanceValue<DelegateValue<TransformationMatrix>>(instanceTransformationFieldId,
                 new DelegateValue<TransformationMatrix>(valueSource));
@@ -242,7 +228,7 @@ internal sealed class ConcurrentConvertConnectionPointsHandler
                 dependenciesBuilder.Add(oldFieldId);
             }
         }
-        instance.AsRepositoryObject()
+        instance
             .GetObjectReflection()
             .SetInstanceValue<FormulaValue<TransformationMatrix>>(instanceTransformationFieldId,
                 new FormulaValue<TransformationMatrix>(dependenciesBuilder.MoveToConstant(),

@@ -32,7 +32,7 @@ sealed class ConcurrentAddTraceAxisCommandHandler : ConcurrentRollbackOnFailureP
 	public ConcurrentAddTraceAxisCommandHandler(IConcurrentRepository concurrentRepository)
 		: base(
 			concurrentRepository,
-			new TransactionInfo(TransactionDescription.PlacingNewTraceAxis, TransactionMode.Levels))
+			new TransactionInfo(TransactionDescription.PlacingNewTraceAxis, TransactionMode.Default))
 	{
 		Guard.ThrowIf.Argument.IsNull(concurrentRepository);
 	}
