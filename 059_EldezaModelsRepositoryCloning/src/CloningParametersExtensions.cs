@@ -1,4 +1,5 @@
 using Eldeza.Cloning.Data;
+using Eldeza.GraphicSymbol;
 
 namespace Eldeza.ModelsRepository.Cloning;
 
@@ -29,6 +30,20 @@ public static class CloningParametersExtensions
         // Changes the given parameters in place and returns that same instance, so calls can be
         // chained.
         cloningParameters.SetParameter(Key, reimportStrategyMap);
+        return cloningParameters;
+    }
+
+    /// <summary>
+    /// Keeps the graphic symbols the import skips in the given parameters, as the reimport strategy map is kept, and
+    /// returns those same parameters.
+    /// </summary>
+    public static CloningParameters WithGraphicSymbolSkipParameters(this CloningParameters cloningParameters,
+                                                                    GraphicSymbolSkipParameters graphicSymbolSkipParameters)
+    {
+        Guard.ThrowIf.Argument.IsNull(cloningParameters, nameof(cloningParameters));
+        Guard.ThrowIf.Argument.IsNull(graphicSymbolSkipParameters, nameof(graphicSymbolSkipParameters));
+
+        cloningParameters.SetParameter(nameof(GraphicSymbolSkipParameters), graphicSymbolSkipParameters);
         return cloningParameters;
     }
 

@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
+using Eldeza.ModelsRepository.BasicData;
 using Prisarix.CadInterop.Objects;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.CadInterop.Services;
@@ -33,6 +34,35 @@ public static class ViewRepresentationProvider
 
         using var viewEntityCookie = viewEntity.ToCookie();
         return viewEntity.TryGetViewRepresentation(out viewRepresentation);
+    }
+
+    /// <summary>
+    /// Opens the object for read and gives its representation when it shows a family placed by one of the allowed template
+    /// kinds (164's extension); false for an object that does not open as a view entity or shows no such family.
+    /// </summary>
+    public static bool TryGetTemplatedFamilyViewRepresentation(this OpenCadObjectService openService, ObjectId objectId,
+        FamilyByTemplateKind allowedTemplateKinds, [MaybeNullWhen(false)] out IViewRepresentation viewRepresentation)
+    {
+        Guard.ThrowIf.Argument.IsNull(openService, nameof(openService));
+
+        viewRepresentation = null;
+        if (!openService.TryOpen(objectId, OpenMode.ForRead, out SpaceRigidViewEntity? viewEntity))
+        {
+            return false;
+        }
+
+        using var viewEntityCookie = viewEntity.ToCookie();
+        return viewEntity.TryGetTemplatedFamilyViewRepresentation(allowedTemplateKinds, out viewRepresentation);
+    }
+
+    /// <summary>
+    /// Whether an object already open shows a family placed by one of the allowed template kinds.
+    /// </summary>
+    public static bool IsTemplatedFamilyViewRepresentation(ICadDbObject cadDbObject, FamilyByTemplateKind allowedTemplateKinds)
+    {
+        Guard.ThrowIf.Argument.IsNull(cadDbObject, nameof(cadDbObject));
+
+        return cadDbObject is SpaceRigidViewEntity viewEntity && viewEntity.TryGetTemplatedFamilyViewRepresentation(allowedTemplateKinds, out _);
     }
 
     /// <summary>

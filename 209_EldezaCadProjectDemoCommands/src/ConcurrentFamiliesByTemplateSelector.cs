@@ -33,8 +33,7 @@ internal sealed class ConcurrentFamiliesByTemplateSelector : IConcurrentFamilies
         Guard.ThrowIf.Argument.IsStructNotInitialized( environment.IsInitialized );
 
         // Limited to templates tied to this view, unlike TrySelectFamiliesByAnyTemplate.
-        var allowedTemplates = FamilyByTemplateKind.AssignedToView |
-                               FamilyByTemplateKind.ByView;
+        var allowedTemplates = FamilyByTemplateKind.ByViewTemplate;
 
         return TrySelectFamiliesByTemplate( selectionSetManager , 
                                             environment         , 
@@ -50,7 +49,7 @@ internal sealed class ConcurrentFamiliesByTemplateSelector : IConcurrentFamilies
                  
         Guard.ThrowIf.Argument.IsStructNotInitialized( environment.IsInitialized );
 
-        var allowedTemplates = FamilyByTemplateKind.AnyTemplate;
+        var allowedTemplates = FamilyByTemplateKind.ByViewTemplate | FamilyByTemplateKind.ByLeaderTemplate;
 
         return TrySelectFamiliesByTemplate( selectionSetManager , 
                                             environment         , 
@@ -158,6 +157,6 @@ internal sealed class ConcurrentFamiliesByTemplateSelector : IConcurrentFamilies
         return new FamilyByTemplateIds(
             graphicSymbolIds     : graphicSymbols.MoveToConstant()     ,
             leaderIds            : leaders.MoveToConstant()            ,
-            tableStampElementIds : tableStampElements.MoveToConstant() );
+            stampPartIds         : tableStampElements.MoveToConstant() );
     }
 }

@@ -25,10 +25,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// The command name here must match the one the context menu executor sends to the command line.
 /// </summary>
 [ProjectCadCommand(
-    ContextKind.AttributableTo.Common,
+    "ELDEZA_COMMON",
     "ELDEZA_IMPORTTOREPO",
     typeof(ImportComponentsCommandDescriptionProvider),
-    CadCommandType: ModalCadCommandType.GlobalRecursive
+    ModalCadCommandType.GlobalRecursive
 )]
 public sealed class ImportComponentsCommand : ImportToProjectCommandBase
 {

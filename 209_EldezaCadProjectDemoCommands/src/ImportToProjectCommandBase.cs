@@ -285,7 +285,7 @@ namespace Eldeza.CadProjectDemo.Commands
             // accumulated set.
             if (viewModel.AreAllGraphicSymbolsNeedToSkip)
             {
-                skipParameters = new GraphicSymbolSkipParameters(skipAll: true);
+                skipParameters = new GraphicSymbolSkipParameters(areAllGraphicSymbolsNeedToSkip: true);
                 return true;
             }
             

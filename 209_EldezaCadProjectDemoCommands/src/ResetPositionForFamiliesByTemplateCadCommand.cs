@@ -1,6 +1,5 @@
 using Prisarix.CadInterop.Commands;
 using Prisarix.CadInterop.Objects.Database;
-using Prisarix.CadInterop.SelectionSet;
 
 using Eldeza.CadCommands;
 using Eldeza.Editor.Basic.Events.Families;
@@ -20,10 +19,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// </summary>
 [ProjectDocumentCadCommand
 (
-    module1:                        "ELDEZA_COMMON",
-    module2:                        "ELDEZA_RESET_OPTION_POSITION_TO_TEMPLATED",
-    descriptionProvider:            typeof( ResetPositionForFamiliesByTemplateCommandDescriptionProvider ),
-    modality:                       ModalCadCommandType.Automodal
+    "ELDEZA_COMMON",
+    "ELDEZA_RESET_OPTION_POSITION_TO_TEMPLATED",
+    typeof( ResetPositionForFamiliesByTemplateCommandDescriptionProvider ),
+    ModalCadCommandType.Automodal
 )]
 internal sealed class ResetPositionForFamiliesByTemplateCadCommand : IProjectDocumentCommand
 {

@@ -29,14 +29,14 @@ internal sealed class ResetPositionForFamiliesByTemplateCadCommandBuilder : Comm
             yield return
                 new MenuCommand
                 (
-                    cadCommandName:         "ELDEZA_RESET_OPTION_POSITION_TO_TEMPLATED",
-                    displayText:            Editor.Basic.Events.Resources.Strings.ResetPositionToTemplated
+                    commandName:            "ELDEZA_RESET_OPTION_POSITION_TO_TEMPLATED",
+                    label:                  Editor.Basic.Events.Resources.Strings.ResetPositionToTemplated
                 );
         }
     }
 
     private static bool HasResettablePosition( ICadDbObject cadDbObject )
     {
-        return ViewRepresentationProvider.IsTemplatedFamilyViewRepresentation( cadDbObject, FamilyByTemplateKind.View );
+        return ViewRepresentationProvider.IsTemplatedFamilyViewRepresentation( cadDbObject, FamilyByTemplateKind.ByViewTemplate );
     }
 }

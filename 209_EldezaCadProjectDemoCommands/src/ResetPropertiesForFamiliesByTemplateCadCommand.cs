@@ -18,10 +18,10 @@ namespace Eldeza.CadProjectDemo.Commands;
 /// </summary>
 [ProjectDocumentCadCommand
 (
-    module1:                        "ELDEZA_COMMON",
-    module2:                        "ELDEZA_RESET_OPTION_PROPERTIES_TO_TEMPLATED",
-    descriptionProvider:            typeof( ResetPropertiesForFamiliesByTemplateCommandDescriptionProvider ),
-    modality:                       ModalCadCommandType.Automodal
+    "ELDEZA_COMMON",
+    "ELDEZA_RESET_OPTION_PROPERTIES_TO_TEMPLATED",
+    typeof( ResetPropertiesForFamiliesByTemplateCommandDescriptionProvider ),
+    ModalCadCommandType.Automodal
 )]
 internal sealed class ResetPropertiesForFamiliesByTemplateCadCommand : IProjectDocumentCommand
 {

@@ -29,14 +29,14 @@ internal sealed class ResetPropertiesForFamiliesByTemplateCadCommandBuilder : Co
             yield return
                 new MenuCommand
                 (
-                    cadCommandName:         "ELDEZA_RESET_OPTION_PROPERTIES_TO_TEMPLATED",
-                    displayText:            Editor.Basic.Events.Resources.Strings.ResetSettingsToTemplated
+                    commandName:            "ELDEZA_RESET_OPTION_PROPERTIES_TO_TEMPLATED",
+                    label:                  Editor.Basic.Events.Resources.Strings.ResetSettingsToTemplated
                 );
         }
     }
 
     private static bool IsFamilyByTemplate( ICadDbObject cadDbObject )
     {
-        return ViewRepresentationProvider.IsTemplatedFamilyViewRepresentation( cadDbObject, FamilyByTemplateKind.Model );
+        return ViewRepresentationProvider.IsTemplatedFamilyViewRepresentation( cadDbObject, FamilyByTemplateKind.ByLeaderTemplate );
     }
 }

@@ -197,12 +197,13 @@ public sealed class CallLoggerForConcurrentImportToProjectRepositoryHelper : ICo
     }
     
     ///<inheritdoc cref="IConcurrentImportToProjectRepositoryHelper"/>
-	public bool TryCheckForImportConflicts(ExternalReadAccessRepositoryDescriptor repositoryDescriptor, Func<ICloningRepositoryReadAccess, System.Collections.Generic.IEnumerable<IReadOnlyRepositoryRootObject>> sourceObjectsSelector, IRepositoryReadAccess destinationRepositoryAccess, out CollectionsList::ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots)
+	public bool TryCheckForImportConflicts<T>(ExternalReadAccessRepositoryDescriptor repositoryDescriptor, Func<ICloningRepositoryReadAccess, System.Collections.Generic.IEnumerable<T>> sourceObjectsSelector, IRepositoryReadAccess destinationRepositoryAccess, Func<Eldeza.ModelsRepository.Products.IReadOnlyProduct, bool> productsToName, out CollectionsList::ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots, out CollectionsList::ConstantList<string> productNames)
+		where T : IReadOnlyRepositoryRootObject
     {
 		const string __methodName = "Eldeza.ServerUtils.ImportToProject.ConcurrentImportToProjectRepositoryHelper.TryCheckForImportConflicts";
 		var __arguments = new StringBuilder();
 		__arguments.Append($"Eldeza.ModelsRepository.DataProvider.ExternalReadAccessRepositoryDescriptor repositoryDescriptor = {repositoryDescriptor} ");
-		__arguments.Append($"System.Func<Eldeza.ModelsRepository.Connection.ICloningRepositoryReadAccess, System.Collections.Generic.IEnumerable<Eldeza.ModelsRepository.Objects.IReadOnlyRepositoryRootObject>> sourceObjectsSelector = {sourceObjectsSelector} ");
+		__arguments.Append($"System.Func<Eldeza.ModelsRepository.Connection.ICloningRepositoryReadAccess, System.Collections.Generic.IEnumerable<{typeof(T).FullName}>> sourceObjectsSelector = {sourceObjectsSelector} ");
 		__arguments.Append($"Eldeza.ModelsRepository.Connection.IRepositoryReadAccess destinationRepositoryAccess = {destinationRepositoryAccess} ");
 		_logger.Debug("{MethodName} is called {Arguments}", __methodName, __arguments.ToString());
 		var __stopWatch = System.Diagnostics.Stopwatch.StartNew();
@@ -210,7 +211,7 @@ public sealed class CallLoggerForConcurrentImportToProjectRepositoryHelper : ICo
         {
 			// The out value comes straight from the wrapped helper and is not logged, only the
 			// boolean result.
-			var __result = __item0.TryCheckForImportConflicts(repositoryDescriptor, sourceObjectsSelector, destinationRepositoryAccess, out roots);
+			var __result = __item0.TryCheckForImportConflicts(repositoryDescriptor, sourceObjectsSelector, destinationRepositoryAccess, productsToName, out roots, out productNames);
 			__stopWatch.Stop();
 			_logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", __methodName, __result, __stopWatch.ElapsedMilliseconds);
 		return __result;

@@ -218,23 +218,30 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
     /// <summary>
     /// Builds one conflict tree per selected source object, with only products as nodes; other
     /// objects are passed through, so their product children attach to the nearest product
-    /// ancestor.
+    /// ancestor. The names of the tree's products that productsToName picks are given too, each once.
     /// </summary>
-    public bool TryCheckForImportConflicts(
+    public bool TryCheckForImportConflicts<T>(
         ExternalReadAccessRepositoryDescriptor repositoryDescriptor,
-        Func<ICloningRepositoryReadAccess, IEnumerable<IReadOnlyRepositoryRootObject>> sourceObjectsSelector,
+        Func<ICloningRepositoryReadAccess, IEnumerable<T>> sourceObjectsSelector,
         IRepositoryReadAccess destinationRepositoryAccess,
-        out ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots)
+        Func<IReadOnlyProduct, bool> productsToName,
+        out ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots,
+        out ConstantList<string> productNames)
+        where T : IReadOnlyRepositoryRootObject
     {
         Guard.ThrowIf.Argument.IsNull(repositoryDescriptor);
         Guard.ThrowIf.Argument.IsNull(sourceObjectsSelector);
         Guard.ThrowIf.Argument.IsNull(destinationRepositoryAccess);
+        Guard.ThrowIf.Argument.IsNull(productsToName);
 
+        productNames = ConstantList<string>.Empty;
         if (!_repositoryStorage.TryGetReadAccessRepository(repositoryDescriptor, out var repository))
         {
             roots = default;
             return false;
         }
+
+        var names = new List<string>();
 
         using var connection = repository.ReadConnection();
         var sourceRepositoryAccess = connection.GetCloningRepositoryReadAccess();
@@ -258,6 +265,11 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
                     // Hands on the current parent unchanged, so a non-product level adds no node
                     // of its own.
                     return TraverseFlowControllerResultBuilder<ImportedObjectRelationsTreeNodeWithConflicts>.SetAdditionalDataToCurrentAndVisitNestedNodes(parent);
+                }
+
+                if (productsToName(product) && !names.Contains(product.GetProductName()))
+                {
+                    names.Add(product.GetProductName());
                 }
 
                 var conflict = ImportConflict.NotExists;
@@ -292,6 +304,7 @@ public sealed class ConcurrentImportToProjectRepositoryHelper : IConcurrentImpor
         }
 
         roots = resultBuilder.MoveToConstant();
+        productNames = names.ToConstantList();
         return true;
     }
 

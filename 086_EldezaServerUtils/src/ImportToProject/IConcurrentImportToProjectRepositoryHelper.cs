@@ -4,6 +4,7 @@ using Eldeza.ModelsRepository.Objects;
 using Eldeza.ModelsRepository.Connection;
 using System.Diagnostics.CodeAnalysis;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Eldeza.ModelsRepository.Products;
 
 namespace Eldeza.ServerUtils.ImportToProject;
 
@@ -89,10 +90,15 @@ public interface IConcurrentImportToProjectRepositoryHelper
 	/// <param name="repositoryDescriptor"> Дескриптор хранилища данных. </param>
  	/// <param name="sourceObjectsSelector"> Селектор объектов для импорта. </param>
 	/// <param name="destinationRepositoryAccess"> Хранилище данных для добавления объектов. </param>
+	/// <param name="productsToName"> Отбор продуктов дерева, чьи имена нужно вернуть. </param>
 	/// <param name="roots"> Список конфликтов при импорте объектов. </param>
-	bool TryCheckForImportConflicts(
+	/// <param name="productNames"> Имена отобранных продуктов дерева, каждое один раз. </param>
+	bool TryCheckForImportConflicts<T>(
 		ExternalReadAccessRepositoryDescriptor repositoryDescriptor,
-		Func<ICloningRepositoryReadAccess, IEnumerable<IReadOnlyRepositoryRootObject>> sourceObjectsSelector,
+		Func<ICloningRepositoryReadAccess, IEnumerable<T>> sourceObjectsSelector,
 		IRepositoryReadAccess destinationRepositoryAccess,
-		out ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots);
+		Func<IReadOnlyProduct, bool> productsToName,
+		out ConstantList<ImportedObjectRelationsTreeNodeWithConflicts> roots,
+		out ConstantList<string> productNames)
+		where T : IReadOnlyRepositoryRootObject;
 }

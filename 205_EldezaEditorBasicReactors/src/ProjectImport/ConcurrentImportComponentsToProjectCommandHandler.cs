@@ -6,7 +6,6 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.Cloning;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
-using Eldeza.ModelsRepository.GraphicSymbol.Cloning;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ProductCategorization.Data;
 using Eldeza.RepositoryCommands.Base;
@@ -73,7 +72,8 @@ public sealed class ConcurrentImportComponentsToProjectCommandHandler :
                     connection.GetCloningRepositoryAccess(),
                     new CloningParameters()
                         .WithGraphicSymbolSkipParameters(input.GraphicSymbolSkipParameters)
-                        .WithReimportStrategyMap(input.ReimportStrategyMap)),
+                        .WithReimportStrategyMap(input.ReimportStrategyMap),
+                    ImportStrategy.RestoreOrCloneObject),
                 TransactionDescription.ComponentImport);
 
             // Success only reflects that no graphic symbol clone error was thrown; the
@@ -86,7 +86,7 @@ public sealed class ConcurrentImportComponentsToProjectCommandHandler :
         {
             // A graphic symbol that cannot be cloned is a handled outcome: the command reports
             // true with a failure that lists the symbols not copied.
-            output = FallibleCommandOutput.Fail(ex.FailedToCopyGraphicSymbols.AsReadOnly());
+            output = FallibleCommandOutput.Fail<EmptyOutput>(ex.FailedToCopyGraphicSymbols.AsReadOnly());
 
             return true;
         }

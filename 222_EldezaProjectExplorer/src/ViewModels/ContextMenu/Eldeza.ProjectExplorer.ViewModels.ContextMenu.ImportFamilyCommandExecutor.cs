@@ -52,7 +52,7 @@ public sealed class ImportFamilyCommandExecutor : SingleObjectContextMenuCommand
 
     /// <summary>
     /// Succeeds only when the cache already holds data, the item is enabled and the family is a
-    /// custom option; otherwise the out value is null.
+    /// program family, one the project can import; otherwise the out value is null.
     /// </summary>
     private static bool GetFamilyDataIfCanExecute(
         FamilyTreeItem item,
@@ -60,7 +60,7 @@ public sealed class ImportFamilyCommandExecutor : SingleObjectContextMenuCommand
     {
         if (item.FamilyDataCache.TryGetData(out IFamilyFacadeData? data)
             && item.IsEnabled
-            && data.Type == FamilyType.CustomOption)
+            && data.Type == FamilyType.Program)
         {
             facadeData = data;
             return true;
