@@ -2310,6 +2310,33 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
 
         /// <summary>
+        ///   Ищет локализованную строку, похожую на Размещение таблицы в штампе.
+        /// </summary>
+        public static string PlaceTableInStamp {
+            get {
+                return ResourceManager.GetString("PlaceTableInStamp", resourceCulture) ?? throw new System.NullReferenceException("Resource string PlaceTableInStamp is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Вставка ведомости документации.
+        /// </summary>
+        public static string InsertDocumentationRegisterTransaction {
+            get {
+                return ResourceManager.GetString("InsertDocumentationRegisterTransaction", resourceCulture) ?? throw new System.NullReferenceException("Resource string InsertDocumentationRegisterTransaction is null");
+            }
+        }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Раскладка таблиц в штампах.
+        /// </summary>
+        public static string SetLayouts {
+            get {
+                return ResourceManager.GetString("SetLayouts", resourceCulture) ?? throw new System.NullReferenceException("Resource string SetLayouts is null");
+            }
+        }
+
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Размещение оси трассы.
         /// </summary>
         public static string PlacingNewTraceAxis {
