@@ -2337,6 +2337,15 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
         }
 
         /// <summary>
+        ///   Ищет локализованную строку, похожую на Обновление состояния параметрической графики.
+        /// </summary>
+        public static string UpdateParametricGraphicState {
+            get {
+                return ResourceManager.GetString("UpdateParametricGraphicState", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateParametricGraphicState is null");
+            }
+        }
+
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Размещение оси трассы.
         /// </summary>
         public static string PlacingNewTraceAxis {

@@ -536,8 +536,14 @@ public enum TransactionDescription
     SetLayouts = 214,
 
     /// <summary>
+    /// Update of a parametric graphic instance's state: its connection points and surface area (219's state setter).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateParametricGraphicState))]
+    UpdateParametricGraphicState = 215,
+
+    /// <summary>
     /// A trace axis placed in a component (205's add trace axis handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.PlacingNewTraceAxis))]
-    PlacingNewTraceAxis = 215
+    PlacingNewTraceAxis = 216
 }
