@@ -1,4 +1,5 @@
 using Eldeza.Collaboration.Merge.Data.Objects;
+using Eldeza.Collaboration.Merge.Data.Providers.Objects;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.DataProvider;
@@ -24,6 +25,19 @@ internal sealed partial class ConcurrentConfigurationDataProvider : IConcurrentC
 				Resources.Strings.ViewTemplateConfigurationDescription),
 			(FamiliesByTemplateIdsProvider.FamilyByTableStampPartId,
 				Resources.Strings.TableStampPartConfigurationDescription));
+
+	/// <summary>
+	/// Describes a configuration, a root object of one of the predefined ids above, by its id, its
+	/// predefined description and its data type.
+	/// </summary>
+	public IConfigurationData GetData(RepositoryObjectId configurationId, IDataProviderReadAccess readAccess)
+	{
+		Guard.ThrowIf.Argument.IsNull(readAccess);
+
+		var id = new InstanceId(configurationId);
+
+		return new ConfigurationData(id, PredefinedDescriptions[configurationId], readAccess.GetDataTypeId(id));
+	}
 
 	/// <summary>
 	/// Accepts a model id that may not be the root model, resolves it to the root and forwards to
