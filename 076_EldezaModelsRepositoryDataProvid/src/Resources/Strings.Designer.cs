@@ -2344,5 +2344,14 @@ namespace Eldeza.ModelsRepository.DataProvider.Resources {
                 return ResourceManager.GetString("PlacingNewTraceAxis", resourceCulture) ?? throw new System.NullReferenceException("Resource string PlacingNewTraceAxis is null");
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Обновление состояния параметрической графики.
+        /// </summary>
+        public static string UpdateParametricGraphicState {
+            get {
+                return ResourceManager.GetString("UpdateParametricGraphicState", resourceCulture) ?? throw new System.NullReferenceException("Resource string UpdateParametricGraphicState is null");
+            }
+        }
     }
 }

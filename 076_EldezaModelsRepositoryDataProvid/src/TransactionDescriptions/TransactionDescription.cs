@@ -539,5 +539,11 @@ public enum TransactionDescription
     /// A trace axis placed in a component (205's add trace axis handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.PlacingNewTraceAxis))]
-    PlacingNewTraceAxis = 215
+    PlacingNewTraceAxis = 215,
+
+    /// <summary>
+    /// Update of a parametric graphic instance's state: its connection points and surface area (219's state setter).
+    /// </summary>
+    [LocalizeEnumMember(nameof(Strings.UpdateParametricGraphicState))]
+    UpdateParametricGraphicState = 216
 }
