@@ -52,10 +52,18 @@ public sealed class FamilyExclusivityViolationNotifierTests : IDisposable
         var server = new Factory<IConcurrentServerRepository>().Create(project).RepositoryId;
         bool Shown() => log.OngoingMessages.Any(message => message.Message.Contains("Duct") && message.Message.Contains(enter.Name));
 
-        violations.PushData(server, new ProjectFamilyExclusivityViolationData(
-            ConstantDictionary.Create((duct.AsUntyped(), ConstantSet.Create(enter.FacadeId)))));
+        var violation = new ProjectFamilyExclusivityViolationData(ConstantDictionary.Create((duct.AsUntyped(), ConstantSet.Create(enter.FacadeId))));
 
-        await Poll.Until(Shown);
+        // 219's controller may put what it computes for the project over the record; the record is put again until shown.
+        await Poll.Until(() =>
+        {
+            if (!Shown())
+            {
+                violations.PushData(server, violation);
+            }
+
+            return Shown();
+        });
         violations.ClearData(server);
         await Poll.Until(() => !Shown());
     }
