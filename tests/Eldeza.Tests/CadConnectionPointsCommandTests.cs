@@ -118,8 +118,8 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         Product target = new(NewId(), "Target"), point = new(NewId(), "Point");
 
         var viewModel = new Factory<ModelId, IConcurrentAddConnectionPointViewModel>().Create(project, target.Id.DataObjectId.ModelId);
-        new Factory<IConcurrentDataCacheInternal<IProductsWithConnectionPointOptionData>>().Create(project)
-            .PushData(repositoryId, new ProductsWithConnectionPointOptionData([target, point]));
+        var cache = new Factory<IConcurrentDataCacheInternal<IProductsWithConnectionPointOptionData>>().Create(project);
+        var products = new ProductsWithConnectionPointOptionData([target, point]);
 
         // The view model changes its collection on the UI thread, where the window reads it.
         var dispatcher = new Factory<IConcurrentUIDispatcherManager>().Create(project);
@@ -131,9 +131,16 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
             return listed;
         }
 
-        await Poll.Whether(() => Listed().Point);
+        // The view model may subscribe after a first push, and the project's controller may put its own data over it: the data is put again until listed.
+        await Poll.Until(() =>
+        {
+            if (!Listed().Point)
+            {
+                cache.PushData(repositoryId, products);
+            }
 
-        Assert.Equal((true, false), Listed());
+            return Listed() == (true, false);
+        });
     }
 
     public void Dispose()
