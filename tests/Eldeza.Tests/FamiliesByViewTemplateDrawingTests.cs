@@ -116,7 +116,7 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
         Assert.True(application.Host.DocManager.Close(document));
     }
 
-    private static IFamilyFacadePropertiesSetter<TFacade> Add<TFacade>(IProduct product, IConcurrentFamilyFacadeSchema schema, out FamilyId id)
+    internal static IFamilyFacadePropertiesSetter<TFacade> Add<TFacade>(IProduct product, IConcurrentFamilyFacadeSchema schema, out FamilyId id)
         where TFacade : class, IPredefinedFamilyFacade
     {
         Assert.True(product.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(TFacade))!, out var family));
