@@ -71,10 +71,10 @@ internal sealed class ConcurrentDrawingDataByLeaderTemplateCacheController
         var viewsToUpdate = CollectViewsToUpdateWithCacheCreation(viewIds);
         foreach (var viewId in viewsToUpdate)
         {
-            // With ensureCacheCreated the updater also creates missing instance cache entries
+            // With ensureCacheEntryCreated the updater also creates missing instance cache entries
             // referenced by the drawing data.
             _drawingDataCacheUpdater.UpdateForWholeViewWithExistingFamilyDataReusing(viewId,
-                GetDataForLeadersByLeaderTemplateUpdateProvider(), ensureCacheCreated: true);
+                GetDataForLeadersByLeaderTemplateUpdateProvider(), ensureCacheEntryCreated: true);
         }
     }
 
@@ -221,7 +221,7 @@ internal sealed class ConcurrentDrawingDataByLeaderTemplateCacheController
     private HashSet<ViewId> CollectViewsToUpdateWithCacheCreation(ConstantList<ViewId> requiredViewIds)
     {
         // One read connection serves all views in the request.
-        using var readConnection = _repository.ReadConnection(writePreferable: true);
+        using var readConnection = _repository.ReadConnection();
         var viewIdsToUpdate = new HashSet<ViewId>();
         foreach (var viewId in requiredViewIds)
         {
@@ -283,12 +283,12 @@ internal sealed class ConcurrentDrawingDataByLeaderTemplateCacheController
             = new Dictionary<ProductId, ChangedInstancesAndViews>();
         // Products and their dependents are collected while the read connection is open; drawing
         // updates run after it is disposed.
-        using (var readConnection = _repository.ReadConnection(writePreferable: false))
+        using (var readConnection = _repository.ReadConnection())
         {
             foreach (var messageModelId in messages)
             {
                 // A product that can no longer be read is skipped.
-                if (!readConnection.TryGetProduct(messageModelId, out var product, ObjectAccessStrategy.Empty))
+                if (!readConnection.TryGetProduct(messageModelId, out var product, ObjectAccessStrategy.Available))
                 {
                     continue;
                 }
@@ -346,7 +346,7 @@ internal sealed class ConcurrentDrawingDataByLeaderTemplateCacheController
         }
 
         var templateProductId = viewTemplate.TemplateProductId;
-        if (!readConnection.TryGetProduct(templateProductId, out var templateProduct, ObjectAccessStrategy.Empty))
+        if (!readConnection.TryGetProduct(templateProductId, out var templateProduct, ObjectAccessStrategy.Available))
         {
             return false;
         }

@@ -1,6 +1,7 @@
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate.FamiliesDrawableDataCacheControllers;
 using Eldeza.ModelsRepository.FamiliesByTemplate;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -97,7 +98,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate
                 leadersCreationStatus = _leaderByLeaderTemplateCreator.RecreateChangedLeaders(db, viewToUpdate,
                     stateOfViewWithLeadersByTemplate, oldLeadersData.ToConstantSet(leaderEntry => new DataProvider.FamilyId(leaderEntry.Id)),
                     isLeaderByTemplateChanged, isValidLeaderTemplateIdPredicate);
-            });
+            }, TransactionDescription.Default);
             // An empty status means nothing was created or kept, so stale data is cleared rather
             // than stored as an empty value.
             if(leadersCreationStatus.IsEmpty)

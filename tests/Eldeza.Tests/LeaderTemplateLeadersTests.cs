@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
+using Eldeza.CadViewDocuments;
+using Eldeza.CadViewEntities;
+using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Product;
+using Eldeza.Editor.Basic.Events.PropertyChanging;
+using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
+using Eldeza.ModelsRepository.BasicData.Leaders;
+using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
+using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Services;
+using Eldeza.ModelsRepository.SpaceModel;
+using Eldeza.ModelsRepository.Views;
+using Eldeza.RepositoryCommands.Client;
+using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Collections.WriteProtected.Constant.List;
+using Xunit;
+
+namespace Eldeza.Tests;
+
+/// <summary>
+/// A leader template's leader referenced for an instance of a view: 205's leader template creation, 199's leader template
+/// subscriber, 150's leader template controller and updater (212's creator builds the leader on the instance that holds the
+/// template's families) filling the view's leaders by leader template, which 164's refresher draws on the host.
+/// </summary>
+public sealed class LeaderTemplateLeadersTests : IDisposable
+{
+    private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
+
+    [Fact]
+    public async Task A_leader_template_s_leader_placed_on_an_instance_is_drawn_in_the_view_opened_on_the_host()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out var templateId));
+        FamilyId templateLeader;
+        InstanceFieldId numerator;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(templateId, out var template));
+            var view = Assert.Single(template.ModelViewsRead);
+            templateLeader = Assert.Single(view.GetPredefinedFamilies<ISimpleLeader>()).Id;
+            var fieldIds = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project);
+            numerator = new InstanceFieldId(templateLeader, fieldIds.FromPredefinedFacade<ISimpleLeader, string?>(l => l.NumeratorText));
+        }
+
+        // The template's leader shows its own text; the leader placed by it on the fan takes that text.
+        var text = await client.ExecuteCommandAsync(new SetFormulaPropertyCommand(numerator, ConstantList<InstanceFieldId>.Empty, "'Supply'"))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(text.TryGetOutput(out _));
+        // A room's view holding a fan, and the template's leader referenced for the fan in that view, as 205's add leader
+        // by template handler writes the reference.
+        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
+        ViewId viewId = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var room = access.NewNamedProduct("Room", null);
+            var view = ViewEntitiesPasteTests.NewSpaceView(room, "View1");
+            viewId = view.Id;
+            var fanProduct = access.NewNamedProduct("Fan", null);
+            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
+            var fan = room.NewProductInstance(fanProduct).Id;
+            var reference = ((IProductView)view).AddFamilyOrThrow(schema.GetPredefinedFamilyDescription(typeof(ITemplateLeaderReference))!);
+            new ViewPredefinedFamily<ITemplateLeaderReference>(access.GetPredefinedFamily(reference.Id)).EditableFacade()
+                .SetProperty(r => r.TemplateLeaderId, templateLeader)
+                .SetProperty(r => r.ProductInstanceId, fan);
+        }, TransactionDescription.AddingGraphicObject));
+
+        var host = application.Host;
+        Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
+            new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
+        // 164's refresher draws the view's leaders by leader template with its other objects once 150's updater has built them.
+        await Poll.Until(() =>
+        {
+            host.ContextExecutor.RunPending();
+            return DrawnTexts(application, document).Contains("Supply");
+        });
+
+        Assert.True(host.DocManager.Close(document));
+    }
+
+    /// <summary>
+    /// The texts the view's drawn objects draw, as the host draws its model space.
+    /// </summary>
+    private static List<string> DrawnTexts(StartedApplication application, CadDocumentCookie document)
+    {
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        var draw = new RecordingWorldDraw();
+        foreach (var drawn in AddLeaderCadCommandTests.ModelSpace(environment, document))
+        {
+            if (environment.OpenCadObjectService.TryOpen(drawn, OpenMode.ForRead, out SpaceRigidViewEntity? entity))
+            {
+                using (entity.ToCookie())
+                {
+                    entity.WorldDraw(draw);
+                }
+            }
+        }
+
+        return draw.Texts;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(_dataFolder))
+        {
+            StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+}
