@@ -13,6 +13,7 @@ using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.DwgViewTemplate;
 using Eldeza.ModelsRepository.BasicData.ObjectWithEveryFamily;
+using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
@@ -44,37 +45,11 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
         await using var project = await application.OpenProject(_dataFolder);
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
-        var named = schema.GetPredefinedFamilyDescription(typeof(IProductName))!.FacadeId;
-        ProductId template = default;
-        ProductInstanceId layout = default, placed = default;
+        ProductInstanceId placed = default;
         ViewId viewId = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            var templateProduct = access.NewProduct();
-            Assert.True(templateProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplate))!, out _));
-            templateProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Plans");
-            var layoutProduct = access.NewProduct();
-            Assert.True(layoutProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplateGraphicalLayout))!, out _));
-            layoutProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Front");
-            layout = templateProduct.NewProductInstance(layoutProduct).Id;
-            var templateView = templateProduct.NewView<IProductSpaceDwgView>();
-            templateView.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
-            templateView.AddPredefinedFamily<IElementGraphicSymbol>().EditableFacade()
-                .SetProperty(symbol => symbol.HiddenObjectId, layout)
-                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("damper.dwg"))
-                .SetProperty(symbol => symbol.Transformation, TransformationMatrix.Identity);
-            template = templateProduct.Id;
-            // The template's one matcher sends every instance holding a product name to its layout.
-            var matcher = Add<IDwgViewTemplateGraphicalLayoutMatcher>(templateProduct, schema, out var matcherId);
-            matcher.SetProperty(m => m.GraphicalLayoutId, layout).SetProperty(m => m.SerialNumberInViewTemplate, 0);
-            Add<IDwgViewTemplateInstanceFilter>(templateProduct, schema, out var filterId)
-                .SetProperty(f => f.GraphicalLayoutMatcherId, matcherId.AsUntyped()).SetProperty(f => f.SerialNumberInGraphicalLayoutMatcher, 0);
-            Add<IDwgViewTemplateFamilyFilter>(templateProduct, schema, out _)
-                .SetProperty(f => f.OwningInstanceFilterId, filterId.AsUntyped())
-                .SetProperty(f => f.SelectedFamilyFacadeId, named)
-                .SetProperty(f => f.FamilyCondition, FilterByFamilyCondition.Contains)
-                .SetProperty(f => f.FamilyLocation, FamilyLocation.Self)
-                .SetProperty(f => f.AbsenceFamilyLocation, AbsenceFamilyLocation.Self);
+            var templateProduct = NewTemplatePlacingSymbol(access, schema, "damper.dwg", TransformationMatrix.Identity, out _);
 
             var room = access.NewNamedProduct("Room", null);
             var damper = access.NewProduct();
@@ -114,6 +89,42 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
         Assert.EndsWith("damper.dwg", Assert.IsAssignableFrom<IElementGraphicSymbolData>(drawn!.GetData()).GraphicSymbolPath);
 
         Assert.True(application.Host.DocManager.Close(document));
+    }
+
+    /// <summary>
+    /// A DWG view template ("Plans") whose one matcher sends every instance holding a product name to its layout ("Front"),
+    /// and whose view places the given graphic symbol on that layout; gives the template's symbol.
+    /// </summary>
+    internal static IProduct NewTemplatePlacingSymbol(RepositoryWriteAccess access, IConcurrentFamilyFacadeSchema schema, string symbolFile,
+        TransformationMatrix placement, out FamilyId symbol)
+    {
+        var named = schema.GetPredefinedFamilyDescription(typeof(IProductName))!.FacadeId;
+        var templateProduct = access.NewProduct();
+        Assert.True(templateProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplate))!, out _));
+        templateProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Plans");
+        var layoutProduct = access.NewProduct();
+        Assert.True(layoutProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplateGraphicalLayout))!, out _));
+        layoutProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Front");
+        var layout = templateProduct.NewProductInstance(layoutProduct).Id;
+        var templateView = templateProduct.NewView<IProductSpaceDwgView>();
+        templateView.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
+        var templateSymbol = templateView.AddPredefinedFamily<IElementGraphicSymbol>();
+        templateSymbol.EditableFacade()
+            .SetProperty(s => s.HiddenObjectId, layout)
+            .SetProperty(s => s.GraphicSymbol, new GraphicSymbolPath(symbolFile))
+            .SetProperty(s => s.Transformation, placement);
+        symbol = templateSymbol.Id;
+        var matcher = Add<IDwgViewTemplateGraphicalLayoutMatcher>(templateProduct, schema, out var matcherId);
+        matcher.SetProperty(m => m.GraphicalLayoutId, layout).SetProperty(m => m.SerialNumberInViewTemplate, 0);
+        Add<IDwgViewTemplateInstanceFilter>(templateProduct, schema, out var filterId)
+            .SetProperty(f => f.GraphicalLayoutMatcherId, matcherId.AsUntyped()).SetProperty(f => f.SerialNumberInGraphicalLayoutMatcher, 0);
+        Add<IDwgViewTemplateFamilyFilter>(templateProduct, schema, out _)
+            .SetProperty(f => f.OwningInstanceFilterId, filterId.AsUntyped())
+            .SetProperty(f => f.SelectedFamilyFacadeId, named)
+            .SetProperty(f => f.FamilyCondition, FilterByFamilyCondition.Contains)
+            .SetProperty(f => f.FamilyLocation, FamilyLocation.Self)
+            .SetProperty(f => f.AbsenceFamilyLocation, AbsenceFamilyLocation.Self);
+        return templateProduct;
     }
 
     internal static IFamilyFacadePropertiesSetter<TFacade> Add<TFacade>(IProduct product, IConcurrentFamilyFacadeSchema schema, out FamilyId id)

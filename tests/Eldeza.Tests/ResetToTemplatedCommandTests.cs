@@ -78,35 +78,12 @@ public sealed class ResetToTemplatedCommandTests : IDisposable
     /// </summary>
     private static (ViewId View, FamilyId Templated) NewViewWithTemplatedSymbol(IConcurrentRepository repository, IConcurrentFamilyFacadeSchema schema)
     {
-        var named = schema.GetPredefinedFamilyDescription(typeof(IProductName))!.FacadeId;
         ViewId viewId = default;
         FamilyId templated = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            var templateProduct = access.NewProduct();
-            Assert.True(templateProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplate))!, out _));
-            templateProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Plans");
-            var layoutProduct = access.NewProduct();
-            Assert.True(layoutProduct.TryAddFamily(schema.GetPredefinedFamilyDescription(typeof(IDwgViewTemplateGraphicalLayout))!, out _));
-            layoutProduct.GetOrAddFamily<IProductName>().EditableFacade().SetProperty(n => n.Name, "Front");
-            var layout = templateProduct.NewProductInstance(layoutProduct).Id;
-            var templateView = templateProduct.NewView<IProductSpaceDwgView>();
-            templateView.AddPredefinedFamilyOrThrow<IDwgViewParameters>();
-            var template = templateView.AddPredefinedFamily<IElementGraphicSymbol>();
-            template.EditableFacade()
-                .SetProperty(symbol => symbol.HiddenObjectId, layout)
-                .SetProperty(symbol => symbol.GraphicSymbol, new GraphicSymbolPath("Damper.dwg"))
-                .SetProperty(symbol => symbol.Transformation, new TransformationMatrix(Point(1), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis));
-            var matcher = FamiliesByViewTemplateDrawingTests.Add<IDwgViewTemplateGraphicalLayoutMatcher>(templateProduct, schema, out var matcherId);
-            matcher.SetProperty(m => m.GraphicalLayoutId, layout).SetProperty(m => m.SerialNumberInViewTemplate, 0);
-            FamiliesByViewTemplateDrawingTests.Add<IDwgViewTemplateInstanceFilter>(templateProduct, schema, out var filterId)
-                .SetProperty(f => f.GraphicalLayoutMatcherId, matcherId.AsUntyped()).SetProperty(f => f.SerialNumberInGraphicalLayoutMatcher, 0);
-            FamiliesByViewTemplateDrawingTests.Add<IDwgViewTemplateFamilyFilter>(templateProduct, schema, out _)
-                .SetProperty(f => f.OwningInstanceFilterId, filterId.AsUntyped())
-                .SetProperty(f => f.SelectedFamilyFacadeId, named)
-                .SetProperty(f => f.FamilyCondition, FilterByFamilyCondition.Contains)
-                .SetProperty(f => f.FamilyLocation, FamilyLocation.Self)
-                .SetProperty(f => f.AbsenceFamilyLocation, AbsenceFamilyLocation.Self);
+            var templateProduct = FamiliesByViewTemplateDrawingTests.NewTemplatePlacingSymbol(access, schema, "Damper.dwg",
+                new TransformationMatrix(Point(1), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis), out var template);
 
             var room = access.NewNamedProduct("Room", null);
             var damper = room.NewProductInstance(access.NewNamedProduct("Damper", null)).Id;
@@ -115,7 +92,7 @@ public sealed class ResetToTemplatedCommandTests : IDisposable
             current.EditableFacade().SetProperty(t => t.TemplateProductId, templateProduct.Id);
             viewId = view.Id;
 
-            templated = FamilyByTemplateIdProvider.CreateFamilyIdByViewTemplate(template.Id, damper, viewId);
+            templated = FamilyByTemplateIdProvider.CreateFamilyIdByViewTemplate(template, damper, viewId);
             Assert.True(access.TryGetPredefinedFamily(templated, out var family));
             foreach (var property in family.GetProperties())
             {
