@@ -151,7 +151,7 @@ public sealed class AddLeaderCadCommandTests : IDisposable
     /// <summary>
     /// A room's view holding an instance of a fan, and the field of the fan instance's product name.
     /// </summary>
-    private static (ViewId View, ProductInstanceId Fan, InstanceFieldId FanName) RoomWithFan(IAsyncNestedLifetime project)
+    internal static (ViewId View, ProductInstanceId Fan, InstanceFieldId FanName) RoomWithFan(IAsyncNestedLifetime project)
     {
         var repository = new Factory<IConcurrentRepository>().Create(project);
         var fieldIds = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project);

@@ -64,16 +64,11 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         // A room's view holding a fan, and the template's leader referenced for the fan in that view, as 205's add leader
         // by template handler writes the reference.
         var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
-        ViewId viewId = default;
+        var (viewId, fan, _) = AddLeaderCadCommandTests.RoomWithFan(project);
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            var room = access.NewNamedProduct("Room", null);
-            var view = ViewEntitiesPasteTests.NewSpaceView(room, "View1");
-            viewId = view.Id;
-            var fanProduct = access.NewNamedProduct("Fan", null);
-            fanProduct.AddFamilyOrThrow<ISpaceGraphicModel>();
-            var fan = room.NewProductInstance(fanProduct).Id;
-            var reference = ((IProductView)view).AddFamilyOrThrow(schema.GetPredefinedFamilyDescription(typeof(ITemplateLeaderReference))!);
+            Assert.True(access.TryGetProductView(viewId, out var view));
+            var reference = view.AddFamilyOrThrow(schema.GetPredefinedFamilyDescription(typeof(ITemplateLeaderReference))!);
             new ViewPredefinedFamily<ITemplateLeaderReference>(access.GetPredefinedFamily(reference.Id)).EditableFacade()
                 .SetProperty(r => r.TemplateLeaderId, templateLeader)
                 .SetProperty(r => r.ProductInstanceId, fan);
