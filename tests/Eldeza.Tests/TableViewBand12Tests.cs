@@ -40,8 +40,9 @@ public sealed class TableViewBand12Tests : IDisposable
 
         viewModel.TableViewId = viewId;
 
-        // The view's content is built in the background: the model enqueues its rebuild again when the content changes.
-        Assert.True(SpinWait.SpinUntil(() => viewModel.DataTable is { Rows.Count: 2 }, TimeSpan.FromSeconds(20)));
+        // The view's content is built in the background: the model enqueues its rebuild again when the content changes, and
+        // shows its loading status while a rebuild runs; the table is read once one has ended.
+        Assert.True(SpinWait.SpinUntil(() => viewModel.DataTable is { Rows.Count: 2 } && viewModel.StatusMessage is null, TimeSpan.FromSeconds(20)));
         Assert.Null(viewModel.StatusMessage);
         Assert.Single(viewModel.DataTable!.Columns);
         Assert.Equal(["D-1", "D-2"], viewModel.DataTable.Rows.Cast<DataRow>().Select(row => (string)row[0]));
