@@ -48,7 +48,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects.ObjectDescriptionC
         private static ValueProviderPropertyDescription BuildSpeedDescription(IPropertyDescription propertyDescription,
             SpeedPressurePairCollectionObject speedPressurePairCollectionObject)
         {            var valueProvider = new ConcurrentExpandableObjectValueProvider(propertyDescription,
-                typeof(Meter?),
+                typeof(Speed?),
                 () => speedPressurePairCollectionObject.Speed,
                 value => speedPressurePairCollectionObject.Speed = (Speed?)value
             );
@@ -69,7 +69,7 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects.ObjectDescriptionC
             SpeedPressurePairCollectionObject speedPressurePairCollectionObject)
         {
             var valueProvider = new ConcurrentExpandableObjectValueProvider(propertyDescription,
-                typeof(Meter?),
+                typeof(Pressure?),
                 () => speedPressurePairCollectionObject.Pressure,
                 value => speedPressurePairCollectionObject.Pressure = (Pressure?)value
             );
