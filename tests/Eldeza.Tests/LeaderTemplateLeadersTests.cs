@@ -9,36 +9,41 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Leaders;
 using Eldeza.Editor.Basic.Events.Product;
 using Eldeza.Editor.Basic.Events.PropertyChanging;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.DataProvider;
-using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
+using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
+using Prisarix.Common.InternationalSystemOfUnits;
+using Prisarix.Common.InternationalSystemOfUnits.Access;
+using Prisarix.Common.ValueObjects.Common;
 using Xunit;
 
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A leader template's leader referenced for an instance of a view: 205's leader template creation, 199's leader template
-/// subscriber, 150's leader template controller and updater (212's creator builds the leader on the instance that holds the
-/// template's families) filling the view's leaders by leader template, which 164's refresher draws on the host.
+/// A leader template's leader added for an instance of a view: 205's leader template creation and its add leader by template
+/// handler writing the reference and binding the leader's position, 199's leader template subscriber, 150's leader template
+/// controller and updater (212's creator builds the leader on the instance that holds the template's families) filling the
+/// view's leaders by leader template, which 164's refresher draws on the host.
 /// </summary>
 public sealed class LeaderTemplateLeadersTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     [Fact]
-    public async Task A_leader_template_s_leader_placed_on_an_instance_is_drawn_in_the_view_opened_on_the_host()
+    public async Task A_leader_added_by_a_leader_template_on_an_instance_is_referenced_and_drawn_in_the_view_opened_on_the_host()
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
@@ -47,11 +52,13 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(created.TryGetOutput(out var templateId));
         FamilyId templateLeader;
+        ViewId templateView;
         InstanceFieldId numerator;
         using (var read = repository.ReadConnection())
         {
             Assert.True(read.TryGetProduct(templateId, out var template));
             var view = Assert.Single(template.ModelViewsRead);
+            templateView = view.Id;
             templateLeader = Assert.Single(view.GetPredefinedFamilies<ISimpleLeader>()).Id;
             var fieldIds = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project);
             numerator = new InstanceFieldId(templateLeader, fieldIds.FromPredefinedFacade<ISimpleLeader, string?>(l => l.NumeratorText));
@@ -61,18 +68,19 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         var text = await client.ExecuteCommandAsync(new SetFormulaPropertyCommand(numerator, ConstantList<InstanceFieldId>.Empty, "'Supply'"))
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(text.TryGetOutput(out _));
-        // A room's view holding a fan, and the template's leader referenced for the fan in that view, as 205's add leader
-        // by template handler writes the reference.
-        var schema = new Factory<IConcurrentFamilyFacadeSchema>().Create(application.Lifetime);
+        // A room's view holding a fan, and the template's leader added on the fan through 205's add leader by template handler.
         var (viewId, fan, _) = AddLeaderCadCommandTests.RoomWithFan(project);
-        Assert.True(repository.TryExecuteTransaction(access =>
+        var position = new Position2D(ValueObjectsAccess.Meter.FromMeter(1.5), ValueObjectsAccess.Meter.FromMeter(2.5));
+        var added = await client.ExecuteCommandAsync(new AddLeaderByLeaderTemplateCommand(viewId, fan, templateView,
+            new LeaderPositionParameters(position, position, Meter.Zero))).WaitAsync(TimeSpan.FromSeconds(30));
+        string? error = null;
+        Assert.True(added.TryGetAndHandleCommandOutput(e => error = e, out EmptyOutput _), error);
+        using (var read = repository.ReadConnection())
         {
-            Assert.True(access.TryGetProductView(viewId, out var view));
-            var reference = view.AddFamilyOrThrow(schema.GetPredefinedFamilyDescription(typeof(ITemplateLeaderReference))!);
-            new ViewPredefinedFamily<ITemplateLeaderReference>(access.GetPredefinedFamily(reference.Id)).EditableFacade()
-                .SetProperty(r => r.TemplateLeaderId, templateLeader)
-                .SetProperty(r => r.ProductInstanceId, fan);
-        }, TransactionDescription.AddingGraphicObject));
+            Assert.True(read.TryGetProductView(viewId, out var view));
+            var reference = Assert.Single(view.GetPredefinedFacades<ITemplateLeaderReference>());
+            Assert.Equal((templateLeader, fan), (reference.TemplateLeaderId, reference.ProductInstanceId));
+        }
 
         var host = application.Host;
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,

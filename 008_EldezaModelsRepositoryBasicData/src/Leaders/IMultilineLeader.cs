@@ -22,19 +22,19 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1 Текст условного обозначения или надписи
         /// </summary>
-        [FamilyProperty("MultilineLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("MultilineLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         MultilineString Text { get; }
 
         /// <summary>
         /// 2.2 Имеет полки в начале и конце
         /// </summary>
-        [FamilyProperty("MultilineLeaderHasLedges", nameof(HasLedges), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("MultilineLeaderHasLedges", nameof(HasLedges), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         Boolean HasLedges { get; }
 
         /// <summary>
         /// 2.3 Точка привязки
         /// </summary>
-        [FamilyProperty("MultilineLeaderAttachmentPoint", nameof(AttachmentPoint), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("MultilineLeaderAttachmentPoint", nameof(AttachmentPoint), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         LeaderAttachmentPoint AttachmentPoint { get; }
     }
 }

@@ -23,31 +23,31 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1.1 Текст числителя
         /// </summary>
-        [FamilyProperty("LeaderNumeratorText", nameof(NumeratorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("LeaderNumeratorText", nameof(NumeratorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         String? NumeratorText { get; }
 
         /// <summary>
         /// 2.1.2 Текст знаменателя
         /// </summary>
-        [FamilyProperty("LeaderDenominatorText", nameof(DenominatorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("LeaderDenominatorText", nameof(DenominatorText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         String? DenominatorText { get; }
 
         /// <summary>
         /// 2.2 Перед текстом
         /// </summary>
-        [FamilyProperty("LeaderFrontText", nameof(PrefixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("LeaderFrontText", nameof(PrefixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         String? PrefixText { get; }
 
         /// <summary>
         /// 2.3 После текста
         /// </summary>
-        [FamilyProperty("LeaderBackText", nameof(SuffixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("LeaderBackText", nameof(SuffixText), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         String? SuffixText { get; }
 
         /// <summary>
         /// 2.4 Имеется черта
         /// </summary>
-        [FamilyProperty("LeaderHasDividingLine", nameof(HasDividingLine), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("LeaderHasDividingLine", nameof(HasDividingLine), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         Boolean HasDividingLine { get; }
     }
 }

@@ -16,7 +16,7 @@ namespace Eldeza.ModelsRepository.BasicData.Leaders
         /// <summary>
         /// 2.1 Текст
         /// </summary>
-        [FamilyProperty("SlopeLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.AlwaysLock)]
+        [FamilyProperty("SlopeLeaderText", nameof(Text), "Leader", PropertyEditMode.EditableAsConstant | PropertyEditMode.ReadOnly, null, LockState.LockDefault)]
         String? Text { get; }
     }
 }
