@@ -4,6 +4,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ServerUtils.ProgramRepository;
 using Eldeza.ServerUtils.ProgramRepository.Families;
 using Prisarix.Common.Guard;
 
@@ -32,18 +33,23 @@ internal sealed class ConcurrentProjectFamiliesDataCacheController : IConcurrent
     /// <param name="projectFamiliesDataCache">Конкурентный кэш данных фасадов семейств проекта.</param>
     /// <param name="serverRepository">Серверный репозиторий, в котором находится семейство.</param>
     /// <param name="standardFamilyDataProvider">Провайдер данных о стандартных семействах.</param>
+    /// <param name="programRepositoriesImportHelper">The program's repositories, whose loaders fill the standard
+    /// family provider when it is built: taken here so that the first synchronization already lists the program's
+    /// families.</param>
     public ConcurrentProjectFamiliesDataCacheController(
         IConcurrentRepository repository,
         IConcurrentFamilyFacadeDataController familyFacadeDataController,
         IConcurrentDataCacheInternal<IProjectFamilyFacadesData> projectFamiliesDataCache,
         IConcurrentServerRepository serverRepository,
-        IConcurrentStandardFamilyDataProvider standardFamilyDataProvider)
+        IConcurrentStandardFamilyDataProvider standardFamilyDataProvider,
+        IConcurrentProgramRepositoriesImportHelper programRepositoriesImportHelper)
     {
         Guard.ThrowIf.Argument.IsNull(serverRepository, nameof(serverRepository));
         Guard.ThrowIf.Argument.IsNull(projectFamiliesDataCache, nameof(projectFamiliesDataCache));
         Guard.ThrowIf.Argument.IsNull(familyFacadeDataController, nameof(familyFacadeDataController));
         Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
         Guard.ThrowIf.Argument.IsNull(standardFamilyDataProvider, nameof(standardFamilyDataProvider));
+        Guard.ThrowIf.Argument.IsNull(programRepositoriesImportHelper, nameof(programRepositoriesImportHelper));
 
         _repository = repository;
         _familyFacadeDataController = familyFacadeDataController;
