@@ -71,7 +71,7 @@ public sealed class ImportFamilyEntryTests : IDisposable
         var settings = new Factory<ProductId, IConcurrentProductPropertiesViewModel, IFamilyDataAccessibilityProvider, IConcurrentProductSettingsViewModel>()
             .Create(settingsLifetime, product, properties, new ComponentsFamilyDataAccessibilityProvider());
         FamilyTreeItem? family = null;
-        await Poll.Until(() => Read(() => (family = NotApplied(settings)) is not null));
+        await Poll.UntilRead(() => (family = NotApplied(settings)) is not null);
 
         var menu = settings.RepositoryFamilyContextMenuProvider;
         menu.Invalidate([family!]);
@@ -90,25 +90,9 @@ public sealed class ImportFamilyEntryTests : IDisposable
 
         // Imported, the family is the project's own: it leaves "not applied in the project" and offers the entry no more.
         FamilyTreeItem? own = null;
-        await Poll.Until(() => Read(() => NotApplied(settings) is null && (own = Families(settings).SingleOrDefault(item => item.Name.Text == "Options")) is not null));
+        await Poll.UntilRead(() => NotApplied(settings) is null && (own = Families(settings).SingleOrDefault(item => item.Name.Text == "Options")) is not null);
         menu.Invalidate([own!]);
         Assert.DoesNotContain(Strings.ImportFamily, menu.ContextMenuItems.Select(item => item.Name));
-    }
-
-    /// <summary>
-    /// The settings refill their trees on the thread that reads the repository's changes (no UI thread orders the reads
-    /// here): a read that meets a change is made again.
-    /// </summary>
-    private static bool Read(Func<bool> condition)
-    {
-        try
-        {
-            return condition();
-        }
-        catch (InvalidOperationException)
-        {
-            return false;
-        }
     }
 
     private static FamilyTreeItem[] Families(IConcurrentProductSettingsViewModel settings) =>

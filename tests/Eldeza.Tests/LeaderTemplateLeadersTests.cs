@@ -21,7 +21,6 @@ using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
-using Eldeza.RepositoryCommands.Base;
 using Eldeza.RepositoryCommands.Client;
 using Prisarix.CadInterop.Objects.Primitives;
 using Prisarix.Collections.WriteProtected.Constant.List;
@@ -71,10 +70,8 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         // A room's view holding a fan, and the template's leader added on the fan through 205's add leader by template handler.
         var (viewId, fan, _) = AddLeaderCadCommandTests.RoomWithFan(project);
         var position = new Position2D(ValueObjectsAccess.Meter.FromMeter(1.5), ValueObjectsAccess.Meter.FromMeter(2.5));
-        var added = await client.ExecuteCommandAsync(new AddLeaderByLeaderTemplateCommand(viewId, fan, templateView,
-            new LeaderPositionParameters(position, position, Meter.Zero))).WaitAsync(TimeSpan.FromSeconds(30));
-        string? error = null;
-        Assert.True(added.TryGetAndHandleCommandOutput(e => error = e, out EmptyOutput _), error);
+        await ProjectCommands.SendSucceeding(client, new AddLeaderByLeaderTemplateCommand(viewId, fan, templateView,
+            new LeaderPositionParameters(position, position, Meter.Zero)));
         using (var read = repository.ReadConnection())
         {
             Assert.True(read.TryGetProductView(viewId, out var view));

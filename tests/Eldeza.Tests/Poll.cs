@@ -19,6 +19,22 @@ internal static class Poll
     public static async Task Until(Func<bool> condition) => Assert.True(await Whether(condition), "Timed out");
 
     /// <summary>
+    /// Waits until the condition holds over collections the program fills on the thread that reads the repository's
+    /// changes (here no UI thread orders the reads): a read that meets a change is made again.
+    /// </summary>
+    public static Task UntilRead(Func<bool> condition) => Until(() =>
+    {
+        try
+        {
+            return condition();
+        }
+        catch (InvalidOperationException)
+        {
+            return false;
+        }
+    });
+
+    /// <summary>
     /// Waits until the condition holds, for the timeout at most: whether it held.
     /// </summary>
     public static async Task<bool> Whether(Func<bool> condition)

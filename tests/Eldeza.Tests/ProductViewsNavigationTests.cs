@@ -44,21 +44,7 @@ public sealed class ProductViewsNavigationTests : IDisposable
             damper = product.NewProductInstance(damperModel).Id;
         }, TransactionDescription.AddingProduct));
         var explorer = new Factory<IConcurrentProjectExplorerViewModelProvider>().Create(project).ProjectExplorerViewModel;
-        bool Listed()
-        {
-            // The explorer fills its tree on the thread that reads the repository's changes (here no UI thread orders the
-            // reads): a read that meets a change is made again.
-            try
-            {
-                return explorer.RepositoryItem?.GetModelItems().Any(item => item.Id == damperProduct) ?? false;
-            }
-            catch (InvalidOperationException)
-            {
-                return false;
-            }
-        }
-
-        await Poll.Until(Listed);
+        await Poll.UntilRead(() => explorer.RepositoryItem?.GetModelItems().Any(item => item.Id == damperProduct) ?? false);
         object? selected = null;
         explorer.OnItemSelected += (_, args) => selected = args.Item;
 
