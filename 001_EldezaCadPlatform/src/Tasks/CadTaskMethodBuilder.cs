@@ -132,13 +132,15 @@ public sealed class CadTaskMethodBuilder<T>
             _currentAsyncStepCancellationTokenSource = cancellationTokenSourceProvider.CancellationTokenSource;
         }
 
+        CancellationTokenSource? stepCancellationTokenSource = _currentAsyncStepCancellationTokenSource;
+
         // The callback only marks the step finished and wakes the blocker; the loop in Start, not
         // the callback, calls MoveNext.
         awaiter.OnCompleted(() =>
         {
             _currentAsyncStepFinished = true;
 
-            _currentAsyncStepCancellationTokenSource = null;
+            Interlocked.CompareExchange(ref _currentAsyncStepCancellationTokenSource, null, stepCancellationTokenSource);
 
             _currentThreadBlocker?.Interrupt();
         });
@@ -156,11 +158,13 @@ public sealed class CadTaskMethodBuilder<T>
             _currentAsyncStepCancellationTokenSource = cancellationTokenSourceProvider.CancellationTokenSource;
         }
 
+        CancellationTokenSource? stepCancellationTokenSource = _currentAsyncStepCancellationTokenSource;
+
         awaiter.UnsafeOnCompleted(() =>
         {
             _currentAsyncStepFinished = true;
 
-            _currentAsyncStepCancellationTokenSource = null;
+            Interlocked.CompareExchange(ref _currentAsyncStepCancellationTokenSource, null, stepCancellationTokenSource);
 
             _currentThreadBlocker?.Interrupt();
         });
