@@ -37,9 +37,10 @@ internal sealed class ConcurrentProjectLifeTimeManager
     {
         Guard.ThrowIf.Argument.IsNull(projectConfiguration);
 
-        // Taken synchronously while the creation below is awaited inside it; the async lock allows
+        // Awaited while the creation below is awaited inside it; the async lock allows
         // the continuation to release it from another thread.
-        using (_syncRoot.Lock())
+        using (await _syncRoot.LockAsync()
+                   .ConfigureAwait(false))
         {
             // Opening twice without closing throws rather than replacing the open scope.
             if (_projectLifetime != null)
