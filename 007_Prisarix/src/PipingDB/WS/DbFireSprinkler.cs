@@ -42,6 +42,7 @@ public sealed class DbFireSprinkler : DbSizedPipingDevice
     private double _capacityCoefficient = 0.1;
     private double _protectArea = 1.0;
     private GraphItem? _graphItem;
+    private string _graphIntensityPrp = string.Empty;
 
     public override void SetEmptyObject(IDbObject emptyObject)
     {
@@ -190,7 +191,14 @@ public sealed class DbFireSprinkler : DbSizedPipingDevice
         EditorType = typeof(SelectObjectEditor<GraphPrpSelector<DbFireSprinkler, DbFireSprinklerPropertyGraphIntensityProvider>>),
         TypeConverter = typeof(GraphPropertyConverter<DbFireSprinklerGraphIntensityNameProvider>),
         HasResetMenuItem = true)]
-    public string GraphIntensityPrp { get; set; } = string.Empty;
+    public string GraphIntensityPrp
+    {
+        get => _graphIntensityPrp;
+        set {
+            _graphIntensityPrp = value;
+            _graphItem = null;
+        }
+    }
 
     /// <summary>
     /// Builds the default empty curve, named from ShortName in the current UI language;
@@ -230,8 +238,8 @@ public sealed class DbFireSprinkler : DbSizedPipingDevice
     public GraphItem IntensityGraphFunc
     {
         get {
-            // Cached after the first read, so later changes to GraphIntensityPrp are not picked up
-            // by this object.
+            // Cached after the first read; assigning GraphIntensityPrp clears the cache so the next
+            // read rebuilds it.
             if (_graphItem is not null) {
                 return _graphItem;
             }
