@@ -5240,9 +5240,9 @@ namespace Eldeza.ModelsRepository.BasicData.Resources {
         {
             get
             {
-                var ret = ResourceManager.GetString("ImportedComponentIfcGlobalId", resourceCulture);
+                var ret = ResourceManager.GetString("MergeAnonymousInstances", resourceCulture);
                 if (ret is null)
-                    throw new NullReferenceException("Resource string ImportedComponentIfcGlobalId is null");
+                    throw new NullReferenceException("Resource string MergeAnonymousInstances is null");
                 else
                     return ret;
             }
