@@ -31,8 +31,8 @@ namespace Eldeza.Api.Model
 	        where T : Enum
 	    {
 	        // Enum.GetValues lists one entry per declared name, so aliases repeat a value.
-	        // Dictionary.Add in GetEnumValuesDictionary then throws for the repeat.
-	        foreach (T value in Enum.GetValues(typeof(T)).Cast<T>())
+	        // Distinct keeps each value once for Dictionary.Add in GetEnumValuesDictionary.
+	        foreach (T value in Enum.GetValues(typeof(T)).Cast<T>().Distinct())
 	        {
 	            // The member is looked up by its name. A value with no declared member is skipped.
 	            MemberInfo memberInfo = typeof(T).GetMember(value.ToString()).FirstOrDefault();
