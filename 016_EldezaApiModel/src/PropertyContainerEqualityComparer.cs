@@ -54,7 +54,7 @@ internal sealed class PropertyContainerEqualityComparer : IEqualityComparer<IRea
         foreach (var kvp in obj.KeyProperties.Values)
         {
             var keyHashCode = kvp.Key.GetHashCode();
-            var valueHashCode = kvp.Value.Value.GetHashCode();
+            var valueHashCode = kvp.Value.Value?.GetHashCode() ?? 0;
 
             // Each term is added, so the result does not depend on dictionary order. Example:
             // terms 3 and 5 give 8 in either order.
