@@ -25,7 +25,11 @@ internal static class ExchangePropertyValueCreator
         Guard.ThrowIf.Argument.IsNull(description);
 
         // Compiled once per valueType, then reused for every later value of that type.
-        var factory = Factories.GetOrAdd(valueType, CreationFactory);
+        Func<IExchangePropertyDescription, object, IExchangePropertyValue> factory;
+        lock (Factories)
+        {
+            factory = Factories.GetOrAdd(valueType, CreationFactory);
+        }
         return factory(description, value);
     }
 
