@@ -58,20 +58,24 @@ internal sealed class FamilyDescriptionFromDtoConverter
 
     private IExchangePropertyDescriptionInternal CreatePropertyDescriptionInternal(Dto.PropertyDescriptionDto propertyDescriptionDto)
     {
-        // A type name is resolved once and then served from TypeCache. A name that fails to
-        // resolve throws before it is stored, so it fails again on every lookup.
-        if (!TypeCache.TryGetValue(propertyDescriptionDto.TypeName, out var propertyValueType))
+        CreatePropertyDescription factory;
+        lock (TypeCache)
         {
-            // Type.GetType returns null rather than throwing when the type cannot be found.
-            propertyValueType = Type.GetType(propertyDescriptionDto.TypeName);
-            TypeCache[propertyDescriptionDto.TypeName] = propertyValueType
-                                                          ?? throw new InvalidOperationException(
-                                                              $"Cannot resolve property type '{propertyDescriptionDto.TypeName}' for property '{propertyDescriptionDto.Id}'.");
-        }
+            // A type name is resolved once and then served from TypeCache. A name that fails to
+            // resolve throws before it is stored, so it fails again on every lookup.
+            if (!TypeCache.TryGetValue(propertyDescriptionDto.TypeName, out var propertyValueType))
+            {
+                // Type.GetType returns null rather than throwing when the type cannot be found.
+                propertyValueType = Type.GetType(propertyDescriptionDto.TypeName);
+                TypeCache[propertyDescriptionDto.TypeName] = propertyValueType
+                                                              ?? throw new InvalidOperationException(
+                                                                  $"Cannot resolve property type '{propertyDescriptionDto.TypeName}' for property '{propertyDescriptionDto.Id}'.");
+            }
 
-        // Keyed by the resolved Type, so different names that resolve to the same type share one
-        // factory.
-        var factory = DescriptionFactories.GetOrAdd(propertyValueType, BuildDescriptionFactory);
+            // Keyed by the resolved Type, so different names that resolve to the same type share one
+            // factory.
+            factory = DescriptionFactories.GetOrAdd(propertyValueType, BuildDescriptionFactory);
+        }
 
         return factory(
             propertyDescriptionDto.Id,
