@@ -16,6 +16,7 @@ namespace Eldeza.Api.Model.Serialization.Protobuf
     static class DtoProtobufSerializer
     {
         static readonly RuntimeTypeModel ProtobufSerializationModel;
+        static readonly object RegistrationLock = new object();
 
         /// <summary>
         /// Serialize and Deserialize must use the same prefix style and field number; otherwise
@@ -60,14 +61,14 @@ namespace Eldeza.Api.Model.Serialization.Protobuf
         internal static void EnsureRegistered(Type type)
         {
             Guard.ThrowIf.Argument.IsNull(type, nameof(type));
-            RegisterRecursive(type);
+            lock (RegistrationLock) { RegisterRecursive(type); }
         }
 
         public static byte[] Serialize(object dtoValue, Type dtoType)
         {
             Guard.ThrowIf.Argument.IsNull(dtoType, nameof(dtoType));
             Guard.ThrowIf.Argument.IsNull(dtoValue, nameof(dtoValue));
-            RegisterRecursive(dtoType);
+            lock (RegistrationLock) { RegisterRecursive(dtoType); }
 
             using var ms = new MemoryStream();
             ProtobufSerializationModel.SerializeWithLengthPrefix(ms, dtoValue, dtoType, ValuePrefixStyle, ValueFieldNumber);
@@ -78,7 +79,7 @@ namespace Eldeza.Api.Model.Serialization.Protobuf
         {
             Guard.ThrowIf.Argument.IsNull(dtoType, nameof(dtoType));
             Guard.ThrowIf.Argument.IsNull(bytes, nameof(bytes));
-            RegisterRecursive(dtoType);
+            lock (RegistrationLock) { RegisterRecursive(dtoType); }
 
             using var ms = new MemoryStream(bytes);
             return ProtobufSerializationModel.DeserializeWithLengthPrefix(ms, null, dtoType, ValuePrefixStyle, ValueFieldNumber);
@@ -96,6 +97,11 @@ namespace Eldeza.Api.Model.Serialization.Protobuf
                 foreach (var arg in type.GetGenericArguments())
                 {
                     RegisterRecursive(arg);
+                }
+
+                if (IsDictionaryType(type))
+                {
+                    return;
                 }
             }
 
@@ -132,12 +138,20 @@ namespace Eldeza.Api.Model.Serialization.Protobuf
                 return type.GetElementType()!;
             }
 
-            if (type.IsGenericType && type.GetGenericArguments().Length == 1)
+            if (type.IsGenericType && type.GetGenericArguments().Length == 1 &&
+                (typeof(System.Collections.IEnumerable).IsAssignableFrom(type) || Nullable.GetUnderlyingType(type) != null))
             {
                 return type.GetGenericArguments()[0];
             }
 
             return type;
+        }
+
+        static bool IsDictionaryType(Type type)
+        {
+            return typeof(System.Collections.IDictionary).IsAssignableFrom(type) ||
+                   (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IDictionary<,>)) ||
+                   type.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IDictionary<,>));
         }
 
         static bool IsNativeType(Type type)
