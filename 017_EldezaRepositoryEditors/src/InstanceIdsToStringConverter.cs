@@ -67,7 +67,7 @@ namespace Eldeza.RepositoryEditors
                     {
                         // Ids that are not among the suggestions are skipped without notice.
                         if (allStrings.TryGetValue(id, out var str))
-                            strings.Add(id, str);
+                            strings[id] = str;
                     }
                 }
 
@@ -110,10 +110,9 @@ namespace Eldeza.RepositoryEditors
                 values = new Dictionary<string, InstanceId>();
                 foreach (var str in strings)
                 {
-                    // Unknown text is ignored. A repeated piece would make Add throw on the
-                    // duplicate key.
+                    // Unknown text is ignored. A repeated piece is kept once.
                     if (allValues.TryGetValue(str, out var id))
-                        values.Add(str, id);
+                        values[str] = id;
                 }
             }
 
