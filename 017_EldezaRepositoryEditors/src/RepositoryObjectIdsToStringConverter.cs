@@ -66,7 +66,7 @@ namespace Eldeza.RepositoryEditors
                     {
                         // Stored ids missing from the suggestions are dropped from the text.
                         if (allStrings.TryGetValue(id, out var str))
-                            strings.Add(id, str);
+                            strings[id] = str;
                     }
                 }
 
@@ -89,8 +89,8 @@ namespace Eldeza.RepositoryEditors
             if (!_propertyDescription.TryCastRangeValidValues<RepositoryObjectIdSuggestion>(out var all))
                 return null;
 
-            // Pieces match the id's ToString form, not the Name shown by Convert.
-            var allValues = all.ToDictionary(i => i.RepositoryObjectId.ToString(), i => i.RepositoryObjectId);
+            // Pieces match the Name shown by Convert.
+            var allValues = all.ToDictionary(i => i.Name, i => i.RepositoryObjectId);
             Dictionary<string, RepositoryObjectId> values;
 
             if (_inverse)
@@ -106,10 +106,9 @@ namespace Eldeza.RepositoryEditors
                 values = new Dictionary<string, RepositoryObjectId>();
                 foreach (var str in strings)
                 {
-                    // Unmatched pieces are ignored. A duplicated piece makes Add throw on the
-                    // repeated key.
+                    // Unmatched pieces are ignored. A duplicated piece is kept once.
                     if (allValues.TryGetValue(str, out var id))
-                        values.Add(str, id);
+                        values[str] = id;
                 }
             }
 
