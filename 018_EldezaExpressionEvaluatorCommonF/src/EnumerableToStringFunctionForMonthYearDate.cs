@@ -33,9 +33,11 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
             Guard.ThrowIf.Argument.IsNull(evaluationContext, nameof(evaluationContext));
 
             var stringBuilder = new System.Text.StringBuilder();
+            var isFirst = true;
             foreach(var item in collection)
             {
-                if (stringBuilder.Length != 0) stringBuilder.Append(separator);
+                if (!isFirst) stringBuilder.Append(separator);
+                isFirst = false;
                 stringBuilder.Append(_toStringFunction.Evaluate(evaluationContext, item));
             }
             return stringBuilder.ToString();
