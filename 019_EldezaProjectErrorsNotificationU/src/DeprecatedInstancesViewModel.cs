@@ -27,10 +27,11 @@ internal sealed class DeprecatedInstancesViewModel :
         ConstantList<EraseEventArgs>.Builder eraseArgs = ConstantList.CreateBuilder<EraseEventArgs>(0);
         eraseArgs.AddRange(parameters.DeprecatedInstances.AsEnumerable()
             .Select(i => (EraseEventArgs)new EraseProductInstanceEventArgs(i)));
+        ConstantList<EraseEventArgs> eraseList = eraseArgs.MoveToConstant();
         // Removes every instance collected by the notifier in a single command.
         RemoveAllCommand = new DelegateCommand(_ =>
         {
-            commandsClient.SendCommand<EmptyOutput>(new EraseObjectsCommand(eraseArgs.MoveToConstant()));
+            commandsClient.SendCommand<EmptyOutput>(new EraseObjectsCommand(eraseList));
         });
         // Restores the products themselves, which leaves their instances in place.
         RestoreAllCommand = new DelegateCommand(_ =>
