@@ -46,10 +46,10 @@ namespace Eldeza.Core.Container
         {
             ThrowIf.Argument.IsNull(type, nameof(type));
 
-            // A sealed type has no subtypes, so the result is just that type, even when it is
-            // absent from the scanned list.
+            // A sealed type has no subtypes, so the result is at most that type, when it is
+            // present in the scanned list.
             _types = type.IsSealed //optimization
-                ? SingleElementAsEnumerable(type)
+                ? _types.Where(t => t == type)
                 : _types.Where(type.IsAssignableFrom);
 
             return this;
