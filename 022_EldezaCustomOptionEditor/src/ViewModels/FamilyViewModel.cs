@@ -132,8 +132,7 @@ public sealed class FamilyViewModel : IFamilyViewModel
 
         var properties = familyData.Properties;
         
-        // Hidden properties are skipped, yet the removal pass below checks every property id, so a
-        // property that becomes hidden stays listed.
+        // Hidden properties are skipped here, and the removal pass below drops any that are listed.
         foreach (var prop in properties.Where(p => p.EditMode.IsVisible()))
         {
             if (_propertiesCache.TryGetValue(prop.Id, out var propertyViewModel))
@@ -160,7 +159,7 @@ public sealed class FamilyViewModel : IFamilyViewModel
         // Iterates over a copy, since Properties is modified inside the loop.
         foreach (var property in Properties.ToList())
         {
-            if (properties.Any(p => p.Id.Equals(property.Id)))
+            if (properties.Any(p => p.EditMode.IsVisible() && p.Id.Equals(property.Id)))
                 continue;
 
             Properties.Remove(property);
