@@ -143,8 +143,7 @@ namespace Eldeza.CustomOption.Editor.ViewModels
             }
         }
         /// <summary>
-        /// Refreshes the view from repository data. RangeValidValues is not taken from data here;
-        /// it keeps the list set in the constructor or by the dialog.
+        /// Refreshes the view from repository data, including RangeValidValues.
         /// </summary>
         public void Update(IPropertyData data, InstanceId familyDescriptionId, bool isEditable)
         {
@@ -158,6 +157,7 @@ namespace Eldeza.CustomOption.Editor.ViewModels
             this.Type = data.Type;
             this.CategoryName = data.CategoryName;
             this.Clarification = data.Clarification;
+            this.RangeValidValues = data.RangeValidValues;
             this.IsEditable = isEditable;
             this._isUpdating = false;
         }
