@@ -109,6 +109,7 @@ internal sealed class PaletteSetDelegate : IPaletteSetDelegate
         {
             if (paletteManager.GetName(paletteId).Equals(EmptyPaletteName, StringComparison.Ordinal))
             {
+                _internalPaletteSet.RemovePaletteControlHandle(paletteId);
                 paletteManager.DeletePalette(Id, paletteId);
 
             }
