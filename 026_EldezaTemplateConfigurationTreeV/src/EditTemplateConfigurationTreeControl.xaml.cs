@@ -83,10 +83,13 @@ public sealed partial class EditTemplateConfigurationTreeControl : UserControl
 
     #endregion
 
+    private Window? _parentWindow;
+
     public EditTemplateConfigurationTreeControl()
     {
         InitializeComponent();
         Loaded += OnLoaded;
+        Unloaded += OnUnloaded;
     }
 
     /// <summary>
@@ -97,11 +100,22 @@ public sealed partial class EditTemplateConfigurationTreeControl : UserControl
     {
         var parentWindow = Window.GetWindow(this);
         Guard.ThrowIf.Variable.IsNull(parentWindow, nameof(parentWindow));
+        OnUnloaded(sender, e);
+        _parentWindow = parentWindow;
 
         // Scrolling waits for ContentRendered because the tree containers are not yet generated at
         // Loaded, so the selected item would have nothing to bring into view.
         parentWindow.ContentRendered += BringIntoViewSelectedItem;
         DataContext = parentWindow.DataContext;
+    }
+
+    private void OnUnloaded(object sender, RoutedEventArgs e)
+    {
+        if (_parentWindow is not null)
+        {
+            _parentWindow.ContentRendered -= BringIntoViewSelectedItem;
+            _parentWindow = null;
+        }
     }
 
     /// <summary>
