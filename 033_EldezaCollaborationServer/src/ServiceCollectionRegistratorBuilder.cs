@@ -78,7 +78,7 @@ namespace Eldeza.Collaboration.Server
                 }
             }
 
-            if (_asSelf)
+            if (_asSelf && !_serviceCollection.Any(d => d.ServiceType == _type))
             {
                 AddService(_type, x => x.GetRequiredService(_type));
             }
