@@ -74,14 +74,15 @@ namespace Eldeza.Collaboration.Server
             services.AddSingleton<DataStreamInputFormatter>();
             services.AddSingleton<DataStreamOutputFormatter>();
 
-            var serviceProvider = services.BuildServiceProvider();
+            services.AddControllers();
 
             services
-                .AddControllers(
-                    options =>
+                .AddOptions<MvcOptions>()
+                .Configure<DataStreamInputFormatter, DataStreamOutputFormatter>(
+                    (options, inputFormatter, outputFormatter) =>
                     {
-                        options.InputFormatters.Add(serviceProvider.GetService<DataStreamInputFormatter>());
-                        options.OutputFormatters.Add(serviceProvider.GetService<DataStreamOutputFormatter>());
+                        options.InputFormatters.Add(inputFormatter);
+                        options.OutputFormatters.Add(outputFormatter);
                     });
 
             services.AddRazorPages();
