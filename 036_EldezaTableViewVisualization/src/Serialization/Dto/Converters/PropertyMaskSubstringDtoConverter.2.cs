@@ -73,7 +73,7 @@ internal class PropertyMaskSubstringDtoConverter : MaskSubstringDtoConverterBase
                 // Takes the first collection-typed property that holds a value; later ones are
                 // ignored.
                 foreach (var element in this._typeDescriptorContextProvider
-                         .GetForDesignMode(typeof(DtoWasNotInitException)).Properties.Cast<PropertyDescriptor>())
+                         .GetForDesignMode(typeof(Entity)).Properties.Cast<PropertyDescriptor>())
                     if (typeof(ICollection).IsAssignableFrom(element.PropertyType))
                         if (element.GetValue(args) is ICollection elementCollection)
                         {
