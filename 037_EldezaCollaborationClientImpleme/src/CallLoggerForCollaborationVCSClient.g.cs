@@ -30,6 +30,29 @@ namespace Eldeza.CollaborationClient.Implementation
             __item0 = __value;
         }
 
+        private static void SubscribeOnEndOfGetTask<T>(Task<T> task, ILogger logger, string methodName, Stopwatch stopwatch)
+        {
+            task?.ContinueWith(completedTask =>
+                {
+                    stopwatch.Stop();
+                    if (completedTask.IsCanceled)
+                    {
+                        logger.Debug("{MethodName} was canceled after {ElapsedTime} ms", methodName,
+                            stopwatch.ElapsedMilliseconds);
+                    }
+                    else if (completedTask.IsFaulted)
+                    {
+                        logger.Warning("{MethodName} throws {@Exception}", methodName, completedTask.Exception);
+                    }
+                    else
+                    {
+                        logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName,
+                            completedTask.Result, stopwatch.ElapsedMilliseconds);
+                    }
+                },
+                TaskContinuationOptions.ExecuteSynchronously);
+        }
+
         /// <inheritdoc/>
         public global::System.Threading.Tasks.Task<global::System.Collections.Generic.IReadOnlyList<global::Eldeza.Collaboration.VCS.Branch>> GetBranchesAsync(global::System.String project, global::System.Threading.CancellationToken cancellationToken)
         {
@@ -43,8 +66,7 @@ namespace Eldeza.CollaborationClient.Implementation
             try
             {
                 var result = __item0.GetBranchesAsync(project, cancellationToken);
-                stopwatch.Stop();
-                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, stopwatch.ElapsedMilliseconds);
+                SubscribeOnEndOfGetTask(result, _logger, methodName, stopwatch);
 
                 return result;
             }
@@ -68,8 +90,7 @@ namespace Eldeza.CollaborationClient.Implementation
             try
             {
                 var result = __item0.GetCommitsAsync(project, cancellationToken);
-                stopwatch.Stop();
-                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, stopwatch.ElapsedMilliseconds);
+                SubscribeOnEndOfGetTask(result, _logger, methodName, stopwatch);
 
                 return result;
             }
@@ -94,8 +115,7 @@ namespace Eldeza.CollaborationClient.Implementation
             try
             {
                 var result = __item0.GetTransactionsAsync(project, transactionIds, cancellationToken);
-                stopwatch.Stop();
-                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, stopwatch.ElapsedMilliseconds);
+                SubscribeOnEndOfGetTask(result, _logger, methodName, stopwatch);
 
                 return result;
             }
@@ -120,8 +140,7 @@ namespace Eldeza.CollaborationClient.Implementation
             try
             {
                 var result = __item0.GetTransactionSizesAsync(project, transactionIds, cancellationToken);
-                stopwatch.Stop();
-                _logger.Debug("{MethodName} returns {ReturnValue} for {ElapsedTime} ms", methodName, result, stopwatch.ElapsedMilliseconds);
+                SubscribeOnEndOfGetTask(result, _logger, methodName, stopwatch);
 
                 return result;
             }
