@@ -27,9 +27,10 @@ internal sealed class ConcurrentDependencyRemover : IConcurrentDependencyRemover
 
         using var handler = ArrayPool<TItem>.Shared.GetHandler(dependencies.Count, out var array);
         using var objHandler = DictionaryPool<TItem, int>.Instance.GetHandler(out var usedDependenciesIndexes);
-        // The output is never longer than the input, because a new index is never longer than the
-        // old one, so a buffer of the input length suffices.
-        using var builderHandler = ArrayPool<char>.Shared.GetHandler(expression.Length, out var builder);
+        // A placeholder takes at least three characters and its new index has no more digits than
+        // the dependency count, so this buffer size bounds the output.
+        var maxExtraDigits = dependencies.Count.ToString().Length - 1;
+        using var builderHandler = ArrayPool<char>.Shared.GetHandler(expression.Length + expression.Length / 3 * maxExtraDigits, out var builder);
         var usedCount = 0;
         var length = 0;
         var i = 0;
