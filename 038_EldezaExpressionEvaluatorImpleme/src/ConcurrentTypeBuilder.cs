@@ -450,7 +450,7 @@ internal sealed class ConcurrentTypeBuilder : IConcurrentTypeBuilder
         // Load all of the method parameters onto the stack.
         for (int i = 1; i <= parameterTypes.Length; i++)
         {
-            getterMethodGenerator.Emit(OpCodes.Ldarg_S, i);
+            getterMethodGenerator.Emit(OpCodes.Ldarg, (short)i);
         }
 
         // Call the method of the function.
