@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 namespace Eldeza.Project
 {
     /// <summary>
-    /// Detects whether a path lies on a remote drive by asking Windows about the nearest part of
-    /// the path that already exists.
+    /// Detects whether a path lies on a remote drive by asking Windows about the root of the
+    /// nearest part of the path that already exists.
     /// </summary>
     internal static class NetStoragePathValidator
     {
@@ -26,7 +26,7 @@ namespace Eldeza.Project
                 return false;
             }
 
-            rootPath = EnsureEndsWithDirectorySeparator(rootPath!);
+            rootPath = EnsureEndsWithDirectorySeparator(Path.GetPathRoot(rootPath!) ?? rootPath!);
 
             return GetDriveType(rootPath) == DriveRemote;
         }
