@@ -91,11 +91,11 @@ public sealed class ExceptionInformationBuilder : IExceptionInformationBuilder
         if (exception is ReflectionTypeLoadException reflectionException && reflectionException.LoaderExceptions is not null)
         {
             exceptionStringBuilder.AppendLine(LoaderExceptionsTag);
-            // Entries of LoaderExceptions can be null, in which case ToString throws here.
+            // Entries of LoaderExceptions can be null, in which case an empty line is written.
             foreach (var loaderException in reflectionException.LoaderExceptions)
             {
                 exceptionStringBuilder.AppendLine(ExceptionTag);
-                exceptionStringBuilder.AppendLine(loaderException.ToString());
+                exceptionStringBuilder.AppendLine(loaderException?.ToString());
             }
         }
 
