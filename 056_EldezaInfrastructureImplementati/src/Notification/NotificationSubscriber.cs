@@ -33,8 +33,15 @@ namespace Eldeza.Infrastructure.Implementation.Notification
 
         private void Unsubscribe(IObserver<NotifyData> observer)
         {
-            // Once this subscriber is disposed, disposing a leftover Unsubscriber throws here.
-            ThrowIfDisposed();
+            // Once this subscriber is disposed, disposing a leftover Unsubscriber does nothing.
+            try
+            {
+                ThrowIfDisposed();
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             // Removing an observer that is not subscribed throws, so each Unsubscriber may remove
             // its observer only once.
             if (!_observers.Remove(observer))
@@ -49,7 +56,7 @@ namespace Eldeza.Infrastructure.Implementation.Notification
         {
             Guard.ThrowIf.Argument.IsNull(notifyData, nameof(notifyData));
             ThrowIfDisposed();
-            foreach (IObserver<NotifyData> observer in _observers)
+            foreach (IObserver<NotifyData> observer in new List<IObserver<NotifyData>>(_observers))
             {
                 try
                 {
