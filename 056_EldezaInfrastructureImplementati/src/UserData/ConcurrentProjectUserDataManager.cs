@@ -18,6 +18,11 @@ public sealed class ConcurrentProjectUserDataManager : IConcurrentProjectUserDat
     private const int ProjectsCountLimit = 10;
 
     /// <summary>
+    /// Объект синхронизации изменения проектных настроек, общий для всех проектов.
+    /// </summary>
+    private static readonly object ProjectDataLock = new();
+
+    /// <summary>
     /// Объект, предназначенный для потокобезопасного доступа к файлу со значениями пользовательских параметров.
     /// </summary>
     private readonly IConcurrentUserDataManager _userDataManager;
@@ -76,6 +81,8 @@ public sealed class ConcurrentProjectUserDataManager : IConcurrentProjectUserDat
         Guard.ThrowIf.Argument.IsNull(value);
         Guard.ThrowIf.Argument.IsNull(parameterName);
 
+        lock (ProjectDataLock)
+        {
         // The stored list is copied with ToList, so changes below do not touch the cached object
         // until Set replaces it.
         var projectData = _userDataManager.Get<IReadOnlyList<KeyValuePair<string, T>>>(
@@ -113,5 +120,6 @@ public sealed class ConcurrentProjectUserDataManager : IConcurrentProjectUserDat
         var comparer = new ProjectDataEqualityComparer<T>();
 
         _userDataManager.Set(parameterName, projectData, comparer);
+        }
     }
 }
