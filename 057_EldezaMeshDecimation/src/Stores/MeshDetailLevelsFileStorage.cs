@@ -176,7 +176,7 @@ internal sealed class MeshDetailLevelsFileStorage
 		Mesh.Mesh mesh,
 		ReadOnlyList<DetailLevel> detailLevels)
 	{
-		using FileStream stream = storageEntry.File.Open(FileMode.OpenOrCreate);
+		using FileStream stream = storageEntry.File.Open(FileMode.Create);
 		using var writer = new BinaryWriter(stream, Encoding);
 
 		writer.WriteMesh(mesh);
