@@ -51,7 +51,7 @@ namespace Eldeza.FasterKV.FasterHeapSizeTracking
         public uint PageCountWaitingEviction =>
             ClampToNonNegativeRange(_logAccessor.AllocatedPageCount - ConfiguredNotEmptyPageCount);
 
-        public bool HasRecordsInMemory => _logAccessor.BeginAddress != _logAccessor.TailAddress;
+        public bool HasRecordsInMemory => _logAccessor.HeadAddress != _logAccessor.TailAddress;
 
         public void FlushAndEvict(bool wait) => _logAccessor.FlushAndEvict(wait);
 
