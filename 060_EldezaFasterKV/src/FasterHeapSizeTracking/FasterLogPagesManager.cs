@@ -52,7 +52,7 @@ namespace Eldeza.FasterKV.FasterHeapSizeTracking
             // the records are flushed and evicted in place.
             if (_logExtendedOperations.ConfiguredUsablePageCount == 1)
             {
-                _logExtendedOperations.FlushAndEvict(wait: true);
+                _logExtendedOperations.FlushAndEvict(wait: false);
 
                 return true;
             }
