@@ -57,10 +57,11 @@ namespace Eldeza.FasterKV.FasterHeapSizeTracking
             ThrowIf.Argument.IsNull(locationToPlaceExisitngValue);
             ThrowIf.Argument.IsNull(key);
 
-            // A copy to the tail moves a record that is already counted, so adding it again would
-            // count it twice.
+            // A copy to the tail places a new record in memory. Its earlier copy's size is removed
+            // when that copy is evicted, so the new record counts in full.
             if (reason == WriteReason.CopyToTail)
             {
+                _logSizeManager.AddTrackedSize(key.SizeInBytes + locationToPlaceExisitngValue.SizeInBytes);
                 return;
             }
 
