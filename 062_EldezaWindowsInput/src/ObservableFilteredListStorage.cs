@@ -130,11 +130,12 @@ public sealed class ObservableFilteredListStorage<T> : ObservableFilteredListSto
                     return;
                 }
 
+                int oldVisibleIndex = CalculateVisibleIndexAtIndex(i);
                 List.RemoveAt(i);
                 List.Insert(previousIndex, entry);
-                // The indices reported here are positions in the underlying list, hidden entries
-                // included.
-                CollectionChangedMoved(entry.Value, i, previousIndex);
+                // The indices reported here are positions in the filtered view, which is what
+                // listeners see.
+                CollectionChangedMoved(entry.Value, oldVisibleIndex, oldVisibleIndex - 1);
                 return;
             }
 
@@ -167,9 +168,10 @@ public sealed class ObservableFilteredListStorage<T> : ObservableFilteredListSto
                     return;
                 }
 
+                int oldVisibleIndex = CalculateVisibleIndexAtIndex(i);
                 List.RemoveAt(i);
                 List.Insert(previousIndex, entry);
-                CollectionChangedMoved(entry.Value, i, previousIndex);
+                CollectionChangedMoved(entry.Value, oldVisibleIndex, oldVisibleIndex + 1);
                 return;
             }
 
@@ -186,10 +188,14 @@ public sealed class ObservableFilteredListStorage<T> : ObservableFilteredListSto
         // positions in the underlying list.
         int oldIndex = List.FindIndex(entry => Equals(entry.Value, item));
         Entry<T> entry = List[oldIndex];
+        int oldVisibleIndex = CalculateVisibleIndexAtIndex(oldIndex);
 
         List.RemoveAt(oldIndex);
         List.Insert(newIndex, entry);
 
-        CollectionChangedMoved(entry.Value, oldIndex, newIndex);
+        if (entry.Visible)
+        {
+            CollectionChangedMoved(entry.Value, oldVisibleIndex, CalculateVisibleIndexAtIndex(newIndex));
+        }
     }
 }
