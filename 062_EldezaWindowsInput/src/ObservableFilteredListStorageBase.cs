@@ -73,6 +73,7 @@ public abstract class ObservableFilteredListStorageBase<T> : IObservableFiltered
                     // The removed entry sat at currentVisibleIndex; stepping back keeps the next
                     // visible entry at that same index.
                     CollectionChangedRemoved(entry.Value, currentVisibleIndex);
+                    OnPropertyChanged(nameof(IObservableReadOnlyList<T>.Count));
                     currentVisibleIndex--;
                 }
             }
@@ -82,6 +83,7 @@ public abstract class ObservableFilteredListStorageBase<T> : IObservableFiltered
                 // entries visible before it means it is added at index 2.
                 currentVisibleIndex++;
                 CollectionChangedAdded(entry.Value, currentVisibleIndex);
+                OnPropertyChanged(nameof(IObservableReadOnlyList<T>.Count));
             }
         }
     }
@@ -113,6 +115,7 @@ public abstract class ObservableFilteredListStorageBase<T> : IObservableFiltered
         }
 
         CollectionChangedReset();
+        OnPropertyChanged(nameof(IObservableReadOnlyList<T>.Count));
     }
 
     private void UpdateItemsWithoutFullReset(ReadOnlyList<T> itemsToAdd, ReadOnlySet<T> itemsToRemove)
@@ -165,6 +168,7 @@ public abstract class ObservableFilteredListStorageBase<T> : IObservableFiltered
         }
 
         CollectionChangedReset();
+        OnPropertyChanged(nameof(IObservableReadOnlyList<T>.Count));
     }
 
     public void Add(T item)
