@@ -407,6 +407,9 @@ public class FilteringTreeProvider<T> : Prisarix.Common.Extensions.Notifier, IFi
         
         foreach (FilteringTreeViewItemNode node in parentsToRefilter)
             node.FilterChildren(_filterNode);
+
+        if (parentsToRefilter.Contains(root))
+            FilterRoot(root);
         
         bool hasVisibleChildren = root.VisibleChildren.Count > 0;
         
