@@ -55,7 +55,7 @@ internal sealed class DeprecatedProductAvailableInstancesValidator : MergePrecon
         {
             // If the root's own subtree has no deprecated product, its products stay in the set,
             // and later roots that reach them skip them.
-            if (traversedProducts.Contains(product.ProductId) || !ViolationFound(product, traversedProducts))
+            if (product.Deprecated || traversedProducts.Contains(product.ProductId) || !ViolationFound(product, traversedProducts))
                 continue;
 
             var precondition = isLocal
@@ -82,8 +82,8 @@ internal sealed class DeprecatedProductAvailableInstancesValidator : MergePrecon
             {
                 var prd = composition.GetProduct();
 
-                // This check runs before the visited set is updated, so a deprecated root also
-                // counts as a violation.
+                // This check runs before the visited set is updated. Deprecated roots are skipped by
+                // the caller, so a deprecated product found here lies below one that is not deprecated.
                 if (prd.Deprecated)
                 {
                     detected = true;
