@@ -139,7 +139,8 @@ internal class ComponentsScope : Disposable
         {
             // Lazy.Value rethrows a cached exception on later reads if the creator failed, so a
             // failed deferred component keeps failing.
-            component = lazyComponent.Value;
+            lock (_resolutionPath)
+                component = lazyComponent.Value;
             return true;
         }
 
@@ -184,7 +185,7 @@ internal class ComponentsScope : Disposable
                                                     " returned null");
             }
 
-            if (_trackedComponents.Add(component))
+            if (!IsTrackedByBaseScope(component) && _trackedComponents.Add(component))
                 _createdComponents.Push(component);
 
             return component;
@@ -250,8 +251,8 @@ internal class ComponentsScope : Disposable
 
         Func<object> componentCreator = CreateComponentCreator(creator);
 
-        // With ExecutionAndPublication, concurrent first resolutions run the creator once. Only
-        // the Lazy is thread-safe, though; _resolutionPath is not.
+        // With ExecutionAndPublication, concurrent first resolutions run the creator once. Reads
+        // of the Lazy are made under a lock on _resolutionPath, which is not thread-safe itself.
         _deferredComponents[typeof(T)] = new Lazy<object>(() => CreateComponent(typeof(T), componentCreator),
             LazyThreadSafetyMode.ExecutionAndPublication);
     }
@@ -274,6 +275,10 @@ internal class ComponentsScope : Disposable
         // instance; the implementation must itself be registered.
         _creators[typeof(TService)] = Resolve<TImplementation>;
     }
+
+    private bool IsTrackedByBaseScope(object component) =>
+        BaseScope != null! &&
+        (BaseScope._trackedComponents.Contains(component) || BaseScope.IsTrackedByBaseScope(component));
 
     private static Func<object> CreateComponentCreator<T>(Func<T> creator) => () =>
     {
