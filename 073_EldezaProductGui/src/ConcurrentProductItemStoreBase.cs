@@ -371,13 +371,16 @@ internal abstract class ConcurrentProductItemStoreBase
 
     /// <summary>
     /// Re-running every item's update makes each item rebuild its children with the new comparer
-    /// strategies. It does not take _syncRoot, unlike the other paths that change the store.
+    /// strategies. It takes _syncRoot, like the other paths that change the store.
     /// </summary>
     private void SortItems()
     {
-        foreach (var invalidator in _productStructureItems.Values)
+        lock (_syncRoot)
         {
-            invalidator.Invalidate();
+            foreach (var invalidator in _productStructureItems.Values.ToList())
+            {
+                invalidator.Invalidate();
+            }
         }
     }
 
