@@ -378,10 +378,11 @@ internal sealed class ConcurrentFormulaFieldSettingViewModel :
         Dependencies.Add(propertyViewModel);
 
         var id = propertyViewModel.FieldId;
-        // After this await without a captured context, the map insert may run on another thread.
-        var fieldIndexMap = await GetOrCreateFamilyIndicesMapAsync(id.FamilyId).ConfigureAwait(false);
+        // The family map is registered before the first await, so the index is stored on the caller's thread.
+        var monitorTask = GetOrCreateFamilyIndicesMapAsync(id.FamilyId);
+        _dependencyIndices[id.FamilyId].Add(id.DataFieldId, newIndex);
 
-        fieldIndexMap.Add(id.DataFieldId, newIndex);
+        await monitorTask.ConfigureAwait(false);
     }
 
     private bool CanRemoveDependency() => SelectedDependency is not null;
@@ -491,6 +492,11 @@ internal sealed class ConcurrentFormulaFieldSettingViewModel :
             return existing;
         }
 
+        var map = new Dictionary<DataValueFieldId, int>();
+        // The map is registered before the await, so callers on this thread see it at once and
+        // only one client is created per family.
+        _dependencyIndices.TryAdd(familyId, map);
+
         var client = _selectedObjectsClientFactory.Create(_ownLifetime);
 
         await client.SetObjectToMonitorAsync(familyId.AsUntyped()).ConfigureAwait(false);
@@ -503,11 +509,6 @@ internal sealed class ConcurrentFormulaFieldSettingViewModel :
             }
             return Task.CompletedTask;
         });
-
-        var map = new Dictionary<DataValueFieldId, int>();
-        // The map is registered only after the await. Two concurrent first calls for one family
-        // could each create a client, and TryAdd keeps the first map.
-        _dependencyIndices.TryAdd(familyId, map);
 
         return map;
     }
