@@ -401,8 +401,8 @@ public sealed class ConcurrentContextTree<TData> : ConcurrentContextTreeBase whe
 		Func<TData, (bool success, TData data)> dataUpdater)
 		where TNestedEnumerator : struct, IEnumerator<RepositoryObjectId>
 	{
-		// Only the read lock is held and no per-node lock is taken, so the updater may run
-		// concurrently with other readers or a creating updater on the same node.
+		// Only the read lock is held; the node's own lock serializes the updater with other
+		// updaters on the same node.
 		using var _ = _rwLock.UsingReadLock();
 		var node = _rootNode;
 		using (var enumerator = pathIterator.GetEnumerator())
@@ -413,13 +413,16 @@ public sealed class ConcurrentContextTree<TData> : ConcurrentContextTreeBase whe
 					return false;
 			}
 
-		if (node.Data == null)
-			return false;
-		var (success, data) = dataUpdater(node.Data);
-		// On failure the stored data is left unchanged.
-		if (success)
-			node.Data = data;
-		return success;
+		lock (node)
+		{
+			if (node.Data == null)
+				return false;
+			var (success, data) = dataUpdater(node.Data);
+			// On failure the stored data is left unchanged.
+			if (success)
+				node.Data = data;
+			return success;
+		}
 	}
 
 	#endregion
@@ -493,7 +496,19 @@ public sealed class ConcurrentContextTree<TData> : ConcurrentContextTreeBase whe
 
 		#region Public properties: IsInUpdate
 
-		public bool IsInUpdate { get; set; }
+		private int _updateCount;
+
+		public bool IsInUpdate
+		{
+			get => Volatile.Read(ref _updateCount) != 0;
+			set
+			{
+				if (value)
+					Interlocked.Increment(ref _updateCount);
+				else
+					Interlocked.Decrement(ref _updateCount);
+			}
+		}
 
 		#endregion
 
