@@ -529,9 +529,9 @@ namespace Eldeza.ModelsRepository.DataProvider
 		}
 
 		/// <summary>
-		/// Runs under the read lock only, so the data write is not serialised against other
-		/// TryUpdateData calls or against the node-locked updaters of the creating and removing
-		/// paths.
+		/// Runs under the read lock; the data read and write are serialised through the node's
+		/// monitor against other TryUpdateData calls and the node-locked updaters of the creating
+		/// and removing paths.
 		/// </summary>
 		private bool TryUpdateData<TNestedEnumerator>(in PathIterator<TNestedEnumerator> pathIterator, Func<TData, (bool Success, TData Data)> dataUpdater)
 			where TNestedEnumerator: struct, IEnumerator<RepositoryObjectId>
@@ -550,15 +550,18 @@ namespace Eldeza.ModelsRepository.DataProvider
 						}
 					}
 				}
-				// Missing data counts as failure; the updater is never called with an empty node.
-				if (node.NodeData is { } meta)
+				lock (node)
 				{
-					(bool success, TData data) = dataUpdater(meta);
-					if (success)
+					// Missing data counts as failure; the updater is never called with an empty node.
+					if (node.NodeData is { } meta)
 					{
-						node.NodeData = data;
+						(bool success, TData data) = dataUpdater(meta);
+						if (success)
+						{
+							node.NodeData = data;
+						}
+						return success;
 					}
-					return success;
 				}
 			}
 			return false;
@@ -627,6 +630,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 		{
 			private Dictionary<RepositoryObjectId, StructContextTreeNode>? _nestedContexts;
 			private Dictionary<RepositoryObjectId, HashSet<StructContextTreeNode>>? _descendantContexts;
+			private int _updatesInProgress;
 
 			/// <summary>
 			/// A node with data or with at least one child is not empty and is never pruned.
@@ -639,7 +643,23 @@ namespace Eldeza.ModelsRepository.DataProvider
 			/// <para> - выполняется перемещение данных в найденных контекстах (в рамках внешней операции может переместиться на более высокий уровень с потерей связи со структурой); </para>
 			/// <para> - создан узел для контекста, однако данные (которые могут определять нестабильность при отсутствии вложенных узлов, такие как MaxAge) ещё не успели записаться. </para>
 			/// </remarks>
-			public bool IsInUpdate { get; set; }
+			// Setting true counts one more running update, setting false counts one finished;
+			// the flag stays raised while any update of this node is still running.
+			public bool IsInUpdate
+			{
+				get => Volatile.Read(ref _updatesInProgress) > 0;
+				set
+				{
+					if (value)
+					{
+						Interlocked.Increment(ref _updatesInProgress);
+					}
+					else
+					{
+						Interlocked.Decrement(ref _updatesInProgress);
+					}
+				}
+			}
 
 			public TData? NodeData { get; set; }
 
