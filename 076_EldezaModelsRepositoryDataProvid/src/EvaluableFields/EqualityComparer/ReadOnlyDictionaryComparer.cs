@@ -52,10 +52,14 @@ internal static class ReadOnlyDictionaryComparer
         ThrowIf.Argument.IsNull(dictionary);
         ThrowIfUnsupportedKeyType<TKey>();
         var hashCode = 0;
+        // Keys are hashed with the dictionary's own key comparer when it is known and not the default one.
+        var keyComparer = (dictionary as Dictionary<TKey, TValue>)?.Comparer;
+        if (keyComparer == EqualityComparer<TKey>.Default)
+        keyComparer = null;
         // Summing the pair hashes makes the result independent of enumeration order, as equality
         // is; e.g. {a:1,b:2} and {b:2,a:1} hash alike.
         foreach (var (key, value) in dictionary)
-        hashCode += ValueEqualityComparer.GetHashCode(key) + ValueEqualityComparer.GetHashCode(value);
+        hashCode += (keyComparer is null ? ValueEqualityComparer.GetHashCode(key) : keyComparer.GetHashCode(key)) + ValueEqualityComparer.GetHashCode(value);
 
 
         return hashCode;
