@@ -42,9 +42,10 @@ internal static class ReadOnlySetComparer
         ThrowIf.Argument.IsNull(set);
         ThrowIfUnsupportedItemType<T>();
         var hashCode = 0;
+        var comparer = set is HashSet<T> hashSet && !ReferenceEquals(hashSet.Comparer, EqualityComparer<T>.Default) ? hashSet.Comparer : null;
         // Addition makes the hash independent of enumeration order, matching set equality.
         foreach (var item in set)
-        hashCode += ValueEqualityComparer.GetHashCode(item);
+        hashCode += comparer is null ? ValueEqualityComparer.GetHashCode(item) : (item is null ? 0 : comparer.GetHashCode(item));
 
 
         return hashCode;
