@@ -468,7 +468,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 				// it.
 				ThrowIf.Argument.OutOfRange(count, 0, _path.Length - _skip);
 
-				return new ForwardIterator(_path, _skip + count, _take - count);
+				return new ForwardIterator(_path, _skip + count, Math.Max(_take - count, 0));
 			}
 
 			public ForwardIterator Take(int count)
@@ -582,7 +582,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 
 			/// <summary>
 			/// Ranges of different sizes are never equal. Identical node pairs in the underlying
-			/// paths give true without comparing data.
+			/// paths with the same skip give true without comparing data.
 			/// </summary>
 			public bool EqualRanges(in BackwardIterator other)
 			{
@@ -591,7 +591,7 @@ namespace Eldeza.ModelsRepository.DataProvider
 					return false;
 				}
 
-				if (_path.EqualNodes(other._path))
+				if (_skip == other._skip && _path.EqualNodes(other._path))
 				{
 					return true;
 				}
