@@ -79,7 +79,7 @@ internal sealed class AssociativityRepoObjectService : IAssociativityRepoObjectS
     /// </summary>
     public bool IsPreviousMoveOnSameData()
     {
-        return _tracesGraphEntry != null && ReferenceEquals(_graph, _tracesGraphEntry.GetData());
+        return _tracesGraphEntry != null && _graph != null && ReferenceEquals(_graph, _tracesGraphEntry.GetData());
     }
 
     private bool TryInitializeTraceGraphEntry()
