@@ -534,7 +534,7 @@ internal sealed partial class TracesGraphTraverser
             // MoveAllJointsAddedToState checks the flag before taking the next unit. Each (trace,
             // joint) pair may be queued up to MaxNumberIterations times before the flag is raised;
             // the 21st request for the same pair sets it.
-            _hasInfiniteLoop = callCount >= MaxNumberIterations;
+            _hasInfiniteLoop |= callCount >= MaxNumberIterations;
             _callCount[traceJointPair] = callCount + 1;
             // The request is counted even when the joint is fixed, so repeated attempts to push a
             // fixed joint still move a pair towards the repeat limit.
