@@ -127,8 +127,8 @@ internal sealed class ProjectedMeshBoundaryEdgesCalculator
 
             var projX = rel.DotProduct(u);
             var projY = rel.DotProduct(v);
-            // The normal offset is kept in the weld key, so points that project to the same spot
-            // but sit at different depths stay separate vertices.
+            // The normal offset is recorded but welding ignores it, so points that project to the
+            // same spot merge into one vertex whatever their depth.
             var offset = rel.DotProduct(planeNormal);
 
             // Each coordinate is divided by the 1e-9 step, so 0.0000000015 becomes 2 with
@@ -158,7 +158,7 @@ internal sealed class ProjectedMeshBoundaryEdgesCalculator
         {
             var cur = records[i];
 
-            if (cur.X == prev.X && cur.Y == prev.Y && cur.Z == prev.Z)
+            if (cur.X == prev.X && cur.Y == prev.Y)
                 continue;
 
             unique++;
@@ -191,7 +191,7 @@ internal sealed class ProjectedMeshBoundaryEdgesCalculator
 
             // The i == 0 test forces the first record to open a group whatever the
             // zero-initialised prev values are.
-            if (i == 0 || r.X != prevX || r.Y != prevY || r.Z != prevZ)
+            if (i == 0 || r.X != prevX || r.Y != prevY)
             {
                 weldedIndex++;
                 // The first source vertex in each sorted group represents the whole group; its
