@@ -147,6 +147,7 @@ namespace Eldeza.Specification.Visualization.View
 
 			_isSyncingScroll = true;
 			_missingDataGridScrollViewer.ScrollToHorizontalOffset(e.HorizontalOffset);
+			_missingDataGridScrollViewer.UpdateLayout();
 			_isSyncingScroll = false;
 		}
 
@@ -157,6 +158,7 @@ namespace Eldeza.Specification.Visualization.View
 
 			_isSyncingScroll = true;
 			_dataGridScrollViewer.ScrollToHorizontalOffset(e.HorizontalOffset);
+			_dataGridScrollViewer.UpdateLayout();
 			_isSyncingScroll = false;
 		}
 
