@@ -351,7 +351,7 @@ namespace Eldeza.Collaboration.Core.State
         {
             if (!_instanceFields.TryGetValue(fieldId, out IDataField dataField))
             {
-                oldValue = false;
+                oldValue = null;
                 return null;
             }
 
@@ -424,8 +424,11 @@ namespace Eldeza.Collaboration.Core.State
             }
 
             // For single-reference fields a duplicate add is absorbed by the set and no exception
-            // is raised; the revert still removes the id.
-            list.Add(referencedId);
+            // is raised; its revert leaves the id in place.
+            if (!list.Add(referencedId))
+            {
+                return new StateChangeRevert(() => { });
+            }
 
             return new StateChangeRevert(() => list.Remove(referencedId));
         }
