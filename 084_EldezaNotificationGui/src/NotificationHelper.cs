@@ -36,9 +36,8 @@ internal sealed class NotificationHelper : INotificationHelper
             _ => throw new ArgumentOutOfRangeException(nameof(notifyData.Icon))
         };
 
-        // The tray icon is disposed as soon as this method returns, right after the balloon is
-        // requested.
-        using var notify = new NotifyIcon
+        // The tray icon is disposed once the balloon is closed or clicked.
+        var notify = new NotifyIcon
         {
             BalloonTipText = notifyData.Message,
             BalloonTipIcon = icon,
@@ -47,6 +46,8 @@ internal sealed class NotificationHelper : INotificationHelper
             Visible = true
         };
 
+        notify.BalloonTipClosed += (_, _) => notify.Dispose();
+        notify.BalloonTipClicked += (_, _) => notify.Dispose();
         notify.ShowBalloonTip(ShowTimeoutInMilliseconds);
     }
 }
