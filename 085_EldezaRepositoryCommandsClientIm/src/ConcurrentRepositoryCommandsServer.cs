@@ -35,9 +35,9 @@ internal sealed class ConcurrentRepositoryCommandsServer
 
     public Task OnRaise(EventPack<MessageAddedEventArgs> pack)
     {
-        // Handles one message per notice; since every enqueue publishes a notice, the counts
-        // balance.
-        if (_concurrentCommandsQueue.TryGetMessage(out var commandEvent))
+        // Handles every message waiting in the queue, so a message whose notice was missed is
+        // still run.
+        while (_concurrentCommandsQueue.TryGetMessage(out var commandEvent))
         {
             ExecuteCommandEvent(commandEvent);
         }
