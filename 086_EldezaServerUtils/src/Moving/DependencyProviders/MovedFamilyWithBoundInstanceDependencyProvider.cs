@@ -138,9 +138,9 @@ Guard.ThrowIf.Argument.IsNull(facade);
         while (computingPropertyStack.TryPop(out var expressionFieldId))
         {
             var ownerId = expressionFieldId.FamilyId.AsUntyped().GetTopInstanceId();
-            // Here the moved id itself, not its top instance, is compared with the owner's top
+            // Here the moved object's top instance id is compared with the owner's top
             // instance id.
-            var movedFamilyId = movedObjects.SingleOrDefault(o => o.AsUntyped() == ownerId);
+            var movedFamilyId = movedObjects.SingleOrDefault(o => o.AsUntyped().GetTopInstanceId() == ownerId);
             if (movedFamilyId.IsValid)
             {
                 yield return movedFamilyId;
