@@ -31,7 +31,7 @@ internal sealed class ConcurrentConvertVentilationSystemEntersHandler
 
 	public bool TryHandle(ConvertVentilationSystemEntersCommand input, out EmptyOutput output)
 	{
-		_repository.TryExecuteTransaction(access =>
+		var succeeded = _repository.TryExecuteTransaction(access =>
 		{
 			ProductPredefinedFamily<ISystemEnterVentilationEquipment> systemEnterFamily;
 			foreach (var product in access.GetProducts())
@@ -50,8 +50,8 @@ internal sealed class ConcurrentConvertVentilationSystemEntersHandler
 		},
 		TransactionDescription.ConvertVentilationSystemEnter);
 
-		// The transaction result is ignored, so this handler always reports success.
+		// The handler reports success only when the transaction succeeded.
 		output = default;
-		return true;
+		return succeeded;
 	}
 }
