@@ -91,7 +91,7 @@ internal sealed class ConcurrentUpdateLinearVolumeCommandHandler : IConcurrentRe
                                                        // Runs with false as the last argument, the same
                                                        // value the parametric creator uses, whatever
                                                        // graphic the product holds.
-                                                       if( _linearVolumeCreator.CreateLinearVolume( instancesWithConnection[ 0 ].Id,
+                                                       if( !_linearVolumeCreator.CreateLinearVolume( instancesWithConnection[ 0 ].Id,
                                                                                                     instancesWithConnection[ 1 ].Id,
                                                                                                     access,
                                                                                                     product,
