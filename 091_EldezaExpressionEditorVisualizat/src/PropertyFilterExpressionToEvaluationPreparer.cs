@@ -75,7 +75,7 @@ internal sealed class PropertyFilterExpressionToEvaluationPreparer<TCondition, T
     private ExpressionParameters GetExpressionParameters(object propertyValue, IFilterExpression<TCondition> expression, IObjectWithEveryFamily objectWithEveryFamily, uint? generatedId)
     {
         // Parameters follow the order of the conditions, one bool per condition. A condition whose
-        // formula does not evaluate adds nothing, so the later parameters shift down a position.
+        // formula does not evaluate counts as false.
         ExpressionParameters.Builder builder = new(expression.Conditions.Count);
         foreach (TCondition condition in expression.Conditions)
         {
@@ -84,6 +84,10 @@ internal sealed class PropertyFilterExpressionToEvaluationPreparer<TCondition, T
                 // The constant's type chooses the comparator even for formula references, so a
                 // formula result has to match the condition's declared constant type.
                 builder.Add(IsConditionTrue(propertyValue, condition.Operator, referenceValue, condition.ReferenceValue.ConstantValue.Type), typeof(bool));
+            }
+            else
+            {
+                builder.Add(false, typeof(bool));
             }
         }
 
