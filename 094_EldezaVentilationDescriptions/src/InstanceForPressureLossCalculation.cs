@@ -66,6 +66,6 @@ public sealed class InstanceForPressureLossCalculation : ProductInstanceDescript
     {
         // The collection member arrives as a list of family facades and is cast element by element
         // to the air consumption type.
-        return new InstanceForPressureLossCalculation(id, ((IReadOnlyList<IFamilyFacadeBase>)members[0]).Cast<IAirConsumption>(), (ICalculatedSpeed)members[1]);
+        return new InstanceForPressureLossCalculation(id, ((IReadOnlyList<IFamilyFacadeBase>)members[0]).Cast<IAirConsumption>().ToList(), (ICalculatedSpeed)members[1]);
     }
 }
