@@ -80,6 +80,6 @@ public sealed class InstanceForVentilationTreeBuild : ProductInstanceDescription
     {
         // The collection member arrives as a list of family facades and is cast element by element
         // to the equipment type.
-        return new InstanceForVentilationTreeBuild(id, ((IReadOnlyList<IFamilyFacadeBase>)members[0]).Cast<IVentilationEquipmentForCalculations>(), (IGlobalTransformationMatrix)members[1], (ITaggedCrossSectionAreas)members[2], (IProductName)members[3]);
+        return new InstanceForVentilationTreeBuild(id, ((IReadOnlyList<IFamilyFacadeBase>)members[0]).Cast<IVentilationEquipmentForCalculations>().ToList(), (IGlobalTransformationMatrix)members[1], (ITaggedCrossSectionAreas)members[2], (IProductName)members[3]);
     }
 }
