@@ -45,9 +45,8 @@ namespace Eldeza.Ventilation.Descriptions
 				return true;
 			if(this.GetType() != other.GetType())
 				return false;
-			// Speed is dereferenced directly, so an absent speed here throws instead of comparing
-			// equal.
-			return Id.Equals(other.Id) && Speed.Equals(other.Speed);
+			// Speed is compared null-safely, so two absent speeds compare equal.
+			return Id.Equals(other.Id) && object.Equals(Speed, other.Speed);
 		}
 
 		public override bool Equals(object obj) => Equals(obj as InstanceWithCalculatedVelocity);
