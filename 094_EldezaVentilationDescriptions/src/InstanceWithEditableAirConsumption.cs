@@ -40,9 +40,9 @@ namespace Eldeza.Ventilation.Descriptions
 				return true;
 			if(this.GetType() != other.GetType())
 				return false;
-			// AirConsumption is called without a null check, so two views with no consumption
-			// throw rather than compare equal.
-			return Id.Equals(other.Id) && AirConsumption.Equals(other.AirConsumption);
+			// AirConsumption is optional, so either side may be null; two views with no
+			// consumption compare equal.
+			return Id.Equals(other.Id) && object.Equals(AirConsumption, other.AirConsumption);
 		}
 
 		public override bool Equals(object obj) => Equals(obj as InstanceWithEditableAirConsumption);
