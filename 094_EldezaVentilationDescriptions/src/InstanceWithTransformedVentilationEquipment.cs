@@ -48,7 +48,7 @@ namespace Eldeza.Ventilation.Descriptions
 				return false;
 			// Equipment lists compare element by element in order, so the same items in a
 			// different order are unequal.
-			return Id.Equals(other.Id) && VentilationEquipment.SequenceEqual(other.VentilationEquipment) && TransformationMatrix.Equals(other.TransformationMatrix);
+			return Id.Equals(other.Id) && VentilationEquipment.SequenceEqual(other.VentilationEquipment) && object.Equals(TransformationMatrix, other.TransformationMatrix);
 		}
 
 		public override bool Equals(object obj) => Equals(obj as InstanceWithTransformedVentilationEquipment);
