@@ -169,7 +169,7 @@ public sealed class ConcurrentSelectedObjectsClient : BaseDisposableAsync, IConc
         // Publishing an empty set tells the cache this client watches nothing any more.
         var eventArgs = new SelectedObjectsChangedEventArgs(_clientId, ImmutableHashSet<SelectionSetTuple>.Empty);
         _eventPublisher.Publish(typeof(object), eventArgs);
-        _currentSelectionSetTuples.Clear();
+        _currentSelectionSetTuples = new HashSet<SelectionSetTuple>();
         CurrentData = null;
         // Subscribers receive null as the final data.
         return new ValueTask(NotifySelectedDataChangedAsync());
