@@ -122,10 +122,22 @@ public sealed class GuardFromConcurrentDisposeForConcurrentSelectedObjectsClient
 
     public System.Threading.Tasks.Task SetObjectToMonitorAsync(Eldeza.ModelsRepository.DataProvider.InstanceId id)
     {
-        using (_disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow())
+        var scope_1 = _disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow();
+
+        var task_2 = __item4.SetObjectToMonitorAsync(id);
+        if (task_2 != null)
         {
-            return __item4.SetObjectToMonitorAsync(id);
+            task_2.ContinueWith(
+                completedTask =>
+                {
+                    scope_1.Dispose();
+                },
+                System.Threading.CancellationToken.None,
+                System.Threading.Tasks.TaskContinuationOptions.ExecuteSynchronously,
+                System.Threading.Tasks.TaskScheduler.Default);
         }
+
+        return task_2;
     }
 
     public System.Collections.Generic.IReadOnlySet<Eldeza.ModelsRepository.DataCache.PropertyPage.SelectionSetTuple> CurrentSelectionSetTuples
