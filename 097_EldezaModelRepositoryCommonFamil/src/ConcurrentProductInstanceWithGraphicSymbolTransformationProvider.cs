@@ -24,8 +24,8 @@ public sealed class ConcurrentProductInstanceWithGraphicSymbolTransformationProv
 			return initialProductInstanceTransformation;
 		}
 
-		// In principal-axis views the symbol's normal is aligned to global Z.
-		return initialProductInstanceTransformation.GetNormalAlignedTransformation( Vector3.ZAxis );
+		// In principal-axis views the symbol's normal is aligned to the viewing direction.
+		return initialProductInstanceTransformation.GetNormalAlignedTransformation( projectionNormal );
 	}
 
 	private static bool IsNormalOfOrthogonalProjection( in Vector3 projectionNormal )
