@@ -47,13 +47,13 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispo
             
             // Dispose is checked before the general path so that it never opens a blocker scope of
             // its own, which it would then wait on.
-            if (IsExplicitDisposeInterfaceMember(interfaceMethod) || IsDisposeFromIDisposable(interfaceMethod, interceptableClass))
+            if (IsExplicitDisposeInterfaceMember(interfaceMethod) || IsDisposeFromIDisposable(classMethod, interceptableClass))
             {
                 EmitDisposeBody(source, interfaceMethod, classMethod, proceedFormat, skip);
                 return;
             }
             
-            if (IsExplicitDisposeAsyncInterfaceMember(interfaceMethod) || IsDisposeAsyncFromIAsyncDisposable(interfaceMethod, interceptableClass))
+            if (IsExplicitDisposeAsyncInterfaceMember(interfaceMethod) || IsDisposeAsyncFromIAsyncDisposable(classMethod, interceptableClass))
             {
                 EmitDisposeAsyncBody(source, interfaceMethod, classMethod, proceedFormat, skip);
                 return;
@@ -64,7 +64,7 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispo
             var hasAwaitKeyword = classMethod.IsAsync();
             var noValueTask     = !classMethod.IsValueTaskMethod();
 
-            if (hasAwaitKeyword && noValueTask)
+            if (noValueTask && (hasAwaitKeyword || interfaceMethod.ReturnType.MetadataName.IsTaskType()))
             {
                 EmitAsyncBody(source, interfaceMethod, classMethod, proceedFormat, skip);
                 return;
@@ -85,19 +85,32 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispo
             // open until the task finishes, not until this method returns.
             source.AppendLine($"var {DisposeBlockerScopeInstanceName} = _{ManagerName}.{BeginDisposeBlockerScopeCall};");
             
-            source.AppendLine($"{interfaceMethod.GetProceedStatement(classMethod, false, proceedFormat, skip)};");
-            
-            // A void method has nothing to wait for, so its scope is disposed right after the
-            // call.
-            if (!interfaceMethod.ReturnsVoid)
+            // A call that throws before it returns its task gets no continuation, so the scope is
+            // disposed in the catch and the exception passed on.
+            source.AppendLine("try");
+            using (source.PlaceBrace())
             {
-                EmitTaskAsyncBody(source, interfaceMethod);
+                source.AppendLine($"{interfaceMethod.GetProceedStatement(classMethod, false, proceedFormat, skip)};");
 
-                source.AppendLine("return __returnValue__;");
-                return;
+                // A void method has nothing to wait for, so its scope is disposed right after the
+                // call.
+                if (!interfaceMethod.ReturnsVoid)
+                {
+                    EmitTaskAsyncBody(source, interfaceMethod);
+
+                    source.AppendLine("return __returnValue__;");
+                }
+                else
+                {
+                    source.AppendLine($"{DisposeBlockerScopeInstanceName}.Dispose();");
+                }
             }
-            
-            source.AppendLine($"{DisposeBlockerScopeInstanceName}.Dispose();");
+            source.AppendLine("catch");
+            using (source.PlaceBrace())
+            {
+                source.AppendLine($"{DisposeBlockerScopeInstanceName}.Dispose();");
+                source.AppendLine("throw;");
+            }
         }
 
         private static void EmitTaskAsyncBody(StringBuilder source, IMethodSymbol interfaceMethod)
@@ -105,14 +118,15 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispo
             var returnType = interfaceMethod.ReturnType as INamedTypeSymbol;
             Guard.ThrowIf.Variable.IsNull(returnType, nameof(returnType));
             
-            // The scope is released only through the task continuation; for a return type that is
-            // not a task, the generated code never disposes the scope.
+            // For a task the scope is released through the task continuation; for a return type
+            // that is not a task, the scope is disposed right after the call.
             if (!returnType.MetadataName.IsTaskType())
             {
+                source.AppendLine($"{DisposeBlockerScopeInstanceName}.Dispose();");
                 return;
             }
             
-            // A null task gets no continuation, so the scope stays open.
+            // A null task gets no continuation, so its scope is disposed at once in the else.
             source.AppendLine("if (__returnValue__ != null)");
             using (source.PlaceBrace())
             {
@@ -137,6 +151,11 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.GuardFromConcurrentDispo
                     source.AppendLine("CancellationToken.None,TaskContinuationOptions.ExecuteSynchronously,TaskScheduler.Default);");
                 }
                 source.AppendLine($"SubscribeOnEndOfTask(__returnValue__, {DisposeBlockerScopeInstanceName});");
+            }
+            source.AppendLine("else");
+            using (source.PlaceBrace())
+            {
+                source.AppendLine($"{DisposeBlockerScopeInstanceName}.Dispose();");
             }
         }
         
