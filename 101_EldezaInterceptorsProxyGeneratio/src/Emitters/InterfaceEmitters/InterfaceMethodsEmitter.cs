@@ -2,6 +2,7 @@ using Eldeza.Interceptors.Proxy.Generation.Utils;
 using Eldeza.Interceptors.Proxy.Generation.Emitters.Utils;
 using Microsoft.CodeAnalysis;
 using System;
+using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.ComponentModel;
 using System.Linq;
@@ -142,6 +143,7 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.InterfaceEmitters
             var nullableTypes = method.Parameters
                 .Select(parameter => parameter.Type)
                 .Append(method.ReturnType);
+            var emittedNames = new HashSet<string>();
 
             foreach (var nullableType in nullableTypes)
             {
@@ -151,10 +153,11 @@ namespace Eldeza.Interceptors.Proxy.Generation.Emitters.InterfaceEmitters
                 {
                     // Only type parameters owned by this method get the clause; a T? from the
                     // containing interface or type cannot be constrained here.
-                    if (nullableType.ContainingSymbol.Equals(method, SymbolEqualityComparer.Default))
+                    if (nullableType.ContainingSymbol.Equals(method, SymbolEqualityComparer.Default)
+                        && emittedNames.Add(nullableType.Name))
                     {
-                        // The clause is emitted once for each annotated occurrence, so a T? used
-                        // both in a parameter and in the return type produces the line twice.
+                        // The clause is emitted once per type parameter, even when its T? occurs
+                        // both in a parameter and in the return type.
                         source.AppendLine($"where {nullableType.Name}: default");
                     }
                 }
