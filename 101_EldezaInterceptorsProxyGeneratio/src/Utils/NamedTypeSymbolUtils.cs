@@ -28,8 +28,8 @@ internal static class NamedTypeSymbolUtils
     }
 
     /// <summary>
-    /// Breadth-first walk over base types and interfaces; results are sorted and deduplicated by
-    /// name with type arguments, so generic instances with different arguments stay distinct.
+    /// Breadth-first walk over base types and interfaces; results are sorted by name with type
+    /// arguments and deduplicated by full name, so generic instances with different arguments stay distinct.
     /// </summary>
     public static SortedSet<INamedTypeSymbol> GetAllInterfaces(this INamedTypeSymbol classSymbol)
     {
@@ -93,12 +93,16 @@ internal static class NamedTypeSymbolUtils
         /// <inheritdoc cref="IComparer{T}.Compare(T?, T?)"/>
         public int Compare(INamedTypeSymbol? x, INamedTypeSymbol? y)
         {
-            // Types in different namespaces with the same name and arguments compare equal, so
-            // only one of them is kept.
-            return string.Compare(
+            // Types in different namespaces with the same name and arguments are ordered by their
+            // full display name, so both are kept.
+            var result = string.Compare(
                 GetNameWithGenericArguments(x!),
                 GetNameWithGenericArguments(y!),
                 StringComparison.Ordinal);
+
+            return result != 0
+                ? result
+                : string.Compare(x!.ToDisplayString(), y!.ToDisplayString(), StringComparison.Ordinal);
         }
     }
 }
