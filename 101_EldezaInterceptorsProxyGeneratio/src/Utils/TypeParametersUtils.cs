@@ -49,7 +49,7 @@ internal static class TypeParametersUtils
             constraints.Add("unmanaged");
         }
 
-        if (typeSymbols.HasValueTypeConstraint)
+        else if (typeSymbols.HasValueTypeConstraint)
         {
             constraints.Add("struct");
         }
