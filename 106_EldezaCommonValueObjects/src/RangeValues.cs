@@ -103,9 +103,9 @@ public sealed class RangeValues : IEquatable<RangeValues>
             return Empty;
         }
 
-        // When the match count equals this instance's size, this instance is returned instead of a
-        // new one.
-        if (newValues.Count == Values.Count)
+        // When the match count equals this instance's size and every value of this instance is
+        // matched, this instance is returned instead of a new one.
+        if (newValues.Count == Values.Count && values.SetEquals(newValues))
         {
             return this;
         }
