@@ -35,7 +35,15 @@ internal sealed class ProjectCommandRegister : Disposable
         _commandMapper = commandMapper;
         _exceptionLogger = exceptionLogger;
         _cadEnvironmentFactory = cadEnvironmentFactory;
-        MapCommands(projectCommandProviders);
+        try
+        {
+            MapCommands(projectCommandProviders);
+        }
+        catch
+        {
+            FreeUnmanagedResources();
+            throw;
+        }
     }
 
     /// <summary>
@@ -75,13 +83,14 @@ internal sealed class ProjectCommandRegister : Disposable
                         _exceptionLogger.Post(error);
                     }
                 });
-            // The command is handed to the mapper before the duplicate check, so a duplicate group
-            // and name has already reached the mapper when the exception is thrown.
-            _commandMapper.AddCommand(modalCommand);
-            if (!_registeredCommands.Add(modalCommand))
+            // The duplicate check runs before the command is handed to the mapper, so a duplicate
+            // group and name never reaches the mapper.
+            if (_registeredCommands.Contains(modalCommand))
             {
                 throw new CommandAlreadyRegisteredException($"{group}.{name}");
             }
+            _commandMapper.AddCommand(modalCommand);
+            _registeredCommands.Add(modalCommand);
         }
     }
 
