@@ -105,13 +105,14 @@ internal sealed class ProjectDocumentCommandRegister : Disposable
                         _exceptionLogger.Post(error);
                     }
                 });
-            // Added to the mapper before the duplicate check, the same order as in
-            // ProjectCommandRegister.
-            _commandMapper.AddCommand(modalCommand);
+            // Checked for duplicates before it is added to the mapper; on a duplicate the commands
+            // already added are removed again.
             if (!_registeredCommands.Add(modalCommand))
             {
+                FreeUnmanagedResources();
                 throw new CommandAlreadyRegisteredException($"{group}.{name}");
             }
+            _commandMapper.AddCommand(modalCommand);
         }
     }
 
