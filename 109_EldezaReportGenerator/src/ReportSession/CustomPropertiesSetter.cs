@@ -129,9 +129,15 @@ internal sealed class CustomPropertiesSetter
                                                            string propertyName,
                                                            string propertyNewValue)
     {
-        // The query is lazy, so each field is tested just before it is replaced.
+        // Empty names are skipped, because every property field would match them.
+        if (string.IsNullOrEmpty(propertyName))
+            return;
+
+        // The matching fields are collected before any is replaced, because removing a field ends
+        // the sibling enumeration.
         IEnumerable<SimpleField> fields = paragraph.Elements<SimpleField>()
-                                                   .Where(field => IsTargetSimpleField(field, propertyName));
+                                                   .Where(field => IsTargetSimpleField(field, propertyName))
+                                                   .ToList();
 
         foreach (SimpleField field in fields)
         {
@@ -148,11 +154,27 @@ internal sealed class CustomPropertiesSetter
     private static bool IsTargetSimpleField(SimpleField field,
                                             string propertyName)
     {
-        // The match requires exactly two spaces after DOCPROPERTY, and the name may be a prefix of
-        // a longer one, so "X" also matches "X2".
-        return field.Instruction != null &&
-               field.Instruction.Value != null &&
-               field.Instruction.Value.Contains("DOCPROPERTY  " + propertyName, StringComparison.Ordinal);
+        // The match requires exactly two spaces after DOCPROPERTY, and the name must be followed by
+        // whitespace or the end of the instruction, so "X" does not match "X2".
+        string? instruction = field.Instruction?.Value;
+
+        if (instruction == null)
+            return false;
+
+        string target = "DOCPROPERTY  " + propertyName;
+        int index = instruction.IndexOf(target, StringComparison.Ordinal);
+
+        while (index >= 0)
+        {
+            int end = index + target.Length;
+
+            if (end == instruction.Length || char.IsWhiteSpace(instruction[end]))
+                return true;
+
+            index = instruction.IndexOf(target, index + 1, StringComparison.Ordinal);
+        }
+
+        return false;
     }
 
     private static Run CreateReplacementRun(OpenXmlElement element,
