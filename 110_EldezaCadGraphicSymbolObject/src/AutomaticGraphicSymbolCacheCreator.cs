@@ -43,6 +43,11 @@ namespace Eldeza.CadGraphicSymbolObject
             OpenCadObjectService openCadObjectService = environment.OpenCadObjectService;
 
             // Only the top folder is scanned, so drawings in subfolders get no cache entry here.
+            if (!Directory.Exists(_programGraphicSymbolsFolderProvider.GraphicSymbolsFolder))
+            {
+                return;
+            }
+
             string[] files = Directory.GetFiles(
                 _programGraphicSymbolsFolderProvider.GraphicSymbolsFolder,
                 GraphicSymbolConstants.DwgPattern);
