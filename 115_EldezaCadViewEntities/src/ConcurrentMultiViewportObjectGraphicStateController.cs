@@ -35,9 +35,11 @@ internal sealed class ConcurrentMultiViewportObjectGraphicStateController : ICon
 
     public void Reset()
     {
-        // The new value is computed from a read taken before the exchange, so a concurrent update
-        // made in between can be lost.
-        Interlocked.Exchange(ref _objectGraphicDetailsController, _objectGraphicDetailsController.Reset());
+        // The new value is computed from the value being replaced, retrying on contention so a
+        // concurrent update is not lost.
+        SpinInterlocked.CompareExchange(ref _objectGraphicDetailsController,
+            static (val, _) => val.Reset(),
+            this);
     }
     
     public void Configure(GraphicThresholdsCollector graphicThresholdsCollector, IReadOnlySet<InstanceId> instancesWithGraphics)
