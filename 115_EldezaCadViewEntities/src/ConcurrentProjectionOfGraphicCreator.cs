@@ -83,9 +83,9 @@ namespace Eldeza.CadViewEntities
         }
         
         /// <summary>
-        /// Name is the source block name followed by the six rounded values with no delimiter
-        /// between them. Example: block "A", origin (1.26, 0, 0), normal (0, 0, 1) gives
-        /// "A1_200001" after rounding 1.26 toward zero to 1.2.
+        /// Name is the source block name followed by the six rounded values, each preceded by "$".
+        /// Example: block "A", origin (1.26, 0, 0), normal (0, 0, 1) gives
+        /// "A$1_2$0$0$0$0$1" after rounding 1.26 toward zero to 1.2.
         /// </summary>
         private static string GetBlockTableRecordWithProjectionName(OpenCadObjectService openCadObjectService, ObjectId entityId, CadPoint3D origin, CadVector3D normal)
         {
@@ -100,7 +100,7 @@ namespace Eldeza.CadViewEntities
             var normalX = ToString(Math.Round(normal.X, NormalDigitsRound, MidpointRounding.ToZero));
             var normalY = ToString(Math.Round(normal.Y, NormalDigitsRound, MidpointRounding.ToZero));
             var normalZ = ToString(Math.Round(normal.Z, NormalDigitsRound, MidpointRounding.ToZero));
-            return $"{blockTableRecordName}{originX}{originY}{originZ}{normalX}{normalY}{normalZ}";
+            return $"{blockTableRecordName}${originX}${originY}${originZ}${normalX}${normalY}${normalZ}";
             static string ToString(double value) =>  value.ToString(ValidBlockTableRecordSeparator);
         }
     }
