@@ -53,8 +53,7 @@ public sealed class WsPipeKindService : CwComponent, IWsPipeKindService
     /// <inheritdoc />
     public override void Initialize()
     {
-        // Fresh lists are created here, and Load only appends to them. Calling Load a second time
-        // without Initialize would add every pipe kind twice.
+        // Fresh lists are created here, and Load clears and refills them on every call.
         WsPipeKinds = new List<WSPipeKind>();
         SewerPipeKinds = new List<SewerPipeKind>();
 
@@ -104,6 +103,8 @@ public sealed class WsPipeKindService : CwComponent, IWsPipeKindService
         Converter = Serializer.Load(PathCombiner.Combine(FolderName, "DefaultConverter.xml")) as WsPipeKindConverter;
         Converter!.FillDefaultPipeKindDics();
 
+        WsPipeKinds.Clear();
+        SewerPipeKinds.Clear();
         foreach (WsPipeKindServiceData.IDataFileLoader pipeData in _pipeData)
         {
             object pipekind = pipeData.Load(FolderName);
