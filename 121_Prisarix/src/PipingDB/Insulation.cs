@@ -66,9 +66,10 @@ public sealed class Insulation : DbObject, IUrlProvider, ISpecEquipCountProvider
       get => _dbCategory;
       set
       {
+         OnCategoryChanging();
          _dbCategory = value;
-         // The old value is not compared and OnCategoryChanging is not raised first, unlike in
-         // Sort.
+         // The old value is not compared, unlike in Sort; OnCategoryChanging is raised before the
+         // field changes.
          OnCategoryChanged();
       }
    }
