@@ -328,7 +328,7 @@ namespace Prisarix.PipingDB.Localization
         [DefaultLocalizeValue("57 °С (Оранжевый), (до 38 °С включительно)")] SprinklerTemperature57,
         [DefaultLocalizeValue("68 °С (Красный), (до 50 °С включительно)")] SprinklerTemperature68,
         [DefaultLocalizeValue("79 °С (Желтый), (от 51 до 58 °С включительно)")] SprinklerTemperature79,
-        [DefaultLocalizeValue("93 °С (Зеленый), (от 53 до 70 °С включительно)")] SprinklerTemperature93,
+        [DefaultLocalizeValue("93 °С (Зеленый), (от 59 до 70 °С включительно)")] SprinklerTemperature93,
         [DefaultLocalizeValue("141 °С (Синий), (от 71 до 100 °С включительно)")] SprinklerTemperature141,
         [DefaultLocalizeValue("182 °С (Фиолетовый), (от 101 до 140 °С включительно)")] SprinklerTemperature182,
         /// <summary>
