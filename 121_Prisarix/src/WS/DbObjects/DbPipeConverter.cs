@@ -26,11 +26,9 @@ public static class DbPipeConverter
     {
         progressState.ProgressHeaderText = PipingDBLocalizationDictionary.КонвертированиеБД_Трубы.GetLocalizedString();
         IDataTypedSource ltTable = dataSource.DataTypedSources[typeof(DbPipe)];
-        // Count is the number of converters times the number of pipes, yet the loop below runs
-        // once per pipe. With two converters and 50 pipes, each step is 1 and progress tops out at
-        // 50.
-        int count = converters.Sum(_ => ltTable.DataObjects.Count);
-        // If there are no pipes or no converters, count is 0 and the step becomes infinity. The
+        // Count is the number of pipes, matching the loop below, which runs once per pipe.
+        int count = ltTable.DataObjects.Count;
+        // If there are no pipes, count is 0 and the step becomes infinity. The
         // cast of that to int for ProgressValue is not defined to give any particular number.
         double step = 100.0 / count;
         
