@@ -67,7 +67,7 @@ namespace Prisarix.WS.Model
             var f = velocity * radius / Constants.WaterViscosity; // число Рейнольдса
             // The logarithm's argument must be positive; otherwise l comes out NaN or infinite,
             // and so does every value derived from it.
-            var l = -2 * Math.Log(D / (13.68 * radius) + A2 / f);
+            var l = -2 * Math.Log10(D / (13.68 * radius) + A2 / f);
             var c1 = (1 / (l * l));
             // Example: c1 0.02, velocity 1 and radius 0.05 give 0.125 * 0.02 / (0.05 * 9.81) ≈
             // 0.0051.
@@ -79,7 +79,7 @@ namespace Prisarix.WS.Model
         public double GetResistenceFactorFedor(double radius, double velocity)
         {
             var f = (velocity * radius / Constants.WaterViscosity); // число Рейнольдса
-            var l = -2 * Math.Log(D / (13.68 * radius) + A2 / f);
+            var l = -2 * Math.Log10(D / (13.68 * radius) + A2 / f);
 
             // Unlike GetResistenceFedor, l is only scaled here; it is not squared or inverted.
             var c2 = l*8.86;
