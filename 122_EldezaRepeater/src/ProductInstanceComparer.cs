@@ -124,7 +124,7 @@ internal sealed class ProductInstanceComparer : IProductInstanceComparer
 	{
 		var openedFields = productInstance.GetObjectReflection().GetCurrentContextOpenedFields();
 		if ( excludedTransformationId == null && excludedTargetLengthId == null )
-			return openedFields;
+			return new HashSet<InstanceFieldId>(openedFields.AsReadOnly(), InstanceFieldIdWithoutTopObjectComparer);
 		
 		// The copy uses the top-object-agnostic comparer, so the later SetEquals matches fields of
 		// another instance by field alone.
