@@ -24,7 +24,7 @@ namespace Eldeza.CadLevel.Commands.ViewModels
     [InstancePerRequest(typeof(IProjectLifetimeTag))]
     internal sealed class ConcurrentAddLevelViewModel : IConcurrentAddLevelViewModel,
         IConcurrentEventSubscriber<
-            IDataCacheEntry<IProductsWithRoomOptionData>,
+            IDataCacheEntry<IProductsWithLevelOptionData>,
             AnyLevelDataCacheChangedEventArgs,
             IPublicationByTimerStrategy,
             IUIThreadRaiseExecutorStrategy>
@@ -102,7 +102,7 @@ namespace Eldeza.CadLevel.Commands.ViewModels
 
         #endregion
 
-        #region IConcurrentEventSubscriber<IDataCacheEntry<IProductsWithRoomOptionData>, AnyLevelDataCacheChangedEventArgs, ...>
+        #region IConcurrentEventSubscriber<IDataCacheEntry<IProductsWithLevelOptionData>, AnyLevelDataCacheChangedEventArgs, ...>
 
         /// <summary>
         /// Runs on the UI thread with timer-batched publication, so a burst of storey cache changes
