@@ -133,7 +133,8 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 			{
 				parametricGraphicRecord = NewParametricGraphicRecord(cancellationToken, byteArray, variablesValues);
 				
-				_parametricGraphicPropertiesPersistentCache.Add(parametricGraphic, parametricGraphicRecord);
+				if (!cancellationToken.IsCancellationRequested)
+					_parametricGraphicPropertiesPersistentCache.Add(parametricGraphic, parametricGraphicRecord);
 			}
 
 			return parametricGraphicRecord;
