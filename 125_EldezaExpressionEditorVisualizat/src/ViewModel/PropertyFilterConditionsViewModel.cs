@@ -72,10 +72,10 @@ internal sealed class PropertyFilterConditionsViewModel : IPropertyFilterConditi
         Conditions = [];
         // Subscribed before the initial conditions are added, so their names are recorded too.
         Conditions.CollectionChanged += (_, args) => UpdateConditionsNames(args);
-        // Initial conditions with a repeated id reuse the already created view model, so the same
-        // view model is added to Conditions more than once rather than Add throwing on a duplicate
+        // Initial conditions with a repeated id reuse the already created view model, which is
+        // added to Conditions only once rather than Add throwing on a duplicate
         // key.
-        Conditions.AddRange(initialConditions.Select(GetOrCreateConditionViewModel));
+        Conditions.AddRange(initialConditions.Select(GetOrCreateConditionViewModel).Distinct());
         AddConditionCommand = new RelayCommand(_ => true, _ => TryAddNewCondition());
         RemoveConditionCommand = new RelayCommand(_ => SelectedCondition != null, _ => RemoveSelectedCondition());
     }
