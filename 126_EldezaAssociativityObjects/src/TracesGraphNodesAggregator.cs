@@ -184,6 +184,8 @@ namespace Eldeza.AssociativityObjects
                         _jointsToBeProcessed.Push(otherJoint);
                         continue;
                     }
+
+                    _aggregatedTraces.Add(traceItem);
                 }
             }
         }

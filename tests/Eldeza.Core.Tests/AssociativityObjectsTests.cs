@@ -19,14 +19,14 @@ public sealed class AssociativityObjectsTests
     private readonly Trace _straight = new(P(1, 0)), _bent = new(P(1, 1)), _open = new(P(0, 1));
 
     [Fact]
-    public void Joints_joined_by_two_traces_of_different_directions_move_together_and_open_traces_stay()
+    public void Joints_joined_by_two_traces_of_different_directions_move_together_with_their_open_traces()
     {
         var graph = Graph((_straight, new[] { _start, _far }), (_bent, new[] { _start, _far }), (_open, new[] { _start }));
 
         var nodes = new TracesGraphNodesAggregator().AggregateNonStretchableNeighboringNodes(graph, _start);
 
         Assert.True(nodes.Joints.SetEquals(new IJointNode[] { _start, _far }));
-        Assert.True(nodes.Traces.SetEquals(new ITraceNode[] { _straight, _bent }));
+        Assert.True(nodes.Traces.SetEquals(new ITraceNode[] { _straight, _bent, _open }));
     }
 
     [Fact]
