@@ -178,9 +178,9 @@ internal sealed class ConcurrentGraphicSymbolSelectViewModel : IConcurrentGraphi
             var path = hierarchy[index];
             Guard.ThrowIf.Variable.IsNull(path);
 
-            // Adding matches category names with case-sensitive invariant comparison, while
-            // removal ignores case. Two names differing only in case therefore get separate nodes,
-            // but removal may walk into either one.
+            // Adding and removal both match category names with case-sensitive invariant
+            // comparison. Two names differing only in case therefore get separate nodes, and
+            // removal walks into the matching one.
             var existedNode = node.Items.FirstOrDefault(item => string.Equals(item.Name.Text, path, StringComparison.InvariantCulture));
             if (existedNode is null)
             {
@@ -352,6 +352,8 @@ internal sealed class ConcurrentGraphicSymbolSelectViewModel : IConcurrentGraphi
             AddTreeElement(eventMessage.EventArgs.Data);
         }
 
+        UpdateGraphicSymbolDatas();
+
         return Task.CompletedTask;
     }
 
@@ -397,7 +399,7 @@ internal sealed class ConcurrentGraphicSymbolSelectViewModel : IConcurrentGraphi
         {
             // If any category on the old hierarchy is missing, nothing is removed and no pruning
             // happens.
-            var existed = node.Items.FirstOrDefault(s => string.Equals(s.Name.Text, category, StringComparison.InvariantCultureIgnoreCase));
+            var existed = node.Items.FirstOrDefault(s => string.Equals(s.Name.Text, category, StringComparison.InvariantCulture));
             if (existed is null)
                 return;
 
