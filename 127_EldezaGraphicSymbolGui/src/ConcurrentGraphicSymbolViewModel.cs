@@ -108,7 +108,10 @@ public sealed class ConcurrentGraphicSymbolViewModel : IConcurrentGraphicSymbolV
         lock (_syncRoot)
         {
             if (_categoryProvider.TryProvide(Data.Path.Path, out var category))
+            {
                 Category = category;
+                OnPropertyChanged(nameof(Category));
+            }
         }
 
         return Task.CompletedTask;
