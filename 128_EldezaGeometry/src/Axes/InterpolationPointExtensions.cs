@@ -73,7 +73,7 @@ public static class InterpolationPointExtensions
       line = (segment.Current, segment.Right);
       return true;
     }
-    else if (segment.Current.Equals(segment.Right))
+    else if (segment.Current.Equals(segment.Right, Meter.Epsilon))
     {
       line = (segment.Left, segment.Right);
       return true;
