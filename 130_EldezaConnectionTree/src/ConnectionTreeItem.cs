@@ -54,7 +54,7 @@ internal sealed class ConnectionTreeItem : IConnectionTreeItem
     }
 
     /// <summary>
-    /// Items are equal when their FamilyId is equal, so two instances of one family compare equal
+    /// Items are equal when their InstanceId is equal, so two instances of one family stay distinct
     /// in sets and lookups.
     /// </summary>
     public bool Equals(IConnectionTreeItem other)
@@ -67,11 +67,12 @@ internal sealed class ConnectionTreeItem : IConnectionTreeItem
         {
             return true;
         }
-        return FamilyFacade.FamilyId.Equals(other.FamilyFacade.FamilyId);
+        return other is ConnectionTreeItem item
+            && EqualityComparer<DataProvider.ProductInstanceId>.Default.Equals(InstanceId, item.InstanceId);
     }
     
     public override bool Equals(object obj)
         => ReferenceEquals(this, obj) || obj is ConnectionTreeItem point && Equals(point);
 
-    public override int GetHashCode() => FamilyFacade.FamilyId.GetHashCode();
+    public override int GetHashCode() => EqualityComparer<DataProvider.ProductInstanceId>.Default.GetHashCode(InstanceId);
 }
