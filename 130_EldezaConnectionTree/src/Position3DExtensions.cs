@@ -18,9 +18,9 @@ internal static class Position3DExtensions
 
     private static long GetCoordinateNumber(Meter coordinate)
     {
-        // A coordinate is divided into whole multiples of Meter.Epsilon and truncated toward zero,
-        // so -0.5 and 0.5 cell both map to 0, making cell 0 twice as wide.
-        var number = Math.Truncate(coordinate / Meter.Epsilon);
+        // A coordinate is divided into whole multiples of Meter.Epsilon and rounded down,
+        // so every cell, including cell 0, has the same width.
+        var number = Math.Floor(coordinate / Meter.Epsilon);
 
         // Out-of-range values are clamped so the cast to long does not overflow.
         if (number > long.MaxValue)
