@@ -128,7 +128,18 @@ namespace Prisarix.Heating.DB.DbObjects
         [PropertyOrder(101)]
         [DataFieldPrimitive(Text = HtDbLocalizationDictionary.ИмяВПроекте,
             Category = PlatformLocalizationDictionary.Основные)]
-        public string ProjectName { get; set; }
+        public string ProjectName
+        {
+            get
+            {
+                return this._projectName;
+            }
+            set
+            {
+                this._projectName = value;
+                this.InvokePropertyChanged(nameof(this.Text));
+            }
+        }
 
         [PropertyOrder(102)]
         [DataFieldPrimitive(Text = PlatformLocalizationDictionary.Категория,
@@ -195,6 +206,7 @@ namespace Prisarix.Heating.DB.DbObjects
         private const string StringFormat = "{1}";
         private const string StringFormatWithProject = "{0} : {1}";
         private string _dbName;
+        private string _projectName;
         private double _chokeLength = 50;
         #endregion
     }
