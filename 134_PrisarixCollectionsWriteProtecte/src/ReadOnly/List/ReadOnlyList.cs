@@ -55,10 +55,14 @@ public readonly ref struct ReadOnlyList<T>
 
     /// <summary>
     /// Unlike the other conversions, this one has no null guard, because ImmutableArray is a
-    /// struct. A default ImmutableArray is still passed to the constructor, which applies its own
-    /// null check.
+    /// struct. A default ImmutableArray is rejected here, because once boxed it would pass the
+    /// constructor's null check.
     /// </summary>
-    public static implicit operator ReadOnlyList<T>(ImmutableArray<T> list) => new(list);
+    public static implicit operator ReadOnlyList<T>(ImmutableArray<T> list)
+    {
+        Guard.ThrowIf.Argument.IsStructNotInitialized(!list.IsDefault, nameof(list));
+        return new ReadOnlyList<T>(list);
+    }
 
     #endregion
 
