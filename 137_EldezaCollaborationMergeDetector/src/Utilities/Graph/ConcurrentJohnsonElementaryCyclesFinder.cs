@@ -251,6 +251,8 @@ internal sealed class ConcurrentJohnsonElementaryCyclesFinder : IConcurrentEleme
 
             var neighboursInComponent = neighbours.Where(neighbour => component.Vertices.Contains(neighbour));
 
+            var topIndexOnTraverseStack = _vertexToTraverseStack.Count - 1;
+
             foreach (var neighbour in neighboursInComponent)
             {
                 // Reaching the root closes a cycle; the root is not pushed again, so the path
@@ -266,9 +268,9 @@ internal sealed class ConcurrentJohnsonElementaryCyclesFinder : IConcurrentEleme
                 }
                 else if (!_vertexBlocked[neighbour])
                 {
-                    // The parent index is taken before the push, when the top of the stack is
+                    // The parent index is taken before any push, when the top of the stack is
                     // still this vertex.
-                    var parentIndexOnTraverseStack = _vertexToTraverseStack.Count - 1;
+                    var parentIndexOnTraverseStack = topIndexOnTraverseStack;
 
                     AddToTraverseStack(neighbour, parentIndexOnTraverseStack);
                 }
