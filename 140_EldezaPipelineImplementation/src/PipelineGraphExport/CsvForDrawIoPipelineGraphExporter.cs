@@ -75,10 +75,9 @@ internal sealed class CsvForDrawIoPipelineGraphExporter
     private string GetHeader(IReadOnlyDictionary<IBlockController, IReadOnlyList<IBlockController>> dependentBlocksMap)
     {
         var sb = new StringBuilder();
-        // Max throws on an empty map, which sends an empty graph out as an
-        // InvalidOperationException rather than false. For lists of sizes 1, 3 and 0 it is 3,
+        // An empty map gives 0, so no ref columns are written. For lists of sizes 1, 3 and 0 it is 3,
         // giving columns ref0 to ref2.
-        int maxDependenciesCount = dependentBlocksMap.Max(static pair => pair.Value.Count);
+        int maxDependenciesCount = dependentBlocksMap.Select(static pair => pair.Value.Count).DefaultIfEmpty(0).Max();
 
         sb.AppendLine("## Pipeline graph");
         sb.AppendLine("# label: %name%");
