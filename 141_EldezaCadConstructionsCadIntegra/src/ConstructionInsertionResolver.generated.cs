@@ -33,9 +33,8 @@ internal sealed class CallLoggerForConstructionInsertionResolver : global::Eldez
             // Only the synchronous part of the call is covered; faults inside the returned task
             // are not seen by the catch below.
             var task = __item0.ResolveAsync(destinationProductId, viewId, productToInsertId);
-            // This error is always logged whenever the call returns without throwing, even for a
-            // genuine async implementation.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", MethodName);
+            // The returned task is handed back as is; only the synchronous part of the call is timed.
+            _logger.Debug("{MethodName} returned a task after {ElapsedMilliseconds} ms", MethodName, stopwatch.ElapsedMilliseconds);
             return task;
         }
         catch (global::System.Exception exception)
