@@ -50,7 +50,7 @@ public static class EqualityChecker
 
         var name = type.Name;
 
-        if (type.IsGenericType)
+        if (type.IsGenericType && name.Contains('`', StringComparison.Ordinal))
         {
             // Strips the arity suffix, e.g. "ValueTuple`2" becomes "ValueTuple", so all arities
             // share one entry.
