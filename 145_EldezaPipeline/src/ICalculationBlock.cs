@@ -25,7 +25,8 @@ public interface ICalculationBlock
                 var genericParametersString = $"<{genericsArgs}>";
                 // Name is cut at the backtick arity marker; nested arguments are already formatted
                 // by the recursive call.
-                return type.Name[..type.Name.IndexOf("`")] + genericParametersString;
+                var tickIndex = type.Name.IndexOf("`");
+                return (tickIndex >= 0 ? type.Name[..tickIndex] : type.Name) + genericParametersString;
             }
 
             return type.Name;
