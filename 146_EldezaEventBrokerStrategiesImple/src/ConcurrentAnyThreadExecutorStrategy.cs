@@ -1,3 +1,5 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.ObjectPool;
@@ -28,19 +30,31 @@ internal sealed class ConcurrentAnyThreadExecutorStrategy : IConcurrentRaiseExec
     var resetEvent = Pool.Instance.Get();
     try
     {
+      var error = new StrongBox<ExceptionDispatchInfo>();
       ThreadPool.QueueUserWorkItem(
         static state =>
         {
-          var (func, context, resetEvent, token) = state;
+          var (func, context, resetEvent, token, error) = state;
           // A cancelled token skips the handler but still sets the event, so the waiting caller is
           // always released.
-          if (!token.IsCancellationRequested)
-            func(context);
-          resetEvent.Set();
-        }, (func, context, resetEvent, token), preferLocal: false);
+          try
+          {
+            if (!token.IsCancellationRequested)
+              func(context);
+          }
+          catch (Exception ex)
+          {
+            error.Value = ExceptionDispatchInfo.Capture(ex);
+          }
+          finally
+          {
+            resetEvent.Set();
+          }
+        }, (func, context, resetEvent, token, error), preferLocal: false);
 
-      // If func throws, Set is never reached.
+      // If func throws, its exception is rethrown here on the calling thread.
       resetEvent.Wait();
+      error.Value?.Throw();
     }
     finally
     {
