@@ -208,7 +208,7 @@ internal sealed class ConcurrentLoopInternalPublisher<
                         _cancellationTokenSource.Token)
                     .ConfigureAwait(false);
             }
-            catch (OperationCanceledException)
+            catch (OperationCanceledException) when (_cancellationTokenSource.IsCancellationRequested)
             {
                 // Cancellation only comes from disposal, so the remaining queued events are
                 // abandoned.
