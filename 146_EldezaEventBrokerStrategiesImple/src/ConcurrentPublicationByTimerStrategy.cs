@@ -24,6 +24,9 @@ namespace Eldeza.EventBroker.Strategies.Implementation
 
         private readonly ConcurrentDeferredPublisherList _publisherList;
 
+        private readonly object _raiseLock = new object();
+        private bool _raiseStopped;
+
         public ConcurrentPublicationByTimerStrategy(IConcurrentExceptionLogger logger, IReadOnlyList<IConcurrentRaiseExecutorStrategyProvider> raiseExecutorStrategyProviders,
             int timerIntervalInMs = DefaultTimerIntervalInMs)
         {
@@ -40,7 +43,15 @@ namespace Eldeza.EventBroker.Strategies.Implementation
 
         private void OnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
         {
-            _publisherList.Raise();
+            lock (_raiseLock)
+            {
+                if (_raiseStopped)
+                {
+                    return;
+                }
+
+                _publisherList.Raise();
+            }
         }
 
         public void Publish(Type targetType, IReadOnlyList<EventArgs> argsList)
@@ -89,6 +100,10 @@ namespace Eldeza.EventBroker.Strategies.Implementation
         protected override void FreeManagedResources()
         {
             _timer.Dispose();
+            lock (_raiseLock)
+            {
+                _raiseStopped = true;
+            }
             _publisherList.Dispose();
             _sharedDeferredMessages.Dispose();
         }
