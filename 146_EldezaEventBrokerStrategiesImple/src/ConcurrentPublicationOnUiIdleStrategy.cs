@@ -18,13 +18,14 @@ namespace Eldeza.EventBroker.Strategies.Implementation
     {
         private const int NotCalled = 0;
         private const int Called = 1;
+        private const int CalledAgain = 2;
 
         private readonly SharedDeferredMessages _sharedDeferredMessages = new SharedDeferredMessages();
         private readonly ConcurrentDeferredPublisherList _publisherList;
         private readonly IConcurrentUIDispatcherManager _dispatcherManager;
 
         /// <summary>
-        /// NotCalled or Called. It is set to Called while a flush is scheduled, so bursts of
+        /// NotCalled, Called or CalledAgain. It is not NotCalled while a flush is scheduled, so bursts of
         /// publishes start at most one background flush.
         /// </summary>
         private int _state;
@@ -81,21 +82,25 @@ namespace Eldeza.EventBroker.Strategies.Implementation
         {
             // Only the caller that switches the state from NotCalled starts a flush; the others
             // rely on that flush to pick up their messages.
-            if (Interlocked.Exchange(ref _state, Called) == NotCalled)
+            if (Interlocked.Exchange(ref _state, CalledAgain) == NotCalled)
             {
                 Task.Run(() =>
                 {
-                    // The empty action is only a wait until the UI thread reaches this point; the
-                    // flush itself runs on the pool thread.
-                    _dispatcherManager.Invoke(() =>
+                    do
                     {
-                    });
+                        // The empty action is only a wait until the UI thread reaches this point; the
+                        // flush itself runs on the pool thread.
+                        _dispatcherManager.Invoke(() =>
+                        {
+                        });
 
-                    _publisherList.Raise();
+                        Interlocked.Exchange(ref _state, Called);
+                        _publisherList.Raise();
 
-                    // The state is reset only after Raise, so messages added during Raise cannot
-                    // schedule a second flush until this one has finished.
-                    Interlocked.Exchange(ref _state, NotCalled);
+                        // The state is reset only after Raise, so messages added during Raise cannot
+                        // schedule a second flush; instead they set CalledAgain and this flush repeats.
+                    }
+                    while (Interlocked.CompareExchange(ref _state, NotCalled, Called) != Called);
                 });
             }
         }
