@@ -67,6 +67,8 @@ internal abstract class ConcurrentPublisherList<TInternalPublisher> : IConcurren
   /// </summary>
   private Snapshot _snapshot;
 
+  private readonly object _snapshotLock = new();
+
   protected readonly IConcurrentExceptionLogger Logger;
   protected abstract TInternalPublisher
     CreatePublisher<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>(IConcurrentRaiseExecutorStrategy strategy)
@@ -133,18 +135,21 @@ internal abstract class ConcurrentPublisherList<TInternalPublisher> : IConcurren
   }
 
   /// <summary>
-  /// The snapshot is rebuilt only after a version change. The version read and the field write are
-  /// not locked, so two publishers may both rebuild, and each gets a complete snapshot.
+  /// The snapshot is rebuilt only after a version change. The field is read and written under a
+  /// private lock, so every caller gets a complete snapshot.
   /// </summary>
   private Snapshot GetSnapshot()
   {
-    if (_snapshot.Version == _version)
+    lock (_snapshotLock)
     {
+      if (_snapshot.Version == _version)
+      {
+        return _snapshot;
+      }
+
+      _snapshot = new Snapshot(this);
       return _snapshot;
     }
-
-    _snapshot = new Snapshot(this);
-    return _snapshot;
   }
 
   internal void TryAddMessage(Type targetType, EventArgs args)
