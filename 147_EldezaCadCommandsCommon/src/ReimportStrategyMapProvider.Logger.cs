@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Eldeza.CadPlatform.Tasks;
 using Eldeza.Cloning.Data;
@@ -44,7 +45,9 @@ internal sealed class CallLoggerForReimportStrategyMapProvider : IReimportStrate
         try
         {
             var result = _decorated.ProvideAsync(repositoryDescriptor, importedIds);
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
+            var method = _decorated.GetType().GetMethod(nameof(ProvideAsync), new[] { typeof(ExternalReadAccessRepositoryDescriptor), typeof(ConstantList<InstanceId>) });
+            if (method != null && !Attribute.IsDefined(method, typeof(AsyncStateMachineAttribute)))
+                _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return result;
         }
         catch (Exception exception)
