@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Interactivity;
 
 namespace Eldeza.WPF.Controls.Behaviors;
@@ -22,9 +23,9 @@ public sealed class PreviewMouseRightButtonDownBehavior : Behavior<DockPanel>
 
     private void OnPreviewMouseRightButtonDown(object sender, MouseButtonEventArgs mouseButtonEventArgs)
     {
-        // Climbs the logical tree from the clicked element. The first TreeViewItem found wins;
+        // Climbs the visual tree from the clicked element. The first TreeViewItem found wins;
         // without one the event stays unhandled.
-        for (var depObj = mouseButtonEventArgs.OriginalSource as DependencyObject; depObj != null; depObj = LogicalTreeHelper.GetParent(depObj))
+        for (var depObj = mouseButtonEventArgs.OriginalSource as DependencyObject; depObj != null; depObj = GetParent(depObj))
         {
             if (depObj is TreeViewItem treeViewItem)
             {
@@ -35,5 +36,10 @@ public sealed class PreviewMouseRightButtonDownBehavior : Behavior<DockPanel>
                 return;
             }
         }
+    }
+
+    private static DependencyObject GetParent(DependencyObject depObj)
+    {
+        return depObj is Visual ? VisualTreeHelper.GetParent(depObj) : LogicalTreeHelper.GetParent(depObj);
     }
 }
