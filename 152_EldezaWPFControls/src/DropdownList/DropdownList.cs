@@ -65,7 +65,7 @@ public sealed partial class DropdownList
 			// The menu is cleared before refilling so it mirrors the list exactly. An empty list
 			// leaves the button disabled.
 			button.ContextMenu.Items.Clear();
-			var contextMenuItems = view.ContextMenuItems;
+			var contextMenuItems = eventArgs.NewValue as IReadOnlyList<ContextMenuItem> ?? Array.Empty<ContextMenuItem>();
 			contextMenuItems.ForEach(item => button.ContextMenu.Items.Add(item));
 			button.IsEnabled = contextMenuItems.Any();
 		}
