@@ -38,6 +38,15 @@ public static class MouseCommands
 
         if (args.NewValue is ICommand command)
         {
+            if (args.OldValue is not null)
+            {
+                var oldBinding = control.InputBindings.Cast<InputBinding>().FirstOrDefault(b => Equals(b.Command, args.OldValue));
+                if (oldBinding is not null)
+                {
+                    control.InputBindings.Remove(oldBinding);
+                }
+            }
+
             // The binding is only added when the DataContext implements
             // IDoubleClickCommandProvider; otherwise setting the command has no effect.
             if (control.DataContext is not IDoubleClickCommandProvider)
@@ -53,10 +62,13 @@ public static class MouseCommands
         }
         else
         {
-            // First throws if no binding with the old command exists, e.g. when the earlier set
+            // No binding with the old command may exist, e.g. when the earlier set
             // was skipped because of the DataContext check.
-            var inputBinding = control.InputBindings.Cast<InputBinding>().First(b => b.Command.Equals(args.OldValue));
-            control.InputBindings.Remove(inputBinding);
+            var inputBinding = control.InputBindings.Cast<InputBinding>().FirstOrDefault(b => Equals(b.Command, args.OldValue));
+            if (inputBinding is not null)
+            {
+                control.InputBindings.Remove(inputBinding);
+            }
         }
     }
 }
