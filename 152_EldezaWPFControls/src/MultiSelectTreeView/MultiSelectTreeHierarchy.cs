@@ -16,10 +16,10 @@ namespace Eldeza.WPF.Controls.MultiSelectTreeView;
 internal sealed class MultiSelectTreeHierarchy
 {
     /// <summary>
-    /// Compiled getter cache keyed by item type; it is static and shared by every instance, even
-    /// those with a different property name.
+    /// Compiled getter cache keyed by item type; it belongs to this instance, so each property name
+    /// has its own getters.
     /// </summary>
-    private static readonly Dictionary<Type, Func<object, IEnumerable>> GetCollectionMethods = new();
+    private readonly Dictionary<Type, Func<object, IEnumerable>> GetCollectionMethods = new();
     private readonly MultiSelectTreeView _treeView;
     private readonly string _itemSourcePropertyName;
     /// <summary>
@@ -51,10 +51,15 @@ internal sealed class MultiSelectTreeHierarchy
                 break;
 
             case NotifyCollectionChangedAction.Replace:
-                // Added before the old items are removed, so the selection is pruned with the new
-                // items already tracked.
+                // Old items are untracked first, then the new items are added, so the selection is
+                // pruned with the new items already tracked.
+                foreach (var oldItem in eventArgs.OldItems ?? new List<object>())
+                {
+                    UnsubscribeFromCollectionChangedEvent(oldItem);
+                }
+
                 OnAdd(eventArgs.NewItems);
-                OnRemove(eventArgs.OldItems);
+                InvalidateSelectedItems();
                 break;
 
             case NotifyCollectionChangedAction.Move:
@@ -147,12 +152,26 @@ internal sealed class MultiSelectTreeHierarchy
     private void InvalidateSelectedItems()
     {
         var prunedSelection = _treeView.SelectedItems.ToHashSet();
+        var presentItems = new HashSet<object>(ReferenceEqualityComparer.Instance);
+        var walkStack = new Stack<IEnumerable>();
+        walkStack.Push(_treeView.Items);
+
+        while (walkStack.Count > 0)
+        {
+            foreach (var present in walkStack.Pop())
+            {
+                if (presentItems.Add(present) && GetChildren(present) is { } presentChildren)
+                {
+                    walkStack.Push(presentChildren);
+                }
+            }
+        }
 
         foreach (var item in _treeView.SelectedItems)
         {
-            // Only items that own an observed child collection count as present, so selected items
-            // whose children do not raise CollectionChanged are dropped too.
-            if (!_subscriptions.ContainsKey(item))
+            // Every item reachable from the tree root counts as present, whether or not its
+            // children raise CollectionChanged.
+            if (!presentItems.Contains(item))
             {
                 _ = prunedSelection.Remove(item);
             }
@@ -176,6 +195,10 @@ internal sealed class MultiSelectTreeHierarchy
         while (stack.Count > 0)
         {
             var collection = stack.Pop();
+            if (collection is null)
+            {
+                continue;
+            }
 
             foreach (var item in collection)
             {
@@ -224,6 +247,10 @@ internal sealed class MultiSelectTreeHierarchy
         while (stack.Count > 0)
         {
             var children = stack.Pop();
+            if (children is null)
+            {
+                continue;
+            }
 
             foreach (var child in children)
             {
