@@ -184,7 +184,7 @@ public sealed partial class MultiSelectTreeView : TreeView
 
         // Duplicates collapse here. The comparison below then looks up each entry in
         // _selectedItems by reference.
-        var newSelectionSet = objects.ToHashSet();
+        var newSelectionSet = objects.ToHashSet(ReferenceEqualityComparer.Instance);
         if (newSelectionSet.Count == _selectedItems.Count && newSelectionSet.All(o => _selectedItems.Contains(o)))
         {
             return;
@@ -205,14 +205,14 @@ public sealed partial class MultiSelectTreeView : TreeView
             return;
         }
 
-        // Only realized containers are mapped. Dictionary.Add throws if two of them carry equal
-        // DataContexts.
-        var objectContainerMap = new Dictionary<object, MultiSelectTreeViewItem>();
+        // Only realized containers are mapped, by reference like the selection. If two of them
+        // carry the same DataContext, only the first is kept.
+        var objectContainerMap = new Dictionary<object, MultiSelectTreeViewItem>(ReferenceEqualityComparer.Instance);
         foreach (MultiSelectTreeViewItem container in GetAliveTreeViewItems(true))
         {
             if (container.DataContext is not null)
             {
-                objectContainerMap.Add(container.DataContext, container);
+                objectContainerMap.TryAdd(container.DataContext, container);
             }
         }
 
@@ -365,7 +365,7 @@ public sealed partial class MultiSelectTreeView : TreeView
 
         // Base is not called, so TreeView's own SelectedItemChanged event is not raised; selection
         // is reported through the events above. Only containers in expanded branches are searched.
-        var container = GetAliveTreeViewItems(false).FirstOrDefault(i => i.DataContext.Equals(e.NewValue));
+        var container = GetAliveTreeViewItems(false).FirstOrDefault(i => i.DataContext?.Equals(e.NewValue) == true);
         if (container != null)
         {
             ChangeSelection(container);
