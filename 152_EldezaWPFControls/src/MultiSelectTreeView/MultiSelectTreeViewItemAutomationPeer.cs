@@ -37,7 +37,7 @@ public sealed class MultiSelectTreeViewItemAutomationPeer : ItemsControlAutomati
 		if (GetContentPresenter((MultiSelectTreeViewItem)Owner) is ContentPresenter contentPresenterElement)
 		{
 			var point = VisualTreeHelper.GetOffset(contentPresenterElement);
-			var point1 = new Point(point.X, point.Y);
+			var point1 = new Point(point.X - point.X, point.Y - point.Y);
 			// UI Automation expects bounding rectangles in screen coordinates.
 			point1 = contentPresenterElement.PointToScreen(point1);
 			return new Rect(point1.X, point1.Y, contentPresenterElement.ActualWidth, contentPresenterElement.ActualHeight);
@@ -94,7 +94,7 @@ public sealed class MultiSelectTreeViewItemAutomationPeer : ItemsControlAutomati
 			for (int childCount = VisualTreeHelper.GetChildrenCount(descendant), childIndex = 0; childIndex < childCount; childIndex++)
 			{
 				var visual = VisualTreeHelper.GetChild(descendant, childIndex) as UIElement;
-				if (visual != null)
+				if (visual != null && (FromElement(visual) ?? CreatePeerForElement(visual)) == null)
 				{
 					elementsToProcess.Push(visual);
 				}
