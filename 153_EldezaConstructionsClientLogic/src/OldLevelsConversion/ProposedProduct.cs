@@ -84,11 +84,11 @@ public sealed class ProposedProduct
          if (HasExistingRoot)
          {
             // The product counts as outside the conversion only when it has nothing to convert by
-            // itself and takes part in no insertion in either direction.
+            // itself, defines no insertions and is inserted into other products.
             return AnalyzedProduct.Buildings.Count == 0
                    && AnalyzedProduct.Levels.Count == 0
                    && _definingNestedInsertions.Count == 0
-                   && _insertionOwners.Count == 0;
+                   && _insertionOwners.Count > 0;
          }
 
          return false;
