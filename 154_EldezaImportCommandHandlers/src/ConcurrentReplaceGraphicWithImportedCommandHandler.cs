@@ -33,9 +33,8 @@ namespace Eldeza.Import.CommandHandlers
         {
             ThrowIf.Argument.IsNull(input, nameof(input));
 
-            // The transaction result is ignored; TryHandle always reports success, even if the
-            // transaction fails or changes nothing.
-            _concurrentRepository.TryExecuteTransaction(access =>
+            // The transaction result is reported as the result of TryHandle.
+            var succeeded = _concurrentRepository.TryExecuteTransaction(access =>
             {
                 // GetProductInstance is used without a Try check, so an unknown id is not handled
                 // here as a soft failure.
@@ -55,7 +54,7 @@ namespace Eldeza.Import.CommandHandlers
             }, TransactionDescription.EditingGraphicObject);
 
             output = default;
-            return true;
+            return succeeded;
         }
     }
 }
