@@ -17,4 +17,11 @@ internal sealed record UnknownPropertyDescriptionData(IPredefinedFamilyDescripti
     /// There is no field data for an unknown property, so any read of it throws.
     /// </summary>
     public ValueFieldData FieldData => throw new NotSupportedException();
+
+    private bool PrintMembers(System.Text.StringBuilder builder)
+    {
+        builder.Append("FamilyDescription = ").Append(FamilyDescription);
+        builder.Append(", Name = ").Append(Name);
+        return true;
+    }
 }
