@@ -95,7 +95,8 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.Editors
 
             // The matches are copied with ToList before removing, because removing while
             // enumerating the live collection would throw.
-            foreach (IfcClassEntry notInValidEntry in _items.Where((IfcClassEntry it) => !_validEntries.Contains(it)).ToList())
+            ConstantSet<IfcClassEntry> validEntries = global::Eldeza.PropertyPage.Interfaces.PropertyDescriptionExtensions.CastRangeValidValuesOrThrow<IfcClassEntry>(_propertyDescription).ToConstantSet<IfcClassEntry>();
+            foreach (IfcClassEntry notInValidEntry in _items.Where((IfcClassEntry it) => !validEntries.Contains(it)).ToList())
             {
                 _items.Remove(notInValidEntry);
             }
