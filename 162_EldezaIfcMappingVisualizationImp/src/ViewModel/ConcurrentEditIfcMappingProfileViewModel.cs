@@ -202,6 +202,7 @@ namespace Eldeza.IfcMapping.Visualization.Implementation.ViewModel
                 // The copy tooltip depends on the selection, so it must be notified together with
                 // it.
                 OnPropertyChanged(nameof(CopyTreeItemButtonTooltip));
+                OnPropertyChanged(nameof(PasteTreeItemButtonTooltip));
             }
         }
 
