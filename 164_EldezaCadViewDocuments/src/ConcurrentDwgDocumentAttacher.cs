@@ -227,8 +227,16 @@ namespace Eldeza.CadViewDocuments
                 return;
             }
 
-            // The result is ignored: a renamed file whose database is still registered keeps its
-            // existing view entry but gets the new scale.
+            // A database still registered for another view is detached first, so it can be
+            // attached to the view the new name maps to.
+            if (_documentContainer.TryGetDocument(document.Database.Id, out var documentReference)
+                && !documentReference.ViewId.Equals(viewId))
+            {
+                Detach(cadEnvironment, document.Database);
+            }
+
+            // The result is ignored: a renamed file whose database is still registered for the
+            // same view keeps its existing view entry but gets the new scale.
             TryAttachDocumentAndUpdateScale(cadEnvironment, document, viewId);
         }
 
