@@ -62,14 +62,14 @@ public sealed class ConcurrentDwgViewOpenHandler(
     }
 
     /// <summary>
-    /// Check and reactivate are separate calls, so a document closed in between makes the
-    /// reactivation throw NotFound.
+    /// Lookup and reactivation use a single call, so a document closed meanwhile is opened
+    /// again instead.
     /// </summary>
     Task OnRaiseCore(EventPack pack, IDwgViewData viewData)
     {
-        if (documents.ContainsDocument(viewData.Id))
+        if (documents.TryGetDocument(viewData.Id, out var existingDocument))
         {
-            ReactivateDocument(viewData);
+            existingDocument!.Activate();
             return Task.CompletedTask;
         }
 
@@ -127,6 +127,12 @@ public sealed class ConcurrentDwgViewOpenHandler(
                     tempFile.Dispose();
                     mesh.Dispose();
                 }
+            }
+            catch
+            {
+                tempFile.Dispose();
+                mesh.Dispose();
+                throw;
             }
             finally
             {
