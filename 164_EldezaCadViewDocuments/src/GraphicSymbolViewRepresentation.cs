@@ -106,7 +106,9 @@ namespace Eldeza.CadViewDocuments
         public override Position3D[] SubGetOsnapPoints(EntityController entityController, OsnapMode osnapMode,
             GsMarker gsSelectionMark, Position3D pickPoint, Position3D lastPoint, in TransformationMatrixStruct worldToDisplayTransformation)
         {
-            return GetGraphicSymbolOsnapPoints(entityController, osnapMode, gsSelectionMark, pickPoint, lastPoint, worldToDisplayTransformation).ToArray();
+            return ShouldCullByCustomFilter()
+                ? Array.Empty<Position3D>()
+                : GetGraphicSymbolOsnapPoints(entityController, osnapMode, gsSelectionMark, pickPoint, lastPoint, worldToDisplayTransformation).ToArray();
         }
         
         protected override void InvalidateCadPartsImpl(CadController cadController)
