@@ -68,6 +68,7 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
     /// when it cancels that batch.
     /// </summary>
     private IReadOnlySet<InstanceId>?     _buildingIds;
+    private long                          _buildingEpoch;
 
     public ConcurrentProjectionCoordinator(
         ViewId                                                  viewId,
@@ -158,7 +159,9 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
             {
                 // The cancelled batch's ids go back into the queue, otherwise their projection
                 // would be lost when the cancelled build is discarded.
-                _pendingRebuildIds.UnionWith(_buildingIds);
+                foreach (var buildingId in _buildingIds)
+                    if (!_removedAtEpoch.TryGetValue(buildingId, out var removedAt) || removedAt <= _buildingEpoch)
+                        _pendingRebuildIds.Add(buildingId);
                 _buildingIds    = null;
                 currentBuildCts = _currentBuildCts;
                 _currentBuildCts = null;
@@ -167,7 +170,14 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
 
         // Cancel runs outside the lock so that callbacks registered on the token cannot run while
         // _syncRoot is held.
-        currentBuildCts?.Cancel();
+        try
+        {
+            currentBuildCts?.Cancel();
+        }
+        catch (ObjectDisposedException)
+        {
+            // The batch had already finished and its source was released by the worker.
+        }
         // Each Set restarts the quiet period in WaitForPauseInRebuildRequests.
         _rebuildEvent.Set();
     }
@@ -271,6 +281,7 @@ internal sealed class ConcurrentProjectionCoordinator : ConcurrentDisposable, IC
             // The epoch is read in the same lock as the batch is taken, so removals after this
             // point are always newer than buildEpoch.
             buildEpoch          = _epoch;
+            _buildingEpoch      = _epoch;
 
             // The source is reused across batches until ScheduleRebuild detaches it to cancel it.
             if (_currentBuildCts is null)
