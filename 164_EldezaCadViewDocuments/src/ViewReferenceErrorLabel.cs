@@ -70,6 +70,8 @@ namespace Eldeza.CadViewDocuments
         private Length EstimateTextHeight(Distance targetWidth)
         {
             var length = _text.Length;
+            if (length == 0)
+                return Length.MinValue;
             var height = targetWidth / length;
 
 
