@@ -35,6 +35,7 @@ public sealed class StraightElementCuttingSettingsViewModel : INotifyPropertyCha
             // Rejects null, so the getter never returns null.
             Guard.ThrowIf.Argument.IsNull(value, nameof(value));
             _preservedDistanceFromConnectionToBoundary = value;
+            OnPropertyChanged();
         }
     }
 
