@@ -46,6 +46,7 @@ namespace Eldeza.ModelsRepository.PropertyPage
             _isValueEditorReadOnly = !propertyDescriptionData.IsConstantEditable;
             _value = propertyDescriptionData.Value;
             _lockState = propertyDescriptionData.GetLockState();
+            _evaluationState = propertyDescriptionData.GetEvaluationState();
             _rangeValidValues = propertyDescriptionData.RangeValidValues;
             ValueType = propertyDescriptionData.ValueType;
         }
