@@ -116,7 +116,7 @@ namespace Eldeza.ModelsRepository.PropertyPage
                     Guard.ThrowIf.Variable.IsNull(categoryName);
                     if (!result.ContainsKey(categoryName))
                     {
-                        result.Add(categoryName, result.Count - 1);
+                        result.Add(categoryName, result.Count);
                     }
                 }
             }
