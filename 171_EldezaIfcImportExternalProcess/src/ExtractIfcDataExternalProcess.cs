@@ -222,7 +222,19 @@ namespace Eldeza.IfcImport.ExternalProcess
             {
                 using (var process = Process.Start(_appName, arguments))
                 {
-                    if (!await pipeCallback().ConfigureAwait(false))
+                    bool pipeSucceeded;
+                    try
+                    {
+                        pipeSucceeded = await pipeCallback().ConfigureAwait(false);
+                    }
+                    catch
+                    {
+                        // Kills the tool so it does not linger when the pipe exchange throws.
+                        process.Kill();
+                        throw;
+                    }
+
+                    if (!pipeSucceeded)
                     {
                         // Kills the tool so it does not linger when the pipe exchange fails.
                         process.Kill();
