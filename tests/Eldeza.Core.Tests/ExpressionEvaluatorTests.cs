@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Eldeza.Core.Container.RegistrationValidation;
 using Eldeza.ExpressionEvaluator;
 using Eldeza.ExpressionEvaluator.CommonFunctions;
@@ -21,6 +22,15 @@ public sealed class ExpressionEvaluatorTests
         var expression = new ConcurrentDependencyRemover().CleanupDependencies("{2}+{0}+{2}", ConstantList.Create("a", "b", "c"), out var cleaned);
         Assert.Equal("{0}+{1}+{0}", expression);
         Assert.Equal(new[] { "c", "a" }, cleaned.AsReadOnly());
+    }
+
+    [Fact]
+    public void A_renumbered_expression_longer_than_the_given_one_is_written_whole()
+    {
+        var expression = "{1}{2}{3}{4}{5}{6}{7}{8}{9}{10}" + string.Concat(Enumerable.Repeat("{0}", 11));
+        var cleaned = new ConcurrentDependencyRemover().CleanupDependencies(expression, ConstantList.CreateBuilder(Enumerable.Range(0, 12)).MoveToConstant(), out var dependencies);
+        Assert.Equal("{0}{1}{2}{3}{4}{5}{6}{7}{8}{9}" + string.Concat(Enumerable.Repeat("{10}", 11)), cleaned);
+        Assert.Equal(11, dependencies.Count);
     }
 
     [Fact]
