@@ -32,6 +32,21 @@ public sealed class CollaborationMergePreconditionsTests
         Assert.Equal("Collaboration merge precondition in 'other' branch violated: cyclic dependency between products detected", errors[0]);
     }
 
+    [Fact]
+    public void A_deprecated_product_that_no_other_product_holds_lets_the_merge_go()
+    {
+        var traverser = Proxy<IProductTraverser>((_, args) => { ((PreOrderTraverseFlowController)args[1]!)((IReadOnlyProductInstanceComposition)args[0]!); return null; });
+        var validator = new DeprecatedProductAvailableInstancesValidator(traverser);
+        var notifications = new MergeInitializationNotificationsBuilder();
+        var deprecated = Proxy<IReadOnlyProduct>((name, _) => name == "get_Deprecated" ? true : new ModelId(Guid.NewGuid()));
+
+        validator.ExamineLocalCommit(Commit(deprecated), notifications);
+        validator.ExamineOtherCommit(Commit(), notifications);
+        validator.ExamineCollectedInfo(notifications);
+
+        Assert.False(notifications.Build().TryGetErrors(out _));
+    }
+
     private static IRepositoryReadAccess Commit(params IReadOnlyProduct[] products) =>
         Proxy<IRepositoryReadAccess>((_, _) => (IReadOnlyList<IReadOnlyProduct>)products);
 
