@@ -113,9 +113,9 @@ internal sealed class ConcurrentEditDwgViewTemplateViewModel : IConcurrentEditDw
             // description of null.
             PropertyGridViewModel.ObjectDescription = _selectedTreeItem is null ? null : _descriptionsProvider.GetOrAddObjectDescription(_selectedTreeItem);
             OnPropertyChanged(nameof(SelectedTreeItem));
-            // The copy tooltip is computed from the selection, so it is raised here too. The paste
-            // tooltip also depends on the selection but is not raised.
+            // The copy and paste tooltips are computed from the selection, so they are raised here too.
             OnPropertyChanged(nameof(CopyTreeItemButtonTooltip));
+            OnPropertyChanged(nameof(PasteTreeItemButtonTooltip));
         }
     }
 
