@@ -66,6 +66,17 @@ public sealed class MergeDataProvidersTests
         Assert.Equal(("Неизвестное свойство", "Ventilator"), (property.Name, property.FamilyDescription.Name));
     }
 
+    [Fact]
+    public void An_unknown_property_s_text_names_its_family_and_name_without_reading_its_field_data()
+    {
+        var family = DispatchProxy.Create<IPredefinedFamilyDescription, Answering>();
+        ((Answering)(object)family).Answer = (m, a) => m switch { "get_Name" => "Ventilator", "TryGetPropertyDescription" => false, _ => null };
+
+        var property = new ConcurrentPredefinedFamilyPropertyDescriptionDataProvider(new ConcurrentPredefinedFamilyDescriptionDataProvider()).GetData(family, Name);
+
+        Assert.Contains("Name = Неизвестное свойство", property.ToString());
+    }
+
     private static SetValueOperation<string> Set(string name) => new(Object, Name, name);
 
     private static ConcurrentSetValueOperationDataProvider SetValues() => new(new[] { new ObjectOfType(Duct), new ObjectOfType(Fan) });
