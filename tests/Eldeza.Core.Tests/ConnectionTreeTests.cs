@@ -130,4 +130,12 @@ public sealed class ConnectionTreeTests
 
         Assert.Equal(new HashSet<Position3D> { At(4.2, 0), At(1.1, 1.1) }, structure.SystemBreaks.AsEnumerable().Select(b => b.BreakPosition).ToHashSet());
     }
+
+    [Fact]
+    public void TwoInstancesOfOneFamilyStayTwoItems()
+    {
+        var items = new HashSet<IConnectionTreeItem> { new ConnectionTreeItem(DuctA, [], DuctA.Id), new ConnectionTreeItem(DuctA, [], Trunk.Id) };
+
+        Assert.Equal(2, items.Count);
+    }
 }
