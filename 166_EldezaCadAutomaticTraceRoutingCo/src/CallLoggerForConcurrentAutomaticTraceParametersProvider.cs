@@ -33,9 +33,6 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands
 				try
 				{
 					var result = __item0.TryGetParametersAsync(connections);
-					// This runs on every successful call, so each call logs an error entry even
-					// though the result is returned unchanged.
-					_logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
 					return result;
 				}
 				catch(System.Exception e)
