@@ -34,9 +34,6 @@ namespace Eldeza.CadAutomaticTraceRouting.Commands
 				try
 				{
 					var result = __item0.TrySelectTerminalConnectionsAsync(provider, parameters);
-					// This runs on every successful call, so each call logs an error entry even
-					// though the result is returned unchanged.
-					_logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
 					return result;
 				}
 				catch(System.Exception e)
