@@ -46,7 +46,6 @@ internal sealed class CallLoggerForConcurrentAutomaticTraceRoutingViewModel : El
         try
         {
             var returnValue = __item0.GetTraceRoutesAndAskToSelectOneVariantAsync(commandEnvironmentProvider, commandParameters, terminalConnections, traceParameters);
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return returnValue;
         }
         catch (Exception ex)
