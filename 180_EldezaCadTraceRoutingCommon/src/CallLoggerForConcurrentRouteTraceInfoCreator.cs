@@ -47,8 +47,6 @@ namespace Eldeza.CadTraceRouting.Common
                 // The task is returned without being awaited. Only exceptions thrown synchronously
                 // while starting the call reach the catch below; faults inside the task do not.
                 var result = __item0.CreateAsync(targetProductId, viewIdToTraceInsert);
-                // Logged at Error on every successful start of the call, not only on failure.
-                _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
                 return result;
             }
             catch (Exception ex)
