@@ -54,8 +54,6 @@ namespace Eldeza.CadTraceRouting.Common
                 // The task is returned without being awaited. Only synchronous exceptions reach
                 // the catch below; a fault inside the returned task is not logged here.
                 var result = __item0.TryGetTraceConnectionPointAsync(traceId, targetPosition, alternativeTargetPosition);
-                // Logged at Error on every call that starts without throwing.
-                _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
                 return result;
             }
             catch (Exception ex)
