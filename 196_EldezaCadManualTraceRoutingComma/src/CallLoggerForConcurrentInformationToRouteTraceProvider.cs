@@ -259,8 +259,6 @@ internal sealed class CallLoggerForConcurrentInformationToRouteTraceProvider : I
         try
         {
             var result = __value.SetPreviousTraceConnectionPointAsync(instanceId, connectionPosition);
-            // Logged right after the call returns, whether or not the task has finished.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return (result);
         }
         catch (Exception ex)
@@ -312,7 +310,6 @@ internal sealed class CallLoggerForConcurrentInformationToRouteTraceProvider : I
         try
         {
             var result = __value.SetEndTraceConnectionPointAsync(instanceId, connectionPosition, alternativeConnectionPosition);
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return (result);
         }
         catch (Exception ex)
