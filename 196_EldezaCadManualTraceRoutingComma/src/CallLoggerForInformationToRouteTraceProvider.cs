@@ -333,10 +333,6 @@ internal sealed class CallLoggerForInformationToRouteTraceProvider : IInformatio
             // block.
             var returnValue = _value.SetPreviousTraceConnectionPointAsync(instanceId, connectionPosition);
 
-            // This Error entry is written on every successful call, not only when something goes
-            // wrong.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
-
             return returnValue;
         }
         catch (Exception exception)
@@ -394,8 +390,6 @@ internal sealed class CallLoggerForInformationToRouteTraceProvider : IInformatio
         try
         {
             var returnValue = _value.SetEndTraceConnectionPointAsync(instanceId, connectionPosition, alternativeConnectionPosition);
-
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
 
             return returnValue;
         }
