@@ -41,9 +41,6 @@ internal sealed class CallLoggerForIfcModelFileDataExtractor : IIfcModelFileData
             // before the task is returned are caught here; failures inside the task are not logged
             // by this wrapper.
             var task = _inner.ExtractAsync(filePath);
-            // Logged at error level on every successful call, because this wrapper treats a
-            // synchronous, non-async method as a misconfiguration.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return task;
         }
         catch (Exception exception)
