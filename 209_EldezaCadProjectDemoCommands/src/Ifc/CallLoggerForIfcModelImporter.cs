@@ -40,9 +40,6 @@ internal sealed class CallLoggerForIfcModelImporter : IIfcModelImporter
             // Faults raised later inside the returned task bypass the catch below and are not
             // logged here.
             var task = _inner.CreateProductFromIfcModelAndInsertInstanceAsync(productToInsertInstanceId);
-            // Always reached when the inner call returns, so every import produces this
-            // error-level entry.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return task;
         }
         catch (Exception exception)
