@@ -38,9 +38,6 @@ internal sealed class CallLoggerForIfcModelUpdater : IIfcModelUpdater
         try
         {
             var task = _inner.UpdateProductsFromIfcModelAsync(ifcProjectId);
-            // Written on every successful return, so each update produces an error-level entry
-            // even when nothing failed.
-            _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
             return task;
         }
         catch (Exception exception)
