@@ -48,8 +48,6 @@ namespace Eldeza.CadProjectDemo.Commands.ImportGraphic
             {
                 var task = __item0.Import(provider, isMultipleImport);
 
-                _logger.Error("{MethodName} isn't actually async, did you set AsyncStateMachineAttribute manually?", methodName);
-
                 return task;
             }
             catch (Exception exception)
