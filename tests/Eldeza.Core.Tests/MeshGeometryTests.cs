@@ -51,6 +51,21 @@ public sealed class MeshGeometryTests
     }
 
     [Fact]
+    public void Project_GivesOneOutlineForTwoFacesAtDifferentHeightsThatMeetInTheProjection()
+    {
+        var upper = Square(0, 2, 1);
+        Position3D[] lower = [P(2, 0, 0), P(4, 0, 0), P(4, 2, 0), P(2, 2, 0)];
+
+        var outlines = Projector().Project(new TriangulatedMesh3D([.. upper.Vertices, .. lower], [.. upper.Faces, 4, 5, 6, 4, 6, 7]), XyPlane);
+
+        Assert.Equal(1, outlines.Count);
+        var outline = outlines[0];
+        Assert.True(outline.IsClosed);
+        Assert.Equal(new[] { (0d, 0d), (0d, 2d), (2d, 0d), (2d, 2d), (4d, 0d), (4d, 2d) },
+            outline.Vertices.Select(v => (v.X.ValueInMeter(), v.Y.ValueInMeter())).Distinct().OrderBy(v => v));
+    }
+
+    [Fact]
     public void Project_IgnoresTrianglesFacingAwayFromThePlane()
     {
         var (vertices, faces) = Square(0, 2, 1);
