@@ -47,6 +47,25 @@ public sealed class ExpressionEditorVisualizationImplementationTests : IDisposab
         Assert.False(evaluator.CanEvaluate(Expression("{0} or", conditions)));
     }
 
+    [Fact]
+    public async Task A_condition_whose_formula_cannot_be_evaluated_leaves_the_next_condition_in_its_own_place()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var evaluator = new ConcurrentPropertyFilterExpressionEvaluator<EditorPropertyFilterCondition, ExpressionConditionId>(
+            new Factory<IConcurrentExpressionEvaluator>().Create(application.Lifetime),
+            new Factory<IFilterExpressionToEvaluationPreparer<EditorPropertyFilterCondition, ExpressionConditionId>>().Create(project));
+        var overMissingProperty = new EditorPropertyFilterCondition(ExpressionConditionId.NewId(), new DataValueFieldId("Flow"),
+            new ReferenceValue(ReferenceValueType.Formula, new TypedObject(0, typeof(int)),
+                new ReferenceValueFormula("{0} * 2", ConstantList.Create(NestedFamilyFieldIdInHierarchy.Empty))), ComparisonOperator.Equal);
+        var conditions = ConstantList.Create(overMissingProperty, Condition(ComparisonOperator.Greater, 10));
+
+        Assert.Equal(new[] { true, false }, new[] { 12, 7 }.Select(v => evaluator.Evaluate(v, Expression("not {0} and {1}", conditions), EmptyObjectWithEveryFamily.Instance, null)));
+    }
+
     public void Dispose()
     {
         StartedApplication.DeleteDataFolder(_dataFolder);
