@@ -98,6 +98,7 @@ namespace Prisarix.Heating.DbObjects
 			set
 			{
 
+				OnCategoryChanging();
 				_radiatorType = value;
 
 				UpdateAxisPositions();
