@@ -39,6 +39,7 @@ namespace Prisarix.OPS.Db.DbTables.DbDevices
             }
             set
             {
+                OnCategoryChanging();
                 _deviceType = value;
                 // Every assignment raises a category change, even when the value does not change,
                 // because the category depends on DeviceType.
