@@ -159,6 +159,7 @@ namespace Prisarix.OPS.Db.DbTables.TrainDevices
             set
             {
                 // Text, icon and category all depend on the socket, so all three are refreshed.
+                OnCategoryChanging();
                 _dbSlotSocket = value;
                 OnTextChanged();
                 OnImagesChanged();
