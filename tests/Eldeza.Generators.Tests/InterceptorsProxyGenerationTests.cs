@@ -49,6 +49,33 @@ public sealed class InterceptorsProxyGenerationTests
     }
 
     [Fact]
+    public void The_dispose_guard_proxy_waits_for_a_task_returned_by_a_method_that_is_not_async()
+    {
+        const string worker = """
+            using System.Threading.Tasks;
+            using Eldeza.Core.Container.Attributes;
+            using Prisarix.Scaffolding;
+            namespace Sample;
+            public interface IWorker { Task Run(Task work); }
+            [InstancePerRequest(typeof(object))]
+            public sealed class ConcurrentWorker : BaseDisposable, IWorker { public Task Run(Task work) => work; }
+
+            """;
+        var (output, _) = GeneratorRun.Run(new InterceptorsProxyGenerator().AsSourceGenerator(), worker);
+        var assembly = GeneratorRun.Load(output);
+        var target = Activator.CreateInstance(assembly.GetType("Sample.ConcurrentWorker")!)!;
+        var proxy = Activator.CreateInstance(assembly.GetType("Sample.GuardFromConcurrentDisposeForConcurrentWorker")!, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { target }, null)!;
+        var work = new System.Threading.Tasks.TaskCompletionSource();
+
+        proxy.GetType().GetMethod("Run")!.Invoke(proxy, new object[] { work.Task });
+        var disposing = System.Threading.Tasks.Task.Run(() => ((IDisposable)proxy).Dispose());
+
+        Assert.False(disposing.Wait(TimeSpan.FromMilliseconds(300)));
+        work.SetResult();
+        Assert.True(disposing.Wait(TimeSpan.FromSeconds(10)));
+    }
+
+    [Fact]
     public void A_committed_proxy_stays_and_is_not_generated_again()
     {
         var committed = Counter + """
