@@ -33,4 +33,16 @@ public sealed class GraphicSymbolScalingMatrixCalculatorTests
         Assert.Equal(3, ExtentAt(270), 9);
         Assert.Equal(ExtentAt(20), ExtentAt(200), 9);
     }
+
+    [Fact]
+    public void In_a_front_view_a_symbol_is_turned_to_face_the_view()
+    {
+        // The front view's projection: the world's X stays, its Z goes up the sheet, so the view looks along the world's Y.
+        var front = new TransformationMatrixStruct(Position3D.Zero, Vector3.XAxis, -Vector3.ZAxis, Vector3.YAxis);
+
+        var placed = new Eldeza.ModelRepository.CommonFamilyHelpers.ConcurrentProductInstanceWithGraphicSymbolTransformationProvider()
+            .GetProductInstanceWithGraphicSymbolTransformation(TransformationMatrixStruct.Identity, front);
+
+        Assert.True(placed.ZAxis().IsParallel(Vector3.YAxis));
+    }
 }
