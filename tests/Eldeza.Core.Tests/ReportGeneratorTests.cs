@@ -43,6 +43,26 @@ public sealed class ReportGeneratorTests : IDisposable
     }
 
     [Fact]
+    public void Every_field_of_a_property_in_a_paragraph_takes_its_value()
+    {
+        string template = Path.Combine(_folder, "template.dotx");
+        using (WordprocessingDocument created = WordprocessingDocument.Create(template, WordprocessingDocumentType.Template))
+        {
+            created.AddMainDocumentPart().Document = new Document(new Body(
+                new Paragraph(new SimpleField { Instruction = " DOCPROPERTY  DOCUMENT_TITLE " }, new WordRun(new WordText(" / ")),
+                              new SimpleField { Instruction = " DOCPROPERTY  DOCUMENT_TITLE " }),
+                new WordTable(new TableRow(Cell("Name")), new TableRow(Cell("")))));
+        }
+        string report = Path.Combine(_folder, "report.docx");
+
+        Assert.Equal(ReportGeneratingResult.Ok, new ConcurrentWordReportGenerator(new NoLogger()).TryGenerateWord(
+            report, Table(), new TemplateData(template, new Dictionary<string, string> { ["DOCUMENT_TITLE"] = "Spec" }), column => column == "Name"));
+
+        using WordprocessingDocument document = WordprocessingDocument.Open(report, false);
+        Assert.Equal("Spec / Spec", document.MainDocumentPart!.Document!.Body!.Elements<Paragraph>().First().InnerText);
+    }
+
+    [Fact]
     public void An_excel_report_holds_the_displayed_columns_header_and_the_table_rows()
     {
         string report = Path.Combine(_folder, "report.xlsx");
