@@ -92,9 +92,8 @@ namespace Eldeza.RepositoryEditors
             if (!_propertyDescription.TryCastRangeValidValues<InstanceIdSuggestion>(out var all))
                 return null;
 
-            // Text pieces are matched against the id's ToString form, not against the displayed
-            // Name.
-            var allValues = all.ToDictionary(i => i.InstanceId.ToString(), i => i.InstanceId);
+            // Text pieces are matched against the Name shown by Convert.
+            var allValues = all.ToDictionary(i => i.Name, i => i.InstanceId);
             Dictionary<string, InstanceId> values;
 
             if (_inverse)
