@@ -46,12 +46,14 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
             Guard.ThrowIf.Argument.IsNull(collection, nameof(collection));
             Guard.ThrowIf.Argument.IsNull(evaluationContext, nameof(evaluationContext));
             var builder = new StringBuilder();
+            var isFirst = true;
             foreach (var item in collection)
             {
-                if (builder.Length != 0)
+                if (!isFirst)
                 {
                     builder.Append(separator);
                 }
+                isFirst = false;
                 builder.Append(_toStringFunction.Evaluate(evaluationContext, item));
             }
             return builder.ToString();
