@@ -32,6 +32,17 @@ namespace Prisarix.Tests
         }
 
         [Fact]
+        public void HeadFollowsANewlyStoredGraph()
+        {
+            var sprinkler = new DbFireSprinkler { GraphIntensityPrp = new ItemSerializer().Save(Graph((0.1, 0.08), (0.3, 0.12))).OuterXml };
+            Assert.Equal(0.2, sprinkler.GetHead(0.10), 6);
+
+            sprinkler.GraphIntensityPrp = new ItemSerializer().Save(Graph((0.5, 0.08), (0.7, 0.12))).OuterXml;
+
+            Assert.Equal(0.6, sprinkler.GetHead(0.10), 6);
+        }
+
+        [Fact]
         public void BrokenGraphTextGivesTheDefaultEmptyGraph()
         {
             var sprinkler = new DbFireSprinkler { GraphIntensityPrp = "<not xml" };
