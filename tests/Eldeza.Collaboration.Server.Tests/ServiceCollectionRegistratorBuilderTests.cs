@@ -50,6 +50,22 @@ namespace Eldeza.Collaboration.Server.Tests
         }
 
         [Fact]
+        public void AsSelfSingleInstanceResolvesTheComponentItself()
+        {
+            var services = new ServiceCollection();
+            var builder = (ServiceCollectionRegistratorBuilder)new ServiceCollectionRegistratorBuilderFactory(services)
+                .RegisterType<Component>()
+                .AsSelf()
+                .AsImplementedInterfaces()
+                .SingleInstance();
+            builder.FinishRegistration();
+
+            using var provider = services.BuildServiceProvider();
+
+            Assert.Same(provider.GetRequiredService<Component>(), provider.GetRequiredService<IFirst>());
+        }
+
+        [Fact]
         public void WithoutSingleInstanceEachRequestGetsANewOne()
         {
             var services = new ServiceCollection();
