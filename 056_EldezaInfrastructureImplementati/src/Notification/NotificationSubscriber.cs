@@ -34,11 +34,7 @@ namespace Eldeza.Infrastructure.Implementation.Notification
         private void Unsubscribe(IObserver<NotifyData> observer)
         {
             // Once this subscriber is disposed, disposing a leftover Unsubscriber does nothing.
-            try
-            {
-                ThrowIfDisposed();
-            }
-            catch (ObjectDisposedException)
+            if (IsDisposed)
             {
                 return;
             }
