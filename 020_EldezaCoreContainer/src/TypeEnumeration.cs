@@ -73,10 +73,5 @@ namespace Eldeza.Core.Container
             if (type.IsAssignableTo(typeof(T)) == false)
                 throw new System.InvalidOperationException("Type " + type.FullName + " missing required base " + typeof(T).FullName);
         }
-
-        private static System.Collections.Generic.IEnumerable<System.Type> SingleElementAsEnumerable(System.Type item)
-        {
-            yield return item;
-        }
     }
 }
