@@ -160,8 +160,8 @@ internal sealed class DwgViewTemplateTreeFactory : IDwgViewTemplateTreeFactory
     }
 
     /// <summary>
-    /// New obligatory filters list all facade properties, not only the visible ordered ones that
-    /// stored filters use.
+    /// New obligatory filters list the visible ordered facade properties, the same as stored
+    /// filters use.
     /// </summary>
     private void CreateAndFillNewObligatoryFamilyFilter(InstanceFilterTreeItem instanceFilterItem, FamilyFacadeId facadeId)
     {
@@ -170,7 +170,7 @@ internal sealed class DwgViewTemplateTreeFactory : IDwgViewTemplateTreeFactory
 
         ObligatoryFamilyFilterTreeItem familyFilterItem = _itemsFactory.CreateObligatoryFamilyFilterItem(instanceFilterItem, facadeData);
 
-        foreach (IPropertyData propertyData in facadeData.Properties)
+        foreach (IPropertyData propertyData in _visiblePropertiesOrderer.SelectAndOrder(facadeData))
             _itemsFactory.CreatePropertyFilterItem(familyFilterItem, propertyData, null);
     }
 
