@@ -39,11 +39,11 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeCopying.
             // "Count <= 0" is effectively "Count == 0", because a count cannot be negative.
             if (foundedClipboardItem.FamiliesFilter.FamilyIds.Count <= 0) return null;
 
-            // When the destination already has families, the user gets two choices, show and
+            // When the destination already has families, the user gets two choices, add and
             // replace, both worded with the number of affected items.
             if (destinationTreeItem.DwgViewTemplateFamilyFilter.FamilyIds.Count > 0)
                 return new TwoWayBalloonMessageCreator(
-                    string.Format(Implementation.Properties.Resources.ShowFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)),
+                    string.Format(Implementation.Properties.Resources.AddFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)),
                     string.Format(Implementation.Properties.Resources.ReplaceFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)));
 
             // When the destination is empty, only an add prompt is offered, counted from the
