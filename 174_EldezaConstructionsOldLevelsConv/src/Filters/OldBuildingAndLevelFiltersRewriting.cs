@@ -90,5 +90,5 @@ namespace Eldeza.Constructions.OldLevelsConversion.Filters;
 		public ConstantList < FamilyId > RemovedFamilyFilters { get; }
 		public ConstantList < FamilyId > RemovedPropertyFilters { get; }
 		public ConstantList < FamilyId > RemovedReferencedObjectFilters { get; }
-		public bool IsEmpty => ReplacedFamilyFilters.IsEmpty && RemovedFamilyFilters.IsEmpty;
+		public bool IsEmpty => ReplacedFamilyFilters.IsEmpty && ReplacedPropertyFilters.IsEmpty && PlacedFamilyFilters.IsEmpty && RemovedFamilyFilters.IsEmpty && RemovedPropertyFilters.IsEmpty && RemovedReferencedObjectFilters.IsEmpty;
 	}
