@@ -42,7 +42,7 @@ namespace Eldeza.ValueObjectsComparison.Comparators
             // do not match.
             for (int i = 0; i < left.Count; i++)
             {
-                if (_position3DComparator.IsConditionTrue(ComparisonOperator.Equal, left[i], right[i]))
+                if (!_position3DComparator.IsConditionTrue(ComparisonOperator.Equal, left[i], right[i]))
                 {
                     return false;
                 }
