@@ -57,12 +57,15 @@ public sealed class IfcMappingProfile : IIfcMappingProfile, IEquatable<IfcMappin
     }
 
     /// <summary>
-    /// Equality uses only the single-rule dictionary. Two profiles that differ only in rule order,
-    /// or in classes that have several rules, therefore compare equal.
+    /// Equality uses the single-rule dictionary and the set of classes that have several rules. Two
+    /// profiles that differ only in rule order, or in the rules of classes that have several rules,
+    /// therefore compare equal.
     /// </summary>
     public bool Equals(IfcMappingProfile? other)
     {
-        return other is not null && _classTranslationRulesByIfcClass.ContentEqual(other._classTranslationRulesByIfcClass);
+        return other is not null
+            && _classTranslationRulesByIfcClass.ContentEqual(other._classTranslationRulesByIfcClass)
+            && _ifcClassWithMultipleTranslationRules.SetEquals(other._ifcClassWithMultipleTranslationRules);
     }
 
     public override bool Equals(object? obj)
@@ -71,11 +74,11 @@ public sealed class IfcMappingProfile : IIfcMappingProfile, IEquatable<IfcMappin
     }
 
     /// <summary>
-    /// Must stay consistent with Equals, so it hashes the same dictionary content and nothing else.
+    /// Must stay consistent with Equals, so it hashes the same dictionary and set content and nothing else.
     /// </summary>
     public override int GetHashCode()
     {
-        return _classTranslationRulesByIfcClass.GetContentHashCode();
+        return HashCode.Combine(_classTranslationRulesByIfcClass.GetContentHashCode(), _ifcClassWithMultipleTranslationRules.Count);
     }
 
     private static void GroupClassTranslationRules(ConstantList<IIfcMappingClassTranslationRule> classTranslationRules, out ConstantDictionary<IfcObjectClass, IIfcMappingClassTranslationRule> classTranslationRulesByIfcClass, out ConstantSet<IfcObjectClass> ifcClassWithMultipleTranslationRules)
