@@ -315,8 +315,12 @@ internal sealed class ConcurrentCommitsListViewModel : IConcurrentCommitsListVie
         // Any repository data change also clears the current error, since it may no longer apply.
         RebuildCommits();
         InvalidateServerState();
-        ErrorMessage = string.Empty;
-        ErrorPanelIsVisible = false;
+        _dispatcherManager.InvokeAsync(() =>
+        {
+            ErrorMessage = string.Empty;
+            ErrorPanelIsVisible = false;
+            return Task.CompletedTask;
+        });
         return Task.CompletedTask;
     }
 
