@@ -125,6 +125,7 @@ internal sealed class ConcurrentLocalChangesViewModel : IConcurrentLocalChangesV
         set
         {
             _isCreateNewBranch = value;
+            InvalidateCommitAndAmendCommands();
             OnPropertyChanged();
         }
     }
@@ -221,17 +222,18 @@ internal sealed class ConcurrentLocalChangesViewModel : IConcurrentLocalChangesV
         }
 
         CanCommitToCurrentBranch = canCommitToCurrentBranch;
-        // Each VCS refresh overwrites any amend text the user has typed with the current commit's
-        // message.
-        _amendMessage = _currentCommitMessage = localData.CurrentCommitMessage;
+        // Each VCS refresh updates the current commit's message, which seeds an empty amend draft.
+        _currentCommitMessage = localData.CurrentCommitMessage;
     }
 
     private void RebuildChanges()
     {
         IVCSLocalChangesData localData = _clientRepository.GetVCSLocalChangesData();
-        // These flags are read by CanUndo and CanRedo. The commands are not invalidated here.
+        // These flags are read by CanUndo and CanRedo.
         _canRedo = localData.CanRedo;
         _canUndo = localData.CanUndo;
+        _undoCommand.Invalidate();
+        _redoCommand.Invalidate();
         Changes = _localChangesRepresentationBuilder.BuildRepresentations(localData.UncommittedTransactions.AsReadOnly());
     }
 
@@ -295,10 +297,10 @@ internal sealed class ConcurrentLocalChangesViewModel : IConcurrentLocalChangesV
             _commandsClient.SendCommand(new AmendCommitCommand(CommitMessage));
 
         NewBranchName = string.Empty;
-        // Amend mode is switched off before CommitMessage is cleared, so the commit draft is the
-        // one that gets emptied. After that, the amend draft still holds the text that was sent.
-        AmendButtonSelected = false;
+        // CommitMessage is cleared while amend mode is still on, so the amend draft is the one
+        // that gets emptied. Then amend mode is switched off and the commit draft is kept.
         CommitMessage = string.Empty;
+        AmendButtonSelected = false;
         IsCreateNewBranch = false;
     }
 
