@@ -209,15 +209,13 @@ internal sealed partial class ConcurrentEditTableViewProfileViewModel :
     #region Обработчики
 
     /// <summary>
-    /// Records the saved profile as the new baseline before sending it, so the next GetCurrentState
+    /// Records the saved profile as the new baseline once the command succeeds, so the next GetCurrentState
     /// compares against what was just saved. Reading .Result blocks the calling thread until the
     /// repository command completes.
     /// </summary>
     private void UpdateProfile(
         TableViewProfile profile)
     {
-        _oldProfile = profile;
-
         var result = _commandsClient
             .ExecuteCommandAsync<TableViewTranslationMap>(
                 new UpdateTableViewProfileCommand(_profileComponentId, profile))
@@ -225,10 +223,14 @@ internal sealed partial class ConcurrentEditTableViewProfileViewModel :
 
         // The translation map is applied to the copy buffers only when the tree is loaded as a
         // profile root. Otherwise copied items keep their old references.
-        if (result.TryGetOutput(out var translationMap)
-            && _rootItem is TableViewProfileRootTreeItem)
+        if (result.TryGetOutput(out var translationMap))
         {
-            _tableViewStructureCopier.UpdateBuffers(translationMap);
+            _oldProfile = profile;
+
+            if (_rootItem is TableViewProfileRootTreeItem)
+            {
+                _tableViewStructureCopier.UpdateBuffers(translationMap);
+            }
         }
     }
 
