@@ -104,8 +104,9 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
             set
             {
                 _displayMode = value;
-                // Only the icon depends on the display mode, so its change is raised instead of
-                // this property's.
+                // The icon depends on the display mode, so its change is raised along with this
+                // property's.
+                OnPropertyChanged();
                 OnPropertyChanged(nameof(Icon));
             }
         }
