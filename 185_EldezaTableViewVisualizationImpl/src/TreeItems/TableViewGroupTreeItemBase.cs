@@ -55,10 +55,10 @@ internal abstract class TableViewGroupTreeItemBase : TemplateConfigurationTreeVi
         Guard.ThrowIf.Argument.IsNull(filter, nameof(filter));
 
         _filters.Add(filter);
-        // After Add the new filter's index in _filters is Count - 1, which in the base list falls
-        // just after the previous filters and before any inner groups, because the reflection item
-        // shifts everything by one. With 1 existing filter the new one goes to base index 1.
-        base.Insert(_filters.Count - 1, filter);
+        // After Add the new filter's index in _filters is Count - 1, which in the base list becomes
+        // Count, just after the previous filters and before any inner groups, because the reflection
+        // item shifts everything by one. With 1 existing filter the new one goes to base index 2.
+        base.Insert(_filters.Count, filter);
     }
 
     public void RemoveFilter(TableViewFilterTreeItem filter)
