@@ -51,7 +51,7 @@ public static class PropertySetsMerger
                 static () => new Dictionary<string, PropertyDataTransferObject>());
             foreach (var typeProperty in typePropertySet.Properties)
             {
-                typeDictionary.Add(typeProperty.Name, typeProperty);
+                typeDictionary[typeProperty.Name] = typeProperty;
             }
         }
 
