@@ -64,7 +64,7 @@ internal sealed class ConcurrentConvertOldBuildingsAndLevelsCommandHandler :
         var productKinds = new OldOrNewConstructionKindCache();
         // Products are selected before either branch runs so cleanup and conversion work on the
         // same set, fetched through the write access so they can be modified.
-        var productIds = SelectProductsContainingOldBuildingsOrLevels(writeAccess, productKinds);
+        var productIds = SelectProductsContainingOldBuildingsOrLevels(writeAccess, productKinds).ToReadOnly();
 
         // With no new or supplemented constructions requested there is nothing to align to, so
         // only references are rewritten and old entries reported or deprecated.
