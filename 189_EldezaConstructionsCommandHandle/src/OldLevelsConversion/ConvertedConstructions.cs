@@ -250,6 +250,7 @@ internal sealed partial class ConvertedConstructions
       return false;
     }
 
+    constructionInTree = default;
     return ConstructionMappings.TryTranslateToConstructionTree(product, constructionInProduct, ref constructionInTree);
   }
 
