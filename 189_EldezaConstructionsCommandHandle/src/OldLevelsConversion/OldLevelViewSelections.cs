@@ -157,7 +157,7 @@ namespace Eldeza.Constructions.CommandHandlers.OldLevelsConversion
       }
       if (constructionIdsToHide.Count > 0)
       {
-        if (!TryHideConstructions(view, constructionIdsToHide))
+        if (!TryHideConstructions(view, constructionIdsToHide.ToReadOnly()))
         {
           hasFailed = true;
         }
