@@ -93,8 +93,8 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 				ToCadValue(blockSpaceDefinition.BackClip)
 			);
 
-			// The filter is written inverted relative to the contour defined above.
-			blockReference.SetSpatialFilter(spatialFilterDefinition, isInverted: true);
+			// The filter keeps the geometry inside the contour defined above.
+			blockReference.SetSpatialFilter(spatialFilterDefinition, isInverted: false);
 		}
 
 		/// <summary>
