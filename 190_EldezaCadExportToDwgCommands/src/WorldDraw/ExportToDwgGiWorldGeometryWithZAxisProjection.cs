@@ -142,7 +142,7 @@ namespace Eldeza.CadExportToDwg.Commands.WorldDraw
 			// Rounding up keeps each segment at most one step wide. Example: a sweep of π/10 over
 			// a π/16 step is 1.6, giving 2 steps. A zero or negative sweep gives 0 steps, so only
 			// the end vertex is added.
-			var circleStepsCount = (uint) Math.Ceiling((endAngle - startAngle) / CircleSplitStep);
+			var circleStepsCount = (uint) Math.Max(0.0, Math.Ceiling((endAngle - startAngle) / CircleSplitStep));
 			// The polyline is appended to model space before its properties are set; the cookie
 			// scope covers all edits to it.
 			var polyline = _destinationModelSpace.NewEntry<IDbPolyline>().CreatePolyline().Append();
