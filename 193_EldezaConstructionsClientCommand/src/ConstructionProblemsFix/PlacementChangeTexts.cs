@@ -147,6 +147,12 @@ internal static class PlacementChangeTexts
       return false;
     }
 
-    return TryFormatMillimeters(distanceInMillimeters, out shift);
+    if (TryFormatMillimeters(distanceInMillimeters, out shift))
+      return true;
+
+    // Without rotation, a drift below one tenth is shown as the next tenth up so it still reads as a shift.
+    shift = (Math.Ceiling(distanceInMillimeters * 10d) / 10d).ToString("N1",
+      CultureInfo.CurrentCulture);
+    return true;
   }
 }
