@@ -149,7 +149,8 @@ namespace Eldeza.Constructions.ClientCommands.ConvertOldLevels
                 }
             }
 
-            string text = DescribeAddedChildren(newBuildings, newLevelCount);
+            string text = DescribeAddedChildren(Prisarix.Collections.WriteProtected.ReadOnly.List
+                .ReadOnlyListStatic.ToReadOnly(newBuildings), newLevelCount);
             return new ConstructionRemarkViewModel(title, text, true, Array.Empty<SameLevelLine>(), Array.Empty<string>(),
                 string.Empty, owner);
         }
