@@ -174,7 +174,7 @@ public sealed class CopyMappingRowViewModel : GroupChoiceRowViewModel
 
     private string DescribeTarget(bool isFullPath)
     {
-        if (_choice.Resolution.TryGetConstruction(out var construction))
+        if (!_choice.IsDeclined && _choice.Resolution.TryGetConstruction(out var construction))
             return isFullPath ? construction.Path.Text : Names.GetDestinationName(construction);
 
         // A declined group shows the "do not copy" option text so that it differs from a group for
