@@ -318,7 +318,11 @@ internal static class ReplacementRowDetails
 			remarks.Add(DescribeStoppedFormulas(stoppedReads));
 
 		foreach (var ((_, valueText, pairValueText), readers) in SortByPropertyName(reportedValues,
-			(left, right) => 0))
+			(left, right) =>
+			{
+				var byValue = string.CompareOrdinal(left.Value, right.Value);
+				return byValue != 0 ? byValue : string.CompareOrdinal(left.PairValue, right.PairValue);
+			}))
 		{
 			var propertyName = readers[0].ReadPropertyName;
 			var text = string.Format(Resources.Strings.ReplaceRootFormulaValueChanges, propertyName, valueText, pairValueText);
