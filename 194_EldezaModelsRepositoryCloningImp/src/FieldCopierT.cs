@@ -1,6 +1,7 @@
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.Objects;
 using Prisarix.Common.Guard;
+using System.Collections.Generic;
 
 namespace Eldeza.ModelsRepository.Cloning.Implementation
 {
@@ -22,9 +23,9 @@ namespace Eldeza.ModelsRepository.Cloning.Implementation
             var destinationValue = destination.GetValue<T>(fieldId);
             var sourceValue = source.GetValue<T>(fieldId);
 
-            // Skipping equal values avoids a needless write. A null source value throws here,
-            // because Equals is called on it.
-            if (sourceValue!.Equals(destinationValue)) {
+            // Skipping equal values avoids a needless write. Null values are compared without
+            // calling Equals on them.
+            if (EqualityComparer<T>.Default.Equals(sourceValue, destinationValue)) {
                 return;
             }
 
