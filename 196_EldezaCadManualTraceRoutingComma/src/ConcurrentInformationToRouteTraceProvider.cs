@@ -114,8 +114,11 @@ internal sealed class ConcurrentInformationToRouteTraceProvider : IConcurrentInf
 
     public bool TryGetEndTracePosition(out Position3D endTracePosition)
     {
-        endTracePosition = _endTracePosition.GetValueOrDefault();
-        return _endTracePosition.HasValue;
+        lock (_syncRoot)
+        {
+            endTracePosition = _endTracePosition.GetValueOrDefault();
+            return _endTracePosition.HasValue;
+        }
     }
 
     /// <summary>
