@@ -19,6 +19,7 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
         private readonly ICalculationBlockStorageContainer _blockStorages = new CalculationBlockStorageContainer();
         private readonly ICalculationBlockStorageContainer _lightWeightBlockStorages = new CalculationBlockStorageContainer();
         private readonly ICalculationBlockStorageContainer _nonPureBlockStorages = new CalculationBlockStorageContainer();
+        private readonly ICalculationBlockStorageContainer _lightWeightNonPureBlockStorages = new CalculationBlockStorageContainer();
 
         /// <summary>
         /// Создает хранилище регистраций блоков вычисления
@@ -392,7 +393,7 @@ namespace Eldeza.DescriptionRouters.PipelineImplementation.Building
             Guard.ThrowIf.Argument.IsNull(registrator, nameof(registrator));
             Guard.ThrowIf.Argument.IsNull(argument1, nameof(argument1));
             Guard.ThrowIf.Argument.IsNull(argument2, nameof(argument2));
-            var blockStorage = _nonPureBlockStorages.GetBlockStorage<TBlock, TInput, TOutput, TArgument1, TArgument2>();
+            var blockStorage = _lightWeightNonPureBlockStorages.GetBlockStorage<TBlock, TInput, TOutput, TArgument1, TArgument2>();
             var key = (argument1, argument2);
             if (!blockStorage.TryGetValue(key, out var registration))
             {
