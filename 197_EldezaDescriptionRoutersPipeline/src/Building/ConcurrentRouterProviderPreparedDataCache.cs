@@ -36,13 +36,13 @@ internal sealed class ConcurrentRouterProviderPreparedDataCache : IConcurrentRou
         // the same router twice.
         lock (_syncRoot)
         {
-            // Keyed by provider and router type; the first registered provider that implements
-            // IRouterProvider<TDescriptionRouter> is used, and First throws if none does.
+            // Keyed by provider and router type; the first registered provider of type
+            // TRouterProvider is used, and First throws if none is.
             return (TDescriptionRouter)_cache.GetOrAdd(
                 (typeof(TRouterProvider), typeof(TDescriptionRouter)),
                 () => 
                     ((IRouterProvider<TDescriptionRouter>) _productRouterProviders
-                        .First(p => p is IRouterProvider<TDescriptionRouter>))
+                        .First(p => p is TRouterProvider))
                     .Provide(router)
                 );
         }
