@@ -265,6 +265,8 @@ internal sealed class ConcurrentRepositoryPipelineController :
         /// </summary>
         private int _messageCount;
 
+        private readonly object _sync = new();
+
         /// <summary>
         /// События репозитория, ожидающие доставки.
         /// </summary>
@@ -282,17 +284,20 @@ internal sealed class ConcurrentRepositoryPipelineController :
         {
             ThrowIf.Argument.IsNull(pack);
 
-            foreach (var message in pack)
+            lock (_sync)
             {
-                _events.AddRange(message.EventArgs.Events);
-                var registration = message.EventArgs.ExternallyChangedBlock;
-                if (registration != null)
+                foreach (var message in pack)
                 {
-                    _registrations.Add(registration);
+                    _events.AddRange(message.EventArgs.Events);
+                    var registration = message.EventArgs.ExternallyChangedBlock;
+                    if (registration != null)
+                    {
+                        _registrations.Add(registration);
+                    }
                 }
-            }
 
-            _messageCount += pack.Count;
+                _messageCount += pack.Count;
+            }
         }
 
         /// <summary>
@@ -303,13 +308,16 @@ internal sealed class ConcurrentRepositoryPipelineController :
         {
             // The current collections are handed over as they are and replaced with new ones, so
             // the caller owns the returned objects and later Add calls do not change them.
-            var takenData = (_events, _registrations, _messageCount);
+            lock (_sync)
+            {
+                var takenData = (_events, _registrations, _messageCount);
 
-            _events = new();
-            _registrations = new();
-            _messageCount = 0;
+                _events = new();
+                _registrations = new();
+                _messageCount = 0;
 
-            return takenData;
+                return takenData;
+            }
         }
     }
 }
