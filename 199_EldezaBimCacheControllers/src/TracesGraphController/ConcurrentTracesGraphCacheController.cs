@@ -260,7 +260,7 @@ internal sealed class ConcurrentTracesGraphCacheController : IConcurrentProductC
 					NonStretchableTracesGraphNodes traces = aggregator.AggregateNonStretchableNeighboringNodes(builder, jointNode);
 					if (traces.Traces.IsEmpty)
 					{
-						return;
+						continue;
 					}
 					builder.CombineNodes(traces);
 				}
