@@ -251,7 +251,7 @@ namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor
         {
             get
             {
-                return CanAddModule || CanDisconnect;
+                return CanAddModule || CanDisconnect || CanDelete;
             }
         }
         #endregion
@@ -270,7 +270,7 @@ namespace Prisarix.ObjectLib.ASU.Db.Catalog.Templates.SignalsEditor
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CanAddModule)));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CanDisconnect)));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CanDelete)));
-            // HasRowCommands depends on the other two values, so it has to be raised as well.
+            // HasRowCommands depends on the other three values, so it has to be raised as well.
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HasRowCommands)));
         }
 
