@@ -66,14 +66,14 @@ internal sealed class Jig<T> : Disposable, Eldeza.CadPlatform.Jiging.IJig<T>
             inputControls, (t, d) =>
             {
                 var distanceInDwgUnits =
-                    Prisarix.Common.ValueObjects.Common.Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(d) * dwgScale);
+                    Prisarix.Common.ValueObjects.Common.Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(d / (double)dwgScale));
                 sampler(t, distanceInDwgUnits);
             });
 
         // The final distance uses the same scaling as the sampled values, so it matches the last
         // one the sampler received.
         distance =
-            Prisarix.Common.ValueObjects.Common.Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(dWorldDistance) * dwgScale);
+            Prisarix.Common.ValueObjects.Common.Distance.CreateOrThrow(ValueObjectsAccess.Meter.FromMeter(dWorldDistance / (double)dwgScale));
         return dragResult;
     }
 
