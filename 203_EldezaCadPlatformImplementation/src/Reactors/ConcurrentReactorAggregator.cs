@@ -27,15 +27,20 @@ internal abstract class ConcurrentReactorAggregator<TReactor>: ResolveReactor<TR
         Guard.ThrowIf.Argument.IsNull(instance);
         Guard.ThrowIf.Argument.IsNull(lifetime);
 
+        var added = false;
         try
         {
             _reactorHolder.AddListener(instance);
+            added = true;
         }
         finally
         {
-            // The removal is registered in finally, so it happens even if AddListener throws. In
-            // that case RemoveListener throws on dispose, because the listener was never added.
-            lifetime.AddDisposeAction(() => _reactorHolder.RemoveListener(instance));
+            // The removal is registered in finally only when AddListener succeeded, so a lifetime
+            // never removes a listener that it did not add.
+            if (added)
+            {
+                lifetime.AddDisposeAction(() => _reactorHolder.RemoveListener(instance));
+            }
         }
     }
 }
