@@ -56,8 +56,7 @@ internal sealed class ConcurrentExecutingLockingCommandsContainer : IConcurrentE
     /// </summary>
     private void ForgetCommand(ExecutingCommand executingCommand) {
         bool repeat = true;
-        while (_commands.ContainsKey(executingCommand) && repeat) {
-            int count = _commands[executingCommand];
+        while (repeat && _commands.TryGetValue(executingCommand, out int count)) {
             if (count > 1) {
                 repeat = !_commands.TryUpdate(executingCommand, count - 1, count);
             } else {
