@@ -55,8 +55,8 @@ namespace Eldeza.CadPlatform.Implementation.Reactors.InputPointFilters
 
 			try
 			{
-				// Forwarded through the IInputPointFilter view of the wrapped object.
-				var result = __item1.ProcessInputPoint(cadEnvironment, inputPointMonitorParameters);
+				// Forwarded through the ICadInputPointFilter view of the wrapped object.
+				var result = __item0.ProcessInputPoint(cadEnvironment, inputPointMonitorParameters);
 
 				__watch__.Stop();
 				_logger.Debug(
