@@ -20,14 +20,22 @@ internal sealed class ConcurrentSelectedObjectGsMarkersManager
 		// Rejects a default, uninitialized dictionary so readers never receive one.
 		Guard.ThrowIf.Argument.IsStructNotInitialized(objectsWithGsMarkers.IsValid, nameof(objectsWithGsMarkers));
 
-		_objectsWithGsMarkers = objectsWithGsMarkers;
+		lock (_syncRoot)
+		{
+			_objectsWithGsMarkers = objectsWithGsMarkers;
+		}
 	}
 
 	public ConstantDictionary<ObjectId, IReadOnlyList<GsMarker>> GetObjectsWithGsMarkers()
 	{
 		// Before the first update, readers get the empty dictionary, never null.
-		return _objectsWithGsMarkers ?? ConstantDictionary<ObjectId, IReadOnlyList<GsMarker>>.Empty;
+		lock (_syncRoot)
+		{
+			return _objectsWithGsMarkers ?? ConstantDictionary<ObjectId, IReadOnlyList<GsMarker>>.Empty;
+		}
 	}
+
+	private readonly object _syncRoot = new();
 
 	private ConstantDictionary<ObjectId, IReadOnlyList<GsMarker>>? _objectsWithGsMarkers;
 }
