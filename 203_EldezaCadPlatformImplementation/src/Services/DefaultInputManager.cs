@@ -119,9 +119,8 @@ internal sealed class DefaultInputManager : IInputManagerDelegate
 
         WindowHelper.SetForegroundWindow(_rootWindowHandleProvider.Ptr);
         bool result = inputManager.TryGetDistance(startPoint.ToCadPoint(scale), prompt, out double distInMeter);
-        // The measured distance is multiplied by scale here, whereas the point methods divide by
-        // it.
-        distance = result ? Distance.CreateOrThrow(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(distInMeter) * scale) : Distance.Zero;
+        // The measured distance is divided by scale here, like the point methods.
+        distance = result ? Distance.CreateOrThrow(Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAccess.Meter.FromMeter(distInMeter / scale)) : Distance.Zero;
         return result;
     }
 
