@@ -39,7 +39,7 @@ namespace Eldeza.Editor.Basic.Reactors.ConnectionPoint
         {
             // A fixed half turn of pi. The command carries no parameters, so applying it twice
             // restores the original orientation.
-            return transformation * TransformationMatrix.Identity.RotateCoordinateSystem(Vector3.YAxis, Math.PI.ToRadians());
+            return transformation * TransformationMatrix.Identity.RotateCoordinateSystem(Vector3.YAxis, Math.PI);
         }
 
         protected override string TransformDelegateValue(string expression, ReverseConnectionPointNormalCommand command)
