@@ -27,13 +27,26 @@ internal sealed class TemplateLeaderEraseEventHandler : ObjectEraseEventHandler<
 
         // All events are folded into two sets first, so each view is visited once even when
         // several of its leaders are erased in the same batch.
-        var eraseInfo = GetEraseInfo(eraseEventArgs);
+        var eraseEventArgsList = eraseEventArgs.ToList();
+        var eraseInfo = GetEraseInfo(eraseEventArgsList);
         foreach(var viewWithLeadersToErase in eraseInfo.ViewsWithLeadersToErase)
         {
             // A view that can no longer be found is skipped and adds no error.
             if(writeAccess.TryGetProductView(viewWithLeadersToErase, out var view))
-                EraseFoundLeaderReferencesFromView(view, eraseInfo.LeadersToErase, eraseErrors);
+                EraseFoundLeaderReferencesFromView(view, GetLeadersOfView(eraseEventArgsList, viewWithLeadersToErase), eraseErrors);
         }
+    }
+
+    private static ConstantSet<FamilyId> GetLeadersOfView(IEnumerable<EraseTemplateLeaderEventArgs> eraseEventArgs, ViewId viewId)
+    {
+        var leadersOfViewBuilder = ConstantSet.CreateBuilder<FamilyId>(capacity: 0);
+        foreach(var eraseEventArg in eraseEventArgs)
+        {
+            if(eraseEventArg.ViewId.Equals(viewId))
+                leadersOfViewBuilder.Add(eraseEventArg.LeaderFamilyId);
+        }
+
+        return leadersOfViewBuilder.MoveToConstant();
     }
 
     private static EraseInfo GetEraseInfo(IEnumerable<EraseTemplateLeaderEventArgs> eraseEventArgs)
