@@ -63,7 +63,7 @@ public sealed class ConcurrentCreateProductFromTemplateCommandHandler : IConcurr
         Guard.ThrowIf.Argument.IsNull(input);
 
         var result = false;
-        _repository.TryExecuteTransaction(
+        var committed = _repository.TryExecuteTransaction(
             connection =>
             {
                 result = _repositoriesImportHelper.TryCreateProductFromTemplate(input.ProductId,
@@ -71,7 +71,7 @@ public sealed class ConcurrentCreateProductFromTemplateCommandHandler : IConcurr
             },
             TransactionDescription.AddingNewProductFromTemplate);
         output = new EmptyOutput();
-        return result;
+        return committed && result;
     }
 }
 
