@@ -24,7 +24,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 ///     Handler for <see cref="SetProductPropertiesOrderCommand" /> command.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentSetProductPropertiesOrderCommandHandler
+internal sealed partial class ConcurrentSetProductPropertiesOrderCommandHandler
     : ConcurrentRollbackOnFailureProductCommandHandler<EmptyOutput, SetProductPropertiesOrderCommand>
 {
     public ConcurrentSetProductPropertiesOrderCommandHandler(IConcurrentRepository concurrentRepository)
