@@ -18,7 +18,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 /// One handler instance is shared per project lifetime scope, so it keeps no per-command state.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
-internal sealed class ConcurrentSetSpecificationOrderCommandHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, SetSpecificationOrderCommand>
+internal sealed partial class ConcurrentSetSpecificationOrderCommandHandler : IConcurrentRepositoryCommandHandler<EmptyOutput, SetSpecificationOrderCommand>
 {
     private static readonly TransactionInfo TransactionInfo = new (
         TransactionDescription.SetSpecificationOrder,
