@@ -64,7 +64,7 @@ internal sealed class ConcurrentExportProductRepositoryCommandHandler : IConcurr
             // Set before the transaction because the lambda clears it when the exported product is
             // missing; it is read after the transaction completes.
             productFound = true;
-            destinationRepository.TryExecuteTransaction((RepositoryWriteAccess destinationConnection) =>
+            bool transactionSucceeded = destinationRepository.TryExecuteTransaction((RepositoryWriteAccess destinationConnection) =>
             {
                 using IRepositoryReadConnection readConnection = _currentRepository.ReadConnection();
                 if (!readConnection.TryGetProduct(input.ExportedProductId, out IReadOnlyProduct product))
@@ -92,6 +92,12 @@ internal sealed class ConcurrentExportProductRepositoryCommandHandler : IConcurr
             if (!productFound)
             {
                 output = FallibleCommandOutput.Fail(RepositoryCommands.Base.Resources.Strings.CannotAccessProduct);
+                return true;
+            }
+
+            if (!transactionSucceeded)
+            {
+                output = FallibleCommandOutput.Fail(Strings.CannotAccessExternalRepository);
                 return true;
             }
         }
