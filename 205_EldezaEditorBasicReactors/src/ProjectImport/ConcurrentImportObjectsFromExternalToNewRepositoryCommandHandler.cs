@@ -86,13 +86,15 @@ internal sealed class ConcurrentImportObjectsFromExternalToNewRepositoryCommandH
             return true;
         }
 
-        // The transaction's flag is returned as is while the output says success, matching the
-        // other import handlers.
+        // A failed or rolled-back transaction becomes a failed output with true returned, like the
+        // failures above.
         var transactionResult = TryExecuteImportTransaction(descriptor, objectsToImport);
 
-        output = FallibleCommandOutput.Success();
+        output = transactionResult
+            ? FallibleCommandOutput.Success()
+            : FallibleCommandOutput.Fail(GS.FailedToGetObjectsFromExternalRepository);
 
-        return transactionResult;
+        return true;
     }
 
     private bool TryGetObjectsFromExternalRepository(ExternalReadAccessRepositoryDescriptor descriptor,
