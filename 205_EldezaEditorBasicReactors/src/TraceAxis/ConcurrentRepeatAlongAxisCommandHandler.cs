@@ -65,10 +65,9 @@ namespace Eldeza.Editor.Basic.Reactors.TraceAxis
                             return;
                         }
 
-                        // A missing view returns without setting any error message, so the result
-                        // can carry an empty message.
                         if (!access.TryGetProductView(input.ViewId, out var view))
                         {
+                            errorMessage = Strings.CannotAccessProductView;
                             return;
                         }
 
