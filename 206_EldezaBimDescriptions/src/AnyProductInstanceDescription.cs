@@ -52,7 +52,7 @@ public sealed class AnyProductInstanceDescription: ProductInstanceDescriptionBas
     /// <summary>
     /// There is no member whose change could require a rebuild, so this is always false.
     /// </summary>
-    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId familyId, Type type)> typedFamilies)
+    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
 	{
 		return false;
 	}
