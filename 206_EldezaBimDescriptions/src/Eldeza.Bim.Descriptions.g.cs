@@ -290,7 +290,7 @@ namespace Eldeza.Bim.Descriptions
             {
                 return false;
             }
-            return Id.Equals(other.Id) && Templates.Equals(other.Templates);
+            return Id.Equals(other.Id) && object.Equals(Templates, other.Templates);
         }
         public override bool Equals(object? obj) => Equals(obj as ReferenceAndAttachedDocumentsRegisterTemplatesProductDescription);
 
