@@ -61,7 +61,7 @@ namespace Eldeza.Bim.Descriptions
 			return
 				Id.Equals(other.Id) &&
 				LeaderTemplateProductPresence.Equals(other.LeaderTemplateProductPresence) &&
-				this.Name!.Equals(other.Name);
+				object.Equals(this.Name, other.Name);
 		}
 
 		public override bool Equals(object? obj)
