@@ -56,7 +56,7 @@ namespace Eldeza.Bim.Descriptions
 
 			return
 				Id.Equals(other.Id) &&
-				this.Name!.Equals(other.Name);
+				EqualityComparer<IProductName?>.Default.Equals(this.Name, other.Name);
 		}
 
 		public override bool Equals(object? obj)
