@@ -61,7 +61,7 @@ namespace Eldeza.Bim.Descriptions
 
 			return
 				Id.Equals(other.Id) &&
-				this.Name!.Equals(other.Name) &&
+				EqualityComparer<IProductName?>.Default.Equals(this.Name, other.Name) &&
 				DrawableFamilyPresences.SequenceEqual(other.DrawableFamilyPresences);
 		}
 
