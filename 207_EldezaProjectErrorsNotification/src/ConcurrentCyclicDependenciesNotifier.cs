@@ -28,6 +28,7 @@ internal abstract class ConcurrentCyclicDependenciesNotifier<TData, TProjectData
     private readonly IConcurrentClientRepository _clientRepository;
     private readonly IConcurrentNotificationLog _notificationLog;
     private readonly object _syncRoot = new();
+    private bool _disposed;
     /// <summary>
     /// Notices currently shown per entry; disposing a cookie hides its notice.
     /// </summary>
@@ -54,7 +55,10 @@ internal abstract class ConcurrentCyclicDependenciesNotifier<TData, TProjectData
         EventPack<TopLevelDataCacheChangedEventArgs> pack)
     {
         // Single sequential procedure under the lock — no awaits
-        lock (_syncRoot) UpdateNotifications();
+        lock (_syncRoot)
+        {
+            if (!_disposed) UpdateNotifications();
+        }
         return Task.CompletedTask;
     }
 
@@ -168,9 +172,13 @@ internal abstract class ConcurrentCyclicDependenciesNotifier<TData, TProjectData
     protected override void FreeManagedResources()
     {
         // Hides every notice still shown, so none stay visible after this notifier is disposed.
-        foreach (var hideable in _messagesCookies.Values.SelectMany(hideables => hideables)) hideable.Dispose();
+        lock (_syncRoot)
+        {
+            _disposed = true;
+            foreach (var hideable in _messagesCookies.Values.SelectMany(hideables => hideables)) hideable.Dispose();
 
-        _messagesCookies.Clear();
-        _displayedNames.Clear();
+            _messagesCookies.Clear();
+            _displayedNames.Clear();
+        }
     }
 }
