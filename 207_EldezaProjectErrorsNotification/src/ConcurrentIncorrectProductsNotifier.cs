@@ -23,6 +23,7 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TKey, TData, TCacheD
     private readonly Dictionary<TKey, (TData Data, IHideable Cookie)> _messagesCookies = new();
     private readonly IConcurrentNotificationLog _notificationLog;
     private readonly object _syncRoot = new();
+    private bool _messagesFreed;
 
     protected ConcurrentIncorrectProductsNotifier(IConcurrentClientRepository clientRepository,
         IConcurrentNotificationLog notificationLog)
@@ -75,6 +76,11 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TKey, TData, TCacheD
         // from interleaving.
         lock (_syncRoot)
         {
+            if (_messagesFreed)
+            {
+                return;
+            }
+
             IReadOnlyDictionary<TKey, TData> incorrectProducts = GetIncorrectProducts(_clientRepository);
 
             foreach ((TKey key, TData data) in incorrectProducts)
@@ -118,11 +124,16 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TKey, TData, TCacheD
 
     protected override void FreeManagedResources()
     {
-        foreach ((TData _, IHideable cookie) in _messagesCookies.Values)
+        lock (_syncRoot)
         {
-            cookie.Dispose();
-        }
+            _messagesFreed = true;
 
-        _messagesCookies.Clear();
+            foreach ((TData _, IHideable cookie) in _messagesCookies.Values)
+            {
+                cookie.Dispose();
+            }
+
+            _messagesCookies.Clear();
+        }
     }
 }
