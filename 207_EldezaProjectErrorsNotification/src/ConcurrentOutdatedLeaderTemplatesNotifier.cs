@@ -33,6 +33,8 @@ internal sealed class
 
     private readonly object _syncRoot = new();
 
+    private bool _isFreed;
+
     public ConcurrentOutdatedLeaderTemplatesNotifier(IConcurrentClientRepository clientRepository,
         IConcurrentNotificationLog notificationLog, IConcurrentRepositoryCommandsClient commandsClient)
     {
@@ -60,6 +62,11 @@ internal sealed class
         // being replaced.
         lock (_syncRoot)
         {
+            if (_isFreed)
+            {
+                return;
+            }
+
             IProjectOutdatedLeaderTemplatesData allData = _clientRepository.GetProjectOutdatedLeaderTemplatesData();
 
             ConstantList<string>.Builder builder =
@@ -142,7 +149,12 @@ internal sealed class
 
     protected override void FreeManagedResources()
     {
-        _messageCookie?.Hideable.Dispose();
+        lock (_syncRoot)
+        {
+            _isFreed = true;
+            _messageCookie?.Hideable.Dispose();
+            _messageCookie = null;
+        }
     }
 
     /// <summary>
