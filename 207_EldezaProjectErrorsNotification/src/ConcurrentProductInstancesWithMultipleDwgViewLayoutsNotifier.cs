@@ -135,11 +135,14 @@ internal sealed class ConcurrentProductInstancesWithMultipleDwgViewLayoutsNotifi
 	/// </summary>
 	protected override void FreeManagedResources()
 	{
-		foreach (var (hideable, _) in _productInstancesWithMultipleLayouts.Values)
+		lock (_syncRoot)
 		{
-			hideable.Dispose();
-		}
+			foreach (var (hideable, _) in _productInstancesWithMultipleLayouts.Values)
+			{
+				hideable.Dispose();
+			}
 
-		_productInstancesWithMultipleLayouts.Clear();
+			_productInstancesWithMultipleLayouts.Clear();
+		}
 	}
 }
