@@ -207,6 +207,18 @@ namespace Eldeza.CadProjectDemo.Commands
                 return false;
             }
 
+            if (secondPointDragResult.DragStatus == DragStatus.Normal)
+            {
+                if (representation.AxisPoints.Count < 2)
+                {
+                    representation.AxisPoints.Add(secondPoint);
+                }
+                else
+                {
+                    representation.AxisPoints[1] = secondPoint;
+                }
+            }
+
             var lastPointDragResult = jig.AcquirePoint(
                 parameters.Document,
                 dwgViewDataEntry.GetDwgScaleOrDefault(),
@@ -227,12 +239,24 @@ namespace Eldeza.CadProjectDemo.Commands
 
                     representation.AxisPoints[representation.AxisPoints.Count - 1] = point;
                 },
-                out _,
+                out var lastPoint,
                 out _);
 
             if (lastPointDragResult.DragStatus == DragStatus.Cancel)
             {
                 return false;
+            }
+
+            if (lastPointDragResult.DragStatus == DragStatus.Normal)
+            {
+                if (representation.AxisPoints.Count < 3)
+                {
+                    representation.AxisPoints.Add(lastPoint);
+                }
+                else
+                {
+                    representation.AxisPoints[2] = lastPoint;
+                }
             }
 
             // The points are stored untransformed, using the identity matrix. The interpolation
@@ -286,7 +310,7 @@ namespace Eldeza.CadProjectDemo.Commands
                     // entries.
                     representation.AxisPoints[representation.AxisPoints.Count - 1] = point;
                 },
-                out _,
+                out var lastPoint,
                 out _);
 
             if (lastPointDragResult.DragStatus == DragStatus.Cancel)
@@ -294,6 +318,18 @@ namespace Eldeza.CadProjectDemo.Commands
                 command = null;
 
                 return false;
+            }
+
+            if (lastPointDragResult.DragStatus == DragStatus.Normal)
+            {
+                if (representation.AxisPoints.Count < 2)
+                {
+                    representation.AxisPoints.Add(lastPoint);
+                }
+                else
+                {
+                    representation.AxisPoints[1] = lastPoint;
+                }
             }
 
             command = new AddTraceAxisCommand(
