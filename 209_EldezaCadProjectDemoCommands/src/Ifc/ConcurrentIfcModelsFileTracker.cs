@@ -124,9 +124,12 @@ internal sealed class ConcurrentIfcModelsFileTracker :
 
 	protected override void FreeManagedResources()
 	{
-		foreach (var watcher in _registeredWatchers.Values)
+		lock (_syncRoot)
 		{
-			watcher.Dispose();
+			foreach (var watcher in _registeredWatchers.Values)
+			{
+				watcher.Dispose();
+			}
 		}
 	}
 }
