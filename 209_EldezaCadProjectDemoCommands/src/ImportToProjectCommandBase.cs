@@ -156,9 +156,9 @@ namespace Eldeza.CadProjectDemo.Commands
                 }
                     
                 // Importing the open project's own file is rejected with an ordinal,
-                // case-sensitive path comparison, and the picker is shown again, so only
+                // case-insensitive path comparison, and the picker is shown again, so only
                 // cancelling the picker or choosing another file leaves the loop.
-                if (!string.Equals(_location.FullPath, repositoryFileName, StringComparison.Ordinal))
+                if (!string.Equals(_location.FullPath, repositoryFileName, StringComparison.OrdinalIgnoreCase))
                 {
                     break;
                 }
