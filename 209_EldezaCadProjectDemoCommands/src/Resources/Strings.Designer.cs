@@ -1921,7 +1921,7 @@ namespace Eldeza.CadProjectDemo.Commands.Resources {
         public static string IfcModelPersistenceDisabled(object filePath) {
             global::Guard.ThrowIf.Argument.IsNull(filePath, nameof(filePath));
 
-            var templateString = ResourceManager.GetString("IfcModelInfoPersistenceDisabled", resourceCulture) ?? throw new global::System.NullReferenceException("Resource string IfcModelPersistenceDisabled is null");
+            var templateString = ResourceManager.GetString("IfcModelPersistenceDisabled", resourceCulture) ?? throw new global::System.NullReferenceException("Resource string IfcModelPersistenceDisabled is null");
 
             var dictionary = new global::System.Collections.Generic.Dictionary<string, int> {{"filePath", 0}};
 
