@@ -174,9 +174,9 @@ internal abstract class CaptureTableTemplateCadCommandBase : IProjectCommand
     /// </summary>
     private static int PlaceInTable(McTableSectionType kind) => kind switch
     {
-        McTableSectionType.FirstTitle or McTableSectionType.SecondTitle or McTableSectionType.Header or McTableSectionType.Data => 0,
+        McTableSectionType.FirstTitle or McTableSectionType.SecondTitle or McTableSectionType.FirstHeader or McTableSectionType.Header or McTableSectionType.LastHeader or McTableSectionType.Data => 0,
         McTableSectionType.Footer => 1,
-        McTableSectionType.FirstFooter or McTableSectionType.LastFooter or McTableSectionType.FirstHeader or McTableSectionType.LastHeader => 2,
+        McTableSectionType.FirstFooter or McTableSectionType.LastFooter => 2,
         _ => throw new ArgumentOutOfRangeException(nameof(kind), kind, null)
     };
 }
