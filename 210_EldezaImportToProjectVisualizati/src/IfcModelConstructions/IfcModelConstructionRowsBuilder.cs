@@ -173,7 +173,7 @@ internal sealed class IfcModelConstructionRowsBuilder
 		var levels = new List<RowSource>(siblings.Count + 1) { RowSource.FromFile(node, importedHeight) };
 		foreach (var level in siblings)
 		{
-			levels.Add(RowSource.FromUnusedLevel(level, 0, GetHeight(ownerPlacement, level.Placement)));
+			levels.Add(RowSource.FromUnusedLevel(level, GetDepth(construction), GetHeight(ownerPlacement, level.Placement)));
 		}
 
 		// OrderBy is stable, so levels of equal height keep list order and the file row comes
