@@ -393,8 +393,18 @@ namespace Eldeza.Pipeline.BimBlocks
             // Existing state is updated incrementally. A null state, either never built or reset
             // after a failure, is rebuilt in full from every instance inside the product.
             if (lockable.SurfacesAndPointsInProduct is not null)
-                lockable.SurfacesAndPointsInProduct
-                    .ApplyChanges(allInstancesInsideProduct, linearVolumesDescriptions, connectionDescriptionsProvider);
+            {
+                try
+                {
+                    lockable.SurfacesAndPointsInProduct
+                        .ApplyChanges(allInstancesInsideProduct, linearVolumesDescriptions, connectionDescriptionsProvider);
+                }
+                catch
+                {
+                    lockable.SurfacesAndPointsInProduct = null;
+                    throw;
+                }
+            }
             else
                 lockable.SurfacesAndPointsInProduct = new SurfacesAndPointsInProduct(allInstancesInsideProduct, linearVolumesDescriptions, connectionDescriptionsProvider);
 
