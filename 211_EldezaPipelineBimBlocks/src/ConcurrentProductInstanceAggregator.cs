@@ -237,7 +237,6 @@ namespace Eldeza.Pipeline.BimBlocks
                 if (_builtData.TryGetValue(id, out var tuple))
                 {
                     lastData = tuple.Data;
-                    tuple.Dependents.Add(id);
                     return true;
                 }
             }
