@@ -112,7 +112,8 @@ public sealed class ConcurrentViewDescriptionProvider<TDescription> : Concurrent
         using var writeLock = _rwLock.UsingWriteLock();
         foreach (var family in keysToRemove)
         {
-            _backwardFamilyContentReferences.Remove(family, out _);
+            if (_backwardFamilyContentReferences.TryGetValue(family, out var mappedView) && Equals(mappedView, input))
+                _backwardFamilyContentReferences.Remove(family, out _);
         }
     }
 
