@@ -228,9 +228,16 @@ public readonly struct FamiliesInElementDictionary :
 
     public override int GetHashCode()
     {
-        // Hashes the dictionary reference, so only instances sharing one dictionary are guaranteed
+        // Hashes the count and keys without regard to order, so values holding the same pairs get
         // the same hash.
-        return _dictionary.GetHashCode();
+        var hash = _dictionary.Count;
+
+        foreach (var key in _dictionary.Keys)
+        {
+            hash ^= key.GetHashCode();
+        }
+
+        return hash;
     }
 
     public struct Enumerator :
@@ -263,7 +270,10 @@ public readonly struct FamiliesInElementDictionary :
                 return;
             }
 
-            ((System.Collections.IEnumerator)_dictionaryEnumerator).Reset();
+            var boxedEnumerator = (System.Collections.IEnumerator)_dictionaryEnumerator;
+            boxedEnumerator.Reset();
+            _dictionaryEnumerator =
+                (Dictionary<FamilyFacadeId, FamiliesWithContextImmutableCollection>.Enumerator)boxedEnumerator;
         }
 
         public KeyValuePair<FamilyFacadeId, FamiliesWithContextImmutableCollection> Current =>
