@@ -108,9 +108,15 @@ namespace Eldeza.Pipeline.BimBlocks
 
         public override int GetHashCode()
         {
-            // Combines the two held references and Count, so objects over different but equal
-            // inputs may hash apart.
-            return HashCode.Combine(_inputFamilyIds, _allowedFamilies, Count);
+            // Combines the distinct yielded families without regard to order, so objects over
+            // different but equal inputs hash alike.
+            int hash = 0;
+            foreach (FamilyId familyId in this.Distinct())
+            {
+                hash ^= familyId.GetHashCode();
+            }
+
+            return hash;
         }
 
         /// <summary>
