@@ -24,6 +24,10 @@ namespace Eldeza.Pipeline.BimBlocks
 
         public int NestedInstancesCount() => _instancesCount.Value;
 
+        public bool Equals(NestedInstancesGroupedByProduct other) => _instancesByProduct.Equals(other._instancesByProduct);
+
+        public override int GetHashCode() => _instancesByProduct.GetHashCode();
+
         /// <summary>
         /// The products whose instances are nested.
         /// </summary>
