@@ -247,7 +247,7 @@ public sealed partial class TinyHashSet<TValue> : ICollection<TValue>, IReadOnly
         // removing 3 from {2, 3} leaves _singleId = 2 and _set = null.
         if (_set.Count <= 1)
         {
-            _singleId = _set.Single();
+            _singleId = _set.Count == 1 ? _set.Single() : (TValue?)null;
             _set = null;
         }
 
