@@ -70,9 +70,9 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.IfcStructureBuilders
             });
             var site = New<IfcSite>(ifcSite =>
             {
-                // The site GlobalId is built from the fixed text "Site" rather than from the
-                // caller's project GUID.
-                ifcSite.GlobalId = IfcGlobalIdCreator.CreateFromString("Site").Value;
+                // The site GlobalId is built from the caller's project GUID together with the
+                // text "Site".
+                ifcSite.GlobalId = IfcGlobalIdCreator.CreateFromString(projectGuid.Value + "Site").Value;
                 ifcSite.Name = "Site";
                 ifcSite.CompositionType = IfcElementCompositionEnum.ELEMENT;
             });
