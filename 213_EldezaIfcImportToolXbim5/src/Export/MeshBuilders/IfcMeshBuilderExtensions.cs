@@ -56,7 +56,7 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.MeshBuilders
                 meshBuilder.VerticesCount,
                 room.Height);
 
-            // The floor triangulation is reused for the ceiling; only the height shift differs.
+            // The floor triangulation is reused for the ceiling, lifted by the height with its upward winding.
             RoomGeometry.GenerateFloorMesh(vertices, ref ceilingGeometryBuilder);
 
             // Wall indices are offset past both floor and ceiling vertices. For 4 points that
@@ -142,7 +142,18 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.MeshBuilders
             {
                 Guard.ThrowIf.Argument.IsNull(indices);
 
-                _meshBuilder.AddFaces(indices.ToReadOnly());
+                // The triangulation winds counter-clockwise seen from above; each triangle's last two
+                // corners are swapped so the floor faces down, out of the room.
+                var reversed = new int[indices.Count];
+                for (var i = 0; i + 2 < reversed.Length; i += 3)
+                {
+                    reversed[i] = indices[i];
+                    reversed[i + 1] = indices[i + 2];
+                    reversed[i + 2] = indices[i + 1];
+                }
+
+                IReadOnlyList<int> floorIndices = reversed;
+                _meshBuilder.AddFaces(floorIndices.ToReadOnly());
             }
 
             void IVerticesAggregator<Position3DDataTransferObject>.AddVertex(in Position3DDataTransferObject vertex)
