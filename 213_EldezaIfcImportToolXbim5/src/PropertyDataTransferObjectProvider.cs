@@ -139,13 +139,18 @@ internal sealed class PropertyDataTransferObjectProvider : IPropertyDataTransfer
 
         // Converters that yield NullableWrapperOfStruct are bypassed and the raw value is used,
         // keeping list elements non-wrapped.
-        Func<IIfcValue, object?> converter =
+        var hasConverter =
             _fromIfcValueConvertersSchema.TryGetConverter(underlyingType, out var propertyConverter)
-            && !propertyConverter.ToType.IsNullableWrapperOfStruct()
-                ? (IIfcValue value) => propertyConverter.Convert(value, units, _unitFactorProvider)
+            && !propertyConverter.ToType.IsNullableWrapperOfStruct();
+        Func<IIfcValue, object?> converter =
+            hasConverter
+                ? (IIfcValue value) => propertyConverter!.Convert(value, units, _unitFactorProvider)
                 : (IIfcValue value) => value.Value;
+        var convertedType = hasConverter
+            ? propertyConverter!.ToType
+            : values.First(value => value != null).Value?.GetType() ?? typeof(object);
 
-        return new ConvertedValuesSequence(underlyingType, ApplyValueConverter(values, converter, underlyingType));
+        return new ConvertedValuesSequence(convertedType, ApplyValueConverter(values, converter, underlyingType));
     }
 
     private object? ConvertSingleValue(IIfcPropertySingleValue property, out bool isValueUnrecognized)
