@@ -61,7 +61,7 @@ public sealed class ProductInstanceData : IProductInstanceData, IDrawableObjectD
 	public IEnumerable<IDataCacheEntry<object>> InnerCacheEntries {
 		get {
 			// Order: nested instances, visibility, transformation, drawable families, grips, trace
-			// axes, then the system entry if present.
+			// axes, then the system and colour entries if present.
 			var result = NestedInstancesData.Cast<IDataCacheEntry<object>>()
 				.Append(VisibilityByFamiliesData)
 				.Append(_spaceTransformation)
@@ -73,6 +73,10 @@ public sealed class ProductInstanceData : IProductInstanceData, IDrawableObjectD
 			// a null.
 			if (CurrentSystem != null) {
 				result = result.Append(CurrentSystem);	
+			}
+
+			if (ColorByVelocity != null) {
+				result = result.Append(ColorByVelocity);
 			}
 			
 			return result;
