@@ -126,12 +126,12 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
 
                 var newValue = value.Value;
                 // Setting one rotation rebuilds the rotation from that single angle with the other
-                // two at zero, so editing X clears any Y and Z rotation; the existing matrix
-                // passed in is not read.
+                // two at zero, so editing X clears any Y and Z rotation; only the translation of the
+                // existing matrix is kept.
                 SetDescriptionObjectOrPartiallyDefault(m =>
                     {
                         TransformationMatrixStruct transformation = EulerAngles.From(newValue, Angle.Zero, Angle.Zero);
-                        return transformation;
+                        return WithTranslation(transformation, m);
                     },
                     () =>
                     {
@@ -162,12 +162,12 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                 if (!value.HasValue) return;
 
                 var newValue = value.Value;
-                // As with X rotation, the other two angles are set to zero and the matrix argument
-                // goes unused.
+                // As with X rotation, the other two angles are set to zero and only the translation
+                // of the matrix argument is kept.
                 SetDescriptionObjectOrPartiallyDefault(m =>
                     {
                         TransformationMatrixStruct transformation = EulerAngles.From(Angle.Zero, newValue, Angle.Zero);
-                        return transformation;
+                        return WithTranslation(transformation, m);
                     },
                     () =>
                     {
@@ -198,12 +198,12 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
                 if (!value.HasValue) return;
 
                 var newValue = value.Value;
-                // As with X rotation, the other two angles are set to zero and the matrix argument
-                // goes unused.
+                // As with X rotation, the other two angles are set to zero and only the translation
+                // of the matrix argument is kept.
                 SetDescriptionObjectOrPartiallyDefault(m =>
                     {
                         TransformationMatrixStruct transformation = EulerAngles.From(Angle.Zero, Angle.Zero, newValue);
-                        return transformation;
+                        return WithTranslation(transformation, m);
                     },
                     () =>
                     {
@@ -228,6 +228,12 @@ namespace Eldeza.CommonValueObjects.Editors.ExpandableObjects
              return Eldeza.ValueObjectsFormat.Resources.Strings.Transformation(
                  Eldeza.ValueObjectsFormat.Resources.Strings.Position3DCoordinates(Eldeza.ValueObjectsFormat.Resources.Strings.Mm, x, y, z),
                  roll, pitch, yaw);
+        }
+
+        private static TransformationMatrix WithTranslation(TransformationMatrixStruct rotation, TransformationMatrix source)
+        {
+            TransformationMatrix rotated = rotation;
+            return new TransformationMatrix(source.Translation, rotated.XAxis, rotated.YAxis, rotated.ZAxis);
         }
 
         private static string Format(Meter? meter)
