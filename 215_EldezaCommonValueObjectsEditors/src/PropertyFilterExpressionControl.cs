@@ -78,7 +78,7 @@ internal sealed class PropertyFilterExpressionControl<TFilterExpression> : Contr
         // this invariant.
         Guard.ThrowIf.Invariant.Failed(!(this.PropertyFilterData.PropertyData is null), "PropertyFilterData.PropertyData was not initialized");
         var filter = await _filterProvider.TryProvide(o as Window, this.PropertyFilterData.PropertyData, this.PropertyFilterData.Expression, this.PropertyFilterData.TreeItem)
-            .ConfigureAwait(false);
+            .ConfigureAwait(true);
         // A null result means the dialog gave no new filter, and the current value is kept.
         if (filter is not null)
         {
