@@ -193,10 +193,11 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
         {
             foreach (var (srcType, eventArg) in eventArgs)
             {
-                if (eventArg is ReferenceCollectionFieldItemChangedEventArgs collectionEvent)
+                if (eventArg is ReferenceCollectionFieldItemChangedEventArgs collectionEvent
+                    && typeof(IReadOnlyProduct).IsAssignableFrom(srcType))
                 {
-                    // Only collection-change events are recorded, because they are the only kind
-                    // the router hands back to OnReferenceCollectionInProductChanged. The entry
+                    // Only collection-change events on products are recorded, because they are the
+                    // only kind the router hands back to OnReferenceCollectionInProductChanged. The entry
                     // must be added before Publish so a handler running on another thread cannot
                     // see the event before it is marked as self-sent.
                     _selfSentEventArgs.TryAdd(collectionEvent);
