@@ -95,11 +95,11 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation
 
 		private void UpdateDataIfNeeded(ConstantList<ProductId> deprecatedProductIds, IDataCacheEntry<DeprecatedProductsData> entry)
 		{
-			// An empty list clears the entry, and the update below still runs afterwards with the
-			// empty list.
+			// An empty list clears the entry, and no update follows.
 			if (deprecatedProductIds.Count == 0)
 			{
 				_deprecatedProductsDataCache.ClearData(entry);
+				return;
 			}
 
 			_deprecatedProductsDataCache.UpdateData(entry, new DeprecatedProductsData(deprecatedProductIds));
