@@ -14,8 +14,8 @@ internal sealed class ConcurrentSheetStampPartsCache : ConcurrentDataCache<Sheet
     }
 
     /// <summary>
-    /// Two part maps count as the same when they hold the same keys, whatever their values. So a
-    /// change that only replaces a part's value is treated as no change.
+    /// Two part maps count as the same when they hold the same keys with equal values. So a
+    /// change that only replaces a part's value is treated as a change.
     /// </summary>
     protected override bool IsDataSame(SheetStampParts oldData, SheetStampParts newData)
     {
@@ -27,9 +27,9 @@ internal sealed class ConcurrentSheetStampPartsCache : ConcurrentDataCache<Sheet
         {
             return false;
         }
-        foreach (var (key, _) in oldData.Parts)
+        foreach (var (key, value) in oldData.Parts)
         {
-            if (!newData.Parts.ContainsKey(key))
+            if (!newData.Parts.TryGetValue(key, out var newValue) || !Equals(value, newValue))
             {
                 return false;
             }
