@@ -16,6 +16,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
     using Eldeza.ModelsRepository.PredefinedFamilies;
     using Eldeza.ParametricModeling;
 
+    using Prisarix.Common.Logging;
     using Prisarix.Extensions;
     using Prisarix.Scaffolding;
 
@@ -27,6 +28,7 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
     {
         private readonly IConcurrentRepository _repository;
         private readonly IConcurrentParametricModelExtractor _parametricModelExtractor;
+        private readonly ILogger _logger;
         private readonly object _syncRoot = new object();
         private readonly Queue<ParametricGraphicInfo> _queue = new();
         private readonly Threading.CancellationTokenSource _cancellationTokenSource = new();
@@ -37,13 +39,16 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
         /// </summary>
         public ConcurrentParametricGraphicStateSetter(
             IConcurrentRepository repository,
-            IConcurrentParametricModelExtractor parametricModelExtractor)
+            IConcurrentParametricModelExtractor parametricModelExtractor,
+            ILogger logger)
         {
             Guard.ThrowIf.Argument.IsNull(repository, nameof(repository));
             Guard.ThrowIf.Argument.IsNull(parametricModelExtractor, nameof(parametricModelExtractor));
+            Guard.ThrowIf.Argument.IsNull(logger, nameof(logger));
 
             _repository = repository;
             _parametricModelExtractor = parametricModelExtractor;
+            _logger = logger;
 
             // LongRunning gives the blocking wait loop its own thread instead of a thread-pool
             // worker.
@@ -103,6 +108,8 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
                     info = _queue.Dequeue();
                 }
 
+                try
+                {
                 // Extraction runs outside the lock so callers can keep enqueueing while a slow
                 // computation is under way.
                 IReadOnlyDictionary<string, ConnectionPointInfo> points =
@@ -144,6 +151,13 @@ namespace Eldeza.ModelsRepository.DataCache.Implementation.ParametricModeling
                             .SetProperty(p => p.ParametricGraphicState, parametricGraphicState);
                     },
                     TransactionDescription.UpdateParametricGraphicState);
+                }
+                catch (System.Exception exception)
+                {
+                    // A failure for one item is logged and dropped so the worker keeps serving later
+                    // items; a pending cancellation is seen at the top of the loop.
+                    _logger.Warning("{MethodName} throws {@Exception}", nameof(UpdateParametricGraphicStateLoop), exception);
+                }
             }
         }
 
