@@ -81,12 +81,11 @@ internal sealed partial class ProductInstanceExplorer : IProductInstanceExplorer
     public ProductInstanceDrawingData? GetEnrichedData(IProductInstanceData productInstanceData, Action<IProductInstanceDataEnrichmentConfigurator> configurator)
     {
         Guard.ThrowIf.Argument.IsNull(productInstanceData);
-        Guard.ThrowIf.Argument.IsNull(configurator);
 
         // A new builder is made for each call, so fragments collected in one call never carry over
         // into another.
         var builder = new EnrichedProductInstanceDataBuilder(this);
-        configurator(builder);
+        configurator?.Invoke(builder);
 
         return builder.Build(productInstanceData);
     }
