@@ -169,10 +169,9 @@ internal sealed record InheritedConstructionContext
 
         // An empty mapping target gives NotMapped and leaves RootReplacementId empty. Lookups
         // inside this instance then stop at StoppedAtUnmappedInstance.
-        if (!mappingTarget.IsEmpty())
+        if (!mappingTarget.IsEmpty()
+            && TranslateToHostTree(constructionIndex, mappingTarget) is { Outcome: TranslationOutcome.Translated } translated)
         {
-            TranslatedConstruction translated = TranslateToHostTree(constructionIndex, mappingTarget);
-
             mappedToId = translated.ConstructionId;
 
             (ConstructionPath? constructionPath, ProductInstanceId constructionId, _) = DescribeConstruction(constructionIndex, translated);
