@@ -84,7 +84,8 @@ internal sealed class ConcurrentTablePaginator : IConcurrentTablePaginator
             page = ComposePage(structure, ranges, rangeHeights, content, NextPageOrigin(page, width, pagination));
 
             // The stored page keeps the slot-adjusted origin, and the next step flows from that.
-            pages.Add(page with { Origin = slot.PageOriginAt(page.Origin)});
+            page = page with { Origin = slot.PageOriginAt(page.Origin) };
+            pages.Add(page);
         }
 
         return pages.MoveToConstant();
