@@ -86,10 +86,11 @@ internal sealed class ConcurrentTemplateProjectListReactor
     /// </summary>
     private static bool IsProjectInTemplateDirectory(string projectTemplateDirectory, IProjectLocation projectLocation)
     {
-        var minTemplateFullPath = Path.GetFullPath(projectTemplateDirectory);
-        var currentProjectFullPath = Path.GetFullPath(projectLocation.Directory);
-        // This is an ordinal prefix test on the text: case must match exactly, and a sibling such
-        // as Templates2 also counts as inside Templates.
-        return currentProjectFullPath.StartsWith(minTemplateFullPath, StringComparison.Ordinal);
+        var minTemplateFullPath = Path.GetFullPath(projectTemplateDirectory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        var currentProjectFullPath = Path.GetFullPath(projectLocation.Directory).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+        // This is a case-insensitive test on whole folder names: a sibling such as Templates2 does
+        // not count as inside Templates.
+        return currentProjectFullPath.Equals(minTemplateFullPath, StringComparison.OrdinalIgnoreCase)
+            || currentProjectFullPath.StartsWith(minTemplateFullPath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
     }
 }
