@@ -40,6 +40,7 @@ public sealed partial class CollaborationServerSettingsViewModel : ICollaboratio
 	/// </summary>
 	private bool _createNewCollaborationProject = true;
 	private string _serverErrorText = string.Empty;
+	private int _loadRequestVersion;
 
 	/// <summary>
 	/// Инициализирует экземпляр объекта класса <see cref="CollaborationServerSettingsViewModel"/>.
@@ -101,8 +102,8 @@ public sealed partial class CollaborationServerSettingsViewModel : ICollaboratio
 			OnPropertyChanged();
 
 #pragma warning disable CA1806 // подразумеваем ситуацию когда сервер пуст или недоступен - обработка в методе
-			// Every assignment of the address starts a new load without awaiting it. An earlier
-			// request that finishes later can overwrite the newer list.
+			// Every assignment of the address starts a new load without awaiting it. Results of an
+			// earlier request that finishes later are ignored.
 			LoadAvailableProjects();
 #pragma warning restore CA1806 // подразумеваем ситуацию когда сервер пуст или недоступен - обработка в методе
 		}
@@ -165,6 +166,7 @@ public sealed partial class CollaborationServerSettingsViewModel : ICollaboratio
 	/// </summary>
 	private async void LoadAvailableProjects()
 	{
+		int requestVersion = ++_loadRequestVersion;
 		try
 		{
 			// The old list is cleared and the state set to Connecting before the await, so stale
@@ -176,6 +178,11 @@ public sealed partial class CollaborationServerSettingsViewModel : ICollaboratio
 			IReadOnlyList<string> remoteProjects =
 				await _collaborationProjectClient.GetProjectsAsync(ServerUrl, CancellationToken.None).ConfigureAwait(true);
 
+			if (requestVersion != _loadRequestVersion)
+			{
+				return;
+			}
+
 			RemoteServerProjects = new List<string>(remoteProjects);
 			_serverConnectionState = ServerConnectionState.Connected;
 		}
@@ -183,7 +190,10 @@ public sealed partial class CollaborationServerSettingsViewModel : ICollaboratio
 		{
 			// Any failure, including an unreachable server, leaves the list empty and the state
 			// Failed.
-			_serverConnectionState = ServerConnectionState.Failed;
+			if (requestVersion == _loadRequestVersion)
+			{
+				_serverConnectionState = ServerConnectionState.Failed;
+			}
 		}
 		finally
 		{
