@@ -319,16 +319,16 @@ namespace Eldeza.ProjectExplorer.ViewModels
         private void UpdatePropertiesGroup(PropertyGroupTreeItem propertiesGroup)
         {
             // After an update the old selected instance may have been replaced, so the selection
-            // is resolved again by category position. If the category is gone, the selection is
-            // left as it is.
-            if (!_categoriesOrder.TryGetValue(propertiesGroup.Name.Text, out int index)) return;
+            // is resolved again by category position. If the category is gone, the selection
+            // becomes null.
+            if (!_categoriesOrder.TryGetValue(propertiesGroup.Name.Text, out int index)) { SelectedItem = null; return; }
 
             SelectedItem = _propertiesGroups.NotFilteredListView[index];
         }
 
         private void UpdateProperty(PropertyTreeItem property)
         {
-            if (!_categoriesOrder.TryGetValue(property.PropertyData.CategoryName, out int index)) return;
+            if (!_categoriesOrder.TryGetValue(property.PropertyData.CategoryName, out int index)) { SelectedItem = null; return; }
 
             // The property is matched by property id and owner family. If there is no match the
             // selection becomes null.
