@@ -140,8 +140,8 @@ namespace Eldeza.ProjectExplorer.ViewModels
                     // Passing null clears the details view when the selection is not a family or
                     // one of its properties.
                     FamilyViewModel.SelectedFamilyChanged(SelectedFamily?.FamilyDataCache);
-                    // Only the repository selection revalidates the add command. The remove
-                    // command is not invalidated here.
+                    // Invalidate makes WPF re-query every command, so the remove command is
+                    // revalidated too.
                     _addFamilyToComponentCommand.Invalidate();
                     OnPropertyChanged();
                 }
@@ -158,6 +158,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
                     SelectedFamily = ExtractFamilyTreeItem(value);
 
                     FamilyViewModel.SelectedFamilyChanged(SelectedFamily?.FamilyDataCache);
+                    _addFamilyToComponentCommand.Invalidate();
                     OnPropertyChanged();
                 }
             }
@@ -354,6 +355,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // CanAddFamilyToProduct blocks a second add of a single family while the first is in
             // flight.
             _addingFamilies.Add(facadeData);
+            _addFamilyToComponentCommand.Invalidate();
             var command = new AddFamilyToProductCommand(_productId, facadeData.FacadeId);
             _commandsClient.SendCommand(command);
         }
