@@ -196,7 +196,7 @@ namespace Eldeza.ProjectExplorer.ViewModels
         {
             // Commands from the previous menu belong to the old nested lifetime, so it is disposed
             // before a fresh lifetime is created for the new items.
-            await _menuItemCommandsLifetime.DisposeAsync().ConfigureAwait(false);
+            await _menuItemCommandsLifetime.DisposeAsync().ConfigureAwait(true);
 
             _menuItemCommandsLifetime = _lifetime.CreateAsyncLifetime();
 
