@@ -147,7 +147,7 @@ namespace Eldeza.ProjectExplorer.ViewModels.ContextMenu
 
 		private async Task<ExternalWriteAccessRepositoryDescriptor?> CreateExternalRepositoryAsync(INestedLifetime nestedLifetime, IProjectLocation repositoryLocation)
 		{
-			var result = await _commandsClient.ExecuteCommandAsync(new CreateNewExternalRepositoryCommand(nestedLifetime, repositoryLocation.FullPath)).ConfigureAwait(false);
+			var result = await _commandsClient.ExecuteCommandAsync(new CreateNewExternalRepositoryCommand(nestedLifetime, repositoryLocation.FullPath)).ConfigureAwait(true);
 
 			// Errors are shown to the user here, so callers only need to check for null.
 			if (result.TryGetAndHandleCommandOutput(ShowErrorMessageBox, out ExternalWriteAccessRepositoryDescriptor repositoryDescriptor))
