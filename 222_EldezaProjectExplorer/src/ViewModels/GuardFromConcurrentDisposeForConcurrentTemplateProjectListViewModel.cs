@@ -81,14 +81,13 @@ internal sealed class GuardFromConcurrentDisposeForConcurrentTemplateProjectList
 				await _disposable.DisposeAsync().ConfigureAwait(false);
 		}
 
-		public Task OnRaise(EventPack<ProjectTemplateDirectoryUpdatedEventArgs> pack)
+		public async Task OnRaise(EventPack<ProjectTemplateDirectoryUpdatedEventArgs> pack)
 		{
 				using (DisposeBlockerScope scope = _disposeBlockerScopeManager.BeginDisposeBlockerScopeOrThrow())
 				{
-						// The scope closes when the Task is returned, not when it completes, so
-						// asynchronous work may still be running when the inner object is
-						// disposed.
-						return _templateDirectorySubscriber.OnRaise(pack);
+						// The scope closes only when the Task completes, so the inner object is
+						// not disposed while asynchronous work is still running.
+						await _templateDirectorySubscriber.OnRaise(pack).ConfigureAwait(false);
 				}
 		}
 
