@@ -28,11 +28,11 @@ namespace Eldeza.ProjectExplorer.ViewModels
             Guard.ThrowIf.Argument.IsNull(collection);
             Guard.ThrowIf.Argument.IsNull(predicate);
             Guard.ThrowIf.Argument.OutOfRange(index, 0, collection.Count);
-            // count is compared with the upper bound of the loop, not added to index: with index 2
-            // and count 5 the positions checked are 2, 3 and 4.
+            // count is added to index to get the upper bound of the loop, limited by the collection
+            // size: with index 2 and count 2 the positions checked are 2 and 3.
             Guard.ThrowIf.Argument.OutOfRange(count, 0, collection.Count);
 
-            for (var i = index; i < count; i++)
+            for (var i = index; i < Math.Min(index + count, collection.Count); i++)
             {
                 if (predicate(collection[i]))
                 {
