@@ -104,14 +104,14 @@ namespace Eldeza.ProjectExplorer.ViewModels.TreeItems {
         public override bool IsFolder => false;
 
         /// <summary>
-        /// No Icon change is raised here, so a changed category flag only shows once something else
-        /// refreshes the icon.
+        /// An Icon change is raised here, so a changed category flag shows in the icon at once.
         /// </summary>
         internal void UpdateCategory(CategoryHierarchy hierarchy) {
             Guard.ThrowIf.Argument.IsNull(hierarchy, nameof(hierarchy));
             Category = CategoryHierarchies.GetCategoryForProduct(hierarchy);
             _isIfcAggregatingProduct = hierarchy.HasCategory(BuiltInCategories.IfcModelAggregatingProducts);
             _isDocumentationSet = CategoryHierarchies.IsDocumentationSet(hierarchy);
+            OnPropertyChanged(nameof(Icon));
         }
 
         internal void UpdateName(string name) {
