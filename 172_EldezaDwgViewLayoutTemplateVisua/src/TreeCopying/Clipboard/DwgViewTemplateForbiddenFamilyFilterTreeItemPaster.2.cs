@@ -40,11 +40,11 @@ namespace Eldeza.DwgViewLayoutTemplate.Visualization.Implementation.TreeCopying.
             // message.
             if (foundedClipboardItem.FamiliesFilter.FamilyIds.Count <= 0) return null;
 
-            // A non-empty forbidden list triggers the show and replace prompt, so the user can
+            // A non-empty forbidden list triggers the add and replace prompt, so the user can
             // choose instead of silently extending the list.
             if (destinationTreeItem.DwgViewTemplateForbiddenFamilyFilter.Count > 0)
                 return new TwoWayBalloonMessageCreator(
-                    string.Format(Properties.Resources.ShowForbiddenFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)),
+                    string.Format(Properties.Resources.AddForbiddenFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)),
                     string.Format(Properties.Resources.ReplaceForbiddenFamilies, GetNumberOfAffectedItems(foundedClipboardItem, destinationTreeItem)));
 
             // An empty destination gets only the add prompt, counted from the copied ids.
