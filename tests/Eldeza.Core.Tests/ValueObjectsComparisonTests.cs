@@ -76,6 +76,18 @@ public sealed class ValueObjectsComparisonTests
         Assert.Equal(7, new LengthComparator().SupportedOperators.ToArray().Length);
     }
 
+    // Position lists are equal only when the positions at every index are equal.
+    [Fact]
+    public void Position_lists_are_equal_only_when_every_pair_is_equal()
+    {
+        var comparator = new Position3DCollectionComparator();
+        Position3D[] positions = [new(new Meter(0), new Meter(0), new Meter(0)), new(new Meter(1), new Meter(2), new Meter(3))];
+        Position3D[] others = [new(new Meter(5), new Meter(5), new Meter(5)), new(new Meter(6), new Meter(6), new Meter(6))];
+
+        Assert.True(comparator.IsConditionTrue(ComparisonOperator.Equal, positions, positions.Clone()));
+        Assert.False(comparator.IsConditionTrue(ComparisonOperator.Equal, positions, others));
+    }
+
     // Operands of another type, or none, are refused.
     [Fact]
     public void Mismatched_or_missing_operands_are_refused()
