@@ -25,6 +25,15 @@ public sealed class IfcMappingTests
         Assert.Empty(undescribed);
     }
 
+    [Fact]
+    public void A_profile_that_adds_two_rules_for_a_new_class_is_not_equal_to_the_profile_without_them()
+    {
+        var wall = Rule("IfcWall", 1);
+
+        Assert.NotEqual(new IfcMappingProfile(ConstantList.Create(wall)),
+            new IfcMappingProfile(ConstantList.Create(wall, Rule("IfcSlab", 2), Rule("IfcSlab", 3))));
+    }
+
     private static IIfcMappingClassTranslationRule Rule(string ifcClass, int serialNumber) =>
         new IfcMappingClassTranslationRule(new IfcMappingClassTranslationRuleId(new FamilyId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())))), ifcClass,
             new IfcObjectClass(ifcClass),
