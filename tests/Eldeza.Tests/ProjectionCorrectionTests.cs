@@ -50,6 +50,17 @@ public sealed class ProjectionCorrectionTests : IDisposable
         Assert.True(point.Equals(Point(3, 2, 0.5), Meter.Epsilon), point.ToString());
     }
 
+    [Fact]
+    public void A_distance_typed_in_a_scaled_drawing_is_divided_by_the_scale_as_points_are()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
+        application.Host.InputManager.Answer(250.0);
+
+        Assert.True(environment.InputManager.TryGetDistance(100, Position3D.Zero, "Distance", out var distance));
+        Assert.Equal(2.5, ValueObjectsAccess.Meter.ValueInMeter(distance.Meter), 9);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
