@@ -137,7 +137,7 @@ namespace Prisarix.ObjectLib.ASU.Db.SignalsEditor
         /// <inheritdoc />
         public bool CanDelete => _selected.Length == 1 && _selected[0].Module is not null;
 
-        public bool HasRowCommands => CanAddModule || CanDisconnect;
+        public bool HasRowCommands => CanAddModule || CanDisconnect || CanDelete;
 
         /// <inheritdoc />
         public void Select(ImmutableArray<IItem> rows)
