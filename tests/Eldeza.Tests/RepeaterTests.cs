@@ -81,6 +81,23 @@ public sealed class RepeaterTests : IDisposable
     }
 
     [Fact]
+    public async Task A_repeat_on_a_view_the_project_does_not_hold_reports_why_it_failed()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        ModelId host = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(
+            access => host = access.NewProduct().Id.ModelId, TransactionDescription.AddingProduct));
+
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project)
+            .ExecuteCommandAsync(new RepeatAlongAxisCommand(host, ConstantSet.Create<ProductInstanceId>(), default(ViewId))).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.True(result.TryGetOutput(out var output));
+        Assert.False(output.IsSuccessful);
+        Assert.NotEmpty(output.ErrorMessage);
+    }
+
+    [Fact]
     public async Task Instances_of_one_product_match_for_a_repeater_and_instances_of_two_products_do_not()
     {
         using var application = new StartedApplication(_dataFolder);
