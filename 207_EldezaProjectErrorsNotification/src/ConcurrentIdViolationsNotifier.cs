@@ -227,19 +227,22 @@ namespace Eldeza.ProjectErrorsNotification
         /// </summary>
         protected override void FreeManagedResources()
         {
-            foreach (var message in _productViolationMessagesCookies.Values.Select(message => message.Cookie))
+            lock (_syncRoot)
             {
-                message.Dispose();
+                foreach (var message in _productViolationMessagesCookies.Values.Select(message => message.Cookie))
+                {
+                    message.Dispose();
+                }
+
+                _productViolationMessagesCookies.Clear();
+
+                foreach (var message in _familyViolationMessagesCookies.Values.Select(message => message.Cookie))
+                {
+                    message.Dispose();
+                }
+
+                _familyViolationMessagesCookies.Clear();
             }
-
-            _productViolationMessagesCookies.Clear();
-
-            foreach (var message in _familyViolationMessagesCookies.Values.Select(message => message.Cookie))
-            {
-                message.Dispose();
-            }
-
-            _familyViolationMessagesCookies.Clear();
         }
 
         private static string GetNameFromDescription(FamilyIdentityDescription description)
