@@ -21,6 +21,7 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TData, TCacheData> :
     private readonly IConcurrentClientRepository _clientRepository;
     private readonly IConcurrentNotificationLog _notificationLog;
     private readonly object _syncRoot = new();
+    private bool _messagesFreed;
 
     private readonly Dictionary<RepositoryObjectId, (TData incorrectProductData, IHideable notificationCookie)>
         _messagesCookies = new();
@@ -78,6 +79,11 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TData, TCacheData> :
         // lock makes each reconcile run all three passes over the dictionary without interleaving.
         lock (_syncRoot)
         {
+            if (_messagesFreed)
+            {
+                return;
+            }
+
             var incorrectProducts = GetIncorrectProducts(_clientRepository);
 
             foreach (var (id, data) in incorrectProducts)
@@ -129,11 +135,16 @@ internal abstract class ConcurrentIncorrectProductsNotifier<TData, TCacheData> :
     /// </summary>
     protected override void FreeManagedResources()
     {
-        foreach (var (_, notificationCookie) in _messagesCookies.Values)
+        lock (_syncRoot)
         {
-            notificationCookie.Dispose();
-        }
+            _messagesFreed = true;
 
-        _messagesCookies.Clear();
+            foreach (var (_, notificationCookie) in _messagesCookies.Values)
+            {
+                notificationCookie.Dispose();
+            }
+
+            _messagesCookies.Clear();
+        }
     }
 }
