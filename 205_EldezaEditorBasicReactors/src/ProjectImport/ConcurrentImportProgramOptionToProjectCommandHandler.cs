@@ -42,9 +42,8 @@ public sealed class ConcurrentImportProgramOptionToProjectCommandHandler :
         // imported.
         var result = false;
 
-        // The transaction's own flag is ignored; the result is whether the program family import
-        // succeeded.
-        _repository.TryExecuteTransaction(connection =>
+        // Succeeds only when the program family import succeeded and the transaction committed.
+        var committed = _repository.TryExecuteTransaction(connection =>
             {
                 result =
                     _repositoriesImportHelper.TryImportProgramFamily(input.FacadeId,
@@ -54,6 +53,6 @@ public sealed class ConcurrentImportProgramOptionToProjectCommandHandler :
 
         output = new EmptyOutput();
 
-        return result;
+        return committed && result;
     }
 }
