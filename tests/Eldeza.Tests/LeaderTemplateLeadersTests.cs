@@ -9,13 +9,16 @@ using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewDocuments;
 using Eldeza.CadViewEntities;
 using Eldeza.Container.Implementation;
+using Eldeza.Editor.Basic.Events.Erasing;
 using Eldeza.Editor.Basic.Events.Leaders;
 using Eldeza.Editor.Basic.Events.Product;
 using Eldeza.Editor.Basic.Events.PropertyChanging;
+using Eldeza.Editor.Basic.Reactors.Erasing;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.Leaders;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.Services;
@@ -111,6 +114,44 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         }
 
         return draw.Texts;
+    }
+
+    [Fact]
+    public async Task Leaders_by_a_leader_template_erased_together_from_two_views_are_removed_without_an_error()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var client = new Factory<IConcurrentRepositoryCommandsClient>().Create(project);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var created = await client.ExecuteCommandAsync(new CreateLeaderTemplateCommand("Tag", LeaderType.Simple)).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.True(created.TryGetOutput(out var templateId));
+        ViewId templateView;
+        using (var read = repository.ReadConnection())
+        {
+            Assert.True(read.TryGetProduct(templateId, out var template));
+            templateView = Assert.Single(template.ModelViewsRead).Id;
+        }
+
+        var position = new Position2D(ValueObjectsAccess.Meter.FromMeter(1), ValueObjectsAccess.Meter.FromMeter(2));
+        var rooms = new[] { AddLeaderCadCommandTests.RoomWithFan(project), AddLeaderCadCommandTests.RoomWithFan(project) };
+        foreach (var (view, fan, _) in rooms)
+        {
+            await ProjectCommands.SendSucceeding(client, new AddLeaderByLeaderTemplateCommand(view, fan, templateView,
+                new LeaderPositionParameters(position, position, Meter.Zero)));
+        }
+
+        var errors = new HashSet<EraseError>();
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var erased = rooms.Select(room => access.TryGetProductView(room.View, out var view)
+                ? new EraseTemplateLeaderEventArgs(view.GetPredefinedFamilies<ITemplateLeaderReference>().Single().Facade().CreateTemplatedLeaderId(room.View), room.View)
+                : throw new InvalidOperationException()).ToList();
+            new TemplateLeaderEraseEventHandler().Handle(erased, access, errors);
+        }, TransactionDescription.RemovingFamily));
+
+        Assert.Empty(errors);
+        using var after = repository.ReadConnection();
+        Assert.All(rooms, room => Assert.True(after.TryGetProductView(room.View, out var view) && !view.GetPredefinedFacades<ITemplateLeaderReference>().Any()));
     }
 
     public void Dispose()
