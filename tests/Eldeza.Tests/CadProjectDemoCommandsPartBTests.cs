@@ -57,6 +57,24 @@ public sealed class CadProjectDemoCommandsPartBTests : IDisposable
     }
 
     [Fact]
+    public async Task Where_the_IFC_model_records_folder_cannot_be_made_the_records_are_still_kept_while_the_project_is_open()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        File.WriteAllText(Path.Combine(_dataFolder, "Ifc"), "");
+        Assert.True(IfcModelFilePath.TryCreate(Path.Combine(_dataFolder, "Model.ifc"), out var path));
+        var info = new IfcModelInfo(new ImportedIfcProjectId(IfcGuid.NewIfcGuid()), path, new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc),
+            Optional<ProductId>.None, ConstantSet.Create("IfcWall"));
+        await using var project = await application.OpenProject(_dataFolder);
+
+        var storage = new Factory<IConcurrentIfcModelInfoStorage>().Create(project);
+        storage.AddOrUpdateModelInfo(info);
+
+        Assert.True(storage.TryGetModelInfoByProjectId(info.IfcProjectId, out var read));
+        Assert.Equal(info, read);
+    }
+
+    [Fact]
     public async Task The_add_table_reference_command_s_placement_commands_made_for_a_source_view_insert_it_on_the_picked_sheet()
     {
         using var application = new StartedApplication(_dataFolder);
