@@ -60,7 +60,7 @@ public sealed class WorkingDrawingsRegisterTemplatesProductDescription: ProductD
     /// The only member is Required, so this returns false whether or not it matches; unknown
     /// members also give false.
     /// </summary>
-    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId familyId, Type type)> typedFamilies)
+    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
     {
         if (member.Equals(new DescriptionMember(typeof(IWorkingDrawingsRegisterTemplates), PresenceType.Required))) return false;
 		return false;
