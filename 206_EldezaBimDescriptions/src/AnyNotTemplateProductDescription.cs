@@ -60,7 +60,7 @@ namespace Eldeza.Bim.Descriptions
         /// changed item set never forces a rebuild.
         /// </summary>
         public bool NeedRebuild(DescriptionMember member
-            , ReadOnlySet<(FamilyId familyId, Type itemType)> typedFamilies)
+            , ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             if (member.Equals(new DescriptionMember(typeof(ITemplateProduct), PresenceType.Absent)))
             {
