@@ -56,7 +56,7 @@ namespace Eldeza.Bim.Descriptions
 
         public override bool Equals(object obj) => Equals(obj as AttachedDocumentViewDescription);
 
-        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId family, Type type)> typedFamilies)
+        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             if(member.Equals(new DescriptionMember(typeof(IAttachedDocument), PresenceType.Required)))
             {
