@@ -137,7 +137,7 @@ namespace Eldeza.Bim.Descriptions
         public IDwgViewParameters DwgViewParameters { get; }
 
         /// <inheritdoc />
-        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId id, Type type)> typedFamilies)
+        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             // Required single members never trigger a rebuild here, whatever families are passed.
             if (member.Equals(new DescriptionMember(typeof(ICurrentDwgViewTemplate), PresenceType.RequiredSingle)))
