@@ -117,7 +117,7 @@ public sealed class TableViewProfileProductDescription: ProductDescriptionBase, 
     /// Each member is matched against the same type and presence pair registered in the static
     /// constructor.
     /// </summary>
-    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId familyId, Type type)> typedFamilies)
+    public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
     {
         // The single-valued Required members never ask for a rebuild. A list member asks for one
         // when any typed families are given or when this description already holds entries of that
