@@ -80,7 +80,7 @@ namespace Eldeza.Bim.Descriptions
         }
 
         /// <inheritdoc />
-        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId id, Type type)> typedFamilies)
+        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             if (member.Equals(new DescriptionMember(typeof(IViewClipReference), PresenceType.Many)))
             {
