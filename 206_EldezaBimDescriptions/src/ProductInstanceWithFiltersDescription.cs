@@ -54,7 +54,7 @@ namespace Eldeza.Bim.Descriptions
 
         public override bool Equals(object obj) => Equals(obj as ProductInstanceWithFiltersDescription);
 
-        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId family, Type type)> typedFamilies)
+        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             if(member.Equals(new DescriptionMember(typeof(IProductFilter), PresenceType.Multiple)))
             {
