@@ -59,7 +59,7 @@ namespace Eldeza.Bim.Descriptions
         /// here.
         /// </summary>
         public bool NeedRebuild(DescriptionMember member
-            , ReadOnlySet<(FamilyId familyId, Type itemType)> typedFamilies)
+            , ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             if (member.Equals(new DescriptionMember(typeof(IDocumentationSet), PresenceType.Present)))
             {
