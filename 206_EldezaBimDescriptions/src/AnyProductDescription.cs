@@ -52,7 +52,7 @@ namespace Eldeza.Bim.Descriptions
         /// Nothing depends on members, so no item change ever requires a rebuild.
         /// </summary>
         public bool NeedRebuild(DescriptionMember member
-            , ReadOnlySet<(FamilyId familyId, Type itemType)> typedFamilies)
+            , ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             return false;
         }
