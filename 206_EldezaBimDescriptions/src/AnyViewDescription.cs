@@ -49,7 +49,7 @@ namespace Eldeza.Bim.Descriptions
 
         public override bool Equals(object obj) => Equals(obj as AnyViewDescription);
 
-        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId family, Type type)> typedFamilies)
+        public bool NeedRebuild(DescriptionMember member, ReadOnlySet<(FamilyId Id, Type Type)> typedFamilies)
         {
             // With no members there is nothing to rebuild, whatever families are passed.
             return false;
