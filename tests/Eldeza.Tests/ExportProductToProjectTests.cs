@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Eldeza.CollaborationClient;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.ContextMenu;
@@ -135,6 +137,19 @@ public sealed class ExportProductToProjectTests : IDisposable
         Assert.True(dialog.AllSettingsCorrect);
     }
 
+    [Fact]
+    public void A_late_project_list_from_the_previous_server_address_does_not_replace_the_list_of_the_new_one()
+    {
+        var previousProjects = new TaskCompletionSource<IReadOnlyList<string>>();
+        var settings = new CollaborationServerSettingsViewModel(new ListingServer(previousProjects.Task), () => "Project");
+
+        settings.ServerUrl = "http://previous";
+        settings.ServerUrl = "http://current";
+        previousProjects.SetResult(["Old"]);
+
+        Assert.Equal(["New"], settings.RemoteServerProjects);
+    }
+
     private static bool TryGetProductId(IConcurrentRepository repository, string name, out ProductId productId)
     {
         using var read = repository.ReadConnection();
@@ -144,4 +159,12 @@ public sealed class ExportProductToProjectTests : IDisposable
     }
 
     public void Dispose() => StartedApplication.DeleteDataFolder(_dataFolder);
+
+    private sealed class ListingServer(Task<IReadOnlyList<string>> previousProjects) : ICollaborationProjectClient
+    {
+        public Task CreateProjectAsync(string serverUrl, string projectName, CancellationToken cancellationToken) => Task.CompletedTask;
+
+        public Task<IReadOnlyList<string>> GetProjectsAsync(string serverUrl, CancellationToken cancellationToken) =>
+            serverUrl == "http://previous" ? previousProjects : Task.FromResult<IReadOnlyList<string>>(["New"]);
+    }
 }
