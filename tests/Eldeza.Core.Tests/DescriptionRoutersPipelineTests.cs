@@ -37,6 +37,15 @@ public sealed class DescriptionRoutersPipelineTests
     }
 
     [Fact]
+    public void A_prepared_router_comes_from_the_requested_provider_type()
+    {
+        var cache = new ConcurrentRouterProviderPreparedDataCache(new IRouterProvider[] { new Provider<Uri>(new Uri("urn:first")), new Provider<string>("second") });
+        var root = DispatchProxy.Create<IRepositoryDescriptionRouterWithNoneData, Answering>();
+
+        Assert.Equal("second", cache.GetOrAdd<Provider<string>, object>(root));
+    }
+
+    [Fact]
     public void A_changed_predicate_hands_its_block_to_the_controller_once()
     {
         var storage = new ExternallyInvalidatedRegistrationsStorage();
