@@ -200,6 +200,18 @@ public sealed class IfcExportTests : IDisposable
     }
 
     [Fact]
+    public void A_type_property_set_named_twice_merges_into_one_set_with_the_last_value()
+    {
+        var id = new Eldeza.ModelsRepository.DataProvider.TypesConverters.DtoTypeDefinitionId();
+        var first = new PropertySetDataTransferObject(new[] { new PropertyDataTransferObject("Mark", "A", id) }, "Pset_Test");
+        var second = new PropertySetDataTransferObject(new[] { new PropertyDataTransferObject("Mark", "B", id) }, "Pset_Test");
+
+        var merged = Assert.Single(PropertySetsMerger.Merge(new[] { first, second }, Array.Empty<PropertySetDataTransferObject>()));
+
+        Assert.Equal("B", Assert.Single(merged.Properties).DtoValue);
+    }
+
+    [Fact]
     public async Task The_default_mapping_leaves_out_placement_families_whole_and_the_system_selection_s_system_alone()
     {
         using var application = new StartedApplication(_dataFolder);
