@@ -108,9 +108,9 @@ namespace Eldeza.IfcImportTool.Xbim5.Export.IfcStructureBuilders
 			});
 			Site site = New<Site>(ifcSite =>
 			{
-				// The site GlobalId is derived from the fixed string "Site", so every export gets
-				// the same site identifier.
-				ifcSite.GlobalId = IfcGlobalIdCreator.CreateFromString("Site").Value;
+				// The site GlobalId is derived from the caller's project GUID together with the
+				// text "Site", so projects with different GUIDs get different site identifiers.
+				ifcSite.GlobalId = IfcGlobalIdCreator.CreateFromString(projectGuid.Value + "Site").Value;
 				ifcSite.Name = "Site";
 			});
 			// Ties the single site to the project. Buildings, storeys and elements hang under the
