@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
@@ -48,6 +49,16 @@ public sealed class PipelineBimBlocksTests : IDisposable
 
         Assert.Equal(productFamily.DataObjectId, result[shared].Single().DataObjectId);
         Assert.Equal(otherAttached.DataObjectId, result[attachedOnly].Single().DataObjectId);
+    }
+
+    [Fact]
+    public void A_tiny_set_that_grew_from_an_empty_set_removes_its_only_element()
+    {
+        var set = new TinyHashSet<int>(new HashSet<int>());
+        set.Add(1);
+
+        Assert.True(set.Remove(1));
+        Assert.Empty(set);
     }
 
     public void Dispose()
