@@ -61,6 +61,16 @@ public sealed class PipelineBimBlocksTests : IDisposable
         Assert.Empty(set);
     }
 
+    [Fact]
+    public void Families_dictionaries_holding_the_same_pairs_are_equal_and_hash_alike()
+    {
+        var pairs = Families((new FamilyFacadeId(Guid.NewGuid()), new FamilyId(NewId())));
+        var (first, second) = (new FamiliesInElementDictionary(pairs), new FamiliesInElementDictionary(pairs));
+
+        Assert.Equal(first, second);
+        Assert.Equal(first.GetHashCode(), second.GetHashCode());
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
