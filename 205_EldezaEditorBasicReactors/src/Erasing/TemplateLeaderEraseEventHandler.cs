@@ -25,42 +25,14 @@ internal sealed class TemplateLeaderEraseEventHandler : ObjectEraseEventHandler<
         Guard.ThrowIf.Argument.IsNull(eraseEventArgs);
         Guard.ThrowIf.Argument.IsNull(eraseErrors);
 
-        // All events are folded into two sets first, so each view is visited once even when
-        // several of its leaders are erased in the same batch.
-        var eraseEventArgsList = eraseEventArgs.ToList();
-        var eraseInfo = GetEraseInfo(eraseEventArgsList);
-        foreach(var viewWithLeadersToErase in eraseInfo.ViewsWithLeadersToErase)
+        // The events are grouped by view first, so each view is visited once, with only its own
+        // leaders, even when several of its leaders are erased in the same batch.
+        foreach(var leadersOfView in eraseEventArgs.GroupBy(eraseEventArg => eraseEventArg.ViewId))
         {
             // A view that can no longer be found is skipped and adds no error.
-            if(writeAccess.TryGetProductView(viewWithLeadersToErase, out var view))
-                EraseFoundLeaderReferencesFromView(view, GetLeadersOfView(eraseEventArgsList, viewWithLeadersToErase), eraseErrors);
+            if(writeAccess.TryGetProductView(leadersOfView.Key, out var view))
+                EraseFoundLeaderReferencesFromView(view, leadersOfView.Select(eraseEventArg => eraseEventArg.LeaderFamilyId).ToConstantSet(), eraseErrors);
         }
-    }
-
-    private static ConstantSet<FamilyId> GetLeadersOfView(IEnumerable<EraseTemplateLeaderEventArgs> eraseEventArgs, ViewId viewId)
-    {
-        var leadersOfViewBuilder = ConstantSet.CreateBuilder<FamilyId>(capacity: 0);
-        foreach(var eraseEventArg in eraseEventArgs)
-        {
-            if(eraseEventArg.ViewId.Equals(viewId))
-                leadersOfViewBuilder.Add(eraseEventArg.LeaderFamilyId);
-        }
-
-        return leadersOfViewBuilder.MoveToConstant();
-    }
-
-    private static EraseInfo GetEraseInfo(IEnumerable<EraseTemplateLeaderEventArgs> eraseEventArgs)
-    {
-        var leaderFamiliesBuilder = ConstantSet.CreateBuilder<FamilyId>(capacity: 0);
-        var viewsWithLeadersBuilder = ConstantSet.CreateBuilder<ViewId>(capacity: 0);
-
-        foreach(var eraseEventArg in eraseEventArgs)
-        {
-            leaderFamiliesBuilder.Add(eraseEventArg.LeaderFamilyId);
-            viewsWithLeadersBuilder.Add(eraseEventArg.ViewId);
-        }
-
-        return new(leaderFamiliesBuilder.MoveToConstant(), viewsWithLeadersBuilder.MoveToConstant());
     }
 
     private static void EraseFoundLeaderReferencesFromView(IProductView view,
@@ -93,7 +65,4 @@ internal sealed class TemplateLeaderEraseEventHandler : ObjectEraseEventHandler<
         if(leaderReferencesIdsToErase.Count != leadersToFind.Count)
             eraseErrors.Add(EraseError.NonExistingObject);
     }
-
-    private readonly record struct EraseInfo(ConstantSet<FamilyId> LeadersToErase,
-                                             ConstantSet<ViewId> ViewsWithLeadersToErase);
 }
