@@ -27,7 +27,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The end of a hand-routed trace (issue 18), through the command bus of a project opened in the started application, as
+/// The end of a hand-routed trace, through the command bus of a project opened in the started application, as
 /// 196's <c>ELDEZA_ADDTRACE</c> sends it: the closing segment's connections asked for a segment ending on an inserted
 /// segment's free end (going straight on it meets it directly, turning there only through the whitelisted elbow); a closing
 /// segment that the elbow at its start would take up whole is refused as too short; one going straight on onto the free

@@ -26,7 +26,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Issue 18's job: a product view exported to a DWG drawing on the host stand-in, by 190's export command run from the
+/// A product view exported to a DWG drawing on the host stand-in, by 190's export command run from the
 /// host's command table; then 164's block table records cloner the export clones the drawing's blocks with, and the
 /// arc through three points the exported geometry draws.
 /// </summary>

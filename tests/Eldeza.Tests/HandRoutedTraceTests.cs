@@ -25,7 +25,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Issue 18's duct trace routed by hand, segment by segment, from given points: 196's <c>ELDEZA_ADDTRACE</c> sends
+/// A duct trace routed by hand, segment by segment, from given points: 196's <c>ELDEZA_ADDTRACE</c> sends
 /// <see cref="InsertNextTraceSegmentCommand"/> through the project's command bus, each segment starting from the
 /// connection the previous one answered; 195's handler plans it on 086's calculators and inserts the fitting, the
 /// straight segment (a repeater of the duct product on the points given) and merges a straight continuation.

@@ -70,7 +70,7 @@ public sealed class RepeaterLinearVolumeTests : IDisposable
         {
             Assert.True(access.TryGetProduct(host.ModelId, out var hostProduct));
             Assert.True(access.TryGetProduct(duct.ModelId, out var ductProduct));
-            // The answer is not asserted: the duct's connection points do not follow the axis here (README, Round 30 rep31).
+            // The answer is not asserted: the duct's connection points do not follow the axis here.
             inserter.TryInsert(new TargetProductInfo(hostProduct, hostProduct.NewView<IProductSpaceDwgView>()), access, ductProduct,
                 new TraceAxisPlacement(At(0), At(7), TraceAxisKind.MiddleCenter, null), TraceCenterAxisRoll.Zero, out var segment);
             Assert.NotNull(segment);
