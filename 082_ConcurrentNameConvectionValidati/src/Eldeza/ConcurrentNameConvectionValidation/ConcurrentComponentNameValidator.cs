@@ -8,7 +8,7 @@ using Eldeza.EventBroker.Strategies;
 using Prisarix.Extensions;
 using Prisarix.Scaffolding;
 
-namespace Eldeza.ConcurrentNameConvectionValidation;
+namespace Eldeza.ConcurrentNameConventionValidation;
 
 /// <summary>
 /// Checks components in named lifetime scopes: shared components and everything they expose must
@@ -73,10 +73,10 @@ internal sealed class ConcurrentComponentNameValidator : IRegistrationValidator<
 
             // Scans all interfaces, including the excluded ones, so any prefixed interface pulls
             // the component into the check.
-            bool isConcurrentInterface = t.GetInterfaces().Any(i => i.Name.StartsWith(NameConvectionConstants.InterfacePrefix, StringComparison.Ordinal));
+            bool isConcurrentInterface = t.GetInterfaces().Any(i => i.Name.StartsWith(NameConventionConstants.InterfacePrefix, StringComparison.Ordinal));
 
             bool isConcurrentClass = t.GetBaseTypes().Any(
-                i => i.Name.StartsWith(NameConvectionConstants.ClassPrefix, StringComparison.Ordinal));
+                i => i.Name.StartsWith(NameConventionConstants.ClassPrefix, StringComparison.Ordinal));
 
             // Components that are neither single instance nor already using a prefixed class or
             // interface are left alone.
@@ -95,10 +95,10 @@ internal sealed class ConcurrentComponentNameValidator : IRegistrationValidator<
 
     private static void ThrowIfClassNameIsInvalid(Type type)
     {
-        if (!type.Name.StartsWith(NameConvectionConstants.ClassPrefix, StringComparison.Ordinal))
+        if (!type.Name.StartsWith(NameConventionConstants.ClassPrefix, StringComparison.Ordinal))
         {
             throw new InvalidOperationException($"Class {type} registered as single instance, " +
-                                                $"but class name don't start with \"{NameConvectionConstants.ClassPrefix}\"");
+                                                $"but class name don't start with \"{NameConventionConstants.ClassPrefix}\"");
         }
     }
 
@@ -135,10 +135,10 @@ internal sealed class ConcurrentComponentNameValidator : IRegistrationValidator<
     {
         foreach (var i in interfaces)
         {
-            if (!i.Name.StartsWith(NameConvectionConstants.InterfacePrefix, StringComparison.Ordinal))
+            if (!i.Name.StartsWith(NameConventionConstants.InterfacePrefix, StringComparison.Ordinal))
             {
                 throw new InvalidOperationException($"Interface {i} registered as single instance, " +
-                                                    $"but interface name don't start with \"{NameConvectionConstants.InterfacePrefix}\"");
+                                                    $"but interface name don't start with \"{NameConventionConstants.InterfacePrefix}\"");
             }
         }
     }
@@ -148,10 +148,10 @@ internal sealed class ConcurrentComponentNameValidator : IRegistrationValidator<
         // Disposable base classes are exempt because unrelated components derive from them too.
         foreach (var i in type.GetBaseTypes().Except(ExcludedBaseTypes))
         {
-            if (!i.Name.StartsWith(NameConvectionConstants.ClassPrefix, StringComparison.Ordinal))
+            if (!i.Name.StartsWith(NameConventionConstants.ClassPrefix, StringComparison.Ordinal))
             {
                 throw new InvalidOperationException($"Base class {i} registered as single instance, " +
-                                                    $"but class name don't start with \"{NameConvectionConstants.ClassPrefix}\"");
+                                                    $"but class name don't start with \"{NameConventionConstants.ClassPrefix}\"");
             }
         }
     }

@@ -2,7 +2,7 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.RegistrationValidation;
 
-namespace Eldeza.ConcurrentNameConvectionValidation;
+namespace Eldeza.ConcurrentNameConventionValidation;
 
 /// <summary>
 /// Components in isolated scopes must not use the prefix anywhere: class, any interface or any base
@@ -36,28 +36,28 @@ internal sealed class IsolatedComponentNameValidator : IRegistrationValidator<II
 
     private static void ThrowIfInterfaceNameIsInvalid(Type @interface)
     {
-        if (@interface.Name.StartsWith(NameConvectionConstants.InterfacePrefix, StringComparison.Ordinal))
+        if (@interface.Name.StartsWith(NameConventionConstants.InterfacePrefix, StringComparison.Ordinal))
         {
             throw new InvalidOperationException($"Interface {@interface} registered in isolated lifetime scope, " +
-                                                $"but interface name start with \"{NameConvectionConstants.InterfacePrefix}\"");
+                                                $"but interface name start with \"{NameConventionConstants.InterfacePrefix}\"");
         }
     }
 
     private static void ThrowIfBaseTypeNameIsInvalid(Type baseType)
     {
-        if (baseType.Name.StartsWith(NameConvectionConstants.ClassPrefix, StringComparison.Ordinal))
+        if (baseType.Name.StartsWith(NameConventionConstants.ClassPrefix, StringComparison.Ordinal))
         {
             throw new InvalidOperationException($"Base class {baseType} registered in isolated lifetime scope, " +
-                                                $"but class name start with \"{NameConvectionConstants.ClassPrefix}\"");
+                                                $"but class name start with \"{NameConventionConstants.ClassPrefix}\"");
         }
     }
 
     private static void ThrowIfClassNameIsInvalid(Type type)
     {
-        if (type.Name.StartsWith(NameConvectionConstants.ClassPrefix, StringComparison.Ordinal))
+        if (type.Name.StartsWith(NameConventionConstants.ClassPrefix, StringComparison.Ordinal))
         {
             throw new InvalidOperationException($"Class {type} registered in isolated lifetime scope, " +
-                                                $"but class name start with \"{NameConvectionConstants.ClassPrefix}\"");
+                                                $"but class name start with \"{NameConventionConstants.ClassPrefix}\"");
         }
     }
 }

@@ -2,7 +2,7 @@ using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.RegistrationValidation;
 
-namespace Eldeza.ConcurrentNameConvectionValidation;
+namespace Eldeza.ConcurrentNameConventionValidation;
 
 /// <summary>
 /// Requires the type argument of each IResolveReactor&lt;T&gt; on a component to carry the
@@ -43,10 +43,10 @@ internal sealed class ResolveReactorConcurrencyValidator : IRegistrationValidato
 
     private static void ThrowIfInterfaceNameIsInvalid(Type @interface)
     {
-        if (!@interface.Name.StartsWith(NameConvectionConstants.InterfacePrefix, StringComparison.Ordinal))
+        if (!@interface.Name.StartsWith(NameConventionConstants.InterfacePrefix, StringComparison.Ordinal))
         {
             throw new InvalidOperationException($"Interface {@interface} is injected into other component and has {typeof(IResolveReactor<>)}, " +
-                                                $"but interface name don't start with \"{NameConvectionConstants.InterfacePrefix}\"");
+                                                $"but interface name don't start with \"{NameConventionConstants.InterfacePrefix}\"");
         }
     }
 }

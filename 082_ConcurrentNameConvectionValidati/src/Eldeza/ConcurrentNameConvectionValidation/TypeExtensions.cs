@@ -1,4 +1,4 @@
-namespace Eldeza.ConcurrentNameConvectionValidation;
+namespace Eldeza.ConcurrentNameConventionValidation;
 
 internal static class TypeExtensions
 {

@@ -1,6 +1,6 @@
-namespace Eldeza.ConcurrentNameConvectionValidation;
+namespace Eldeza.ConcurrentNameConventionValidation;
 
-internal static class NameConvectionConstants
+internal static class NameConventionConstants
 {
     /// <summary>
     /// Checked with ordinal StartsWith, so the case must match exactly.

@@ -18,7 +18,7 @@ namespace Eldeza.Tests;
 /// The name convention check (082) as Init's configuration of the root lifetime runs it over the
 /// loaded modules' registrations, with one more component added to them.
 /// </summary>
-public sealed class NameConvectionValidationTests
+public sealed class NameConventionValidationTests
 {
     [Fact]
     public void Init_configuration_refuses_a_shared_component_without_the_concurrent_prefix()
