@@ -30,7 +30,7 @@ public sealed class TableViewPaletteTests : IDisposable
     {
         using var application = new StartedApplication(_dataFolder);
         await using var project = await application.OpenProject(_dataFolder);
-        var viewId = TableViewBand12Tests.TableView(project);
+        var viewId = TableViewViewModelTests.TableView(project);
         var viewModel = new Factory<IConcurrentTableViewViewModelInDeveloping>().Create(project);
         var changed = new List<string?>();
         viewModel.PropertyChanged += (_, args) =>

@@ -26,7 +26,7 @@ namespace Eldeza.Tests;
 /// in the background (content, row tree, table) and holds a row for each, the profile's column holding the value the
 /// column reflects.
 /// </summary>
-public sealed class TableViewBand12Tests : IDisposable
+public sealed class TableViewViewModelTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 

@@ -41,7 +41,7 @@ namespace Eldeza.Tests;
 /// is open as a drawing: the show bound product instances command reads the picked symbol's bound instance, and its
 /// highlighter selects the instance's drawn object on the host and records it in 095's selection map.
 /// </summary>
-public sealed class CadCommandsBand12Tests : IDisposable
+public sealed class CadShowBoundProductInstancesTests : IDisposable
 {
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
