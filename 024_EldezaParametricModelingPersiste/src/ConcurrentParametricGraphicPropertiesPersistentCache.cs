@@ -63,9 +63,9 @@ internal sealed class ConcurrentParametricGraphicPropertiesPersistentCache
         Guard.ThrowIf.Argument.IsNull(key);
 
         // Equal graphics resolve to the same key object, so the size calculation is not repeated.
-        var faserKey = _fasterKeyCache.GetOrCreate(key);
+        var fasterKey = _fasterKeyCache.GetOrCreate(key);
 
-        if (_fasterCache.TryGetValue(faserKey, out var fasterValue))
+        if (_fasterCache.TryGetValue(fasterKey, out var fasterValue))
         {
             value = fasterValue.Properties;
             return true;

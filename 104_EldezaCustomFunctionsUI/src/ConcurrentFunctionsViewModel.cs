@@ -43,9 +43,9 @@ internal sealed class ConcurrentFunctionsViewModel : IConcurrentFunctionsViewMod
 		IEnumerable<IBuiltInFunction> builtInFunctions)
 	{
 		var customFunctionInfos = customFunctions.Select(GetFunctionInfo);
-		var builtInFUnctionInfos = builtInFunctions.Select(GetFunctionInfo);
+		var builtInFunctionInfos = builtInFunctions.Select(GetFunctionInfo);
 		return customFunctionInfos
-			.Concat(builtInFUnctionInfos)
+			.Concat(builtInFunctionInfos)
 			.OrderBy(f => f.Name)
 			.ToList();
 	}

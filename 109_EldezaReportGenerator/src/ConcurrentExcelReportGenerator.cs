@@ -39,7 +39,7 @@ internal sealed class ConcurrentExcelReportGenerator : IConcurrentExcelReportGen
         // is returned.
         try
         {
-            using IExcelReportSession session = ExcelReportSession.CreteSession(pathToDestination);
+            using IExcelReportSession session = ExcelReportSession.CreateSession(pathToDestination);
 
             session.FillWorkbook(dataTable,
                                  isColumnDisplayed);

@@ -67,8 +67,8 @@ namespace Eldeza.CadGraphicSymbolObject
 
             // Fields are read in the same order they are written: description, then category. A
             // missing string falls back to empty.
-            _description = filer.TryReadString(out string readedDescription) ? readedDescription : string.Empty;
-            _category = filer.TryReadString(out string readedCategory) ? readedCategory : string.Empty;
+            _description = filer.TryReadString(out string readDescription) ? readDescription : string.Empty;
+            _category = filer.TryReadString(out string readCategory) ? readCategory : string.Empty;
         }
 
         protected override void DwgOutFields(IDbFiler filer)

@@ -241,7 +241,7 @@ internal sealed class InstanceFieldSetter<T> : IInstanceFieldSetter
 			// not synchronized by this code.
 			methodInfo = _valueDictionaryTranslators.GetOrAdd(
 				valueType,
-				() => _translateDictionaryValuesMethodIndo.MakeGenericMethod(valueType));
+				() => _translateDictionaryValuesMethodInfo.MakeGenericMethod(valueType));
 		}
 		else if (valueType == typeof(InstanceId))
 		{
@@ -390,7 +390,7 @@ internal sealed class InstanceFieldSetter<T> : IInstanceFieldSetter
 	/// not on first dictionary use.
 	/// </summary>
 	private readonly MethodInfo _translateDictionaryKeysMethodInfo = GetSelfStaticMethodInfo(nameof(TranslateDictionaryKeys));
-	private readonly MethodInfo _translateDictionaryValuesMethodIndo = GetSelfStaticMethodInfo(nameof(TranslateDictionaryValues));
+	private readonly MethodInfo _translateDictionaryValuesMethodInfo = GetSelfStaticMethodInfo(nameof(TranslateDictionaryValues));
 	private readonly MethodInfo _translateDictionaryKeysAndValuesMethodInfo = GetSelfStaticMethodInfo(nameof(TranslateDictionaryKeysAndValues));
 	private readonly Dictionary<Type, MethodInfo> _keyDictionaryTranslators = new();
 	private readonly Dictionary<Type, MethodInfo> _valueDictionaryTranslators = new();

@@ -9,7 +9,7 @@ using Eldeza.Pipeline.Building;
 using Eldeza.Pipeline.Diagnostics;
 using Prisarix.Common.Guard;
 using System.Diagnostics;
-using PipelineInvaidation = System.ValueTuple<
+using PipelineInvalidation = System.ValueTuple<
     System.Collections.Generic.List<Eldeza.Pipeline.BimBlocks.RepositoryEvent>,
     System.Collections.Generic.HashSet<Eldeza.Pipeline.Building.IRegistration>,
     int>;
@@ -304,7 +304,7 @@ internal sealed class ConcurrentRepositoryPipelineController :
         /// Изымает все ожидающие доставку данные и отдает их на доставку, так что события и уведомления
         /// из пакета приходят одной и той же доставкой.
         /// </summary>
-        public PipelineInvaidation TakeAll()
+        public PipelineInvalidation TakeAll()
         {
             // The current collections are handed over as they are and replaced with new ones, so
             // the caller owns the returned objects and later Add calls do not change them.

@@ -42,16 +42,16 @@ internal sealed class VisibleProductInstancesSelector : IVisibleProductInstances
     /// </summary>
     public ConstantSet<InstanceId> GetVisibleProductInstancesIds() {
         var readonlyDbCookie = _document.Database;
-        var openCadObjectSerice = _provider.CadEnvironment.OpenCadObjectService;
+        var openCadObjectService = _provider.CadEnvironment.OpenCadObjectService;
         // The block table and model space cookies are disposed when the method returns, so the
         // lazy nested walk must be fully consumed inside this method.
-        using var blockTableCookie = openCadObjectSerice.OpenBlockTableOrThrow(readonlyDbCookie);
-        using var modelSpaceCookie = openCadObjectSerice.OpenModelSpaceOrThrow(blockTableCookie.Object);
+        using var blockTableCookie = openCadObjectService.OpenBlockTableOrThrow(readonlyDbCookie);
+        using var modelSpaceCookie = openCadObjectService.OpenModelSpaceOrThrow(blockTableCookie.Object);
 
         var instanceIds = ConstantSet.CreateBuilder<InstanceId>();
         foreach (var objectId in modelSpaceCookie.Object) {
             // Model-space entities without a product instance view representation are ignored.
-            if (!openCadObjectSerice.TryGetViewRepresentation<ProductInstanceViewRepresentation>(
+            if (!openCadObjectService.TryGetViewRepresentation<ProductInstanceViewRepresentation>(
                     objectId,
                     out var productInstanceViewRepresentation)) {
                 continue;

@@ -99,11 +99,11 @@ internal sealed class ConcurrentProgramRepositoriesImportHelper : IConcurrentPro
         // Unknown family ids return false without touching the project.
         if (_familyToRepositoryPaths.TryGetValue(facadeId, out var repositoryPath))
         {
-            var reimportStratygyMap = new ReimportStrategyMap();
+            var reimportStrategyMap = new ReimportStrategyMap();
             // SkipObjectIfExist leaves a family that is already in the project as it is, which
             // makes repeat calls harmless.
             _importHelper.ImportFrom(repositoryPath, GenerateImportFamilySelector(facadeId), cloningAccess,
-                                     new CloningParameters().WithReimportStrategyMap(reimportStratygyMap), ImportStrategy.SkipObjectIfExist);
+                                     new CloningParameters().WithReimportStrategyMap(reimportStrategyMap), ImportStrategy.SkipObjectIfExist);
             return true;
         }
 
@@ -120,8 +120,8 @@ internal sealed class ConcurrentProgramRepositoriesImportHelper : IConcurrentPro
 
         if (_productToRepositoryPaths.TryGetValue(modelId, out var repositoryPath))
         {
-            var reimportStratygyMap = new ReimportStrategyMap();
-            _importHelper.ImportFrom(repositoryPath, GenerateImportProductSelector(modelId), cloningAccess, new CloningParameters().WithReimportStrategyMap(reimportStratygyMap), ImportStrategy.ForceCloneObject);
+            var reimportStrategyMap = new ReimportStrategyMap();
+            _importHelper.ImportFrom(repositoryPath, GenerateImportProductSelector(modelId), cloningAccess, new CloningParameters().WithReimportStrategyMap(reimportStrategyMap), ImportStrategy.ForceCloneObject);
 
             return true;
         }
@@ -141,9 +141,9 @@ internal sealed class ConcurrentProgramRepositoriesImportHelper : IConcurrentPro
             return true;
         }
 
-        var reimportStratygyMap = new ReimportStrategyMap();
+        var reimportStrategyMap = new ReimportStrategyMap();
 
-        return TryImportProgramProduct(modelId, cloningAccess, reimportStratygyMap, out product);
+        return TryImportProgramProduct(modelId, cloningAccess, reimportStrategyMap, out product);
     }
 
     private bool TryImportProgramProduct(ModelId modelId, ICloningRepositoryAccess cloningAccess, ReimportStrategyMap reimportStrategyMap, [MaybeNullWhen(false)] out IProduct importedProductInstance)

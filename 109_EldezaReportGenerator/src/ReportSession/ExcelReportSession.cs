@@ -30,7 +30,7 @@ internal sealed class ExcelReportSession : IExcelReportSession
     /// </summary>
     /// <param name="pathToDestination"> Путь к создаваемой книге; существующий файл заменяется. </param>
     /// <exception cref="ArgumentNullException"> <paramref name="pathToDestination" /> is null. </exception>
-    public static IExcelReportSession CreteSession(string pathToDestination)
+    public static IExcelReportSession CreateSession(string pathToDestination)
     {
         Guard.ThrowIf.Argument.IsNull(pathToDestination);
 

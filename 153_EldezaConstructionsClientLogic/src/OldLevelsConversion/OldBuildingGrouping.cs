@@ -394,8 +394,8 @@ internal sealed class OldBuildingGrouping
         while (order.TryTakeNext(out int position))
         {
             OldBuildingGroup group = groups[position];
-            foreach (OldBuildingGroup confictingGroup in group.ConflictingGroups)
-                order.MarkAdjacent(groupStateIdByGroup[confictingGroup]);
+            foreach (OldBuildingGroup conflictingGroup in group.ConflictingGroups)
+                order.MarkAdjacent(groupStateIdByGroup[conflictingGroup]);
             result.Add(group);
         }
 

@@ -160,7 +160,7 @@ internal sealed class ProductPipelineBuilder<TData> :
         // The facade provider yields the base facade type, so facades of other types are filtered
         // out before the cast; because of that order, the cast never meets a facade of another
         // type.
-        var familyProviderBlockWithFilteringAndConvertion =
+        var familyProviderBlockWithFilteringAndConversion =
                 _descriptionBlockStorage.GetFamilyFacadeProviderBlockRegistration()
                .WithLightweightWhere(facade => facade is TFacade, _calculationBlockStorage)
                .WithLightweightSelect(facade => (TFacade)facade, _calculationBlockStorage);
@@ -171,7 +171,7 @@ internal sealed class ProductPipelineBuilder<TData> :
                 _dataBlockRegistration
                .WithShrunkIdAccess(_descriptionBlockStorage.GetModelIdToRepositoryObjectIdProviderRegistration(), _calculationBlockStorage)
                .WithInputSelect(IdSelector.FamilyIdToModelIdOfTopObject, _calculationBlockStorage)
-               .JoinWith(familyProviderBlockWithFilteringAndConvertion, _calculationBlockStorage);
+               .JoinWith(familyProviderBlockWithFilteringAndConversion, _calculationBlockStorage);
 
         var familyFacadeDataByIdToFamilyIdDataProvider = _descriptionBlockStorage.GetFamiliesOfProductProviderRegistration<TFacade>();
         // A null predicate means the family builder starts without a filter.

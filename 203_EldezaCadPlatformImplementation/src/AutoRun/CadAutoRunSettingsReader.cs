@@ -33,8 +33,8 @@ namespace Eldeza.CadPlatform.Implementation.AutoRun
                 return new CadAutoRunSettings();
             }
 
-            using (var autoRunSettingsSteam = File.OpenText(autoRunSettingsPath))
-            using (var jsonTextReader = new JsonTextReader(autoRunSettingsSteam))
+            using (var autoRunSettingsStream = File.OpenText(autoRunSettingsPath))
+            using (var jsonTextReader = new JsonTextReader(autoRunSettingsStream))
             {
                 // A file holding only the JSON literal null deserializes to null, which the guard
                 // turns into an error.

@@ -63,14 +63,14 @@ namespace Eldeza.Editor.Basic.Reactors.Product
                 // column ids through this map.
                 var clmns= UpdateColumns(modelProfile.Columns, profileProduct);
                 var grps = UpdateGroups(modelProfile.RootGroups, modelProfile.ContentControl.StandardGroup, clmns, profileProduct);
-                var cotrolGroupId = GetContentControlGroupOrEmpty(modelProfile.ContentControl, grps);
+                var controlGroupId = GetContentControlGroupOrEmpty(modelProfile.ContentControl, grps);
                 // Column and group ids are merged into one map, so a column id and a group id must
                 // never be equal or AddRange would collide.
                 translatingMap.AddRange(clmns);
                 translatingMap.AddRange(grps);
                 currentProfile.UpdatePropertyIfNeed(p => p.GlobalCounterInitialValue, modelProfile.GlobalCounterInitialValue);
                 currentProfile.UpdatePropertyIfNeed(p => p.HideEmptyColumnsInEditor, modelProfile.HideEmptyColumnsInEditor);
-                currentProfile.UpdatePropertyIfNeed(p => p.ContentControlGroup, cotrolGroupId);
+                currentProfile.UpdatePropertyIfNeed(p => p.ContentControlGroup, controlGroupId);
                 currentProfile.UpdatePropertyIfNeed(p => p.ControlElementsFiltering, modelProfile.ContentControl.ControlElementsFilteringByStandard);
                 currentProfile.UpdatePropertyIfNeed(p => p.ControlElementsDuplication, modelProfile.ContentControl.ControlElementsDuplication);
                 currentProfile.UpdatePropertyIfNeed(p => p.ExportToWordTemplate, modelProfile.ExportToWordTemplate);
@@ -141,7 +141,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product
             IProduct profileProduct)
         {
             using var groupFamilyProvider = new MultipleFamiliesProvider<ITableViewGroup>(profileProduct);
-            using var reflecationFamilyProvider = new MultipleFamiliesProvider<ITableViewColumnReflection>(profileProduct);
+            using var reflectionFamilyProvider = new MultipleFamiliesProvider<ITableViewColumnReflection>(profileProduct);
             using var filterUpdater=new GroupFiltersUpdater(profileProduct);
 
             var map = new Dictionary<InstanceId, InstanceId>();
@@ -186,7 +186,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product
                     // Reflections see the group map as filled so far, so counter ids that point to
                     // groups not yet dequeued are left untranslated by
                     // EnsureGroupIdsCorrespondToIdsFromRepo.
-                    UpdateReflection(r, reflecationFamilyProvider, groupFamily.Id.AsUntyped(), columnsMap, map, sortingOrder);
+                    UpdateReflection(r, reflectionFamilyProvider, groupFamily.Id.AsUntyped(), columnsMap, map, sortingOrder);
                 }
 
                 for(int i=0;i<groupInfo.Filters.Count;i++)

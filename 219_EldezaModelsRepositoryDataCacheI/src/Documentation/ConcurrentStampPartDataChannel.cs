@@ -47,14 +47,14 @@ internal sealed class ConcurrentStampPartDataChannel : IConcurrentStampPartDataC
         Guard.ThrowIf.Argument.IsNull(texts);
         var id = partId.ToFamilyId().AsUntyped();
         var facadeEntry = _facadeCache.PushData(id, facade);
-        var texstEntry = _textsCache.PushData(id, texts);
+        var textEntry = _textsCache.PushData(id, texts);
         // The sheet sources entry is keyed by the part's view id, so every part on the same sheet
         // shares that entry.
         var sheetSourcesEntry = _sheetSourcesCacheAccess.GetOrAddDataCacheEntry(partId.ViewId.AsUntyped());
         // The stamp sources entry comes from the facade cache, keyed by the stamp id rather than
         // the part id.
         var stampSourcesEntry = _facadeCache.GetOrAddDataCacheEntry(partId.StampId.AsUntyped());
-        return _dataCache.PushData(id, new StampData([], facadeEntry, texstEntry, sheetSourcesEntry, stampSourcesEntry, isPlacementOverridden));
+        return _dataCache.PushData(id, new StampData([], facadeEntry, textEntry, sheetSourcesEntry, stampSourcesEntry, isPlacementOverridden));
     }
 
     /// <summary>

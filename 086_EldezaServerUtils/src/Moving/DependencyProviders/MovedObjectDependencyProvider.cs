@@ -102,10 +102,10 @@ namespace Eldeza.ServerUtils.Moving.DependencyProviders
 
             // Seeds the queue with the roots, in input order. Example: B depends on A, C has none;
             // the queue starts as A, C and the result is A, C, B.
-            foreach (var objectWithDependenices in objectsWithDependencies)
+            foreach (var objectWithDependencies in objectsWithDependencies)
             {
-                if (dependenciesById[objectWithDependenices.Id] == 0)
-                    queue.Enqueue(objectWithDependenices.Id);
+                if (dependenciesById[objectWithDependencies.Id] == 0)
+                    queue.Enqueue(objectWithDependencies.Id);
             }
 
 

@@ -62,8 +62,8 @@ namespace Eldeza.Collaboration.Merge.Detectors.RemovedUsedInstance.ViewFamily
         {
             // Unlike views, families are matched only on their own id; no indirect relation is
             // followed.
-            var conflictingOprationsOnRemovedFamilies = ConcurrentRemovedInstancesHelper.FindConflictingOperationsOnRemovedInstances(removedFamilies, oppositeBranchOperations, mergedOperations, _operationDependenciesProvider);
-            foreach (var (familyId, listBuilder) in conflictingOprationsOnRemovedFamilies)
+            var conflictingOperationsOnRemovedFamilies = ConcurrentRemovedInstancesHelper.FindConflictingOperationsOnRemovedInstances(removedFamilies, oppositeBranchOperations, mergedOperations, _operationDependenciesProvider);
+            foreach (var (familyId, listBuilder) in conflictingOperationsOnRemovedFamilies)
             {
                 // Skips families whose builder ended up with no operations after filtering.
                 if (listBuilder.TryBuild(out var operationsList))

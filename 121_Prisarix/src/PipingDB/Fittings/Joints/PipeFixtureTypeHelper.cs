@@ -47,10 +47,10 @@ namespace Prisarix.PipingDB.Fittings.Joints
 			// registered above, or Convert throws during static initialization and the class
 			// becomes unusable.
 			IEnumerable<PropertyInfo> fixturePropertyInfos = typeof(DbFixtureJoint).GetProperties().Where(p => p.GetCustomAttributes<DbReferenceFieldAttribute>().Any());
-			foreach (PropertyInfo propretyInfo in fixturePropertyInfos)
+			foreach (PropertyInfo propertyInfo in fixturePropertyInfos)
 			{
-				PipeFixtureType fixtureType = Convert(propretyInfo.PropertyType);
-				Properties[fixtureType] = propretyInfo;
+				PipeFixtureType fixtureType = Convert(propertyInfo.PropertyType);
+				Properties[fixtureType] = propertyInfo;
 			}
 			// Requires exactly one property per registered kind; a kind with no property, or two
 			// properties of one type, fails here.
