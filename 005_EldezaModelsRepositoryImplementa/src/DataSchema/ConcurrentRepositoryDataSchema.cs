@@ -52,21 +52,21 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
                 if (namedDescBuilder.ContainsKey(dataDescriptor.DataTypeId))
                 {
                     throw new
-                        MultypleImplementationsFoundException(
+                        MultipleImplementationsFoundException(
                             $"Multiple types with same data name {dataDescriptor.DataTypeId}");
                 }
 
                 if (writeTypedDescBuilder.ContainsKey(dataDescriptor.WriteIfaceType))
                 {
                     throw new
-                        MultypleImplementationsFoundException(
+                        MultipleImplementationsFoundException(
                             $"Multiple types with same write interface {dataDescriptor.WriteIfaceType}");
                 }
 
                 if (readTypedDescBuilder.ContainsKey(dataDescriptor.ReadIfaceType))
                 {
                     throw new
-                        MultypleImplementationsFoundException(
+                        MultipleImplementationsFoundException(
                             $"Multiple types with same read interface {dataDescriptor.ReadIfaceType}");
                 }
 

@@ -6,11 +6,11 @@ namespace Eldeza.ModelsRepository.Implementation.DataSchema
 {
     /// <summary> Типы с одинаковым атрибутом</summary>
     [Serializable]
-    public sealed class MultypleImplementationsFoundException
+    public sealed class MultipleImplementationsFoundException
         : Exception
     {
         /// <inheritdoc />
-        public MultypleImplementationsFoundException([Localizable(false)] string message)
+        public MultipleImplementationsFoundException([Localizable(false)] string message)
             : base(message)
         {
             // Runs after the base constructor, so a null message is rejected only once the base
