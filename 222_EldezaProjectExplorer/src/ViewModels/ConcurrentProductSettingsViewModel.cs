@@ -243,8 +243,8 @@ namespace Eldeza.ProjectExplorer.ViewModels
             // UpdateComponentFamily reads it and may find no data yet.
             _productFamiliesCacheEntry = productFamiliesDataCache.GetOrAddDataCacheEntry(productId.AsUntyped());
 
-            var repositoryFamilyHierirchiesStorage = new ObservableFilteredListStorage<FilteringTreeViewItemNode>();
-            repositoryFamilyHierirchiesStorage.AddRange(new FilteringTreeViewItemNode[]
+            var repositoryFamilyHierarchiesStorage = new ObservableFilteredListStorage<FilteringTreeViewItemNode>();
+            repositoryFamilyHierarchiesStorage.AddRange(new FilteringTreeViewItemNode[]
             {
                 _repositoryFamiliesHierarchy[BuildInFamiliesCategories.System],
                 new FamilyRootCategoryTreeItem(
@@ -261,11 +261,11 @@ namespace Eldeza.ProjectExplorer.ViewModels
                         _repositoryFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic]
                     ])
             });
-            RepositoryFamilyHierarchies = repositoryFamilyHierirchiesStorage.FilteredObservableListView;
-            RepositoryFilterProvider.SetTree(repositoryFamilyHierirchiesStorage);
+            RepositoryFamilyHierarchies = repositoryFamilyHierarchiesStorage.FilteredObservableListView;
+            RepositoryFilterProvider.SetTree(repositoryFamilyHierarchiesStorage);
 
-            var componentFamilyHierirchiesStorage = new ObservableFilteredListStorage<FilteringTreeViewItemNode>();
-            componentFamilyHierirchiesStorage.AddRange(new FilteringTreeViewItemNode[]
+            var componentFamilyHierarchiesStorage = new ObservableFilteredListStorage<FilteringTreeViewItemNode>();
+            componentFamilyHierarchiesStorage.AddRange(new FilteringTreeViewItemNode[]
             {
                 _componentFamiliesHierarchy[BuildInFamiliesCategories.System],
                 new FamilyRootCategoryTreeItem(
@@ -276,8 +276,8 @@ namespace Eldeza.ProjectExplorer.ViewModels
                         _componentFamiliesHierarchy[BuildInFamiliesCategories.ParametricGraphic]
                     ])
             });
-            ComponentFamilyHierarchies = componentFamilyHierirchiesStorage.FilteredObservableListView;
-            ComponentFilterProvider.SetTree(componentFamilyHierirchiesStorage);
+            ComponentFamilyHierarchies = componentFamilyHierarchiesStorage.FilteredObservableListView;
+            ComponentFilterProvider.SetTree(componentFamilyHierarchiesStorage);
 
 
 
