@@ -23,8 +23,8 @@ internal sealed class SurfacesAndPointsInProduct {
 	/// that points lying exactly on a surface are not missed by bounding-box queries.
 	/// </summary>
 	private static readonly Meter IntersectionTolerance = Meter.Epsilon * 2;
-	private readonly SpacialProductInstancesWithAdditionalData<LinearVolumeData> _linearVolumes;
-	private readonly SpacialProductInstancesWithAdditionalData<ConnectionPointData> _connectionPoints;
+	private readonly SpatialProductInstancesWithAdditionalData<LinearVolumeData> _linearVolumes;
+	private readonly SpatialProductInstancesWithAdditionalData<ConnectionPointData> _connectionPoints;
 	private readonly SurfaceIncutPointsInProduct _surfaceIncutPointsInProduct = new();
 	private IReadOnlyCollection<ProductInstanceId> _lastInstancesInProduct;
 	private readonly HashSet<ProductInstanceId> _changedInstanceIds = new();

@@ -11,13 +11,13 @@ namespace Eldeza.Pipeline.BimBlocks;
 /// Keeps a spatial index of instance ids and a dictionary of their data in step; every mutating
 /// method updates both so an id is in one exactly when it is in the other.
 /// </summary>
-internal readonly struct SpacialProductInstancesWithAdditionalData<TData> where TData : IBoundingBoxProvider, IEquatable<TData>
+internal readonly struct SpatialProductInstancesWithAdditionalData<TData> where TData : IBoundingBoxProvider, IEquatable<TData>
 {
 	private readonly Bvh<ProductInstanceId> _bvh;
 
 	private readonly Dictionary<ProductInstanceId, TData> _data;
 
-	internal SpacialProductInstancesWithAdditionalData(IEnumerable<(ProductInstanceId ProductInstanceId, TData Data)> bvhValuesWithData, Meter intersectionTolerance)
+	internal SpatialProductInstancesWithAdditionalData(IEnumerable<(ProductInstanceId ProductInstanceId, TData Data)> bvhValuesWithData, Meter intersectionTolerance)
 	{
 		_data = new Dictionary<ProductInstanceId, TData>();
 
