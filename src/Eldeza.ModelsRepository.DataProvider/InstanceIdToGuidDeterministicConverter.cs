@@ -105,7 +105,7 @@ internal static class InstanceIdToGuidDeterministicConverter
     {
         Span<byte> guidBytes = stackalloc byte[GuidByteSize];
         // Only the first 16 of the 20 hash bytes are used; the last four are dropped.
-        hashBytes.Slice(0, 16).CopyTo(guidBytes);
+        hashBytes.Slice(0, GuidByteSize).CopyTo(guidBytes);
 
         SetVersionByte(guidBytes);
         SetVariantByte(guidBytes);

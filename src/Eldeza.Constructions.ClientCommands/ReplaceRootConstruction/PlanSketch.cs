@@ -112,8 +112,8 @@ namespace Eldeza.Constructions.ClientCommands.ReplaceRootConstruction
             double extentWidth = Math.Abs(becomesXMillimeters - wasXMillimeters);
             double extentHeight = Math.Abs(becomesYMillimeters - wasYMillimeters);
             // The drawing area is 250 - 72 = 178 px wide and 120 - 72 = 48 px high.
-            double drawRectangleWidth = 250.0 - 2 * Padding;
-            double drawRectangleHeight = 120.0 - 2 * Padding;
+            double drawRectangleWidth = Width - 2 * Padding;
+            double drawRectangleHeight = Height - 2 * Padding;
             // One scale is used for both axes, so the plan is not distorted. A 1000 mm shift along
             // X gives 0.178 px per mm.
             double scale = Math.Min(drawRectangleWidth / extentWidth, drawRectangleHeight / extentHeight);
