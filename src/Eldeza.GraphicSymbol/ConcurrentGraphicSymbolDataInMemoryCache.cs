@@ -153,7 +153,6 @@ sealed class ConcurrentGraphicSymbolDataInMemoryCache : BaseDisposable,
 			return path;
 		}
 
-		var combine = Path.Combine(_folderProvider.ModelFolder, path);
-		return combine;
+		return Path.Combine(_folderProvider.ModelFolder, path);
 	}
 }
