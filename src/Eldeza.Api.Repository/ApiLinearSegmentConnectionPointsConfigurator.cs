@@ -110,7 +110,7 @@ public sealed partial class ApiLinearSegmentConnectionPointsConfigurator
         TransformationMatrix shiftToEnd = new TransformationMatrix(
             new Position3D(Meter.Zero, Meter.Zero, volume.Length.Meter), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
         return new BasicData.ConnectionPointParameters(
-            ((BasicData.ISpaceDrawable)volume).Transformation * shiftToEnd,
+            volume.Transformation * shiftToEnd,
                         volume.OutProfile,
                         volume.OutWidth,
                         volume.OutHeight,
@@ -128,7 +128,7 @@ public sealed partial class ApiLinearSegmentConnectionPointsConfigurator
         // The entry takes the volume's transformation followed by the 180-degree turn, together
         // with the inlet profile and size.
         return new BasicData.ConnectionPointParameters(
-            ((BasicData.ISpaceDrawable)volume).Transformation * entryOrientation,
+            volume.Transformation * entryOrientation,
                         volume.InProfile,
                         volume.InWidth,
                         volume.InHeight,
