@@ -179,7 +179,7 @@ public sealed class Color : IEquatable<Color>
         // The test is negated so that NaN, zero and negatives all map to 0.
         if (!(val > 0))
         {
-            return (byte)(0);
+            return 0;
         }
         
         // Linear segment near black: 0.001 gives 255 × 0.001 × 12.92 + 0.5 ≈ 3.79, stored as 3.
