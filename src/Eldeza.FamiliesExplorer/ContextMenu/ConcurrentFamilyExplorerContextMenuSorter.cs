@@ -19,6 +19,6 @@ internal sealed class ConcurrentFamilyExplorerContextMenuSorter : IConcurrentGro
     {
         Guard.ThrowIf.Argument.IsStructNotInitialized(items.IsValid, nameof(items));
 
-        return items.ToConstantList(item => new GroupedItem<IContextMenuCommand<IFamilyExplorerTreeItem>>(item, (string?)null));
+        return items.ToConstantList(item => new GroupedItem<IContextMenuCommand<IFamilyExplorerTreeItem>>(item, null));
     }
 }
