@@ -24,7 +24,7 @@ namespace Eldeza.CadViewDocuments
 
             foreach (var verticesGroup in connectionViewGeometry.VerticesGroups)
             {
-                geometry.Polyline((IReadOnlyList<Position3D>)verticesGroup, ConnectionViewGeometry.UnitNormal);
+                geometry.Polyline(verticesGroup, ConnectionViewGeometry.UnitNormal);
             }
 
             foreach (var slot in connectionViewGeometry.Slots)

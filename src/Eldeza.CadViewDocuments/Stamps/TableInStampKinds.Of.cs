@@ -15,7 +15,7 @@ internal sealed partial class TableInStampKinds
     {
         Guard.ThrowIf.Argument.IsNull(tableDataEntry, nameof(tableDataEntry));
 
-        Type dataType = ((IDataCacheEntry)tableDataEntry).DataIfaceId;
+        Type dataType = tableDataEntry.DataIfaceId;
 
         return _kindsByDataType.TryGetValue(dataType, out ITableInStampKind? kind)
             ? kind
