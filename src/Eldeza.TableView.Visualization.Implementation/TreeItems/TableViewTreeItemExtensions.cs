@@ -19,7 +19,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
             Guard.ThrowIf.Argument.IsNull(targetTreeItem, nameof(targetTreeItem));
 
             // The item must also implement the filtering node interface, or this cast throws.
-            return ((IFilteringTreeViewItemNode<FilteringTreeViewItemNode>)targetTreeItem).Children.OfType<TTreeItem>().Single();
+            return targetTreeItem.Children.OfType<TTreeItem>().Single();
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Eldeza.TableView.Visualization.Implementation.TreeItems
             Guard.ThrowIf.Argument.IsNull(targetTreeItem, nameof(targetTreeItem));
             Guard.ThrowIf.Argument.IsNull(action, nameof(action));
 
-            foreach (var child in ((IFilteringTreeViewItemNode<FilteringTreeViewItemNode>)targetTreeItem).Children.OfType<TTreeItem>())
+            foreach (var child in targetTreeItem.Children.OfType<TTreeItem>())
             {
                 action(child);
             }
