@@ -82,7 +82,7 @@ public sealed class ApiGraphicCuttingConfigurator
     }
 
     /// <summary>
-    /// Both kinds of graphics are cut to the volume alone: 122's mesh cutting takes its additional
+    /// Both kinds of graphics are cut to the volume alone: Eldeza.Repeater's mesh cutting takes its additional
     /// settings only when it cuts along a repeater's axis.
     /// </summary>
     private bool TryConfigureGraphicInstance(RepositoryWriteAccess access, Products.IProductInstance graphicInstance, ProductPredefinedFamily<BasicData.ILinearVolume> volumeFamily, MeshCuttingAdditionalSettings meshCuttingSettings, [MaybeNullWhen(true)] out string error)

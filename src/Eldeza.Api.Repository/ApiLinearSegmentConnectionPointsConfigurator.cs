@@ -103,7 +103,7 @@ public sealed partial class ApiLinearSegmentConnectionPointsConfigurator
 
     /// <summary>
     /// Builds connection point parameters for the exit point from the outlet section of the volume: the volume's
-    /// transformation shifted along its Z axis by its length (as 086's end connection points are placed), facing on.
+    /// transformation shifted along its Z axis by its length (as Eldeza.ServerUtils's end connection points are placed), facing on.
     /// </summary>
     static BasicData.ConnectionPointParameters ExitPoint(BasicData.ILinearVolume volume)
     {

@@ -3,7 +3,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.AutomaticTraceRouting.DataDefinition;
 
 /// <summary>
-/// The ends of a straight element's axis. Written from 195's automatic element inserter, its one caller; no file of the
+/// The ends of a straight element's axis. Written from Eldeza.Editor.Pipe.Reactors's automatic element inserter, its one caller; no file of the
 /// first commit holds them.
 /// </summary>
 public static class StraightElementAxisExtensions

@@ -14,7 +14,7 @@ public interface IInstanceDescriptionForGraphicsDrawing : IProductInstanceDescri
     Presence<ISpaceGraphicModel> SpaceGraphicModelPresence { get; }
 
     /// <summary>
-    /// Null for an instance no system selection is attached to (175 attaches one only to named
+    /// Null for an instance no system selection is attached to (Eldeza.Bim.Reactors attaches one only to named
     /// instances in a project with systems), which is drawn all the same.
     /// </summary>
     ICurrentSystemSelection? CurrentSystemSelection { get; }

@@ -7,7 +7,7 @@ using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 namespace Eldeza.Bim.Descriptions;
 
 /// <summary>
-/// A view's clip references and its path (its name), as the clip reference cycles are told by (199's cyclic
+/// A view's clip references and its path (its name), as the clip reference cycles are told by (Eldeza.Bim.CacheControllers's cyclic
 /// dependencies subscriber).
 /// </summary>
 [ViewDescription]

@@ -5,8 +5,8 @@ using Eldeza.ModelsRepository.PredefinedFamilies.ProductDescriptionDeclarations;
 namespace Eldeza.Bim.Descriptions;
 
 /// <summary>
-/// View description with the presences of the view's drawable families and its blanket objects (199's view drawing
-/// representation controller draws the first and hides the instances the second cover); 010 writes its implementation.
+/// View description with the presences of the view's drawable families and its blanket objects (Eldeza.Bim.CacheControllers's view drawing
+/// representation controller draws the first and hides the instances the second cover); Eldeza.ProductDescriptions.Generation writes its implementation.
 /// </summary>
 [ViewDescription]
 public interface IViewWithDrawableFamiliesAndBlanketObjectsDescription : IViewDescription

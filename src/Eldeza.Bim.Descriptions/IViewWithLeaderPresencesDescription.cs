@@ -5,8 +5,8 @@ using Eldeza.ModelsRepository.BasicData.Leaders;
 namespace Eldeza.Bim.Descriptions;
 
 /// <summary>
-/// View description listing the presences of the view's leaders (199's outdated leader templates controller counts
-/// them); 010 writes its implementation.
+/// View description listing the presences of the view's leaders (Eldeza.Bim.CacheControllers's outdated leader templates controller counts
+/// them); Eldeza.ProductDescriptions.Generation writes its implementation.
 /// </summary>
 [ViewDescription]
 public interface IViewWithLeaderPresencesDescription : IViewDescription

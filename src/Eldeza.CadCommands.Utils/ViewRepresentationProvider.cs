@@ -38,7 +38,7 @@ public static class ViewRepresentationProvider
 
     /// <summary>
     /// Opens the object for read and gives its representation when it shows a family placed by one of the allowed template
-    /// kinds (164's extension); false for an object that does not open as a view entity or shows no such family.
+    /// kinds (Eldeza.CadViewDocuments's extension); false for an object that does not open as a view entity or shows no such family.
     /// </summary>
     public static bool TryGetTemplatedFamilyViewRepresentation(this OpenCadObjectService openService, ObjectId objectId,
         FamilyByTemplateKind allowedTemplateKinds, [MaybeNullWhen(false)] out IViewRepresentation viewRepresentation)

@@ -15,7 +15,7 @@ using TableUpdatedEventArgs = Eldeza.Specification.Visualization.ViewModel.Table
 namespace Eldeza.CadSpecificationPaletteSet;
 
 /// <summary>
-/// The project's table view view model (138), which builds the shown table view's table, under the specification view
+/// The project's table view view model (Eldeza.TableView.DataVisualisation), which builds the shown table view's table, under the specification view
 /// model's contract, for the table view manager's palette. A table view's rows follow its profile's sorting and no command
 /// stores another order, so the row moving and order reset commands are never available.
 /// </summary>

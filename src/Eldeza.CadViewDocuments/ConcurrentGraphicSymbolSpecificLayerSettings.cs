@@ -5,8 +5,8 @@ namespace Eldeza.CadViewDocuments;
 
 /// <summary>
 /// The graphic symbols' layer-specific settings as the application starts with them: a symbol's entities go on the
-/// graphic symbols' layer, as 508's layer settings give that layer for the symbols (the settings branch's editor,
-/// 046's view model, is in no file, so nothing changes them yet).
+/// graphic symbols' layer, as Eldeza.LayersSettings's layer settings give that layer for the symbols (the settings branch's editor,
+/// Eldeza.Settings.RepresentationProviders's view model, is in no file, so nothing changes them yet).
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IApplicationLifetimeTag))]
 internal sealed class ConcurrentGraphicSymbolSpecificLayerSettings : IConcurrentGraphicSymbolSpecificLayerSettings

@@ -10,7 +10,7 @@ namespace Eldeza.CadViewEntities.Jig;
 /// <summary>
 /// The preview of a round connection point placed by its insertion point alone: the connection point stands at the
 /// picked point, along the world axes, its size zero (it is given later, on its product's properties). Written
-/// from its caller (209's ConnectionPointCommandBase).
+/// from its caller (Eldeza.CadProjectDemo.Commands's ConnectionPointCommandBase).
 /// </summary>
 public sealed class CircleByPointConnectionPointJigRepresentation : ConnectionPointJigRepresentationBase
 {

@@ -11,7 +11,7 @@ namespace Eldeza.CadViewEntities.Jig;
 
 /// <summary>
 /// The preview of a round connection point drawn by three points on its circle: its centre is the circle's, its
-/// width and height the circle's diameter, its X axis towards the first point. Written from its caller (209's
+/// width and height the circle's diameter, its X axis towards the first point. Written from its caller (Eldeza.CadProjectDemo.Commands's
 /// ConnectionPointCommandBase).
 /// </summary>
 public sealed class CircleConnectionPointJigRepresentation : ConnectionPointJigRepresentationBase

@@ -15,7 +15,7 @@ namespace Eldeza.CadViewEntities.Jig;
 /// The preview of a connection point while the points of its outline are picked, and the connection point they
 /// build: its matrix at the outline's centre, the X axis along the outline's width and the Z axis (the normal) across
 /// the picked points' plane. Until the last point is picked the preview joins the points so far; then it draws the
-/// outline built. Written from its caller (209's ConnectionPointCommandBase), the common part of the five shapes.
+/// outline built. Written from its caller (Eldeza.CadProjectDemo.Commands's ConnectionPointCommandBase), the common part of the five shapes.
 /// </summary>
 public abstract class ConnectionPointJigRepresentationBase : JigRepresentationBase<ConnectionPointParameters>
 {

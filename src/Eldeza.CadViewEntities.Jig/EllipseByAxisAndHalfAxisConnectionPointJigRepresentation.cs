@@ -10,7 +10,7 @@ namespace Eldeza.CadViewEntities.Jig;
 /// <summary>
 /// The preview of an elliptic connection point drawn by the two ends of one axis and a half axis point: the axis is
 /// the width and the X axis, its middle the centre, and the half axis point gives half the height, its distance from
-/// the axis. Written from its caller (209's ConnectionPointCommandBase).
+/// the axis. Written from its caller (Eldeza.CadProjectDemo.Commands's ConnectionPointCommandBase).
 /// </summary>
 public sealed class EllipseByAxisAndHalfAxisConnectionPointJigRepresentation : ConnectionPointJigRepresentationBase
 {

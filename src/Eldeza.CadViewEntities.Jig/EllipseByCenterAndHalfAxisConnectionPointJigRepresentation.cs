@@ -10,7 +10,7 @@ namespace Eldeza.CadViewEntities.Jig;
 /// <summary>
 /// The preview of an elliptic connection point drawn by its centre and two half axis points: the first half axis
 /// point gives the X axis and half the width, the second half the height, its distance from the first half axis.
-/// Written from its caller (209's ConnectionPointCommandBase).
+/// Written from its caller (Eldeza.CadProjectDemo.Commands's ConnectionPointCommandBase).
 /// </summary>
 public sealed class EllipseByCenterAndHalfAxisConnectionPointJigRepresentation : ConnectionPointJigRepresentationBase
 {

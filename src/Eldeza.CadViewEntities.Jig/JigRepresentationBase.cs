@@ -10,7 +10,7 @@ namespace Eldeza.CadViewEntities.Jig;
 
 /// <summary>
 /// The preview a point-picking jig command draws while the user picks its points, and the result it
-/// builds from them. Written from its caller (209's PromptExpectingJigCadCommand), in no file of
+/// builds from them. Written from its caller (Eldeza.CadProjectDemo.Commands's PromptExpectingJigCadCommand), in no file of
 /// the first commit.
 /// </summary>
 public abstract class JigRepresentationBase<T> : ITemporaryViewRepresentation

@@ -9,7 +9,7 @@ namespace Eldeza.CadViewEntities.Jig;
 /// <summary>
 /// The preview of a simple leader while its two points are picked: the extension line point first,
 /// then the leader point; the line between them follows the cursor. Its result is the leader's
-/// global position at the extension line point's height. Written from its callers (209's leader
+/// global position at the extension line point's height. Written from its callers (Eldeza.CadProjectDemo.Commands's leader
 /// adding commands).
 /// </summary>
 public class LeaderJigRepresentation : JigRepresentationBase<LeaderParameters>

@@ -6,7 +6,7 @@ namespace Eldeza.CadViewEntities.Jig;
 
 /// <summary>
 /// The preview of a multiline leader while its extension line point and leader point are picked.
-/// Written from its caller (209's AddLeaderCadCommand).
+/// Written from its caller (Eldeza.CadProjectDemo.Commands's AddLeaderCadCommand).
 /// </summary>
 public sealed class MultilineLeaderJigRepresentation : LeaderJigRepresentation
 {

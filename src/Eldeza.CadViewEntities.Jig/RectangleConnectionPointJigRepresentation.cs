@@ -9,7 +9,7 @@ namespace Eldeza.CadViewEntities.Jig;
 
 /// <summary>
 /// The preview of a rectangular connection point drawn by three points: the first two are the ends of one side (the
-/// width), the third gives the height, its distance from that side. Written from its caller (209's
+/// width), the third gives the height, its distance from that side. Written from its caller (Eldeza.CadProjectDemo.Commands's
 /// ConnectionPointCommandBase).
 /// </summary>
 public sealed class RectangleConnectionPointJigRepresentation : ConnectionPointJigRepresentationBase

@@ -5,7 +5,7 @@ namespace Eldeza.Common.Parameters;
 
 /// <summary>
 /// Compares lengths by their meters rounded to the given number of decimal digits, so that lengths that differ past
-/// them are one key (164's caching sphere tessellator keeps one mesh per such radius).
+/// them are one key (Eldeza.CadViewDocuments's caching sphere tessellator keeps one mesh per such radius).
 /// </summary>
 public sealed class LengthComparer : IEqualityComparer<Length>
 {

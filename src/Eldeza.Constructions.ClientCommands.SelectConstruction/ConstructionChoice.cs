@@ -6,7 +6,7 @@ namespace Eldeza.Constructions.ClientCommands.SelectConstruction;
 
 /// <summary>
 /// The constructions a product may be placed in and the one the user picked; written from its callers
-/// (141's insertion resolver, 193's map-to-construction model), in no file of the first commit.
+/// (Eldeza.CadConstructions.CadIntegration's insertion resolver, Eldeza.Constructions.ClientCommands's map-to-construction model), in no file of the first commit.
 /// </summary>
 public sealed class ConstructionChoice : INotifyPropertyChanged
 {
@@ -53,7 +53,7 @@ public sealed class ConstructionChoice : INotifyPropertyChanged
 
     /// <summary>
     /// The text of a candidate as an option: its path, with a note when it holds a mapped instance of the
-    /// product already (as 193's copy rows describe their candidates).
+    /// product already (as Eldeza.Constructions.ClientCommands's copy rows describe their candidates).
     /// </summary>
     public string Describe(ConstructionCandidate candidate)
     {

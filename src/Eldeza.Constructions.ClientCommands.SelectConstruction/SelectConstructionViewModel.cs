@@ -4,7 +4,7 @@ namespace Eldeza.Constructions.ClientCommands.SelectConstruction;
 
 /// <summary>
 /// The view model of the construction selection window: the choice, accepted once a construction is
-/// picked. Written from its caller (141's insertion resolver), in no file of the first commit.
+/// picked. Written from its caller (Eldeza.CadConstructions.CadIntegration's insertion resolver), in no file of the first commit.
 /// </summary>
 public sealed class SelectConstructionViewModel : INotifyPropertyChanged
 {

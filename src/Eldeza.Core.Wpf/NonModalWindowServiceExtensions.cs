@@ -4,7 +4,7 @@ using System.Windows.Threading;
 namespace Eldeza.Core.Wpf;
 
 /// <summary>
-/// Shows a non-modal window and waits for it. Written from 166's automatic trace routing view model, which calls it.
+/// Shows a non-modal window and waits for it. Written from Eldeza.CadAutomaticTraceRouting.Commands's automatic trace routing view model, which calls it.
 /// </summary>
 public static class NonModalWindowServiceExtensions
 {

@@ -5,8 +5,8 @@ using Eldeza.ModelsRepository.PropertyValueInfo;
 namespace Eldeza.FamiliesExplorer.Interfaces;
 
 /// <summary>
-/// Names the properties of the project's families and tells their value types (written from 021's
-/// class and the callers in 036, 138 and 185).
+/// Names the properties of the project's families and tells their value types (written from Eldeza.FamiliesExplorer's
+/// class and the callers in Eldeza.TableView.Visualization, Eldeza.TableView.DataVisualisation and Eldeza.TableView.Visualization.Implementation).
 /// </summary>
 public interface IConcurrentClientPropertyInfoProvider
 {

@@ -5,7 +5,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Geometry;
 
 /// <summary>
-/// The other half of <see cref="ConnectionPointsHelper"/>: the member 086's trace services call that no file of the
+/// The other half of <see cref="ConnectionPointsHelper"/>: the member Eldeza.ServerUtils's trace services call that no file of the
 /// first commit holds.
 /// </summary>
 public static partial class ConnectionPointsHelper

@@ -5,7 +5,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Geometry;
 
 /// <summary>
-/// The member of <see cref="SpaceVectorExtensions"/> 086's trace connections provider calls that no file of the first
+/// The member of <see cref="SpaceVectorExtensions"/> Eldeza.ServerUtils's trace connections provider calls that no file of the first
 /// commit holds.
 /// </summary>
 public static partial class SpaceVectorExtensions

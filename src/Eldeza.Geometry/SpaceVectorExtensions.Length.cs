@@ -4,7 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Geometry;
 
 /// <summary>
-/// The length and direction of a <see cref="SpaceVector"/> that 086's trace calculators ask of it (the fitting's
+/// The length and direction of a <see cref="SpaceVector"/> that Eldeza.ServerUtils's trace calculators ask of it (the fitting's
 /// offsets); no file of the first commit holds them.
 /// </summary>
 public static partial class SpaceVectorExtensions

@@ -13,7 +13,7 @@ public interface IIfcMappingPropertyExportTranslationRule : IIfcMappingPropertyT
     IIfcMappingPropertyExportMask ExportMask { get; }
 
     /// <summary>
-    ///     The IFC data type the property's value is written as (162 gives it, 181 keeps it).
+    ///     The IFC data type the property's value is written as (Eldeza.IfcMapping.Visualization.Implementation gives it, Eldeza.IfcMapping.CommandHandlers keeps it).
     /// </summary>
     IfcTypeInfo IfcDataType { get; }
 }

@@ -15,7 +15,7 @@ public sealed record IfcMappingPropertyExportTranslationRule(
 ) : IIfcMappingPropertyExportTranslationRule
 {
     /// <summary>
-    /// The IFC data type the property's value is written as; 162's editor gives it, the stored rule (198) has none.
+    /// The IFC data type the property's value is written as; Eldeza.IfcMapping.Visualization.Implementation's editor gives it, the stored rule (Eldeza.IfcMapping.DataBuilding) has none.
     /// </summary>
     public IfcTypeInfo IfcDataType { get; init; } = IfcTypeInfo.Empty;
 

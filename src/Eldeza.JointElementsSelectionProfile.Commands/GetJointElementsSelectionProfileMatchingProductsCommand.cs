@@ -7,7 +7,7 @@ namespace Eldeza.JointElementsSelectionProfile.Commands;
 
 /// <summary>
 /// Asks which joint element products the profile allows, each with the rule of the profile that matched it.
-/// Written from 113's handler (it reads <see cref="ProfileId"/>) and 180's profiles view model.
+/// Written from Eldeza.JointElementsSelectionProfile.CommandHandlers's handler (it reads <see cref="ProfileId"/>) and Eldeza.CadTraceRouting.Common's profiles view model.
 /// </summary>
 public sealed class GetJointElementsSelectionProfileMatchingProductsCommand
     : IFallibleRepositoryCommand<ConstantDictionary<ProductId, JointElementsProfileMatch>>

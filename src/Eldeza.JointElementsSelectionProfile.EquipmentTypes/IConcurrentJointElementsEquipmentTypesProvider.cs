@@ -5,7 +5,7 @@ namespace Eldeza.JointElementsSelectionProfile.EquipmentTypes;
 
 /// <summary>
 /// Gives the equipment types of the joint elements a type of selection profile selects. Written from
-/// 113's profiles handler and 119's import companion products provider.
+/// Eldeza.JointElementsSelectionProfile.CommandHandlers's profiles handler and Eldeza.JointElementsSelectionProfile's import companion products provider.
 /// </summary>
 public interface IConcurrentJointElementsEquipmentTypesProvider
 {

@@ -5,7 +5,7 @@ namespace Eldeza.JointElementsSelectionProfile.EquipmentTypes;
 
 /// <summary>
 /// Gives, for one type of joint elements selection profile, the equipment types of the joint elements
-/// its rules select, in their order. Written from 114's ventilation source and its call logger.
+/// its rules select, in their order. Written from Eldeza.Ventilation's ventilation source and its call logger.
 /// </summary>
 public interface IJointElementsEquipmentTypesSource
 {

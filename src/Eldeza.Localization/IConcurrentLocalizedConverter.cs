@@ -14,7 +14,7 @@ public interface IConcurrentLocalizedConverter
 
     /// <summary>
     /// Gives the value of the converter's enumeration whose localized name is <paramref name="name" />, or null when
-    /// none is (196's profile converter reads a picked name back).
+    /// none is (Eldeza.CadManualTraceRouting.Commands's profile converter reads a picked name back).
     /// </summary>
     Enum? ConvertBack(string name);
 }

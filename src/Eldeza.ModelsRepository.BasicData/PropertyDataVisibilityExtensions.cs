@@ -4,7 +4,7 @@ using Prisarix.Common.Guard;
 namespace Eldeza.ModelsRepository.BasicData
 {
     /// <summary>
-    /// What of a family's property the user sees (021's orderer and 162's filters ask it).
+    /// What of a family's property the user sees (Eldeza.FamiliesExplorer's orderer and Eldeza.IfcMapping.Visualization.Implementation's filters ask it).
     /// </summary>
     public static class PropertyDataVisibilityExtensions
     {

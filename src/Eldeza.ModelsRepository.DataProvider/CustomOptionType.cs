@@ -32,7 +32,7 @@ public enum CustomOptionType
     FromParametricGraphic,
 
     /// <summary>
-    /// Options created by publishing an exchange model (049); they are only imported, not edited by the user.
+    /// Options created by publishing an exchange model (Eldeza.Api.CollaborationRepository); they are only imported, not edited by the user.
     /// </summary>
     [DataEnumConstantName(3)]
     [LocalizeEnumMember("ImportOnlyOptions")]

@@ -1,7 +1,7 @@
 namespace Eldeza.ModelsRepository.DataProvider;
 
 /// <summary>
-/// Moves a product instance id onto another top instance, as 216's construction mappings call it on a path through
+/// Moves a product instance id onto another top instance, as Eldeza.Constructions's construction mappings call it on a path through
 /// mapped construction trees.
 /// </summary>
 public static class ProductInstanceIdRebasing

@@ -9,7 +9,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 namespace Eldeza.ModelsRepository.DwgViewTemplate.Matching;
 
 /// <summary>
-/// Selects an instance's layout by the template's matchers, through 810's instance filter: a
+/// Selects an instance's layout by the template's matchers, through Eldeza.ObjectWithEveryFamily.Filtering's instance filter: a
 /// matcher matches when it names a layout and the instance passes one of its instance filters.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]

@@ -5,7 +5,7 @@ namespace Eldeza.ModelsRepository.DwgViewTemplate.Matching;
 
 /// <summary>
 /// Chooses the graphical layout of a DWG view template that an instance is drawn with (written
-/// from 150's and 160's callers).
+/// from Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's and Eldeza.ExportViewToDwg.ExportDataBuilding's callers).
 /// </summary>
 public interface IConcurrentGraphicalLayoutSelector
 {

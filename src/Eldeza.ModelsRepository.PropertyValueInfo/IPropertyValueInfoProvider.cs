@@ -7,7 +7,7 @@ namespace Eldeza.ModelsRepository.PropertyValueInfo;
 
 /// <summary>
 /// Gives what is known of a family property's values without an object: their type and the values
-/// allowed (written from 021's, 028's and 086's callers and implementations).
+/// allowed (written from Eldeza.FamiliesExplorer's, Eldeza.TableView.DataProvider's and Eldeza.ServerUtils's callers and implementations).
 /// </summary>
 public interface IPropertyValueInfoProvider
 {

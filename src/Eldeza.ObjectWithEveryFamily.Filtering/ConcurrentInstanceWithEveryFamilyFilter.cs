@@ -12,8 +12,8 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 namespace Eldeza.ObjectWithEveryFamily.Filtering;
 
 /// <summary>
-/// Matches instances against instance filters (written from the filter contracts of 008 and their
-/// callers, 028 and 154): an instance passes a list of filters when it passes one of them; a filter
+/// Matches instances against instance filters (written from the filter contracts of Eldeza.ModelsRepository.BasicData and their
+/// callers, Eldeza.TableView.DataProvider and Eldeza.Import.CommandHandlers): an instance passes a list of filters when it passes one of them; a filter
 /// when it passes each of its family filters; a family filter that asks for the family when the
 /// object has it where the filter's location says and each property filter holds on its values, one
 /// that asks for its absence when neither the object nor (for <see cref="AbsenceFamilyLocation.AllLevels"/>)
@@ -92,7 +92,7 @@ internal sealed class ConcurrentInstanceWithEveryFamilyFilter<TCondition, TId> :
     }
 
     /// <summary>
-    /// The values of the family on the object the location names (008's hierarchy walk).
+    /// The values of the family on the object the location names (Eldeza.ModelsRepository.BasicData's hierarchy walk).
     /// </summary>
     private static bool TryGetFamilyValues(IObjectWithEveryFamily objectWithEveryFamily, FamilyFacadeId facadeId, FamilyLocationInHierarchy location,
         out IObjectWithEveryFamily owner, out IPropertyValuesProvider values)

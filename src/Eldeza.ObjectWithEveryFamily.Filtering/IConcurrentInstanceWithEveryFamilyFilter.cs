@@ -7,7 +7,7 @@ namespace Eldeza.ObjectWithEveryFamily.Filtering;
 
 /// <summary>
 /// Tells whether an instance passes instance filters whose property expressions hold conditions of
-/// <typeparamref name="TCondition"/> (written from 028's and 154's callers).
+/// <typeparamref name="TCondition"/> (written from Eldeza.TableView.DataProvider's and Eldeza.Import.CommandHandlers's callers).
 /// </summary>
 public interface IConcurrentInstanceWithEveryFamilyFilter<TCondition, TId>
     where TCondition : IFilterExpressionCondition

@@ -22,14 +22,14 @@ public interface IRepeaterProvider
 
 	/// <summary>
 	/// The first repeater whose nested instance equals the given instance, else a new one repeating it as a point object
-	/// (unless it has a linear volume); the form 205's repeat along axis handler calls.
+	/// (unless it has a linear volume); the form Eldeza.Editor.Basic.Reactors's repeat along axis handler calls.
 	/// </summary>
 	IProduct FindOrCreateRepeater(RepositoryWriteAccess access, IProductInstance repetitiveProduct, out bool newRepeaterCreated)
 		=> FindOrCreateRepeater(access, repetitiveProduct, false, out newRepeaterCreated);
 
 	/// <summary>
 	/// The first repeater of the given product, else a new one repeating it as a point object (unless it has a linear
-	/// volume); the form 072's repeater factory calls.
+	/// volume); the form Eldeza.Api.Repository's repeater factory calls.
 	/// </summary>
 	IProduct FindOrCreateRepeater(RepositoryWriteAccess access, IProduct repetitiveProduct, out bool newRepeaterCreated)
 		=> FindOrCreateRepeater(access, repetitiveProduct, false, out newRepeaterCreated);

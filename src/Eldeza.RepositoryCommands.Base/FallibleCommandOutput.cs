@@ -18,7 +18,7 @@ public static class FallibleCommandOutput
     }
 
     /// <summary>
-    /// A succeeded answer carrying the command's output (181's profile handler).
+    /// A succeeded answer carrying the command's output (Eldeza.IfcMapping.CommandHandlers's profile handler).
     /// </summary>
     public static IFallibleCommandOutput<TOutput> Success<TOutput>(TOutput data)
     {
@@ -28,7 +28,7 @@ public static class FallibleCommandOutput
     }
 
     /// <summary>
-    /// A succeeded answer carrying the command's output and the warnings met on the way (205's restore handler, 089's
+    /// A succeeded answer carrying the command's output and the warnings met on the way (Eldeza.Editor.Basic.Reactors's restore handler, Eldeza.Ventilation.CommandHandlers's
     /// graphic cutting, whose output is empty).
     /// </summary>
     public static IFallibleCommandOutput<TOutput> Success<TOutput>(TOutput data, IReadOnlyList<string> warnings)
@@ -49,7 +49,7 @@ public static class FallibleCommandOutput
     }
 
     /// <summary>
-    /// A failed answer carrying every error met (205's leader templates query: the instance messages and its own).
+    /// A failed answer carrying every error met (Eldeza.Editor.Basic.Reactors's leader templates query: the instance messages and its own).
     /// </summary>
     public static IFallibleCommandOutput<TOutput> Fail<TOutput>(IReadOnlyList<string> errors)
     {

@@ -5,7 +5,7 @@ namespace Eldeza.RouteTrace;
 
 /// <summary>
 /// A joint element of a product, laid with its From side on the connection it joins, with the trace connection
-/// point its To side is to meet and the length it takes along the joined trace. Written from its caller (086's axial
+/// point its To side is to meet and the length it takes along the joined trace. Written from its caller (Eldeza.ServerUtils's axial
 /// joint element candidate provider); no file of the first commit holds it.
 /// </summary>
 /// <param name="JointElement">The element on the joined connection, on its centre axes.</param>

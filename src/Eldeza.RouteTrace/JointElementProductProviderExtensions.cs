@@ -9,7 +9,7 @@ namespace Eldeza.RouteTrace;
 /// <summary>
 /// The joint element components of a project's products for one connection, taken from
 /// <see cref="IConcurrentJointElementProductProvider.GetJointElements(IRepositoryReadAccess)"/>. Written from its caller
-/// (086's axial joint element candidate provider); no file of the first commit holds it.
+/// (Eldeza.ServerUtils's axial joint element candidate provider); no file of the first commit holds it.
 /// </summary>
 public static class JointElementProductProviderExtensions
 {

@@ -1,7 +1,7 @@
 namespace Eldeza.RouteTrace;
 
 /// <summary>
-/// The length a joint element product takes along the trace it is joined to. Written from its caller (086's axial
+/// The length a joint element product takes along the trace it is joined to. Written from its caller (Eldeza.ServerUtils's axial
 /// joint element candidate provider); no file of the first commit holds it.
 /// </summary>
 public enum ProductAllowedLengthRange

@@ -7,7 +7,7 @@ using Eldeza.TableView.DataProvider;
 namespace Eldeza.TableView.DataVisualisation;
 
 /// <summary>
-/// Gives a table view's document rows: the rows 028's builder lays out of the tree the project's
+/// Gives a table view's document rows: the rows Eldeza.TableView.DataProvider's builder lays out of the tree the project's
 /// tree structure provider calculates (written from its call logger and interface; in no file).
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]

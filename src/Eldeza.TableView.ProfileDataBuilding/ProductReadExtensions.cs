@@ -10,7 +10,7 @@ namespace Eldeza.TableView.ProfileDataBuilding;
 
 /// <summary>
 /// Reads from the repository what the profile and template builders are given (written from the
-/// callers in 160, 182 and 205): a table view's profile product and that product's families.
+/// callers in Eldeza.ExportViewToDwg.ExportDataBuilding, Eldeza.CachelessDataCacheEntryBuilding.FamiliesGraphicDataCreating and Eldeza.Editor.Basic.Reactors): a table view's profile product and that product's families.
 /// </summary>
 public static class ProductReadExtensions
 {

@@ -1,7 +1,7 @@
 namespace Eldeza.TableView;
 
 /// <summary>
-/// The event source of a product's table view whose rows may have changed: 138's tree structure
+/// The event source of a product's table view whose rows may have changed: Eldeza.TableView.DataVisualisation's tree structure
 /// provider publishes under it, the table view palette's view model listens (written from both; in
 /// no file).
 /// </summary>

@@ -3,8 +3,8 @@ using Eldeza.JointElementsSelectionProfile.Data;
 namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
-/// Gives a routing window the groups of its products tree. Written from its implementations (166's and
-/// 196's group providers); no file of the first commit holds it.
+/// Gives a routing window the groups of its products tree. Written from its implementations (Eldeza.CadAutomaticTraceRouting.Commands's and
+/// Eldeza.CadManualTraceRouting.Commands's group providers); no file of the first commit holds it.
 /// </summary>
 public interface ITraceRoutingProductGroupViewModelsProvider
 {

@@ -7,7 +7,7 @@ namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
 /// The products tree of a routing window, where the user unchecks the products routing is not to use.
-/// Written from its callers (166's and 196's routing view models and 196's command); no file of the first
+/// Written from its callers (Eldeza.CadAutomaticTraceRouting.Commands's and Eldeza.CadManualTraceRouting.Commands's routing view models and Eldeza.CadManualTraceRouting.Commands's command); no file of the first
 /// commit holds it.
 /// </summary>
 public interface ITraceRoutingProductsTreeViewModel : INotifyPropertyChanged

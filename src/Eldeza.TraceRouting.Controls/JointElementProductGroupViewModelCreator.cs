@@ -7,7 +7,7 @@ using Prisarix.Common.Guard;
 namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
-/// Makes the products tree's groups of joint elements. Written from its callers (166's and 196's group
+/// Makes the products tree's groups of joint elements. Written from its callers (Eldeza.CadAutomaticTraceRouting.Commands's and Eldeza.CadManualTraceRouting.Commands's group
 /// providers); no file of the first commit holds it.
 /// </summary>
 public static class JointElementProductGroupViewModelCreator

@@ -3,7 +3,7 @@ using Eldeza.ModelsRepository.DataProvider;
 namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
-/// A product the trace routing windows offer, with the name they show for it (written from its callers, 196's
+/// A product the trace routing windows offer, with the name they show for it (written from its callers, Eldeza.CadManualTraceRouting.Commands's
 /// joint element lists and choice: no folder holds this namespace).
 /// </summary>
 public readonly struct TraceRoutingNamedProduct

@@ -5,7 +5,7 @@ namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
 /// A named group of the products tree; checking it checks all its products. Written from its callers
-/// (166's and 196's group providers); no file of the first commit holds it.
+/// (Eldeza.CadAutomaticTraceRouting.Commands's and Eldeza.CadManualTraceRouting.Commands's group providers); no file of the first commit holds it.
 /// </summary>
 public sealed class TraceRoutingProductGroupViewModel : INotifyPropertyChanged
 {

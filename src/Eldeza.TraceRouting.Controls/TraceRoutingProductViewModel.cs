@@ -5,7 +5,7 @@ namespace Eldeza.TraceRouting.Controls;
 
 /// <summary>
 /// A product in the routing windows' products tree, checked while routing may use it (at first it is).
-/// Written from its callers (166's and 196's group providers); no file of the first commit holds it.
+/// Written from its callers (Eldeza.CadAutomaticTraceRouting.Commands's and Eldeza.CadManualTraceRouting.Commands's group providers); no file of the first commit holds it.
 /// </summary>
 public sealed class TraceRoutingProductViewModel : INotifyPropertyChanged
 {

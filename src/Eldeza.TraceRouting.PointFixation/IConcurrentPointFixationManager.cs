@@ -4,7 +4,7 @@ namespace Eldeza.TraceRouting.PointFixation;
 
 /// <summary>
 /// The point fixations of one routing session and the base point they are measured from. Written from
-/// its callers (196's routing view model); no file of the first commit holds it.
+/// its callers (Eldeza.CadManualTraceRouting.Commands's routing view model); no file of the first commit holds it.
 /// </summary>
 public interface IConcurrentPointFixationManager
 {

@@ -4,7 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.TraceRouting.PointFixation;
 
 /// <summary>
-/// One way of fixing the points of a manually routed trace. Written from its callers (196's routing view
+/// One way of fixing the points of a manually routed trace. Written from its callers (Eldeza.CadManualTraceRouting.Commands's routing view
 /// model, jig selector, command and state restorer); no file of the first commit holds it.
 /// </summary>
 public interface IPointFixation

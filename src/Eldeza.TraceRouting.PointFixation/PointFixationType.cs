@@ -2,7 +2,7 @@ namespace Eldeza.TraceRouting.PointFixation;
 
 /// <summary>
 /// The kinds of point fixation the manual routing offers; the routing settings store the chosen one.
-/// Written from its callers (196's settings and state restorer); no file of the first commit holds it.
+/// Written from its callers (Eldeza.CadManualTraceRouting.Commands's settings and state restorer); no file of the first commit holds it.
 /// </summary>
 public enum PointFixationType
 {

@@ -13,7 +13,7 @@ namespace Eldeza.Utils
         private const string UncPrefix = @"\\";
 
         /// <summary>
-        /// The longest path Windows opens without the extended-length prefix: MAX_PATH (260) less
+        /// The longest path Windows opens without the extended-length prefix: MAX_PATH (Prisarix.Wpf) less
         /// the terminating null.
         /// </summary>
         private const uint MaxPathLength = 259;

@@ -1,4 +1,4 @@
-// Stand-in for the bug tracker's web service (BimBugsAndFeedbackService.asmx) that 056's BugzService posts to: the program.
+// Stand-in for the bug tracker's web service (BimBugsAndFeedbackService.asmx) that Eldeza.Infrastructure.Implementation's BugzService posts to: the program.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 

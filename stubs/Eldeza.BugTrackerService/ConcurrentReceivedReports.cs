@@ -1,4 +1,4 @@
-// Stand-in for the bug tracker's web service (BimBugsAndFeedbackService.asmx) that 056's BugzService posts to: the tracker's store.
+// Stand-in for the bug tracker's web service (BimBugsAndFeedbackService.asmx) that Eldeza.Infrastructure.Implementation's BugzService posts to: the tracker's store.
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows kernel32.dll on Linux: the one export the plug-in calls,
- * GetDriveType (054 NetStoragePathValidator).
+ * GetDriveType (Eldeza.Project NetStoragePathValidator).
  * It answers from the file system that holds the path: a network file system is a remote
  * drive, any other one a fixed drive, and a path that cannot be read has no root directory.
  */

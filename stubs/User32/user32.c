@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows User32.dll on Linux: the one export the plug-in calls,
- * SetForegroundWindow (203 WindowHelper, before each prompt of its input manager).
+ * SetForegroundWindow (Eldeza.CadPlatform.Implementation WindowHelper, before each prompt of its input manager).
  * Linux has no windows of the Windows kind, so no handle names one: the request is refused
  * (zero), as Windows refuses it for a handle that names no window.
  */

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
-    /// The plug-in's collaboration client (037) against the server process (033) started as the README says:
+    /// The plug-in's collaboration client (Eldeza.CollaborationClient.Implementation) against the server process (Eldeza.Collaboration.Server) started as the README says:
     /// a project's history posted, read back, and read back again from the same data folder after a restart.
     /// </summary>
     public sealed class CollaborationProjectsTests

@@ -31,8 +31,8 @@ using Xunit;
 namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
-    /// 049: a collaboration repository built by <see cref="CollaborationRepositoryBuilder" />, prepared from a project on
-    /// the collaboration server (033) started by the test, and read back; an exchange model (016) imported as 049's
+    /// Eldeza.Api.CollaborationRepository: a collaboration repository built by <see cref="CollaborationRepositoryBuilder" />, prepared from a project on
+    /// the collaboration server (Eldeza.Collaboration.Server) started by the test, and read back; an exchange model (Eldeza.Api.Model) imported as Eldeza.Api.CollaborationRepository's
     /// publish imports it (the push of its values is out: README).
     /// </summary>
     public sealed class CollaborationRepositoryPublishTests
@@ -74,7 +74,7 @@ namespace Eldeza.Collaboration.Server.Tests
             var project = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Project");
 
             using var repository = new ApiConcurrentRepositoryFactory().OpenNewRepository(project);
-            // What 049's publish runs on the prepared repository before it commits and pushes (README: the push is out).
+            // What Eldeza.Api.CollaborationRepository's publish runs on the prepared repository before it commits and pushes (README: the push is out).
             AssertSucceeded(ExchangeModelToEldezaImporterFactory.Create().Import(repository, model));
 
             using var read = repository.ReadConnection(false);

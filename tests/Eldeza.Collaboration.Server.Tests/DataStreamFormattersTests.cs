@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Collaboration.Server.Tests
 {
     /// <summary>
-    /// The server's binary body formatters (033): a body with bytes after its value is refused, and so is a type
+    /// The server's binary body formatters (Eldeza.Collaboration.Server): a body with bytes after its value is refused, and so is a type
     /// they have no reader or writer for.
     /// </summary>
     public sealed class DataStreamFormattersTests

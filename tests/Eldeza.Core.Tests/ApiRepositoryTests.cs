@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The public API's repository (072): a program outside the CAD opens a project's repository
+/// The public API's repository (Eldeza.Api.Repository): a program outside the CAD opens a project's repository
 /// through <see cref="ApiConcurrentRepositoryFactory" /> (its own application scope), writes,
 /// commits through the API's VCS controller, and reads the project back.
 /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The traces graph (126): joints that must move together are gathered from a non-stretchable one.
+/// The traces graph (Eldeza.AssociativityObjects): joints that must move together are gathered from a non-stretchable one.
 /// </summary>
 public sealed class AssociativityObjectsTests
 {

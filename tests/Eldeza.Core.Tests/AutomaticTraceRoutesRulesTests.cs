@@ -16,7 +16,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 191 and 180: the rules automatic routes rest on: which connections meet, when two ends join with no fitting,
+/// Eldeza.AutomaticTraceRouting.Implementation and Eldeza.CadTraceRouting.Common: the rules automatic routes rest on: which connections meet, when two ends join with no fitting,
 /// and the order trace systems are offered in.
 /// </summary>
 public sealed class AutomaticTraceRoutesRulesTests

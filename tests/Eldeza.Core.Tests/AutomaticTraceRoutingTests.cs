@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 191: the straight lengths that carry a route's remaining displacement along its free directions.
+/// Eldeza.AutomaticTraceRouting.Implementation: the straight lengths that carry a route's remaining displacement along its free directions.
 /// </summary>
 public sealed class AutomaticTraceRoutingTests
 {
@@ -36,7 +36,7 @@ public sealed class AutomaticTraceRoutingTests
 }
 
 /// <summary>
-/// 191: the joint elements a route can go on with from a connection: turned to it, once per allowed turn.
+/// Eldeza.AutomaticTraceRouting.Implementation: the joint elements a route can go on with from a connection: turned to it, once per allowed turn.
 /// </summary>
 public sealed class AutomaticTraceRoutingAttachmentTests
 {

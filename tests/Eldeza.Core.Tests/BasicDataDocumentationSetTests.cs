@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 008's documentation set order, stamp page order and clip contour checks.
+/// Eldeza.ModelsRepository.BasicData's documentation set order, stamp page order and clip contour checks.
 /// </summary>
 public sealed class BasicDataDocumentationSetTests
 {

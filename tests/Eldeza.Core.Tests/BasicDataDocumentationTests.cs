@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 008's subfolders: clip contour error messages, the top-grip rule, construction placement alignment,
+/// Eldeza.ModelsRepository.BasicData's subfolders: clip contour error messages, the top-grip rule, construction placement alignment,
 /// the stamp role of each title block form.
 /// </summary>
 public sealed class BasicDataDocumentationTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The execution checks of the CAD commands (165).
+/// The execution checks of the CAD commands (Eldeza.CadCommands).
 /// </summary>
 public sealed class CadCommandsTests
 {

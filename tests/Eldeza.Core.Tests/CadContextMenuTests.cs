@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The rules 158's context menu rests on: parameters handed from a menu item to its command, and
+/// The rules Eldeza.CadContextMenu's context menu rests on: parameters handed from a menu item to its command, and
 /// builders that serve whole objects only.
 /// </summary>
 public sealed class CadContextMenuTests

@@ -8,7 +8,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 115's 2D view osnap manager: a point snapped on a projected view maps back to the model point it was projected from.
+/// Eldeza.CadViewEntities's 2D view osnap manager: a point snapped on a projected view maps back to the model point it was projected from.
 /// </summary>
 public sealed class CadViewEntitiesOsnapTests
 {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The collaboration model state (081): operations applied to it through the models repository and
+/// The collaboration model state (Eldeza.Collaboration.Core): operations applied to it through the models repository and
 /// reverted, last first.
 /// </summary>
 public sealed class CollaborationCoreTests

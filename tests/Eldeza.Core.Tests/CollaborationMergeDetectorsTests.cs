@@ -25,7 +25,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 137's detection rules on two branches' operations: overlapping value settings and a removed
+/// Eldeza.Collaboration.Merge.Detectors's detection rules on two branches' operations: overlapping value settings and a removed
 /// instance the other branch still changes.
 /// </summary>
 public sealed class CollaborationMergeDetectorsTests

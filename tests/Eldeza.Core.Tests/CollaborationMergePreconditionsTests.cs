@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 066's precondition of a merge: products that depend on each other in a cycle refuse it, naming the
+/// Eldeza.Collaboration.Merge.Preconditions's precondition of a merge: products that depend on each other in a cycle refuse it, naming the
 /// branch.
 /// </summary>
 public sealed class CollaborationMergePreconditionsTests

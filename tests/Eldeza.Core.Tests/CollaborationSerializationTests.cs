@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The binary format of collaboration entities (030): transactions with their framed operations, and commits.
+/// The binary format of collaboration entities (Eldeza.Collaboration.Serialization): transactions with their framed operations, and commits.
 /// </summary>
 public sealed class CollaborationSerializationTests
 {

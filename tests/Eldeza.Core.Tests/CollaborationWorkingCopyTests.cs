@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The local working copy (120): operations committed as transactions, undone and redone on the model state.
+/// The local working copy (Eldeza.ModelsRepository.CollaborationDataProvider): operations committed as transactions, undone and redone on the model state.
 /// </summary>
 public sealed class CollaborationWorkingCopyTests
 {

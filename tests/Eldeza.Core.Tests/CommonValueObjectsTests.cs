@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 106: IFC guid text, speed comparison, range intersection, multiline text, month dates, URLs.
+/// Eldeza.CommonValueObjects: IFC guid text, speed comparison, range intersection, multiline text, month dates, URLs.
 /// </summary>
 public sealed class CommonValueObjectsTests
 {

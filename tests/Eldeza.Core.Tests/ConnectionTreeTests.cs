@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Connection trees (130): trees grown from the system enters over touching connection points, the
+/// Connection trees (Eldeza.ConnectionTree): trees grown from the system enters over touching connection points, the
 /// roots refused, the open points, and the main line (the longest path from the root).
 /// </summary>
 public sealed class ConnectionTreeTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Rules of the data cache's contracts (214) that its builders and readers rest on.
+/// Rules of the data cache's contracts (Eldeza.ModelsRepository.DataCache) that its builders and readers rest on.
 /// </summary>
 public sealed class DataCacheTests
 {

@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 197's rules the description router pipeline rests on: prepared routers and externally invalidated blocks.
+/// Eldeza.DescriptionRouters.PipelineImplementation's rules the description router pipeline rests on: prepared routers and externally invalidated blocks.
 /// </summary>
 public sealed class DescriptionRoutersPipelineTests
 {

@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The exchange model (016): a program builds a model through <see cref="ExchangeModelBuilderFactory" />,
+/// The exchange model (Eldeza.Api.Model): a program builds a model through <see cref="ExchangeModelBuilderFactory" />,
 /// the build validates it, and the serializer writes it and reads it back; an invalid model is
 /// refused by the build.
 /// </summary>

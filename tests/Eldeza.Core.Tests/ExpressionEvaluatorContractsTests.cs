@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 034: the evaluator's parameter lists and the signature a custom function reports.
+/// Eldeza.ExpressionEvaluator: the evaluator's parameter lists and the signature a custom function reports.
 /// </summary>
 public sealed class ExpressionEvaluatorContractsTests
 {

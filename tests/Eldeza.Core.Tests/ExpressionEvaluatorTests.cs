@@ -11,8 +11,8 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 038: the rules beside the evaluator: a formula's dependencies renumbered, and the custom function classes the
-/// start accepts (018's are public). The evaluator's own rules go through the started application (Eldeza.Tests).
+/// Eldeza.ExpressionEvaluator.Implementation: the rules beside the evaluator: a formula's dependencies renumbered, and the custom function classes the
+/// start accepts (Eldeza.ExpressionEvaluator.CommonFunctions's are public). The evaluator's own rules go through the started application (Eldeza.Tests).
 /// </summary>
 public sealed class ExpressionEvaluatorTests
 {

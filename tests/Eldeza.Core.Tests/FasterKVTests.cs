@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The FASTER cache (060) on its log files in a folder of its own, with the heap size tracking its
+/// The FASTER cache (Eldeza.FasterKV) on its log files in a folder of its own, with the heap size tracking its
 /// project scope gives it.
 /// </summary>
 public sealed class FasterKVTests : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 093: a product instance shown or hidden in a view by its families, its parent's result handed down.
+/// Eldeza.ModelsRepository.Filters.Implementation: a product instance shown or hidden in a view by its families, its parent's result handed down.
 /// </summary>
 public sealed class FiltersTests
 {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 128: where two rays meet; lines that meet in one point versus lines that coincide; a matrix turned onto a normal.
+/// Eldeza.Geometry: where two rays meet; lines that meet in one point versus lines that coincide; a matrix turned onto a normal.
 /// </summary>
 public sealed class GeometryTests
 {

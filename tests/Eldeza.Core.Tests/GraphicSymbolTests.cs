@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 067: where a symbol's cache lives, when it is current, its metadata file, and the in-memory cache.
+/// Eldeza.GraphicSymbol: where a symbol's cache lives, when it is current, its metadata file, and the in-memory cache.
 /// </summary>
 public sealed class GraphicSymbolTests : IDisposable
 {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 044: the default speed colour legend and the connection point tags' names.
+/// Eldeza.HVAC.ValueObjects: the default speed colour legend and the connection point tags' names.
 /// </summary>
 public sealed class HVACValueObjectsTests
 {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 179: an IFC class is translated by the profile's one rule for it; two rules for one class are an error.
+/// Eldeza.IfcMapping: an IFC class is translated by the profile's one rule for it; two rules for one class are an error.
 /// </summary>
 public sealed class IfcMappingTests
 {

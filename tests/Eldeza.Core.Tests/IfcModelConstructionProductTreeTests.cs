@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 208's product tree of constructions: numbered in the order they are added, each under a part added before it.
+/// Eldeza.Import.Commands's product tree of constructions: numbered in the order they are added, each under a part added before it.
 /// </summary>
 public sealed class IfcModelConstructionProductTreeTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 113: the remarks the profile editing data carries, gathered from the building and simplifying steps.
+/// Eldeza.JointElementsSelectionProfile.CommandHandlers: the remarks the profile editing data carries, gathered from the building and simplifying steps.
 /// </summary>
 public sealed class JointElementsSelectionProfileCommandHandlersTests
 {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The joint elements selection profile's data (069): the routed products' filter chain, the size
+/// The joint elements selection profile's data (Eldeza.JointElementsSelectionProfile.Data): the routed products' filter chain, the size
 /// bounds' strictness, the rules' and matchers' equality, and the element type names.
 /// </summary>
 public sealed class JointElementsSelectionProfileTests

@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 155's rules: a conflict's data keeps its local and other sides, an operation is read by the provider of its
+/// Eldeza.Collaboration.Merge.Data.Providers's rules: a conflict's data keeps its local and other sides, an operation is read by the provider of its
 /// non-generic type and of its object's data type, and a field a predefined family does not describe is an
 /// unknown property.
 /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The collaboration merge data (035): what a conflict's data keeps of the 081 operations it is made from.
+/// The collaboration merge data (Eldeza.Collaboration.Merge.Data): what a conflict's data keeps of the Eldeza.Collaboration.Core operations it is made from.
 /// </summary>
 public sealed class MergeDataTests
 {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Model data stored by 076: a typed value goes to its DTO record through the custom type serializer
+/// Model data stored by Eldeza.ModelsRepository.DataProvider: a typed value goes to its DTO record through the custom type serializer
 /// the schema creates, as TypedObjectTypeDefinitionGenerator hands it to DtoTypedObjectConverter.
 /// </summary>
 public sealed class ModelDataPersistenceTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The models' core data layer (076): instance ids in their context, the value-type schema, the
+/// The models' core data layer (Eldeza.ModelsRepository.DataProvider): instance ids in their context, the value-type schema, the
 /// evaluable values and the field change events.
 /// </summary>
 public sealed class ModelsDataProviderTests

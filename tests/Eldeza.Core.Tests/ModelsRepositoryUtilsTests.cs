@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 132's family matching of a product or product instance against the families a template requires.
+/// Eldeza.ModelsRepository.Utils's family matching of a product or product instance against the families a template requires.
 /// </summary>
 public sealed class ModelsRepositoryUtilsTests
 {

@@ -22,7 +22,7 @@ using static Eldeza.Constructions.OldLevelsConversion.Filters.OldBuildingAndLeve
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 174: old buildings and levels planned for conversion to constructions (view template filters,
+/// Eldeza.Constructions.OldLevelsConversion: old buildings and levels planned for conversion to constructions (view template filters,
 /// nested field ids, the kind of a product). The schema and the field id provider, whose
 /// implementations are not in the build, answer each family's id and each property's name.
 /// </summary>

@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The parametric graphic caches (003, 024) on FASTER stores (060) in a project folder of their own,
+/// The parametric graphic caches (Eldeza.ParametricModeling, Eldeza.ParametricModeling.PersistentCaches) on FASTER stores (Eldeza.FasterKV) in a project folder of their own,
 /// made through the container's factory in a project lifetime.
 /// </summary>
 public sealed class ParametricModelingCacheTests : IDisposable

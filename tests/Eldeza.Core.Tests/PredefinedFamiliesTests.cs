@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 053: a predefined family's facade found by its declaration, its presence, the ids a reference
+/// Eldeza.ModelsRepository.PredefinedFamilies: a predefined family's facade found by its declaration, its presence, the ids a reference
 /// property holds, and the map of generated descriptions.
 /// </summary>
 public sealed class PredefinedFamiliesTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 187: the project and standard products of a product picker, and the standard views a project already uses.
+/// Eldeza.ProductCategorization.Ui: the project and standard products of a product picker, and the standard views a project already uses.
 /// </summary>
 public sealed class ProductCategorizationUiTests
 {

@@ -12,7 +12,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The selected objects client (095) the property page follows the selection through.
+/// The selected objects client (Eldeza.ProductSelectionSet) the property page follows the selection through.
 /// </summary>
 public sealed class ProductSelectionSetTests
 {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 090: the projection caches as the view entities (115) and the projection coordinators (164) call them.
+/// Eldeza.Projection: the projection caches as the view entities (Eldeza.CadViewEntities) and the projection coordinators (Eldeza.CadViewDocuments) call them.
 /// </summary>
 public sealed class ProjectionTests
 {

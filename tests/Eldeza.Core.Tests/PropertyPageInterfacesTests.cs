@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 105: a property description over a value provider, as the property page builds it.
+/// Eldeza.PropertyPage.Interfaces: a property description over a value provider, as the property page builds it.
 /// </summary>
 public sealed class PropertyPageInterfacesTests
 {

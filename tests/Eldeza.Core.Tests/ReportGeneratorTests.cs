@@ -18,7 +18,7 @@ using WordText = DocumentFormat.OpenXml.Wordprocessing.Text;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Word and Excel reports written by 109's generators from a template and a table, read back.
+/// Word and Excel reports written by Eldeza.ReportGenerator's generators from a template and a table, read back.
 /// </summary>
 public sealed class ReportGeneratorTests : IDisposable
 {

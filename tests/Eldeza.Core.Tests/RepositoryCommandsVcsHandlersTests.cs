@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 032's VCS handler base: what the collaboration server refuses is answered as a failed result to show.
+/// Eldeza.RepositoryCommands.VCS.Handlers's VCS handler base: what the collaboration server refuses is answered as a failed result to show.
 /// </summary>
 public sealed class RepositoryCommandsVcsHandlersTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// The sorter by ordering file (031) over the XML ordering storage, as a menu's sorter derives from it.
+/// The sorter by ordering file (Eldeza.Sorter) over the XML ordering storage, as a menu's sorter derives from it.
 /// </summary>
 public sealed class SorterTests : IDisposable
 {

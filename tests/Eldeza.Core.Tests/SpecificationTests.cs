@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// A specification table (098) built from the cached content of a list by equipment.
+/// A specification table (Eldeza.Specification) built from the cached content of a list by equipment.
 /// </summary>
 public sealed class SpecificationTests
 {

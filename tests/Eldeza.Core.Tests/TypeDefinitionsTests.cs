@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 076's type definitions and generators: the definitions the schema generates from the base ones,
+/// Eldeza.ModelsRepository.DataProvider's type definitions and generators: the definitions the schema generates from the base ones,
 /// and values carried to their DTO form and back through a definition's converter.
 /// </summary>
 public sealed class TypeDefinitionsTests

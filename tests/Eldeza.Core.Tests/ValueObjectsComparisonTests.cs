@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Value-object comparisons (178): a filter condition's property value compared with its reference
+/// Value-object comparisons (Eldeza.ValueObjectsComparison.Comparators): a filter condition's property value compared with its reference
 /// value by the comparator of the reference value's type, as the filters ask for it.
 /// </summary>
 public sealed class ValueObjectsComparisonTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 004: the common number format and the value texts from its resources.
+/// Eldeza.ValueObjectsFormat: the common number format and the value texts from its resources.
 /// </summary>
 public sealed class ValueObjectsFormatTests
 {

@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 092: the ventilation families as the repository reads their declarations, and the equality of their facades.
+/// Eldeza.ModelsRepository.VentilationData: the ventilation families as the repository reads their declarations, and the equality of their facades.
 /// </summary>
 public sealed class VentilationDataTests
 {

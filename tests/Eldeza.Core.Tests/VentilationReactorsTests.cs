@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// Ventilation reactors (108): the colours a duct network's elements take from their speeds by the system enter's table.
+/// Ventilation reactors (Eldeza.Ventilation.Reactors): the colours a duct network's elements take from their speeds by the system enter's table.
 /// The cross sections the speeds are taken at: where the network's connection points meet the equipment's.
 /// </summary>
 public sealed class VentilationReactorsTests

@@ -20,7 +20,7 @@ using Tag = Eldeza.HVAC.ValueObjects.ConnectionPointTag;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 114: the rules the pressure loss calculators rest on: loss tables, split fittings by system type, friction.
+/// Eldeza.Ventilation: the rules the pressure loss calculators rest on: loss tables, split fittings by system type, friction.
 /// </summary>
 public sealed class VentilationTests
 {

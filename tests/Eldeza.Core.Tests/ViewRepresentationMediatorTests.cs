@@ -11,7 +11,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 115's mediator hands a move made on a projected view's drawing to the representation in the model's coordinate system.
+/// Eldeza.CadViewEntities's mediator hands a move made on a projected view's drawing to the representation in the model's coordinate system.
 /// </summary>
 public sealed class ViewRepresentationMediatorTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Core.Tests;
 
 /// <summary>
-/// 115: a model point laid onto the drawing plane of a projected view.
+/// Eldeza.CadViewEntities: a model point laid onto the drawing plane of a projected view.
 /// </summary>
 public sealed class ZAxisProjectionTests
 {

@@ -6,7 +6,7 @@ namespace Eldeza.Generators.Tests;
 
 public sealed class ProductDescriptionsGenerationTests
 {
-    // Stand-ins of the declarations (053) the generated implementations are written against.
+    // Stand-ins of the declarations (Eldeza.ModelsRepository.PredefinedFamilies) the generated implementations are written against.
     private const string Declarations = """
         using System;
         using System.Collections.Generic;

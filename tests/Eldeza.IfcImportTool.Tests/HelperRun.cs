@@ -14,7 +14,7 @@ internal static class HelperRun
     public static string TestFile(string name) => Path.Combine(AppContext.BaseDirectory, "TestFiles", name);
 
     /// <summary>
-    /// Reads the answer as 171's RunTaskAndReadData does: the server side listens, the helper
+    /// Reads the answer as Eldeza.IfcImport.ExternalProcess's RunTaskAndReadData does: the server side listens, the helper
     /// connects and writes.
     /// </summary>
     public static async Task<IfcImportResult> RunAndReadAsync(string command, string fileName)
@@ -30,7 +30,7 @@ internal static class HelperRun
     }
 
     /// <summary>
-    /// Sends data and reads the reply as 171's RunTaskAndWriteData does: the write and the read
+    /// Sends data and reads the reply as Eldeza.IfcImport.ExternalProcess's RunTaskAndWriteData does: the write and the read
     /// are both started before the helper runs.
     /// </summary>
     public static async Task<IfcImportResult> RunWriteAndReadAsync(string command, string fileName, object data)

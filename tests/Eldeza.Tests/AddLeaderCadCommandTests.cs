@@ -37,9 +37,9 @@ using ReactorsStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's add-leader command typed on the host's command table over a view opened on the host: the picked instance
-/// binds the leader, 751's leader jig representation turns the two picked points into the leader's position, 205's
-/// handler adds it to the view and 164 draws it; 205's by-template handler refusing a view that is no leader template.
+/// Eldeza.CadProjectDemo.Commands's add-leader command typed on the host's command table over a view opened on the host: the picked instance
+/// binds the leader, Eldeza.CadViewEntities.Jig's leader jig representation turns the two picked points into the leader's position, Eldeza.Editor.Basic.Reactors's
+/// handler adds it to the view and Eldeza.CadViewDocuments draws it; Eldeza.Editor.Basic.Reactors's by-template handler refusing a view that is no leader template.
 /// </summary>
 public sealed class AddLeaderCadCommandTests : IDisposable
 {

@@ -28,11 +28,11 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 077: the repository object service, as the project's container makes it for a view, moves the selected objects over
+/// Eldeza.AssociativityObjects.Services: the repository object service, as the project's container makes it for a view, moves the selected objects over
 /// the traces graph of the view's model: a fitting moved drags the end of its duct, which stretches along its axis and
 /// takes the part across it; a move that would turn a duct round, an object with no connection and a model with no data
-/// are refused as the service refuses them. The product list is 199's project data controller's; the graph is pushed
-/// into its cache over the traces graph controller's; its nodes stand for 199's trace and joint nodes.
+/// are refused as the service refuses them. The product list is Eldeza.Bim.CacheControllers's project data controller's; the graph is pushed
+/// into its cache over the traces graph controller's; its nodes stand for Eldeza.Bim.CacheControllers's trace and joint nodes.
 /// </summary>
 public sealed class AssociativityRepoObjectServiceTests : IDisposable
 {
@@ -118,8 +118,8 @@ public sealed class AssociativityRepoObjectServiceTests : IDisposable
     }
 
     /// <summary>
-    /// The product listed in the project's product list by 199's project data controller; its traces graph entry,
-    /// asked for as the service asks, once 199's traces graph controller has filled it, then given the graph (its nodes stand
+    /// The product listed in the project's product list by Eldeza.Bim.CacheControllers's project data controller; its traces graph entry,
+    /// asked for as the service asks, once Eldeza.Bim.CacheControllers's traces graph controller has filled it, then given the graph (its nodes stand
     /// for the trace and joint nodes the controller does not make yet). Gives the product's entry in the list.
     /// </summary>
     internal static IDataCacheEntry<IProductData> ListedProductWithGraph(IAsyncNestedLifetime project, InstanceId productId, TracesGraph graph)

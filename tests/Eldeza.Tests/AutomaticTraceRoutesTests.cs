@@ -24,7 +24,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 191: automatic routes between two connections from the routes provider a project lifetime of the started application hands out.
+/// Eldeza.AutomaticTraceRouting.Implementation: automatic routes between two connections from the routes provider a project lifetime of the started application hands out.
 /// </summary>
 public sealed class AutomaticTraceRoutesTests : IDisposable
 {

@@ -20,7 +20,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 023: a route's joint element is drawn from its product's drawable families, placed where the route puts it.
+/// Eldeza.AutomaticTraceRouting.DataBuilding: a route's joint element is drawn from its product's drawable families, placed where the route puts it.
 /// </summary>
 public sealed class AutomaticTraceRoutingDataBuildingTests : IDisposable
 {

@@ -49,10 +49,10 @@ using CommandStrings = Eldeza.CadAutomaticTraceRouting.Commands.Resources.String
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 166's automatic trace routing command, on the host's command table through 107's mapper, and the route it inserts
-/// between two connection points: the route trace information 180 gathers for the view, the trace parameters of the two
-/// traces (166), the routes 191 finds on the products the routing view model's tree holds checked, and the chosen route
-/// inserted by 195's handler. Its settings window and its variant selection window are WPF and are not run here.
+/// Eldeza.CadAutomaticTraceRouting.Commands's automatic trace routing command, on the host's command table through Eldeza.CadCommands.Implementation's mapper, and the route it inserts
+/// between two connection points: the route trace information Eldeza.CadTraceRouting.Common gathers for the view, the trace parameters of the two
+/// traces (Eldeza.CadAutomaticTraceRouting.Commands), the routes Eldeza.AutomaticTraceRouting.Implementation finds on the products the routing view model's tree holds checked, and the chosen route
+/// inserted by Eldeza.Editor.Pipe.Reactors's handler. Its settings window and its variant selection window are WPF and are not run here.
 /// </summary>
 public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
 {
@@ -74,7 +74,7 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
         var end = await Segment(client, model, At(6, 6), At(6, 3));
         var connections = new AutomaticTraceRouteTerminalConnections(start, end);
         // What the command and its routing view model do once the two connection points are picked. The system and
-        // construction are those the segments were inserted with: 195's trace settings handler answers only for a trace
+        // construction are those the segments were inserted with: Eldeza.Editor.Pipe.Reactors's trace settings handler answers only for a trace
         // holding a repeater, and the segments its next-segment handler inserts hold none.
         var info = await new Factory<IConcurrentRouteTraceInfoCreator>().Create(project).CreateAsync(HostId(repository, model), model.View);
         var viewModel = new Factory<RouteTraceInfo, IConcurrentAutomaticTraceRoutingViewModel>().Create(project, info);
@@ -115,9 +115,9 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
 
     /// <summary>
     /// The command typed on the host in the view's drawing opened as the program opens it stops at its settings window (WPF,
-    /// which does not load here; 107's register posts the failure to the exception logger, which writes it to the log); the
+    /// which does not load here; Eldeza.CadCommands.Implementation's register posts the failure to the exception logger, which writes it to the log); the
     /// run goes on as its routing view model runs it once the points are picked, in a lifetime of its own: the variants
-    /// found are previewed in the view's drawing by 166's selection view model (one preview entity, drawing the selected
+    /// found are previewed in the view's drawing by Eldeza.CadAutomaticTraceRouting.Commands's selection view model (one preview entity, drawing the selected
     /// variant, erased when the selection ends), the variant chosen is inserted, and the joint elements selection profile
     /// the run was left with is the one the next run's view model starts with.
     /// </summary>
@@ -195,7 +195,7 @@ public sealed class AutomaticallyRouteTraceCadCommandTests : IDisposable
     }
 
     /// <summary>
-    /// A duct segment inserted as 196's command inserts it; the connection at its end, where a route can start or end.
+    /// A duct segment inserted as Eldeza.CadManualTraceRouting.Commands's command inserts it; the connection at its end, where a route can start or end.
     /// </summary>
     internal static async Task<ConnectionForJointElement> Segment(IConcurrentRepositoryCommandsClient client, ClosingTraceSegmentTests.Model model, Position3D from, Position3D to)
     {

@@ -17,7 +17,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's product GUI descriptor controllers in an open project: an instance placed in a product gets its descriptor
+/// Eldeza.Bim.CacheControllers's product GUI descriptor controllers in an open project: an instance placed in a product gets its descriptor
 /// through the instance wrapper (the optional IFC-model and documentation presences absent), its drawable family as the
 /// family descriptor cache's entry of that family in the instance.
 /// </summary>

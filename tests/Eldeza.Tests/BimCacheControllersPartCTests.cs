@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's bound instance, level option and system controllers in an open project: each fills its cache for the
+/// Eldeza.Bim.CacheControllers's bound instance, level option and system controllers in an open project: each fills its cache for the
 /// product or instance the repository gets.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -27,7 +27,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's level, building option, IFC mapping profile, current system and view template blacklists controllers in an
+/// Eldeza.Bim.CacheControllers's level, building option, IFC mapping profile, current system and view template blacklists controllers in an
 /// open project: each fills its cache for the product, instance or view the repository gets.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -24,7 +24,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's product-of-instance and product GUI descriptor controllers in an open project: each
+/// Eldeza.Bim.CacheControllers's product-of-instance and product GUI descriptor controllers in an open project: each
 /// fills its cache for what the repository gets; the centred trace axis controller's choice of the axis ends.
 /// </summary>
 [Collection(nameof(PipelineTests))]

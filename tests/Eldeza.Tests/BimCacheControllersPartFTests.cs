@@ -29,7 +29,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's leader, table reference and view clip reference controllers in an open project: the families a view holds get
+/// Eldeza.Bim.CacheControllers's leader, table reference and view clip reference controllers in an open project: the families a view holds get
 /// their drawable data through the project's predefined drawable family controller, and an instance on a level the view
 /// hides is filtered on it by the visibility controller; a view's user-defined layer reaches its instance's layers.
 /// </summary>
@@ -86,7 +86,7 @@ public sealed class BimCacheControllersPartFTests : IDisposable
         var clip = DataOf<IViewClipReference, IViewClipReferenceData>(project, viewId);
         Assert.Equal(sourceViewId, clip.SourceViewId);
         Assert.Equal(viewId.AsUntyped(), clip.TargetViewCyclicDependencies.Id);
-        // The collector pushes the source view's entry once it has the clip, as 164's redraw scheduler reads it.
+        // The collector pushes the source view's entry once it has the clip, as Eldeza.CadViewDocuments's redraw scheduler reads it.
         var sources = new Factory<IConcurrentDataCache<ISourceViewClipReferencesData>>().Create(project);
         ISourceViewClipReferencesData? sourceClips = null;
         Assert.True(SpinWait.SpinUntil(() => sources.TryGetCachedData(sourceViewId.AsUntyped(), out sourceClips), TimeSpan.FromSeconds(20)));

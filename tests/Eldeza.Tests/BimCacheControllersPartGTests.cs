@@ -22,9 +22,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's view design template controller and named view subscriber in an open project: a DWG view template product
-/// reaches 150's view design template cache, and a change of the template is built into the cached entry again; a
-/// renamed view's new name reaches 150's cache of its instances that match several graphical layouts.
+/// Eldeza.Bim.CacheControllers's view design template controller and named view subscriber in an open project: a DWG view template product
+/// reaches Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's view design template cache, and a change of the template is built into the cached entry again; a
+/// renamed view's new name reaches Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's cache of its instances that match several graphical layouts.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class BimCacheControllersPartGTests : IDisposable

@@ -29,8 +29,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 219's VCS controllers in an open project (a commit reaches the client's VCS data and is read back when the project
-/// opens again; a project written without a commit opens again) and 199's element and trace graphic symbol controllers,
+/// Eldeza.ModelsRepository.DataCache.Implementation's VCS controllers in an open project (a commit reaches the client's VCS data and is read back when the project
+/// opens again; a project written without a commit opens again) and Eldeza.Bim.CacheControllers's element and trace graphic symbol controllers,
 /// which get the product instance cache from its wrapper.
 /// </summary>
 [Collection(nameof(PipelineTests))]

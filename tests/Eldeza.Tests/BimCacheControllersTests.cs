@@ -16,8 +16,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199: in an open project, a family the repository gains reaches a client data cache through one of the BIM cache
-/// controllers, as 219's family wrapper subscribes it to 197's router pipeline, and is read back from the cache.
+/// Eldeza.Bim.CacheControllers: in an open project, a family the repository gains reaches a client data cache through one of the BIM cache
+/// controllers, as Eldeza.ModelsRepository.DataCache.Implementation's family wrapper subscribes it to Eldeza.DescriptionRouters.PipelineImplementation's router pipeline, and is read back from the cache.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class BimCacheControllersTests : IDisposable

@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 175's reactors as 197's integrator subscribes them to the router pipeline of a project 054's project manager
+/// Eldeza.Bim.Reactors's reactors as Eldeza.DescriptionRouters.PipelineImplementation's integrator subscribes them to the router pipeline of a project Eldeza.Project's project manager
 /// created on the application lifetime built as Init builds it.
 /// </summary>
 [Collection(nameof(PipelineTests))]

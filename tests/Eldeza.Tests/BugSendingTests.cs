@@ -15,8 +15,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 056's exception logger as the start builds and registers it: an exception a project command raises on the host's
-/// command table (107's command register posts it) is filed in the bug tracker's stand-in, which the BugzServiceUrl
+/// Eldeza.Infrastructure.Implementation's exception logger as the start builds and registers it: an exception a project command raises on the host's
+/// command table (Eldeza.CadCommands.Implementation's command register posts it) is filed in the bug tracker's stand-in, which the BugzServiceUrl
 /// setting points at on 127.0.0.1.
 /// </summary>
 public sealed class BugSendingTests : IDisposable

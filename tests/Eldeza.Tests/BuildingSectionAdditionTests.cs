@@ -22,9 +22,9 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 141's add-construction command on the host's command table (107's mapper) and, in an open project, the commands its
+/// Eldeza.CadConstructions.CadIntegration's add-construction command on the host's command table (Eldeza.CadCommands.Implementation's mapper) and, in an open project, the commands its
 /// root dialog builds once the user confirms (the dialog is a WPF window, followed through its code here) answered by
-/// 189's handlers through the command bus: a building section created, then inserted as the product's root construction;
+/// Eldeza.Constructions.CommandHandlers's handlers through the command bus: a building section created, then inserted as the product's root construction;
 /// inserted as a structure child, it needs a construction to hold it.
 /// </summary>
 public sealed class BuildingSectionAdditionTests : IDisposable

@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 182: in an open project, the drawable families' data creator builds a cacheless entry for a drawable family that no
+/// Eldeza.CachelessDataCacheEntryBuilding.FamiliesGraphicDataCreating: in an open project, the drawable families' data creator builds a cacheless entry for a drawable family that no
 /// creator of its own serves, with the data its predefined facade defines.
 /// </summary>
 public sealed class CachelessDataCacheEntryBuildingProjectTests : IDisposable

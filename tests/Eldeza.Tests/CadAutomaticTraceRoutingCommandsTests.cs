@@ -19,7 +19,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 166: the route variants the selection window lists, sorted by the comparer a project's comparer provider gives.
+/// Eldeza.CadAutomaticTraceRouting.Commands: the route variants the selection window lists, sorted by the comparer a project's comparer provider gives.
 /// </summary>
 public sealed class CadAutomaticTraceRoutingCommandsTests : IDisposable
 {

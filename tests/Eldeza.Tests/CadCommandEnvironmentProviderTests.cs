@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 165's command environment provider as 107's registers make it for a typed command: the environment it hands back
+/// Eldeza.CadCommands's command environment provider as Eldeza.CadCommands.Implementation's registers make it for a typed command: the environment it hands back
 /// after the command has awaited and the collector has moved objects is still the one it was given.
 /// </summary>
 public sealed class CadCommandEnvironmentProviderTests : IDisposable

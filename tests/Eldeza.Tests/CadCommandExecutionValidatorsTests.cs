@@ -13,7 +13,7 @@ using Strings = Eldeza.CadCommands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 165's execution validators, which gate the document commands by the kind of the view's product: its categories as the
+/// Eldeza.CadCommands's execution validators, which gate the document commands by the kind of the view's product: its categories as the
 /// product cache holds them.
 /// </summary>
 public sealed class CadCommandExecutionValidatorsTests

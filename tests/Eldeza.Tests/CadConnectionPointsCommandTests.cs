@@ -39,10 +39,10 @@ using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 075's connection points command: the started application hands it to the host through 107's
+/// Eldeza.CadConnectionPoints.Commands's connection points command: the started application hands it to the host through Eldeza.CadCommands.Implementation's
 /// mapper, whose placeholder refuses it with no project open. Its pick's method names its WPF dialog,
 /// so it does not load here (its "no components" notice neither); followed through its code, the
-/// component chosen is sent for conversion, which 205's handler answers on the project's bus.
+/// component chosen is sent for conversion, which Eldeza.Editor.Basic.Reactors's handler answers on the project's bus.
 /// </summary>
 public sealed class CadConnectionPointsCommandTests : IDisposable
 {

@@ -39,9 +39,9 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 158's editor context menu, as 001's registrator hands it out in the application lifetime: the open project's
-/// command builders (209's) fill the host's menu for the document's selection, a chosen item sends its command with its
-/// parameters, and the host runs it on the drawing; the menu's order is the project's builders as 031's ordering file sorts them.
+/// Eldeza.CadContextMenu's editor context menu, as Eldeza.CadPlatform's registrator hands it out in the application lifetime: the open project's
+/// command builders (Eldeza.CadProjectDemo.Commands's) fill the host's menu for the document's selection, a chosen item sends its command with its
+/// parameters, and the host runs it on the drawing; the menu's order is the project's builders as Eldeza.Sorter's ordering file sorts them.
 /// </summary>
 public sealed class CadContextMenuTests : IDisposable
 {

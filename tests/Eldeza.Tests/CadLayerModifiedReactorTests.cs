@@ -25,7 +25,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 042's layer modified reactor (project lifetime) as 203's registrator registers it and the project's layer manager attaches
+/// Eldeza.CadLayers.Reactors's layer modified reactor (project lifetime) as Eldeza.CadPlatform.Implementation's registrator registers it and the project's layer manager attaches
 /// it to the layers of a document's database on the host stand-in.
 /// </summary>
 public sealed class CadLayerModifiedReactorTests : IDisposable

@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 042's layer reactors: a CAD layer renamed and the repository's layer assignment of the view following it.
+/// Eldeza.CadLayers.Reactors's layer reactors: a CAD layer renamed and the repository's layer assignment of the view following it.
 /// </summary>
 public sealed class CadLayersReactorsTests : IDisposable
 {

@@ -29,7 +29,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The repository commands 123's add-level and 135's add-building commands send, answered by the project's command
+/// The repository commands Eldeza.CadLevel.Commands's add-level and Eldeza.CadBuilding.Commands's add-building commands send, answered by the project's command
 /// bus: a level or building that cannot be placed is refused with the handler's error; the products their windows offer.
 /// </summary>
 [Collection(nameof(PipelineTests))]
@@ -121,7 +121,7 @@ public sealed class CadLevelAndBuildingCommandsTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var client = new Factory<IConcurrentClientRepository>().Create(project);
 
-        // 199's option controllers list the products from the model; the windows read them as the commands make them.
+        // Eldeza.Bim.CacheControllers's option controllers list the products from the model; the windows read them as the commands make them.
         static bool Named(IProductsWithFamilyData data) => data.Products.Count == 1 && data.Products[0].TryGetData(out _);
         Assert.True(SpinWait.SpinUntil(() => Named(client.GetProductsWithLevelOptionData()) && Named(client.GetProductsWithBuildingOptionData()), TimeSpan.FromSeconds(20)));
         var addLevel = new Factory<IFactory<ModelId, IConcurrentAddLevelViewModel>>().Create(project).Create(project, model);

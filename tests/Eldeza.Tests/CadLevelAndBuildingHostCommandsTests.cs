@@ -15,7 +15,7 @@ using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 123's add-level and 135's add-building CAD commands on the host's command table, handed to it by 107's mapper.
+/// Eldeza.CadLevel.Commands's add-level and Eldeza.CadBuilding.Commands's add-building CAD commands on the host's command table, handed to it by Eldeza.CadCommands.Implementation's mapper.
 /// </summary>
 public sealed class CadLevelAndBuildingHostCommandsTests : IDisposable
 {

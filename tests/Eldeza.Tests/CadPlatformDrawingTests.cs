@@ -13,8 +13,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 203's line type and text style managers, filled by their document reactors when the host
-/// creates a document, answer 001's converters.
+/// Eldeza.CadPlatform.Implementation's line type and text style managers, filled by their document reactors when the host
+/// creates a document, answer Eldeza.CadPlatform's converters.
 /// </summary>
 public sealed class CadPlatformDrawingTests : IDisposable
 {

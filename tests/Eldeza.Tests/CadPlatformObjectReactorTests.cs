@@ -18,8 +18,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 001's platform services over the objects of a database of the host stand-in, as the started application hands
-/// them out. (001's object reactors, as 203's registrator registers them and their managers attach them: 042's layer
+/// Eldeza.CadPlatform's platform services over the objects of a database of the host stand-in, as the started application hands
+/// them out. (Eldeza.CadPlatform's object reactors, as Eldeza.CadPlatform.Implementation's registrator registers them and their managers attach them: Eldeza.CadLayers.Reactors's layer
 /// reactor in CadLayerModifiedReactorTests.)
 /// </summary>
 public sealed class CadPlatformObjectReactorTests : IDisposable

@@ -22,7 +22,7 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's second half (Layers, Tables, Leaders, ViewReferences, ...): the rules its commands rest on.
+/// Eldeza.CadProjectDemo.Commands's second half (Layers, Tables, Leaders, ViewReferences, ...): the rules its commands rest on.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartBTests : IDisposable
 {

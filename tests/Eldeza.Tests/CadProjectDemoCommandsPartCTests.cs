@@ -25,7 +25,7 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's trace graphic symbol and graphic symbol property page commands typed on the host in a view's drawing opened as
+/// Eldeza.CadProjectDemo.Commands's trace graphic symbol and graphic symbol property page commands typed on the host in a view's drawing opened as
 /// the program opens it (CadProjectDemoInsertCommandTests.OpenView), with answers given at their prompts; and
 /// the trace axis command's place among the project's commands; the mesh graphic reading the graphic import rests on.
 /// </summary>

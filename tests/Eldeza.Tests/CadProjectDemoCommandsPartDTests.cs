@@ -27,8 +27,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's view template assignment commands (`AssignmentByViewTemplate/`) typed on the host in a view's drawing opened as the
-/// program opens it, on a product instance the program drew there: the exclusion is sent through the command bus to 205's handler, which puts it on the view.
+/// Eldeza.CadProjectDemo.Commands's view template assignment commands (`AssignmentByViewTemplate/`) typed on the host in a view's drawing opened as the
+/// program opens it, on a product instance the program drew there: the exclusion is sent through the command bus to Eldeza.Editor.Basic.Reactors's handler, which puts it on the view.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartDTests : IDisposable
 {

@@ -18,9 +18,9 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's IFC import and update commands on the host's command table (107's mapper), resolved in the open project with
+/// Eldeza.CadProjectDemo.Commands's IFC import and update commands on the host's command table (Eldeza.CadCommands.Implementation's mapper), resolved in the open project with
 /// their importer, updater, file data extractor, parameters selector and path validator; and the path validator's
-/// rules, which 210's update window and the updater read. The import and update past their refusals open a file
+/// rules, which Eldeza.ImportToProject.Visualization's update window and the updater read. The import and update past their refusals open a file
 /// dialog and WPF windows (followed through their code: they do not load here).
 /// </summary>
 public sealed class CadProjectDemoCommandsPartETests : IDisposable

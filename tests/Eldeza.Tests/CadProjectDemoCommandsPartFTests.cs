@@ -42,10 +42,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's connection point commands typed on the host's command table over a view opened on the host: the connection
-/// point instance is picked, the new geometry drawn through 751's connection point jig representations or the angle
-/// answered, and 205's handlers change the instance in the model; the repeat along axis command's grid (496) describing the
-/// repeater 205's repeat handler made.
+/// Eldeza.CadProjectDemo.Commands's connection point commands typed on the host's command table over a view opened on the host: the connection
+/// point instance is picked, the new geometry drawn through Eldeza.CadViewEntities.Jig's connection point jig representations or the angle
+/// answered, and Eldeza.Editor.Basic.Reactors's handlers change the instance in the model; the repeat along axis command's grid (Eldeza.PropertyPage.Gui) describing the
+/// repeater Eldeza.Editor.Basic.Reactors's repeat handler made.
 /// </summary>
 public sealed class CadProjectDemoCommandsPartFTests : IDisposable
 {
@@ -159,14 +159,14 @@ public sealed class CadProjectDemoCommandsPartFTests : IDisposable
         var host = application.Host;
         var opener = new Factory<IConcurrentOpenDwgExecutor>().Create(project);
         Assert.True(opener.TryActivateOrOpenOrCreateDwg(host.DocManager, new ViewDwgDocumentDescriptor(created.View, "View1.dwg", false), out var document));
-        // The drawing is looked at from the front: the world's X to the right, its Z up; 400 by 100 around (300, 200).
+        // The drawing is looked at from the front: the world's X to the right, its Z up; 400 by Eldeza.TableView around (Eldeza.License, Eldeza.Import.Constructions).
         var database = CadDatabase.Of(document.Database.Id);
         database.ActiveViewportId = database.Add(new DbViewportTableRecord { ViewDirection = new CadVector3D(0, -1, 0), CenterPoint = new CadPoint2D(300, 200), Width = 400, Height = 100 }, default);
         var item = new Factory<IConcurrentViewItemBuilder>().Create(project).Build(viewEntry!, BuiltInCategories.Components);
 
         var command = new Factory<IReadOnlyList<IContextMenuCommand<IProjectExplorerTreeItem>>>().Create(project).Single(c => c.Id == "BuildProjectionContextMenuCommand");
         Assert.True(command.CanExecute([item]));
-        // 167's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
+        // Eldeza.ContextMenu's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
         // registered executor's own step for one item.
         var executor = command.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(command)!;
         await ((Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)

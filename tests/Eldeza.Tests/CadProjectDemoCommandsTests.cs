@@ -16,9 +16,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's project commands run from the host's command table (107's mapper) in a project opened on the host stand-in:
+/// Eldeza.CadProjectDemo.Commands's project commands run from the host's command table (Eldeza.CadCommands.Implementation's mapper) in a project opened on the host stand-in:
 /// undo and redo of a placed instance; the debug drawing switches typed in a view's drawing opened as the program opens
-/// it, with the view's data 107's parameters provider gives. (Prompts are answered in CadProjectDemoInsertCommandTests.)
+/// it, with the view's data Eldeza.CadCommands.Implementation's parameters provider gives. (Prompts are answered in CadProjectDemoInsertCommandTests.)
 /// </summary>
 public sealed class CadProjectDemoCommandsTests : IDisposable
 {

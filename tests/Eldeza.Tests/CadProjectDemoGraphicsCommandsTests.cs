@@ -19,9 +19,9 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's project commands on the project's graphics, typed on the host's command table (107's mapper) with a project
-/// open: the compression of all static graphics, answered by 154's handler, and the conversion to the new graphics,
-/// the command 207's outdated meshes notice names.
+/// Eldeza.CadProjectDemo.Commands's project commands on the project's graphics, typed on the host's command table (Eldeza.CadCommands.Implementation's mapper) with a project
+/// open: the compression of all static graphics, answered by Eldeza.Import.CommandHandlers's handler, and the conversion to the new graphics,
+/// the command Eldeza.ProjectErrorsNotification's outdated meshes notice names.
 /// </summary>
 public sealed class CadProjectDemoGraphicsCommandsTests : IDisposable
 {

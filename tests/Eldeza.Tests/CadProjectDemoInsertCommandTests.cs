@@ -32,9 +32,9 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's insert and associative move commands typed on the host's command table in a view's drawing opened as the
-/// program opens it, so that 107's register hands them the view's data its parameters provider gives; prompts are
-/// answered through 203's input manager (User32 stand-in) and the host's jig stand-in.
+/// Eldeza.CadProjectDemo.Commands's insert and associative move commands typed on the host's command table in a view's drawing opened as the
+/// program opens it, so that Eldeza.CadCommands.Implementation's register hands them the view's data its parameters provider gives; prompts are
+/// answered through Eldeza.CadPlatform.Implementation's input manager (User32 stand-in) and the host's jig stand-in.
 /// </summary>
 public sealed class CadProjectDemoInsertCommandTests : IDisposable
 {
@@ -49,7 +49,7 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
         new Factory<IConcurrentMenuCommandParametersManager>().Create(project).PushParameters(new AddProductInstanceCadCommandParameters(component));
         application.Host.InputManager.Answer(new CadPoint3D(2000, 3000, 0));
 
-        // 189's handler answers the construction query (the component is in no construction tree), then 205's inserts it.
+        // Eldeza.Constructions.CommandHandlers's handler answers the construction query (the component is in no construction tree), then Eldeza.Editor.Basic.Reactors's inserts it.
         TypeOnHost(application, "ELDEZA_ADD_PRODUCT_INSTANCE", parameters.Document);
 
         Assert.Contains(application.Host.CadCommandManager.Commands, c => (c.Group, c.Name) == ("ELDEZA_COMMON", "ELDEZA_ADD_PRODUCT_INSTANCE"));
@@ -114,7 +114,7 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
 
     /// <summary>
     /// A named product with a space view and a component's product added to the project, and the view's drawing opened
-    /// as 164's open handler opens it: the parameters 107's provider gives a command typed in that drawing, and the
+    /// as Eldeza.CadViewDocuments's open handler opens it: the parameters Eldeza.CadCommands.Implementation's provider gives a command typed in that drawing, and the
     /// component's id.
     /// </summary>
     internal static (ProjectDocumentCommandParameters Parameters, ProductId Component) OpenViewAndComponent(StartedApplication application, IAsyncNestedLifetime project)
@@ -132,8 +132,8 @@ public sealed class CadProjectDemoInsertCommandTests : IDisposable
     }
 
     /// <summary>
-    /// The view's drawing opened as 164's open handler opens it (the file name and projection its view data holds), once
-    /// 107's parameters provider gives the drawing's parameters with its product's data loaded: those parameters.
+    /// The view's drawing opened as Eldeza.CadViewDocuments's open handler opens it (the file name and projection its view data holds), once
+    /// Eldeza.CadCommands.Implementation's parameters provider gives the drawing's parameters with its product's data loaded: those parameters.
     /// </summary>
     internal static ProjectDocumentCommandParameters OpenView(StartedApplication application, IAsyncNestedLifetime project, ViewId viewId)
     {

@@ -35,10 +35,10 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's layer commands typed on the host in a view's drawing opened as the program opens it, on a product instance the
+/// Eldeza.CadProjectDemo.Commands's layer commands typed on the host in a view's drawing opened as the program opens it, on a product instance the
 /// program drew there: the layer chosen in the context menu is sent
-/// through the command bus to 205's handler, and the view keeps it for the instance until the reset command; the colour
-/// command's change (its dialog is WPF, followed through its code) answered by 205's handler through the command bus.
+/// through the command bus to Eldeza.Editor.Basic.Reactors's handler, and the view keeps it for the instance until the reset command; the colour
+/// command's change (its dialog is WPF, followed through its code) answered by Eldeza.Editor.Basic.Reactors's handler through the command bus.
 /// </summary>
 public sealed class CadProjectDemoLayerCommandTests : IDisposable
 {

@@ -25,10 +25,10 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product instance put into a view's product by 209's insert command typed on the host in the view's drawing opened as
+/// A product instance put into a view's product by Eldeza.CadProjectDemo.Commands's insert command typed on the host in the view's drawing opened as
 /// the program opens it, drawn there by the program and erased there by
-/// the host (164's erase event collector, 205's erase handler through the command bus; 209 holds no erase command of its own), and
-/// 209's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
+/// the host (Eldeza.CadViewDocuments's erase event collector, Eldeza.Editor.Basic.Reactors's erase handler through the command bus; Eldeza.CadProjectDemo.Commands holds no erase command of its own), and
+/// Eldeza.CadProjectDemo.Commands's undo and redo commands typed on the host's command table; and an empty selection answered at the associative
 /// move's selection prompt.
 /// </summary>
 public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
@@ -55,8 +55,8 @@ public sealed class CadProjectDemoUndoAndPromptCommandTests : IDisposable
 
         var entityId = CadProjectDemoInsertCommandTests.DrawnObject(application, project, parameters.ViewId, inserted);
 
-        // The host erases the drawn entity: its representation publishes the erase, 164's erase event collector sends it
-        // through the command bus to 205's erase handler.
+        // The host erases the drawn entity: its representation publishes the erase, Eldeza.CadViewDocuments's erase event collector sends it
+        // through the command bus to Eldeza.Editor.Basic.Reactors's erase handler.
         Assert.True(application.Host.OpenCadObjectService.TryOpen(entityId, OpenMode.ForWrite, out SpaceRigidViewEntity? entity));
         using (entity.ToCookie())
         {

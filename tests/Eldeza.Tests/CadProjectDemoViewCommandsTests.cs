@@ -15,7 +15,7 @@ using CommandStrings = Eldeza.CadCommands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's commands typed on the host's command table in a view's drawing opened as the program opens it: 107's register
+/// Eldeza.CadProjectDemo.Commands's commands typed on the host's command table in a view's drawing opened as the program opens it: Eldeza.CadCommands.Implementation's register
 /// asks the command with the view's product its parameters provider gives before running it, and the clip reference's point removal refuses a space view with its
 /// validator's warning (it wants a documentation sheet). Past the validator the removal asks for a clip reference and a
 /// point on the sheet.

@@ -25,8 +25,8 @@ using RoomStrings = Eldeza.CadRoom.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 161's add point and remove point room commands typed on the host's command table while a project's view is open as a
-/// drawing: 107's register hands them the view's parameters, 165's model validator lets them run, and a picked object
+/// Eldeza.CadRoom.Commands's add point and remove point room commands typed on the host's command table while a project's view is open as a
+/// drawing: Eldeza.CadCommands.Implementation's register hands them the view's parameters, Eldeza.CadCommands's model validator lets them run, and a picked object
 /// that draws no room ends them with a message, the repository untouched.
 /// </summary>
 public sealed class CadRoomHostCommandsTests : IDisposable

@@ -37,9 +37,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's navigation from a drawn symbol to what it stands for, typed on the host's command table while a project's view
+/// Eldeza.CadProjectDemo.Commands's navigation from a drawn symbol to what it stands for, typed on the host's command table while a project's view
 /// is open as a drawing: the show bound product instances command reads the picked symbol's bound instance, and its
-/// highlighter selects the instance's drawn object on the host and records it in 095's selection map.
+/// highlighter selects the instance's drawn object on the host and records it in Eldeza.ProductSelectionSet's selection map.
 /// </summary>
 public sealed class CadShowBoundProductInstancesTests : IDisposable
 {

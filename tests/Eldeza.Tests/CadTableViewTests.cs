@@ -42,7 +42,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 221's tables drawn into a drawing: a table's render structure becomes the host's tables in a block, one per page.
+/// Eldeza.CadTableView's tables drawn into a drawing: a table's render structure becomes the host's tables in a block, one per page.
 /// </summary>
 public sealed class CadTableViewTests : IDisposable
 {
@@ -104,7 +104,7 @@ public sealed class CadTableViewTests : IDisposable
     }
 
     /// <summary>
-    /// 199's table view controllers in an open project: a table view showing a profile gets its content entry from the
+    /// Eldeza.Bim.CacheControllers's table view controllers in an open project: a table view showing a profile gets its content entry from the
     /// controller, with the profile built of the profile product and the table template of its template families.
     /// </summary>
     [Fact]
@@ -128,7 +128,7 @@ public sealed class CadTableViewTests : IDisposable
     }
 
     /// <summary>
-    /// 221's job: a table reference placed on a view, drawn into the view's attached document by its full refresh: an
+    /// Eldeza.CadTableView's job: a table reference placed on a view, drawn into the view's attached document by its full refresh: an
     /// entity in the drawing's model space that draws the reference's table (the mirror block, or the frame saying why
     /// the table is not available) under the reference's placement.
     /// </summary>

@@ -20,8 +20,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The repository commands 161's room commands send (686, their handlers 687), answered by the open project's command
-/// bus. (117's linear volume command is run in VentilationCommandHandlersTests.)
+/// The repository commands Eldeza.CadRoom.Commands's room commands send (Eldeza.Editor.Room.Events, their handlers Eldeza.Editor.Room.Reactors), answered by the open project's command
+/// bus. (Eldeza.CadVentilation.Commands's linear volume command is run in VentilationCommandHandlersTests.)
 /// </summary>
 public sealed class CadVentilationAndRoomCommandsTests : IDisposable
 {

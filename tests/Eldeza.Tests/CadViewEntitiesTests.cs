@@ -20,7 +20,7 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 115: a project's drawing, the host draw context the view's geometry reaches; the detail level rules: a viewport's
+/// Eldeza.CadViewEntities: a project's drawing, the host draw context the view's geometry reaches; the detail level rules: a viewport's
 /// geometry for scaled content, the clip reference paths that key the viewports gathered for underlayers, the draw kinds
 /// drawn as no real object.
 /// </summary>

@@ -27,8 +27,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 117's calculation volume command (on the host's command table) and what it sends: the kind the window's view model
-/// offers, with its parameters and points, creates the kind's equipment through 089's creators. The command's window is WPF, which
+/// Eldeza.CadVentilation.Commands's calculation volume command (on the host's command table) and what it sends: the kind the window's view model
+/// offers, with its parameters and points, creates the kind's equipment through Eldeza.Ventilation.CommandHandlers's creators. The command's window is WPF, which
 /// does not load here, so the test sends the command the window's choice makes.
 /// </summary>
 public sealed class CalculationVolumeCommandTests : IDisposable

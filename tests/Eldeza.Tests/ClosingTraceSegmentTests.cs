@@ -28,7 +28,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The end of a hand-routed trace, through the command bus of a project opened in the started application, as
-/// 196's <c>ELDEZA_ADDTRACE</c> sends it: the closing segment's connections asked for a segment ending on an inserted
+/// Eldeza.CadManualTraceRouting.Commands's <c>ELDEZA_ADDTRACE</c> sends it: the closing segment's connections asked for a segment ending on an inserted
 /// segment's free end (going straight on it meets it directly, turning there only through the whitelisted elbow); a closing
 /// segment that the elbow at its start would take up whole is refused as too short; one going straight on onto the free
 /// end is joined to it and merged into it.
@@ -103,7 +103,7 @@ public sealed class ClosingTraceSegmentTests : IDisposable
 
     /// <summary>
     /// A host with a view, a round duct product (a linear volume between its two connection points, along X, updated by
-    /// 089's handler; the points stand on the ends of the duct's axis, so they follow the axis each segment is given) and
+    /// Eldeza.Ventilation.CommandHandlers's handler; the points stand on the ends of the duct's axis, so they follow the axis each segment is given) and
     /// an elbow of 0.3 m legs turning from X to Y.
     /// </summary>
     internal static async Task<(IConcurrentRepository, IConcurrentRepositoryCommandsClient, Model)> Seed(IAsyncNestedLifetime project)

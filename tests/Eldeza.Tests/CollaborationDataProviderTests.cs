@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The repository data provider (120) as the data-provider lifetime builds it from the dependencies 005's creator
+/// The repository data provider (Eldeza.ModelsRepository.CollaborationDataProvider) as the data-provider lifetime builds it from the dependencies Eldeza.ModelsRepository.Implementation's creator
 /// hands over: transactions, undo/redo and the project's files read back when it is opened again.
 /// </summary>
 public sealed class CollaborationDataProviderTests : IDisposable
@@ -134,7 +134,7 @@ public sealed class CollaborationDataProviderTests : IDisposable
     }
 
     /// <summary>
-    /// The provider with the dependencies 005's ConcurrentRepositoryDataProviderCreator lists, the application's
+    /// The provider with the dependencies Eldeza.ModelsRepository.Implementation's ConcurrentRepositoryDataProviderCreator lists, the application's
     /// services among them.
     /// </summary>
     private IIsolatedLifetimeWrapper<IRepositoryDataProvider> Open(bool openExisting, string name = "Project1",

@@ -29,7 +29,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 155's operation data in a merge session lifetime of an open project: a branch that made the leader template
+/// Eldeza.Collaboration.Merge.Data.Providers's operation data in a merge session lifetime of an open project: a branch that made the leader template
 /// configuration merged with one that gave a product a predefined family and set its value, each operation read back through
 /// the session's operation data provider with the project repository's read access.
 /// </summary>

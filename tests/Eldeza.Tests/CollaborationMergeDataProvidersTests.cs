@@ -31,8 +31,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 155's conflict data in a merge session lifetime of an open project: two branches that set one product's
-/// name apart are found overlapping by the session's detectors (137), and 155 describes both settings
+/// Eldeza.Collaboration.Merge.Data.Providers's conflict data in a merge session lifetime of an open project: two branches that set one product's
+/// name apart are found overlapping by the session's detectors (Eldeza.Collaboration.Merge.Detectors), and Eldeza.Collaboration.Merge.Data.Providers describes both settings
 /// with the product they change.
 /// </summary>
 public sealed class CollaborationMergeDataProvidersTests : IDisposable

@@ -27,9 +27,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 070's merge as the open project's command bus runs it (032's merge handlers, the repository's merge controller with
-/// 379's conflicts packs, 041's resolver and 137's detectors): a family description renamed apart on two branches of
-/// the project's repository (120's working copy), the branch "other" merged into "local", the names read back.
+/// Eldeza.Collaboration.Merge's merge as the open project's command bus runs it (Eldeza.RepositoryCommands.VCS.Handlers's merge handlers, the repository's merge controller with
+/// Eldeza.Collaboration.Merge.ConflictsPack's conflicts packs, Eldeza.Collaboration.Merge.Resolvers's resolver and Eldeza.Collaboration.Merge.Detectors's detectors): a family description renamed apart on two branches of
+/// the project's repository (Eldeza.ModelsRepository.CollaborationDataProvider's working copy), the branch "other" merged into "local", the names read back.
 /// </summary>
 public sealed class CollaborationMergeTests : IDisposable
 {

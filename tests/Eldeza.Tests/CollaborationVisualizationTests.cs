@@ -22,7 +22,7 @@ using DataProviderStrings = Eldeza.ModelsRepository.DataProvider.Resources.Strin
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 184: the commit graph as a project lifetime's tree builder lays it out, the branch rename check, the local
+/// Eldeza.Collaboration.Visualization: the commit graph as a project lifetime's tree builder lays it out, the branch rename check, the local
 /// changes list and the commits a strip takes.
 /// </summary>
 public sealed class CollaborationVisualizationTests : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 018: the built-in formula functions as the started application's evaluator calls them.
+/// Eldeza.ExpressionEvaluator.CommonFunctions: the built-in formula functions as the started application's evaluator calls them.
 /// </summary>
 public sealed class CommonFunctionsTests : IDisposable
 {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215: the enum resolver takes an enum and a nullable enum (the editor then sees the enum itself), and no other type
+/// Eldeza.CommonValueObjects.Editors: the enum resolver takes an enum and a nullable enum (the editor then sees the enum itself), and no other type
 /// (the editors implement WPF types and do not load here).
 /// </summary>
 public sealed class CommonValueObjectsEditorsPartBTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215: a custom enum value's text (an outdated one named as such, from the folder's resources), which resolver
+/// Eldeza.CommonValueObjects.Editors: a custom enum value's text (an outdated one named as such, from the folder's resources), which resolver
 /// takes a value and which a list of them (the editors implement WPF types and do not load here), and the
 /// speed-pressure chart's points as the curve's pairs.
 /// </summary>

@@ -29,8 +29,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 193's construction commands as the project reaches them: the new construction entry of the explorer's Constructions
-/// folder with its dialog's view model, and 141's bind command's steps around its window (the tree and object states
+/// Eldeza.Constructions.ClientCommands's construction commands as the project reaches them: the new construction entry of the explorer's Constructions
+/// folder with its dialog's view model, and Eldeza.CadConstructions.CadIntegration's bind command's steps around its window (the tree and object states
 /// query, the view model's choice, the binding command), read back from the model.
 /// </summary>
 public sealed class ConstructionClientCommandsTests : IDisposable
@@ -75,7 +75,7 @@ public sealed class ConstructionClientCommandsTests : IDisposable
         Output(await Client(project).ExecuteCommandAsync(new InsertRootConstructionCommand(model, building, TransformationMatrix.Identity)));
         var element = NewElement(project, model);
 
-        // What 141's bind command does around its window: the tree and object states, the window's view model, the user's pick, the binding.
+        // What Eldeza.CadConstructions.CadIntegration's bind command does around its window: the tree and object states, the window's view model, the user's pick, the binding.
         var states = Output(await Client(project).ExecuteCommandAsync(new SelectConstructionTreeAndObjectStatesCommand(model, ConstantSet.Create(element))));
         Assert.True(states.TryGetTree(out var tree, out var objectStates));
         var viewModel = new BindToConstructionViewModel(tree, objectStates);

@@ -26,8 +26,8 @@ using InsertStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 040's construction rules of insertion on 209's insert command, typed on the host's command table in a view's drawing
-/// opened as the program opens it (CadProjectDemoInsertCommandTests.OpenViewAndComponent, TypeOnHost): 040's validator is among the inserter's validators, its modifier among 205's
+/// Eldeza.Constructions.ProductInsertion's construction rules of insertion on Eldeza.CadProjectDemo.Commands's insert command, typed on the host's command table in a view's drawing
+/// opened as the program opens it (CadProjectDemoInsertCommandTests.OpenViewAndComponent, TypeOnHost): Eldeza.Constructions.ProductInsertion's validator is among the inserter's validators, its modifier among Eldeza.Editor.Basic.Reactors's
 /// insert handler's modifiers.
 /// </summary>
 public sealed class ConstructionInsertionRulesTests : IDisposable
@@ -70,7 +70,7 @@ public sealed class ConstructionInsertionRulesTests : IDisposable
         var hostLevel = AddRootLevel(repository, parameters.ProductId, level);
         AddRootLevel(repository, component.ModelId, level);
 
-        // 189's handler resolves the view product's one level as the place; 040's modifier maps the instance to it.
+        // Eldeza.Constructions.CommandHandlers's handler resolves the view product's one level as the place; Eldeza.Constructions.ProductInsertion's modifier maps the instance to it.
         Insert(application, project, parameters, component);
 
         using var read = repository.ReadConnection();

@@ -23,8 +23,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 141's map command on the host's command table, and 217's mapping analysis, map-to-host and fix-mappings commands
-/// through the project's command bus to 189's handlers (the command's dialog is a WPF window; its model, 193's, is used
+/// Eldeza.CadConstructions.CadIntegration's map command on the host's command table, and Eldeza.Constructions.Commands's mapping analysis, map-to-host and fix-mappings commands
+/// through the project's command bus to Eldeza.Constructions.CommandHandlers's handlers (the command's dialog is a WPF window; its model, Eldeza.Constructions.ClientCommands's, is used
 /// here): an instance of a component whose root construction is the host's construction product is offered that
 /// construction and mapped to it; a mapping to another product's construction is refused; a fix keeps its removals
 /// though no mapping succeeds.
@@ -42,7 +42,7 @@ public sealed class ConstructionMappingToHostTests : IDisposable
         var (host, hostRoot, section) = await NewHostWithRoot(project);
         var instance = NewInstanceOf(project, host, await NewComponentWithRoot(project, section));
 
-        // What 141's map command does around its dialog: the analysis, the dialog's model, the user's pick, the mapping.
+        // What Eldeza.CadConstructions.CadIntegration's map command does around its dialog: the analysis, the dialog's model, the user's pick, the mapping.
         var analysis = Output(await Client(project).ExecuteCommandAsync(new AnalyzeConstructionMappingCommand(instance)));
         var model = new MapToConstructionModel(instance, analysis);
         model.Choice.SelectedCandidate = Assert.Single(analysis.MappingCandidates.AsReadOnly(), c => c.ConstructionId == hostRoot);

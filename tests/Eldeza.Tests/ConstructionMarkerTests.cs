@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 204: a construction in a space view gets its marker from the representation factory the project's container gives.
+/// Eldeza.CadConstructions.CadViewDocuments: a construction in a space view gets its marker from the representation factory the project's container gives.
 /// </summary>
 public sealed class ConstructionMarkerTests : IDisposable
 {

@@ -34,7 +34,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 193's construction problems fixes as the project reaches them: the fix request a problem notification's button publishes
+/// Eldeza.Constructions.ClientCommands's construction problems fixes as the project reaches them: the fix request a problem notification's button publishes
 /// goes to the project's fix request handler, whose bindings and mappings fixes show a WPF window on their view models; here
 /// the steps around the window are taken as the fixes take them (the project's data, the analysis command, the view model,
 /// the user's choice, the view model's command) and the result is read back from the model.
@@ -64,7 +64,7 @@ public sealed class ConstructionProblemsFixTests : IDisposable
         ProductConstructionBindingsOutsideTreeData? listed = null;
         Assert.True(SpinWait.SpinUntil(() => cache.TryGetCachedData(repositoryId, out var data)
             && (listed = data.ProductsWithBindingsOutsideTree.FirstOrDefault(p => p.Product.ModelId == model)) != null, TimeSpan.FromSeconds(20)));
-        // 153's notifier shows the model's problem with the Fix button that publishes the request.
+        // Eldeza.Constructions.ClientLogic's notifier shows the model's problem with the Fix button that publishes the request.
         var log = new Factory<IConcurrentNotificationLog>().Create(project);
         Assert.True(SpinWait.SpinUntil(() => log.OngoingMessages.Any(m => m.Message.Contains("Model") &&
             (m.NotificationLevel, m.ResolveAction?.Title) == (NotificationLevel.Error, "Fix")), TimeSpan.FromSeconds(20)));

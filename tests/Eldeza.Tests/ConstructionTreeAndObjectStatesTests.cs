@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 189's construction tree and object states query (what 141's bind command asks before it offers a construction), answered
+/// Eldeza.Constructions.CommandHandlers's construction tree and object states query (what Eldeza.CadConstructions.CadIntegration's bind command asks before it offers a construction), answered
 /// through the project's command bus.
 /// </summary>
 public sealed class ConstructionTreeAndObjectStatesTests : IDisposable

@@ -19,8 +19,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 183's cache controllers as the project's router pipeline runs them: constructions created through 189's handlers
-/// reach 153's construction products provider with their kinds.
+/// Eldeza.Constructions.CacheControllers's cache controllers as the project's router pipeline runs them: constructions created through Eldeza.Constructions.CommandHandlers's handlers
+/// reach Eldeza.Constructions.ClientLogic's construction products provider with their kinds.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsCacheControllersTests : IDisposable

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 193's copy of objects onto constructions: the project's clone sources resolver asks the repository to analyse a
+/// Eldeza.Constructions.ClientCommands's copy of objects onto constructions: the project's clone sources resolver asks the repository to analyse a
 /// paste, and the copy model places the copied objects on the constructions the analysis offers.
 /// </summary>
 public sealed class ConstructionsClientCommandsPartBTests : IDisposable

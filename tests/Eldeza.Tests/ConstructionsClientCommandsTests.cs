@@ -30,7 +30,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 193 in an open project: the explorer offers to add a root construction to a component product that has none,
+/// Eldeza.Constructions.ClientCommands in an open project: the explorer offers to add a root construction to a component product that has none,
 /// and the insertion dialog's view model lists the other construction products by kind, then name.
 /// </summary>
 public sealed class ConstructionsClientCommandsTests : IDisposable
@@ -50,7 +50,7 @@ public sealed class ConstructionsClientCommandsTests : IDisposable
         bool Offered(ProductId id, CategoryName category) =>
             addRoot.CanExecute([new ProductItem("Fan", id, clickHandler, new(ConstantList.Create(category)), new RepositoryItemComparer())]);
 
-        // The project's mappings (183's controller) tell the product's root once they are built of the model.
+        // The project's mappings (Eldeza.Constructions.CacheControllers's controller) tell the product's root once they are built of the model.
         Assert.True(SpinWait.SpinUntil(() => !Offered(withRoot, BuiltInCategories.Components), TimeSpan.FromSeconds(20)));
         Assert.Equal([true, false], [Offered(withoutRoot, BuiltInCategories.Components), Offered(withoutRoot, BuiltInCategories.Constructions)]);
     }

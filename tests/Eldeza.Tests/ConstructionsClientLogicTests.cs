@@ -24,9 +24,9 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 153 in an open project: the construction products provider lists the construction products of the model (as 183's
+/// Eldeza.Constructions.ClientLogic in an open project: the construction products provider lists the construction products of the model (as Eldeza.Constructions.CacheControllers's
 /// controller caches them) but the excluded one; its mapping problems notifier shows the products' mapping problems from
-/// the mappings 183's controllers build of the model.
+/// the mappings Eldeza.Constructions.CacheControllers's controllers build of the model.
 /// </summary>
 public sealed class ConstructionsClientLogicTests : IDisposable
 {

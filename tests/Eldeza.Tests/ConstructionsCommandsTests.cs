@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 217's construction commands go through the project's command bus (085) as the code sends them, to 189's handlers.
+/// Eldeza.Constructions.Commands's construction commands go through the project's command bus (Eldeza.RepositoryCommands.Client.Implementation) as the code sends them, to Eldeza.Constructions.CommandHandlers's handlers.
 /// </summary>
 public sealed class ConstructionsCommandsTests : IDisposable
 {

@@ -31,13 +31,13 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 220's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
-/// 189's handlers) gets its elevation mark setter, and an elevation mark written through 205's property command moves
+/// Eldeza.Constructions.Reactors's reactors as the project's router pipeline runs them: a new level inserted into a building (both made through
+/// Eldeza.Constructions.CommandHandlers's handlers) gets its elevation mark setter, and an elevation mark written through Eldeza.Editor.Basic.Reactors's property command moves
 /// the level in the building to that height, keeping its plan position and axes; a new level in any product gets its elevation mark parameters;
-/// a product bound to a level of the model's building gets, from 220's affiliation display reactor, that level as its construction,
+/// a product bound to a level of the model's building gets, from Eldeza.Constructions.Reactors's affiliation display reactor, that level as its construction,
 /// and the height from the level shown on it is measured again when the level's elevation mark changes in the building;
 /// a drawing view of a product with a building offers the building and its level, by path, as the view's current construction;
-/// a product with an element bound to a level outside its construction tree is listed in the project's bindings outside tree (183).
+/// a product with an element bound to a level outside its construction tree is listed in the project's bindings outside tree (Eldeza.Constructions.CacheControllers).
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class ConstructionsReactorsTests : IDisposable

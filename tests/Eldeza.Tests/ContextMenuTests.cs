@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The tree's context menu provider (167): the menu follows the selection.
+/// The tree's context menu provider (Eldeza.ContextMenu): the menu follows the selection.
 /// </summary>
 public sealed class ContextMenuTests
 {

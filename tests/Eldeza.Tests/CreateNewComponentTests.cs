@@ -28,10 +28,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's "create new component" entry of the project explorer: offered on the Components node, it sends its CAD command
+/// Eldeza.CadProjectDemo.Commands's "create new component" entry of the project explorer: offered on the Components node, it sends its CAD command
 /// (on the host's command table) to the host's command line, and the command, given the product name dialog's answer,
-/// sends 168's product creation command, which 205's handler applies to the open project's model; and its "from
-/// template" command's list of the program's template components, whose picked template 205's handler copies in.
+/// sends Eldeza.Editor.Basic.Events's product creation command, which Eldeza.Editor.Basic.Reactors's handler applies to the open project's model; and its "from
+/// template" command's list of the program's template components, whose picked template Eldeza.Editor.Basic.Reactors's handler copies in.
 /// </summary>
 public sealed class CreateNewComponentTests : IDisposable
 {
@@ -51,7 +51,7 @@ public sealed class CreateNewComponentTests : IDisposable
 
         Assert.Equal([true, false, true, false], new[] { create.CanExecute([components]), create.CanExecute([templates]),
             fromTemplate.CanExecute([components]), fromTemplate.CanExecute([templates]) });
-        // 167's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
+        // Eldeza.ContextMenu's command hands the executor a WPF owner window, a type that cannot load here: the test enters at the
         // registered executor's own step for one item; the host runs the action it was sent.
         var executor = create.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(create)!;
         await (Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
@@ -59,7 +59,7 @@ public sealed class CreateNewComponentTests : IDisposable
         application.Host.ContextExecutor.RunPending();
         var sent = application.Host.DocManager.SentStrings[^1].String;
 
-        // The command line names the command 107's register put on the host's command table; the WPF window behind the
+        // The command line names the command Eldeza.CadCommands.Implementation's register put on the host's command table; the WPF window behind the
         // registered name dialog cannot open here, so the command is run as the project makes it, given the dialog's
         // answer: a cancel first, then a name.
         Assert.Equal("_ELDEZA_CREATE_NEW_COMPONENT\n", sent);

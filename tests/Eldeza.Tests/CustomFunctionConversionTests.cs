@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 038's evaluator with 018's functions and value type converters, as the start registers them: a custom function takes
+/// Eldeza.ExpressionEvaluator.Implementation's evaluator with Eldeza.ExpressionEvaluator.CommonFunctions's functions and value type converters, as the start registers them: a custom function takes
 /// the formula's values a converter turns into its parameter types (the linear volume's end point formula calls
 /// "Minimum" over a Length and a Distance), and refuses values no converter serves.
 /// </summary>

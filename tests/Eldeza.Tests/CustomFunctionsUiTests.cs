@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 104: the functions list's view model as an open project of the started application hands it out: 018's custom
+/// Eldeza.CustomFunctions.UI: the functions list's view model as an open project of the started application hands it out: Eldeza.ExpressionEvaluator.CommonFunctions's custom
 /// functions and its built-in ones (Max, Min, Pow), sorted by name, each with its types' localized names.
 /// </summary>
 public sealed class CustomFunctionsUiTests : IDisposable

@@ -17,8 +17,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 125: a filter condition on its property grid, as the project's descriptions provider describes it from the
-/// annotations on the condition item's properties (364), with each edit on the grid written back to the condition.
+/// Eldeza.ExpressionEditor.Visualization: a filter condition on its property grid, as the project's descriptions provider describes it from the
+/// annotations on the condition item's properties (Eldeza.PropertyPage.CustomDescription), with each edit on the grid written back to the condition.
 /// </summary>
 public sealed class CustomObjectDescriptionsProviderTests : IDisposable
 {

@@ -27,7 +27,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 022: editing a custom enum's possible values and the error its list shows; a chosen family's properties
+/// Eldeza.CustomOption.Editor: editing a custom enum's possible values and the error its list shows; a chosen family's properties
 /// listed by the project's family view model, a renamed one sent to the project's command bus.
 /// </summary>
 public sealed class CustomOptionEditorTests : IDisposable

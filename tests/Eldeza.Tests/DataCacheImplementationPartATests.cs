@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 219's description router cache controllers: a cache whose controller is registered through the
+/// Eldeza.ModelsRepository.DataCache.Implementation's description router cache controllers: a cache whose controller is registered through the
 /// controller registrator answers an entry request through its controller's wrapper.
 /// </summary>
 public sealed class DataCacheImplementationPartATests : IDisposable

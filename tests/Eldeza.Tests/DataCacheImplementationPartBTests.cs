@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 219's user-defined layers cache controller (project lifetime): each view's layers arrive as a full snapshot.
+/// Eldeza.ModelsRepository.DataCache.Implementation's user-defined layers cache controller (project lifetime): each view's layers arrive as a full snapshot.
 /// </summary>
 public sealed class DataCacheImplementationPartBTests : IDisposable
 {

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 219's grip group cache, its controller (project lifetime) and updater: a room's reference points are its grips, and
+/// Eldeza.ModelsRepository.DataCache.Implementation's grip group cache, its controller (project lifetime) and updater: a room's reference points are its grips, and
 /// a change of them in the model reaches the cached grip group through the property change events.
 /// </summary>
 public sealed class DataCacheImplementationPartCTests : IDisposable

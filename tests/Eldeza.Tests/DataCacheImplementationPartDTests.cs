@@ -22,8 +22,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 219's property page cache controller (project lifetime) with its merged objects controllers and the properties order
-/// controller: a selection made through 095's selected objects client is described in the selected objects cache, and a
+/// Eldeza.ModelsRepository.DataCache.Implementation's property page cache controller (project lifetime) with its merged objects controllers and the properties order
+/// controller: a selection made through Eldeza.ProductSelectionSet's selected objects client is described in the selected objects cache, and a
 /// change of a shown property in the model reaches the cached family description.
 /// </summary>
 public sealed class DataCacheImplementationPartDTests : IDisposable

@@ -19,8 +19,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 019: the deprecated instances window's view model, made by a project lifetime's factory, sends its
-/// products to the project's command bus, where 205's restore handler restores them.
+/// Eldeza.ProjectErrorsNotification.UI: the deprecated instances window's view model, made by a project lifetime's factory, sends its
+/// products to the project's command bus, where Eldeza.Editor.Basic.Reactors's restore handler restores them.
 /// </summary>
 public sealed class DeprecatedInstancesTests : IDisposable
 {

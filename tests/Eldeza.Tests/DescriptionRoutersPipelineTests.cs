@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The blocks 197's router pipeline hands the routers' top content selectors, in a pipeline of the application
+/// The blocks Eldeza.DescriptionRouters.PipelineImplementation's router pipeline hands the routers' top content selectors, in a pipeline of the application
 /// lifetime built as Init builds it, and the presence rule its description providers select families by.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -32,9 +32,9 @@ using ReactorStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The explorer's documentation entries: a documentation project made by 222's "new documentation project" executor
-/// (205's handler fills it), a reference document added and copied by 173's executors (205's handlers), each read back
-/// from the model; and 008's rule of which views a documentation set takes.
+/// The explorer's documentation entries: a documentation project made by Eldeza.ProjectExplorer's "new documentation project" executor
+/// (Eldeza.Editor.Basic.Reactors's handler fills it), a reference document added and copied by Eldeza.ProjectDemo's executors (Eldeza.Editor.Basic.Reactors's handlers), each read back
+/// from the model; and Eldeza.ModelsRepository.BasicData's rule of which views a documentation set takes.
 /// </summary>
 public sealed class DocumentationProjectExecutorsTests : IDisposable
 {
@@ -98,7 +98,7 @@ public sealed class DocumentationProjectExecutorsTests : IDisposable
     }
 
     /// <summary>
-    /// 008's rule behind 173's add executors and 205's add handlers: a set never mixes main set sheets and main set
+    /// Eldeza.ModelsRepository.BasicData's rule behind Eldeza.ProjectDemo's add executors and Eldeza.Editor.Basic.Reactors's add handlers: a set never mixes main set sheets and main set
     /// documents; reference, attached and generic views join any set.
     /// </summary>
     [Fact]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 221's documentation register block preparer factory, as an opened project's lifetime holds it: a preparer for each
+/// Eldeza.CadTableView's documentation register block preparer factory, as an opened project's lifetime holds it: a preparer for each
 /// register's templates type, filled by the input reader registered for that type.
 /// </summary>
 public sealed class DocumentationRegisterBlockPreparerFactoryTests : IDisposable

@@ -33,9 +33,9 @@ using ReactorStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's documentation placements: a working drawings register typed on a sheet (205's handler inserts it, 199's
-/// controller caches its data, 221 draws it into the sheet's drawing) and a table view's reference placed in a stamp
-/// of a document by 209's placement commands (205's handler); and the rules those handlers refuse by.
+/// Eldeza.CadProjectDemo.Commands's documentation placements: a working drawings register typed on a sheet (Eldeza.Editor.Basic.Reactors's handler inserts it, Eldeza.Bim.CacheControllers's
+/// controller caches its data, Eldeza.CadTableView draws it into the sheet's drawing) and a table view's reference placed in a stamp
+/// of a document by Eldeza.CadProjectDemo.Commands's placement commands (Eldeza.Editor.Basic.Reactors's handler); and the rules those handlers refuse by.
 /// </summary>
 public sealed class DocumentationRegisterPlacementTests : IDisposable
 {
@@ -92,7 +92,7 @@ public sealed class DocumentationRegisterPlacementTests : IDisposable
     }
 
     /// <summary>
-    /// 205's place table in stamp handler: only a document's stamps take tables, a title stamp none, and a stamp one at
+    /// Eldeza.Editor.Basic.Reactors's place table in stamp handler: only a document's stamps take tables, a title stamp none, and a stamp one at
     /// most; the insert register handler puts a register on documentation sheets only.
     /// </summary>
     [Fact]

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 175's documentation set mark range setter as the project's router pipeline subscribes it: a documentation set's
+/// Eldeza.Bim.Reactors's documentation set mark range setter as the project's router pipeline subscribes it: a documentation set's
 /// mark property offers the marks of the project's sets, each once, in order.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The stamp parts of a documentation sheet (008's <see cref="StampPartId"/> on the table stamp part families of
+/// The stamp parts of a documentation sheet (Eldeza.ModelsRepository.BasicData's <see cref="StampPartId"/> on the table stamp part families of
 /// <see cref="FamilyByTemplateIdProvider"/>), what the sheet stamp parts and stamp data caches are keyed by: a sheet's
 /// parts are one a page of each table placed in one of its own stamps, and each part's family id reads back as the part.
 /// </summary>

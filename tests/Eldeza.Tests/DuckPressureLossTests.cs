@@ -21,7 +21,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 114: a duck's pressure loss, calculated by 108's controller with the rest of its system in a project 054's project manager created.
+/// Eldeza.Ventilation: a duck's pressure loss, calculated by Eldeza.Ventilation.Reactors's controller with the rest of its system in a project Eldeza.Project's project manager created.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class DuckPressureLossTests : IDisposable

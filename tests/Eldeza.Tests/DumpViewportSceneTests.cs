@@ -43,7 +43,7 @@ using SceneMesh = Prisarix.Common.ValueObjects.Geometry.Projection.Mesh;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 190's dump of the active viewport's scene: the scene of a view with a drawn product written to the file picked, as the
+/// Eldeza.CadExportToDwg.Commands's dump of the active viewport's scene: the scene of a view with a drawn product written to the file picked, as the
 /// command joins its parts; the command, typed on the host's command table in the view's drawing, refuses a drawing with no active
 /// viewport; the top-view rule and rectangle the viewport gives, and the writer's cancelled and failed writes.
 /// </summary>
@@ -151,7 +151,7 @@ public sealed class DumpViewportSceneTests : IDisposable
 
     /// <summary>
     /// A product with a linear volume and a space view showing projection, the view's drawing opened as the program opens it
-    /// and drawn into; the command parameters 107's provider gives a command typed on that drawing.
+    /// and drawn into; the command parameters Eldeza.CadCommands.Implementation's provider gives a command typed on that drawing.
     /// </summary>
     private static ProjectDocumentCommandParameters ViewWithVolume(StartedApplication application, IAsyncNestedLifetime project)
     {

@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 172: the DWG view template tree's copy and paste. The pasters, the tree controller and the tree
+/// Eldeza.DwgViewLayoutTemplate.Visualization.Implementation: the DWG view template tree's copy and paste. The pasters, the tree controller and the tree
 /// items' clipboard converters take the property filter expression converter (a WPF value converter),
 /// so a tree item's copy and paste is followed in its code only; here run the parts of the paste that
 /// touch no WPF type: the context the paster restores the copy in, and the clipboard form of a copied

@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 172: the DWG view template editor's tree read back into a template by the project's extractor,
+/// Eldeza.DwgViewLayoutTemplate.Visualization.Implementation: the DWG view template editor's tree read back into a template by the project's extractor,
 /// the property filter translator the expression editor edits through, and the rule by which the
 /// tree factory picks a family filter's kind. The tree factory, the items factory and the tree
 /// controller take the property filter expression converter, a WPF value converter, so they are not

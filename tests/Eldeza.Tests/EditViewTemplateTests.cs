@@ -28,10 +28,10 @@ using TemplateStrings = Eldeza.DwgViewLayoutTemplate.Visualization.Resources.Str
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's edit view template command typed on the host's command table in a template's drawing opened as the program
-/// opens it (107's parameters provider gives the template's product): 222's edit handler loads the template (168, 205)
-/// for 172's editor. The editor's tree takes the property filter expression converter, a WPF value converter, and its
-/// window is WPF: neither loads here, so the typed command stops there, and 107's register posts that failure to 056's
+/// Eldeza.CadProjectDemo.Commands's edit view template command typed on the host's command table in a template's drawing opened as the program
+/// opens it (Eldeza.CadCommands.Implementation's parameters provider gives the template's product): Eldeza.ProjectExplorer's edit handler loads the template (Eldeza.Editor.Basic.Events, Eldeza.Editor.Basic.Reactors)
+/// for Eldeza.DwgViewLayoutTemplate.Visualization.Implementation's editor. The editor's tree takes the property filter expression converter, a WPF value converter, and its
+/// window is WPF: neither loads here, so the typed command stops there, and Eldeza.CadCommands.Implementation's register posts that failure to Eldeza.Infrastructure.Implementation's
 /// exception logger, which writes it to the log.
 /// </summary>
 public sealed class EditViewTemplateTests : IDisposable
@@ -64,7 +64,7 @@ public sealed class EditViewTemplateTests : IDisposable
     }
 
     /// <summary>
-    /// Typed on a view that is no template's, 165's validator refuses the command with its warning and nothing is loaded;
+    /// Typed on a view that is no template's, Eldeza.CadCommands's validator refuses the command with its warning and nothing is loaded;
     /// the template query fails for a product the project does not hold.
     /// </summary>
     [Fact]
@@ -101,7 +101,7 @@ public sealed class EditViewTemplateTests : IDisposable
     }
 
     /// <summary>
-    /// A view template created as 222's explorer creates one (205's handler: the template's family and its 2D view), with
+    /// A view template created as Eldeza.ProjectExplorer's explorer creates one (Eldeza.Editor.Basic.Reactors's handler: the template's family and its 2D view), with
     /// one point-based layout placed in it and the layout's matcher; the template and its view.
     /// </summary>
     internal static async Task<(ProductId Template, ViewId View)> AddTemplate(IAsyncNestedLifetime project, string name, string layoutName)

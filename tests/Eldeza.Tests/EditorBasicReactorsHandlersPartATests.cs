@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's insert and erase handlers answering the command bus of a project opened in the started application: an
+/// Eldeza.Editor.Basic.Reactors's insert and erase handlers answering the command bus of a project opened in the started application: an
 /// instance inserted by the level command, erased by the erase command, the erase undone and redone; an erase of
 /// objects that cannot be erased answers their errors and keeps what it did erase.
 /// </summary>

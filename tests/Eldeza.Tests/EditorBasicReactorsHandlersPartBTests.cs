@@ -22,7 +22,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's rotate and undo/redo handlers (Rotating/, UndoRedo/), answering the command bus of a project opened in the
+/// Eldeza.Editor.Basic.Reactors's rotate and undo/redo handlers (Rotating/, UndoRedo/), answering the command bus of a project opened in the
 /// started application: the repository side of turning a placed product instance.
 /// </summary>
 public sealed class EditorBasicReactorsHandlersPartBTests : IDisposable

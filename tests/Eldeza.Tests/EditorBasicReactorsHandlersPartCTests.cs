@@ -29,7 +29,7 @@ using RepositoryCommandsStrings = Eldeza.RepositoryCommands.Base.Resources.Strin
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's insert and move handlers (InsertProductInstance/, Moving/) answering the command bus of a project opened in
+/// Eldeza.Editor.Basic.Reactors's insert and move handlers (InsertProductInstance/, Moving/) answering the command bus of a project opened in
 /// the started application: a product instance inserted into a product's view, then moved; an insertion of a missing
 /// product and a mirroring move are refused and leave the product as it was.
 /// </summary>

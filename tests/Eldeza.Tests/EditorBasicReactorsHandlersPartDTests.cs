@@ -29,7 +29,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's connection point, view clip reference and custom option handlers answering the command
+/// Eldeza.Editor.Basic.Reactors's connection point, view clip reference and custom option handlers answering the command
 /// bus of a project opened in the started application.
 /// </summary>
 public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
@@ -113,7 +113,7 @@ public sealed class EditorBasicReactorsHandlersPartDTests : IDisposable
         var (clip, _) = PlaceClipReference(repository);
         var offset = new SpaceVector(Meter.FromMeter(2), Meter.FromMeter(1), Meter.FromMeter(0));
 
-        // The clip's grips are the server's (068's provider): the first is its outline's first base vertex.
+        // The clip's grips are the server's (Eldeza.ModelsRepository.Graph.Adjusting's provider): the first is its outline's first base vertex.
         await SendSucceeding(client, new GripObjectMoveCommand(ConstantList.Create(new GripSpaceObjectMovedEventArgs(new ProductInstanceOrFamilyId(clip),
             default, offset, ConstantList.Create(new InstanceGrip(clip.AsUntyped(), 0, Point(0, 0), GripMode.ServerSideGrip))))));
 

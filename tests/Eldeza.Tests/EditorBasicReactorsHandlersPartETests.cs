@@ -28,7 +28,7 @@ using EventStrings = Eldeza.Editor.Basic.Events.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's reset-by-template, property order, specification order and level position handlers answering the command
+/// Eldeza.Editor.Basic.Reactors's reset-by-template, property order, specification order and level position handlers answering the command
 /// bus of a project opened in the started application.
 /// </summary>
 public sealed class EditorBasicReactorsHandlersPartETests : IDisposable

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's deprecate-product handler, answering the command bus of a project opened in the started application.
+/// Eldeza.Editor.Basic.Reactors's deprecate-product handler, answering the command bus of a project opened in the started application.
 /// </summary>
 public sealed class EditorBasicReactorsProductTests : IDisposable
 {

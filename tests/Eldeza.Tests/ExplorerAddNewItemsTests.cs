@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's context menu entries of the explorer's Templates node that ask the product name dialog for a name and add a
+/// Eldeza.ProjectExplorer's context menu entries of the explorer's Templates node that ask the product name dialog for a name and add a
 /// template product (a view template, a table view profile, a joint elements selection profile): offered as the
 /// program builds the menu, and their executors, given the name the dialog returns, sending the creation command
 /// through the project's command bus, read back from the model.

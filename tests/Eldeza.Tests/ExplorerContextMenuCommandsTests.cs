@@ -35,7 +35,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 173's context menu commands as the project explorer reaches them, in a project lifetime of the started application.
+/// Eldeza.ProjectDemo's context menu commands as the project explorer reaches them, in a project lifetime of the started application.
 /// </summary>
 public sealed class ExplorerContextMenuCommandsTests : IDisposable
 {
@@ -52,7 +52,7 @@ public sealed class ExplorerContextMenuCommandsTests : IDisposable
         var item = new ProductItem("Fan", product, new Factory<IProductItemClickHandler>().Create(project), new(ConstantList.Create(BuiltInCategories.Components)), new RepositoryItemComparer());
 
         var command = Commands(project).Single(c => c.Id == "Add2DViewContextMenuCommand");
-        // 167's menu and command hand the executor a WPF owner window, a type that cannot load here: the test enters at
+        // Eldeza.ContextMenu's menu and command hand the executor a WPF owner window, a type that cannot load here: the test enters at
         // the registered executor's own step for one item.
         var executor = command.GetType().GetProperty("Executor", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(command)!;
         await (Task)executor.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Single(m => m.Name == "ExecuteAsync").Invoke(executor, [item])!;

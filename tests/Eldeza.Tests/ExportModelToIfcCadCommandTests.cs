@@ -37,9 +37,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's export to IFC command on the host's table, with 210's export parameters view model: the dialog's parameters
-/// for a model shown in an open view, the model's products exported with them (154) and written to a file by the IFC
-/// helper (213); then the choices the dialog keeps for each model in the project's user data.
+/// Eldeza.CadProjectDemo.Commands's export to IFC command on the host's table, with Eldeza.ImportToProject.Visualization's export parameters view model: the dialog's parameters
+/// for a model shown in an open view, the model's products exported with them (Eldeza.Import.CommandHandlers) and written to a file by the IFC
+/// helper (Eldeza.IfcImportTool.Xbim5); then the choices the dialog keeps for each model in the project's user data.
 /// </summary>
 public sealed class ExportModelToIfcCadCommandTests : IDisposable
 {
@@ -107,8 +107,8 @@ public sealed class ExportModelToIfcCadCommandTests : IDisposable
                 .TryGetFallibleCommandOutput(out var errors, out exported), string.Join("; ", errors));
         }
 
-        // 171's exporter, as the command makes it for the chosen file, runs its helper through WPF's message box types
-        // too: here the helper is run with 171's arguments as IfcExportTests runs it.
+        // Eldeza.IfcImport.ExternalProcess's exporter, as the command makes it for the chosen file, runs its helper through WPF's message box types
+        // too: here the helper is run with Eldeza.IfcImport.ExternalProcess's arguments as IfcExportTests runs it.
         var file = Path.Combine(_dataFolder, "model.ifc");
         using (var scoped = project.CreateLifetime())
         {

@@ -30,9 +30,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's "export to project" entry of the explorer's context menu: offered on a product outside the documentation sets,
+/// Eldeza.ProjectExplorer's "export to project" entry of the explorer's context menu: offered on a product outside the documentation sets,
 /// its dialog's view models (made by the factories the executor takes) naming the new project after the product in the
-/// user's folder, and the commands the executor sends once the dialog is confirmed (205's new external repository and
+/// user's folder, and the commands the executor sends once the dialog is confirmed (Eldeza.Editor.Basic.Reactors's new external repository and
 /// export handlers) leaving a project repository there that holds the product, or, when the export fails, its files
 /// deleted; and the new-project dialog's view models on the same location settings.
 /// </summary>
@@ -86,7 +86,7 @@ public sealed class ExportProductToProjectTests : IDisposable
         }
 
         // The project the export made, read back as the program reads a project's repository from outside it (a
-        // project holding a named product does not reopen: 219's unique id violations controller finds no product name entry).
+        // project holding a named product does not reopen: Eldeza.ModelsRepository.DataCache.Implementation's unique id violations controller finds no product name entry).
         using (var readLifetime = source.CreateLifetime())
         {
             var path = Path.Combine(exportFolder, "Ducts", "Ducts.repository");

@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The parts of 190's view exporter in the build (README): the destination drawing set up from the view's
+/// The parts of Eldeza.CadExportToDwg.Commands's view exporter in the build (README): the destination drawing set up from the view's
 /// drawing, the layers an exported instance is drawn on, and the cloning of the blocks a drawing refers to.
 /// </summary>
 public sealed class ExportToDwgViewExporterTests : IDisposable

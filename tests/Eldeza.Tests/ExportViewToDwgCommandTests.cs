@@ -26,11 +26,11 @@ using Strings = Eldeza.CadExportToDwg.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 190's export of a product view to DWG: the command itself is not in the build (README), so the part that is, the
+/// Eldeza.CadExportToDwg.Commands's export of a product view to DWG: the command itself is not in the build (README), so the part that is, the
 /// report of the problems an export met, is followed: the target view's clip references look their source blocks up
 /// in the blocks exported beforehand (a source whose export failed was reported when it failed, one the export data
 /// holds nothing for is reported here), and the report publisher of the started application shows the problems as
-/// one warning, its records in a fixed order, names in natural order. 190's export table template command reaches the
+/// one warning, its records in a fixed order, names in natural order. Eldeza.CadExportToDwg.Commands's export table template command reaches the
 /// host's command table when a project opens, and warns when no table profile was chosen from the menu; so does its
 /// export parametric graphic command, which warns when the drawing is no view's and when the view chosen from the menu
 /// has no parametric graphic.

@@ -28,7 +28,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 160: the product instance data an exported view draws records, as 214's visibility data reads it, the views an
+/// Eldeza.ExportViewToDwg.ExportDataBuilding: the product instance data an exported view draws records, as Eldeza.ModelsRepository.DataCache's visibility data reads it, the views an
 /// instance is filtered on: the view hides the level of one instance, and only that one is filtered on it. A graphic
 /// symbol or a leader of the view is drawn by the creator of its kind, bound to the exported instance it hides or points at.
 /// </summary>

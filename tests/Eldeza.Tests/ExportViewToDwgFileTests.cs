@@ -26,8 +26,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product view exported to a DWG drawing on the host stand-in, by 190's export command run from the
-/// host's command table; then 164's block table records cloner the export clones the drawing's blocks with, and the
+/// A product view exported to a DWG drawing on the host stand-in, by Eldeza.CadExportToDwg.Commands's export command run from the
+/// host's command table; then Eldeza.CadViewDocuments's block table records cloner the export clones the drawing's blocks with, and the
 /// arc through three points the exported geometry draws.
 /// </summary>
 public sealed class ExportViewToDwgFileTests : IDisposable

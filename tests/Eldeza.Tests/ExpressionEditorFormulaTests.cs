@@ -24,8 +24,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 125: the reference value formula editor's view model as the project's factory makes it, over the facades the project
-/// gathers from its model (as the template editors hand them to the holder before they open). 021's family selection
+/// Eldeza.ExpressionEditor.Visualization: the reference value formula editor's view model as the project's factory makes it, over the facades the project
+/// gathers from its model (as the template editors hand them to the holder before they open). Eldeza.FamiliesExplorer's family selection
 /// view model is another version, out of the build: the dialog's lifetime gives a selection that hands the view model's
 /// own insert callbacks back to the test.
 /// </summary>

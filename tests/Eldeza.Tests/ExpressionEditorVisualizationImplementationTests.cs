@@ -20,9 +20,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 091: a property filter expression prepared by the project lifetime's preparer and evaluated for a
+/// Eldeza.ExpressionEditor.Visualization.Implementation: a property filter expression prepared by the project lifetime's preparer and evaluated for a
 /// property value. The preparer's splitter takes the conditions' texts from
-/// 091's converter.
+/// Eldeza.ExpressionEditor.Visualization.Implementation's converter.
 /// </summary>
 public sealed class ExpressionEditorVisualizationImplementationTests : IDisposable
 {

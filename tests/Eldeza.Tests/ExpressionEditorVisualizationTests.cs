@@ -26,8 +26,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 125: the property filter expression window's view model as the project lifetime hands it out, checking
-/// expressions through 091's filter evaluator. The splitter is shown with condition texts of its own.
+/// Eldeza.ExpressionEditor.Visualization: the property filter expression window's view model as the project lifetime hands it out, checking
+/// expressions through Eldeza.ExpressionEditor.Visualization.Implementation's filter evaluator. The splitter is shown with condition texts of its own.
 /// </summary>
 public sealed class ExpressionEditorVisualizationTests : IDisposable
 {

@@ -7,8 +7,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 038: the rules the evaluator's formulas rest on, through the evaluator the started application hands out, with
-/// 018's functions and converters as the start registers them.
+/// Eldeza.ExpressionEvaluator.Implementation: the rules the evaluator's formulas rest on, through the evaluator the started application hands out, with
+/// Eldeza.ExpressionEvaluator.CommonFunctions's functions and converters as the start registers them.
 /// </summary>
 public sealed class ExpressionEvaluatorTests : IClassFixture<ExpressionEvaluatorTests.StartedEvaluator>
 {

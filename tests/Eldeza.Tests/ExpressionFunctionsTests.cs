@@ -9,8 +9,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 018: the numbering functions a stamp's and a sheet's number formulas call, through the started application's
-/// evaluator, with the family the formula is evaluated for in the context as 005's property values give it.
+/// Eldeza.ExpressionEvaluator.CommonFunctions: the numbering functions a stamp's and a sheet's number formulas call, through the started application's
+/// evaluator, with the family the formula is evaluated for in the context as Eldeza.ModelsRepository.Implementation's property values give it.
 /// </summary>
 public sealed class ExpressionFunctionsTests : IDisposable
 {

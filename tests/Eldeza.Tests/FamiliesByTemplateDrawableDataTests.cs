@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 150's families placed by a template: a family's drawable data built by the controller of its facade type (its factory
+/// Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's families placed by a template: a family's drawable data built by the controller of its facade type (its factory
 /// reading the hidden product instance's entries) and pushed into its cache, as the template drawing data updaters push it.
 /// </summary>
 public sealed class FamiliesByTemplateDrawableDataTests : IDisposable

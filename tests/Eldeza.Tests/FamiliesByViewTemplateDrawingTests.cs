@@ -29,10 +29,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 150's DWG view template drawing data: a view whose current DWG view template matches a placed product instance to a
-/// layout gets, when opened on the host, the template's graphic symbol placed on that instance by 212's creator (150's
-/// updater, driven by 199's template subscriber and the open drawing view command's cache synchronizers), its drawable
-/// data built by 150's factories into the view's template drawing data that 164's refresher draws.
+/// Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's DWG view template drawing data: a view whose current DWG view template matches a placed product instance to a
+/// layout gets, when opened on the host, the template's graphic symbol placed on that instance by Eldeza.ModelsRepository.FamiliesByTemplate's creator (Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's
+/// updater, driven by Eldeza.Bim.CacheControllers's template subscriber and the open drawing view command's cache synchronizers), its drawable
+/// data built by Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's factories into the view's template drawing data that Eldeza.CadViewDocuments's refresher draws.
 /// </summary>
 public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
 {
@@ -67,8 +67,8 @@ public sealed class FamiliesByViewTemplateDrawingTests : IDisposable
         var drawingData = new Factory<IConcurrentDataCacheWithCreation<DrawingDataByDwgViewTemplate>>().Create(project);
         Assert.False(drawingData.TryGetCachedData(viewId.AsUntyped(), out _));
 
-        // Opened as the project explorer opens a view it lists (199's controllers fill the project's data): by its data's
-        // drawing file name; 164's refresher then asks for the drawing's caches through 168's open drawing view command.
+        // Opened as the project explorer opens a view it lists (Eldeza.Bim.CacheControllers's controllers fill the project's data): by its data's
+        // drawing file name; Eldeza.CadViewDocuments's refresher then asks for the drawing's caches through Eldeza.Editor.Basic.Events's open drawing view command.
         var projectData = new Factory<IConcurrentClientRepository>().Create(project);
         ISpaceDwgViewData? viewData = null;
         Assert.True(SpinWait.SpinUntil(() => projectData.GetProductsData().Products.Any(p => p.TryGetData(out var data) &&

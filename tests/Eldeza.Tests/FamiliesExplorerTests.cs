@@ -12,7 +12,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 021: the names and value types the project's property info provider tells for the model's families (through 219's
+/// Eldeza.FamiliesExplorer: the names and value types the project's property info provider tells for the model's families (through Eldeza.ModelsRepository.DataCache.Implementation's
 /// project families data), and which families a picker allows.
 /// </summary>
 [Collection(nameof(PipelineTests))]

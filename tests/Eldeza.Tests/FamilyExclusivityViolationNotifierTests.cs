@@ -22,8 +22,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 064: a project's family exclusivity violation notifier shows an ongoing message in the notification log for a product
-/// that holds a single family more than once, as 219's violation cache records it (the repository's own editing refuses
+/// Eldeza.FamilyExclusivityViolationNotification: a project's family exclusivity violation notifier shows an ongoing message in the notification log for a product
+/// that holds a single family more than once, as Eldeza.ModelsRepository.DataCache.Implementation's violation cache records it (the repository's own editing refuses
 /// to add such a family twice, so the record is put in that cache), and hides it once the record is gone.
 /// </summary>
 [Collection(nameof(PipelineTests))]
@@ -54,7 +54,7 @@ public sealed class FamilyExclusivityViolationNotifierTests : IDisposable
 
         var violation = new ProjectFamilyExclusivityViolationData(ConstantDictionary.Create((duct.AsUntyped(), ConstantSet.Create(enter.FacadeId))));
 
-        // 219's controller may put what it computes for the project over the record; the record is put again until shown.
+        // Eldeza.ModelsRepository.DataCache.Implementation's controller may put what it computes for the project over the record; the record is put again until shown.
         await Poll.Until(() =>
         {
             if (!Shown())

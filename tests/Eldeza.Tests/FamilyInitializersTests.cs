@@ -17,7 +17,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 087: the initializers 053's registrator puts in the application lifetime (the list 005's adapter
+/// Eldeza.ModelsRepository.FamilyInitializers: the initializers Eldeza.ModelsRepository.PredefinedFamilies's registrator puts in the application lifetime (the list Eldeza.ModelsRepository.Implementation's adapter
 /// provider hands a new family's initializer from), and the order and copies their defaults rest on.
 /// </summary>
 public sealed class FamilyInitializersTests : IDisposable

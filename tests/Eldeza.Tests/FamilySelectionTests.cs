@@ -22,9 +22,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 021's family selection as the program makes it: the family filter's selection (185's table view profile, 162's and
-/// 172's family rules through the family facade selector), the guaranteed-or-any selection of the formula editors
-/// (074, 125) and the linked object property hierarchy (the hierarchy editor), over the project's families. The
+/// Eldeza.FamiliesExplorer's family selection as the program makes it: the family filter's selection (Eldeza.TableView.Visualization.Implementation's table view profile, Eldeza.IfcMapping.Visualization.Implementation's and
+/// Eldeza.DwgViewLayoutTemplate.Visualization.Implementation's family rules through the family facade selector), the guaranteed-or-any selection of the formula editors
+/// (Eldeza.PropertyPage.FormulaEditing, Eldeza.ExpressionEditor.Visualization) and the linked object property hierarchy (the hierarchy editor), over the project's families. The
 /// windows are WPF: their view models are taken from the project's factories.
 /// </summary>
 [Collection(nameof(PipelineTests))]
@@ -40,13 +40,13 @@ public sealed class FamilySelectionTests : IDisposable
         var marks = AddFamily(project, "Marks");
         var facades = await ProjectFacades(project, marks);
 
-        // As 185's "add family filter" asks for it, over the project's family facades.
+        // As Eldeza.TableView.Visualization.Implementation's "add family filter" asks for it, over the project's family facades.
         var viewModel = new Factory<IEnumerable<IFamilyFacadeData>, ISelectFamilyViewModel>().Create(project, facades);
 
         var groups = viewModel.Families.Cast<FamilyCategoryTreeItem>().ToList();
         Assert.Equal(new[] { BuildInFamiliesCategories.System, BuildInFamiliesCategories.Program, BuildInFamiliesCategories.User }.Select(c => c.Name),
             groups.Select(group => group.Name.Text));
-        // 222's explorer: system families under System, program families under Program, the user's own, IFC and
+        // Eldeza.ProjectExplorer's explorer: system families under System, program families under Program, the user's own, IFC and
         // parametric graphic families under User; hidden families are not offered.
         var offered = groups.SelectMany(group => group.Items.Select(family => (Group: group.Name.Text, family.FamilyData))).ToList();
         Assert.Equal(facades.Where(f => f.Accessibility != FamilyAccessibility.Hidden).Select(f => (ExplorerGroup(f.Type), f)).OrderBy(Key),
@@ -72,7 +72,7 @@ public sealed class FamilySelectionTests : IDisposable
         filter.AddFamily(marks);
         FamilyLocationInHierarchy? located = null;
 
-        // As 074's and 125's formula editors ask for it.
+        // As Eldeza.PropertyPage.FormulaEditing's and Eldeza.ExpressionEditor.Visualization's formula editors ask for it.
         var viewModel = (SelectGuaranteedOrAnyFamilyViewModel)new Factory<ISelectGuaranteedOrAnyFamilyViewModelFactory>().Create(project)
             .Create(() => facades, filter.MoveToFilter(), null!, location => located = location);
 

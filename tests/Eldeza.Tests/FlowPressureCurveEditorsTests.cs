@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215: a flow–pressure curve as the application's composite property description map (the one 169's family
+/// Eldeza.CommonValueObjects.Editors: a flow–pressure curve as the application's composite property description map (the one Eldeza.ModelsRepository.PropertyPage's family
 /// description builder puts each property description through) gives it: a list of pairs, each shown as its flow and
 /// pressure rows, a new pair starting at zero; and the editor resolvers of a multiline text and of an incut's points,
 /// each answering for its own type (the editors and their converters are WPF types and do not load here).

@@ -29,8 +29,8 @@ using FamiliesExplorerInterfaces = Eldeza.FamiliesExplorer.Interfaces;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A formula typed in the expression editor (125), checked, and written to a filter condition's formula row on its
-/// property grid (091), as 215's reference value formula editor writes what the formula window gives (the editor and
+/// A formula typed in the expression editor (Eldeza.ExpressionEditor.Visualization), checked, and written to a filter condition's formula row on its
+/// property grid (Eldeza.ExpressionEditor.Visualization.Implementation), as Eldeza.CommonValueObjects.Editors's reference value formula editor writes what the formula window gives (the editor and
 /// the window are WPF controls, which do not load here): the row's type is answered by the registered formula editor
 /// resolver, the condition takes the formula, and the row shows it as the editor's text does.
 /// </summary>

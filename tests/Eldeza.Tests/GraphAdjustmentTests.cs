@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 068: in an open project, the grip point adapter the project lifetime hands out moves the grip of a family
+/// Eldeza.ModelsRepository.Graph.Adjusting: in an open project, the grip point adapter the project lifetime hands out moves the grip of a family
 /// through the grip provider of its facade type; an axis' grips are routed by its interpolation.
 /// </summary>
 public sealed class GraphAdjustmentTests : IDisposable

@@ -36,9 +36,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's graphic symbol commands typed on the host's command table while a project's view is open as a drawing: 107's
-/// register hands them the view's parameters, 209's selector takes the picked symbol drawn by 164's representation, and
-/// 205's handler writes the symbol's resizing back to the model; 205's leader template creation and matching query answering the command bus.
+/// Eldeza.CadProjectDemo.Commands's graphic symbol commands typed on the host's command table while a project's view is open as a drawing: Eldeza.CadCommands.Implementation's
+/// register hands them the view's parameters, Eldeza.CadProjectDemo.Commands's selector takes the picked symbol drawn by Eldeza.CadViewDocuments's representation, and
+/// Eldeza.Editor.Basic.Reactors's handler writes the symbol's resizing back to the model; Eldeza.Editor.Basic.Reactors's leader template creation and matching query answering the command bus.
 /// </summary>
 public sealed class GraphicSymbolCadCommandsTests : IDisposable
 {
@@ -130,7 +130,7 @@ public sealed class GraphicSymbolCadCommandsTests : IDisposable
                 (leader.Position, leader.ExtensionLinePosition, leader.IdOfBoundProductInstance));
         }
 
-        // Asked for an instance on another product's view, 205's query offers the template by its view and name.
+        // Asked for an instance on another product's view, Eldeza.Editor.Basic.Reactors's query offers the template by its view and name.
         ViewId viewId = default;
         ProductInstanceId damper = default;
         Assert.True(repository.TryExecuteTransaction(access =>

@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The graphic symbol screens' rules that touch no WPF type (127): symbol categories, the recent
+/// The graphic symbol screens' rules that touch no WPF type (Eldeza.GraphicSymbol.Gui): symbol categories, the recent
 /// symbols list, the metadata editor's categories and the file conflict window's choice.
 /// </summary>
 public sealed class GraphicSymbolGuiTests

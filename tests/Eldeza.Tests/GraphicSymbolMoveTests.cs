@@ -22,8 +22,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// An element's graphic symbol moved through the command bus of a project opened in the started application: 205's move
-/// handler orders the moved objects by 086's dependency providers and hands the symbol to 086's element graphic symbol
+/// An element's graphic symbol moved through the command bus of a project opened in the started application: Eldeza.Editor.Basic.Reactors's move
+/// handler orders the moved objects by Eldeza.ServerUtils's dependency providers and hands the symbol to Eldeza.ServerUtils's element graphic symbol
 /// transformer, which keeps the symbol's transformation relative to its element's placement.
 /// </summary>
 public sealed class GraphicSymbolMoveTests : IDisposable

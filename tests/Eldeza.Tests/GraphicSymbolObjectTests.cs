@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The graphic symbol's CAD object (110): its metadata written into a drawing and read back, the
+/// The graphic symbol's CAD object (Eldeza.CadGraphicSymbolObject): its metadata written into a drawing and read back, the
 /// cache entries built from drawings, and the object's own field rules, through the services the
 /// application lifetime hands out on the host stand-in.
 /// </summary>

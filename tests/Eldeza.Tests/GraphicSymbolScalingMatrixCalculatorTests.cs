@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 097's scaling rules the drawn tables and graphic symbols rest on: the document scale's uniform scaling, and a pipe
+/// Eldeza.ModelRepository.CommonFamilyHelpers's scaling rules the drawn tables and graphic symbols rest on: the document scale's uniform scaling, and a pipe
 /// end's extent at an angle folded by the profile's symmetries.
 /// </summary>
 public sealed class GraphicSymbolScalingMatrixCalculatorTests

@@ -23,8 +23,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 160's export data of a product view, as the opened project builds it (a view of no product fails), and 961's layout
-/// selection it and 150's template cache rest on: the template's matchers in order, a matcher without a layout skipped,
+/// Eldeza.ExportViewToDwg.ExportDataBuilding's export data of a product view, as the opened project builds it (a view of no product fails), and Eldeza.ModelsRepository.DwgViewTemplate.Matching's layout
+/// selection it and Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's template cache rest on: the template's matchers in order, a matcher without a layout skipped,
 /// the first matched layout selected, several matches reported with every matched layout's name, an instance matching
 /// none left without a layout.
 /// </summary>

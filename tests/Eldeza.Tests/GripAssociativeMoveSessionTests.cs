@@ -41,12 +41,12 @@ using static Eldeza.Tests.AssociativityRepoObjectServiceTests;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 115's associative move session, as a grip drag on a drawn product runs it (068's job): the drag's start opens the view
+/// Eldeza.CadViewEntities's associative move session, as a grip drag on a drawn product runs it (Eldeza.ModelsRepository.Graph.Adjusting's job): the drag's start opens the view
 /// document's session over the pick-first selection, the drop moves the product and stretches its connected duct (the
 /// move the session publishes for the repository), a drag's preview shows the product's copy moved and the duct as a
-/// schematic trace, and the session's close takes the preview away. The product list is 199's project data controller's;
-/// the traces graph is pushed into its cache as 199's controller would fill it (the associative move command on routed
-/// ducts, with the graph 199's controller builds, is <see cref="GripObjectMoveTests"/>').
+/// schematic trace, and the session's close takes the preview away. The product list is Eldeza.Bim.CacheControllers's project data controller's;
+/// the traces graph is pushed into its cache as Eldeza.Bim.CacheControllers's controller would fill it (the associative move command on routed
+/// ducts, with the graph Eldeza.Bim.CacheControllers's controller builds, is <see cref="GripObjectMoveTests"/>').
 /// </summary>
 public sealed class GripAssociativeMoveSessionTests : IDisposable
 {
@@ -111,7 +111,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
         var trace = Assert.Single(moved.Traces);
         Assert.Equal((P(0, 1), P(3, 1)), (trace.BeginAxis, trace.EndAxis));
 
-        // 205's handler commits the move 164's collector sends: the product at its new place, the duct's axis stretched.
+        // Eldeza.Editor.Basic.Reactors's handler commits the move Eldeza.CadViewDocuments's collector sends: the product at its new place, the duct's axis stretched.
         var repository = new Factory<IConcurrentRepository>().Create(project);
         await Poll.Whether(() =>
         {
@@ -139,7 +139,7 @@ public sealed class GripAssociativeMoveSessionTests : IDisposable
 
     /// <summary>
     /// A product and its duct drawn into a view opened and attached on the host; the view's model's product, made in the
-    /// repository, in the product list 199's controller fills, and its traces graph (the duct from (0, 0) to (2, 0), ending
+    /// repository, in the product list Eldeza.Bim.CacheControllers's controller fills, and its traces graph (the duct from (0, 0) to (2, 0), ending
     /// at the product) in its cache.
     /// </summary>
     private static (CadDocumentCookie Document, IAssociativityCadObjectService Service, IDataCacheEntry<IDrawableObjectData> Product,

@@ -26,10 +26,10 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product instance's grip dragged as 164's collector sends it: <see cref="GripObjectMoveCommand"/> through the
-/// project's command bus, answered by 205's handler over 086's grips movers; and the associative move command typed on
-/// the host in the view's drawing opened as the program opens it, moving an elbow between two routed ducts: 199's
-/// controller builds the traces graph from the model, the session moves the ducts' ends along, and 205's handler
+/// A product instance's grip dragged as Eldeza.CadViewDocuments's collector sends it: <see cref="GripObjectMoveCommand"/> through the
+/// project's command bus, answered by Eldeza.Editor.Basic.Reactors's handler over Eldeza.ServerUtils's grips movers; and the associative move command typed on
+/// the host in the view's drawing opened as the program opens it, moving an elbow between two routed ducts: Eldeza.Bim.CacheControllers's
+/// controller builds the traces graph from the model, the session moves the ducts' ends along, and Eldeza.Editor.Basic.Reactors's handler
 /// commits it.
 /// </summary>
 public sealed class GripObjectMoveTests : IDisposable

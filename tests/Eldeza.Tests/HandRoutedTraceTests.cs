@@ -25,9 +25,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A duct trace routed by hand, segment by segment, from given points: 196's <c>ELDEZA_ADDTRACE</c> sends
+/// A duct trace routed by hand, segment by segment, from given points: Eldeza.CadManualTraceRouting.Commands's <c>ELDEZA_ADDTRACE</c> sends
 /// <see cref="InsertNextTraceSegmentCommand"/> through the project's command bus, each segment starting from the
-/// connection the previous one answered; 195's handler plans it on 086's calculators and inserts the fitting, the
+/// connection the previous one answered; Eldeza.Editor.Pipe.Reactors's handler plans it on Eldeza.ServerUtils's calculators and inserts the fitting, the
 /// straight segment (a repeater of the duct product on the points given) and merges a straight continuation.
 /// </summary>
 public sealed class HandRoutedTraceTests : IDisposable
@@ -72,7 +72,7 @@ public sealed class HandRoutedTraceTests : IDisposable
     private static readonly ConstantSet<ModelId> None = ConstantSet<ModelId>.Empty;
 
     /// <summary>
-    /// The segment's command as 196's <c>ManuallyRouteTraceCadCommand</c> builds it (a whitelist of the one joint element
+    /// The segment's command as Eldeza.CadManualTraceRouting.Commands's <c>ManuallyRouteTraceCadCommand</c> builds it (a whitelist of the one joint element
     /// chosen or of none, the previous connection answered, the axis from the points given, the view's system).
     /// </summary>
     private static Task<ICommandResult<IFallibleCommandOutput<InsertedTraceSegmentData>>> Insert(IConcurrentRepositoryCommandsClient client,

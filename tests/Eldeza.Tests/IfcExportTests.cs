@@ -33,8 +33,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 154's IFC export: an open project's products handed on by the export command (208's, as 209's CAD command sends it),
-/// written to a file by the IFC helper (213) started as 171 starts it, and the file read back by the helper; then the
+/// Eldeza.Import.CommandHandlers's IFC export: an open project's products handed on by the export command (Eldeza.Import.Commands's, as Eldeza.CadProjectDemo.Commands's CAD command sends it),
+/// written to a file by the IFC helper (Eldeza.IfcImportTool.Xbim5) started as Eldeza.IfcImport.ExternalProcess starts it, and the file read back by the helper; then the
 /// rules of the family builders the export rests on.
 /// </summary>
 public sealed class IfcExportTests : IDisposable
@@ -239,8 +239,8 @@ public sealed class IfcExportTests : IDisposable
     }
 
     /// <summary>
-    /// Runs the helper with 171's arguments (-f file -p pipe -c command) while the plug-in's side of the pipe writes the
-    /// data (SaveProducts) and reads the answer, as 171's RunTaskAndWriteData and RunTaskAndReadData do. The helper is a
+    /// Runs the helper with Eldeza.IfcImport.ExternalProcess's arguments (-f file -p pipe -c command) while the plug-in's side of the pipe writes the
+    /// data (SaveProducts) and reads the answer, as Eldeza.IfcImport.ExternalProcess's RunTaskAndWriteData and RunTaskAndReadData do. The helper is a
     /// Windows program: here it runs on the base runtime alone (the paths it takes touch no WinForms type), with the
     /// ASP.NET Core framework beside it: this test assembly references that framework (the bug tracker's stand-in), so the
     /// libraries it holds (Microsoft.Extensions.ObjectPool) are not copied beside the helper. It is ended if it outlives

@@ -27,7 +27,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 154's graphics handlers, as the opened project's command bus answers 208's commands: meshes added to a product and
+/// Eldeza.Import.CommandHandlers's graphics handlers, as the opened project's command bus answers 208's commands: meshes added to a product and
 /// handed on for export, static graphics compressed and replaced, a parametric graphic's sketches asked for.
 /// </summary>
 public sealed class IfcGraphicsHandlersTests : IDisposable

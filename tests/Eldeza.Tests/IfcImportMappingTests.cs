@@ -27,7 +27,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 154's IFC families mapper, as the opened project's IFC structure builder (039) asks it: the helper's (213) answer for a
+/// Eldeza.Import.CommandHandlers's IFC families mapper, as the opened project's IFC structure builder (Eldeza.IfcStructureBuilding) asks it: the helper's (Eldeza.IfcImportTool.Xbim5) answer for a
 /// shipped file is built into the model structure, the IFC properties no mapping covers landing in families made from IFC.
 /// </summary>
 public sealed class IfcImportMappingTests : IDisposable
@@ -198,12 +198,12 @@ public sealed class IfcImportMappingTests : IDisposable
             storeyGuid = IfcGuid.CreateFromInstanceId(Assert.Single(model.NestedInstances, instance => instance.TryGetPredefinedFacade<ILevel>(out _)).Id).ToBase64String();
         }
 
-        // The instances 209's CAD command offers for export: the model's duct among them, under the model itself.
+        // The instances Eldeza.CadProjectDemo.Commands's CAD command offers for export: the model's duct among them, under the model itself.
         var offered = await client.ExecuteCommandAsync(new GetProductInstancesToExportCommand(modelId.ModelId)).WaitAsync(TimeSpan.FromSeconds(60));
         Assert.True(offered.TryGetOutput(out var toExport));
         Assert.Contains(toExport.NestedProductInstances[modelId.AsUntyped()], instance => instance.Id.Equals(ductId));
 
-        // The model's products handed on as the helper takes them (208's command, as 209's CAD command sends it), no profile.
+        // The model's products handed on as the helper takes them (Eldeza.Import.Commands's command, as Eldeza.CadProjectDemo.Commands's CAD command sends it), no profile.
         var exported = await client.ExecuteCommandAsync(new ExportProductToIfcCommand(modelId.ModelId,
             new IfcExportParameters(IfcVersion.Ifc4, ConstantSet<InstanceId>.Empty, ConstantSet<InstanceId>.Empty, Optional<IfcExportProfileSelection>.None),
             new ExportProgress())).WaitAsync(TimeSpan.FromSeconds(60));
@@ -219,7 +219,7 @@ public sealed class IfcImportMappingTests : IDisposable
         var duct = objects[ductIndex];
         // The duct goes with its data (the file's Pset_Test values), the storey it was imported on with its level's number
         // (no default mapping file: no IFC class is mapped). (Its level is an old level, no construction: the export writes no storey outline for it, so
-        // no containment; see README, 154.)
+        // no containment; see README, Eldeza.Import.CommandHandlers.)
         Assert.True(Properties(duct).Any(property => Equals(property.DtoValue, "D-1")), described);
         Assert.True(Properties(objects[storeyIndex]).Any(property => Equals(property.DtoValue, "L1")), described);
     }
@@ -297,7 +297,7 @@ public sealed class IfcImportMappingTests : IDisposable
     }
 
     /// <summary>
-    /// The helper's answer to ExtractProducts for the shipped duct file, read as 171 reads it (see IfcExportTests.RunHelper).
+    /// The helper's answer to ExtractProducts for the shipped duct file, read as Eldeza.IfcImport.ExternalProcess reads it (see IfcExportTests.RunHelper).
     /// </summary>
     private async Task<IfcProjectDataTransferObject> ExtractProducts() => Assert.IsType<IfcProjectDataTransferObject>((await IfcExportTests.RunHelper(
         _dataFolder, "ExtractProducts", Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), null)).Data);

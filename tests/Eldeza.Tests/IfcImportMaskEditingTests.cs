@@ -29,9 +29,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 162's import mask editor (its view model, as the mask window drives it: the window hands the mask's pieces over when
+/// Eldeza.IfcMapping.Visualization.Implementation's import mask editor (its view model, as the mask window drives it: the window hands the mask's pieces over when
 /// the check asks for them) edits the import mask of a mapping profile's property rule; the profile saved through the
-/// command bus (181) is the one an IFC import (154, with the helper 213's answer) maps the duct's properties by.
+/// command bus (Eldeza.IfcMapping.CommandHandlers) is the one an IFC import (Eldeza.Import.CommandHandlers, with the helper Eldeza.IfcImportTool.Xbim5's answer) maps the duct's properties by.
 /// </summary>
 public sealed class IfcImportMaskEditingTests : IDisposable
 {
@@ -130,7 +130,7 @@ public sealed class IfcImportMaskEditingTests : IDisposable
     }
 
     /// <summary>
-    /// The helper's answer to ExtractProducts for the shipped duct file, read as 171 reads it (see IfcExportTests.RunHelper).
+    /// The helper's answer to ExtractProducts for the shipped duct file, read as Eldeza.IfcImport.ExternalProcess reads it (see IfcExportTests.RunHelper).
     /// </summary>
     private async Task<IfcProjectDataTransferObject> ExtractProducts() => Assert.IsType<IfcProjectDataTransferObject>((await IfcExportTests.RunHelper(
         _dataFolder, "ExtractProducts", Path.Combine(AppContext.BaseDirectory, "TestFiles", "duct.ifc"), null)).Data);

@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 162: the IFC mapping profile editor's page (the rows its property grid shows for the selected tree item, from the
+/// Eldeza.IfcMapping.Visualization.Implementation: the IFC mapping profile editor's page (the rows its property grid shows for the selected tree item, from the
 /// editing session the editor's handler opens) and the editor resolvers the property grids take: a class rule's IFC
 /// class and a property rule's property type are each answered by their own drop-down editor's resolver, the class's
 /// offering the row's valid values, the classes of the standard definitions. The schema snapshot files are not in the

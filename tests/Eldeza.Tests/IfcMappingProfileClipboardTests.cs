@@ -30,7 +30,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 162: the IFC mapping profile tree's copy and paste, in the lifetime 222's edit handler opens for the editor (the
+/// Eldeza.IfcMapping.Visualization.Implementation: the IFC mapping profile tree's copy and paste, in the lifetime Eldeza.ProjectExplorer's edit handler opens for the editor (the
 /// project's, with the session's edit history). The editor's item factory takes a WPF value converter and does not
 /// load here, so neither do the item clipboard converters the program registers on it: the clipboard is built here
 /// from the same converters, pasters and context menu executors, over the editor's factory given the project's

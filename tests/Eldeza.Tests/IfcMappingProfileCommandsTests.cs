@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The IFC mapping profile's create and edit jobs (205's create handler, 181's read and update handlers, 222's edit
+/// The IFC mapping profile's create and edit jobs (Eldeza.Editor.Basic.Reactors's create handler, Eldeza.IfcMapping.CommandHandlers's read and update handlers, Eldeza.ProjectExplorer's edit
 /// command) in a project lifetime of the started application.
 /// </summary>
 public sealed class IfcMappingProfileCommandsTests : IDisposable

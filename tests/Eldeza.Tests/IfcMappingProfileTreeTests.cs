@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 162: the IFC mapping profile editor's tree of class translation rules, checked as the editor checks
+/// Eldeza.IfcMapping.Visualization.Implementation: the IFC mapping profile editor's tree of class translation rules, checked as the editor checks
 /// it (each rule re-checked when a class changes or a rule is added) by the project lifetime's
 /// validator and class usage provider, and read back into the profile's data by the project's
 /// extractor. The items are built here as the editor's item factory builds them: the factory takes

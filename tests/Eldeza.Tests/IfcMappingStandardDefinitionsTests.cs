@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 170: the correspondences of the started application's value types with the IFC data types a schema lists
+/// Eldeza.IfcMapping.StandardDefinitions: the correspondences of the started application's value types with the IFC data types a schema lists
 /// for them (the schema snapshot files are not in the first commit, so the test gives the listing).
 /// </summary>
 public sealed class IfcMappingStandardDefinitionsTests : IDisposable

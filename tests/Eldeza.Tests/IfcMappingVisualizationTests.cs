@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 102: the IFC mapping profile editor's edit history and the property type names it shows.
+/// Eldeza.IfcMapping.Visualization: the IFC mapping profile editor's edit history and the property type names it shows.
 /// </summary>
 public sealed class IfcMappingVisualizationTests
 {

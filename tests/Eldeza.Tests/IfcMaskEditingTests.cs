@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 162: the IFC mapping profile editor's property page (the rows its property grid shows for the selected tree item, from
+/// Eldeza.IfcMapping.Visualization.Implementation: the IFC mapping profile editor's property page (the rows its property grid shows for the selected tree item, from
 /// the editing session the profile editor's handler opens) writes each edit to the item through the session's edit
 /// history, so the editor's undo and redo take it back and forth.
 /// </summary>

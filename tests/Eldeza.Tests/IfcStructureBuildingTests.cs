@@ -21,8 +21,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 039: an IFC project (as the IFC helper hands it, 188's transfer types) built into the model structure by the open
-/// project's structure builder, with the families its family creator and 154's families mapper make.
+/// Eldeza.IfcStructureBuilding: an IFC project (as the IFC helper hands it, Eldeza.IfcImport.Primitives's transfer types) built into the model structure by the open
+/// project's structure builder, with the families its family creator and Eldeza.Import.CommandHandlers's families mapper make.
 /// </summary>
 public sealed class IfcStructureBuildingTests : IDisposable
 {

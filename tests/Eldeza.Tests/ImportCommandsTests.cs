@@ -17,8 +17,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 208's project template importer, started with each project the application opens: a project made from a
-/// template sends the template's import through the project's command bus to 205's import handler.
+/// Eldeza.Import.Commands's project template importer, started with each project the application opens: a project made from a
+/// template sends the template's import through the project's command bus to Eldeza.Editor.Basic.Reactors's import handler.
 /// </summary>
 public sealed class ImportCommandsTests : IDisposable
 {

@@ -23,10 +23,10 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's import components command (ELDEZA_IMPORTTOREPO): its method names WPF's message box types, so it does not load
+/// Eldeza.CadProjectDemo.Commands's import components command (ELDEZA_IMPORTTOREPO): its method names WPF's message box types, so it does not load
 /// here; followed through its code, its steps are sent on the project's bus (the repository file opened, its components
-/// listed, the one its selection window would give checked for import conflicts by 147's strategy map provider and 205's
-/// check handler, then imported by 205's import handler) and the component read back.
+/// listed, the one its selection window would give checked for import conflicts by Eldeza.CadCommands.Common's strategy map provider and Eldeza.Editor.Basic.Reactors's
+/// check handler, then imported by Eldeza.Editor.Basic.Reactors's import handler) and the component read back.
 /// </summary>
 public sealed class ImportComponentsTests : IDisposable
 {

@@ -20,10 +20,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The building and storeys of an IFC file imported into a project: the helper (213) reads the file, 208's import command
-/// (as 209's CAD command sends it) goes through the command bus to 154's handler, and the model's building and levels
-/// are read back from the project, each level on the building the file aggregates it in (039's level-in-building
-/// relations, set by 154's hierarchy updater).
+/// The building and storeys of an IFC file imported into a project: the helper (Eldeza.IfcImportTool.Xbim5) reads the file, Eldeza.Import.Commands's import command
+/// (as Eldeza.CadProjectDemo.Commands's CAD command sends it) goes through the command bus to Eldeza.Import.CommandHandlers's handler, and the model's building and levels
+/// are read back from the project, each level on the building the file aggregates it in (Eldeza.IfcStructureBuilding's level-in-building
+/// relations, set by Eldeza.Import.CommandHandlers's hierarchy updater).
 /// </summary>
 public sealed class ImportConstructionsTests : IDisposable
 {
@@ -106,7 +106,7 @@ public sealed class ImportConstructionsTests : IDisposable
         """;
 
     /// <summary>
-    /// The helper's answer to ExtractProducts for the file, read as 171 reads it (see IfcExportTests.RunHelper).
+    /// The helper's answer to ExtractProducts for the file, read as Eldeza.IfcImport.ExternalProcess reads it (see IfcExportTests.RunHelper).
     /// </summary>
     private async Task<IfcProjectDataTransferObject> ExtractProducts(string path) =>
         Assert.IsType<IfcProjectDataTransferObject>((await IfcExportTests.RunHelper(_dataFolder, "ExtractProducts", path, null)).Data);

@@ -27,9 +27,9 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's import family entry on the product settings' repository tree: a family of the program's standard options
-/// repository, which 086's loader lists as a program family in the client repository's families once the project is
-/// open, stands under "not applied in the project" and offers the entry; the entry's command, answered by 205's
+/// Eldeza.ProjectExplorer's import family entry on the product settings' repository tree: a family of the program's standard options
+/// repository, which Eldeza.ServerUtils's loader lists as a program family in the client repository's families once the project is
+/// open, stands under "not applied in the project" and offers the entry; the entry's command, answered by Eldeza.Editor.Basic.Reactors's
 /// handler, imports the family into the project.
 /// </summary>
 public sealed class ImportFamilyEntryTests : IDisposable
@@ -78,7 +78,7 @@ public sealed class ImportFamilyEntryTests : IDisposable
         Assert.Contains(Strings.ImportFamily, menu.ContextMenuItems.Select(item => item.Name));
 
         // The entry's step takes a WPF owner window, a type that cannot load here: followed through its code, it sends
-        // 168's import program option command for the family's facade on the project's bus, as here.
+        // Eldeza.Editor.Basic.Events's import program option command for the family's facade on the project's bus, as here.
         Assert.True(family!.FamilyDataCache.TryGetData(out var data));
         var imported = await Client(project).ExecuteCommandAsync(new ImportProgramOptionToProjectCommand(data.FacadeId));
         Assert.True(imported.TryGetOutput(out _));

@@ -31,7 +31,7 @@ using ObjectId = Prisarix.CadInterop.Objects.Primitives.ObjectId;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's graphic import in a view's drawing opened as the program opens it: the import command typed on the host's
+/// Eldeza.CadProjectDemo.Commands's graphic import in a view's drawing opened as the program opens it: the import command typed on the host's
 /// command table, and the project explorer's extraction of meshes from the drawing's entities.
 /// </summary>
 public sealed class ImportGraphicCommandTests : IDisposable

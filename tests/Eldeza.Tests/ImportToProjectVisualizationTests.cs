@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 210: the imported objects selection, the IFC systems export filter, the repository file selector and the reimport strategy requester.
+/// Eldeza.ImportToProject.Visualization: the imported objects selection, the IFC systems export filter, the repository file selector and the reimport strategy requester.
 /// </summary>
 public sealed class ImportToProjectVisualizationTests : IDisposable
 {

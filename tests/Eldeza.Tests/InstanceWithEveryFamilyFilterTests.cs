@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 810's instance filter as the project's table view filters applier takes it: families asked for where the filter's location
+/// Eldeza.ObjectWithEveryFamily.Filtering's instance filter as the project's table view filters applier takes it: families asked for where the filter's location
 /// says, their absence on the object alone or on all its levels, and a list of filters passed by passing one.
 /// </summary>
 public sealed class InstanceWithEveryFamilyFilterTests : IDisposable

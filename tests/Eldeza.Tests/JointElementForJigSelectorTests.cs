@@ -26,7 +26,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 196's jig selector, made as the manual routing command makes it (through its factory, on a routing view model its
+/// Eldeza.CadManualTraceRouting.Commands's jig selector, made as the manual routing command makes it (through its factory, on a routing view model its
 /// factory builds from the project's route trace information): a project with a duct and a 90° elbow, the routing
 /// state on the duct's end at 3 m along X, facing X. At each cursor point the selector gives the segment to draw and
 /// the joint element at its start: straight on, the duct goes on with no joint element; off to the side, the elbow,

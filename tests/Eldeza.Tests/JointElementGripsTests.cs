@@ -21,7 +21,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The grips a project's view representations give a joint element (219's provider on 078's joint element factory):
+/// The grips a project's view representations give a joint element (Eldeza.ModelsRepository.DataCache.Implementation's provider on Eldeza.RouteTrace's joint element factory):
 /// one at the middle of each trunk a branch leaves, none for a fitting with no branch.
 /// </summary>
 public sealed class JointElementGripsTests : IDisposable
@@ -59,7 +59,7 @@ public sealed class JointElementGripsTests : IDisposable
 
     /// <summary>
     /// An instance, placed by <paramref name="placement"/>, of a product holding, per frame, an instance of a connection
-    /// point's product; its data as 199's product instance cache controller makes it, the connection points' entries
+    /// point's product; its data as Eldeza.Bim.CacheControllers's product instance cache controller makes it, the connection points' entries
     /// as the project's drawable data creator makes them.
     /// </summary>
     private static IProductInstanceData JointElement(IAsyncNestedLifetime project, TransformationMatrix placement, params TransformationMatrix[] connectionPoints)

@@ -26,9 +26,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 086's joint element inserter, taken from a project opened in the started application, as 195's segment inserter
+/// Eldeza.ServerUtils's joint element inserter, taken from a project opened in the started application, as Eldeza.Editor.Pipe.Reactors's segment inserter
 /// hands it a fitting at the end of the segment inserted last: an elbow at a 3 m duct segment's end (the connection
-/// 195's connection point provider gives) is put in the model, and the segment's axis is shortened so that its end
+/// Eldeza.Editor.Pipe.Reactors's connection point provider gives) is put in the model, and the segment's axis is shortened so that its end
 /// meets the elbow's inlet. A fitting whose inlet lies further back than the segment is long is refused (nothing is
 /// created); one whose inlet lies just as far back takes the segment up (the segment is removed).
 /// </summary>
@@ -78,7 +78,7 @@ public sealed class JointElementInsertionTests : IDisposable
     }
 
     /// <summary>
-    /// A 3 m duct along X (a linear volume updated between its two connection points by 089's handler) with the axis a
+    /// A 3 m duct along X (a linear volume updated between its two connection points by Eldeza.Ventilation.CommandHandlers's handler) with the axis a
     /// trace is fitted by, an elbow and a host product with a view.
     /// </summary>
     private static async Task<(IConcurrentRepository, (ProductId Trace, ProductId Elbow, ProductId Host, ViewId View))> CreateProducts(
@@ -117,7 +117,7 @@ public sealed class JointElementInsertionTests : IDisposable
     }
 
     /// <summary>
-    /// The trace's segment from the origin to 3 m along X in the host, and its end's connection as 195's provider gives it.
+    /// The trace's segment from the origin to 3 m along X in the host, and its end's connection as Eldeza.Editor.Pipe.Reactors's provider gives it.
     /// </summary>
     private static (TargetProductInfo, IProductInstance, ConnectionForJointElement) InsertSegment(ILifetime project,
         RepositoryWriteAccess access, (ProductId Trace, ProductId Elbow, ProductId Host, ViewId View) products)

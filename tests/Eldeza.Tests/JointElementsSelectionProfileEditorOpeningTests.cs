@@ -19,9 +19,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's "edit joint elements selection profile" on a profile the bus created, as the project explorer reaches it: the
+/// Eldeza.ProjectExplorer's "edit joint elements selection profile" on a profile the bus created, as the project explorer reaches it: the
 /// command is offered on joint elements selection profiles; its handler loads the profile's editing data and makes the
-/// editor's view model in a lifetime of its own for 139's window. The handler's body names that WPF window, which does not
+/// editor's view model in a lifetime of its own for Eldeza.JointElementsSelectionProfile.Visualization's window. The handler's body names that WPF window, which does not
 /// load here, so the executor stops before the handler's first step; its steps are followed on the handler's own factory.
 /// </summary>
 public sealed class JointElementsSelectionProfileEditorOpeningTests : IDisposable

@@ -13,8 +13,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The joint elements selection profile editor (133's view models, as 222's edit handler opens them on 113's editing
-/// data): the profile's catalog changed in the tree is saved by 113's update handler (119's edits applier and updater),
+/// The joint elements selection profile editor (Eldeza.JointElementsSelectionProfile.Visualization.Implementation's view models, as Eldeza.ProjectExplorer's edit handler opens them on Eldeza.JointElementsSelectionProfile.CommandHandlers's editing
+/// data): the profile's catalog changed in the tree is saved by Eldeza.JointElementsSelectionProfile.CommandHandlers's update handler (Eldeza.JointElementsSelectionProfile's edits applier and updater),
 /// read back by the editing data, and the routing's matching query answers for the profile.
 /// </summary>
 public sealed class JointElementsSelectionProfileEditorTests : IDisposable

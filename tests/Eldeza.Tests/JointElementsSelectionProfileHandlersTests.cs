@@ -17,8 +17,8 @@ using RoutingStrings = Eldeza.CadManualTraceRouting.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 196's manual trace routing command, typed on the host's command table in a view's drawing opened as the program opens
-/// it, getting past its first step (180's route trace information, which asks 113 for
+/// Eldeza.CadManualTraceRouting.Commands's manual trace routing command, typed on the host's command table in a view's drawing opened as the program opens
+/// it, getting past its first step (Eldeza.CadTraceRouting.Common's route trace information, which asks Eldeza.JointElementsSelectionProfile.CommandHandlers for
 /// the profiles).
 /// </summary>
 public sealed class JointElementsSelectionProfileHandlersTests : IDisposable
@@ -26,8 +26,8 @@ public sealed class JointElementsSelectionProfileHandlersTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     /// <summary>
-    /// 180's route trace information gets its profiles (the bus answers), so the command goes on: the systems always
-    /// hold 180's "no system" entry, and with no trace product in the project the routing view model has none to offer,
+    /// Eldeza.CadTraceRouting.Common's route trace information gets its profiles (the bus answers), so the command goes on: the systems always
+    /// hold Eldeza.CadTraceRouting.Common's "no system" entry, and with no trace product in the project the routing view model has none to offer,
     /// so the command ends with that warning before any window.
     /// </summary>
     [Fact]

@@ -37,11 +37,11 @@ using HandlerStrings = Eldeza.JointElementsSelectionProfile.CommandHandlers.Reso
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A ventilation joint elements selection profile made through the project's command bus (089's handler on 205's base)
-/// is of the project's one profile type, so 113's profiles query, which trace routing asks (180), lists it, and 180's
-/// profiles view model offers it beside routing without a profile; chosen there, the routing allows the products 113's
-/// matching query (119's builder and matcher) selects by it: a ventilation joint element (092's equipment facades are
-/// 008's IEquipment) that the editing data lists by its equipment type and a rule of the profile names; 166's automatic
+/// A ventilation joint elements selection profile made through the project's command bus (Eldeza.Ventilation.CommandHandlers's handler on Eldeza.Editor.Basic.Reactors's base)
+/// is of the project's one profile type, so Eldeza.JointElementsSelectionProfile.CommandHandlers's profiles query, which trace routing asks (Eldeza.CadTraceRouting.Common), lists it, and Eldeza.CadTraceRouting.Common's
+/// profiles view model offers it beside routing without a profile; chosen there, the routing allows the products Eldeza.JointElementsSelectionProfile.CommandHandlers's
+/// matching query (Eldeza.JointElementsSelectionProfile's builder and matcher) selects by it: a ventilation joint element (Eldeza.ModelsRepository.VentilationData's equipment facades are
+/// Eldeza.ModelsRepository.BasicData's IEquipment) that the editing data lists by its equipment type and a rule of the profile names; Eldeza.CadAutomaticTraceRouting.Commands's automatic
 /// routing with it chosen lays its routes with those products only.
 /// </summary>
 public sealed class JointElementsSelectionProfileRoutingTests : IDisposable
@@ -89,7 +89,7 @@ public sealed class JointElementsSelectionProfileRoutingTests : IDisposable
     }
 
     /// <summary>
-    /// 113's matching products query answers only for a product that is a profile: another template product is refused.
+    /// Eldeza.JointElementsSelectionProfile.CommandHandlers's matching products query answers only for a product that is a profile: another template product is refused.
     /// </summary>
     [Fact]
     public async Task The_matching_products_of_a_product_that_is_no_profile_are_refused()
@@ -108,8 +108,8 @@ public sealed class JointElementsSelectionProfileRoutingTests : IDisposable
     }
 
     /// <summary>
-    /// 166's automatic routing with the profile chosen: its view model's products tree holds the products the profile's rules
-    /// match (180's filter), so the routes 191 finds on the checked products, and the fittings 195's handler inserts, are of
+    /// Eldeza.CadAutomaticTraceRouting.Commands's automatic routing with the profile chosen: its view model's products tree holds the products the profile's rules
+    /// match (Eldeza.CadTraceRouting.Common's filter), so the routes Eldeza.AutomaticTraceRouting.Implementation finds on the checked products, and the fittings Eldeza.Editor.Pipe.Reactors's handler inserts, are of
     /// the elbow the profile's bend rule names (its series), never of the project's other elbow.
     /// </summary>
     [Fact]
@@ -159,7 +159,7 @@ public sealed class JointElementsSelectionProfileRoutingTests : IDisposable
     }
 
     /// <summary>
-    /// A ventilation duct product (a linear joint element) of the given series (its product information, 119's series field).
+    /// A ventilation duct product (a linear joint element) of the given series (its product information, Eldeza.JointElementsSelectionProfile's series field).
     /// </summary>
     private static ProductId NewDuct(ILifetime project, string series)
     {
@@ -184,7 +184,7 @@ public sealed class JointElementsSelectionProfileRoutingTests : IDisposable
     }
 
     /// <summary>
-    /// The seeded duct and elbow as ventilation equipment of series A (119's series field), and a second elbow of the same
+    /// The seeded duct and elbow as ventilation equipment of series A (Eldeza.JointElementsSelectionProfile's series field), and a second elbow of the same
     /// legs, of series B. The duct's and the second elbow's ids.
     /// </summary>
     private static (ProductId Duct, ProductId Named) SeriesAndSecondElbow(ILifetime project, IConcurrentRepository repository, ClosingTraceSegmentTests.Model model)

@@ -21,7 +21,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 133: the joint elements selection profile editor's tree, built and read back by the project lifetime's
+/// Eldeza.JointElementsSelectionProfile.Visualization.Implementation: the joint elements selection profile editor's tree, built and read back by the project lifetime's
 /// factory and extractor, its rules checked by the registered rule checks.
 /// </summary>
 public sealed class JointElementsSelectionProfileVisualizationTests : IDisposable

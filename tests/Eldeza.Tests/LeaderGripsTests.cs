@@ -25,8 +25,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Leaders in an open project: a leader's grip dragged through the project's grip point adapter (068's leader grip
-/// providers over 047's transformer).
+/// Leaders in an open project: a leader's grip dragged through the project's grip point adapter (Eldeza.ModelsRepository.Graph.Adjusting's leader grip
+/// providers over Eldeza.ModelsRepository.LeadersTransformation's transformer).
 /// </summary>
 public sealed class LeaderGripsTests : IDisposable
 {

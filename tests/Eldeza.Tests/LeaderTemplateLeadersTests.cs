@@ -35,10 +35,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A leader template's leader added for an instance of a view: 205's leader template creation and its add leader by template
-/// handler writing the reference and binding the leader's position, 199's leader template subscriber, 150's leader template
-/// controller and updater (212's creator builds the leader on the instance that holds the template's families) filling the
-/// view's leaders by leader template, which 164's refresher draws on the host.
+/// A leader template's leader added for an instance of a view: Eldeza.Editor.Basic.Reactors's leader template creation and its add leader by template
+/// handler writing the reference and binding the leader's position, Eldeza.Bim.CacheControllers's leader template subscriber, Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's leader template
+/// controller and updater (Eldeza.ModelsRepository.FamiliesByTemplate's creator builds the leader on the instance that holds the template's families) filling the
+/// view's leaders by leader template, which Eldeza.CadViewDocuments's refresher draws on the host.
 /// </summary>
 public sealed class LeaderTemplateLeadersTests : IDisposable
 {
@@ -70,7 +70,7 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         var text = await client.ExecuteCommandAsync(new SetFormulaPropertyCommand(numerator, ConstantList<InstanceFieldId>.Empty, "'Supply'"))
             .WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(text.TryGetOutput(out _));
-        // A room's view holding a fan, and the template's leader added on the fan through 205's add leader by template handler.
+        // A room's view holding a fan, and the template's leader added on the fan through Eldeza.Editor.Basic.Reactors's add leader by template handler.
         var (viewId, fan, _) = AddLeaderCadCommandTests.RoomWithFan(project);
         var position = new Position2D(ValueObjectsAccess.Meter.FromMeter(1.5), ValueObjectsAccess.Meter.FromMeter(2.5));
         await ProjectCommands.SendSucceeding(client, new AddLeaderByLeaderTemplateCommand(viewId, fan, templateView,
@@ -85,7 +85,7 @@ public sealed class LeaderTemplateLeadersTests : IDisposable
         var host = application.Host;
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
-        // 164's refresher draws the view's leaders by leader template with its other objects once 150's updater has built them.
+        // Eldeza.CadViewDocuments's refresher draws the view's leaders by leader template with its other objects once Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's updater has built them.
         await Poll.Until(() =>
         {
             host.ContextExecutor.RunPending();

@@ -40,9 +40,9 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Leaders put on a view through 205's handler and drawn in the view opened on the host (164's leader
-/// representations over 199's leader data, placed by 097's transformation helper, their texts formulas over the bound
-/// instance's product); the rules of 097's leader
+/// Leaders put on a view through Eldeza.Editor.Basic.Reactors's handler and drawn in the view opened on the host (Eldeza.CadViewDocuments's leader
+/// representations over Eldeza.Bim.CacheControllers's leader data, placed by Eldeza.ModelRepository.CommonFamilyHelpers's transformation helper, their texts formulas over the bound
+/// instance's product); the rules of Eldeza.ModelRepository.CommonFamilyHelpers's leader
 /// transformation by binding kind.
 /// </summary>
 public sealed class LeadersAndSymbolsViewTests : IDisposable
@@ -159,7 +159,7 @@ public sealed class LeadersAndSymbolsViewTests : IDisposable
         }, TransactionDescription.AddingGraphicObject));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
-        // 199's symbol data names the drawing in the project's symbol folder; 164's representation clones its model
+        // Eldeza.Bim.CacheControllers's symbol data names the drawing in the project's symbol folder; Eldeza.CadViewDocuments's representation clones its model
         // space into the view's drawing as a block and draws that block.
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));

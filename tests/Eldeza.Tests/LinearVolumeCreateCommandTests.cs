@@ -22,7 +22,7 @@ using Strings = Eldeza.CadVentilation.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 117's create-linear-volume command typed on the host's command table in a view's drawing opened as the program opens
+/// Eldeza.CadVentilation.Commands's create-linear-volume command typed on the host's command table in a view's drawing opened as the program opens
 /// it, on two connection points of the view's product the program draws there, both picks accepted as mirrored points of
 /// one profile. The
 /// command then asks in a WPF message box whether pipe properties are added, which cannot be shown or answered here.
@@ -68,8 +68,8 @@ public sealed class LinearVolumeCreateCommandTests : IDisposable
         Assert.True(parameters.Document.SelectionSetManager.Prompts.Count == 3, string.Join("\n", application.LoggedErrors()));
         Assert.Equal([Strings.SelectFirstConnectionPoint, Strings.SelectSecondConnectionPoint, Strings.SelectGraphicsForAutoCuttingIfNecessary],
             parameters.Document.SelectionSetManager.Prompts);
-        // Next the command asks whether pipe properties are added, in WPF's message box (330), which does not load here:
-        // 107's register posts that failure to the exception logger, which writes it to the log.
+        // Next the command asks whether pipe properties are added, in WPF's message box (Eldeza.Core.Wpf), which does not load here:
+        // Eldeza.CadCommands.Implementation's register posts that failure to the exception logger, which writes it to the log.
         Assert.True(SpinWait.SpinUntil(() => application.LoggedErrors().Any(error => error.Contains("PresentationFramework")), TimeSpan.FromSeconds(20)));
         Assert.True(application.Host.DocManager.Close(parameters.Document));
     }

@@ -12,7 +12,7 @@ namespace Eldeza.Tests;
 /// <summary>
 /// The start's types provider over the same Eldeza assemblies, taking the types that load on this
 /// machine: the WPF views of the plug-in assembly can't load where WPF does not run, and
-/// EldezaTypesProvider refuses an assembly whose types don't all load. As 096's assemblies loader, it
+/// EldezaTypesProvider refuses an assembly whose types don't all load. As Eldeza.CadLoader's assemblies loader, it
 /// leaves out an assembly whose name holds "Tests": the program's assemblies only, never this one.
 /// </summary>
 internal sealed class LoadableTypesProvider : IEldezaTypesProvider

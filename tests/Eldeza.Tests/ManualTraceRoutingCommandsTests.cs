@@ -27,15 +27,15 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 195's trace system handlers, which the manual trace routing command (196, still out of the build) asks through the
+/// Eldeza.Editor.Pipe.Reactors's trace system handlers, which the manual trace routing command (Eldeza.CadManualTraceRouting.Commands, still out of the build) asks through the
 /// command bus of a project opened in the started application: the system set in a view is the one read back as the
 /// view's current trace system; a view that holds no system selection yet answers with a failure. The trace products
-/// offered for routing are the linear volume products (updated between their two connection points by 089's handler);
+/// offered for routing are the linear volume products (updated between their two connection points by Eldeza.Ventilation.CommandHandlers's handler);
 /// other products are not offered. The settings the command reads from a picked trace (to ask whether to switch to its
-/// system and construction) come from 195's handler: a repeated duct gives its system, no construction and its repeated
+/// system and construction) come from Eldeza.Editor.Pipe.Reactors's handler: a repeated duct gives its system, no construction and its repeated
 /// segment; a trace holding a repeater gives itself as the segment; a product instance with no repeater gives none. The
-/// base point the command's point fixations start from is the trace's construction's place, asked through the bus (189).
-/// The joint elements the command offers (the fittings' list in its settings window) come from 195's handler over 078's
+/// base point the command's point fixations start from is the trace's construction's place, asked through the bus (Eldeza.Constructions.CommandHandlers).
+/// The joint elements the command offers (the fittings' list in its settings window) come from Eldeza.Editor.Pipe.Reactors's handler over Eldeza.RouteTrace's
 /// provider: a fitting's kind follows from its connection points (two facing away a reducer, two at an angle an elbow,
 /// three a tee, four a cross); a product with one connection point is no fitting.
 /// </summary>
@@ -238,7 +238,7 @@ public sealed class ManualTraceRoutingCommandsTests : IDisposable
     }
 
     /// <summary>
-    /// A repeater as 015 knows one: the prototype, axis, graphic and repetition families and its one repeated instance.
+    /// A repeater as Eldeza.ModelsRepository knows one: the prototype, axis, graphic and repetition families and its one repeated instance.
     /// </summary>
     private static IProduct NewRepeater(RepositoryWriteAccess access, IProduct repeated)
     {

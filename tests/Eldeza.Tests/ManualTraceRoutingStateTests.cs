@@ -20,7 +20,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The manual routing window's choices kept per project: 196's state restorer saves the routing view model's choices in
+/// The manual routing window's choices kept per project: Eldeza.CadManualTraceRouting.Commands's state restorer saves the routing view model's choices in
 /// the project's user data when the command's lifetime ends and sets them again on the view model the command's factory
 /// makes in the project opened again.
 /// </summary>

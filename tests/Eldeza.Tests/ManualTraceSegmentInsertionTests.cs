@@ -21,7 +21,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The parts of the hand-routed trace (195's next segment handler, on 086's Trace/ calculators) that are in the build,
+/// The parts of the hand-routed trace (Eldeza.Editor.Pipe.Reactors's next segment handler, on Eldeza.ServerUtils's Trace/ calculators) that are in the build,
 /// taken from a project opened in the started application: a segment's placement on the points given (moved onto the
 /// outlet of the fitting it starts at, taken up whole by a fitting longer than it, refused with no length), and the
 /// connection the next segment starts from (the inserted segment's end nearest the point given).

@@ -23,7 +23,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 196's manual trace routing command, on the host's command table through 107's mapper. Then the rules the routing
+/// Eldeza.CadManualTraceRouting.Commands's manual trace routing command, on the host's command table through Eldeza.CadCommands.Implementation's mapper. Then the rules the routing
 /// rests on: the point fixations of a project (the elevation above the construction's base point), the choice of the
 /// joint elements of the top priority by the selection profile's rules, and the routing state's connection points.
 /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 076's value-type schema as the application lifetime built as Init builds it holds it, with the
+/// Eldeza.ModelsRepository.DataProvider's value-type schema as the application lifetime built as Init builds it holds it, with the
 /// type definitions its custom registrator registers.
 /// </summary>
 public sealed class ModelsDataProviderRegistrationTests : IDisposable

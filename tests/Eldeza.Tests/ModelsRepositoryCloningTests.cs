@@ -23,8 +23,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product cloned by 194's cloner from one repository into another, both made by 005's external repository creator;
-/// and the reimport strategy a cloning pass reads from its parameters (059).
+/// A product cloned by Eldeza.ModelsRepository.Cloning.Implementation's cloner from one repository into another, both made by Eldeza.ModelsRepository.Implementation's external repository creator;
+/// and the reimport strategy a cloning pass reads from its parameters (Eldeza.ModelsRepository.Cloning).
 /// </summary>
 public sealed class ModelsRepositoryCloningTests : IDisposable
 {

@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 214/219: the project's client repository hands 184's commits list the VCS data its caches hold, and the
+/// 214/219: the project's client repository hands Eldeza.Collaboration.Visualization's commits list the VCS data its caches hold, and the
 /// rule it joins two caches' halves by.
 /// </summary>
 public sealed class ModelsRepositoryDataCacheImplementationTests : IDisposable

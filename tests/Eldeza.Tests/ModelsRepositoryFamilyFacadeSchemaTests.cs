@@ -11,7 +11,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 005's family facade schema as the application lifetime built as Init builds it gives it.
+/// Eldeza.ModelsRepository.Implementation's family facade schema as the application lifetime built as Init builds it gives it.
 /// </summary>
 public sealed class ModelsRepositoryFamilyFacadeSchemaTests : IDisposable
 {

@@ -30,8 +30,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 005's repository in projects that 054's project manager creates, closes and opens on the application lifetime built
-/// as Init builds it; its connections and transactions on the project's data provider (120) from the data-provider
+/// Eldeza.ModelsRepository.Implementation's repository in projects that Eldeza.Project's project manager creates, closes and opens on the application lifetime built
+/// as Init builds it; its connections and transactions on the project's data provider (Eldeza.ModelsRepository.CollaborationDataProvider) from the data-provider
 /// lifetime: a write connection commits when it is released, and the transactions executor rolls a failing
 /// transaction back.
 /// </summary>
@@ -158,7 +158,7 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
     }
 
     /// <summary>
-    /// The project's data provider as 005's data provider creator has the data-provider lifetime build it.
+    /// The project's data provider as Eldeza.ModelsRepository.Implementation's data provider creator has the data-provider lifetime build it.
     /// </summary>
     private IIsolatedLifetimeWrapper<IRepositoryDataProvider> Open(bool openExisting)
     {

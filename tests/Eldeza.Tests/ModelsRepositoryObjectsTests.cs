@@ -22,8 +22,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 043's products, instances and configurations as 005's connection data access builds them from the data types the
-/// application's schema registers, on the project's data provider (120).
+/// Eldeza.ModelsRepository.Objects.Implementation's products, instances and configurations as Eldeza.ModelsRepository.Implementation's connection data access builds them from the data types the
+/// application's schema registers, on the project's data provider (Eldeza.ModelsRepository.CollaborationDataProvider).
 /// </summary>
 public sealed class ModelsRepositoryObjectsTests : IDisposable
 {
@@ -110,7 +110,7 @@ public sealed class ModelsRepositoryObjectsTests : IDisposable
         new Factory<IConcurrentConnectionDataAccessProvider>().Create(_application.Lifetime).NewConnectionQueries(connection, provider);
 
     /// <summary>
-    /// The project's data provider as 005's data provider creator has the data-provider lifetime build it, on the
+    /// The project's data provider as Eldeza.ModelsRepository.Implementation's data provider creator has the data-provider lifetime build it, on the
     /// application's data schema.
     /// </summary>
     private IIsolatedLifetimeWrapper<IRepositoryDataProvider> Open(bool openExisting)

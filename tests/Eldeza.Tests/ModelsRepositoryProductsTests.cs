@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 005's product deprecator, as 041's deprecate-product resolution calls it, on a repository of 005's external repository creator.
+/// Eldeza.ModelsRepository.Implementation's product deprecator, as Eldeza.Collaboration.Merge.Resolvers's deprecate-product resolution calls it, on a repository of Eldeza.ModelsRepository.Implementation's external repository creator.
 /// </summary>
 public sealed class ModelsRepositoryProductsTests : IDisposable
 {

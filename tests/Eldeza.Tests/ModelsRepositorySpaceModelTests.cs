@@ -9,7 +9,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The field id a product instance's placement is read under (009's transformation provider through 086's
+/// The field id a product instance's placement is read under (Eldeza.ModelsRepository.SpaceModel's transformation provider through Eldeza.ServerUtils's
 /// transformer), as the application lifetime built as Init builds it gives it.
 /// </summary>
 public sealed class ModelsRepositorySpaceModelTests : IDisposable

@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 112: a product given two ventilation families in an open project is listed by the multiple ventilation families
+/// Eldeza.Ventilation.CacheControllers: a product given two ventilation families in an open project is listed by the multiple ventilation families
 /// controller in the client repository's data, under its name with both families' schema names.
 /// </summary>
 [Collection(nameof(PipelineTests))]

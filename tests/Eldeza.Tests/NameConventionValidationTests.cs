@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The name convention check (082) as Init's configuration of the root lifetime runs it over the
+/// The name convention check (Eldeza.ConcurrentNameConventionValidation) as Init's configuration of the root lifetime runs it over the
 /// loaded modules' registrations, with one more component added to them.
 /// </summary>
 public sealed class NameConventionValidationTests

@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The notification log (274) and its view models (084), as far as they touch no WPF type.
+/// The notification log (Eldeza.Notification) and its view models (Eldeza.Notification.Gui), as far as they touch no WPF type.
 /// </summary>
 public sealed class NotificationGuiTests : IDisposable
 {

@@ -17,7 +17,7 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// 274/207: a project's notifier shows an ongoing message while a product of the model has two ventilation families
-/// (as 112's controller lists it in the client repository's data), and hides it through the message's cookie once the
+/// (as Eldeza.Ventilation.CacheControllers's controller lists it in the client repository's data), and hides it through the message's cookie once the
 /// product has one.
 /// </summary>
 [Collection(nameof(PipelineTests))]

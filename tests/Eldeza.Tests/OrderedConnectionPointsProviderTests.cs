@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 097's ordered connection points, which an element graphic symbol drawn between an element's two connection points asks
+/// Eldeza.ModelRepository.CommonFamilyHelpers's ordered connection points, which an element graphic symbol drawn between an element's two connection points asks
 /// for: a pair put in order along its owner's axes, and the points at an axis' ends.
 /// </summary>
 public sealed class OrderedConnectionPointsProviderTests : IDisposable

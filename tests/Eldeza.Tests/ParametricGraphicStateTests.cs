@@ -20,9 +20,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A parametric graphic placed in a project opened in the started application: 219's parametric graphic cache controller
-/// builds the instance's data and schedules its state, and 219's state setter writes the connection points and surface
-/// area 124's extractor gives for the graphic's model and variables (from the project's properties cache, 024) on the
+/// A parametric graphic placed in a project opened in the started application: Eldeza.ModelsRepository.DataCache.Implementation's parametric graphic cache controller
+/// builds the instance's data and schedules its state, and Eldeza.ModelsRepository.DataCache.Implementation's state setter writes the connection points and surface
+/// area Eldeza.CadParametricModeling.Implementation's extractor gives for the graphic's model and variables (from the project's properties cache, Eldeza.ParametricModeling.PersistentCaches) on the
 /// instance.
 /// </summary>
 public sealed class ParametricGraphicStateTests : IDisposable

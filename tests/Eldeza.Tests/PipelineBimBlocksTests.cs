@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 211's families-of-an-instance block in a pipeline of the application lifetime built as Init builds it,
+/// Eldeza.Pipeline.BimBlocks's families-of-an-instance block in a pipeline of the application lifetime built as Init builds it,
 /// on the product, product families and attached families the pipeline hands it.
 /// </summary>
 [Collection(nameof(PipelineTests))]

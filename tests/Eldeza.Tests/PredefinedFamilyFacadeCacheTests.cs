@@ -20,10 +20,10 @@ using Prisarix.Common.InternationalSystemOfUnits.Access;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's predefined family facade cache controller under 219's predefined family cache wrapper (both project lifetime):
-/// the project's facade cache of space connection points (the one 117's create-linear-volume command picks from) gets
-/// a connection point's facade once its entry is asked for, and follows a change of it in the model; 219's product
-/// registrator registers 199's product controllers, so a product's nested instances reach its cache entry.
+/// Eldeza.Bim.CacheControllers's predefined family facade cache controller under Eldeza.ModelsRepository.DataCache.Implementation's predefined family cache wrapper (both project lifetime):
+/// the project's facade cache of space connection points (the one Eldeza.CadVentilation.Commands's create-linear-volume command picks from) gets
+/// a connection point's facade once its entry is asked for, and follows a change of it in the model; Eldeza.ModelsRepository.DataCache.Implementation's product
+/// registrator registers Eldeza.Bim.CacheControllers's product controllers, so a product's nested instances reach its cache entry.
 /// </summary>
 public sealed class PredefinedFamilyFacadeCacheTests : IDisposable
 {

@@ -20,7 +20,7 @@ using static Eldeza.Tests.TableViewProfileDataBuildingTests;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 223: a product's category hierarchy as a project lifetime's provider gives it from the family facade schema.
+/// Eldeza.ProductCategorization: a product's category hierarchy as a project lifetime's provider gives it from the family facade schema.
 /// </summary>
 public sealed class ProductCategorizationTests : IDisposable
 {

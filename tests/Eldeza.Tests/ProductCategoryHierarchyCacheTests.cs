@@ -15,7 +15,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199/206: a product with none of the optional families of 206's categorization description still reaches the
+/// 199/206: a product with none of the optional families of Eldeza.Bim.Descriptions's categorization description still reaches the
 /// category hierarchy controller, and its product data's hierarchy is the plain components one.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -22,9 +22,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product copied into a project from the program's template repository: 086's program repositories import helper
-/// finds the repository under the program options folder, and 205's handler answers the command bus with the copy; and
-/// a product instance copied within its view, whose user-defined layer binding 086's preprocessing clones with it.
+/// A product copied into a project from the program's template repository: Eldeza.ServerUtils's program repositories import helper
+/// finds the repository under the program options folder, and Eldeza.Editor.Basic.Reactors's handler answers the command bus with the copy; and
+/// a product instance copied within its view, whose user-defined layer binding Eldeza.ServerUtils's preprocessing clones with it.
 /// (A product pasted on the host is shown by <see cref="ViewEntitiesPasteTests"/>, a product moved with its duct by
 /// <see cref="GripObjectMoveTests"/>.)
 /// </summary>

@@ -18,7 +18,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 073: the product structure tree items as a project lifetime's item store makes them from the model (through 199's
+/// Eldeza.Product.Gui: the product structure tree items as a project lifetime's item store makes them from the model (through Eldeza.Bim.CacheControllers's
 /// product, family and instance GUI descriptor controllers) and keeps them in step with it; the order its sorting
 /// strategies give.
 /// </summary>
@@ -47,7 +47,7 @@ public sealed class ProductGuiTests : IDisposable
 
         var item = store.GetOrCreate(room);
 
-        // The items show the cache's names once 199's controllers have made them from the model.
+        // The items show the cache's names once Eldeza.Bim.CacheControllers's controllers have made them from the model.
         bool Shown(ProductStructureItem i, string name) => i.Name.Text.StartsWith(name, StringComparison.Ordinal);
         await Poll.Until(() => Shown(item, "Room") && item.Items.Count() == 2 &&
             Shown(item.Items.Single(i => !i.Id.IsProductInstanceId()), "Floor plate") && Shown(item.Items.Single(i => i.Id.IsProductInstanceId()), "Fan"));

@@ -25,7 +25,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's product settings: the explorer's entry for a component, the settings view models the window shows, the
+/// Eldeza.ProjectExplorer's product settings: the explorer's entry for a component, the settings view models the window shows, the
 /// product's families and properties read from the model, and a moved property's order written back to the model.
 /// </summary>
 public sealed class ProductSettingsTests : IDisposable

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's navigation commands through 967's navigators: the show product command typed on the host with an instance
+/// Eldeza.CadProjectDemo.Commands's navigation commands through Eldeza.ProductViewsNavigation's navigators: the show product command typed on the host with an instance
 /// picked in a view's open drawing selects the instance's product in the project explorer's tree.
 /// </summary>
 public sealed class ProductViewsNavigationTests : IDisposable

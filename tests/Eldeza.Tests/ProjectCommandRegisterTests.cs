@@ -17,9 +17,9 @@ using MapperStrings = Eldeza.CadCommands.Implementation.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A project command on the host's command table (107's mapper): with no project open the host runs the mapper's
+/// A project command on the host's command table (Eldeza.CadCommands.Implementation's mapper): with no project open the host runs the mapper's
 /// placeholder, which refuses it with a warning; an open project's command register swaps the project's command in
-/// (209's undo, run on the project's contents) and puts the placeholder back when the project closes.
+/// (Eldeza.CadProjectDemo.Commands's undo, run on the project's contents) and puts the placeholder back when the project closes.
 /// </summary>
 public sealed class ProjectCommandRegisterTests : IDisposable
 {

@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 116's project commands below the explorer's commands, in the application lifetime the start
+/// Eldeza.Project.Commands's project commands below the explorer's commands, in the application lifetime the start
 /// builds on the host stand-in, whose licence status is never AllRight.
 /// </summary>
 public sealed class ProjectCommandsTests : IDisposable

@@ -17,8 +17,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 207/084: a project's error, as 207's notifier shows it in the application's notification log, is listed by the
-/// application's errors list (084's log view model, the application lifetime's singleton), and leaves the list once it
+/// 207/084: a project's error, as Eldeza.ProjectErrorsNotification's notifier shows it in the application's notification log, is listed by the
+/// application's errors list (Eldeza.Notification.Gui's log view model, the application lifetime's singleton), and leaves the list once it
 /// is mended in the model.
 /// </summary>
 [Collection(nameof(PipelineTests))]

@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The project explorer (222): the recent projects' list and its open commands behind the licence gate.
+/// The project explorer (Eldeza.ProjectExplorer): the recent projects' list and its open commands behind the licence gate.
 /// </summary>
 public sealed class ProjectExplorerTests : IDisposable
 {

@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 222's tree items and the context menu commands on them, in a project lifetime of the started application.
+/// Eldeza.ProjectExplorer's tree items and the context menu commands on them, in a project lifetime of the started application.
 /// </summary>
 public sealed class ProjectExplorerTreeItemsTests : IDisposable
 {

@@ -25,9 +25,9 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The project explorer's view model (222): the open project's tree, which the project's explorer model fills from the
-/// repository and keeps up to date; construction products (made through 189's handlers) show with their kind, number and
-/// name from 183's construction data.
+/// The project explorer's view model (Eldeza.ProjectExplorer): the open project's tree, which the project's explorer model fills from the
+/// repository and keeps up to date; construction products (made through Eldeza.Constructions.CommandHandlers's handlers) show with their kind, number and
+/// name from Eldeza.Constructions.CacheControllers's construction data.
 /// </summary>
 public sealed class ProjectExplorerViewModelTests : IDisposable
 {

@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 203: a point picked through the program's input manager in an open view's drawing: where the view shows a projection,
+/// Eldeza.CadPlatform.Implementation: a point picked through the program's input manager in an open view's drawing: where the view shows a projection,
 /// the project's projection correction decorator gives the model's point on the ground plane that the drawing shows there.
 /// </summary>
 public sealed class ProjectionCorrectionTests : IDisposable

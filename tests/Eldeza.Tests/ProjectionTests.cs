@@ -15,8 +15,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 090: a project lifetime of the started application hands out one drawing projection cache that
-/// the coordinators (164) write and the view entities (115) read, and a separate export one.
+/// Eldeza.Projection: a project lifetime of the started application hands out one drawing projection cache that
+/// the coordinators (Eldeza.CadViewDocuments) write and the view entities (Eldeza.CadViewEntities) read, and a separate export one.
 /// </summary>
 public sealed class ProjectionTests : IDisposable
 {

@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 199's project documentation set marks controller in an open project: the marks the model's documentation sets hold
+/// Eldeza.Bim.CacheControllers's project documentation set marks controller in an open project: the marks the model's documentation sets hold
 /// reach the client repository's mark suggestions (the values a set's mark is offered and a new set's mark may not
 /// take), each mark once, in order, and follow a mark edited in the model.
 /// </summary>

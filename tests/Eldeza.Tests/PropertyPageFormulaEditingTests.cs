@@ -49,10 +49,10 @@ using static Eldeza.Tests.TableViewProfileDataBuildingTests;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 074: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
-/// dependency dialogs (dependent field, formula) as 169's menu items open them: their view models made by the project's
-/// factories for a property the property page's controllers describe, the other object's properties listed by 219's
-/// controller when it is picked in the product tree, and the dependency set sent to 205's handlers and read back from
+/// Eldeza.PropertyPage.FormulaEditing: the indirect formula's pieces as the project lifetime's converters make them (split, pasted, built back), and the
+/// dependency dialogs (dependent field, formula) as Eldeza.ModelsRepository.PropertyPage's menu items open them: their view models made by the project's
+/// factories for a property the property page's controllers describe, the other object's properties listed by Eldeza.ModelsRepository.DataCache.Implementation's
+/// controller when it is picked in the product tree, and the dependency set sent to Eldeza.Editor.Basic.Reactors's handlers and read back from
 /// the model.
 /// </summary>
 public sealed class PropertyPageFormulaEditingTests : IDisposable

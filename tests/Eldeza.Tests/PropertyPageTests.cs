@@ -20,9 +20,9 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// The property page in an open project: a product selected as the project explorer selects it (its id published as
-/// the selection) is described on the project's property grid by 169's holders from what 219's property page
+/// the selection) is described on the project's property grid by Eldeza.ModelsRepository.PropertyPage's holders from what Eldeza.ModelsRepository.DataCache.Implementation's property page
 /// controller and the family description caches make of the model; a value edited on the grid is written to the
-/// product's family by 205's handler.
+/// product's family by Eldeza.Editor.Basic.Reactors's handler.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class PropertyPageTests : IDisposable

@@ -21,8 +21,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The command 191's automatic routing sends for each terminal connection, answered by 195's handler through the
-/// command bus: a connection at the end of a top-level repeater is moved along the repeater's axis by 086's relocator
+/// The command Eldeza.AutomaticTraceRouting.Implementation's automatic routing sends for each terminal connection, answered by Eldeza.Editor.Pipe.Reactors's handler through the
+/// command bus: a connection at the end of a top-level repeater is moved along the repeater's axis by Eldeza.ServerUtils's relocator
 /// to the nearest surface incut point, short of it by the preserved distance, facing as before; a connection on an
 /// element that is no repeater comes back as it was sent.
 /// </summary>
@@ -41,7 +41,7 @@ public sealed class RepeaterEndpointRelocationTests : IDisposable
         ProductId ductProduct = default;
         Assert.True(repository.TryExecuteTransaction(access =>
         {
-            // A 3 m duct (connection points at 0 and 3 m), repeated once by a repeater made as 122 makes them.
+            // A 3 m duct (connection points at 0 and 3 m), repeated once by a repeater made as Eldeza.Repeater makes them.
             var duct = access.NewProduct();
             void Place(Position3D point, Vector3 x, Vector3 z)
             {

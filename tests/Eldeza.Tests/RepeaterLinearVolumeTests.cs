@@ -21,9 +21,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A linear volume duct without an axis of its own, inserted on given points by 195's linear segment inserter, is
-/// repeated along the axis by 122's repeater: its prototype's count comes from the linear-volume formula
-/// (018's <c>IntervalsCount</c> over the axis length less the offsets, in steps of the duct's length).
+/// A linear volume duct without an axis of its own, inserted on given points by Eldeza.Editor.Pipe.Reactors's linear segment inserter, is
+/// repeated along the axis by Eldeza.Repeater's repeater: its prototype's count comes from the linear-volume formula
+/// (Eldeza.ExpressionEvaluator.CommonFunctions's <c>IntervalsCount</c> over the axis length less the offsets, in steps of the duct's length).
 /// </summary>
 public sealed class RepeaterLinearVolumeTests : IDisposable
 {

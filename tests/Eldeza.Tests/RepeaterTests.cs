@@ -23,9 +23,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A product repeated along an axis: 168's repeat along axis command, sent through the open project's command bus, is
-/// answered by 205's handler, which makes the repeater by 122's provider and places it by 122's configurator (128's
-/// nearest axis point); the copies follow the repeater's formulas (018's axis functions). And 122's instance comparer,
+/// A product repeated along an axis: Eldeza.Editor.Basic.Events's repeat along axis command, sent through the open project's command bus, is
+/// answered by Eldeza.Editor.Basic.Reactors's handler, which makes the repeater by Eldeza.Repeater's provider and places it by Eldeza.Repeater's configurator (Eldeza.Geometry's
+/// nearest axis point); the copies follow the repeater's formulas (Eldeza.ExpressionEvaluator.CommonFunctions's axis functions). And Eldeza.Repeater's instance comparer,
 /// as the provider gets it: an existing repeater is reused for an instance only when its nested instance is of the same
 /// product.
 /// </summary>

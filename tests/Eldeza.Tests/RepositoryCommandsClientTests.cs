@@ -19,7 +19,7 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 085's command bus in a project lifetime of the started application: the client queues a command,
+/// Eldeza.RepositoryCommands.Client.Implementation's command bus in a project lifetime of the started application: the client queues a command,
 /// the server runs it on the handler the project registers for its type and the client gets the answer.
 /// </summary>
 public sealed class RepositoryCommandsClientTests : IDisposable

@@ -16,7 +16,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 032: a VCS command sent through 085's command bus of an open project is answered by 032's handler.
+/// Eldeza.RepositoryCommands.VCS.Handlers: a VCS command sent through Eldeza.RepositoryCommands.Client.Implementation's command bus of an open project is answered by Eldeza.RepositoryCommands.VCS.Handlers's handler.
 /// </summary>
 public sealed class RepositoryCommandsVcsHandlersTests : IDisposable
 {

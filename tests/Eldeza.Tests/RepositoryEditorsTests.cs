@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 017: which property types the id editors take (their converters implement WPF's IValueConverter
+/// Eldeza.RepositoryEditors: which property types the id editors take (their converters implement WPF's IValueConverter
 /// and do not load here).
 /// </summary>
 public sealed class RepositoryEditorsTests

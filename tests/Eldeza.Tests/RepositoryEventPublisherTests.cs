@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 050's event publisher in a data provider lifetime made with its project's configuration, as 005's
+/// Eldeza.ModelsRepository.RepositoryEventPublisher's event publisher in a data provider lifetime made with its project's configuration, as Eldeza.ModelsRepository.Implementation's
 /// data provider creator makes it.
 /// </summary>
 public sealed class RepositoryEventPublisherTests : IDisposable

@@ -29,7 +29,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's representation factory as the project's container gives it: a model object's representation made for a view
+/// Eldeza.CadViewDocuments's representation factory as the project's container gives it: a model object's representation made for a view
 /// (what the view document asks it), and the rules the representations rest on.
 /// </summary>
 public sealed class RepresentationFactoryTests : IDisposable

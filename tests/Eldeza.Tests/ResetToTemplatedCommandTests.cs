@@ -29,9 +29,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's position reset typed on the host's command table while a project's view is open as a drawing: 209's selector
-/// takes the picked graphic symbol that the view's DWG view template placed on an instance (drawn by 164 from 150's
-/// template drawing data), and 205's handler clears the symbol's own position so that it reads the template's again.
+/// Eldeza.CadProjectDemo.Commands's position reset typed on the host's command table while a project's view is open as a drawing: Eldeza.CadProjectDemo.Commands's selector
+/// takes the picked graphic symbol that the view's DWG view template placed on an instance (drawn by Eldeza.CadViewDocuments from Eldeza.ModelsRepository.DataCache.Implementation.FamiliesByTemplate's
+/// template drawing data), and Eldeza.Editor.Basic.Reactors's handler clears the symbol's own position so that it reads the template's again.
 /// </summary>
 public sealed class ResetToTemplatedCommandTests : IDisposable
 {

@@ -30,8 +30,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's room representation: a room added to an open project by the repository command 161's add room command sends
-/// is drawn into its product's view opened on the host, its outline closed, raised and meshed by 128's room geometry.
+/// Eldeza.CadViewDocuments's room representation: a room added to an open project by the repository command Eldeza.CadRoom.Commands's add room command sends
+/// is drawn into its product's view opened on the host, its outline closed, raised and meshed by Eldeza.Geometry's room geometry.
 /// </summary>
 public sealed class RoomViewRepresentationTests : IDisposable
 {

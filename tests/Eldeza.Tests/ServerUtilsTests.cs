@@ -30,7 +30,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 086 in an open project: a product instance cloned by the space object clone service (preprocessed, cloned,
+/// Eldeza.ServerUtils in an open project: a product instance cloned by the space object clone service (preprocessed, cloned,
 /// added and moved by the postprocessor), and a family moved by its grips through its transformation setter.
 /// </summary>
 public sealed class ServerUtilsTests : IDisposable

@@ -33,9 +33,9 @@ using ReactorStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// A specification view added to a project through the command bus (205's handler, which takes the equipment types
-/// family from the program options repository that 086's import helper finds) and read back from the model and the
-/// data cache (the view's description); a specification's data read through 205's get-data handler; and 173's
+/// A specification view added to a project through the command bus (Eldeza.Editor.Basic.Reactors's handler, which takes the equipment types
+/// family from the program options repository that Eldeza.ServerUtils's import helper finds) and read back from the model and the
+/// data cache (the view's description); a specification's data read through Eldeza.Editor.Basic.Reactors's get-data handler; and Eldeza.ProjectDemo's
 /// explorer command that adds the view, offered on components only.
 /// </summary>
 public sealed class SpecificationViewAddingTests : IDisposable

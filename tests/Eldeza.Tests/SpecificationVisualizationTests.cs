@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 080: the specification's row moving (the view model's move down and move to the top strategies) and the order it
+/// Eldeza.Specification.Visualization: the specification's row moving (the view model's move down and move to the top strategies) and the order it
 /// sends for the moved groups.
 /// </summary>
 public sealed class SpecificationVisualizationTests

@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: a stamp drawn into a drawing on the host stand-in.
+/// Eldeza.CadViewDocuments: a stamp drawn into a drawing on the host stand-in.
 /// </summary>
 public sealed class StampDrawingTests
 {

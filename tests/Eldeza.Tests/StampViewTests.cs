@@ -32,7 +32,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's stamp parts: a stamp's frame block cloned into the view's drawing from the stamp template drawing in the
+/// Eldeza.CadViewDocuments's stamp parts: a stamp's frame block cloned into the view's drawing from the stamp template drawing in the
 /// application's document templates, and the stamp's inner frame read from the frame's table markers (attribute
 /// definitions on the host).
 /// </summary>

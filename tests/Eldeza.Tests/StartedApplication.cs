@@ -126,7 +126,7 @@ internal sealed class StartedApplication : IDisposable
         _applicationLifetime.CreateLifetime<IDllMainLifetimeTag>(registrations);
 
     /// <summary>
-    /// The application lifetime, for project lifetimes a test makes in it as 006's project lifetime manager does.
+    /// The application lifetime, for project lifetimes a test makes in it as Eldeza.Core.Container.Implementation's project lifetime manager does.
     /// </summary>
     public IAsyncLifetime ApplicationLifetime => _applicationLifetime;
 
@@ -139,7 +139,7 @@ internal sealed class StartedApplication : IDisposable
             new AsSelfSingletonRegistration<IDllMainLifetimeTag>(typeof(NotificationCatcher))));
 
     /// <summary>
-    /// Runs a command's body with an environment provider over a new environment of the host, as 107's registers run a
+    /// Runs a command's body with an environment provider over a new environment of the host, as Eldeza.CadCommands.Implementation's registers run a
     /// command: the provider holds the address of an environment on a frame that waits for the body to end.
     /// </summary>
     public Task RunCommand(Func<CadCommandEnvironmentProvider, Task> body) => Task.Run(() =>
@@ -150,7 +150,7 @@ internal sealed class StartedApplication : IDisposable
     });
 
     /// <summary>
-    /// A project lifetime in the application lifetime, as 006's project lifetime manager makes one, for a project kept in
+    /// A project lifetime in the application lifetime, as Eldeza.Core.Container.Implementation's project lifetime manager makes one, for a project kept in
     /// the given folder.
     /// </summary>
     public async Task<IAsyncNestedLifetime> OpenProject(string projectFolder)
@@ -166,7 +166,7 @@ internal sealed class StartedApplication : IDisposable
         _servicesLifetime.Dispose();
         _applicationLifetime.DisposeAsync().AsTask().GetAwaiter().GetResult();
         _rootLifetimeManager.DisposeAsync().AsTask().GetAwaiter().GetResult();
-        // As 096's DllMain: the exception logger goes last, and its loop gives its pool thread back.
+        // As Eldeza.CadLoader's DllMain: the exception logger goes last, and its loop gives its pool thread back.
         _exceptionLogger.DisposeAsync().AsTask().GetAwaiter().GetResult();
         // The host exits after the plug-in's Uninit: the drawings of the test's documents and databases are freed.
         Host.Dispose();
@@ -174,7 +174,7 @@ internal sealed class StartedApplication : IDisposable
 
     /// <summary>
     /// The errors the application's log holds (the exception logger writes each exception posted to it as one), such as
-    /// a typed command's failure that 107's register posts.
+    /// a typed command's failure that Eldeza.CadCommands.Implementation's register posts.
     /// </summary>
     public string[] LoggedErrors()
     {

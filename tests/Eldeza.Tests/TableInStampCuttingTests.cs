@@ -14,7 +14,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: a table in a document's stamp cut over the stamp's parts, and the sheets' rule of which sheets may hold parts.
+/// Eldeza.CadViewDocuments: a table in a document's stamp cut over the stamp's parts, and the sheets' rule of which sheets may hold parts.
 /// </summary>
 public sealed class TableInStampCuttingTests
 {

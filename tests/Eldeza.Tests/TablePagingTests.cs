@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: a table's block prepared through the preparer factory, and the page heights a table in a
+/// Eldeza.CadViewDocuments: a table's block prepared through the preparer factory, and the page heights a table in a
 /// stamp's frame is split by.
 /// </summary>
 public sealed class TablePagingTests

@@ -44,8 +44,8 @@ using DemoStrings = Eldeza.CadProjectDemo.Commands.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's table commands typed on the host's command table: a table view's reference placed on an open documentation
-/// sheet by the placement jig (205's handler adds it, 221 draws it), and a table template captured from a host table.
+/// Eldeza.CadProjectDemo.Commands's table commands typed on the host's command table: a table view's reference placed on an open documentation
+/// sheet by the placement jig (Eldeza.Editor.Basic.Reactors's handler adds it, Eldeza.CadTableView draws it), and a table template captured from a host table.
 /// </summary>
 public sealed class TablePlacementCommandsTests : IDisposable
 {
@@ -79,7 +79,7 @@ public sealed class TablePlacementCommandsTests : IDisposable
 
         host.CadCommandManager.Invoke("ELDEZA_COMMON", "ELDEZA_ADD_TABLE_REFERENCE", host.CreateEnvironment(), document);
 
-        // 205's handler puts the reference on the sheet at the picked point.
+        // Eldeza.Editor.Basic.Reactors's handler puts the reference on the sheet at the picked point.
         var repository = new Factory<IConcurrentRepository>().Create(project);
         ITableReference? reference = null;
         Assert.True(SpinWait.SpinUntil(() =>

@@ -21,7 +21,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 221's table reference block preparer (what a view document draws a table reference with), on the project's composer
+/// Eldeza.CadTableView's table reference block preparer (what a view document draws a table reference with), on the project's composer
 /// and pages filler: a reference whose source table view is gone is drawn as unavailable, and no block is added.
 /// </summary>
 public sealed class TableReferenceBlockPreparerTests : IDisposable

@@ -5,7 +5,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 138: a table view result holds a value exactly when it is available; a rebuild result without a table is a not found one.
+/// Eldeza.TableView.DataVisualisation: a table view result holds a value exactly when it is available; a rebuild result without a table is a not found one.
 /// </summary>
 public sealed class TableViewDataVisualisationTests
 {

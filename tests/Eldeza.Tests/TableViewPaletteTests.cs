@@ -15,10 +15,10 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 173's "open table view" publishes the opened table view, which 071's opened handler (and its double-click handler)
+/// Eldeza.ProjectDemo's "open table view" publishes the opened table view, which Eldeza.CadSpecificationPaletteSet's opened handler (and its double-click handler)
 /// hands to the table view manager. The manager and its handlers take the specification palette set descriptor and are
-/// built for the CAD host only (its palette holds 080's WPF control), so here the job is followed from the view model the
-/// manager shows in that control: given the table view as it shows one, it holds the table 138's table view view model
+/// built for the CAD host only (its palette holds Eldeza.Specification.Visualization's WPF control), so here the job is followed from the view model the
+/// manager shows in that control: given the table view as it shows one, it holds the table Eldeza.TableView.DataVisualisation's table view view model
 /// builds and tells the control that its table changed.
 /// </summary>
 public sealed class TableViewPaletteTests : IDisposable

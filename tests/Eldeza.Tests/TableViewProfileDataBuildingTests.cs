@@ -13,7 +13,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 163: a table view profile built from its product's families by the started application's profile builder.
+/// Eldeza.TableView.ProfileDataBuilding: a table view profile built from its product's families by the started application's profile builder.
 /// </summary>
 public sealed class TableViewProfileDataBuildingTests : IDisposable
 {

@@ -34,7 +34,7 @@ using VisualizationStrings = Eldeza.TableView.Visualization.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The table view profile's editing: 222's explorer commands and handler that open the editor, and 185's property
+/// The table view profile's editing: Eldeza.ProjectExplorer's explorer commands and handler that open the editor, and Eldeza.TableView.Visualization.Implementation's property
 /// editors of its tree items.
 /// </summary>
 public sealed class TableViewProfileEditingTests : IDisposable

@@ -35,7 +35,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 185: the table view profile editor. Its items factory takes WPF value converters, which don't load where WPF does not
+/// Eldeza.TableView.Visualization.Implementation: the table view profile editor. Its items factory takes WPF value converters, which don't load where WPF does not
 /// run: the project holds the factory without them (the columns it makes take only its validator), and the start's
 /// types take a class implementing its interface, so that the classes taking the factory are kept.
 /// </summary>

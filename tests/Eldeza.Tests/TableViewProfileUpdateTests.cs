@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's table view profile update, which 185's profile editor saves through: the profile sent through the command bus
+/// Eldeza.Editor.Basic.Reactors's table view profile update, which Eldeza.TableView.Visualization.Implementation's profile editor saves through: the profile sent through the command bus
 /// is written to the profile product, and the table view showing the profile reads it back.
 /// </summary>
 public sealed class TableViewProfileUpdateTests : IDisposable

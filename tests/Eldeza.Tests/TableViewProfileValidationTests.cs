@@ -23,7 +23,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 185: the table view profile editor's tree checked as the editor checks it before saving (the whole
+/// Eldeza.TableView.Visualization.Implementation: the table view profile editor's tree checked as the editor checks it before saving (the whole
 /// tree, children first) by the project lifetime's validator and its registered rules. The tree is
 /// built here item by item: the editor's items factory takes WPF value converters, which don't load
 /// where WPF does not run, and a column name that is not empty reaches WPF's Binding in one rule, so

@@ -22,7 +22,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 138's table view view model in an open project: shown a table view, it gets the table built of the view's instances
+/// Eldeza.TableView.DataVisualisation's table view view model in an open project: shown a table view, it gets the table built of the view's instances
 /// in the background (content, row tree, table) and holds a row for each, the profile's column holding the value the
 /// column reflects.
 /// </summary>

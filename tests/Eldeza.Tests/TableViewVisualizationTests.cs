@@ -27,7 +27,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 036: the table view cell mask's pieces as the project lifetime's creators make them, written into the
+/// Eldeza.TableView.Visualization: the table view cell mask's pieces as the project lifetime's creators make them, written into the
 /// mask with the counters and summation it refers to, and a counter carried through the clipboard.
 /// </summary>
 public sealed class TableViewVisualizationTests : IDisposable

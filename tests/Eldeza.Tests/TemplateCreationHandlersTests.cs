@@ -26,8 +26,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's stamp and documentation register template creation, which the explorer's Templates node sends through 222's
-/// executors, and its leader template conversion, which 207's outdated leader templates notifier sends: read back from
+/// Eldeza.Editor.Basic.Reactors's stamp and documentation register template creation, which the explorer's Templates node sends through Eldeza.ProjectExplorer's
+/// executors, and its leader template conversion, which Eldeza.ProjectErrorsNotification's outdated leader templates notifier sends: read back from
 /// the open project's model.
 /// </summary>
 public sealed class TemplateCreationHandlersTests : IDisposable

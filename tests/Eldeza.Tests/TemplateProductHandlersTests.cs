@@ -17,7 +17,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 205's template product creation, which 222's project explorer sends: the command creates a named product carrying the
+/// Eldeza.Editor.Basic.Reactors's template product creation, which Eldeza.ProjectExplorer's project explorer sends: the command creates a named product carrying the
 /// template's family, read back from the project's model.
 /// </summary>
 public sealed class TemplateProductHandlersTests : IDisposable

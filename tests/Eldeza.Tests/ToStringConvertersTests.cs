@@ -12,7 +12,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Value objects turned to their display strings (159) by the converters the application start
+/// Value objects turned to their display strings (Eldeza.ValueObjectsToStringConverting.ToStringConverters) by the converters the application start
 /// gathers, and the formats, units and rounding they rest on.
 /// </summary>
 public sealed class ToStringConvertersTests : IDisposable

@@ -17,8 +17,8 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 086's trace adjustment in a project opened in the started application, on a straight segment of 3 m along X as
-/// 195's linear segment inserter places it (its axis on the points given): an end moved along the trace's direction
+/// Eldeza.ServerUtils's trace adjustment in a project opened in the started application, on a straight segment of 3 m along X as
+/// Eldeza.Editor.Pipe.Reactors's linear segment inserter places it (its axis on the points given): an end moved along the trace's direction
 /// lengthens or shortens it, the begin as well as the end; a trace split for an incut leaves a gap of the trunk
 /// length from the connection point moved by the offset, the trace before it and a clone after it; the reset puts
 /// the axis at the trace's origin and the trace where it was.

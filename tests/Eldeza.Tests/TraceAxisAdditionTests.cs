@@ -18,9 +18,9 @@ using Strings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 209's add trace axis command: its method names WPF's message box types (the warning it shows when the axis is refused),
+/// Eldeza.CadProjectDemo.Commands's add trace axis command: its method names WPF's message box types (the warning it shows when the axis is refused),
 /// so it does not load where WPF does not; followed through its code, its line jig ends in the command below, which the
-/// project's command bus hands to 205's handler.
+/// project's command bus hands to Eldeza.Editor.Basic.Reactors's handler.
 /// </summary>
 public sealed class TraceAxisAdditionTests : IDisposable
 {

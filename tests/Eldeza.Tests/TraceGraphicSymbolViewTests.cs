@@ -34,9 +34,9 @@ using Color = Prisarix.CadInterop.Objects.Primitives.Color;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Trace graphic symbols added by 209's command typed on the host (205's handler) and drawn along their element's axis
-/// in the view opened on the host (164's trace symbol representations, by the axis's interpolation); element graphic
-/// symbols added through the command bus (205's handler) placed at the element's axis origin and drawn as their
+/// Trace graphic symbols added by Eldeza.CadProjectDemo.Commands's command typed on the host (Eldeza.Editor.Basic.Reactors's handler) and drawn along their element's axis
+/// in the view opened on the host (Eldeza.CadViewDocuments's trace symbol representations, by the axis's interpolation); element graphic
+/// symbols added through the command bus (Eldeza.Editor.Basic.Reactors's handler) placed at the element's axis origin and drawn as their
 /// drawing's block.
 /// </summary>
 public sealed class TraceGraphicSymbolViewTests : IDisposable

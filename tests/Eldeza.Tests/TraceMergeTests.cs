@@ -18,7 +18,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 086's trace merger, taken from a project opened in the started application, on two straight segments of 3 m of one
+/// Eldeza.ServerUtils's trace merger, taken from a project opened in the started application, on two straight segments of 3 m of one
 /// duct product, the second continuing the first along X: the first is stretched over the second, which is removed;
 /// a pair of different systems is refused by the merge preconditions and left as it was.
 /// </summary>

@@ -22,7 +22,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The plan of a hand-routed trace's next segment (086's insertion plan calculator, on its connection calculator, the
+/// The plan of a hand-routed trace's next segment (Eldeza.ServerUtils's insertion plan calculator, on its connection calculator, the
 /// connections provider and the joint element candidates of the project's products), asked of a project opened in the
 /// started application, after a duct segment from 0 to 3 m along X: a segment going straight on from the segment's end
 /// joins it directly; one turning there is joined through the elbow the whitelist allows, the segment's end pulled
@@ -120,7 +120,7 @@ public sealed class TraceSegmentInsertionPlanTests : IDisposable
     }
 
     /// <summary>
-    /// A duct product (a linear volume between its connection points at 0 and 3 m along X, updated by 089's handler)
+    /// A duct product (a linear volume between its connection points at 0 and 3 m along X, updated by Eldeza.Ventilation.CommandHandlers's handler)
     /// and an elbow product (its inlet at the origin facing -X, its outlet at (0.3, 0.3) facing +Y).
     /// </summary>
     private static async Task<(ProductId Duct, ProductId Elbow)> AddDuctAndElbow(IAsyncNestedLifetime project)

@@ -29,7 +29,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215's value editors as the property grids take them (the editor resolvers 496's registrator puts in the
+/// Eldeza.CommonValueObjects.Editors's value editors as the property grids take them (the editor resolvers Eldeza.PropertyPage.Gui's registrator puts in the
 /// container): the type of a unit property of a product selected on the property page, and each other value type the
 /// resolvers handle (units, scalars, optional dates and lengths, graphic state, mesh, a tree item's formula, a graphic
 /// symbol, a file path, a list of speed-pressure or flow-pressure pairs), is answered by its own registered resolver, which

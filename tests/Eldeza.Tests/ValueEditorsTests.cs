@@ -12,7 +12,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 215's expandable value editors: the application's composite property description map (the one 169's family
+/// Eldeza.CommonValueObjects.Editors's expandable value editors: the application's composite property description map (the one Eldeza.ModelsRepository.PropertyPage's family
 /// description builder puts each property description through) gives a position's description as an expandable one
 /// whose X, Y and Z rows edit the position; an edited row writes the whole position back and reads it again.
 /// </summary>

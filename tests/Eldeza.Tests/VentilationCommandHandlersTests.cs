@@ -26,12 +26,12 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 089's ventilation command handlers answering 685's commands (sent by 117's CAD commands) through the open project's
-/// command bus: the linear volumes updated from their connection points (086's segment calculator), a new one refused
+/// Eldeza.Ventilation.CommandHandlers's ventilation command handlers answering Eldeza.Ventilation.Commands's commands (sent by Eldeza.CadVentilation.Commands's CAD commands) through the open project's
+/// command bus: the linear volumes updated from their connection points (Eldeza.ServerUtils's segment calculator), a new one refused
 /// before it is set, the system enters given the default colour table; a created one sets its end point by a formula
-/// over the begin point and the volume's length (each instance reads its families in its own context). 117's create
-/// command is typed on the host in a view's drawing the program opened. The project's family facades (086's creator
-/// through 219's controllers, which 117's connection point picks and the families views read) are built at open.
+/// over the begin point and the volume's length (each instance reads its families in its own context). Eldeza.CadVentilation.Commands's create
+/// command is typed on the host in a view's drawing the program opened. The project's family facades (Eldeza.ServerUtils's creator
+/// through Eldeza.ModelsRepository.DataCache.Implementation's controllers, which Eldeza.CadVentilation.Commands's connection point picks and the families views read) are built at open.
 /// </summary>
 public sealed class VentilationCommandHandlersTests : IDisposable
 {

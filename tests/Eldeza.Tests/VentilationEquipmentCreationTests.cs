@@ -20,9 +20,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 685's create-ventilation-equipment command through the command bus: 089's plug creator gives the plug the equivalent
-/// diameter formula "4 * (Area(...) / Perimeter(...))" of its connection point's profile, which 038 evaluates; and the
-/// rules that formula rests on in 038's evaluator: an int meets a value type's double operator, and the result turns into
+/// Eldeza.Ventilation.Commands's create-ventilation-equipment command through the command bus: Eldeza.Ventilation.CommandHandlers's plug creator gives the plug the equivalent
+/// diameter formula "4 * (Area(...) / Perimeter(...))" of its connection point's profile, which Eldeza.ExpressionEvaluator.Implementation evaluates; and the
+/// rules that formula rests on in Eldeza.ExpressionEvaluator.Implementation's evaluator: an int meets a value type's double operator, and the result turns into
 /// the target type through a value type converter (none turns a length into an area).
 /// </summary>
 public sealed class VentilationEquipmentCreationTests : IDisposable

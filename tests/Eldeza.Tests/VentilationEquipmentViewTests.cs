@@ -24,7 +24,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 148's job: ventilation equipment placed in the model is drawn into a view opened on the host by its representation.
+/// Eldeza.CadVentilationView's job: ventilation equipment placed in the model is drawn into a view opened on the host by its representation.
 /// </summary>
 public sealed class VentilationEquipmentViewTests : IDisposable
 {
@@ -48,8 +48,8 @@ public sealed class VentilationEquipmentViewTests : IDisposable
         }, TransactionDescription.AddingProduct));
         var environment = new Factory<IConcurrentCadEnvironmentFactory>().Create(application.Lifetime).Create(application.Host.CreateEnvironment());
 
-        // Opened on the host, the view is drawn by 164's refresher: the system enter's family data (199's controllers)
-        // gets 148's representation from the project's representation factory.
+        // Opened on the host, the view is drawn by Eldeza.CadViewDocuments's refresher: the system enter's family data (Eldeza.Bim.CacheControllers's controllers)
+        // gets Eldeza.CadVentilationView's representation from the project's representation factory.
         Assert.True(new Factory<IConcurrentOpenDwgExecutor>().Create(project).TryActivateOrOpenOrCreateDwg(application.Host.DocManager,
             new ViewDwgDocumentDescriptor(viewId, "View1.dwg", false), out var document));
         var draw = new RecordingWorldDraw();

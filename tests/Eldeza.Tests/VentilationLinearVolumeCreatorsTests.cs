@@ -20,8 +20,8 @@ using static Eldeza.Tests.ProjectCommands;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 089: a linear volume created through the command bus with a graphic to cut goes to the creator of that graphic's
-/// kind, which has 122's configurator set the graphic up for the new volume.
+/// Eldeza.Ventilation.CommandHandlers: a linear volume created through the command bus with a graphic to cut goes to the creator of that graphic's
+/// kind, which has Eldeza.Repeater's configurator set the graphic up for the new volume.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class VentilationLinearVolumeCreatorsTests : IDisposable

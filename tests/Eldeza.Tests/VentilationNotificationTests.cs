@@ -19,9 +19,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 099: errors of a project's ventilation network, as 112's controllers list them in the client repository's data,
+/// Eldeza.Ventilation.Notification: errors of a project's ventilation network, as Eldeza.Ventilation.CacheControllers's controllers list them in the client repository's data,
 /// shown by the project's notifiers as ongoing warnings with the position in millimetres, and hidden once mended; an
-/// outdated linear volume's warning, whose action sends 089's update command through the command bus.
+/// outdated linear volume's warning, whose action sends Eldeza.Ventilation.CommandHandlers's update command through the command bus.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class VentilationNotificationTests : IDisposable

@@ -30,9 +30,9 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Ventilation reactors (108) on a project lifetime as the plug-in builds it: the trees its controller calculates are
-/// joined by 114's point providers, its main lines measured by their lengths; and a duct network written into the
-/// repository of a project 054's project manager created, for 108's controller subscribed by 197's integrator.
+/// Ventilation reactors (Eldeza.Ventilation.Reactors) on a project lifetime as the plug-in builds it: the trees its controller calculates are
+/// joined by Eldeza.Ventilation's point providers, its main lines measured by their lengths; and a duct network written into the
+/// repository of a project Eldeza.Project's project manager created, for Eldeza.Ventilation.Reactors's controller subscribed by Eldeza.DescriptionRouters.PipelineImplementation's integrator.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class VentilationReactorsTests : IDisposable

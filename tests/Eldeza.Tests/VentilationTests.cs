@@ -24,7 +24,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 114: a duct network's pressure losses by the calculators a project lifetime of the started application hands out.
+/// Eldeza.Ventilation: a duct network's pressure losses by the calculators a project lifetime of the started application hands out.
 /// </summary>
 public sealed class VentilationTests : IDisposable
 {

@@ -43,7 +43,7 @@ using ReactorsStrings = Eldeza.Editor.Basic.Reactors.Resources.Strings;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// View clip references: 209's clip command typed on an open sheet, 205's insert handler storing a clip of a room's plan on a
+/// View clip references: Eldeza.CadProjectDemo.Commands's clip command typed on an open sheet, Eldeza.Editor.Basic.Reactors's insert handler storing a clip of a room's plan on a
 /// documentation sheet under the source's name, with its contour kept relative to its placement, and refusing a target
 /// that is no documentation sheet; a clip on an open sheet drawn as its source's block, which follows the source's
 /// content, its viewport handed to the source's scene.
@@ -53,8 +53,8 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
     private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "eldeza-tests-" + Guid.NewGuid().ToString("N"));
 
     /// <summary>
-    /// 209's clip command typed on the host's command table in the sheet's drawing (a sheet placed in its documentation
-    /// set, so that its data is built and 107's provider gives its parameters): the source picked in the explorer, the
+    /// Eldeza.CadProjectDemo.Commands's clip command typed on the host's command table in the sheet's drawing (a sheet placed in its documentation
+    /// set, so that its data is built and Eldeza.CadCommands.Implementation's provider gives its parameters): the source picked in the explorer, the
     /// insertion point and the contour answered at the jig's prompts.
     /// </summary>
     [Fact]
@@ -116,7 +116,7 @@ public sealed class ViewClipReferenceCommandsTests : IDisposable
 
     /// <summary>
     /// The sheet's opened drawing draws the clip as its source view's block; a view update of the sheet's drawing reaches
-    /// the source view's scene as the clip's viewport (164's notifier and propagator), and a product added to the source
+    /// the source view's scene as the clip's viewport (Eldeza.CadViewDocuments's notifier and propagator), and a product added to the source
     /// view is added to the block the clip draws.
     /// </summary>
     [Fact]

@@ -20,7 +20,7 @@ using CadMTextData = Prisarix.CadInterop.Objects.Primitives.MText.MTextData;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: the rules a view clip reference is drawn by: the scale its content takes, its error labels
+/// Eldeza.CadViewDocuments: the rules a view clip reference is drawn by: the scale its content takes, its error labels
 /// and the error frame drawn on the host stand-in.
 /// </summary>
 public sealed class ViewClipReferenceTests

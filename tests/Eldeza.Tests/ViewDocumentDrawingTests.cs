@@ -21,7 +21,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view documents drawing the model: a changed model object is redrawn in the views that show it.
+/// Eldeza.CadViewDocuments's view documents drawing the model: a changed model object is redrawn in the views that show it.
 /// </summary>
 public sealed class ViewDocumentDrawingTests : IDisposable
 {

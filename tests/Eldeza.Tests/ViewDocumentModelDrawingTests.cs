@@ -41,7 +41,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view entity factory: the model's objects (a level, a product instance) drawn into a view's drawing opened on the host,
+/// Eldeza.CadViewDocuments's view entity factory: the model's objects (a level, a product instance) drawn into a view's drawing opened on the host,
 /// with the representation context and associativity service the project lifetime hands to a view's document.
 /// </summary>
 public sealed class ViewDocumentModelDrawingTests : IDisposable
@@ -109,7 +109,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
     }
 
     /// <summary>
-    /// An instance of a level's product placed at the point in another product; its data as 199's product instance cache
+    /// An instance of a level's product placed at the point in another product; its data as Eldeza.Bim.CacheControllers's product instance cache
     /// controller makes it, its level's entry as the project's drawable data creator makes it.
     /// </summary>
     internal static (IDataCacheEntry<IDrawableObjectData> Instance, ILevel Level) LevelInstance(IAsyncNestedLifetime project, Position3D point)
@@ -153,7 +153,7 @@ public sealed class ViewDocumentModelDrawingTests : IDisposable
 
     /// <summary>
     /// A space view's product (its path, drawing and space view parameters) and a level's product added to the project;
-    /// the view's data as 199's space view cache controller makes it, the level's entry as the project's drawable data
+    /// the view's data as Eldeza.Bim.CacheControllers's space view cache controller makes it, the level's entry as the project's drawable data
     /// creator makes it.
     /// </summary>
     internal static (IDataCacheEntry<ISpaceDwgViewData> View, IDataCacheEntry<IDrawableObjectData> Level) SpaceViewAndLevel(IAsyncNestedLifetime project, ViewId viewId)

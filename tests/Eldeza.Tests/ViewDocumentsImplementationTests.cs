@@ -10,7 +10,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 029's views in a project's repository: a view made through its write interface is found again through its read one.
+/// Eldeza.ViewDocuments.Implementation's views in a project's repository: a view made through its write interface is found again through its read one.
 /// </summary>
 public sealed class ViewDocumentsImplementationTests : IDisposable
 {

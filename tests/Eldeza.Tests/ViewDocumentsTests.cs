@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view documents on the host stand-in: a view's drawing opened from the project, and read back
+/// Eldeza.CadViewDocuments's view documents on the host stand-in: a view's drawing opened from the project, and read back
 /// through the project view DWG opener.
 /// </summary>
 public sealed class ViewDocumentsTests : IDisposable

@@ -29,9 +29,9 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 055's paste of view entities into a repository clone: the destination view's data, which the cloner reads from the
-/// project's view data cache, made by 199's space view document controller; the paste's analysis by 189's handler; and
-/// the whole paste on the host, followed by 055's reactor to 205's clone handler.
+/// Eldeza.CadCloning's paste of view entities into a repository clone: the destination view's data, which the cloner reads from the
+/// project's view data cache, made by Eldeza.Bim.CacheControllers's space view document controller; the paste's analysis by Eldeza.Constructions.CommandHandlers's handler; and
+/// the whole paste on the host, followed by Eldeza.CadCloning's reactor to Eldeza.Editor.Basic.Reactors's clone handler.
 /// </summary>
 public sealed class ViewEntitiesPasteTests : IDisposable
 {
@@ -80,7 +80,7 @@ public sealed class ViewEntitiesPasteTests : IDisposable
         var sources = ConstantList.Create(new CloneSourceInfo(new ProductInstanceOrFamilyId(duct),
             new TransformationMatrix(new Position3D(Meter.FromMeter(1), Meter.FromMeter(0), Meter.FromMeter(0)), Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis)));
 
-        // The cloner hands the pasted sources to the project's resolver, which asks 189's handler through the bus.
+        // The cloner hands the pasted sources to the project's resolver, which asks Eldeza.Constructions.CommandHandlers's handler through the bus.
         var resolver = new Factory<ICloneSourcesResolver>().Create(project);
         var resolved = await Task.Run(() => resolver.Resolve(room.ModelId, viewId, sources)).WaitAsync(TimeSpan.FromSeconds(30));
 
@@ -153,7 +153,7 @@ public sealed class ViewEntitiesPasteTests : IDisposable
     }
 
     /// <summary>
-    /// A space view with its path, drawing and space view parameters, as 205's view creator adds them.
+    /// A space view with its path, drawing and space view parameters, as Eldeza.Editor.Basic.Reactors's view creator adds them.
     /// </summary>
     internal static IProductSpaceDwgView NewSpaceView(Eldeza.ModelsRepository.Products.IProduct product, string name)
     {

@@ -21,7 +21,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: a view's projection as an open project's builder makes it: the shells seen from above, their hidden lines removed.
+/// Eldeza.CadViewDocuments: a view's projection as an open project's builder makes it: the shells seen from above, their hidden lines removed.
 /// </summary>
 public sealed class ViewProjectionBuilderTests : IDisposable
 {

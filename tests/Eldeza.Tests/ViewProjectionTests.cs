@@ -18,7 +18,7 @@ using CadLineType = Eldeza.CadPlatform.Drawing.LineType;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164: the rules a view's drawing rests on: which meshes a viewport keeps, which instances a filtered
+/// Eldeza.CadViewDocuments: the rules a view's drawing rests on: which meshes a viewport keeps, which instances a filtered
 /// projection keeps, and the line type a model line type is drawn with.
 /// </summary>
 public sealed class ViewProjectionTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 115: the layer a view representation is drawn on, by the layer settings (508) the converter maps.
+/// Eldeza.CadViewEntities: the layer a view representation is drawn on, by the layer settings (Eldeza.LayersSettings) the converter maps.
 /// </summary>
 public sealed class ViewRepresentationTests
 {

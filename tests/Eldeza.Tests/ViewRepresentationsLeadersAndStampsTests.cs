@@ -32,7 +32,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view clip reference and leader representations: a clip reference's representation as the project's factory
+/// Eldeza.CadViewDocuments's view clip reference and leader representations: a clip reference's representation as the project's factory
 /// makes it, with its grips; the rules its grips move the clip by; a slope leader drawn on the host stand-in.
 /// </summary>
 public sealed class ViewRepresentationsLeadersAndStampsTests : IDisposable

@@ -33,7 +33,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's representations of linear volumes, space squares and element graphic symbols, made by the project's representation factory
+/// Eldeza.CadViewDocuments's representations of linear volumes, space squares and element graphic symbols, made by the project's representation factory
 /// and drawn into a view's drawing opened on the host.
 /// </summary>
 public sealed class ViewRepresentationsPartBTests : IDisposable
@@ -123,7 +123,7 @@ public sealed class ViewRepresentationsPartBTests : IDisposable
     }
 
     /// <summary>
-    /// A product instance's data holding the nested instances and drawable families, as 199's controller makes it.
+    /// A product instance's data holding the nested instances and drawable families, as Eldeza.Bim.CacheControllers's controller makes it.
     /// </summary>
     private static IDataCacheEntry<IProductInstanceData> Instance(IReadOnlyList<IDataCacheEntry<IProductInstanceData>> nested,
         IReadOnlyList<IDataCacheEntry<IDrawableFamilyData>> families)

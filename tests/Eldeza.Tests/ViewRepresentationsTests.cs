@@ -33,7 +33,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's view representations in an open project: a project's level, from the drawable data the project makes for it,
+/// Eldeza.CadViewDocuments's view representations in an open project: a project's level, from the drawable data the project makes for it,
 /// drawn into the host's recording world draw.
 /// </summary>
 public sealed class ViewRepresentationsTests : IDisposable

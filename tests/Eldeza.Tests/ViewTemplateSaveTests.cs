@@ -19,7 +19,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The view template editor's save (172's view model sends 168's update command): 205's update handler writes the
+/// The view template editor's save (Eldeza.DwgViewLayoutTemplate.Visualization.Implementation's view model sends Eldeza.Editor.Basic.Events's update command): Eldeza.Editor.Basic.Reactors's update handler writes the
 /// edited template into the template product, read back as the editor loads it.
 /// </summary>
 public sealed class ViewTemplateSaveTests : IDisposable

@@ -27,7 +27,7 @@ using static Prisarix.Common.InternationalSystemOfUnits.Access.ValueObjectsAcces
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 164's volume representations, made by the project's representation factory for a view's product and drawn into the
+/// Eldeza.CadViewDocuments's volume representations, made by the project's representation factory for a view's product and drawn into the
 /// view's drawing opened on the host: a compressed static graphic placed as the import and the graphics conversion
 /// place it (its own product, instanced with a space graphic model), and a space sphere.
 /// </summary>

@@ -5,7 +5,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The tree filtering of 062, on the code paths that touch no WPF type.
+/// The tree filtering of Eldeza.Windows.Input, on the code paths that touch no WPF type.
 /// </summary>
 public sealed class WindowsInputTests
 {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// The shared WPF controls' (152) parts that touch no WPF type.
+/// The shared WPF controls' (Eldeza.WPF.Controls) parts that touch no WPF type.
 /// </summary>
 public sealed class WpfControlsTests : IDisposable
 {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// 149: the enum check combo box's items and the order of its checked texts (the parts that touch no WPF type).
+/// Eldeza.Xceed.DefaultEditors: the enum check combo box's items and the order of its checked texts (the parts that touch no WPF type).
 /// </summary>
 public sealed class XceedDefaultEditorsTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// ASU object library (201): catalogue devices stored and read back; position marks.
+    /// ASU object library (Prisarix.ObjectLib.ASU.Db): catalogue devices stored and read back; position marks.
     /// </summary>
     public sealed class AsuDbTests
     {

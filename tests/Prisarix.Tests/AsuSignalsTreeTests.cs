@@ -7,7 +7,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// ASU object library (201): the signals tree keeps the rows the user opened when it is rebuilt,
+    /// ASU object library (Prisarix.ObjectLib.ASU.Db): the signals tree keeps the rows the user opened when it is rebuilt,
     /// and finds a row by its key.
     /// </summary>
     public sealed class AsuSignalsTreeTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// Fire sprinkler (007): the head needed for a room intensity, read from its intensity graph.
+    /// Fire sprinkler (Prisarix): the head needed for a room intensity, read from its intensity graph.
     /// </summary>
     public sealed class FireSprinklerTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// Piping library (121): hydraulic values read from the loss tables and the fixtures.
+    /// Piping library (Prisarix): hydraulic values read from the loss tables and the fixtures.
     /// </summary>
     public sealed class HydraulicsTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// Joints (121), heating devices (131) and the default graphic choice (007).
+    /// Joints (Prisarix), heating devices (Prisarix.Heating) and the default graphic choice (Prisarix).
     /// </summary>
     public sealed class JointAndHeatingTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// OPS library (202): its attributes and its localization dictionary.
+    /// OPS library (Prisarix.OPS): its attributes and its localization dictionary.
     /// </summary>
     public sealed class OpsAttributesTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// OPS database (192): link records stored and read back; links placed by their own rules;
+    /// OPS database (Prisarix.OPS.Db): link records stored and read back; links placed by their own rules;
     /// lines (trains) of a device numbered per link type.
     /// </summary>
     public sealed class OpsDatabaseTests

@@ -9,7 +9,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// Piping library (121): pipe records and their loss tables in the database; the database converters.
+    /// Piping library (Prisarix): pipe records and their loss tables in the database; the database converters.
     /// </summary>
     public sealed class PipeDatabaseTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Prisarix.Tests
 {
     /// <summary>
-    /// Spatial object library (111): records created in the database, stored to its file, read back.
+    /// Spatial object library (Prisarix.ObjectLib.Spatial.Db): records created in the database, stored to its file, read back.
     /// </summary>
     public sealed class SpatialDbTests
     {

@@ -12,7 +12,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
 {
     /// <summary>
     /// The selection itself, written from the selector's other half, its callers (the jig, the command, the routing state)
-    /// and 128's geometry; no file of the first commit holds it. The segment starts at the routing state's end position.
+    /// and Eldeza.Geometry's geometry; no file of the first commit holds it. The segment starts at the routing state's end position.
     /// From a connection, each joint element that fits it is turned about the connection's axis toward the cursor (when
     /// it may turn), and the element, or the straight run with no element (when the trace to insert fits the connection
     /// as it is), whose direction lies nearest the cursor's is taken, with every element turning the same way, in
@@ -198,7 +198,7 @@ namespace Eldeza.CadManualTraceRouting.Commands.Jig
                 return jointElement;
             }
 
-            // 128's rotation turns the element's directions about the reversed From direction, by the opposite of the
+            // Eldeza.Geometry's rotation turns the element's directions about the reversed From direction, by the opposite of the
             // angle it is given.
             var axis = (-jointElement.AxialJointElement.JointElement.From.Direction).Normalize();
             var elementAcross = AcrossAxis(jointElement.AngleDirection, axis);

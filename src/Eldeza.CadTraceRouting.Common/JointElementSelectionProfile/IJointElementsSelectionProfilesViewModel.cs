@@ -6,7 +6,7 @@ namespace Eldeza.CadTraceRouting.Common.JointElementSelectionProfile;
 
 /// <summary>
 /// The choice of the joint elements selection profile in the routing windows. Written from its callers
-/// (196's and 166's routing view models, their state restorers and 196's command); no file of the first
+/// (Eldeza.CadManualTraceRouting.Commands's and Eldeza.CadAutomaticTraceRouting.Commands's routing view models, their state restorers and Eldeza.CadManualTraceRouting.Commands's command); no file of the first
 /// commit holds it.
 /// </summary>
 public interface IJointElementsSelectionProfilesViewModel : INotifyPropertyChanged

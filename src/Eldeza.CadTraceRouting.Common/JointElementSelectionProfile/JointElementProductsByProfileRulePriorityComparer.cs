@@ -9,7 +9,7 @@ namespace Eldeza.CadTraceRouting.Common.JointElementSelectionProfile;
 /// Orders joint element products by the selection profile's rules: a product matched by an earlier
 /// rule of the profile has the higher priority. Compare is positive when the first product has the
 /// higher priority, so sorting by it descending puts the preferred products first. Written from its
-/// callers (196's top-priority selector and routing provider); no file of the first commit holds it.
+/// callers (Eldeza.CadManualTraceRouting.Commands's top-priority selector and routing provider); no file of the first commit holds it.
 /// </summary>
 public sealed class JointElementProductsByProfileRulePriorityComparer : IComparer<ProductId>
 {

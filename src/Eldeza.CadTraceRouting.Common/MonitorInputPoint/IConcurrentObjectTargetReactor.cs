@@ -7,8 +7,8 @@ namespace Eldeza.CadTraceRouting.Common.MonitorInputPoint;
 
 /// <summary>
 /// Keeps the object the cursor was last over while the user points, so a command can ask, after a
-/// point is given, which product instance the point was taken on. Written from its callers (196's
-/// manual routing command and jig selector, 166's terminal connections selector); no file of the
+/// point is given, which product instance the point was taken on. Written from its callers (Eldeza.CadManualTraceRouting.Commands's
+/// manual routing command and jig selector, Eldeza.CadAutomaticTraceRouting.Commands's terminal connections selector); no file of the
 /// first commit holds it.
 /// </summary>
 public interface IConcurrentObjectTargetReactor

@@ -1,4 +1,4 @@
-// The strongly typed resource class of 220's texts (Eldeza.Constructions.Reactors.Resources.Strings), which its
+// The strongly typed resource class of Eldeza.Constructions.Reactors's texts (Eldeza.Constructions.Reactors.Resources.Strings), which its
 // construction display values read and no file of the first commit holds; the texts are written from the keys' names.
 namespace Eldeza.Constructions.Reactors.Resources
 {

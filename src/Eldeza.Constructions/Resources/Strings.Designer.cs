@@ -1,4 +1,4 @@
-// The strongly typed resource class of 216's texts (Eldeza.Constructions.Resources.Strings), which its construction
+// The strongly typed resource class of Eldeza.Constructions's texts (Eldeza.Constructions.Resources.Strings), which its construction
 // mappings read and no file of the first commit holds; the texts are written from the keys' names.
 namespace Eldeza.Constructions.Resources
 {

@@ -11,7 +11,7 @@ namespace Eldeza.Editor.Basic.Reactors.Product;
 internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler
 {
     /// <summary>
-    /// As 086's multiple families provider, for a facade that is neither a single nor a multiple family (the template's
+    /// As Eldeza.ServerUtils's multiple families provider, for a facade that is neither a single nor a multiple family (the template's
     /// matchers and property filters): the product's families of the facade's description are reused by id, a null or
     /// unknown id adds a family of that description, and the families never requested are removed on dispose, after the
     /// pre-dispose action.

@@ -10,7 +10,7 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler
     {
         /// <summary>
         /// A matcher added in the editor names no layout instance yet: an instance of the standard layout product of its
-        /// kind (imported into the project as 205's layout insertion imports it) is nested in the template product.
+        /// kind (imported into the project as Eldeza.Editor.Basic.Reactors's layout insertion imports it) is nested in the template product.
         /// </summary>
         private ProductInstanceId CreateGraphicalLayoutInstanceAndGetId(GraphicalLayoutKind graphicalLayoutKind)
         {

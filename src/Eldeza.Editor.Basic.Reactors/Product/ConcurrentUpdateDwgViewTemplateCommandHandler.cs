@@ -83,7 +83,7 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
     private readonly ref partial struct DwgViewTemplateUpdater
     {
         /// <summary>
-        /// Matchers and property filters are neither single nor multiple families (008), so they are
+        /// Matchers and property filters are neither single nor multiple families (Eldeza.ModelsRepository.BasicData), so they are
         /// found and added by their families' descriptions.
         /// </summary>
         private readonly DescribedFamiliesProvider<IDwgViewTemplateGraphicalLayoutMatcher, DwgViewTemplateGraphicalLayoutMatcherId> _currentMatchers;
@@ -283,8 +283,8 @@ internal sealed partial class ConcurrentUpdateDwgViewTemplateCommandHandler : IC
             if( productInstance is null )
                 return;
 
-            // 008's product name is always locked on an instance: the layout instance is named by its
-            // product's name, which 083's template builder reads through the instance.
+            // Eldeza.ModelsRepository.BasicData's product name is always locked on an instance: the layout instance is named by its
+            // product's name, which Eldeza.DwgViewLayoutTemplate.TemplateDataBuilder's template builder reads through the instance.
             productInstance.Product
                 .GetPredefinedFamilyOrThrow<IProductName>()
                 .UpdatePropertyIfNeed( a => a.Name, name );

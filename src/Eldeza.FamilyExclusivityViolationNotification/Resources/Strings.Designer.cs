@@ -1,4 +1,4 @@
-// The strongly typed resource class of 064's texts (Eldeza.FamilyExclusivityViolationNotification.Resources.Strings),
+// The strongly typed resource class of Eldeza.FamilyExclusivityViolationNotification's texts (Eldeza.FamilyExclusivityViolationNotification.Resources.Strings),
 // which its notifier reads and no file of the first commit holds; the text is written from the notifier's comments.
 namespace Eldeza.FamilyExclusivityViolationNotification.Resources
 {

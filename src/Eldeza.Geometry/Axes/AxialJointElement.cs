@@ -8,8 +8,8 @@ namespace Eldeza.Geometry.Axes;
 /// A joint element placed on the axes of the traces it joins: the trace axis position on its From side and the one on
 /// its To side. The element is axial when the trace axis through the From position (along From's direction) and the one
 /// through the To position (along To's direction) meet in one point or coincide, so the fitting's passing axis joins
-/// the two trace axes. Written from its callers (128's `AxialJointElementHelper`, 078's joint element product
-/// provider, 086's trace inserters, 196's jig); no file of the first commit holds it.
+/// the two trace axes. Written from its callers (Eldeza.Geometry's `AxialJointElementHelper`, Eldeza.RouteTrace's joint element product
+/// provider, Eldeza.ServerUtils's trace inserters, Eldeza.CadManualTraceRouting.Commands's jig); no file of the first commit holds it.
 /// </summary>
 public sealed class AxialJointElement
 {

@@ -4,7 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.Geometry.Axes;
 
 /// <summary>
-/// A connection point set on a trace axis position that is fixed, as 195's trace connection point provider asks of it;
+/// A connection point set on a trace axis position that is fixed, as Eldeza.Editor.Pipe.Reactors's trace connection point provider asks of it;
 /// no file of the first commit holds it.
 /// </summary>
 public static class ConnectionPointTraceAxisExtensions

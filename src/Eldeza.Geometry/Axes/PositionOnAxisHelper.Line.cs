@@ -44,7 +44,7 @@ public static partial class PositionOnAxisHelper
             return new TransformationMatrix(origin, Vector3.XAxis, Vector3.YAxis, Vector3.ZAxis);
         }
 
-        // 128's plane frame puts Z along the normal, X and Y in the plane (X horizontal); turned so its Z becomes X.
+        // Eldeza.Geometry's plane frame puts Z along the normal, X and Y in the plane (X horizontal); turned so its Z becomes X.
         var plane = direction.PlaneToWorld();
         return new TransformationMatrix(origin, plane.ZAxis(), plane.XAxis(), plane.YAxis());
     }

@@ -6,8 +6,8 @@ namespace Eldeza.Geometry.Axes;
 
 /// <summary>
 /// The other half of <see cref="TraceGeometryExtensions"/>: the fitting both of its overloads hand on to, and the
-/// centre axis direction the trace roll works about. Written from the callers (086's placement calculator and roll,
-/// 195's closing segment connector); no file of the first commit holds it.
+/// centre axis direction the trace roll works about. Written from the callers (Eldeza.ServerUtils's placement calculator and roll,
+/// Eldeza.Editor.Pipe.Reactors's closing segment connector); no file of the first commit holds it.
 /// </summary>
 public static partial class TraceGeometryExtensions
 {

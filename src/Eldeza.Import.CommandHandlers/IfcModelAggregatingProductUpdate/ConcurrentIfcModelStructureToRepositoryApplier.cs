@@ -57,7 +57,7 @@ internal sealed class ConcurrentIfcModelStructureToRepositoryApplier : IConcurre
 
 		// A mapping profile is only looked up when an id is given. Without an id the structure is
 		// built with a null profile.
-		// The profile provider (198's) is not in every build: without it no profile is found.
+		// The profile provider (Eldeza.IfcMapping.DataBuilding's) is not in every build: without it no profile is found.
 		if (mappingProfileId.HasValue && (_mappingProfileProvider is null ||
 		    !_mappingProfileProvider.TryGetMappingProfileForImport(writeAccess.ReadAccess, mappingProfileId.Value,
 			    importIfcModelInfo.IfcProjectDto.IfcVersion, errorsCollector, out ifcMappingProfile)))

@@ -7,8 +7,8 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
 {
   /// <summary>
   /// The half of <see cref="ConcurrentGraphicSymbolScalingMatrixCalculator"/> holding the interface's methods (in no
-  /// file of the first commit; written from its call logger and its callers: 164's graphic symbol and table
-  /// representations, 097's resize-to-connection-points provider).
+  /// file of the first commit; written from its call logger and its callers: Eldeza.CadViewDocuments's graphic symbol and table
+  /// representations, Eldeza.ModelRepository.CommonFamilyHelpers's resize-to-connection-points provider).
   /// </summary>
   public sealed partial class ConcurrentGraphicSymbolScalingMatrixCalculator
   {
@@ -31,7 +31,7 @@ namespace Eldeza.ModelRepository.CommonFamilyHelpers.GraphicSymbols
     }
 
     /// <summary>
-    /// The uniform scaling by a view's document scale (100 for 1:100), under which annotation graphics
+    /// The uniform scaling by a view's document scale (Eldeza.TableView for 1:100), under which annotation graphics
     /// (tables, symbols) drawn in paper units take their model size.
     /// </summary>
     public TransformationMatrixStruct Calculate(double dwgScale)

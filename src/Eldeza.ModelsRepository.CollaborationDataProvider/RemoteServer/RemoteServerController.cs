@@ -53,7 +53,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.RemoteServer
             _configuration = projectConfiguration.CollaborationProjectConfiguration;
             _dataStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, FileExtension);
             // The server the project is attached to is kept beside its commits, so a project opened again
-            // without a configuration of its own stays attached (049 opens a repository once a step).
+            // without a configuration of its own stays attached (Eldeza.Api.CollaborationRepository opens a repository once a step).
             _configurationStream = ProjectDataFiles.Open(dataStreamFactory, projectConfiguration, ConfigurationFileExtension);
         }
 

@@ -4,7 +4,7 @@ namespace Eldeza.ModelsRepository.CollaborationDataProvider.Resources
     
     
     /// <summary>
-    ///   The texts of the collaboration data provider (written from 070's call: the merge commit's message).
+    ///   The texts of the collaboration data provider (written from Eldeza.Collaboration.Merge's call: the merge commit's message).
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

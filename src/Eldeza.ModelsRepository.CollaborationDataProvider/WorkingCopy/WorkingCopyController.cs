@@ -341,7 +341,7 @@ internal sealed class WorkingCopyController :IWorkingCopyController
 
     public ICollaborationProjectConfiguration GetCurrentServerConfiguration()
     {
-        // A project attached to no server reads an empty configuration (as 219's empty VCS data holds).
+        // A project attached to no server reads an empty configuration (as Eldeza.ModelsRepository.DataCache.Implementation's empty VCS data holds).
         return _serverController.AttachedToServer ? _serverController.GetCurrentConfiguration() : new CollaborationProjectConfiguration(false, string.Empty, string.Empty);
     }
 

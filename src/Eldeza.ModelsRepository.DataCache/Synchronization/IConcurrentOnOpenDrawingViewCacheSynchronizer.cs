@@ -5,7 +5,7 @@ namespace Eldeza.ModelsRepository.DataCache.Synchronization;
 
 /// <summary>
 /// A cache that fills its entries for the views a drawing opens with, before they are drawn
-/// (205's open-drawing-view command handler calls every registered one, in list order).
+/// (Eldeza.Editor.Basic.Reactors's open-drawing-view command handler calls every registered one, in list order).
 /// </summary>
 public interface IConcurrentOnOpenDrawingViewCacheSynchronizer
 {

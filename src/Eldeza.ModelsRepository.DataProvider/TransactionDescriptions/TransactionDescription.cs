@@ -46,7 +46,7 @@ public enum TransactionDescription
     [LocalizeEnumMember(nameof(Strings.ObjectMoving))]
     ObjectMoving = 110,
 
-    /// <summary> Repeating of objects along a trace axis (205's repeat along axis handler) </summary>
+    /// <summary> Repeating of objects along a trace axis (Eldeza.Editor.Basic.Reactors's repeat along axis handler) </summary>
     [LocalizeEnumMember(nameof(Strings.RepeatGeometryAlongTrace))]
     RepeatGeometryAlongTrace = 111,
 
@@ -464,7 +464,7 @@ public enum TransactionDescription
     InsertConstructionAsStructureChild = 202,
 
     /// <summary>
-    /// Creation of a product's content from an IFC model (154's import handler).
+    /// Creation of a product's content from an IFC model (Eldeza.Import.CommandHandlers's import handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.CreateProductForIfcModelCommandHandler))]
     CreateProductForIfcModelCommandHandler = 203,
@@ -488,61 +488,61 @@ public enum TransactionDescription
     UnbindObjectFromConstruction = 206,
 
     /// <summary>
-    /// An IFC mapping profile written from its edited data (181's update handler).
+    /// An IFC mapping profile written from its edited data (Eldeza.IfcMapping.CommandHandlers's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.UpdateIfcMappingProfile))]
     UpdateIfcMappingProfile = 207,
 
     /// <summary>
-    /// Mapping of an object to a host construction (189's map handler).
+    /// Mapping of an object to a host construction (Eldeza.Constructions.CommandHandlers's map handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.MapToHostConstruction))]
     MapToHostConstruction = 208,
 
     /// <summary>
-    /// Fixing of the objects' mappings to host constructions (189's fix handler).
+    /// Fixing of the objects' mappings to host constructions (Eldeza.Constructions.CommandHandlers's fix handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FixConstructionMappings))]
     FixConstructionMappings = 209,
 
     /// <summary>
-    /// Update of the products of an imported IFC model from its file (154's update handler).
+    /// Update of the products of an imported IFC model from its file (Eldeza.Import.CommandHandlers's update handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FillProductPropertyFromIfcModelCommand))]
     FillProductPropertyFromIfcModelCommand = 210,
 
     /// <summary>
-    /// Reset of families made by templates back to their templates (205's reset handlers).
+    /// Reset of families made by templates back to their templates (Eldeza.Editor.Basic.Reactors's reset handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.FamilyPropertiesByTemplateReset))]
     FamilyPropertiesByTemplateReset = 211,
 
     /// <summary>
-    /// Placing of a table in a stamp of a documentation sheet (205's place table in stamp handlers).
+    /// Placing of a table in a stamp of a documentation sheet (Eldeza.Editor.Basic.Reactors's place table in stamp handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.PlaceTableInStamp))]
     PlaceTableInStamp = 212,
 
     /// <summary>
-    /// Insertion of a documentation register on a view (205's insert register handlers).
+    /// Insertion of a documentation register on a view (Eldeza.Editor.Basic.Reactors's insert register handlers).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.InsertDocumentationRegisterTransaction))]
     InsertDocumentationRegisterTransaction = 213,
 
     /// <summary>
-    /// Setting of the layouts of the tables in stamps (205's set table in stamp layouts handler).
+    /// Setting of the layouts of the tables in stamps (Eldeza.Editor.Basic.Reactors's set table in stamp layouts handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.SetLayouts))]
     SetLayouts = 214,
 
     /// <summary>
-    /// Update of a parametric graphic instance's state: its connection points and surface area (219's state setter).
+    /// Update of a parametric graphic instance's state: its connection points and surface area (Eldeza.ModelsRepository.DataCache.Implementation's state setter).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.UpdateParametricGraphicState))]
     UpdateParametricGraphicState = 215,
 
     /// <summary>
-    /// A trace axis placed in a component (205's add trace axis handler).
+    /// A trace axis placed in a component (Eldeza.Editor.Basic.Reactors's add trace axis handler).
     /// </summary>
     [LocalizeEnumMember(nameof(Strings.PlacingNewTraceAxis))]
     PlacingNewTraceAxis = 216

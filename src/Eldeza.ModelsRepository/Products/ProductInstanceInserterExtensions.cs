@@ -5,8 +5,8 @@ using Eldeza.ModelsRepository.Views;
 namespace Eldeza.ModelsRepository.Products;
 
 /// <summary>
-/// The form of <see cref="IProductInstanceInserter.TryAddProductInstance" /> that 205's repeat along axis handler and
-/// 195's linear segment creator call, with the insertion's details.
+/// The form of <see cref="IProductInstanceInserter.TryAddProductInstance" /> that Eldeza.Editor.Basic.Reactors's repeat along axis handler and
+/// Eldeza.Editor.Pipe.Reactors's linear segment creator call, with the insertion's details.
 /// </summary>
 public static class ProductInstanceInserterExtensions
 {

@@ -5,7 +5,7 @@ namespace Eldeza.ModelsRepository.Products;
 
 /// <summary>
 /// Finds a product instance's predefined family by a facade base type: the first family whose
-/// facade interface derives from the type. Added for 216's construction insertions, which look a
+/// facade interface derives from the type. Added for Eldeza.Constructions's construction insertions, which look a
 /// construction family up by its base facade.
 /// </summary>
 public static class ProductInstancePredefinedFamilyByBaseType

@@ -9,7 +9,7 @@ namespace Eldeza.PropertyPage.Gui.PropertyGrid;
 
 /// <summary>
 /// The property grid of objects given by their ids: its own description holder (one per request) describes them, and
-/// each description it makes is shown. Written from its caller (209's RepeatAlongAxisCadCommand).
+/// each description it makes is shown. Written from its caller (Eldeza.CadProjectDemo.Commands's RepeatAlongAxisCadCommand).
 /// </summary>
 [InstancePerRequest(typeof(IProjectLifetimeTag))]
 internal sealed class ConcurrentDisplaySpecificPropertyGridViewModel : ConcurrentPropertyGridViewModel,

@@ -3,7 +3,7 @@ using Eldeza.ModelsRepository.DataCache.PropertyPage;
 namespace Eldeza.PropertyPage.Gui.PropertyGrid;
 
 /// <summary>
-/// A property grid that shows the properties of objects given by their ids (not the project's selection), as 209's
+/// A property grid that shows the properties of objects given by their ids (not the project's selection), as Eldeza.CadProjectDemo.Commands's
 /// repeat along axis command shows the repeaters it made.
 /// </summary>
 public interface IConcurrentDisplaySpecificPropertyGridViewModel : IConcurrentPropertyGridViewModel

@@ -3,7 +3,7 @@ using System.Windows;
 namespace Eldeza.PropertyPage.Gui.PropertyGrid;
 
 /// <summary>
-/// A window showing a property grid's description under the given title. Written from its caller (209's
+/// A window showing a property grid's description under the given title. Written from its caller (Eldeza.CadProjectDemo.Commands's
 /// RepeatAlongAxisCadCommand, which shows the repeaters it made).
 /// </summary>
 public sealed partial class SpecificPropertyGridEditor : Window

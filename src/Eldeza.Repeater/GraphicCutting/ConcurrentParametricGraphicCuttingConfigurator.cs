@@ -11,7 +11,7 @@ namespace Eldeza.Repeater.GraphicCutting
     /// <summary>
     /// Sets a parametric graphic up for its segment's linear volume. A parametric graphic holds no cut properties (the
     /// static graphic's <see cref="IStaticGraphicBase.CutDirection" />, start and length): it is drawn whole from its
-    /// parameters, and its linear volume is measured from its own connection points (089's volume creator leaves the
+    /// parameters, and its linear volume is measured from its own connection points (Eldeza.Ventilation.CommandHandlers's volume creator leaves the
     /// end point in place for it, and the volume update rebuilds the volume from those points). So only the parts the
     /// volume is measured from are checked: the parametric graphic and the graphic model that places it.
     /// </summary>

@@ -4,7 +4,7 @@ using Prisarix.Common.ValueObjects.Common;
 namespace Eldeza.ServerUtils.Trace;
 
 /// <summary>
-/// The roll applied to a trace geometry that is only planned, not yet in the model. Written from its caller (195's
+/// The roll applied to a trace geometry that is only planned, not yet in the model. Written from its caller (Eldeza.Editor.Pipe.Reactors's
 /// closing trace segment connector); no file of the first commit holds it.
 /// </summary>
 public readonly partial record struct TraceCenterAxisRoll

@@ -8,7 +8,7 @@ namespace Eldeza.TableView.DataProvider.Data;
 
 /// <summary>
 /// Gives an instance's values of a group's grouping columns (those that output their value), the
-/// key by which the tree builder puts instances into one row (written from 028's tree builder).
+/// key by which the tree builder puts instances into one row (written from Eldeza.TableView.DataProvider's tree builder).
 /// </summary>
 internal sealed class GroupingValuesBuilder
 {

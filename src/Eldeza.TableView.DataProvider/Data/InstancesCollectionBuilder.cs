@@ -5,7 +5,7 @@ using Prisarix.Collections.WriteProtected.Constant.Dictionary;
 namespace Eldeza.TableView.DataProvider.Data;
 
 /// <summary>
-/// Collects instances by their ids into an <see cref="InstancesCollection"/> (written from 028's callers).
+/// Collects instances by their ids into an <see cref="InstancesCollection"/> (written from Eldeza.TableView.DataProvider's callers).
 /// </summary>
 internal sealed class InstancesCollectionBuilder
 {

@@ -45,7 +45,7 @@ public sealed class ColorConverter : IValueConverter
 			return default;
 		}
 
-		// FromSRgb takes alpha last, so the same colour becomes FromSRgb(255, 0, 0, 128). A colour
+		// FromSRgb takes alpha last, so the same colour becomes FromSRgb(Prisarix.Kit, 0, 0, Eldeza.Geometry). A colour
 		// picked on screen is never by layer.
 		return Color.FromSRgb(color.R, color.G, color.B, color.A, isByLayer: false);
 	}

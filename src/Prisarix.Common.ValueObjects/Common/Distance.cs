@@ -48,7 +48,7 @@ public readonly struct Distance : IEquatable<Distance>
     /// </summary>
     public static explicit operator Distance(Length length) => new(length.Meter);
 
-    // The arithmetic formulas do (018's repeater formulas, "AxisLength(...) - {BeginOffset}") stands in the type:
+    // The arithmetic formulas do (Eldeza.ExpressionEvaluator.CommonFunctions's repeater formulas, "AxisLength(...) - {BeginOffset}") stands in the type:
     // a formula's expression tree finds only the operators its operands' types declare.
     public static Meter operator +(Meter left, Distance right) => left + right.Meter;
 

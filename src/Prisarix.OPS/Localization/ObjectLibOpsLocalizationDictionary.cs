@@ -2102,7 +2102,7 @@ namespace Prisarix.OPS.Localization
 		[DefaultLocalizeValue("Маршрутизаторы")]
 		Routers,
 
-		// Ключи, которыми пользуются библиотеки 192 и 201 (добавлены в конец, номера прежних не меняются)
+		// Ключи, которыми пользуются библиотеки Prisarix.OPS.Db и Prisarix.ObjectLib.ASU.Db (добавлены в конец, номера прежних не меняются)
 		[DefaultLocalizeValue("Address count")]
 		AddressCount,
 
@@ -2781,7 +2781,7 @@ namespace Prisarix.OPS.Localization
 		[DefaultLocalizeValue("Устройства")]
 		Устройства,
 
-		// Ключи, которыми пользуются файлы 192 под именем OpsLocalizationDictionary
+		// Ключи, которыми пользуются файлы Prisarix.OPS.Db под именем OpsLocalizationDictionary
 		[DefaultLocalizeValue("Access control")]
 		AccessControl,
 
@@ -2863,7 +2863,7 @@ namespace Prisarix.OPS.Localization
 		[DefaultLocalizeValue("Video recorder")]
 		VideoRecorder,
 
-		// Ключи, которые связь OPS (192) берёт через using static
+		// Ключи, которые связь OPS (Prisarix.OPS.Db) берёт через using static
 		[DefaultLocalizeValue("Адресные оповещатели")]
 		DbCategoryAno,
 

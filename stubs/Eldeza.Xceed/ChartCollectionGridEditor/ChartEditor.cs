@@ -21,7 +21,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.ChartCollectionGridEditor
         private readonly ChartEditorParameters _parameters;
 
         /// <summary>
-        /// The modal window service is the plug-in's (330's <c>IModalWindowService</c>, built above this stand-in);
+        /// The modal window service is the plug-in's (Eldeza.Core.Wpf's <c>IModalWindowService</c>, built above this stand-in);
         /// the stand-in opens no window with it.
         /// </summary>
         public ChartEditor(ChartEditorParameters parameters, object modalWindowService)

@@ -1,4 +1,4 @@
-// Stand-in for Xbim.Common (Xbim toolkit, not served): the entity base types the IFC helper (213) calls.
+// Stand-in for Xbim.Common (Xbim toolkit, not served): the entity base types the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Common.Geometry (Xbim toolkit, not served): points, vectors, boxes and
-// matrices the IFC helper (213) calls. Matrices act on row vectors (p' = p * M), as in the toolkit.
+// matrices the IFC helper (Eldeza.IfcImportTool.Xbim5) calls. Matrices act on row vectors (p' = p * M), as in the toolkit.
 using System;
 
 namespace Xbim.Common.Geometry

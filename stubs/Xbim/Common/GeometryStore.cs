@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Common.Geometry (Xbim toolkit, not served): the shape store the geometry
-// context fills and the IFC helper (213) reads.
+// context fills and the IFC helper (Eldeza.IfcImportTool.Xbim5) reads.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for Xbim.Common (Xbim toolkit, not served): the model interfaces the IFC helper (213) calls.
+// Stand-in for Xbim.Common (Xbim toolkit, not served): the model interfaces the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System;
 using System.Collections.Generic;
 using Xbim.Common.Geometry;

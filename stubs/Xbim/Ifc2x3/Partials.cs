@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Ifc2x3 (Xbim toolkit, not served): the unit assignment's factor lookup and
-// project set-up the IFC helper (213) calls.
+// project set-up the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System;
 using System.Linq;
 using Xbim.Common;

@@ -1,5 +1,5 @@
 // Stand-in for the Xbim.Ifc2x3 select types and enumerations (Xbim toolkit, not served) the IFC
-// helper (213) calls.
+// helper (Eldeza.IfcImportTool.Xbim5) calls.
 using Xbim.Common;
 
 namespace Xbim.Ifc2x3.MeasureResource

@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Ifc4.Interfaces (Xbim toolkit, not served): the select types, enumerations
-// and inverse attributes the IFC helper (213) calls.
+// and inverse attributes the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System.Collections.Generic;
 using Xbim.Common;
 

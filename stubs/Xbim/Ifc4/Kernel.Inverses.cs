@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Ifc4.Kernel (Xbim toolkit, not served): inverse attributes and project
-// set-up the IFC helper (213) calls.
+// set-up the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System.Collections.Generic;
 using System.Linq;
 using Xbim.Common;

@@ -1,4 +1,4 @@
-// Stand-in for Xbim.Ifc4.Kernel (Xbim toolkit, not served): the entity classes the IFC helper (213)
+// Stand-in for Xbim.Ifc4.Kernel (Xbim toolkit, not served): the entity classes the IFC helper (Eldeza.IfcImportTool.Xbim5)
 // calls, with their STEP attribute positions (ISO 10303-21 records of the IFC schema).
 
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Ifc4.MeasureResource (Xbim toolkit, not served): the value select types and
-// the unit assignment's factor lookup the IFC helper (213) calls.
+// the unit assignment's factor lookup the IFC helper (Eldeza.IfcImportTool.Xbim5) calls.
 using System;
 using System.Linq;
 using Xbim.Common;

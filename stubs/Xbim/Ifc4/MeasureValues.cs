@@ -1,5 +1,5 @@
 // Stand-in for Xbim.Ifc4.MeasureResource (Xbim toolkit, not served): the defined value types (IfcLabel,
-// IfcLengthMeasure, ...) the IFC helper (213) calls; Value holds the STEP primitive.
+// IfcLengthMeasure, ...) the IFC helper (Eldeza.IfcImportTool.Xbim5) calls; Value holds the STEP primitive.
 
 using System;
 using System.Globalization;

@@ -424,7 +424,7 @@ namespace Prisarix.PipingDB.Localization
         [DefaultLocalizeValue("Сборочная единица")] СборочнаяЕдиница,
         [DefaultLocalizeValue("Матрица сборки")] МатрицаСборки,
 
-        // Ключи, которыми пользуются библиотеки 007 и 131
+        // Ключи, которыми пользуются библиотеки Prisarix и Prisarix.Heating
         [DefaultLocalizeValue("NН 0041 P")] NН0041P,
         [DefaultLocalizeValue("N Рр")] NРр,
         [DefaultLocalizeValue("141 °C")] T_141_C,
@@ -466,7 +466,7 @@ namespace Prisarix.PipingDB.Localization
         [DefaultLocalizeValue("Тип оросителя")] ТипОросителя,
         [DefaultLocalizeValue("Число")] Число,
 
-        // Ключи, которыми пользуются библиотеки 007, 192 и 201
+        // Ключи, которыми пользуются библиотеки Prisarix, Prisarix.OPS.Db и Prisarix.ObjectLib.ASU.Db
         [DefaultLocalizeValue("График интенсивности орошения {0}")]
         ГрафикИнтенсивностиОрошения_Name,
 
