@@ -24,10 +24,8 @@ namespace Eldeza.Api.Model
         /// <inheritdoc />
         public INewExchangeProduct GetOrCreateGraphicProduct(MeshGraphic meshGraphic)
         {
-            var product = _meshContainer.GetOrCreateGraphicProduct(meshGraphic.Vertices, meshGraphic.Faces);
-            
-            // Here the colour is set on the graphic product itself, not on an instance.
-            product.Properties.SetValue(EldezaFamilies.StaticGraphicCompressible.Color, meshGraphic.Color);
+            // The colour belongs to the product, so each colour of one mesh has its own product.
+            var product = _meshContainer.GetOrCreateGraphicProduct(meshGraphic.Vertices, meshGraphic.Faces, meshGraphic.Color);
             
             return product;
         }

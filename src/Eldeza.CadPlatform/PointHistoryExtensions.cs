@@ -18,11 +18,10 @@ public static class PointHistoryExtensions
     public static bool IsOsnappedPoint(this PointHistory pointHistory) => pointHistory.HasFlag(PointHistory.Osnapped);
 
     /// <summary>
-    /// Returns true when LastPointIsNotSet is absent, the inverse of what the name suggests; go by
-    /// the flag test.
+    /// Returns true when the host has no last point, that is when LastPointIsNotSet is present.
     /// </summary>
     [Pure]
-    public static bool InvalidLastPoint(this PointHistory pointHistory) => !pointHistory.HasFlag(PointHistory.LastPointIsNotSet);
+    public static bool InvalidLastPoint(this PointHistory pointHistory) => pointHistory.HasFlag(PointHistory.LastPointIsNotSet);
 
     /// <summary>
     /// A point counts as aligned only when it was clicked with Ctrl and Shift held.

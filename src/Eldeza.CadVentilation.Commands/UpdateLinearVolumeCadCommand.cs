@@ -46,18 +46,16 @@ internal sealed class UpdateLinearVolumeCadCommand : IProjectDocumentCommand
         Guard.ThrowIf.Argument.IsNull(provider, nameof(provider));
         Guard.ThrowIf.Argument.IsNull(parameters, nameof(parameters));
 
-        // The pick only checks that a linear volume was chosen; the id sent comes from the command
-        // parameters, not from the picked entity.
         if (!parameters.Document.TrySelectTopLevelEntityWithRepresentation(provider.CadEnvironment.OpenCadObjectService,
             Eldeza.CadVentilation.Commands.Resources.Strings.SelectLinearVolumeToBeUpdated,
-            out SpaceFamilyViewRepresentationBase<ILinearVolume>? _))
+            out SpaceFamilyViewRepresentationBase<ILinearVolume>? linearVolume))
         {
             return;
         }
 
-        // Sends a list with a single id, the product from the parameters.
+        // Sends a list with a single id, the product that holds the picked linear volume.
         ICommandResult<IFallibleCommandOutput<EmptyOutput>> commandResult = await _commandsClient
-            .ExecuteCommandAsync(new UpdateLinearVolumeCommand(ConstantList.Create<ModelId>(parameters.ProductId)))
+            .ExecuteCommandAsync(new UpdateLinearVolumeCommand(ConstantList.Create<ModelId>(linearVolume.Id.GetFamilyId().ModelId)))
             .ContinueOnCadThread();
 
         commandResult.HandleCommandOutput(provider.CadEnvironment.InputManager);

@@ -10,12 +10,12 @@ public sealed class DefaultCustomGripDataTraits : IGripDataTraits
     /// <summary>
     /// Цвет контурной полосы грипа.
     /// </summary>
-    private static readonly Color DefaultEdgeColor = new Color(125, 125, 125, ColorMode.ByAci);
+    private static readonly Color DefaultEdgeColor = new Color(125, 125, 125, ColorMode.ByColor);
 
     /// <summary>
     /// Цвет рисунка грипа.
     /// </summary>
-    private static readonly Color DefaultShellColor = new Color(0, 127, 255, ColorMode.ByAci);
+    private static readonly Color DefaultShellColor = new Color(0, 127, 255, ColorMode.ByColor);
 
     /// <summary>
     /// Ширина линии рамки грипа.

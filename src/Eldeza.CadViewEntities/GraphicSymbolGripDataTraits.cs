@@ -48,8 +48,8 @@ public sealed class GraphicSymbolGripDataTraits : IGripDataTraits
    /// Fixed traits shared through Instance: grey edges, orange shell, and a fixed line weight given
    /// by value rather than inherited.
    /// </summary>
-   private static readonly Color GraphicSymbolEdgeColor = new Color(125, 125, 125, ColorMode.ByLayer);
-   private static readonly Color GraphicSymbolShellColor = new Color(255, 200, 0, ColorMode.ByLayer);
+   private static readonly Color GraphicSymbolEdgeColor = new Color(125, 125, 125, ColorMode.ByColor);
+   private static readonly Color GraphicSymbolShellColor = new Color(255, 200, 0, ColorMode.ByColor);
    private static readonly LineWeight GraphicSymbolLineWeight = new LineWeight(LineWeightValue.Thin050, LineWeightMode.Specified);
 
    #endregion

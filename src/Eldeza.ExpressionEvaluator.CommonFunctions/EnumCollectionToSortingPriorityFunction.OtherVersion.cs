@@ -17,7 +17,7 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
         #region ICustomFunction
 
         /// <summary>
-        /// Builds the masked priority from the enum members that are not in the collection.
+        /// Builds the masked priority from the enum members that are in the collection.
         /// </summary>
         public string Name => "ToSortingPriority";
 
@@ -27,29 +27,29 @@ namespace Eldeza.ExpressionEvaluator.CommonFunctions
         {
             Guard.ThrowIf.Argument.IsNull(collection, nameof(collection));
 
-            // The complement of the collection is passed to the converter, so the mask marks
-            // missing members rather than present ones.
+            // The members the collection holds are passed to the converter, so the mask marks
+            // present members.
             return EnumCollectionToMaskedPriorityConverter.ToSoringPriority(
-                                            GetOppositeCollection(collection), _enumValues);
+                                            GetCollectionInEnumOrder(collection), _enumValues);
         }
 
         /// <summary>
         /// Keeps the declaration order of the enum members, which fixes the order of the mask.
         /// </summary>
-        private ReadOnlyList<TEnum> GetOppositeCollection(TCollection collection)
+        private ReadOnlyList<TEnum> GetCollectionInEnumOrder(TCollection collection)
         {
-            var oppositeCollection = new List<TEnum>();
+            var collectionInEnumOrder = new List<TEnum>();
             foreach (var value in _enumValues)
             {
-                // Members that are absent from the collection are kept; duplicates in the
+                // Members that are in the collection are kept; duplicates in the
                 // collection have no effect.
-                if (!collection.Contains(value))
+                if (collection.Contains(value))
                 {
-                    oppositeCollection.Add(value);
+                    collectionInEnumOrder.Add(value);
                 }
             }
 
-            return oppositeCollection.ToReadOnly();
+            return collectionInEnumOrder.ToReadOnly();
         }
 
         #endregion

@@ -14,7 +14,7 @@ public sealed partial class EnumCollectionToSortingPriorityFunction<TCollection,
 
 	/// <summary>
 	/// The enum values are read once per instance, in the order the runtime returns them. Both the
-	/// complement and the priority use that order.
+	/// selection and the priority use that order.
 	/// </summary>
 	public EnumCollectionToSortingPriorityFunction() {
 		_enumValues = typeof(TEnum).GetEnumValues()
@@ -29,21 +29,20 @@ public sealed partial class EnumCollectionToSortingPriorityFunction<TCollection,
 	public string Evaluate(ExpressionEvaluationContext evaluationContext, TCollection collection) {
 		Guard.ThrowIf.Argument.IsNull(collection);
 
-		// The priority is built from the enum values that are absent from the collection, not from
-		// those present. For example, an enum {A, B, C} with the input {A} gives a priority for
-		// {B, C}.
-		return EnumCollectionToMaskedPriorityConverter.ToSoringPriority<TEnum>(GetOppositeCollection(collection),
+		// The priority is built from the enum values the collection holds. For example, an enum
+		// {A, B, C} with the input {A} gives "0 1 1".
+		return EnumCollectionToMaskedPriorityConverter.ToSoringPriority<TEnum>(GetCollectionInEnumOrder(collection),
 				_enumValues)!;
 	}
 
 	/// <summary>
-	/// Returns every enum value that is not in the collection, kept in enum declaration order.
+	/// Returns every enum value that is in the collection, kept in enum declaration order.
 	/// </summary>
-	private ReadOnlyList<TEnum> GetOppositeCollection(TCollection collection) {
+	private ReadOnlyList<TEnum> GetCollectionInEnumOrder(TCollection collection) {
 		var result = new List<TEnum>();
 
 		foreach (var enumValue in _enumValues) {
-			if (!collection.Contains(enumValue))
+			if (collection.Contains(enumValue))
 				result.Add(enumValue);
 		}
 

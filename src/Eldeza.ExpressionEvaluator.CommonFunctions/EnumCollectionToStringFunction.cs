@@ -34,9 +34,9 @@ public sealed partial class EnumCollectionToStringFunction<TCollection, TEnum>
 		var sb = new StringBuilder();
 		var converter = new ConcurrentLocalizedEnumConverter<TEnum>();
 
-		// Text lists the enum values missing from the collection, not the given ones. An input
-		// holding every value yields an empty string.
-		foreach (var enumVal in GetOppositeCollection(collection)) {
+		// Text lists the enum values the collection holds, in enum order. An empty input yields an
+		// empty string.
+		foreach (var enumVal in GetCollectionInEnumOrder(collection)) {
 			if (sb.Length != 0) {
 				sb.Append(separator);
 			}
@@ -48,11 +48,11 @@ public sealed partial class EnumCollectionToStringFunction<TCollection, TEnum>
 		return sb.ToString();
 	}
 	
-	private ReadOnlyList<TEnum> GetOppositeCollection(TCollection collection) {
+	private ReadOnlyList<TEnum> GetCollectionInEnumOrder(TCollection collection) {
 		var result = new List<TEnum>();
 
 		foreach (var enumValue in _enumValues) {
-			if (!collection.Contains(enumValue))
+			if (collection.Contains(enumValue))
 				result.Add(enumValue);
 		}
 

@@ -102,7 +102,7 @@ namespace Eldeza.GraphicSymbol.Gui
                 var oldGs = _graphicSymbolMetaDataCache.TryGetGraphicSymbolByPath(newPath, out var result)
                     ? result
                     : GraphicSymbolData.Empty;
-                var viewModel = new FileConflictWindowViewModel(data, oldGs);
+                var viewModel = new FileConflictWindowViewModel(data, oldGs, _folderProvider.ModelFolder);
                 var window = new Gui.FileConflictWindow.FileConflictWindow(viewModel);
                 var isWindowClosedWithOk = _windowService.ShowDialogOnOwner(window);
                 // When the dialog is cancelled or picks DoNotReplace, nothing is copied, but a

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using Prisarix.Common.Guard;
 
 using System.IO.Pipes;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Eldeza.IfcImport.Primitives;
@@ -114,7 +115,7 @@ public abstract class DataTransferThroughPipe
             // seek back to the beginning
             memoryStream.Position = 0;
 
-            var binaryFormatter = new BinaryFormatter();
+            var binaryFormatter = new BinaryFormatter { Binder = new TransferredTypesBinder() };
             data = binaryFormatter.Deserialize(memoryStream);
         }
 
@@ -132,5 +133,45 @@ public abstract class DataTransferThroughPipe
 
         bf.Serialize(ms, dataToSend);
         return ms.ToArray();
+    }
+
+    /// <summary>
+    /// Lets the formatter create only the types the two ends send one another: the types of the assembly both ends
+    /// take these data objects from, primitives, strings, enums and plain values, the runtime's collections and
+    /// arrays of these, and exceptions (the helper's error answer). Any other type in the peer's data is refused.
+    /// </summary>
+    private sealed class TransferredTypesBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            var type = Type.GetType($"{typeName}, {assemblyName}");
+            if (type is null || !IsTransferred(type))
+            {
+                throw new SerializationException($"The type '{typeName}, {assemblyName}' is not sent through the pipe.");
+            }
+
+            return type;
+        }
+
+        private static bool IsTransferred(Type type)
+        {
+            if (type.HasElementType)
+            {
+                return IsTransferred(type.GetElementType()!);
+            }
+
+            if (type.IsConstructedGenericType && !type.GenericTypeArguments.All(IsTransferred))
+            {
+                return false;
+            }
+
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                || type == typeof(Guid) || type == typeof(DateTime) || type == typeof(TimeSpan)
+                || type.IsConstructedGenericType && type.GetGenericTypeDefinition() == typeof(Nullable<>)
+                || type.Assembly == typeof(DataTransferThroughPipe).Assembly
+                || typeof(Exception).IsAssignableFrom(type)
+                || type.Assembly == typeof(object).Assembly
+                && type.Namespace is "System.Collections" or "System.Collections.Generic" or "System.Collections.ObjectModel";
+        }
     }
 }

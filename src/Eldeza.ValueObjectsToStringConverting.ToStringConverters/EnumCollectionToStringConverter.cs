@@ -23,20 +23,20 @@ internal sealed class EnumCollectionToStringConverter<TEnum> : IToStringConverte
     public string Convert(object enumCollection)
     {
         Guard.ThrowIf.Argument.IsNull(enumCollection);
-        // The text lists the enum values that are not in the given collection, not those that are.
-        return string.Join(", ", GetOppositeCollection((IReadOnlyList<TEnum>)enumCollection)
+        // The text lists the enum values that are in the given collection.
+        return string.Join(", ", GetCollectionInEnumOrder((IReadOnlyList<TEnum>)enumCollection)
             .Select(e => _localizedEnumConverter.Convert(e)));
     }
 
     /// <summary>
-    /// Yields, in declaration order, every enum value missing from the collection; a collection
-    /// holding all values gives an empty result.
+    /// Yields, in declaration order, every enum value the collection holds; an empty collection
+    /// gives an empty result.
     /// </summary>
-    private IEnumerable<TEnum> GetOppositeCollection(IReadOnlyList<TEnum> collection)
+    private IEnumerable<TEnum> GetCollectionInEnumOrder(IReadOnlyList<TEnum> collection)
     {
         foreach (var enumValue in _enumValues)
         {
-            if (!collection.Contains(enumValue))
+            if (collection.Contains(enumValue))
             {
                 yield return enumValue;
             }

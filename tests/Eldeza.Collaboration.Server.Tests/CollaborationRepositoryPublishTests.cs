@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -10,6 +11,7 @@ using Eldeza.Api.Model;
 using Eldeza.Api.Common.Families;
 using Eldeza.Api.Model.Output;
 using Eldeza.Api.CollaborationRepository.Importing;
+using Eldeza.Api.CollaborationRepository.Publishing;
 using Eldeza.Api.CollaborationRepository.Reading;
 using Eldeza.Api.Repository;
 using Eldeza.ModelsRepository;
@@ -84,6 +86,46 @@ namespace Eldeza.Collaboration.Server.Tests
                              .SelectMany(family => family.GetProperties())
                              .Select(property => property.Evaluate().Value);
             Assert.Contains(Mm(300), values);
+        }
+
+        [Fact]
+        public void A_room_category_imported_through_the_API_is_among_its_property_s_allowed_values()
+        {
+            var category = CommonFamilies.ПроектКатегорияПомещения.КатегорияПомещенияПоВзрывопожарнойИПожарнойОпасности;
+            var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+            builder.NewProduct().Properties.SetValue(category, new CommonValueObjects.CustomEnumValue("Г"));
+            var project = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Project");
+
+            using var repository = new ApiConcurrentRepositoryFactory().OpenNewRepository(project);
+            AssertSucceeded(ExchangeModelToEldezaImporterFactory.Create().Import(repository, builder.Build().ValueOrThrow()));
+
+            using var read = repository.ReadConnection(false);
+            var property = read.GetProducts()
+                               .SelectMany(product => product.AsFamilyComposition().Families)
+                               .SelectMany(family => family.GetProperties())
+                               .Single(p => p.PropertyDescription.PropertyId.Equals(new DataValueFieldId(category.Id)));
+            Assert.Contains(property.Evaluate().Value, property.PropertyDescription.RangeValidValues);
+        }
+
+        [Fact]
+        public void A_family_missing_from_the_published_descriptions_is_reported_with_the_product_and_the_family()
+        {
+            var family = new FamilyFacadeId(CommonFamilies.КаталогВоздуховод.Id.ToGuid());
+            var log = new OperationDiagnosticLog();
+            string product = "";
+            var project = Path.Combine(Directory.CreateTempSubdirectory().FullName, "Project");
+
+            using var repository = new ApiConcurrentRepositoryFactory().OpenNewRepository(project);
+            Assert.True(repository.TryExecuteTransaction(access =>
+            {
+                var newProduct = access.NewProduct();
+                product = newProduct.Id.ToString()!;
+                ProductFamilies.AddMissing(access, newProduct, new[] { family }, new Dictionary<FamilyFacadeId, IFamilyDescription>(), log);
+            }, TransactionDescription.AddingProduct));
+
+            var error = Assert.Single(log.Errors).Message;
+            Assert.Contains(product, error);
+            Assert.Contains(family.ToString()!, error);
         }
 
         [Fact]

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Eldeza.Collaboration.Core.Operations;
 using Eldeza.Collaboration.Core.Result;
 using Eldeza.Collaboration.Core.State;
 using Eldeza.Collaboration.VCS;
+using Eldeza.DataStream;
+using Eldeza.ModelsRepository.CollaborationDataProvider.LocalChangesProvider;
 using Eldeza.ModelsRepository.CollaborationDataProvider.TransactionsProvider;
 using Eldeza.ModelsRepository.CollaborationDataProvider.WorkingCopy;
 using Eldeza.ModelsRepository.DataProvider;
@@ -76,6 +80,38 @@ public sealed class CollaborationWorkingCopyTests
         Assert.False(_copy.RepositoryState.TryGetModel(_model, out _));
         Assert.Empty(_copy.CommitTransaction(Normal));
         Assert.False(_copy.CanUndo);
+    }
+
+    [Fact]
+    public void Rolling_back_the_last_of_local_changes_written_together_returns_to_where_its_id_began()
+    {
+        var stream = DispatchProxy.Create<ISeekableByMarkersDataStream, MarkedStream>();
+        var serializer = new LocalChangesSerializer();
+
+        serializer.SerializeLocalChanges(stream, [new TransactionId(), new TransactionId()]);
+        serializer.Rollback(stream, 1);
+
+        // An id takes 16 bytes and a marker 8: the second id began after the first pair.
+        Assert.Equal(24, stream.Position);
+    }
+
+    /// <summary>Ids of 16 bytes and markers of 8; seeking back goes to the position kept by the marker that ends at or before the current one.</summary>
+    public class MarkedStream : DispatchProxy
+    {
+        private readonly List<(long End, long Kept)> _markers = [];
+        private long _position;
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args)
+        {
+            switch (targetMethod!.Name)
+            {
+                case "get_Position": return _position;
+                case "SerializeGuid": _position += 16; return null;
+                case "SerializePositionMarker": _position += 8; _markers.Add((_position, (long)args![0]!)); return _position;
+                case "SeekByPreviousPositionMarker": return _position = _markers.Last(marker => marker.End <= _position).Kept;
+                default: throw new InvalidOperationException($"{targetMethod.Name} was not to be called.");
+            }
+        }
     }
 
     /// <summary>The transactions the working copy adds, by id.</summary>

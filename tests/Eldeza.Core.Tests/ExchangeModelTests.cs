@@ -22,6 +22,7 @@ namespace Eldeza.Core.Tests;
 public sealed class ExchangeModelTests
 {
     private static readonly Color Blue = Color.FromSRgb(0, 0, 255, 255);
+    private static readonly Color Red = Color.FromSRgb(255, 0, 0, 255);
 
     private static Length Mm(double value) => Length.CreateOrThrow(ValueObjectsAccess.Meter.FromMillimeter(value));
 
@@ -56,6 +57,20 @@ public sealed class ExchangeModelTests
         Assert.Equal("Supply 1", readInstance.System.SystemName);
         var graphic = readSegment.ProductInstances.Single(i => i.Product is not IReadOnlyExchangeLinearProduct).Product;
         Assert.True(graphic.Properties.HasValue(EldezaFamilies.StaticGraphicCompressible.Mesh));
+    }
+
+    [Fact]
+    public void Graphic_products_of_one_mesh_in_two_colours_each_keep_their_own_colour()
+    {
+        var builder = ExchangeModelBuilderFactory.Create(Guid.NewGuid());
+        var vertices = new[] { Position(0, 0), Position(1, 0), Position(0, 1) };
+        var blue = builder.GraphicsBuilder.GetOrCreateGraphicProduct(new MeshGraphic(vertices, new[] { 0, 1, 2 }, Blue));
+        var red = builder.GraphicsBuilder.GetOrCreateGraphicProduct(new MeshGraphic(vertices, new[] { 0, 1, 2 }, Red));
+
+        Assert.NotSame(blue, red);
+        Assert.Equal(Blue, blue.KeyProperties.GetValue(EldezaFamilies.StaticGraphicCompressible.Color));
+        Assert.Equal(Red, red.KeyProperties.GetValue(EldezaFamilies.StaticGraphicCompressible.Color));
+        Assert.Equal(OperationResultState.Success, builder.Build().ResultState);
     }
 
     [Fact]

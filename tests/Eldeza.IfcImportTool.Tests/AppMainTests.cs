@@ -1,6 +1,7 @@
 using Eldeza.GraphicPrimitives.DTO;
 using Eldeza.IfcImport.Primitives;
 using Eldeza.ModelsRepository.DataProvider;
+using System.Runtime.Serialization;
 
 namespace Eldeza.IfcImportTool.Tests;
 
@@ -90,5 +91,17 @@ public sealed class AppMainTests
 
         Assert.Equal(IfcDataExtractResult.Unsupported, result.ImportIfcDataExtractResult);
         Assert.Null(result.Data);
+    }
+
+    [Fact]
+    public async Task AnAnswerOfATypeTheHelperDoesNotSend_IsRefused()
+    {
+        var pipeName = new PipeName(Guid.NewGuid().ToString("N"));
+        using var cancellation = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+
+        Task<object?> answer = new ServerDataTransferThroughPipe().ReadDataAsync(pipeName, cancellation.Token);
+        await new ClientDataTransferThroughPipe().WriteDataAsync(pipeName, new Version(1, 2), cancellation.Token);
+
+        await Assert.ThrowsAsync<SerializationException>(() => answer);
     }
 }

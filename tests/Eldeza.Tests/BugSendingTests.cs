@@ -6,6 +6,13 @@ using Eldeza.BugTrackerService;
 using Eldeza.CadCommands;
 using Eldeza.CadCommands.Attributes;
 using Eldeza.CadPlatform.Tasks;
+using Eldeza.Infrastructure.Implementation;
+using Eldeza.Infrastructure.Implementation.Exceptions;
+using Eldeza.Infrastructure.Implementation.FeedbackBugSending;
+using Eldeza.Infrastructure.Implementation.Notification;
+using Eldeza.Infrastructure.Model.Exceptions;
+using Eldeza.Logging;
+using Eldeza.Logging.Configuration;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using Prisarix.CadInterop.Commands;
@@ -50,6 +57,28 @@ public sealed class BugSendingTests : IDisposable
         Assert.StartsWith(nameof(InvalidOperationException), report.Fields["summary"]);
     }
 
+    [Fact]
+    public async Task An_exception_posted_after_one_whose_report_failed_is_still_filed()
+    {
+        await using WebApplication tracker = BugTrackerProgram.Build(new[] { "--urls", "http://127.0.0.1:0" });
+        await tracker.StartAsync();
+        Environment.SetEnvironmentVariable(UrlVariable, tracker.Urls.Single() + BugTrackerProgram.ServicePath);
+        var logger = RootLogger.GetInstance(new ConfigurationSettings(Path.Combine(_dataFolder, "loggerConfiguration.txt"), Path.Combine(_dataFolder, "logs", "log.txt")));
+        var applicationInformation = new Eldeza.Application.ApplicationInformation(_dataFolder);
+        var exceptionLogger = new ConcurrentExceptionLogger(
+            new ExceptionInformationBuilder(new EnvironmentInfoProvider(applicationInformation), applicationInformation),
+            new AdditionalInformationCollector(new IAdditionalInformationCreator[] { new FirstCollectionFailing() }),
+            new ConcurrentFeedbackAndBugSenderService(new ConcurrentNotificationService(new NotificationSubscriber()), logger, new BugzServiceWrapper()),
+            logger);
+
+        exceptionLogger.Post(new InvalidOperationException("First"));
+        exceptionLogger.Post(new InvalidOperationException("Second"));
+        await exceptionLogger.DisposeAsync();
+
+        Assert.Single(tracker.Services.GetRequiredService<ConcurrentReceivedReports>().ToList(),
+            r => r.Fields["description"].Contains("Second", StringComparison.Ordinal));
+    }
+
     public void Dispose()
     {
         Environment.SetEnvironmentVariable(UrlVariable, null);
@@ -58,6 +87,19 @@ public sealed class BugSendingTests : IDisposable
             StartedApplication.DeleteDataFolder(_dataFolder);
         }
     }
+}
+
+/// <summary>
+/// Collects the additional information of a report, failing (as a lost connection does) for the first exception only.
+/// </summary>
+internal sealed class FirstCollectionFailing : IAdditionalInformationCreator
+{
+    private int _calls;
+
+    public Task<AdditionalInformation> CreateAdditionalInformationAsync(Exception exception) =>
+        ++_calls == 1
+            ? throw new IOException("The connection was lost")
+            : Task.FromResult(new AdditionalInformation(false, Array.Empty<InformationField>()));
 }
 
 /// <summary>

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Eldeza.Container.Implementation;
 using Eldeza.ExpressionEvaluator;
+using Eldeza.ExpressionEvaluator.CommonFunctions;
 using Eldeza.ModelsRepository.DataProvider;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
@@ -44,6 +46,28 @@ public sealed class CommonFunctionsTests : IDisposable
 
         Assert.True(evaluator.TryEvaluate("Perimeter({0}, {1}, {2})", context, typeof(Length), out var result));
         Assert.Equal(Math.PI * 0.2, ValueObjectsAccess.Meter.ValueInMeter(((Length)result!).Meter), 9);
+    }
+
+    [Fact]
+    public void A_collection_of_enum_values_is_written_as_the_names_of_the_values_it_holds()
+    {
+        var context = new ExpressionEvaluationContext(new ExpressionParameters.Builder(0).MoveToExpressionParameters(), null);
+        var values = new List<PipeProfileType> { PipeProfileType.Ellipse };
+
+        Assert.Equal(new EnumToStringFunction<PipeProfileType>().Evaluate(context, PipeProfileType.Ellipse),
+            new EnumCollectionToStringFunction<IReadOnlyList<PipeProfileType>, PipeProfileType>().Evaluate(context, values, "; "));
+    }
+
+    [Fact]
+    public void A_collection_of_enum_values_holding_a_value_sorts_before_one_that_lacks_it()
+    {
+        var context = new ExpressionEvaluationContext(new ExpressionParameters.Builder(0).MoveToExpressionParameters(), null);
+        var function = new EnumCollectionToSortingPriorityFunction<IReadOnlyList<PipeProfileType>, PipeProfileType>();
+
+        var holding = function.Evaluate(context, new List<PipeProfileType> { PipeProfileType.Ellipse });
+        var lacking = function.Evaluate(context, new List<PipeProfileType>());
+
+        Assert.True(string.CompareOrdinal(holding, lacking) < 0, $"{holding} | {lacking}");
     }
 
     public void Dispose()

@@ -64,13 +64,22 @@ public sealed class GraphicSymbolGuiTests
     [Fact]
     public void The_file_conflict_window_names_the_file_and_keeps_the_choice()
     {
-        var viewModel = new FileConflictWindowViewModel(Symbol("/lib/Valve.dwg", "A"), GraphicSymbolData.Empty);
+        var viewModel = new FileConflictWindowViewModel(Symbol("/lib/Valve.dwg", "A"), GraphicSymbolData.Empty, "/model/Symbols");
 
         viewModel.LeaveBothButtonCommand.Execute(null);
 
         Assert.Contains("Valve", viewModel.FileConflictLabel);
         Assert.DoesNotContain("{fileName}", viewModel.FileConflictLabel);
         Assert.Equal(FileConflictResult.LeaveBoth, viewModel.Result);
+    }
+
+    [Fact]
+    public void The_file_conflict_message_names_the_folder_and_the_file_once_each()
+    {
+        var label = new FileConflictWindowViewModel(Symbol("/lib/Valve.dwg", "A"), GraphicSymbolData.Empty, "/model/Symbols").FileConflictLabel;
+
+        Assert.Contains("/model/Symbols", label);
+        Assert.Equal(2, label.Split("Valve").Length);
     }
 
     private static GraphicSymbolData Symbol(string path, string hierarchy) => new(path, hierarchy, path, null);

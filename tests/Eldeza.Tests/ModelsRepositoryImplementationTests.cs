@@ -13,6 +13,7 @@ using Eldeza.Core.Container.ProjectScope;
 using Eldeza.DataStream;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Building;
+using Eldeza.ModelsRepository.BasicData.Levels;
 using Eldeza.ModelsRepository.Connection;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.ConnectionSpecifiers;
@@ -88,6 +89,27 @@ public sealed class ModelsRepositoryImplementationTests : IDisposable
 
             Assert.Equal(PropertyEvaluationState.Constant, property.ToReadOnly().Evaluate().EvaluationState);
             Assert.Throws<ValueCannotBeSetException>(() => property.SetValueFormula(ConstantList.Create(property.FieldId), "{0}"));
+        }, AddingProduct));
+    }
+
+    [Fact]
+    public async Task A_property_dependent_on_an_instance_id_that_a_nested_instance_inherits_reads_it_in_that_instance_s_context()
+    {
+        var project = new ProjectConfiguration(false, _dataFolder, "Project2");
+        Assert.True((await _application.Services.ProjectManager.NewAsync(project)).IsSuccess);
+
+        Assert.True(OpenProjectRepository.Of(project).TryExecuteTransaction(access =>
+        {
+            // The component's level is an instance inside it; the room takes the level of its instance of the component.
+            var component = access.NewProduct();
+            var level = component.NewProductInstance(access.NewProduct()).Id.AsUntyped();
+            component.AddFamilyOrThrow<IProductCurrentLevel>().EditableFacade().SetProperty(l => l.LevelId, level);
+            var room = access.NewProduct();
+            var instance = room.NewProductInstance(component);
+            var roomLevel = room.AddFamilyOrThrow<IProductCurrentLevel>();
+            roomLevel.EditableFacade().SetValueDependent(l => l.LevelId, instance.GetPredefinedFamilyOrThrow<IProductCurrentLevel>().Facade());
+
+            Assert.Equal(level.AppendToTop(instance.Id.ToContextId()), roomLevel.Facade().LevelId);
         }, AddingProduct));
     }
 

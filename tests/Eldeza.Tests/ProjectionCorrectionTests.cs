@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Eldeza.CadPlatform;
+using Eldeza.CadPlatform.Implementation.Reactors.InputPointFilters;
 using Eldeza.CommonValueObjects;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -13,7 +14,9 @@ using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ModelsRepository.Views;
+using Prisarix.CadInterop.Objects.Database;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.CadInterop.Services;
 using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
 using Prisarix.Common.ValueObjects.Common;
@@ -48,6 +51,33 @@ public sealed class ProjectionCorrectionTests : IDisposable
         var point = await PickedPoint(null, new CadPoint3D(3, 2, 0.5));
 
         Assert.True(point.Equals(Point(3, 2, 0.5), Meter.Epsilon), point.ToString());
+    }
+
+    [Fact]
+    public async Task The_view_s_input_point_filter_projects_a_cursor_point_given_after_a_last_point_and_not_one_given_without()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        ViewId viewId = default;
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            var view = ViewEntitiesPasteTests.NewSpaceView(access.NewNamedProduct("Room", null), "View1");
+            ((IProductView)view).GetPredefinedFamilyOrThrow<ISpaceDwgViewParameters>().EditableFacade().SetProperty(p => p.ShowProjection, true);
+            ((IProductView)view).AddPredefinedFamilyOrThrow<IIsometricDwgViewParameters>().EditableFacade()
+                .SetProperty(p => p.ProjectionTransformationMatrix, new ProjectionTransformationMatrix(TransformationMatrixStruct.Identity));
+            viewId = view.Id;
+        }, TransactionDescription.AddingProduct));
+        var document = CadProjectDemoInsertCommandTests.OpenView(application, project, viewId).Document;
+        // The drawing is looked at from the top; the filter works while a point prompt enables it.
+        var database = CadDatabase.Of(document.Database.Id);
+        database.ActiveViewportId = database.Add(new DbViewportTableRecord(), default);
+        new Factory<IConcurrentInputPointFilterConfigurator>().Create(project).EnableFilter();
+        var environment = application.Host.CreateEnvironment();
+        var filter = environment.InputPointFilterRegister.FilterOf(document)!;
+
+        Assert.True(filter.ProcessInputPoint(environment, new(document, CadPoint3D.Zero, new CadPoint3D(3, 2, 0), PointHistory.None, null!)).ChangedPoint);
+        Assert.False(filter.ProcessInputPoint(environment, new(document, CadPoint3D.Zero, new CadPoint3D(3, 2, 0), PointHistory.LastPointIsNotSet, null!)).ChangedPoint);
+        Assert.True(application.Host.DocManager.Close(document));
     }
 
     [Fact]

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Eldeza.Container.Implementation;
+using Eldeza.Localization;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ValueObjectsToStringConverting.ToStringConverters;
 using Prisarix.Common.InternationalSystemOfUnits.Access;
@@ -66,6 +68,16 @@ public sealed class ToStringConvertersTests : IDisposable
         Assert.True(VolumetricFlow.TryCreate(ValueObjectsAccess.CubicMeterPerSecond.FromCubicMeterPerSecond(0.5), out var flow));
 
         Assert.Equal("1800 м3/ч", new VolumetricFlowToStringConverter().Convert(flow));
+    }
+
+    // A list of enum values shows the values it holds.
+    [Fact]
+    public void A_list_of_enum_values_shows_the_values_it_holds()
+    {
+        var converter = new EnumCollectionToStringConverter<PipeProfileType>();
+
+        Assert.Equal(new ConcurrentLocalizedEnumConverter<PipeProfileType>().Convert(PipeProfileType.Ellipse),
+            converter.Convert(new List<PipeProfileType> { PipeProfileType.Ellipse }));
     }
 
     public void Dispose()

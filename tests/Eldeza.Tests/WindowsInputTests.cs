@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Eldeza.Windows.Input.TreeViewItem;
 using Eldeza.Windows.Input.TreeViewItem.Filtering;
 using Xunit;
@@ -26,5 +27,21 @@ public sealed class WindowsInputTests
         Assert.Equal(new[] { alpha, beta }, root.Children);
     }
 
+    [Fact]
+    public void A_child_added_below_a_child_given_at_construction_is_reported_by_the_root()
+    {
+        var child = new SortedNode("Child");
+        var root = new SortedNode("Root", new[] { child });
+        var reported = 0;
+        root.TreeStructureChanged += (_, _) => reported++;
+
+        child.AddItem(new SortedNode("Grandchild"));
+
+        Assert.Equal(1, reported);
+    }
+
     private sealed class Node(string name) : FilteringTreeListBoxItem<Node>(name);
+
+    private sealed class SortedNode(string name, IReadOnlyCollection<SortedNode>? items = null)
+        : FilteringSortedTreeListBoxItem<SortedNode>(name, items);
 }

@@ -37,7 +37,7 @@ internal static class ProductFamilies
                 // the rest continue.
                 if (!publishedFamilyDescriptions.TryGetValue(familyFacadeId, out var familyDescription))
                 {
-                    operationDiagnosticLog.Report(Diagnostics.FamilyDescriptionNotFound(familyFacadeId), OutputLevel.Error);
+                    operationDiagnosticLog.Report(Diagnostics.FamilyDescriptionNotFound(product.Id, familyFacadeId), OutputLevel.Error);
 
                     continue;
                 }

@@ -110,10 +110,11 @@ namespace Eldeza.Api.CollaborationRepository.Resources {
         /// <summary>
         ///   Ищет локализованную строку, похожую на Коллец {0} не смог описать семейство {1}..
         /// </summary>
-        public static string FamilyDescriptionNotFound(object familyFacadeId) {
+        public static string FamilyDescriptionNotFound(object productId, object familyFacadeId) {
+            Guard.ThrowIf.Argument.IsNull(productId);
             Guard.ThrowIf.Argument.IsNull(familyFacadeId);
 			string resource = ResourceManager.GetString("FamilyDescriptionNotFound", resourceCulture) ?? throw new NullReferenceException("Resource string FamilyDescriptionNotFound is null");
-			return string.Format(resource, familyFacadeId);
+			return string.Format(resource, productId, familyFacadeId);
         }
         
         /// <summary>

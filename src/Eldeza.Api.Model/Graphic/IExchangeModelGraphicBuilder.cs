@@ -7,7 +7,7 @@ namespace Eldeza.Api.Model.Graphic;
 public interface IExchangeModelGraphicBuilder
 {
     /// <summary>
-    /// The graphic product of the mesh, created on first use, with the mesh's color.
+    /// The graphic product of the mesh in the mesh's color, created on first use.
     /// </summary>
     INewExchangeProduct GetOrCreateGraphicProduct(MeshGraphic meshGraphic);
 

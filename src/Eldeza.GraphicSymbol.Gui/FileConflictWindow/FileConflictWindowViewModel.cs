@@ -7,14 +7,14 @@ namespace Eldeza.GraphicSymbol.Gui.FileConflictWindow
 {
     public sealed class FileConflictWindowViewModel
     {
-        internal FileConflictWindowViewModel(GraphicSymbolData currentFileData, GraphicSymbolData destinationFileData)
+        internal FileConflictWindowViewModel(GraphicSymbolData currentFileData, GraphicSymbolData destinationFileData, string destinationFolder)
         {
             Guard.ThrowIf.Argument.IsNull(destinationFileData, nameof(destinationFileData));
             Guard.ThrowIf.Argument.IsNull(currentFileData, nameof(currentFileData));
-            // Only the file name without folder or extension goes into the message, so
-            // "C:\lib\Valve.sym" is shown as "Valve".
+            // The message names the folder the file is copied into and the file name without
+            // folder or extension, so "C:\lib\Valve.sym" is shown as "Valve".
             var label= Path.GetFileNameWithoutExtension(currentFileData.Path.Path);
-            FileConflictLabel = Strings.FolderAlreadyContainsFile(label);
+            FileConflictLabel = Strings.FolderAlreadyContainsFile(destinationFolder, label);
             CurrentFileData = currentFileData;
             DestinationFileData = destinationFileData;
 

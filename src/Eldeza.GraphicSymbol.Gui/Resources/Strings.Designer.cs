@@ -145,7 +145,8 @@ namespace Eldeza.GraphicSymbol.Gui.Resources {
         ///ОК &#x2014; заменить существующий файл;
         ///Отмена &#x2014; оставить оба варианта файла..
         /// </summary>
-        public static string FolderAlreadyContainsFile(object fileName) {
+        public static string FolderAlreadyContainsFile(object folderName, object fileName) {
+            Guard.ThrowIf.Argument.IsNull(folderName, "folderName");
             Guard.ThrowIf.Argument.IsNull(fileName, "fileName");
             string loweredKey = "FolderAlreadyContainsFile";
             string resource = ResourceManager.GetString(loweredKey, resourceCulture);
@@ -153,8 +154,8 @@ namespace Eldeza.GraphicSymbol.Gui.Resources {
                 throw new NullReferenceException("Resource string " + loweredKey + " is null");
             }
             Dictionary<string, int> _tmpParameters = new Dictionary<string, int> {
-                        { "fileName", 0 }};
-            return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(resource, _tmpParameters), fileName);
+                        { "fileName", 1 }};
+            return string.Format(Prisarix.Common.StringFormatUtils.StringFormatUtils.ReplaceNamedArgumentsByDigits(resource, _tmpParameters), folderName, fileName);
         }
         
         /// <summary>

@@ -87,23 +87,30 @@ public sealed class ConcurrentExceptionLogger : IConcurrentExceptionLogger, IAsy
                 // later canceled or sending fails.
                 _logger.Error(item.Item1.ToString());
 
-                var result = await _additionalInformationCollector.CollectAsync(item.Item1).ConfigureAwait(false);
-                if (item.Item2 is not null)
+                try
                 {
-                    result = result.Add(item.Item2);
-                }
+                    var result = await _additionalInformationCollector.CollectAsync(item.Item1).ConfigureAwait(false);
+                    if (item.Item2 is not null)
+                    {
+                        result = result.Add(item.Item2);
+                    }
 
-                // A canceled report is only logged, never sent.
-                if (result.IsCanceled)
+                    // A canceled report is only logged, never sent.
+                    if (result.IsCanceled)
+                    {
+                        continue;
+                    }
+
+                    var info = _exceptionInformationBuilder.BuildInformation(item.Item1, result.Information);
+
+                    await _feedbackAndBugSenderService.SendBugAsync(info).ConfigureAwait(false);
+                }
+                catch (Exception e)
                 {
-                    continue;
+                    // An exception from collection, building or sending loses only this report; the
+                    // loop goes on with the queued items.
+                    _logger.Error(e.ToString());
                 }
-
-                var info = _exceptionInformationBuilder.BuildInformation(item.Item1, result.Information);
-
-                // An exception from collection, building or sending escapes the loop and ends it,
-                // after which queued items are no longer processed.
-                await _feedbackAndBugSenderService.SendBugAsync(info).ConfigureAwait(false);
             }
 
             // The queue is re-checked after draining so items posted during shutdown are still

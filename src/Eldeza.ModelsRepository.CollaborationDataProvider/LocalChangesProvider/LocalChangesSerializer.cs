@@ -34,11 +34,10 @@ internal sealed class LocalChangesSerializer : ILocalChangesSerializer
         foreach (var id in transactionIds)
         {
             dataStream.SerializeTransactionId(id);
-            var nextPosition = dataStream.Position;
             // Each id is followed by a marker holding the position where that id began, so seeking
             // by the previous marker steps back over exactly one id.
             _ = dataStream.SerializePositionMarker(position);
-            position = nextPosition;
+            position = dataStream.Position;
         }
     }
     

@@ -151,12 +151,12 @@ internal sealed class ConcurrentPropertyInstanceValueProvider : IConcurrentPrope
                     switch (valueFromFormula)
                     {
                         // An instance id stored at an enclosing level is relative to that level,
-                        // so the tail of the requested field's context beyond valueDepth is
+                        // so the part of this field's own context above valueDepth is
                         // re-attached to make it absolute.
                         case ConstantValue<InstanceId> instanceIdValue:
                             evaluationContext.Stack.Pop();
                             result ??= isValueFromFormula ? PropertyEvaluationState.ConstantInherit : PropertyEvaluationState.Constant;
-                            var instanceId = instanceIdValue.TypedValue.AppendToTop(fieldId.FamilyId.ContextId.TrimTail(valueDepth));
+                            var instanceId = instanceIdValue.TypedValue.AppendToTop(currentFieldId.FamilyId.ContextId.TrimTail(valueDepth));
                             evaluationContext.EvaluatedValues.Add(currentFieldId, new(instanceId, instanceIdValue.ValueType, rangeValues));
                             continue;
                         case IConstantValue constantValue:

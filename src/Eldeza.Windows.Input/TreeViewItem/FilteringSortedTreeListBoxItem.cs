@@ -18,6 +18,12 @@ public abstract class FilteringSortedTreeListBoxItem<T> : FilteringTreeViewItemN
         _items = new ObservableFilteredSortedListStorage<T>(comparer: itemsComparerT);
         // Ten or more initial items raise one reset in place of per-item Add events.
         _items.AddRange(items ?? Array.Empty<T>());
+        // The initial children are subscribed to as added ones are, so changes below them reach
+        // this node.
+        foreach (var item in Items)
+        {
+            OnChildAdded(item);
+        }
         // Forwards the visible Count change as this node's Count, so a bound tree updates its
         // child count.
         _items.FilteredObservableListView.PropertyChanged += (_, e) =>
