@@ -92,15 +92,15 @@ public abstract class ConcurrentListAggregationBlock<TInput, TIntermediate, TOut
 		Guard.ThrowIf.Argument.IsNull(changedInputsProvider);
 		invalidator.InvalidateOutputs(changedInputsProvider.GetChangedInputs(_firstDependency));
 		var changedMembers = changedInputsProvider.GetChangedInputs(_secondDependency);
-		// A changed member invalidates the inputs it belongs to as well as being journaled, so
-		// builds of those inputs replay it.
-		invalidator.InvalidateOutputs(_originalInputSelector(changedMembers));
 		// An empty change is not journaled, which keeps the version unchanged and spares states a
 		// pointless update.
 		if (changedMembers.Count > 0)
 		{
 			_changeJournal.Append(changedMembers);
 		}
+		// A changed member is journaled before the inputs it belongs to are invalidated, so any
+		// build of those inputs, even one starting right after the invalidation, replays it.
+		invalidator.InvalidateOutputs(_originalInputSelector(changedMembers));
 	}
 
 	#endregion Invalidation

@@ -44,10 +44,10 @@ namespace Eldeza.Xceed.DefaultEditors
 			get => _isSelected;
 			set
 			{
-				// The event fires before the field changes, so handlers reading IsSelected see the
-				// previous value.
-				OnPropertyChanged(nameof(IsSelected));
+				// The field changes before the event fires, so handlers reading IsSelected see the
+				// new value.
 				_isSelected = value;
+				OnPropertyChanged(nameof(IsSelected));
 			}
 		}
 

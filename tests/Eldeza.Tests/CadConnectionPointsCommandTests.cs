@@ -19,6 +19,7 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.Implementation;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.EvaluableFields;
 using Eldeza.Notification;
 using Eldeza.ProductCategorization.Data;
 using Eldeza.RepositoryCommands.Base;
@@ -28,6 +29,7 @@ using Prisarix.Collections.WriteProtected.Constant.List;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.Products;
+using Eldeza.ModelsRepository.Services;
 using Eldeza.ModelsRepository.SpaceModel;
 using Prisarix.Common.ValueObjects.Common;
 using Xunit;
@@ -104,6 +106,41 @@ public sealed class CadConnectionPointsCommandTests : IDisposable
         Assert.Equal(ids.Component, instance.Product.Id.ModelId);
         Assert.Equal(placement, instance.GetPredefinedFacades<ISpaceGraphicModel>().Single().Transformation);
         Assert.Equal(width, instance.GetPredefinedFacades<ISpaceConnectionPoint>().Single().Width);
+    }
+
+    [Fact]
+    public async Task Connection_points_placed_by_each_other_fail_the_conversion_instead_of_retrying_forever_and_stay_in_place()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var transformation = new Factory<IConcurrentFamilyFacadeFieldIdProvider>().Create(project)
+            .FromPredefinedFacade<ISpaceConnection, TransformationMatrix>(c => c.Transformation);
+        (ModelId Component, ModelId Target) ids = default;
+        Assert.True(repository.TryExecuteTransaction(access =>
+        {
+            var component = access.NewNamedProduct("Point", null);
+            component.AddFamilyOrThrow<ISpaceGraphicModel>();
+            component.AddFamilyOrThrow<ISpaceConnectionPoint>();
+            var target = access.NewNamedProduct("Fan", null);
+            var first = target.AddPredefinedFamily<ISpaceConnection>();
+            var second = target.AddPredefinedFamily<ISpaceConnection>();
+            // Each point's placement follows the other's, so neither can be converted before the other.
+            first.AsRepositoryObject().GetObjectReflection().SetInstanceValue(first.GetProperty<TransformationMatrix>(transformation).FieldId,
+                new DelegateValue<TransformationMatrix>(second.GetProperty<TransformationMatrix>(transformation).FieldId));
+            second.AsRepositoryObject().GetObjectReflection().SetInstanceValue(second.GetProperty<TransformationMatrix>(transformation).FieldId,
+                new DelegateValue<TransformationMatrix>(first.GetProperty<TransformationMatrix>(transformation).FieldId));
+            ids = (component.Id.ModelId, target.Id.ModelId);
+        }, TransactionDescription.AddingProduct));
+
+        var failure = await Assert.ThrowsAsync<AggregateException>(() =>
+            Client(project).ExecuteCommandAsync(new ConvertConnectionPointsCommand(ids.Component)).WaitAsync(TimeSpan.FromSeconds(30)));
+        Assert.IsType<ArgumentException>(Assert.Single(failure.InnerExceptions));
+
+        using var read = repository.ReadConnection();
+        Assert.True(read.TryGetProduct(ids.Target, out var target));
+        Assert.Equal(2, target.GetPredefinedFacades<ISpaceConnection>().Count());
+        Assert.Empty(((IReadOnlyProductInstanceComposition)target).NestedInstances);
     }
 
     [Fact]

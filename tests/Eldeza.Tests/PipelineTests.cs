@@ -78,6 +78,26 @@ public sealed class PipelineTests : IDisposable
         Assert.Equal(new[] { 1, 2, 3, 20 }, selected.Order());
     }
 
+    [Fact]
+    public void An_aggregation_built_right_after_a_member_change_invalidates_it_takes_the_changed_value()
+    {
+        var members = Enumerable.Range(0, 300).ToArray();
+        var values = members.ToDictionary(member => member, member => member * 10);
+        var (memberList, memberValue) = (new Dependency<IConcurrentCalculationBlock<int, IReadOnlyCollection<int>>>(), new Dependency<IConcurrentCalculationBlock<int, Optional<int>>>());
+        var aggregation = new Aggregation(memberList, memberValue);
+        var evaluator = new Evaluator(dependency => ReferenceEquals(dependency, memberList), _ => members, member => values[member]);
+        var result = aggregation.BuildData(1, Optional<IReadOnlyCollection<int>>.None, evaluator);
+        IReadOnlyCollection<int> rebuilt = result;
+
+        values[5] = -1;
+        // The build the invalidation of input 1 lets run at once on another worker.
+        aggregation.InvalidateInput(new ChangedMembers(memberValue, new[] { 5 }), evaluator,
+            new Invalidator(inputs => { if (inputs.Contains(1)) rebuilt = aggregation.BuildData(1, new Optional<IReadOnlyCollection<int>>(result), evaluator); }));
+
+        Assert.Contains(-1, rebuilt);
+        Assert.DoesNotContain(50, rebuilt);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -123,5 +143,48 @@ public sealed class PipelineTests : IDisposable
         }
 
         public void AskForPrefetch(int input, IPrefetcher prefetcher) => prefetcher.AskForPrefetch(source, input);
+    }
+
+    /// <summary>
+    /// Aggregates the values of the members of an input.
+    /// </summary>
+    private sealed class Aggregation(IDependency<IConcurrentCalculationBlock<int, IReadOnlyCollection<int>>> members,
+        IDependency<IConcurrentCalculationBlock<int, Optional<int>>> values)
+        : ConcurrentListAggregationBlock<int, int, int>(members, values, _ => new[] { 1 });
+
+    private sealed class Dependency<TBlock> : IDependency<TBlock>;
+
+    /// <summary>
+    /// Gives the members of an input from the members dependency and the value of a member from any other.
+    /// </summary>
+    private sealed class Evaluator(Func<IDependency, bool> isMembers, Func<int, IReadOnlyCollection<int>> members, Func<int, int> value) : IDependenciesEvaluator
+    {
+        public TOutput GetData<TInput, TOutput>(IDependency<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input) =>
+            isMembers(dependency) ? (TOutput)(object)members((int)(object)input!) : (TOutput)(object)new Optional<int>(value((int)(object)input!));
+
+        public (TOutput result, bool outputUpdated) GetData<TInput, TOutput>(IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> dependency, TInput input) =>
+            throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// Reports the given members of one dependency as changed and nothing else.
+    /// </summary>
+    private sealed class ChangedMembers(IDependency dependency, IReadOnlyCollection<int> changed) : IChangedInputsProvider
+    {
+        public IReadOnlyCollection<TInput> GetChangedInputs<TInput, TOutput>(IDependency<IConcurrentCalculationBlock<TInput, TOutput>> of) =>
+            ReferenceEquals(of, dependency) ? (IReadOnlyCollection<TInput>)(object)changed : Array.Empty<TInput>();
+
+        public IReadOnlyCollection<TInput> GetChangedInputs<TInput, TOutput>(IDependencyWithUpdatedState<IConcurrentCalculationBlock<TInput, TOutput>> of) =>
+            Array.Empty<TInput>();
+    }
+
+    /// <summary>
+    /// Hands each invalidated batch of inputs to the test.
+    /// </summary>
+    private sealed class Invalidator(Action<IReadOnlyCollection<int>> invalidated) : IOutputInvalidator<int>
+    {
+        public void InvalidateOutput(int input) => invalidated(new[] { input });
+
+        public void InvalidateOutputs(IEnumerable<int> input) => invalidated(input.ToArray());
     }
 }

@@ -7,11 +7,13 @@ using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Editor.Basic.Events.Product;
 using Eldeza.ModelsRepository;
+using Eldeza.ModelsRepository.BasicData;
 using Eldeza.ModelsRepository.BasicData.TableView;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.PredefinedFamilies;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.RepositoryCommands.Client;
 using Eldeza.TableView;
@@ -57,6 +59,29 @@ public sealed class TableViewProfileUpdateTests : IDisposable
             && shown.Columns.Count == 2, Wait));
         Assert.Equal([current.Columns[0].ColumnFamilyId, stored], shown!.Columns.AsEnumerable().Select(c => c.ColumnFamilyId));
         Assert.Equal("Mark", shown.Columns[1].Name);
+    }
+
+    [Fact]
+    public async Task A_profile_saved_after_its_product_was_deprecated_is_not_answered_as_saved()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var (viewId, profileId) = TableView(project);
+        var provider = new Factory<IConcurrentTableViewContentProvider>().Create(project);
+        TableViewProfile? current = null;
+        Assert.True(SpinWait.SpinUntil(() => provider.GetContent(viewId).TryGetValue(out var content) && content.CurrentProfile.TryGetData(out current), Wait));
+
+        // The editor still holds the profile while its product is deprecated (as the deprecate command does).
+        Assert.True(new Factory<IConcurrentRepository>().Create(project).TryExecuteTransaction(access =>
+        {
+            Assert.True(access.TryGetProduct(profileId, out var profile));
+            profile.AddFamilyOrThrow<IDeprecatedObject>();
+        }, TransactionDescription.ProductDeprecating));
+        var result = await new Factory<IConcurrentRepositoryCommandsClient>().Create(project).ExecuteCommandAsync(
+            new UpdateTableViewProfileCommand(profileId, current! with { Name = "Renamed" }))
+            .WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.False(result.TryGetOutput(out _));
     }
 
     public void Dispose()

@@ -33,4 +33,16 @@ public sealed class XceedDefaultEditorsTests
         Assert.Equal(new[] { Side.Left, Side.Top, Side.Right }, items.Select(i => i.Value));
         Assert.Equal(new[] { "Left", "Top", "Right" }, items.Select(i => i.DisplayName));
     }
+
+    [Fact]
+    public void CheckingAnItemNotifiesWithTheNewSelection()
+    {
+        var item = EnumHelper.ToEnumValues<Side>()[0];
+        bool? seen = null;
+        item.PropertyChanged += (_, _) => seen = item.IsSelected;
+
+        item.IsSelected = true;
+
+        Assert.True(seen);
+    }
 }

@@ -15,17 +15,17 @@ namespace Eldeza.CadCommands.ExecutionValidator
     {
 
         /// <summary>
-        /// Blocks only when all of these hold: the document is not linked, is not Pdf, its usage
-        /// kind is not Other, and its group's sheet leader template type is NonLeader.
+        /// Blocks only when all of these hold: the document is linked, is Pdf, its usage kind is
+        /// not Other, and its group's sheet leader template type is NonLeader.
         /// </summary>
         public bool CanExecute(
             ProjectDocumentCommandCanExecuteParameters canExecuteParameters, out string errorString)
         {
             errorString = null!;
-            // Unlike the other validators, a linked document here always passes, so this rule
-            // applies only to unlinked documents.
-            if (canExecuteParameters.IsLinked ||
-                canExecuteParameters.ProjectDocumentType == ProjectDocumentType.Pdf ||
+            // As in the other validators, an unlinked document always passes, so this rule
+            // applies only to linked documents.
+            if (!canExecuteParameters.IsLinked ||
+                canExecuteParameters.ProjectDocumentType != ProjectDocumentType.Pdf ||
                 canExecuteParameters.ProjectDocumentUsageGroupKind == ProjectDocumentUsageKind.Other ||
                 canExecuteParameters.ProjectDocumentGroup.NonDocumentationSheetLeaderTemplateType !=
                 NonDocumentationSheetLeaderTemplateType.NonLeader)

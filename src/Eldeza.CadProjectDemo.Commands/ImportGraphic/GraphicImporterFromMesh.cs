@@ -14,8 +14,9 @@ using Prisarix.Common.Guard;
 namespace Eldeza.CadProjectDemo.Commands.ImportGraphic;
 
 /// <summary>
-/// Without the GraphicImporter attribute this class is not picked up by GraphicImporterRegistrator.
+/// The GraphicImporter attribute lets GraphicImporterRegistrator pick this class up.
 /// </summary>
+[GraphicImporter]
 public sealed class GraphicImporterFromMesh : GraphicImporterBase
 {
     private readonly IModalWindowService _modalWindowService;

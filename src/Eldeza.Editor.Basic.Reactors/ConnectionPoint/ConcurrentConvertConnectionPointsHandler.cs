@@ -84,8 +84,25 @@ internal sealed class ConcurrentConvertConnectionPointsHandler
                 // Work queue: a product whose point depends on a not-yet-converted point is
                 // re-enqueued and retried after others have been processed.
                 var products = new Queue<IProduct>(access.GetProducts());
+                // A round is the queue as it stands when the round begins, which holds every product
+                // with points left. A round that converts no point leaves points that depend on each
+                // other or on points never converted, so retrying them would never end.
+                int productsLeftInRound = products.Count;
+                int convertedCountAtRoundStart = 0;
                 while (products.Any())
                 {
+                    if (productsLeftInRound == 0)
+                    {
+                        if (translatedTransformationInstanceFieldIds.Count == convertedCountAtRoundStart)
+                        {
+                            throw new ArgumentException(@"Connection point transformations depend on points that cannot be converted");
+                        }
+
+                        productsLeftInRound = products.Count;
+                        convertedCountAtRoundStart = translatedTransformationInstanceFieldIds.Count;
+                    }
+
+                    productsLeftInRound--;
                     IProduct product = products.Dequeue();
                     // The connection product itself is skipped so its own points are not replaced
                     // by instances of itself.

@@ -39,10 +39,11 @@ namespace Eldeza.Editor.Basic.Reactors.Product
             Guard.ThrowIf.Argument.IsNull(input);
 
             // Filled inside the transaction; if the product or its families are missing, the
-            // transaction returns early and the map stays empty, yet the method still reports
-            // success.
+            // transaction returns early, the map stays empty and the method reports failure.
             var translatingMap = new Dictionary<InstanceId,InstanceId>();
-            _repository.TryExecuteTransaction(access =>
+            // Set last in the body, so a body that returned early is not taken for a saved profile.
+            var updated = false;
+            var executed = _repository.TryExecuteTransaction(access =>
             {
                 if (!access.TryGetProduct(input.ProfileComponentId, out var profileProduct))
                     return;
@@ -78,12 +79,13 @@ namespace Eldeza.Editor.Basic.Reactors.Product
                 currentProfile.UpdatePropertyIfNeed(p => p.TitlePageTemplate, modelProfile.TitlePageTemplate);
                 currentProfile.UpdatePropertyIfNeed(p => p.FirstPageTemplate, modelProfile.FirstPageTemplate);
                 currentProfile.UpdatePropertyIfNeed(p => p.SubsequentPagesTemplate, modelProfile.SubsequentPagesTemplate);
+                updated = true;
             }, TransactionDescription.UpdatingTableViewProfile);
 
-            // The map is built inside the transaction but trimmed and returned after it, whether
-            // or not the transaction body ran to the end.
+            // The map is built inside the transaction but trimmed after it; it is answered only
+            // when the transaction ran and its body reached the end.
             output = TrimTranslatingMap(translatingMap);
-            return true;
+            return executed && updated;
         }
 
         /// <summary>

@@ -47,7 +47,8 @@ internal sealed class ConcurrentSetVsSetClearInstanceValueConflictDataProvider :
 
 		var localSetData = _setOperationDataProvider.GetData(conflict.LocalOperation, readAccess);
 		var otherClearData = _clearOperationDataProvider.GetData(conflict.OtherOperation, readAccess);
+		var otherSetPrecedingClearData = _setOperationDataProvider.GetData(conflict.OtherSetPrecedingClear, readAccess);
 
-		return new SetVsSetClearInstanceValueConflictData(otherClearData, localSetData);
+		return new SetVsSetClearInstanceValueConflictData(localSetData, otherClearData, otherSetPrecedingClearData);
 	}
 }
