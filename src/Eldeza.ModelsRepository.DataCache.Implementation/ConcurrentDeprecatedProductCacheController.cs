@@ -317,8 +317,8 @@ internal sealed class ConcurrentDeprecatedProductCacheController
             topLevelChildrenOfDeprecatedProduct.Add(backwardReference.Id);
         }
 
-        // Keyed by ProductId but stored as product Id. OnModelRemoved and OnModelAdded look the
-        // entry up again with a ModelId.
+        // IReadOnlyProduct.ProductId is the product's model id (Id's ModelId), the key OnModelRemoved
+        // and OnModelAdded look the entry up again with.
         _productIdByModelId[deprecatedProduct.ProductId] = deprecatedProduct.Id;
         var productName =
             new DeprecatedProductData(

@@ -17,8 +17,8 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 	private readonly IDependency<IConcurrentProductOfInstanceProvider> _productProviderDependency;
 	private readonly ProductInstanceFamiliesChangesJournal _familiesChangesJournal;
 	/// <summary>
-	/// Caches the product of each instance once it is resolved. Entries are only added here and
-	/// never removed or refreshed.
+	/// Caches the product of each instance once it is resolved. An entry is removed when the
+	/// product of its instance changes, so the next build looks the product up again.
 	/// </summary>
 	private readonly PrimitiveConcurrentDictionary<ProductInstanceId, ModelId> _productByInstance = new PrimitiveConcurrentDictionary<ProductInstanceId, ModelId>();
 	/// <summary>
@@ -26,6 +26,12 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 	/// families change.
 	/// </summary>
 	private readonly PrimitiveConcurrentDictionary<ModelId, ConcurrentHashSet<ProductInstanceId>> _instancesByProduct = new PrimitiveConcurrentDictionary<ModelId, ConcurrentHashSet<ProductInstanceId>>();
+	/// <summary>
+	/// The built instances by their data object without its generated part, which the product
+	/// lookup ignores as well; used to find the instances to invalidate when the product of an
+	/// instance resolves or changes.
+	/// </summary>
+	private readonly PrimitiveConcurrentDictionary<RepositoryObjectId, ConcurrentHashSet<ProductInstanceId>> _instancesByDataObject = new PrimitiveConcurrentDictionary<RepositoryObjectId, ConcurrentHashSet<ProductInstanceId>>();
 
 	public ConcurrentFamiliesForProductInstanceProvider(IDependency<IConcurrentAllFamiliesIdsOfProductProvider> productFamiliesDependency, IDependency<IConcurrentAllAttachedFamiliesIdsOfProductInstanceProvider> attachedFamiliesDependency, IDependency<IConcurrentProductOfInstanceProvider> productProviderDependency, ProductInstanceFamiliesChangesJournal familiesChangesJournal)
 	{
@@ -58,6 +64,23 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 				_familiesChangesJournal.RecordProductFamiliesChange(item);
 			}
 		}
+		foreach (RepositoryObjectId instance in changedInputsProvider.GetChangedInputs(_productProviderDependency))
+		{
+			if (!_instancesByDataObject.TryGetValue(instance.WithoutGeneratedId(), out ConcurrentHashSet<ProductInstanceId> instances))
+			{
+				continue;
+			}
+			foreach (ProductInstanceId item in instances)
+			{
+				// The cached product is dropped, so the rebuild takes the instance's new product.
+				if (_productByInstance.TryRemove(item, out ModelId product) && _instancesByProduct.TryGetValue(product, out ConcurrentHashSet<ProductInstanceId> instancesOfProduct))
+				{
+					instancesOfProduct.TryRemove(item);
+				}
+				invalidator.InvalidateOutput(item);
+				_familiesChangesJournal.RecordProductFamiliesChange(item);
+			}
+		}
 		IReadOnlyCollection<ProductInstanceId> changedInputs = changedInputsProvider.GetChangedInputs(_attachedFamiliesDependency);
 		// Attached-family changes are keyed by instance already, so they need no mapping through
 		// the product cache.
@@ -68,14 +91,17 @@ public sealed class ConcurrentFamiliesForProductInstanceProvider : IConcurrentFa
 	{
 		Guard.ThrowIf.Argument.IsNull(evaluator, "evaluator");
 		// The product is looked up through the evaluator only once per instance; later calls reuse
-		// the cached model id.
+		// the cached model id until the product of the instance changes.
 		if (!_productByInstance.TryGetValue(element, out ModelId value))
 		{
+			// Recorded before the lookup, so a product that resolves or changes later reaches this
+			// instance.
+			_instancesByDataObject.GetOrAdd(element.DataObjectId.WithoutGeneratedId(), (RepositoryObjectId _) => new ConcurrentHashSet<ProductInstanceId>()).TryAdd(element);
 			Optional<RepositoryObjectId> optional = evaluator.GetData(_productProviderDependency, element.DataObjectId);
 			if (!optional.HasValue)
 			{
-				// An instance whose product cannot be resolved gets no families, and nothing is
-				// cached for it, so the lookup is tried again on the next build.
+				// An instance whose product cannot be resolved gets no families, and no product is
+				// cached for it, so the lookup is tried again when its product resolves.
 				return FamiliesInElementDictionary.Empty;
 			}
 			value = optional.Value.ModelId;

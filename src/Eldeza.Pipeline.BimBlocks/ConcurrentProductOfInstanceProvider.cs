@@ -47,8 +47,8 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
         HashSet<ProductInstanceId> changedProductInstanceIds =
             new(ProductInstanceIdAsRepositoryObjectIdWithoutGeneratedPartComparer.Instance);
 
-        // The invalidator is never called here. Events only update the map, and BuildData reads
-        // the map when asked.
+        // Each instance whose product the events set is invalidated, so the blocks that read its
+        // product learn of the change.
         foreach (None input in changedInputsProvider.GetChangedInputs(_repoDependency))
         {
             foreach (RepositoryEvent @event in evaluator.GetData(_repoDependency, input).ToReadOnly())
@@ -58,7 +58,7 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
                 if (@event.EventArgs is SingleReferenceFieldSetEventArgs singleReferenceFieldSetEventArgs &&
                     @event.TargetType.IsAssignableTo(typeof(IProductInstance)))
                 {
-                    CheckIfProductFieldSet(singleReferenceFieldSetEventArgs);
+                    CheckIfProductFieldSet(singleReferenceFieldSetEventArgs, invalidator);
                 }
 
                 // An instance added to a product's instance collection does not carry the product
@@ -76,7 +76,7 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
 
         // Runs after every event has been applied, so instances that got their product through a
         // field-set event in the same batch are skipped.
-        SetProductFieldIfNeeded(changedProductInstanceIds);
+        SetProductFieldIfNeeded(changedProductInstanceIds, invalidator);
     }
 
     public Optional<RepositoryObjectId> BuildData(RepositoryObjectId input,
@@ -113,7 +113,7 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
     }
 
     private void CheckIfProductFieldSet(
-        SingleReferenceFieldSetEventArgs singleReferenceFieldSetEventArgs)
+        SingleReferenceFieldSetEventArgs singleReferenceFieldSetEventArgs, IOutputInvalidator<RepositoryObjectId> invalidator)
     {
         // A null new value is ignored, so clearing the field leaves the last known product in the
         // map.
@@ -123,10 +123,12 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
             ProductInstanceId instanceId = new(singleReferenceFieldSetEventArgs.ToObjectId);
             _productIdByInstanceId[instanceId] =
                 new ProductId(singleReferenceFieldSetEventArgs.NewValue);
+            invalidator.InvalidateOutput(instanceId.DataObjectId);
         }
     }
 
-    private void SetProductFieldIfNeeded(IReadOnlySet<ProductInstanceId> instanceIds)
+    private void SetProductFieldIfNeeded(IReadOnlySet<ProductInstanceId> instanceIds,
+        IOutputInvalidator<RepositoryObjectId> invalidator)
     {
         List<ProductInstanceId> instanceIdsWithoutProduct =
             instanceIds.Where(id => !_productIdByInstanceId.ContainsKey(id)).ToList();
@@ -146,6 +148,7 @@ public sealed class ConcurrentProductOfInstanceProvider : IConcurrentProductOfIn
             if (connection.TryGetProductInstance(instanceId, out IReadOnlyProductInstance? productInstance))
             {
                 _productIdByInstanceId[productInstance.Id] = productInstance.Product.Id;
+                invalidator.InvalidateOutput(instanceId.DataObjectId);
             }
         }
     }

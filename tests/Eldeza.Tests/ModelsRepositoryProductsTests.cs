@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
@@ -18,7 +20,8 @@ using Xunit;
 namespace Eldeza.Tests;
 
 /// <summary>
-/// Eldeza.ModelsRepository.Implementation's product deprecator, as Eldeza.Collaboration.Merge.Resolvers's deprecate-product resolution calls it, on a repository of Eldeza.ModelsRepository.Implementation's external repository creator.
+/// Eldeza.ModelsRepository.Implementation's product deprecator, as Eldeza.Collaboration.Merge.Resolvers's deprecate-product resolution calls it, and its product traverser,
+/// on a repository of Eldeza.ModelsRepository.Implementation's external repository creator.
 /// </summary>
 public sealed class ModelsRepositoryProductsTests : IDisposable
 {
@@ -49,6 +52,35 @@ public sealed class ModelsRepositoryProductsTests : IDisposable
             Assert.False(access.TryGetProduct(id, out _, ObjectAccessStrategy.Available));
             Assert.True(access.TryGetProduct(id, out _, ObjectAccessStrategy.Deprecated));
         }, write);
+    }
+
+    [Fact]
+    public async Task A_product_that_nests_an_instance_of_itself_is_built_without_it_and_the_instance_is_reported_as_a_cycle()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var configuration = new ProjectConfiguration(false, Path.Combine(_dataFolder, "project"), "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var traverser = new Factory<IProductTraverser>().Create(project);
+        using var repository = new Factory<IConcurrentExternalRepositoryCreator<IExternalWriteAccessRepository>>().Create(project)
+            .Create(project, Path.Combine(_dataFolder, "repository"));
+        repository.TryExecuteTransaction(access =>
+        {
+            var product = access.NewProduct();
+            var itself = product.NewProductInstance(product);
+            var cycles = new List<IReadOnlyProductInstanceComposition>();
+
+            // Each node counts itself and the nodes built below it.
+            var result = traverser.PostorderTraversal<int>(
+                product.AsReadOnly(),
+                (_, builder) => builder.VisitNestedNodes(),
+                (_, nestedData) => 1 + nestedData.Sum(),
+                (_, cyclic) => cycles.Add(cyclic));
+
+            Assert.True(result.TryGetData(out var count));
+            Assert.Equal(1, count);
+            Assert.Equal(itself.Id, ((IReadOnlyProductInstance)Assert.Single(cycles)).Id);
+        }, new TransactionInfo(TransactionDescription.AddingProduct, TransactionMode.Default));
     }
 
     public void Dispose()

@@ -3,9 +3,13 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.Functional;
+using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.DataProvider.Events;
+using Eldeza.ModelsRepository.Products;
 using Eldeza.Pipeline;
 using Eldeza.Pipeline.BimBlocks;
 using Eldeza.Pipeline.Building;
@@ -15,7 +19,8 @@ namespace Eldeza.Tests;
 
 /// <summary>
 /// Eldeza.Pipeline.BimBlocks's families-of-an-instance block in a pipeline of the application lifetime built as Init builds it,
-/// on the product, product families and attached families the pipeline hands it.
+/// on the product, product families and attached families the pipeline hands it, and its product-of-an-instance block on the
+/// repository events the pipeline hands it.
 /// </summary>
 [Collection(nameof(PipelineTests))]
 public sealed class PipelineBimBlocksTests : IDisposable
@@ -52,6 +57,74 @@ public sealed class PipelineBimBlocksTests : IDisposable
     }
 
     [Fact]
+    public void An_instance_gets_the_families_of_its_product_once_it_resolves_and_of_the_product_it_changes_to()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        var builder = new Factory<IPipelineBuilder>().Create(application.Lifetime);
+        var (facade, instance) = (new FamilyFacadeId(Guid.NewGuid()), new ProductInstanceId(NewId()));
+        var (first, second) = (NewId(), NewId());
+        var familyOf = new[] { first, second }.ToDictionary(product => product.ModelId, _ => new FamilyId(NewId()));
+        var product = Optional<RepositoryObjectId>.None;
+        var products = builder.RegisterBlock<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(
+            _ => new Table<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(_ => product) { Changed = _ => new[] { instance.DataObjectId } });
+        var productFamilies = builder.RegisterBlock<IConcurrentAllFamiliesIdsOfProductProvider, ModelId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(
+            _ => new Table<IConcurrentAllFamiliesIdsOfProductProvider, ModelId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(model => Families((facade, familyOf[model]))));
+        var attached = builder.RegisterBlock<IConcurrentAllAttachedFamiliesIdsOfProductInstanceProvider, ProductInstanceId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(
+            _ => new Table<IConcurrentAllAttachedFamiliesIdsOfProductInstanceProvider, ProductInstanceId, ImmutableDictionary<FamilyFacadeId, FamiliesImmutableCollection>>(_ => Families()));
+        var families = builder.RegisterBlock<IConcurrentFamiliesForProductInstanceProvider, ProductInstanceId, FamiliesInElementDictionary>(context => new ConcurrentFamiliesForProductInstanceProvider(
+            context.DeclareDependency(productFamilies), context.DeclareDependency(attached), context.DeclareDependency(products), new ProductInstanceFamiliesChangesJournal()));
+        FamiliesInElementDictionary result = default;
+        builder.RegisterNonPureBlock<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>(context =>
+        {
+            var dependency = context.DeclareDependency(families);
+            return new Table<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>((input, evaluator) => { result = evaluator.GetData(dependency, input); return None.Value; })
+                { Changed = provider => provider.GetChangedInputs(dependency) };
+        }, new[] { instance });
+        var controller = builder.Build(application.Lifetime);
+        Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+        Assert.Empty(result);
+
+        foreach (var next in new[] { first, second })
+        {
+            product = new Optional<RepositoryObjectId>(next);
+            controller.NotifyExternalBlockChanged(new[] { products });
+            Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+
+            Assert.Equal(familyOf[next.ModelId].DataObjectId, result[facade].Single().DataObjectId);
+        }
+    }
+
+    [Fact]
+    public async Task A_product_set_on_an_instance_by_a_repository_event_reaches_the_blocks_reading_it()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        var builder = new Factory<IPipelineBuilder>().Create(application.Lifetime);
+        var (product, instance) = (NewId(), NewId());
+        var lastEvents = new ConcurrentRepoLastEventsProvider();
+        var events = builder.RegisterLightWeightBlock<IConcurrentRepoLastEventsProvider, None, IReadOnlyList<RepositoryEvent>>(_ => lastEvents);
+        var products = builder.RegisterLightWeightBlock<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(
+            context => new ConcurrentProductOfInstanceProvider(context.DeclareDependency(events), repository));
+        var result = Optional<RepositoryObjectId>.None;
+        builder.RegisterNonPureBlock<IConcurrentCalculationBlock<RepositoryObjectId, None>, RepositoryObjectId, None>(context =>
+        {
+            var dependency = context.DeclareDependency(products);
+            return new Table<IConcurrentCalculationBlock<RepositoryObjectId, None>, RepositoryObjectId, None>((input, evaluator) => { result = evaluator.GetData(dependency, input); return None.Value; })
+                { Changed = provider => provider.GetChangedInputs(dependency) };
+        }, new[] { instance });
+        var controller = builder.Build(application.Lifetime);
+        Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+        Assert.False(result.HasValue);
+
+        lastEvents.SetNewEvents(new[] { new RepositoryEvent(new SingleReferenceFieldSetEventArgs(instance, ProductInstanceDataFieldIds.Product, product, null!), typeof(IProductInstance)) });
+        controller.NotifyExternalBlockChanged(new[] { events });
+        Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+
+        Assert.Equal(product, result.Value);
+    }
+
+    [Fact]
     public void A_tiny_set_that_grew_from_an_empty_set_removes_its_only_element()
     {
         var set = new TinyHashSet<int>(new HashSet<int>());
@@ -85,7 +158,7 @@ public sealed class PipelineBimBlocksTests : IDisposable
         families.ToImmutableDictionary(entry => entry.Facade, entry => new FamiliesImmutableCollection(ImmutableHashSet.Create(entry.Family)));
 
     /// <summary>
-    /// Data the test gives for each input; it never changes.
+    /// Data the test gives for each input; it changes only for the inputs the test reports changed.
     /// </summary>
     private sealed class Table<TBlock, TInput, TOutput>(Func<TInput, IDependenciesEvaluator, TOutput> build) : IConcurrentCalculationBlock<TInput, TOutput>
     {
@@ -93,9 +166,13 @@ public sealed class PipelineBimBlocksTests : IDisposable
         {
         }
 
+        /// <summary>
+        /// The inputs reported changed on an invalidation; none unless the test says.
+        /// </summary>
+        public Func<IChangedInputsProvider, IEnumerable<TInput>> Changed { get; init; } = _ => Array.Empty<TInput>();
+
         public void InvalidateInput(IChangedInputsProvider changedInputsProvider, IDependenciesEvaluator evaluator, IOutputInvalidator<TInput> invalidator)
-        {
-        }
+            => invalidator.InvalidateOutputs(Changed(changedInputsProvider));
 
         public TOutput BuildData(TInput input, Optional<TOutput> currentResult, IDependenciesEvaluator evaluator) => build(input, evaluator);
 

@@ -1,12 +1,22 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Eldeza.Container.Implementation;
 using Eldeza.EventBroker;
+using Eldeza.Infrastructure.Model.Exceptions;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.BasicData.Specification;
+using Eldeza.ModelsRepository.DataCache;
+using Eldeza.ModelsRepository.DataCache.Implementation;
+using Eldeza.ModelsRepository.DataCache.Implementation.PropertyPage;
+using Eldeza.ModelsRepository.DataCache.PropertyPage;
 using Eldeza.ModelsRepository.DataProvider;
+using Eldeza.ModelsRepository.Families;
+using Eldeza.ModelsRepository.ObjectsProperties;
 using Eldeza.ModelsRepository.DataProvider.TransactionDescriptions;
 using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
@@ -14,6 +24,8 @@ using Eldeza.ModelsRepository.SpaceModel;
 using Eldeza.ProductSelectionSet;
 using Eldeza.PropertyPage.Gui.PropertyGrid;
 using Eldeza.PropertyPage.Interfaces;
+using Prisarix.Collections.WriteProtected.Constant.Set;
+using Prisarix.Collections.WriteProtected.ReadOnly.Set;
 using Xunit;
 
 namespace Eldeza.Tests;
@@ -74,11 +86,72 @@ public sealed class PropertyPageTests : IDisposable
         }));
     }
 
+    [Fact]
+    public async Task A_selection_changed_while_the_previous_one_is_being_pushed_is_the_one_the_page_is_left_with()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var repository = new Factory<IConcurrentRepository>().Create(project);
+        ProductId productId = default;
+        Assert.True(repository.TryExecuteTransaction(access => productId = access.NewNamedProduct("Fan", null).Id,
+            TransactionDescription.AddingProduct));
+        var selected = new Factory<IConcurrentDataCacheInternal<SelectedObjectsDescriptionData>>().Create(project);
+        using var order = new HeldPropertiesOrder(new Factory<IConcurrentPropertiesOrderDataController>().Create(project));
+        var consumerId = new InstanceId(new RepositoryObjectId(new ModelId(Guid.NewGuid()), new ModelObjectId(Guid.NewGuid())));
+        using var controller = new ConcurrentMergedObjectsPropertiesController(consumerId, repository, selected, order,
+            new Factory<IConcurrentDataCacheInternal<IFamilyDescriptionData>>().Create(project),
+            new Factory<IConcurrentCustomPropertyInstanceValueSetterProvider>().Create(project),
+            new Factory<IConcurrentPropertyRangeValidValuesProvider>().Create(project),
+            new Factory<IConcurrentAdditionalPropertiesBuilder>().Create(project),
+            new Factory<IConcurrentExceptionLogger>().Create(project));
+        IReadOnlySet<SelectionSetTuple> product = new HashSet<SelectionSetTuple> { new(ConstantSet.Create(productId.AsUntyped())) };
+        IReadOnlySet<SelectionSetTuple> nothing = new HashSet<SelectionSetTuple>();
+        bool Holds(IReadOnlySet<SelectionSetTuple> selection) =>
+            selected.TryGetCachedData(consumerId, out var data) && data.SelectionSetTuples.SetEquals(selection);
+
+        // The product's calculation is held past its last cancellation check, where it reads the product's properties order.
+        controller.SetObjectsToCalculate(product);
+        Assert.True(order.Entered.Wait(TimeSpan.FromSeconds(30)));
+        var change = Task.Run(() => controller.SetObjectsToCalculate(nothing));
+        await Task.WhenAny(Poll.Whether(() => Holds(nothing)), Task.Delay(TimeSpan.FromSeconds(2)));
+        order.Release.Set();
+        await change;
+
+        await Poll.Until(() => Holds(nothing));
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
         {
             StartedApplication.DeleteDataFolder(_dataFolder);
+        }
+    }
+
+    /// <summary>
+    /// The project's properties order controller, holding a composition's read until released.
+    /// </summary>
+    private sealed class HeldPropertiesOrder(IConcurrentPropertiesOrderDataController inner) : IConcurrentPropertiesOrderDataController, IDisposable
+    {
+        public ManualResetEventSlim Entered { get; } = new();
+        public ManualResetEventSlim Release { get; } = new();
+
+        public void SynchronizeCacheForProducts(ReadOnlySet<ModelId> productIds) => inner.SynchronizeCacheForProducts(productIds);
+
+        public bool TryGetOrAdd(IReadOnlyFamilyComposition familyComposition,
+            [MaybeNullWhen(false)] out IDataCacheEntry<IPropertiesOrderData> orderEntry)
+        {
+            Entered.Set();
+            Release.Wait(TimeSpan.FromSeconds(30));
+            return inner.TryGetOrAdd(familyComposition, out orderEntry);
+        }
+
+        public IDataCacheEntry<IPropertiesOrderData> GetOrAdd(IReadOnlyFamily family) => inner.GetOrAdd(family);
+
+        public void Dispose()
+        {
+            Entered.Dispose();
+            Release.Dispose();
         }
     }
 }

@@ -35,8 +35,8 @@ namespace Eldeza.CommonValueObjects.Editors.Resolvers
 
         public ITypeEditor ResolveReadOnlyEditor(Type type, IPropertyDescription propertyDescription)
         {
-            // Read-only shows a plain text block with no converter, unlike the editable combo box.
-            return new TextBlockEditor(null, null);
+            // Read-only shows a text block through the same display converter as the editable combo box.
+            return new TextBlockEditor(new CustomEnumValueToStringConverter(propertyDescription), null);
         }
 
         private static ConstantList<object> GetRangeValidValues(

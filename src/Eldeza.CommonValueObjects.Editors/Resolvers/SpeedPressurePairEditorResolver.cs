@@ -72,9 +72,8 @@ namespace Eldeza.CommonValueObjects.Editors.Resolvers
 
         public ITypeEditor ResolveReadOnlyEditor(Type type, IPropertyDescription propertyDescription)
         {
-            // The read-only request returns the same editor as the edit request; no read-only flag
-            // is set here.
-            return new ChartEditor(_chartEditorParameters, _modalWindowService);
+            // The read-only request returns the same chart editor as the edit request, made read-only.
+            return new ChartEditor(_chartEditorParameters, _modalWindowService) { IsReadOnly = true };
         }
     }
 }

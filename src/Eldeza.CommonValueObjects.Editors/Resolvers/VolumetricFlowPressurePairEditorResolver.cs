@@ -88,11 +88,11 @@ internal sealed class VolumetricFlowPressurePairEditorResolver
 	}
 
 	/// <summary>
-	/// Same chart editor as the editable case; read-only state is not set here.
+	/// Same chart editor as the editable case, made read-only.
 	/// </summary>
 	public ITypeEditor ResolveReadOnlyEditor(Type type, IPropertyDescription propertyDescription)
 	{
 		return new ChartEditor(_chartEditorParameters,
-				_modalWindowService);
+				_modalWindowService) { IsReadOnly = true };
 	}
 }

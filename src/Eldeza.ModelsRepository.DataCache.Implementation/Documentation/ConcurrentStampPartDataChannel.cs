@@ -9,7 +9,7 @@ using Eldeza.Core.Container.LifetimeScopes;
 namespace Eldeza.ModelsRepository.DataCache.Implementation.Documentation;
 
 /// <summary>
-/// Links one stamp part's facade, texts, sheet sources and stamp sources into a single stamp data
+/// Links one stamp part's facade, texts, sheet sources and owner stamp into a single stamp data
 /// entry. The facade, texts and data are all stored under the part's family id.
 /// </summary>
 [InstancePerMatchingLifetimeScope(typeof(IProjectLifetimeTag))]
@@ -51,8 +51,8 @@ internal sealed class ConcurrentStampPartDataChannel : IConcurrentStampPartDataC
         // The sheet sources entry is keyed by the part's view id, so every part on the same sheet
         // shares that entry.
         var sheetSourcesEntry = _sheetSourcesCacheAccess.GetOrAddDataCacheEntry(partId.ViewId.AsUntyped());
-        // The stamp sources entry comes from the facade cache, keyed by the stamp id rather than
-        // the part id.
+        // The owner stamp's facade entry (StampData's ownerStamp), keyed by the stamp id rather
+        // than the part id.
         var stampSourcesEntry = _facadeCache.GetOrAddDataCacheEntry(partId.StampId.AsUntyped());
         return _dataCache.PushData(id, new StampData([], facadeEntry, textEntry, sheetSourcesEntry, stampSourcesEntry, isPlacementOverridden));
     }

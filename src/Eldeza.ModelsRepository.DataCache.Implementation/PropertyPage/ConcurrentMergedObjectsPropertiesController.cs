@@ -142,17 +142,17 @@ internal sealed class ConcurrentMergedObjectsPropertiesController : ConcurrentDi
         }
 
         // Cancelling first lets the previous run exit at its next token check, so the Wait below
-        // returns quickly instead of waiting for a full calculation; the new task starts before
-        // that wait so it can begin reading while the old one winds down.
+        // returns quickly instead of waiting for a full calculation.
         _currentCalculationCancellationTokenSource?.Cancel();
+        // Runs under _syncRoot, so callers block until the previous calculation has finished; the
+        // new task starts only after that wait, which keeps at most one calculation pushing data at
+        // a time, so a run already past its last token check cannot push after the new one, and
+        // means the old token source is no longer in use when it is disposed.
+        _currentCalculatingTask?.Wait();
+        _currentCalculationCancellationTokenSource?.Dispose();
         var newCancellationTokenSource = new CancellationTokenSource();
         var newCalculatingTask = Task.Run(
             () => RunCalculation(_currentSelectionSetTuple, newCancellationTokenSource.Token));
-        // Runs under _syncRoot, so callers block until the previous calculation has finished; this
-        // keeps at most one calculation pushing data at a time and means the old token source is
-        // no longer in use when it is disposed.
-        _currentCalculatingTask?.Wait();
-        _currentCalculationCancellationTokenSource?.Dispose();
         _currentCalculatingTask = newCalculatingTask;
         _currentCalculationCancellationTokenSource = newCancellationTokenSource;
     }

@@ -85,24 +85,25 @@ public sealed class ProductTraverser : IProductTraverser
                     throw new ArgumentOutOfRangeException(actionResult.Statement.ToString());
             }
 
+            // Each child gets its own copy of the path, extended with the current product. Sibling
+            // branches never see each other's entries, so a product shared by two branches is not
+            // a cycle.
+            var nestedPath = current.Path.Add(current.ProductInstanceComposition.GetProduct().ProductId);
             foreach (var nestedInstance in current.ProductInstanceComposition.NestedInstances)
             {
-                // A child whose product already lies on the path back to the root would repeat
-                // forever. It is reported to the handler and not descended into.
-                if (current.Path.Contains(nestedInstance.Product.ProductId))
+                // A child whose product is the current one or lies on the path back to the root
+                // would repeat forever. It is reported to the handler and not descended into.
+                if (nestedPath.Contains(nestedInstance.Product.ProductId))
                 {
                     cycleHandler?.Invoke(
                         current.ProductInstanceComposition.GetProduct(), nestedInstance);
                     continue;
                 }
 
-                // Each child gets its own copy of the path, extended with the current product.
-                // Sibling branches never see each other's entries, so a product shared by two
-                // branches is not a cycle.
                 stack.Push(
                     new TraverseItem<TAdditionalData>(
                         nestedInstance,
-                        current.Path.Add(current.ProductInstanceComposition.GetProduct().ProductId),
+                        nestedPath,
                         additionalData));
             }
         }
@@ -283,9 +284,12 @@ public sealed class ProductTraverser : IProductTraverser
                     throw new ArgumentOutOfRangeException(flowControllerResult.Statement.ToString());
             }
 
+            // The current product is on its children's path, so a child of the same product is a
+            // cycle too.
+            var nestedPath = current.Path.Add(current.ProductInstanceComposition.GetProduct().ProductId);
             foreach (var nestedInstance in current.ProductInstanceComposition.NestedInstances)
             {
-                if (current.Path.Contains(nestedInstance.Product.ProductId))
+                if (nestedPath.Contains(nestedInstance.Product.ProductId))
                 {
                     cycleHandler?.Invoke(
                         current.ProductInstanceComposition.GetProduct(),
@@ -297,7 +301,7 @@ public sealed class ProductTraverser : IProductTraverser
                 stack.Push(
                     new TraverseItem<TAdditionalData, TData>(
                         nestedInstance,
-                        current.Path.Add(current.ProductInstanceComposition.GetProduct().ProductId),
+                        nestedPath,
                         new List<TData>(), current.NestedData, default!));
             }
 

@@ -61,6 +61,8 @@ public abstract partial class Family<TFamilyData, TFamilyDescription> : Reposito
     {
         Guard.ThrowIf.Argument.IsNull(fieldId);
 
+        // The cache is created lazily, and this may run before any GetProperty call.
+        _propertyInstances ??= new Dictionary<DataValueFieldId, IPropertyInstance>();
         // A property already built is evaluated through its cached instance, so the description is
         // not consulted again.
         if (_propertyInstances.TryGetValue(fieldId, out var propertyInstance))
@@ -109,6 +111,7 @@ public abstract partial class Family<TFamilyData, TFamilyDescription> : Reposito
     {
         Guard.ThrowIf.Argument.IsNull(fieldId);
 
+        _propertyInstances ??= new Dictionary<DataValueFieldId, IPropertyInstance>();
         // Each field gets at most one instance per family; a second request returns the cached
         // object instead of building another.
         if (_propertyInstances.TryGetValue(fieldId, out var result))

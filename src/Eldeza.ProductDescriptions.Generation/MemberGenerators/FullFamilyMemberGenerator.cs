@@ -39,9 +39,16 @@ namespace Eldeza.ProductDescriptions.Generation.MemberGenerators
         public string GeneratePropertyEqualityChecking() => $"{_propertyName}.Equals(other.{_propertyName})";
 
         /// <summary>
-        /// Always false: a full-content member never triggers a rebuild, whatever the typed
-        /// families hold.
+        /// Requires exactly one typed family with the held family's id; changes of that family's
+        /// content are tracked apart from this check.
         /// </summary>
-        public string GenerateNeedRebuildMethodBody() => "return false;";
+        public string GenerateNeedRebuildMethodBody()
+            => $@"
+                if (typedFamilies.Count != 1)
+                {{
+                    return true;
+                }}
+
+                return {_propertyName}.FamilyId != typedFamilies.Single().Id;";
     }
 }

@@ -40,8 +40,8 @@ namespace Eldeza.ProductDescriptions.Generation.MemberGenerators
         public string GeneratePropertyEqualityChecking() => $"Equals({_propertyName}, other.{_propertyName})";
 
         /// <summary>
-        /// Present needs exactly one typed family, absent needs none. For example a non-null value
-        /// with 2 families gives true, null with 0 gives false.
+        /// Present needs exactly one typed family with the held family's id, absent needs none. For
+        /// example a non-null value with 2 families gives true, null with 0 gives false.
         /// </summary>
         public string GenerateNeedRebuildMethodBody()
             => $@"
@@ -54,6 +54,6 @@ namespace Eldeza.ProductDescriptions.Generation.MemberGenerators
                 {{
                     return true;
                 }}
-                return false;";
+                return {_propertyName} != null && {_propertyName}.FamilyId != typedFamilies.Single().Id;";
     }
 }

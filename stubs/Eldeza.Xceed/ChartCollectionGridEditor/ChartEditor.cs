@@ -15,10 +15,13 @@ namespace Eldeza.Xceed.Wpf.Toolkit.ChartCollectionGridEditor
     /// names the axes): the collection's elements are shown by their text, and when the box loses focus each typed
     /// line is a point whose values are valid where the number reads and its axis takes it, which the parameters'
     /// converter turns into the collection's objects that become the value. It draws no chart and opens no window.
+    /// Read-only when <see cref="IsReadOnly"/>.
     /// </summary>
     public sealed class ChartEditor : TypeEditor<TextBox>
     {
         private readonly ChartEditorParameters _parameters;
+
+        public bool IsReadOnly { get; set; }
 
         /// <summary>
         /// The modal window service is the plug-in's (Eldeza.Core.Wpf's <c>IModalWindowService</c>, built above this stand-in);
@@ -38,6 +41,7 @@ namespace Eldeza.Xceed.Wpf.Toolkit.ChartCollectionGridEditor
             Guard.ThrowIf.Field.IsNull(Editor);
             Editor.AcceptsReturn = true;
             Editor.ToolTip = _parameters.XAxis.Title + " " + _parameters.YAxis.Title;
+            Editor.IsReadOnly = IsReadOnly;
         }
 
         /// <summary>
