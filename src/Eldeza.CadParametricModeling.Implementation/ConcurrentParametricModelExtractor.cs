@@ -182,7 +182,8 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 		byte[] bytes, Mc3DPartsManipulator manipulator,
 		[MaybeNullWhen(false)] out ParametricGraphicBlockTableRecord parametricGraphicBlockTableRecord)
 	{
-		// A part already restored is reused, and its variables keep their last values.
+		// A part already restored is reused, and its variables keep their last values until the
+		// next set-up.
 		if (_parametricGraphicBlockTableRecords.TryGetValue(bytes, out parametricGraphicBlockTableRecord))
 			return true;
 
@@ -201,7 +202,7 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 			new ParametricGraphicBlockTableRecord(
 				blockTableRecordId,
 				parametricModelingImportResult.PartId,
-				parametricModelingImportResult.Variables.Select(v => v.VariableId).ToList(),
+				parametricModelingImportResult.Variables.ToList(),
 				parametricModelingImportResult.PlanarSketches.Select(s => s.ObjectId).ToList());
 
 		_parametricGraphicBlockTableRecords.Add(bytes, parametricGraphicBlockTableRecord);
@@ -218,16 +219,20 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 		var blockTableRecordId = parametricGraphicBlockTableRecord.BlockTableRecordId;
 		Variable variable = default;
 
-		foreach (var variableId in parametricGraphicBlockTableRecord.Variables)
+		foreach (var restoredVariable in parametricGraphicBlockTableRecord.Variables)
 		{
 			if (cancellationToken.IsCancellationRequested)
 				return;
 
-			// A variable is written only when the caller supplies its name and the value differs
-			// from the current expression, compared case-insensitively. Names the part does not
-			// define are ignored.
-			if (manipulator.TryGetVariable(blockTableRecordId, variableId, ref variable) &&
-				newVariableValues.TryGetValue(variable.Name, out var newVariableValue) &&
+			// A variable the caller leaves out goes back to the expression it was restored with, so
+			// a result never depends on the values of an earlier call. A variable is written only
+			// when that value differs from the current expression, compared case-insensitively.
+			// Names the part does not define are ignored.
+			var newVariableValue = newVariableValues.TryGetValue(restoredVariable.Name, out var value)
+				? value
+				: restoredVariable.Expression;
+
+			if (manipulator.TryGetVariable(blockTableRecordId, restoredVariable.VariableId, ref variable) &&
 				!variable.Expression.Equals(newVariableValue, StringComparison.OrdinalIgnoreCase))
 			{
 				manipulator.TrySetVariableExpression(blockTableRecordId, variable.VariableId, newVariableValue);
@@ -404,9 +409,9 @@ internal sealed class ConcurrentParametricModelExtractor : IConcurrentParametric
 		new Vector3(vector.X, vector.Y, vector.Z).Normalize();
 
 	/// <summary>
-	/// Holds what one restore produced: the block record, the part, and the ids of its variables
-	/// and planar sketches.
+	/// Holds what one restore produced: the block record, the part, its variables with the
+	/// expressions they were restored with, and the ids of its planar sketches.
 	/// </summary>
 	private sealed record ParametricGraphicBlockTableRecord(
-		ObjectId BlockTableRecordId, Guid PartId, IReadOnlyList<Guid> Variables, IReadOnlyList<Guid> PlanarSketches);
+		ObjectId BlockTableRecordId, Guid PartId, IReadOnlyList<Variable> Variables, IReadOnlyList<Guid> PlanarSketches);
 }

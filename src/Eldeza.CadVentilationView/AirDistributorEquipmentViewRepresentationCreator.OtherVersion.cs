@@ -42,18 +42,17 @@ internal class AirDistributorEquipmentViewRepresentationCreator : IViewRepresent
         IConcurrentRepresentationFactory representationFactory,
         RepresentationCreationContext creationContext)
     {
-        // All five arguments are checked before the factory is called, so a rejected argument
-        // stops the call before any representation is created. The checks cover the parent product
-        // instance too, even though its parameter type is nullable. Moving the factory call above
+        // The arguments are checked before the factory is called, so a rejected argument
+        // stops the call before any representation is created. The parent product instance is not
+        // checked: it is null for top-level equipment. Moving the factory call above
         // these lines would let it run on inputs this method does not accept.
         Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
         Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
-        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
         Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
         Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
 
         // Only the factory and the BodyViewRepresentation type decide the result here. The object,
-        // view, parent and context data are checked but not read, so the representation does not
+        // view, parent and context data are not read, so the representation does not
         // depend on them. The factory's result is returned as it comes, with no further setup of
         // its own.
         var bodyViewRepresentation = representationFactory.CreateViewRepresentation(typeof(BodyViewRepresentation));

@@ -5,6 +5,7 @@ using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.VentilationData;
 using Prisarix.CadInterop.Objects.Primitives;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 using IGiWorldDraw = Eldeza.CadViewEntities.IGiWorldDraw;
 
@@ -18,8 +19,8 @@ namespace Eldeza.CadVentilationView
     {
         #region Fields
         /// <summary>
-        /// Every point starts at Position3D.Zero, so an arc drawn before any assignment would pass
-        /// three coinciding points.
+        /// Every point starts at Position3D.Zero, so an arc drawn before the points are assigned
+        /// from the bend's data would pass three coinciding points.
         /// </summary>
         private Position3D _firstPoint = Position3D.Zero;
         private Position3D _secondPoint = Position3D.Zero;
@@ -38,6 +39,23 @@ namespace Eldeza.CadVentilationView
         #endregion
 
         #region Overrides
+        /// <summary>
+        /// The arc of the rounding radius starts at the bend's origin along its X axis and turns by
+        /// the bend's angle, where the bend's connection points lie; the middle point halves the turn.
+        /// </summary>
+        protected override void InvalidateGraphicPartsInner(GraphicController graphicController, IDuctBendVentilationEquipment equipment)
+        {
+            Guard.ThrowIf.Argument.IsNull(equipment, nameof(equipment));
+            var angle = ((Angle)equipment.Angle).Radians;
+            _firstPoint = equipment.Transformation.Transform(Position3D.Zero);
+            _middlePoint = equipment.Transformation.Transform(new Position3D(equipment.RoundingRadius * Math.Sin(angle / 2),
+                equipment.RoundingRadius * (1 - Math.Cos(angle / 2)), Meter.Zero));
+            _secondPoint = equipment.Transformation.Transform(new Position3D(equipment.RoundingRadius * Math.Sin(angle),
+                equipment.RoundingRadius * (1 - Math.Cos(angle)), Meter.Zero));
+            _centerPoint = equipment.Transformation.Transform(new Position3D(Meter.Zero, equipment.RoundingRadius.Meter, Meter.Zero));
+            Points = [_firstPoint, _middlePoint, _secondPoint];
+        }
+
         /// <summary>
         /// The middle point is passed second because CircularArc takes start, a point on the arc,
         /// then end.

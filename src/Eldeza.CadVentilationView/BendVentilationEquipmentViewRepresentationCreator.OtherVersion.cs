@@ -44,13 +44,11 @@ internal class BendVentilationEquipmentViewRepresentationCreator : IViewRepresen
         IConcurrentRepresentationFactory representationFactory,
         RepresentationCreationContext creationContext)
     {       
-        // Every argument, including the nullable parent instance, goes through a guard before
-        // anything else runs. A missing parent therefore ends the call here rather than later
-        // inside the factory. Keep these checks first so that no representation is created for a
-        // call that is rejected.
+        // Every argument but the nullable parent instance, which is null for a top-level bend, goes
+        // through a guard before anything else runs. Keep these checks first so that no
+        // representation is created for a call that is rejected.
         Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
         Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
-        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
         Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
         Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
 

@@ -4,6 +4,7 @@ using Eldeza.EventBroker;
 using Eldeza.ModelsRepository.DataCache;
 using Eldeza.ModelsRepository.DataCache.ProductViews;
 using Eldeza.ModelsRepository.VentilationData;
+using Prisarix.Common.InternationalSystemOfUnits;
 using Prisarix.Common.ValueObjects.Common;
 
 namespace Eldeza.CadVentilationView
@@ -16,7 +17,7 @@ namespace Eldeza.CadVentilationView
     {
         #region Fields
         /// <summary>
-        /// All five points start at Position3D.Zero until they are assigned.
+        /// All five points start at Position3D.Zero until they are assigned from the cross's data.
         /// </summary>
         private Position3D _firstTrunkPoint = Position3D.Zero;
         private Position3D _secondTrunkPoint = Position3D.Zero;
@@ -36,6 +37,25 @@ namespace Eldeza.CadVentilationView
         #endregion
 
         #region Overrides
+        /// <summary>
+        /// The trunk runs along the cross's X axis from its origin; the first branch leaves it at the
+        /// intersection, turned by the branch angle, the second one a half turn further, where the
+        /// cross's connection points lie.
+        /// </summary>
+        protected override void InvalidateGraphicPartsInner(GraphicController graphicController, ICrossVentilationEquipment equipment)
+        {
+            Guard.ThrowIf.Argument.IsNull(equipment, nameof(equipment));
+            var angle = ((Angle)equipment.BranchAngle).Radians;
+            _firstTrunkPoint = equipment.Transformation.Transform(Position3D.Zero);
+            _secondTrunkPoint = equipment.Transformation.Transform(new Position3D(equipment.TrunkLength.Meter, Meter.Zero, Meter.Zero));
+            _intersectionPoint = equipment.Transformation.Transform(new Position3D(equipment.DistanceToIntersection.Meter, Meter.Zero, Meter.Zero));
+            _firstBranchPoint = equipment.Transformation.Transform(new Position3D(equipment.DistanceToIntersection.Meter + equipment.BranchLength * Math.Cos(angle),
+                equipment.BranchLength * Math.Sin(angle), Meter.Zero));
+            _secondBranchPoint = equipment.Transformation.Transform(new Position3D(equipment.DistanceToIntersection.Meter + equipment.BranchLength * -Math.Cos(angle),
+                equipment.BranchLength * -Math.Sin(angle), Meter.Zero));
+            Points = [_firstTrunkPoint, _secondTrunkPoint, _firstBranchPoint, _secondBranchPoint];
+        }
+
         /// <summary>
         /// Draws three separate lines rather than one polyline. The branches do not need to be
         /// collinear with each other or with the trunk.

@@ -45,11 +45,10 @@ internal class CrossVentilationEquipmentViewRepresentationCreator : IViewReprese
         RepresentationCreationContext creationContext)
     {
         // The guards run in parameter order, one after another, and come before the factory call.
-        // A null parent instance is therefore not a valid input, whatever its nullable parameter
-        // type suggests. Reordering the guards only changes which argument is reported first.
+        // The parent instance is not guarded: it is null for a top-level cross, as its nullable
+        // parameter type says. Reordering the guards only changes which argument is reported first.
         Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
         Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
-        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
         Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
         Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
 

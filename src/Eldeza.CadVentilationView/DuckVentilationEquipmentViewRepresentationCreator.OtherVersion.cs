@@ -44,13 +44,11 @@ internal class DuckVentilationEquipmentViewRepresentationCreator : IViewRepresen
         IConcurrentRepresentationFactory representationFactory,
         RepresentationCreationContext creationContext)
     {
-        // The same five checks as in the other ventilation creators, done before any work. The
-        // parent product instance is required here despite its nullable type, so callers must
-        // supply one for duct equipment as well. Nothing is created when a check rejects its
-        // argument.
+        // The same checks as in the other ventilation creators, done before any work. The
+        // parent product instance is not checked: it is null for top-level duct equipment, as its
+        // nullable type says. Nothing is created when a check rejects its argument.
         Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
         Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
-        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
         Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
         Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
 

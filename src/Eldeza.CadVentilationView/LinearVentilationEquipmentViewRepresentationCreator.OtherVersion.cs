@@ -44,13 +44,12 @@ internal class LinearVentilationEquipmentViewRepresentationCreator : IViewRepres
         IConcurrentRepresentationFactory representationFactory,
         RepresentationCreationContext creationContext)
     {
-        // The guards come first, so the factory only runs once every argument has passed. This
-        // includes the parent product instance, which the method requires even though its
-        // parameter type is nullable. Keeping this order means a rejected call leaves no
+        // The guards come first, so the factory only runs once the checked arguments pass. The
+        // parent product instance is not guarded: it is null for top-level equipment, as its
+        // parameter type says. Keeping this order means a rejected call leaves no
         // representation behind.
         Guard.ThrowIf.Argument.IsNull(objectData, nameof(objectData));
         Guard.ThrowIf.Argument.IsNull(viewData, nameof(viewData));
-        Guard.ThrowIf.Argument.IsNull(parentProductInstanceData, nameof(parentProductInstanceData));
         Guard.ThrowIf.Argument.IsNull(representationFactory, nameof(representationFactory));
         Guard.ThrowIf.Argument.IsNull(creationContext, nameof(creationContext));
 

@@ -64,8 +64,11 @@ namespace Eldeza.CadViewEntities
             var flattenService = entityController.FlattenService;
             var result = projectionGraphicResult.Object.Id;
             var projectionBuild = flattenService.TryCalculateHiddenEdges(origin, normal, entityId, result);
-            // If the projection fails to build, this throws, but the empty record has already been
-            // appended and keeps the name.
+            // If the projection fails to build, the empty record is erased before this throws, so
+            // the next request builds it again instead of taking the empty record as a cache hit.
+            if (!projectionBuild)
+                projectionGraphicResult.Object.Erase();
+
             Guard.ThrowIf.Postcondition.Failed(projectionBuild, "!projectionBuild");
             Guard.ThrowIf.Postcondition.Failed(!result.IsNull, $"{nameof(result)}.{nameof(result.IsNull)}");
             return result;

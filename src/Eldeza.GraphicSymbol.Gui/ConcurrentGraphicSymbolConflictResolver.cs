@@ -64,7 +64,7 @@ namespace Eldeza.GraphicSymbol.Gui
             }
         }
 
-        private GraphicSymbolData MoveIfNeed(GraphicSymbolData data)
+        private GraphicSymbolData? MoveIfNeed(GraphicSymbolData data)
         {
             string oldPath = data.Path.Path;
 
@@ -105,14 +105,20 @@ namespace Eldeza.GraphicSymbol.Gui
                 var viewModel = new FileConflictWindowViewModel(data, oldGs, _folderProvider.ModelFolder);
                 var window = new Gui.FileConflictWindow.FileConflictWindow(viewModel);
                 var isWindowClosedWithOk = _windowService.ShowDialogOnOwner(window);
-                // When the dialog is cancelled or picks DoNotReplace, nothing is copied, but a
-                // record for the existing target file is still added to the cache and returned.
+                // When the dialog is cancelled, nothing is copied and null tells the caller the
+                // user gave up. DoNotReplace keeps the existing target file and returns its cached
+                // record unchanged; only a target missing from the cache gets a new record.
                 if (isWindowClosedWithOk == true)
                 {
                     switch (viewModel.Result)
                     {
                         case FileConflictResult.DoNotReplace:
                         {
+                            if (!ReferenceEquals(oldGs, GraphicSymbolData.Empty))
+                            {
+                                return oldGs;
+                            }
+
                             break;
                         }
                         case FileConflictResult.Replace:
@@ -131,6 +137,10 @@ namespace Eldeza.GraphicSymbol.Gui
                         default:
                             throw new ArgumentOutOfRangeException(nameof(viewModel.Result), viewModel.Result, null);
                     }
+                }
+                else
+                {
+                    return null;
                 }
 
                 //Clone image: DataProvider copies img from file and will keep handle to the data.dwg.

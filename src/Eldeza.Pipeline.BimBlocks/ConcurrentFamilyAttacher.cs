@@ -126,16 +126,12 @@ namespace Eldeza.Pipeline.BimBlocks
       }
 
       // A product whose type-level family set became empty lets its instances carry their own
-      // families again, so every instance of that product is invalidated.
+      // families again, and one that gained a family must detach them, so every instance of a
+      // product whose set changed is invalidated.
       foreach (var productId in changedInputsProvider.GetChangedInputs(_targetFamilyInProductProviderDependency))
       {
-        // Products that still have families are not invalidated here; their instances were already
-        // detached and stay so.
-        if (evaluator.GetData(_targetFamilyInProductProviderDependency, productId).Count <= 0)
-        {
-          var hashSet = evaluator.GetData(_instancesOfProductProviderDependency, productId);
-          invalidator.InvalidateOutputs(hashSet);
-        }
+        var hashSet = evaluator.GetData(_instancesOfProductProviderDependency, productId);
+        invalidator.InvalidateOutputs(hashSet);
       }
     }
 

@@ -47,9 +47,9 @@ namespace Eldeza.Xceed.DefaultEditors
 			Guard.ThrowIf.Argument.IsNull(propertyType, nameof(propertyType));
 			Guard.ThrowIf.Argument.IsNull(propertyGridEditorResolver, nameof(propertyGridEditorResolver));
 
-			// For a type like List<Color> this yields Color; a null here means the type is not a
-			// list and the guard throws.
-			var listType = ListUtilities.GetListItemType(propertyType);
+			// For a type like List<Color> this yields Color; a collection that is not a list gives
+			// its item type as EnumCollectionEditorResolver accepts it, and a null means neither.
+			var listType = ListUtilities.GetListItemType(propertyType) ?? ListUtilities.GetCollectionItemType(propertyType);
 			Guard.ThrowIf.Variable.IsNull(listType);
 			_listType = listType;
 			var enumValuesMethod = EnumHelper.ToEnumValuesMethodInfo.MakeGenericMethod(listType);

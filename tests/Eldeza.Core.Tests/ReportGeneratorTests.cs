@@ -63,6 +63,27 @@ public sealed class ReportGeneratorTests : IDisposable
     }
 
     [Fact]
+    public void A_property_in_a_paragraph_with_a_tab_and_a_hyperlink_leaves_them_in_their_places()
+    {
+        string template = Path.Combine(_folder, "template.dotx");
+        using (WordprocessingDocument created = WordprocessingDocument.Create(template, WordprocessingDocumentType.Template))
+        {
+            created.AddMainDocumentPart().Document = new Document(new Body(
+                new Paragraph(new WordRun(new WordText("By"), new TabChar(), new WordText("DEVELOPER")),
+                              new DocumentFormat.OpenXml.Wordprocessing.Hyperlink(new WordRun(new WordText(" site"))) { Anchor = "top" }),
+                new WordTable(new TableRow(Cell("Name")), new TableRow(Cell("")))));
+        }
+        string report = Path.Combine(_folder, "report.docx");
+
+        Assert.Equal(ReportGeneratingResult.Ok, new ConcurrentWordReportGenerator(new NoLogger()).TryGenerateWord(
+            report, Table(), new TemplateData(template, new Dictionary<string, string> { ["DEVELOPER"] = "Ivanov" }), column => column == "Name"));
+
+        using WordprocessingDocument document = WordprocessingDocument.Open(report, false);
+        Paragraph paragraph = document.MainDocumentPart!.Document!.Body!.Elements<Paragraph>().First();
+        Assert.Equal("By\tIvanov site", string.Concat(paragraph.Descendants().Select(element => element is TabChar ? "\t" : (element as WordText)?.Text)));
+    }
+
+    [Fact]
     public void An_excel_report_holds_the_displayed_columns_header_and_the_table_rows()
     {
         string report = Path.Combine(_folder, "report.xlsx");

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Eldeza.CadPlatform.CadInteropServicesExtensions;
+using Eldeza.CadPlatform.Cookies;
 using Eldeza.CadViewEntities;
 using Eldeza.CadViewEntities.EntityTraitsConverters;
 using Eldeza.Container;
@@ -64,6 +66,30 @@ public sealed class CadViewEntitiesTests : IDisposable
 
         Assert.Equal(database, provider.GetOrCreateDatabase(application.Host.DocManager));
         Assert.True(Directory.Exists(Path.Combine(configuration.ProjectLocation.Directory, "ProjectDWGCache")));
+    }
+
+    [Fact]
+    public async Task A_projection_that_failed_to_build_is_not_handed_out_empty_on_the_next_request()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        Directory.CreateDirectory(_dataFolder);
+        var configuration = new ProjectConfiguration(false, _dataFolder, "Project1");
+        await using var project = await application.ApplicationLifetime.CreateAsyncLifetime<IProjectLifetimeTag>(ConstantList.Create<IRegistration>(
+            new InstanceRegistration<IProjectLifetimeTag>(configuration), new InstanceRegistration<IProjectLifetimeTag>(configuration.ProjectLocation)));
+        var database = new CadDatabaseCookie(new Factory<IConcurrentProjectDatabaseInMemoryProvider>().Create(project).GetOrCreateDatabase(application.Host.DocManager));
+        ObjectId lineId;
+        using (var blockTable = application.Host.OpenCadObjectService.OpenBlockTableOrThrow(database))
+        using (var modelSpace = application.Host.OpenCadObjectService.OpenModelSpaceOrThrow(blockTable.Object, OpenMode.ForWrite))
+        using (var line = Prisarix.CadInterop.Objects.CadPrimitivesFactory.CreateLine(modelSpace.Object.NewEntry<IDbLine>(), CadPoint3D.Zero, new CadPoint3D(1, 0, 0)).Append().ToCookie())
+        {
+            lineId = line.Object.ObjectId;
+        }
+        var creator = new Factory<IConcurrentProjectionOfGraphicCreator>().Create(project);
+        var graphicController = new Prisarix.CadInterop.Objects.CustomObjects.GraphicController(application.Host);
+
+        // The host stand-in's flatten service builds no hidden edges, so every request fails.
+        Assert.Throws<InvalidOperationException>(() => creator.GetOrCreateBlockTableRecord(new EntityController(graphicController), lineId, CadPoint3D.Zero, CadVector3D.ZAxis));
+        Assert.Throws<InvalidOperationException>(() => creator.GetOrCreateBlockTableRecord(new EntityController(graphicController), lineId, CadPoint3D.Zero, CadVector3D.ZAxis));
     }
 
     [Fact]

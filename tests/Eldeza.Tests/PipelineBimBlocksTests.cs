@@ -9,6 +9,8 @@ using Eldeza.Functional;
 using Eldeza.ModelsRepository;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProvider.Events;
+using Eldeza.ModelsRepository.FamiliesAttaching;
+using Eldeza.ModelsRepository.PredefinedFamilies;
 using Eldeza.ModelsRepository.Products;
 using Eldeza.Pipeline;
 using Eldeza.Pipeline.BimBlocks;
@@ -122,6 +124,43 @@ public sealed class PipelineBimBlocksTests : IDisposable
         Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
 
         Assert.Equal(product, result.Value);
+    }
+
+    [Fact]
+    public async Task An_instance_attached_by_its_data_is_detached_once_its_product_gains_a_type_level_family()
+    {
+        using var application = new StartedApplication(_dataFolder);
+        await using var project = await application.OpenProject(_dataFolder);
+        var attachingFactory = new Factory<IConcurrentSingleAttachingFamilyPendingChangesStorageFactory>().Create(project);
+        var builder = new Factory<IPipelineBuilder>().Create(application.Lifetime);
+        var (product, instance) = (NewId(), new ProductInstanceId(NewId()));
+        IReadOnlyCollection<FamilyId> productFamilies = Array.Empty<FamilyId>();
+        var data = builder.RegisterBlock<IConcurrentCalculationBlock<ProductInstanceId, Optional<None>>, ProductInstanceId, Optional<None>>(
+            _ => new Table<IConcurrentCalculationBlock<ProductInstanceId, Optional<None>>, ProductInstanceId, Optional<None>>(_ => new Optional<None>(None.Value)));
+        var families = builder.RegisterBlock<IConcurrentProductFamilyIdsProvider<ISingleFamilyFacade>, ModelId, IReadOnlyCollection<FamilyId>>(
+            _ => new Table<IConcurrentProductFamilyIdsProvider<ISingleFamilyFacade>, ModelId, IReadOnlyCollection<FamilyId>>(_ => productFamilies) { Changed = _ => new[] { product.ModelId } });
+        var instances = builder.RegisterBlock<IConcurrentInstancesOfProductProvider, ModelId, HashSet<ProductInstanceId>>(
+            _ => new Table<IConcurrentInstancesOfProductProvider, ModelId, HashSet<ProductInstanceId>>(_ => new HashSet<ProductInstanceId> { instance }));
+        var products = builder.RegisterBlock<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(
+            _ => new Table<IConcurrentProductOfInstanceProvider, RepositoryObjectId, Optional<RepositoryObjectId>>(_ => product));
+        var attacher = builder.RegisterBlock<IConcurrentFamilyAttacher<None, ISingleFamilyFacade>, ProductInstanceId, IAttachableFamilyProcessingContext>(context => new ConcurrentFamilyAttacher<None, ISingleFamilyFacade>(
+            context.DeclareTaggableDependency(data), context.DeclareDependency(families), context.DeclareDependency(instances), context.DeclareDependency(products), (_, _) => { }, attachingFactory));
+        IAttachableFamilyProcessingContext? result = null;
+        builder.RegisterNonPureBlock<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>(context =>
+        {
+            var dependency = context.DeclareDependency(attacher);
+            return new Table<IConcurrentCalculationBlock<ProductInstanceId, None>, ProductInstanceId, None>((input, evaluator) => { result = evaluator.GetData(dependency, input); return None.Value; })
+                { Changed = provider => provider.GetChangedInputs(dependency) };
+        }, new[] { instance });
+        var controller = builder.Build(application.Lifetime);
+        Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+        Assert.IsAssignableFrom<IAttachFamilyProcessingContext<ISingleFamilyFacade>>(result);
+
+        productFamilies = new[] { new FamilyId(NewId()) };
+        controller.NotifyExternalBlockChanged(new[] { families });
+        Assert.True(controller.WaitIdle(TimeSpan.FromSeconds(10)));
+
+        Assert.IsAssignableFrom<IDetachFamilyProcessingContext<ISingleFamilyFacade>>(result);
     }
 
     [Fact]

@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Eldeza.Container;
 using Eldeza.Container.Implementation;
 using Eldeza.Core.Container.ProjectScope;
+using Eldeza.EventBroker;
+using Eldeza.EventBroker.Strategies;
+using Eldeza.EventBroker.Subscriptions;
 using Eldeza.ModelsRepository.DataProvider;
 using Eldeza.ModelsRepository.DataProviderAccess;
 using Eldeza.ModelsRepository.DataProviderAccess.EventPublisher;
+using Eldeza.ModelsRepository.Implementation.Events;
 using Eldeza.ModelsRepository.RepositoryEventPublisher;
 using Prisarix.Collections.WriteProtected.ReadOnly.List;
 using Xunit;
@@ -50,6 +55,30 @@ public sealed class RepositoryEventPublisherTests : IDisposable
         Assert.Equal(new[] { "1 changes", "local" }, reactor.Events);
     }
 
+    [Fact]
+    public void A_router_provider_hooks_one_router_per_topic_however_often_projects_subscribe_and_unsubscribe()
+    {
+        var applier = new HookingApplier();
+        var provider = new ConcurrentEventSubscriberRouterProvider(DispatchProxy.Create<Eldeza.Container.IAsyncLifetime, Unused>(), applier);
+        var received = new List<int>();
+        for (var closedProject = 0; closedProject < 3; closedProject++)
+        {
+            provider.GetEventRouter<string, EventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>()
+                .Subscribe(_ => true, _ => received.Add(-1)).Unsubscribe();
+        }
+
+        provider.GetEventRouter<string, EventArgs, IStraightPublishStrategy, IAnyThreadExecutorStrategy>()
+            .Subscribe(_ => true, pack => received.Add(pack.Count));
+        foreach (var hook in applier.Hooks)
+        {
+            hook(EventPack.Create(new EventMessage<EventArgs>(EventArgs.Empty)));
+        }
+
+        // The open project's subscriber gets the event once, through the one router hooked for the topic.
+        Assert.Single(applier.Hooks);
+        Assert.Equal(new[] { 1 }, received);
+    }
+
     public void Dispose()
     {
         if (Directory.Exists(_dataFolder))
@@ -67,5 +96,20 @@ public sealed class RepositoryEventPublisherTests : IDisposable
         public void VCSChanged() => Events.Add("VCS");
 
         public void LocalChangesListChanged() => Events.Add("local");
+    }
+
+    private sealed class HookingApplier : IConcurrentActionEventSubscriptionApplier
+    {
+        public List<Action<EventPack<EventArgs>>> Hooks { get; } = new();
+
+        public void Subscribe<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>(Eldeza.Container.IAsyncLifetime lifetime, Action<EventPack<TEventArgs>> action)
+            where TEventArgs : EventArgs
+            where TPublishStrategy : class, IPublishStrategy
+            where TRaiseExecutorStrategy : class, IRaiseExecutorStrategy => Hooks.Add((Action<EventPack<EventArgs>>)(object)action);
+    }
+
+    public class Unused : DispatchProxy
+    {
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => throw new InvalidOperationException();
     }
 }

@@ -63,6 +63,21 @@ namespace Prisarix.Tests
         }
 
         [Fact]
+        public void VibrationCompensatorFieldShowsForCompensatorJointsAndNotForManometerOnes()
+        {
+            var db = new DataSource(new[] { typeof(DbFixtureJoint), typeof(DbPipe) }, 30);
+            var joint = (DbFixtureJoint)db.DataTypedSources[typeof(DbFixtureJoint)].AddNewDataObject().Object;
+            Type filterType = typeof(DbFixtureJoint).GetProperty(nameof(DbFixtureJoint.VibrationCompensator))!
+                .GetCustomAttributes(typeof(Prisarix.Kit.Reflection.DynamicPropertyFilterAttribute), false)
+                .Cast<Prisarix.Kit.Reflection.DynamicPropertyFilterAttribute>().Single().FilterType;
+
+            joint.JointType = PipeFixtureType.VibrationCompensator;
+            Assert.True(((Prisarix.Kit.Reflection.IFilterPropertyProvider)Activator.CreateInstance(filterType, joint)!).Visible);
+            joint.JointType = PipeFixtureType.Manometer;
+            Assert.False(((Prisarix.Kit.Reflection.IFilterPropertyProvider)Activator.CreateInstance(filterType, joint)!).Visible);
+        }
+
+        [Fact]
         public void JointCategoryEndsWithTheJointTypeCaption()
         {
             Assert.Equal("Тройник", PipeJointType.Tee.GetStringValue());

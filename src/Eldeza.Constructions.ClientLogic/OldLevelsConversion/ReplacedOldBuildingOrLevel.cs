@@ -439,7 +439,7 @@ public sealed partial class ReplacedOldBuildingOrLevel
     /// -or-
     /// 
     /// <para>
-    /// Its construction is not initialized
+    /// Its construction is initialized
     /// </para>
     /// 
     /// </exception>

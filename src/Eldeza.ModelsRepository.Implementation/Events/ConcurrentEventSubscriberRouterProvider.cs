@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using Eldeza.Container;
 using Eldeza.Core.Container.Attributes;
 using Eldeza.Core.Container.LifetimeScopes;
@@ -17,6 +18,7 @@ internal sealed class ConcurrentEventSubscriberRouterProvider :
 {
 	private readonly IAsyncLifetime _lifetime;
 	private readonly IConcurrentActionEventSubscriptionApplier _actionSubscriptionApplier;
+	private readonly ConcurrentDictionary<Type, Lazy<object>> _routers = new();
 
 	public ConcurrentEventSubscriberRouterProvider(IAsyncLifetime lifetime, IConcurrentActionEventSubscriptionApplier actionSubscriptionApplier)
 	{
@@ -29,15 +31,17 @@ internal sealed class ConcurrentEventSubscriberRouterProvider :
 	#region IConcurrentEventSubscriberRouterProvider Members
 
 	/// <summary>
-	/// Every call returns a new router with its own subscriber list and its own subscription to the
-	/// applier.
+	/// Every call for the same combination returns the one router made for it, hooked to the applier
+	/// once for the lifetime; its subscribers come and go through Subscribe and Unsubscribe.
 	/// </summary>
 	public IConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy> GetEventRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>()
 		where TEventArgs : EventArgs
 		where TPublishStrategy : class, IPublishStrategy
 		where TRaiseExecutorStrategy : class, IRaiseExecutorStrategy
 	{
-		return new ConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>(_lifetime, _actionSubscriptionApplier);
+		return (IConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>)_routers.GetOrAdd(
+			typeof(ConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>),
+			_ => new Lazy<object>(() => new ConcurrentEventSubscriberRouter<TEventTopic, TEventArgs, TPublishStrategy, TRaiseExecutorStrategy>(_lifetime, _actionSubscriptionApplier))).Value;
 	}
 
 	#endregion

@@ -113,16 +113,38 @@ internal sealed class CustomPropertiesSetter
             return;
         }
 
-        string newText = paragraphText.Replace(propertyName,
-                                               propertyNewValue,
-                                               StringComparison.Ordinal);
+        // Each text stays in its run and place, so images, tabs, breaks and non-run children are
+        // kept: the value goes into the text where the name starts, and the rest of a name split
+        // across runs is cut from the texts after it. The search goes on after the inserted value.
+        List<Text> texts = paragraph.Elements<Run>()
+                                    .SelectMany(run => run.Elements<Text>())
+                                    .ToList();
+        int index = paragraphText.IndexOf(propertyName, StringComparison.Ordinal);
 
-        // All runs are collapsed into one run that takes the first run's formatting, so any mixed
-        // formatting in the paragraph is lost. For example, bold "Name: " followed by plain
-        // "DEVELOPER" becomes a single bold run.
-        Run newRun = CreateReplacementRun(paragraph, newText);
-        paragraph.RemoveAllChildren<Run>();
-        paragraph.AppendChild(newRun);
+        while (index >= 0)
+        {
+            int textStart = 0;
+            int rest = propertyName.Length;
+
+            foreach (Text text in texts)
+            {
+                int length = text.Text.Length;
+                int from = Math.Max(index - textStart, 0);
+                textStart += length;
+
+                if (rest == 0 || from >= length)
+                    continue;
+
+                int count = Math.Min(length - from, rest);
+                string value = rest == propertyName.Length ? propertyNewValue : string.Empty;
+                text.Text = text.Text.Remove(from, count).Insert(from, value);
+                rest -= count;
+            }
+
+            index = GetParagraphText(paragraph).IndexOf(propertyName,
+                                                        index + propertyNewValue.Length,
+                                                        StringComparison.Ordinal);
+        }
     }
 
     private static void ReplaceSimpleFieldsWithDocProperty(Paragraph paragraph,

@@ -207,7 +207,7 @@ namespace Prisarix.PipingDB.Fittings.Joints
 		/// <summary>
 		/// Виброкомпенсатор.
 		/// </summary>
-		[DbReferenceField, PropertyOrder(217), DynamicPropertyFilter(typeof(PropertyVisible.PropertyVisible.IsManometerType)), DataFieldParent(Text = PipingDBLocalizationDictionary.Виброкомпенсатор, Category = PipingDBLocalizationDictionary.СоединительныеЭлементы, HasResetMenuItem = true)]
+		[DbReferenceField, PropertyOrder(217), DynamicPropertyFilter(typeof(PropertyVisible.PropertyVisible.IsVibrationCompensatorType)), DataFieldParent(Text = PipingDBLocalizationDictionary.Виброкомпенсатор, Category = PipingDBLocalizationDictionary.СоединительныеЭлементы, HasResetMenuItem = true)]
 		public DbVibrationCompensator VibrationCompensator { get; set; }
 
 		/// <summary>
