@@ -52,7 +52,6 @@ namespace Eldeza.CadVentilationView
                 equipment.RoundingRadius * (1 - Math.Cos(angle / 2)), Meter.Zero));
             _secondPoint = equipment.Transformation.Transform(new Position3D(equipment.RoundingRadius * Math.Sin(angle),
                 equipment.RoundingRadius * (1 - Math.Cos(angle)), Meter.Zero));
-            _centerPoint = equipment.Transformation.Transform(new Position3D(Meter.Zero, equipment.RoundingRadius.Meter, Meter.Zero));
             Points = [_firstPoint, _middlePoint, _secondPoint];
         }
 
